@@ -1,0 +1,15 @@
+using EllaLio.ConfigData;
+
+namespace EllaLio.ProjectX.Common.Client
+{
+    /// <summary>
+    /// Adds no behaviour of its own; all buff logic comes from LBShipFightBuf.
+    /// </summary>
+    public class LBBufEndByHighAndMiddleSlotLaunchClient : LBShipFightBuf
+    {
+        public LBBufEndByHighAndMiddleSlotLaunchClient(ConfigDataBufInfo confInfo, uint instanceId)
+            : base(confInfo, instanceId)
+        {
+        }
+   }
+}

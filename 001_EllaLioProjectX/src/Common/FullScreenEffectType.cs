@@ -1,0 +1,10 @@
+namespace EllaLio.ProjectX.Common
+{
+    /// <summary>
+    /// Full-screen effects that can be shown.
+    /// </summary>
+    public enum FullScreenEffectType
+    {
+        FireBurning,
+    }
+}

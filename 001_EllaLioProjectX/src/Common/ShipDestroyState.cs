@@ -1,0 +1,23 @@
+namespace EllaLio.ProjectX.Common
+{
+    /// <summary>
+    /// Zero means not destroyed, so a default value reads as None.
+    /// </summary>
+    public enum ShipDestroyState
+    {
+        /// <summary>
+        /// 没有被摧毁
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// 被PVE目标摧毁
+        /// </summary>
+        PVEDestroy = 1,
+
+        /// <summary>
+        /// 被PVP玩家摧毁
+        /// </summary>
+        PVPDestroy = 2,
+    }
+}

@@ -1,0 +1,16 @@
+namespace EllaLio.ProjectX.Common
+{
+    /// <summary>
+    /// 敌对目标列表的状态
+    /// </summary>
+    public enum TargetListViewState
+    {
+        /// <summary>
+        /// States run from friend to enemy. Zero, the default, is Friend.
+        /// </summary>
+        Friend = 0,
+        DiplomacyFriendly,
+        DiplomacyNeutral,
+        Enemy,
+    }
+}

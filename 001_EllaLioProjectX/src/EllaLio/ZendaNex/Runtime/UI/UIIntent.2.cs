@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace EllaLio.ZendaNex.Runtime.UI
+{
+    // 自定义界面意图
+    public class UIIntentCustom : UIIntent
+    {
+        public UIIntentCustom(string targetTaskName, string targetMode = null) : base(targetTaskName, targetMode)
+        {
+            m_params = new Dictionary<string, object> { };
+        }
+
+        /// <summary>
+        /// A null value removes the key instead of storing null, so a stored entry is never null. A
+        /// missing key with null is a no-op.
+        /// </summary>
+        public void SetParam(string key, object value)
+        {
+            if (null == value)
+            {
+                object oldValue;
+                if (TryGetParam(key, out oldValue))
+                {
+                    m_params.Remove(key);
+                }
+            }
+            else
+            {
+                m_params[key] = value;
+            }
+        }
+
+        /// <summary>
+        /// The typed overloads route value types to the equality-checked generic path rather than
+        /// the object overload, which always overwrites.
+        /// </summary>
+        public void SetParam(string key, int value)
+        {
+            SetParam<int>(key, value);
+        }
+
+        public void SetParam(string key, long value)
+        {
+            SetParam<long>(key, value);
+        }
+
+        public void SetParam(string key, uint value)
+        {
+            SetParam<uint>(key, value);
+        }
+
+        public void SetParam(string key, ulong value)
+        {
+            SetParam<ulong>(key, value);
+        }
+
+        public void SetParam(string key, short value)
+        {
+            SetParam<short>(key, value);
+        }
+
+        public void SetParam(string key, ushort value)
+        {
+            SetParam<ushort>(key, value);
+        }
+
+        public void SetParam(string key, char value)
+        {
+            SetParam<char>(key, value);
+        }
+
+        public void SetParam(string key, byte value)
+        {
+            SetParam<byte>(key, value);
+        }
+
+        public void SetParam(string key, sbyte value)
+        {
+            SetParam<sbyte>(key, value);
+        }
+
+        public void SetParam(string key, float value)
+        {
+            SetParam<float>(key, value);
+        }
+
+        public void SetParam(string key, double value)
+        {
+            SetParam<double>(key, value);
+        }
+
+        public void SetParam(string key, decimal value)
+        {
+            SetParam<decimal>(key, value);
+        }
+
+        public void SetParam(string key, DateTime value)
+        {
+            SetParam<DateTime>(key, value);
+        }
+
+        public void SetParam(string key, TimeSpan value)
+        {
+            SetParam<TimeSpan>(key, value);
+        }
+
+        public void SetParam(string key, Vector3 value)
+        {
+            object oldValue;
+            // Overwrites unless an equal Vector3 is already stored. The cast throws if the key
+            // holds a value of another type.
+            if (!TryGetParam(key, out oldValue) || value != (Vector3)oldValue)
+            {
+                m_params[key] = value;
+            }
+        }
+
+        public void SetParam(string key, Vector2 value)
+        {
+            object oldValue;
+            // Overwrites unless an equal Vector2 is already stored. The cast throws if the key
+            // holds a value of another type.
+            if (!TryGetParam(key, out oldValue) || value != (Vector2)oldValue)
+            {
+                m_params[key] = value;
+            }
+        }
+
+        /// <summary>
+        /// Writes only when the key is new or the stored value differs, so an equal value leaves
+        /// the entry untouched. The stored value must already be exactly a boxed T: unboxing a
+        /// boxed int as long throws InvalidCastException.
+        /// </summary>
+        private void SetParam<T>(string key, T value) where T : struct, IEquatable<T>
+        {
+            object oldValue;
+            if (TryGetParam(key, out oldValue))
+            {
+                if (((T)oldValue).Equals(value))
+                    return; // 值一样不做任何操作
+            }
+            m_params[key] = value;
+        }
+
+        public bool TryGetParam(string key, out object value)
+        {
+            return m_params.TryGetValue(key, out value);
+        }
+
+        /// <summary>
+        /// Returns null both when the key is missing and when the stored value is not a T.
+        /// </summary>
+        public T GetClassParam<T>(string key) where T : class
+        {
+            object value;
+            if (TryGetParam(key, out value))
+            {
+                return value as T;
+            }
+            return (T)(object)null;
+        }
+
+        /// <summary>
+        /// Returns default(T) when the key is missing, for example 0 or Vector3.zero. It throws if
+        /// the stored value is not exactly a boxed T.
+        /// </summary>
+        public T GetStructParam<T>(string key) where T : struct
+        {
+            object value;
+            if (TryGetParam(key, out value))
+            {
+                return (T)value;
+            }
+            return new T();
+        }
+
+        private readonly Dictionary<string, object> m_params;
+    }
+
+    // 可以返回的界面意图
+    public class UIIntentReturnable : UIIntentCustom
+    {
+        /// <summary>
+        /// prevTaskIntent is kept as given, and may be null, so the screen can return to the
+        /// request that opened it.
+        /// </summary>
+        public UIIntentReturnable(UIIntent prevTaskIntent, string targetTaskName, string targetMode = null) : base(targetTaskName, targetMode)
+        {
+            PrevTaskIntent = prevTaskIntent;
+        }
+
+        public UIIntent PrevTaskIntent { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.BJFramework.Runtime;
+using UnityEngine;
+
+namespace EllaLio.ProjectX.Runtime.SolarSystem
+{
+    /// <summary>
+    /// Uses only the base behaviour: misses are placed, hits produce no effect.
+    /// </summary>
+    public class ShipShieldLOD1Controller : ShipShieldController
+    {
+
+    }
+}

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.BJFramework.Runtime.Audio;
+using EllaLio.BJFramework.Runtime.CutScene;
+using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.BJFramework.Runtime.UI.ImageEffect;
+using EllaLio.ConfigData;
+using EllaLio.BJFramework.Runtime;
+using EllaLio.BJFramework.Runtime.PluginFramework;
+using EllaLio.BJFramework.Runtime.ResourceManager;
+using EllaLio.BJFramework.Runtime.ClientPerformance;
+using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.BJFramework.Runtime.Video;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Runtime.Audio;
+using EllaLio.ProjectX.Runtime.UI.UIEffect;
+using EllaLio.ProjectX.ClientSolarSystemNs;
+using EllaLio.ProjectX.Protocol;
+using EllaLio.ProjectX.Runtime.ECS;
+using EllaLio.ProjectX.Runtime.UI.Util;
+using EllaLio.ProjectX.RSG;
+using EllaLio.Utils;
+using Cinemachine;
+using Battle.Spellity;
+using ProjectXBattleClient.Logic;
+using EllaLio.NetworkProxy;
+using ProtoBuf;
+using UnityEngine.Assertions;
+using IClientBattleListener = EllaLio.ProjectX.Runtime.World.IClientBattleListener;
+using Random = EllaLio.BJFramework.Runtime.Random;
+using ResourceFixBuildOption = EllaLio.ProjectX.Common.ResourceFixBuildOption;
+
+namespace EllaLio.ProjectX.Runtime.SolarSystem
+{
+    public partial class SolarSystemTask : MapSceneTaskBase, IClientSpaceShipEventListener, IClientSpaceObjectEventListener
+    {
+        
+        protected enum SolarSystemShipCameraWatchState
+        {
+            Normal,
+            MiddleDistance,
+            LongDistance,
+            /// <summary>
+            /// Max marks the count of distance levels, not a real camera state.
+            /// </summary>
+            Max,
+        }
+
+        protected enum DisplayPerformance
+        {
+            Low,
+            Medium,
+            High
+        }
+
+        /// <summary>
+        /// Levels rise in priority from Low to Urgent.
+        /// </summary>
+        protected enum EffectImportantLevel
+        {
+            Low,
+            Normal,
+            High,
+            Urgent,
+        }
+
+        public partial class SolarSystemTaskUpdatePipeLineCtx : MapSceneUpdatePipeLineCtxBase
+        {
+            /// <summary>
+            /// Says which source produced this update context.
+            /// </summary>
+            public enum CtxType
+            {
+                Init,
+                SyncFromServer,
+                GridChanged,
+                SceneAnimation,
+                Custom,
+            }
+
+            /// <summary>
+            /// Lists are created once here so Clear can empty them without allocating on every
+            /// update.
+            /// </summary>
+            public SolarSystemTaskUpdatePipeLineCtx()
+            {
+                m_enterViewCelestialList = new List<ClientSpaceObject>();
+                m_leaveViewCelestialList = new List<ClientSpaceObject>();
+
+                m_customResList = new List<string>();
+            }
+
+            /// <summary>
+            /// Returns the context to its empty state for reuse: lists are emptied in place rather
+            /// than reallocated, and messages are dropped so an old sync or animation message is
+            /// not handled twice.
+            /// </summary>
+            public override void Clear()
+            {
+                m_isCenterSpaceGridChanged = false;
+                m_syncMsg = null;
+                m_sceneAnimationMsg = null;
+                m_enterViewCelestialList.Clear();
+                m_leaveViewCelestialList.Clear();
+                m_customResList.Clear();
+
+                base.Clear();
+                
+                // Reset after base.Clear() so the arrival type always ends as FromSpace, even if
+                // the base reset touches it; a context reused for a later update never keeps a
+                // stale entry mode.
+                m_enterType = EnterSolarSystemType.FromSpace;
+            }
+        }
+    }
+    
+}

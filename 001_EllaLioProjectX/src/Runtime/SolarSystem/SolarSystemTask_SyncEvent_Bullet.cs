@@ -1,0 +1,128 @@
+using System;
+using EllaLio.BJFramework.Runtime;
+using EllaLio.BJFramework.Runtime.BehaviorTree;
+using EllaLio.BJFramework.Runtime.Input;
+using EllaLio.BJFramework.Runtime.Resource;
+using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ProjectX.ClientSolarSystemNs;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Common.Client;
+using EllaLio.ProjectX.Runtime.LevelContent;
+using EllaLio.ProjectX.Runtime.LevelContent.Timeline;
+using EllaLio.ProjectX.Runtime.SolarSystem;
+using EllaLio.ProjectX.LnTableNS;
+using EventHUDMessage;
+using LotusClientRenderCache;
+using PlayerStatusMessage;
+using EllaLio.ProjectX.Common.ConfigDataHelper;
+using UnityEngine.SceneManagement;
+using EllaLio.ProjectX.Runtime.ToolScript;
+using EllaLio.ProjectX.Runtime;
+using DataRecordMessage;
+using ClientBattleMessage;
+using DataTableMessage;
+using LegoMiscMessage;
+using LegoMiscMessageNew;
+using MyLegoMessage;
+using TimelineMessageNew;
+using Timeline;
+using UnityEngine.AddressableAssets;
+using UnityEngine.Playables;
+using ParticleSystemData = EllaLio.BJFramework.Runtime.Timeline.Tracks.EngineResourcesUtility.ParticleSystemData;
+using SolarSystemMessage;
+using System.Linq.Expressions;
+using EllaLio.BJFramework.Runtime.CsvConvert.Util;
+using EllaLio.SolarSystem;
+using EllaLio.SolarSystemClient;
+using EllaLio.SolarSystemClient.CommandSystem;
+using EllaLio.SolarSystemClient.CommandSystem.Command;
+using EllaLio.SolarSystemClient.CommandSystem.Command.SpaceShip.Operation;
+using EllaLio.SolarSystemClient.CommandSystem.Command.SpaceShip.Process;
+using EllaLio.SolarSystemClient.Community;
+using EllaLio.SolarSystemClient.Search;
+using CameraFollowNs;
+using StarMap.Runtime.WorldMap;
+using EllaLio.ConfigData;
+using DG.Tweening;
+using StripedGray.FastMesh.Runtime;
+using StripedGray.VectorBrush.Runtime;
+using Boo.Lang;
+using ConfigData;
+using EllaLio.ProjectX.AudioNs;
+using CorrelationGraph;
+using UnityEngine;
+using UnityEngine.Rendering;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+using Quaternion = UnityEngine.Quaternion;
+using Random = UnityEngine.Random;
+using LineRenderer = EllaLio.ProjectX.Runtime.LineRenderer;
+
+namespace EllaLio.ProjectX.Runtime.SolarSystem
+{
+    public partial class SolarSystemTask : MapSceneTaskBase, IClientSpaceShipEventListener,
+        IClientSpaceObjectEventListener
+    {
+        /// <summary>
+        /// Railgun charge: shares the generic super-weapon charge path with plasma.
+        /// </summary>
+        public void OnSuperRailgunWeaponGroupUnitCharge(ClientSpaceShip ship, LBSuperWeaponGroupRailgunClient weaponGroup, LBSpaceProcessSuperRailgunLaunch process, ushort unitIndex)
+        {
+            Debug.Log("OnSuperCannonWeaponGroupUnitCharge");
+            StartSuperWeaponCharge(ship, weaponGroup, process, unitIndex);
+        }
+
+        /// <summary>
+        /// Railgun fire: one bullet per muzzle, aimed at a hit position that is always treated as a
+        /// hit (true).
+        /// </summary>
+        public void OnSuperRailgunWeaponGroupUnitFire(ClientSpaceShip ship, LBSuperWeaponGroupRailgunClient weaponGroup,
+            LBSpaceProcessSuperRailgunLaunch process, LBSpaceProcessSuperRailgunBulletFly bulletFlyProcess,
+            ushort unitIndex)
+        {
+            Debug.Log("OnSuperCannonWeaponGroupUnitFire");
+
+            SpaceShipController srcShipCtrl;
+            SpaceShipController targetShipCtrl;
+
+            // Returns early unless both source and target controllers resolve; after this point
+            // both are non-null.
+            if (!IsProcessCanLaunch(ship, process.GetDestTarget(), out srcShipCtrl, out targetShipCtrl))
+                return;
+
+            IShipSuperWeaponController superWeaponCtrl = srcShipCtrl.GetShipSuperWeaponController();
+            SetTraceTargetToSuperWeaponCtrl(superWeaponCtrl, targetShipCtrl);
+            //第一种炮口发射，子弹一对一，直接走
+            
+            BulletLaunchInfo bulletLaunchInfo = superWeaponCtrl.GetBulletLaunchInfo(unitIndex, true);                    
+            BulletTargetProviderWarpper targetInfo = SpaceEffectManager.Instance.AllocBulletTarget(targetShipCtrl);
+            targetInfo.AllocOnHitPos(bulletLaunchInfo.m_launchLocation.position, true);
+            
+            // The muzzle effect plays only while the source is displayed. The bullet is still
+            // created, so the hit timing stays the same off screen.
+            if (srcShipCtrl.DisplayActive)
+            {
+                superWeaponCtrl.StartFire(unitIndex, targetInfo,-1f);
+            }
+            
+            // Flight time comes from the configured bullet speed and the distance between the two
+            // ships.
+            float flyTime = CalcBulletFlyTime(srcShipCtrl, targetShipCtrl, weaponGroup.GetConfInfo().BulletFlySpeed);
+            
+            //直接子弹
+            BulletObjectController bulletCtrl = CreateBullet(bulletLaunchInfo, weaponGroup.GetWeaponCategory(), targetInfo,flyTime, true, false);
+            if (bulletCtrl != null)
+            {
+                bulletCtrl.StartBulletFly();
+            }
+            
+        }
+
+        public void OnSuperRailgunWeaponGroupLaunchProcessCancel(ClientSpaceShip ship, LBSuperWeaponGroupRailgunClient weaponGroup, LBSpaceProcessSuperRailgunLaunch process)
+        {
+        }
+        public void OnHitBySuperRailgunBullet(ClientSpaceShip ship, LBSpaceProcessSuperRailgunBulletFly bulletFlyProcess)
+        {
+        }
+    }
+}

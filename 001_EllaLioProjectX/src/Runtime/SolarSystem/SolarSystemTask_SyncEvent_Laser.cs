@@ -1,0 +1,97 @@
+using System;
+using EllaLio.BJFramework.Runtime;
+using EllaLio.BJFramework.Runtime.BehaviorTree;
+using EllaLio.BJFramework.Runtime.Input;
+using EllaLio.BJFramework.Runtime.Resource;
+using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ProjectX.ClientSolarSystemNs;
+using EllaLio.ProjectX.Common.Client;
+using EllaLio.ProjectX.CommonLBS;
+using EllaLio.ProjectX.CommonLBS.Client;
+using EllaLio.ProjectX.AudioNs;
+using EllaLio.ProjectX.ConfigData;
+using EllaLio.ProjectX.Runtime.LevelContent;
+using EllaLio.ProjectX.Runtime.LevelContent.Timeline;
+using EllaLio.ProjectX.Runtime.SolarSystem;
+using EllaLio.ProjectX.LnTableNS;
+using EventHUDMessage;
+using LotusClientRenderCache;
+using PlayerStatusMessage;
+using UnityEngine.SceneManagement;
+using EllaLio.ProjectX.Runtime.ToolScript;
+using EllaLio.ProjectX.Runtime;
+using DataRecordMessage;
+using ClientBattleMessage;
+using DataTableMessage;
+using LegoMiscMessage;
+using LegoMiscMessageNew;
+using MyLegoMessage;
+using TimelineMessageNew;
+using Timeline;
+using UnityEngine.AddressableAssets;
+using UnityEngine.Playables;
+using ParticleSystemData = EllaLio.BJFramework.Runtime.Timeline.Tracks.EngineResourcesUtility.ParticleSystemData;
+using SolarSystemMessage;
+using System.Linq.Expressions;
+using EllaLio.BJFramework.Runtime.CsvConvert.Util;
+using EllaLio.SolarSystem;
+using EllaLio.SolarSystemClient;
+using EllaLio.SolarSystemClient.CommandSystem;
+using EllaLio.SolarSystemClient.CommandSystem.Command;
+using EllaLio.SolarSystemClient.CommandSystem.Command.SpaceShip.Operation;
+using EllaLio.SolarSystemClient.CommandSystem.Command.SpaceShip.Process;
+using EllaLio.SolarSystemClient.Community;
+using EllaLio.SolarSystemClient.Search;
+using CameraFollowNs;
+using StarMap.Runtime.WorldMap;
+using EllaLio.ConfigData;
+using DG.Tweening;
+using StripedGray.FastMesh.Runtime;
+using StripedGray.VectorBrush.Runtime;
+using EllaLio.BJFramework.Runtime.Audio;
+using EllaLio.ProjectX.Common;
+using Boo.Lang;
+using ConfigData;
+using CorrelationGraph;
+using UnityEngine;
+using UnityEngine.Rendering;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+using Quaternion = UnityEngine.Quaternion;
+using Random = UnityEngine.Random;
+using LineRenderer = EllaLio.ProjectX.Runtime.LineRenderer;
+
+namespace EllaLio.ProjectX.Runtime.SolarSystem
+{
+    public partial class SolarSystemTask : MapSceneTaskBase, IClientSpaceShipEventListener,
+        IClientSpaceObjectEventListener
+    {
+        /// <summary>
+        /// Laser charge starts the muzzle charge effect for the charge duration, which is given in
+        /// milliseconds and passed on in seconds: 1500 becomes 1.5.
+        /// </summary>
+        public void OnSuperLaserWeaponGroupUnitCharge(ClientSpaceShip ship, LBSuperWeaponGroupLaserClient weaponGroup, LBSpaceProcessSuperLaserLaunch process, ushort unitIndex )
+        {
+            SpaceShipController srcShipCtrl;
+            SpaceShipController targetShipCtrl;
+
+            // Returns unless both ship controllers resolve.
+            if (!IsProcessCanLaunch(ship, process.GetDestTarget(), out srcShipCtrl, out targetShipCtrl))
+                return;
+            IShipSuperWeaponController superWeaponCtrl = srcShipCtrl.GetShipSuperWeaponController();
+            SetTraceTargetToSuperWeaponCtrl(superWeaponCtrl, targetShipCtrl);
+            float chargeTime = weaponGroup.GetChargeTime();
+            // Hidden ships get no charge effect and no charge point recorded, so there is nothing
+            // to interrupt later.
+            if (srcShipCtrl.DisplayActive)
+            {
+                Transform muzzleTransform = superWeaponCtrl.StartCharge(unitIndex, SpaceEffectManager.Instance.AllocBulletTarget(targetShipCtrl), chargeTime/1000);
+                if (muzzleTransform != null)
+                {
+                    //存储一下蓄力特效，用于蓄力被打断
+                    superWeaponCtrl.AddChargePoint(process.GetInstanceId(), unitIndex,muzzleTransform);
+                }
+            }
+        }
+    }
+}

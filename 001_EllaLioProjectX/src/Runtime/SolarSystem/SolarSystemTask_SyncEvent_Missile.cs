@@ -1,0 +1,144 @@
+using System;
+using EllaLio.BJFramework.Runtime;
+using EllaLio.BJFramework.Runtime.BehaviorTree;
+using EllaLio.BJFramework.Runtime.Input;
+using EllaLio.BJFramework.Runtime.Resource;
+using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ProjectX.ClientSolarSystemNs;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Common.Client;
+using EllaLio.ProjectX.Common.ConfigDataHelper;
+using EllaLio.ProjectX.CommonLBS;
+using EllaLio.ProjectX.CommonLBS.Client;
+using EllaLio.ProjectX.AudioNs;
+using EllaLio.ProjectX.ConfigData;
+using EllaLio.ProjectX.Runtime.LevelContent;
+using EllaLio.ProjectX.Runtime.LevelContent.Timeline;
+using EllaLio.ProjectX.Runtime.SolarSystem;
+using EllaLio.ProjectX.LnTableNS;
+using EventHUDMessage;
+using LotusClientRenderCache;
+using PlayerStatusMessage;
+using UnityEngine.SceneManagement;
+using EllaLio.ProjectX.Runtime.ToolScript;
+using EllaLio.ProjectX.Runtime;
+using DataRecordMessage;
+using ClientBattleMessage;
+using DataTableMessage;
+using LegoMiscMessage;
+using LegoMiscMessageNew;
+using MyLegoMessage;
+using TimelineMessageNew;
+using Timeline;
+using UnityEngine.AddressableAssets;
+using UnityEngine.Playables;
+using ParticleSystemData = EllaLio.BJFramework.Runtime.Timeline.Tracks.EngineResourcesUtility.ParticleSystemData;
+using SolarSystemMessage;
+using System.Linq.Expressions;
+using EllaLio.BJFramework.Runtime.CsvConvert.Util;
+using EllaLio.SolarSystem;
+using EllaLio.SolarSystemClient;
+using EllaLio.SolarSystemClient.CommandSystem;
+using EllaLio.SolarSystemClient.CommandSystem.Command;
+using EllaLio.SolarSystemClient.CommandSystem.Command.SpaceShip.Operation;
+using EllaLio.SolarSystemClient.CommandSystem.Command.SpaceShip.Process;
+using EllaLio.SolarSystemClient.Community;
+using EllaLio.SolarSystemClient.Search;
+using CameraFollowNs;
+using StarMap.Runtime.WorldMap;
+using UnityEngine;
+using EllaLio.ConfigData;
+using Boo.Lang;
+using ConfigData;
+using UnityEngine.Rendering;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+using Quaternion = UnityEngine.Quaternion;
+using Random = UnityEngine.Random;
+using LineRenderer = EllaLio.ProjectX.Runtime.LineRenderer;
+
+namespace EllaLio.ProjectX.Runtime.SolarSystem
+{
+    public partial class SolarSystemTask : MapSceneTaskBase, IClientSpaceShipEventListener,
+        IClientSpaceObjectEventListener
+    {
+        public void OnSuperMissileWeaponGroupUnitCharge(ClientSpaceShip ship, LBSuperWeaponGroupMissileClient weaponGroup,
+            LBSpaceProcessSuperMissileLaunch process, ushort unitIndex)
+        {
+            
+        }
+
+        /// <summary>
+        /// Super missile fire. Unlike railgun and plasma, the target comes from the bullet fly
+        /// process, not the launch process.
+        /// </summary>
+        public void OnSuperMissileWeaponGroupUnitFire(ClientSpaceShip ship, LBSuperWeaponGroupMissileClient weaponGroup,
+            LBSpaceProcessSuperMissileLaunch process, LBSpaceProcessBulletFly bulletFlyProcess,
+            ushort unitIndex)
+        {
+            SpaceShipController srcShipCtrl;
+            SpaceShipController targetShipCtrl;
+
+            if (!IsProcessCanLaunch(ship, bulletFlyProcess.GetDestTarget(), out srcShipCtrl, out targetShipCtrl))
+                return;
+            
+            IShipSuperWeaponController superWeaponCtrl = srcShipCtrl.GetShipSuperWeaponController();
+            SetTraceTargetToSuperWeaponCtrl(superWeaponCtrl, targetShipCtrl);
+            BulletLaunchInfo bulletLaunchInfo = superWeaponCtrl.GetBulletLaunchInfo(unitIndex, true);
+            BulletTargetProviderWarpper targetInfo = SpaceEffectManager.Instance.AllocBulletTarget(targetShipCtrl);
+            targetInfo.AllocOnHitPos(bulletLaunchInfo.m_launchLocation.position, bulletFlyProcess.GetHit());
+            if (srcShipCtrl.DisplayActive)
+            {
+                superWeaponCtrl.StartFire(unitIndex, targetInfo, -1);
+            }
+
+            // Falls back to a default speed in metres when the missile config for the ammo ID is
+            // missing.
+            float bulletFlySpeed = 500;
+            
+            ConfigDataMissileInfo missileInfo = ConfigDataLoader.GetConfigDataMissileInfo(weaponGroup.GetAmmoConfId());
+            if (missileInfo != null)
+            {
+                bulletFlySpeed = missileInfo.Speed;
+            }
+
+            //讲以米为单位的飞行速度转成以unity unit为单位
+            float flySpeed = bulletFlySpeed/MeterPerUnityUnitInShipLayer;
+
+            // Distance is measured from the ship origin, not the muzzle, to the allocated hit
+            // point. The result is scaled by 1000 into milliseconds; for example, 0.8 s becomes
+            // 800.
+            float flyTime = BulletSuperMissileController.CalcBulletFlyTime(srcShipCtrl.transform.position,
+                targetInfo.GetWorldTargetLocation(), flySpeed) * 1000;
+            
+
+            // The last argument asks CreateBullet for a missile controller; if the cast fails,
+            // nothing flies.
+            BulletSuperMissileController ctrl =
+                CreateBullet(bulletLaunchInfo, weaponGroup.GetWeaponCategory(), targetInfo,flyTime, bulletFlyProcess.GetHit(),
+                    true) as BulletSuperMissileController;
+            if (ctrl != null)
+            {
+                // The missile gets its source and speed (in Unity units per second) so it can
+                // steer itself. Process ID and unit index let later events find this exact
+                // missile.
+                ctrl.SetSrcTarget(SpaceEffectManager.Instance.AllocBulletTarget(srcShipCtrl));
+
+                ctrl.MissileFlySpeed = flySpeed;
+                ctrl.BulletProcessID = process.GetInstanceId();
+                ctrl.BulletIndex = unitIndex;
+                
+                ctrl.StartBulletFly();
+            }
+        }
+
+        public void OnSuperMissileWeaponGroupLaunchProcessCancel(ClientSpaceShip ship,
+            LBSuperWeaponGroupMissileClient weaponGroup, LBSpaceProcessSuperMissileLaunch process)
+        {
+        }
+
+        public void OnHitBySuperMissileBullet(ClientSpaceShip ship, LBSpaceProcessBulletFly bulletFlyProcess)
+        {
+        }
+    }
+}

@@ -1,0 +1,125 @@
+using System;
+using EllaLio.BJFramework.Runtime;
+using EllaLio.BJFramework.Runtime.BehaviorTree;
+using EllaLio.BJFramework.Runtime.Input;
+using EllaLio.BJFramework.Runtime.Resource;
+using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ProjectX.ClientSolarSystemNs;
+using EllaLio.ProjectX.Common.Client;
+using EllaLio.ProjectX.CommonLBS;
+using EllaLio.ProjectX.AudioNs;
+using EllaLio.ProjectX.Runtime.LevelContent;
+using EllaLio.ProjectX.Runtime.LevelContent.Timeline;
+using EllaLio.ProjectX.Runtime.SolarSystem;
+using EllaLio.ProjectX.LnTableNS;
+using EventHUDMessage;
+using LotusClientRenderCache;
+using PlayerStatusMessage;
+using EllaLio.ProjectX.CommonLBS.Client;
+using UnityEngine.SceneManagement;
+using EllaLio.ProjectX.Runtime.ToolScript;
+using EllaLio.ProjectX.Runtime;
+using DataRecordMessage;
+using ClientBattleMessage;
+using DataTableMessage;
+using LegoMiscMessage;
+using LegoMiscMessageNew;
+using MyLegoMessage;
+using TimelineMessageNew;
+using Timeline;
+using UnityEngine.AddressableAssets;
+using UnityEngine.Playables;
+using ParticleSystemData = EllaLio.BJFramework.Runtime.Timeline.Tracks.EngineResourcesUtility.ParticleSystemData;
+using SolarSystemMessage;
+using System.Linq.Expressions;
+using EllaLio.BJFramework.Runtime.CsvConvert.Util;
+using EllaLio.SolarSystem;
+using EllaLio.SolarSystemClient;
+using EllaLio.SolarSystemClient.CommandSystem;
+using EllaLio.SolarSystemClient.CommandSystem.Command;
+using EllaLio.SolarSystemClient.CommandSystem.Command.SpaceShip.Operation;
+using EllaLio.SolarSystemClient.CommandSystem.Command.SpaceShip.Process;
+using EllaLio.SolarSystemClient.Community;
+using EllaLio.SolarSystemClient.Search;
+using CameraFollowNs;
+using StarMap.Runtime.WorldMap;
+using EllaLio.ConfigData;
+using DG.Tweening;
+using StripedGray.FastMesh.Runtime;
+using StripedGray.VectorBrush.Runtime;
+using EllaLio.BJFramework.Runtime.Audio;
+using EllaLio.ProjectX.Common;
+using Boo.Lang;
+using ConfigData;
+using CorrelationGraph;
+using UnityEngine;
+using UnityEngine.Rendering;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+using Quaternion = UnityEngine.Quaternion;
+using Random = UnityEngine.Random;
+using LineRenderer = EllaLio.ProjectX.Runtime.LineRenderer;
+
+namespace EllaLio.ProjectX.Runtime.SolarSystem
+{
+    public partial class SolarSystemTask : MapSceneTaskBase, IClientSpaceShipEventListener,
+        IClientSpaceObjectEventListener
+    {
+        public void OnSuperPlasmaWeaponGroupUnitCharge(ClientSpaceShip ship, LBSuperWeaponGroupPlasmaClient weaponGroup,
+            LBSpaceProcessSuperWeaponLaunchBase process, ushort unitIndex)
+        {
+            Debug.Log("OnSuperRailgunWeaponGroupUnitCharge");
+            StartSuperWeaponCharge(ship, weaponGroup, process, unitIndex);
+        }
+
+        /// <summary>
+        /// Plasma fire: like the railgun, but hit or miss comes from the fly process. It is passed
+        /// to both the hit position and the bullet so a miss lands off the target.
+        /// </summary>
+        public void OnSuperPlasmaWeaponGroupUnitFire(ClientSpaceShip ship, LBSuperWeaponGroupPlasmaClient weaponGroup,
+            LBSpaceProcessSuperWeaponLaunchBase process, LBSpaceProcessBulletFly bulletFlyProcess,
+            ushort unitIndex)
+        {
+
+            SpaceShipController srcShipCtrl;
+            SpaceShipController targetShipCtrl;
+
+            // Returns unless both ship controllers are found.
+            if (!IsProcessCanLaunch(ship, process.GetDestTarget(), out srcShipCtrl, out targetShipCtrl))
+                return;
+            IShipSuperWeaponController superWeaponCtrl = srcShipCtrl.GetShipSuperWeaponController();
+            SetTraceTargetToSuperWeaponCtrl(superWeaponCtrl, targetShipCtrl);
+            //第一种炮口发射，子弹一对一，直接走
+            
+            BulletLaunchInfo bulletLaunchInfo = superWeaponCtrl.GetBulletLaunchInfo(unitIndex, true);
+            BulletTargetProviderWarpper targetInfo = SpaceEffectManager.Instance.AllocBulletTarget(targetShipCtrl);
+            targetInfo.AllocOnHitPos(bulletLaunchInfo.m_launchLocation.position, bulletFlyProcess.GetHit());
+            // Muzzle effect only when visible; the bullet below is created either way.
+            if (srcShipCtrl.DisplayActive)
+            {
+                superWeaponCtrl.StartFire(unitIndex, targetInfo,-1);
+            }
+            
+            // Flight time comes from the configured speed and the source-to-target distance.
+            float flyTime = CalcBulletFlyTime(srcShipCtrl, targetShipCtrl, weaponGroup.GetConfInfo().BulletFlySpeed);
+            
+            //直接子弹
+            BulletObjectController bulletCtrl = CreateBullet(bulletLaunchInfo, weaponGroup.GetWeaponCategory(), targetInfo,
+                flyTime, bulletFlyProcess.GetHit(), false);
+            if (bulletCtrl != null)
+            {
+                bulletCtrl.StartBulletFly();
+            }
+            
+            
+        }
+
+        public void OnSuperPlasmaWeaponGroupLaunchProcessCancel(ClientSpaceShip ship, LBSuperWeaponGroupPlasmaClient weaponGroup, LBSpaceProcessSuperWeaponLaunchBase process)
+        {
+        }
+
+        public void OnHitBySuperPlasmaBullet(ClientSpaceShip ship, LBSpaceProcessBulletFly bulletFlyProcess)
+        {
+        }
+    }
+}

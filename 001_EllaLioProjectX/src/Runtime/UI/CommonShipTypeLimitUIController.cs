@@ -1,0 +1,126 @@
+namespace EllaLio.ProjectX.Runtime.UI
+{
+    using EllaLio.BJFramework.Runtime.Prefab;
+    using EllaLio.BJFramework.Runtime.UI;
+    using EllaLio.ConfigData;
+    using System;
+    using System.Collections.Generic;
+    using UnityEngine;
+
+    public class CommonShipTypeLimitUIController : UIControllerBase
+    {
+        private uint m_currShipTypeLimitFlag;
+        private List<ShipType> m_shipTypeEnumValueArray;
+        [AutoBind("./Frigate", AutoBindAttribute.InitState.NotInit, false)]
+        public GameObject m_frigateIcon;
+        [AutoBind("./Destroyer", AutoBindAttribute.InitState.NotInit, false)]
+        public GameObject m_destroyerIcon;
+        [AutoBind("./Cruiser", AutoBindAttribute.InitState.NotInit, false)]
+        public GameObject m_cruiserIcon;
+        [AutoBind("./BattleCruiser", AutoBindAttribute.InitState.NotInit, false)]
+        public GameObject m_battleCruiserIcon;
+        [AutoBind("./BattleShip", AutoBindAttribute.InitState.NotInit, false)]
+        public GameObject m_battleShipIcon;
+        [AutoBind("./IndustryShip", AutoBindAttribute.InitState.NotInit, false)]
+        public GameObject m_industryShipIcon;
+
+        protected override void OnBindFiledsCompleted()
+        {
+            base.OnBindFiledsCompleted();
+            // Holds every ShipType value. SetAllowAllShipType and the icon refresh both depend on
+            // it, so they need this to have run.
+            this.m_shipTypeEnumValueArray = new List<ShipType>();
+            Array enumList = Enum.GetValues(typeof(ShipType));
+            foreach (ShipType type in enumList)
+            {
+                this.m_shipTypeEnumValueArray.Add(type);
+            }
+        }
+
+        public void SetAllowAllShipType()
+        {
+            this.SetAllowShipTypeList(this.m_shipTypeEnumValueArray);
+        }
+
+        public void SetAllowShipTypeList(List<ShipType> shipTypeList)
+        {
+            uint num = 0;
+            for (int i = 0; i < shipTypeList.Count; i++)
+            {
+                // Each type sets bit (1 << value). Duplicates are harmless, and an empty list
+                // leaves every icon not allowed.
+                num |= (uint) (((int) 1) << ((int) shipTypeList[i]));
+            }
+            this.m_currShipTypeLimitFlag = num;
+            this.UpdateUIEffectByShipLimitFlag();
+        }
+
+        public void SetAllowShipTypeList(List<int> shipTypeList)
+        {
+            uint num = 0;
+            for (int i = 0; i < shipTypeList.Count; i++)
+            {
+                // Same encoding as the ShipType overload, for types given as raw integers.
+                num |= (uint) (((int) 1) << shipTypeList[i]);
+            }
+            this.m_currShipTypeLimitFlag = num;
+            this.UpdateUIEffectByShipLimitFlag();
+        }
+
+        private void UpdateUIEffectByShipLimitFlag()
+        {
+            // Walks every enum value, not just the allowed ones, so each icon is reset to one
+            // state or the other.
+            for (int i = 0; i < this.m_shipTypeEnumValueArray.Count; i++)
+            {
+                GameObject obj2 = null;
+                ShipType type = this.m_shipTypeEnumValueArray[i];
+                switch (type)
+                {
+                    case ShipType.ShipType_Frigate:
+                        obj2 = this.m_frigateIcon;
+                        break;
+
+                    case ShipType.ShipType_Destroyer:
+                        obj2 = this.m_destroyerIcon;
+                        break;
+
+                    case ShipType.ShipType_Cruiser:
+                        obj2 = this.m_cruiserIcon;
+                        break;
+
+                    case ShipType.ShipType_BattleCruiser:
+                        obj2 = this.m_battleCruiserIcon;
+                        break;
+
+                    case ShipType.ShipType_BattleShip:
+                        obj2 = this.m_battleShipIcon;
+                        break;
+
+                    case ShipType.ShipType_Industry:
+                        obj2 = this.m_industryShipIcon;
+                        break;
+                }
+                // Types with no case above, and icons without a CommonUIStateController, are left
+                // untouched.
+                if (obj2 != null)
+                {
+                    CommonUIStateController component = obj2.GetComponent<CommonUIStateController>();
+                    if (component != null)
+                    {
+                        // Tests the same bit that SetAllowShipTypeList set for this type.
+                        int num2 = ((int) 1) << ((int) this.m_shipTypeEnumValueArray[i]);
+                        if ((((int) this.m_currShipTypeLimitFlag) & num2) == 0)
+                        {
+                            component.SetToUIStateExtra("NotAllowIn", false, true, null);
+                        }
+                        else
+                        {
+                            component.SetToUIStateExtra("AllowIn", false, true, null);
+                        }
+                    }
+                }
+            }
+        }
+    }
+}

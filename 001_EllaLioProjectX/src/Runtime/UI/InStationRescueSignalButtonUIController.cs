@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.UI;
+using SLua;
+using EllaLio.BJFramework.Runtime.UI;
+
+namespace EllaLio.ProjectX.Runtime.UI
+{
+    /// <summary>
+    /// Uses the base behaviour unchanged for the station screen.
+    /// </summary>
+    public class InStationRescueSignalButtonUIController : RescueSignalButtonUIControllerBase
+    {
+    }
+}

@@ -1,0 +1,71 @@
+using EllaLio.BJFramework.Runtime;
+using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ProjectX.Common.Client;
+using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ProjectX.Protocol;
+using System;
+using System.Collections.Generic;
+
+namespace EllaLio.ProjectX.Runtime.UI
+{
+    /// <summary>
+    /// Sends one infection-info request per starfield in the set and stops after as many acks have
+    /// arrived as the set has entries.
+    /// </summary>
+    public class StarFieldInfectInfoReqMultiNetTask : NetWorkTransactionTask
+    {
+        private readonly HashSet<int> m_starFieldIdSet;
+        private int m_processedCount;
+
+        protected override void RegisterNetworkEvent()
+        {
+            base.RegisterNetworkEvent();
+            ProjectXPlayerContext context2 = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            context2.EventOnStarfieldInfectInfoAck += new Action<StarFieldInfectInfoAck>(this.OnStarFieldInfectInfoAck);
+        }
+
+        protected override void UnregisterNetworkEvent()
+        {
+            base.UnregisterNetworkEvent();
+            ProjectXPlayerContext context2 = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            context2.EventOnStarfieldInfectInfoAck -= new Action<StarFieldInfectInfoAck>(this.OnStarFieldInfectInfoAck);
+        }
+
+        protected override bool StartNetWorking()
+        {
+            base.StartNetWorking();
+            this.m_processedCount = 0;
+            ProjectXPlayerContext playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            LogicBlockCompInfectClient lBInfect = playerContext.GetLBInfect();
+            bool result = true;
+            // Stops at the first failed send and returns false, so later starfields are not
+            // requested.
+            foreach (int num in this.m_starFieldIdSet)
+            {
+                // Each request carries the data version already held for that starfield.
+                uint infectInfoDataVersion = lBInfect.GetInfectInfoDataVersion(num);
+                result = playerContext.SendStarfieldInfectInfoReq(num, infectInfoDataVersion);
+                if (!result)
+                {
+                    break;
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Acks are counted rather than matched to ids, so any ack raised while this task is
+        /// registered counts toward completion.
+        /// </summary>
+        private void OnStarFieldInfectInfoAck(StarFieldInfectInfoAck ack)
+        {
+            this.m_processedCount++;
+            // With an empty set nothing is sent and no ack arrives, so this check is never
+            // reached.
+            if (this.m_processedCount >= this.m_starFieldIdSet.Count)
+            {
+                base.Stop();
+            }
+        }
+    }
+}
