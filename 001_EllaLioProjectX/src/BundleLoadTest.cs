@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System.IO;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.Utils;
 
 /// <summary>

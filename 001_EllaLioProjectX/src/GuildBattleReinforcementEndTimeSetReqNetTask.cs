@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
@@ -7,7 +7,7 @@ using EllaLio.ProjectX.PlayerContext;
 /// <summary>
 /// Sends a new war reinforcement end time and keeps the server's result code in m_result.
 /// </summary>
-public class GuildBattleReinforcementEndTimeSetReqNetTask : EllaLio.BJFramework.Runtime.TaskNs.NetWorkTransactionTask
+public class GuildBattleReinforcementEndTimeSetReqNetTask : EllaLio.ZendaNex.Runtime.TaskNs.NetWorkTransactionTask
 {
     /// <summary>
     /// Left at 0 when the task ends without an ack, for example on a network error; callers check

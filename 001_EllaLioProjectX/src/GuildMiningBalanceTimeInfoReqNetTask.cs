@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
@@ -8,7 +8,7 @@ using EllaLio.ProjectX.PlayerContext;
 /// Asks the server for the current mining settlement time before the screen shows. It keeps only
 /// the result code; the time itself is read afterwards from the guild logic block.
 /// </summary>
-public class GuildMiningBalanceTimeInfoReqNetTask : EllaLio.BJFramework.Runtime.TaskNs.NetWorkTransactionTask
+public class GuildMiningBalanceTimeInfoReqNetTask : EllaLio.ZendaNex.Runtime.TaskNs.NetWorkTransactionTask
 {
     /// <summary>
     /// Left at 0 if no ack arrives; read it only when IsNetworkError is false.

@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
@@ -8,7 +8,7 @@ using EllaLio.ProjectX.PlayerContext;
 /// Sends a new mining settlement time; same pattern as the reinforcement request, with the result
 /// code kept in m_result.
 /// </summary>
-public class GuildMiningBalanceTimeResetReqNetTask : EllaLio.BJFramework.Runtime.TaskNs.NetWorkTransactionTask
+public class GuildMiningBalanceTimeResetReqNetTask : EllaLio.ZendaNex.Runtime.TaskNs.NetWorkTransactionTask
 {
     /// <summary>
     /// Left at 0 if no ack arrives; read it only when IsNetworkError is false.

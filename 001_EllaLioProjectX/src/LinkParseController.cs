@@ -1,10 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 
 
 /// <summary>

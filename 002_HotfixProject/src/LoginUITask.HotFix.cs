@@ -18,7 +18,7 @@ namespace HotfixProject
         public static Hotfix __Hotfix_UpdateView;
 
         [ReplaceFunction]
-        public static bool OnStart(LoginUITask task, EllaLio.BJFramework.Runtime.UI.UIIntent intent, Action<bool> onPipelineEnd)
+        public static bool OnStart(LoginUITask task, EllaLio.ZendaNex.Runtime.UI.UIIntent intent, Action<bool> onPipelineEnd)
         {
             Debug.LogError("Used Hot-Fixed LoginUITask OnStart");
 

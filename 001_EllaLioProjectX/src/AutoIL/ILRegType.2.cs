@@ -35,7 +35,7 @@ namespace AutoIL
             // Framework and engine types used as parameters must resolve in the engine assembly
             // that is compiled into the client. Deleting or renaming such a type breaks the build
             // of this file rather than failing at runtime.
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.CRIDesc.SheetDesc>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.CRIDesc.SheetDesc>();
             appdomain.DelegateManager.RegisterMethodDelegate<CriAtomExPlayback>();
             appdomain.DelegateManager.RegisterMethodDelegate<System.String>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::ProtoBuf.DummyType>();
@@ -47,32 +47,32 @@ namespace AutoIL
             // Action<string, string> is unrelated to Action<string> as far as adapter lookup goes.
             appdomain.DelegateManager.RegisterMethodDelegate<System.String, System.String>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.Object>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.Prefab.PrefabResourceContainerBase.AssetCacheItem>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.Prefab.ControllerDesc>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.Prefab.PrefabControllerBase>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.Resource.BundleData.SingleBundleData>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.Prefab.PrefabResourceContainerBase.AssetCacheItem>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.Prefab.ControllerDesc>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.Prefab.PrefabControllerBase>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.Resource.BundleData.SingleBundleData>();
             appdomain.DelegateManager.RegisterMethodDelegate<System.String, UnityEngine.Object>();
             appdomain.DelegateManager.RegisterMethodDelegate<System.String, System.Boolean>();
             // A three-parameter shape whose first and last arguments are both bool. The position
             // of each type is part of the signature being matched.
             appdomain.DelegateManager.RegisterMethodDelegate<System.Boolean, System.Int32, System.Boolean>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.AsyncOperation>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.Resource.StreamingAssetsFileList.ListItem>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.Scene.SceneLayerBase>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.Resource.StreamingAssetsFileList.ListItem>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.Scene.SceneLayerBase>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.RectTransform>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.GameObject>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.TaskNs.Task>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.TaskNs.Task>();
             // A callback whose single parameter is itself an Action. The script receives an engine
             // delegate it can invoke later; that inner Action has no parameters, so it needs no
             // adapter of its own.
             appdomain.DelegateManager.RegisterMethodDelegate<System.Action>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.TimelinePredefineObjectTypeSetting.TimelinePredefineObjectTypeGroup>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.TimelineAutoBindGenerator.TimelinePreprocessBindNode>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.TimelineAutoBindGenerator.TimelineBindNode>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.TimelinePredefineObjectTypeSetting.TimelinePredefineObjectTypeGroup>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.TimelineAutoBindGenerator.TimelinePreprocessBindNode>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.TimelineAutoBindGenerator.TimelineBindNode>();
             appdomain.DelegateManager.RegisterMethodDelegate<System.Boolean, UnityEngine.WWW>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.WWW>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::UnityEngine.UI.TweenMain>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.UI.UIStateGradientColorDesc>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.UI.UIStateGradientColorDesc>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.Vector3>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.Color>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.Color32>();
@@ -80,30 +80,30 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterMethodDelegate<System.Int32>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.BoneWeight>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.UIVertex>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.UI.UIStateDesc>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.UI.ColorSetDesc>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.UI.UIStateColorDesc>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.UI.UIStateDesc>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.UI.ColorSetDesc>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.UI.UIStateColorDesc>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::UnityEngine.UI.Image>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.Rect>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.UI.Text>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.UICharInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.UILineInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.Font>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.UI.ButtonEx>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.UI.ButtonEx>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.EventSystems.RaycastResult>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.AnimatorClipInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.UI.Selectable>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.UI.UIProcess, System.Boolean>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.UI.UIProcess, System.Boolean>();
             // The parameter is Action<bool>, so the callback receives a delegate. If script code
             // also creates an Action<bool> of its own to pass back, the plain bool adapter
             // registered earlier covers that inner shape.
             appdomain.DelegateManager.RegisterMethodDelegate<System.Action<System.Boolean>>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.UI.UIControllerBase>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.UI.UIControllerBase, System.Boolean>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.UI.UIControllerBase>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.UI.UIControllerBase, System.Boolean>();
             // A nested interface type used as a parameter. The adapter is keyed on this exact
             // type, so a callback declared with an implementing class instead needs its own entry.
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo.IPageInfo>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.UI.UITaskBase, System.String, System.String>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo.IPageInfo>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.UI.UITaskBase, System.String, System.String>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.GalaxyEditor.StarfieldsLinkInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.GalaxyEditor.GalaxyObjectDescBase>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.GalaxyEditor.StargateDesc>();
@@ -856,7 +856,7 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.SolarSystem.SolarSystemCameraOperationController.SolarSystemCameraState>();
             appdomain.DelegateManager.RegisterMethodDelegate<System.Collections.Generic.List<global::EllaLio.ConfigData.SceneCameraAnimationClipFilterType>, System.Collections.Generic.List<System.String>, System.Boolean>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.SolarSystem.SpaceObjectControllerBase>();
-            appdomain.DelegateManager.RegisterMethodDelegate<System.Boolean, System.String, global::EllaLio.BJFramework.Runtime.PlaySoundOption, System.Boolean>();
+            appdomain.DelegateManager.RegisterMethodDelegate<System.Boolean, System.String, global::EllaLio.ZendaNex.Runtime.PlaySoundOption, System.Boolean>();
             appdomain.DelegateManager.RegisterMethodDelegate<System.String, System.Single>();
             appdomain.DelegateManager.RegisterMethodDelegate<UnityEngine.ParticleSystemVertexStream>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.SolarSystem.ShipSignalLightController.LightsAndParams>();
@@ -877,7 +877,7 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.ItemSimpleInfoBlueprintMaterialUICtrl>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.CommonDependenceAndRelativeTechItemUICtrl>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.LongPressDesc.LongPressSingleDesc>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.UI.UIIntent, System.Boolean>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.UI.UIIntent, System.Boolean>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ConfigData.SpaceObjectType, System.UInt32>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.SolarSystemUITask.WeaponEquipGroupItemUIInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<System.Single, System.Single, System.Single>();
@@ -894,7 +894,7 @@ namespace AutoIL
             // engine-created delegate, so it needs no script adapter unless script code creates
             // one to pass back.
             appdomain.DelegateManager.RegisterMethodDelegate<System.Action, System.Boolean, System.Boolean>();
-            appdomain.DelegateManager.RegisterMethodDelegate<System.Action<global::EllaLio.BJFramework.Runtime.UI.UIIntent>>();
+            appdomain.DelegateManager.RegisterMethodDelegate<System.Action<global::EllaLio.ZendaNex.Runtime.UI.UIIntent>>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.ActionPlanTabType, System.Boolean, System.Int32, System.Object>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.BranchStoryUITask.BranchStorySubQuestInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.BranchStoryUITask.BranchStoryItemInfo>();
@@ -927,7 +927,7 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterMethodDelegate<System.Int32, global::EllaLio.ProjectX.Common.Client.ILBStoreItemClient>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Common.LBRechargeGiftPackage, global::EllaLio.ProjectX.Common.Client.ILBStoreItemClient, UnityEngine.Vector3>();
             appdomain.DelegateManager.RegisterMethodDelegate<System.Int32, global::EllaLio.ProjectX.Common.Client.ILBStoreItemClient, UnityEngine.Vector3>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.UI.UIIntent>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.UI.UIIntent>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ConfigData.QuestRewardInfo, System.Int32, System.Single>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ConfigData.QuestRewardInfo, System.Boolean, System.Single>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Common.Client.ILBStoreItemClient, UnityEngine.Vector3>();
@@ -937,7 +937,7 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Common.StoreItemUpdateInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.CaptainMemoirsBookUIController>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ConfigData.ConfigDataCharChipInfo>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.UI.UIControllerBase, EllaLio.ProjectX.Common.KillRecordInfo>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.UI.UIControllerBase, EllaLio.ProjectX.Common.KillRecordInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.KillRecordDetaiLostItemInfoUICtrl>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.CharacterPropertyAddUITask>();
             appdomain.DelegateManager.RegisterMethodDelegate<System.String, System.Boolean, global::EllaLio.ProjectX.Common.DiplomacyState>();
@@ -951,7 +951,7 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterMethodDelegate<System.Object, System.UnhandledExceptionEventArgs>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Common.ChatContentVoice>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Common.ChatChannel>();
-            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.BJFramework.Runtime.UI.UIControllerBase, global::EllaLio.ProjectX.Common.ChatInfo>();
+            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.ZendaNex.Runtime.UI.UIControllerBase, global::EllaLio.ProjectX.Common.ChatInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<System.Boolean, EllaLio.ProjectX.Common.DiplomacyState, System.Boolean>();
             appdomain.DelegateManager.RegisterMethodDelegate<System.Boolean, EllaLio.ProjectX.Common.DiplomacyState>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Common.AllianceSimplestInfo>();
@@ -961,10 +961,10 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.CommonMenuItemUIController.CommonMenuItemKey>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.FakeLBStoreItem, UnityEngine.Vector3>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.SailReportEventController>();
-            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.BJFramework.Runtime.UI.UIControllerBase, global::EllaLio.ConfigData.ShipEquipSlotType, System.Int32>();
-            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.BJFramework.Runtime.UI.UIControllerBase, global::EllaLio.ConfigData.NpcShopItemType, System.Int32>();
+            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.ZendaNex.Runtime.UI.UIControllerBase, global::EllaLio.ConfigData.ShipEquipSlotType, System.Int32>();
+            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.ZendaNex.Runtime.UI.UIControllerBase, global::EllaLio.ConfigData.NpcShopItemType, System.Int32>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.FakeLBStoreItem>();
-            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.BJFramework.Runtime.UI.UIControllerBase, global::EllaLio.ConfigData.NpcShopItemType>();
+            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.ZendaNex.Runtime.UI.UIControllerBase, global::EllaLio.ConfigData.NpcShopItemType>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.VirtualBuffItemUIController>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.CommonDelayDesc.DelayDesc>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.CrackSlotUIController>();
@@ -985,7 +985,7 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.DevelopmentBgUITask.BackGroundStateType, System.String, global::EllaLio.ProjectX.Runtime.UI.FakeLBStoreItem, System.Action<System.Boolean>>();
             appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.ProjectX.Common.DiplomacyState, global::EllaLio.ProjectX.Runtime.UI.DiplomacyItemUIController>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.DiplomacyItemInfo>();
-            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.BJFramework.Runtime.UI.UIControllerBase, EllaLio.ProjectX.Common.DiplomacyState>();
+            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.ZendaNex.Runtime.UI.UIControllerBase, EllaLio.ProjectX.Common.DiplomacyState>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.DiplomacyManagementUITask.SearchType>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.DiplomacyItemType>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.DiplomacyItemUIController>();
@@ -1001,7 +1001,7 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.AllianceMemberItemUIController, System.Int32>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.AllianceGuildForInviteItemUIController, System.Int32>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.AllianceMemberUIController.Mode>();
-            appdomain.DelegateManager.RegisterMethodDelegate<System.Boolean, EllaLio.BJFramework.Runtime.UI.UIControllerBase, global::EllaLio.ProjectX.Common.LossCompensation>();
+            appdomain.DelegateManager.RegisterMethodDelegate<System.Boolean, EllaLio.ZendaNex.Runtime.UI.UIControllerBase, global::EllaLio.ProjectX.Common.LossCompensation>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.GuildCompensationHintItemUIController>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.GuildCompensationContributItemUIController>();
             appdomain.DelegateManager.RegisterMethodDelegate<System.UInt32, System.Action<System.Boolean>>();
@@ -1023,7 +1023,7 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterMethodDelegate<global::UnityEngine.UI.TextExpand.LinkInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.GuildManagerTabType>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Common.GuildBattleStatus>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.UI.UIControllerBase, global::EllaLio.ProjectX.Common.GuildMemberInfo>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.UI.UIControllerBase, global::EllaLio.ProjectX.Common.GuildMemberInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::UnityEngine.EventSystems.PointerEventData>();
             appdomain.DelegateManager.RegisterMethodDelegate<System.Int32, global::EllaLio.ConfigData.GuildJobType>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.GuildJobCtrlJobContentItemUnitController>();
@@ -1033,12 +1033,12 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.GuildMemberJobCtrlUITask.JobInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.GuildMessageItemUIController>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.GuildMessageItemUIController, System.String>();
-            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.BJFramework.Runtime.UI.UIControllerBase, System.String>();
+            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.ZendaNex.Runtime.UI.UIControllerBase, System.String>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.GuildLostReportUITask>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Common.GuildProductionLineInfo, System.Int32>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Common.GuildProductionSpeedUpLevel>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Common.GuildBattlePlayerKillLostStatInfo, EllaLio.BJFramework.Runtime.UI.UIControllerBase>();
-            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.BJFramework.Runtime.UI.UIControllerBase, System.Boolean, UnityEngine.Vector3>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Common.GuildBattlePlayerKillLostStatInfo, EllaLio.ZendaNex.Runtime.UI.UIControllerBase>();
+            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.ZendaNex.Runtime.UI.UIControllerBase, System.Boolean, UnityEngine.Vector3>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Common.Client.ILBStoreItemClient, UnityEngine.Vector3, System.String, global::EllaLio.ProjectX.Runtime.UI.ItemSimpleInfoUITask.PositionType>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ConfigData.ConfigDataAuctionItemInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Common.GuildPurchaseOrderInfo, System.Int64, System.Action>();
@@ -1048,10 +1048,10 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.ProductTypeController>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.GuildPurchaseUITask>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.GuildItemTypeMenuItemData>();
-            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.BJFramework.Runtime.UI.UIControllerBase, global::EllaLio.ConfigData.GuildCurrencyLogFilterType, System.Boolean>();
+            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.ZendaNex.Runtime.UI.UIControllerBase, global::EllaLio.ConfigData.GuildCurrencyLogFilterType, System.Boolean>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.FaceListItemUIController>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ConfigData.LanguageType>();
-            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.BJFramework.Runtime.UI.UIControllerBase, global::EllaLio.ProjectX.Common.LBStoredMail, System.Boolean>();
+            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.ZendaNex.Runtime.UI.UIControllerBase, global::EllaLio.ProjectX.Common.LBStoredMail, System.Boolean>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.MailUITask.ModeCategory>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.MailItemUIController>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.NpcShopBuyOrSellWndUIController>();
@@ -1073,7 +1073,7 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterMethodDelegate<System.UInt64, System.Action<System.Boolean>>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.SpaceStationUI3DSceneObjectDesc.SpaceStatonBuildingType>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.SpaceStationUI3DSceneObjectDesc>();
-            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.BJFramework.Runtime.UI.UIControllerBase, EllaLio.ProjectX.Protocol.ProPlayerSimplestInfo>();
+            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.ZendaNex.Runtime.UI.UIControllerBase, EllaLio.ProjectX.Protocol.ProPlayerSimplestInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.SpaceStationUITask.PlayerListSortType>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Common.GDBStarfieldsInfo, System.Int32>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Common.NavigationNodeType, System.Int32, System.Int32, System.UInt32>();
@@ -1126,12 +1126,12 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.TradeItemMenuItemData>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.TradeUITaskTabType>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.TradeListItemSellInfo>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.BJFramework.Runtime.UI.CommonUIResourceContainer.AssetCacheItem>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ZendaNex.Runtime.UI.CommonUIResourceContainer.AssetCacheItem>();
             // The first parameter is a Unity Animator, followed by the state info struct and a
             // layer index.
             appdomain.DelegateManager.RegisterMethodDelegate<global::UnityEngine.Animator, UnityEngine.AnimatorStateInfo, System.Int32>();
-            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.BJFramework.Runtime.UI.UITaskBase, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo>();
-            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.BJFramework.Runtime.UI.UITaskBase, EllaLio.ConfigData.ConfigDataUserGuideStepInfo, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo>();
+            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.ZendaNex.Runtime.UI.UITaskBase, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo>();
+            appdomain.DelegateManager.RegisterMethodDelegate<EllaLio.ZendaNex.Runtime.UI.UITaskBase, EllaLio.ConfigData.ConfigDataUserGuideStepInfo, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Common.PropertyValueStringPair>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.UI.FunctionOpenStateUtil.FunctionOpenStateDisplayInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<System.Boolean, System.String>();

@@ -42,8 +42,8 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.Rendering.ReflectionProbeBlendInfo, UnityEngine.Rendering.ReflectionProbeBlendInfo, int>();
             // Framework descriptor and cache types start here. Each is a distinct class, so each
             // needs its own pair, even where several are used in the same place.
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.CRIDesc.SheetDesc, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.CRIDesc.SheetDesc, EllaLio.BJFramework.Runtime.CRIDesc.SheetDesc, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.CRIDesc.SheetDesc, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.CRIDesc.SheetDesc, EllaLio.ZendaNex.Runtime.CRIDesc.SheetDesc, int>();
             appdomain.DelegateManager.RegisterFunctionDelegate<CriAtomExPlayback, bool>();
             appdomain.DelegateManager.RegisterFunctionDelegate<CriAtomExPlayback, CriAtomExPlayback, int>();
             // string.Compare without a StringComparison argument is culture-aware and can order
@@ -57,7 +57,7 @@ namespace AutoIL
             // factory that produces an enumerator on each call.
             appdomain.DelegateManager.RegisterFunctionDelegate<System.Collections.IEnumerator>();
             // Another zero-parameter shape: only the return type, ResourceManager, is given.
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.Resource.ResourceManager>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.Resource.ResourceManager>();
             // Three parameters (int, string, bool) and a bool result. This is not one of the
             // test-or-compare pairs, so it stands alone.
             appdomain.DelegateManager.RegisterFunctionDelegate<int, string, bool, bool>();
@@ -68,37 +68,37 @@ namespace AutoIL
             // AssetCacheItem here is the type nested in PrefabResourceContainerBase. The
             // AssetCacheItem nested in CommonUIResourceContainer further down is a different type
             // with its own pair.
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.Prefab.PrefabResourceContainerBase.AssetCacheItem, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.Prefab.PrefabResourceContainerBase.AssetCacheItem, EllaLio.BJFramework.Runtime.Prefab.PrefabResourceContainerBase.AssetCacheItem, int>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.Prefab.ControllerDesc, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.Prefab.ControllerDesc, EllaLio.BJFramework.Runtime.Prefab.ControllerDesc, int>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.Prefab.PrefabControllerBase, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.Prefab.PrefabControllerBase, EllaLio.BJFramework.Runtime.Prefab.PrefabControllerBase, int>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.Resource.BundleData.SingleBundleData, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.Resource.BundleData.SingleBundleData, EllaLio.BJFramework.Runtime.Resource.BundleData.SingleBundleData, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.Prefab.PrefabResourceContainerBase.AssetCacheItem, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.Prefab.PrefabResourceContainerBase.AssetCacheItem, EllaLio.ZendaNex.Runtime.Prefab.PrefabResourceContainerBase.AssetCacheItem, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.Prefab.ControllerDesc, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.Prefab.ControllerDesc, EllaLio.ZendaNex.Runtime.Prefab.ControllerDesc, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.Prefab.PrefabControllerBase, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.Prefab.PrefabControllerBase, EllaLio.ZendaNex.Runtime.Prefab.PrefabControllerBase, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.Resource.BundleData.SingleBundleData, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.Resource.BundleData.SingleBundleData, EllaLio.ZendaNex.Runtime.Resource.BundleData.SingleBundleData, int>();
             // Zero-parameter shape returning List<string>. A Func that returns any other List<T>
             // is a different shape and is not covered here.
             appdomain.DelegateManager.RegisterFunctionDelegate<System.Collections.Generic.List<string>>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.Resource.StreamingAssetsFileList.ListItem, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.Resource.StreamingAssetsFileList.ListItem, EllaLio.BJFramework.Runtime.Resource.StreamingAssetsFileList.ListItem, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.Resource.StreamingAssetsFileList.ListItem, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.Resource.StreamingAssetsFileList.ListItem, EllaLio.ZendaNex.Runtime.Resource.StreamingAssetsFileList.ListItem, int>();
             // SceneLayerBase gets only the test shape. Script code that sorts these layers with a
             // two-argument comparer needs a <SceneLayerBase, SceneLayerBase, int> entry as well.
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.Scene.SceneLayerBase, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.Scene.SceneLayerBase, bool>();
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.GameObject, bool>();
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.GameObject, UnityEngine.GameObject, int>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.TimelinePredefineObjectTypeSetting.TimelinePredefineObjectTypeGroup, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.TimelinePredefineObjectTypeSetting.TimelinePredefineObjectTypeGroup, EllaLio.BJFramework.Runtime.TimelinePredefineObjectTypeSetting.TimelinePredefineObjectTypeGroup, int>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.TimelineAutoBindGenerator.TimelinePreprocessBindNode, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.TimelineAutoBindGenerator.TimelinePreprocessBindNode, EllaLio.BJFramework.Runtime.TimelineAutoBindGenerator.TimelinePreprocessBindNode, int>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.TimelineAutoBindGenerator.TimelineBindNode, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.TimelineAutoBindGenerator.TimelineBindNode, EllaLio.BJFramework.Runtime.TimelineAutoBindGenerator.TimelineBindNode, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.TimelinePredefineObjectTypeSetting.TimelinePredefineObjectTypeGroup, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.TimelinePredefineObjectTypeSetting.TimelinePredefineObjectTypeGroup, EllaLio.ZendaNex.Runtime.TimelinePredefineObjectTypeSetting.TimelinePredefineObjectTypeGroup, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.TimelineAutoBindGenerator.TimelinePreprocessBindNode, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.TimelineAutoBindGenerator.TimelinePreprocessBindNode, EllaLio.ZendaNex.Runtime.TimelineAutoBindGenerator.TimelinePreprocessBindNode, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.TimelineAutoBindGenerator.TimelineBindNode, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.TimelineAutoBindGenerator.TimelineBindNode, EllaLio.ZendaNex.Runtime.TimelineAutoBindGenerator.TimelineBindNode, int>();
             // Zero-parameter shape returning bool. It is separate from <bool, bool> further down,
             // which takes a bool argument.
             appdomain.DelegateManager.RegisterFunctionDelegate<bool>();
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.UI.TweenMain, bool>();
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.UI.TweenMain, UnityEngine.UI.TweenMain, int>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.UI.UIStateGradientColorDesc, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.UI.UIStateGradientColorDesc, EllaLio.BJFramework.Runtime.UI.UIStateGradientColorDesc, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.UI.UIStateGradientColorDesc, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.UI.UIStateGradientColorDesc, EllaLio.ZendaNex.Runtime.UI.UIStateGradientColorDesc, int>();
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.Vector3, bool>();
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.Vector3, UnityEngine.Vector3, int>();
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.Color, bool>();
@@ -114,12 +114,12 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.BoneWeight, UnityEngine.BoneWeight, int>();
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.UIVertex, bool>();
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.UIVertex, UnityEngine.UIVertex, int>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.UI.UIStateDesc, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.UI.UIStateDesc, EllaLio.BJFramework.Runtime.UI.UIStateDesc, int>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.UI.ColorSetDesc, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.UI.ColorSetDesc, EllaLio.BJFramework.Runtime.UI.ColorSetDesc, int>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.UI.UIStateColorDesc, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.UI.UIStateColorDesc, EllaLio.BJFramework.Runtime.UI.UIStateColorDesc, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.UI.UIStateDesc, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.UI.UIStateDesc, EllaLio.ZendaNex.Runtime.UI.UIStateDesc, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.UI.ColorSetDesc, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.UI.ColorSetDesc, EllaLio.ZendaNex.Runtime.UI.ColorSetDesc, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.UI.UIStateColorDesc, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.UI.UIStateColorDesc, EllaLio.ZendaNex.Runtime.UI.UIStateColorDesc, int>();
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.UI.Image, bool>();
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.UI.Image, UnityEngine.UI.Image, int>();
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.Rect, bool>();
@@ -130,8 +130,8 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.UICharInfo, UnityEngine.UICharInfo, int>();
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.UILineInfo, bool>();
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.UILineInfo, UnityEngine.UILineInfo, int>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.UI.ButtonEx, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.UI.ButtonEx, EllaLio.BJFramework.Runtime.UI.ButtonEx, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.UI.ButtonEx, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.UI.ButtonEx, EllaLio.ZendaNex.Runtime.UI.ButtonEx, int>();
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.EventSystems.RaycastResult, bool>();
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.EventSystems.RaycastResult, UnityEngine.EventSystems.RaycastResult, int>();
             appdomain.DelegateManager.RegisterFunctionDelegate<UnityEngine.AnimatorClipInfo, bool>();
@@ -141,8 +141,8 @@ namespace AutoIL
             // IPageInfo is nested in UserGuideStepInfo, which sits in the framework UI namespace.
             // It is not the same type as UserGuideStepInfoPageList in the config data namespace,
             // registered below.
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo.IPageInfo, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo.IPageInfo, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo.IPageInfo, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo.IPageInfo, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo.IPageInfo, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo.IPageInfo, int>();
             // Zero-parameter shape returning string.
             appdomain.DelegateManager.RegisterFunctionDelegate<string>();
             // Galaxy editor descriptor types start here. Each one is a separate class, so each
@@ -1478,11 +1478,11 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Runtime.UI.TradeListItemSellInfo, EllaLio.ProjectX.Runtime.UI.TradeListItemSellInfo, int>();
             // This AssetCacheItem is the one nested in CommonUIResourceContainer. It is not the
             // one nested in PrefabResourceContainerBase near the top, and each needs its own pair.
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.UI.CommonUIResourceContainer.AssetCacheItem, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.UI.CommonUIResourceContainer.AssetCacheItem, EllaLio.BJFramework.Runtime.UI.CommonUIResourceContainer.AssetCacheItem, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.UI.CommonUIResourceContainer.AssetCacheItem, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.UI.CommonUIResourceContainer.AssetCacheItem, EllaLio.ZendaNex.Runtime.UI.CommonUIResourceContainer.AssetCacheItem, int>();
             // Two parameters (UITaskBase and int) returning UserGuidePrepare4StepResultType. The
             // result type is nested in UserGuideUITask and is named in full.
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.BJFramework.Runtime.UI.UITaskBase, int, EllaLio.ProjectX.Runtime.UI.UserGuideUITask.UserGuidePrepare4StepResultType>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ZendaNex.Runtime.UI.UITaskBase, int, EllaLio.ProjectX.Runtime.UI.UserGuideUITask.UserGuidePrepare4StepResultType>();
             appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Common.PropertyValueStringPair, bool>();
             appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Common.PropertyValueStringPair, EllaLio.ProjectX.Common.PropertyValueStringPair, int>();
             appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Runtime.UI.FunctionOpenStateUtil.FunctionOpenStateDisplayInfo, bool>();

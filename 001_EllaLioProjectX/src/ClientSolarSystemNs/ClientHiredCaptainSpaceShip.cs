@@ -1,6 +1,6 @@
 using System;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Resoource;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Resoource;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Resoource;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Resoource;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ConfigData;

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Audio;
-using EllaLio.BJFramework.Runtime.ErrorHandle;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Audio;
+using EllaLio.ZendaNex.Runtime.ErrorHandle;
 using EllaLio.ProjectX.Common.Client;
 
 namespace EllaLio.ProjectX.ClientSolarSystemNs

@@ -2,8 +2,8 @@ using EllaLio.ProjectX.Common;
 using System.Collections.Generic;
 using EllaLio.ProjectX.SimSolarSystemNs;
 using EllaLio.Utils;
-using EllaLio.BJFramework.Runtime.Audio;
-using EllaLio.BJFramework.Runtime.ErrorHandle;
+using EllaLio.ZendaNex.Runtime.Audio;
+using EllaLio.ZendaNex.Runtime.ErrorHandle;
 using EllaLio.ProjectX.Common.Client;
 
 namespace EllaLio.ProjectX.ClientSolarSystemNs

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using EllaLio.BJFramework.Runtime.Geometry;
+using EllaLio.ZendaNex.Runtime.Geometry;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;

@@ -11,19 +11,19 @@ using EllaLio.ConfigData;
 using EllaLio.CSharpLib;
 using EllaLio.XmlSerializer;
 using ScrollView;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.UI;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Avatar;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Avatar;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.BJFramework.Runtime.UIEffect;
-using EllaLio.BJFramework.Runtime.CutScreenEffect;
+using EllaLio.ZendaNex.Runtime.UIEffect;
+using EllaLio.ZendaNex.Runtime.CutScreenEffect;
 using UnityEngine.Video;
-using EllaLio.BJFramework.Runtime.VoiceSys;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.ModelView;
+using EllaLio.ZendaNex.Runtime.VoiceSys;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.ModelView;
 using EllaLio.GestureDetection;
 
 namespace EllaLio.ProjectX.ClientSolarSystemNs

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.ClientSolarSystemNs

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.Timeline;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 

@@ -1,7 +1,7 @@
 using Dest.Math;
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;

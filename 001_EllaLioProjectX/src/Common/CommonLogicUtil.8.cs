@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EllaLio.BJFramework.Common;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UIComponent;
+using EllaLio.ZendaNex.Common;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UIComponent;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;

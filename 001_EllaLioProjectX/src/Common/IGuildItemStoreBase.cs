@@ -1,6 +1,6 @@
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime.DebugLogSystem;
+using EllaLio.ZendaNex.Runtime.DebugLogSystem;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -1,7 +1,7 @@
 using System;
 using EllaLio.ConfigData;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.SceneManager;
+using EllaLio.ZendaNex.Runtime.SceneManager;
 
 namespace EllaLio.ProjectX.Common
 {

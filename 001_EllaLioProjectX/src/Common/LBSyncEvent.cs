@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Perfab;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Perfab;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,5 @@
 using System;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ConfigData;
 using ConfigDataHelper;
 using Protocol;

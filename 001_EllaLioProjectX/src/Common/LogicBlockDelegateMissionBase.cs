@@ -2,8 +2,8 @@ using Protocol;
 using ProtoBuf;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime.PathFinding;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime.PathFinding;
+using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ProjectX.Common
 {

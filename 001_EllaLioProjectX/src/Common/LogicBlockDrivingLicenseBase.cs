@@ -2,7 +2,7 @@ using EllaLio.ToolUtil;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.Serializer;
+using EllaLio.ZendaNex.Runtime.Serializer;
 
 namespace EllaLio.ProjectX.Common
 {

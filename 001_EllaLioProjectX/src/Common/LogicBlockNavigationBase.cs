@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime.PureArk;
+using EllaLio.ZendaNex.Runtime.PureArk;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -1,5 +1,5 @@
 using System;
-using EllaLio.BJFramework.Runtime.Misc;
+using EllaLio.ZendaNex.Runtime.Misc;
 using EllaLio.ProjectX.Common;
 using ConfigData = EllaLio.ConfigData;
 

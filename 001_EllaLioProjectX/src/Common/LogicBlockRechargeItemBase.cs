@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ConfigData = EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime.Misc;
+using EllaLio.ZendaNex.Runtime.Misc;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime.BehaviourTree;
-using EllaLio.BJFramework.Runtime.FSM;
+using EllaLio.ZendaNex.Runtime.BehaviourTree;
+using EllaLio.ZendaNex.Runtime.FSM;
 using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Common

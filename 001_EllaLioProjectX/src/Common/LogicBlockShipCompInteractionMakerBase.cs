@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime.BehaviourTree;
+using EllaLio.ZendaNex.Runtime.BehaviourTree;
 using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Common

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.Log;
-using EllaLio.BJFramework.Runtime.Math;
+using EllaLio.ZendaNex.Runtime.Log;
+using EllaLio.ZendaNex.Runtime.Math;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ConfigData;

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Network;
-using EllaLio.BJFramework.Runtime.FrameTimer;
-using EllaLio.BJFramework.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Network;
+using EllaLio.ZendaNex.Runtime.FrameTimer;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Common.Client;

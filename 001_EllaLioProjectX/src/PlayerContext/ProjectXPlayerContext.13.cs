@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ConfigData;

@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;

@@ -1,6 +1,6 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Audio;
-using EllaLio.BJFramework.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Audio;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Common.ConfigData;
@@ -15,7 +15,7 @@ using EllaLio.ProjectX.Protocol;
 using UnityEngine;
 using EllaLio.HomeLand;
 using EllaLio.ProjectX.ScenarioGraph;
-using EllaLio.BJFramework.Runtime.State;
+using EllaLio.ZendaNex.Runtime.State;
 using EllaLio.ProjectX.Runtime.Account;
 using EllaLio.ProjectX.CommonLB;
 using ProjectX.Common.Client;

@@ -1,6 +1,6 @@
-using EllaLio.BJFramework.Runtime.PlayerContext;
-using EllaLio.BJFramework.Runtime.SceneManagement;
-using EllaLio.BJFramework.Runtime.UIManager;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime.SceneManagement;
+using EllaLio.ZendaNex.Runtime.UIManager;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;

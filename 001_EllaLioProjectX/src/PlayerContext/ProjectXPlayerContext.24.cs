@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Item;
-using EllaLio.BJFramework.Runtime.PlayerContext;
-using EllaLio.BJFramework.Runtime.Resource;
-using EllaLio.BJFramework.Runtime.Timer;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Item;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.Timer;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;

@@ -2,10 +2,10 @@ using EllaLio.ProjectX.CommonLogic;
 using System;
 using UnityEngine;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ProjectX.Common;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common.Client;
 
 namespace EllaLio.ProjectX.PlayerContext

@@ -1,7 +1,7 @@
 namespace EllaLio.ProjectX.PlayerContext
 {
   using Common;
-  using EllaLio.BJFramework.Runtime.PlayerContext;
+  using EllaLio.ZendaNex.Runtime.PlayerContext;
   using EllaLio.ConfigData;
   using EllaLio.ProjectX.Common.Client;
   using EllaLio.Utils;

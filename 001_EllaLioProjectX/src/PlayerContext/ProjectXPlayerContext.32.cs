@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ConfigData;
 using EllaLio.ProjectConfigData;
 using EllaLio.ProjectX.Common;

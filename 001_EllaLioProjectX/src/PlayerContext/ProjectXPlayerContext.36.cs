@@ -1,6 +1,6 @@
 namespace EllaLio.ProjectX.PlayerContext
 {
-    using BJFramework.Runtime.PlayerContext;
+    using ZendaNex.Runtime.PlayerContext;
     using Common;
     using Common.Client;
     using ConfigData;

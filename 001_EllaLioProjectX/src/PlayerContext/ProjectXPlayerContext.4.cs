@@ -1,6 +1,6 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Log;
-using EllaLio.BJFramework.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Log;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ProjectX.Common;
 using System;
 using System.Collections.Generic;

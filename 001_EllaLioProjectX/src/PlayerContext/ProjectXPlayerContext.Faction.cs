@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.PlayerContext;
-using EllaLio.BJFramework.Runtime.Network;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime.Network;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.TaskThread;

@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ProjectX.LibClient;
 using EllaLio.ProjectX.Network;
 

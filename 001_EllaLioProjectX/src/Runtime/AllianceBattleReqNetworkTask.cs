@@ -1,10 +1,10 @@
 namespace EllaLio.ProjectX.Runtime
 {
-    using EllaLio.BJFramework.Runtime.TaskNs;
+    using EllaLio.ZendaNex.Runtime.TaskNs;
     using EllaLio.ProjectX.PlayerContext;
     using EllaLio.ProjectX.Runtime.UI;
     using System;
-    using EllaLio.BJFramework.Runtime;
+    using EllaLio.ZendaNex.Runtime;
     using IL;
 
     /// <summary>

@@ -154,7 +154,7 @@ namespace EllaLio.ProjectX.Runtime
         /// </summary>
         private static ProjectXPlayerContext GetPlayerContext()
         {
-            return EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            return EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
         }
     }
 }

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;
-using GameManager = EllaLio.BJFramework.Runtime.GameManager;
+using GameManager = EllaLio.ZendaNex.Runtime.GameManager;
 
 namespace EllaLio.ProjectX.Runtime
 {

@@ -1,9 +1,9 @@
 namespace EllaLio.ProjectX.Runtime
 {
-    using EllaLio.BJFramework.Runtime.TaskNs;
+    using EllaLio.ZendaNex.Runtime.TaskNs;
     using EllaLio.ProjectX.PlayerContext;
     using EllaLio.ProjectX.Runtime.UI;
-    using EllaLio.BJFramework.Runtime;
+    using EllaLio.ZendaNex.Runtime;
     using IL;
     using System;
 

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Runtime.InteropServices;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;

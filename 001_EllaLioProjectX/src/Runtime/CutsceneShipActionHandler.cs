@@ -7,7 +7,7 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 using EllaLio.ProjectX.Runtime.Timeline;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ProjectX.Runtime
 {

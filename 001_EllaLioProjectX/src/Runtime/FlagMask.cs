@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common;
 
 namespace EllaLio.ProjectX.Runtime

@@ -4,7 +4,7 @@ using EllaLio.ProjectX.Common;
 using UnityEngine.Rendering;
 using UIType = EllaLio.ProjectX.UI.UIType;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Static;
 
 namespace EllaLio.ProjectX.Runtime

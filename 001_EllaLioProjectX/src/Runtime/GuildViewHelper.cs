@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;

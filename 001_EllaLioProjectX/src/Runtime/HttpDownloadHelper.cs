@@ -1,8 +1,8 @@
 using System.Collections;
 using System.Linq;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Tools;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Tools;
 using EllaLio.ProjectX.Static;
 
 namespace EllaLio.ProjectX.Runtime

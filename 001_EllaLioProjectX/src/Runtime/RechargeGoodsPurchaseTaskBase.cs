@@ -1,12 +1,12 @@
 using System;
 using System.Collections;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.SDK;
 using EllaLio.Utils;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ProjectX.Runtime
 {

@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime
@@ -14,7 +14,7 @@ namespace EllaLio.ProjectX.Runtime
         public void OnDestroy()
         {
             if ((GameManager.Instance != null) && (GameManager.Instance.AudioManager != null))
-                GameManager.Instance.AudioManager.StopAudio(BJFramework.Runtime.AudioType.BGMusic);
+                GameManager.Instance.AudioManager.StopAudio(ZendaNex.Runtime.AudioType.BGMusic);
         }
 
         /// <summary>

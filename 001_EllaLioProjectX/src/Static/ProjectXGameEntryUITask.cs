@@ -6,15 +6,15 @@ using EllaLio.ConfigData;
 
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.Notification;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.Notification;
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ProjectX.Misc;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Runtime.SDK;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.SensitiveWords;
 using EllaLio.ProjectX.Runtime.UI;
 
@@ -172,7 +172,7 @@ namespace EllaLio.ProjectX.Static
             yield return GameTXTConfig.LoadGameConfig();
 
             //从downloadURLs.txt更新途径 服务器列表
-            if (!EllaLio.BJFramework.Runtime.GameManager.Instance.GameClientSetting.ResourcesSetting.DisableAssetBundleDownload)
+            if (!EllaLio.ZendaNex.Runtime.GameManager.Instance.GameClientSetting.ResourcesSetting.DisableAssetBundleDownload)
             {
                 bool downloadRes = false;
                 string downloadUrl = string.Empty;
@@ -187,7 +187,7 @@ namespace EllaLio.ProjectX.Static
             }
 
             //从通过网络 服务器列表
-            yield return EllaLio.BJFramework.Runtime.Tools.HttpUtil.DownloadFileFromHttp(GameTXTConfig.ServerInfoTxtURL, delegate (bool res, WWW www)
+            yield return EllaLio.ZendaNex.Runtime.Tools.HttpUtil.DownloadFileFromHttp(GameTXTConfig.ServerInfoTxtURL, delegate (bool res, WWW www)
             {
                 // If the fetch fails the error is only logged, and ServerInfoTxtConfig keeps
                 // whatever it already held.
@@ -509,9 +509,9 @@ namespace EllaLio.ProjectX.Static
         protected void StartPdSdkInit()
         {
             Debug.Log(string.Format("ProjectXGameEntryUITask::StartPDSDKInit isInit = {0}", PDSDK.Instance.isInit));
-            if (BJFramework.Runtime.GameManager.Instance.GameClientSetting.LoginSetting.LoginUseSDK)
+            if (ZendaNex.Runtime.GameManager.Instance.GameClientSetting.LoginSetting.LoginUseSDK)
             {
-                SDKHelper.SetSdkLangueType(BJFramework.Runtime.GameManager.Instance.CurrLocalization);
+                SDKHelper.SetSdkLangueType(ZendaNex.Runtime.GameManager.Instance.CurrLocalization);
             }
             if (!PDSDK.Instance.isInit)
             {
@@ -537,9 +537,9 @@ namespace EllaLio.ProjectX.Static
             // in agreement.
             if (SDKHelper.IsIosReview)
             {
-                BJFramework.Runtime.GameManager.Instance.GameClientSetting.ResourcesSetting.DisableAssetBundleDownload = true;
-                BJFramework.Runtime.GameManager.Instance.GameClientSetting.ResourcesSetting.SkipAssetBundlePreUpdateing = true;
-                BJFramework.Runtime.GameManager.Instance.GameClientSetting.ResourcesSetting.AssetBundleDownloadUrlRoot = string.Empty;
+                ZendaNex.Runtime.GameManager.Instance.GameClientSetting.ResourcesSetting.DisableAssetBundleDownload = true;
+                ZendaNex.Runtime.GameManager.Instance.GameClientSetting.ResourcesSetting.SkipAssetBundlePreUpdateing = true;
+                ZendaNex.Runtime.GameManager.Instance.GameClientSetting.ResourcesSetting.AssetBundleDownloadUrlRoot = string.Empty;
                 ResourceManager.Instance.SetDisableAssetBundleDownload(true);
                 ResourceManager.Instance.SetSkipAssetBundlePreUpdateing(true);
                 ResourceManager.Instance.SetDownloadBundleUrl(string.Empty);
@@ -600,7 +600,7 @@ namespace EllaLio.ProjectX.Static
         /// <returns></returns>
         IEnumerable<string> LoadGameEntryLang()
         {
-            TextAsset textAsset = (TextAsset)BJFramework.Runtime.Resource.ResourceManager.Instance.LoadResource(GameEntryLangPath, typeof(TextAsset));
+            TextAsset textAsset = (TextAsset)ZendaNex.Runtime.Resource.ResourceManager.Instance.LoadResource(GameEntryLangPath, typeof(TextAsset));
             using (System.IO.TextReader rtStreamReader = new System.IO.StringReader(textAsset.text))
             {
                 string line;
@@ -725,7 +725,7 @@ namespace EllaLio.ProjectX.Static
         /// <summary>
         /// This builds a path such as "UI/GameEntryLang_X", where X is the current localization.
         /// </summary>
-        public string GameEntryLangPath { get { return string.Format("{0}/{1}_{2}", "UI", GameEntryLangName, BJFramework.Runtime.GameManager.Instance.CurrLocalization); } }
+        public string GameEntryLangPath { get { return string.Format("{0}/{1}_{2}", "UI", GameEntryLangName, ZendaNex.Runtime.GameManager.Instance.CurrLocalization); } }
         protected override UITaskBase.LayerDesc[] LayerDescArray { get { return m_layerDescArray; } }
         protected override UITaskBase.UIControllerDesc[] UICtrlDescArray { get { return m_uiCtrlDescArray; } }
     }

@@ -1,10 +1,10 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.ConfigData;
-using EllaLio.BJFramework.Runtime.PlayerContext;
-using EllaLio.BJFramework.Runtime.Resource;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.Tools;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.Tools;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.PropertiesCalculater;
 using EllaLio.ProjectX.Common;
@@ -272,8 +272,8 @@ namespace EllaLio.ProjectX.Static
 
         protected override bool OnLoadConfigDataEnd(Action<bool> onEnd)
         {
-            ConfigDataHelper.StringTableProvider = EllaLio.BJFramework.Runtime.GameManager.Instance.StringTableManager as IStringTableProvider;
-            ConfigDataHelper.ConfigDataLoader = EllaLio.BJFramework.Runtime.GameManager.Instance.ConfigDataLoader as IConfigDataLoader;
+            ConfigDataHelper.StringTableProvider = EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager as IStringTableProvider;
+            ConfigDataHelper.ConfigDataLoader = EllaLio.ZendaNex.Runtime.GameManager.Instance.ConfigDataLoader as IConfigDataLoader;
             var gdbDataLoaderType = new TypeDNName("Assembly-CSharp@EllaLio.ConfigData.ClientGDBDataLoader");
             var gdbDataLoader = ClassLoader.CreateClassLoader().CreateInstance(gdbDataLoaderType) as ClientConfigDataLoaderBase;
             if (gdbDataLoader == null)

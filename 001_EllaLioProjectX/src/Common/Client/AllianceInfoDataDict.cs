@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using EllaLio.BJDRes;
-using EllaLio.BJFramework.Component;
+using EllaLio.ZendaNex.Component;
 
 namespace EllaLio.ProjectX.Common.Client
 {

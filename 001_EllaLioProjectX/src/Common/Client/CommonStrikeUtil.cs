@@ -1,6 +1,6 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX;
 using EllaLio.ProjectX.CommonLB;

@@ -10,10 +10,10 @@ using SaveData;
 
 
 using EllaLio.BJDRes;
-using EllaLio.BJFramework.Runtime.UI.UGUI;
-using EllaLio.BJFramework.Component;
-using EllaLio.BJFramework.Runtime.Resource;
-using EllaLio.BJFramework.Runtime.Log;
+using EllaLio.ZendaNex.Runtime.UI.UGUI;
+using EllaLio.ZendaNex.Component;
+using EllaLio.ZendaNex.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.Log;
 
 
 

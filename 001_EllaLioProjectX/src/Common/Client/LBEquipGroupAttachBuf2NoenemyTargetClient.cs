@@ -1,6 +1,6 @@
 using EllaLio.ProjectX.Common.Client;
 using Battle;
-using EllaLio.BJFrameworkExt;
+using EllaLio.ZendaNexExt;
 using System;
 
 namespace EllaLio.ProjectX.Common.Client

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ProjectX.OpCodes.Common;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.PropertiesModifier;
 using UnityEngine;
 using ProjectLB;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ProjectX.OpCodes.Common;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.PropertiesModifier;
 using UnityEngine;
 using ProjectLB;

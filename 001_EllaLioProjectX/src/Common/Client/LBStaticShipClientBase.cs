@@ -1,5 +1,5 @@
 using ProjectX.OpCodes.Common;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.PropertiesModifier;
 using UnityEngine;
 using ProjectLB;

@@ -9,9 +9,9 @@ using System.Collections.Generic;
 
 
 using EllaLio.BJDRes;
-using EllaLio.BJFramework.Runtime.Resource;
-using EllaLio.BJFramework.Runtime.UI.UGUI;
-using EllaLio.BJFramework.Runtime.Log;
+using EllaLio.ZendaNex.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.UI.UGUI;
+using EllaLio.ZendaNex.Runtime.Log;
 
 
 

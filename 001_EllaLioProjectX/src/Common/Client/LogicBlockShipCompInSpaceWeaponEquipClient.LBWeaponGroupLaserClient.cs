@@ -1,6 +1,6 @@
 namespace EllaLio.ProjectX.Common.Client
 {
-    using EllaLio.BJFramework.Runtime;
+    using EllaLio.ZendaNex.Runtime;
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.CommonLB;
     using EllaLio.Utils;

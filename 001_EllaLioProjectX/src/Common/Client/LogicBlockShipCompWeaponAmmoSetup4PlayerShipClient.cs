@@ -1,8 +1,8 @@
 using EllaLio.ConfigData;
 
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.DotNetCoroutine;
-using EllaLio.BJFramework.Runtime.Web;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.DotNetCoroutine;
+using EllaLio.ZendaNex.Runtime.Web;
 
 namespace EllaLio.ProjectX.Common.Client
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Common.Client

@@ -1,7 +1,7 @@
 using EllaLio.ConfigData;
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ProjectX.Common.Client
 {

@@ -8,8 +8,8 @@ using EllaLio.ProjectX.Config;
 #endregion using
 
 
-using EllaLio.BJFramework.Runtime.UI.UGUI;
-using EllaLio.BJFramework.Runtime.Log;
+using EllaLio.ZendaNex.Runtime.UI.UGUI;
+using EllaLio.ZendaNex.Runtime.Log;
 
 
 namespace EllaLio.ProjectX.Common.Client

@@ -1,13 +1,13 @@
 #region Using Directives
 
 
-using EllaLio.BJFramework.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.Resource;
 using System.IO;
 using UnityEngine;
 using ProtoBuf.Meta;
 using ProtoBuf;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime.ConfigData;
 
 
 
@@ -18,7 +18,7 @@ using EllaLio.BJFramework.Runtime.ConfigData;
 
 namespace EllaLio.ConfigData
 {
-    public partial class ClientConfigDataLoader : EllaLio.BJFramework.Runtime.ConfigData.ClientConfigDataLoaderBase, IConfigDataLoader
+    public partial class ClientConfigDataLoader : EllaLio.ZendaNex.Runtime.ConfigData.ClientConfigDataLoaderBase, IConfigDataLoader
     {
         /// <summary>
         /// Decodes the flagship operation log table from a packed asset and stores each row by its
@@ -26,7 +26,7 @@ namespace EllaLio.ConfigData
         /// be made to all of them. inThreading is true when the call runs off the Unity main
         /// thread.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildFlagShipOptLogInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildFlagShipOptLogInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             // The stream wraps the whole byte array from the asset and is disposed when the block
             // ends. Nothing decoded keeps a reference to it after that.
@@ -65,7 +65,7 @@ namespace EllaLio.ConfigData
         /// Loads the guild emblem background colour table keyed by ID. The thread, play-mode, cast
         /// and duplicate-ID rules are the same as in the flagship log loader.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildIconBGColorList(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildIconBGColorList(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {
@@ -87,7 +87,7 @@ namespace EllaLio.ConfigData
         /// Loads the guild emblem background image table keyed by ID. It follows the same rules as
         /// the loaders above.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildIconBGList(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildIconBGList(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {
@@ -109,7 +109,7 @@ namespace EllaLio.ConfigData
         /// Loads the guild emblem painting colour table keyed by ID. It follows the same rules as
         /// the loaders above.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildIconPaintingColorList(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildIconPaintingColorList(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {
@@ -131,7 +131,7 @@ namespace EllaLio.ConfigData
         /// Loads the guild emblem painting table keyed by ID. It follows the same rules as the
         /// loaders above.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildIconPaintingList(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildIconPaintingList(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {
@@ -153,7 +153,7 @@ namespace EllaLio.ConfigData
         /// Loads the guild job table keyed by ID. A repeated job ID in the asset stops the load
         /// partway.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildJobInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildJobInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {
@@ -175,7 +175,7 @@ namespace EllaLio.ConfigData
         /// Loads the guild mineral extra-info table keyed by ID. It follows the same rules as the
         /// loaders above.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildMineralExtraInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildMineralExtraInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {
@@ -197,7 +197,7 @@ namespace EllaLio.ConfigData
         /// Loads the per-level mining area detail table keyed by ID. Each level row needs its own
         /// unique ID, not only a unique level.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildMiningAreaLevelDetailInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildMiningAreaLevelDetailInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {
@@ -219,7 +219,7 @@ namespace EllaLio.ConfigData
         /// Loads the guild moments subtype table keyed by ID. It follows the same rules as the
         /// loaders above.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildMomentsSubType(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildMomentsSubType(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {
@@ -241,7 +241,7 @@ namespace EllaLio.ConfigData
         /// Loads the guild moments type table keyed by ID. It follows the same rules as the loaders
         /// above.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildMomentsTypeInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildMomentsTypeInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {
@@ -263,7 +263,7 @@ namespace EllaLio.ConfigData
         /// Loads the guild permission table keyed by ID. A repeated permission ID in the asset
         /// stops the load partway.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildPermissionInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildPermissionInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {
@@ -285,7 +285,7 @@ namespace EllaLio.ConfigData
         /// Loads the guild production category table keyed by ID. It follows the same rules as the
         /// loaders above.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildProduceCategoryInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildProduceCategoryInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {
@@ -307,7 +307,7 @@ namespace EllaLio.ConfigData
         /// Loads the guild production template table keyed by ID. The type name is used as it
         /// stands, because the extension lookup is keyed by the full type name.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildProduceTempleteInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildProduceTempleteInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {
@@ -331,7 +331,7 @@ namespace EllaLio.ConfigData
         /// Loads the guild production type table keyed by ID. It follows the same rules as the
         /// loaders above.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildProduceTypeInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildProduceTypeInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {
@@ -353,7 +353,7 @@ namespace EllaLio.ConfigData
         /// Loads the guild properties table keyed by ID. It follows the same rules as the loaders
         /// above.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildPropertiesInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildPropertiesInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {
@@ -375,7 +375,7 @@ namespace EllaLio.ConfigData
         /// Loads the sentry target-tracking level table keyed by ID. Each level row needs a unique
         /// ID.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildSentryTargetTrackingLevelInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildSentryTargetTrackingLevelInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {
@@ -397,7 +397,7 @@ namespace EllaLio.ConfigData
         /// Loads the sentry tracking scene quantity table keyed by ID. It follows the same rules as
         /// the loaders above.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildSentryTrackingSceneQuantity(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildSentryTrackingSceneQuantity(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {
@@ -419,7 +419,7 @@ namespace EllaLio.ConfigData
         /// Loads the guild trade item table keyed by ID. It follows the same rules as the loaders
         /// above.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildTradeItemInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildTradeItemInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {
@@ -441,7 +441,7 @@ namespace EllaLio.ConfigData
         /// Loads the per-level trade port detail table keyed by ID. It follows the same rules as
         /// the loaders above.
         /// </summary>
-        private void DeserializFunc4ConfigDataGuildTradePortLevelDetailInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        private void DeserializFunc4ConfigDataGuildTradePortLevelDetailInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             using (MemoryStream ms = new MemoryStream(asset.GetBytes()))
             {

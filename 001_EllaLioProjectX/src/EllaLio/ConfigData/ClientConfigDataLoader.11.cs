@@ -1,6 +1,6 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.ConfigData;
-using EllaLio.BJFramework.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.SLGJobSim;
 using EllaLio.ToolsCommon.CSVSerialization;
 using System;

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using System.IO;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.ConfigData;
-using EllaLio.BJFramework.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime.Resource;
 
 namespace EllaLio.ConfigData
 {

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using System.IO;
-using EllaLio.BJFramework.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.Resource;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.ConfigData;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ConfigData
 {

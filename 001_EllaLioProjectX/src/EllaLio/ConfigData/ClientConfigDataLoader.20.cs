@@ -1,7 +1,7 @@
 namespace EllaLio.ConfigData
 {
-    using EllaLio.BJFramework.Runtime.ConfigData;
-    using EllaLio.BJFramework.Runtime.Resource;
+    using EllaLio.ZendaNex.Runtime.ConfigData;
+    using EllaLio.ZendaNex.Runtime.Resource;
     using ProtoBuf;
     using ProtoBuf.Meta;
     using System.Collections;

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace EllaLio.ConfigData
 {
     public partial class ClientConfigDataLoader
-        : global::EllaLio.BJFramework.Runtime.ConfigData
+        : global::EllaLio.ZendaNex.Runtime.ConfigData
         .ClientConfigDataLoaderBase,
         IConfigDataLoader
     {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace EllaLio.ConfigData
 {
-    public partial class ClientConfigDataLoader : EllaLio.BJFramework.Runtime.ConfigData.ClientConfigDataLoaderBase, IConfigDataLoader
+    public partial class ClientConfigDataLoader : EllaLio.ZendaNex.Runtime.ConfigData.ClientConfigDataLoaderBase, IConfigDataLoader
     {
         /// <summary>
         /// Lookup pattern shared by every Get method in this part: a key absent from the table

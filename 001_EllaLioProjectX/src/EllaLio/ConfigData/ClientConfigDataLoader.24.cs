@@ -1,6 +1,6 @@
 namespace EllaLio.ConfigData
 {
-    using EllaLio.BJFramework.Runtime.ConfigData;
+    using EllaLio.ZendaNex.Runtime.ConfigData;
     using IL;
     using System.Collections;
     using System.Collections.Generic;

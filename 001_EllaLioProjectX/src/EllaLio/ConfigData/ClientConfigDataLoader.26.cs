@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.ResourceManager;
-using EllaLio.BJFramework.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.ResourceManager;
+using EllaLio.ZendaNex.Runtime.ConfigData;
 
 namespace EllaLio.ConfigData
 {

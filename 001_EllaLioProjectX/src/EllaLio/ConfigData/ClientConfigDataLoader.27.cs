@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime.ConfigData;
 
 namespace EllaLio.ConfigData
 {

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.ConfigData;
 
 namespace EllaLio.ConfigData
 {

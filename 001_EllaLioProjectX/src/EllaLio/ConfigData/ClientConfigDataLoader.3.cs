@@ -1,6 +1,6 @@
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.ConfigData;
-using EllaLio.BJFramework.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime.Resource;
 
 namespace EllaLio.ConfigData
 {

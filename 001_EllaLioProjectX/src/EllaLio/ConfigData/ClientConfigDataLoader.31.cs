@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace EllaLio.ConfigData
 {
-    public partial class ClientConfigDataLoader : EllaLio.BJFramework.Runtime.ConfigData.ClientConfigDataLoaderBase, IConfigDataLoader
+    public partial class ClientConfigDataLoader : EllaLio.ZendaNex.Runtime.ConfigData.ClientConfigDataLoaderBase, IConfigDataLoader
     {
         /// <summary>
         /// Every table in this loader follows the same pattern: a dictionary keyed by the numeric

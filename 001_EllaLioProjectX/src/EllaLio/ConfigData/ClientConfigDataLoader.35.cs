@@ -1,8 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Resource;
-using EllaLio.BJFramework.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.ConfigData;
 using ChnCharInfo;
 
 namespace EllaLio.ConfigData

@@ -2,8 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Protocol;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.ConfigData;
 
 namespace EllaLio.ConfigData
 {

@@ -1,10 +1,10 @@
 using System.Collections;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.Core;
-using EllaLio.BJFramework.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime.Core;
+using EllaLio.ZendaNex.Runtime.ConfigData;
 namespace EllaLio.ConfigData
 {
-    public partial class ClientConfigDataLoader : BJFramework.Runtime.ConfigData.ClientConfigDataLoaderBase, IConfigDataLoader
+    public partial class ClientConfigDataLoader : ZendaNex.Runtime.ConfigData.ClientConfigDataLoaderBase, IConfigDataLoader
     {
         /// <summary>
         /// Iterator method: nothing runs until the caller enumerates, and the raw dictionary of the

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime.ConfigData;
 
 namespace EllaLio.ConfigData{
 	public partial class ClientConfigDataLoader : ClientConfigDataLoaderBase, IConfigDataLoader {

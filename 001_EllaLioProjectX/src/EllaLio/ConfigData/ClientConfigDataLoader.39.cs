@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime.ConfigData;
 using EllaLio.ProtoTable;
 
 namespace EllaLio.ConfigData

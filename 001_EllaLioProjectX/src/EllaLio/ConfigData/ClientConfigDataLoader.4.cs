@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime.ConfigData;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.Resource;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using EllaLio.ProjectConfigData;

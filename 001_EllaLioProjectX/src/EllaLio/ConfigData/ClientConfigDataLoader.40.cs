@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.ConfigData;
 using EllaLio.ConfigData;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,8 +1,8 @@
 using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.ConfigData;
-using EllaLio.BJFramework.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime.Resource;
 
 namespace EllaLio.ConfigData {
     public partial class ClientConfigDataLoader : ClientConfigDataLoaderBase, IConfigDataLoader {

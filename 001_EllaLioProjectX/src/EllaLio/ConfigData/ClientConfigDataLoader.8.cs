@@ -1,6 +1,6 @@
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.Resource;
-using EllaLio.BJFramework.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.ConfigData;
 using System.IO;
 using ProtoBuf;
 using ProtoBuf.Meta;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.ConfigData;
 using EllaLio.Utils;
 using ProtoBuf;
 using ProtoBuf.Meta;
@@ -15,7 +15,7 @@ namespace EllaLio.ConfigData
         /// by its ID. The other methods in this file follow the same steps for their own record
         /// type and map.
         /// </summary>
-        void DeserializFunc4ConfigDataGEStarResInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGEStarResInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGEStarResInfo)
@@ -78,7 +78,7 @@ namespace EllaLio.ConfigData
         /// Loads the ConfigDataGEStringTable records into m_ConfigDataGEStringTableData keyed by
         /// ID, using the same patch-first steps as the loader above.
         /// </summary>
-        void DeserializFunc4ConfigDataGEStringTable(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGEStringTable(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGEStringTable)
@@ -118,7 +118,7 @@ namespace EllaLio.ConfigData
         /// <summary>
         /// Loads the ConfigDataGESubSpectrumDataInfo records into their map keyed by ID.
         /// </summary>
-        void DeserializFunc4ConfigDataGESubSpectrumDataInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGESubSpectrumDataInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGESubSpectrumDataInfo)
@@ -157,7 +157,7 @@ namespace EllaLio.ConfigData
         /// Loads the ConfigDataGiftCDKeyInfo records into m_ConfigDataGiftCDKeyInfoData keyed by
         /// ID.
         /// </summary>
-        void DeserializFunc4ConfigDataGiftCDKeyInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGiftCDKeyInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGiftCDKeyInfo)
@@ -194,7 +194,7 @@ namespace EllaLio.ConfigData
         /// <summary>
         /// Loads the ConfigDataGiftPackageFeatureInfo records into their map keyed by ID.
         /// </summary>
-        void DeserializFunc4ConfigDataGiftPackageFeatureInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGiftPackageFeatureInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGiftPackageFeatureInfo)
@@ -233,7 +233,7 @@ namespace EllaLio.ConfigData
         /// Loads the ConfigDataGiftPackageInfo records into m_ConfigDataGiftPackageInfoData keyed
         /// by ID.
         /// </summary>
-        void DeserializFunc4ConfigDataGiftPackageInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGiftPackageInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGiftPackageInfo)
@@ -270,7 +270,7 @@ namespace EllaLio.ConfigData
         /// <summary>
         /// Loads the ConfigDataGiftPackageTriggerInfo records into their map keyed by ID.
         /// </summary>
-        void DeserializFunc4ConfigDataGiftPackageTriggerInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGiftPackageTriggerInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGiftPackageTriggerInfo)
@@ -307,7 +307,7 @@ namespace EllaLio.ConfigData
         /// <summary>
         /// Loads the ConfigDataGMInfoList records into m_ConfigDataGMInfoListData keyed by ID.
         /// </summary>
-        void DeserializFunc4ConfigDataGMInfoList(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGMInfoList(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGMInfoList)
@@ -344,7 +344,7 @@ namespace EllaLio.ConfigData
         /// <summary>
         /// Loads the ConfigDataGrandFactionFeatsPoolInfo records into their map keyed by ID.
         /// </summary>
-        void DeserializFunc4ConfigDataGrandFactionFeatsPoolInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGrandFactionFeatsPoolInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGrandFactionFeatsPoolInfo)
@@ -382,7 +382,7 @@ namespace EllaLio.ConfigData
         /// Loads the ConfigDataGrandFactionInfo records into m_ConfigDataGrandFactionInfoData keyed
         /// by ID.
         /// </summary>
-        void DeserializFunc4ConfigDataGrandFactionInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGrandFactionInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGrandFactionInfo)
@@ -419,7 +419,7 @@ namespace EllaLio.ConfigData
         /// <summary>
         /// Loads the ConfigDataGuildActionAdditionRewardInfo records into their map keyed by ID.
         /// </summary>
-        void DeserializFunc4ConfigDataGuildActionAdditionRewardInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGuildActionAdditionRewardInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGuildActionAdditionRewardInfo)
@@ -456,7 +456,7 @@ namespace EllaLio.ConfigData
         /// Loads the ConfigDataGuildActionAdditionRewardListInfo records into their map keyed by
         /// ID.
         /// </summary>
-        void DeserializFunc4ConfigDataGuildActionAdditionRewardListInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGuildActionAdditionRewardListInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGuildActionAdditionRewardListInfo)
@@ -494,7 +494,7 @@ namespace EllaLio.ConfigData
         /// Loads the ConfigDataGuildActionInfo records into m_ConfigDataGuildActionInfoData keyed
         /// by ID.
         /// </summary>
-        void DeserializFunc4ConfigDataGuildActionInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGuildActionInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGuildActionInfo)
@@ -530,7 +530,7 @@ namespace EllaLio.ConfigData
         /// <summary>
         /// Loads the ConfigDataGuildAllianceLanguageTypeInfo records into their map keyed by ID.
         /// </summary>
-        void DeserializFunc4ConfigDataGuildAllianceLanguageTypeInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGuildAllianceLanguageTypeInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGuildAllianceLanguageTypeInfo)
@@ -567,7 +567,7 @@ namespace EllaLio.ConfigData
         /// <summary>
         /// Loads the ConfigDataGuildBenefitsConfigInfo records into their map keyed by ID.
         /// </summary>
-        void DeserializFunc4ConfigDataGuildBenefitsConfigInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGuildBenefitsConfigInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGuildBenefitsConfigInfo)
@@ -605,7 +605,7 @@ namespace EllaLio.ConfigData
         /// Loads the ConfigDataGuildBuildingInfo records into m_ConfigDataGuildBuildingInfoData
         /// keyed by ID.
         /// </summary>
-        void DeserializFunc4ConfigDataGuildBuildingInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGuildBuildingInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGuildBuildingInfo)
@@ -640,7 +640,7 @@ namespace EllaLio.ConfigData
         /// <summary>
         /// Loads the ConfigDataGuildBuildingLevelDetailInfo records into their map keyed by ID.
         /// </summary>
-        void DeserializFunc4ConfigDataGuildBuildingLevelDetailInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGuildBuildingLevelDetailInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGuildBuildingLevelDetailInfo)
@@ -675,7 +675,7 @@ namespace EllaLio.ConfigData
         /// <summary>
         /// Loads the ConfigDataGuildCurrencyLogTypeInfo records into their map keyed by ID.
         /// </summary>
-        void DeserializFunc4ConfigDataGuildCurrencyLogTypeInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGuildCurrencyLogTypeInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGuildCurrencyLogTypeInfo)
@@ -710,7 +710,7 @@ namespace EllaLio.ConfigData
         /// <summary>
         /// Loads the ConfigDataGuildEvaluateScoreInfo records into their map keyed by ID.
         /// </summary>
-        void DeserializFunc4ConfigDataGuildEvaluateScoreInfo(EllaLio.BJFramework.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
+        void DeserializFunc4ConfigDataGuildEvaluateScoreInfo(EllaLio.ZendaNex.Runtime.Resource.BytesScriptableObjectMD5 asset, bool inThreading)
         {
             //auto generated code begin
             if (null != __Hotfix_DeserializFunc4ConfigDataGuildEvaluateScoreInfo)

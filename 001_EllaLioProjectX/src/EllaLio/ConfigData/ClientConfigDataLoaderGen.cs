@@ -2,9 +2,9 @@ namespace EllaLio.ConfigData
 {
     using System.Collections;
     using System.Collections.Generic;
-    using EllaLio.BJFramework.Runtime.ConfigData;
+    using EllaLio.ZendaNex.Runtime.ConfigData;
     
-    public partial class ClientConfigDataLoader : global::EllaLio.BJFramework.Runtime.ConfigData.ClientConfigDataLoaderBase, IConfigDataLoader
+    public partial class ClientConfigDataLoader : global::EllaLio.ZendaNex.Runtime.ConfigData.ClientConfigDataLoaderBase, IConfigDataLoader
     {
         /// <summary>
         /// Returns every entry of the rare wormhole activity table as object, so callers can walk

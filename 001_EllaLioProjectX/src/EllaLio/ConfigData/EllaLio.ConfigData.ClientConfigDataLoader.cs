@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace EllaLio.ConfigData
 {
-    public partial class ClientConfigDataLoader : BJFramework.Runtime.ConfigData.ClientConfigDataLoaderBase, IConfigDataLoader
+    public partial class ClientConfigDataLoader : ZendaNex.Runtime.ConfigData.ClientConfigDataLoaderBase, IConfigDataLoader
     {
         /// <summary>
         /// Returns the full asset path of every configuration table that must be read at startup,

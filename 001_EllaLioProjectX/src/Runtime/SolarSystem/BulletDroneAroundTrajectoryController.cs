@@ -1,8 +1,8 @@
 using UnityEngine;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common;
 using System;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

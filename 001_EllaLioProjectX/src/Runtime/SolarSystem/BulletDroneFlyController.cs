@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime.Pool;
+using EllaLio.ZendaNex.Runtime.Pool;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem

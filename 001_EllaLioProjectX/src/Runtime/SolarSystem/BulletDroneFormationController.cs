@@ -1,10 +1,10 @@
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Rendering;
-using EllaLio.BJFramework.Runtime.Pool;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Pool;
+using EllaLio.ZendaNex.Runtime.Prefab;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 using System;
 using UnityEngine;

@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem

@@ -1,6 +1,6 @@
 using System;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ProjectX.Common;
 using UnityEngine;
 

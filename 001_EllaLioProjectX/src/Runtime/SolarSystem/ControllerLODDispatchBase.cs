@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using SimpleLOD;
 using UnityEngine;

@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem

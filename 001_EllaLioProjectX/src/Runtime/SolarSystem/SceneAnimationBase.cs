@@ -5,8 +5,8 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
     using System.Collections.Generic;
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.ClientSolarSystemNs;
-    using EllaLio.BJFramework.Runtime.UI;
-    using EllaLio.BJFramework.Runtime.TaskNs;
+    using EllaLio.ZendaNex.Runtime.UI;
+    using EllaLio.ZendaNex.Runtime.TaskNs;
 
     /// <summary>
     /// Base cutscene: subclasses override the virtual hooks; this class owns UI input blocking, the

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using UnityEngine;
 using GameResource;
-using EllaLio.BJFramework.Runtime.ClientEntity;
+using EllaLio.ZendaNex.Runtime.ClientEntity;
 using EllaLio.ProjectX.TimelineNs;
 using EllaLio.ProjectX.UI3D;
 using EllaLio.ProjectX.UI3DState;
@@ -93,7 +93,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 // The tunnel starts hidden. UpdateShipMoveState turns it on only while jumping.
                 go.SetActive(false);
                 
-                var ctrlType = EllaLio.BJFramework.Runtime.ClassLoader.Instance.LoadType(new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.SolarSystem.JumpingTunnelController"));
+                var ctrlType = EllaLio.ZendaNex.Runtime.ClassLoader.Instance.LoadType(new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.SolarSystem.JumpingTunnelController"));
                 var ctrl = go.AddComponent(ctrlType) as JumpingTunnelController;
                 // The controller is added at runtime, after the prefab was bound, so its fields
                 // must be bound here before UpdateShipMoveState uses it.
@@ -115,7 +115,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 // ship.
                 go.transform.localRotation = Quaternion.Euler(new Vector3(0.0f, 180.0f, 0.0f));
 
-                var ctrlType = EllaLio.BJFramework.Runtime.ClassLoader.Instance.LoadType(new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.SolarSystem.SpaceDustController"));
+                var ctrlType = EllaLio.ZendaNex.Runtime.ClassLoader.Instance.LoadType(new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.SolarSystem.SpaceDustController"));
                 go.AddComponent(ctrlType);
             }
         }

@@ -1,5 +1,5 @@
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 
 using System;
 

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

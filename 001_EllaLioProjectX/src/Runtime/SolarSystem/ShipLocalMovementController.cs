@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using System;
 using UnityEngine;
 

@@ -2,7 +2,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 {
     using System.Linq;
     using System.Collections.Generic;
-    using EllaLio.BJFramework.Runtime.Prefab;
+    using EllaLio.ZendaNex.Runtime.Prefab;
     using EllaLio.ProjectX.Common;
     using JetBrains.Annotations;
     using UnityEngine;

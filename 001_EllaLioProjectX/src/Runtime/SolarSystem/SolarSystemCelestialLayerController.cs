@@ -4,9 +4,9 @@ using UnityEngine;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using UnityEngine.SceneManagement;
 using Dest.Math;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

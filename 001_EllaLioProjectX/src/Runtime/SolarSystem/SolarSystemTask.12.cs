@@ -1,11 +1,11 @@
 using EllaLio.ASLTaskSystem;
 using EllaLio.ASLTaskSystem.Runtime;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.AudioSystem;
-using EllaLio.BJFramework.Runtime.BJTaskSystem;
-using EllaLio.BJFramework.Runtime.Common;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UIModule;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.AudioSystem;
+using EllaLio.ZendaNex.Runtime.BJTaskSystem;
+using EllaLio.ZendaNex.Runtime.Common;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UIModule;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common;

@@ -1,16 +1,16 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.Audio;
-using EllaLio.BJFramework.Runtime.CutScene;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.UI.ImageEffect;
+using EllaLio.ZendaNex.Runtime.Audio;
+using EllaLio.ZendaNex.Runtime.CutScene;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI.ImageEffect;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.PluginFramework;
-using EllaLio.BJFramework.Runtime.ResourceManager;
-using EllaLio.BJFramework.Runtime.ClientPerformance;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.Video;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.PluginFramework;
+using EllaLio.ZendaNex.Runtime.ResourceManager;
+using EllaLio.ZendaNex.Runtime.ClientPerformance;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.Video;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Runtime.Audio;
 using EllaLio.ProjectX.Runtime.UI.UIEffect;
@@ -27,7 +27,7 @@ using EllaLio.NetworkProxy;
 using ProtoBuf;
 using UnityEngine.Assertions;
 using IClientBattleListener = EllaLio.ProjectX.Runtime.World.IClientBattleListener;
-using Random = EllaLio.BJFramework.Runtime.Random;
+using Random = EllaLio.ZendaNex.Runtime.Random;
 using ResourceFixBuildOption = EllaLio.ProjectX.Common.ResourceFixBuildOption;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Audio;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Audio;
 using ProtoBuf;
-using EllaLio.BJFramework;
+using EllaLio.ZendaNex;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.CommonLD;
@@ -17,7 +17,7 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.Resource;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;
@@ -11,9 +11,9 @@ using EllaLio.ProjectX.Runtime;
 using ClientSpaceObject = EllaLio.ProjectX.ClientSolarSystemNs.ClientSpaceObject;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ProjectX.ClientSolarSystemNs;
-using Debug = EllaLio.BJFramework.Runtime.Debug;
+using Debug = EllaLio.ZendaNex.Runtime.Debug;
 using EllaLio.ProjectX.SimSolarSystemNs;
 using UnityEngine;
 
@@ -52,8 +52,8 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             PlayLogicalSoundUtil.StopSound(LogicalSoundResTableID.LogicalSoundResTableID_TeleportLoopAudioResFullPath);
             TipWindowUITask.ShowTipWindowWithErrorCode(failedReason);
             Debug.LogWarning(string.Format("Telport failed by {0}", failedReason));
-            EllaLio.BJFramework.Runtime.UI.UITaskBase teleportUITask =
-                EllaLio.BJFramework.Runtime.UI.UIManager.Instance.FindUITaskWithName(
+            EllaLio.ZendaNex.Runtime.UI.UITaskBase teleportUITask =
+                EllaLio.ZendaNex.Runtime.UI.UIManager.Instance.FindUITaskWithName(
                     "SolarSystemTeleportUITask");
             // Only the teleport UI task is stopped. The loop sound has already been stopped above,
             // and the end sound is not played on failure.

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.LogicBlock;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.UGUI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.LogicBlock;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.UGUI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common.Client;

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EllaLio.BJFramework.Runtime.DebugTools;
-using EllaLio.BJFramework.Runtime.Input;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.DebugTools;
+using EllaLio.ZendaNex.Runtime.Input;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using UnityEngine;
 using UnityEngine.UI;
 using EllaLio.ProjectX.Common;
@@ -11,25 +11,25 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.BJFramework.Runtime.Timer;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime.Timer;
+using EllaLio.ZendaNex.Runtime;
 using UnityEngine.Profiling;
-using EllaLio.BJFramework.Runtime.Avatar;
-using EllaLio.BJFramework.Runtime.FSM;
+using EllaLio.ZendaNex.Runtime.Avatar;
+using EllaLio.ZendaNex.Runtime.FSM;
 using EllaLio.ProjectX.CommonLBDataContext;
-using EllaLio.BJFramework.Runtime.Network;
-using EllaLio.BJFramework.Runtime.PerformanceAnalysis;
-using EllaLio.BJFramework.Runtime.ResourceManager;
+using EllaLio.ZendaNex.Runtime.Network;
+using EllaLio.ZendaNex.Runtime.PerformanceAnalysis;
+using EllaLio.ZendaNex.Runtime.ResourceManager;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using Dest.Math;
 using EllaLio.ProjectX.UI;
-using EllaLio.BJFramework.Runtime.UITask;
-using EllaLio.BJFramework.Runtime.UITask.Base;
+using EllaLio.ZendaNex.Runtime.UITask;
+using EllaLio.ZendaNex.Runtime.UITask.Base;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.Runtime.UI.SpaceStationNew;
 using EllaLio.ProjectX.Runtime.UI.SpaceStationNew.ShipCustomWindow;
-using EllaLio.BJFramework.Runtime.UIManager;
+using EllaLio.ZendaNex.Runtime.UIManager;
 using EllaLio.ServiceLayer.DataPersistenceLayer;
 using EllaLio.ProjectX.CommonLB;
 using EllaLio.ProjectX.ClientUtils;
@@ -255,7 +255,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         {
             // Returns true only when the center grid has changed. Callers use this to trigger the
             // grid-changed steps.
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.GetPlayerContext<ProjectXPlayerContext>();
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.GetPlayerContext<ProjectXPlayerContext>();
             if(playerCtx == null || playerCtx.SelfShip == null)
             {
                 return false;

@@ -1,6 +1,6 @@
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {
-    using EllaLio.BJFramework.Runtime.TaskNs;
+    using EllaLio.ZendaNex.Runtime.TaskNs;
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.ClientSolarSystemNs;
     using EllaLio.ProjectX.Common;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Runtime.SolarSystem.Weapon;
 using UnityEngine;
 

@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using EllaLio.ProjectX.ClientSolarSystemNs;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ISolarSystemCommon;
-using EllaLio.BJFramework.Runtime.HFSMNs;
+using EllaLio.ZendaNex.Runtime.HFSMNs;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

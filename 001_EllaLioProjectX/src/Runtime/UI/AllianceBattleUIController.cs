@@ -4,12 +4,12 @@ using UnityEngine.EventSystems;
 using System.Collections.Generic;
 using MarchingBytes;
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Runtime.Battle;
 using EllaLio.ProjectX.Runtime.Sound;
-using EllaLio.BJFramework.Runtime.Model;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Model;
+using EllaLio.ZendaNex.Runtime.Prefab;
 
 
 namespace EllaLio.ProjectX.Runtime.UI

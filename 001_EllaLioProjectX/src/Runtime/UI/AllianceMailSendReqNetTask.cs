@@ -8,7 +8,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// Network task that sends a title and content mail to the alliance and keeps the server's
     /// result code.
     /// </summary>
-    public class AllianceMailSendReqNetTask : EllaLio.BJFramework.Runtime.TaskNs.NetWorkTransactionTask
+    public class AllianceMailSendReqNetTask : EllaLio.ZendaNex.Runtime.TaskNs.NetWorkTransactionTask
     {
         readonly string m_title;
         readonly string m_content;
@@ -31,7 +31,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var task = new AllianceMailSendReqNetTask(title, content);
             // Only a stop without a network error calls back, passing the raw result code;
             // timeouts stay silent.
-            task.EventOnStop += (BJFramework.Runtime.TaskNs.Task task2) =>
+            task.EventOnStop += (ZendaNex.Runtime.TaskNs.Task task2) =>
             {
                 var t = task2 as AllianceMailSendReqNetTask;
                 if (t != null && !task.IsNetworkError)
@@ -49,7 +49,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.RegisterNetworkEvent();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null != playerCtx)
             {
                 // Listens on the shared player context; the matching removal in
@@ -62,7 +62,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.UnregisterNetworkEvent();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null != playerCtx)
             {
                 playerCtx.EventOnAllianceMailSendAck -= OnMailSendAck;
@@ -80,7 +80,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.StartNetWorking();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null == playerCtx)
                 return false;
 

@@ -1,6 +1,6 @@
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.Timer;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.Timer;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Runtime;

@@ -1,7 +1,7 @@
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -36,7 +36,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public static bool CanDoAppScore()
         {
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (playerCtx != null)
             {
                 var lbUserGuide = playerCtx.GetLBUserGuide() as LogicBlockUserGuideClient;
@@ -180,7 +180,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (m_appScoreUIController != null)
                 m_appScoreUIController.ShowAppScorePanel(false);
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             var lbUserGuide = playerCtx.GetLBUserGuide() as LogicBlockUserGuideClient;
             // The first checkpoint is skipped only if still open, while the completion step is
             // always skipped.
@@ -196,7 +196,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             // CurrentIntent is read before Stop, and the return goes to the intent that opened the
             // popup.
-            var intent = CurrentIntent as BJFramework.Runtime.UI.UIIntentReturnable;
+            var intent = CurrentIntent as ZendaNex.Runtime.UI.UIIntentReturnable;
             Stop();
             UIManager.Instance.ReturnUITask(intent.PrevTaskIntent);
         }

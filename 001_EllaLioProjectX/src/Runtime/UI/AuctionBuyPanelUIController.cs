@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Lobby_Fabao;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Lobby_Fabao;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime.PlatformSDK.DeviceHelper;
+using EllaLio.ZendaNex.Runtime.PlatformSDK.DeviceHelper;
 using MarchingBytes;
 using EllaLio.ProjectX.Protocol;
 

@@ -1,6 +1,6 @@
-using EllaLio.BJFramework.Runtime.Arkham;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Arkham;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using System;
@@ -8,9 +8,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.TouchControl;
 

@@ -1,7 +1,7 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
@@ -1725,7 +1725,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                             var subRankColorStr = Client.ClientStoreItemBaseHelper.GetItemSubRankLevelColorStr(shipInfo.SubRank);
                             var rankStr = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(Client.ClientStoreItemBaseHelper.GetItemRankLevelStrFKey(shipInfo.Rank));
                             var drivingLicenseName = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(ConfigDataHelper.ConfigDataLoader.GetConfigDataDrivingLicenseInfo(drivingLicenseId).NameStrKey);
-                            var shipName = EllaLio.BJFramework.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(Client.ClientStoreItemBaseHelper.GetItemNameStringKey(itemInfo.ItemType, itemInfo.ItemId));
+                            var shipName = EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(Client.ClientStoreItemBaseHelper.GetItemNameStringKey(itemInfo.ItemType, itemInfo.ItemId));
 
                             MsgBoxUITask.ShowMsgBox(string.Format(tipStr, subRankColorStr, rankStr, shipName, drivingLicenseName),
                                 () =>

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

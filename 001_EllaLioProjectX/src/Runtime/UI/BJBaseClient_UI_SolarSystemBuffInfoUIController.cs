@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Resource;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.Asset;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Asset;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Runtime.UI

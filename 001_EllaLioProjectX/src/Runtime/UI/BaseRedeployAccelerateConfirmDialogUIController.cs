@@ -1,8 +1,8 @@
 using AssetPipeline;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.PlayerContext;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.Timer;
 using EllaLio.ProjectX.Runtime;

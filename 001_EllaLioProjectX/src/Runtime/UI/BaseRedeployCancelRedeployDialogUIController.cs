@@ -1,13 +1,13 @@
 using UnityEngine;
 using UnityEngine.UI;
 using AssetPipeline;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.PlayerContext;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common.Timer;
 using ConfigData;
 

@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

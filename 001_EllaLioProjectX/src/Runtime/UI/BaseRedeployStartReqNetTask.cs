@@ -1,11 +1,11 @@
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

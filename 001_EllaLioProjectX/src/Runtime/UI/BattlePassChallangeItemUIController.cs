@@ -1,12 +1,12 @@
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    using EllaLio.BJFramework.Runtime.Prefab;
+    using EllaLio.ZendaNex.Runtime.Prefab;
     using System;
     using System.Collections.Generic;
     using UnityEngine;
     using UnityEngine.UI;
-    using EllaLio.BJFramework.Runtime;
-    using EllaLio.BJFramework.Runtime.UI;
+    using EllaLio.ZendaNex.Runtime;
+    using EllaLio.ZendaNex.Runtime.UI;
     using EllaLio.ConfigData;
     using ProjectX.PlayerContext;
     using EllaLio.ProjectX.Common.ConfigDataHelper;
@@ -289,6 +289,6 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         private ProjectXPlayerContext PlayerCtx =>
-            (BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext);
+            (ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext);
     }
 }

@@ -3,9 +3,9 @@ namespace EllaLio.ProjectX.Runtime.UI
     using System;
     using UnityEngine;
     using UnityEngine.UI;
-    using EllaLio.BJFramework.Runtime;
-    using EllaLio.BJFramework.Runtime.Scene;
-    using EllaLio.BJFramework.Runtime.UI;
+    using EllaLio.ZendaNex.Runtime;
+    using EllaLio.ZendaNex.Runtime.Scene;
+    using EllaLio.ZendaNex.Runtime.UI;
     using EllaLio.ConfigData;
     using ProjectX.PlayerContext;
     using EllaLio.ProjectX.Common.ConfigDataHelper;
@@ -26,7 +26,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public BattlePassEntranceTask(string name) : base(name)
         {
             this.m_layerDescArray = new UITaskBase.LayerDesc[] { new UITaskBase.LayerDesc { m_layerName = "BattlePassEntranceUILayer", m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InStation_ABS/BattlePass/BattlePassEntranceUIPrefab.prefab", m_isUILayer = true } };
-            this.m_uiCtrlDescArray = new UITaskBase.UIControllerDesc[] { new UITaskBase.UIControllerDesc { m_attachLayerName = "BattlePassEntranceUILayer", m_attachPath = "BattlePassEntranceUIPrefab", m_ctrlTypeDNName = new BJFramework.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.BattlePassEntranceUIController"), m_ctrlName = "BattlePassEntranceUIController" } };
+            this.m_uiCtrlDescArray = new UITaskBase.UIControllerDesc[] { new UITaskBase.UIControllerDesc { m_attachLayerName = "BattlePassEntranceUILayer", m_attachPath = "BattlePassEntranceUIPrefab", m_ctrlTypeDNName = new ZendaNex.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.BattlePassEntranceUIController"), m_ctrlName = "BattlePassEntranceUIController" } };
         }
 
         protected override void ClearContextOnPause()
@@ -143,6 +143,6 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.m_uiCtrlDescArray;
 
         private ProjectXPlayerContext PlayerCtx =>
-            (BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext);
+            (ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext);
     }
 }

@@ -1,9 +1,9 @@
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    using EllaLio.BJFramework.Runtime.Prefab;
+    using EllaLio.ZendaNex.Runtime.Prefab;
     using UnityEngine;
     using UnityEngine.UI;
-    using EllaLio.BJFramework.Runtime.UI;
+    using EllaLio.ZendaNex.Runtime.UI;
 
     /// <summary>
     /// View for the battle pass welcome screen; the task drives its text and state.

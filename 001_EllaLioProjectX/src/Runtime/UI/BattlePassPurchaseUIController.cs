@@ -2,9 +2,9 @@ using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.CommonLibrary;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Scene;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -13,7 +13,7 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.SDK;
 using EllaLio.ProjectX.Runtime.UI.TipWindow;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.BJFramework.Runtime.AssetPipeline;
+using EllaLio.ZendaNex.Runtime.AssetPipeline;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

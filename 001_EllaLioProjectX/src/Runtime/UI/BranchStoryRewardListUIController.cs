@@ -1,9 +1,9 @@
 namespace EllaLio.ProjectX.Runtime.UI {
   using System.Collections.Generic;
-  using EllaLio.BJFramework.Runtime;
-  using EllaLio.BJFramework.Runtime.Prefab;
-  using EllaLio.BJFramework.Runtime.Resource;
-  using EllaLio.BJFramework.Runtime.UI;
+  using EllaLio.ZendaNex.Runtime;
+  using EllaLio.ZendaNex.Runtime.Prefab;
+  using EllaLio.ZendaNex.Runtime.Resource;
+  using EllaLio.ZendaNex.Runtime.UI;
   using System;
   using EllaLio.ConfigData;
   using EllaLio.ProjectX.Common;

@@ -13,9 +13,9 @@ namespace EllaLio.ProjectX.Runtime.UI;
 public class ButtonClickHandler : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 {
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-	private Action<EllaLio.BJFramework.Runtime.UI.UIControllerBase> m_onRightClick;
+	private Action<EllaLio.ZendaNex.Runtime.UI.UIControllerBase> m_onRightClick;
 
-	private EllaLio.BJFramework.Runtime.UI.UIControllerBase m_ctrl;
+	private EllaLio.ZendaNex.Runtime.UI.UIControllerBase m_ctrl;
 
 	private static DelegateBridge __Hotfix_OnPointerClick;
 
@@ -29,7 +29,7 @@ public class ButtonClickHandler : MonoBehaviour, IPointerClickHandler, IEventSys
 	/// Private, so handlers can only be set through SetHandler. Add and remove swap the delegate
 	/// with CompareExchange and retry until no other thread changed it in between.
 	/// </summary>
-	private event Action<EllaLio.BJFramework.Runtime.UI.UIControllerBase> OnRightClick
+	private event Action<EllaLio.ZendaNex.Runtime.UI.UIControllerBase> OnRightClick
 	{
 		add
 		{
@@ -40,12 +40,12 @@ public class ButtonClickHandler : MonoBehaviour, IPointerClickHandler, IEventSys
 			}
 			else
 			{
-				Action<EllaLio.BJFramework.Runtime.UI.UIControllerBase> val2 = m_onRightClick;
-				Action<EllaLio.BJFramework.Runtime.UI.UIControllerBase> action;
+				Action<EllaLio.ZendaNex.Runtime.UI.UIControllerBase> val2 = m_onRightClick;
+				Action<EllaLio.ZendaNex.Runtime.UI.UIControllerBase> action;
 				do
 				{
 					action = val2;
-					Action<EllaLio.BJFramework.Runtime.UI.UIControllerBase> action2 = action + value;
+					Action<EllaLio.ZendaNex.Runtime.UI.UIControllerBase> action2 = action + value;
 					val2 = System.Threading.Interlocked.CompareExchange(ref m_onRightClick, action2, action);
 				}
 				while (val2 != action);
@@ -60,12 +60,12 @@ public class ButtonClickHandler : MonoBehaviour, IPointerClickHandler, IEventSys
 			}
 			else
 			{
-				Action<EllaLio.BJFramework.Runtime.UI.UIControllerBase> val2 = m_onRightClick;
-				Action<EllaLio.BJFramework.Runtime.UI.UIControllerBase> action;
+				Action<EllaLio.ZendaNex.Runtime.UI.UIControllerBase> val2 = m_onRightClick;
+				Action<EllaLio.ZendaNex.Runtime.UI.UIControllerBase> action;
 				do
 				{
 					action = val2;
-					Action<EllaLio.BJFramework.Runtime.UI.UIControllerBase> action2 = action - value;
+					Action<EllaLio.ZendaNex.Runtime.UI.UIControllerBase> action2 = action - value;
 					val2 = System.Threading.Interlocked.CompareExchange(ref m_onRightClick, action2, action);
 				}
 				while (val2 != action);
@@ -97,7 +97,7 @@ public class ButtonClickHandler : MonoBehaviour, IPointerClickHandler, IEventSys
 	/// Replaces any earlier handler rather than adding to it. Passing null for rightClick turns
 	/// right-click handling off.
 	/// </summary>
-	public void SetHandler(Action<EllaLio.BJFramework.Runtime.UI.UIControllerBase> rightClick, EllaLio.BJFramework.Runtime.UI.UIControllerBase ctrl)
+	public void SetHandler(Action<EllaLio.ZendaNex.Runtime.UI.UIControllerBase> rightClick, EllaLio.ZendaNex.Runtime.UI.UIControllerBase ctrl)
 	{
 		DelegateBridge val = __Hotfix_SetHandler;
 		if (val != null)

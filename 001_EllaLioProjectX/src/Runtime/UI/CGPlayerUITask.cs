@@ -1,6 +1,6 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Resource;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.LT;
@@ -175,9 +175,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Input is turned back on and the layer is pushed again if it dropped out of the stack
             // while paused.
             EnableUIInput(true);
-            if (MainLayer.State != BJFramework.Runtime.Scene.SceneLayerBase.LayerState.InStack)
+            if (MainLayer.State != ZendaNex.Runtime.Scene.SceneLayerBase.LayerState.InStack)
             {
-                BJFramework.Runtime.Scene.SceneManager.Instance.PushLayer(MainLayer);
+                ZendaNex.Runtime.Scene.SceneManager.Instance.PushLayer(MainLayer);
             }
             return base.OnResume(intent, onPipelineEnd);
         }
@@ -283,7 +283,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_attachLayerName = "CGPlayerUILayer",
                 m_attachPath = "CGPlayerUIPrefab",
-                m_ctrlTypeDNName = new BJFramework.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.CGPlayerUIController"),
+                m_ctrlTypeDNName = new ZendaNex.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.CGPlayerUIController"),
                 m_ctrlName = "CGPlayerUIController",
             },
         };

@@ -3,8 +3,8 @@ using EllaLio.ProjectX.Common;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI

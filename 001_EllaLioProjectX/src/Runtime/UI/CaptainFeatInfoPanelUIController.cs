@@ -3,9 +3,9 @@ using EllaLio.ProjectX.Common;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

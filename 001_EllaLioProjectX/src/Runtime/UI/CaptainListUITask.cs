@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.Scene;
 using UnityEngine;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ConfigData;

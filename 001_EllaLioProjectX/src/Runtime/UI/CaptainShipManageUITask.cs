@@ -1,14 +1,14 @@
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine;
 using EllaLio.ProjectX.Common;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ConfigData;
 using System;
 using EllaLio.ProjectX.Runtime.UI;
 using StringTableId = EllaLio.ConfigData.StringTableId;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Common.Client;

@@ -1,21 +1,21 @@
 #pragma warning disable 0410,0169,0414
 
 namespace EllaLio.ProjectX.Runtime.UI {
-	using EllaLio.BJFramework.Runtime.Log;
-	using EllaLio.BJFramework.Runtime.Timer;
-	using EllaLio.BJFramework.Runtime.UI;
-	using EllaLio.BJFramework.Runtime;
+	using EllaLio.ZendaNex.Runtime.Log;
+	using EllaLio.ZendaNex.Runtime.Timer;
+	using EllaLio.ZendaNex.Runtime.UI;
+	using EllaLio.ZendaNex.Runtime;
 	using EllaLio.ProjectX.Runtime;
 	using EllaLio.ProjectX.Common;
 	using EllaLio.ProjectX.Common.Client;
-	using EllaLio.BJFramework.Runtime.Resource;
+	using EllaLio.ZendaNex.Runtime.Resource;
 	using EllaLio.ProjectX.PlayerContext;
-	using EllaLio.BJFramework.Runtime.Timeline;
-	using EllaLio.BJFramework.Runtime.UI.Module3D;
-	using EllaLio.BJFramework.Runtime.Task;
-	using EllaLio.BJFramework.Runtime.GUIExtension;
+	using EllaLio.ZendaNex.Runtime.Timeline;
+	using EllaLio.ZendaNex.Runtime.UI.Module3D;
+	using EllaLio.ZendaNex.Runtime.Task;
+	using EllaLio.ZendaNex.Runtime.GUIExtension;
 	using EllaLio.ProjectX.Runtime.GuildBattle;
-	using EllaLio.BJFramework.Runtime.Prefab;
+	using EllaLio.ZendaNex.Runtime.Prefab;
 	using System.Collections.Generic;
 	using UnityEngine;
 	using UnityEngine.UI;

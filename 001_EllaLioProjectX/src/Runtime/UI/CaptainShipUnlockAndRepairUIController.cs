@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System;
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Common.Client;

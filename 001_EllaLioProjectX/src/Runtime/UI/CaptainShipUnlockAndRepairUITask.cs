@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.UIModel;
-using EllaLio.BJFramework.Runtime.UIModel.ValueType;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UIModel;
+using EllaLio.ZendaNex.Runtime.UIModel.ValueType;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -250,7 +250,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (IsPipelineStateMaskNeedUpdate(PipeLineStateMaskType.IsShowBuyItemPanel))
             {
                 m_itemBuyPanelUICtrl = m_uiCtrlArray[1] as CaptainShipUnLockAndRepairItemBuyPanelUIController;
-                EllaLio.BJFramework.Runtime.Scene.SceneManager.Instance.PushLayer(m_layerArray[1]);
+                EllaLio.ZendaNex.Runtime.Scene.SceneManager.Instance.PushLayer(m_layerArray[1]);
                 
                 if (m_itemBuyPanelUICtrl != null)
                 {
@@ -317,12 +317,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             // restored only if the panel was loaded before.
             if (MainLayer.State != SceneLayerBase.LayerState.InStack)
             { 
-                EllaLio.BJFramework.Runtime.Scene.SceneManager.Instance.PushLayer(MainLayer);
+                EllaLio.ZendaNex.Runtime.Scene.SceneManager.Instance.PushLayer(MainLayer);
             }
             
             if (m_itemBuyPanelUICtrl != null && m_layerArray[1].State != SceneLayerBase.LayerState.InStack)
             {
-                EllaLio.BJFramework.Runtime.Scene.SceneManager.Instance.PushLayer(m_layerArray[1]);
+                EllaLio.ZendaNex.Runtime.Scene.SceneManager.Instance.PushLayer(m_layerArray[1]);
             }
         }
 

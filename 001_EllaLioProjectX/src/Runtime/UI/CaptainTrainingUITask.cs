@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine.UI;
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ConfigData;
 using UnityEngine;
 using EllaLio.ProjectX.Common.ConfigDataHelper;

@@ -1,13 +1,13 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.EllaLioRandom;
-using EllaLio.BJFramework.Runtime.DataModule;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.Scene.Process;
-using EllaLio.BJFramework.Runtime.Task;
-using EllaLio.BJFramework.Runtime.Task.NetWorkTask;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.UI.ProcessMachine;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.EllaLioRandom;
+using EllaLio.ZendaNex.Runtime.DataModule;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.Scene.Process;
+using EllaLio.ZendaNex.Runtime.Task;
+using EllaLio.ZendaNex.Runtime.Task.NetWorkTask;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI.ProcessMachine;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -345,7 +345,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             m_wingManList.Clear();
 
-            var playerCtx = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            var playerCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             foreach (var wingMan in playerCtx.GetLBHiredCaptainManagement().GetWingManList())
             {
                 var captain = playerCtx.GetLBHiredCaptainManagement().GetCaptainByInstanceId(wingMan);
@@ -521,7 +521,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Slot icons for all current wingmen are loaded only in wingman mode. Ids that no
             // longer resolve to a captain are skipped.
             if (this.CurrentIntent.TargetMode == TaskMode_SetWingMan) {
-                var playerCtx = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                var playerCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 var wingMen = playerCtx.GetLBHiredCaptainManagement().GetWingManList();
                 foreach(var wingManId in wingMen) {
                     var captain = playerCtx.GetLBHiredCaptainManagement().GetCaptainByInstanceId(wingManId);
@@ -1466,7 +1466,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                return EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             }
         }
 
@@ -1694,7 +1694,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return false;
             }
 
-            var playerCtx = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            var playerCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (playerCtx != null)
             {
                 foreach (var wingMan in playerCtx.GetLBHiredCaptainManagement().GetWingManList())

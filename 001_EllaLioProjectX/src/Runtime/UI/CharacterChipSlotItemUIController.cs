@@ -1,9 +1,9 @@
 using EllaLio.ConfigData;
 
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.UI.DataModel;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI.DataModel;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

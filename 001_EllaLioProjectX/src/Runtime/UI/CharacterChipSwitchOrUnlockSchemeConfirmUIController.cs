@@ -1,7 +1,7 @@
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,14 +3,14 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Runtime.GamePlay;
@@ -750,7 +750,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 case "OverviewTab":
                     m_mainCtrl.CharacterOverviewInfoCtrl.SetOverviewInfoMode(true);
 
-                    var playerCtx = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                    var playerCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                     if (playerCtx != null && playerCtx.GetLBGuild() != null && 
                         (playerCtx.GetLBGuild() as LogicBlockGuildClient).GetSelfGuild() != null
                         && (playerCtx.GetLBGuild() as LogicBlockGuildClient).GetSelfGuild().GuildId != 0)
@@ -1929,7 +1929,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override UITaskBase.UIControllerDesc[] UICtrlDescArray { get { return m_uiCtrlDescArray; } }
 
-        private ProjectXPlayerContext PlayerCtx { get { return EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext; } }
+        private ProjectXPlayerContext PlayerCtx { get { return EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext; } }
         #endregion others
 
         #region FunctionOpenStateDisplayInfo

@@ -1,17 +1,17 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using System;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Common;
 using UnityEngine;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.BJFramework.Runtime.PlayerContext;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using NewResourceSolution;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.Scene;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

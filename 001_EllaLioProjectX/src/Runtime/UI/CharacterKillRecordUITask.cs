@@ -1,9 +1,9 @@
 namespace EllaLio.ProjectX.Runtime.UI
 {
     using System;
-    using EllaLio.BJFramework.Runtime;
-    using EllaLio.BJFramework.Runtime.Scene;
-    using EllaLio.BJFramework.Runtime.UI;
+    using EllaLio.ZendaNex.Runtime;
+    using EllaLio.ZendaNex.Runtime.Scene;
+    using EllaLio.ZendaNex.Runtime.UI;
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.Common;
     using EllaLio.ProjectX.Common.Client;
@@ -303,7 +303,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     UIIntentReturnable currentIntent = base.m_currIntent as UIIntentReturnable;
                     if (currentIntent != null)
                     {
-                        BJFramework.Runtime.UI.UIManager.Instance.ReturnUITask(currentIntent.PrevTaskIntent, null);
+                        ZendaNex.Runtime.UI.UIManager.Instance.ReturnUITask(currentIntent.PrevTaskIntent, null);
                     }
                 }, false);
             }

@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using UnityEngine;
 using EllaLio.ConfigData;
 using UnityEngine.Playables;
-using EllaLio.BJFramework.Runtime.Scene;
-using Scene = EllaLio.BJFramework.Runtime.Scene.Scene;
+using EllaLio.ZendaNex.Runtime.Scene;
+using Scene = EllaLio.ZendaNex.Runtime.Scene.Scene;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,14 +1,14 @@
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Scene;
 using System;
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.PlayerContext;
 using ConfigDataLoader = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader;
 

@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
@@ -8,8 +8,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using AudioType = EllaLio.BJFramework.Runtime.AudioType;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using AudioType = EllaLio.ZendaNex.Runtime.AudioType;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

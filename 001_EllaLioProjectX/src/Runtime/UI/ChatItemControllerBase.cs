@@ -1,5 +1,5 @@
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,10 +1,10 @@
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    using EllaLio.BJFramework.Runtime;
-    using EllaLio.BJFramework.Runtime.Resource;
-    using EllaLio.BJFramework.Runtime.Scene;
-    using EllaLio.BJFramework.Runtime.TaskNs;
-    using EllaLio.BJFramework.Runtime.UI;
+    using EllaLio.ZendaNex.Runtime;
+    using EllaLio.ZendaNex.Runtime.Resource;
+    using EllaLio.ZendaNex.Runtime.Scene;
+    using EllaLio.ZendaNex.Runtime.TaskNs;
+    using EllaLio.ZendaNex.Runtime.UI;
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.Common;
     using EllaLio.ProjectX.Common.Client;
@@ -43,7 +43,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_uiCtrlDescArray[0].m_ctrlName = "ChatLocationInfoUIController";
         }
 
-        public void BeforeChooseShipForStrike(Action<EllaLio.BJFramework.Runtime.UI.UIIntent, bool> onEnd)
+        public void BeforeChooseShipForStrike(Action<EllaLio.ZendaNex.Runtime.UI.UIIntent, bool> onEnd)
         {
             // Pausing before handing back the current intent lets the ship-choosing flow return to
             // this panel later.

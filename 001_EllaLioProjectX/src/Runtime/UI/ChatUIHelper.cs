@@ -1,6 +1,6 @@
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    using EllaLio.BJFramework.Runtime;
+    using EllaLio.ZendaNex.Runtime;
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.Common;
     using EllaLio.ProjectX.Common.Client;
@@ -95,12 +95,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             ChatUITask.AddSysMessageToAppointChannel(ChatChannel.Sys, msg, true);
             // Each screen is looked up by name and receives the message only if it is currently
             // found. Either, both or neither may receive it.
-            SolarSystemUITask task = EllaLio.BJFramework.Runtime.UI.UIManager.Instance.FindUITaskWithName("SolarSystemUITask", true) as SolarSystemUITask;
+            SolarSystemUITask task = EllaLio.ZendaNex.Runtime.UI.UIManager.Instance.FindUITaskWithName("SolarSystemUITask", true) as SolarSystemUITask;
             if (task != null)
             {
                 task.AddMsgToChat(msg, channel);
             }
-            SpaceStationUITask task2 = EllaLio.BJFramework.Runtime.UI.UIManager.Instance.FindUITaskWithName("SpaceStationUITask", true) as SpaceStationUITask;
+            SpaceStationUITask task2 = EllaLio.ZendaNex.Runtime.UI.UIManager.Instance.FindUITaskWithName("SpaceStationUITask", true) as SpaceStationUITask;
             if (task2 != null)
             {
                 task2.AddMsgToChat(msg, channel);

@@ -1,10 +1,10 @@
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using System;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Runtime.LT;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.InputStream;
-using EllaLio.BJFramework.Runtime.Input;
+using EllaLio.ZendaNex.Runtime.Input;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {
@@ -41,9 +41,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override bool OnResume(UIIntent intent, Action<bool> onPipelineEnd)
         {
-            if (MainLayer.State != BJFramework.Runtime.Scene.SceneLayerBase.LayerState.InStack)
+            if (MainLayer.State != ZendaNex.Runtime.Scene.SceneLayerBase.LayerState.InStack)
             {
-                BJFramework.Runtime.Scene.SceneManager.Instance.PushLayer(MainLayer);
+                ZendaNex.Runtime.Scene.SceneManager.Instance.PushLayer(MainLayer);
             }
 
             return base.OnResume(intent, onPipelineEnd);

@@ -1,12 +1,12 @@
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine;
 using System;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime.CameraNamespace;
+using EllaLio.ZendaNex.Runtime.CameraNamespace;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 

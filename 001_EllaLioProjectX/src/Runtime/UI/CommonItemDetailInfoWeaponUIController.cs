@@ -1,14 +1,14 @@
 using EllaLio.ProjectX.Common;
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using IL;
 
 namespace EllaLio.ProjectX.Runtime.UI
@@ -20,103 +20,103 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// </summary>
     internal class CommonItemDetailInfoWeaponUIController : CommonItemDetailInfoHasEquipedEffectUIBase
     {
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/EquipedEffect", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/EquipedEffect", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject PropertyItemRoot;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public CommonUIStateController WeaponStateCtrl;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AmmoCostInfo/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AmmoCostInfo/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text AmmoCost;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AmmoCostInfo/ArrowDown", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AmmoCostInfo/ArrowDown", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject AmmoCostDownArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AmmoCostInfo/ArrowUp", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AmmoCostInfo/ArrowUp", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject AmmoCostUpArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DPHInfo/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DPHInfo/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text OneGroupDamageNumber;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DPHInfo/ArrowDown", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DPHInfo/ArrowDown", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject OneGroupDamageDownArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DPHInfo/ArrowUp", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DPHInfo/ArrowUp", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject OneGroupDamageUpArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/LaunchNumber/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/LaunchNumber/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text OneGroupLaunchNumber;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/LaunchNumber/ArrowDown", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/LaunchNumber/ArrowDown", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject OneGroupLaunchDownArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/LaunchNumber/ArrowUp", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/LaunchNumber/ArrowUp", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject OneGroupLaunchUpArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/IntervalInfo/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/IntervalInfo/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text CD4NextWaveNumber;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/IntervalInfo/ArrowDown", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/IntervalInfo/ArrowDown", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject CD4NextWaveDownArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/IntervalInfo/ArrowUp", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/IntervalInfo/ArrowUp", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject CD4NextWaveUpArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DroneIntervalInfo/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DroneIntervalInfo/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text CD4NextWaveDroneNumber;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DroneIntervalInfo/ArrowDown", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DroneIntervalInfo/ArrowDown", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject CD4NextWaveDroneDownArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DroneIntervalInfo/ArrowUp", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DroneIntervalInfo/ArrowUp", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject CD4NextWaveDroneUpArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/CriticalChanceInfo/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/CriticalChanceInfo/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text CriticalNumber;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/CriticalChanceInfo/ArrowDown", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/CriticalChanceInfo/ArrowDown", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject CriticalDownArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/CriticalChanceInfo/ArrowUp", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/CriticalChanceInfo/ArrowUp", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject CriticalUpArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AccuracyInfo/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AccuracyInfo/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text AccuracyNumber;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AccuracyInfo/ArrowDown", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AccuracyInfo/ArrowDown", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject AccuracyDownArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AccuracyInfo/ArrowUp", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AccuracyInfo/ArrowUp", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject AccuracyUpArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DroneAmountInfo/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DroneAmountInfo/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text DroneSizeNumber;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DroneAmountInfo/ArrowDown", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DroneAmountInfo/ArrowDown", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject DroneSizeDownArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DroneAmountInfo/ArrowUp", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DroneAmountInfo/ArrowUp", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject DroneSizeUpArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DurationModifyInfo/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DurationModifyInfo/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text DroneFightTimeNumber;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DurationModifyInfo/ArrowDown", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DurationModifyInfo/ArrowDown", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject DroneFightTimeDownArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DurationModifyInfo/ArrowUp", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/DurationModifyInfo/ArrowUp", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject DroneFightTimeUpArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/RangeInfo/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/RangeInfo/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text FireRangeMaxNumber;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/RangeInfo/ArrowDown", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/RangeInfo/ArrowDown", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject FireRangeMaxDownArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/RangeInfo/ArrowUp", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/RangeInfo/ArrowUp", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject FireRangeMaxUpArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/MagazineInfo/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/MagazineInfo/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text AmmoClipSizeNumber;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/MagazineInfo/ArrowDown", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/MagazineInfo/ArrowDown", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject AmmoClipSizeDownArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/MagazineInfo/ArrowUp", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/MagazineInfo/ArrowUp", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject AmmoClipSizeUpArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AimingInfo/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AimingInfo/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text FireCtrlAccuracyNumber;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AimingInfo/ArrowDown", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AimingInfo/ArrowDown", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject FireCtrlAccuracyDownArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AimingInfo/ArrowUp", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/AimingInfo/ArrowUp", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject FireCtrlAccuracyUpArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/EnergyConsumeInfo/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/EnergyConsumeInfo/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text LaunchCostEnergyNumber;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/EnergyConsumeInfo/ArrowDown", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/EnergyConsumeInfo/ArrowDown", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject LaunchCostEnergyDownArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/EnergyConsumeInfo/ArrowUp", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/EnergyConsumeInfo/ArrowUp", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject LaunchCostEnergyUpArrow;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/BasedataPanel/TechLevel/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/BasedataPanel/TechLevel/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text TechLevelValue;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/BasedataPanel/QualityRank/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/BasedataPanel/QualityRank/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text QualityRankValue;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/BasedataPanel/PackedSize/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/BasedataPanel/PackedSize/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text PackedSizeNumber;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/BasedataPanel/SizeType/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/BasedataPanel/SizeType/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text SizeTypeText;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/TrackingSpeed/ArrowUp", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/TrackingSpeed/ArrowUp", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject TradeSpeedArrowUp;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/TrackingSpeed/ArrowDown", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/TrackingSpeed/ArrowDown", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject TradeSpeedArrowDown;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/TrackingSpeed", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/TrackingSpeed", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public GameObject TradeSpeedRoot;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/TrackingSpeed/ValueText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./Viewport/Content/CapabilityPanel/TrackingSpeed/ValueText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text TradeSpeedValueText;
         public string m_propertyUIPrefabAssetName = "PropertyItem";
         static DelegateBridge __Hotfix_OnBindFiledsCompleted;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine.UI;
 using UnityEngine;
 using System.Collections;

@@ -1,11 +1,11 @@
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    public class CommonQuestInfoUIController : BJFramework.Runtime.UI.UIControllerBase
+    public class CommonQuestInfoUIController : ZendaNex.Runtime.UI.UIControllerBase
     {
         [AutoBind("./", AutoBindAttribute.InitState.NotInit, false)]
         public Animation QuestInfoAnimation;

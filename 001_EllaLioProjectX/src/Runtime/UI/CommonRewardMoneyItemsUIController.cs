@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using EllaLio.ConfigData;
 using UnityEngine;
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ProjectX.Common.Client;
 
 namespace EllaLio.ProjectX.Runtime.UI
@@ -87,7 +87,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var text = moneyObj.transform.Find("ValueText").gameObject.GetComponent<Text>();
                 text.text = QuestUIHelper.GetRewardValueWithInfo(moneyData[i]);
 
-                var ctrl = moneyObj.gameObject.GetComponent<BJFramework.Runtime.UI.CommonUIStateController>();
+                var ctrl = moneyObj.gameObject.GetComponent<ZendaNex.Runtime.UI.CommonUIStateController>();
                 if (ctrl != null)
                 {
                     if(haveDifferentComparison) 

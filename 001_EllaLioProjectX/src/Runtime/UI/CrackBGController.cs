@@ -1,11 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.Audio;
-using EllaLio.BJFramework.Runtime.Logger;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.Resource;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Audio;
+using EllaLio.ZendaNex.Runtime.Logger;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Runtime;
@@ -17,7 +17,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     ///<summary>
     ///合成主UITask
     ///</summary>
-    public class CrackManagerUITask : EllaLio.BJFramework.Runtime.UI.UITaskBase
+    public class CrackManagerUITask : EllaLio.ZendaNex.Runtime.UI.UITaskBase
     {
         public static string ParameKey_IsInRepeatUserGuide = "IsInRepeatUserGuide";
 
@@ -66,7 +66,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
 
-        public static EllaLio.BJFramework.Runtime.UI.UITaskBase StartCrackUITask(EllaLio.BJFramework.Runtime.UI.UIIntent mainUIIntent, Action<bool> onEnd = null)
+        public static EllaLio.ZendaNex.Runtime.UI.UITaskBase StartCrackUITask(EllaLio.ZendaNex.Runtime.UI.UIIntent mainUIIntent, Action<bool> onEnd = null)
         {
             var intent = new UIIntentReturnable(mainUIIntent, TaskName);
             intent.TargetMode = TaskMode_Normal;
@@ -84,13 +84,13 @@ namespace EllaLio.ProjectX.Runtime.UI
         ///<summary>
         /// 从后台加号直接进入合成页面
         ///</summary>
-        public static EllaLio.BJFramework.Runtime.TaskNs.Task StartCrackUITaskWithAddCrackBox(EllaLio.BJFramework.Runtime.UI.UIIntent mainUIIntent, EllaLio.ProjectX.Common.Client.ILBStoreItemClient item)
+        public static EllaLio.ZendaNex.Runtime.TaskNs.Task StartCrackUITaskWithAddCrackBox(EllaLio.ZendaNex.Runtime.UI.UIIntent mainUIIntent, EllaLio.ProjectX.Common.Client.ILBStoreItemClient item)
         {
             UIIntentReturnable intent = new UIIntentReturnable(mainUIIntent, TaskName);
             intent.TargetMode = TaskMode_Normal;
             intent.SetParam(ParamKey_CrackAddBox, item);
 
-            EllaLio.BJFramework.Runtime.UI.UITaskBase task = UIManager.Instance.StartUITask(intent, true, false);
+            EllaLio.ZendaNex.Runtime.UI.UITaskBase task = UIManager.Instance.StartUITask(intent, true, false);
             if (task == null)
             {
                 Debug.Log("CrackManagerUITask start fail");
@@ -106,7 +106,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             RegisterModesDefine(TaskMode_Normal, new string[] { TaskMode_Store, TaskMode_CrackResult });
         }
 
-        protected override bool OnStart(EllaLio.BJFramework.Runtime.UI.UIIntent intent, Action<bool> onPipelineEnd)
+        protected override bool OnStart(EllaLio.ZendaNex.Runtime.UI.UIIntent intent, Action<bool> onPipelineEnd)
         {
             StartCrackBGTask();
 
@@ -134,7 +134,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             base.OnPause();
         }
 
-        protected override bool OnResume(EllaLio.BJFramework.Runtime.UI.UIIntent intent, Action<bool> onPipelineEnd)
+        protected override bool OnResume(EllaLio.ZendaNex.Runtime.UI.UIIntent intent, Action<bool> onPipelineEnd)
         {
             // The task layer has to be back in the scene layer stack before the base resume
             // pipeline runs.
@@ -209,13 +209,13 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected void RegisterPlayerContextEvent()
         {
-            ProjectXPlayerContext playerContext = (EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext);
+            ProjectXPlayerContext playerContext = (EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext);
             playerContext.EventOnCrackCompleteNtf += OnCrackCompleteNtf;
         }
 
         protected void UnregisterPlayerContextEvent()
         {
-            ProjectXPlayerContext playerContext = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            ProjectXPlayerContext playerContext = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (playerContext != null)
             {
                 playerContext.EventOnCrackCompleteNtf -= OnCrackCompleteNtf;
@@ -581,7 +581,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             return base.IsLoadAllResCompleted() && m_isCrackBGTaskResouceLoadComplete;
         }
 
-        private void OnBackButtonClick(EllaLio.BJFramework.Runtime.UI.UIControllerBase ctrl)
+        private void OnBackButtonClick(EllaLio.ZendaNex.Runtime.UI.UIControllerBase ctrl)
         {
             Debug.Log("CrackManagerUITask OnBackButtonClick");
 
@@ -605,7 +605,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             );
         }
 
-        private void OnCrackStateOpenButtonClick(EllaLio.BJFramework.Runtime.UI.UIControllerBase ctrl)
+        private void OnCrackStateOpenButtonClick(EllaLio.ZendaNex.Runtime.UI.UIControllerBase ctrl)
         {
             Debug.LogWarning("CrackManagerUITask OnCrackStateOpenButtonClick 1");
             if(!IsUIInputEnable)
@@ -616,7 +616,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             SendBoxGetRewardReq();
         }
 
-        private void OnCrackStateOpenButtonWithMoneyClick(EllaLio.BJFramework.Runtime.UI.UIControllerBase ctrl)
+        private void OnCrackStateOpenButtonWithMoneyClick(EllaLio.ZendaNex.Runtime.UI.UIControllerBase ctrl)
         {
             m_mainCtrl.ShowCrackingBoxInfoWnd(m_currSlotIdx, m_dynamicResCacheDict);
             PlayUIProcess(
@@ -743,7 +743,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
-        private void OnUnlockSlotConfirmButtonClick(EllaLio.BJFramework.Runtime.UI.UIControllerBase ctrl)
+        private void OnUnlockSlotConfirmButtonClick(EllaLio.ZendaNex.Runtime.UI.UIControllerBase ctrl)
         {
             if (!IsUIInputEnable)
             {
@@ -818,7 +818,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             task.Start();
         }
 
-        private void OnUnlockSlotReturnButtonClick(EllaLio.BJFramework.Runtime.UI.UIControllerBase ctrl)
+        private void OnUnlockSlotReturnButtonClick(EllaLio.ZendaNex.Runtime.UI.UIControllerBase ctrl)
         {
             if (!IsUIInputEnable)
             {
@@ -915,12 +915,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             StartUpdatePipeLine(null, true, false, true);
         }
 
-        private void OnCrackingBoxInfoWndReturnButtonClick(EllaLio.BJFramework.Runtime.UI.UIControllerBase ctrl)
+        private void OnCrackingBoxInfoWndReturnButtonClick(EllaLio.ZendaNex.Runtime.UI.UIControllerBase ctrl)
         {
             HideCrackinfoWnd();
         }
 
-        private void OnCrackingBoxInfoWndSpeedUpButtonClick(EllaLio.BJFramework.Runtime.UI.UIControllerBase ctrl)
+        private void OnCrackingBoxInfoWndSpeedUpButtonClick(EllaLio.ZendaNex.Runtime.UI.UIControllerBase ctrl)
         {
             Debug.Log("CrackManagerUITask OnCrackingBoxInfoWndSpeedUpButtonClick");
 
@@ -933,7 +933,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             int crackRemainTime;
             int errCode;
 
-            ProjectXPlayerContext playerContext = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            ProjectXPlayerContext playerContext = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (!playerContext.GetLBCrack().CheckCrackSpeedUpByRealMoney(m_currSelectedItemIdx, out DiamondPrice, out crackRemainTime, out errCode))
             {
                 if (errCode == (int)ErrorCodes.RealMoneyNotEnough)
@@ -1010,7 +1010,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             task.Start();          
         }
 
-        private void OnCrackReportWndBGButtonClick(EllaLio.BJFramework.Runtime.UI.UIControllerBase ctrl)
+        private void OnCrackReportWndBGButtonClick(EllaLio.ZendaNex.Runtime.UI.UIControllerBase ctrl)
         {
             Debug.Log("CrackManagerUITask OnCrackReportWndBGButtonClick");
 
@@ -1142,7 +1142,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             StartUpdatePipeLine(CurrentIntent, false, false, true);
         }
 
-        private void OnStorePanelCloseButtonClick(EllaLio.BJFramework.Runtime.UI.UIControllerBase ctrl)
+        private void OnStorePanelCloseButtonClick(EllaLio.ZendaNex.Runtime.UI.UIControllerBase ctrl)
         {
             Debug.Log("CrackManagerUITask OnStorePanelCloseButtonClick");
 
@@ -1177,7 +1177,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             UIIntentCustom intent = new UIIntentCustom("CrackBGTask");
             string boxModelResPath = string.Empty;
-            ProjectXPlayerContext playerContext = (EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext);
+            ProjectXPlayerContext playerContext = (EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext);
 
             // A -1 slot left over from an empty or reset selection is clamped to 0, so the index
             // lookups below never use a negative value.
@@ -1374,7 +1374,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
                             if (isFristCracked)
                             {
-                                (EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext).SendBoxCracedAnimationStart(m_currSelectedItemIdx);
+                                (EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext).SendBoxCracedAnimationStart(m_currSelectedItemIdx);
                             }
                             #endregion 
                         }
@@ -1783,7 +1783,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         #region 入口
 
-        public static void StartCrackUITaskWithRepteableGuide(EllaLio.BJFramework.Runtime.UI.UIIntent mainUIIntent)
+        public static void StartCrackUITaskWithRepteableGuide(EllaLio.ZendaNex.Runtime.UI.UIIntent mainUIIntent)
         {
             var intent = new UIIntentReturnable(mainUIIntent, TaskName);
             intent.TargetMode = TaskMode_Normal;

@@ -1,6 +1,6 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using System;
 using System.Threading.Tasks;
@@ -71,7 +71,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             if(MainLayer.State != SceneLayerBase.LayerState.InStack)
             {
-                BJFramework.Runtime.Scene.SceneManager.Instance.PushLayer(MainLayer);
+                ZendaNex.Runtime.Scene.SceneManager.Instance.PushLayer(MainLayer);
             }
         }
 

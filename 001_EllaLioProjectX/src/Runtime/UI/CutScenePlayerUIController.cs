@@ -1,13 +1,13 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.GameObjectPool;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.GameObjectPool;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using UnityEngine;
 using UnityEngine.Rendering;
 using System.Timers;
@@ -115,13 +115,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_cutSceneAnimationCtrl = null;
                 m_layerRenderSettingDesc = null;
 
-                GameManager.Instance.AudioManager.StopAudio(BJFramework.Runtime.AudioType.BGMusic);
+                GameManager.Instance.AudioManager.StopAudio(ZendaNex.Runtime.AudioType.BGMusic);
 
                 // Every sound started during the cutscene is stopped by name. The list is never
                 // cleared, so later cutscenes stop those names again.
                 foreach (var name in m_playingSoundNames)
                 {
-                    GameManager.Instance.AudioManager.StopAudio(BJFramework.Runtime.AudioType.Sound, name);
+                    GameManager.Instance.AudioManager.StopAudio(ZendaNex.Runtime.AudioType.Sound, name);
                 }
             }
             if (EventOnCutSceneAnimationEnd != null)

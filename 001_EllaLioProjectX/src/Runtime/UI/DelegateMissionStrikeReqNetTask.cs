@@ -1,6 +1,6 @@
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using System.Collections.Generic;
 
 namespace EllaLio.ProjectX.Runtime.UI

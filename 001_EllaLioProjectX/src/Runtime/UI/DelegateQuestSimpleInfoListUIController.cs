@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ProjectX.Common;
 using System.Collections.Generic;
 using System;
@@ -191,7 +191,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 UIProcess.ProcessExecMode.Parallel, new UIPlayingEffectInfo[] { cameraPlayInfo });
         }
 
-        public EllaLio.BJFramework.Runtime.UI.CommonUIStateEffectProcess GetShowOrHideFilterPanelProcess(bool isShow, bool isImmediate = false)
+        public EllaLio.ZendaNex.Runtime.UI.CommonUIStateEffectProcess GetShowOrHideFilterPanelProcess(bool isShow, bool isImmediate = false)
         {
             UIPlayingEffectInfo cameraPlayInfo = new UIPlayingEffectInfo(FliterPanelShowOrHideCommonUIStateCtrl,
                  isShow ? "PanelOpen" : "PanelClose", isImmediate, true);

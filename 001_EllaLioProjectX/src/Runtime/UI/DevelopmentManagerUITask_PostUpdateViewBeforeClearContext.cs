@@ -1,5 +1,5 @@
 using System;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Runtime.UI

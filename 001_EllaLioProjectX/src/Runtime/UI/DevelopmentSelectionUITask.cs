@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ConfigData;
 using UnityEngine;
 using EllaLio.ProjectX.Common;
@@ -25,7 +25,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public void ShowOrHideSelectionPanel(bool isShow, bool immediateComplete, Action<bool> onEnd)
         {
-            if ((base.State != EllaLio.BJFramework.Runtime.TaskNs.Task.TaskState.Running))
+            if ((base.State != EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running))
             {
                 if ((onEnd != null))
                 {

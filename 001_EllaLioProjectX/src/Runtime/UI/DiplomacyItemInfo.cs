@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime.UIManager;
+using EllaLio.ZendaNex.Runtime.UIManager;
 using EllaLio.ProjectX.Common;
 
 namespace EllaLio.ProjectX.Runtime.UI

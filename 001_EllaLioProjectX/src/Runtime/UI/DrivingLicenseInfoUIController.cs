@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ConfigData;
 using UnityEngine;
 using UnityEngine.UI;
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,7 +1,7 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.DataCenter;
 using EllaLio.ProjectX.Common;
@@ -729,6 +729,6 @@ namespace EllaLio.ProjectX.Runtime.UI
         private LBProcessingQuestBase m_userGuideQuestInfo;
         private GuideState m_currGuideState;
         const string ParamKey_UserGuideQuestInfo = "UserGuideQuestInfo";
-        private static Action<EllaLio.BJFramework.Runtime.UI.UIProcess, System.Boolean> pst = null;
+        private static Action<EllaLio.ZendaNex.Runtime.UI.UIProcess, System.Boolean> pst = null;
     }
 }

@@ -1,6 +1,6 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.PlayerContext;
 using System;
 using UnityEngine;
@@ -346,7 +346,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
 
 				// This is null if the game's player context is not a ProjectXPlayerContext.
-				return (global::EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as global::EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext);
+				return (global::EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as global::EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext);
 			}
 		}
 

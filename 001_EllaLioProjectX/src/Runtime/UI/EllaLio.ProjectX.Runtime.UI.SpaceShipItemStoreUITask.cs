@@ -1,8 +1,8 @@
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    using EllaLio.BJFramework.Runtime;
-    using EllaLio.BJFramework.Runtime.TaskNs;
-    using EllaLio.BJFramework.Runtime.UI;
+    using EllaLio.ZendaNex.Runtime;
+    using EllaLio.ZendaNex.Runtime.TaskNs;
+    using EllaLio.ZendaNex.Runtime.UI;
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.ClientSolarSystemNs;
     using EllaLio.ProjectX.Common.Client;

@@ -1,7 +1,7 @@
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    using EllaLio.BJFramework.Runtime;
-    using EllaLio.BJFramework.Runtime.TaskNs;
+    using EllaLio.ZendaNex.Runtime;
+    using EllaLio.ZendaNex.Runtime.TaskNs;
     using EllaLio.ProjectX.PlayerContext;
 
     /// <summary>

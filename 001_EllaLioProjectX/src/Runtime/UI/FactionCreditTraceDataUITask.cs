@@ -1,9 +1,9 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using System;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Common.LogicBlockSolarSystemInfoBase;
 using Dest.Math;

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
@@ -115,7 +115,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // When the task is not running there is nothing to animate. The callback still fires
             // with true, so callers waiting on it are not left hanging.
-            if (this.State != EllaLio.BJFramework.Runtime.TaskNs.Task.TaskState.Running)
+            if (this.State != EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running)
             {
                 if (onEnd != null)
                 {
@@ -485,7 +485,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // second argument.
                 int remainFactionCreditQuestCompleteCount = (int)(ctr as FactionCreditLevelRewardInfoUIController).CurrentGrandFaction;
                 FactionCreditQuestWeeklyRewardReqTask getWeeklyReward = new FactionCreditQuestWeeklyRewardReqTask(MAX_WEEKLY_COUNT_TABLE_ID, remainFactionCreditQuestCompleteCount);
-                    getWeeklyReward.EventOnStop += delegate (EllaLio.BJFramework.Runtime.TaskNs.Task task)
+                    getWeeklyReward.EventOnStop += delegate (EllaLio.ZendaNex.Runtime.TaskNs.Task task)
                 {
                     FactionCreditQuestWeeklyRewardReqTask reqTask = task as FactionCreditQuestWeeklyRewardReqTask;
                     // On a network error the box stays closed with no tip.

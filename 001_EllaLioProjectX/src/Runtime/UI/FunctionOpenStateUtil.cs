@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ConfigData;
 

@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    public class GameFunctionLockAndUnlockUITask : BJFramework.Runtime.UI.UITaskBase
+    public class GameFunctionLockAndUnlockUITask : ZendaNex.Runtime.UI.UITaskBase
     {
         public GameFunctionLockAndUnlockUITask(string name)
             :base(name)
@@ -20,66 +20,66 @@ namespace EllaLio.ProjectX.Runtime.UI
         Dictionary<Task, List<string>> m_task2LayerListDict = new Dictionary<Task, List<string>>();
         Dictionary<string, UISceneLayer> m_layerName2LayerDict = new Dictionary<string, UISceneLayer>();
 
-        BJFramework.Runtime.UI.UITaskBase.LayerDesc[] m_layerDescArray = new BJFramework.Runtime.UI.UITaskBase.LayerDesc[]
+        ZendaNex.Runtime.UI.UITaskBase.LayerDesc[] m_layerDescArray = new ZendaNex.Runtime.UI.UITaskBase.LayerDesc[]
         {
-            new BJFramework.Runtime.UI.UITaskBase.LayerDesc(){
+            new ZendaNex.Runtime.UI.UITaskBase.LayerDesc(){
                 m_layerName= "GameFunctionLockEffectUILayer1",
                 m_layerResPath= m_layerResPath,
                 m_isUILayer = true
             },
-            new BJFramework.Runtime.UI.UITaskBase.LayerDesc(){
+            new ZendaNex.Runtime.UI.UITaskBase.LayerDesc(){
                 m_layerName= "GameFunctionLockEffectUILayer2",
                 m_layerResPath= m_layerResPath,
                 m_isUILayer = true
             },
-            new BJFramework.Runtime.UI.UITaskBase.LayerDesc(){
+            new ZendaNex.Runtime.UI.UITaskBase.LayerDesc(){
                 m_layerName= "GameFunctionLockEffectUILayer3",
                 m_layerResPath= m_layerResPath,
                 m_isUILayer = true
             },
         };
 
-        BJFramework.Runtime.UI.UITaskBase.UIControllerDesc[] m_uiCtrlDescArray = new BJFramework.Runtime.UI.UITaskBase.UIControllerDesc[]
+        ZendaNex.Runtime.UI.UITaskBase.UIControllerDesc[] m_uiCtrlDescArray = new ZendaNex.Runtime.UI.UITaskBase.UIControllerDesc[]
         {
-            new BJFramework.Runtime.UI.UITaskBase.UIControllerDesc(){
+            new ZendaNex.Runtime.UI.UITaskBase.UIControllerDesc(){
                 m_attachLayerName= "GameFunctionLockEffectUILayer1",
                 m_attachPath= "./",
-                m_ctrlTypeDNName = new BJFramework.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GameFunctionLockUnlockUIController"),
+                m_ctrlTypeDNName = new ZendaNex.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GameFunctionLockUnlockUIController"),
                 m_ctrlName= "GameFunctionLockUnlockUIController"
             },
 
-            new BJFramework.Runtime.UI.UITaskBase.UIControllerDesc(){
+            new ZendaNex.Runtime.UI.UITaskBase.UIControllerDesc(){
                 m_attachLayerName= "GameFunctionLockEffectUILayer1",
                 m_attachPath= "./RectEffectUIRoot",
-                m_ctrlTypeDNName = new BJFramework.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GameFunctionLockAndUnlockButtonUIController"),
+                m_ctrlTypeDNName = new ZendaNex.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GameFunctionLockAndUnlockButtonUIController"),
                 m_ctrlName= "GameFunctionLockAndUnlockButtonUIController"
             },
 
-            new BJFramework.Runtime.UI.UITaskBase.UIControllerDesc(){
+            new ZendaNex.Runtime.UI.UITaskBase.UIControllerDesc(){
                 m_attachLayerName= "GameFunctionLockEffectUILayer2",
                 m_attachPath= "./",
-                m_ctrlTypeDNName = new BJFramework.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GameFunctionLockUnlockUIController"),
+                m_ctrlTypeDNName = new ZendaNex.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GameFunctionLockUnlockUIController"),
                 m_ctrlName= "GameFunctionLockUnlockUIController"
             },
 
-            new BJFramework.Runtime.UI.UITaskBase.UIControllerDesc(){
+            new ZendaNex.Runtime.UI.UITaskBase.UIControllerDesc(){
                 m_attachLayerName= "GameFunctionLockEffectUILayer2",
                 m_attachPath= "./RectEffectUIRoot",
-                m_ctrlTypeDNName = new BJFramework.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GameFunctionLockAndUnlockButtonUIController"),
+                m_ctrlTypeDNName = new ZendaNex.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GameFunctionLockAndUnlockButtonUIController"),
                 m_ctrlName= "GameFunctionLockAndUnlockButtonUIController"
             },
 
-            new BJFramework.Runtime.UI.UITaskBase.UIControllerDesc(){
+            new ZendaNex.Runtime.UI.UITaskBase.UIControllerDesc(){
                 m_attachLayerName= "GameFunctionLockEffectUILayer3",
                 m_attachPath= "./",
-                m_ctrlTypeDNName = new BJFramework.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GameFunctionLockUnlockUIController"),
+                m_ctrlTypeDNName = new ZendaNex.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GameFunctionLockUnlockUIController"),
                 m_ctrlName= "GameFunctionLockUnlockUIController"
             },
 
-            new BJFramework.Runtime.UI.UITaskBase.UIControllerDesc(){
+            new ZendaNex.Runtime.UI.UITaskBase.UIControllerDesc(){
                 m_attachLayerName= "GameFunctionLockEffectUILayer3",
                 m_attachPath= "./RectEffectUIRoot",
-                m_ctrlTypeDNName = new BJFramework.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GameFunctionLockAndUnlockButtonUIController"),
+                m_ctrlTypeDNName = new ZendaNex.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GameFunctionLockAndUnlockButtonUIController"),
                 m_ctrlName= "GameFunctionLockAndUnlockButtonUIController"
             },
         };
@@ -139,7 +139,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                return ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             }
         }
         
@@ -335,7 +335,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             sourceTask.EventOnStop -= OnSourceTaskStop;
 
             //UITask恢复
-            var uiTask = sourceTask as BJFramework.Runtime.UI.UITaskBase;
+            var uiTask = sourceTask as ZendaNex.Runtime.UI.UITaskBase;
             if (uiTask != null)
             {
                 // Input on the borrowing UI task is always re-enabled when its overlays are
@@ -396,7 +396,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                var uiMgr = BJFramework.Runtime.UI.UIManager.Instance;
+                var uiMgr = ZendaNex.Runtime.UI.UIManager.Instance;
                 // Looks up the registered task by TaskName; the result is null if no task by that
                 // name is of this type.
                 return uiMgr.FindUITaskWithName(GameFunctionLockAndUnlockUITask.TaskName, true) as GameFunctionLockAndUnlockUITask;

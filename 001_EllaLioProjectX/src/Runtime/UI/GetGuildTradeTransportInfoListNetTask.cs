@@ -1,7 +1,7 @@
 using System;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Log;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Log;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;
 

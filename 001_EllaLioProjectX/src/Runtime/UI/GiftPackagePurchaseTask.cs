@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using System;
@@ -34,7 +34,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override void SendPurchaseReq(Action<bool> onEnd)
         {
             RechargeGiftPackageBuyReqNetTask netTask = new RechargeGiftPackageBuyReqNetTask(m_lbGiftPackage.m_readonlyInfo.m_id);
-            netTask.EventOnStop += (EllaLio.BJFramework.Runtime.TaskNs.Task task) =>
+            netTask.EventOnStop += (EllaLio.ZendaNex.Runtime.TaskNs.Task task) =>
             {
                 RechargeGiftPackageBuyReqNetTask realNetTask = task as RechargeGiftPackageBuyReqNetTask;
                 // On a network error there is no server result, so the purchase is reported as
@@ -75,7 +75,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override void SendPayCancelOrFailedReq(Action onEnd)
         {
             RechargeGiftPackageBuyCancelReqNetTask netTask = new RechargeGiftPackageBuyCancelReqNetTask(m_orderInstanceId);
-            netTask.EventOnStop += (EllaLio.BJFramework.Runtime.TaskNs.Task task) =>
+            netTask.EventOnStop += (EllaLio.ZendaNex.Runtime.TaskNs.Task task) =>
             {
                 RechargeGiftPackageBuyCancelReqNetTask realNetTask = task as RechargeGiftPackageBuyCancelReqNetTask;
                 // On a network error onEnd is still called, so the purchase flow always finishes

@@ -1,7 +1,7 @@
 using EllaLio.ProjectX.Protocol;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

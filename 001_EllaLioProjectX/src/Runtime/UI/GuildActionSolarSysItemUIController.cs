@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common;
 using UnityEngine.UI;

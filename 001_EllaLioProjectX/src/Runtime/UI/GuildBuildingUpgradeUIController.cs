@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Runtime;
 using UnityEngine.SceneManagement;
 using EllaLio.ProjectX.Common.Client;
@@ -15,39 +15,39 @@ using EllaLio.ProjectX.PlayerContext;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    public sealed class GuildBuildingUpgradeUIController : BJFramework.Runtime.UI.UIControllerBase
+    public sealed class GuildBuildingUpgradeUIController : ZendaNex.Runtime.UI.UIControllerBase
     {
-        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/UpgradeEffectRoot", BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/UpgradeEffectRoot", ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public RectTransform UpgradeEffectRoot;
-        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/CostGroup/CostText/CommonItemDummy", BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/CostGroup/CostText/CommonItemDummy", ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public RectTransform UpgradeCostItemDummy;
-        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/LevelInfo/NameText/NumberRightText", BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/LevelInfo/NameText/NumberRightText", ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text LevelInfoNumberRightText;
-        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/LevelInfo/NameText/NumberLeftText", BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/LevelInfo/NameText/NumberLeftText", ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text LevelInfoNumberLeftText;
-        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/LevelInfo/NameText", BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/LevelInfo/NameText", ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text LevelInfoNameText;
-        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/CostGroup/CostText/CostNumberText", BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/CostGroup/CostText/CostNumberText", ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text CostNumberText;
-        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/UpgradeTimeGroup/UpgradeTimeTitleText/UpgradeTimeText", BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/UpgradeTimeGroup/UpgradeTimeTitleText/UpgradeTimeText", ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text UpgradeTimeText;
-        [AutoBind("./ContentGroup/BuildingIconImage", BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./ContentGroup/BuildingIconImage", ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Image BuildingIconImage;
-        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/ConditionGroup/ConditionTitleText/ConditionText", BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/ConditionGroup/ConditionTitleText/ConditionText", ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public Text ConditionText;
-        [AutoBind("./ContentGroup/Buttons/UpgradeButton", BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./ContentGroup/Buttons/UpgradeButton", ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public ButtonEx UpgradeButton;
-        [AutoBind("./BlackBGImage", BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./BlackBGImage", ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public ButtonEx BackGroupButton;
-        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/ConditionGroup/ConditionTitleText/ConditionText", BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./ContentGroup/GuildBuildingUpgradeGroup/ConditionGroup/ConditionTitleText/ConditionText", ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public CommonUIStateController m_conditionStateCtrl;
-        [AutoBind("./BGImages/TitleText/TipsButton", BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./BGImages/TitleText/TipsButton", ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public ButtonEx m_tipButton;
-        [AutoBind("./BGImages/CloseButton", BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./BGImages/CloseButton", ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public ButtonEx m_closeButton;
-        [AutoBind("./DetailInfoPanel", BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./DetailInfoPanel", ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public CommonUIStateController m_tipWindowStateCtrl;
-        [AutoBind("./DetailInfoPanel/CloseButton", BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./DetailInfoPanel/CloseButton", ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit, false)]
         public ButtonEx m_tipWindowCloseButton;
 
         public event Action<int> EventOnCostItemClick;

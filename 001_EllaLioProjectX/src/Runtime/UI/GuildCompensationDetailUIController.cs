@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using System;
 using System.Text;
 using UnityEngine;
@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ConfigData;
 using MarchingBytes;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using System.Linq;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;

@@ -1,12 +1,12 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using System;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;
@@ -47,7 +47,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
         protected override bool OnStart(UIIntent intent, Action<bool> onPipelineEnd)
         {
-            ProjectXPlayerContext playerCtx = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            ProjectXPlayerContext playerCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (!playerCtx.GetLBCharacter().IsInSpace())
             {
                 SceneManager.Instance.Enable3DLayerBlur(true);
@@ -58,7 +58,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override void OnStop()
         {
             base.OnStop();
-            ProjectXPlayerContext playerCtx = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            ProjectXPlayerContext playerCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (!playerCtx.GetLBCharacter().IsInSpace())
             {
                 SceneManager.Instance.Enable3DLayerBlur(false);
@@ -68,7 +68,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override void OnPause()
         {
             base.OnPause();
-            ProjectXPlayerContext playerCtx = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            ProjectXPlayerContext playerCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (!playerCtx.GetLBCharacter().IsInSpace())
             {
                 SceneManager.Instance.Enable3DLayerBlur(false);
@@ -83,7 +83,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 SceneManager.Instance.PushLayer(MainLayer);
             }
-            ProjectXPlayerContext playerCtx = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            ProjectXPlayerContext playerCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (!playerCtx.GetLBCharacter().IsInSpace())
             {
                 SceneManager.Instance.Enable3DLayerBlur(true);
@@ -365,7 +365,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnDonateBtnClick(LostItem item)
         {
             LostItem lostItem = item;
-            var palyerCtx = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            var palyerCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             LogicBlockItemStoreClient itemStore = palyerCtx.GetLBItemStore() as LogicBlockItemStoreClient;
             var sInfo = lostItem.m_item.m_item;
             var itemInfo = itemStore.GetMSStoreItemById(sInfo.m_itemType, sInfo.m_id, sInfo.m_isBind);

@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime.UI.Lua;
+using EllaLio.ZendaNex.Runtime.UI.Lua;
 using EllaLio.ConfigData;
 using EllaLio.ConfigData.FlagshipFollowEffect;
 using EllaLio.ProjectX.Common;
@@ -6,8 +6,8 @@ using EllaLio.ProjectX.Runtime.Data;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 using System.Collections;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Runtime.Resources;
 using UnityEngine;
 using UnityEngine.EventSystems;

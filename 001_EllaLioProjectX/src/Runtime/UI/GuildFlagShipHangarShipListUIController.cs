@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using MarchingBytes;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,15 +1,15 @@
 using EllaLio.ProjectX.Common.Client;
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Protocol;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Audio;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Audio;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.UI

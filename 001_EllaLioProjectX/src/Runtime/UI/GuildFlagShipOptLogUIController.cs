@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ProjectX.Common;
 using UnityEngine;
 using MarchingBytes;

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -553,7 +553,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         protected void UpdateAllianceInfo(uint allianceId, string allianceName)
         {
-            if (State == EllaLio.BJFramework.Runtime.TaskNs.Task.TaskState.Running && m_mainCtrl != null)
+            if (State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && m_mainCtrl != null)
             {
                 LogicBlockGuildBase lBGuild = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild();
                 if (m_guildBasicInfo != null && lBGuild.GetGuildId() != 0)

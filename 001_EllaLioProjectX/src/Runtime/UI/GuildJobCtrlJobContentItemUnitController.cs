@@ -1,6 +1,6 @@
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ProjectX.PlayerContext;
 using System;
 using UnityEngine;
@@ -59,7 +59,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             if (isTransferLeader)
             {
-                var playerCtx = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                var playerCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 var guild = playerCtx.GetLBGuild() as EllaLio.ProjectX.Common.Client.LogicBlockGuildClient;
                 var endTime = guild.GetGuildBaseInfo().m_leaderTransferEndTime;
                 var tsLast = endTime - playerCtx.GetCurrServerTime();
@@ -77,7 +77,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             if (m_isTranserLeader)
             {
-                var playerCtx = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                var playerCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 var guild = playerCtx.GetLBGuild() as EllaLio.ProjectX.Common.Client.LogicBlockGuildClient;
                 var endTime = guild.GetGuildBaseInfo().m_leaderTransferEndTime;
                 var tsLast = endTime - playerCtx.GetCurrServerTime();

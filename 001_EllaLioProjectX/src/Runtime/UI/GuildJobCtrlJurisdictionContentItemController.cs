@@ -1,6 +1,6 @@
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.UI

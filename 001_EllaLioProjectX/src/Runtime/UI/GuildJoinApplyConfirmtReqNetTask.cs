@@ -1,6 +1,6 @@
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    using EllaLio.BJFramework.Runtime.TaskNs;
+    using EllaLio.ZendaNex.Runtime.TaskNs;
     using EllaLio.ProjectX.PlayerContext;
     using EllaLio.ProjectX.Protocol;
     using System;
@@ -27,14 +27,14 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override bool StartNetWorking()
         {
             base.StartNetWorking();
-            ProjectXPlayerContext playerContext = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            ProjectXPlayerContext playerContext = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             return ((playerContext != null) && playerContext.SendGuildJoinApplyConfirmReq(this.m_userId, this.m_agree));
         }
 
         protected override void RegisterNetworkEvent()
         {
             base.RegisterNetworkEvent();
-            ProjectXPlayerContext playerContext = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            ProjectXPlayerContext playerContext = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (playerContext != null)
             {
                 // The ack handler must be attached here and removed in UnregisterNetworkEvent, or
@@ -56,7 +56,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override void UnregisterNetworkEvent()
         {
             base.UnregisterNetworkEvent();
-            ProjectXPlayerContext playerContext = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            ProjectXPlayerContext playerContext = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (playerContext != null)
             {
                 // A fresh delegate for the same method and target compares equal, so this removes

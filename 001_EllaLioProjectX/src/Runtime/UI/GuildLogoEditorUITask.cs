@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using EllaLio.ProjectX.Common;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Scene;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,6 +1,6 @@
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    using EllaLio.BJFramework.Runtime;
+    using EllaLio.ZendaNex.Runtime;
     using EllaLio.ProjectX.PlayerContext;
     using System;
 

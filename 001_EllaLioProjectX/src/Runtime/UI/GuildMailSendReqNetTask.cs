@@ -8,7 +8,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// Network task that sends a mail with only a title and content to the guild, and keeps the
     /// server's result code.
     /// </summary>
-    public class GuildMailSendReqNetTask : EllaLio.BJFramework.Runtime.TaskNs.NetWorkTransactionTask
+    public class GuildMailSendReqNetTask : EllaLio.ZendaNex.Runtime.TaskNs.NetWorkTransactionTask
     {
         readonly string m_title;
         readonly string m_content;
@@ -30,7 +30,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var task = new GuildMailSendReqNetTask(title, content);
             // The callback receives the raw result code and is skipped on a network error, so a
             // timeout gives no callback at all.
-            task.EventOnStop += (BJFramework.Runtime.TaskNs.Task task2) =>
+            task.EventOnStop += (ZendaNex.Runtime.TaskNs.Task task2) =>
             {
                 var t = task2 as GuildMailSendReqNetTask;
                 if (t != null && !task.IsNetworkError)
@@ -48,7 +48,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.RegisterNetworkEvent();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null != playerCtx)
             {
                 // Subscribed here and removed in UnregisterNetworkEvent; both must use the same
@@ -61,7 +61,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.UnregisterNetworkEvent();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null != playerCtx)
             {
                 playerCtx.EventOnGuildMailSendAck -= OnMailSendAck;
@@ -79,7 +79,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.StartNetWorking();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null == playerCtx)
                 return false;
 

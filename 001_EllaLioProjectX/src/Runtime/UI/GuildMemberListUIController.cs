@@ -1,7 +1,7 @@
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using MarchingBytes;
 using UnityEngine;
 using UnityEngine.UI;
@@ -211,7 +211,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private bool IsPlayerSelf(ProjectX.Common.GuildMemberInfo member)
         {
-            var playerCtx = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext;
+            var playerCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext;
             if (member != null && member.m_basicInfo != null && playerCtx.m_gameUserId == member.m_basicInfo.m_gameUserId)
                 return true;
 

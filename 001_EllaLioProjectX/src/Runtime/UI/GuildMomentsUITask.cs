@@ -1,7 +1,7 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -304,7 +304,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         private ProjectXPlayerContext PlayerCtx =>
-            (BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext);
+            (ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext);
 
         protected override LayerDesc[] LayerDescArray =>
             this.m_layerDescArray;
@@ -329,7 +329,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             protected override void RegisterNetworkEvent()
             {
                 base.RegisterNetworkEvent();
-                ProjectXPlayerContext netWorkTransactionTask = BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                ProjectXPlayerContext netWorkTransactionTask = ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 if (netWorkTransactionTask != null)
                 {
                     netWorkTransactionTask.EventOnGuildMomentsLatestListAck += new Action<int>(this.OnGuildMomentsLatestListAck);
@@ -339,7 +339,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             protected override void UnregisterNetworkEvent()
             {
                 base.UnregisterNetworkEvent();
-                ProjectXPlayerContext netWorkTransactionTask = BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                ProjectXPlayerContext netWorkTransactionTask = ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 if (netWorkTransactionTask != null)
                 {
                     netWorkTransactionTask.EventOnGuildMomentsLatestListAck -= new Action<int>(this.OnGuildMomentsLatestListAck);
@@ -349,7 +349,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             protected override bool StartNetWorking()
             {
                 base.StartNetWorking();
-                ProjectXPlayerContext netWorkTransactionTask = BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                ProjectXPlayerContext netWorkTransactionTask = ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 return ((netWorkTransactionTask != null) && netWorkTransactionTask.SendGuildMomentsLatestListReq(this.m_seqId));
             }
 
@@ -384,14 +384,14 @@ namespace EllaLio.ProjectX.Runtime.UI
             protected override bool StartNetWorking()
             {
                 base.StartNetWorking();
-                ProjectXPlayerContext netWorkTransactionTask = BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                ProjectXPlayerContext netWorkTransactionTask = ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 return ((netWorkTransactionTask != null) && netWorkTransactionTask.SendGGuildMomentsOldListReq(this.m_seqId, this.m_count));
             }
 
             protected override void RegisterNetworkEvent()
             {
                 base.RegisterNetworkEvent();
-                ProjectXPlayerContext netWorkTransactionTask = BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                ProjectXPlayerContext netWorkTransactionTask = ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 if (netWorkTransactionTask != null)
                 {
                     netWorkTransactionTask.EventOnGuildMomentsOldListAck += new Action<int, int>(this.OnGuildMomentsOldListAck);
@@ -401,7 +401,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             protected override void UnregisterNetworkEvent()
             {
                 base.UnregisterNetworkEvent();
-                ProjectXPlayerContext netWorkTransactionTask = BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                ProjectXPlayerContext netWorkTransactionTask = ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 if (netWorkTransactionTask != null)
                 {
                     netWorkTransactionTask.EventOnGuildMomentsOldListAck -= new Action<int, int>(this.OnGuildMomentsOldListAck);

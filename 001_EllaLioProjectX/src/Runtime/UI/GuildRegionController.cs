@@ -1,12 +1,12 @@
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ConfigData;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using System.Linq;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using System;
 
 namespace EllaLio.ProjectX.Runtime.UI

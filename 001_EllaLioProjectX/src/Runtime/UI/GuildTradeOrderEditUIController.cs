@@ -4,17 +4,17 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.ExtensionComponent;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.ExtensionComponent;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using MarchingBytes;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.BJFramework.Runtime.UI.UILoopScroll;
-using EllaLio.BJFramework.Runtime.Timer;
+using EllaLio.ZendaNex.Runtime.UI.UILoopScroll;
+using EllaLio.ZendaNex.Runtime.Timer;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -5,9 +5,9 @@ namespace EllaLio.ProjectX.Runtime.UI
     using UnityEngine;
     using EllaLio.ProjectX.Common;
     using EllaLio.ConfigData;
-    using EllaLio.BJFramework.Runtime;
-    using EllaLio.BJFramework.Runtime.UI;
-    using EllaLio.BJFramework.Runtime.Prefab;
+    using EllaLio.ZendaNex.Runtime;
+    using EllaLio.ZendaNex.Runtime.UI;
+    using EllaLio.ZendaNex.Runtime.Prefab;
     using EllaLio.ProjectX.CommonTLB;
     using UnityEngine.UI;
     using MarchingBytes;

@@ -4,13 +4,13 @@ namespace EllaLio.ProjectX.Runtime.UI
     using UnityEngine;
     using System;
     using EllaLio.ProjectX.Common;
-    using EllaLio.BJFramework.Runtime.TaskNs;
-    using EllaLio.BJFramework.Runtime;
+    using EllaLio.ZendaNex.Runtime.TaskNs;
+    using EllaLio.ZendaNex.Runtime;
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.PlayerContext;
     using EllaLio.ProjectX.Common.ConfigDataHelper;
-    using EllaLio.BJFramework.Runtime.Scene;
-    using EllaLio.BJFramework.Runtime.UI;
+    using EllaLio.ZendaNex.Runtime.Scene;
+    using EllaLio.ZendaNex.Runtime.UI;
     using EllaLio.ProjectX.Common.Client;
 
     /// <summary>

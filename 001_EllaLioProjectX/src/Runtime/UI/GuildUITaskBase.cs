@@ -1,9 +1,9 @@
 using System;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using UnityEngine;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.PlayerContext;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,10 +1,10 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Config;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Timeline;

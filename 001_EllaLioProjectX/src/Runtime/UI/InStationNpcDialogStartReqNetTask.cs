@@ -1,9 +1,9 @@
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;
 using EllaLio.ProjectX.Common;
 using ProjectXINetwork = EllaLio.ProjectX.Network;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

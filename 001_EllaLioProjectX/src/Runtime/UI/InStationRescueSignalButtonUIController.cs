@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using SLua;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ProjectX.CommonLB;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.UI;
@@ -10,15 +10,15 @@ using System;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.BJFramework.Runtime.Resource;
-using EllaLio.BJFramework.Runtime.Resource.Managed;
+using EllaLio.ZendaNex.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.Resource.Managed;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 
 namespace EllaLio.ProjectX.Runtime.UI 
 {
-    public class ItemDetailInfoUITask : EllaLio.BJFramework.Runtime.UI.UITaskBase
+    public class ItemDetailInfoUITask : EllaLio.ZendaNex.Runtime.UI.UITaskBase
     {
         public const string TaskName = "ItemDetailInfoUITask";
 
@@ -114,7 +114,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 SceneManager.Instance.SetCurrRenderSettingFogEnable(false);
             }
 
-            var projectXPlayerContext = BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            var projectXPlayerContext = ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (projectXPlayerContext != null)
             {
                 projectXPlayerContext.SetSpaceObjectVisible(false);
@@ -144,7 +144,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 SceneManager.Instance.SetCurrRenderSettingFogEnable(false);
             }
 
-            var projectXPlayerContext = BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            var projectXPlayerContext = ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (projectXPlayerContext != null)
             {
                 projectXPlayerContext.SetSpaceObjectVisible(false);
@@ -171,7 +171,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 SceneManager.Instance.SetCurrRenderSettingFogEnable(true);
             }
 
-            var projectXPlayerContext = BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            var projectXPlayerContext = ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (projectXPlayerContext != null)
             {
                 projectXPlayerContext.SetSpaceObjectVisible(true);
@@ -222,7 +222,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             SceneManager.Instance.Enable3DLayerBlur(false);
 
-            var projectXPlayerContext = BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            var projectXPlayerContext = ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (projectXPlayerContext != null)
             {
                 projectXPlayerContext.SetSpaceObjectVisible(true);
@@ -497,7 +497,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // This is read before OnStart and OnResume turn fog off, so it records the scene's own
             // fog state. OnPause uses it to turn fog back on only when the scene had fog to begin
             // with.
-            m_currFogEnabled = EllaLio.BJFramework.Runtime.Scene.SceneManager.Instance.GetCurrRenderSettingFogEnable();
+            m_currFogEnabled = EllaLio.ZendaNex.Runtime.Scene.SceneManager.Instance.GetCurrRenderSettingFogEnable();
 
             m_mainIntent = customIntent.GetClassParam<UIIntent>(ParamKey_MainIntent);
 
@@ -574,8 +574,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             var taskName = TaskName;
             // Inside space a different task name is started and fog is reported as off. Elsewhere
             // the current scene fog state is passed along.
-            bool hasFog = EllaLio.BJFramework.Runtime.Scene.SceneManager.Instance.GetCurrRenderSettingFogEnable();
-            var ProjectXPlayerContext = BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            bool hasFog = EllaLio.ZendaNex.Runtime.Scene.SceneManager.Instance.GetCurrRenderSettingFogEnable();
+            var ProjectXPlayerContext = ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (ProjectXPlayerContext != null && ProjectXPlayerContext.GetLBCharacter().IsInSpace() == true)
             {
                 taskName = "ItemDetailInfoInSpaceUITask";
@@ -684,7 +684,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
-        protected override EllaLio.BJFramework.Runtime.Scene.SceneLayerBase MainLayer
+        protected override EllaLio.ZendaNex.Runtime.Scene.SceneLayerBase MainLayer
         {
             get
             {
@@ -692,7 +692,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
-        protected EllaLio.BJFramework.Runtime.Scene.SceneLayerBase m_commonDetailInfoLayer
+        protected EllaLio.ZendaNex.Runtime.Scene.SceneLayerBase m_commonDetailInfoLayer
         {
             get
             {
@@ -700,7 +700,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
-        private EllaLio.BJFramework.Runtime.Scene.SceneLayerBase m_itemModelViewLayer
+        private EllaLio.ZendaNex.Runtime.Scene.SceneLayerBase m_itemModelViewLayer
         {
             get
             {

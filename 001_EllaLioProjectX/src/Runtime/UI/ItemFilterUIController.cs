@@ -1,6 +1,6 @@
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.UI.Walkthrough.Structs;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI.Walkthrough.Structs;
 using EllaLio.ConfigData;
 using System;
 using System.Collections.Generic;

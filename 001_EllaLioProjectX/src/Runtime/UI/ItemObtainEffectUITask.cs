@@ -1,10 +1,10 @@
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Runtime.Client;
 using EllaLio.ProjectX.Runtime.Levels;
-using EllaLio.BJFramework.Runtime.ResourceManager;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.ResourceManager;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ConfigData;
@@ -25,7 +25,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 Action filledEvent = null)
         {
             var task = UIManager.Instance.FindUITaskWithName(TaskName);
-            if (task != null && task.State == EllaLio.BJFramework.Runtime.TaskNs.Task.TaskState.Running)
+            if (task != null && task.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running)
             {
                 if (task.CurrentIntent != null && task.CurrentIntent is UIIntentCustom)
                 {
@@ -42,7 +42,7 @@ Action filledEvent = null)
         public void BringLayerToTop()
         {
             if (MainLayer != null &&
-                MainLayer.State == EllaLio.BJFramework.Runtime.Scene.SceneLayerBase.LayerState.InStack)
+                MainLayer.State == EllaLio.ZendaNex.Runtime.Scene.SceneLayerBase.LayerState.InStack)
             {
                 SceneManager.Instance.BringLayerToTop(MainLayer as UISceneLayer);
             }

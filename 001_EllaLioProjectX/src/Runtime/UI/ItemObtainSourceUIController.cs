@@ -6,8 +6,8 @@ using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ConfigData;
 using Object = UnityEngine.Object;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Runtime.Config;
 
 namespace EllaLio.ProjectX.Runtime.UI

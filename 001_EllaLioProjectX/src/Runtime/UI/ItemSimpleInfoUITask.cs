@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.ResourceManager;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.ResourceManager;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -1379,7 +1379,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     GuildProduceUITask;
             // If a guild produce task is already running, it is redirected to this item instead of
             // starting a second one.
-            if (guildProduceUITask != null && guildProduceUITask.State == EllaLio.BJFramework.Runtime.TaskNs.Task.TaskState.Running)
+            if (guildProduceUITask != null && guildProduceUITask.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running)
             {
                 this.Pause();
                 guildProduceUITask.UpdateViewByAppointId(this.m_lbItem.GetItemType(), 

@@ -1,6 +1,6 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -8,7 +8,7 @@ using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.Scene;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {
@@ -844,7 +844,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 Pause();
 
                 UIIntent currIntent = CurrentIntent;
-                int puzzleGameQuestId = ((LogicBlockQuestClient)(EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBQuest()).GetlastPuzzleGameQuestInstanceId();
+                int puzzleGameQuestId = ((LogicBlockQuestClient)(EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBQuest()).GetlastPuzzleGameQuestInstanceId();
                 Action<bool> onCancel = res => { if (!res) Resume(); if (onEnd != null) { onEnd(res); } };
                 var backgroundManager = m_backgroundManager;
                 ActionPlanManagerUITask.StartActionPlanUITaskWithQuestInstanceId(currIntent, puzzleGameQuestId, onCancel, false,backgroundManager);
@@ -1119,7 +1119,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                return EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             }
         }
         //------------------------------------

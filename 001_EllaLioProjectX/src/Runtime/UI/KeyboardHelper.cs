@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using IL;
 using System;
 using UnityEngine;

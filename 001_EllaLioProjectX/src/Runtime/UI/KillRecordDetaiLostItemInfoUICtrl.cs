@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -54,7 +54,7 @@ namespace EllaLio.ProjectX.Runtime.UI
       string itemNameStringKey = ClientStoreItemBaseHelper.GetItemNameStringKey(itemInfo.m_item.m_itemType, itemInfo.m_item.m_id);
       if (!string.IsNullOrEmpty(itemNameStringKey))
       {
-        this.ItemNameText.text = BJFramework.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(itemNameStringKey);
+        this.ItemNameText.text = ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(itemNameStringKey);
       }
       this.MoneyNumberText.text = StringFormatUtil.ConvertIntToCommaSeparatedNum(itemInfo.m_lostBindMoney, string.Empty);
       if (this.m_commonItemCtrl != null)

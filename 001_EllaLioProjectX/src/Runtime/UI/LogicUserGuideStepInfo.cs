@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using System.Collections.Generic;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,11 +1,11 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Audio.LogicalSound;
-using EllaLio.BJFramework.Runtime.PlayerContext;
-using EllaLio.BJFramework.Runtime.Resource;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.Tools;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Audio.LogicalSound;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.Tools;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.GuildNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -1553,7 +1553,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
 
             var tokenObject = SessionToken.GetSessionObject(sessionToken);
-            if (tokenObject == null || tokenObject.TimeStamp <= EllaLio.BJFramework.Runtime.Timer.m_currTime || tokenObject.AuthId != m_gameUserId)
+            if (tokenObject == null || tokenObject.TimeStamp <= EllaLio.ZendaNex.Runtime.Timer.m_currTime || tokenObject.AuthId != m_gameUserId)
             {
                 return false;
             }
@@ -1759,14 +1759,14 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_attachLayerName = "LoginUILayer",
                 m_attachPath = "./",
-                m_ctrlTypeDNName = new EllaLio.BJFramework.Runtime.TypeDNName("EllaLio.ProjectX.Runtime.UI.LoginUIController"),
+                m_ctrlTypeDNName = new EllaLio.ZendaNex.Runtime.TypeDNName("EllaLio.ProjectX.Runtime.UI.LoginUIController"),
                 m_ctrlName = "LoginUIController",
             },
             new UIControllerDesc()
             {
                 m_attachLayerName = "LoginUILayer",
                 m_attachPath = "./SwitchLanguagePanel",
-                m_ctrlTypeDNName = new EllaLio.BJFramework.Runtime.TypeDNName("EllaLio.ProjectX.Runtime.UI.UserSettingSwitchLanguageUIController"),
+                m_ctrlTypeDNName = new EllaLio.ZendaNex.Runtime.TypeDNName("EllaLio.ProjectX.Runtime.UI.UserSettingSwitchLanguageUIController"),
                 m_ctrlName = "UserSettingSwitchLanguageUIController",
             },
         };

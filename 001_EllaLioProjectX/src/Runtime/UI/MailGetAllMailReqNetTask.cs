@@ -1,7 +1,7 @@
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.UI;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using UnityEngine.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI
@@ -10,7 +10,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// Network task that collects mail for a list of stored indexes and records whether any
     /// currency or store item changed.
     /// </summary>
-    public class MailGetAllMailReqNetTask : EllaLio.BJFramework.Runtime.TaskNs.NetWorkTransactionTask
+    public class MailGetAllMailReqNetTask : EllaLio.ZendaNex.Runtime.TaskNs.NetWorkTransactionTask
     {
         readonly List<int> m_storedIndexList;
         int m_result;
@@ -28,7 +28,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.RegisterNetworkEvent();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null != playerCtx)
             {
                 // Removed in UnregisterNetworkEvent so later acks do not reach a finished task.
@@ -40,7 +40,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.UnregisterNetworkEvent();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null != playerCtx)
             {
                 playerCtx.EventOnMailGetAllMailAck -= OnMailGetAllMailAck;
@@ -51,7 +51,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.StartNetWorking();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null == playerCtx)
                 return false;
 

@@ -6,7 +6,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// Network task that collects the attachment of one mail by stored index. It has no StartTask
     /// helper, so callers start it and read Result themselves.
     /// </summary>
-    public class MailGetAttachmentReqNetTask: EllaLio.BJFramework.Runtime.TaskNs.NetWorkTransactionTask
+    public class MailGetAttachmentReqNetTask: EllaLio.ZendaNex.Runtime.TaskNs.NetWorkTransactionTask
     {
         readonly int m_storedIndex;
         int m_result;
@@ -24,7 +24,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.RegisterNetworkEvent();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null != playerCtx)
             {
                 // Must be paired with the removal in UnregisterNetworkEvent or the handler stays
@@ -37,7 +37,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.UnregisterNetworkEvent();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null != playerCtx)
             {
                 playerCtx.EventOnMailGetAttachmentAck -= OnMailGetAttachmentAck;
@@ -48,7 +48,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.StartNetWorking();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null == playerCtx)
                 return false;
 

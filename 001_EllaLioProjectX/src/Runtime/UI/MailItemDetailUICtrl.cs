@@ -2,13 +2,13 @@
 
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.Audio;
+using EllaLio.ZendaNex.Runtime.Audio;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using UnityEngine;
 using UnityEngine.UI;

@@ -8,7 +8,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// Network task that deletes the mail at the given stored indexes and keeps the server's result
     /// code.
     /// </summary>
-    public class MailRemoveReqNetTask : EllaLio.BJFramework.Runtime.TaskNs.NetWorkTransactionTask
+    public class MailRemoveReqNetTask : EllaLio.ZendaNex.Runtime.TaskNs.NetWorkTransactionTask
     {
         readonly List<int> m_storedIndexList;
         int m_result;
@@ -27,7 +27,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.RegisterNetworkEvent();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null != playerCtx)
             {
                 // Paired with the removal in UnregisterNetworkEvent so the shared context keeps no
@@ -40,7 +40,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.UnregisterNetworkEvent();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null != playerCtx)
             {
                 playerCtx.EventOnMailRemoveAck -= OnMailRemoveAck;
@@ -51,7 +51,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.StartNetWorking();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null == playerCtx)
                 return false;
 

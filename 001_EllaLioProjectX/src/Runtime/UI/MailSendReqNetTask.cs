@@ -10,7 +10,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// Network task that sends one mail to a player and waits for the server's send ack. The result
     /// code stays int.MinValue until that ack arrives.
     /// </summary>
-    public class MailSendReqNetTask : EllaLio.BJFramework.Runtime.TaskNs.NetWorkTransactionTask
+    public class MailSendReqNetTask : EllaLio.ZendaNex.Runtime.TaskNs.NetWorkTransactionTask
     {
         public string m_receiverGameUserId;
         public string m_title;
@@ -42,7 +42,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var task = new MailSendReqNetTask(receiverGameUserId, title, content, null);
             // The callback runs only when the task stopped without a network error, so on timeout
             // or disconnect the caller hears nothing.
-            task.EventOnStop += (BJFramework.Runtime.TaskNs.Task task2) =>
+            task.EventOnStop += (ZendaNex.Runtime.TaskNs.Task task2) =>
             {
                var t = task2 as MailSendReqNetTask;
                 if (t != null && !task.IsNetworkError)
@@ -62,7 +62,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // in UnregisterNetworkEvent or a later ack would reach a finished task.
             base.RegisterNetworkEvent();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null != playerCtx)
             {
                 playerCtx.EventOnMailSendAck += OnMailSendAck;
@@ -73,7 +73,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.UnregisterNetworkEvent();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null != playerCtx)
             {
                 playerCtx.EventOnMailSendAck -= OnMailSendAck;
@@ -91,7 +91,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.StartNetWorking();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null == playerCtx)
                 return false;
 

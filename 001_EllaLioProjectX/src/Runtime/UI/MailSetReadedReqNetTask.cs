@@ -7,7 +7,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// Network task that marks the mail at a stored index as read and keeps the server's result
     /// code.
     /// </summary>
-    public class MailSetReadedReqNetTask : EllaLio.BJFramework.Runtime.TaskNs.NetWorkTransactionTask
+    public class MailSetReadedReqNetTask : EllaLio.ZendaNex.Runtime.TaskNs.NetWorkTransactionTask
     {
         readonly int m_storedIndex;
         int m_result;
@@ -26,7 +26,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var task = new MailSetReadedReqNetTask(storedIndex);
             // The callback gets true only for ErrorCodes.OK and is not called at all on a network
             // error.
-            task.EventOnStop += (BJFramework.Runtime.TaskNs.Task task2) =>
+            task.EventOnStop += (ZendaNex.Runtime.TaskNs.Task task2) =>
             {
                 var t = task2 as MailSetReadedReqNetTask;
                 if (t != null && !task.IsNetworkError)
@@ -44,7 +44,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.RegisterNetworkEvent();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null != playerCtx)
             {
                 // Removed again in UnregisterNetworkEvent so the shared context holds no handler
@@ -57,7 +57,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.UnregisterNetworkEvent();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null != playerCtx)
             {
                 playerCtx.EventOnMailSetReadedAck -= OnMailSetReadedAck;
@@ -68,7 +68,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.StartNetWorking();
 
-            var playerCtx = BJFramework.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
+            var playerCtx = ZendaNex.Runtime.GameManager.Instance.PlayerContext as PlayerContext.ProjectXPlayerContext;
             if (null == playerCtx)
                 return false;
 

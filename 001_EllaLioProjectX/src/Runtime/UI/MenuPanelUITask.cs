@@ -1,8 +1,8 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Log;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.UI.CommonUIState;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Log;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI.CommonUIState;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -52,7 +52,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_attachLayerName = "MenuPanelUILayer",
                 m_attachPath = "MenuPanelUIPrefab",
-                m_ctrlTypeDNName = new BJFramework.Runtime.TypeDNName(
+                m_ctrlTypeDNName = new ZendaNex.Runtime.TypeDNName(
                     "Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.MenuPanelUIController"),
                 m_ctrlName = "MenuPanelUIController"
             }
@@ -173,7 +173,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 UpdateUIDetailState();
                 // Opaque alone is not enough. Unlock state is refreshed and effects are played
                 // only if the menu state is PanelOpen and the task is Running.
-                if (CurrMenuIsShowState && State == BJFramework.Runtime.TaskNs.Task.TaskState.Running)
+                if (CurrMenuIsShowState && State == ZendaNex.Runtime.TaskNs.Task.TaskState.Running)
                 {
                     UpdateFunctionOpenStateInview(true);
                     PlayFuctionOpenState();
@@ -521,7 +521,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             var task =
                 UIManager.Instance.FindUITaskWithName(TaskName, true) as MenuPanelUITask;
-            if (task == null || task.State != BJFramework.Runtime.TaskNs.Task.TaskState.Running)
+            if (task == null || task.State != ZendaNex.Runtime.TaskNs.Task.TaskState.Running)
             {
                 if (onEnd != null)
                 {
@@ -833,7 +833,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Unlock effects play only while the panel is Running, open and fully opaque. An alpha
             // below 1 means SetVisible hid it, and the effect is then left for the next
             // SetVisible(true).
-            if (State != BJFramework.Runtime.TaskNs.Task.TaskState.Running || !CurrMenuIsShowState)
+            if (State != ZendaNex.Runtime.TaskNs.Task.TaskState.Running || !CurrMenuIsShowState)
                 return;
 
             if (m_menuPanelCanvasGroup != null && m_menuPanelCanvasGroup.alpha < 1.0f)

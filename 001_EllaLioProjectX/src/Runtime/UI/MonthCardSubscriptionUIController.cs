@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
@@ -131,7 +131,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Price, currency and store terms come from the SDK's recharge goods entry for this
             // card id, not from local config.
             ProjectXPlayerContext playerCtx =
-                EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             LogicBlockClientSdkInterface lbsdkInterface = playerCtx.GetLBSdkInterface();
             RechargeGoodsInfo rechargeGoodsInfo = lbsdkInterface.GetRechargeGoodsInfo(RechargeGoodsType.MonthlyCard,
                 cardInfo.m_readonlyInfo.m_id);

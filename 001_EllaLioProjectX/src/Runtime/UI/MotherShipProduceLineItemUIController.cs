@@ -2,18 +2,18 @@ using System;
 using System.Security.Policy;
 using UnityEngine.UI;
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.Utils;
 using UnityEngine.Events;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Common.ItemExtension.StoreItem;
 using EllaLio.ProjectX.Common.LogicEntityExtension;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI.Common;
 using EllaLio.ProjectX.Runtime.UI.Common.CommonMenu;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -2,10 +2,10 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.UI.CustomUIProcess;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI.CustomUIProcess;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ConfigData;
@@ -39,7 +39,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         [AutoBind("./NormalGroup/TechPanel/BGImages/StudyingQueueingGroup/AlignmentTitle", AutoBindAttribute.InitState.NotInit, false)]
         public GameObject StudyingQueueingTitleItem;
 
-        private List<BJFramework.Runtime.Turple<Text, Text, Image>> m_techUpgradingUIItemList = new List<Turple<Text, Text, Image>>();
+        private List<ZendaNex.Runtime.Turple<Text, Text, Image>> m_techUpgradingUIItemList = new List<Turple<Text, Text, Image>>();
 
         [AutoBind("./NormalGroup/ItemStorePanel", AutoBindAttribute.InitState.NotInit, false)]
         public CommonUIStateController ItemStoreUIStateCtrl;
@@ -1070,7 +1070,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             UIPlayingEffectInfo motherShipPaneUIPlayingEffectInfo =
                 new UIPlayingEffectInfo(m_commonUIStateCtrl, State, isImmediately, true);
 
-            var ret = UIProcessFactory.CreateCommonUIStateEffectProcess(EllaLio.BJFramework.Runtime.UI.UIProcess.ProcessExecMode.Parallel, motherShipPaneUIPlayingEffectInfo);
+            var ret = UIProcessFactory.CreateCommonUIStateEffectProcess(EllaLio.ZendaNex.Runtime.UI.UIProcess.ProcessExecMode.Parallel, motherShipPaneUIPlayingEffectInfo);
             return ret;
         }
 

@@ -2,17 +2,17 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.SDK;
 using IL;
-using Timer = EllaLio.BJFramework.Runtime.Timer;
+using Timer = EllaLio.ZendaNex.Runtime.Timer;
 
 namespace EllaLio.ProjectX.Runtime.UI {
     public class MotherShipUITask : UITaskBase {

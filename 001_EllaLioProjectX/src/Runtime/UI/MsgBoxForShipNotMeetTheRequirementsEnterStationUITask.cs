@@ -1,7 +1,7 @@
 #if !LIB_ASSEMBLY
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -23,7 +23,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static bool ShowMsgBoxForEnterStation_Quest(int questInstanceId, bool isReturnBase, Action onMsgBoxConfirm,
           Action onMsgBoxCancel)
         {
-            var quest = (EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBQuest();
+            var quest = (EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBQuest();
             LBProcessingQuestBase pq = quest.GetProcessingQuestByInstanceId(questInstanceId);
             var shipturple = pq.GetValidShipTypeList();
             return ShowMsgBoxForEnterStation(isReturnBase, onMsgBoxConfirm, onMsgBoxCancel, shipturple);
@@ -32,7 +32,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static bool ShowMsgBoxForEnterStation_GuildAction(ulong guildActionInstanceId, bool isReturnBase, Action onMsgBoxConfirm,
          Action onMsgBoxCancel)
         {
-            var guid = (EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild() as LogicBlockGuildClient;
+            var guid = (EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild() as LogicBlockGuildClient;
             var pq = guid.GetAcionInfoByInstanceId(guildActionInstanceId);
             ConfigDataGuildActionInfo configDataGuildActionInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataGuildActionInfo(pq.m_configId);
             var shipturple = configDataGuildActionInfo.ShipTypeLimit;
@@ -43,7 +43,7 @@ namespace EllaLio.ProjectX.Runtime.UI
          Action onMsgBoxCancel, List<ShipType> shipTypeList)
         {
             ProjectXPlayerContext playerCtx;
-            playerCtx = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            playerCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
 
             if (playerCtx != null && !isReturnBase)
             {
@@ -219,7 +219,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             }
 
-            var intent = m_currIntent as EllaLio.BJFramework.Runtime.UI.UIIntentCustom;
+            var intent = m_currIntent as EllaLio.ZendaNex.Runtime.UI.UIIntentCustom;
             if (intent != null)
             {
                 m_onMsgBoxConfirm = intent.GetClassParam<System.Action>(ParamKeyEnterSpaceConfirmAction);
@@ -298,7 +298,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             }
 
-            var intent = m_currIntent as EllaLio.BJFramework.Runtime.UI.UIIntentCustom;
+            var intent = m_currIntent as EllaLio.ZendaNex.Runtime.UI.UIIntentCustom;
             if (intent == null)
             {
                 CommonLogHelper.LogImp.ErrorLog(true, "MsgBoxUITask.OnConfirmButtonClick failed, m_currIntent is not a UIIntentCustom");
@@ -317,7 +317,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             }
 
-            var intent = m_currIntent as EllaLio.BJFramework.Runtime.UI.UIIntentCustom;
+            var intent = m_currIntent as EllaLio.ZendaNex.Runtime.UI.UIIntentCustom;
             if (intent == null)
             {
                 CommonLogHelper.LogImp.ErrorLog(true, "MsgBoxUITask.onMsgBoxCancelClick failed, m_currIntent is not a UIIntentCustom");
@@ -380,7 +380,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                return EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             }
         }
 

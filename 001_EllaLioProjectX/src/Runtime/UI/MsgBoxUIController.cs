@@ -1,7 +1,7 @@
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

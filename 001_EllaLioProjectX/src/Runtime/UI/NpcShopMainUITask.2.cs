@@ -1,7 +1,7 @@
 using EllaLio.ProjectX.Common;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common.Client;
 using System;
 

@@ -1,14 +1,14 @@
 using System.Collections.Generic;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    public partial class NpcShopMainUITask : BJFramework.Runtime.UI.UITaskBase
+    public partial class NpcShopMainUITask : ZendaNex.Runtime.UI.UITaskBase
     {
         private void OnNpcShopItemList_NpcShopItemIconClick(NpcShopListItemUIController ctrl)
         {
@@ -86,7 +86,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_currPipeLineCtx.AddUpdateMask(8);
 
             m_isNeedClearCacheOnPause = false;
-            BJFramework.Runtime.Scene.SceneManager.Instance.Enable3DLayerBlur(true);
+            ZendaNex.Runtime.Scene.SceneManager.Instance.Enable3DLayerBlur(true);
         }
 
         private void OnNpcShopItemList_NpcShopItemDoubleClick(NpcShopListItemUIController ctrl)
@@ -162,7 +162,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 (p, r) =>
                 {
                     Pause();
-                    BJFramework.Runtime.UI.UIManager.Instance.StartUITask(new BJFramework.Runtime.UI.UIIntent("SpaceStationUITask"));
+                    ZendaNex.Runtime.UI.UIManager.Instance.StartUITask(new ZendaNex.Runtime.UI.UIIntent("SpaceStationUITask"));
                 });
         }
 
@@ -182,7 +182,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                            () =>
                            {
                                Pause();
-                               BJFramework.Runtime.UI.UIManager.Instance.StartUITask(new BJFramework.Runtime.UI.UIIntent("SpaceStationUITask"));
+                               ZendaNex.Runtime.UI.UIManager.Instance.StartUITask(new ZendaNex.Runtime.UI.UIIntent("SpaceStationUITask"));
                            });
                            break;
                        case NpcShopMainUITaskMode_SellFromItemStore:
@@ -190,7 +190,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                            () =>
                            {
                                Pause();
-                               BJFramework.Runtime.UI.UIManager.Instance.StartUITask(new BJFramework.Runtime.UI.UIIntent("SpaceStationUITask"));
+                               ZendaNex.Runtime.UI.UIManager.Instance.StartUITask(new ZendaNex.Runtime.UI.UIIntent("SpaceStationUITask"));
                            });
                            break;
                        case NpcShopMainUITaskMode_SellFromShipStore:
@@ -198,7 +198,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                            () =>
                            {
                                Pause();
-                               BJFramework.Runtime.UI.UIManager.Instance.StartUITask(new BJFramework.Runtime.UI.UIIntent("SpaceStationUITask"));
+                               ZendaNex.Runtime.UI.UIManager.Instance.StartUITask(new ZendaNex.Runtime.UI.UIIntent("SpaceStationUITask"));
                            });
                            break;
                    }
@@ -358,7 +358,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Category and type are read from the intent only once. Each value is reset to Invalid
             // after use, so resuming with the same intent does not override a selection the player
             // has made since.
-            BJFramework.Runtime.UI.UIIntentCustom intent = CurrentIntent as BJFramework.Runtime.UI.UIIntentCustom;
+            ZendaNex.Runtime.UI.UIIntentCustom intent = CurrentIntent as ZendaNex.Runtime.UI.UIIntentCustom;
             if (intent != null)
             {
                 // 大类型

@@ -1,9 +1,9 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.PipelineTask;
-using EllaLio.BJFramework.Runtime.ResourceManager;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.PipelineTask;
+using EllaLio.ZendaNex.Runtime.ResourceManager;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;

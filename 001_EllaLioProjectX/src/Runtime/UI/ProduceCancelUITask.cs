@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectConfig;
 using EllaLio.ProjectX.Common;
@@ -342,7 +342,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         }
 
                         ProductionLineCancelReqNetTask netTask = new ProductionLineCancelReqNetTask(this.m_currProduceLine4Self.GetIndex());
-                        netTask.EventOnStop += (BJFramework.Runtime.TaskNs.Task task) =>{
+                        netTask.EventOnStop += (ZendaNex.Runtime.TaskNs.Task task) =>{
                             // Network errors leave the panel open, the same as in guild mode.
                             if (((ProductionLineCancelReqNetTask)task).IsNetworkError)
                             {

@@ -1,13 +1,13 @@
 using System.Collections.Generic;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Network.Service;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Network.Service;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common.Client;
 using ConfigData;
 

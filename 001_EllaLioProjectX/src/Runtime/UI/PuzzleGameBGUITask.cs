@@ -1,8 +1,8 @@
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    using EllaLio.BJFramework.Runtime;
-    using EllaLio.BJFramework.Runtime.Scene;
-    using EllaLio.BJFramework.Runtime.UI;
+    using EllaLio.ZendaNex.Runtime;
+    using EllaLio.ZendaNex.Runtime.Scene;
+    using EllaLio.ZendaNex.Runtime.UI;
     using EllaLio.ConfigData;
     using System;
     using UnityEngine;

@@ -5,10 +5,10 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ConfigData;
 using System.Reflection;
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using UnityEngine;
@@ -9,23 +9,23 @@ namespace EllaLio.ProjectX.Runtime.UI
 {
     public class QuestSignalMenuItemUIController : MenuItemUIControllerBase
     {
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./TargetInfo/Info/QuestNameText")]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./TargetInfo/Info/QuestNameText")]
         public Text m_questNameText;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./TargetInfo/Info/TextGroup/NpcNameText")]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./TargetInfo/Info/TextGroup/NpcNameText")]
         public Text m_npcNameText;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./TargetInfo/Info/IconImage")]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./TargetInfo/Info/IconImage")]
         public Image m_signalNpcIcon;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./TargetInfo/Info/ShipTypeImage")]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./TargetInfo/Info/ShipTypeImage")]
         public Image m_shipTypeIcon;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./TargetInfo/Info/LvText")]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./TargetInfo/Info/LvText")]
         public Text m_levelText;
         /// <summary>
         /// Binds the same LvText node as m_levelText, so the level number and its colour state live
         /// on one object.
         /// </summary>
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./TargetInfo/Info/LvText")]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./TargetInfo/Info/LvText")]
         public CommonUIStateController m_levelTextStateCtrl;
-        [EllaLio.BJFramework.Runtime.Prefab.AutoBind("./TargetInfo/Info/DifficultyImage")]
+        [EllaLio.ZendaNex.Runtime.Prefab.AutoBind("./TargetInfo/Info/DifficultyImage")]
         public GameObject m_emergencyImage;
 
         private ConfigDataQuestInfo m_questConfInfo;

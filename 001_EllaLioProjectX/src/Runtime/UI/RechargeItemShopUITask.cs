@@ -1,16 +1,16 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;
 
-using UIProcess = EllaLio.BJFramework.Runtime.UI.UIProcess;
-using CommonUIStateEffectProcess = EllaLio.BJFramework.Runtime.UI.CommonUIStateEffectProcess;
-using UIPlayingEffectInfo = EllaLio.BJFramework.Runtime.UI.UIPlayingEffectInfo;
-using UIProcessFactory = EllaLio.BJFramework.Runtime.UI.UIProcessFactory;
+using UIProcess = EllaLio.ZendaNex.Runtime.UI.UIProcess;
+using CommonUIStateEffectProcess = EllaLio.ZendaNex.Runtime.UI.CommonUIStateEffectProcess;
+using UIPlayingEffectInfo = EllaLio.ZendaNex.Runtime.UI.UIPlayingEffectInfo;
+using UIProcessFactory = EllaLio.ZendaNex.Runtime.UI.UIProcessFactory;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.CommonLB;
 using EllaLio.ConfigData;

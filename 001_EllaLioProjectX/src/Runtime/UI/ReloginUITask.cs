@@ -1,6 +1,6 @@
-using EllaLio.BJFramework.Runtime.Resource;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime;
@@ -9,8 +9,8 @@ using EllaLio.ProjectX.Common;
 using System;
 using Debug = UnityEngine.Debug;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Logic;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Logic;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 
 namespace EllaLio.ProjectX.Runtime.UI

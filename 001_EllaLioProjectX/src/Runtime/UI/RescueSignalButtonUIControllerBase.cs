@@ -1,9 +1,9 @@
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using StringTable = EllaLio.ConfigData.StringTableId;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,10 +1,10 @@
 using System;
 using UnityEngine.UI;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
-using static EllaLio.BJFramework.Runtime.UI.UIProcess;
-using UIProcessFactory = EllaLio.BJFramework.Runtime.UI.UIProcessFactory;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
+using static EllaLio.ZendaNex.Runtime.UI.UIProcess;
+using UIProcessFactory = EllaLio.ZendaNex.Runtime.UI.UIProcessFactory;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

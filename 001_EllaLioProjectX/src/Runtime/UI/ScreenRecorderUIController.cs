@@ -1,8 +1,8 @@
 using System;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Runtime;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using UnityEngine.EventSystems;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using System;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common.Client;

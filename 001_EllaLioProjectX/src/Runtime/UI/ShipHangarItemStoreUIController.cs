@@ -1,9 +1,9 @@
 #region Using Directives
 
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using System;
-using UIProcess = EllaLio.BJFramework.Runtime.UI.UIProcess;
+using UIProcess = EllaLio.ZendaNex.Runtime.UI.UIProcess;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.MainThreadDispatcher;
-using EllaLio.BJFramework.Runtime.PipeLineEx;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.MainThreadDispatcher;
+using EllaLio.ZendaNex.Runtime.PipeLineEx;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.GeneratedRuntimeDataTables;
 using EllaLio.ProjectX.Common;

@@ -3,16 +3,16 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Sound;
-using EllaLio.BJFramework.Runtime.AssetPipeline;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Sound;
+using EllaLio.ZendaNex.Runtime.AssetPipeline;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.Utils;
 using EllaLio.ProjectX.BehaviorTree;
 using EllaLio.MathLib;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Runtime.GameModule;
 
 namespace EllaLio.ProjectX.Runtime.UI
@@ -200,7 +200,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Layer ordering is done only while the task is running; a task that is paused or
             // stopping keeps its current layer order.
-            if (State == BJFramework.Runtime.TaskNs.Task.TaskState.Running)
+            if (State == ZendaNex.Runtime.TaskNs.Task.TaskState.Running)
             {
                 if (m_currMode == ShipListOverviewMode ||
                     m_currMode == ShipSalvageMode)

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.AssetManager;
-using EllaLio.BJFramework.Runtime.Basic;
-using EllaLio.BJFramework.Runtime.Logger;
-using EllaLio.BJFramework.Runtime.PhotoPreview;
-using EllaLio.BJFramework.Runtime.State;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.AssetManager;
+using EllaLio.ZendaNex.Runtime.Basic;
+using EllaLio.ZendaNex.Runtime.Logger;
+using EllaLio.ZendaNex.Runtime.PhotoPreview;
+using EllaLio.ZendaNex.Runtime.State;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -48,7 +48,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             HideCurrWeaponCPUAndPowerEffect();
         }
 
-        protected BJFramework.Runtime.UI.UIProcess CreateShowWeaponEquipInfoPanelProcess()
+        protected ZendaNex.Runtime.UI.UIProcess CreateShowWeaponEquipInfoPanelProcess()
         {
             var process = UIProcessFactory.CreateExecutorProcess(UIProcess.ProcessExecMode.Parallel,
                 new CustomUIProcess.UIProcessExecutor(ShowWeaponEquipInfoPanel));

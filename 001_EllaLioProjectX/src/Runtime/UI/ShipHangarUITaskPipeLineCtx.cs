@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.PipeLineEx;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.PipeLineEx;
+using EllaLio.ZendaNex.Runtime.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -12,12 +12,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 	using UnityEngine.UI;
 	using UnityEngine.SceneManagement;
 	using UnityEngine.Timeline;
-	using EllaLio.BJFramework.Runtime;
-	using EllaLio.BJFramework.Runtime.UI;
+	using EllaLio.ZendaNex.Runtime;
+	using EllaLio.ZendaNex.Runtime.UI;
 	using Runtime;
 	using EllaLio.ProjectX.Common;
 	using EllaLio.ProjectX.Runtime;
-	using EllaLio.BJFramework.Runtime.Prefab;
+	using EllaLio.ZendaNex.Runtime.Prefab;
 	using EllaLio.ConfigData;
 	using IL;
 	/// <summary>

@@ -11,12 +11,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 	using UnityEngine.UI;
 	using UnityEngine.SceneManagement;
 	using UnityEngine.Timeline;
-	using EllaLio.BJFramework.Runtime;
-	using EllaLio.BJFramework.Runtime.UI;
+	using EllaLio.ZendaNex.Runtime;
+	using EllaLio.ZendaNex.Runtime.UI;
 	using Runtime;
 	using EllaLio.ProjectX.Common;
 	using EllaLio.ProjectX.Runtime;
-	using EllaLio.BJFramework.Runtime.Prefab;
+	using EllaLio.ZendaNex.Runtime.Prefab;
 	using EllaLio.ConfigData;
 	using IL;
 	/// <summary>
@@ -26,11 +26,11 @@ namespace EllaLio.ProjectX.Runtime.UI
 	public class ShipTemplateShipLevelMenuItemUIController : CommonMenuItemUIController
 	{
 		[AutoBind("./ShipLevelButton", AutoBindAttribute.InitState.NotInit, false)]
-		public EllaLio.BJFramework.Runtime.UI.ButtonEx ShipLevelButton;
+		public EllaLio.ZendaNex.Runtime.UI.ButtonEx ShipLevelButton;
 		[AutoBind("./ShipLevelButton/NameGroup/TypeNameText", AutoBindAttribute.InitState.NotInit, false)]
 		public UnityEngine.UI.Text ShipLevelText;
 		[AutoBind("./ShipLevelButton", AutoBindAttribute.InitState.NotInit, false)]
-		public EllaLio.BJFramework.Runtime.UI.CommonUIStateController ButtonStateCtrl;
+		public EllaLio.ZendaNex.Runtime.UI.CommonUIStateController ButtonStateCtrl;
 		private static DelegateBridge __Hotfix_OnBindFiledsCompleted;
 		private static DelegateBridge __Hotfix_OnButtonClick;
 		private static DelegateBridge __Hotfix_OnMenuItemFill;

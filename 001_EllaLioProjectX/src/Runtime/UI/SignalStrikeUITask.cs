@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using EllaLio.ProjectX.PlayerContext;
@@ -38,7 +38,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
         }
 
-        protected override EllaLio.BJFramework.Runtime.UI.UITaskBase.LayerDesc[] LayerDescArray
+        protected override EllaLio.ZendaNex.Runtime.UI.UITaskBase.LayerDesc[] LayerDescArray
         {
             get
             {
@@ -46,7 +46,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
-        protected override EllaLio.BJFramework.Runtime.UI.UITaskBase.UIControllerDesc[] UICtrlDescArray
+        protected override EllaLio.ZendaNex.Runtime.UI.UITaskBase.UIControllerDesc[] UICtrlDescArray
         {
             get
             {
@@ -54,15 +54,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
-        private EllaLio.BJFramework.Runtime.UI.UITaskBase.LayerDesc[] m_layerDescArray =
+        private EllaLio.ZendaNex.Runtime.UI.UITaskBase.LayerDesc[] m_layerDescArray =
         {
-            new EllaLio.BJFramework.Runtime.UI.UITaskBase.LayerDesc
+            new EllaLio.ZendaNex.Runtime.UI.UITaskBase.LayerDesc
             {
                 m_layerName = "SignalStrike_MainUI", // MainUI这一层
                 m_sortingOrder = 0,
                 m_resPath = "GameProject/RuntimeAssets/UI/Prefabs/Layers/LayerSignalStrike_MainUI.prefab",
             },
-            new EllaLio.BJFramework.Runtime.UI.UITaskBase.LayerDesc
+            new EllaLio.ZendaNex.Runtime.UI.UITaskBase.LayerDesc
             {
                 m_layerName = "SignalStrike_DialogUI",
                 m_sortingOrder = 0,
@@ -72,16 +72,16 @@ namespace EllaLio.ProjectX.Runtime.UI
             },
         };
 
-        private EllaLio.BJFramework.Runtime.UI.UITaskBase.UIControllerDesc[] m_uiCtrlDescArray =
+        private EllaLio.ZendaNex.Runtime.UI.UITaskBase.UIControllerDesc[] m_uiCtrlDescArray =
         {
-            new EllaLio.BJFramework.Runtime.UI.UITaskBase.UIControllerDesc
+            new EllaLio.ZendaNex.Runtime.UI.UITaskBase.UIControllerDesc
             {
                 m_ctrlName = "SignalStrikeUIController",
                 m_layerName = "SignalStrike_MainUI",
                 m_subPath = "SignalStrikeUI/SignalStrikeUIPrefab.prefab",
                 m_isPooled = false
             },
-            new EllaLio.BJFramework.Runtime.UI.UITaskBase.UIControllerDesc
+            new EllaLio.ZendaNex.Runtime.UI.UITaskBase.UIControllerDesc
             {
                 m_ctrlName = "AllowInShipUIController",
                 m_layerName = "SignalStrike_DialogUI",
@@ -120,7 +120,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public bool CaptainCanBeQuickForm()
         {
-            if (State != BJFramework.Runtime.TaskNs.Task.TaskState.Running)
+            if (State != ZendaNex.Runtime.TaskNs.Task.TaskState.Running)
             {
                 return false;
             }
@@ -188,10 +188,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // On resume, a layer is pushed only if it is not already in the stack, so the same
             // layer is never pushed twice.
-            if (MainLayer.State != BJFramework.Runtime.Scene.SceneLayerBase.LayerState.InStack)
-                BJFramework.Runtime.Scene.SceneManager.Instance.PushLayer(MainLayer);
-            if (m_layerArray[1].State != BJFramework.Runtime.Scene.SceneLayerBase.LayerState.InStack)
-                BJFramework.Runtime.Scene.SceneManager.Instance.PushLayer(m_layerArray[1]);
+            if (MainLayer.State != ZendaNex.Runtime.Scene.SceneLayerBase.LayerState.InStack)
+                ZendaNex.Runtime.Scene.SceneManager.Instance.PushLayer(MainLayer);
+            if (m_layerArray[1].State != ZendaNex.Runtime.Scene.SceneLayerBase.LayerState.InStack)
+                ZendaNex.Runtime.Scene.SceneManager.Instance.PushLayer(m_layerArray[1]);
         }
 
 
@@ -313,8 +313,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         protected override void InitLayerStateOnLoadAllResCompleted()
         {
-            BJFramework.Runtime.Scene.SceneManager.Instance.PushLayer(m_layerArray[0]);
-            BJFramework.Runtime.Scene.SceneManager.Instance.PushLayer(m_layerArray[1]);
+            ZendaNex.Runtime.Scene.SceneManager.Instance.PushLayer(m_layerArray[0]);
+            ZendaNex.Runtime.Scene.SceneManager.Instance.PushLayer(m_layerArray[1]);
         }
 
         protected override void InitAllUIControllers()
@@ -688,7 +688,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// The sort order follows the signal type: mineral signals sort by collecting and fight
         /// signals by attack. Other types keep the current order.
         /// </summary>
-        protected void GetParamDataFromUIIntent(BJFramework.Runtime.UI.UIIntent intent)
+        protected void GetParamDataFromUIIntent(ZendaNex.Runtime.UI.UIIntent intent)
         {
             UIIntentCustom intentCustom = intent as UIIntentCustom;
             if (intentCustom == null)

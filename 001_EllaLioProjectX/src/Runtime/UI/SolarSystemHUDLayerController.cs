@@ -2,13 +2,13 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using EllaLio.UtilityTools;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ProjectX.Common;
 using UnityEngine.EventSystems;
 using EllaLio.ProjectX.Runtime.LS;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime.Log;
+using EllaLio.ZendaNex.Runtime.Log;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 

@@ -1,13 +1,13 @@
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using System;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Protocol;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.ConfigData;
 using System.Collections;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common;

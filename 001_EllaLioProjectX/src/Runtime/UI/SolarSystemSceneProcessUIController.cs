@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using System;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
@@ -278,7 +278,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                var gm = BJFramework.Runtime.GameManager.Instance;
+                var gm = ZendaNex.Runtime.GameManager.Instance;
                 return gm.PlayerContext as ProjectXPlayerContext;
             }
         }

@@ -3,10 +3,10 @@ namespace EllaLio.ProjectX.Runtime.UI {
     using System.Collections.Generic;
     using UnityEngine;
     using UnityEngine.UI;
-    using EllaLio.BJFramework.Runtime;
-    using EllaLio.BJFramework.Runtime.ConfigData;
-    using EllaLio.BJFramework.Runtime.Prefab;
-    using EllaLio.BJFramework.Runtime.UI;
+    using EllaLio.ZendaNex.Runtime;
+    using EllaLio.ZendaNex.Runtime.ConfigData;
+    using EllaLio.ZendaNex.Runtime.Prefab;
+    using EllaLio.ZendaNex.Runtime.UI;
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.Common;
     

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.Table;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.Table;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Runtime.Voice;
@@ -317,14 +317,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                     if (endTime != 0 && endTime > currTime)
                     {
                         isInLimitTime = true;
-                        solarSystemMoveTimeOut = EllaLio.BJFramework.Runtime.Timer.m_currTime.AddMilliseconds(endTime - currTime);
+                        solarSystemMoveTimeOut = EllaLio.ZendaNex.Runtime.Timer.m_currTime.AddMilliseconds(endTime - currTime);
                     }
 
                     endTime = pvpComp.GetEndTimeForLimitLeaveSolarSystem();
                     if (endTime != 0 && endTime > currTime)
                     {
                         isInLimitTime = true;
-                        gateLimitTimeOut = EllaLio.BJFramework.Runtime.Timer.m_currTime.AddMilliseconds(endTime - currTime);
+                        gateLimitTimeOut = EllaLio.ZendaNex.Runtime.Timer.m_currTime.AddMilliseconds(endTime - currTime);
                     }
                 }
             }
@@ -400,7 +400,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // A countdown can end after the task has paused or stopped; refreshing then would act
             // on a cleared target.
-            if (this.State != EllaLio.BJFramework.Runtime.TaskNs.Task.TaskState.Running)
+            if (this.State != EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running)
             {
                 return;
             }

@@ -1,12 +1,12 @@
 using EllaLio.ProjectX.Common;
 using Mogo.Util;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 using System;
-using EllaLio.BJFramework.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.Resource;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using ProjectX.OrbitSystem.Runtime;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime;
 using ProjectX.LevelSceneSystem.Runtime;
 using EllaLio.ToolUtil;
 using UnityEngine;

@@ -15,13 +15,13 @@ using System.Collections.Generic;
 using UnityEngine;
 using EllaLio.ProjectX.Runtime.StarMap;
 using EllaLio.ProjectX.Runtime.UI.StarMap;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Audio;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Audio;
+using EllaLio.ZendaNex.Runtime.UI;
 using ChnCharInfo;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.Fullscreen;
-using EllaLio.BJFramework.Runtime.UI.UITaskList;
+using EllaLio.ZendaNex.Runtime.Fullscreen;
+using EllaLio.ZendaNex.Runtime.UI.UITaskList;
 using EllaLio.ProjectX.Runtime.EllaLioy;
 using EllaLio.ProjectX.Runtime.DataCenter;
 

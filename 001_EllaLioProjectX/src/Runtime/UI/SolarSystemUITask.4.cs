@@ -3,7 +3,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     using System;
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
-    using EllaLio.BJFramework.Runtime.UI;
+    using EllaLio.ZendaNex.Runtime.UI;
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.ClientSolarSystemNs;
     using EllaLio.ProjectX.Common;

@@ -1,18 +1,18 @@
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using RENTENIA.Client.SubSys.CharacterPublicInfoUITask;
-using M_PreAllocHelper = EllaLio.BJFramework.Runtime.MPreAllocHelper;
-using EllaLio.BJFramework.Runtime.ConfigData;
+using M_PreAllocHelper = EllaLio.ZendaNex.Runtime.MPreAllocHelper;
+using EllaLio.ZendaNex.Runtime.ConfigData;
 using EllaLio.ConfigData;
 using SummaryTables;
 using System;
 using UnityEngine;
 using UnityEngine.Playables;
-using EllaLio.BJFramework.Runtime.TimelineActionSample;
+using EllaLio.ZendaNex.Runtime.TimelineActionSample;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

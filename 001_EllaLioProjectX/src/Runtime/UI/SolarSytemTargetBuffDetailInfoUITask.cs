@@ -1,14 +1,14 @@
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common.Client;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.ClientTimer;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.ClientTimer;
+using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common;
-using EllaLio.BJFramework.Runtime.Audio;
+using EllaLio.ZendaNex.Runtime.Audio;
 using EllaLio.ProjectX.PlayerContext;
 
 namespace EllaLio.ProjectX.Runtime.UI
@@ -264,7 +264,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             
             // Stops the UI refresh logic while the window is suspended.
-            if (State != EllaLio.BJFramework.Runtime.TaskNs.Task.TaskState.Running) return; //窗口挂起的时候，暂停刷新UI的逻辑
+            if (State != EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running) return; //窗口挂起的时候，暂停刷新UI的逻辑
             var effectVirtualBufContainer = m_targetShip.GetLBEquipVirtualBufContainer();
             var bufContainer = m_targetShip.GetLBBufContainer() as LogicBlockShipCompBufContainerClient;
             var nowEquipEffectVirtualBufExist = effectVirtualBufContainer.IsAnyEquipEffectVirtualBufExist(GetCurrSelectTarget());

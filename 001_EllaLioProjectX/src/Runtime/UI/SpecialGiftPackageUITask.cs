@@ -1,8 +1,8 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Localizatoin;
-using EllaLio.BJFramework.Runtime.PipelineModule;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Localizatoin;
+using EllaLio.ZendaNex.Runtime.PipelineModule;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.CSV;
 using EllaLio.ProjectX.Common;
@@ -418,7 +418,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // If the task is not running there is nothing to hide, so the caller is told it
             // succeeded right away.
-            if (this.State != BJFramework.Runtime.TaskNs.Task.TaskState.Running)
+            if (this.State != ZendaNex.Runtime.TaskNs.Task.TaskState.Running)
             {
                 if (onEnd != null)
                 {

@@ -1,14 +1,14 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.PlayerContext;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using static EllaLio.BJFramework.Runtime.UI.UIProcess;
+using static EllaLio.ZendaNex.Runtime.UI.UIProcess;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

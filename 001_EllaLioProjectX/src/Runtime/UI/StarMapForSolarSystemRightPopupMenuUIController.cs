@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.PrefabAsset;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.PrefabAsset;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
@@ -10,7 +10,7 @@ using MarchingBytes;
 using UnityEngine;
 using UnityEngine.UI;
 using GuildSentry = EllaLio.ProjectX.Common.GuildSentryInterestScene;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,6 +1,6 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,7 +11,7 @@ using EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    public class StarMapForStarfieldBrushInfoUIController: EllaLio.BJFramework.Runtime.UI.UIControllerBase
+    public class StarMapForStarfieldBrushInfoUIController: EllaLio.ZendaNex.Runtime.UI.UIControllerBase
     {
         protected override void OnBindFiledsCompleted()
         {

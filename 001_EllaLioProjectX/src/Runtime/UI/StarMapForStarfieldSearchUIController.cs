@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine.UI;
 using LoopScrollRect = UnityEngine.UI.LoopScrollRect;
 using MarchingBytes;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {
@@ -69,7 +69,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var prefab = GetAssetInContainer<GameObject>(name);
             var go = GameObject.Instantiate<GameObject>(prefab);
             go.transform.SetParent(parent, false);
-            EllaLio.BJFramework.Runtime.Prefab.PrefabControllerCreater.CreateAllControllers(go);
+            EllaLio.ZendaNex.Runtime.Prefab.PrefabControllerCreater.CreateAllControllers(go);
             return go;
         }
 

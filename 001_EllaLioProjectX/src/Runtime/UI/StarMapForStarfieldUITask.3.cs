@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine;
 using UnityEngine.Playables;
 using EllaLio.ProjectX.Common;
@@ -9,21 +9,21 @@ using EllaLio.ConfigData;
 using System;
 using EllaLio.ProjectX.Runtime.Resource;
 using EllaLio.ProjectX.PlayerContext;
-using LogChannel = EllaLio.BJFramework.Runtime.LogSystem.LogChannel;
+using LogChannel = EllaLio.ZendaNex.Runtime.LogSystem.LogChannel;
 using System.Linq;
-using EllaLio.BJFramework.Runtime.TimelineSystem;
+using EllaLio.ZendaNex.Runtime.TimelineSystem;
 using EllaLio.ProjectX.Runtime.Timeline;
-using EllaLio.BJFramework.Runtime.SoundSystem;
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.ConfigData;
-using EllaLio.BJFramework.Runtime.ResourceManager;
-using EllaLio.BJFramework.Runtime.UIManager;
+using EllaLio.ZendaNex.Runtime.SoundSystem;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.ConfigData;
+using EllaLio.ZendaNex.Runtime.ResourceManager;
+using EllaLio.ZendaNex.Runtime.UIManager;
 using EllaLio.ProjectX.Runtime.Task;
 using EllaLio.ProjectX.SocialRelationNs;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using Com.Draberio.Lib.Binding;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.BJFramework.Runtime.CustomUIProcess;
+using EllaLio.ZendaNex.Runtime.CustomUIProcess;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

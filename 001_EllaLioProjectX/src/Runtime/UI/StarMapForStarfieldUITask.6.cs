@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,14 +9,14 @@ using EllaLio.ProjectX.Common.Client;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System;
-using EllaLio.BJFramework.Runtime.Guide;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Guide;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.UnifiedUserGuide;
 using EllaLio.ProjectX.LBS;
 using EllaLio.ProjectX.ScriptHotfixAssembly;
 using EllaLio.ProjectX.ScriptHotfix.Lobby.StarMap;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Logging;
+using EllaLio.ZendaNex.Runtime.Logging;
 using UnityEngine.Rendering;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,6 +1,6 @@
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using UnityEngine;
 using UnityEngine.UI;
 using EllaLio.ProjectX.Common;

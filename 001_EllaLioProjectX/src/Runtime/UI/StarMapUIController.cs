@@ -1,12 +1,12 @@
 using System;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ConfigData;
 using Dest.Math;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using UnityEngine.Rendering;
 
 namespace EllaLio.ProjectX.Runtime.UI

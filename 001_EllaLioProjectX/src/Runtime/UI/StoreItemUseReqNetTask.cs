@@ -1,10 +1,10 @@
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.EventSys;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.EventSys;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 
 
 namespace EllaLio.ProjectX.Runtime.UI

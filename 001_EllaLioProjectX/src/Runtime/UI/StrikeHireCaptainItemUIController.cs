@@ -4,8 +4,8 @@ namespace EllaLio.ProjectX.Runtime.UI
     using System.Collections.Generic;
     using UnityEngine;
     using UnityEngine.UI;
-    using EllaLio.BJFramework.Runtime.Prefab;
-    using EllaLio.BJFramework.Runtime.UI;
+    using EllaLio.ZendaNex.Runtime.Prefab;
+    using EllaLio.ZendaNex.Runtime.UI;
     using EllaLio.ProjectX.Common;
     using EllaLio.ProjectX.Common.Client;
 
@@ -62,7 +62,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The ship icon is put first under its dummy root so siblings already placed there
             // draw above it.
             go.transform.SetAsFirstSibling();
-            EllaLio.BJFramework.Runtime.Prefab.PrefabControllerCreater.CreateAllControllers(go);
+            EllaLio.ZendaNex.Runtime.Prefab.PrefabControllerCreater.CreateAllControllers(go);
             this.m_shipIconCtrl = go.GetComponent<HangarShipListItemUIController>();
             // The ship icon gets its click handler here, while the captain icon is wired in Init;
             // both must be set up before clicks arrive.
@@ -71,7 +71,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             UnityEngine.GameObject captainAsset = base.GetAssetInContainer("CommonCaptainUIPrefab") as UnityEngine.GameObject;
             UnityEngine.GameObject captainGo = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(captainAsset);
             captainGo.transform.SetParent(this.HireCaptainDummyRoot, false);
-            EllaLio.BJFramework.Runtime.Prefab.PrefabControllerCreater.CreateAllControllers(captainGo);
+            EllaLio.ZendaNex.Runtime.Prefab.PrefabControllerCreater.CreateAllControllers(captainGo);
             this.m_captainIconCtrl = captainGo.GetComponent<CommonCaptainIconUIController>();
         }
 

@@ -1,8 +1,8 @@
 using System;
 using System.Threading;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI
@@ -12,7 +12,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// cancel clicks into events for the caller. Each member first checks its static bridge, and a
     /// non-null bridge replaces the whole body.
     /// </summary>
-    public class TeamInviteWindowUIController : EllaLio.BJFramework.Runtime.UI.UIControllerBase
+    public class TeamInviteWindowUIController : EllaLio.ZendaNex.Runtime.UI.UIControllerBase
     {
         protected override void OnBindFiledsCompleted()
         {
@@ -48,7 +48,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Builds the effect that drives the main state controller into "Show" when isShow is true,
         /// otherwise "Close".
         /// </summary>
-        public EllaLio.BJFramework.Runtime.UI.UIPlayingEffectInfo CreatMainWondonEffectInfo(bool isShow)
+        public EllaLio.ZendaNex.Runtime.UI.UIPlayingEffectInfo CreatMainWondonEffectInfo(bool isShow)
         {
             IL.DelegateBridge bridge = __Hotfix_CreatMainWondonEffectInfo;
             if (bridge != null)
@@ -64,13 +64,13 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// CreatMainWondonEffectInfo passes it on unchecked.
         /// </summary>
         [AutoBind("null", AutoBindAttribute.InitState.NotInit, false)]
-        public EllaLio.BJFramework.Runtime.UI.CommonUIStateController m_mainStateCtrl;
+        public EllaLio.ZendaNex.Runtime.UI.CommonUIStateController m_mainStateCtrl;
 
         [AutoBind("./DetailPanel/CancelButton", AutoBindAttribute.InitState.NotInit, false)]
-        public EllaLio.BJFramework.Runtime.UI.ButtonEx m_cancelButton;
+        public EllaLio.ZendaNex.Runtime.UI.ButtonEx m_cancelButton;
 
         [AutoBind("./DetailPanel/ConfirmButton", AutoBindAttribute.InitState.NotInit, false)]
-        public EllaLio.BJFramework.Runtime.UI.ButtonEx m_confirmButton;
+        public EllaLio.ZendaNex.Runtime.UI.ButtonEx m_confirmButton;
 
         [AutoBind("./DetailPanel/TextGroup/PlayerNameText", AutoBindAttribute.InitState.NotInit, false)]
         public UnityEngine.UI.Text m_playerNameText;
@@ -169,7 +169,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
-        private void OnCancelButtonClick(EllaLio.BJFramework.Runtime.UI.UIControllerBase ctrl)
+        private void OnCancelButtonClick(EllaLio.ZendaNex.Runtime.UI.UIControllerBase ctrl)
         {
             IL.DelegateBridge bridge = __Hotfix_OnCancelButtonClick;
             if (bridge != null)
@@ -186,7 +186,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
-        private void OnConfirmButtonClick(EllaLio.BJFramework.Runtime.UI.UIControllerBase ctrl)
+        private void OnConfirmButtonClick(EllaLio.ZendaNex.Runtime.UI.UIControllerBase ctrl)
         {
             IL.DelegateBridge bridge = __Hotfix_OnConfirmButtonClick;
             if (bridge != null)

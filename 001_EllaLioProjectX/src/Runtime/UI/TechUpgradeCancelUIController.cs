@@ -1,6 +1,6 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
@@ -15,22 +15,22 @@ namespace EllaLio.ProjectX.Runtime.UI
     {
         protected TechUpgradeInfo m_upgradeInfo;
 
-        [AutoBind(".", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit)]
+        [AutoBind(".", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit)]
         public CommonUIStateController m_commonUIStateCtrl;
 
-        [AutoBind("./DetailInfo/TimeTemainingText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit)]
+        [AutoBind("./DetailInfo/TimeTemainingText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit)]
         public Text RestTimeText;
 
-        [AutoBind("./DetailInfo/ResourceBackNumberText", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit)]
+        [AutoBind("./DetailInfo/ResourceBackNumberText", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit)]
         public Text ReturnResText;
 
-        [AutoBind("./DetailInfo/ConfirmButton", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit)]
+        [AutoBind("./DetailInfo/ConfirmButton", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit)]
         public ButtonEx ConfirmButton;
 
-        [AutoBind("./DetailInfo/CancelButton", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit)]
+        [AutoBind("./DetailInfo/CancelButton", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit)]
         public ButtonEx CancelButton;
 
-        [AutoBind("./BlackBGImage", EllaLio.BJFramework.Runtime.Prefab.AutoBindAttribute.InitState.NotInit)]
+        [AutoBind("./BlackBGImage", EllaLio.ZendaNex.Runtime.Prefab.AutoBindAttribute.InitState.NotInit)]
         public ButtonEx BGButton;
 
         protected override void OnBindFiledsCompleted()

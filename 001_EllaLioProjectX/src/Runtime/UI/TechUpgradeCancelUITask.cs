@@ -1,9 +1,9 @@
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.UI.BehaviorEditor;
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.UI.BehaviorEditor;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using System;
 using UnityEngine;
 using EllaLio.ProjectX.Common.ConfigDataHelper;

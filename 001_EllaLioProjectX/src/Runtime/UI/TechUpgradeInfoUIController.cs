@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
@@ -170,7 +170,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             CurrentLevelText.text = currLevel.ToString();
             NextLeveltext.text = (currLevel + 1).ToString();
             UpdateUpgradeEffectPropertyInfo(currLevel, techInfo);
-            var playerContext = BJFramework.Runtime.GameManager.Instance.PlayerContext
+            var playerContext = ZendaNex.Runtime.GameManager.Instance.PlayerContext
                 as ProjectXPlayerContext;
             BindMoneyText.text = StringFormatUtil.ConvertCountToUnitString(
                 playerContext.GetLBCharacter().GetBindMoney(), DigitFormatUtil.DigitFormatType.None);
@@ -528,7 +528,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                return ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             }
         }
     }

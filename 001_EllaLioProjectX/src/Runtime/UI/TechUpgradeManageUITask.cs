@@ -1,7 +1,7 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Scene;
-using EllaLio.BJFramework.Runtime.TaskNs;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -223,9 +223,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // On resume the main layer is pushed back only when it is not already on the stack,
             // which avoids a duplicate push.
-            if (MainLayer.State != EllaLio.BJFramework.Runtime.Scene.SceneLayerBase.LayerState.InStack)
+            if (MainLayer.State != EllaLio.ZendaNex.Runtime.Scene.SceneLayerBase.LayerState.InStack)
             {
-                EllaLio.BJFramework.Runtime.Scene.SceneManager.Instance.PushLayer(MainLayer);
+                EllaLio.ZendaNex.Runtime.Scene.SceneManager.Instance.PushLayer(MainLayer);
             }
             this.RegisterNetWorkEvent();
             return base.OnResume(intent, onPipelineEnd);
@@ -458,7 +458,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     if (m_selTechId != 0)
                     {
                         m_simpleInfoPanelCtrl.gameObject.SetActive(true);
-                        EllaLio.BJFramework.Runtime.UI.UIProcess simpleInfoPanelProcess = m_simpleInfoPanelCtrl.GetSimpleInfoPanelUIProcess(true, false);
+                        EllaLio.ZendaNex.Runtime.UI.UIProcess simpleInfoPanelProcess = m_simpleInfoPanelCtrl.GetSimpleInfoPanelUIProcess(true, false);
                         mainProcess.AddChild(simpleInfoPanelProcess);
                         var techInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataTechInfo(m_selTechId);
                         SimpleInfoTechUIInfo techUIInfo = new SimpleInfoTechUIInfo(techInfo);

@@ -3,8 +3,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 	using SLua;
 	using UnityEngine;
 	using UnityEngine.UI;
-	using EllaLio.BJFramework.Runtime;
-	using EllaLio.BJFramework.Runtime.UI;
+	using EllaLio.ZendaNex.Runtime;
+	using EllaLio.ZendaNex.Runtime.UI;
 
 	public class TechUpgradeOverviewUIController : UIControllerBase
 	{

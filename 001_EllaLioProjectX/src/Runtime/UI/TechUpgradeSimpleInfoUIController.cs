@@ -1,5 +1,5 @@
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using System;
 using UnityEngine;
@@ -9,7 +9,7 @@ using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.CommonLB;
-using Debug = EllaLio.BJFramework.Runtime.DebugEx;
+using Debug = EllaLio.ZendaNex.Runtime.DebugEx;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,7 +1,7 @@
-using EllaLio.BJFramework.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.BJFramework.Runtime.PlayerContextNs;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime.PlayerContextNs;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Protocol;
 using System;
 

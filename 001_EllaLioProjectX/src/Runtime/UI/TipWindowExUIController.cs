@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using System.Collections.Generic;
 using UnityEngine;

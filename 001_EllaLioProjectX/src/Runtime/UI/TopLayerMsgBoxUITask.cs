@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using System;
@@ -10,7 +10,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// by TaskName, and the dialog reads its text, callbacks and button mode back from that
     /// intent's params.
     /// </summary>
-    public class TopLayerMsgBoxUITask : BJFramework.Runtime.UI.UITaskBase
+    public class TopLayerMsgBoxUITask : ZendaNex.Runtime.UI.UITaskBase
     {
         public TopLayerMsgBoxUITask(string name)
             : base(name)
@@ -24,7 +24,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static void ShowMsgBox(string normalInfo, bool isNeedCancelButton = false,
             Action onMsgBoxConfirm = null)
         {
-            var normalInfoIntent = new BJFramework.Runtime.UI.UIIntentCustom(TaskName);
+            var normalInfoIntent = new ZendaNex.Runtime.UI.UIIntentCustom(TaskName);
             normalInfoIntent.SetParam(NormalMsg, normalInfo);
             normalInfoIntent.SetParam(OnMsgBoxConfirm, onMsgBoxConfirm);
             normalInfoIntent.SetParam(IsNeedCancelButton, isNeedCancelButton);
@@ -33,7 +33,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             // A null task means the UI manager did not start the box. The failure is logged and
             // the confirm callback will never run.
-            var task = BJFramework.Runtime.UI.UIManager.Instance.StartUITask(normalInfoIntent);
+            var task = ZendaNex.Runtime.UI.UIManager.Instance.StartUITask(normalInfoIntent);
             if (task == null)
             {
                 ProjectX.Common.CommonLogHelper.LogImp.ErrorLog(true, "ShowTopLayerMsgBoxUITask failed!");
@@ -47,7 +47,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static void ShowMsgBox(string normalInfo,
             Action onMsgBoxConfirm = null, Action onMsgBoxCancelClick = null)
         {
-            var normalInfoIntent = new BJFramework.Runtime.UI.UIIntentCustom(TaskName);
+            var normalInfoIntent = new ZendaNex.Runtime.UI.UIIntentCustom(TaskName);
             normalInfoIntent.SetParam(NormalMsg, normalInfo);
             normalInfoIntent.SetParam(OnMsgBoxConfirm, onMsgBoxConfirm);
             normalInfoIntent.SetParam(OnMsgBoxCancelClick, onMsgBoxCancelClick);
@@ -55,7 +55,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             normalInfoIntent.TargetMode = MsgBoxModeNormalMode;
 
-            var task = BJFramework.Runtime.UI.UIManager.Instance.StartUITask(normalInfoIntent);
+            var task = ZendaNex.Runtime.UI.UIManager.Instance.StartUITask(normalInfoIntent);
             if (task == null)
             {
                 ProjectX.Common.CommonLogHelper.LogImp.ErrorLog(true, "ShowTopLayerMsgBoxUITask failed!");
@@ -69,7 +69,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static void ShowMsgBox(string normalInfo, string extraInfo, string titleInfo,
             Action onMsgBoxConfirm = null, Action onMsgBoxCancelClick = null)
         {
-            var normalInfoIntent = new BJFramework.Runtime.UI.UIIntentCustom(TaskName);
+            var normalInfoIntent = new ZendaNex.Runtime.UI.UIIntentCustom(TaskName);
             normalInfoIntent.SetParam(NormalMsg, normalInfo);
             normalInfoIntent.SetParam(ExtraMsg, extraInfo);
             normalInfoIntent.SetParam(TitleMsg, titleInfo);
@@ -79,7 +79,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             normalInfoIntent.TargetMode = MsgBoxModeNormalMode;
 
-            var task = BJFramework.Runtime.UI.UIManager.Instance.StartUITask(normalInfoIntent);
+            var task = ZendaNex.Runtime.UI.UIManager.Instance.StartUITask(normalInfoIntent);
             if (task == null)
             {
                 ProjectX.Common.CommonLogHelper.LogImp.ErrorLog(true, "ShowTopLayerMsgBoxUITask failed!");
@@ -118,7 +118,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Accepts every new intent, so a box started while one is showing reuses this task and its
         /// current intent.
         /// </summary>
-        public override bool OnNewIntent(BJFramework.Runtime.UI.UIIntent intent, Action<bool> onPipelineEnd)
+        public override bool OnNewIntent(ZendaNex.Runtime.UI.UIIntent intent, Action<bool> onPipelineEnd)
         {
             return true;
         }
@@ -158,9 +158,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                 case MsgBoxModeNormalMode:
                     // The layer is pushed only once. Later intents refresh the text on the layer
                     // already in the stack.
-                    if (MainLayer.State != BJFramework.Runtime.Scene.SceneLayerBase.LayerState.InStack)
+                    if (MainLayer.State != ZendaNex.Runtime.Scene.SceneLayerBase.LayerState.InStack)
                     {
-                        BJFramework.Runtime.Scene.SceneManager.Instance.PushLayer(MainLayer);
+                        ZendaNex.Runtime.Scene.SceneManager.Instance.PushLayer(MainLayer);
                     }
                     UpdateMsgBoxInfo();
                     break;
@@ -171,7 +171,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void UpdateMsgBoxInfo()
         {
-            BJFramework.Runtime.UI.UIIntentCustom intent = m_currIntent as BJFramework.Runtime.UI.UIIntentCustom;
+            ZendaNex.Runtime.UI.UIIntentCustom intent = m_currIntent as ZendaNex.Runtime.UI.UIIntentCustom;
             if (intent == null)
             {
                 CommonLogHelper.LogImp.ErrorLog(true, "MsgBoxUITask.UpdateMsgBoxInfo failed, the UIIntent is not a UIIntentCustom");
@@ -187,12 +187,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             m_mainCtrl.OnShowMsgBoxStart(normalInfo, extraInfo, titleInfo);
             var showProcessInfo = m_mainCtrl.CreateShowBothOrConfirmProcess(isShowCannelButton);
-            var process = BJFramework.Runtime.UI.UIProcessFactory.CreateCommonUIStateEffectProcess(
-                BJFramework.Runtime.UI.UIProcess.ProcessExecMode.Parallel, showProcessInfo);
+            var process = ZendaNex.Runtime.UI.UIProcessFactory.CreateCommonUIStateEffectProcess(
+                ZendaNex.Runtime.UI.UIProcess.ProcessExecMode.Parallel, showProcessInfo);
             PlayUIProcess(process, true);
         }
 
-        private void OnConfirmButtonClick(BJFramework.Runtime.UI.UIControllerBase ctrl)
+        private void OnConfirmButtonClick(ZendaNex.Runtime.UI.UIControllerBase ctrl)
         {
             UnityEngine.Debug.Log("OnConfirmButtonClick");
             // Clicks are ignored while UI input is disabled, for example while a show or close
@@ -201,7 +201,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return;
             }
-            BJFramework.Runtime.UI.UIIntentCustom intent = m_currIntent as BJFramework.Runtime.UI.UIIntentCustom;
+            ZendaNex.Runtime.UI.UIIntentCustom intent = m_currIntent as ZendaNex.Runtime.UI.UIIntentCustom;
             if (intent == null)
             {
                 CommonLogHelper.LogImp.ErrorLog(true, "MsgBoxUITask.OnConfirmButtonClick failed, m_currIntent is not a UIIntentCustom");
@@ -231,7 +231,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             });
         }
 
-        private void OnCancelButtonClick(BJFramework.Runtime.UI.UIControllerBase ctrl)
+        private void OnCancelButtonClick(ZendaNex.Runtime.UI.UIControllerBase ctrl)
         {
             UnityEngine.Debug.Log("OnCancelButtonClick");
 
@@ -239,7 +239,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return;
             }
-            BJFramework.Runtime.UI.UIIntentCustom intent = m_currIntent as BJFramework.Runtime.UI.UIIntentCustom;
+            ZendaNex.Runtime.UI.UIIntentCustom intent = m_currIntent as ZendaNex.Runtime.UI.UIIntentCustom;
             if (intent == null)
             {
                 CommonLogHelper.LogImp.ErrorLog(true, "MsgBoxUITask.onMsgBoxCancelClick failed, m_currIntent is not a UIIntentCustom");
@@ -275,8 +275,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void SetMainWindowState(bool isClose = true, Action action = null)
         {
             var showProcessInfo = m_mainCtrl.CreatCloseBothOrConfirmProcess(isClose);
-            var process = BJFramework.Runtime.UI.UIProcessFactory.CreateCommonUIStateEffectProcess(
-                BJFramework.Runtime.UI.UIProcess.ProcessExecMode.Parallel, showProcessInfo);
+            var process = ZendaNex.Runtime.UI.UIProcessFactory.CreateCommonUIStateEffectProcess(
+                ZendaNex.Runtime.UI.UIProcess.ProcessExecMode.Parallel, showProcessInfo);
             PlayUIProcess(process, true, (uiProcess, isComplete) =>
             {
                 if (action != null)
@@ -322,7 +322,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_attachLayerName = "TopLayerMsgBoxUIPrefab",
                 m_attachPath = "./",
-                m_ctrlTypeDNName = new BJFramework.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.MsgBoxUIController"),
+                m_ctrlTypeDNName = new ZendaNex.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.MsgBoxUIController"),
                 m_ctrlName = "MsgBoxUIController"
             }
         };

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
@@ -247,7 +247,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             UnityUtil.SetGameObjectActive(PersonalEmptyStateCtrl.gameObject, show);
             if (show == true)
             {
-                var playerPXCtx = EllaLio.BJFramework.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                var playerPXCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 var currTime = playerPXCtx.GetCurrServerTime();
                 // The refresh time comes from the client trade logic block. The cast assumes the
                 // player context's trade block is a LogicBlockTradeClient. If it is not, the "as"

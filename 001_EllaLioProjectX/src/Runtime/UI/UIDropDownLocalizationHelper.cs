@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {
@@ -17,7 +17,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             foreach (Dropdown.OptionData option in dropDown.options)
             {
-                string str = BJFramework.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(option.text);
+                string str = ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(option.text);
                 if (!string.IsNullOrEmpty(str))
                 {
                     option.text = str;

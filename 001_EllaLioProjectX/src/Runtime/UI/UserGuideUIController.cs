@@ -1,12 +1,12 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.UI;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
 using UnityEngine.EventSystems;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 
@@ -18,7 +18,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public NPCChatUIController m_npcChatUICtrl;
         public NpcTalkerDialogUIController m_npcTalkerDialogUICtrl;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./BG")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./BG")]
         public PassAllEventUIController PassEventUICtrl;
 
         [AutoBind("./MaskPanelRoot/MaskPanelLeft")]
@@ -33,58 +33,58 @@ namespace EllaLio.ProjectX.Runtime.UI
         [AutoBind("./MaskPanelRoot/MaskPanelBottom")]
         protected Button MaskPanelBottomButton;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./OperationAreaButton")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./OperationAreaButton")]
         protected RectTransform m_operationAreaButtonRect;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./MaskPanelRoot/MaskPanelLeft")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./MaskPanelRoot/MaskPanelLeft")]
         protected RectTransform m_maskPanelLeft;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./MaskPanelRoot/MaskPanelRight")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./MaskPanelRoot/MaskPanelRight")]
         protected RectTransform m_maskPanelRight;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./MaskPanelRoot/MaskPanelTop")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./MaskPanelRoot/MaskPanelTop")]
         protected RectTransform m_maskPanelTop;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./MaskPanelRoot/MaskPanelBottom")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./MaskPanelRoot/MaskPanelBottom")]
         protected RectTransform m_maskPanelBottom;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./MaskPanelRoot/MaskPanelCenter")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./MaskPanelRoot/MaskPanelCenter")]
         protected RectTransform m_maskPanelCenter;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./MaskPanelRoot")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./MaskPanelRoot")]
         protected CommonUIStateController m_maskPanelCtrl;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./OperationAreaEffectRoot")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./OperationAreaEffectRoot")]
         protected CommonUIStateController m_opreationAreaEffectStateCtrl;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./OperationAreaEffectRoot/OperationAreaEffectRect")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./OperationAreaEffectRoot/OperationAreaEffectRect")]
         protected GameObject m_operationAreaEffectRect;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./OperationNoticeCenter")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./OperationNoticeCenter")]
         protected GameObject m_opreationNoticeGoCenter;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./OperationAreaEffectRoot/OperationAreaEffectRound")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./OperationAreaEffectRoot/OperationAreaEffectRound")]
         protected GameObject m_operationAreaEffectRound;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./OperationAreaEffectRoot/OperationAreaEffectHorizDrag")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./OperationAreaEffectRoot/OperationAreaEffectHorizDrag")]
         protected GameObject m_operationAreaEffectHorizDrag;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./OperationAreaEffectRoot/OperationAreaEffectRound/MaskImage")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./OperationAreaEffectRoot/OperationAreaEffectRound/MaskImage")]
         protected GameObject m_operationAreaEffectRoundBlackMask;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./Line")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./Line")]
         protected CommonUIStateController m_lineEffectStateCtrl;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./Line/LineImage")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./Line/LineImage")]
         protected GameObject m_lineImage;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./Line/EndPointImage")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./Line/EndPointImage")]
         protected GameObject m_lineEndPoint;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./Line/StartPointImage")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./Line/StartPointImage")]
         protected GameObject m_lineStartPoint;
 
-        [BJFramework.Runtime.Prefab.AutoBind("./NPCChatDummyRoot")]
+        [ZendaNex.Runtime.Prefab.AutoBind("./NPCChatDummyRoot")]
         protected GameObject m_npcChatDummyRoot;
 
         protected enum PositionType

@@ -1,12 +1,12 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    public partial class UserGuideUITask : EllaLio.BJFramework.Runtime.UI.UserGuideUITaskBase
+    public partial class UserGuideUITask : EllaLio.ZendaNex.Runtime.UI.UserGuideUITaskBase
     {
         /// <summary>
         /// Hotfix-first pattern shared by every method here: when the bridge field holds a
@@ -14,7 +14,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// solar system task presses its activity button and the reported result decides the step,
         /// checked against the task this step was started with.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickSolarActivityButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickSolarActivityButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             // The bridge field is read once into a local, so the null check and the call use the
             // same delegate even if the field is replaced between them.
@@ -41,7 +41,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Opens the solar system menu for the player and ends the step with whatever result the
         /// open reports, still checked against the original target task.
         /// </summary>
-        protected void OnUserGuideStepEnd_OpenSolarMenu(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_OpenSolarMenu(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_OpenSolarMenu = __Hotfix_OnUserGuideStepEnd_OpenSolarMenu;
             if (_Hotfix_OnUserGuideStepEnd_OpenSolarMenu != null)
@@ -62,7 +62,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Resets the station UI to its normal state before a step runs, so a step can start from a
         /// known screen no matter what the player had open.
         /// </summary>
-        protected UserGuideUITask.UserGuidePrepare4StepResultType Prepare4Step_ResetToStationUINormalState(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, int stepId)
+        protected UserGuideUITask.UserGuidePrepare4StepResultType Prepare4Step_ResetToStationUINormalState(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, int stepId)
         {
             IL.DelegateBridge _Hotfix_Prepare4Step_ResetToStationUINormalState = __Hotfix_Prepare4Step_ResetToStationUINormalState;
             if (_Hotfix_Prepare4Step_ResetToStationUINormalState != null)
@@ -82,7 +82,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Presses the station menu panel button and checks the result against the original target
         /// task, because the panel belongs to the station UI itself and no other task is opened.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickStationFunMenuButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickStationFunMenuButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickStationFunMenuButton = __Hotfix_OnUserGuideStepEnd_ClickStationFunMenuButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickStationFunMenuButton != null)
@@ -103,7 +103,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Opens the ship hangar from the station and checks the step against the hangar task, not
         /// the station task that started it.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickShipHangarButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickShipHangarButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickShipHangarButton = __Hotfix_OnUserGuideStepEnd_ClickShipHangarButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickShipHangarButton != null)
@@ -128,7 +128,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Same pattern as the hangar step: open the item store from the station, then check the
         /// step against the item store task.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickItemStoreButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickItemStoreButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickItemStoreButton = __Hotfix_OnUserGuideStepEnd_ClickItemStoreButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickItemStoreButton != null)
@@ -150,7 +150,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// The crew dormitory button opens the task named "CaptainUITask", and that is the task the
         /// step is checked against.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickCrewDormitoryButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickCrewDormitoryButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickCrewDormitoryButton = __Hotfix_OnUserGuideStepEnd_ClickCrewDormitoryButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickCrewDormitoryButton != null)
@@ -172,7 +172,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// The menu panel activity button leads to "ActivityInfoUITask", which is a different task
         /// from the one reached by the station activity button below.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickStationMenuPanelActivityButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickStationMenuPanelActivityButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickStationMenuPanelActivityButton = __Hotfix_OnUserGuideStepEnd_ClickStationMenuPanelActivityButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickStationMenuPanelActivityButton != null)
@@ -194,7 +194,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// The station activity button leads to "ActionPlanManagerUITask"; the step end check is
         /// done against that task.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickStationActivityButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickStationActivityButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickStationActivityButton = __Hotfix_OnUserGuideStepEnd_ClickStationActivityButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickStationActivityButton != null)
@@ -247,7 +247,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Enters the headquarters UI and ends the step against the NPC list dialog that it is
         /// expected to open.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickHeadQuarter(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickHeadQuarter(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickHeadQuarter = __Hotfix_OnUserGuideStepEnd_ClickHeadQuarter;
             if (_Hotfix_OnUserGuideStepEnd_ClickHeadQuarter != null)
@@ -303,7 +303,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// The shop click result is checked against the original target task, because no new task
         /// name is looked up after the click.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickShop(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickShop(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickShop = __Hotfix_OnUserGuideStepEnd_ClickShop;
             if (_Hotfix_OnUserGuideStepEnd_ClickShop != null)
@@ -324,7 +324,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Picks the NPC shop option in the NPC list dialog, using the index that dialog reports
         /// for it. The step is then checked against the NPC shop main task.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickNpcList_StartNPCShop(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickNpcList_StartNPCShop(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickNpcList_StartNPCShop = __Hotfix_OnUserGuideStepEnd_ClickNpcList_StartNPCShop;
             if (_Hotfix_OnUserGuideStepEnd_ClickNpcList_StartNPCShop != null)
@@ -346,7 +346,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Opens the solar system star map from the station, and the step is checked against that
         /// map task.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickStationStarMapButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickStationStarMapButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickStationStarMapButton = __Hotfix_OnUserGuideStepEnd_ClickStationStarMapButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickStationStarMapButton != null)
@@ -367,7 +367,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// Opens the guild info screen from the station, and the step is checked against that task.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickGuildButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickGuildButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickGuildButton = __Hotfix_OnUserGuideStepEnd_ClickGuildButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickGuildButton != null)
@@ -412,7 +412,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// The ranking click result is checked against the original target task.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickRank(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickRank(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickRank = __Hotfix_OnUserGuideStepEnd_ClickRank;
             if (_Hotfix_OnUserGuideStepEnd_ClickRank != null)
@@ -433,7 +433,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// The strike button lands on the same solar system star map task as the star map button,
         /// so both steps check against that one task.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickStationStrikeButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickStationStrikeButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickStationStrikeButton = __Hotfix_OnUserGuideStepEnd_ClickStationStrikeButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickStationStrikeButton != null)
@@ -455,7 +455,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Opens the character info panel from the station and checks the step against the
         /// character info task.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickStationCharacterInfoPanel(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickStationCharacterInfoPanel(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickStationCharacterInfoPanel = __Hotfix_OnUserGuideStepEnd_ClickStationCharacterInfoPanel;
             if (_Hotfix_OnUserGuideStepEnd_ClickStationCharacterInfoPanel != null)
@@ -478,7 +478,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// after the character info screen has finished its hide animation, so the two screens
         /// never show at the same time.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickStationDrivingLicence(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickStationDrivingLicence(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickStationDrivingLicence = __Hotfix_OnUserGuideStepEnd_ClickStationDrivingLicence;
             if (_Hotfix_OnUserGuideStepEnd_ClickStationDrivingLicence != null)
@@ -510,7 +510,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// Opens the crack manager from the station and checks the step against that task.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickCrackButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickCrackButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickCrackButton = __Hotfix_OnUserGuideStepEnd_ClickCrackButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickCrackButton != null)
@@ -532,7 +532,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Clicks the first high slot, index 0, in the hangar. The cast result is not checked for
         /// null, so the target must be the ship hangar task.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickHighSlotButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickHighSlotButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickHighSlotButton = __Hotfix_OnUserGuideStepEnd_ClickHighSlotButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickHighSlotButton != null)
@@ -553,7 +553,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Opens the weapon equip screen for replacing the item in the selected slot. The step is
         /// checked against that screen.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickShipWeaponEquipReplaceButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickShipWeaponEquipReplaceButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickShipWeaponEquipReplaceButton = __Hotfix_OnUserGuideStepEnd_ClickShipWeaponEquipReplaceButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickShipWeaponEquipReplaceButton != null)
@@ -574,7 +574,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// Selects the first item in the weapon equip list, and the step stays on the same screen.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickWeaponEquipSetFirstItem(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickWeaponEquipSetFirstItem(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickWeaponEquipSetFirstItem = __Hotfix_OnUserGuideStepEnd_ClickWeaponEquipSetFirstItem;
             if (_Hotfix_OnUserGuideStepEnd_ClickWeaponEquipSetFirstItem != null)
@@ -595,7 +595,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Confirming the equip choice closes that screen and returns to the hangar, so the hangar
         /// task is looked up again and becomes the step's target.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickWeaponEquipSetConfirmButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickWeaponEquipSetConfirmButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickWeaponEquipSetConfirmButton = __Hotfix_OnUserGuideStepEnd_ClickWeaponEquipSetConfirmButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickWeaponEquipSetConfirmButton != null)
@@ -617,7 +617,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Opens the custom ship template screen from the hangar, and the step moves on to that
         /// screen.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickShipTemplateButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickShipTemplateButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickShipTemplateButton = __Hotfix_OnUserGuideStepEnd_ClickShipTemplateButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickShipTemplateButton != null)
@@ -638,7 +638,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// Confirming the template is checked against the template task that was passed in.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickShipTemplateConfirmButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickShipTemplateConfirmButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickShipTemplateConfirmButton = __Hotfix_OnUserGuideStepEnd_ClickShipTemplateConfirmButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickShipTemplateConfirmButton != null)
@@ -658,7 +658,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// Closing the template is also checked against the template task that was passed in.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickShipTemplateCloseButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickShipTemplateCloseButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickShipTemplateCloseButton = __Hotfix_OnUserGuideStepEnd_ClickShipTemplateCloseButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickShipTemplateCloseButton != null)
@@ -679,7 +679,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Nothing here calls the step end check; this step relies on some other notification to
         /// finish.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickShipAssignConfirmButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickShipAssignConfirmButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickShipAssignConfirmButton = __Hotfix_OnUserGuideStepEnd_ClickShipAssignConfirmButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickShipAssignConfirmButton != null)
@@ -697,7 +697,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// The notify is registered before the click, so the init-show-end event of the starfield
         /// map cannot fire before the guide is listening for it.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickStarMapForSolarSystemBackToStarfieldButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickStarMapForSolarSystemBackToStarfieldButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickStarMapForSolarSystemBackToStarfieldButton = __Hotfix_OnUserGuideStepEnd_ClickStarMapForSolarSystemBackToStarfieldButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickStarMapForSolarSystemBackToStarfieldButton != null)
@@ -715,7 +715,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// The callback's process argument is ignored here; only the result decides the step.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickCenterSolarSystem(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickCenterSolarSystem(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickCenterSolarSystem = __Hotfix_OnUserGuideStepEnd_ClickCenterSolarSystem;
             if (_Hotfix_OnUserGuideStepEnd_ClickCenterSolarSystem != null)
@@ -736,7 +736,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Registers for the solar system map's init-show-end event first, and then clicks, for the
         /// same ordering reason as the back-to-starfield step.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickSSNodePopMenu_EnterStarMapForSSButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickSSNodePopMenu_EnterStarMapForSSButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickSSNodePopMenu_EnterStarMapForSSButton = __Hotfix_OnUserGuideStepEnd_ClickSSNodePopMenu_EnterStarMapForSSButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickSSNodePopMenu_EnterStarMapForSSButton != null)
@@ -755,7 +755,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// The celestial tab callback gives no result, so this step always counts as successful
         /// once the callback runs.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickOpenCeletialListButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickOpenCeletialListButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickOpenCeletialListButton = __Hotfix_OnUserGuideStepEnd_ClickOpenCeletialListButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickOpenCeletialListButton != null)
@@ -776,7 +776,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Skips the whole step group when there is no manual signal to scan, so the guide never
         /// points at a button that has nothing to act on.
         /// </summary>
-        protected UserGuideUITask.UserGuidePrepare4StepResultType Prepare4Step_ClickMannualSignalButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, int stepId)
+        protected UserGuideUITask.UserGuidePrepare4StepResultType Prepare4Step_ClickMannualSignalButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, int stepId)
         {
             IL.DelegateBridge _Hotfix_Prepare4Step_ClickMannualSignalButton = __Hotfix_Prepare4Step_ClickMannualSignalButton;
             if (_Hotfix_Prepare4Step_ClickMannualSignalButton != null)
@@ -793,7 +793,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Clicks the manual signal button on the solar system map and checks the result against
         /// that map task.
         /// </summary>
-        protected void OnUserGuideStepEnd_ClickMannualSignalButton(EllaLio.BJFramework.Runtime.UI.UITaskBase targetTask, EllaLio.BJFramework.Runtime.UI.UserGuideStepInfo stepConfigInfo)
+        protected void OnUserGuideStepEnd_ClickMannualSignalButton(EllaLio.ZendaNex.Runtime.UI.UITaskBase targetTask, EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo stepConfigInfo)
         {
             IL.DelegateBridge _Hotfix_OnUserGuideStepEnd_ClickMannualSignalButton = __Hotfix_OnUserGuideStepEnd_ClickMannualSignalButton;
             if (_Hotfix_OnUserGuideStepEnd_ClickMannualSignalButton != null)

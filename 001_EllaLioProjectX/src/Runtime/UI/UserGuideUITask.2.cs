@@ -1,9 +1,9 @@
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    using EllaLio.BJFramework.Runtime;
-    using EllaLio.BJFramework.Runtime.Logger;
-    using EllaLio.BJFramework.Runtime.Thunder;
-    using EllaLio.BJFramework.Runtime.UI;
+    using EllaLio.ZendaNex.Runtime;
+    using EllaLio.ZendaNex.Runtime.Logger;
+    using EllaLio.ZendaNex.Runtime.Thunder;
+    using EllaLio.ZendaNex.Runtime.UI;
     using EllaLio.ConfigData;
     using System;
     using System.Timers;

@@ -1,16 +1,16 @@
 using System;
-using EllaLio.BJFramework.Runtime.MVC;
-using EllaLio.BJFramework.Runtime.Timer;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.MVC;
+using EllaLio.ZendaNex.Runtime.Timer;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.Runtime.UI.DownloadProgress;
 using EllaLio.ProjectX.UI;
 using EllaLio.ProjectX.Runtime.Components;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using Hotfix_LT.UI;
-using EllaLio.BJFramework.Runtime.CameraCaptureV2;
+using EllaLio.ZendaNex.Runtime.CameraCaptureV2;
 using EllaLio.ProjectX.Runtime.Avatar;
 using UnityEngine;
 

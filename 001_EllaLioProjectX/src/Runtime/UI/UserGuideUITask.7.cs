@@ -1,12 +1,12 @@
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    using EllaLio.BJFramework.Runtime;
-    using EllaLio.BJFramework.Runtime.BattleDebug;
-    using EllaLio.BJFramework.Runtime.Scene;
-    using EllaLio.BJFramework.Runtime.UI;
-    using EllaLio.BJFramework.Runtime.UpdateResource;
-    using EllaLio.BJFramework.Runtime.UpdateResource.DownLoadQueue;
-    using EllaLio.BJFramework.Runtime.Voice.Notify;
+    using EllaLio.ZendaNex.Runtime;
+    using EllaLio.ZendaNex.Runtime.BattleDebug;
+    using EllaLio.ZendaNex.Runtime.Scene;
+    using EllaLio.ZendaNex.Runtime.UI;
+    using EllaLio.ZendaNex.Runtime.UpdateResource;
+    using EllaLio.ZendaNex.Runtime.UpdateResource.DownLoadQueue;
+    using EllaLio.ZendaNex.Runtime.Voice.Notify;
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.Common;
     using EllaLio.ProjectX.Common.Client;

@@ -1,18 +1,18 @@
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Runtime.SDK;
 using EllaLio.ProjectX.PlayerContext;
 using System;
 using System.Collections.Generic;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Runtime.Audio;
 using EllaLio.ToolUtil;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using ToolUtil;
-using EllaLio.BJFramework.Runtime.Scene;
+using EllaLio.ZendaNex.Runtime.Scene;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

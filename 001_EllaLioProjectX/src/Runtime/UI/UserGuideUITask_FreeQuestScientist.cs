@@ -1,11 +1,11 @@
 #if (UNITY_ANDROID || UNITY_IOS) && !UNITY_EDITOR
 #define USE_MOBILE_BUILD
 #endif
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using UnityEngine;
 using UIUserGuide;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Runtime.GUP;
 using EllaLio.ProjectX.Common.Client;

@@ -1,11 +1,11 @@
-using EllaLio.BJFramework.Runtime.PlayMaker;
-using EllaLio.BJFramework.Runtime.PlayMaker.Actions;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.PlayMaker;
+using EllaLio.ZendaNex.Runtime.PlayMaker.Actions;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.Utils;
 using EllaLio.ProjectX.CommonLB;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.ProtoData;

@@ -6,9 +6,9 @@ namespace EllaLio.ProjectX.Runtime.UI
     using UnityEngine.UI;
     using PlayerContext;
     using SDK;
-    using BJFramework.Runtime;
-    using BJFramework.Runtime.Prefab;
-    using BJFramework.Runtime.UI;
+    using ZendaNex.Runtime;
+    using ZendaNex.Runtime.Prefab;
+    using ZendaNex.Runtime.UI;
     using Misc;
     using EllaLio.ProjectX.Static;
 

@@ -1,5 +1,5 @@
 using System;
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;
 using UnityEngine.UI;

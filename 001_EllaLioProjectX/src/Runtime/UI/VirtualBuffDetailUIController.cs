@@ -1,6 +1,6 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using System.Collections.Generic;
 using UnityEngine;
@@ -76,7 +76,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// The effect state names must exist on m_stateCtrl as "Show" and "Close".
         /// </summary>
-        public BJFramework.Runtime.UI.UIProcess CreatWindowUIPrecess(bool isShow, bool isImmediateComplete, bool allowToRefreshSameState)
+        public ZendaNex.Runtime.UI.UIProcess CreatWindowUIPrecess(bool isShow, bool isImmediateComplete, bool allowToRefreshSameState)
         {
             var process = UIProcessFactory.CreateCommonUIStateEffectProcess(
                 UIProcess.ProcessExecMode.Parallel, new UIPlayingEffectInfo(m_stateCtrl, isShow ? "Show" : "Close",

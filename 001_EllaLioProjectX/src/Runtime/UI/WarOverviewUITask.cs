@@ -1,4 +1,4 @@
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using System;
 using System.Collections.Generic;
@@ -35,7 +35,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_attachLayerName = "WarOverviewUILayer",
                 m_attachPath = "GuildPandectUIPrefab",
-                m_ctrlTypeDNName = new EllaLio.BJFramework.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.WarOverviewUIController"),
+                m_ctrlTypeDNName = new EllaLio.ZendaNex.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.WarOverviewUIController"),
                 m_ctrlName = "GuildLostReportUIController",
             },
         };
@@ -92,7 +92,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // A task that is missing or not running has no visible panel, so onEnd is still called
             // with true and callers can always chain on it.
             if (task == null
-                || task.State != BJFramework.Runtime.TaskNs.Task.TaskState.Running)
+                || task.State != ZendaNex.Runtime.TaskNs.Task.TaskState.Running)
             {
                 if (onEnd != null)
                 {
@@ -118,9 +118,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Only a layer already in the scene stack can be raised; otherwise the call does
             // nothing.
             if (MainLayer != null
-                && MainLayer.State == BJFramework.Runtime.Scene.SceneLayerBase.LayerState.InStack)
+                && MainLayer.State == ZendaNex.Runtime.Scene.SceneLayerBase.LayerState.InStack)
             {
-                BJFramework.Runtime.Scene.SceneManager.Instance.BringLayerToTop(MainLayer as BJFramework.Runtime.Scene.UISceneLayer);
+                ZendaNex.Runtime.Scene.SceneManager.Instance.BringLayerToTop(MainLayer as ZendaNex.Runtime.Scene.UISceneLayer);
             }
         }
 
@@ -133,9 +133,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // A resumed task may have had its layer popped while paused, so it is pushed back
             // before the base resume rebuilds the view.
-            if (MainLayer.State != BJFramework.Runtime.Scene.SceneLayerBase.LayerState.InStack)
+            if (MainLayer.State != ZendaNex.Runtime.Scene.SceneLayerBase.LayerState.InStack)
             {
-                BJFramework.Runtime.Scene.SceneManager.Instance.PushLayer(MainLayer);
+                ZendaNex.Runtime.Scene.SceneManager.Instance.PushLayer(MainLayer);
             }
 
             return base.OnResume(intent, onPipelineEnd);

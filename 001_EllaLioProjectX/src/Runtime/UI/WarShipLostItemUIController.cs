@@ -1,6 +1,6 @@
-using EllaLio.BJFramework.Runtime;
-using EllaLio.BJFramework.Runtime.Prefab;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Runtime.Lobby.Sound;
 using System;
@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using EllaLio.ConfigData;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.BJFramework.Runtime.Lobby.Logger;
+using EllaLio.ZendaNex.Runtime.Lobby.Logger;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,14 +1,14 @@
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    using EllaLio.BJFramework.Runtime;
-    using EllaLio.BJFramework.Runtime.UI;
+    using EllaLio.ZendaNex.Runtime;
+    using EllaLio.ZendaNex.Runtime.UI;
     using MarchingBytes;
     using System;
     using System.Collections.Generic;
     using UnityEngine;
     using UnityEngine.UI;
     using EllaLio.ConfigData;
-    using EllaLio.BJFramework.Runtime.Prefab;
+    using EllaLio.ZendaNex.Runtime.Prefab;
     using EllaLio.ProjectX.PlayerContext;
     using EllaLio.ProjectX.Common;
 

@@ -1,11 +1,11 @@
-using EllaLio.BJFramework.Runtime;
+using EllaLio.ZendaNex.Runtime;
 using System;
 using EllaLio.ProjectX.Common;
 using EllaLio.ConfigData;
-using EllaLio.BJFramework.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine.UI;
 using UnityEngine;
-using EllaLio.BJFramework.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.Utils;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-namespace EllaLio.BJFramework.Runtime.Scene
+namespace EllaLio.ZendaNex.Runtime.Scene
 {
     public class SceneLayerBase : MonoBehaviour
     {

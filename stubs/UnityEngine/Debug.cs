@@ -1,0 +1,51 @@
+// Stand-in for the Unity engine: Debug, the engine log, printed to the console.
+using System;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        /// <summary>Every line the log prints also goes here (the host and tests may listen).</summary>
+        public static event Action<LogType, string> LogWritten;
+
+        static void Write(LogType type, object message)
+        {
+            string text = message == null ? "Null" : message.ToString();
+            string line = type == LogType.Log ? text : type + ": " + text;
+            if (type == LogType.Log) Console.Out.WriteLine(line);
+            else Console.Error.WriteLine(line);
+            LogWritten?.Invoke(type, text);
+        }
+
+        public static void Log(object message) { Write(LogType.Log, message); }
+        public static void Log(object message, Object context) { Write(LogType.Log, message); }
+        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
+        public static void LogWarning(object message) { Write(LogType.Warning, message); }
+        public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
+        public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
+        public static void LogError(object message) { Write(LogType.Error, message); }
+        public static void LogError(object message, Object context) { Write(LogType.Error, message); }
+        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
+        public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
+        public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
+
+        public static void Assert(bool condition)
+        {
+            if (!condition) Write(LogType.Assert, "Assertion failed");
+        }
+
+        public static void Assert(bool condition, object message)
+        {
+            if (!condition) Write(LogType.Assert, message);
+        }
+    }
+
+    public enum LogType
+    {
+        Error = 0,
+        Assert = 1,
+        Warning = 2,
+        Log = 3,
+        Exception = 4
+    }
+}
