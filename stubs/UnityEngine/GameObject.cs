@@ -73,6 +73,22 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             var c = (Component)Activator.CreateInstance(componentType, true);
+            if (c is Transform t)
+            {
+                // A GameObject has one transform: a RectTransform takes the plain Transform's place.
+                var old = transform;
+                if (old.GetType() == componentType || !old.GetType().IsAssignableFrom(componentType)) return old;
+                t.m_gameObject = this;
+                t.name = name;
+                t.TakePlaceOf(old);
+                m_components[0] = t;
+                return t;
+            }
+            foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                foreach (var need in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                    if (need != null && GetComponent(need) == null && !need.IsAbstract) AddComponent(need);
+            }
             Attach(c);
             if (c is Behaviour b && activeInHierarchy) b.OnBecameActive();
             return c;
@@ -160,6 +176,7 @@ namespace UnityEngine
         internal GameObject CloneTree(Transform parent, Dictionary<Object, Object> map)
         {
             var copy = new GameObject(parent == null ? name + "(Clone)" : name);
+            if (transform.GetType() != typeof(Transform)) copy.AddComponent(transform.GetType());
             copy.m_activeSelf = false;
             copy.tag = tag;
             copy.layer = layer;

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: Transform, the parent and children tree of GameObjects.
+// Stand-in for the Unity engine: Transform, the parent and children tree of GameObjects, with
+// local and world position, rotation and scale.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -7,7 +8,109 @@ namespace UnityEngine
     public class Transform : Component, IEnumerable
     {
         Transform m_parent;
-        readonly List<Transform> m_children = new List<Transform>();
+        internal readonly List<Transform> m_children = new List<Transform>();
+        Vector3 m_localPosition = Vector3.zero;
+        Quaternion m_localRotation = Quaternion.identity;
+        Vector3 m_localScale = Vector3.one;
+
+        public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; hasChanged = true; } }
+
+        public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; hasChanged = true; } }
+
+        public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; hasChanged = true; } }
+
+        public Vector3 localEulerAngles { get { return m_localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+
+        public bool hasChanged { get; set; }
+
+        public Vector3 position
+        {
+            get { return m_parent == null ? m_localPosition : m_parent.TransformPoint(m_localPosition); }
+            set { localPosition = m_parent == null ? value : m_parent.InverseTransformPoint(value); }
+        }
+
+        public Quaternion rotation
+        {
+            get { return m_parent == null ? m_localRotation : m_parent.rotation * m_localRotation; }
+            set { localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
+        }
+
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+
+        public Vector3 lossyScale
+        {
+            get { return m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); }
+        }
+
+        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+
+        public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
+
+        public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
+
+        public Matrix4x4 localToWorldMatrix
+        {
+            get
+            {
+                var local = Matrix4x4.TRS(m_localPosition, m_localRotation, m_localScale);
+                return m_parent == null ? local : m_parent.localToWorldMatrix * local;
+            }
+        }
+
+        public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
+
+        public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint3x4(p); }
+
+        public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
+
+        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+
+        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
+
+        public Vector3 TransformVector(Vector3 v) { return localToWorldMatrix.MultiplyVector(v); }
+
+        public Vector3 InverseTransformVector(Vector3 v) { return worldToLocalMatrix.MultiplyVector(v); }
+
+        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
+
+        public void Rotate(Vector3 eulers, Space relativeTo)
+        {
+            var q = Quaternion.Euler(eulers);
+            if (relativeTo == Space.Self) localRotation = m_localRotation * q;
+            else rotation = q * rotation;
+        }
+
+        public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
+
+        public void Rotate(Vector3 axis, float angle, Space relativeTo)
+        {
+            var q = Quaternion.AngleAxis(angle, axis);
+            if (relativeTo == Space.Self) localRotation = m_localRotation * q;
+            else rotation = q * rotation;
+        }
+
+        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
+
+        public void Translate(Vector3 translation, Space relativeTo)
+        {
+            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
+        }
+
+        public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
+
+        public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
+
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
+            var dir = worldPosition - position;
+            if (dir.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(dir, worldUp);
+        }
+
+        public void SetPositionAndRotation(Vector3 position, Quaternion rotation)
+        {
+            this.position = position;
+            this.rotation = rotation;
+        }
 
         public Transform parent
         {
@@ -40,9 +143,35 @@ namespace UnityEngine
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (m_parent == p) return;
+            var pos = position;
+            var rot = rotation;
+            var scale = lossyScale;
             if (m_parent != null) m_parent.m_children.Remove(this);
             m_parent = p;
             if (p != null) p.m_children.Add(this);
+            if (worldPositionStays)
+            {
+                position = pos;
+                rotation = rot;
+                if (p == null) localScale = scale;
+                else
+                {
+                    var ps = p.lossyScale;
+                    localScale = new Vector3(ps.x == 0f ? scale.x : scale.x / ps.x, ps.y == 0f ? scale.y : scale.y / ps.y, ps.z == 0f ? scale.z : scale.z / ps.z);
+                }
+            }
+        }
+
+        /// <summary>Moves this transform's place in the tree to another one (a RectTransform taking a
+        /// Transform's place on its GameObject).</summary>
+        internal void TakePlaceOf(Transform old)
+        {
+            old.CopyTo(this);
+            m_parent = old.m_parent;
+            if (m_parent != null) m_parent.m_children[m_parent.m_children.IndexOf(old)] = this;
+            old.m_parent = null;
+            foreach (var c in old.m_children) { c.m_parent = this; m_children.Add(c); }
+            old.m_children.Clear();
         }
 
         public bool IsChildOf(Transform p)
@@ -72,7 +201,12 @@ namespace UnityEngine
 
         public IEnumerator GetEnumerator() { return Children().GetEnumerator(); }
 
-        internal virtual void CopyTo(Transform other) { }
+        internal virtual void CopyTo(Transform other)
+        {
+            other.m_localPosition = m_localPosition;
+            other.m_localRotation = m_localRotation;
+            other.m_localScale = m_localScale;
+        }
 
         public new T GetComponentInChildren<T>(bool includeInactive = false)
         {
