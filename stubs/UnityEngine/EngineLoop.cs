@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the player loop. The host calls RunFrame once a frame: new
 // behaviours get Start (a coroutine when Start returns IEnumerator), then every active behaviour
-// gets Update, its coroutines step, then LateUpdate.
+// gets Update, its coroutines step, then LateUpdate; last the UI graphics marked dirty rebuild.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -70,6 +70,7 @@ namespace UnityEngine
             }
             foreach (var b in s_behaviours.ToArray())
                 if (b.m_started && b.isActiveAndEnabled) SendMessage(b, "LateUpdate");
+            UI.CanvasUpdateRegistry.PerformUpdate();
         }
     }
 }

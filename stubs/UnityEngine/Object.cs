@@ -94,6 +94,17 @@ namespace UnityEngine
 
         internal static object CloneShallow(object o) { return MemberwiseCloneOf(o); }
 
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var res = new List<T>();
+            foreach (var go in GameObject.s_all.ToArray())
+            {
+                if (!go.activeInHierarchy) continue;
+                res.AddRange(go.GetComponents<T>());
+            }
+            return res.ToArray();
+        }
+
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (var go in GameObject.s_all)
