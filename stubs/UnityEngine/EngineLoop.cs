@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: the player loop. The host calls RunFrame once a frame: new
 // behaviours get Start (a coroutine when Start returns IEnumerator), then every active behaviour
-// gets Update, its coroutines step, then LateUpdate; last the UI graphics marked dirty rebuild.
+// gets Update, the playing directors move on, coroutines step, then LateUpdate; last the UI
+// graphics marked dirty rebuild.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -63,6 +64,7 @@ namespace UnityEngine
             }
             foreach (var b in s_behaviours.ToArray())
                 if (b.m_started && b.isActiveAndEnabled) SendMessage(b, "Update");
+            Playables.PlayableDirector.UpdateAll();
             foreach (var b in s_behaviours.ToArray())
             {
                 if (!b.isActiveAndEnabled) continue;
