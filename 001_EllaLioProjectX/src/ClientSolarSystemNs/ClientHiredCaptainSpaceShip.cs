@@ -1,6 +1,5 @@
 using System;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Resoource;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Resoource;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ConfigData;

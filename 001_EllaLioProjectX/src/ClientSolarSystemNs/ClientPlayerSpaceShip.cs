@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Audio;
-using EllaLio.ZendaNex.Runtime.ErrorHandle;
 using EllaLio.ProjectX.Common.Client;
 
 namespace EllaLio.ProjectX.ClientSolarSystemNs

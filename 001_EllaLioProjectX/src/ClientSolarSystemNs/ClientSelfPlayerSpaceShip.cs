@@ -2,8 +2,6 @@ using EllaLio.ProjectX.Common;
 using System.Collections.Generic;
 using EllaLio.ProjectX.SimSolarSystemNs;
 using EllaLio.Utils;
-using EllaLio.ZendaNex.Runtime.Audio;
-using EllaLio.ZendaNex.Runtime.ErrorHandle;
 using EllaLio.ProjectX.Common.Client;
 
 namespace EllaLio.ProjectX.ClientSolarSystemNs

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using EllaLio.ZendaNex.Runtime.Geometry;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Proto;
 using EllaLio.ProjectX.SimSolarSystemNs;
 using EllaLio.ToolUtil;
 using Dest.Math;

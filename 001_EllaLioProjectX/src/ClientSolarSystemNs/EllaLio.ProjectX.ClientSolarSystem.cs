@@ -1,4 +1,3 @@
-using ChnCharInfo;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.Events;
@@ -8,23 +7,13 @@ using UnityEngine.EventSystems;
 using System;
 using System.Security.Cryptography;
 using EllaLio.ConfigData;
-using EllaLio.CSharpLib;
-using EllaLio.XmlSerializer;
-using ScrollView;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ProjectX.UI;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.Avatar;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ZendaNex.Runtime.UIEffect;
-using EllaLio.ZendaNex.Runtime.CutScreenEffect;
 using UnityEngine.Video;
-using EllaLio.ZendaNex.Runtime.VoiceSys;
 using EllaLio.ZendaNex.Runtime.Scene;
-using EllaLio.ZendaNex.Runtime.ModelView;
-using EllaLio.GestureDetection;
 
 namespace EllaLio.ProjectX.ClientSolarSystemNs
 {

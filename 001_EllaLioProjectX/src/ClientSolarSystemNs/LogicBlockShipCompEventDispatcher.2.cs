@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.SimSolarSystemNs;
-using EllaLio.ProjectX.C2G_Logic_Command_NS;
-using EllaLio.BJDebug;
 using UnityEngine;
 using Dest.Math;
 using EllaLio.ConfigData;

@@ -6,9 +6,6 @@ using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.SimSolarSystemNs;
-using EllaLio.ProjectX.CommonLB;
-using EllaLio.ProjectX.VFX;
-using EllaLio.Random;
 
 #pragma warning disable 1591
 

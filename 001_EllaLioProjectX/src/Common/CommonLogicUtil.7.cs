@@ -1,7 +1,6 @@
 using System;
 using Dest.Math;
 using EllaLio.ConfigData;
-using EllaLio.BJLog;
 
 namespace EllaLio.ProjectX.Common
 {

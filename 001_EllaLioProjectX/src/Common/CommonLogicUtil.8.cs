@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EllaLio.ZendaNex.Common;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.UIComponent;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;

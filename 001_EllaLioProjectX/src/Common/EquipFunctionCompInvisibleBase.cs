@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using EllaLio.ConfigData;
-using PropertiesId = EllaLio.ConfigData.PropertiesId;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -1,4 +1,3 @@
-using TrueSync;
 using Dest.Math;
 
 namespace EllaLio.ProjectX.Common

@@ -1,5 +1,4 @@
 using EllaLio.ConfigData;
-using EllaLio.SensitiveWords;
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using ProjectX.OnlineOffline.Common;
 using EllaLio.ConfigData;
 
 using EllaLio.ToolUtil;

@@ -1,5 +1,4 @@
 using EllaLio.ConfigData;
-using EllaLio.BulletCore;
 
 namespace EllaLio.ProjectX.Common
 {

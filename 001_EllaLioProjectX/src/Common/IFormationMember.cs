@@ -1,5 +1,4 @@
 using System;
-using TrueSync;
 using Dest.Math;
 
 namespace EllaLio.ProjectX.Common

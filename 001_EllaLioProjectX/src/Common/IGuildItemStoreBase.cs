@@ -1,6 +1,5 @@
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.ZendaNex.Runtime.DebugLogSystem;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -1,7 +1,6 @@
 using System;
 using EllaLio.ConfigData;
 using System.Collections.Generic;
-using EllaLio.ZendaNex.Runtime.SceneManager;
 
 namespace EllaLio.ProjectX.Common
 {

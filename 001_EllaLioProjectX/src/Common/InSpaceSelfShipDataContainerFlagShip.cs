@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ConfigData;
-using ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -1,4 +1,3 @@
-using ScriptFunctions;
 using IL;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;

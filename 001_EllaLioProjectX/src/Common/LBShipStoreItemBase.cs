@@ -1,5 +1,4 @@
 using System;
-using ScriptFunctions;
 using IL;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;

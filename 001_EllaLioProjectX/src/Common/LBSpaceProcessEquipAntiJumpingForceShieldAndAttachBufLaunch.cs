@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
-using Utility;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using EllaLio.ConfigData;
-using Utility;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using EllaLio.ConfigData;
-using Utility;
 using UnityEngine;
-using ScriptableObject;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -1,6 +1,5 @@
 using System;
 using EllaLio.ConfigData;
-using Utility;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -1,5 +1,4 @@
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.I18N;
 using EllaLio.Utils;
 using System;
 

@@ -1,5 +1,4 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Perfab;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,4 @@
 using EllaLio.ConfigData;
-using EllaLio.ConfigDataHelper;
-using EllaLio.InSpaceLogic;
 using Dest.Math;
 using IL;
 using System;

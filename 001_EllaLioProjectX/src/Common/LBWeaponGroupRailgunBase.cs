@@ -1,8 +1,6 @@
 using System;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ConfigData;
-using ConfigDataHelper;
-using Protocol;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Common

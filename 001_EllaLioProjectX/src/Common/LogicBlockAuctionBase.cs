@@ -1,5 +1,4 @@
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.CommonLB;
 using System.Collections.Generic;
 
 namespace EllaLio.ProjectX.Common

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.CommonTLib;
-using ExitGames.Client.Photon;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -1,8 +1,6 @@
-using Protocol;
 using ProtoBuf;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
-using EllaLio.ZendaNex.Runtime.PathFinding;
 using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ProjectX.Common

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.UIFramework;
-using EllaLio.ProjectX.CommonLB;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -2,7 +2,6 @@ using EllaLio.ToolUtil;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using EllaLio.ZendaNex.Runtime.Serializer;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.BJDebug;
 using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Common {

@@ -1,7 +1,6 @@
 using System;
 using EllaLio.ConfigData;
 using System.Collections.Generic;
-using EllaLio.SensitiveWords;
 
 namespace EllaLio.ProjectX.Common
 {

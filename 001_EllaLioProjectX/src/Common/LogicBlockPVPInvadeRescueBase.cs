@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using Protocol;
 using ProtoBuf;
 using System;
 using EllaLio.ConfigData;
-using ClientServerCommon;
 
 namespace EllaLio.ProjectX.Common
 {

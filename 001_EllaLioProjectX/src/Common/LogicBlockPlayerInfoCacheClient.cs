@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Lang.Expression;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.ConfigDataProcessing;
 using System.Diagnostics;
 using System;
-using ConfigDataHelper;
 using EllaLio.Utils;
 using Debug = UnityEngine.Debug;
 

@@ -1,5 +1,4 @@
 using System;
-using EllaLio.ZendaNex.Runtime.Misc;
 using EllaLio.ProjectX.Common;
 using ConfigData = EllaLio.ConfigData;
 

@@ -1,10 +1,8 @@
 namespace EllaLio.ProjectX.Common
 {
     using EllaLio.ZendaNex.Runtime;
-    using EllaLio.ZendaNex.Runtime.OnlineMessageDispatch;
     using EllaLio.ProjectX.Common;
     using System.Collections.Generic;
-    using EllaLio.ZendaNex.Runtime.Serialization.OperationSerialization;
     
     /// <summary>
     /// Client cache of ranking lists and their top entries, keyed by the integer value of

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ConfigData = EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.ZendaNex.Runtime.Misc;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ConfigData = EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.ZendaNex.Runtime.Misc;
 
 namespace EllaLio.ProjectX.Common
 {

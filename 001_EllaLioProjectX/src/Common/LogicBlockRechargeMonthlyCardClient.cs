@@ -1,7 +1,6 @@
 namespace EllaLio.ProjectX.Common
 {
     using EllaLio.ZendaNex.Runtime;
-    using EllaLio.ZendaNex.Runtime.OnlineMessageDispatch;
 
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.Common;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
-using ConfigDataHelper;
-using ProtoCommon;
 
 namespace EllaLio.ProjectX.Common
 {

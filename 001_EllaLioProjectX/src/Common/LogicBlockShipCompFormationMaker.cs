@@ -1,7 +1,5 @@
 using System;
 using Dest.Math;
-using ScriptableFramework;
-using ScriptableFramework.Math;
 
 namespace EllaLio.ProjectX.Common
 {

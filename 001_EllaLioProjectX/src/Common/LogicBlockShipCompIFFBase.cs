@@ -2,7 +2,6 @@ namespace EllaLio.ProjectX.Common
 {
     using System;
     using System.Collections.Generic;
-    using EllaLio.ProjectX.CommonLM;
     using EllaLio.ConfigData;
 
     [Serializable]

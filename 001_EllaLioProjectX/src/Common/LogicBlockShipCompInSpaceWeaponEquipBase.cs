@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EllaLio.BJFrameCore;
 using Dest.Math;
 using EllaLio.ConfigData;
 using EllaLio.PropertiesCalculater;

@@ -1,5 +1,3 @@
-using EllaLio.ZendaNex.Runtime.BehaviourTree;
-using EllaLio.ZendaNex.Runtime.FSM;
 using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Common

@@ -1,4 +1,3 @@
-using EllaLio.ZendaNex.Runtime.BehaviourTree;
 using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Common

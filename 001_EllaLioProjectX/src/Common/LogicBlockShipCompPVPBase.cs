@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
-using EllaLio.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Common
 {

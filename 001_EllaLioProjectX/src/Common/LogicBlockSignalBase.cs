@@ -1,6 +1,5 @@
 namespace EllaLio.ProjectX.Common
 {
-    using EllaLio.BJDebugLib;
     using EllaLio.ConfigData;
     using System;
     using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using EllaLio.ProjectX.Common;
-using EllaLio.BJDataStorage;
 using System.Collections.Generic;
 using System;
 

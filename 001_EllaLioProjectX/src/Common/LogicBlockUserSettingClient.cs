@@ -1,5 +1,4 @@
 using EllaLio.ConfigData;
-using EllaLio.ConfigDataHelper;
 using System;
 using System.IO;
 using System.Runtime.Serialization;

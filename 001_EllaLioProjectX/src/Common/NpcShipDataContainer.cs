@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using IL;
 using EllaLio.ConfigData;
-using ScriptFunctions;
 using EllaLio.ProjectX.Common;
 
 namespace EllaLio.ProjectX.Common

@@ -1,5 +1,4 @@
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.CommonLibrary;
 using Dest.Math;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.CommonLibrary;
 using EllaLio.ToolUtil;
 using System.Collections.Generic;
 

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
-using EllaLio.ZendaNex.Runtime.Log;
-using EllaLio.ZendaNex.Runtime.Math;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ConfigData;
-using ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Common
 {

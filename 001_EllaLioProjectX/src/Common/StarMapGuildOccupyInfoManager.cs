@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Remoting.Contexts;
 using EllaLio.ConfigData;
-using EllaLio.ConfigData.BigData;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.Utils;
 

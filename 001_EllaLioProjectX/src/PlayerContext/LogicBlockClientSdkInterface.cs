@@ -1,10 +1,6 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.LogicBlock;
-using EllaLio.ProjectX.Network;
-using EllaLio.ProjectX.PdSdk;
 using EllaLio.ProjectX.Runtime.SDK;
-using LitJson;
 using System;
 using System.Collections.Generic;
 

@@ -9,7 +9,6 @@ namespace EllaLio.ProjectX.PlayerContext
     using EllaLio.ProjectX.Common.Client;
     using EllaLio.ConfigData;
     using Dest.Math;
-    using EllaLio.ProjectX.AuthorisedSystem;
     using System.Linq;
  
 

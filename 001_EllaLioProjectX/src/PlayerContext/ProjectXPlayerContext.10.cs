@@ -2,22 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Log;
-using EllaLio.ZendaNex.Runtime.Network;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ConfigData;
 using ProtoBuf;
-using ProjectX.Chat.Protocol;
-using ProjectX.ChatAssistant.Protocol;
-using ProjectX.ActivityNotice.Protocol;
-using ProjectX.RedeemCode.Protocol;
-using ProjectX.SNS.Protocol;
-using ProjectX.Activity.Protocol;
-using ICSharpCode.SharpZipLib.BZip2;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.UI3D;
 
 namespace EllaLio.ProjectX.PlayerContext
 {

@@ -1,18 +1,10 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Network;
-using EllaLio.ZendaNex.Runtime.FrameTimer;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Common.Client;
-using ClientLogicDataDC = EllaLio.ProjectX.Common.Client.ClientLogicDataDC;
-using ClientLBGuildBasicInfo = EllaLio.ProjectX.Common.Client.ClientLBGuildBasicInfo;
-using ClientGuildMember = EllaLio.ProjectX.Common.Client.ClientGuildMember;
-using ClientGuildInfo = EllaLio.ProjectX.Common.Client.ClientGuildInfo;
-using ClientGuildManageInfo = EllaLio.ProjectX.Common.Client.ClientGuildManageInfo;
-using ClientGuildInviteInfo = EllaLio.ProjectX.Common.Client.ClientGuildInviteInfo;
 using EllaLio.ConfigData;
 using Dest.Math;
 

@@ -2,22 +2,11 @@
 
 using System;
 using System.Collections.Generic;
-using Hotfix_UI;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Log;
-using EllaLio.ZendaNex.Runtime.ObjectPool;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
-using EllaLio.ProjectL;
 using Protocol = EllaLio.ProjectX.Protocol;
-using EllaLio.ProjectX.CommonLB;
-using EllaLio.ProjectX.DataCollect;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.BFDC.Naming;
-using EllaLio.ProjectX.Attribute;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Generic;
-using EllaLio.ProjectX.LBSLCombat;
-using EllaLio.ZendaNex.Runtime.Utils;
 
 #endregion Using Directives
 

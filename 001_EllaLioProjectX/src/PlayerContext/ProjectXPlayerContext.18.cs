@@ -4,8 +4,6 @@ using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Common.Client.Stage;
-using EllaLio.ProjectX.Common.Stage;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.Utils;

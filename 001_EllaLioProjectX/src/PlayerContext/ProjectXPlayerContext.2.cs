@@ -2,22 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.BuildingSystem;
-using EllaLio.ZendaNex.Runtime.CircularLinkTrunk;
-using EllaLio.ZendaNex.Runtime.CircularLinkTrunkPack;
-using EllaLio.ZendaNex.Runtime.DataSectionSystem;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
-using EllaLio.ZendaNex.Runtime.SubSystem;
-using EllaLio.ZendaNex.Runtime.UserData;
-using EllaLio.ZendaNex.Runtime.ZoneServer;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Runtime;
-using Google.Protobuf.Collections;
 using UnityEngine;
-using ProGuildInfo = EllaLio.ProjectX.Protocol.ProGuildInfo;
 
 namespace EllaLio.ProjectX.PlayerContext
 {

@@ -1,26 +1,12 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Audio;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Common.ConfigData;
-using EllaLio.ProjectX.DataReport;
-using EllaLio.ProjectX.Market;
-using EllaLio.ProjectX.Runtime.NetworkMessageHandlers;
-using EllaLio.SensitiveWords;
 using Dest.Math;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using UnityEngine;
-using EllaLio.HomeLand;
-using EllaLio.ProjectX.ScenarioGraph;
-using EllaLio.ZendaNex.Runtime.State;
-using EllaLio.ProjectX.Runtime.Account;
-using EllaLio.ProjectX.CommonLB;
-using ProjectX.Common.Client;
-using EllaLio.ProjectX.Common.Client.SolarSystemMap;
-using DataReport = EllaLio.ProjectX.DataReport.DataReport;
 
 namespace EllaLio.ProjectX.PlayerContext
 {

@@ -1,7 +1,5 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.NetworkClient;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
-using EllaLio.ZendaNex.Runtime.UISystem;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;

@@ -1,10 +1,7 @@
 using EllaLio.ZendaNex.Runtime.PlayerContext;
-using EllaLio.ZendaNex.Runtime.SceneManagement;
-using EllaLio.ZendaNex.Runtime.UIManager;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.CommonLB;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.Utils;
 using System;

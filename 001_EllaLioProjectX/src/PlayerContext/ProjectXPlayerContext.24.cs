@@ -1,26 +1,13 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Item;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ZendaNex.Runtime.Resource;
-using EllaLio.ZendaNex.Runtime.Timer;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.Runtime.BattleScene;
-using EllaLio.ProjectX.Runtime.Common;
-using EllaLio.ProjectX.Runtime.GalaxyMaps;
-using EllaLio.ProjectX.Runtime.Guide;
-using EllaLio.ProjectX.Runtime.Hangar;
-using EllaLio.ProjectX.Runtime.HotFix.PlayerContext;
-using EllaLio.ProjectX.Runtime.MessageBoard;
-using EllaLio.ProjectX.Runtime.PVP;
-using EllaLio.ProjectX.Runtime.PVP.Signal;
-using EllaLio.ProjectX.Runtime.Talk;
-using EllaLio.ProjectX.Runtime.Tutorial;
 using EllaLio.Utils;
 using UnityEngine;
 

@@ -1,15 +1,9 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
-using EllaLio.ZendaNex.Runtime.UIConnection;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.A3LocalServer;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Common.Story;
-using EllaLio.ProjectX.CommonLB;
-using EllaLio.ProjectX.ConfigData;
-using EllaLio.ProjectX.DataSection;
 using EllaLio.ProjectX.Protocol;
 using System;
 using System.Collections.Generic;

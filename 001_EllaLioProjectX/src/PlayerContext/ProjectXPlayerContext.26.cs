@@ -3,17 +3,14 @@ using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ConfigData;
-using EllaLio.ConfigDataCustom;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.ProtocolWrapper;
 using EllaLio.Utils;
 using Dest.Math;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.SimSolarSystemNs;
-using EllaLio.ProjectX.UI;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.PlayerContext

@@ -1,4 +1,3 @@
-using EllaLio.ProjectX.CommonLogic;
 using System;
 using UnityEngine;
 using EllaLio.ConfigData;

@@ -1,10 +1,8 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ConfigData;
-using EllaLio.ProjectConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using ScrollViewInfinity;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -5,7 +5,6 @@ namespace EllaLio.ProjectX.PlayerContext
     using Common.Client;
     using ConfigData;
     using Dest.Math;
-    using LitJson;
     using Protocol;
     using System;
     using System.Collections.Generic;

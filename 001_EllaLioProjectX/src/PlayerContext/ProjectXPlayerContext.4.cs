@@ -1,5 +1,4 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Log;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ProjectX.Common;
 using System;

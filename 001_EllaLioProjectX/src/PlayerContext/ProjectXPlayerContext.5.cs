@@ -1,21 +1,15 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ConfigData;
-using EllaLio.DataCenter.MapData;
-using EllaLio.Network;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;
-using EllaLio.ServerFramework;
-using EllaLio.ServerFramework.Protocol;
 using EllaLio.Utils;
 using IL;
 using System;
 using System.Collections.Generic;
 using System.Threading;
 using UnityEngine;
-using Network;
-using EllaLio.ProjectX.ViewModel;
 
 namespace EllaLio.ProjectX.PlayerContext
 {

@@ -4,10 +4,6 @@ namespace EllaLio.ProjectX.PlayerContext
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.Common;
     using EllaLio.ProjectX.Common.Client;
-    using EllaLio.ProjectX.Common.Notification;
-    using EllaLio.ProjectX.Common.Notification.Client;
-    using EllaLio.ProjectX.Common.Spaceship;
-    using EllaLio.ProjectX.Common.Spaceship.Client;
     using EllaLio.ProjectX.Protocol;
     using System;
     using System.Runtime.CompilerServices;

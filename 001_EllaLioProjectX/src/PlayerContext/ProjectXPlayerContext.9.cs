@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ConfigData;
-using EllaLio.ViewModel;
-using EllaLio.Project.UITweenAnim;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.Runtime.Data;
 using UnityEngine.UI;
 using EllaLio.Utils;
-using EllaLio.ProjectX.Runtime.Sound;
 using EllaLio.ProjectX.Runtime.UI;
 using Debug = UnityEngine.Debug;
 

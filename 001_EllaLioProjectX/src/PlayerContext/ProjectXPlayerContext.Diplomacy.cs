@@ -1,10 +1,7 @@
 using System;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
-using EllaLio.ZendaNex.Runtime.Network;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.TaskThread;
-using EllaLio.ProjectX.Runtime.LogicBlocks;
 using EllaLio.ProjectX.Protocol;
 
 namespace EllaLio.ProjectX.PlayerContext

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
-using EllaLio.ZendaNex.Runtime.Network;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.TaskThread;
-using EllaLio.ProjectX.Runtime.LogicBlocks;
 using EllaLio.ProjectX.Protocol;
 
 namespace EllaLio.ProjectX.PlayerContext

@@ -1,5 +1,4 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ProjectX.CommonLB;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using System;

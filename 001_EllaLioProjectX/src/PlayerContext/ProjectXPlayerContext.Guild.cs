@@ -1,24 +1,13 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.ModuleManager;
-using EllaLio.ZendaNex.Runtime.NetworkSystem;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;
 using System;
-using EllaLio.ZendaNex.Runtime.NetworkSystem.NetworkClient;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
-using EllaLio.ProjectX.Common.LC.AStarPathfinding;
-using EllaLio.ProjectX.Common.LC.PlayerLifeContext;
-using EllaLio.ProjectX.Common.LC.PlayerLifeContext.BatLog;
-using EllaLio.ProjectX.Common.LC.PlayerLifeContext.BriefInfoPush;
-using EllaLio.ProjectX.Common.LC.Turn;
-using EllaLio.ProjectX.Common.Logout;
-using EllaLio.ProjectX.Protocol.SPCHMSG;
 using EllaLio.ProjectX.Runtime;
 using UnityEngine;
 using EllaLio.Utils;
-using Scripts.Protocol;
 
 namespace EllaLio.ProjectX.PlayerContext
 {

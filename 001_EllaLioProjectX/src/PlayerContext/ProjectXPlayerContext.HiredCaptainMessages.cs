@@ -1,5 +1,4 @@
 using System;
-using EllaLio.ProjectX.CommonLB;
 using Debug = UnityEngine.Debug;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Protocol;

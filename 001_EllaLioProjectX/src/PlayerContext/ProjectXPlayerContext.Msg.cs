@@ -4,7 +4,6 @@ namespace EllaLio.ProjectX.PlayerContext
     using EllaLio.ProjectX.Common;
     using EllaLio.ProjectX.Common.Client;
     using EllaLio.ProjectX.Protocol;
-    using EllaLio.ServerFramework.Protocol;
 
     public partial class ProjectXPlayerContext : PlayerContextBase, ILBPlayerContext, ILBPlayerContextClient, IPlayerInfoProvider, ILBClientCustomDataDCProvider, ILBPlayerContextDCProvider, ILBPlayerContextLBProvider, ILBPlayerContextLBProviderClient, ILBPlayerContextDCProviderClient
     {

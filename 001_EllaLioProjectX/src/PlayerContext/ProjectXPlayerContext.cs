@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Log;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
-using EllaLio.ZendaNex.Runtime.RegionContext;
 using EllaLio.ConfigData;
 using EllaLio.Utils;
 using EllaLio.ProjectX.Common;

@@ -1,6 +1,5 @@
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ProjectX.LibClient;
-using EllaLio.ProjectX.Network;
 
 namespace EllaLio.ProjectX.PlayerContext
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.NetworkSystem;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;

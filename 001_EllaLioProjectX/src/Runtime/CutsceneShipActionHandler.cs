@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using EllaLio.ProjectX.CommonLD;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Common.Client;

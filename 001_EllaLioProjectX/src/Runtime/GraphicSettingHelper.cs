@@ -2,7 +2,6 @@ using System;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using UnityEngine.Rendering;
-using UIType = EllaLio.ProjectX.UI.UIType;
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Static;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Linq;
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Tools;
 using EllaLio.ProjectX.Static;
 
 namespace EllaLio.ProjectX.Runtime

@@ -4,7 +4,6 @@ using UnityEngine;
 using Slate;
 using EllaLio.ProjectX.Runtime.Timeline;
 using EllaLio.ZendaNex.Runtime.Scene;
-using EllaLio.ZendaNex.Runtime.Timeline;
 
 namespace EllaLio.ProjectX.Runtime
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
-using Slate;
 using EllaLio.ProjectX.Runtime.Timeline;
-using EllaLio.ZendaNex.Runtime.Timeline;
 
 namespace EllaLio.ProjectX.Runtime
 {

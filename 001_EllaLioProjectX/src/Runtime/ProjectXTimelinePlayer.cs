@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Playables;
-using Slate;
 using EllaLio.ProjectX.Runtime.Timeline;
 using EllaLio.ZendaNex.Runtime.Scene;
 using TimelineShipActionInfo = EllaLio.ProjectX.Runtime.Timeline.TimelineShipActionInfo;

@@ -1,16 +1,10 @@
 using System;
 using Dest.Math;
-using System.Multiverse.BaseLib;
-using System.Multiverse.CloudStruct;
-using System.Multiverse.Config;
 using ProtoBuf;
-using System.Multiverse.CSharpLibrary.Database;
 using UnityEngine;
 using Vectrosity;
 using Random = UnityEngine.Random;
 using UObject = UnityEngine.Object;
-using EllaLio.ProjectL.GameModule;
-using EllaLio.ProjectX.BlueprintLib;
 
 namespace EllaLio.ProjectX.ScenePreview
 {

@@ -1,8 +1,6 @@
 using System;
 using Dest.Math;
 using EllaLio.ProjectX.Common;
-using EllaLio.MathLib;
-using EllaLio.ProjectX.CommonLA.Proto;
 
 namespace EllaLio.ProjectX.SimSolarSystemNs
 {

@@ -5,8 +5,6 @@ using EllaLio.Utils;
 using EllaLio.ToolUtil;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Proto;
-using EllaLio.BJDebugUtil;
 using Dest.Math;
 using Debug = System.Diagnostics.Debug;
 using Quaternion = Dest.Math.Quaternion;

@@ -7,7 +7,6 @@ using EllaLio.ConfigData;
 using UnityEngine;
 using UnityEngine.UI;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ZendaNex.Runtime.Notification;
 using EllaLio.ProjectX.Common;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Resource;
@@ -15,7 +14,6 @@ using EllaLio.ProjectX.Misc;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Runtime.SDK;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.SensitiveWords;
 using EllaLio.ProjectX.Runtime.UI;
 
 namespace EllaLio.ProjectX.Static

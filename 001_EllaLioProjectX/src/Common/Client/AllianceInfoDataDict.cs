@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using EllaLio.BJDRes;
-using EllaLio.ZendaNex.Component;
 
 namespace EllaLio.ProjectX.Common.Client
 {

@@ -3,17 +3,11 @@
 using EllaLio.ProjectX.Protocol;
 using System;
 using System.Collections.Generic;
-using EllaLio.ProjectX.Config;
-using SaveData;
 
 #endregion using
 
 
-using EllaLio.BJDRes;
-using EllaLio.ZendaNex.Runtime.UI.UGUI;
-using EllaLio.ZendaNex.Component;
 using EllaLio.ZendaNex.Runtime.Resource;
-using EllaLio.ZendaNex.Runtime.Log;
 
 
 

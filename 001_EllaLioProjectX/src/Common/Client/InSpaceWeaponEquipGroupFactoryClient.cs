@@ -1,5 +1,4 @@
 using EllaLio.ConfigData;
-using Combat;
 
 namespace EllaLio.ProjectX.Common.Client
 {

@@ -1,5 +1,4 @@
 using EllaLio.ConfigData;
-using ConfigDataHelper;
 using System;
 
 namespace EllaLio.ProjectX.Common.Client

@@ -1,6 +1,4 @@
 using EllaLio.ProjectX.Common.Client;
-using Battle;
-using EllaLio.ZendaNexExt;
 using System;
 
 namespace EllaLio.ProjectX.Common.Client

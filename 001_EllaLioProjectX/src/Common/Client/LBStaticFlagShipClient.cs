@@ -1,11 +1,7 @@
 using System;
-using ProjectX.OpCodes.Common;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.PropertiesModifier;
 using UnityEngine;
-using ProjectLB;
 using EllaLio.PropertiesCalculater;
-using EllaLio.EllaLio.ProjectL.Common;
 using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Common.Client

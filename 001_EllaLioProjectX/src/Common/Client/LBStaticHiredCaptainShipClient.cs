@@ -1,11 +1,7 @@
 using System.Collections.Generic;
-using ProjectX.OpCodes.Common;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.PropertiesModifier;
 using UnityEngine;
-using ProjectLB;
 using EllaLio.PropertiesCalculater;
-using EllaLio.EllaLio.ProjectL.Common;
 
 namespace EllaLio.ProjectX.Common.Client
 {

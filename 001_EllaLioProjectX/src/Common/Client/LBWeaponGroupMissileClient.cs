@@ -1,7 +1,6 @@
 namespace EllaLio.ProjectX.Common.Client
 {
     using EllaLio.ConfigData;
-    using SligsShot;
 
     /// <summary>
     /// Missile weapon group. It reuses the railgun group's machinery and swaps in missile property

@@ -1,6 +1,5 @@
 using System;
 using EllaLio.ConfigData;
-using ConfigDataHelper;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Common.Client

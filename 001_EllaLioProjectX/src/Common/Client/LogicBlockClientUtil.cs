@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.CommonLM.LBEventModule;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.Utils;
 

@@ -1,4 +1,3 @@
-using SLGCommon;
 using EllaLio.ConfigData;
 using EllaLio.Utils;
 

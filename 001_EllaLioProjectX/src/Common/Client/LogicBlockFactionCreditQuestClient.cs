@@ -2,8 +2,6 @@ using System;
 
 using System.Collections.Generic;
 
-using Lang.Expression;
-using ClientServiceCommon;
 using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Common.Client

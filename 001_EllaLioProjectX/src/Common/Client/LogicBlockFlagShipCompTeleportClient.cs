@@ -3,7 +3,6 @@ using System;
 using EllaLio.CombatUI;
 #endif
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Proc;
 using UnityEngine;
 #if PROC_CLI
 using EllaLio.DeviceProxy;

@@ -1,5 +1,4 @@
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Common.FP;
 using EllaLio.ConfigData;
 using System;
 using System.Collections.Generic;

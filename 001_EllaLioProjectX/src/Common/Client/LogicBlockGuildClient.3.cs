@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Common;
 using EllaLio.ConfigData;
-using EllaLio.DataStructure;
 using EllaLio.Utils;
 
 namespace EllaLio.ProjectX.Common.Client

@@ -1,6 +1,5 @@
 #region using
 
-using EllaLio.ProjectX.Config;
 using EllaLio.ProjectX.Protocol;
 using System;
 using System.Collections.Generic;
@@ -8,10 +7,7 @@ using System.Collections.Generic;
 #endregion using
 
 
-using EllaLio.BJDRes;
 using EllaLio.ZendaNex.Runtime.Resource;
-using EllaLio.ZendaNex.Runtime.UI.UGUI;
-using EllaLio.ZendaNex.Runtime.Log;
 
 
 

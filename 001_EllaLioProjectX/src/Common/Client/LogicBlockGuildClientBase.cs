@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Timer;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;

@@ -1,5 +1,4 @@
 using EllaLio.ConfigData;
-using EllaLio.DataCenter;
 using System;
 using System.Collections.Generic;
 

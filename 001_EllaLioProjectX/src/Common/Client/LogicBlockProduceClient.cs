@@ -1,10 +1,8 @@
 using System;
-using SimpleJSON;
 using EllaLio.ConfigData;
 using EllaLio.Utils;
 using EllaLio;
 using EllaLio.ProjectX.Common;
-using Lang.Expression;
 
 namespace EllaLio.ProjectX.Common.Client
 {

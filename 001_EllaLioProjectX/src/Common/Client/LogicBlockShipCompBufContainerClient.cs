@@ -6,10 +6,7 @@ using EllaLio.CombatUI;
 #endif
 using EllaLio.ConfigData;
 using System.Runtime.CompilerServices;
-using EllaLio.ProjectX.Proc;
 using EllaLio.ProjectX.Protocol;
-using EllaLio.ProjectX.Common.Particle;
-using EllaLio.ProjectX.CommonTLogMsg;
 using UnityEngine;
 #if PROC_CLI
 using EllaLio.Utils.HandleBasedResManager;

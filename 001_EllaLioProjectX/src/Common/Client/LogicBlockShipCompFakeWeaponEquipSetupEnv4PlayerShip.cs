@@ -1,6 +1,5 @@
 using UnityEngine;
 using EllaLio.ConfigData;
-using Data;
 
 namespace EllaLio.ProjectX.Common.Client
 {

@@ -2,7 +2,6 @@ namespace EllaLio.ProjectX.Common.Client
 {
     using EllaLio.ZendaNex.Runtime;
     using EllaLio.ConfigData;
-    using EllaLio.ProjectX.CommonLB;
     using EllaLio.Utils;
     using System;
 

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using ProjectXGame;
 using UnityEngine;
-using ProjectX.UiFramework.Runtime;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 

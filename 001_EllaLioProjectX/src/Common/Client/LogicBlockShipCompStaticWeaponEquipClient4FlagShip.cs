@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using EllaLio.ConfigData;
-using Data;
 
 namespace EllaLio.ProjectX.Common.Client
 {

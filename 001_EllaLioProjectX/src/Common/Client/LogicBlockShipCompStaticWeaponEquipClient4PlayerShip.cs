@@ -1,8 +1,6 @@
-using ProjectXGame;
 using System;
 using UnityEngine;
 using EllaLio.ConfigData;
-using Data;
 
 namespace EllaLio.ProjectX.Common.Client
 {

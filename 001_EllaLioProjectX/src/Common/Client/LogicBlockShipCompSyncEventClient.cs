@@ -1,4 +1,3 @@
-using FixMath.NET;
 using System;
 using System.Collections.Generic;
 

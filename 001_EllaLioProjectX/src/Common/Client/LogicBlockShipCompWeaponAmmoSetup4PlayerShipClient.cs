@@ -1,8 +1,6 @@
 using EllaLio.ConfigData;
 
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.DotNetCoroutine;
-using EllaLio.ZendaNex.Runtime.Web;
 
 namespace EllaLio.ProjectX.Common.Client
 {

@@ -1,6 +1,4 @@
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.ClientNet;
-using EllaLio.ProjectX.CommonLogic;
 using System;
 using System.Collections.Generic;
 using System.Text;

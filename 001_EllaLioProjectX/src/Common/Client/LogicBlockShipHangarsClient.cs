@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.CommonLogic;
 
 namespace EllaLio.ProjectX.Common.Client
 {

@@ -1,5 +1,3 @@
-using EllaLio.ProjectX.CommonLogic;
-using Protocol.Code;
 using System;
 
 namespace EllaLio.ProjectX.Common.Client

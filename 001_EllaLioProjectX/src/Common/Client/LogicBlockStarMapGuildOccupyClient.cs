@@ -2,14 +2,10 @@
 
 using System;
 using System.Collections.Generic;
-using EllaLio.BJDRes;
-using EllaLio.ProjectX.Config;
 
 #endregion using
 
 
-using EllaLio.ZendaNex.Runtime.UI.UGUI;
-using EllaLio.ZendaNex.Runtime.Log;
 
 
 namespace EllaLio.ProjectX.Common.Client

@@ -1,5 +1,4 @@
 using EllaLio.ProjectX.Common;
-using EllaLio.BJDataStorage;
 using EllaLio.ConfigData;
 using System;
 

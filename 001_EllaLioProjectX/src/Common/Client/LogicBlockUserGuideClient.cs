@@ -1,4 +1,3 @@
-using EllaLio.BJDataStorage;
 using EllaLio.ConfigData;
 using EllaLio.Utils;
 using EllaLio.ToolUtil;

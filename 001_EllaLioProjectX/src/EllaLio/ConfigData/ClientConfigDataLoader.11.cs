@@ -1,8 +1,6 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.ConfigData;
 using EllaLio.ZendaNex.Runtime.Resource;
-using EllaLio.SLGJobSim;
-using EllaLio.ToolsCommon.CSVSerialization;
 using System;
 using System.Collections.Generic;
 using System.IO;

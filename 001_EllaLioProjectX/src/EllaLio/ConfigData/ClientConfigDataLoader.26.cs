@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.ResourceManager;
 using EllaLio.ZendaNex.Runtime.ConfigData;
 
 namespace EllaLio.ConfigData

@@ -1,9 +1,6 @@
 using EllaLio.ZendaNex.Runtime.ConfigData;
 using System.Collections;
 using System.Collections.Generic;
-using EllaLio.ProjectCommon;
-using EllaLio.ProjectCommon.HotfixRuntime;
-using Client;
 using UnityEngine;
 
 namespace EllaLio.ConfigData

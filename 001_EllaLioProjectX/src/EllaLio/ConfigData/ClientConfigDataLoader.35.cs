@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ZendaNex.Runtime.ConfigData;
-using ChnCharInfo;
 
 namespace EllaLio.ConfigData
 {

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Protocol;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.ConfigData;
 

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using EllaLio.ZendaNex.Runtime.Core;
 using EllaLio.ZendaNex.Runtime.ConfigData;
 namespace EllaLio.ConfigData
 {

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime.ConfigData;
-using EllaLio.ProtoTable;
 
 namespace EllaLio.ConfigData
 {

@@ -4,7 +4,6 @@ using UnityEngine;
 using EllaLio.ZendaNex.Runtime.Resource;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using EllaLio.ProjectConfigData;
 using System.IO;
 
 namespace EllaLio.ConfigData {

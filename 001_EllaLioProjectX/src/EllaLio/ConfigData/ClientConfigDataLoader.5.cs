@@ -1,13 +1,9 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.RPC;
-using EllaLio.ZendaNex.Runtime.Network;
-using EllaLio.ZendaNex.Runtime.Task;
 using System.Collections.Generic;
 using ProtoBuf.Meta;
 using ProtoBuf;
 using System;
 using System.IO;
-using ProtoBuf.Extension;
 using EllaLio.ZendaNex.Runtime.ConfigData;
 using EllaLio.ZendaNex.Runtime.Resource;
 using UnityEngine;

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
-using cfg;
 
-using X3Game;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;

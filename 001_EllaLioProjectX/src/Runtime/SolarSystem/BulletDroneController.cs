@@ -1,10 +1,6 @@
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.Runtime.Audio;
-using EllaLio.ProjectX.Runtime.Battle;
-using EllaLio.ProjectX.Runtime.LevelMap;
-using EllaLio.ProjectX.Runtime.Navigation;
 using System;
 using System.Collections;
 using System.Collections.Generic;

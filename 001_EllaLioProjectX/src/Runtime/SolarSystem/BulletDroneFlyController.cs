@@ -1,4 +1,3 @@
-using EllaLio.ZendaNex.Runtime.Pool;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem

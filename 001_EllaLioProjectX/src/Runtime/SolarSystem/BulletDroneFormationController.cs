@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Rendering;
-using EllaLio.ZendaNex.Runtime.Pool;
 using EllaLio.ZendaNex.Runtime.Prefab;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ProjectX.Runtime.Data;
 using Dest.Math;
 using Vector3 = UnityEngine.Vector3;
 using Quaternion = UnityEngine.Quaternion;

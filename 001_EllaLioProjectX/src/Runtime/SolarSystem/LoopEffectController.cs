@@ -1,8 +1,6 @@
 using System;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Log;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ProjectX.Runtime.Sim;
 using EllaLio.ProjectX.Runtime.Timeline;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.Utils;

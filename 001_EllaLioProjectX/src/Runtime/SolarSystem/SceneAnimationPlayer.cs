@@ -2,9 +2,7 @@ using EllaLio.ZendaNex.Runtime;
 using UnityEngine;
 using UnityEngine.Playables;
 using System;
-using EllaLio.ZendaNex.Runtime.Timeline;
 using EllaLio.ProjectX.Runtime.Timeline;
-using EllaLio.ZendaNex.Runtime.ClipEffect;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

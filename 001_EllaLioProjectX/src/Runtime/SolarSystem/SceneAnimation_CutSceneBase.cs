@@ -4,7 +4,6 @@ using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
 using UnityEngine.Playables;
 using EventArgs = System.EventArgs;
-using EllaLio.ZendaNex.Runtime.Effect;
 using System;
 using EllaLio.ZendaNex.Runtime.Timeline;
 using EllaLio.ProjectX.Runtime.Timeline;

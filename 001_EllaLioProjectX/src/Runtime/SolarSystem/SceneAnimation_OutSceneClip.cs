@@ -1,15 +1,9 @@
 using EllaLio.Utils;
 using UnityEngine;
 using EventArgs = System.EventArgs;
-using EllaLio.ZendaNex.Runtime.Effect;
-using EllaLio.ZendaNex.Runtime.Timeline;
 using System;
-using EllaLio.ZendaNex.Runtime.ResourceManager;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ZendaNex.Runtime.Logger;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.CommonLM;
-using EllaLio.Utils.Operation;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ZendaNex.Runtime.Scene;

@@ -5,15 +5,8 @@ using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using UnityEngine;
-using GameResource;
-using EllaLio.ZendaNex.Runtime.ClientEntity;
-using EllaLio.ProjectX.TimelineNs;
-using EllaLio.ProjectX.UI3D;
-using EllaLio.ProjectX.UI3DState;
-using EllaLio.ProjectX.UI3DActions;
 using UnityEngine.UI;
 using DG.Tweening;
-using EllaLio.ProjectX.UI;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

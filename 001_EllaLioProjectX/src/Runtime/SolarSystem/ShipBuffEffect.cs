@@ -4,9 +4,6 @@ using UnityEngine;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using UnityEngine.UI;
-using EllaLio.SpaceFighter;
-using EllaLio.ProjectX.Runtime.BFEffect;
-using EllaLio.ProjectX.Runtime.PFEffect;
 
 #endregion using
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.ExtendComponents;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ConfigData;

@@ -1,18 +1,13 @@
 using System;
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Log;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.Runtime.Timeline;
-using EllaLio.ProjectX.Runtime.ToolUtil;
-using EllaLio.ProjectX.Runtime.Sim;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.Utils;
 using Random = UnityEngine.Random;
-using EllaLio.ProjectX.ClientLogicHelperNs;
 using Dest.Math;
-using EllaLio.ZendaNex.Runtime.Core;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

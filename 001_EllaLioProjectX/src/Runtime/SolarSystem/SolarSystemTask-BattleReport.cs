@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.ProcedureModule;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;

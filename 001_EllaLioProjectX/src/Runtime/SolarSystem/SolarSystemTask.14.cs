@@ -1,22 +1,12 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using EllaLio.ZendaNex.Runtime.UIComponent;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ProjectX.Runtime.SolarSystem.Launch;
-using EllaLio.ZendaNex.Runtime.Log;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Runtime.DamageNumber;
 using EllaLio.ProjectX.ClientSolarSystemNs;
-using EllaLio.ProjectX.Runtime.CharacterController.ShipNs;
 using EllaLio.ProjectX.Runtime.SolarSystem.Weapon;
-using EllaLio.ProjectX.Runtime.SolarSystem.Avatar;
-using EllaLio.ProjectX.A3LTClientBridge;
-using EllaLio.ProjectX.Runtime.PerformanceOptimize;
-using EllaLio.ZendaNex.Runtime.BJLog;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Runtime.Achievement;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ConfigData;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Log;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
@@ -10,10 +9,8 @@ using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;
-using EllaLio.ProjectX.Runtime.TheGalaxy;
 using Dest.Math;
 using UnityEngine;
-using Logger = EllaLio.ZendaNex.Runtime.Log.Logger;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

@@ -1,34 +1,15 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.ZendaNex.Runtime.Audio;
-using EllaLio.ZendaNex.Runtime.CutScene;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.UI.ImageEffect;
 using EllaLio.ConfigData;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.PluginFramework;
-using EllaLio.ZendaNex.Runtime.ResourceManager;
-using EllaLio.ZendaNex.Runtime.ClientPerformance;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ZendaNex.Runtime.Video;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Runtime.Audio;
-using EllaLio.ProjectX.Runtime.UI.UIEffect;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Protocol;
-using EllaLio.ProjectX.Runtime.ECS;
-using EllaLio.ProjectX.Runtime.UI.Util;
-using EllaLio.ProjectX.RSG;
 using EllaLio.Utils;
-using Cinemachine;
-using Battle.Spellity;
-using ProjectXBattleClient.Logic;
-using EllaLio.NetworkProxy;
 using ProtoBuf;
 using UnityEngine.Assertions;
-using IClientBattleListener = EllaLio.ProjectX.Runtime.World.IClientBattleListener;
-using Random = EllaLio.ZendaNex.Runtime.Random;
-using ResourceFixBuildOption = EllaLio.ProjectX.Common.ResourceFixBuildOption;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

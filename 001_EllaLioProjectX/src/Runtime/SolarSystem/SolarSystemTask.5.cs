@@ -1,27 +1,17 @@
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.LogicBlock;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.UGUI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Runtime.Levels;
-using EllaLio.ProjectX.Runtime.LogicBlock;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.SimSolarSystemNs;
-using EllaLio.ProjectX.SimSolarSystemNs.SimMissile;
-using EllaLio.ProjectX.SimSolarSystemNs.SimSpaceLaser;
 using EllaLio.ProjectX.SimSolarSystemNs.SimSpaceShip;
-using EllaLio.ProjectX.SimSolarSystemNs.SimWormhole;
-using EllaLio.ProjectX.Runtime.UI.SolarSystemUI.PropertyView;
-using EllaLio.ProjectX.Runtime.UI.QuestListUI;
 using EllaLio.ConfigData;
 using Dest.Math;
 using UnityEngine;
 using UnityEngine.Networking;
-using EllaLio.ProjectX.Runtime.Common;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

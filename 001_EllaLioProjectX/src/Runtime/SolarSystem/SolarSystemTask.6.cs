@@ -1,17 +1,12 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Audio;
-using EllaLio.ZendaNex.Runtime.Common;
-using EllaLio.ZendaNex.Runtime.Log;
-using EllaLio.ZendaNex.Runtime.PlayerOperationRecord;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.CommonLogic;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.SimSolarSystemNs;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EllaLio.ZendaNex.Runtime.DebugTools;
-using EllaLio.ZendaNex.Runtime.Input;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,30 +9,13 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ZendaNex.Runtime.Timer;
 using EllaLio.ZendaNex.Runtime;
 using UnityEngine.Profiling;
-using EllaLio.ZendaNex.Runtime.Avatar;
-using EllaLio.ZendaNex.Runtime.FSM;
-using EllaLio.ProjectX.CommonLBDataContext;
-using EllaLio.ZendaNex.Runtime.Network;
-using EllaLio.ZendaNex.Runtime.PerformanceAnalysis;
-using EllaLio.ZendaNex.Runtime.ResourceManager;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using Dest.Math;
-using EllaLio.ProjectX.UI;
-using EllaLio.ZendaNex.Runtime.UITask;
-using EllaLio.ZendaNex.Runtime.UITask.Base;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ProjectX.Runtime.UI.SpaceStationNew;
-using EllaLio.ProjectX.Runtime.UI.SpaceStationNew.ShipCustomWindow;
-using EllaLio.ZendaNex.Runtime.UIManager;
-using EllaLio.ServiceLayer.DataPersistenceLayer;
-using EllaLio.ProjectX.CommonLB;
-using EllaLio.ProjectX.ClientUtils;
 using EllaLio.Utils;
-using EllaLio.ConfigData.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

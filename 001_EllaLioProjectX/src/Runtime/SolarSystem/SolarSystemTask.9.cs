@@ -17,36 +17,12 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ProjectX.Runtime.Audio;
-using EllaLioProjectX.Runtime.ScrollGird;
 using System;
-using EllaLio.ProjectX.CommonLB;
-using EllaLio.ZendaNex.Runtime.EventHandleSystem;
-using EllaLio.ProjectX.LogicProxy;
-using EllaLio.ProjectX.Chat;
-using EllaLio.ZendaNex.Runtime.AssetPipeline;
-using EllaLio.ZendaNex.Runtime.FileSystem;
-using EllaLio.ZendaNex.Runtime.AssetTransform;
-using EllaLio.ZendaNex.Runtime.LoadImageSystem;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ProjectX.Runtime.SolarSystemInteract;
-using EllaLio.ZendaNex.Runtime.CutSceneNs;
-using EllaLio.ProjectX.Runtime.Res;
 using EllaLio.ConfigData;
-using EllaLio.EllaLioMath;
-using EllaLio.ZendaNex.Runtime.SceneModel;
-using EllaLio.ProjectX.Runtime.ServerRandomEvent;
-using EllaLio.ProjectX.Runtime.EntrustTask;
 using EllaLio.ProjectX.Runtime.SolarSystem;
-using EllaLio.ZendaNex.Runtime.AnimationModule;
-using EllaLio.ZendaNex.Runtime.Other;
-using EllaLio.ProjectX.Runtime.RenderView;
-using EllaLio.ProjectX.Trader;
-using EllaLio.ProjectX.Runtime.Mission;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Protocol;
-using EllaLio.ZendaNex.Runtime.PerformancanceTest;
-using EllaLio.MLBTMainProcess;
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {
     public partial class SolarSystemTask : MapSceneTaskBase, IClientSpaceShipEventListener, IClientSpaceObjectEventListener

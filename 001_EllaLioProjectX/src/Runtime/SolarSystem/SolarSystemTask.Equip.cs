@@ -5,7 +5,6 @@ using EllaLio.ConfigData;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Runtime.SystemLog;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem

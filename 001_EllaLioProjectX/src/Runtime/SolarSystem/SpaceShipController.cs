@@ -9,8 +9,6 @@ using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ISolarSystemCommon;
-using EllaLio.ZendaNex.Runtime.HFSMNs;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using CodeStage.AntiCheat.ObscuredTypes;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Runtime.SolarSystem.Weapon;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.SpaceMap;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

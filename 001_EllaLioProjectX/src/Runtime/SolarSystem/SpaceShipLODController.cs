@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Extension;
-using EllaLio.ZendaNex.Runtime.Log;
 using EllaLio.ZendaNex.Runtime.Prefab;
-using EllaLio.ZendaNex.Runtime.ResNs;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
@@ -12,7 +9,6 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.SolarSystem.Weapon;
-using CSProtocol;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem

@@ -2,7 +2,6 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.ClientSolarSystemNs;
-using EllaLio.ProjectX.Proto;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem

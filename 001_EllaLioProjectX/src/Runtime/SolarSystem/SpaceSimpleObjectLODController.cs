@@ -1,11 +1,7 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.LODSystem;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ConfigData;
-using EllaLio.ConfigData.Runtime;
 using EllaLio.ProjectX.ClientSolarSystemNs;
-using EllaLio.ProjectX.Runtime.R3DLocal;
-using SuperScrollView;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem

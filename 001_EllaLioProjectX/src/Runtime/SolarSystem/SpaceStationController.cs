@@ -1,11 +1,8 @@
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.ClientSolarSystemNs;
-using EllaLio.ProjectX.Proto;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ZendaNex.Runtime.Solarsystem;
 using ClientProtoNs = EllaLio.ProjectX.ClientSolarSystemNs;
-using Scene;
 using EllaLio.ZendaNex.Runtime.Prefab;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem

@@ -1,14 +1,9 @@
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.LODSystem;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ZendaNex.Runtime.Prefab;
-using EllaLio.ProjectX.Proto;
 using EllaLio.ProjectX.Common;
-using EllaLio.ConfigData.Runtime;
 using EllaLio.ConfigData;
-using SuperScrollView;
-using EllaLio.ProjectX.Runtime.R3DLocal;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

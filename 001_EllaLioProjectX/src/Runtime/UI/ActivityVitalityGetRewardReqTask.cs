@@ -3,9 +3,6 @@ using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.PlayerLocalInfo;
-using EllaLio.ProjectX.Runtime.PRC;
-using EllaLio.ProjectX.Runtime.UI.SubSystem;
 using SLua;
 using System;
 

@@ -6,9 +6,6 @@ using MarchingBytes;
 using EllaLio.ProjectX.Common;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.Runtime.Battle;
-using EllaLio.ProjectX.Runtime.Sound;
-using EllaLio.ZendaNex.Runtime.Model;
 using EllaLio.ZendaNex.Runtime.Prefab;
 
 

@@ -1,12 +1,10 @@
 using EllaLio.ZendaNex.Runtime.Scene;
-using EllaLio.ZendaNex.Runtime.Timer;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.PlayerContext;
-using ConfigData;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;

@@ -5,7 +5,6 @@ using EllaLio.ProjectX.Runtime.UI;
 using System;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.CommonTableDataProvider;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common.ConfigDataHelper;

@@ -2,7 +2,6 @@ using System;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.CommonLB;
 using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;
 using System.Collections.Generic;

@@ -5,10 +5,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.Lobby_Fabao;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ConfigData;
-using EllaLio.ZendaNex.Runtime.PlatformSDK.DeviceHelper;
 using MarchingBytes;
 using EllaLio.ProjectX.Protocol;
 

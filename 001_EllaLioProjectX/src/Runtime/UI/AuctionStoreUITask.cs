@@ -1,4 +1,3 @@
-using EllaLio.ZendaNex.Runtime.Arkham;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
@@ -12,7 +11,6 @@ using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ConfigData;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.TouchControl;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

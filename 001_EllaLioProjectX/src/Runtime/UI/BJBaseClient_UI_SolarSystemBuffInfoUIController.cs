@@ -5,7 +5,6 @@ using UnityEngine;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.Resource;
 using UnityEngine.UI;
-using EllaLio.ZendaNex.Runtime.Asset;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ConfigData;
 

@@ -1,12 +1,9 @@
-using AssetPipeline;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Common.Timer;
 using EllaLio.ProjectX.Runtime;
-using ConfigData;
 using UnityEngine;
 using UnityEngine.UI;
 

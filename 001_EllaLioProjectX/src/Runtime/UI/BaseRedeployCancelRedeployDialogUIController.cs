@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using AssetPipeline;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Runtime;
@@ -8,8 +7,6 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ProjectX.Common.Timer;
-using ConfigData;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

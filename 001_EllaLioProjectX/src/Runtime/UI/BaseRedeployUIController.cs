@@ -4,7 +4,6 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.PlayerCtxComponent;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

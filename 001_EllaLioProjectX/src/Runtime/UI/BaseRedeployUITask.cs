@@ -5,7 +5,6 @@ using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.Runtime.Bag;
 using System;
 using System.Collections.Generic;
 

@@ -2,8 +2,6 @@ using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.CommonLB;
-using EllaLio.ProjectX.Lobby;
 using EllaLio.ProjectX.PlayerContext;
 using MarchingBytes;
 using System;

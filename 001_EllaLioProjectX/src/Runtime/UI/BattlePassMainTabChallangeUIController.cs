@@ -5,7 +5,6 @@ using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.CommonTaskNs;
 using EllaLio.ProjectX.PlayerContext;
 using MarchingBytes;
 using UnityEngine;

@@ -2,7 +2,6 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ProjectX.CommonLibrary;
 using EllaLio.ProjectX.Common;
 using System;
 using EllaLio.ConfigData;

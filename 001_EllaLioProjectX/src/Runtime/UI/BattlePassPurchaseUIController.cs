@@ -1,6 +1,5 @@
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.CommonLibrary;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;

@@ -1,6 +1,5 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
-using EllaLio.ZendaNex.Runtime.PureMVC.Interfaces;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;

@@ -1,12 +1,8 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using UnityEngine.Networking;
-using EllaLio.ProjectX.CommonLibrary;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.NetworkLib;
-using EllaLio.ProjectX.Runtime.Story;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.Arena;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -11,9 +11,7 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.SDK;
-using EllaLio.ProjectX.Runtime.UI.TipWindow;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.AssetPipeline;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

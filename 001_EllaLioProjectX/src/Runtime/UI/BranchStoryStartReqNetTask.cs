@@ -1,10 +1,8 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Network;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.EventNs;
 
 namespace EllaLio.ProjectX.Runtime.UI {
   /// <summary>

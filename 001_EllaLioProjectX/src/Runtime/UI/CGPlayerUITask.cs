@@ -3,7 +3,6 @@ using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Common.LT;
 using EllaLio.ProjectX.Runtime.SDK;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,4 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.AudioManager;
-using EllaLio.ZendaNex.Runtime.HUD;
-using EllaLio.ZendaNex.Runtime.PluginFramework;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
@@ -11,7 +8,6 @@ using EllaLio.ProjectX.PlayerContext;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using MessageBox = EllaLio.ProjectX.Runtime.MessageBox.MessageBox;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

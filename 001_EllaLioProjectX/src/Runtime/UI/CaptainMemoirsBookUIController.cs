@@ -9,8 +9,6 @@ using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.Runtime.Bag.DataModels;
-using EllaLio.ProjectX.Runtime.Init;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.CommonLB;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.Client;
 using UnityEngine;

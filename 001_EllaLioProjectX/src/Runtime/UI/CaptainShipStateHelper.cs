@@ -1,19 +1,12 @@
 #pragma warning disable 0410,0169,0414
 
 namespace EllaLio.ProjectX.Runtime.UI {
-	using EllaLio.ZendaNex.Runtime.Log;
-	using EllaLio.ZendaNex.Runtime.Timer;
 	using EllaLio.ZendaNex.Runtime.UI;
 	using EllaLio.ZendaNex.Runtime;
 	using EllaLio.ProjectX.Runtime;
 	using EllaLio.ProjectX.Common;
 	using EllaLio.ZendaNex.Runtime.Resource;
 	using EllaLio.ProjectX.PlayerContext;
-	using EllaLio.ZendaNex.Runtime.Timeline;
-	using EllaLio.ZendaNex.Runtime.UI.Module3D;
-	using EllaLio.ZendaNex.Runtime.Task;
-	using EllaLio.ZendaNex.Runtime.GUIExtension;
-	using EllaLio.ProjectX.Runtime.GuildBattle;
 	using System.Collections.Generic;
 	using EllaLio.ConfigData;
 	using IL;

@@ -4,8 +4,6 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.UIModel;
-using EllaLio.ZendaNex.Runtime.UIModel.ValueType;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;

@@ -1,13 +1,7 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.EllaLioRandom;
-using EllaLio.ZendaNex.Runtime.DataModule;
 using EllaLio.ZendaNex.Runtime.Scene;
-using EllaLio.ZendaNex.Runtime.Scene.Process;
-using EllaLio.ZendaNex.Runtime.Task;
-using EllaLio.ZendaNex.Runtime.Task.NetWorkTask;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.UI.ProcessMachine;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;

@@ -2,7 +2,6 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
-using EntityNs;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -6,7 +6,6 @@ using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 
-using EllaLio.ProjectX.CommonLB;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;

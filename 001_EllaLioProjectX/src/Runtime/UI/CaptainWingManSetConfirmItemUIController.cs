@@ -9,7 +9,6 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.CommonLB;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;

@@ -1,6 +1,5 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
-using EllaLio.ZendaNex.Runtime.UIComponent;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.ConfigDataHelper;

@@ -1,11 +1,8 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Common;
-using EllaLio.ZendaNex.Runtime.PerformanceAnalysis;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Runtime.UI;
-using ParadoxNotion;
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,14 +1,10 @@
 namespace EllaLio.ProjectX.Runtime.UI
 {
   using EllaLio.ZendaNex.Runtime;
-  using EllaLio.ZendaNex.Runtime.MVPUGUIData;
   using EllaLio.ZendaNex.Runtime.Prefab;
   using EllaLio.ZendaNex.Runtime.UI;
-  using EllaLio.ZendaNex.Runtime.UIAnimation;
-  using EllaLio.ZendaNex.Runtime.UIPanelLifeCycle;
   using EllaLio.ConfigData;
   using EllaLio.ProjectX.Common;
-  using EllaLio.ProjectX.Config;
   using EllaLio.ProjectX.PlayerContext;
   using EllaLio.ProjectX.Protocol;
   using UnityEngine;

@@ -1,9 +1,7 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.OP;
 using EllaLio.ProjectX.PlayerContext;
-using ExitGames.Client.Photon;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

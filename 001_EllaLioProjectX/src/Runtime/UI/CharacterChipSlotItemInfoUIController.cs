@@ -2,8 +2,6 @@ using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.UI.DataModel;
-using ChnCharInfo;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,7 +3,6 @@ using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.UI.DataModel;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

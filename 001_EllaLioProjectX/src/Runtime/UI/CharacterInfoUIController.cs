@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.Runtime.Data;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using UnityEngine.UI;
-using ProjectX.CommonData.Lang;
 
 using UnityEngine;
 namespace EllaLio.ProjectX.Runtime.UI

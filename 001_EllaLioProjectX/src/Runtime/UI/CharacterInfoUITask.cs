@@ -13,7 +13,6 @@ using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;
-using EllaLio.ProjectX.Runtime.GamePlay;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

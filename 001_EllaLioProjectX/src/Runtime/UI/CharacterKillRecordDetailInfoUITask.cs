@@ -8,7 +8,6 @@ using UnityEngine;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using NewResourceSolution;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ZendaNex.Runtime.Scene;

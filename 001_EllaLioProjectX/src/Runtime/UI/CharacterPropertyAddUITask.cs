@@ -9,7 +9,6 @@ using UnityEngine;
 using EllaLio.ConfigData;
 using UnityEngine.Playables;
 using EllaLio.ZendaNex.Runtime.Scene;
-using Scene = EllaLio.ZendaNex.Runtime.Scene.Scene;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,20 +1,15 @@
 using System;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Common;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Common.Hotfix.CoreDefines;
-using EllaLio.ProjectX.Runtime.Battle;
 using EllaLio.Utils;
 using System.Collections.Generic;
-using EllaLio.ProjectX.CommonLB;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using UnityEngine.UI;
-using EllaLio.ProjectX.Runtime.LobbySystem;
 using UnityEngine;
 using UnityEngine.Timeline;
 

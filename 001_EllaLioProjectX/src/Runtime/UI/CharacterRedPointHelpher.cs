@@ -1,5 +1,4 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ProjectX.CommonLB;
 using EllaLio.ProjectX.PlayerContext;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common;

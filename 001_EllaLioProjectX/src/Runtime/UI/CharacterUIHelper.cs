@@ -8,7 +8,6 @@ using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;
 using UnityEngine.UI;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.CommonLogicData;
 using EllaLio.ProjectX.Runtime.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -5,7 +5,6 @@ namespace EllaLio.ProjectX.Runtime.UI
     using EllaLio.ProjectX.Common;
     using EllaLio.ProjectX.Common.Client;
     using EllaLio.ProjectX.Runtime.SDK;
-    using EllaLio.ProjectX.Runtime.Temporary;
     using EllaLio.ProjectX.PlayerContext;
     using IL;
     using System;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.Audio;
 using EllaLio.ProjectX.Common;
 
 namespace EllaLio.ProjectX.Runtime.UI

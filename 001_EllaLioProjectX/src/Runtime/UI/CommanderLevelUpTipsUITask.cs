@@ -1,10 +1,7 @@
 using EllaLio.ZendaNex.Runtime.UI;
 using System;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ProjectX.Runtime.LT;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.InputStream;
-using EllaLio.ZendaNex.Runtime.Input;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

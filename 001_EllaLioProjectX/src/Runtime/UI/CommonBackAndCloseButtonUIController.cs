@@ -1,7 +1,5 @@
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.Runtime.AnnoucementV2;
-using PWCommon5;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

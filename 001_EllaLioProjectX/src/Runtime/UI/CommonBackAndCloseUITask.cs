@@ -1,11 +1,8 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.Runtime.AnnoucementV2;
-using PWCommon5;
 using System;
 using UnityEngine;
-using EllaLio.ZendaNex.Runtime.Tutorial;
 namespace EllaLio.ProjectX.Runtime.UI
 {
     public class CommonBackAndCloseUITask : UITaskBase

@@ -9,7 +9,6 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.CommonLB;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

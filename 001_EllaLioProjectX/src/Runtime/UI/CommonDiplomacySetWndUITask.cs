@@ -6,7 +6,6 @@ using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ProjectX.Common;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ConfigData;
-using EllaLio.ZendaNex.Runtime.CameraNamespace;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 

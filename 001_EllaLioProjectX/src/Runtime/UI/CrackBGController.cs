@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using EllaLio.ZendaNex.Runtime.Audio;
-using EllaLio.ZendaNex.Runtime.Logger;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ZendaNex.Runtime.UI;

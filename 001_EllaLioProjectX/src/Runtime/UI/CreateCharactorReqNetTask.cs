@@ -1,8 +1,6 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ProjectX.NetworkCtrl;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.ServerNetworkCtrl;
 using SLua;
 using UnityEngine;
 

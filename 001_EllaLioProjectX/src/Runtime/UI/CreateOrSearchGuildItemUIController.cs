@@ -5,7 +5,6 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Common.UI;
 using EllaLio.ProjectX.Protocol;
 using UnityEngine;
 using UnityEngine.UI;

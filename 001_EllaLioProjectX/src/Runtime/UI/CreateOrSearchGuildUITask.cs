@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.ResourceManager;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.CommonLB.EntityComponent;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -12,7 +10,6 @@ using EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.CommonLB.LogicBlockInterface;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using System.Linq;
 

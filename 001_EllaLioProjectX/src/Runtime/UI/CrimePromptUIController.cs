@@ -4,8 +4,6 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Runtime.Voice;
-using EllaLio.ProjectX.Runtime.Audio;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

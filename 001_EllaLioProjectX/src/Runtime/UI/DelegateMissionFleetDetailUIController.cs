@@ -9,7 +9,6 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.UI.UIRuntimeData;
 using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -5,7 +5,6 @@ using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.ZendaNex.Runtime.TemplateProject;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ZendaNex.Runtime.Scene;
 using UnityEngine;

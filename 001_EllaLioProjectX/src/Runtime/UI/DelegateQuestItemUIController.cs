@@ -1,13 +1,9 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Audio;
-using EllaLio.ZendaNex.Runtime.Modules;
-using EllaLio.ZendaNex.Runtime.Modules.Layout;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.CommonLogic;
 using EllaLio.Utils;
 using System;
 using System.Collections.Generic;

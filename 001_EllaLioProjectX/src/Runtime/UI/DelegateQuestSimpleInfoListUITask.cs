@@ -13,7 +13,6 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.Runtime.SceneObject;
 
 #endregion
 

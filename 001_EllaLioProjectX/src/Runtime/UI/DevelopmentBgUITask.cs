@@ -5,7 +5,6 @@ namespace EllaLio.ProjectX.Runtime.UI
     using EllaLio.ZendaNex.Runtime.Resource;
     using EllaLio.ZendaNex.Runtime.Scene;
     using EllaLio.ProjectX.Common.Client;
-    using EllaLio.ProjectX.Common.Lobby;
     using EllaLio.ZendaNex.Runtime.UI;
 
     /// <summary>

@@ -6,7 +6,6 @@ namespace EllaLio.ProjectX.Runtime.UI
     using EllaLio.ZendaNex.Runtime.UI;
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.Common.Client;
-    using EllaLio.ProjectX.Common.Lobby;
     using UnityEngine;
     using UnityEngine.UI;
 

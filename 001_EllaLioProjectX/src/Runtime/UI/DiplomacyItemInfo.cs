@@ -1,4 +1,3 @@
-using EllaLio.ZendaNex.Runtime.UIManager;
 using EllaLio.ProjectX.Common;
 
 namespace EllaLio.ProjectX.Runtime.UI

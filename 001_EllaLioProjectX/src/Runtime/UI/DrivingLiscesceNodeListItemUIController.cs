@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.CommonUI;
 using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;
 using UnityEngine.UI;

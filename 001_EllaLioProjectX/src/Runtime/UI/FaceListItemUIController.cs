@@ -2,24 +2,17 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.ProjectXCommon;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.Prefab;
-using EllaLio.ProjectX.Common.LevelConfig;
-using EllaLio.ProjectX.Common.LevelEvents;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
-using EllaLio.ProjectX.ServerNetworkCtrl;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Runtime.UI;
 using ProtoBuf;
 using SLua;
 using UnityEngine.EventSystems;
-using ProtoModelContainer = EllaLio.ProjectX.Common.ProtoModelContainer;
-using Assets.Scripts.ZendaNex.Common.GameObjectPool;
 using Object = UnityEngine.Object;
-using ObjectPool = EllaLio.ZendaNex.Runtime.GameObjectPool.ObjectPool;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

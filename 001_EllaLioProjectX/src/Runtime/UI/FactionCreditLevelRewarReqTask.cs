@@ -1,6 +1,5 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ProjectX.CommonLB;
 using EllaLio.ProjectX.PlayerContext;
 using System.Diagnostics;
 using EllaLio.ConfigData;

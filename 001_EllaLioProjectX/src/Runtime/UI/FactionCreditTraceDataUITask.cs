@@ -5,7 +5,6 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ConfigData;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
-using EllaLio.ProjectX.Common.LogicBlockSolarSystemInfoBase;
 using Dest.Math;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;

@@ -1,10 +1,8 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
-using EllaLio.ZendaNex.Runtime.Scroller;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.LBDataAccessLayer;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

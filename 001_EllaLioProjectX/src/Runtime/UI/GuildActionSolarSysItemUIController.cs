@@ -7,7 +7,6 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common;
 using UnityEngine.UI;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.LBDataAccessLayer;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,16 +1,9 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Audio;
-using EllaLio.ZendaNex.Runtime.Log;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
-using EllaLio.ZendaNex.Runtime.ResourceManager;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ZendaNex.Runtime.Timer;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectL.DataModel;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Config;
-using EllaLio.ProjectX.Lang;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.Utils;
 using UnityEngine;

@@ -2,7 +2,6 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.PlayerContext;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

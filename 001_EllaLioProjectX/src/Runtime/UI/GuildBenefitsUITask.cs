@@ -1,7 +1,4 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.AssetPipeline;
-using EllaLio.ZendaNex.Runtime.Common;
-using EllaLio.ZendaNex.Runtime.Item;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.TaskNs;
@@ -9,7 +6,6 @@ using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.LogicBlocks.Quest;
 using EllaLio.ProjectX.Runtime.UI;
 using Protocol = EllaLio.ProjectX.Protocol;
 using System;

@@ -8,7 +8,6 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using System.Collections.Generic;
 using System;
-using Unity.Linq;
 using EllaLio.ProjectX.Common.Client;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,14 +1,10 @@
-using EllaLio.ZendaNex.Runtime.UI.Lua;
 using EllaLio.ConfigData;
-using EllaLio.ConfigData.FlagshipFollowEffect;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Runtime.Data;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 using System.Collections;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.Runtime.Resources;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -7,7 +7,6 @@ using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
-using EllaLio.ProjectX.Common.StaticMap;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;
 using MarchingBytes;

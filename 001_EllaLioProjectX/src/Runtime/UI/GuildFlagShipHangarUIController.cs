@@ -4,7 +4,6 @@ using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using ConfigDataAssetKeys;
 using UnityEngine;
 using UnityEngine.UI;
 

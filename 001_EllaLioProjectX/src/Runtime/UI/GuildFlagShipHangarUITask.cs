@@ -9,7 +9,6 @@ using EllaLio.ProjectX.Protocol;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ConfigData;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Audio;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.UI

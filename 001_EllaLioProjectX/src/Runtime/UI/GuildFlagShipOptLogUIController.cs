@@ -6,7 +6,6 @@ using EllaLio.ProjectX.Common;
 using UnityEngine;
 using MarchingBytes;
 using UnityEngine.UI;
-using EllaLio.ProjectX.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Scene;
-using EllaLio.ZendaNex.Runtime.PipelineModules.UIPipeline;
 using EllaLio.ProjectX.Common;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,7 +10,6 @@ using Object = UnityEngine.Object;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ProjectX.Proto;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 

@@ -7,7 +7,6 @@ using System;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using Google.Protobuf.Collections;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

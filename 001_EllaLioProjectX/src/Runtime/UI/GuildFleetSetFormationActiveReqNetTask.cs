@@ -2,7 +2,6 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.Utils;
-using ProjectX.OSS.Common.Proto;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

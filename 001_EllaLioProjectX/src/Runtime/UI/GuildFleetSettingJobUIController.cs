@@ -1,7 +1,6 @@
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
-using EllaLio.DataCenter;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -2,7 +2,6 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Common.Battle;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using System;
 using System.Collections.Generic;
@@ -11,7 +10,6 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime.Scene;
-using EllaLio.ProjectX.Common.LogicBlocks;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,14 +1,9 @@
-using AssetPipeline;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Logic;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Common.LogicEvent;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.SDK;
-using EllaLio.ProjectX.Runtime.UGUI;
-using EllaLio.ProjectX.Tutorial;
 using EllaLio.ConfigData;
 using System.Collections.Generic;
 using UnityEngine;

@@ -5,7 +5,6 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using System;
 using System.Collections.Generic;
-using UIComCommandDefines;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UIComCommandDefines;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -6,7 +6,6 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.Scene;
-using EllaLio.ZendaNex.Runtime.LoginFlow;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Common.Client;

@@ -1,4 +1,3 @@
-using EllaLio.ZendaNex.Runtime.Common;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;

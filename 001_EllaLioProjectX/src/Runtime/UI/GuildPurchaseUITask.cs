@@ -4,7 +4,6 @@ using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
-using EllaLio.ProjectX.Common.Components;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 using System;

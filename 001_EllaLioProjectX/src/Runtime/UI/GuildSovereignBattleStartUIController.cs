@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EllaLio.ZendaNex.Runtime.Audio;
 using EllaLio.ProjectX.Common;
 using UnityEngine;
 using UnityEngine.UI;
@@ -13,7 +12,6 @@ using EllaLio.ConfigData;
 using EllaLio.Utils;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;
-using EllaLio.ProjectX.Runtime.Story;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime;
 // 主权战开始界面控制器

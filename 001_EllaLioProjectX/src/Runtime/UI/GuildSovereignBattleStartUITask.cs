@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EllaLio.ZendaNex.Runtime.ResourceManager;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
@@ -10,7 +9,6 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;
-using EllaLio.ZendaNex.Runtime.Log;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.ExtensionComponent;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
@@ -13,8 +12,6 @@ using EllaLio.ProjectX.Common;
 using MarchingBytes;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ZendaNex.Runtime.UI.UILoopScroll;
-using EllaLio.ZendaNex.Runtime.Timer;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -8,7 +8,6 @@ namespace EllaLio.ProjectX.Runtime.UI
     using EllaLio.ZendaNex.Runtime;
     using EllaLio.ZendaNex.Runtime.UI;
     using EllaLio.ZendaNex.Runtime.Prefab;
-    using EllaLio.ProjectX.CommonTLB;
     using UnityEngine.UI;
     using MarchingBytes;
 

@@ -2,8 +2,6 @@ using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
-using EllaLio.ProjectX.UI.UIControllerNs.GuildRelated;
-using ProjectX.Common;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

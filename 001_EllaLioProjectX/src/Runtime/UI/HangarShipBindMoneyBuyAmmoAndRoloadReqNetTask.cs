@@ -1,7 +1,6 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Config;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ZendaNex.Runtime.UI;

@@ -4,8 +4,6 @@ using UnityEngine;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Common.Circuit;
-using EllaLio.ProjectX.Common.Circuit.Inst;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.Client;
 

@@ -1,7 +1,6 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.PlayerContext;
-using Server_Common;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

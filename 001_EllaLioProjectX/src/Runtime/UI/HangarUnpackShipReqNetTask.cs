@@ -1,6 +1,5 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ProjectX.A3C.Battle.PlayerContext;
 using EllaLio.ProjectX.PlayerContext;
 
 namespace EllaLio.ProjectX.Runtime.UI

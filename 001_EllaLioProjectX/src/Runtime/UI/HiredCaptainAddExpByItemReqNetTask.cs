@@ -1,5 +1,4 @@
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ProjectX.CommonLB;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ZendaNex.Runtime;

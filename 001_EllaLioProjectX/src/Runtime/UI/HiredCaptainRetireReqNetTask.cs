@@ -7,8 +7,6 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.Runtime.Bag.DataModels;
-using EllaLio.ProjectX.Runtime.Init;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;
 using EllaLio.ProjectX.Common;
-using ProjectXINetwork = EllaLio.ProjectX.Network;
 using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,6 +1,5 @@
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.UI.Walkthrough.Structs;
 using EllaLio.ConfigData;
 using System;
 using System.Collections.Generic;

@@ -8,10 +8,8 @@ using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using UnityEngine.UI;
-using EllaLio.ZendaNex.Runtime.ResourceManager;
 using MarchingBytes;
 using UnityEngine;
-using EllaLio.ProjectX.Common.Lang;
 using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Runtime.UI

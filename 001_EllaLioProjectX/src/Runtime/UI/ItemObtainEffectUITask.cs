@@ -1,7 +1,4 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ProjectX.Runtime.Client;
-using EllaLio.ProjectX.Runtime.Levels;
-using EllaLio.ZendaNex.Runtime.ResourceManager;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;

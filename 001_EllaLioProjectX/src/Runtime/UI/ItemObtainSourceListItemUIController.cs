@@ -5,17 +5,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
-using EllaLio.ZendaNex.Runtime.Taskflow;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.Runtime.Net;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ProjectX.Runtime.UGUI;
-using EllaLio.ProjectX.Runtime.Utils;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Runtime.Config;
 using EllaLio.Utils;
 
 namespace EllaLio.ProjectX.Runtime.UI

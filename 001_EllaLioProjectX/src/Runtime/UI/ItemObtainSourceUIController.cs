@@ -8,7 +8,6 @@ using Object = UnityEngine.Object;
 using UnityEngine.UI;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.Runtime.Config;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

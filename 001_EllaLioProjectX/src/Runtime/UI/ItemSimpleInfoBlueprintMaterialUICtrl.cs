@@ -7,7 +7,6 @@ using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Runtime.Config;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

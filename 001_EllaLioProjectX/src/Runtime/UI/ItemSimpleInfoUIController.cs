@@ -1,16 +1,10 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
-using EllaLio.ZendaNex.Runtime.Text;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
-using EllaLio.JsonConfigData.Runtime.ConfigData;
-using EllaLio.ProjectConfig.Runtime;
-using EllaLio.ProjectConfigData.Runtime.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
-using EllaLio.ProjectX.Common.Stat;
-using EllaLio.ProjectX.Common.Traffic.Messages;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime;
 using MarchingBytes;

@@ -5,8 +5,6 @@ using UnityEngine.UI;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
-using StateType = EllaLio.ZendaNex.Runtime.UI.UIStateWithTransitionEffectList.StateType;
-using EllaLio.ZendaNex.Runtime.SA;
 
 namespace EllaLio.ProjectX.Runtime.UI {
     public class ItemSimpleInfoUIMainController : UIControllerBase {

@@ -1,6 +1,5 @@
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.Prefab;
-using EllaLio.ProjectX.Common.Lang;
 using UnityEngine;
 using UnityEngine.UI;
 

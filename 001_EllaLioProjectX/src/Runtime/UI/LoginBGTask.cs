@@ -1,7 +1,6 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.Processor;
 using SLua;
 using System;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using EllaLio.ProjectX.Protocol;
-using EllaLio.ProjectX.UI;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
 using UnityEngine.UI;

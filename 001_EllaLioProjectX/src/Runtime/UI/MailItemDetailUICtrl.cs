@@ -2,7 +2,6 @@
 
 using System;
 using System.Collections.Generic;
-using EllaLio.ZendaNex.Runtime.Audio;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;

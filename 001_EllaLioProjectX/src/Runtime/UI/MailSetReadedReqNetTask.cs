@@ -1,5 +1,4 @@
 using EllaLio.ProjectX.Protocol;
-using EllaLio.ProjectX.UI;
 using System;
 namespace EllaLio.ProjectX.Runtime.UI
 {

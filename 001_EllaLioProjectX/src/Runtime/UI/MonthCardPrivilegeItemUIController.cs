@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.ProjectX.ConfigData;
 
 
 namespace EllaLio.ProjectX.Runtime.UI

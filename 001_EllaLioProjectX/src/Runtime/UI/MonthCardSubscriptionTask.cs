@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Audio;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.ConfigData;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -3,7 +3,6 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
-using EllaLio.ProjectX.ConfigData;
 using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;
 using UnityEngine.UI;

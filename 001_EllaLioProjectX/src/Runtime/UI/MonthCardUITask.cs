@@ -5,7 +5,6 @@ namespace EllaLio.ProjectX.Runtime.UI
     using System.Runtime.CompilerServices;
     using EllaLio.ZendaNex;
     using EllaLio.ZendaNex.Runtime;
-    using EllaLio.ZendaNex.Runtime.PipelineNs;
     using EllaLio.ZendaNex.Runtime.Scene;
     using EllaLio.ZendaNex.Runtime.TaskNs;
     using EllaLio.ZendaNex.Runtime.UI;

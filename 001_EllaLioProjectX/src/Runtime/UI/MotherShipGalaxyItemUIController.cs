@@ -5,7 +5,6 @@ using EllaLio.ProjectX.Common;
 using EllaLio.Utils;
 using UnityEngine.Events;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ProjectX.Common.LogicEntityExtension;
 using EllaLio.ProjectX.PlayerContext;
 using UnityEngine.UI;
 using EllaLio.ZendaNex.Runtime.Prefab;

@@ -8,11 +8,7 @@ using EllaLio.Utils;
 using UnityEngine.Events;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Common.ItemExtension.StoreItem;
-using EllaLio.ProjectX.Common.LogicEntityExtension;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.UI.Common;
-using EllaLio.ProjectX.Runtime.UI.Common.CommonMenu;
 using EllaLio.ZendaNex.Runtime.Prefab;
 
 

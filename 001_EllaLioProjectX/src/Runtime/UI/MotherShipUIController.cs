@@ -5,11 +5,9 @@ using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.UI.CustomUIProcess;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ConfigData;
-using Slate;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

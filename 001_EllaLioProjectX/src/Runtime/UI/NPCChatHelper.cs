@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
-using BigBang.BigBangScript.Common;
-using ChnCharInfo;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Try;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
-using EllaLio.ProjectX.Common.UI;
 using EllaLio.ProjectX.PlayerContext;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -7,17 +7,10 @@ using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime;
 using UnityEngine.EventSystems;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Common.Admiral;
 using System.Runtime.CompilerServices;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Common.Captain;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Common.Mission;
-using EllaLio.ProjectX.Common.Pirate;
-using EllaLio.ProjectX.Common.Staff;
-using EllaLio.ProjectX.Config;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.LogicTimerAction;
 
 
 namespace EllaLio.ProjectX.Runtime.UI

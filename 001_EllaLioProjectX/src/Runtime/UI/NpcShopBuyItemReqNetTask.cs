@@ -1,22 +1,16 @@
 using System.Collections.Generic;
-using ConfigData;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Config;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ZendaNex.Runtime.Network.Service;
-using EllaLio.ZendaNex.Runtime.Action;
-using EllaLio.ZendaNex.Runtime.Audio;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;
-using Scripts.UI;
 
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ScrollViewBanner;
 using MarchingBytes;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.ProjectX.Runtime.Story;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
-using EllaLio.ZendaNex.Runtime.Task;
 using EllaLio.ZendaNex.Runtime.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -9,16 +9,8 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.CommonLB;
-using Data;
-using EllaLio.ProjectX.Runtime.LogicBlockCommonSys;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ConfigData;
-using EllaLio.ZendaNex.Runtime.Scheduler;
-using IxneLixBIEventModel;
-using IxneLixBISDK;
-using EllaLio.ProjectX.Runtime.Test;
-using EllaLio.ProjectX.Common.Partial.SDK;
 #endregion
 
 

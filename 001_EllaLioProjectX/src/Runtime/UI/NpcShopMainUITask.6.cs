@@ -6,8 +6,6 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ProjectX.Runtime.UI.EnhancedScrollerCells.NpcShopMainUITask;
-using EllaLio.ProjectX.Runtime.UI.PageCtrls;
 using EllaLio.Utils;
 using System;
 using System.Collections.Generic;

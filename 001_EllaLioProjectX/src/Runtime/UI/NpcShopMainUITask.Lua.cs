@@ -7,11 +7,9 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.DataModels;
 using EllaLio.Utils;
 using ConfigData = EllaLio.ConfigData;
 using EllaLio.ProjectX.Runtime;
-using ND = EllaLio.ProjectX.Protocol.ND;
 
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -4,7 +4,6 @@ using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;
-using EllaLio.ProjectX.Runtime.BagModeHelper;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

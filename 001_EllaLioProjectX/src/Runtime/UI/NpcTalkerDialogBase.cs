@@ -8,7 +8,6 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
-using EllaLio.ProjectX.CommonST;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

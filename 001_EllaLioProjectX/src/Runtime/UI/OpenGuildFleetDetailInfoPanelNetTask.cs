@@ -1,11 +1,7 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.ResourceManager;
-using EllaLio.ZendaNex.Runtime.Log;
-using EllaLio.ZendaNex.Runtime.Network;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;
 using System;
-using SLGame;
 using EllaLio.ConfigData;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.PlayerContext;

@@ -3,7 +3,6 @@ using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common;
 using EllaLio.Utils;
-using ProjectX.OSS.Common.Proto;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -5,14 +5,10 @@ using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
-using EllaLio.ProjectConfig;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.LNetWork;
-using EllaLio.ProjectX.Runtime.PlayerContext;
 using UnityEngine;
-using EllaLio.ProjectX.Runtime.PlayerNetwork;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

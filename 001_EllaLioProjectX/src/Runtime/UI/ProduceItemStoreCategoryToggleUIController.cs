@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.Runtime.LocalData;
 using EllaLio.ProjectX.Runtime.UI;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using System;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.Runtime.LocalData;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Rendering;
 using EllaLio.ProjectX.Common;
-using Scripts.Scene.Runtime;
 using EllaLio.ZendaNex.Runtime.Scene;
 using UnityEngine.UI;
 using EllaLio.ProjectX.PlayerContext;

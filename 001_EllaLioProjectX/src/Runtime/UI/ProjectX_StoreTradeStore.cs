@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine.UI;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Network.Service;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
@@ -9,7 +8,6 @@ using UnityEngine;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common.Client;
-using ConfigData;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

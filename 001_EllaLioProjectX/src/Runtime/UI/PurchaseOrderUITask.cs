@@ -9,7 +9,6 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ProjectX.Runtime.UI.Tips;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.UI {

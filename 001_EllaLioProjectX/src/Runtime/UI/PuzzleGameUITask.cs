@@ -6,7 +6,6 @@ using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
-using EllaLio.ProjectX.DataModel;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 using System;

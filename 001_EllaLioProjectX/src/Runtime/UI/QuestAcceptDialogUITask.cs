@@ -8,15 +8,12 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ConfigData;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using UnityEngine;
-using EllaLio.ZendaNex.Runtime.UI.CustomUIProcess;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 using EllaLio.ZendaNex.Runtime.Scene;
-using EllaLio.ZendaNex.Runtime.Util;
 using System.Threading;
 using EllaLio.ZendaNex.Runtime.Resource;
 using System.Reflection;
 using EllaLio.Utils;
-using EllaLio.ZendaNex.Runtime.NodeProcedure;
 using EllaLio.ZendaNex.Runtime.ConfigData;
 using Debug = EllaLio.ZendaNex.Runtime.DebugHelper;
 

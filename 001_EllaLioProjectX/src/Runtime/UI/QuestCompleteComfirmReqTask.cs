@@ -2,7 +2,6 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.UI.SubSystem;
 using SLua;
 using System;
 using System.Collections.Generic;

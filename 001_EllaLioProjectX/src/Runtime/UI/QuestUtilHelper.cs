@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.LuaSystem;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;

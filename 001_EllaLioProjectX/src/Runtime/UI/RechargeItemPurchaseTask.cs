@@ -1,13 +1,8 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ConfigData;
-using EllaLio.ConfigDataBinDLL;
-using EllaLio.ProjectX.ArtResourceMap;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.CommonLBC;
-using EllaLio.ProjectX.Config;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Network.NetMessage.Protocol.Cs2Gs;
 using System;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -9,13 +9,9 @@ using UnityEngine;
 
 using UIProcess = EllaLio.ZendaNex.Runtime.UI.UIProcess;
 using CommonUIStateEffectProcess = EllaLio.ZendaNex.Runtime.UI.CommonUIStateEffectProcess;
-using UIPlayingEffectInfo = EllaLio.ZendaNex.Runtime.UI.UIPlayingEffectInfo;
 using UIProcessFactory = EllaLio.ZendaNex.Runtime.UI.UIProcessFactory;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.CommonLB;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Data;
-using EllaLio.ProjectX.ClientFramework.ExtendedTask;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -7,7 +7,6 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ZendaNex.Runtime.PerformanceAnalysis;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using SLua;
 

@@ -10,7 +10,6 @@ using System;
 using Debug = UnityEngine.Debug;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Logic;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,5 +1,4 @@
 using EllaLio.ZendaNex.Runtime.UI;
-using StringTable = EllaLio.ConfigData.StringTableId;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

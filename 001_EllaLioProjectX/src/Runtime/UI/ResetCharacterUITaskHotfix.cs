@@ -1,28 +1,17 @@
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.ConfigData;
-using EllaLio.ZendaNex.Runtime.DebugLog;
-using EllaLio.ZendaNex.Runtime.EncodingConvert;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.UI.UGUI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Config;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;
-using EllaLio.ProjectX.Runtime.Data;
 using EllaLio.ProjectX.Runtime.SDK;
-using EllaLio.ProjectX.Runtime.UI.DataModel;
-using EllaLio.ProjectX.Runtime.UI.Tutorial;
-using EllaLio.ProjectX.Runtime.UI.UserGuide;
-using EllaLio.ProjectX.UI;
 using System;
 using UnityEngine.Networking;
-using EllaLio.ProjectX.Runtime.Audio;
 using EllaLio.ProjectX.Runtime;
-using UserGuideUITask = EllaLio.ProjectX.Runtime.UI.UserGuide.UserGuideUITask;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

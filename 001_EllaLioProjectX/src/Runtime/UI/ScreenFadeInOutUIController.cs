@@ -1,5 +1,3 @@
-using EllaLio.ZendaNex.Runtime.FileSystem;
-using EllaLio.ZendaNex.Runtime.ResourceManager;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using System;
@@ -7,7 +5,6 @@ using UnityEngine;
 using UnityEngine.Assertions;
 using UnityEngine.UI;
 
-using EllaLio.ZendaNex.Runtime.Coroutine;
 using EllaLio.ZendaNex.Runtime.Prefab;
 
 namespace EllaLio.ProjectX.Runtime.UI

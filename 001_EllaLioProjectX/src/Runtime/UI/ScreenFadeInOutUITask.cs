@@ -4,9 +4,7 @@ using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.Runtime.Levels;
 using EllaLio.ZendaNex.Runtime.Scene;
-using ConfigData;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,11 +1,9 @@
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.Runtime.UI.SubView;
 using EllaLio.ZendaNex.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
-using ConfigData;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -5,15 +5,10 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.CS2LUA;
-using EllaLio.ProjectX.DataModel;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.Battle;
-using EllaLio.ProjectX.Runtime.Net;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using EllaLio.ProjectX.Runtime.UI.PopupWindow;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,6 +1,5 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.BackgroundManager;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.MainThreadDispatcher;
-using EllaLio.ZendaNex.Runtime.PipeLineEx;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
-using EllaLio.GeneratedRuntimeDataTables;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Datas;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;

@@ -4,16 +4,11 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using EllaLio.ConfigData;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.Sound;
-using EllaLio.ZendaNex.Runtime.AssetPipeline;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.Utils;
-using EllaLio.ProjectX.BehaviorTree;
-using EllaLio.MathLib;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ProjectX.Runtime.GameModule;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

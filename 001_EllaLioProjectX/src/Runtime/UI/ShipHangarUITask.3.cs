@@ -6,14 +6,8 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Resource;
-using EllaLio.ProjectX.Runtime.LobbyNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ProjectX.Runtime.UI.TutorialLevelTeamRecruit;
-using EllaLio.ProjectX.Common.TutorialLevelTeamRecruit;
-using EllaLio.ProjectX.Runtime.UserGuide;
-using EllaLio.ProjectX.Common.UserGuide;
-using EllaLio.ProjectX.Runtime.Multimedia;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

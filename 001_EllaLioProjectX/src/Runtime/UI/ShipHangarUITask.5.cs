@@ -10,8 +10,6 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ProjectX.UI.BGTask;
-using Com.Proto;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,17 +1,10 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.AssetManager;
-using EllaLio.ZendaNex.Runtime.Basic;
-using EllaLio.ZendaNex.Runtime.Logger;
-using EllaLio.ZendaNex.Runtime.PhotoPreview;
-using EllaLio.ZendaNex.Runtime.State;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Runtime.UI.CommonComponent;
-using EllaLio.ProjectX.Runtime.UI.ShipHangarUIParam;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -2,7 +2,6 @@ using System;
 using EllaLio.ConfigData;
 using EllaLio.ZendaNex.Runtime.UI;
 using System.Collections.Generic;
-using EllaLio.ZendaNex.Runtime.ObjectPool;
 using UnityEngine;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -10,11 +9,6 @@ using EllaLio.ProjectX.PlayerContext;
 using UnityEngine.UI;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Task;
-using EllaLio.ZendaNex.Runtime.Timer;
-using EllaLio.ConfigData.Lang;
-using EllaLio.ProjectX.Runtime.Guild;
-using EllaLio.ProjectX.Runtime.SpaceShip;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using EllaLio.ZendaNex.Runtime.PipeLineEx;
 using EllaLio.ZendaNex.Runtime.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,4 +1,3 @@
-using EllaLio.ZendaNex.Runtime.Attribute;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;

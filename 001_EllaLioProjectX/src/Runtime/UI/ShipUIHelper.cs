@@ -5,17 +5,9 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Runtime.HotFix_Project.Model.VoyageHangar;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ProjectX.Runtime.UI.CommonTip;
-using EllaLio.ProjectX.Runtime.UI.SolarSystem;
-using EllaLio.ProjectX.Runtime.UI.SolarSystem.VoyageHanger;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.SolarSystem;
-using EllaLio.ProjectX.Simulator;
-using EllaLio.ProjectX.World;
 using EllaLio.Utils;
-using Hotfix_Project.Common;
 using UnityEngine;
 using UnityEngine.UI;
 

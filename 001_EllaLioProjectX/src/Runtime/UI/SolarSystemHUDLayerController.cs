@@ -1,14 +1,11 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using EllaLio.UtilityTools;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ProjectX.Common;
 using UnityEngine.EventSystems;
-using EllaLio.ProjectX.Runtime.LS;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ConfigData;
-using EllaLio.ZendaNex.Runtime.Log;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 

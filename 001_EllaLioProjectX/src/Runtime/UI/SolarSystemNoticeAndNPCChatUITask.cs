@@ -1,7 +1,6 @@
 using EllaLio.ConfigData;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.ConfigData;
-using EllaLio.ZendaNex.Runtime.LogicBlockAssetMgr;
 using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.TaskNs;
@@ -12,7 +11,6 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.SimSolarSystemNs;
-using EllaLio.ZendaNex.Runtime.Audio;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

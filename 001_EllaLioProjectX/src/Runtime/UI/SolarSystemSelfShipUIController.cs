@@ -3,8 +3,6 @@ using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Common.LMCache;
-using Scripts.UI;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

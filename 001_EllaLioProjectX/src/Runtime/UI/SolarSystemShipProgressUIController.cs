@@ -1,6 +1,5 @@
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
-using Scripts.UI;
 using UnityEngine;
 using UnityEngine.UI;
 

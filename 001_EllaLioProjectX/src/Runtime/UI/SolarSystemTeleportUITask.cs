@@ -1,5 +1,4 @@
 using EllaLio.ProjectX.Common;
-using Mogo.Util;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.Scene;

@@ -2,12 +2,8 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Runtime.UI.SolarSystem;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.SolarSystem;
-using EllaLio.ProjectX.World;
 using EllaLio.Utils;
-using Hotfix_Project.Common;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,22 +1,12 @@
 using System;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Audio;
-using EllaLio.ZendaNex.Runtime.Input;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.CosmosMap;
-using EllaLio.ProjectX.MotherShip;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ProjectX.Runtime.UI.SolarSystem.VoyageHanger;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.SolarSystem;
-using EllaLio.ProjectX.UISystem;
-using EllaLio.ProjectX.World;
-using EllaLio.ProjectX.World.PlanetStore.Impl;
 using EllaLio.Utils;
-using Hotfix_Project.Common;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,12 +1,9 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
-using EllaLio.ZendaNex.Runtime.SceneManagement;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.CommonLogic;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.SceneObject;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

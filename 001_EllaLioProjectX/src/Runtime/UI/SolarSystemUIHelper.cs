@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using ProjectX.OrbitSystem.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime;
-using ProjectX.LevelSceneSystem.Runtime;
 using EllaLio.ToolUtil;
 using UnityEngine;
 using EllaLio.ProjectX.Common;

@@ -1,29 +1,13 @@
-using __AttributeAndBufInProjectX_Plugins_;
-using ActionTask.Runtime;
 using EllaLio.ConfigData;
-using EllaLio.ProjectLobby.Common;
-using EllaLio.ProjectX.ClientMatchingSystemNs;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.Runtime.Chat;
-using EllaLio.ProjectX.Runtime.Game;
-using EllaLio.ProjectX.Runtime.Global_Task;
-using EllaLio.ProjectX.Runtime.Guild;
 using System.Collections.Generic;
 using UnityEngine;
-using EllaLio.ProjectX.Runtime.StarMap;
-using EllaLio.ProjectX.Runtime.UI.StarMap;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Audio;
 using EllaLio.ZendaNex.Runtime.UI;
-using ChnCharInfo;
 using UnityEngine.UI;
-using EllaLio.ZendaNex.Runtime.Fullscreen;
-using EllaLio.ZendaNex.Runtime.UI.UITaskList;
-using EllaLio.ProjectX.Runtime.EllaLioy;
-using EllaLio.ProjectX.Runtime.DataCenter;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

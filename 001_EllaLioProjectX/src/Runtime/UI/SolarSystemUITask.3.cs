@@ -4,27 +4,14 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.CommonTLogDef;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using Debug = UnityEngine.Debug;
-using ZallaRiaTLogEvent;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ZendaNex.Runtime.AudioSystem;
-using EllaLio.ZendaNex.Runtime.EffectSystem;
-using EllaLio.ZendaNex.Runtime.PathologicalGames;
 using System.Diagnostics;
-using EllaLio.ZendaNex.Runtime.ResourceManager;
-using EllaLio.ZendaNex.Runtime.Task;
-using EllaLio.ZendaNex.Runtime.UI.EventMessage;
-using EllaLio.ProjectX.Runtime.CharacterSystem;
-using EllaLio.ProjectX.Runtime.SceneSystem;
 using UnityEngine;
-using EllaLio.ProjectX.Runtime.NetWork;
-using EllaLio.ProjectX.Runtime.UI.CommonLib;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.Rendering;
-using EllaLio.ZendaNex.Runtime.UI.VirtualJoystickHelper;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -4,15 +4,11 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using RENTENIA.Client.SubSys.CharacterPublicInfoUITask;
-using M_PreAllocHelper = EllaLio.ZendaNex.Runtime.MPreAllocHelper;
 using EllaLio.ZendaNex.Runtime.ConfigData;
 using EllaLio.ConfigData;
-using SummaryTables;
 using System;
 using UnityEngine;
 using UnityEngine.Playables;
-using EllaLio.ZendaNex.Runtime.TimelineActionSample;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -4,11 +4,9 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.ClientTimer;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common;
-using EllaLio.ZendaNex.Runtime.Audio;
 using EllaLio.ProjectX.PlayerContext;
 
 namespace EllaLio.ProjectX.Runtime.UI

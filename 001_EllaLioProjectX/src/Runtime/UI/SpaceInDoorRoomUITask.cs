@@ -2,8 +2,6 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.Runtime.LT.CampaignTracking;
-using EllaLio.ProjectX.Runtime.UI.CommonUI;
 using IL;
 using System.Collections.Generic;
 

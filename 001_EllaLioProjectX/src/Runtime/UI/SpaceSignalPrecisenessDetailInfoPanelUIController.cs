@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ZendaNex.Runtime.Prefab;
-using EllaLio.ProjectX.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

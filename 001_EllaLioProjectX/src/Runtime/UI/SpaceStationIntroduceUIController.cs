@@ -1,13 +1,10 @@
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
-using LocalizationSystem;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Runtime.SDK;
-using EllaLio.ProjectX.Runtime.Battle.FXConfigData;
-using EllaLio.ProjectX.Config;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

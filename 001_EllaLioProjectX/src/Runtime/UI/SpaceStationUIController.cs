@@ -1,17 +1,13 @@
-using ActivityLibrary;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.CommonLB;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Runtime.Levels;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.ProjectX.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,16 +1,11 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Audio;
-using EllaLio.ZendaNex.Runtime.FunctionOpenAnim;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ZendaNex.Runtime.ThirdagePartyLogin;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;
-using EllaLio.ProjectX.Runtime.Video;
-using PDSDK_Unity;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

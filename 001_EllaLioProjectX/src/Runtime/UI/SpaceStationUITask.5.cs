@@ -1,18 +1,14 @@
 using System;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.PerformanceAnalysis;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ProjectX.CommonTLB;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;
-using EllaLio.ScriptUtility;
 using UnityEngine;
 using UnityEngine.Timeline;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.ClientUtil;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -10,7 +10,6 @@ using Object = UnityEngine.Object;
 using UnityEngine.Profiling;
 using UnityEngine.Rendering;
 using UnityEngine.EventSystems;
-using ConfigData;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

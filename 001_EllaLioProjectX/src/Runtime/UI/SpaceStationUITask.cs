@@ -4,22 +4,17 @@ using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.ZendaNex.Runtime.Audio;
 using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ZendaNex.Runtime.Utils;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;
-using EllaLio.ProjectX.Runtime.SceneLayer;
 using EllaLio.ProjectX.Runtime.SDK;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 using DG.Tweening;
-using ChnCharInfo;
-using PDSDK.Runtime;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -5,12 +5,9 @@ using UnityEngine;
 using EllaLio.ProjectX.Common;
 using EllaLio.ConfigData;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ProjectX.Runtime.Message;
-using Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
-using EllaLio.ProjectX.Runtime.ResourceManager;
 using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ZendaNex.Runtime.Scene;
 

@@ -5,7 +5,6 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
-using EllaLio.ProjectX.Runtime.Common;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 using TouchScript.Gestures;
 using TouchScript.Layers;

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ProjectX.Runtime.LogicBlocks;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,10 +1,7 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Physic;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.Character;
-using EllaLio.ProjectX.Runtime.City;
 using System;
 using System.Threading.Tasks;
 using UnityEngine;

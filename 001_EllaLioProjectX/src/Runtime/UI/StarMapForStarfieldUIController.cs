@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Coroutine;
-using EllaLio.ZendaNex.Runtime.Data;
 using EllaLio.ZendaNex.Runtime.Hotfix;
-using EllaLio.ZendaNex.Runtime.UI.CustomUIProcess;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
-using EllaLio.DataCenter;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;

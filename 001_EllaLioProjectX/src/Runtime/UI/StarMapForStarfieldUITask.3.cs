@@ -2,28 +2,17 @@ using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine;
 using UnityEngine.Playables;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Runtime.Navigation;
 using Protocol = EllaLio.ProjectX.Protocol;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
 using System;
-using EllaLio.ProjectX.Runtime.Resource;
 using EllaLio.ProjectX.PlayerContext;
-using LogChannel = EllaLio.ZendaNex.Runtime.LogSystem.LogChannel;
 using System.Linq;
-using EllaLio.ZendaNex.Runtime.TimelineSystem;
 using EllaLio.ProjectX.Runtime.Timeline;
-using EllaLio.ZendaNex.Runtime.SoundSystem;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.ConfigData;
-using EllaLio.ZendaNex.Runtime.ResourceManager;
-using EllaLio.ZendaNex.Runtime.UIManager;
-using EllaLio.ProjectX.Runtime.Task;
-using EllaLio.ProjectX.SocialRelationNs;
 using EllaLio.ProjectX.ClientSolarSystemNs;
-using Com.Draberio.Lib.Binding;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ZendaNex.Runtime.CustomUIProcess;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

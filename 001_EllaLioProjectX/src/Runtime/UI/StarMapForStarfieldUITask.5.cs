@@ -5,14 +5,9 @@ using EllaLio.ConfigData;
 using EllaLio.Utils;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.UI.CustomUIProcess;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Protocol.Client;
-using EllaLio.ProjectX.Protocol.ViewServer;
-using EllaLio.ProjectX.Runtime.UI.Notification;
 using UnityEngine;
-using EllaLio.ConfigData.ConditionCheck;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

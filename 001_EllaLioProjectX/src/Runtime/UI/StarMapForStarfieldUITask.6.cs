@@ -9,14 +9,8 @@ using EllaLio.ProjectX.Common.Client;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System;
-using EllaLio.ZendaNex.Runtime.Guide;
 using EllaLio.ZendaNex.Runtime.Prefab;
-using EllaLio.UnifiedUserGuide;
-using EllaLio.ProjectX.LBS;
-using EllaLio.ProjectX.ScriptHotfixAssembly;
-using EllaLio.ProjectX.ScriptHotfix.Lobby.StarMap;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.Logging;
 using UnityEngine.Rendering;
 
 namespace EllaLio.ProjectX.Runtime.UI

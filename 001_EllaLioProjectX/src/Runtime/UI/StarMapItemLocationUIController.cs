@@ -7,11 +7,7 @@ using UnityEngine;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Runtime.LogicBlocks;
 using UnityEngine.UI;
-using EllaLio.ProjectX.Runtime.Data;
-using EllaLio.ZendaNex.Runtime.UIView.UGUI;
-using EllaLio.ProjectX.Runtime.UIView.UGUI;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

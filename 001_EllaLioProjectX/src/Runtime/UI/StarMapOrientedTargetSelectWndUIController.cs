@@ -4,9 +4,7 @@ using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Runtime.LogicBlocks;
 using UnityEngine.UI;
-using EllaLio.ProjectX.Runtime.Data;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

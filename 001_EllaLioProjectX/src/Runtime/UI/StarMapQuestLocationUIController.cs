@@ -5,7 +5,6 @@ using EllaLio.ConfigData;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.CommonLogic;
 using EllaLio.ProjectX.PlayerContext;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,9 +1,7 @@
-using EllaLio.ZendaNex.Runtime.Math3D;
 using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using EllaLio.ZendaNex.Runtime.Prefab;
-using EllaLio.ProjectX.RL;
 using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Runtime.UI

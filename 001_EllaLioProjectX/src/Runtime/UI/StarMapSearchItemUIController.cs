@@ -1,20 +1,11 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using LightJson;
 using EllaLio.ConfigData;
-using EllaLio.ZendaNex.Lib;
-using EllaLio.ZendaNex.Lib.UDP;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.Notify;
-using EllaLio.ZendaNex.Runtime.Select;
 using EllaLio.ZendaNex.Runtime.Prefab;
-using EllaLio.ZendaNex.Runtime.PoolSample;
-using EllaLio.ZendaNex.Runtime.DataStruct;
-using EllaLio.ZendaNex.Runtime.Timer;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.CommonLogic;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.PlayerContext;
 

@@ -1,6 +1,5 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.CommonLibrary;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

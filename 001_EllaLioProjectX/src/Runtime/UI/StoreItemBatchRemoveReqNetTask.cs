@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.PlayerContext;
-using Server_Common;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -7,7 +7,6 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;
-using Scripts.UI;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.Rendering;

@@ -5,9 +5,7 @@ using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
-using FairyGUI;
 using JetBrains.Annotations;
-using EllaLio.ProjectX.Common.FairyGUIFramework;
 using Enum = System.Enum;
 
 namespace EllaLio.ProjectX.Runtime.UI

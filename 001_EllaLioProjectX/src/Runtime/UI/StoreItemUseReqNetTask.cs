@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using EllaLio.ZendaNex.Runtime.EventSys;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;

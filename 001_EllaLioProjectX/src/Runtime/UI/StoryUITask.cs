@@ -3,8 +3,6 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Runtime.LogicManager;
-using EllaLio.ProjectX.Runtime.UI.Picture;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,9 +1,6 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ProjectX.CommonLBClient;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.LBTeam;
-using Proto;
 using System.Runtime.CompilerServices;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -5,7 +5,6 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.Runtime.LBTeam;
 using System;
 using UnityEngine;
 

@@ -8,7 +8,6 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ConfigData;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ZendaNex.Runtime.UIProcess;
 using EllaLio.ProjectX.Protocol;
 
 namespace EllaLio.ProjectX.Runtime.UI

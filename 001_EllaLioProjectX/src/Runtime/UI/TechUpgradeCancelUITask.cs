@@ -2,7 +2,6 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.Scene;
-using EllaLio.ZendaNex.Runtime.UI.BehaviorEditor;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using System;
 using UnityEngine;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using MarchingBytes;
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.App;
-using EllaLio.ZendaNex.Runtime.Messengers;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;

@@ -8,7 +8,6 @@ using SLua;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.CommonLB;
 using Debug = EllaLio.ZendaNex.Runtime.DebugEx;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,6 +1,5 @@
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ZendaNex.Runtime.PlayerContextNs;
 using EllaLio.ZendaNex.Runtime;
 using System;
 using EllaLio.ProjectX.Protocol;

@@ -1,6 +1,5 @@
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ZendaNex.Runtime.PlayerContextNs;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Protocol;
 using System;

@@ -1,7 +1,6 @@
 using System.Collections;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
-using Cinemachine;
 using SimpleLOD;
 using TouchScript;
 using TouchScript.Gestures;

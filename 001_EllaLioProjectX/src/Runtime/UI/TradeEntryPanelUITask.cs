@@ -9,7 +9,6 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.Scene;
-using EllaLio.ProjectX.Common.Item;
 using System.Timers;
 using System.Xml.Serialization;
 

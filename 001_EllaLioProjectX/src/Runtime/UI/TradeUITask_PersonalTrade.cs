@@ -8,7 +8,6 @@ using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.LResource;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.UI

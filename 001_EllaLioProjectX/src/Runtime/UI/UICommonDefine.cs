@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.Runtime.ToolUtil;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

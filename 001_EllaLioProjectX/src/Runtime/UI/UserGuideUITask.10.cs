@@ -7,7 +7,6 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.Timer;
 using UnityEngine;
 using Image = UnityEngine.UI.Image;
 using Button = UnityEngine.UI.Button;

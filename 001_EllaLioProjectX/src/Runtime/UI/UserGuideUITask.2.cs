@@ -1,8 +1,6 @@
 namespace EllaLio.ProjectX.Runtime.UI
 {
     using EllaLio.ZendaNex.Runtime;
-    using EllaLio.ZendaNex.Runtime.Logger;
-    using EllaLio.ZendaNex.Runtime.Thunder;
     using EllaLio.ZendaNex.Runtime.UI;
     using EllaLio.ConfigData;
     using System;

@@ -8,11 +8,7 @@ using EllaLio.ProjectX.PlayerContext;
 using System.Linq.Expressions;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.CommonLB;
-using EllaLio.ProjectX.CommonLB.Client;
-using EllaLio.GameResManagerNs;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.ModuleDriver;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

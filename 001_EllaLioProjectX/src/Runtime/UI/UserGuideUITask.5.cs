@@ -1,17 +1,9 @@
 using System;
-using EllaLio.ZendaNex.Runtime.MVC;
-using EllaLio.ZendaNex.Runtime.Timer;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ProjectX.Runtime.UI.DownloadProgress;
-using EllaLio.ProjectX.UI;
-using EllaLio.ProjectX.Runtime.Components;
 using EllaLio.ZendaNex.Runtime;
-using Hotfix_LT.UI;
-using EllaLio.ZendaNex.Runtime.CameraCaptureV2;
-using EllaLio.ProjectX.Runtime.Avatar;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -3,20 +3,15 @@ using System;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using UnityEngine;
-using EllaLio.ZendaNex.Runtime.Topdown2D;
 using EllaLio.Utils;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.D3NavSys4U;
 using EllaLio.ProjectX.Common;
 using UnityEngine.UI;
 using EllaLio.ProjectX.Common.Client;
 using System.Diagnostics;
 using UnityEngine.EventSystems;
 using Debug = UnityEngine.Debug;
-using EllaLio.ZendaNex.Runtime.Task;
-using Spine;
-using Spine.Unity;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

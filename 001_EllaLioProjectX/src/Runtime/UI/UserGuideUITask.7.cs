@@ -1,12 +1,8 @@
 namespace EllaLio.ProjectX.Runtime.UI
 {
     using EllaLio.ZendaNex.Runtime;
-    using EllaLio.ZendaNex.Runtime.BattleDebug;
     using EllaLio.ZendaNex.Runtime.Scene;
     using EllaLio.ZendaNex.Runtime.UI;
-    using EllaLio.ZendaNex.Runtime.UpdateResource;
-    using EllaLio.ZendaNex.Runtime.UpdateResource.DownLoadQueue;
-    using EllaLio.ZendaNex.Runtime.Voice.Notify;
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.Common;
     using EllaLio.ProjectX.Common.Client;

@@ -1,12 +1,9 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
-using EllaLio.ProjectL.Common;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.Sound;
 using EllaLio.Utils;
-using ChnCharInfo;
 using SLua;
 using System.Collections.Generic;
 using UnityEngine;

@@ -6,12 +6,10 @@ using EllaLio.ProjectX.PlayerContext;
 using System;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.Runtime.Audio;
 using EllaLio.ToolUtil;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
-using ToolUtil;
 using EllaLio.ZendaNex.Runtime.Scene;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -4,14 +4,9 @@
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using UnityEngine;
-using UIUserGuide;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Runtime.GUP;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Runtime.DL;
-using EllaLio.ProjectX.Utils;
-using SubmitQuestInfo = EllaLio.ProjectX.Common.SubmitQuestInfo;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -1,9 +1,6 @@
-using EllaLio.ZendaNex.Runtime.PlayMaker;
-using EllaLio.ZendaNex.Runtime.PlayMaker.Actions;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.Utils;
-using EllaLio.ProjectX.CommonLB;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ZendaNex.Runtime;
 

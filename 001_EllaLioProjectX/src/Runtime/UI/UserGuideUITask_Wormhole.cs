@@ -4,13 +4,10 @@
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using UnityEngine;
-using UIUserGuide;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Runtime.GUP;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Runtime.DL;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

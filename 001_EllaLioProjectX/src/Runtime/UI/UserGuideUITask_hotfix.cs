@@ -2,8 +2,6 @@ using UnityEngine;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.ProtoData;
-using EllaLio.ProjectX.Login;
 using EllaLio.Utils;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime.ConfigData;
-using EllaLio.ZendaNex.Runtime.Notice;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
@@ -9,7 +8,6 @@ using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Misc;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Runtime.GM;
 using EllaLio.ProjectX.Runtime.SDK;
 using UnityEngine;
 

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using EllaLio.ZendaNex.Runtime.Extend;
 using EllaLio.ZendaNex.Runtime.Prefab;
-using EllaLio.ZendaNex.Runtime.RenderTexture;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.UI.Common;
 using EllaLio.ProjectX.Common;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Extend;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.UI.Common;
 using EllaLio.ProjectX.Common;
 using UnityEngine;
 using UnityEngine.Events;

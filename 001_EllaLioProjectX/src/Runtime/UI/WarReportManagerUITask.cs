@@ -5,15 +5,12 @@ using UnityEngine.UI;
 
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.UI;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ProjectX.Runtime.Story;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ConfigData;
 using EllaLio.ZendaNex.Runtime.Resource;
-using EllaLio.ProjectX.Runtime.LocalData;
 using EllaLio.ProjectX.PlayerContext;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,11 +1,7 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.EventSubsystem;
-using EllaLio.ZendaNex.Runtime.Lobby.Logger;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Runtime.Lobby.Sound;
-using EllaLio.ProjectX.Split.Runtime.UIModel;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

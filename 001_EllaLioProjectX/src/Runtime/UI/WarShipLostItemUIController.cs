@@ -2,13 +2,11 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Runtime.Lobby.Sound;
 using System;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.ZendaNex.Runtime.Lobby.Logger;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

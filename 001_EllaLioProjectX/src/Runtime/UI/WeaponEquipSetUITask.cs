@@ -1,14 +1,10 @@
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.PapeLiteAF;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Config;
-using EllaLio.ProjectX.Config.LocalConfigInfo;
-using EllaLio.ProjectX.CommonData;
 using EllaLio.ProjectX.PlayerContext;
 using System;
 using System.Collections.Generic;

@@ -1,13 +1,9 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ProjectX.GameLogic;
-using EllaLio.ProjectX.NetworkCtrl;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.ServerNetworkCtrl;
 using SLua;
 using System.Diagnostics;
 using UnityEngine;
-using GEUnityDebugger;
 
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,4 +1,3 @@
-using EllaLio.ZendaNex.Runtime.Input.TouchPanel;
 using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.UI;
