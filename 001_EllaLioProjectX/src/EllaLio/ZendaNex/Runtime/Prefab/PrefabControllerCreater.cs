@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace EllaLio.ZendaNex.Runtime.Prefab
+{
+    /// <summary>
+    /// Put on a prefab to list the controllers its instances get. CreateAllControllers adds them
+    /// to a fresh instance and binds their fields.
+    /// </summary>
+    public class PrefabControllerCreater : MonoBehaviour
+    {
+        public List<ControllerDesc> m_ctrlDescList = new List<ControllerDesc>();
+
+        private bool m_isCreated;
+
+        /// <summary>
+        /// Creates the controllers of every creater under go (inactive ones too), then binds the
+        /// fields of all of them, so a controller can bind to one that a nested creater added.
+        /// onCtrlCreated, if given, sees each new controller before binding.
+        /// </summary>
+        public static void CreateAllControllers(GameObject go, Action<PrefabControllerBase> onCtrlCreated = null)
+        {
+            if (go == null)
+            {
+                return;
+            }
+            var createdList = new List<PrefabControllerBase>();
+            foreach (var creater in go.GetComponentsInChildren<PrefabControllerCreater>(true))
+            {
+                creater.CreateControllers(createdList);
+            }
+            if (onCtrlCreated != null)
+            {
+                foreach (var ctrl in createdList)
+                {
+                    onCtrlCreated(ctrl);
+                }
+            }
+            foreach (var ctrl in createdList)
+            {
+                ctrl.BindFields();
+            }
+        }
+
+        /// <summary>
+        /// Creates this creater's controllers, once; with bindFields their fields are bound too.
+        /// </summary>
+        public void CreateAllControllers(bool bindFields)
+        {
+            var createdList = new List<PrefabControllerBase>();
+            CreateControllers(createdList);
+            if (!bindFields)
+            {
+                return;
+            }
+            foreach (var ctrl in createdList)
+            {
+                ctrl.BindFields();
+            }
+        }
+
+        private void CreateControllers(List<PrefabControllerBase> createdList)
+        {
+            if (m_isCreated)
+            {
+                return;
+            }
+            m_isCreated = true;
+            foreach (var desc in m_ctrlDescList)
+            {
+                var ctrl = PrefabControllerBase.AddControllerToGameObject(gameObject, desc.m_attachPath, desc.m_ctrlTypeDNName,
+                    desc.m_ctrlName, desc.m_luaModuleName);
+                if (ctrl != null)
+                {
+                    createdList.Add(ctrl);
+                }
+            }
+        }
+    }
+}

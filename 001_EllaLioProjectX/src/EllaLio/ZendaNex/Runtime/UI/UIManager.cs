@@ -1,0 +1,766 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using UnityEngine;
+
+namespace EllaLio.ZendaNex.Runtime.UI
+{
+    /// <summary>
+    /// Registers the UITasks by name and starts, returns to, pauses and stops them. It keeps the
+    /// stack of intents to return along, the groups and tags of the tasks, which groups may not
+    /// run together, the global UI input switch, the queue of UI actions (popups that run one at
+    /// a time) and the full-screen action that runs now.
+    /// </summary>
+    public class UIManager
+    {
+        private static UIManager m_instance;
+
+        private readonly Dictionary<string, UITaskRegItem> m_uiTaskRegDict = new Dictionary<string, UITaskRegItem>();
+        private readonly Dictionary<string, UITaskBase> m_uiTaskDict = new Dictionary<string, UITaskBase>();
+        private readonly List<UIIntent> m_uiIntentStack = new List<UIIntent>();
+        private readonly Dictionary<uint, List<uint>> m_groupConflictDict = new Dictionary<uint, List<uint>>();
+
+        // Names that turned global UI input off; input is on only while none is left.
+        private readonly HashSet<string> m_globalUIInputBlockSet = new HashSet<string>();
+        private ulong m_globalUIInputBlockUntilTick;
+
+        private readonly List<UIActionQueueItem> m_uiActionQueue = new List<UIActionQueueItem>();
+        private UIActionQueueItem m_currRunningUIAction;
+        private DateTime? m_currUIActionTimeOutTime;
+        private const string UIActionWaitingBlockName = "UIManager.UIActionWaiting";
+
+        private FullScreenActionInfo m_currFullScreenAction;
+        private readonly List<FullScreenActionInfo> m_pendingFullScreenActionList = new List<FullScreenActionInfo>();
+
+        public event Action<UITaskBase, string, string> EventOnUITaskNotify;
+
+        // Raised when the game has to go back to the login UI; the argument tells whether the
+        // player's data is dirty.
+        public event Action<bool> EventReturnToLoginUI;
+
+        public static UIManager Instance
+        {
+            get
+            {
+                if (m_instance == null)
+                {
+                    m_instance = new UIManager();
+                }
+                return m_instance;
+            }
+        }
+
+        /// <summary>
+        /// Called once a tick: runs the UI action queue and times out the running action.
+        /// </summary>
+        public void Tick()
+        {
+            TickUIActionQueue();
+        }
+
+        #region register
+
+        public bool RegisterUITaskWithGroup(string name, TypeDNName typeDNName, int group, string luaModuleName = null)
+        {
+            if (string.IsNullOrEmpty(name) || typeDNName == null)
+            {
+                Debug.LogError("UIManager.RegisterUITaskWithGroup fail: empty name or type");
+                return false;
+            }
+            UITaskRegItem item;
+            if (!m_uiTaskRegDict.TryGetValue(name, out item))
+            {
+                item = new UITaskRegItem();
+                item.m_name = name;
+                m_uiTaskRegDict.Add(name, item);
+            }
+            item.m_typeDNName = typeDNName;
+            item.m_group = group;
+            item.m_luaModuleName = luaModuleName;
+            return true;
+        }
+
+        /// <summary>
+        /// Gives a registered task a tag, so PauseUITaskByTag reaches it.
+        /// </summary>
+        public void RegisterUITaskTag(string taskName, string tag)
+        {
+            UITaskRegItem item;
+            if (!m_uiTaskRegDict.TryGetValue(taskName, out item))
+            {
+                Debug.LogError(string.Format("UIManager.RegisterUITaskTag fail: task {0} is not registered", taskName));
+                return;
+            }
+            if (!item.m_tagList.Contains(tag))
+            {
+                item.m_tagList.Add(tag);
+            }
+        }
+
+        /// <summary>
+        /// Tasks of the two groups may not run together: starting a task of one stops the running
+        /// tasks of the other.
+        /// </summary>
+        public void SetUITaskGroupConflict(uint group1, uint group2)
+        {
+            AddGroupConflict(group1, group2);
+            AddGroupConflict(group2, group1);
+        }
+
+        private void AddGroupConflict(uint group, uint conflictGroup)
+        {
+            List<uint> list;
+            if (!m_groupConflictDict.TryGetValue(group, out list))
+            {
+                list = new List<uint>();
+                m_groupConflictDict.Add(group, list);
+            }
+            if (!list.Contains(conflictGroup))
+            {
+                list.Add(conflictGroup);
+            }
+        }
+
+        #endregion
+
+        #region start, return, pause, stop
+
+        /// <summary>
+        /// Starts the task that the intent names, resumes it if it is paused, or gives a running
+        /// task the new intent. With pushIntentToStack the intent goes on the return stack and the
+        /// task of the intent below it is paused; clearIntentStack empties the stack first.
+        /// redirectPipLineOnAllResReady, if given, takes over the task's pipeline once its
+        /// resources are loaded. Returns the task, or null when it can not be started.
+        /// </summary>
+        public UITaskBase StartUITask(UIIntent intent, bool pushIntentToStack = false, bool clearIntentStack = false,
+            Action redirectPipLineOnAllResReady = null, Action<bool> onPipeLinePushing = null)
+        {
+            if (intent == null)
+            {
+                Debug.LogError("UIManager.StartUITask fail: intent == null");
+                return null;
+            }
+            var task = GetOrCreateUITask(intent.TargetTaskName);
+            if (task == null)
+            {
+                return null;
+            }
+            StopConflictGroupTasks(task);
+
+            if (clearIntentStack)
+            {
+                m_uiIntentStack.Clear();
+            }
+            if (pushIntentToStack)
+            {
+                PushIntentToStack(intent);
+            }
+            if (redirectPipLineOnAllResReady != null)
+            {
+                task.RedirectPipLineOnAllResReady(redirectPipLineOnAllResReady);
+            }
+            if (!StartOrResumeTask(task, intent, onPipeLinePushing))
+            {
+                return null;
+            }
+            return task;
+        }
+
+        /// <summary>
+        /// Lets the task prepare for the intent (PrepareForStartOrResume) and starts it when the
+        /// preparation succeeds. onPrepareEnd gets the result of the preparation.
+        /// </summary>
+        public UITaskBase StartUITaskWithPrepare(UIIntent intent, Action<bool> onPrepareEnd = null, bool pushIntentToStack = false,
+            Action<bool> onPipelineEnd = null, Action redirectPipLineOnAllResReady = null)
+        {
+            if (intent == null)
+            {
+                Debug.LogError("UIManager.StartUITaskWithPrepare fail: intent == null");
+                return null;
+            }
+            var task = GetOrCreateUITask(intent.TargetTaskName);
+            if (task == null)
+            {
+                return null;
+            }
+            task.PrepareForStartOrResume(intent, (ret) =>
+            {
+                if (onPrepareEnd != null)
+                {
+                    onPrepareEnd(ret);
+                }
+                if (ret)
+                {
+                    StartUITask(intent, pushIntentToStack, false, redirectPipLineOnAllResReady, onPipelineEnd);
+                }
+            });
+            return task;
+        }
+
+        /// <summary>
+        /// Goes back to the intent on the return stack: the intents above it are taken off and
+        /// their tasks paused, then the intent's task is resumed (or started) with it. An intent
+        /// that is not on the stack is pushed as the new top.
+        /// </summary>
+        public UITaskBase ReturnUITask(UIIntent intent, Action<bool> onPipelineEnd = null)
+        {
+            if (intent == null)
+            {
+                Debug.LogError("UIManager.ReturnUITask fail: intent == null");
+                return null;
+            }
+            var task = GetOrCreateUITask(intent.TargetTaskName);
+            if (task == null)
+            {
+                return null;
+            }
+            StopConflictGroupTasks(task);
+
+            int index = m_uiIntentStack.LastIndexOf(intent);
+            if (index < 0)
+            {
+                PushIntentToStack(intent);
+            }
+            else
+            {
+                for (int i = m_uiIntentStack.Count - 1; i > index; --i)
+                {
+                    var upperIntent = m_uiIntentStack[i];
+                    m_uiIntentStack.RemoveAt(i);
+                    if (upperIntent.TargetTaskName != intent.TargetTaskName)
+                    {
+                        PauseUITask(upperIntent.TargetTaskName);
+                    }
+                }
+            }
+            if (!StartOrResumeTask(task, intent, onPipelineEnd))
+            {
+                return null;
+            }
+            return task;
+        }
+
+        public UITaskBase ReturnUITaskWithPrepare(UIIntent intent, Action<bool> onPrepareEnd = null, Action<bool> onPipelineEnd = null)
+        {
+            if (intent == null)
+            {
+                Debug.LogError("UIManager.ReturnUITaskWithPrepare fail: intent == null");
+                return null;
+            }
+            var task = GetOrCreateUITask(intent.TargetTaskName);
+            if (task == null)
+            {
+                return null;
+            }
+            task.PrepareForStartOrResume(intent, (ret) =>
+            {
+                if (onPrepareEnd != null)
+                {
+                    onPrepareEnd(ret);
+                }
+                if (ret)
+                {
+                    ReturnUITask(intent, onPipelineEnd);
+                }
+            });
+            return task;
+        }
+
+        /// <summary>
+        /// Returns to the topmost intent on the stack whose task has the name.
+        /// </summary>
+        public UITaskBase ReturnUITaskWithTaskName(string taskName)
+        {
+            for (int i = m_uiIntentStack.Count - 1; i >= 0; --i)
+            {
+                if (m_uiIntentStack[i].TargetTaskName == taskName)
+                {
+                    return ReturnUITask(m_uiIntentStack[i]);
+                }
+            }
+            Debug.LogError(string.Format("UIManager.ReturnUITaskWithTaskName fail: no intent of {0} in the stack", taskName));
+            return null;
+        }
+
+        public void RemoveIntentFromStack(UIIntent intent)
+        {
+            m_uiIntentStack.Remove(intent);
+        }
+
+        public UITaskBase FindUITaskWithName(string taskName)
+        {
+            if (string.IsNullOrEmpty(taskName))
+            {
+                return null;
+            }
+            UITaskBase task;
+            m_uiTaskDict.TryGetValue(taskName, out task);
+            return task;
+        }
+
+        public void PauseUITask(string taskName)
+        {
+            var task = FindUITaskWithName(taskName);
+            if (task != null && task.State == Task.TaskState.Running)
+            {
+                task.Pause();
+            }
+        }
+
+        public void PauseUITaskByGroup(int group)
+        {
+            foreach (var task in GetTasksWhere((reg) => reg.m_group == group))
+            {
+                if (task.State == Task.TaskState.Running)
+                {
+                    task.Pause();
+                }
+            }
+        }
+
+        public void PauseUITaskByTag(string tag)
+        {
+            foreach (var task in GetTasksWhere((reg) => reg.m_tagList.Contains(tag)))
+            {
+                if (task.State == Task.TaskState.Running)
+                {
+                    task.Pause();
+                }
+            }
+        }
+
+        public void StopUITask(string taskName)
+        {
+            var task = FindUITaskWithName(taskName);
+            if (task != null)
+            {
+                task.Stop();
+            }
+        }
+
+        public void StopUITaskByGroup(int group)
+        {
+            foreach (var task in GetTasksWhere((reg) => reg.m_group == group))
+            {
+                task.Stop();
+            }
+        }
+
+        private List<UITaskBase> GetTasksWhere(Predicate<UITaskRegItem> match)
+        {
+            var list = new List<UITaskBase>();
+            foreach (var pair in m_uiTaskDict)
+            {
+                UITaskRegItem reg;
+                if (m_uiTaskRegDict.TryGetValue(pair.Key, out reg) && match(reg))
+                {
+                    list.Add(pair.Value);
+                }
+            }
+            return list;
+        }
+
+        private UITaskBase GetOrCreateUITask(string taskName)
+        {
+            var task = FindUITaskWithName(taskName);
+            if (task != null)
+            {
+                return task;
+            }
+            UITaskRegItem reg;
+            if (taskName == null || !m_uiTaskRegDict.TryGetValue(taskName, out reg))
+            {
+                Debug.LogError(string.Format("UIManager can not find registered UITask {0}", taskName));
+                return null;
+            }
+            var type = ClassLoader.Instance.LoadType(reg.m_typeDNName);
+            if (type == null || !typeof(UITaskBase).IsAssignableFrom(type))
+            {
+                Debug.LogError(string.Format("UIManager can not load UITask type {0} for {1}", reg.m_typeDNName, taskName));
+                return null;
+            }
+            task = Activator.CreateInstance(type, taskName) as UITaskBase;
+            task.InitlizeBeforeManagerStartIt();
+            task.EventOnStop += OnUITaskStop;
+            m_uiTaskDict.Add(taskName, task);
+            return task;
+        }
+
+        private void OnUITaskStop(Task task)
+        {
+            UITaskBase uiTask;
+            if (m_uiTaskDict.TryGetValue(task.Name, out uiTask) && uiTask == task)
+            {
+                m_uiTaskDict.Remove(task.Name);
+                m_uiIntentStack.RemoveAll((intent) => intent.TargetTaskName == task.Name);
+            }
+        }
+
+        private bool StartOrResumeTask(UITaskBase task, UIIntent intent, Action<bool> onPipelineEnd)
+        {
+            switch (task.State)
+            {
+                case Task.TaskState.Running:
+                    return task.OnNewIntent(intent, onPipelineEnd);
+                case Task.TaskState.Paused:
+                    return task.Resume(intent, onPipelineEnd);
+                default:
+                    return task.Start(intent, onPipelineEnd);
+            }
+        }
+
+        private void PushIntentToStack(UIIntent intent)
+        {
+            if (m_uiIntentStack.Count > 0)
+            {
+                var top = m_uiIntentStack[m_uiIntentStack.Count - 1];
+                if (top == intent)
+                {
+                    return;
+                }
+                if (top.TargetTaskName != intent.TargetTaskName)
+                {
+                    PauseUITask(top.TargetTaskName);
+                }
+            }
+            m_uiIntentStack.Remove(intent);
+            m_uiIntentStack.Add(intent);
+        }
+
+        private void StopConflictGroupTasks(UITaskBase task)
+        {
+            UITaskRegItem reg;
+            List<uint> conflictGroups;
+            if (!m_uiTaskRegDict.TryGetValue(task.Name, out reg)
+                || reg.m_group < 0
+                || !m_groupConflictDict.TryGetValue((uint)reg.m_group, out conflictGroups))
+            {
+                return;
+            }
+            foreach (var group in conflictGroups)
+            {
+                StopUITaskByGroup((int)group);
+            }
+        }
+
+        #endregion
+
+        #region notify
+
+        public void OnUITaskNotify(UITaskBase task, UITaskNotifyType notifyType, string desc)
+        {
+            if (EventOnUITaskNotify != null)
+            {
+                EventOnUITaskNotify(task, notifyType.ToString(), desc);
+            }
+        }
+
+        #endregion
+
+        #region global ui input
+
+        /// <summary>
+        /// Turns global UI input off for the name, or gives the name's block back. Input is on
+        /// only when no name holds a block.
+        /// </summary>
+        public void GlobalUIInputEnable(string name, bool isEnable)
+        {
+            if (isEnable)
+            {
+                m_globalUIInputBlockSet.Remove(name);
+            }
+            else
+            {
+                m_globalUIInputBlockSet.Add(name);
+            }
+        }
+
+        public void GlobalUIInputBlockClear(string name)
+        {
+            m_globalUIInputBlockSet.Remove(name);
+        }
+
+        /// <summary>
+        /// Keeps global UI input off for the next tickCount ticks.
+        /// </summary>
+        public void GlobalUIInputBlockForTicks(ulong tickCount)
+        {
+            var until = Timer.m_currTick + tickCount;
+            if (until > m_globalUIInputBlockUntilTick)
+            {
+                m_globalUIInputBlockUntilTick = until;
+            }
+        }
+
+        public void GlobalUIInputClearForReLogin()
+        {
+            m_globalUIInputBlockSet.Clear();
+            m_globalUIInputBlockUntilTick = 0;
+        }
+
+        public bool IsGlobalUIInputEnable()
+        {
+            return m_globalUIInputBlockSet.Count == 0
+                && Timer.m_currTick >= m_globalUIInputBlockUntilTick;
+        }
+
+        #endregion
+
+        #region ui action queue
+
+        /// <summary>
+        /// Queues the action; higher m_priority runs first, equal priorities in the order they
+        /// came. A running action ends with OnEnd (or its m_processTimeOut in ms).
+        /// </summary>
+        public void RegisterUIAction(UIActionQueueItem item)
+        {
+            if (item == null)
+            {
+                return;
+            }
+            item.m_manager = this;
+            int index = m_uiActionQueue.FindIndex((queued) => queued.m_priority < item.m_priority);
+            if (index < 0)
+            {
+                m_uiActionQueue.Add(item);
+            }
+            else
+            {
+                m_uiActionQueue.Insert(index, item);
+            }
+            UpdateUIActionWaitingBlock();
+        }
+
+        public bool IsUIActionQueueItemExist(string name)
+        {
+            if (m_currRunningUIAction != null && m_currRunningUIAction.m_name == name)
+            {
+                return true;
+            }
+            return m_uiActionQueue.Exists((item) => item.m_name == name);
+        }
+
+        public void ClearActionQueue()
+        {
+            m_uiActionQueue.Clear();
+            m_currRunningUIAction = null;
+            m_currUIActionTimeOutTime = null;
+            UpdateUIActionWaitingBlock();
+        }
+
+        /// <summary>
+        /// Drops the running action without calling its end callback, so the next one can start.
+        /// </summary>
+        public void ClearCurrRunningUIAction()
+        {
+            m_currRunningUIAction = null;
+            m_currUIActionTimeOutTime = null;
+            UpdateUIActionWaitingBlock();
+        }
+
+        private void OnUIActionEnd(UIActionQueueItem item)
+        {
+            if (m_currRunningUIAction != item)
+            {
+                return;
+            }
+            m_currRunningUIAction = null;
+            m_currUIActionTimeOutTime = null;
+            UpdateUIActionWaitingBlock();
+            if (item.m_cbOnEnd != null)
+            {
+                item.m_cbOnEnd();
+            }
+        }
+
+        private void TickUIActionQueue()
+        {
+            if (m_currRunningUIAction != null)
+            {
+                if (m_currUIActionTimeOutTime != null && m_currUIActionTimeOutTime <= Timer.m_currTime)
+                {
+                    OnUIActionEnd(m_currRunningUIAction);
+                }
+                return;
+            }
+            for (int i = 0; i < m_uiActionQueue.Count; ++i)
+            {
+                var item = m_uiActionQueue[i];
+                bool canStart = item.m_cbCanStart == null || item.m_cbCanStart();
+                if (!canStart)
+                {
+                    if (item.m_onlyTryOnce)
+                    {
+                        m_uiActionQueue.RemoveAt(i);
+                        --i;
+                    }
+                    continue;
+                }
+                m_uiActionQueue.RemoveAt(i);
+                m_currRunningUIAction = item;
+                m_currUIActionTimeOutTime = item.m_processTimeOut > 0
+                    ? Timer.m_currTime.AddMilliseconds(item.m_processTimeOut)
+                    : (DateTime?)null;
+                UpdateUIActionWaitingBlock();
+                if (item.m_cbOnStart != null)
+                {
+                    item.m_cbOnStart();
+                }
+                break;
+            }
+            UpdateUIActionWaitingBlock();
+        }
+
+        // Waiting actions that ask for it keep global UI input off, unless the running action
+        // lets input through while it runs.
+        private void UpdateUIActionWaitingBlock()
+        {
+            bool block = m_uiActionQueue.Exists((item) => item.m_blockGlobalUIInputForWaiting);
+            if (block && m_currRunningUIAction != null && m_currRunningUIAction.m_ignoreBlockGlobalUIInputForWaitingInProcessing)
+            {
+                block = false;
+            }
+            GlobalUIInputEnable(UIActionWaitingBlockName, !block);
+        }
+
+        #endregion
+
+        #region full screen action
+
+        /// <summary>
+        /// Runs onStart now when no full-screen action runs. A running one of lower priority is
+        /// interrupted first (onInterrupt gets the continuation to call when it has stopped); one
+        /// of the same or higher priority makes this one wait until OnFullScreenActionEnd.
+        /// </summary>
+        public void StartFullScreenAction(Action onStart, Action<Action> onInterrupt, FullScreenActionPriority priority)
+        {
+            var info = new FullScreenActionInfo();
+            info.m_onStart = onStart;
+            info.m_onInterrupt = onInterrupt;
+            info.m_priority = priority;
+            if (m_currFullScreenAction == null)
+            {
+                RunFullScreenAction(info);
+                return;
+            }
+            if (m_currFullScreenAction.m_priority < priority)
+            {
+                var curr = m_currFullScreenAction;
+                // The continuation starts the new action once the interrupted one has ended.
+                m_pendingFullScreenActionList.Insert(0, info);
+                if (curr.m_onInterrupt != null)
+                {
+                    curr.m_onInterrupt(() =>
+                    {
+                        if (m_currFullScreenAction == curr)
+                        {
+                            OnFullScreenActionEnd();
+                        }
+                    });
+                }
+                else
+                {
+                    OnFullScreenActionEnd();
+                }
+                return;
+            }
+            int index = m_pendingFullScreenActionList.FindIndex((pending) => pending.m_priority < priority);
+            if (index < 0)
+            {
+                m_pendingFullScreenActionList.Add(info);
+            }
+            else
+            {
+                m_pendingFullScreenActionList.Insert(index, info);
+            }
+        }
+
+        public void OnFullScreenActionEnd()
+        {
+            m_currFullScreenAction = null;
+            if (m_pendingFullScreenActionList.Count > 0)
+            {
+                var next = m_pendingFullScreenActionList[0];
+                m_pendingFullScreenActionList.RemoveAt(0);
+                RunFullScreenAction(next);
+            }
+        }
+
+        public void ClearFullScreenActionInfo()
+        {
+            m_currFullScreenAction = null;
+            m_pendingFullScreenActionList.Clear();
+        }
+
+        private void RunFullScreenAction(FullScreenActionInfo info)
+        {
+            m_currFullScreenAction = info;
+            if (info.m_onStart != null)
+            {
+                info.m_onStart();
+            }
+        }
+
+        #endregion
+
+        private class UITaskRegItem
+        {
+            public string m_name;
+            public TypeDNName m_typeDNName;
+            public int m_group;
+            public string m_luaModuleName;
+            public List<string> m_tagList = new List<string>();
+        }
+
+        private class FullScreenActionInfo
+        {
+            public Action m_onStart;
+            public Action<Action> m_onInterrupt;
+            public FullScreenActionPriority m_priority;
+        }
+
+        public enum UITaskNotifyType
+        {
+            UpdateViewComplete,
+        }
+
+        // Later entries rank higher.
+        public enum FullScreenActionPriority
+        {
+            SimpleNpcDialog,
+            QuestAcceptDialog,
+        }
+
+        /// <summary>
+        /// A UI action (popup, dialog, animation) that waits in the queue until it can start and
+        /// runs alone until it ends.
+        /// </summary>
+        public class UIActionQueueItem
+        {
+            public string m_name;
+            public int m_priority;
+            // Milliseconds after which a running action counts as ended; 0 for no limit.
+            public int m_processTimeOut;
+            public Func<bool> m_cbCanStart;
+            public Action m_cbOnStart;
+            public Action m_cbOnEnd;
+            public bool m_blockGlobalUIInputForWaiting;
+            public bool m_ignoreBlockGlobalUIInputForWaitingInProcessing;
+            // Dropped from the queue the first time it can not start.
+            public bool m_onlyTryOnce;
+
+            internal UIManager m_manager;
+
+            /// <summary>
+            /// The action calls this when it is done, so the next one can start.
+            /// </summary>
+            public void OnEnd()
+            {
+                if (m_manager != null)
+                {
+                    m_manager.OnUIActionEnd(this);
+                }
+            }
+        }
+    }
+}
