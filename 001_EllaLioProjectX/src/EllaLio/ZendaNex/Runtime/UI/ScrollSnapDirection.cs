@@ -1,0 +1,8 @@
+namespace EllaLio.ZendaNex.Runtime.UI
+{
+    public enum ScrollSnapDirection
+    {
+        Horizontal,
+        Vertical,
+    }
+}
