@@ -58,7 +58,6 @@ namespace UnityEngine
         public AddComponentMenu(string menuName, int order) { componentMenu = menuName; componentOrder = order; }
     }
 
-    [AttributeUsage(AttributeTargets.Class, Inherited = false, AllowMultiple = false)]
     public sealed class ExecuteInEditMode : Attribute { }
 }
 

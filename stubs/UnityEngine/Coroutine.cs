@@ -82,6 +82,9 @@ namespace UnityEngine
 
         internal IEnumerator Routine { get; private set; }
 
+        /// <summary>The method name it was started by, when started by name.</summary>
+        internal string MethodName { get; set; }
+
         public bool IsDone { get; private set; }
 
         internal override bool KeepWaiting { get { return !IsDone; } }

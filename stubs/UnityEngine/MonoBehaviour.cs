@@ -61,7 +61,10 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName)
         {
             var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            return StartCoroutine((IEnumerator)m.Invoke(this, null));
+            var co = new Coroutine(this, (IEnumerator)m.Invoke(this, null)) { MethodName = methodName };
+            m_coroutines.Add(co);
+            co.Step();
+            return co;
         }
 
         public void StopCoroutine(Coroutine routine)
@@ -74,6 +77,12 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine)
         {
             foreach (var co in m_coroutines.ToArray()) if (co.Routine == routine) StopCoroutine(co);
+        }
+
+        /// <summary>Stops the coroutines started by that method name.</summary>
+        public void StopCoroutine(string methodName)
+        {
+            foreach (var co in m_coroutines.ToArray()) if (co.MethodName == methodName) StopCoroutine(co);
         }
 
         public void StopAllCoroutines()

@@ -44,6 +44,9 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t) { DestroyImmediate(obj); }
 
+        /// <summary>The engine's old name for Destroy.</summary>
+        public static void DestroyObject(Object obj) { Destroy(obj); }
+
         public static void DestroyImmediate(Object obj)
         {
             if (!IsAlive(obj)) return;
@@ -70,6 +73,23 @@ namespace UnityEngine
             var go = copy as GameObject ?? (copy as Component)?.gameObject;
             if (go != null) go.transform.SetParent(parent, worldPositionStays);
             return copy;
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        {
+            var copy = Instantiate(original, parent, false);
+            var go = copy as GameObject ?? (copy as Component)?.gameObject;
+            if (go != null)
+            {
+                go.transform.position = position;
+                go.transform.rotation = rotation;
+            }
+            return copy;
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            return Instantiate(original, position, rotation, null);
         }
 
         public static Object Instantiate(Object original)

@@ -58,6 +58,10 @@ namespace UnityEngine
 
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
 
+        public byte[] EncodeToJPG(int quality) { return JpegEncoder.Encode(m_pixels, width, height, quality); }
+
+        public byte[] EncodeToJPG() { return EncodeToJPG(75); }
+
         /// <summary>Fills the pixels from raw bytes laid out in the texture's format, rows from the bottom.</summary>
         public void LoadRawTextureData(byte[] data)
         {

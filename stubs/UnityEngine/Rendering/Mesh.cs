@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Mesh (vertices and triangles, with bounds computed from the
-// vertices) and MeshFilter, which holds the mesh of an object.
+// vertices; meshes can be combined) and MeshFilter, which holds the mesh of an object.
 namespace UnityEngine
 {
     public sealed class Mesh : Object
@@ -31,12 +31,37 @@ namespace UnityEngine
             bounds = b;
         }
 
+        /// <summary>Makes this mesh the union of the given meshes, each moved by its transform
+        /// (mergeSubMeshes: one submesh; the stand-in keeps a single triangle list either way).</summary>
+        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes)
+        {
+            var verts = new System.Collections.Generic.List<Vector3>();
+            var tris = new System.Collections.Generic.List<int>();
+            foreach (var ci in combine)
+            {
+                if (ci.mesh == null) continue;
+                int start = verts.Count;
+                foreach (var v in ci.mesh.m_vertices) verts.Add(ci.transform.MultiplyPoint3x4(v));
+                foreach (var t in ci.mesh.m_triangles) tris.Add(start + t);
+            }
+            m_vertices = verts.ToArray();
+            m_triangles = tris.ToArray();
+            RecalculateBounds();
+        }
+
         public void Clear()
         {
             m_vertices = new Vector3[0];
             m_triangles = new int[0];
             bounds = new Bounds(Vector3.zero, Vector3.zero);
         }
+    }
+
+    public struct CombineInstance
+    {
+        public Mesh mesh { get; set; }
+        public int subMeshIndex { get; set; }
+        public Matrix4x4 transform { get; set; }
     }
 
     public sealed class MeshFilter : Component

@@ -108,6 +108,8 @@ namespace UnityEngine
 
         public Mesh sharedMesh { get; set; }
 
+        public Transform[] bones { get; set; } = new Transform[0];
+
         public Bounds localBounds
         {
             get { return m_localBounds ?? (sharedMesh != null ? sharedMesh.bounds : new Bounds(Vector3.zero, Vector3.zero)); }
