@@ -85,7 +85,8 @@ namespace UnityEngine
         {
             var file = FileOf(name);
             if (file == null) return null;
-            if (type == typeof(AssetBundleManifest) || Path.GetFileName(file) == "AssetBundleManifest") return type.IsAssignableFrom(typeof(AssetBundleManifest)) ? AssetBundleManifest.Read(file) : null;
+            bool isManifest = Path.GetFileName(file) == "AssetBundleManifest";
+            if (isManifest || type == typeof(AssetBundleManifest)) return isManifest && type.IsAssignableFrom(typeof(AssetBundleManifest)) ? AssetBundleManifest.Read(file) : null;
             var asset = AssetFiles.Load(file, type);
             return asset != null && type.IsInstanceOfType(asset) ? asset : null;
         }

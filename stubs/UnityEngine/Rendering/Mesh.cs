@@ -13,6 +13,10 @@ namespace UnityEngine
             set { m_vertices = (Vector3[])(value ?? new Vector3[0]).Clone(); RecalculateBounds(); }
         }
 
+        Vector3[] m_normals = new Vector3[0];
+
+        public Vector3[] normals { get { return (Vector3[])m_normals.Clone(); } set { m_normals = (Vector3[])(value ?? new Vector3[0]).Clone(); } }
+
         public int[] triangles { get { return (int[])m_triangles.Clone(); } set { m_triangles = (int[])(value ?? new int[0]).Clone(); } }
 
         public int vertexCount { get { return m_vertices.Length; } }
@@ -52,6 +56,7 @@ namespace UnityEngine
         public void Clear()
         {
             m_vertices = new Vector3[0];
+            m_normals = new Vector3[0];
             m_triangles = new int[0];
             bounds = new Bounds(Vector3.zero, Vector3.zero);
         }
@@ -78,7 +83,7 @@ namespace UnityEngine
             {
                 if (m_mesh != null && !m_own)
                 {
-                    var copy = new Mesh { name = m_mesh.name + " Instance", vertices = m_mesh.vertices, triangles = m_mesh.triangles };
+                    var copy = new Mesh { name = m_mesh.name + " Instance", vertices = m_mesh.vertices, normals = m_mesh.normals, triangles = m_mesh.triangles };
                     m_mesh = copy;
                 }
                 m_own = true;

@@ -110,6 +110,8 @@ namespace UnityEngine
 
         public Transform[] bones { get; set; } = new Transform[0];
 
+        public Transform rootBone { get; set; }
+
         public Bounds localBounds
         {
             get { return m_localBounds ?? (sharedMesh != null ? sharedMesh.bounds : new Bounds(Vector3.zero, Vector3.zero)); }
