@@ -8,6 +8,15 @@ namespace UnityEngine
     {
         readonly Dictionary<string, AnimatorControllerParameter> m_params = new Dictionary<string, AnimatorControllerParameter>();
 
+        /// <summary>The state last asked for by Play (no controller plays it).</summary>
+        public string CurrentStateName { get; private set; }
+
+        public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
+
+        public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
+
+        public void Play(string stateName, int layer, float normalizedTime) { CurrentStateName = stateName; }
+
         public bool isInitialized { get { return gameObject != null && gameObject.activeInHierarchy; } }
         public float speed { get; set; } = 1f;
 

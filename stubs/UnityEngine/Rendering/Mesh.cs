@@ -17,6 +17,10 @@ namespace UnityEngine
 
         public Vector3[] normals { get { return (Vector3[])m_normals.Clone(); } set { m_normals = (Vector3[])(value ?? new Vector3[0]).Clone(); } }
 
+        Color[] m_colors = new Color[0];
+
+        public Color[] colors { get { return (Color[])m_colors.Clone(); } set { m_colors = (Color[])(value ?? new Color[0]).Clone(); } }
+
         public int[] triangles { get { return (int[])m_triangles.Clone(); } set { m_triangles = (int[])(value ?? new int[0]).Clone(); } }
 
         public int vertexCount { get { return m_vertices.Length; } }

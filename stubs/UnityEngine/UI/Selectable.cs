@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler
+    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
     {
         bool m_interactable = true;
 
@@ -28,9 +28,25 @@ namespace UnityEngine.UI
             return true;
         }
 
-        public virtual void OnPointerDown(PointerEventData eventData) { }
+        /// <summary>Whether the pointer is over it (between OnPointerEnter and OnPointerExit).</summary>
+        protected bool IsHighlighted { get; private set; }
 
-        public virtual void OnPointerUp(PointerEventData eventData) { }
+        public virtual void OnPointerEnter(PointerEventData eventData) { IsHighlighted = true; }
+
+        public virtual void OnPointerExit(PointerEventData eventData) { IsHighlighted = false; }
+
+        /// <summary>Whether the pointer is held down on it.</summary>
+        protected bool IsPressed { get; private set; }
+
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+            if (eventData.button == PointerEventData.InputButton.Left) IsPressed = true;
+        }
+
+        public virtual void OnPointerUp(PointerEventData eventData)
+        {
+            if (eventData.button == PointerEventData.InputButton.Left) IsPressed = false;
+        }
 
         public virtual void Select()
         {
