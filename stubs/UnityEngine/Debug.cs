@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: Debug, the engine log, printed to the console.
+// Stand-in for the Unity engine: Debug, the engine log, printed to the console and written to the
+// player's log file (Application.consoleLogPath), as a desktop player does.
 using System;
 
 namespace UnityEngine
@@ -14,7 +15,33 @@ namespace UnityEngine
             string line = type == LogType.Log ? text : type + ": " + text;
             if (type == LogType.Log) Console.Out.WriteLine(line);
             else Console.Error.WriteLine(line);
+            WriteToFile(line);
             LogWritten?.Invoke(type, text);
+        }
+
+        static readonly object s_fileLock = new object();
+        static System.IO.StreamWriter s_file;
+        static bool s_fileFailed;
+
+        static void WriteToFile(string line)
+        {
+            lock (s_fileLock)
+            {
+                if (s_fileFailed) return;
+                try
+                {
+                    if (s_file == null)
+                    {
+                        // A new run starts a new log, as the player's does.
+                        s_file = new System.IO.StreamWriter(Application.consoleLogPath, false) { AutoFlush = true };
+                    }
+                    s_file.WriteLine(line);
+                }
+                catch (Exception)
+                {
+                    s_fileFailed = true;
+                }
+            }
         }
 
         public static void Log(object message) { Write(LogType.Log, message); }

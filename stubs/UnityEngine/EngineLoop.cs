@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: the player loop. The host calls RunFrame once a frame: new
 // behaviours get Start (a coroutine when Start returns IEnumerator), then every active behaviour
-// gets Update, the playing directors move on, coroutines step, then LateUpdate; last the UI
-// graphics marked dirty rebuild.
+// gets Update, the playing directors move on, coroutines step, then LateUpdate; last the objects
+// whose delayed Destroy is due go and the UI graphics marked dirty rebuild.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,6 +20,21 @@ namespace UnityEngine
         }
 
         internal static void Unregister(MonoBehaviour b) { s_behaviours.Remove(b); }
+
+        static readonly List<KeyValuePair<Object, float>> s_destroyLater = new List<KeyValuePair<Object, float>>();
+
+        internal static void DestroyLater(Object obj, float when) { s_destroyLater.Add(new KeyValuePair<Object, float>(obj, when)); }
+
+        static void DestroyDue()
+        {
+            for (int i = s_destroyLater.Count - 1; i >= 0; i--)
+            {
+                if (s_destroyLater[i].Value > Time.time) continue;
+                var o = s_destroyLater[i].Key;
+                s_destroyLater.RemoveAt(i);
+                Object.DestroyImmediate(o);
+            }
+        }
 
         /// <summary>Calls the named message of a behaviour, if it has one; what it throws is logged.</summary>
         internal static object SendMessage(MonoBehaviour b, string message, params object[] args)
@@ -72,6 +87,7 @@ namespace UnityEngine
             }
             foreach (var b in s_behaviours.ToArray())
                 if (b.m_started && b.isActiveAndEnabled) SendMessage(b, "LateUpdate");
+            DestroyDue();
             UI.CanvasUpdateRegistry.PerformUpdate();
         }
     }

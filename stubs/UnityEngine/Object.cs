@@ -42,7 +42,12 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { DestroyImmediate(obj); }
 
-        public static void Destroy(Object obj, float t) { DestroyImmediate(obj); }
+        /// <summary>Destroys the object once t seconds of game time have passed (on the player loop).</summary>
+        public static void Destroy(Object obj, float t)
+        {
+            if (t <= 0f) DestroyImmediate(obj);
+            else EngineLoop.DestroyLater(obj, Time.time + t);
+        }
 
         /// <summary>The engine's old name for Destroy.</summary>
         public static void DestroyObject(Object obj) { Destroy(obj); }

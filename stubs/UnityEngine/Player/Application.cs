@@ -33,6 +33,9 @@ namespace UnityEngine
         public static string persistentDataPath { get { return Folder("PersistentData"); } }
         public static string temporaryCachePath { get { return Folder("Cache"); } }
 
+        /// <summary>The player's log file (the engine log is written there as well as to the console).</summary>
+        public static string consoleLogPath { get { return Folder() + "/Player.log"; } }
+
         public static bool isPlaying { get { return true; } }
         public static bool isEditor { get { return false; } }
 
