@@ -27,18 +27,10 @@ namespace UnityEngine
         public static int height { get { return s_height; } }
         public static float dpi { get { return 96f; } }
         public static bool fullScreen { get; set; }
-        public static int sleepTimeout { get; set; }
 
         public static Resolution currentResolution
         {
             get { return new Resolution { width = s_width, height = s_height, refreshRate = 60 }; }
-        }
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            s_width = width;
-            s_height = height;
-            fullScreen = fullscreen;
         }
     }
 }

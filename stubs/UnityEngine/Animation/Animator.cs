@@ -45,13 +45,11 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { Param(name, AnimatorControllerParameterType.Bool).defaultBool = value; }
         public bool GetBool(string name) { return m_params.TryGetValue(name, out var p) && p.defaultBool; }
         public void SetInteger(string name, int value) { Param(name, AnimatorControllerParameterType.Int).defaultInt = value; }
-        public int GetInteger(string name) { return m_params.TryGetValue(name, out var p) ? p.defaultInt : 0; }
         public void SetFloat(string name, float value) { Param(name, AnimatorControllerParameterType.Float).defaultFloat = value; }
         public float GetFloat(string name) { return m_params.TryGetValue(name, out var p) ? p.defaultFloat : 0f; }
 
-        /// <summary>Sets a trigger; with no states to move through, it stays set until reset.</summary>
+        /// <summary>Sets a trigger; with no states to move through, it stays set.</summary>
         public void SetTrigger(string name) { Param(name, AnimatorControllerParameterType.Trigger).defaultBool = true; }
-        public void ResetTrigger(string name) { Param(name, AnimatorControllerParameterType.Trigger).defaultBool = false; }
     }
 
     public class AnimatorControllerParameter
@@ -61,7 +59,6 @@ namespace UnityEngine
         public float defaultFloat { get; set; }
         public int defaultInt { get; set; }
         public bool defaultBool { get; set; }
-        public int nameHash { get { return name == null ? 0 : name.GetHashCode(); } }
     }
 
     public enum AnimatorControllerParameterType
@@ -74,17 +71,11 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        public float normalizedTime { get; internal set; }
-        public float length { get; internal set; }
-        public int shortNameHash { get; internal set; }
-        public bool IsName(string name) { return name != null && name.GetHashCode() == shortNameHash; }
     }
 
     /// <summary>A script on an animator state; with no states played, its messages are not sent.</summary>
     public abstract class StateMachineBehaviour : ScriptableObject
     {
-        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 }

@@ -17,10 +17,8 @@ namespace UnityEngine
         }
 
         public Shader shader { get; set; }
-        public int renderQueue { get; set; } = -1;
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
         public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 
@@ -42,18 +40,11 @@ namespace UnityEngine
         public Color GetColor(string name) { return Get(name, new Color(0f, 0f, 0f, 0f)); }
         public void SetVector(string name, Vector4 value) { m_values[name] = value; }
         public void SetVector(int nameID, Vector4 value) { SetVector(Name(nameID), value); }
-        public Vector4 GetVector(string name) { return Get(name, Vector4.zero); }
         public void SetTexture(string name, Texture value) { m_values[name] = value; }
         public void SetTexture(int nameID, Texture value) { SetTexture(Name(nameID), value); }
-        public Texture GetTexture(string name) { return Get<Texture>(name, null); }
         public void SetTextureOffset(string name, Vector2 value) { m_values[name + "_ST.offset"] = value; }
         public Vector2 GetTextureOffset(string name) { return Get(name + "_ST.offset", Vector2.zero); }
         public void SetTextureScale(string name, Vector2 value) { m_values[name + "_ST.scale"] = value; }
         public Vector2 GetTextureScale(string name) { return Get(name + "_ST.scale", Vector2.one); }
-
-        readonly HashSet<string> m_keywords = new HashSet<string>();
-        public void EnableKeyword(string keyword) { m_keywords.Add(keyword); }
-        public void DisableKeyword(string keyword) { m_keywords.Remove(keyword); }
-        public bool IsKeywordEnabled(string keyword) { return m_keywords.Contains(keyword); }
     }
 }

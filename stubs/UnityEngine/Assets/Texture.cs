@@ -40,19 +40,6 @@ namespace UnityEngine
             Array.Copy(colors, m_pixels, colors.Length);
         }
 
-        public Color GetPixel(int x, int y)
-        {
-            x = Mathf.Clamp(x, 0, width - 1);
-            y = Mathf.Clamp(y, 0, height - 1);
-            return m_pixels[y * width + x];
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x < 0 || y < 0 || x >= width || y >= height) return;
-            m_pixels[y * width + x] = color;
-        }
-
         /// <summary>Uploads the pixels to the graphics card in the engine; the stand-in has no card.</summary>
         public void Apply() { }
 

@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine: the data that the event system hands to handlers.
-using System.Collections.Generic;
-
 namespace UnityEngine.EventSystems
 {
     public abstract class AbstractEventData
@@ -17,7 +15,6 @@ namespace UnityEngine.EventSystems
 
         public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
 
-        public GameObject selectedObject { get; set; }
     }
 
     public class PointerEventData : BaseEventData
@@ -31,27 +28,13 @@ namespace UnityEngine.EventSystems
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
-        public GameObject pointerEnter { get; set; }
-        public GameObject pointerPress { get; set; }
-        public GameObject rawPointerPress { get; set; }
-        public GameObject pointerDrag { get; set; }
-        public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
-        public List<GameObject> hovered = new List<GameObject>();
-        public bool eligibleForClick { get; set; }
-        public int pointerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
-        public Vector2 pressPosition { get; set; }
-        public float clickTime { get; set; }
-        public int clickCount { get; set; }
-        public Vector2 scrollDelta { get; set; }
-        public bool useDragThreshold { get; set; }
         public bool dragging { get; set; }
         public InputButton button { get; set; }
         public bool IsPointerMoving() { return delta.sqrMagnitude > 0f; }
 
-        public Camera enterEventCamera { get { return pointerCurrentRaycast.module == null ? null : pointerCurrentRaycast.module.eventCamera; } }
         public Camera pressEventCamera { get { return pointerPressRaycast.module == null ? null : pointerPressRaycast.module.eventCamera; } }
     }
 
@@ -62,11 +45,6 @@ namespace UnityEngine.EventSystems
         public GameObject gameObject { get { return m_GameObject; } set { m_GameObject = value; } }
         public BaseRaycaster module;
         public float distance;
-        public float index;
-        public int depth;
-        public Vector3 worldPosition;
-        public Vector3 worldNormal;
-        public Vector2 screenPosition;
         public bool isValid { get { return module != null && gameObject != null; } }
     }
 }

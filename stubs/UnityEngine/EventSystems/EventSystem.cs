@@ -7,7 +7,6 @@ namespace UnityEngine.EventSystems
     public class EventSystem : UIBehaviour
     {
         static readonly List<EventSystem> s_systems = new List<EventSystem>();
-        GameObject m_currentSelected;
 
         public static EventSystem current
         {
@@ -18,12 +17,6 @@ namespace UnityEngine.EventSystems
                 if (value != null) s_systems.Insert(0, value);
             }
         }
-
-        public int pixelDragThreshold { get; set; } = 10;
-
-        public GameObject currentSelectedGameObject { get { return m_currentSelected; } }
-
-        public void SetSelectedGameObject(GameObject selected) { m_currentSelected = selected; }
 
         protected override void OnEnable()
         {

@@ -46,19 +46,6 @@ namespace UnityEngine
 
         public Keyframe this[int index] { get { return m_keys[index]; } }
 
-        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-
-        public int AddKey(Keyframe key)
-        {
-            var list = new System.Collections.Generic.List<Keyframe>(m_keys);
-            int i = 0;
-            while (i < list.Count && list[i].time < key.time) i++;
-            if (i < list.Count && list[i].time == key.time) return -1;
-            list.Insert(i, key);
-            m_keys = list.ToArray();
-            return i;
-        }
-
         /// <summary>The curve's value at a time; before the first key or after the last it holds the end value.</summary>
         public float Evaluate(float time)
         {

@@ -8,7 +8,6 @@ namespace UnityEngine
         public static bool touchPressureSupported { get { return false; } }
         public static bool anyKey { get { return false; } }
         public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
 
         public static Touch GetTouch(int index)
         {
@@ -16,7 +15,6 @@ namespace UnityEngine
         }
 
         public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetMouseButton(int button) { return false; }
     }
 
     public struct Touch

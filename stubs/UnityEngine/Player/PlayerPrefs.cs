@@ -53,7 +53,6 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { lock (s_lock) return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { lock (s_lock) Values.Remove(key); }
-        public static void DeleteAll() { lock (s_lock) Values.Clear(); }
 
         public static int GetInt(string key) { return Get(key, 0); }
         public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }

@@ -63,12 +63,6 @@ namespace UnityEngine
 
         public void SetPropertyBlock(MaterialPropertyBlock properties) { m_block = properties; }
 
-        public void GetPropertyBlock(MaterialPropertyBlock dest)
-        {
-            dest.Clear();
-            if (m_block != null) dest.CopyFrom(m_block);
-        }
-
         protected virtual Bounds LocalBounds { get { return new Bounds(Vector3.zero, Vector3.zero); } }
 
         /// <summary>The world-space box around the local bounds.</summary>
@@ -128,8 +122,6 @@ namespace UnityEngine
         public bool useWorldSpace { get; set; } = true;
         public float startWidth { get; set; } = 1f;
         public float endWidth { get; set; } = 1f;
-        public Color startColor { get; set; } = Color.white;
-        public Color endColor { get; set; } = Color.white;
 
         public int positionCount
         {
@@ -167,7 +159,6 @@ namespace UnityEngine
         public float time { get; set; } = 5f;
         public float startWidth { get; set; } = 1f;
         public float endWidth { get; set; } = 1f;
-        public bool emitting { get; set; } = true;
 
         /// <summary>Drops the trail drawn so far; the stand-in keeps no trail points.</summary>
         public void Clear() { }
@@ -179,14 +170,11 @@ namespace UnityEngine
 
         public bool isEmpty { get { return m_values.Count == 0; } }
         public void Clear() { m_values.Clear(); }
-        internal void CopyFrom(MaterialPropertyBlock other) { foreach (var kv in other.m_values) m_values[kv.Key] = kv.Value; }
 
         public void SetFloat(string name, float value) { m_values[name] = value; }
         public float GetFloat(string name) { return m_values.TryGetValue(name, out var v) && v is float f ? f : 0f; }
         public void SetColor(string name, Color value) { m_values[name] = value; }
-        public Color GetColor(string name) { return m_values.TryGetValue(name, out var v) && v is Color c ? c : new Color(0f, 0f, 0f, 0f); }
         public void SetVector(string name, Vector4 value) { m_values[name] = value; }
-        public Vector4 GetVector(string name) { return m_values.TryGetValue(name, out var v) && v is Vector4 c ? c : Vector4.zero; }
         public void SetTexture(string name, Texture value) { m_values[name] = value; }
     }
 }

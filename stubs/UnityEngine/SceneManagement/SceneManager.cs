@@ -11,7 +11,6 @@ namespace UnityEngine.SceneManagement
         internal Scene(string name) { m_name = name; }
 
         public string name { get { return m_name; } }
-        public bool isLoaded { get { return m_name != null; } }
         public bool IsValid() { return m_name != null; }
 
         public GameObject[] GetRootGameObjects()
@@ -26,8 +25,6 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         static readonly Scene s_active = new Scene("Main");
-
-        public static int sceneCount { get { return 1; } }
 
         public static Scene GetActiveScene() { return s_active; }
     }

@@ -29,7 +29,6 @@ namespace UnityEngine.UI
 
         public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
         public Text captionText { get; set; }
-        public Image captionImage { get; set; }
 
         public List<OptionData> options { get { return m_Options; } set { m_Options = value; RefreshShownValue(); } }
 
@@ -37,8 +36,6 @@ namespace UnityEngine.UI
         public bool IsExpanded { get; private set; }
 
         public int value { get { return m_Value; } set { Set(value); } }
-
-        public void SetValueWithoutNotify(int input) { Set(input, false); }
 
         void Set(int input, bool sendCallback = true)
         {
@@ -53,11 +50,6 @@ namespace UnityEngine.UI
         {
             var data = m_Options.Count > 0 && m_Value >= 0 && m_Value < m_Options.Count ? m_Options[m_Value] : null;
             if (captionText != null) captionText.text = data == null ? "" : data.text ?? "";
-            if (captionImage != null)
-            {
-                captionImage.sprite = data == null ? null : data.image;
-                captionImage.enabled = captionImage.sprite != null;
-            }
         }
 
         public void AddOptions(List<OptionData> options) { m_Options.AddRange(options); RefreshShownValue(); }

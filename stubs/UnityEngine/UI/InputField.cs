@@ -26,7 +26,6 @@ namespace UnityEngine.UI
         public Text textComponent { get; set; }
         public Graphic placeholder { get; set; }
         public TouchScreenKeyboardType keyboardType { get; set; }
-        public bool readOnly { get; set; }
         public bool isFocused { get; private set; }
 
         public int characterLimit
@@ -40,8 +39,6 @@ namespace UnityEngine.UI
         }
 
         public string text { get { return m_Text; } set { SetText(value, true); } }
-
-        public void SetTextWithoutNotify(string input) { SetText(input, false); }
 
         void SetText(string value, bool sendCallback)
         {
@@ -66,7 +63,7 @@ namespace UnityEngine.UI
 
         public void ActivateInputField()
         {
-            if (readOnly || !IsActive() || !IsInteractable()) return;
+            if (!IsActive() || !IsInteractable()) return;
             isFocused = true;
         }
 

@@ -12,13 +12,6 @@ namespace UnityEngine.UI
         [Serializable]
         public class ScrollRectEvent : UnityEvent<Vector2> { }
 
-        public enum MovementType
-        {
-            Unrestricted = 0,
-            Elastic = 1,
-            Clamped = 2
-        }
-
         RectTransform m_viewport;
         bool m_dragging;
         Vector2 m_prevPosition;
@@ -26,10 +19,8 @@ namespace UnityEngine.UI
         public RectTransform content { get; set; }
         public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;
-        public MovementType movementType { get; set; } = MovementType.Elastic;
         public bool inertia { get; set; } = true;
         public float decelerationRate { get; set; } = 0.135f;
-        public float scrollSensitivity { get; set; } = 1f;
         public Vector2 velocity { get; set; }
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
 
@@ -69,7 +60,7 @@ namespace UnityEngine.UI
             if (Mathf.Abs(delta) < 0.01f) return;
             var move = Vector3.zero;
             move[axis] = delta;
-            var world = viewRect.TransformVector(move);
+            var world = viewRect.localToWorldMatrix.MultiplyVector(move);
             content.localPosition += content.parent == null ? world : content.parent.InverseTransformVector(world);
             velocity = Vector2.zero;
             onValueChanged.Invoke(normalizedPosition);

@@ -10,10 +10,6 @@ namespace UnityEngine.UI
 
         public bool interactable { get { return m_interactable; } set { m_interactable = value; } }
 
-        public ColorBlock colors { get; set; } = ColorBlock.defaultColorBlock;
-
-        public Graphic targetGraphic { get; set; }
-
         public virtual bool IsInteractable()
         {
             if (!m_interactable) return false;
@@ -46,38 +42,6 @@ namespace UnityEngine.UI
         public virtual void OnPointerUp(PointerEventData eventData)
         {
             if (eventData.button == PointerEventData.InputButton.Left) IsPressed = false;
-        }
-
-        public virtual void Select()
-        {
-            if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject);
-        }
-    }
-
-    [System.Serializable]
-    public struct ColorBlock
-    {
-        public Color normalColor { get; set; }
-        public Color highlightedColor { get; set; }
-        public Color pressedColor { get; set; }
-        public Color disabledColor { get; set; }
-        public float colorMultiplier { get; set; }
-        public float fadeDuration { get; set; }
-
-        public static ColorBlock defaultColorBlock
-        {
-            get
-            {
-                return new ColorBlock
-                {
-                    normalColor = new Color32(255, 255, 255, 255),
-                    highlightedColor = new Color32(245, 245, 245, 255),
-                    pressedColor = new Color32(200, 200, 200, 255),
-                    disabledColor = new Color32(200, 200, 200, 128),
-                    colorMultiplier = 1f,
-                    fadeDuration = 0.1f
-                };
-            }
         }
     }
 }

@@ -21,16 +21,14 @@ namespace UnityEngine.UI
         float m_MinValue;
         float m_MaxValue = 1f;
         float m_Value;
-        bool m_WholeNumbers;
 
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
         public Direction direction { get; set; }
 
         public float minValue { get { return m_MinValue; } set { if (m_MinValue == value) return; m_MinValue = value; Set(m_Value); } }
         public float maxValue { get { return m_MaxValue; } set { if (m_MaxValue == value) return; m_MaxValue = value; Set(m_Value); } }
-        public bool wholeNumbers { get { return m_WholeNumbers; } set { if (m_WholeNumbers == value) return; m_WholeNumbers = value; Set(m_Value); } }
 
-        public virtual float value { get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; } set { Set(value); } }
+        public virtual float value { get { return m_Value; } set { Set(value); } }
 
         public float normalizedValue
         {
@@ -38,12 +36,9 @@ namespace UnityEngine.UI
             set { this.value = Mathf.Lerp(minValue, maxValue, value); }
         }
 
-        public void SetValueWithoutNotify(float input) { Set(input, false); }
-
         void Set(float input, bool sendCallback = true)
         {
             float v = Mathf.Clamp(input, Mathf.Min(m_MinValue, m_MaxValue), Mathf.Max(m_MinValue, m_MaxValue));
-            if (m_WholeNumbers) v = Mathf.Round(v);
             if (m_Value == v) return;
             m_Value = v;
             if (sendCallback) onValueChanged.Invoke(v);

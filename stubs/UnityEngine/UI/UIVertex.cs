@@ -8,7 +8,6 @@ namespace UnityEngine
         public Vector4 tangent;
         public Color32 color;
         public Vector2 uv0;
-        public Vector2 uv1;
 
         public static UIVertex simpleVert
         {

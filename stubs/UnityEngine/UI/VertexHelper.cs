@@ -9,7 +9,6 @@ namespace UnityEngine.UI
         readonly List<int> m_indices = new List<int>();
 
         public int currentVertCount { get { return m_verts.Count; } }
-        public int currentIndexCount { get { return m_indices.Count; } }
 
         public void Clear()
         {
@@ -18,8 +17,6 @@ namespace UnityEngine.UI
         }
 
         public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = m_verts[i]; }
-
-        public void SetUIVertex(UIVertex vertex, int i) { m_verts[i] = vertex; }
 
         public void AddVert(UIVertex v) { m_verts.Add(v); }
 
