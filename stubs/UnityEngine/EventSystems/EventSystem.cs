@@ -30,6 +30,12 @@ namespace UnityEngine.EventSystems
             base.OnDisable();
         }
 
+        GameObject m_currentSelected;
+
+        public GameObject currentSelectedGameObject { get { return m_currentSelected; } }
+
+        public void SetSelectedGameObject(GameObject selected) { m_currentSelected = selected; }
+
         public bool IsPointerOverGameObject() { return IsPointerOverGameObject(-1); }
 
         public bool IsPointerOverGameObject(int pointerId)

@@ -24,6 +24,12 @@ namespace UnityEngine.UI
             return true;
         }
 
+        /// <summary>Makes it the event system's selected object.</summary>
+        public virtual void Select()
+        {
+            if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject);
+        }
+
         /// <summary>Whether the pointer is over it (between OnPointerEnter and OnPointerExit).</summary>
         protected bool IsHighlighted { get; private set; }
 
