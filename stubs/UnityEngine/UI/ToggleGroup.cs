@@ -31,8 +31,6 @@ namespace UnityEngine.UI
 
         public bool AnyTogglesOn() { return m_Toggles.Any(t => t.isOn); }
 
-        public IEnumerable<Toggle> ActiveToggles() { return m_Toggles.Where(t => t.isOn); }
-
         public void SetAllTogglesOff()
         {
             bool old = allowSwitchOff;
