@@ -448,11 +448,5 @@ namespace EllaLio.ProjectX.Common.Client {
         this.listInfo.m_logList.Clear();
       }
     }
-
-    public partial class GuildMessageCacheInfo {
-      public uint guildId;
-      public GuildMessageBoardInfo listInfo;
-      public DateTime earliestGuildMessageTime;
-    }
   }
 }

@@ -744,11 +744,6 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// String table keyed by numeric id. It has no initializer here.
-        /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataStringTable> m_ConfigDataStringTableData;
-
-        /// <summary>
         /// A missing id gives null rather than an empty entry, so text lookups must handle null.
         /// </summary>
         public ConfigDataStringTable GetConfigDataStringTable(Int32 key)

@@ -263,34 +263,12 @@ namespace EllaLio.ConfigData
         private Dictionary<int, ConfigDataShipSuperEquipInfo> m_ConfigDataShipSuperEquipInfoData;
         private Dictionary<int, ConfigDataShipSuperEquipRunningInfo> m_ConfigDataShipSuperEquipRunningInfoData;
         private Dictionary<int, ConfigDataShipTacticalEquipInfo> m_ConfigDataShipTacticalEquipInfoData;
-        private Dictionary<int, ConfigDataShipTypeInfo> m_ConfigDataShipTypeInfoData;
-        private Dictionary<int, ConfigDataSignalInfo> m_ConfigDataSignalInfoData;
-        private Dictionary<int, ConfigDataSimpleObjectInfo> m_ConfigDataSimpleObjectInfoData;
-        private Dictionary<int, ConfigDataSimpleProgramCamera> m_ConfigDataSimpleProgramCameraData;
-        private Dictionary<int, ConfigDataSolarSystemDelegateMissionPoolCountInfo> m_ConfigDataSolarSystemDelegateMissionPoolCountInfoData;
-        private Dictionary<int, ConfigDataSolarSystemFlourishLevelInfo> m_ConfigDataSolarSystemFlourishLevelInfoData;
-        private Dictionary<int, ConfigDataSolarSystemGuildMinrealOutputInfo> m_ConfigDataSolarSystemGuildMinrealOutputInfoData;
-        private Dictionary<int, ConfigDataSolarSystemPoolCountInitInfo> m_ConfigDataSolarSystemPoolCountInitInfoData;
-        private Dictionary<int, ConfigDataSolarSystemQuestPoolCountInfo> m_ConfigDataSolarSystemQuestPoolCountInfoData;
-        private Dictionary<int, ConfigDataSoundResTable> m_ConfigDataSoundResTableData;
-        private Dictionary<int, ConfigDataSpaceShipInfo> m_ConfigDataSpaceShipInfoData;
-        private Dictionary<int, ConfigDataSpaceSignalDifficultyInfo> m_ConfigDataSpaceSignalDifficultyInfoData;
-        private Dictionary<int, ConfigDataSpaceSignalInfo> m_ConfigDataSpaceSignalInfoData;
-        private Dictionary<int, ConfigDataSpaceSignalPoolInfo> m_ConfigDataSpaceSignalPoolInfoData;
-        private Dictionary<int, ConfigDataSpaceStationNpcShopInfo> m_ConfigDataSpaceStationNpcShopInfoData;
-        private Dictionary<int, ConfigDataSpaceStationResInfo> m_ConfigDataSpaceStationResInfoData;
-        private Dictionary<int, ConfigDataSpaceStationSceneInfo> m_ConfigDataSpaceStationSceneInfoData;
-        private Dictionary<int, ConfigDataSpaceStationTypeInfo> m_ConfigDataSpaceStationTypeInfoData;
-        private Dictionary<int, ConfigDataStarGateInfo> m_ConfigDataStarGateInfoData;
-        private Dictionary<int, ConfigDataStarGateSceneInfo> m_ConfigDataStarGateSceneInfoData;
         /// <summary>
         /// This table, the user interface text table and the suffixed string tables further down
         /// are all separate dictionaries. Nothing here falls back from one to another when an id is
         /// missing.
         /// </summary>
         private Dictionary<int, ConfigDataStringTable> m_ConfigDataStringTableData;
-        private Dictionary<int, ConfigDataSubRankInfo> m_ConfigDataSubRankInfoData;
-        private Dictionary<int, ConfigDataSuperWeaponInfo> m_ConfigDataSuperWeaponInfoData;
         private Dictionary<int, ConfigDataSystemFunctionDescription> m_ConfigDataSystemFunctionDescriptionData;
         private Dictionary<int, ConfigDataSystemFuncTypeInfo> m_ConfigDataSystemFuncTypeInfoData;
         private Dictionary<int, ConfigDataSystemMessage> m_ConfigDataSystemMessageData;

@@ -148,16 +148,6 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
         #endregion
         #region lua
-        public PlayerContext PlayerCtx
-        {
-            get { return PlayerContext; }
-        }
-        public LBNpcShopClient LBNpcShopClient
-        {
-            // This indexes the shop by NpcShopId, so it fails if the local store has no entry for
-            // that shop.
-            get { return m_playerContext.LocalBMPStore.NpcShops[LBNpcShopClient.NpcShopId]; }
-        }
         #endregion
     }
 }

@@ -626,17 +626,5 @@ namespace EllaLio.ProjectX.Runtime.UI
             int type = ClientStoreItemBaseHelper.GetNpcShopItemTypeFromItemTypeInfo(itemInfo.m_itemType, itemInfo.m_itemConfigId);
             return ConfigDataHelper.ConfigDataLoader.GetConfigDataNpcShopItemSaleCountInfo(type).DefaultSaleCount;
         }
-
-        /// <summary>
-        /// Only drops the reference to the info panel task. The panel task itself is not stopped
-        /// here.
-        /// </summary>
-        protected void CloseItemSimpleInfoPanel()
-        {
-            if (m_itemSimpleInfoUITask != null)
-            {
-                m_itemSimpleInfoUITask = null;
-            }
-        }
     }
 }

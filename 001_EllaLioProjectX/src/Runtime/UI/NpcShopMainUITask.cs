@@ -387,25 +387,6 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
         #endregion
 
-        protected override LayerDesc[] LayerDescArray
-        {
-            get { return m_layerDescArray; }
-        }
-
-        protected override UIControllerDesc[] UICtrlDescArray
-        {
-            get { return m_uiCtrlDescArray; }
-        }
-
-        private void SetSelectShopTypeFromIntent()
-        {
-            ClientStoreItemBase storeItem = ClientStoreItemBaseHelper.CreateClientStoreItemBaseFromCurrency((int)CurrencyType.CurrencyType_FactionCredit);
-            NpcShopItemType npcShopItemType = storeItem.GetNpcShopItemType();
-
-            SetCurrModeSelectCategory(NpcShopItemCategory.NpcShopItemCategory_Currency);
-            SetCurrModeSelectType(npcShopItemType);
-        }
-
         #region PipeLineProcess Support Function
         private NpcShopItemUIInfo GetNpcShopItemBindInfo(object key)
         {
@@ -482,82 +463,6 @@ namespace EllaLio.ProjectX.Runtime.UI
             return res;
         }
 
-        //id大小排序
-        private int NpcShopItemSortById(NpcShopItemUIInfo first, NpcShopItemUIInfo second)
-        {
-            if (first.ItemId > second.ItemId)
-            {
-                return 1;
-            }
-            else if (first.ItemId < second.ItemId)
-            {
-                return -1;
-            }
-            return 0;
-        }
-
-        //子品级排序
-        private int NpcShopItemSortBySubRanktype(NpcShopItemUIInfo first, NpcShopItemUIInfo second)
-        {
-            if (first.ItemRank.CompareTo(second.ItemRank) > 0)
-            {
-                return 1;
-            }
-            else if (first.ItemRank.CompareTo(second.ItemRank) < 0)
-            {
-                return -1;
-            }
-            return 0;
-        }
-
-        //pickSize排序
-        private int NpcShopItemSortByPickSize(NpcShopItemUIInfo first, NpcShopItemUIInfo second)
-        {
-            // This comparison is reversed compared with the others, so larger pick sizes sort
-            // first.
-            if (first.PickSize.CompareTo(second.PickSize) < 0)
-            {
-                return 1;
-            }
-            else if (first.PickSize.CompareTo(second.PickSize) > 0)
-            {
-                return -1;
-            }
-            return 0;
-        }
-
-        //Price排序
-        private int NpcShopItemSortByPrice(NpcShopItemUIInfo first, NpcShopItemUIInfo second)
-        {
-            if (first.BasePrice.CompareTo(second.BasePrice) > 0)
-            {
-                return 1;
-            }
-            else if (first.BasePrice.CompareTo(second.BasePrice) < 0)
-            {
-                return -1;
-            }
-            return 0;
-        }
-        private int GetDefaultSellCount(NpcShopItemUIInfo itemInfo)
-        {
-            int defaultCount = 1;
-            // Selling a ship defaults to -1, while other items sold from ship store default to 1.
-            if (itemInfo.IsSellFromShipStore)
-            {//如果是出售飞船，默认出售数量为-1
-                if (itemInfo.ItemType == (int)NpcShopItemType.Ship)
-                {
-                    defaultCount = -1;
-                }
-            }
-            else if (itemInfo.IsSellFromItemStore)
-            {//如果是出售仓库物品，默认出售数量为1或者持有量（主要考虑道具和虚拟货币）
-                // When the player holds less than one of the item, the default becomes the held
-                // amount (0 or below) rather than 1.
-                defaultCount = itemInfo.OwnerCount >= 1 ? 1 : itemInfo.OwnerCount;
-            }
-            return defaultCount;
-        }
 
 
         private void CloseItemSimpleInfoPanel()
@@ -613,87 +518,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private const int m_ignoreAllPipeLineUpdate = 8;
 
 
-        private void SetPipeLineMaskForInit()
-        {
-            m_pipeLineCtx.CleanTag<PLTagAttribute>(m_ignoreAllPipeLineUpdate);
 
-            m_pipeLineCtx.AddTag(m_cleanSelectedItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache));   //清空已选列表项
-            m_pipeLineCtx.AddTag(m_refreshBuyOrSellItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache));//刷新Buy 或者出售列表
-            m_pipeLineCtx.AddTag(m_updateViewBuyOrSellTogglesMaskIndex, new PLTagAttribute(PipeLineTag.UpdateView));//设置买或卖Toggle可见性
-            m_pipeLineCtx.AddTag(m_updateViewCategoryTogglesMaskIndex, new PLTagAttribute(PipeLineTag.UpdateView));//设置分类Toggle可点击性
-            m_pipeLineCtx.AddTag(m_updateViewSelectedItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateView));//设置已选列表项目
-            m_pipeLineCtx.AddTag(m_refreshCurrSelectedItemTypeMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache));//当前所选物品类型
-        }
-        private void SetPipeLineMaskForModeChanged()
-        {
-            m_pipeLineCtx.CleanTag<PLTagAttribute>(m_ignoreAllPipeLineUpdate);
-
-            m_pipeLineCtx.AddTag(m_cleanSelectedItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache));   //清空已选列表项
-            m_pipeLineCtx.AddTag(m_refreshBuyOrSellItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache));//刷新Buy 或者出售列表
-            m_pipeLineCtx.AddTag(m_updateViewBuyOrSellTogglesMaskIndex, new PLTagAttribute(PipeLineTag.UpdateView));//设置买或卖Toggle可见性
-            m_pipeLineCtx.AddTag(m_updateViewCategoryTogglesMaskIndex, new PLTagAttribute(PipeLineTag.UpdateView));//设置分类Toggle可点击性
-            m_pipeLineCtx.AddTag(m_updateViewSelectedItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateView));//设置已选列表项目
-            m_pipeLineCtx.AddTag(m_refreshCurrSelectedItemTypeMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache));//当前所选物品类型
-        }
-
-        private void SetPipeLineMaskForSelectedItemTypeChanged()
-        {
-            m_pipeLineCtx.CleanTag<PLTagAttribute>(m_ignoreAllPipeLineUpdate);
-
-            m_pipeLineCtx.AddTag(m_cleanSelectedItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache));    //清空已选列表项
-            m_pipeLineCtx.AddTag(m_refreshBuyOrSellItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache)); //刷新Buy 或者出售列表
-            m_pipeLineCtx.AddTag(m_updateViewSelectedItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateView));//设置已选列表项目
-            m_pipeLineCtx.AddTag(m_refreshCurrSelectedItemTypeMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache));//当前所选物品类型
-        }
-
-        private void SetPipeLineMaskForSelectedItemListChanged()
-        {
-            m_pipeLineCtx.CleanTag<PLTagAttribute>(m_ignoreAllPipeLineUpdate);
-
-            m_pipeLineCtx.AddTag(m_cleanSelectedItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache));    //清空已选列表项
-            m_pipeLineCtx.AddTag(m_refreshBuyOrSellItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache)); //刷新Buy 或者出售列表
-            m_pipeLineCtx.AddTag(m_updateViewSelectedItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateView));//设置已选列表项目
-            // Only this mask refreshes the selected item type at PostUpdateView instead of
-            // UpdateCache, so the refresh runs after the view has been rebuilt.
-            m_pipeLineCtx.AddTag(m_refreshCurrSelectedItemTypeMaskIndex, new PLTagAttribute(PipeLineTag.PostUpdateView));//当前所选物品类型
-        }
-
-        private void SetPipelineCategoryTogglesMaskChanged()
-        {
-            m_pipeLineCtx.CleanTag<PLTagAttribute>(m_ignoreAllPipeLineUpdate);
-
-            m_pipeLineCtx.AddTag(m_cleanSelectedItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache));    //清空已选列表项
-            m_pipeLineCtx.AddTag(m_refreshBuyOrSellItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache)); //刷新Buy 或者出售列表
-            m_pipeLineCtx.AddTag(m_updateViewBuyOrSellTogglesMaskIndex, new PLTagAttribute(PipeLineTag.UpdateView));//设置买或卖Toggle可见性
-            m_pipeLineCtx.AddTag(m_updateViewCategoryTogglesMaskIndex, new PLTagAttribute(PipeLineTag.UpdateView));//设置分类Toggle可点击性
-            m_pipeLineCtx.AddTag(m_updateViewSelectedItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateView));//设置已选列表项目
-            m_pipeLineCtx.AddTag(m_refreshCurrSelectedItemTypeMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache));//当前所选物品类型
-        }
-
-        private void SetPipeLineMaskForBuyShopItems()
-        {
-            // Unlike the other setters, this clears all tags and not just the ignore-all tag.
-            m_pipeLineCtx.CleanTag<PLTagAttribute>();
-
-            m_pipeLineCtx.AddTag(m_cleanSelectedItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache));    //清空已选列表项
-            m_pipeLineCtx.AddTag(m_refreshBuyOrSellItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache)); //刷新Buy 或者出售列表
-            m_pipeLineCtx.AddTag(m_updateViewBuyOrSellTogglesMaskIndex, new PLTagAttribute(PipeLineTag.UpdateView));//设置买或卖Toggle可见性
-            m_pipeLineCtx.AddTag(m_updateViewCategoryTogglesMaskIndex, new PLTagAttribute(PipeLineTag.UpdateView));  //设置分类Toggle文字显示
-            m_pipeLineCtx.AddTag(m_updateViewSelectedItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateView));//设置已选列表项目
-            m_pipeLineCtx.AddTag(m_refreshCurrSelectedItemTypeMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache));//当前所选物品类型
-        }
-
-        private void SetPipeLineMaskForAutoSellEnd()
-        {
-            m_pipeLineCtx.CleanTag<PLTagAttribute>(m_ignoreAllPipeLineUpdate);
-
-            m_pipeLineCtx.AddTag(m_cleanSelectedItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache));    //清空已选列表项
-            m_pipeLineCtx.AddTag(m_refreshBuyOrSellItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache)); //刷新Buy 或者出售列表
-            m_pipeLineCtx.AddTag(m_updateViewBuyOrSellTogglesMaskIndex, new PLTagAttribute(PipeLineTag.UpdateView));//设置买或卖Toggle可见性
-            m_pipeLineCtx.AddTag(m_updateViewCategoryTogglesMaskIndex, new PLTagAttribute(PipeLineTag.UpdateView));  //设置分类Toggle文字显示
-            m_pipeLineCtx.AddTag(m_updateViewSelectedItemListMaskIndex, new PLTagAttribute(PipeLineTag.UpdateView));//设置已选列表项目
-            m_pipeLineCtx.AddTag(m_refreshCurrSelectedItemTypeMaskIndex, new PLTagAttribute(PipeLineTag.UpdateCache));//当前所选物品类型
-        }
         #endregion
 
         #region NetTask
@@ -1273,155 +1098,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
-        private void UpdatePlayerSelectedItemView(NpcShopItemUIInfo lastSelectItem)
-        {
-            UpdateViewSelectedItemList();
-            m_npcShopStorageWndCtrl.UpdateOccupySpaceInfoTxt(GetTotalOccupySpaceForSelectedItemList());
-
-            // Only buy entries are highlighted; a sell entry has no index in the buy list, and
-            // this returns -1.
-            int index = m_currSelectedBuyItemList.IndexOf(lastSelectItem);
-            if (index != -1)
-            {
-                m_mainCtrl.m_selectedItemListUIController.SetItemSelect(index);
-            }
-        }
-
         public void AddPlayerSelectedItem(NpcShopItemUIInfo selectItem)
         {
             AddPlayerSelectedItemWithoutUpdateView(selectItem);
             UpdatePlayerSelectedItemView(selectItem);
         }
 
-        public void RemovePlayerSelectedItem(NpcShopItemUIInfo lastSelectItem)
-        {
-            List<NpcShopItemUIInfo> selectList = GetPlayerSelectedItem();
-            List<NpcShopItemUIInfo> modeSelectedList = None.List<NpcShopItemUIInfo>();
 
-            //1、条件分支
-            if (IsBuyMode())
-            {
-                modeSelectedList = m_currSelectedBuyItemList;
-            }
-            else if (IsSellToItemStoreMode())
-            {
-                modeSelectedList = m_currSelectSellFromItemStoreList;
-            }
-            else if (IsSellToShipStoreMode())
-            {
-                modeSelectedList = m_currSelectSellFromShipStoreList;
-            }
-
-            // The same index is used in both lists, which assumes the mode list matches the
-            // combined list position for position.
-            int index = selectList.IndexOf(lastSelectItem);
-            selectList.RemoveAt(index);
-            modeSelectedList.RemoveAt(index);
-
-            int firstIndex = 0;
-            if (selectList.Count > 0)
-            {
-                m_mainCtrl.m_selectedItemListUIController.SetItemSelect(firstIndex);
-            }
-            else
-            {
-                if (IsSellToShipStoreMode())
-                {
-                    ShowEmptyItemInfoPanel();
-                }
-            }
-
-            UpdateViewSelectedItemList();
-            m_npcShopStorageWndCtrl.UpdateOccupySpaceInfoTxt(GetTotalOccupySpaceForSelectedItemList());
-        }
-
-        //货币 PiratePoint，FactionCredit，Starcoin
-        //道具 无消耗
-        //舰船 无消耗
-        private CurrencyType GetCurrencyTypeForCurrUIState()
-        {
-            CurrencyType currencyType = CurrencyType.CurrencyType_StarCoin;
-
-            // Trade shops always price in FactionCredit for legal goods and PiratePoint for
-            // illicit goods, whatever type is selected.
-            if (m_isTradeSaleShop)
-            {
-                currencyType = (m_isSaleTradeLegalItem)
-                    ? CurrencyType.CurrencyType_FactionCredit
-                    : CurrencyType.CurrencyType_PiratePoint;
-
-                return currencyType;
-            }
-
-            NpcShopItemType nsit = GetCurrModeSelectType();
-
-            switch (nsit)
-            {
-                case NpcShopItemType.PirateCoinStoreItem:
-                    currencyType = CurrencyType.CurrencyType_PiratePoint;
-                    break;
-
-                case NpcShopItemType.FactionCreditStoreItem:
-                    currencyType = CurrencyType.CurrencyType_FactionCredit;
-                    break;
-
-                case NpcShopItemType.StarCoinStoreItem:
-                    currencyType = CurrencyType.CurrencyType_StarCoin;
-                    break;
-            }
-
-            return currencyType;
-        }
-        private FactionTypeEx GetGrandFactionTypeForCurrUIState()
-        {
-            FactionTypeEx grandFactionTypeEx = FactionTypeEx.FactionType_Invalid;
-            NpcShopItemType nsit = GetCurrModeSelectType();
-
-            if (nsit == NpcShopItemType.FactionCreditStoreItem)
-            {
-                grandFactionTypeEx = m_playerContext.GetCurrentSpaceStationGrandFactionTypeEx();
-            }
-
-            return grandFactionTypeEx;
-        }
-        public uint GetTotalCostMoneyForSelectedItemList()
-        {
-            uint totalCostPrice = 0;
-            foreach (var item in m_currSelectedBuyItemList)
-            {
-                // The sum is unsigned and silently wraps around past uint.MaxValue.
-                totalCostPrice += item.BuyOrSellPrice;
-            }
-
-            return totalCostPrice;
-        }
-
-        public uint GetTotalCostMoneyForAutomaticSaleItemList()
-        {
-            uint totalCostPrice = 0;
-            foreach (var item in m_currShopAutomaticItemList)
-            {
-                totalCostPrice += item.BuyOrSellPrice;
-            }
-
-            return totalCostPrice;
-        }
-
-        public int GetTotalOccupySpaceForSelectedItemList()
-        {
-            float totalOccupySpace = 0f;
-            List<NpcShopItemUIInfo> npcShopItems = GetPlayerSelectedItem();
-
-            foreach (var item in npcShopItems)
-            {
-                // A count of -1, the default for selling a ship, makes this a negative amount of
-                // space.
-                totalOccupySpace += item.BuyOrSellCount * item.UnitOccupyVolume;
-            }
-
-            // The cast drops the fraction, so a total of 12.9 becomes 12.
-            return (int)totalOccupySpace;
-        }
         #endregion
     }
 }

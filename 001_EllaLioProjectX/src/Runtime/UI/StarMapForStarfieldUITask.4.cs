@@ -468,13 +468,6 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
-        private IEnumerator RequestStarMapData4BrushTypeImp(GEBrushType brushType, Action onEnd)
-        {
-            OnRequestStarMapDataStart();
-
-            yield break;
-        }
-
         private void OnRequestStarMapDataStart()
         {
             // This flag is what sends later calls to RequestStarMapData4BrushType into the queue.

@@ -15,7 +15,7 @@ using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {
-    public class UserGuideUITask : UserGuideUITaskBase
+    public partial class UserGuideUITask : UserGuideUITaskBase
     {
         protected void OnUserGuideStepEnd_OpenStarMapAtStation(UITaskBase targetTask, UserGuideStepInfo stepConfigInfo)
         {
