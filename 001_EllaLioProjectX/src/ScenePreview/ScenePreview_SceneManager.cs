@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Dest.Math;
+using Quaternion = UnityEngine.Quaternion;
 using EllaLio.ProjectX.Common;
 
 namespace EllaLio.ProjectX.ScenePreview

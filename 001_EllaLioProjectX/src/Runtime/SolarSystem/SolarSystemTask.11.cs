@@ -10,6 +10,7 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Runtime.UI;
 using Dest.Math;
+using Quaternion = UnityEngine.Quaternion;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem

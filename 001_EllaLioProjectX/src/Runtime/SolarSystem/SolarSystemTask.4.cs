@@ -12,6 +12,7 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.SimSolarSystemNs;
 using EllaLio.ProjectX.Runtime.UI;
 using Dest.Math;
+using Quaternion = UnityEngine.Quaternion;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Dest.Math;
+using Quaternion = UnityEngine.Quaternion;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;

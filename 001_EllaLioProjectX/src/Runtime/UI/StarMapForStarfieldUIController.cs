@@ -15,6 +15,7 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.Utils;
 using Dest.Math;
+using Quaternion = UnityEngine.Quaternion;
 using TouchScript.Gestures;
 using UnityEngine;
 using UnityEngine.UI;

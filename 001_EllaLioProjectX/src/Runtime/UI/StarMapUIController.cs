@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ConfigData;
 using Dest.Math;
+using Quaternion = UnityEngine.Quaternion;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using UnityEngine.Rendering;
