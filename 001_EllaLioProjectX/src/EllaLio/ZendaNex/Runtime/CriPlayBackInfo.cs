@@ -254,7 +254,7 @@ namespace EllaLio.ZendaNex.Runtime
         private bool IsPlaybackStopped(CriAtomExPlayback playback)
         {            
             return m_stoppedPlaybackIDSet.Contains(playback.id) ||
-                   playback.GetStatus() != CriAtomExPlayback.Status.Removed;
+                   playback.GetStatus() == CriAtomExPlayback.Status.Removed;
         }       
 
         public string SheetName
