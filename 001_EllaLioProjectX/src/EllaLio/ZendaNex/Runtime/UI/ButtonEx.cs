@@ -46,12 +46,6 @@ namespace EllaLio.ZendaNex.Runtime.UI
             EndPress();
         }
 
-        public override void OnPointerExit(PointerEventData eventData)
-        {
-            base.OnPointerExit(eventData);
-            EndPress();
-        }
-
         public override void OnPointerClick(PointerEventData eventData)
         {
             // The click that ends a long press is not a click.
