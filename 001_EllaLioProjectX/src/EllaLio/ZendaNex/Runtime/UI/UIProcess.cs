@@ -24,9 +24,12 @@ namespace EllaLio.ZendaNex.Runtime.UI
             Cancel,
         }
 
+        // How a process reports its end: true when it completed.
+        public delegate void OnEnd(UIProcess process, bool isComplete);
+
         protected ProcessExecMode m_execMode;
         protected List<UIProcess> m_childList = new List<UIProcess>();
-        protected Action<UIProcess, bool> m_onEnd;
+        protected OnEnd m_onEnd;
         protected bool m_isRunning;
 
         public UIProcess(ProcessExecMode execMode)
@@ -42,7 +45,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
             }
         }
 
-        public void Start(Action<UIProcess, bool> onEnd = null)
+        public void Start(OnEnd onEnd = null)
         {
             if (m_isRunning)
             {
