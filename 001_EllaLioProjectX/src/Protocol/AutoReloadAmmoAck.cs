@@ -1,0 +1,17 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class AutoReloadAmmoAck
+    {
+        [ProtoMember(1)]
+        public bool ChangeAmmoAllowable { get; set; }
+
+        [ProtoMember(2)]
+        public int HangarShipIndex { get; set; }
+
+        [ProtoMember(3)]
+        public int Result { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class BattlePassChallangeQuestAccRewardBalanceReq
+    {
+        [ProtoMember(1)]
+        public int AccRewardIndex { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class BattlePassRmbUpgradeReq
+    {
+        [ProtoMember(1)]
+        public bool IsPackage { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ChangePlayerNameReq
+    {
+        [ProtoMember(1)]
+        public string NewCharactorPlayerName { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ChatInAllianceNtf
+    {
+        [ProtoMember(1)]
+        public int ChatExtraOutputLocationType { get; set; }
+
+        [ProtoMember(2)]
+        public ProChatInfo ChatInfo { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ChatInStarFieldNtf
+    {
+        [ProtoMember(1)]
+        public ProChatInfo ChatInfo { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ChatInStarFieldReq
+    {
+        [ProtoMember(1)]
+        public string ChatContent { get; set; }
+
+        [ProtoMember(2)]
+        public ProChatInfo ChatInfo { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ChatVoiceContentInStarFieldReq
+    {
+        [ProtoMember(1)]
+        public List<ulong> InstanceIdList { get; set; } = new List<ulong>();
+    }
+}

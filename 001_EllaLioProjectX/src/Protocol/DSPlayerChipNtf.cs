@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class DSPlayerChipNtf
+    {
+        [ProtoMember(1)]
+        public int CurrSchemeIndex { get; set; }
+
+        [ProtoMember(2)]
+        public int Version { get; set; }
+    }
+}

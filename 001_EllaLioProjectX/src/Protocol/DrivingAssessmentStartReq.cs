@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class DrivingAssessmentStartReq
+    {
+        [ProtoMember(1)]
+        public int Level { get; set; }
+
+        [ProtoMember(2)]
+        public int SkillId { get; set; }
+    }
+}

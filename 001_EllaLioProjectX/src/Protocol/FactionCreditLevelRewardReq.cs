@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class FactionCreditLevelRewardReq
+    {
+        [ProtoMember(1)]
+        public int GrandFaction { get; set; }
+
+        [ProtoMember(2)]
+        public int Id { get; set; }
+    }
+}

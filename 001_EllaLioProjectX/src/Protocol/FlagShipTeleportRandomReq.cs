@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class FlagShipTeleportRandomReq
+    {
+        [ProtoMember(1)]
+        public int DestSolarSystemId { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class FunctionOpenStateUpdateAck
+    {
+        [ProtoMember(1)]
+        public int FunctionType { get; set; }
+    }
+}

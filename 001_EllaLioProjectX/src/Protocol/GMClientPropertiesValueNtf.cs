@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GMClientPropertiesValueNtf
+    {
+        [ProtoMember(1)]
+        public int PropertyId { get; set; }
+    }
+}

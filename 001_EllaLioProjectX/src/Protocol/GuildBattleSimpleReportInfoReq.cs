@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildBattleSimpleReportInfoReq
+    {
+        [ProtoMember(1)]
+        public uint CompletedSimpleReportCount { get; set; }
+
+        [ProtoMember(2)]
+        public int LastCompletedSimpleReportInstanceId { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildBuildingDeployUpgradeReq
+    {
+        [ProtoMember(1)]
+        public int BuildingType { get; set; }
+
+        [ProtoMember(2)]
+        public int SolarSystemId { get; set; }
+    }
+}

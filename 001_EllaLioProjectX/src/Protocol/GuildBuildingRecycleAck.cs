@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildBuildingRecycleAck
+    {
+        [ProtoMember(1)]
+        public ProGuildBuildingInfo Building { get; set; }
+    }
+}

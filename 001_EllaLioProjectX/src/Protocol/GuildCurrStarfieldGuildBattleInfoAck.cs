@@ -1,0 +1,17 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildCurrStarfieldGuildBattleInfoAck
+    {
+        [ProtoMember(1)]
+        public int DataVersion { get; set; }
+
+        [ProtoMember(2)]
+        public int Result { get; set; }
+
+        [ProtoMember(3)]
+        public int StarFieldId { get; set; }
+    }
+}

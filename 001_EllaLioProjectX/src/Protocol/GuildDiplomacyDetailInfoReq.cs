@@ -1,0 +1,17 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildDiplomacyDetailInfoReq
+    {
+        [ProtoMember(1)]
+        public bool EnemyList { get; set; }
+
+        [ProtoMember(2)]
+        public bool FriendlyList { get; set; }
+
+        [ProtoMember(3)]
+        public uint Version { get; set; }
+    }
+}

@@ -1,0 +1,26 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildDiplomacyUpdateNtf
+    {
+        [ProtoMember(1)]
+        public ProAllianceBasicInfo AllianceInfo { get; set; }
+
+        [ProtoMember(2)]
+        public int AllienceId { get; set; }
+
+        [ProtoMember(3)]
+        public int GuildId { get; set; }
+
+        [ProtoMember(4)]
+        public ProGuildInfo GuildInfo { get; set; }
+
+        [ProtoMember(5)]
+        public uint OptType { get; set; }
+
+        [ProtoMember(6)]
+        public string PlayerGameUserId { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildDonateTradeMoneyReq
+    {
+        [ProtoMember(1)]
+        public int DonateTradeMoney { get; set; }
+    }
+}

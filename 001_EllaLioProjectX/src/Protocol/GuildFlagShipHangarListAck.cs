@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildFlagShipHangarListAck
+    {
+        [ProtoMember(1)]
+        public string HangarLockMasterUserId { get; set; }
+
+        [ProtoMember(2)]
+        public int Result { get; set; }
+    }
+}

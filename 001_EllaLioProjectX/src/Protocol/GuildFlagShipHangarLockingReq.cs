@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildFlagShipHangarLockingReq
+    {
+        [ProtoMember(1)]
+        public bool IsLocked { get; set; }
+    }
+}

@@ -1,0 +1,23 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildFlagShipHangarPackShipAck
+    {
+        [ProtoMember(1)]
+        public int HangarShipIndex { get; set; }
+
+        [ProtoMember(2)]
+        public int InstanceId { get; set; }
+
+        [ProtoMember(3)]
+        public int Result { get; set; }
+
+        [ProtoMember(4)]
+        public int ShipItemIndex { get; set; }
+
+        [ProtoMember(5)]
+        public int ShipItemInsId { get; set; }
+    }
+}

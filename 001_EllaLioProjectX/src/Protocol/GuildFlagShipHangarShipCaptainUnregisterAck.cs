@@ -1,0 +1,17 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildFlagShipHangarShipCaptainUnregisterAck
+    {
+        [ProtoMember(1)]
+        public int HangarShipIndex { get; set; }
+
+        [ProtoMember(2)]
+        public int InstanceId { get; set; }
+
+        [ProtoMember(3)]
+        public int Result { get; set; }
+    }
+}

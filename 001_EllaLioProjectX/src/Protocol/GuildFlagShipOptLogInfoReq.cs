@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildFlagShipOptLogInfoReq
+    {
+        [ProtoMember(1)]
+        public uint LatestSeqId { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildFleetKickOutNtf
+    {
+        [ProtoMember(1)]
+        public string GameUserId { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildFleetRenameReq
+    {
+        [ProtoMember(1)]
+        public ulong FleetId { get; set; }
+
+        [ProtoMember(2)]
+        public string FleetName { get; set; }
+    }
+}

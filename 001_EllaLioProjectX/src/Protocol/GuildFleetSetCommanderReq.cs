@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildFleetSetCommanderReq
+    {
+        [ProtoMember(1)]
+        public ulong FleetId { get; set; }
+
+        [ProtoMember(2)]
+        public string GameUserId { get; set; }
+    }
+}

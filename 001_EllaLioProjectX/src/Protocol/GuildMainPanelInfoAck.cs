@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildMainPanelInfoAck
+    {
+        [ProtoMember(1)]
+        public int GuildMessageBoardInfoVersion { get; set; }
+
+        [ProtoMember(2)]
+        public List<ProGuildMomentsInfo> GuildMomentsBriefInfoList { get; set; } = new List<ProGuildMomentsInfo>();
+
+        [ProtoMember(3)]
+        public int MomentsBriefInfoVersion { get; set; }
+
+        [ProtoMember(4)]
+        public int Result { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildMemberFlagShipTeleportAccuratelyReq
+    {
+        [ProtoMember(1)]
+        public ulong DestTeleportTunnelId { get; set; }
+    }
+}

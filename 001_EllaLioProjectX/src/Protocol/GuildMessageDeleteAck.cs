@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildMessageDeleteAck
+    {
+        [ProtoMember(1)]
+        public int InstanceId { get; set; }
+
+        [ProtoMember(2)]
+        public int Result { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildTradePurchaseOrderDeleteAck
+    {
+        [ProtoMember(1)]
+        public int InstanceId { get; set; }
+
+        [ProtoMember(2)]
+        public int Result { get; set; }
+
+        [ProtoMember(3)]
+        public int SolarSystemId { get; set; }
+    }
+}

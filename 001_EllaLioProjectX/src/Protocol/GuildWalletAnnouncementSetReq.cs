@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildWalletAnnouncementSetReq
+    {
+        [ProtoMember(1)]
+        public string WalletAnnouncement { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildWalletInfoAck
+    {
+        [ProtoMember(1)]
+        public ulong CountInformationPoints { get; set; }
+
+        [ProtoMember(2)]
+        public List<ProGuildDonateRankingItemInfo> DonateRankingList { get; set; } = new List<ProGuildDonateRankingItemInfo>();
+
+        [ProtoMember(3)]
+        public int Result { get; set; }
+
+        [ProtoMember(4)]
+        public int SolarSystemCount { get; set; }
+
+        [ProtoMember(5)]
+        public string WalletAnnouncement { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class HangarShipAddWeaponEquip2SlotReq
+    {
+        [ProtoMember(1)]
+        public int EquipSlotIndex { get; set; }
+
+        [ProtoMember(2)]
+        public int EquipSlotType { get; set; }
+
+        [ProtoMember(3)]
+        public int HangarShipIndex { get; set; }
+
+        [ProtoMember(4)]
+        public int StoreIndex { get; set; }
+    }
+}

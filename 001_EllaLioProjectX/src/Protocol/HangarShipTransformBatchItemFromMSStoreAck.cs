@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class HangarShipTransformBatchItemFromMSStoreAck
+    {
+        [ProtoMember(1)]
+        public int HangarShipIndex { get; set; }
+
+        [ProtoMember(2)]
+        public int Result { get; set; }
+    }
+}

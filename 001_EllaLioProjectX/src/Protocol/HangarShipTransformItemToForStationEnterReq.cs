@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class HangarShipTransformItemToForStationEnterReq
+    {
+        [ProtoMember(1)]
+        public int HangarShipIndex { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class HiredCaptainSetCurrShipAck
+    {
+        [ProtoMember(1)]
+        public int CaptainInstanceId { get; set; }
+
+        [ProtoMember(2)]
+        public int CaptainShipId { get; set; }
+
+        [ProtoMember(3)]
+        public int Result { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class HiredCaptainWingManReturnNtf
+    {
+        [ProtoMember(1)]
+        public int CaptainInstanceId { get; set; }
+
+        [ProtoMember(2)]
+        public bool IsDestroy { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class InSpaceSceneTextNoticeNtf
+    {
+        [ProtoMember(1)]
+        public int DailogId { get; set; }
+
+        [ProtoMember(2)]
+        public bool IsClear { get; set; }
+
+        [ProtoMember(3)]
+        public int NoticeType { get; set; }
+    }
+}

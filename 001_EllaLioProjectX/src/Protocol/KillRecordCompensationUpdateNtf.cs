@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class KillRecordCompensationUpdateNtf
+    {
+        [ProtoMember(1)]
+        public ulong InstanceId { get; set; }
+    }
+}

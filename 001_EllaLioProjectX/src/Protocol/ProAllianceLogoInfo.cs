@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProAllianceLogoInfo
+    {
+        [ProtoMember(1)]
+        public int LayerColor { get; set; }
+
+        [ProtoMember(2)]
+        public int LayerId { get; set; }
+    }
+}

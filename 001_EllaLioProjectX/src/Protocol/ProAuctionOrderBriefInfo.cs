@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProAuctionOrderBriefInfo
+    {
+        [ProtoMember(1)]
+        public int Count { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProGuildBuildingBattleClientSyncInfo
+    {
+        [ProtoMember(1)]
+        public float ArmorCurr { get; set; }
+
+        [ProtoMember(2)]
+        public float ArmorMax { get; set; }
+
+        [ProtoMember(3)]
+        public float ShieldCurr { get; set; }
+
+        [ProtoMember(4)]
+        public float ShieldMax { get; set; }
+    }
+}

@@ -1,0 +1,26 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProGuildMomentsInfo
+    {
+        [ProtoMember(1)]
+        public long CreateTime { get; set; }
+
+        [ProtoMember(2)]
+        public long ExpireTime { get; set; }
+
+        [ProtoMember(3)]
+        public bool IsShowInSummary { get; set; }
+
+        [ProtoMember(4)]
+        public uint SeqId { get; set; }
+
+        [ProtoMember(5)]
+        public int SubTypeId { get; set; }
+
+        [ProtoMember(6)]
+        public int TypeId { get; set; }
+    }
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProGuildSentrySceneInfo
+    {
+        [ProtoMember(1)]
+        public int BuildingType { get; set; }
+
+        [ProtoMember(2)]
+        public List<ProGuildSentryPlayerInfo> GuildSentryPlayerInfoList { get; set; } = new List<ProGuildSentryPlayerInfo>();
+
+        [ProtoMember(3)]
+        public int QuestId { get; set; }
+
+        [ProtoMember(4)]
+        public int SceneConfigId { get; set; }
+
+        [ProtoMember(5)]
+        public int SceneInstanceId { get; set; }
+
+        [ProtoMember(6)]
+        public int ShipCount { get; set; }
+
+        [ProtoMember(7)]
+        public int SignalId { get; set; }
+
+        [ProtoMember(8)]
+        public int TotalThreatValue { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProHiredCaptainInfo
+    {
+        [ProtoMember(1)]
+        public ProHiredCaptainStaticInfo StaticInfo { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProShipMoveStateSnapshot
+    {
+        [ProtoMember(1)]
+        public ProBaseMoveStateSnapshot Basic { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProShipSlotGroupInfo
+    {
+        [ProtoMember(1)]
+        public int ConfigId { get; set; }
+
+        [ProtoMember(2)]
+        public int ItemIndex { get; set; }
+
+        [ProtoMember(3)]
+        public int ItemType { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProSimpleItemInfoWithCount
+    {
+        [ProtoMember(1)]
+        public int ConfigId { get; set; }
+
+        [ProtoMember(2)]
+        public int Count { get; set; }
+
+        [ProtoMember(3)]
+        public bool IsBind { get; set; }
+
+        [ProtoMember(4)]
+        public int ItemType { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProSpaceProcessEquipAddEnergyAndAttachBufLaunch
+    {
+        [ProtoMember(1)]
+        public float EnergyRecoveryAmount { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProSpaceProcessSuperEquipTransformToTeleportTunnelLaunch
+    {
+        [ProtoMember(1)]
+        public int ChargeTime { get; set; }
+
+        [ProtoMember(2)]
+        public uint InstanceId { get; set; }
+
+        [ProtoMember(3)]
+        public uint StartTime { get; set; }
+    }
+}

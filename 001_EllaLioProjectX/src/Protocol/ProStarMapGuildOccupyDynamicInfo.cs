@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProStarMapGuildOccupyDynamicInfo
+    {
+        [ProtoMember(1)]
+        public int StarFieldId { get; set; }
+
+        [ProtoMember(2)]
+        public ushort Version { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProStarMapGuildSimpleInfo
+    {
+        [ProtoMember(1)]
+        public int AllianceId { get; set; }
+
+        [ProtoMember(2)]
+        public string CodeName { get; set; }
+
+        [ProtoMember(3)]
+        public int GuildId { get; set; }
+
+        [ProtoMember(4)]
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class RechargeItemBuyCancelReq
+    {
+        [ProtoMember(1)]
+        public ulong OrderInstanceId { get; set; }
+    }
+}

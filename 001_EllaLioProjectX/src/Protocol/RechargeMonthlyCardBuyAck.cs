@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class RechargeMonthlyCardBuyAck
+    {
+        [ProtoMember(1)]
+        public ProRechargeOrder Order { get; set; }
+
+        [ProtoMember(2)]
+        public int Result { get; set; }
+    }
+}

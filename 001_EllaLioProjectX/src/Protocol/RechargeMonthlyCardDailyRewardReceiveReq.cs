@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class RechargeMonthlyCardDailyRewardReceiveReq
+    {
+        [ProtoMember(1)]
+        public int MonthlyCardId { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class RechargeMonthlyCardDeliverNtf
+    {
+        [ProtoMember(1)]
+        public List<ProCurrencyUpdateInfo> CurrencyUpdateList { get; set; } = new List<ProCurrencyUpdateInfo>();
+
+        [ProtoMember(2)]
+        public List<ProStoreItemUpdateInfo> ItemUpdateList { get; set; } = new List<ProStoreItemUpdateInfo>();
+
+        [ProtoMember(3)]
+        public ProRechargeMonthlyCard MonthlyCard { get; set; }
+
+        [ProtoMember(4)]
+        public ProRechargeOrder Order { get; set; }
+    }
+}

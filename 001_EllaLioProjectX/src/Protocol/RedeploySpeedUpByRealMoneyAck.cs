@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class RedeploySpeedUpByRealMoneyAck
+    {
+        [ProtoMember(1)]
+        public int RealMoneyCost { get; set; }
+
+        [ProtoMember(2)]
+        public int Result { get; set; }
+    }
+}

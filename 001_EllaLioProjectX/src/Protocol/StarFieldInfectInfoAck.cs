@@ -1,0 +1,20 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class StarFieldInfectInfoAck
+    {
+        [ProtoMember(1)]
+        public int DataVersion { get; set; }
+
+        [ProtoMember(2)]
+        public long NextRefreshTime { get; set; }
+
+        [ProtoMember(3)]
+        public long SelfHealingTime { get; set; }
+
+        [ProtoMember(4)]
+        public int StarFieldId { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class StarFieldPoolCountInfoAck
+    {
+        [ProtoMember(1)]
+        public int DataVersion { get; set; }
+
+        [ProtoMember(2)]
+        public int StarFieldId { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class StoreItemBatchRemoveAck
+    {
+        [ProtoMember(1)]
+        public int Result { get; set; }
+
+        [ProtoMember(2)]
+        public List<int> StoreItemIndex { get; set; } = new List<int>();
+    }
+}

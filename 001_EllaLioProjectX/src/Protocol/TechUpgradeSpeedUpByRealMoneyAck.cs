@@ -1,0 +1,17 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class TechUpgradeSpeedUpByRealMoneyAck
+    {
+        [ProtoMember(1)]
+        public int RealMoneyCost { get; set; }
+
+        [ProtoMember(2)]
+        public int Result { get; set; }
+
+        [ProtoMember(3)]
+        public int TechId { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class TradeNpcShopInfoAck
+    {
+        [ProtoMember(1)]
+        public int DataVersion { get; set; }
+
+        [ProtoMember(2)]
+        public long NextRefreshTime { get; set; }
+
+        [ProtoMember(3)]
+        public int Result { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class UserGuideStepCompletedNtf
+    {
+        [ProtoMember(1)]
+        public int StepId { get; set; }
+    }
+}
