@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -67,5 +68,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(21)]
         public int Result { get; set; }
+
+        [ProtoMember(22)]
+        public int Profession { get; set; }
+
+        [ProtoMember(23)]
+        public List<ProCharChipSlotInfo> ChipSlotList { get; set; } = new List<ProCharChipSlotInfo>();
     }
 }

@@ -10,5 +10,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(2)]
         public ProChatInfo ChatInfo { get; set; }
+
+        [ProtoMember(3)]
+        public ProChatCententInfo ChatContent { get; set; }
     }
 }

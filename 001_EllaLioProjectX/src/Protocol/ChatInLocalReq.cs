@@ -6,7 +6,7 @@ namespace EllaLio.ProjectX.Protocol
     public class ChatInLocalReq
     {
         [ProtoMember(1)]
-        public string ChatContent { get; set; }
+        public ProChatCententInfo ChatContent { get; set; }
 
         [ProtoMember(2)]
         public ProChatInfo ChatInfo { get; set; }

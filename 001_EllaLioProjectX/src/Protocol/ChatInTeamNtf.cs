@@ -7,5 +7,8 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public ProChatInfo ChatInfo { get; set; }
+
+        [ProtoMember(2)]
+        public ProChatCententInfo ChatContent { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -25,5 +26,14 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(7)]
         public int Version { get; set; }
+
+        [ProtoMember(8)]
+        public List<ulong> CompleteQuest { get; set; } = new List<ulong>();
+
+        [ProtoMember(9)]
+        public List<ulong> RewardBalanced { get; set; } = new List<ulong>();
+
+        [ProtoMember(10)]
+        public List<ulong> UpgradeRewardBalanced { get; set; } = new List<ulong>();
     }
 }

@@ -17,5 +17,14 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(4)]
         public int Version { get; set; }
+
+        [ProtoMember(5)]
+        public List<ProFactionCreditLevelRewardInfo> FactionCreditLevelRewardInfoList { get; set; } = new List<ProFactionCreditLevelRewardInfo>();
+
+        [ProtoMember(6)]
+        public List<ProIdFloatValueInfo> FactionCreditList { get; set; } = new List<ProIdFloatValueInfo>();
+
+        [ProtoMember(7)]
+        public List<ProFactionCreditNpcQuestInfo> FactionCreditNpcQuestInfoList { get; set; } = new List<ProFactionCreditNpcQuestInfo>();
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -6,9 +7,12 @@ namespace EllaLio.ProjectX.Protocol
     public class DSFunctionOpenStateNtf
     {
         [ProtoMember(1)]
-        public int OpenState { get; set; }
+        public List<ulong> OpenState { get; set; } = new List<ulong>();
 
         [ProtoMember(2)]
         public int Version { get; set; }
+
+        [ProtoMember(3)]
+        public List<ulong> OpenAnimation { get; set; } = new List<ulong>();
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -5,5 +6,10 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class DSHiredCaptainManagmentNtf
     {
+        [ProtoMember(1)]
+        public List<ProHiredCaptainDSInfo> CaptainList { get; set; } = new List<ProHiredCaptainDSInfo>();
+
+        [ProtoMember(2)]
+        public List<ProWingManInfo> WingManList { get; set; } = new List<ProWingManInfo>();
     }
 }

@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class DSKillRecordInfoNtf
     {
+        [ProtoMember(1)]
+        public ProDSKillRecordInfo DSKillRecordInfo { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class DSMailNtf
     {
+        [ProtoMember(1)]
+        public ProDSMailInfo DSMailInfo { get; set; }
     }
 }

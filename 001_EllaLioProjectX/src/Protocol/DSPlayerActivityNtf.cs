@@ -17,5 +17,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(4)]
         public int Vitality { get; set; }
+
+        [ProtoMember(5)]
+        public List<ProActivityInfo> ActivityList { get; set; } = new List<ProActivityInfo>();
+
+        [ProtoMember(6)]
+        public List<ProPlayerActivityInfo> PlayerActivityList { get; set; } = new List<ProPlayerActivityInfo>();
     }
 }

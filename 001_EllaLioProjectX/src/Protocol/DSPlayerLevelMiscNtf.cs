@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -34,5 +35,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(10)]
         public int Version { get; set; }
+
+        [ProtoMember(11)]
+        public List<ProCreditCurrencyInfo> CreditCurrencyList { get; set; } = new List<ProCreditCurrencyInfo>();
     }
 }

@@ -17,5 +17,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(4)]
         public List<ProQuestWaitForAcceptInfo> WaitForAcceptList { get; set; } = new List<ProQuestWaitForAcceptInfo>();
+
+        [ProtoMember(5)]
+        public List<ProQuestEnvirmentInfo> EnvList { get; set; } = new List<ProQuestEnvirmentInfo>();
+
+        [ProtoMember(6)]
+        public List<ulong> QuestCompletionSet { get; set; } = new List<ulong>();
     }
 }

@@ -86,5 +86,14 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(27)]
         public int DSUserGuideVersion { get; set; }
+
+        [ProtoMember(28)]
+        public List<uint> DSHiredCaptainVersionList { get; set; } = new List<uint>();
+
+        [ProtoMember(29)]
+        public List<uint> DSKillRecordVersionList { get; set; } = new List<uint>();
+
+        [ProtoMember(30)]
+        public List<uint> DSMailVersionList { get; set; } = new List<uint>();
     }
 }

@@ -16,5 +16,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(4)]
         public int SkillId { get; set; }
+
+        [ProtoMember(5)]
+        public ProQuestEnvirmentInfo QuestEnvInfo { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class GlobalSceneAddNtf
     {
+        [ProtoMember(1)]
+        public ProGlobalSceneInfo GlobalScene { get; set; }
     }
 }

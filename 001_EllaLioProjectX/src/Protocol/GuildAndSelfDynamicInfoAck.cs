@@ -7,5 +7,11 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public int Result { get; set; }
+
+        [ProtoMember(2)]
+        public ProGuildDynamicInfo GuildDynamicInfo { get; set; }
+
+        [ProtoMember(3)]
+        public ProGuildMemberDynamicInfo SelfDynamicInfo { get; set; }
     }
 }

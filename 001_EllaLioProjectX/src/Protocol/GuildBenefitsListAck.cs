@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -10,5 +11,14 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(2)]
         public int Result { get; set; }
+
+        [ProtoMember(3)]
+        public ProGuildBenefitsSovereignty BenefitsSovereignty { get; set; }
+
+        [ProtoMember(4)]
+        public List<ProGuildBenefitsCommon> CommonBenefitsList { get; set; } = new List<ProGuildBenefitsCommon>();
+
+        [ProtoMember(5)]
+        public List<ProGuildBenefitsInformationPoint> InformationPointBenefitsList { get; set; } = new List<ProGuildBenefitsInformationPoint>();
     }
 }

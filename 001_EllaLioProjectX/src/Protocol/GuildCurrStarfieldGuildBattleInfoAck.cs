@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -13,5 +14,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(3)]
         public int StarFieldId { get; set; }
+
+        [ProtoMember(4)]
+        public List<ProSolarSystemGuildBattleStatusInfo> BattleStatusInfoList { get; set; } = new List<ProSolarSystemGuildBattleStatusInfo>();
     }
 }

@@ -20,5 +20,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(5)]
         public int Version { get; set; }
+
+        [ProtoMember(6)]
+        public List<ProGuildSimplestInfo> GuildInfo { get; set; } = new List<ProGuildSimplestInfo>();
+
+        [ProtoMember(7)]
+        public List<ProPlayerSimplestInfo> PlayerInfo { get; set; } = new List<ProPlayerSimplestInfo>();
     }
 }

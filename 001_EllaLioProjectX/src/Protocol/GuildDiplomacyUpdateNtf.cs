@@ -22,5 +22,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(6)]
         public string PlayerGameUserId { get; set; }
+
+        [ProtoMember(7)]
+        public ProPlayerSimplestInfo PlayerInfo { get; set; }
     }
 }

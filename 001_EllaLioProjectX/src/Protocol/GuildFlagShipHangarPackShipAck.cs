@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -19,5 +20,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(5)]
         public int ShipItemInsId { get; set; }
+
+        [ProtoMember(6)]
+        public List<ProShipEquipInfo> ShipEquips { get; set; } = new List<ProShipEquipInfo>();
     }
 }

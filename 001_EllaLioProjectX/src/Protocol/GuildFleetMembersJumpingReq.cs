@@ -10,5 +10,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(2)]
         public uint GlobalSceneId { get; set; }
+
+        [ProtoMember(3)]
+        public ProShipMoveCmdInfo MoveCmd { get; set; }
     }
 }

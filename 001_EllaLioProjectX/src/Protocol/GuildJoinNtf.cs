@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class GuildJoinNtf
     {
+        [ProtoMember(1)]
+        public ProGuildBasicInfo BasicInfo { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class GuildLogoInfoNtf
     {
+        [ProtoMember(1)]
+        public ProGuildLogoInfo Logo { get; set; }
     }
 }

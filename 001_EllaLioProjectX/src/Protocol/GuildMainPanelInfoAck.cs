@@ -17,5 +17,14 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(4)]
         public int Result { get; set; }
+
+        [ProtoMember(5)]
+        public ProGuildBasicInfo BasicInfo { get; set; }
+
+        [ProtoMember(6)]
+        public ProGuildDynamicInfo DynamicInfo { get; set; }
+
+        [ProtoMember(7)]
+        public ProGuildSimpleRuntimeInfo SimpleRuntimeInfo { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -19,5 +20,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(5)]
         public int Version { get; set; }
+
+        [ProtoMember(6)]
+        public List<ProGuildMessageInfo> MessageList { get; set; } = new List<ProGuildMessageInfo>();
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -7,5 +8,11 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public int Result { get; set; }
+
+        [ProtoMember(2)]
+        public List<ProGuildSimplestInfo> GuildList { get; set; } = new List<ProGuildSimplestInfo>();
+
+        [ProtoMember(3)]
+        public List<uint> SelfApplyList { get; set; } = new List<uint>();
     }
 }

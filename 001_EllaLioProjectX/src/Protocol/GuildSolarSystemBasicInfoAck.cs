@@ -31,5 +31,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(9)]
         public int SolarSystemId { get; set; }
+
+        [ProtoMember(10)]
+        public ProGuildLogoInfo OccupiedGuildLogoInfo { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -10,5 +11,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(2)]
         public int Version { get; set; }
+
+        [ProtoMember(3)]
+        public List<ProGuildTradePortExtraInfo> GuildTradePortExtraInfoList { get; set; } = new List<ProGuildTradePortExtraInfo>();
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -13,5 +14,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(3)]
         public int Result { get; set; }
+
+        [ProtoMember(4)]
+        public List<ProGuildTradePurchaseInfo> GuildTradePurchaseInfoList { get; set; } = new List<ProGuildTradePurchaseInfo>();
+
+        [ProtoMember(5)]
+        public List<ulong> RemoveList { get; set; } = new List<ulong>();
     }
 }

@@ -20,5 +20,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(5)]
         public string WalletAnnouncement { get; set; }
+
+        [ProtoMember(6)]
+        public List<ProGuildCurrencyLogInfo> CurrencyLogInfo { get; set; } = new List<ProGuildCurrencyLogInfo>();
     }
 }

@@ -23,5 +23,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(6)]
         public List<ProStoreItemTransformInfo> ShipStoreItems { get; set; } = new List<ProStoreItemTransformInfo>();
+
+        [ProtoMember(7)]
+        public List<ProAmmoStoreItemInfo> AmmoInfoList { get; set; } = new List<ProAmmoStoreItemInfo>();
     }
 }

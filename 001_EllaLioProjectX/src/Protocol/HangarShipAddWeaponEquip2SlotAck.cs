@@ -37,5 +37,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(11)]
         public int SrcStoreItemIndex { get; set; }
+
+        [ProtoMember(12)]
+        public ProAmmoStoreItemInfo RemoveAmmoInfo { get; set; }
     }
 }

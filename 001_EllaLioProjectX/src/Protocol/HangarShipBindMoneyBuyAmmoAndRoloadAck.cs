@@ -16,5 +16,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(4)]
         public int Result { get; set; }
+
+        [ProtoMember(5)]
+        public ProAmmoStoreItemInfo RemoveAmmoInfo { get; set; }
     }
 }

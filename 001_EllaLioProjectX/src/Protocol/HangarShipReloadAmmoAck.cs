@@ -19,5 +19,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(5)]
         public int StoreIndex { get; set; }
+
+        [ProtoMember(6)]
+        public ProAmmoStoreItemInfo RemoveAmmoInfo { get; set; }
     }
 }

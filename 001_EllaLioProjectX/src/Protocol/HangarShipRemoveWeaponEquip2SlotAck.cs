@@ -22,5 +22,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(6)]
         public int Result { get; set; }
+
+        [ProtoMember(7)]
+        public ProAmmoStoreItemInfo RemoveAmmoInfo { get; set; }
     }
 }

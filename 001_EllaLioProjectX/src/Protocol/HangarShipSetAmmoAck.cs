@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -10,5 +11,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(2)]
         public int Result { get; set; }
+
+        [ProtoMember(3)]
+        public List<ProAmmoStoreItemInfo> RemoveAmmoInfoList { get; set; } = new List<ProAmmoStoreItemInfo>();
+
+        [ProtoMember(4)]
+        public List<ShipSetAmmoInfo> SetAmmoReqInfoList { get; set; } = new List<ShipSetAmmoInfo>();
     }
 }

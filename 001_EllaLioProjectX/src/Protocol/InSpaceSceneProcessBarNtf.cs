@@ -22,5 +22,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(6)]
         public int Type { get; set; }
+
+        [ProtoMember(7)]
+        public ProVectorDouble Location { get; set; }
     }
 }

@@ -16,5 +16,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(4)]
         public int StoreItemType { get; set; }
+
+        [ProtoMember(5)]
+        public bool StoreItemIsBind { get; set; }
+
+        [ProtoMember(6)]
+        public bool StoreItemIsFreezing { get; set; }
     }
 }

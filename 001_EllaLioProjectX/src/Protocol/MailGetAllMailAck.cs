@@ -14,5 +14,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(3)]
         public List<ProStoreItemUpdateInfo> StoreItemUpdateList { get; set; } = new List<ProStoreItemUpdateInfo>();
+
+        [ProtoMember(4)]
+        public List<int> StoredIndexList { get; set; } = new List<int>();
     }
 }

@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class PlayerSearchAck
     {
+        [ProtoMember(1)]
+        public ProPlayerSimplestInfo Info { get; set; }
     }
 }

@@ -6,7 +6,7 @@ namespace EllaLio.ProjectX.Protocol
     public class ProAllianceInviteInfo
     {
         [ProtoMember(1)]
-        public int AllianceId { get; set; }
+        public uint AllianceId { get; set; }
 
         [ProtoMember(2)]
         public long CreateTime { get; set; }
@@ -15,9 +15,9 @@ namespace EllaLio.ProjectX.Protocol
         public long ExpireTime { get; set; }
 
         [ProtoMember(4)]
-        public int InstanceId { get; set; }
+        public ulong InstanceId { get; set; }
 
         [ProtoMember(5)]
-        public int InviteeGuildId { get; set; }
+        public uint InviteeGuildId { get; set; }
     }
 }

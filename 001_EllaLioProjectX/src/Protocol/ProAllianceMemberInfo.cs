@@ -16,5 +16,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(4)]
         public long JoinTime { get; set; }
+
+        [ProtoMember(5)]
+        public ProGuildSimplestInfo GuildInfo { get; set; }
     }
 }

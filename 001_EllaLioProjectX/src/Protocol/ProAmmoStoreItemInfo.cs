@@ -5,5 +5,19 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class ProAmmoStoreItemInfo
     {
+        [ProtoMember(1)]
+        public int ConfigId { get; set; }
+
+        [ProtoMember(2)]
+        public int Count { get; set; }
+
+        [ProtoMember(3)]
+        public int Index { get; set; }
+
+        [ProtoMember(4)]
+        public ulong InstanceId { get; set; }
+
+        [ProtoMember(5)]
+        public int ItemType { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class ProArroundTargetCtxSnapshot
     {
+        [ProtoMember(1)]
+        public bool Isclockwise { get; set; }
     }
 }

@@ -9,9 +9,9 @@ namespace EllaLio.ProjectX.Protocol
         public int AuctionItemId { get; set; }
 
         [ProtoMember(2)]
-        public int LowestPrice { get; set; }
+        public long LowestPrice { get; set; }
 
         [ProtoMember(3)]
-        public int TotalCount { get; set; }
+        public long TotalCount { get; set; }
     }
 }

@@ -7,5 +7,8 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public int Count { get; set; }
+
+        [ProtoMember(2)]
+        public long Price { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class ProChatCententInfo
     {
+        [ProtoMember(1)]
+        public ProPlayerSimplestInfo ChatContentPlayer { get; set; }
     }
 }

@@ -7,5 +7,14 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public int Type { get; set; }
+
+        [ProtoMember(2)]
+        public int P1 { get; set; }
+
+        [ProtoMember(3)]
+        public int P2 { get; set; }
+
+        [ProtoMember(4)]
+        public int P3 { get; set; }
     }
 }

@@ -19,5 +19,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(5)]
         public int Version { get; set; }
+
+        [ProtoMember(6)]
+        public ProShipInstanceData ShipInfo { get; set; }
     }
 }

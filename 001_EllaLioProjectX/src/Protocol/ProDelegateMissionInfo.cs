@@ -38,5 +38,17 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(11)]
         public int State { get; set; }
+
+        [ProtoMember(12)]
+        public float CurrGuildRewardMulti { get; set; }
+
+        [ProtoMember(13)]
+        public List<ulong> DestroyCaptainInstanceIdList { get; set; } = new List<ulong>();
+
+        [ProtoMember(14)]
+        public List<int> HiredCaptainStaticBufList { get; set; } = new List<int>();
+
+        [ProtoMember(15)]
+        public float RewardMultiES { get; set; }
     }
 }

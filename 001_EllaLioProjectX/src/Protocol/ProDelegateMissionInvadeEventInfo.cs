@@ -16,5 +16,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(4)]
         public long Time { get; set; }
+
+        [ProtoMember(5)]
+        public ProNpcCaptainSimpleInfo KillerCaptainInfo { get; set; }
+
+        [ProtoMember(6)]
+        public ProNpcCaptainSimpleInfo RelativeCaptain { get; set; }
     }
 }

@@ -20,5 +20,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(5)]
         public long StartTime { get; set; }
+
+        [ProtoMember(6)]
+        public List<ulong> DestroyCaptainInstanceIdList { get; set; } = new List<ulong>();
     }
 }

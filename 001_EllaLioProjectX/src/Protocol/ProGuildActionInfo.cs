@@ -15,12 +15,15 @@ namespace EllaLio.ProjectX.Protocol
         public long ExpiryTime { get; set; }
 
         [ProtoMember(4)]
-        public int InstanceId { get; set; }
+        public ulong InstanceId { get; set; }
 
         [ProtoMember(5)]
         public bool IsFail { get; set; }
 
         [ProtoMember(6)]
         public int SolarSystemId { get; set; }
+
+        [ProtoMember(7)]
+        public int Process { get; set; }
     }
 }

@@ -6,7 +6,7 @@ namespace EllaLio.ProjectX.Protocol
     public class ProGuildAllianceInviteInfo
     {
         [ProtoMember(1)]
-        public int AllianceId { get; set; }
+        public uint AllianceId { get; set; }
 
         [ProtoMember(2)]
         public int AllianceLanguageType { get; set; }
@@ -27,10 +27,10 @@ namespace EllaLio.ProjectX.Protocol
         public long ExpireTime { get; set; }
 
         [ProtoMember(8)]
-        public int InstanceId { get; set; }
+        public ulong InstanceId { get; set; }
 
         [ProtoMember(9)]
-        public int InviteeGuildId { get; set; }
+        public uint InviteeGuildId { get; set; }
 
         [ProtoMember(10)]
         public string InviterGameUserId { get; set; }
@@ -42,7 +42,7 @@ namespace EllaLio.ProjectX.Protocol
         public string InviterGuildCode { get; set; }
 
         [ProtoMember(13)]
-        public int InviterGuildId { get; set; }
+        public uint InviterGuildId { get; set; }
 
         [ProtoMember(14)]
         public string InviterGuildName { get; set; }

@@ -26,5 +26,14 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(7)]
         public long StatTime { get; set; }
+
+        [ProtoMember(8)]
+        public ProGuildSimplestInfo AttackerGuild { get; set; }
+
+        [ProtoMember(9)]
+        public ProGuildSimplestInfo DefenderGuild { get; set; }
+
+        [ProtoMember(10)]
+        public int Status { get; set; }
     }
 }

@@ -13,5 +13,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(3)]
         public double SelfLostBindMoney { get; set; }
+
+        [ProtoMember(4)]
+        public ProGuildSimplestInfo GuildInfo { get; set; }
     }
 }

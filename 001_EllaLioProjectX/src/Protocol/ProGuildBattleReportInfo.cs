@@ -68,5 +68,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(21)]
         public ushort Version { get; set; }
+
+        [ProtoMember(22)]
+        public ProGuildSimplestInfo AttackerGuildInfo { get; set; }
+
+        [ProtoMember(23)]
+        public ProGuildSimplestInfo DefenderGuildInfo { get; set; }
     }
 }

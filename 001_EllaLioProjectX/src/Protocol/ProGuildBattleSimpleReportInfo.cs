@@ -46,5 +46,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(14)]
         public int Type { get; set; }
+
+        [ProtoMember(15)]
+        public ProGuildSimplestInfo EnemyGuildInfo { get; set; }
+
+        [ProtoMember(16)]
+        public ProGuildSimplestInfo SelfGuildInfo { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -5,5 +6,28 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class ProGuildBenefitsInformationPoint
     {
+        [ProtoMember(1)]
+        public int ConfigId { get; set; }
+
+        [ProtoMember(2)]
+        public long CreateTime { get; set; }
+
+        [ProtoMember(3)]
+        public long ExpireTime { get; set; }
+
+        [ProtoMember(4)]
+        public uint GuildId { get; set; }
+
+        [ProtoMember(5)]
+        public int InformationPointThreshold { get; set; }
+
+        [ProtoMember(6)]
+        public ulong InstanceId { get; set; }
+
+        [ProtoMember(7)]
+        public List<ProSimpleItemInfoWithCount> ItemList { get; set; } = new List<ProSimpleItemInfoWithCount>();
+
+        [ProtoMember(8)]
+        public bool IsReceived { get; set; }
     }
 }

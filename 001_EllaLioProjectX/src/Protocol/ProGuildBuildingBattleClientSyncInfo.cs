@@ -16,5 +16,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(4)]
         public float ShieldMax { get; set; }
+
+        [ProtoMember(5)]
+        public ulong InstanceId { get; set; }
     }
 }

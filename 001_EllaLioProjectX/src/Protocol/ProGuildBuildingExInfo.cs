@@ -10,5 +10,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(2)]
         public bool ShowBuildingDetailInfo { get; set; }
+
+        [ProtoMember(3)]
+        public ProGuildBuildingMineralInfo MineralInfo { get; set; }
+
+        [ProtoMember(4)]
+        public ProGuildBuildingProduceInfo ProduceInfo { get; set; }
     }
 }

@@ -10,5 +10,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(2)]
         public int SupplementCount { get; set; }
+
+        [ProtoMember(3)]
+        public int FuelIndex { get; set; }
+
+        [ProtoMember(4)]
+        public int FuelInstanceId { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -22,5 +23,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(6)]
         public int TypeId { get; set; }
+
+        [ProtoMember(7)]
+        public List<ProFormatStringParamInfo> BriefFormatStrParamList { get; set; } = new List<ProFormatStringParamInfo>();
+
+        [ProtoMember(8)]
+        public List<ProFormatStringParamInfo> ContentFormatStrParamList { get; set; } = new List<ProFormatStringParamInfo>();
     }
 }

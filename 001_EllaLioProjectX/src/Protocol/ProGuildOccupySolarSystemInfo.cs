@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -5,5 +6,10 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class ProGuildOccupySolarSystemInfo
     {
+        [ProtoMember(1)]
+        public uint GuildId { get; set; }
+
+        [ProtoMember(2)]
+        public List<int> OccupySolarSystemList { get; set; } = new List<int>();
     }
 }

@@ -29,5 +29,14 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(8)]
         public int TotalThreatValue { get; set; }
+
+        [ProtoMember(9)]
+        public ProVectorDouble Location { get; set; }
+
+        [ProtoMember(10)]
+        public List<ProGuildSentryInterestSceneShipTypeInfo> ShipTypeList { get; set; } = new List<ProGuildSentryInterestSceneShipTypeInfo>();
+
+        [ProtoMember(11)]
+        public double TrackingDeviationDistance { get; set; }
     }
 }

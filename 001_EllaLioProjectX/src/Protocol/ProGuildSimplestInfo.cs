@@ -31,5 +31,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(9)]
         public string Name { get; set; }
+
+        [ProtoMember(10)]
+        public int BaseSolaySystem { get; set; }
     }
 }

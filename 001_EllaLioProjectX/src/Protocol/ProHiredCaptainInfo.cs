@@ -7,5 +7,8 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public ProHiredCaptainStaticInfo StaticInfo { get; set; }
+
+        [ProtoMember(2)]
+        public ProHiredCaptainDynmicInfo DynmicInfo { get; set; }
     }
 }

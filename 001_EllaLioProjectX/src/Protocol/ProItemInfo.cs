@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -19,5 +20,14 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(5)]
         public int ItemType { get; set; }
+
+        [ProtoMember(6)]
+        public int StartIndex { get; set; }
+
+        [ProtoMember(7)]
+        public int Version { get; set; }
+
+        [ProtoMember(8)]
+        public List<ProItemInfo> ItemList { get; set; } = new List<ProItemInfo>();
     }
 }

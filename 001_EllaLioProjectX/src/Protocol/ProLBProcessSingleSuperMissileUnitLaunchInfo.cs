@@ -10,5 +10,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(2)]
         public uint TargetObjId { get; set; }
+
+        [ProtoMember(3)]
+        public ProLBProcessSingleUnitLaunchInfo BaseInfo { get; set; }
     }
 }

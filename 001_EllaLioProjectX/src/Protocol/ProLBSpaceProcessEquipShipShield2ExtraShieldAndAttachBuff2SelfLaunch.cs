@@ -7,5 +7,8 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public float ShipShieldReducePercent { get; set; }
+
+        [ProtoMember(2)]
+        public ProSpaceProcessEquipAttachBufLaunch AttachBufInfo { get; set; }
     }
 }

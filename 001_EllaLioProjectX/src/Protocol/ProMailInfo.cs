@@ -68,5 +68,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(21)]
         public string Title { get; set; }
+
+        [ProtoMember(22)]
+        public List<ProFormatStringParamInfo> ContentFormatStrParamList { get; set; } = new List<ProFormatStringParamInfo>();
+
+        [ProtoMember(23)]
+        public List<ProFormatStringParamInfo> TitleFormatStrParamList { get; set; } = new List<ProFormatStringParamInfo>();
     }
 }

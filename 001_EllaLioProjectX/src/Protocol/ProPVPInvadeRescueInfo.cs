@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class ProPVPInvadeRescueInfo
     {
+        [ProtoMember(1)]
+        public ProPVPSignalInfo SourceSignalInfo { get; set; }
     }
 }

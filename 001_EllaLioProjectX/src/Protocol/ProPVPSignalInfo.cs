@@ -10,10 +10,10 @@ namespace EllaLio.ProjectX.Protocol
         public int DestSolarSystemId { get; set; }
 
         [ProtoMember(2)]
-        public int DynamicSceneInstanceId { get; set; }
+        public uint DynamicSceneInstanceId { get; set; }
 
         [ProtoMember(3)]
-        public int DynamicScenePlayerShipId { get; set; }
+        public uint DynamicScenePlayerShipId { get; set; }
 
         [ProtoMember(4)]
         public long ExpiryTime { get; set; }
@@ -22,7 +22,7 @@ namespace EllaLio.ProjectX.Protocol
         public ProFakeNpcInfo FakeNpcInfo { get; set; }
 
         [ProtoMember(6)]
-        public int InstanceId { get; set; }
+        public ulong InstanceId { get; set; }
 
         [ProtoMember(7)]
         public ProVectorDouble Location { get; set; }
@@ -41,5 +41,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(12)]
         public int Type { get; set; }
+
+        [ProtoMember(13)]
+        public List<int> HiredCaptainShipConfigIdList { get; set; } = new List<int>();
     }
 }

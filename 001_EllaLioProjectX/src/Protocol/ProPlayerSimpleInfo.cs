@@ -46,5 +46,20 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(14)]
         public string PlayerName { get; set; }
+
+        [ProtoMember(15)]
+        public int AvatarId { get; set; }
+
+        [ProtoMember(16)]
+        public string GameUserId { get; set; }
+
+        [ProtoMember(17)]
+        public int Level { get; set; }
+
+        [ProtoMember(18)]
+        public string Name { get; set; }
+
+        [ProtoMember(19)]
+        public int Profession { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -7,5 +8,8 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public int RewardType { get; set; }
+
+        [ProtoMember(2)]
+        public List<int> RewardParamList { get; set; } = new List<int>();
     }
 }

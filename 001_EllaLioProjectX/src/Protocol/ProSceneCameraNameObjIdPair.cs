@@ -5,5 +5,10 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class ProSceneCameraNameObjIdPair
     {
+        [ProtoMember(1)]
+        public string Name { get; set; }
+
+        [ProtoMember(2)]
+        public int ObjId { get; set; }
     }
 }

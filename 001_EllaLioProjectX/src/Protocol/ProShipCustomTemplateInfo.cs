@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -16,5 +17,14 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(4)]
         public int ShipConfId { get; set; }
+
+        [ProtoMember(5)]
+        public List<ProShipTemplateHighSlotInfo> HighSlot { get; set; } = new List<ProShipTemplateHighSlotInfo>();
+
+        [ProtoMember(6)]
+        public List<int> LowSlot { get; set; } = new List<int>();
+
+        [ProtoMember(7)]
+        public List<int> MiddleSlot { get; set; } = new List<int>();
     }
 }

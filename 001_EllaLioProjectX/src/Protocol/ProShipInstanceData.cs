@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -5,5 +6,34 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class ProShipInstanceData
     {
+        [ProtoMember(1)]
+        public int DestroyState { get; set; }
+
+        [ProtoMember(2)]
+        public int InstanceId { get; set; }
+
+        [ProtoMember(3)]
+        public int ShipConfigId { get; set; }
+
+        [ProtoMember(4)]
+        public string ShipName { get; set; }
+
+        [ProtoMember(5)]
+        public int State { get; set; }
+
+        [ProtoMember(6)]
+        public List<ProAmmoStoreItemInfo> HighSlotAmmoList { get; set; } = new List<ProAmmoStoreItemInfo>();
+
+        [ProtoMember(7)]
+        public List<ProShipSlotGroupInfo> HighSlotList { get; set; } = new List<ProShipSlotGroupInfo>();
+
+        [ProtoMember(8)]
+        public List<ProShipSlotGroupInfo> MiddleSlotList { get; set; } = new List<ProShipSlotGroupInfo>();
+
+        [ProtoMember(9)]
+        public List<ProShipSlotGroupInfo> LowSlotList { get; set; } = new List<ProShipSlotGroupInfo>();
+
+        [ProtoMember(10)]
+        public List<int> StoreItemList { get; set; } = new List<int>();
     }
 }

@@ -13,5 +13,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(3)]
         public int ItemType { get; set; }
+
+        [ProtoMember(4)]
+        public bool ItemIsBind { get; set; }
+
+        [ProtoMember(5)]
+        public bool ItemIsFreezing { get; set; }
     }
 }

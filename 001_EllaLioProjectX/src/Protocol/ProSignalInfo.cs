@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -12,7 +13,7 @@ namespace EllaLio.ProjectX.Protocol
         public long ExpiryTime { get; set; }
 
         [ProtoMember(3)]
-        public int InstanceId { get; set; }
+        public ulong InstanceId { get; set; }
 
         [ProtoMember(4)]
         public ProVectorDouble Location { get; set; }
@@ -22,5 +23,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(6)]
         public int Type { get; set; }
+
+        [ProtoMember(7)]
+        public List<int> ParamList { get; set; } = new List<int>();
     }
 }

@@ -7,7 +7,7 @@ namespace EllaLio.ProjectX.Protocol
     public class ProSovereignLostReport
     {
         [ProtoMember(1)]
-        public int InstanceId { get; set; }
+        public ulong InstanceId { get; set; }
 
         [ProtoMember(2)]
         public List<ProCostInfo> LostCostList { get; set; } = new List<ProCostInfo>();

@@ -16,5 +16,17 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(4)]
         public int SpaceObjectType { get; set; }
+
+        [ProtoMember(5)]
+        public ProDropBoxViewInfo DropBoxViewInfo { get; set; }
+
+        [ProtoMember(6)]
+        public ProHiredCaptainShipViewInfo HiredCaptainShipViewInfo { get; set; }
+
+        [ProtoMember(7)]
+        public ProNpcShipViewInfo NpcShipViewInfo { get; set; }
+
+        [ProtoMember(8)]
+        public ProPlayerShipViewInfo PlayerShipViewInfo { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public enum ProSpaceObjectType
     {
+        DropBox = 0,
     }
 }

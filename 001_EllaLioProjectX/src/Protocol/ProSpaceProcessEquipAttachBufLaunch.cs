@@ -23,5 +23,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(6)]
         public uint StartTime { get; set; }
+
+        [ProtoMember(7)]
+        public List<ProBufInfo> BufList { get; set; } = new List<ProBufInfo>();
     }
 }

@@ -13,5 +13,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(3)]
         public uint StartTime { get; set; }
+
+        [ProtoMember(4)]
+        public uint Duration { get; set; }
     }
 }

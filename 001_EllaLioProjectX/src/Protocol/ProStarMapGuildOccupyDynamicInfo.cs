@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -10,5 +11,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(2)]
         public ushort Version { get; set; }
+
+        [ProtoMember(3)]
+        public List<ProSolarSystemDynamicInfo> SolarSystemInfo { get; set; } = new List<ProSolarSystemDynamicInfo>();
     }
 }

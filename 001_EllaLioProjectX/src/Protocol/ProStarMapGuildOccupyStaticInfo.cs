@@ -17,5 +17,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(4)]
         public ushort Version { get; set; }
+
+        [ProtoMember(5)]
+        public List<ProAllianceOccupySolarSystemInfo> AllianceOccupyInfoList { get; set; } = new List<ProAllianceOccupySolarSystemInfo>();
+
+        [ProtoMember(6)]
+        public List<ProGuildOccupySolarSystemInfo> GuildOccupyInfoList { get; set; } = new List<ProGuildOccupySolarSystemInfo>();
     }
 }

@@ -6,15 +6,18 @@ namespace EllaLio.ProjectX.Protocol
     public class ProStarMapGuildSimpleInfo
     {
         [ProtoMember(1)]
-        public int AllianceId { get; set; }
+        public uint AllianceId { get; set; }
 
         [ProtoMember(2)]
         public string CodeName { get; set; }
 
         [ProtoMember(3)]
-        public int GuildId { get; set; }
+        public uint GuildId { get; set; }
 
         [ProtoMember(4)]
         public string Name { get; set; }
+
+        [ProtoMember(5)]
+        public ProGuildLogoInfo LogoInfo { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -5,5 +6,10 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class ProSynEventList4ObjInfo
     {
+        [ProtoMember(1)]
+        public List<ProLBSyncEvent> EventList { get; set; } = new List<ProLBSyncEvent>();
+
+        [ProtoMember(2)]
+        public List<ProLBSyncEventOnHitInfo> OnHitList { get; set; } = new List<ProLBSyncEventOnHitInfo>();
     }
 }

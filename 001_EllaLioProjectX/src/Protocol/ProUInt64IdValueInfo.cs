@@ -5,5 +5,10 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class ProUInt64IdValueInfo
     {
+        [ProtoMember(1)]
+        public int Id { get; set; }
+
+        [ProtoMember(2)]
+        public int Value { get; set; }
     }
 }

@@ -7,5 +7,8 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public int SceneInstanceId { get; set; }
+
+        [ProtoMember(2)]
+        public bool PVPEnable { get; set; }
     }
 }

@@ -29,5 +29,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(8)]
         public int TemplateIndex { get; set; }
+
+        [ProtoMember(9)]
+        public List<ProAmmoStoreItemInfo> RemovedAmmoInfoList { get; set; } = new List<ProAmmoStoreItemInfo>();
     }
 }

@@ -13,7 +13,7 @@ namespace EllaLio.ProjectX.Protocol
         public uint CurrWingShipObjId { get; set; }
 
         [ProtoMember(3)]
-        public List<object> DynamicBufList { get; set; } = new List<object>();
+        public List<ProBufInfo> DynamicBufList { get; set; } = new List<ProBufInfo>();
 
         [ProtoMember(4)]
         public float Energy { get; set; }
@@ -50,5 +50,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(15)]
         public float SuperWeaponEnergy { get; set; }
+
+        [ProtoMember(16)]
+        public ProFlagShipInfo FlagShipInfo { get; set; }
+
+        [ProtoMember(17)]
+        public List<ProHateTargetInfo> HateTargetInitInfoList { get; set; } = new List<ProHateTargetInfo>();
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -16,5 +17,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(4)]
         public int StarFieldId { get; set; }
+
+        [ProtoMember(5)]
+        public List<ProInfectInfo> InfectInfoList { get; set; } = new List<ProInfectInfo>();
     }
 }

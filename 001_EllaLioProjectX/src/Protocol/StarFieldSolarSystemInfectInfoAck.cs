@@ -10,5 +10,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(2)]
         public int SolarSystemId { get; set; }
+
+        [ProtoMember(3)]
+        public bool FinalBattleOpen { get; set; }
+
+        [ProtoMember(4)]
+        public int Progress { get; set; }
     }
 }

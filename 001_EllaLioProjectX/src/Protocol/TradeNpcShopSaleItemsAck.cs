@@ -23,5 +23,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(6)]
         public List<ProStoreItemUpdateInfo> StoreItemUpdateInfos { get; set; } = new List<ProStoreItemUpdateInfo>();
+
+        [ProtoMember(7)]
+        public List<ProTradeNpcShopItemInfo> TradeNpcShopItemInfos { get; set; } = new List<ProTradeNpcShopItemInfo>();
     }
 }

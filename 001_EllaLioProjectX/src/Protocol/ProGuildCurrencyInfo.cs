@@ -1,0 +1,9 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProGuildCurrencyInfo
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProLBSyncEventBlinkEnd
+    {
+        [ProtoMember(1)]
+        public bool BlinkSuccessful { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProLBSyncEventSuperEnergyModify
+    {
+        [ProtoMember(1)]
+        public float SuperEnergyModifyValue { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProLBSyncEventTacticalEquipGroupCD
+    {
+        [ProtoMember(1)]
+        public uint TacticalEquipGroupCDEndTime { get; set; }
+    }
+}
