@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class BattlePassExpAddNtf
+    {
+        [ProtoMember(1)]
+        public int ExpAdd { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class HangarShipTransformAllQuestItemForStationEnterNtf
+    {
+        [ProtoMember(1)]
+        public int ShipInstanceId { get; set; }
+
+        [ProtoMember(2)]
+        public List<ProStoreItemTransformInfo> ItemTransformInfo { get; set; } = new List<ProStoreItemTransformInfo>();
+    }
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class ProItemInfo
+    {
+        [ProtoMember(1)]
+        public int ConfigId { get; set; }
+
+        [ProtoMember(2)]
+        public int Count { get; set; }
+
+        [ProtoMember(3)]
+        public ulong InstanceId { get; set; }
+
+        [ProtoMember(4)]
+        public bool IsBind { get; set; }
+
+        [ProtoMember(5)]
+        public int ItemType { get; set; }
+
+        [ProtoMember(6)]
+        public int StartIndex { get; set; }
+
+        [ProtoMember(7)]
+        public int Version { get; set; }
+
+        [ProtoMember(8)]
+        public List<ProItemInfo> ItemList { get; set; } = new List<ProItemInfo>();
+    }
+}
