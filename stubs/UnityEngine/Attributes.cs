@@ -60,13 +60,3 @@ namespace UnityEngine
 
     public sealed class ExecuteInEditMode : Attribute { }
 }
-
-namespace JetBrains.Annotations
-{
-    // The engine's core module carries these code-analysis attributes too.
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = false, Inherited = true)]
-    public sealed class UsedImplicitlyAttribute : Attribute { }
-
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = false, Inherited = true)]
-    public sealed class CanBeNullAttribute : Attribute { }
-}
