@@ -32,6 +32,9 @@ namespace UnityEngine.EventSystems
 
         GameObject m_currentSelected;
 
+        /// <summary>How far in pixels a pointer moves before a press becomes a drag.</summary>
+        public int pixelDragThreshold { get; set; } = 10;
+
         public GameObject currentSelectedGameObject { get { return m_currentSelected; } }
 
         public void SetSelectedGameObject(GameObject selected) { m_currentSelected = selected; }
