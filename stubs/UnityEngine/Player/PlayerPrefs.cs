@@ -21,6 +21,8 @@ namespace UnityEngine
             {
                 if (s_values != null) return s_values;
                 s_values = new Dictionary<string, object>();
+                // The player writes its prefs when it quits.
+                AppDomain.CurrentDomain.ProcessExit += (sender, e) => Save();
                 if (!File.Exists(FilePath)) return s_values;
                 foreach (var line in File.ReadAllLines(FilePath, Encoding.UTF8))
                 {
