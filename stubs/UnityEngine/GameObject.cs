@@ -170,10 +170,22 @@ namespace UnityEngine
         internal void RemoveComponent(Component c) { m_components.Remove(c); }
 
         /// <summary>
-        /// Copies this object and its children with their components; fields that point at objects
-        /// inside the copied tree are pointed at their copies, as Instantiate does.
+        /// Copies this object and its children with their components (see Instantiation); fields that
+        /// point at objects inside the copied tree are pointed at their copies, as Instantiate does.
         /// </summary>
         internal GameObject CloneTree(Transform parent, Dictionary<Object, Object> map)
+        {
+            var pairs = new List<KeyValuePair<Component, Component>>();
+            var copy = CloneObjects(parent, map, pairs);
+            // Fields are copied once every object of the tree has its copy, so references inside the
+            // tree can point at the copies.
+            foreach (var kv in pairs) Instantiation.CopyFields(kv.Key, kv.Value, map);
+            copy.m_activeSelf = m_activeSelf;
+            foreach (var b in copy.CollectBehaviours()) if (b.isActiveAndEnabled) b.OnBecameActive();
+            return copy;
+        }
+
+        GameObject CloneObjects(Transform parent, Dictionary<Object, Object> map, List<KeyValuePair<Component, Component>> pairs)
         {
             var copy = new GameObject(parent == null ? name + "(Clone)" : name);
             if (transform.GetType() != typeof(Transform)) copy.AddComponent(transform.GetType());
@@ -184,40 +196,22 @@ namespace UnityEngine
             map[transform] = copy.transform;
             transform.CopyTo(copy.transform);
             copy.transform.SetParent(parent, false);
-            var pairs = new List<KeyValuePair<Component, Component>>();
             for (int i = 1; i < m_components.Count; i++)
             {
                 var src = m_components[i];
-                var c = (Component)CloneShallow(src);
-                c.ResetIdentity();
+                var c = Instantiation.NewLike(src);
+                c.name = copy.name;
                 c.m_gameObject = copy;
                 copy.m_components.Add(c);
                 map[src] = c;
                 pairs.Add(new KeyValuePair<Component, Component>(src, c));
             }
-            foreach (Transform child in transform) child.gameObject.CloneTree(copy.transform, map);
-            if (parent == null) RemapReferences(map);
-            copy.m_activeSelf = m_activeSelf;
-            if (parent == null)
+            foreach (Transform child in transform)
             {
-                foreach (var b in copy.CollectBehaviours()) if (b.isActiveAndEnabled) b.OnBecameActive();
+                var childCopy = child.gameObject.CloneObjects(copy.transform, map, pairs);
+                childCopy.m_activeSelf = child.gameObject.m_activeSelf;
             }
             return copy;
-        }
-
-        static void RemapReferences(Dictionary<Object, Object> map)
-        {
-            foreach (var kv in map)
-            {
-                if (!(kv.Value is Component c) || c is Transform) continue;
-                for (var t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
-                {
-                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    {
-                        if (f.GetValue(c) is Object o && map.TryGetValue(o, out var mapped)) f.SetValue(c, mapped);
-                    }
-                }
-            }
         }
     }
 }

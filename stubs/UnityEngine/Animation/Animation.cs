@@ -10,7 +10,7 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        float m_endTime = -1f;
+        [System.NonSerialized] float m_endTime = -1f;
 
         public AnimationClip clip { get; set; }
         public bool playAutomatically { get; set; } = true;

@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, AnimatorControllerParameter> m_params = new Dictionary<string, AnimatorControllerParameter>();
+        [System.NonSerialized] readonly Dictionary<string, AnimatorControllerParameter> m_params = new Dictionary<string, AnimatorControllerParameter>();
 
         /// <summary>The state last asked for by Play (no controller plays it).</summary>
         public string CurrentStateName { get; private set; }

@@ -30,7 +30,7 @@ namespace UnityEngine.EventSystems
             base.OnDisable();
         }
 
-        GameObject m_currentSelected;
+        [System.NonSerialized] GameObject m_currentSelected;
 
         /// <summary>How far in pixels a pointer moves before a press becomes a drag.</summary>
         public int pixelDragThreshold { get; set; } = 10;

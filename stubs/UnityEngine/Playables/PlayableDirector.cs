@@ -22,14 +22,14 @@ namespace UnityEngine.Playables
             internal TimelineClip[] Clips;
         }
 
-        readonly List<TrackRun> m_runs = new List<TrackRun>();
-        Playable m_root;
-        PlayableGraph m_graph;
+        [NonSerialized] readonly List<TrackRun> m_runs = new List<TrackRun>();
+        [NonSerialized] Playable m_root;
+        [NonSerialized] PlayableGraph m_graph;
 
         public PlayableAsset playableAsset { get; set; }
         public PlayableGraph playableGraph { get { return m_graph; } }
         public double time { get; set; }
-        public PlayState state { get; private set; } = PlayState.Paused;
+        [field: NonSerialized] public PlayState state { get; private set; } = PlayState.Paused;
         public DirectorWrapMode extrapolationMode { get; set; } = DirectorWrapMode.None;
         public bool playOnAwake { get; set; } = true;
         public double duration { get { return playableAsset == null ? 0 : Math.Min(playableAsset.duration, 1e9); } }

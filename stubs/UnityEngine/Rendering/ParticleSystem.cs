@@ -44,9 +44,9 @@ namespace UnityEngine
         ParticleSystemScalingMode m_scalingMode = ParticleSystemScalingMode.Local;
         bool m_velocityEnabled;
         Vector3 m_velocity;
-        bool m_playing;
-        float m_time;
-        int m_lastFrame = -1;
+        [System.NonSerialized] bool m_playing;
+        [System.NonSerialized] float m_time;
+        [System.NonSerialized] int m_lastFrame = -1;
 
         public MainModule main { get { return new MainModule(this); } }
         public VelocityOverLifetimeModule velocityOverLifetime { get { return new VelocityOverLifetimeModule(this); } }

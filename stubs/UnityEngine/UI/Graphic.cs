@@ -10,7 +10,7 @@ namespace UnityEngine.UI
         [SerializeField] protected Color m_Color = Color.white;
         [SerializeField] protected Material m_Material;
         bool m_raycastTarget = true;
-        RectTransform m_rectTransform;
+        [System.NonSerialized] RectTransform m_rectTransform;
         readonly VertexHelper m_vertexHelper = new VertexHelper();
 
         public virtual Color color

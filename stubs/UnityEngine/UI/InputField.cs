@@ -26,7 +26,7 @@ namespace UnityEngine.UI
         public Text textComponent { get; set; }
         public Graphic placeholder { get; set; }
         public TouchScreenKeyboardType keyboardType { get; set; }
-        public bool isFocused { get; private set; }
+        [field: NonSerialized] public bool isFocused { get; private set; }
 
         public int characterLimit
         {

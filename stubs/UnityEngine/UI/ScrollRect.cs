@@ -13,8 +13,8 @@ namespace UnityEngine.UI
         public class ScrollRectEvent : UnityEvent<Vector2> { }
 
         RectTransform m_viewport;
-        bool m_dragging;
-        Vector2 m_prevPosition;
+        [NonSerialized] bool m_dragging;
+        [NonSerialized] Vector2 m_prevPosition;
 
         public RectTransform content { get; set; }
         public bool horizontal { get; set; } = true;

@@ -7,7 +7,7 @@ namespace UnityEngine.UI
 {
     public class ToggleGroup : UIBehaviour
     {
-        readonly List<Toggle> m_Toggles = new List<Toggle>();
+        [System.NonSerialized] readonly List<Toggle> m_Toggles = new List<Toggle>();
 
         public bool allowSwitchOff { get; set; }
 

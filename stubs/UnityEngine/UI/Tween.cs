@@ -20,9 +20,9 @@ namespace UnityEngine.UI
         public float delay;
         public UnityEvent OnFinished = new UnityEvent();
 
-        float m_elapsed;
-        int m_direction = 1;
-        float m_factor;
+        [System.NonSerialized] float m_elapsed;
+        [System.NonSerialized] int m_direction = 1;
+        [System.NonSerialized] float m_factor;
 
         public float tweenFactor { get { return m_factor; } }
 
