@@ -42,19 +42,8 @@ namespace UnityEngine
         public Vector2 anchorMax { get { return m_anchorMax; } set { var pos = anchoredPosition; m_anchorMax = value; anchoredPosition = pos; } }
         public Vector2 sizeDelta { get { return m_sizeDelta; } set { m_sizeDelta = value; } }
 
-        public Vector2 pivot
-        {
-            get { return m_pivot; }
-            set
-            {
-                // Moving the pivot keeps the rectangle where it is.
-                var size = rect.size;
-                var deltaPivot = value - m_pivot;
-                m_pivot = value;
-                var lp = localPosition;
-                localPosition = new Vector3(lp.x + deltaPivot.x * size.x * localScale.x, lp.y + deltaPivot.y * size.y * localScale.y, lp.z);
-            }
-        }
+        /// <summary>Moving the pivot keeps the anchored position, so the rectangle moves around it.</summary>
+        public Vector2 pivot { get { return m_pivot; } set { var pos = anchoredPosition; m_pivot = value; anchoredPosition = pos; } }
 
         public Vector2 anchoredPosition
         {
