@@ -1,4 +1,5 @@
 using EllaLio.ConfigData;
+using EllaLio.SensitiveWords;
 using System;
 using System.Collections.Generic;
 

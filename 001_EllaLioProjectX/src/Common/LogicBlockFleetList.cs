@@ -1,5 +1,6 @@
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
+using EllaLio.SensitiveWords;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,7 @@
 using System;
 using EllaLio.ConfigData;
 using System.Collections.Generic;
+using EllaLio.SensitiveWords;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -3,6 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using EllaLio.InvalidCharacterFilter;
+using EllaLio.SensitiveWords;
 
 namespace EllaLio.ProjectX.Common
 {

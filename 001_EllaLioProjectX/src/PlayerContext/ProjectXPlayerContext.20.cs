@@ -2,6 +2,7 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.Client;
+using EllaLio.SensitiveWords;
 using Dest.Math;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common;

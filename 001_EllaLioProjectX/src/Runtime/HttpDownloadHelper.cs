@@ -2,6 +2,7 @@ using System.Collections;
 using System.Linq;
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Tools;
 using EllaLio.ProjectX.Static;
 
 namespace EllaLio.ProjectX.Runtime

@@ -1,7 +1,9 @@
+using EllaLio.SensitiveWords;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using EllaLio.ConfigData;
+using EllaLio.InvalidCharacterFilter;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Runtime

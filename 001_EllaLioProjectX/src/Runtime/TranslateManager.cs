@@ -5,6 +5,7 @@ using System.Text;
 using UnityEngine;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ConfigData;
+using Newtonsoft.Json;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.Utils;
 using EllaLio.ProjectX.Runtime.SDK;

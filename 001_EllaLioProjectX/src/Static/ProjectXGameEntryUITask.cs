@@ -14,6 +14,7 @@ using EllaLio.ProjectX.Misc;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Runtime.SDK;
 using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.SensitiveWords;
 using EllaLio.ProjectX.Runtime.UI;
 
 namespace EllaLio.ProjectX.Static

@@ -1,6 +1,7 @@
 using System.Collections;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
+using Cinemachine;
 using SimpleLOD;
 using TouchScript;
 using TouchScript.Gestures;
