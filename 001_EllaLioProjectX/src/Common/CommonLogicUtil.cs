@@ -3,7 +3,7 @@ namespace EllaLio.ProjectX.Common
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.Protocol;
     using EllaLio.ProjectX.SimSolarSystemNs;
-    using EllaLio.ProjectX.SimSolarSystemNs.SimSpaceShip;
+    using static EllaLio.ProjectX.SimSolarSystemNs.SimSpaceShip;
 
     using Dest.Math;
 

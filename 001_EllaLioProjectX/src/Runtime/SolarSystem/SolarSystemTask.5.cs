@@ -7,7 +7,7 @@ using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.SimSolarSystemNs;
-using EllaLio.ProjectX.SimSolarSystemNs.SimSpaceShip;
+using static EllaLio.ProjectX.SimSolarSystemNs.SimSpaceShip;
 using EllaLio.ConfigData;
 using Dest.Math;
 using UnityEngine;

@@ -6,7 +6,7 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ToolUtil;
-using EllaLio.ToolUtil.Utility;
+using static EllaLio.ToolUtil.Utility;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
