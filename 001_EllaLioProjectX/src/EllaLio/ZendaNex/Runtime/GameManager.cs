@@ -48,6 +48,7 @@ namespace EllaLio.ZendaNex.Runtime
         protected IPlayerContextNetworkClient m_networkClient;
         protected ClientConfigDataLoaderBase m_configDataLoader;
         protected StringTableManagerBase m_stringTableManager;
+        protected AudioManager m_audioManager;
         protected TinyCorutineHelper m_corutineHelper = new TinyCorutineHelper();
         protected Dictionary<string, object> m_gameManagerParamDict = new Dictionary<string, object>();
 
@@ -79,6 +80,7 @@ namespace EllaLio.ZendaNex.Runtime
 
         public virtual bool Initlize()
         {
+            StartClientLog();
             Debug.Log("GameManager.Initlize");
             ClassLoader.CreateClassLoader();
             if (!InitlizeGameSetting())
@@ -132,6 +134,10 @@ namespace EllaLio.ZendaNex.Runtime
                 if (m_playerContext != null)
                 {
                     m_playerContext.Tick();
+                }
+                if (m_audioManager != null)
+                {
+                    m_audioManager.Tick();
                 }
                 TaskManager.Instance.Tick();
                 UIManager.Instance.Tick();
@@ -346,12 +352,13 @@ namespace EllaLio.ZendaNex.Runtime
         }
 
         /// <summary>
-        /// Gives the audio manager the table files it reads sounds from.
+        /// Makes the audio manager; the game names the table files its sounds are described in.
         /// </summary>
         public void StartAudioManager(Action<bool> onEnd)
         {
             var configDataFiles = GetAudioManagerInitConfigData();
             Debug.Log(string.Format("GameManager.StartAudioManager with {0} config files", configDataFiles == null ? 0 : configDataFiles.Count));
+            m_audioManager = new AudioManager();
             m_state = GMState.AudioManagerStarted;
             if (onEnd != null)
             {
@@ -507,6 +514,11 @@ namespace EllaLio.ZendaNex.Runtime
             get { return m_stringTableManager; }
         }
 
+        public AudioManager AudioManager
+        {
+            get { return m_audioManager; }
+        }
+
         /// <summary>
         /// True on devices with at least MemoryRichThresholdMB of memory; they keep more
         /// resources loaded between scenes.
@@ -539,7 +551,7 @@ namespace EllaLio.ZendaNex.Runtime
         public IEnumerator UploadClientLogFile(Action<bool> onEnd, string bugDesc = "")
         {
             var url = GetClientLogUploadUrl();
-            var logPath = Application.consoleLogPath;
+            var logPath = ClientLogFilePath;
             if (string.IsNullOrEmpty(url) || string.IsNullOrEmpty(logPath) || !File.Exists(logPath))
             {
                 Debug.LogError("GameManager.UploadClientLogFile fail: no upload url or no log file");
@@ -547,12 +559,52 @@ namespace EllaLio.ZendaNex.Runtime
                 yield break;
             }
             var saveName = GetUploadFileServerSaveName(Path.GetFileName(logPath));
-            var upload = HttpUtil.UploadFile(url, saveName, File.ReadAllBytes(logPath), bugDesc);
+            byte[] content;
+            using (var stream = new FileStream(logPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (var memory = new MemoryStream())
+            {
+                stream.CopyTo(memory);
+                content = memory.ToArray();
+            }
+            var upload = HttpUtil.UploadFile(url, saveName, content, bugDesc);
             while (!upload.IsCompleted)
             {
                 yield return null;
             }
             onEnd(upload.Status == System.Threading.Tasks.TaskStatus.RanToCompletion && upload.Result);
+        }
+
+        // The log of this run, which UploadClientLogFile sends.
+        protected StreamWriter m_clientLogWriter;
+
+        protected string ClientLogFilePath
+        {
+            get { return Path.Combine(Application.persistentDataPath, "ClientLog.txt"); }
+        }
+
+        /// <summary>
+        /// Starts a new client log file and writes every engine log line to it.
+        /// </summary>
+        protected void StartClientLog()
+        {
+            try
+            {
+                m_clientLogWriter = new StreamWriter(new FileStream(ClientLogFilePath, FileMode.Create, FileAccess.Write, FileShare.ReadWrite));
+                m_clientLogWriter.AutoFlush = true;
+            }
+            catch (IOException e)
+            {
+                Debug.LogWarning(string.Format("GameManager can not write the client log: {0}", e.Message));
+                return;
+            }
+            Debug.LogWritten += (logType, message) =>
+            {
+                // The engine may log from other threads.
+                lock (m_clientLogWriter)
+                {
+                    m_clientLogWriter.WriteLine(string.Format("{0:yyyy-MM-dd HH:mm:ss.fff} [{1}] {2}", DateTime.Now, logType, message));
+                }
+            };
         }
 
         protected virtual string GetClientLogUploadUrl()
