@@ -172,7 +172,8 @@ namespace EllaLio.ZendaNex.Runtime.Prefab
         }
 
         /// <summary>
-        /// The object at path for a GameObject field, else the component of the field's type on it.
+        /// The object at path for a GameObject field, else the component of the field's type (or
+        /// interface) on it.
         /// </summary>
         protected Object GetBindFieldValue(Type fieldType, string path)
         {
@@ -185,9 +186,9 @@ namespace EllaLio.ZendaNex.Runtime.Prefab
             {
                 return go;
             }
-            if (typeof(Component).IsAssignableFrom(fieldType))
+            if (typeof(Component).IsAssignableFrom(fieldType) || fieldType.IsInterface)
             {
-                return go.GetComponent(fieldType);
+                return go.GetComponent(fieldType) as Object;
             }
             return null;
         }
@@ -217,11 +218,6 @@ namespace EllaLio.ZendaNex.Runtime.Prefab
                 return null;
             }
             return container.GetAsset<T>(name);
-        }
-
-        public string CtrlName
-        {
-            get { return m_ctrlName; }
         }
     }
 }
