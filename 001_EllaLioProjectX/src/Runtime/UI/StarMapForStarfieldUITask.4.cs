@@ -4,13 +4,9 @@ using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime.UI;
 using Dest.Math;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Download;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common;
 using UnityEngine.Video;
-using EllaLio.ZendaNex.Runtime.LogicBlock;
-using EllaLio.ZendaNex.Runtime.UISystem;
-using EllaLio.ZendaNex.Runtime.SceneNode;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ConfigData;
 using ClientGDBDataLoader = EllaLio.ConfigData.ClientGDBDataLoader;
@@ -470,13 +466,6 @@ namespace EllaLio.ProjectX.Runtime.UI
                 PrepareStarfieldIdSet4Viewport();
                 m_corutineHelper.StartCorutine(RequestStarMapData4BrushTypeImp(brushType, onEnd));
             }
-        }
-
-        private IEnumerator RequestStarMapData4BrushTypeImp(GEBrushType brushType, Action onEnd)
-        {
-            OnRequestStarMapDataStart();
-
-            yield break;
         }
 
         private void OnRequestStarMapDataStart()
