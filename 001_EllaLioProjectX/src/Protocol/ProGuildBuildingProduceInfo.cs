@@ -9,7 +9,7 @@ namespace EllaLio.ProjectX.Protocol
         public long ProduceEndTime { get; set; }
 
         [ProtoMember(2)]
-        public long ProduceSpeedUpTime { get; set; }
+        public double ProduceSpeedUpTime { get; set; }
 
         [ProtoMember(3)]
         public long ProduceStartTime { get; set; }
