@@ -9,10 +9,10 @@ namespace EllaLio.ProjectX.Protocol
         public ProAllianceBasicInfo AllianceInfo { get; set; }
 
         [ProtoMember(2)]
-        public int AllienceId { get; set; }
+        public uint AllienceId { get; set; }
 
         [ProtoMember(3)]
-        public int GuildId { get; set; }
+        public uint GuildId { get; set; }
 
         [ProtoMember(4)]
         public ProGuildInfo GuildInfo { get; set; }

@@ -10,7 +10,7 @@ namespace EllaLio.ProjectX.Protocol
         public int HangarShipIndex { get; set; }
 
         [ProtoMember(2)]
-        public int InstanceId { get; set; }
+        public ulong InstanceId { get; set; }
 
         [ProtoMember(3)]
         public int Result { get; set; }
@@ -19,7 +19,7 @@ namespace EllaLio.ProjectX.Protocol
         public int ShipItemIndex { get; set; }
 
         [ProtoMember(5)]
-        public int ShipItemInsId { get; set; }
+        public ulong ShipItemInsId { get; set; }
 
         [ProtoMember(6)]
         public List<ProShipEquipInfo> ShipEquips { get; set; } = new List<ProShipEquipInfo>();

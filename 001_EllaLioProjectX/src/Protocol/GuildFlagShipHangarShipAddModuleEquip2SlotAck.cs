@@ -21,7 +21,7 @@ namespace EllaLio.ProjectX.Protocol
         public int HangarShipIndex { get; set; }
 
         [ProtoMember(6)]
-        public int InstanceId { get; set; }
+        public ulong InstanceId { get; set; }
 
         [ProtoMember(7)]
         public int RemoveEquipStoreItemIndex { get; set; }

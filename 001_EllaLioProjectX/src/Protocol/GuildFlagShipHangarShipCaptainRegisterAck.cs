@@ -9,7 +9,7 @@ namespace EllaLio.ProjectX.Protocol
         public int HangarShipIndex { get; set; }
 
         [ProtoMember(2)]
-        public int InstanceId { get; set; }
+        public ulong InstanceId { get; set; }
 
         [ProtoMember(3)]
         public int Result { get; set; }

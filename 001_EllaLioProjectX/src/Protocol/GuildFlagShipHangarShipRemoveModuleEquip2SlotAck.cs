@@ -12,7 +12,7 @@ namespace EllaLio.ProjectX.Protocol
         public int HangarShipIndex { get; set; }
 
         [ProtoMember(3)]
-        public int InstanceId { get; set; }
+        public ulong InstanceId { get; set; }
 
         [ProtoMember(4)]
         public int RemoveEquipStoreItemIndex { get; set; }

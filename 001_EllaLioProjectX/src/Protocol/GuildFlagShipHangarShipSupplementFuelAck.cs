@@ -7,7 +7,7 @@ namespace EllaLio.ProjectX.Protocol
     public class GuildFlagShipHangarShipSupplementFuelAck
     {
         [ProtoMember(1)]
-        public int InstanceId { get; set; }
+        public ulong InstanceId { get; set; }
 
         [ProtoMember(2)]
         public int Result { get; set; }

@@ -9,7 +9,7 @@ namespace EllaLio.ProjectX.Protocol
         public int HangarShipIndex { get; set; }
 
         [ProtoMember(2)]
-        public int InstanceId { get; set; }
+        public ulong InstanceId { get; set; }
 
         [ProtoMember(3)]
         public int Result { get; set; }
@@ -18,7 +18,7 @@ namespace EllaLio.ProjectX.Protocol
         public int ShipSrcItemInsId { get; set; }
 
         [ProtoMember(5)]
-        public int ShipUnpackedItemInsId { get; set; }
+        public ulong ShipUnpackedItemInsId { get; set; }
 
         [ProtoMember(6)]
         public int UnpackedItemIndex { get; set; }

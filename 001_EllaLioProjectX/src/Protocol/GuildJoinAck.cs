@@ -6,7 +6,7 @@ namespace EllaLio.ProjectX.Protocol
     public class GuildJoinAck
     {
         [ProtoMember(1)]
-        public int GuildId { get; set; }
+        public uint GuildId { get; set; }
 
         [ProtoMember(2)]
         public int Result { get; set; }

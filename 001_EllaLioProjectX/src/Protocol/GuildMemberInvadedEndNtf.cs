@@ -6,12 +6,12 @@ namespace EllaLio.ProjectX.Protocol
     public class GuildMemberInvadedEndNtf
     {
         [ProtoMember(1)]
-        public int ManualQuestSceneInstanceId { get; set; }
+        public uint ManualQuestSceneInstanceId { get; set; }
 
         [ProtoMember(2)]
         public int ManualQuestSolarSystemId { get; set; }
 
         [ProtoMember(3)]
-        public int SignalInstanceId { get; set; }
+        public ulong SignalInstanceId { get; set; }
     }
 }

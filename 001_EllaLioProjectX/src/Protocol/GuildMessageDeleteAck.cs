@@ -6,7 +6,7 @@ namespace EllaLio.ProjectX.Protocol
     public class GuildMessageDeleteAck
     {
         [ProtoMember(1)]
-        public int InstanceId { get; set; }
+        public ulong InstanceId { get; set; }
 
         [ProtoMember(2)]
         public int Result { get; set; }

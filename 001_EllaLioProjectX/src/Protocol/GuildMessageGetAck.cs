@@ -13,7 +13,7 @@ namespace EllaLio.ProjectX.Protocol
         public long EarliestGuildMessageTime { get; set; }
 
         [ProtoMember(3)]
-        public int GuildId { get; set; }
+        public uint GuildId { get; set; }
 
         [ProtoMember(4)]
         public int Result { get; set; }

@@ -7,7 +7,7 @@ namespace EllaLio.ProjectX.Protocol
     public class HangarShipTransformAllQuestItemForStationLeaveNtf
     {
         [ProtoMember(1)]
-        public int ShipInstanceId { get; set; }
+        public ulong ShipInstanceId { get; set; }
 
         [ProtoMember(2)]
         public List<ProStoreItemTransformInfo> ItemTransformInfo { get; set; } = new List<ProStoreItemTransformInfo>();

@@ -9,7 +9,7 @@ namespace EllaLio.ProjectX.Protocol
         public int DestStoreItemIndex { get; set; }
 
         [ProtoMember(2)]
-        public int DestStoreItemInstanceId { get; set; }
+        public ulong DestStoreItemInstanceId { get; set; }
 
         [ProtoMember(3)]
         public int HangarShipIndex { get; set; }

@@ -10,7 +10,7 @@ namespace EllaLio.ProjectX.Protocol
         public List<ProIdLevelInfo> AdditionFeats { get; set; } = new List<ProIdLevelInfo>();
 
         [ProtoMember(2)]
-        public int CaptainInstanceId { get; set; }
+        public ulong CaptainInstanceId { get; set; }
 
         [ProtoMember(3)]
         public int FeatsBookItemIndex { get; set; }

@@ -7,7 +7,7 @@ namespace EllaLio.ProjectX.Protocol
     public class HiredCaptainRetireAck
     {
         [ProtoMember(1)]
-        public int CaptainInstanceId { get; set; }
+        public ulong CaptainInstanceId { get; set; }
 
         [ProtoMember(2)]
         public int Result { get; set; }

@@ -6,7 +6,7 @@ namespace EllaLio.ProjectX.Protocol
     public class HiredCaptainWingManSetAck
     {
         [ProtoMember(1)]
-        public int CaptainInstanceId { get; set; }
+        public ulong CaptainInstanceId { get; set; }
 
         [ProtoMember(2)]
         public int DestIndex { get; set; }

@@ -12,6 +12,6 @@ namespace EllaLio.ProjectX.Protocol
         public int Result { get; set; }
 
         [ProtoMember(3)]
-        public int TargetObjId { get; set; }
+        public uint TargetObjId { get; set; }
     }
 }

@@ -15,7 +15,7 @@ namespace EllaLio.ProjectX.Protocol
         public int MessageId { get; set; }
 
         [ProtoMember(4)]
-        public int NpcObjId { get; set; }
+        public uint NpcObjId { get; set; }
 
         [ProtoMember(5)]
         public uint StartTime { get; set; }

@@ -9,7 +9,7 @@ namespace EllaLio.ProjectX.Protocol
         public long EndTime { get; set; }
 
         [ProtoMember(2)]
-        public int StartTime { get; set; }
+        public uint StartTime { get; set; }
 
         [ProtoMember(3)]
         public int Type { get; set; }

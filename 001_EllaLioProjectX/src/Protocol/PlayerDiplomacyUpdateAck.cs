@@ -6,10 +6,10 @@ namespace EllaLio.ProjectX.Protocol
     public class PlayerDiplomacyUpdateAck
     {
         [ProtoMember(1)]
-        public int AllienceId { get; set; }
+        public uint AllienceId { get; set; }
 
         [ProtoMember(2)]
-        public int GuildId { get; set; }
+        public uint GuildId { get; set; }
 
         [ProtoMember(3)]
         public int OptType { get; set; }

@@ -6,7 +6,7 @@ namespace EllaLio.ProjectX.Protocol
     public class ProChatContentVoice
     {
         [ProtoMember(1)]
-        public int InstanceId { get; set; }
+        public ulong InstanceId { get; set; }
 
         [ProtoMember(2)]
         public int AudioFrequency { get; set; }

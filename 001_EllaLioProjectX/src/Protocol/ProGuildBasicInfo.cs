@@ -6,7 +6,7 @@ namespace EllaLio.ProjectX.Protocol
     public class ProGuildBasicInfo
     {
         [ProtoMember(1)]
-        public int AllianceId { get; set; }
+        public uint AllianceId { get; set; }
 
         [ProtoMember(2)]
         public string AllianceName { get; set; }

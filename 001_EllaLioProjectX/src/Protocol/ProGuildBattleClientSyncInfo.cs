@@ -34,6 +34,6 @@ namespace EllaLio.ProjectX.Protocol
         public ProGuildSimplestInfo DefenderGuild { get; set; }
 
         [ProtoMember(10)]
-        public ushort Status { get; set; }
+        public int Status { get; set; }
     }
 }

@@ -15,7 +15,7 @@ namespace EllaLio.ProjectX.Protocol
         public string DeleteAdminName { get; set; }
 
         [ProtoMember(4)]
-        public int InstanceId { get; set; }
+        public ulong InstanceId { get; set; }
 
         [ProtoMember(5)]
         public int PlayerGuildId { get; set; }

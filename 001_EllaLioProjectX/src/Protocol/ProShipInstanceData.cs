@@ -10,7 +10,7 @@ namespace EllaLio.ProjectX.Protocol
         public int DestroyState { get; set; }
 
         [ProtoMember(2)]
-        public int InstanceId { get; set; }
+        public ulong InstanceId { get; set; }
 
         [ProtoMember(3)]
         public int ShipConfigId { get; set; }

@@ -25,6 +25,6 @@ namespace EllaLio.ProjectX.Protocol
         public uint StartTime { get; set; }
 
         [ProtoMember(7)]
-        public List<ProBufInfo> BufList { get; set; } = new List<ProBufInfo>();
+        public List<int> BufList { get; set; } = new List<int>();
     }
 }

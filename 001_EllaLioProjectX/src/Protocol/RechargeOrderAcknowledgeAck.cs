@@ -6,7 +6,7 @@ namespace EllaLio.ProjectX.Protocol
     public class RechargeOrderAcknowledgeAck
     {
         [ProtoMember(1)]
-        public int OrderInstanceId { get; set; }
+        public ulong OrderInstanceId { get; set; }
 
         [ProtoMember(2)]
         public int Result { get; set; }

@@ -16,7 +16,7 @@ namespace EllaLio.ProjectX.Protocol
         public bool IsLookAtTarget { get; set; }
 
         [ProtoMember(4)]
-        public int TargetObjId { get; set; }
+        public uint TargetObjId { get; set; }
 
         [ProtoMember(5)]
         public int Type { get; set; }

@@ -22,7 +22,7 @@ namespace EllaLio.ProjectX.Protocol
         public int Result { get; set; }
 
         [ProtoMember(6)]
-        public int ShipInstanceId { get; set; }
+        public ulong ShipInstanceId { get; set; }
 
         [ProtoMember(7)]
         public List<ProStoreItemInfo> StoreItemAddList { get; set; } = new List<ProStoreItemInfo>();

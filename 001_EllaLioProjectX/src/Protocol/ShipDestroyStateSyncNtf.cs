@@ -9,6 +9,6 @@ namespace EllaLio.ProjectX.Protocol
         public int ShipDestroyState { get; set; }
 
         [ProtoMember(2)]
-        public int ShipInstanceId { get; set; }
+        public ulong ShipInstanceId { get; set; }
     }
 }

@@ -37,7 +37,7 @@ namespace EllaLio.ProjectX.Protocol
         public float Shield { get; set; }
 
         [ProtoMember(11)]
-        public int ShipInstanceId { get; set; }
+        public ulong ShipInstanceId { get; set; }
 
         [ProtoMember(12)]
         public List<ProShipStoreItemInfo> ShipStoreItem { get; set; } = new List<ProShipStoreItemInfo>();

@@ -9,6 +9,6 @@ namespace EllaLio.ProjectX.Protocol
         public int Result { get; set; }
 
         [ProtoMember(2)]
-        public int SignalInstanceId { get; set; }
+        public ulong SignalInstanceId { get; set; }
     }
 }
