@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 using EllaLio.ProjectX.Runtime.Timeline;

@@ -1,6 +1,6 @@
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;

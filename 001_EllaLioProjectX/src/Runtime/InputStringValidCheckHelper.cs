@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Runtime
 {

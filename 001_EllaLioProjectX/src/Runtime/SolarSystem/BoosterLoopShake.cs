@@ -1,5 +1,5 @@
 using UnityEngine;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem {
   public class BoosterLoopShake : CameraLoopShakeBase {

@@ -1,5 +1,5 @@
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using System;
 using UnityEngine;
 

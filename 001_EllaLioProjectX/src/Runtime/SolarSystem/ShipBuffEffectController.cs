@@ -2,7 +2,7 @@ using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ProjectX.Common;
 using ConfigData = EllaLio.ConfigData;
 using System.Collections.Generic;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem

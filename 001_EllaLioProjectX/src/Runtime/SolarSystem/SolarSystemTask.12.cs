@@ -3,7 +3,7 @@ using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;

@@ -11,7 +11,7 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ZendaNex.Runtime;
 using UnityEngine.Profiling;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using Dest.Math;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Runtime.UI;

@@ -6,7 +6,7 @@ using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Runtime.SolarSystem;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using UnityEngine.SceneManagement;
 using EllaLio.ProjectX.Runtime;
 using UnityEngine.AddressableAssets;

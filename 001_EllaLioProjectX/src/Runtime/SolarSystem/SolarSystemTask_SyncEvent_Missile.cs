@@ -5,7 +5,7 @@ using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 using UnityEngine.SceneManagement;
 using EllaLio.ProjectX.Runtime;

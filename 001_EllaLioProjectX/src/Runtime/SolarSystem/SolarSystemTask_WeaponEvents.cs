@@ -4,7 +4,7 @@ using UnityEngine;
 using EllaLio.ProjectX.Common;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

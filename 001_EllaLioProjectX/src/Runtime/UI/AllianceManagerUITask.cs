@@ -1,7 +1,7 @@
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.PlayerContext;

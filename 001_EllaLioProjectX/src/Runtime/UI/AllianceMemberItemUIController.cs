@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,6 @@
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Common;
 using System.Collections.Generic;
 using System;

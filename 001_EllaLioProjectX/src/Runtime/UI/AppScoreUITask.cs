@@ -5,7 +5,7 @@ using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using System;
 
 

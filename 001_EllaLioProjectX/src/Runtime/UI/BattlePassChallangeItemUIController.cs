@@ -9,7 +9,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     using EllaLio.ZendaNex.Runtime.UI;
     using EllaLio.ConfigData;
     using ProjectX.PlayerContext;
-    using EllaLio.ProjectX.Common.ConfigDataHelper;
+    using static EllaLio.ProjectX.Common.ConfigDataHelper;
     using EllaLio.ProjectX.Common;
 
     /// <summary>

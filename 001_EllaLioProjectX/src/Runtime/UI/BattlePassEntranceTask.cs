@@ -8,7 +8,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     using EllaLio.ZendaNex.Runtime.UI;
     using EllaLio.ConfigData;
     using ProjectX.PlayerContext;
-    using EllaLio.ProjectX.Common.ConfigDataHelper;
+    using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
     /// <summary>
     /// Welcome screen shown before the main battle pass screen; shows remaining season time and the

@@ -10,7 +10,7 @@ using EllaLio.ProjectX.Runtime.UI;
 using StringTableId = EllaLio.ConfigData.StringTableId;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.PlayerContext;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Common.Client;
 
 namespace EllaLio.ProjectX.Runtime.UI

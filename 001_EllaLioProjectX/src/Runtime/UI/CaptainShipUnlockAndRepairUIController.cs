@@ -6,7 +6,7 @@ using EllaLio.ZendaNex.Runtime;
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Common.Client;
 using UnityEngine.UI;
 

@@ -1,7 +1,7 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Runtime.UI;
 using System;
 using UnityEngine;

@@ -5,7 +5,7 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using UnityEngine;
 using UnityEngine.UI;
 using EllaLio.ZendaNex.Runtime.Prefab;

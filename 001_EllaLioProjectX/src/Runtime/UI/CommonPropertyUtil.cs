@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.PropertiesCalculater;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

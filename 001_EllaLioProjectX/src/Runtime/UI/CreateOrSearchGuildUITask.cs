@@ -6,7 +6,7 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ConfigData;

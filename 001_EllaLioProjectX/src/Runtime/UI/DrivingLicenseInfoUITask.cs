@@ -12,7 +12,7 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Runtime.SDK;
 using UnityEngine;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using UnityEngine.UI;
 
 

@@ -4,7 +4,7 @@ using System;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ConfigData;
 using EllaLio.ZendaNex.Runtime.Scene;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using Dest.Math;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;

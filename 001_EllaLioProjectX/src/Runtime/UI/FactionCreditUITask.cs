@@ -9,7 +9,7 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;

@@ -5,7 +5,7 @@ using System.Text;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Runtime.SDK;
 using UnityEngine;
 using UnityEngine.UI;

@@ -6,7 +6,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.Common;
     using EllaLio.ProjectX.Common.Client;
-    using EllaLio.ProjectX.Common.ConfigDataHelper;
+    using static EllaLio.ProjectX.Common.ConfigDataHelper;
     using EllaLio.ProjectX.PlayerContext;
     using System;
     using System.Collections.Generic;

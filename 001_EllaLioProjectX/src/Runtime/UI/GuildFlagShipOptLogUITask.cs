@@ -11,7 +11,7 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -9,7 +9,7 @@ using EllaLio.ProjectX.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.PlayerContext;
 using Object = UnityEngine.Object;
 

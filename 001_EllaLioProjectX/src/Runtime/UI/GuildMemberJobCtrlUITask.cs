@@ -9,7 +9,7 @@ using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Common.Client;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

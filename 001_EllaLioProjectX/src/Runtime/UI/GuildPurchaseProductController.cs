@@ -8,7 +8,7 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Common.Client;
 
 namespace EllaLio.ProjectX.Runtime.UI

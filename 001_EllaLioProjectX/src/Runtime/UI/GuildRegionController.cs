@@ -1,7 +1,7 @@
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ConfigData;
 using System.Collections.Generic;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using System.Linq;
 using EllaLio.ZendaNex.Runtime;
 using UnityEngine;

@@ -8,7 +8,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     using EllaLio.ZendaNex.Runtime;
     using EllaLio.ConfigData;
     using EllaLio.ProjectX.PlayerContext;
-    using EllaLio.ProjectX.Common.ConfigDataHelper;
+    using static EllaLio.ProjectX.Common.ConfigDataHelper;
     using EllaLio.ZendaNex.Runtime.Scene;
     using EllaLio.ZendaNex.Runtime.UI;
     using EllaLio.ProjectX.Common.Client;

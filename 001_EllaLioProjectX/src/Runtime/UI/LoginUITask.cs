@@ -7,7 +7,7 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.LibClient;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.SDK;

@@ -10,7 +10,7 @@ using EllaLio.ProjectX.Protocol;
 using UnityEngine;
 using UnityEngine.UI;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ProjectX.PlayerContext;

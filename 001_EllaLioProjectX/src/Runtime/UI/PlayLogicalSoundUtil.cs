@@ -1,7 +1,7 @@
 using EllaLio.ZendaNex.Runtime;
 using UnityEngine;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Runtime;
 using AudioType = EllaLio.ZendaNex.Runtime.AudioType;
 

@@ -6,7 +6,7 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ConfigData;
 using UnityEngine;
 using System.Collections.Generic;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using UnityEngine.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -8,7 +8,7 @@ using EllaLio.ZendaNex.Runtime.Scene;
 using UnityEngine.UI;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common.Client;
 

@@ -7,7 +7,7 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Common;
 using UnityEngine;
 using UnityEngine.UI;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

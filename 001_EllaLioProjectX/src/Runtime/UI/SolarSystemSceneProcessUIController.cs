@@ -9,7 +9,7 @@ using UnityEngine;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using Dest.Math;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -5,7 +5,7 @@ using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using System;
 using UnityEngine;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,6 +1,6 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Common;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using System;
 
 namespace EllaLio.ProjectX.Runtime.UI

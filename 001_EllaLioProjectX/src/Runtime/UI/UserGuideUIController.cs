@@ -8,7 +8,7 @@ using EllaLio.ProjectX.Common;
 using UnityEngine.EventSystems;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

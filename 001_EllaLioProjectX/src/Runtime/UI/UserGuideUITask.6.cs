@@ -4,7 +4,7 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using UnityEngine;
 using EllaLio.Utils;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common;
 using UnityEngine.UI;

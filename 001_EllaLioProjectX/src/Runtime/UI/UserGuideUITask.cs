@@ -9,7 +9,7 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ToolUtil;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ZendaNex.Runtime.Scene;
 
 namespace EllaLio.ProjectX.Runtime.UI

@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+
+namespace EllaLio.ProjectX.Common
+{
+    [ProtoBuf.ProtoContractAttribute(Name = @"GDBStarfieldsSimpleInfo")]
+    [Serializable]
+    public class GDBStarfieldsSimpleInfo
+    {
+        private int _GLocationX;
+        [ProtoBuf.ProtoMemberAttribute(1, Name = @"GLocationX", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int GLocationX
+        {
+            get { return _GLocationX; }
+            set { _GLocationX = value; }
+        }
+
+        private int _GLocationZ;
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"GLocationZ", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int GLocationZ
+        {
+            get { return _GLocationZ; }
+            set { _GLocationZ = value; }
+        }
+
+        private int _Id;
+        [ProtoBuf.ProtoMemberAttribute(3, Name = @"Id", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int Id
+        {
+            get { return _Id; }
+            set { _Id = value; }
+        }
+
+        private bool _IsHideInStarMap;
+        [ProtoBuf.ProtoMemberAttribute(4, Name = @"IsHideInStarMap", DataFormat = ProtoBuf.DataFormat.Default)]
+        public bool IsHideInStarMap
+        {
+            get { return _IsHideInStarMap; }
+            set { _IsHideInStarMap = value; }
+        }
+
+        private bool _IsNeedLocalization;
+        [ProtoBuf.ProtoMemberAttribute(5, Name = @"IsNeedLocalization", DataFormat = ProtoBuf.DataFormat.Default)]
+        public bool IsNeedLocalization
+        {
+            get { return _IsNeedLocalization; }
+            set { _IsNeedLocalization = value; }
+        }
+
+        private string _LocalizationKey;
+        [ProtoBuf.ProtoMemberAttribute(6, Name = @"LocalizationKey", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string LocalizationKey
+        {
+            get { return _LocalizationKey; }
+            set { _LocalizationKey = value; }
+        }
+
+        private string _Name;
+        [ProtoBuf.ProtoMemberAttribute(7, Name = @"Name", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string Name
+        {
+            get { return _Name; }
+            set { _Name = value; }
+        }
+    }
+}

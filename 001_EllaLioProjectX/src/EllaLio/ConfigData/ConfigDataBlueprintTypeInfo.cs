@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+
+namespace EllaLio.ConfigData
+{
+    [ProtoBuf.ProtoContractAttribute(Name = @"ConfigDataBlueprintTypeInfo")]
+    [Serializable]
+    public class ConfigDataBlueprintTypeInfo
+    {
+        private int _ID;
+        [ProtoBuf.ProtoMemberAttribute(1, IsRequired = true, Name = @"ID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int ID
+        {
+            get { return _ID; }
+            set { _ID = value; }
+        }
+
+        private BlueprintCategory _Category;
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"Category", DataFormat = ProtoBuf.DataFormat.Default)]
+        public BlueprintCategory Category
+        {
+            get { return _Category; }
+            set { _Category = value; }
+        }
+
+        private string _NameStrKey;
+        [ProtoBuf.ProtoMemberAttribute(3, Name = @"NameStrKey", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string NameStrKey
+        {
+            get { return _NameStrKey; }
+            set { _NameStrKey = value; }
+        }
+    }
+}

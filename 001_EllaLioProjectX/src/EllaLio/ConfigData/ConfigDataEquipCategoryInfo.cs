@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+
+namespace EllaLio.ConfigData
+{
+    [ProtoBuf.ProtoContractAttribute(Name = @"ConfigDataEquipCategoryInfo")]
+    [Serializable]
+    public class ConfigDataEquipCategoryInfo
+    {
+        private int _ID;
+        [ProtoBuf.ProtoMemberAttribute(1, IsRequired = true, Name = @"ID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int ID
+        {
+            get { return _ID; }
+            set { _ID = value; }
+        }
+
+        private string _NameStrKey;
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"NameStrKey", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string NameStrKey
+        {
+            get { return _NameStrKey; }
+            set { _NameStrKey = value; }
+        }
+
+        private ShipEquipSlotType _SlotType;
+        [ProtoBuf.ProtoMemberAttribute(3, Name = @"SlotType", DataFormat = ProtoBuf.DataFormat.Default)]
+        public ShipEquipSlotType SlotType
+        {
+            get { return _SlotType; }
+            set { _SlotType = value; }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+
+namespace EllaLio.ConfigData
+{
+    [ProtoBuf.ProtoContractAttribute(Name = @"ConfigDataNpcMonsterLevelDropInfo")]
+    [Serializable]
+    public class ConfigDataNpcMonsterLevelDropInfo
+    {
+        private int _ID;
+        [ProtoBuf.ProtoMemberAttribute(1, IsRequired = true, Name = @"ID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int ID
+        {
+            get { return _ID; }
+            set { _ID = value; }
+        }
+
+        private int _EndLevel;
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"EndLevel", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int EndLevel
+        {
+            get { return _EndLevel; }
+            set { _EndLevel = value; }
+        }
+
+        private int _StartLevel;
+        [ProtoBuf.ProtoMemberAttribute(3, Name = @"StartLevel", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int StartLevel
+        {
+            get { return _StartLevel; }
+            set { _StartLevel = value; }
+        }
+    }
+}

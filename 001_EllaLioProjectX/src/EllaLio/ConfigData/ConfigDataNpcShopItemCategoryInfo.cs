@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+
+namespace EllaLio.ConfigData
+{
+    [ProtoBuf.ProtoContractAttribute(Name = @"ConfigDataNpcShopItemCategoryInfo")]
+    [Serializable]
+    public class ConfigDataNpcShopItemCategoryInfo
+    {
+        private int _ID;
+        [ProtoBuf.ProtoMemberAttribute(1, IsRequired = true, Name = @"ID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int ID
+        {
+            get { return _ID; }
+            set { _ID = value; }
+        }
+
+        private string _IconRes;
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"IconRes", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string IconRes
+        {
+            get { return _IconRes; }
+            set { _IconRes = value; }
+        }
+
+        private string _NameStrKey;
+        [ProtoBuf.ProtoMemberAttribute(3, Name = @"NameStrKey", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string NameStrKey
+        {
+            get { return _NameStrKey; }
+            set { _NameStrKey = value; }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+
+namespace EllaLio.ConfigData
+{
+    [ProtoBuf.ProtoContractAttribute(Name = @"ConfigDataSailReportEventSetting")]
+    [Serializable]
+    public class ConfigDataSailReportEventSetting
+    {
+        private int _ID;
+        [ProtoBuf.ProtoMemberAttribute(1, IsRequired = true, Name = @"ID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int ID
+        {
+            get { return _ID; }
+            set { _ID = value; }
+        }
+
+        private string _BgImage;
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"BgImage", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string BgImage
+        {
+            get { return _BgImage; }
+            set { _BgImage = value; }
+        }
+
+        private string _NameStrKey;
+        [ProtoBuf.ProtoMemberAttribute(3, Name = @"NameStrKey", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string NameStrKey
+        {
+            get { return _NameStrKey; }
+            set { _NameStrKey = value; }
+        }
+    }
+}

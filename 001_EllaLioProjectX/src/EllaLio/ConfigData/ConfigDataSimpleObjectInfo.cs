@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+
+namespace EllaLio.ConfigData
+{
+    [ProtoBuf.ProtoContractAttribute(Name = @"ConfigDataSimpleObjectInfo")]
+    [Serializable]
+    public class ConfigDataSimpleObjectInfo
+    {
+        private int _ID;
+        [ProtoBuf.ProtoMemberAttribute(1, IsRequired = true, Name = @"ID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int ID
+        {
+            get { return _ID; }
+            set { _ID = value; }
+        }
+
+        private string _ArtResource;
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"ArtResource", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string ArtResource
+        {
+            get { return _ArtResource; }
+            set { _ArtResource = value; }
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+
+namespace EllaLio.ConfigData
+{
+    [ProtoBuf.ProtoContractAttribute(Name = @"ConfigDataSpaceStationResInfo")]
+    [Serializable]
+    public class ConfigDataSpaceStationResInfo
+    {
+        private int _ID;
+        [ProtoBuf.ProtoMemberAttribute(1, IsRequired = true, Name = @"ID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int ID
+        {
+            get { return _ID; }
+            set { _ID = value; }
+        }
+
+        private int _ArroundDistance;
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"ArroundDistance", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int ArroundDistance
+        {
+            get { return _ArroundDistance; }
+            set { _ArroundDistance = value; }
+        }
+
+        private string _ArtResource;
+        [ProtoBuf.ProtoMemberAttribute(3, Name = @"ArtResource", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string ArtResource
+        {
+            get { return _ArtResource; }
+            set { _ArtResource = value; }
+        }
+
+        private string _DescStrKey;
+        [ProtoBuf.ProtoMemberAttribute(4, Name = @"DescStrKey", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string DescStrKey
+        {
+            get { return _DescStrKey; }
+            set { _DescStrKey = value; }
+        }
+
+        private float _EnterStationDistance;
+        [ProtoBuf.ProtoMemberAttribute(5, Name = @"EnterStationDistance", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+        public float EnterStationDistance
+        {
+            get { return _EnterStationDistance; }
+            set { _EnterStationDistance = value; }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace EllaLio.ConfigData
+{
+    [ProtoBuf.ProtoContractAttribute(Name = @"DynamicSceneLocationInfoOrbitRadiusRange")]
+    [Serializable]
+    public class DynamicSceneLocationInfoOrbitRadiusRange
+    {
+    }
+}
