@@ -44,6 +44,9 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t) { DestroyImmediate(obj); }
 
+        /// <summary>The engine's old name for Destroy.</summary>
+        public static void DestroyObject(Object obj) { Destroy(obj); }
+
         public static void DestroyImmediate(Object obj)
         {
             if (!IsAlive(obj)) return;
@@ -72,6 +75,23 @@ namespace UnityEngine
             return copy;
         }
 
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        {
+            var copy = Instantiate(original, parent, false);
+            var go = copy as GameObject ?? (copy as Component)?.gameObject;
+            if (go != null)
+            {
+                go.transform.position = position;
+                go.transform.rotation = rotation;
+            }
+            return copy;
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            return Instantiate(original, position, rotation, null);
+        }
+
         public static Object Instantiate(Object original)
         {
             if (original is GameObject go)
@@ -93,6 +113,17 @@ namespace UnityEngine
         }
 
         internal static object CloneShallow(object o) { return MemberwiseCloneOf(o); }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var res = new List<T>();
+            foreach (var go in GameObject.s_all.ToArray())
+            {
+                if (!go.activeInHierarchy) continue;
+                res.AddRange(go.GetComponents<T>());
+            }
+            return res.ToArray();
+        }
 
         public static T FindObjectOfType<T>() where T : Object
         {

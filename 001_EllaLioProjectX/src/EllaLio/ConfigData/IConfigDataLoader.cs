@@ -6,8 +6,9 @@ using EllaLio.ProjectX.Common;
 namespace EllaLio.ConfigData
 {
     /// <summary>
-    /// The table lookups that game code reaches through ConfigDataHelper.ConfigDataLoader; the client
-    /// side implements it with ClientConfigDataLoader.
+    /// The config tables as the game reads them (ConfigDataHelper.ConfigDataLoader): one getter
+    /// by key and one for the whole table, for each table the game looks up through it.
+    /// ClientConfigDataLoader implements it.
     /// </summary>
     public interface IConfigDataLoader
     {
@@ -144,7 +145,6 @@ namespace EllaLio.ConfigData
         ConfigDataGEConfigableConst GetConfigDataGEConfigableConst(int key);
         ConfigDataGEOtherResPathDataInfo GetConfigDataGEOtherResPathDataInfo(int key);
         ConfigDataGEPlanetDataInfo GetConfigDataGEPlanetDataInfo(int key);
-        ConfigDataGEResPathDataInfo GetConfigDataGEResPathDataInfo(int key);
         ConfigDataGESolarSystemTemplateInfo GetConfigDataGESolarSystemTemplateInfo(int key);
         ConfigDataGESpectrumDataInfo GetConfigDataGESpectrumDataInfo(int key);
         ConfigDataGEStarResInfo GetConfigDataGEStarResInfo(int key);
@@ -176,8 +176,7 @@ namespace EllaLio.ConfigData
         ConfigDataHangerUnlockInfo GetConfigDataHangerUnlockInfo(int key);
         ConfigDataHelloDailog4Npc GetConfigDataHelloDailog4Npc(int key);
         ConfigDataHireCaptainHelloDailog GetConfigDataHireCaptainHelloDailog(int key);
-        ConfigDataHiredCaptainSubRankInfo GetConfigDataHiredCaptainSubRankInfo(
-            int key);
+        ConfigDataHiredCaptainSubRankInfo GetConfigDataHiredCaptainSubRankInfo(int key);
         ConfigDataInfectInfo GetConfigDataInfectInfo(int key);
         ConfigDataInputTypeInfo GetConfigDataInputTypeInfo(int key);
         ConfigDataItemDropInfo GetConfigDataItemDropInfo(int key);
@@ -221,7 +220,6 @@ namespace EllaLio.ConfigData
         ConfigDataPassiveSkillLevelInfo GetConfigDataPassiveSkillLevelInfo(int key);
         ConfigDataPassiveSkillTypeInfo GetConfigDataPassiveSkillTypeInfo(int key);
         ConfigDataPersonalTradeItemTypeInfo GetConfigDataPersonalTradeItemTypeInfo(int key);
-        ConfigDataPlanetLikeBuildingInfo GetConfigDataPlanetLikeBuildingInfo(int key);
         ConfigDataPredefineGuildBenefitsInfo GetConfigDataPredefineGuildBenefitsInfo(int key);
         ConfigDataPredefineGuildMomentsInfo GetConfigDataPredefineGuildMomentsInfo(int key);
         ConfigDataPredefineMailInfo GetConfigDataPredefineMailInfo(int key);
@@ -256,7 +254,6 @@ namespace EllaLio.ConfigData
         ConfigDataShipTacticalEquipInfo GetConfigDataShipTacticalEquipInfo(int key);
         ConfigDataShipTypeInfo GetConfigDataShipTypeInfo(Int32 key);
         ConfigDataSignalInfo GetConfigDataSignalInfo(Int32 key);
-        ConfigDataSimpleObjectInfo GetConfigDataSimpleObjectInfo(Int32 key);
         ConfigDataSimpleProgramCamera GetConfigDataSimpleProgramCamera(Int32 key);
         ConfigDataSolarSystemFlourishLevelInfo GetConfigDataSolarSystemFlourishLevelInfo(Int32 key);
         ConfigDataSolarSystemPoolCountInitInfo GetConfigDataSolarSystemPoolCountInitInfo(Int32 key);
