@@ -12,5 +12,16 @@ namespace EllaLio.ProjectX.Common
         public StoreItemType m_ammoType;
         public int m_ammoConfigId;
         public int m_ammoCount;
+
+        public AmmoInfo()
+        {
+        }
+
+        public AmmoInfo(AmmoInfo info)
+        {
+            m_ammoType = info.m_ammoType;
+            m_ammoConfigId = info.m_ammoConfigId;
+            m_ammoCount = info.m_ammoCount;
+        }
     }
 }

@@ -1,0 +1,304 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+
+namespace EllaLio.ProjectX.Common
+{
+    /// <summary>
+    /// A weapon or equip group on a ship in space: everything that is launched from one slot
+    /// group (or, for the tactical equip, super weapon and super equip, from the ship itself). It
+    /// keeps the group's cooldown end, the launch processes still running, and tells listeners
+    /// when a launch cycle starts, reaches a target and ends.
+    /// </summary>
+    [Serializable]
+    public abstract class LBInSpaceWeaponEquipGroupBase : LBWeaponEquipGroupBase
+    {
+        protected ILBInSpaceShip m_ownerShip;
+        /// <summary>
+        /// The slot group this group launches from; null for groups that belong to the ship
+        /// rather than to a slot.
+        /// </summary>
+        protected LBStaticWeaponEquipSlotGroup m_staticGroup;
+        /// <summary>
+        /// Space time (ms) before which the group is on cooldown.
+        /// </summary>
+        protected uint m_readyForLaunchTime;
+        /// <summary>
+        /// Launch processes started by this group and not yet ended or cancelled.
+        /// </summary>
+        protected List<LBSpaceProcess> m_processingList = new List<LBSpaceProcess>();
+        protected int m_equipedWeaponTurretCount;
+
+        public event Action<LBInSpaceWeaponEquipGroupBase, ILBSpaceTarget> EventOnLaunch2Target;
+        public event Action<LBInSpaceWeaponEquipGroupBase> EventOnLaunchCycleStart;
+        public event Action<LBInSpaceWeaponEquipGroupBase, bool> EventOnLaunchCycleEnd;
+        /// <summary>
+        /// Raised with the ammo left and the count just used.
+        /// </summary>
+        public event Action<AmmoInfo, int> EventOnAmmoReduce;
+
+        protected LBInSpaceWeaponEquipGroupBase(ILBInSpaceShip ownerShip, LBStaticWeaponEquipSlotGroup staticSlotGroup)
+        {
+            m_ownerShip = ownerShip;
+            m_staticGroup = staticSlotGroup;
+            m_equipedWeaponTurretCount = staticSlotGroup != null ? staticSlotGroup.GetEquipedWeaponTurrentOrEquipCount() : 0;
+        }
+
+        protected LBInSpaceWeaponEquipGroupBase(ILBInSpaceShip ownerShip)
+            : this(ownerShip, null)
+        {
+        }
+
+        public abstract bool IsOrdinaryWeapon();
+        public abstract bool IsSuperWeapon();
+        public abstract bool IsOrdinaryEquip();
+        public abstract bool IsSuperEquip();
+        public abstract bool IsNeedTargetOnLaunch();
+        public abstract bool CanMakeDamage();
+
+        /// <summary>
+        /// Whether the group is launched at enemies (true) or at friends and self (false).
+        /// </summary>
+        public virtual bool IsHostile()
+        {
+            return CanMakeDamage();
+        }
+
+        public virtual int GetAmmoConfId()
+        {
+            return m_staticGroup != null ? m_staticGroup.GetAmmoConfId() : 0;
+        }
+
+        public virtual StoreItemType GetAmmoType()
+        {
+            return m_staticGroup != null ? m_staticGroup.GetAmmoType() : default(StoreItemType);
+        }
+
+        public virtual int GetAmmoCount()
+        {
+            return m_staticGroup != null ? m_staticGroup.GetAmmoCount() : 0;
+        }
+
+        public virtual int GetAmmoClipSize()
+        {
+            return m_staticGroup != null ? m_staticGroup.GetAmmoClipSize() : 0;
+        }
+
+        public LBStaticWeaponEquipSlotGroup GetStaticWeaponEquipGroup()
+        {
+            return m_staticGroup;
+        }
+
+        public int GetGroupIndex()
+        {
+            return m_staticGroup != null ? m_staticGroup.GetGroupIndex() : -1;
+        }
+
+        public bool IsWeaponGroup()
+        {
+            return IsOrdinaryWeapon() || IsSuperWeapon();
+        }
+
+        public bool IsEquipGroup()
+        {
+            return IsOrdinaryEquip() || IsSuperEquip();
+        }
+
+        /// <summary>
+        /// Sets the cooldown end, as the server reports it.
+        /// </summary>
+        public void SetReadyForLaunchTime(uint readyForLaunchTime)
+        {
+            m_readyForLaunchTime = readyForLaunchTime;
+        }
+
+        /// <summary>
+        /// A player flagship's groups pay fuel rather than energy.
+        /// </summary>
+        protected bool IsPlayerFlagShipWeaponEquipGroup()
+        {
+            return m_ownerShip is ILBInSpaceFlagShip;
+        }
+
+        public override void Initialize()
+        {
+            base.Initialize();
+            m_processingList.Clear();
+        }
+
+        public virtual void PostInitialize()
+        {
+        }
+
+        public override void Prepare4Remove()
+        {
+            CancelCurrLaunchProcess();
+            base.Prepare4Remove();
+        }
+
+        /// <summary>
+        /// Drops processes that have ended or were cancelled outside this group.
+        /// </summary>
+        public virtual void Tick(uint currTime)
+        {
+            m_processingList.RemoveAll(p => p == null || p.IsEnd() || p.IsCancel());
+        }
+
+        public virtual void TickOnFrameEnd()
+        {
+        }
+
+        /// <summary>
+        /// Checks the owner can launch now: it is alive, not jumping, and the group is off
+        /// cooldown. Subclasses add their costs and ammo.
+        /// </summary>
+        public virtual bool IsReadyForLaunch(out int errCode)
+        {
+            errCode = 0;
+            if (m_ownerShip.IsDead())
+            {
+                errCode = ErrorCode.ErrCodeTargetIsDead;
+                return false;
+            }
+            if (m_ownerShip.IsInJumping())
+            {
+                errCode = ErrorCode.ErrCodeWeaponEquipLaunchSelfShipIsInJumping;
+                return false;
+            }
+            if (m_ownerShip.GetSpaceCtx().GetCurrTime() < m_readyForLaunchTime)
+            {
+                errCode = ErrorCode.ErrCodeWeaponEquipLaunchOnGroupCD;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Checks a target in the order: present, still in the scene, alive, not frozen, not
+        /// jumping, visible, attackable (or friendly, for groups that are not hostile), then in
+        /// fire range. A group that needs no target accepts any.
+        /// </summary>
+        public virtual bool IsTargetValid(ILBSpaceTarget target, out int errCode)
+        {
+            errCode = 0;
+            if (!IsNeedTargetOnLaunch())
+            {
+                return true;
+            }
+            if (target == null)
+            {
+                errCode = ErrorCode.ErrCodeTargetNotFound;
+                return false;
+            }
+            if (target.IsWaitForRemove())
+            {
+                errCode = ErrorCode.ErrCodeTargetIsWaitingForRemove;
+                return false;
+            }
+            if (target.IsDead())
+            {
+                errCode = ErrorCode.ErrCodeTargetIsDead;
+                return false;
+            }
+            if (target.IsStateFreeze())
+            {
+                errCode = ErrorCode.ErrCodeTargetStateFreeze;
+                return false;
+            }
+            if (target.IsInJumping())
+            {
+                errCode = ErrorCode.ErrCodeTargetInJumping;
+                return false;
+            }
+            bool isHostile = IsHostile();
+            if (isHostile && target.IsInvisible())
+            {
+                errCode = ErrorCode.ErrCodeTargetStateInvisible;
+                return false;
+            }
+            if (isHostile && target.IsWithNotAttackableFlag())
+            {
+                errCode = ErrorCode.ErrCodeTargetIsNotAttackable;
+                return false;
+            }
+            if (!target.IsAvailable4WeaponEquipTarget(isHostile))
+            {
+                errCode = isHostile ? ErrorCode.ErrCodeTargetIsNotEnemy : ErrorCode.ErrCodeTargetIsNotFriend;
+                return false;
+            }
+            if (!IsTargetOnFireRange(target))
+            {
+                errCode = ErrorCode.ErrCodeWeaponEquipLaunchTargetIsOutOfFireRange;
+                return false;
+            }
+            return true;
+        }
+
+        public bool IsTargetOnFireRange(ILBSpaceTarget target)
+        {
+            return m_ownerShip.GetLBSpaceObject().GetDistanceToTarget(target) <= CalcFireRangeMax();
+        }
+
+        /// <summary>
+        /// Cancels one process through the owner's container, which calls back OnProcessCancel so
+        /// the group drops it from its list.
+        /// </summary>
+        protected void CancelProcess(LBSpaceProcess process)
+        {
+            m_ownerShip.GetLBProcessContainer().CancelProcess(process);
+        }
+
+        public void CancelCurrLaunchProcess()
+        {
+            foreach (LBSpaceProcess process in m_processingList.ToArray())
+            {
+                CancelProcess(process);
+            }
+        }
+
+        public void CancelLaunchProcessByDestTarget(ILBSpaceTarget target)
+        {
+            if (target == null)
+            {
+                return;
+            }
+            foreach (LBSpaceProcess process in m_processingList.ToArray())
+            {
+                ILBSpaceTarget destTarget = process.GetDestTarget();
+                if (destTarget != null && destTarget.GetObjectId() == target.GetObjectId())
+                {
+                    CancelProcess(process);
+                }
+            }
+        }
+
+        protected override LogicBlockCompPropertiesCalc GetGlobalLogicBlockCompPropertiesCalc()
+        {
+            return m_ownerShip.GetLBPropertiesCalc();
+        }
+
+        protected void FireEventOnLaunch2Target(LBInSpaceWeaponEquipGroupBase group, ILBSpaceTarget target)
+        {
+            if (EventOnLaunch2Target != null)
+            {
+                EventOnLaunch2Target(group, target);
+            }
+        }
+
+        protected void FireEventOnLaynchCycleStart(LBInSpaceWeaponEquipGroupBase group)
+        {
+            if (EventOnLaunchCycleStart != null)
+            {
+                EventOnLaunchCycleStart(group);
+            }
+        }
+
+        protected void FireEventOnLaunchCycleEnd(LBInSpaceWeaponEquipGroupBase group, bool isCancel)
+        {
+            if (EventOnLaunchCycleEnd != null)
+            {
+                EventOnLaunchCycleEnd(group, isCancel);
+            }
+        }
+    }
+}
