@@ -1,0 +1,63 @@
+using System;
+using EllaLio.ConfigData;
+
+namespace EllaLio.ProjectX.Common.Client
+{
+    /// <summary>
+    /// The client's view of a static ship's basic figures, with the CPU and power the ship
+    /// offers and whether its fitting stays within them, so the hangar can tell if the ship can
+    /// take off.
+    /// </summary>
+    public class LogicBlockShipCompStaticBasicCtxClient : LogicBlockShipCompStaticBasicCtx
+    {
+        public LogicBlockShipCompStaticBasicCtxClient(ILBStaticShip ownerShip)
+            : base(ownerShip)
+        {
+        }
+
+        public float GetShipCPUMaxVaule()
+        {
+            return m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipCPU_Final);
+        }
+
+        public float GetShipPowerMaxValue()
+        {
+            return m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipPower_Final);
+        }
+
+        /// <summary>
+        /// The fitted items' CPU, rounded up as the fitting screen rounds it, must not exceed the
+        /// ship's CPU.
+        /// </summary>
+        public bool IsCPUEnough4TackOff()
+        {
+            float cost = 0f;
+            foreach (LBStaticWeaponEquipSlotGroup group in m_ownerShip.GetLBWeaponEquip().GetAllWeaponEquipSlotGroups())
+            {
+                LBFakeInspaceWeaponEquipGroup fakeGroup = group.InSpaceGroup as LBFakeInspaceWeaponEquipGroup;
+                if (fakeGroup != null)
+                {
+                    cost += fakeGroup.CalcTotalCPUCost();
+                }
+            }
+            return Math.Ceiling(cost) <= GetShipCPUMaxVaule();
+        }
+
+        /// <summary>
+        /// Likewise for power.
+        /// </summary>
+        public bool IsPowerEnough4TackOff()
+        {
+            float cost = 0f;
+            foreach (LBStaticWeaponEquipSlotGroup group in m_ownerShip.GetLBWeaponEquip().GetAllWeaponEquipSlotGroups())
+            {
+                LBFakeInspaceWeaponEquipGroup fakeGroup = group.InSpaceGroup as LBFakeInspaceWeaponEquipGroup;
+                if (fakeGroup != null)
+                {
+                    cost += fakeGroup.CalcTotalPowerCost();
+                }
+            }
+            return Math.Ceiling(cost) <= GetShipPowerMaxValue();
+        }
+    }
+}
