@@ -7,7 +7,6 @@ using EllaLio.ConfigData;
 using UnityEngine;
 using UnityEngine.UI;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using EllaLio.ZendaNex.Runtime.Notification;
 using EllaLio.ProjectX.Common;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Resource;

@@ -10,7 +10,6 @@ using EllaLio.PropertiesCalculater;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime;
-using EllaLio.ProjectX.Runtime.Resources;
 using EllaLio.ProjectX.Runtime.SDK;
 using EllaLio.ProjectX.Runtime.UI;
 using ProtoBuf;
