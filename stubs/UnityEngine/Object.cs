@@ -42,7 +42,15 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { DestroyImmediate(obj); }
 
-        public static void Destroy(Object obj, float t) { DestroyImmediate(obj); }
+        /// <summary>Destroys the object once t seconds of game time have passed (on the player loop).</summary>
+        public static void Destroy(Object obj, float t)
+        {
+            if (t <= 0f) DestroyImmediate(obj);
+            else EngineLoop.DestroyLater(obj, Time.time + t);
+        }
+
+        /// <summary>The engine's old name for Destroy.</summary>
+        public static void DestroyObject(Object obj) { Destroy(obj); }
 
         public static void DestroyImmediate(Object obj)
         {
@@ -72,6 +80,23 @@ namespace UnityEngine
             return copy;
         }
 
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        {
+            var copy = Instantiate(original, parent, false);
+            var go = copy as GameObject ?? (copy as Component)?.gameObject;
+            if (go != null)
+            {
+                go.transform.position = position;
+                go.transform.rotation = rotation;
+            }
+            return copy;
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            return Instantiate(original, position, rotation, null);
+        }
+
         public static Object Instantiate(Object original)
         {
             if (original is GameObject go)
@@ -93,6 +118,17 @@ namespace UnityEngine
         }
 
         internal static object CloneShallow(object o) { return MemberwiseCloneOf(o); }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var res = new List<T>();
+            foreach (var go in GameObject.s_all.ToArray())
+            {
+                if (!go.activeInHierarchy) continue;
+                res.AddRange(go.GetComponents<T>());
+            }
+            return res.ToArray();
+        }
 
         public static T FindObjectOfType<T>() where T : Object
         {
