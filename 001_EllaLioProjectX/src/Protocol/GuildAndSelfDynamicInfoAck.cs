@@ -1,0 +1,17 @@
+using ProtoBuf;
+
+namespace EllaLio.ProjectX.Protocol
+{
+    [ProtoContract]
+    public class GuildAndSelfDynamicInfoAck
+    {
+        [ProtoMember(1)]
+        public int Result { get; set; }
+
+        [ProtoMember(2)]
+        public ProGuildDynamicInfo GuildDynamicInfo { get; set; }
+
+        [ProtoMember(3)]
+        public ProGuildMemberDynamicInfo SelfDynamicInfo { get; set; }
+    }
+}
