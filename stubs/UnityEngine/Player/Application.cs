@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Application, the desktop player. Its folders lie under a root that
-// is UNITY_PLAYER_ROOT when set, else <current directory>/UnityPlayer: Data, Data/StreamingAssets,
+// is UNITY_PLAYER_ROOT when set, else UnityPlayer beside the program: Data, Data/StreamingAssets,
 // PersistentData and Cache.
 using System;
 using System.IO;
@@ -15,7 +15,7 @@ namespace UnityEngine
             get
             {
                 var root = Environment.GetEnvironmentVariable("UNITY_PLAYER_ROOT");
-                if (string.IsNullOrEmpty(root)) root = Path.Combine(Directory.GetCurrentDirectory(), "UnityPlayer");
+                if (string.IsNullOrEmpty(root)) root = Path.Combine(AppContext.BaseDirectory, "UnityPlayer");
                 return Path.GetFullPath(root);
             }
         }
