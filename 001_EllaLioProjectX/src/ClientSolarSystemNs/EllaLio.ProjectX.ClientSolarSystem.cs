@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -12,7 +11,6 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
-using UnityEngine.Video;
 using EllaLio.ZendaNex.Runtime.Scene;
 
 namespace EllaLio.ProjectX.ClientSolarSystemNs

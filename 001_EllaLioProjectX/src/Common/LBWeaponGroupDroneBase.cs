@@ -1,7 +1,6 @@
 using System;
 using EllaLio.ConfigData;
 using UnityEngine;
-using UnityEngine.Networking.PlayerConnection;
 
 using Debug = UnityEngine.Debug;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using EllaLio.ConfigData;
-using UnityEngine.Assertions;
 
 namespace EllaLio.ProjectX.Common.Client
 {

@@ -16,7 +16,6 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Rendering;
-using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI.Extensions;
 namespace EllaLio.ProjectX.Runtime.SolarSystem

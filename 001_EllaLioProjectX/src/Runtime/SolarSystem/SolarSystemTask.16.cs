@@ -9,7 +9,6 @@ using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.Utils;
 using ProtoBuf;
-using UnityEngine.Assertions;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

@@ -11,7 +11,6 @@ using static EllaLio.ProjectX.SimSolarSystemNs.SimSpaceShip;
 using EllaLio.ConfigData;
 using Dest.Math;
 using UnityEngine;
-using UnityEngine.Networking;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

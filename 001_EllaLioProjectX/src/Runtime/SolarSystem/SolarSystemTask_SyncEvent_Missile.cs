@@ -9,7 +9,6 @@ using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 using UnityEngine.SceneManagement;
 using EllaLio.ProjectX.Runtime;
-using UnityEngine.AddressableAssets;
 using UnityEngine.Playables;
 using System.Linq.Expressions;
 using UnityEngine;

@@ -7,7 +7,6 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 using UnityEngine.SceneManagement;
 using EllaLio.ProjectX.Runtime;
-using UnityEngine.AddressableAssets;
 using UnityEngine.Playables;
 using System.Linq.Expressions;
 using EllaLio.ConfigData;

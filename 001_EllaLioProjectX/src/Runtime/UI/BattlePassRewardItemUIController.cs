@@ -8,7 +8,6 @@ using EllaLio.ProjectX.PlayerContext;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI {

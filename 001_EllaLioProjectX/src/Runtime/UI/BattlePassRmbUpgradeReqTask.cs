@@ -1,6 +1,5 @@
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
-using UnityEngine.Networking;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.PlayerContext;
 

@@ -8,7 +8,6 @@ namespace EllaLio.ProjectX.Runtime.UI
     using UnityEngine.UI;
     using UnityEngine;
     using MarchingBytes;
-    using UnityEngine.AddressableAssets;
 
     /// <summary>
     /// Shows the hired-captain list in a recycling horizontal scroll view; each visible cell is a

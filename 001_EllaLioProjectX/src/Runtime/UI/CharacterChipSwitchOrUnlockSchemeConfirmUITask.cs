@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Assertions;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime;

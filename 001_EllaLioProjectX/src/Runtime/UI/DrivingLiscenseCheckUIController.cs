@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Serialization;
 using UnityEngine.Events;
 
 using EllaLio.ZendaNex.Runtime.UI;

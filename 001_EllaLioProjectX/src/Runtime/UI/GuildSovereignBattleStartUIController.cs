@@ -4,7 +4,6 @@ using System.Linq;
 using EllaLio.ProjectX.Common;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Video;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.Prefab;

@@ -10,7 +10,6 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Runtime.SDK;
 using System;
-using UnityEngine.Networking;
 using EllaLio.ProjectX.Runtime;
 
 namespace EllaLio.ProjectX.Runtime.UI

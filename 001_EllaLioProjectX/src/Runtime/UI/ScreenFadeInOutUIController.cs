@@ -2,7 +2,6 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using System;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 using EllaLio.ZendaNex.Runtime.Prefab;

@@ -6,7 +6,6 @@ namespace EllaLio.ProjectX.Runtime.UI
 	using System.Collections;
 	using System.Collections.Generic;
 	using UnityEngine;
-	using UnityEngine.Video;
 	using UnityEngine.Playables;
 	using UnityEngine.EventSystems;
 	using UnityEngine.UI;

@@ -5,7 +5,6 @@ namespace EllaLio.ProjectX.Runtime.UI
 	using System;
 	using System.Collections.Generic;
 	using UnityEngine;
-	using UnityEngine.Video;
 	using UnityEngine.Playables;
 	using UnityEngine.EventSystems;
 	using UnityEngine.UI;

@@ -8,7 +8,6 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common.Client;
-using UnityEngine.Networking;
 using UnityEngine.Profiling;
 
 namespace EllaLio.ProjectX.Runtime.UI {

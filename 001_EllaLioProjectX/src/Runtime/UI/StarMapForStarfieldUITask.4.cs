@@ -6,7 +6,6 @@ using Dest.Math;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common;
-using UnityEngine.Video;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ConfigData;
 using ClientGDBDataLoader = EllaLio.ConfigData.ClientGDBDataLoader;

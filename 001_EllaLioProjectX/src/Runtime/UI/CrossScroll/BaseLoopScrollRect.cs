@@ -2,9 +2,7 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Runtime.SolarSystem.Weapon;
 using System;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.EventSystems;
-using UnityEngine.Serialization;
 using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
 

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.Sprites;
-using UnityEngine.Serialization;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 namespace EllaLio.ProjectX.Runtime.UI.CrossScroll
