@@ -34,7 +34,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 		}
 		
 		public CreateCharactorReqNetTask(string charactorName, ConfigData.GrandFaction faction, ConfigData.ProfessionType profession, int resId, ConfigData.GenderType gender)
-			: base(timeOut: 10)
+			: base(netWorkingTimeOut: 10)
 		{
 			m_charactorName = charactorName;
 			m_faction = faction;

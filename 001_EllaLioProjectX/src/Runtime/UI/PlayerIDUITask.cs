@@ -34,7 +34,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     PlayerIDUITask;
             if (playerIDUITask != null &&
                 (playerIDUITask.State == TaskState.Running ||
-                 playerIDUITask.State == TaskState.Pause))
+                 playerIDUITask.State == TaskState.Paused))
             {
                 playerIDUITask.BringTipWindowToTop();
             }

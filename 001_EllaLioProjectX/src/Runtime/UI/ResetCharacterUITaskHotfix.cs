@@ -335,7 +335,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected int m_resetCharactorResult = Int32.MinValue;
         
         public ResetCharactorInfoReqNetTask(string charactorName, GrandFaction faction, ProfessionType profession, int resId, GenderType gender)
-            : base(tiemoutSec: 10)
+            : base(netWorkingTimeOut: 10)
         {
             this.m_charactorName = charactorName;
             this.m_faction = faction;

@@ -187,7 +187,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var tipWindowTask = UIManager.Instance.FindUITaskWithName(TipWindowUITask.TaskName, true) as TipWindowUITask;
             // A running or paused task just gets the message appended to its queue and its layer
             // raised; starting a new task here would bypass the existing queue.
-            if (tipWindowTask != null && (tipWindowTask.State == Task.TaskState.Running || tipWindowTask.State == Task.TaskState.Pause))
+            if (tipWindowTask != null && (tipWindowTask.State == Task.TaskState.Running || tipWindowTask.State == Task.TaskState.Paused))
             {
                 // Raising the layer first keeps the tip window above any screen pushed since it
                 // was opened, so stacked screens do not cover it.

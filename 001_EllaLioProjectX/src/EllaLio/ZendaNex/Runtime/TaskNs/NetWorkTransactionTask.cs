@@ -135,7 +135,7 @@ namespace EllaLio.ZendaNex.Runtime.TaskNs
         /// </summary>
         protected virtual void RegisterNetworkEvent()
         {
-            var playerContext = GameManager.Instance.PlayerContext;
+            var playerContext = GameManager.Instance != null ? GameManager.Instance.PlayerContext : null;
             if (playerContext != null)
             {
                 playerContext.EventOnGameServerDisconnected += OnGameServerDisconnected;
@@ -144,7 +144,7 @@ namespace EllaLio.ZendaNex.Runtime.TaskNs
 
         protected virtual void UnregisterNetworkEvent()
         {
-            var playerContext = GameManager.Instance.PlayerContext;
+            var playerContext = GameManager.Instance != null ? GameManager.Instance.PlayerContext : null;
             if (playerContext != null)
             {
                 playerContext.EventOnGameServerDisconnected -= OnGameServerDisconnected;
