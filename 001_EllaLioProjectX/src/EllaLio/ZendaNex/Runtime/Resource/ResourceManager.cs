@@ -48,6 +48,8 @@ namespace EllaLio.ZendaNex.Runtime.Resource
         protected readonly Dictionary<string, string> m_assetFileIndex = new Dictionary<string, string>();
         // Asset path -> loaded asset.
         protected readonly Dictionary<string, Object> m_assetCache = new Dictionary<string, Object>();
+        // Asset path -> time (unscaled) until which a reserved asset stays cached.
+        protected readonly Dictionary<string, float> m_reserveUntilDict = new Dictionary<string, float>();
 
         protected long m_preUpdateingTotalBytes;
         protected long m_preUpdateingDownloadedBytes;
@@ -386,11 +388,48 @@ namespace EllaLio.ZendaNex.Runtime.Resource
         }
 
         /// <summary>
-        /// Loads the paths ahead of their use, so that they stay cached; resDict gets them too.
+        /// Loads the paths ahead of their use and keeps them cached for durationTime seconds,
+        /// also through UnloadUnusedResourceAll (0: until the next unload); resDict gets them
+        /// too. isLod asks for the LOD forms of models, which are the same files in this build.
+        /// isDependenciesOnly loads only what the assets depend on; an asset file of this build
+        /// depends on nothing, so the paths are only checked.
         /// </summary>
-        public void StartReserveAssetsCorutine(HashSet<string> pathSet, IDictionary<string, Object> resDict, Action onEnd, bool loadAsync = false)
+        public void StartReserveAssetsCorutine(HashSet<string> pathSet, IDictionary<string, Object> resDict, Action onEnd,
+            bool isLod = false, int durationTime = 0, bool isDependenciesOnly = false)
         {
-            m_corutineHelper.StartCorutine(LoadAssetsCorutine(pathSet, resDict, onEnd, loadAsync));
+            var reserveUntil = Time.unscaledTime + durationTime;
+            foreach (var path in pathSet)
+            {
+                var key = path.Replace('\\', '/').ToLowerInvariant();
+                float until;
+                if (!m_reserveUntilDict.TryGetValue(key, out until) || until < reserveUntil)
+                {
+                    m_reserveUntilDict[key] = reserveUntil;
+                }
+            }
+            if (isDependenciesOnly)
+            {
+                m_corutineHelper.StartCorutine(CheckAssetsCorutine(pathSet, onEnd));
+                return;
+            }
+            m_corutineHelper.StartCorutine(LoadAssetsCorutine(pathSet, resDict, onEnd, false));
+        }
+
+        private IEnumerator CheckAssetsCorutine(HashSet<string> pathSet, Action onEnd)
+        {
+            foreach (var path in new List<string>(pathSet))
+            {
+                if (!m_assetFileIndex.ContainsKey(path.Replace('\\', '/').ToLowerInvariant()))
+                {
+                    Debug.LogError(string.Format("ResourceManager can not find asset {0}", path));
+                }
+                RaiseAssetLoaded();
+            }
+            yield return null;
+            if (onEnd != null)
+            {
+                onEnd();
+            }
         }
 
         private IEnumerator LoadAssetsCorutine(HashSet<string> pathSet, IDictionary<string, Object> resDict, Action onEnd, bool loadAsync)
@@ -513,7 +552,8 @@ namespace EllaLio.ZendaNex.Runtime.Resource
         }
 
         /// <summary>
-        /// Drops every cached asset but those of keepSet; onEnd runs after.
+        /// Drops every cached asset but those of keepSet and those still reserved; onEnd runs
+        /// after.
         /// </summary>
         public void UnloadUnusedResourceAll(Action onEnd = null, HashSet<string> keepSet = null)
         {
@@ -525,13 +565,17 @@ namespace EllaLio.ZendaNex.Runtime.Resource
                     keepKeys.Add(path.Replace('\\', '/').ToLowerInvariant());
                 }
             }
+            var now = Time.unscaledTime;
             var removeList = new List<string>();
             foreach (var key in m_assetCache.Keys)
             {
-                if (!keepKeys.Contains(key))
+                float reserveUntil;
+                if (keepKeys.Contains(key) || (m_reserveUntilDict.TryGetValue(key, out reserveUntil) && reserveUntil > now))
                 {
-                    removeList.Add(key);
+                    continue;
                 }
+                removeList.Add(key);
+                m_reserveUntilDict.Remove(key);
             }
             foreach (var key in removeList)
             {

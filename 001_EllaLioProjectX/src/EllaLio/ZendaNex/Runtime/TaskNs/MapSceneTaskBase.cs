@@ -5,6 +5,8 @@ using EllaLio.Utils;
 using System;
 using System.Collections.Generic;
 
+using Debug = UnityEngine.Debug;
+
 namespace EllaLio.ZendaNex.Runtime.TaskNs
 {
     /// <summary>
