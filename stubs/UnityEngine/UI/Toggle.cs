@@ -16,8 +16,6 @@ namespace UnityEngine.UI
 
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
 
-        public Graphic graphic { get; set; }
-
         public ToggleGroup group
         {
             get { return m_Group; }
@@ -46,7 +44,6 @@ namespace UnityEngine.UI
                     m_Group.NotifyToggleOn(this, sendCallback);
                 }
             }
-            if (graphic != null) graphic.enabled = m_IsOn;
             if (sendCallback) onValueChanged.Invoke(m_IsOn);
         }
 
