@@ -1,4 +1,4 @@
-// Stand-in for the UI tweens that the project's Unity UI carries in UnityEngine.UI (TweenMain and its
+// Stand-in for the Unity engine: the UI tweens that the game's Unity UI carries in UnityEngine.UI (TweenMain
 // kinds). A tween runs on the player loop: after its delay it moves a factor from 0 to 1 over its
 // duration (Once, Loop or PingPong), applies the value between from and to, and invokes OnFinished
 // when a Once tween ends.
