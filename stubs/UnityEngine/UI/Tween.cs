@@ -1,7 +1,7 @@
-// Stand-in for the Unity engine: the UI tweens that the game's Unity UI carries in UnityEngine.UI (TweenMain
-// kinds). A tween runs on the player loop: after its delay it moves a factor from 0 to 1 over its
-// duration (Once, Loop or PingPong), applies the value between from and to, and invokes OnFinished
-// when a Once tween ends.
+// Stand-in for the Unity engine: the UI tweens that the game's Unity UI carries in UnityEngine.UI
+// (TweenMain and its kinds). A tween runs on the player loop: after its delay it moves a factor
+// from 0 to 1 over its duration (Once, Loop or PingPong), applies the value between from and to,
+// and invokes OnFinished when a Once tween ends.
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
