@@ -1,8 +1,10 @@
+using EllaLio.SensitiveWords;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using EllaLio.ConfigData;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using EllaLio.InvalidCharacterFilter;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Runtime
 {

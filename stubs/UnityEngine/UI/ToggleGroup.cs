@@ -7,7 +7,7 @@ namespace UnityEngine.UI
 {
     public class ToggleGroup : UIBehaviour
     {
-        readonly List<Toggle> m_Toggles = new List<Toggle>();
+        [System.NonSerialized] readonly List<Toggle> m_Toggles = new List<Toggle>();
 
         public bool allowSwitchOff { get; set; }
 
@@ -30,8 +30,6 @@ namespace UnityEngine.UI
         }
 
         public bool AnyTogglesOn() { return m_Toggles.Any(t => t.isOn); }
-
-        public IEnumerable<Toggle> ActiveToggles() { return m_Toggles.Where(t => t.isOn); }
 
         public void SetAllTogglesOff()
         {
