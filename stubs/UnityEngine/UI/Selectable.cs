@@ -4,15 +4,11 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler
+    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
     {
         bool m_interactable = true;
 
         public bool interactable { get { return m_interactable; } set { m_interactable = value; } }
-
-        public ColorBlock colors { get; set; } = ColorBlock.defaultColorBlock;
-
-        public Graphic targetGraphic { get; set; }
 
         public virtual bool IsInteractable()
         {
@@ -28,40 +24,30 @@ namespace UnityEngine.UI
             return true;
         }
 
-        public virtual void OnPointerDown(PointerEventData eventData) { }
-
-        public virtual void OnPointerUp(PointerEventData eventData) { }
-
+        /// <summary>Makes it the event system's selected object.</summary>
         public virtual void Select()
         {
             if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject);
         }
-    }
 
-    [System.Serializable]
-    public struct ColorBlock
-    {
-        public Color normalColor { get; set; }
-        public Color highlightedColor { get; set; }
-        public Color pressedColor { get; set; }
-        public Color disabledColor { get; set; }
-        public float colorMultiplier { get; set; }
-        public float fadeDuration { get; set; }
+        /// <summary>Whether the pointer is over it (between OnPointerEnter and OnPointerExit).</summary>
+        protected bool IsHighlighted { get; private set; }
 
-        public static ColorBlock defaultColorBlock
+        public virtual void OnPointerEnter(PointerEventData eventData) { IsHighlighted = true; }
+
+        public virtual void OnPointerExit(PointerEventData eventData) { IsHighlighted = false; }
+
+        /// <summary>Whether the pointer is held down on it.</summary>
+        protected bool IsPressed { get; private set; }
+
+        public virtual void OnPointerDown(PointerEventData eventData)
         {
-            get
-            {
-                return new ColorBlock
-                {
-                    normalColor = new Color32(255, 255, 255, 255),
-                    highlightedColor = new Color32(245, 245, 245, 255),
-                    pressedColor = new Color32(200, 200, 200, 255),
-                    disabledColor = new Color32(200, 200, 200, 128),
-                    colorMultiplier = 1f,
-                    fadeDuration = 0.1f
-                };
-            }
+            if (eventData.button == PointerEventData.InputButton.Left) IsPressed = true;
+        }
+
+        public virtual void OnPointerUp(PointerEventData eventData)
+        {
+            if (eventData.button == PointerEventData.InputButton.Left) IsPressed = false;
         }
     }
 }
