@@ -16,9 +16,9 @@ namespace EllaLio.ProjectX.Common
             set { _ID = value; }
         }
 
-        private int _Collision;
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"Collision", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int Collision
+        private EllaLio.ProjectX.Common.CollisionInfo _Collision;
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"Collision", DataFormat = ProtoBuf.DataFormat.Default)]
+        public EllaLio.ProjectX.Common.CollisionInfo Collision
         {
             get { return _Collision; }
             set { _Collision = value; }

@@ -16,17 +16,17 @@ namespace EllaLio.ProjectX.Common
             set { _ID = value; }
         }
 
-        private int _Collision;
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"Collision", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int Collision
+        private EllaLio.ProjectX.Common.CollisionInfo _Collision;
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"Collision", DataFormat = ProtoBuf.DataFormat.Default)]
+        public EllaLio.ProjectX.Common.CollisionInfo Collision
         {
             get { return _Collision; }
             set { _Collision = value; }
         }
 
-        private int _LeaveStationAreaCenterPoint;
-        [ProtoBuf.ProtoMemberAttribute(3, Name = @"LeaveStationAreaCenterPoint", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int LeaveStationAreaCenterPoint
+        private EllaLio.ProjectX.Common.PVector3D _LeaveStationAreaCenterPoint;
+        [ProtoBuf.ProtoMemberAttribute(3, Name = @"LeaveStationAreaCenterPoint", DataFormat = ProtoBuf.DataFormat.Default)]
+        public EllaLio.ProjectX.Common.PVector3D LeaveStationAreaCenterPoint
         {
             get { return _LeaveStationAreaCenterPoint; }
             set { _LeaveStationAreaCenterPoint = value; }
@@ -40,9 +40,9 @@ namespace EllaLio.ProjectX.Common
             set { _LeaveStationAreaRadius = value; }
         }
 
-        private int _LeaveStationDir;
-        [ProtoBuf.ProtoMemberAttribute(5, Name = @"LeaveStationDir", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int LeaveStationDir
+        private EllaLio.ProjectX.Common.PVector3D _LeaveStationDir;
+        [ProtoBuf.ProtoMemberAttribute(5, Name = @"LeaveStationDir", DataFormat = ProtoBuf.DataFormat.Default)]
+        public EllaLio.ProjectX.Common.PVector3D LeaveStationDir
         {
             get { return _LeaveStationDir; }
             set { _LeaveStationDir = value; }

@@ -16,17 +16,17 @@ namespace EllaLio.ProjectX.Common
             set { _ID = value; }
         }
 
-        private int _Collision;
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"Collision", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int Collision
+        private EllaLio.ProjectX.Common.CollisionInfo _Collision;
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"Collision", DataFormat = ProtoBuf.DataFormat.Default)]
+        public EllaLio.ProjectX.Common.CollisionInfo Collision
         {
             get { return _Collision; }
             set { _Collision = value; }
         }
 
-        private int _LeaveStargateAreaCenterPoint;
-        [ProtoBuf.ProtoMemberAttribute(3, Name = @"LeaveStargateAreaCenterPoint", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int LeaveStargateAreaCenterPoint
+        private EllaLio.ProjectX.Common.PVector3D _LeaveStargateAreaCenterPoint;
+        [ProtoBuf.ProtoMemberAttribute(3, Name = @"LeaveStargateAreaCenterPoint", DataFormat = ProtoBuf.DataFormat.Default)]
+        public EllaLio.ProjectX.Common.PVector3D LeaveStargateAreaCenterPoint
         {
             get { return _LeaveStargateAreaCenterPoint; }
             set { _LeaveStargateAreaCenterPoint = value; }
@@ -40,9 +40,9 @@ namespace EllaLio.ProjectX.Common
             set { _LeaveStargateAreaRadius = value; }
         }
 
-        private int _LeaveStargateDir;
-        [ProtoBuf.ProtoMemberAttribute(5, Name = @"LeaveStargateDir", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int LeaveStargateDir
+        private EllaLio.ProjectX.Common.PVector3D _LeaveStargateDir;
+        [ProtoBuf.ProtoMemberAttribute(5, Name = @"LeaveStargateDir", DataFormat = ProtoBuf.DataFormat.Default)]
+        public EllaLio.ProjectX.Common.PVector3D LeaveStargateDir
         {
             get { return _LeaveStargateDir; }
             set { _LeaveStargateDir = value; }

@@ -8,17 +8,17 @@ namespace EllaLio.ProjectX.Common
     [Serializable]
     public class GDBSolarSystemInfo
     {
-        private int _AsteroidBeltInfo;
-        [ProtoBuf.ProtoMemberAttribute(1, Name = @"AsteroidBeltInfo", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int AsteroidBeltInfo
+        private EllaLio.ProjectX.Common.GDBAsteroidBeltInfo _AsteroidBeltInfo;
+        [ProtoBuf.ProtoMemberAttribute(1, Name = @"AsteroidBeltInfo", DataFormat = ProtoBuf.DataFormat.Default)]
+        public EllaLio.ProjectX.Common.GDBAsteroidBeltInfo AsteroidBeltInfo
         {
             get { return _AsteroidBeltInfo; }
             set { _AsteroidBeltInfo = value; }
         }
 
-        private int _EditorChannelInfo;
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"EditorChannelInfo", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int EditorChannelInfo
+        private EllaLio.ProjectX.Common.GDBSolarSystemEditorChannelInfo _EditorChannelInfo;
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"EditorChannelInfo", DataFormat = ProtoBuf.DataFormat.Default)]
+        public EllaLio.ProjectX.Common.GDBSolarSystemEditorChannelInfo EditorChannelInfo
         {
             get { return _EditorChannelInfo; }
             set { _EditorChannelInfo = value; }

@@ -8,9 +8,9 @@ namespace EllaLio.ProjectX.Common
     [Serializable]
     public class GDBSolarSystemSimpleInfo
     {
-        private int _EditorChannelInfo;
-        [ProtoBuf.ProtoMemberAttribute(1, Name = @"EditorChannelInfo", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int EditorChannelInfo
+        private EllaLio.ProjectX.Common.GDBSolarSystemEditorChannelInfo _EditorChannelInfo;
+        [ProtoBuf.ProtoMemberAttribute(1, Name = @"EditorChannelInfo", DataFormat = ProtoBuf.DataFormat.Default)]
+        public EllaLio.ProjectX.Common.GDBSolarSystemEditorChannelInfo EditorChannelInfo
         {
             get { return _EditorChannelInfo; }
             set { _EditorChannelInfo = value; }

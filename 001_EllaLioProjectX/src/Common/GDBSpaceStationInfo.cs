@@ -88,9 +88,9 @@ namespace EllaLio.ProjectX.Common
             set { _ResId = value; }
         }
 
-        private double _RotationY;
-        [ProtoBuf.ProtoMemberAttribute(11, Name = @"RotationY", DataFormat = ProtoBuf.DataFormat.FixedSize)]
-        public double RotationY
+        private uint _RotationY;
+        [ProtoBuf.ProtoMemberAttribute(11, Name = @"RotationY", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint RotationY
         {
             get { return _RotationY; }
             set { _RotationY = value; }

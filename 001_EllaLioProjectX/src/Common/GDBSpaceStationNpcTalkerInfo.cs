@@ -56,9 +56,9 @@ namespace EllaLio.ProjectX.Common
             set { _HelloDialogId = value; }
         }
 
-        private List<int> _HelloDialogIdToCompletedMainQuestInfoList = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(7, Name = @"HelloDialogIdToCompletedMainQuestInfoList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> HelloDialogIdToCompletedMainQuestInfoList
+        private List<EllaLio.ProjectX.Common.HelloDialogIdToCompletedMainQuestInfo> _HelloDialogIdToCompletedMainQuestInfoList = new List<EllaLio.ProjectX.Common.HelloDialogIdToCompletedMainQuestInfo>();
+        [ProtoBuf.ProtoMemberAttribute(7, Name = @"HelloDialogIdToCompletedMainQuestInfoList", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<EllaLio.ProjectX.Common.HelloDialogIdToCompletedMainQuestInfo> HelloDialogIdToCompletedMainQuestInfoList
         {
             get { return _HelloDialogIdToCompletedMainQuestInfoList; }
             set { _HelloDialogIdToCompletedMainQuestInfoList = value; }

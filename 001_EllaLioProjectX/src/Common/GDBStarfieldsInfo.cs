@@ -8,9 +8,9 @@ namespace EllaLio.ProjectX.Common
     [Serializable]
     public class GDBStarfieldsInfo
     {
-        private int _Color;
-        [ProtoBuf.ProtoMemberAttribute(1, Name = @"Color", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int Color
+        private EllaLio.ProjectX.Common.PVector3D _Color;
+        [ProtoBuf.ProtoMemberAttribute(1, Name = @"Color", DataFormat = ProtoBuf.DataFormat.Default)]
+        public EllaLio.ProjectX.Common.PVector3D Color
         {
             get { return _Color; }
             set { _Color = value; }

@@ -56,17 +56,17 @@ namespace EllaLio.ProjectX.Common
             set { _LocationZ = value; }
         }
 
-        private double _RotationX;
-        [ProtoBuf.ProtoMemberAttribute(7, Name = @"RotationX", DataFormat = ProtoBuf.DataFormat.FixedSize)]
-        public double RotationX
+        private uint _RotationX;
+        [ProtoBuf.ProtoMemberAttribute(7, Name = @"RotationX", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint RotationX
         {
             get { return _RotationX; }
             set { _RotationX = value; }
         }
 
-        private double _RotationY;
-        [ProtoBuf.ProtoMemberAttribute(8, Name = @"RotationY", DataFormat = ProtoBuf.DataFormat.FixedSize)]
-        public double RotationY
+        private uint _RotationY;
+        [ProtoBuf.ProtoMemberAttribute(8, Name = @"RotationY", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public uint RotationY
         {
             get { return _RotationY; }
             set { _RotationY = value; }

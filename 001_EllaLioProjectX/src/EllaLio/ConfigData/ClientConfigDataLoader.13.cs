@@ -3,6 +3,7 @@ using EllaLio.ZendaNex.Runtime.Resource;
 using ProtoBuf.Meta;
 using System.Collections.Generic;
 using System.IO;
+using UnityEngine;
 
 namespace EllaLio.ConfigData {
   public partial class ClientConfigDataLoader : ClientConfigDataLoaderBase, IConfigDataLoader {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using System.IO;
+using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.ConfigData;
 using EllaLio.ZendaNex.Runtime.Resource;

@@ -42,7 +42,7 @@ namespace EllaLio.ConfigData
                 {
                     // Entries are added to the map inherited from the base class, keyed by the
                     // record's own ID.
-                    base.m_ConfigDataUserGuideTriggerPointInfoData.Add(info.ID, info);
+                    this.m_ConfigDataUserGuideTriggerPointInfoData.Add(info.ID, info);
                 }
                 // This is logged only after every record has been added, so its presence means the
                 // whole table was filed.
@@ -68,7 +68,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<ConfigDataVideoSubPathToBundleTable>), extTypeInfo) as List<ConfigDataVideoSubPathToBundleTable>;
                 foreach (ConfigDataVideoSubPathToBundleTable table in list)
                 {
-                    base.m_ConfigDataVideoSubPathToBundleTableData.Add(table.ID, table);
+                    this.m_ConfigDataVideoSubPathToBundleTableData.Add(table.ID, table);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataVideoSubPathToBundleTable");
             }
@@ -92,7 +92,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<ConfigDataVitalityRewardInfo>), extTypeInfo) as List<ConfigDataVitalityRewardInfo>;
                 foreach (ConfigDataVitalityRewardInfo info in list)
                 {
-                    base.m_ConfigDataVitalityRewardInfoData.Add(info.ID, info);
+                    this.m_ConfigDataVitalityRewardInfoData.Add(info.ID, info);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataVitalityRewardInfo");
             }
@@ -116,7 +116,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<ConfigDataWeaponInfo>), extTypeInfo) as List<ConfigDataWeaponInfo>;
                 foreach (ConfigDataWeaponInfo info in list)
                 {
-                    base.m_ConfigDataWeaponInfoData.Add(info.ID, info);
+                    this.m_ConfigDataWeaponInfoData.Add(info.ID, info);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataWeaponInfo");
             }
@@ -139,7 +139,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<ConfigDataWormholePoolInfo>), extTypeInfo) as List<ConfigDataWormholePoolInfo>;
                 foreach (ConfigDataWormholePoolInfo info in list)
                 {
-                    base.m_ConfigDataWormholePoolInfoData.Add(info.ID, info);
+                    this.m_ConfigDataWormholePoolInfoData.Add(info.ID, info);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataWormholePoolInfo");
             }
@@ -163,7 +163,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<ConfigDataWormholeSepcailSceneInfo>), extTypeInfo) as List<ConfigDataWormholeSepcailSceneInfo>;
                 foreach (ConfigDataWormholeSepcailSceneInfo info in list)
                 {
-                    base.m_ConfigDataWormholeSepcailSceneInfoData.Add(info.ID, info);
+                    this.m_ConfigDataWormholeSepcailSceneInfoData.Add(info.ID, info);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataWormholeSepcailSceneInfo");
             }
@@ -186,7 +186,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<ConfigDataWormholeSolarSystemInfo>), extTypeInfo) as List<ConfigDataWormholeSolarSystemInfo>;
                 foreach (ConfigDataWormholeSolarSystemInfo info in list)
                 {
-                    base.m_ConfigDataWormholeSolarSystemInfoData.Add(info.ID, info);
+                    this.m_ConfigDataWormholeSolarSystemInfoData.Add(info.ID, info);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataWormholeSolarSystemInfo");
             }
@@ -208,7 +208,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<ConfigDataWormholeStarGateSceneInfo>), extTypeInfo) as List<ConfigDataWormholeStarGateSceneInfo>;
                 foreach (ConfigDataWormholeStarGateSceneInfo info in list)
                 {
-                    base.m_ConfigDataWormholeStarGateSceneInfoData.Add(info.ID, info);
+                    this.m_ConfigDataWormholeStarGateSceneInfoData.Add(info.ID, info);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataWormholeStarGateSceneInfo");
             }
@@ -230,7 +230,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<ConfigDataWormholeStarGroupInfo>), extTypeInfo) as List<ConfigDataWormholeStarGroupInfo>;
                 foreach (ConfigDataWormholeStarGroupInfo info in list)
                 {
-                    base.m_ConfigDataWormholeStarGroupInfoData.Add(info.ID, info);
+                    this.m_ConfigDataWormholeStarGroupInfoData.Add(info.ID, info);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataWormholeStarGroupInfo");
             }
@@ -256,7 +256,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<EllaLio.ProjectX.Common.ConfigDataScene3DInfo>), extTypeInfo) as List<EllaLio.ProjectX.Common.ConfigDataScene3DInfo>;
                 foreach (EllaLio.ProjectX.Common.ConfigDataScene3DInfo info in list)
                 {
-                    base.m_ConfigDataScene3DInfoData.Add(info.ID, info);
+                    this.m_ConfigDataScene3DInfoData.Add(info.ID, info);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataScene3DInfo");
             }
@@ -279,7 +279,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<EllaLio.ProjectX.Common.ConfigDataSpaceSimpleObject3DInfo>), extTypeInfo) as List<EllaLio.ProjectX.Common.ConfigDataSpaceSimpleObject3DInfo>;
                 foreach (EllaLio.ProjectX.Common.ConfigDataSpaceSimpleObject3DInfo info in list)
                 {
-                    base.m_ConfigDataSpaceSimpleObject3DInfoData.Add(info.ID, info);
+                    this.m_ConfigDataSpaceSimpleObject3DInfoData.Add(info.ID, info);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataSpaceSimpleObject3DInfo");
             }
@@ -301,7 +301,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<EllaLio.ProjectX.Common.ConfigDataSpaceShip3DInfo>), extTypeInfo) as List<EllaLio.ProjectX.Common.ConfigDataSpaceShip3DInfo>;
                 foreach (EllaLio.ProjectX.Common.ConfigDataSpaceShip3DInfo info in list)
                 {
-                    base.m_ConfigDataSpaceShip3DInfoData.Add(info.ID, info);
+                    this.m_ConfigDataSpaceShip3DInfoData.Add(info.ID, info);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataSpaceShip3DInfo");
             }
@@ -323,7 +323,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<EllaLio.ProjectX.Common.ConfigDataStargate3DInfo>), extTypeInfo) as List<EllaLio.ProjectX.Common.ConfigDataStargate3DInfo>;
                 foreach (EllaLio.ProjectX.Common.ConfigDataStargate3DInfo info in list)
                 {
-                    base.m_ConfigDataStargate3DInfoData.Add(info.ID, info);
+                    this.m_ConfigDataStargate3DInfoData.Add(info.ID, info);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataStargate3DInfo");
             }
@@ -345,7 +345,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<EllaLio.ProjectX.Common.ConfigDataSpaceStation3DInfo>), extTypeInfo) as List<EllaLio.ProjectX.Common.ConfigDataSpaceStation3DInfo>;
                 foreach (EllaLio.ProjectX.Common.ConfigDataSpaceStation3DInfo info in list)
                 {
-                    base.m_ConfigDataSpaceStation3DInfoData.Add(info.ID, info);
+                    this.m_ConfigDataSpaceStation3DInfoData.Add(info.ID, info);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataSpaceStation3DInfo");
             }
@@ -370,7 +370,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<ConfigDataST_CN>), extTypeInfo) as List<ConfigDataST_CN>;
                 foreach (ConfigDataST_CN entry in list)
                 {
-                    base.m_ConfigDataST_CNData.Add(entry.ID, entry);
+                    this.m_ConfigDataST_CNData.Add(entry.ID, entry);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataST_CN");
             }
@@ -392,7 +392,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<ConfigDataST_EN>), extTypeInfo) as List<ConfigDataST_EN>;
                 foreach (ConfigDataST_EN entry in list)
                 {
-                    base.m_ConfigDataST_ENData.Add(entry.ID, entry);
+                    this.m_ConfigDataST_ENData.Add(entry.ID, entry);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataST_EN");
             }
@@ -414,7 +414,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<ConfigDataST_TW>), extTypeInfo) as List<ConfigDataST_TW>;
                 foreach (ConfigDataST_TW entry in list)
                 {
-                    base.m_ConfigDataST_TWData.Add(entry.ID, entry);
+                    this.m_ConfigDataST_TWData.Add(entry.ID, entry);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataST_TW");
             }
@@ -436,7 +436,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<ConfigDataSST_CN>), extTypeInfo) as List<ConfigDataSST_CN>;
                 foreach (ConfigDataSST_CN entry in list)
                 {
-                    base.m_ConfigDataSST_CNData.Add(entry.ID, entry);
+                    this.m_ConfigDataSST_CNData.Add(entry.ID, entry);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataSST_CN");
             }
@@ -460,7 +460,7 @@ namespace EllaLio.ConfigData
                 list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<ConfigDataSST_EN>), extTypeInfo) as List<ConfigDataSST_EN>;
                 foreach (ConfigDataSST_EN entry in list)
                 {
-                    base.m_ConfigDataSST_ENData.Add(entry.ID, entry);
+                    this.m_ConfigDataSST_ENData.Add(entry.ID, entry);
                 }
                 Debug.Log("ClientConfigDataLoader InitConfigDataMap ok ConfigDataSST_EN");
             }

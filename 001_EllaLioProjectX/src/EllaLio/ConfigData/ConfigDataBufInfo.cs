@@ -103,9 +103,9 @@ namespace EllaLio.ConfigData
             set { _LevelInGroup = value; }
         }
 
-        private int _LifeTime;
+        private uint _LifeTime;
         [ProtoBuf.ProtoMemberAttribute(13, Name = @"LifeTime", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int LifeTime
+        public uint LifeTime
         {
             get { return _LifeTime; }
             set { _LifeTime = value; }

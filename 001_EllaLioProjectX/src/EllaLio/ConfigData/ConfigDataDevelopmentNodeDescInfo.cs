@@ -23,9 +23,9 @@ namespace EllaLio.ConfigData
             set { _BgIcon = value; }
         }
 
-        private int _Children;
+        private List<int> _Children = new List<int>();
         [ProtoBuf.ProtoMemberAttribute(3, Name = @"Children", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int Children
+        public List<int> Children
         {
             get { return _Children; }
             set { _Children = value; }

@@ -15,9 +15,9 @@ namespace EllaLio.ConfigData
             set { _ID = value; }
         }
 
-        private int _AttackCD;
+        private uint _AttackCD;
         [ProtoBuf.ProtoMemberAttribute(2, Name = @"AttackCD", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int AttackCD
+        public uint AttackCD
         {
             get { return _AttackCD; }
             set { _AttackCD = value; }

@@ -31,9 +31,9 @@ namespace EllaLio.ConfigData
             set { _DescStrKey = value; }
         }
 
-        private List<int> _ExtraBrushColor = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(4, Name = @"ExtraBrushColor", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> ExtraBrushColor
+        private List<string> _ExtraBrushColor = new List<string>();
+        [ProtoBuf.ProtoMemberAttribute(4, Name = @"ExtraBrushColor", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<string> ExtraBrushColor
         {
             get { return _ExtraBrushColor; }
             set { _ExtraBrushColor = value; }

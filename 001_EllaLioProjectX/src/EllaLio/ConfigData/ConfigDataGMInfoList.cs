@@ -23,9 +23,9 @@ namespace EllaLio.ConfigData
             set { _GMCommand = value; }
         }
 
-        private int _GMDescription;
-        [ProtoBuf.ProtoMemberAttribute(3, Name = @"GMDescription", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int GMDescription
+        private string _GMDescription;
+        [ProtoBuf.ProtoMemberAttribute(3, Name = @"GMDescription", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string GMDescription
         {
             get { return _GMDescription; }
             set { _GMDescription = value; }

@@ -39,9 +39,9 @@ namespace EllaLio.ConfigData
             set { _ItemType = value; }
         }
 
-        private long _MaxPurchasePrice;
+        private int _MaxPurchasePrice;
         [ProtoBuf.ProtoMemberAttribute(5, Name = @"MaxPurchasePrice", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public long MaxPurchasePrice
+        public int MaxPurchasePrice
         {
             get { return _MaxPurchasePrice; }
             set { _MaxPurchasePrice = value; }

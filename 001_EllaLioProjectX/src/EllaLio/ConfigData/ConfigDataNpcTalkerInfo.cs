@@ -31,9 +31,9 @@ namespace EllaLio.ConfigData
             set { _FunctionType = value; }
         }
 
-        private string _Gender;
+        private GenderType _Gender;
         [ProtoBuf.ProtoMemberAttribute(4, Name = @"Gender", DataFormat = ProtoBuf.DataFormat.Default)]
-        public string Gender
+        public GenderType Gender
         {
             get { return _Gender; }
             set { _Gender = value; }
@@ -47,9 +47,9 @@ namespace EllaLio.ConfigData
             set { _HelloDialogId = value; }
         }
 
-        private List<int> _HelloDialogIdByCompletedMainQuest = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(6, Name = @"HelloDialogIdByCompletedMainQuest", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> HelloDialogIdByCompletedMainQuest
+        private List<HelloDialogIdByCompletedMainQuestInfo> _HelloDialogIdByCompletedMainQuest = new List<HelloDialogIdByCompletedMainQuestInfo>();
+        [ProtoBuf.ProtoMemberAttribute(6, Name = @"HelloDialogIdByCompletedMainQuest", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<HelloDialogIdByCompletedMainQuestInfo> HelloDialogIdByCompletedMainQuest
         {
             get { return _HelloDialogIdByCompletedMainQuest; }
             set { _HelloDialogIdByCompletedMainQuest = value; }
@@ -79,9 +79,9 @@ namespace EllaLio.ConfigData
             set { _NameStrKey = value; }
         }
 
-        private string _PersonalityType;
+        private NpcPersonalityType _PersonalityType;
         [ProtoBuf.ProtoMemberAttribute(10, Name = @"PersonalityType", DataFormat = ProtoBuf.DataFormat.Default)]
-        public string PersonalityType
+        public NpcPersonalityType PersonalityType
         {
             get { return _PersonalityType; }
             set { _PersonalityType = value; }
@@ -95,9 +95,9 @@ namespace EllaLio.ConfigData
             set { _ResId = value; }
         }
 
-        private string _RoomType;
+        private SpaceStationRoomType _RoomType;
         [ProtoBuf.ProtoMemberAttribute(12, Name = @"RoomType", DataFormat = ProtoBuf.DataFormat.Default)]
-        public string RoomType
+        public SpaceStationRoomType RoomType
         {
             get { return _RoomType; }
             set { _RoomType = value; }

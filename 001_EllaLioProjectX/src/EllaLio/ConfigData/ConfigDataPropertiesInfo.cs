@@ -5,7 +5,7 @@ namespace EllaLio.ConfigData
 {
     [ProtoBuf.ProtoContractAttribute(Name = @"ConfigDataPropertiesInfo")]
     [Serializable]
-    public class ConfigDataPropertiesInfo
+    public class ConfigDataPropertiesInfo : EllaLio.PropertiesCalculater.IPropertiesInfo
     {
         private int _ID;
         [ProtoBuf.ProtoMemberAttribute(1, IsRequired = true, Name = @"ID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
@@ -39,8 +39,16 @@ namespace EllaLio.ConfigData
             set { _IsNegative = value; }
         }
 
+        private bool _IsPropertyActive;
+        [ProtoBuf.ProtoMemberAttribute(5, Name = @"IsPropertyActive", DataFormat = ProtoBuf.DataFormat.Default)]
+        public bool IsPropertyActive
+        {
+            get { return _IsPropertyActive; }
+            set { _IsPropertyActive = value; }
+        }
+
         private string _NameStrKey;
-        [ProtoBuf.ProtoMemberAttribute(5, Name = @"NameStrKey", DataFormat = ProtoBuf.DataFormat.Default)]
+        [ProtoBuf.ProtoMemberAttribute(6, Name = @"NameStrKey", DataFormat = ProtoBuf.DataFormat.Default)]
         public string NameStrKey
         {
             get { return _NameStrKey; }
@@ -48,7 +56,7 @@ namespace EllaLio.ConfigData
         }
 
         private PropertyViewType _ViewType;
-        [ProtoBuf.ProtoMemberAttribute(6, Name = @"ViewType", DataFormat = ProtoBuf.DataFormat.Default)]
+        [ProtoBuf.ProtoMemberAttribute(7, Name = @"ViewType", DataFormat = ProtoBuf.DataFormat.Default)]
         public PropertyViewType ViewType
         {
             get { return _ViewType; }
@@ -56,11 +64,26 @@ namespace EllaLio.ConfigData
         }
 
         private bool _Visiable;
-        [ProtoBuf.ProtoMemberAttribute(7, Name = @"Visiable", DataFormat = ProtoBuf.DataFormat.Default)]
+        [ProtoBuf.ProtoMemberAttribute(8, Name = @"Visiable", DataFormat = ProtoBuf.DataFormat.Default)]
         public bool Visiable
         {
             get { return _Visiable; }
             set { _Visiable = value; }
+        }
+
+        public int PropertyId
+        {
+            get { return ID; }
+        }
+
+        public int PropertyGroup
+        {
+            get { return Group; }
+        }
+
+        public EllaLio.PropertiesCalculater.PropertiesALG CalcAlgorithm
+        {
+            get { return (EllaLio.PropertiesCalculater.PropertiesALG)Algorithm; }
         }
     }
 }

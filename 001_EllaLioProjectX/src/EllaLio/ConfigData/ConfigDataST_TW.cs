@@ -14,5 +14,13 @@ namespace EllaLio.ConfigData
             get { return _ID; }
             set { _ID = value; }
         }
+
+        private string _Value;
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"Value", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string Value
+        {
+            get { return _Value; }
+            set { _Value = value; }
+        }
     }
 }

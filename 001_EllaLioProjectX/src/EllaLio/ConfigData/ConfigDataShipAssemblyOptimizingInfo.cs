@@ -23,9 +23,9 @@ namespace EllaLio.ConfigData
             set { _EquipStrKey = value; }
         }
 
-        private List<int> _RationalEquipSizeList = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(3, Name = @"RationalEquipSizeList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> RationalEquipSizeList
+        private List<ShipSizeType> _RationalEquipSizeList = new List<ShipSizeType>();
+        [ProtoBuf.ProtoMemberAttribute(3, Name = @"RationalEquipSizeList", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<ShipSizeType> RationalEquipSizeList
         {
             get { return _RationalEquipSizeList; }
             set { _RationalEquipSizeList = value; }

@@ -5,7 +5,7 @@ namespace EllaLio.ConfigData
 {
     [ProtoBuf.ProtoContractAttribute(Name = @"ConfigDataUserGuideGroupInfo")]
     [Serializable]
-    public class ConfigDataUserGuideGroupInfo
+    public class ConfigDataUserGuideGroupInfo : EllaLio.ToolUtil.IUserGuideGroupInfo
     {
         private int _ID;
         [ProtoBuf.ProtoMemberAttribute(1, IsRequired = true, Name = @"ID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
@@ -21,6 +21,19 @@ namespace EllaLio.ConfigData
         {
             get { return _SkipWhenStepQuit; }
             set { _SkipWhenStepQuit = value; }
+        }
+
+        private bool _Skippable;
+        [ProtoBuf.ProtoMemberAttribute(3, Name = @"Skippable", DataFormat = ProtoBuf.DataFormat.Default)]
+        public bool Skippable
+        {
+            get { return _Skippable; }
+            set { _Skippable = value; }
+        }
+
+        public bool CanSkip()
+        {
+            return Skippable;
         }
     }
 }

@@ -5,7 +5,7 @@ namespace EllaLio.ConfigData
 {
     [ProtoBuf.ProtoContractAttribute(Name = @"ConfigDataUserGuideStepInfo")]
     [Serializable]
-    public class ConfigDataUserGuideStepInfo
+    public class ConfigDataUserGuideStepInfo : EllaLio.ToolUtil.IUserGuideStepInfo
     {
         private int _ID;
         [ProtoBuf.ProtoMemberAttribute(1, IsRequired = true, Name = @"ID", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
@@ -143,9 +143,9 @@ namespace EllaLio.ConfigData
             set { _OpreationAreaEffectMode = value; }
         }
 
-        private List<int> _PageList = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(18, Name = @"PageList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> PageList
+        private List<UserGuideStepInfoPageList> _PageList = new List<UserGuideStepInfoPageList>();
+        [ProtoBuf.ProtoMemberAttribute(18, Name = @"PageList", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<UserGuideStepInfoPageList> PageList
         {
             get { return _PageList; }
             set { _PageList = value; }
@@ -197,6 +197,44 @@ namespace EllaLio.ConfigData
         {
             get { return _UserGuideStepName; }
             set { _UserGuideStepName = value; }
+        }
+
+        public int GetID()
+        {
+            return ID;
+        }
+
+        public bool GetIsTrigerPoint()
+        {
+            return IsTrigerPoint;
+        }
+
+        public int GetGroupId()
+        {
+            return GroupId;
+        }
+
+        public bool GetIsSavePoint()
+        {
+            return IsSavePoint;
+        }
+
+        public int GetNextStepId()
+        {
+            return NextStepId;
+        }
+
+        /// <summary>
+        /// The pages of the step as (dialog id, NPC talker id) pairs.
+        /// </summary>
+        public List<KeyValuePair<int, int>> GetPageList()
+        {
+            var pageList = new List<KeyValuePair<int, int>>();
+            foreach (var page in PageList)
+            {
+                pageList.Add(new KeyValuePair<int, int>(page.DialogID, page.NpcTalkerId));
+            }
+            return pageList;
         }
     }
 }

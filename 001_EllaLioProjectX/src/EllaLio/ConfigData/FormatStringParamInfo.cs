@@ -31,9 +31,9 @@ namespace EllaLio.ConfigData
             set { _P2 = value; }
         }
 
-        private int _P3;
-        [ProtoBuf.ProtoMemberAttribute(4, Name = @"P3", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int P3
+        private string _P3;
+        [ProtoBuf.ProtoMemberAttribute(4, Name = @"P3", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string P3
         {
             get { return _P3; }
             set { _P3 = value; }

@@ -15,9 +15,9 @@ namespace EllaLio.ConfigData
             set { _configId = value; }
         }
 
-        private bool _isBigPR;
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"isBigPR", DataFormat = ProtoBuf.DataFormat.Default)]
-        public bool isBigPR
+        private int _isBigPR;
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"isBigPR", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int isBigPR
         {
             get { return _isBigPR; }
             set { _isBigPR = value; }
