@@ -6,13 +6,11 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length { get; set; }
-        public float frameRate { get; set; } = 60f;
-        public bool legacy { get; set; }
     }
 
     public class Animation : Behaviour
     {
-        float m_endTime = -1f;
+        [System.NonSerialized] float m_endTime = -1f;
 
         public AnimationClip clip { get; set; }
         public bool playAutomatically { get; set; } = true;

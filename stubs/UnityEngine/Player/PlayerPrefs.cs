@@ -21,6 +21,8 @@ namespace UnityEngine
             {
                 if (s_values != null) return s_values;
                 s_values = new Dictionary<string, object>();
+                // The player writes its prefs when it quits.
+                AppDomain.CurrentDomain.ProcessExit += (sender, e) => Save();
                 if (!File.Exists(FilePath)) return s_values;
                 foreach (var line in File.ReadAllLines(FilePath, Encoding.UTF8))
                 {
@@ -53,7 +55,6 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { lock (s_lock) return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { lock (s_lock) Values.Remove(key); }
-        public static void DeleteAll() { lock (s_lock) Values.Clear(); }
 
         public static int GetInt(string key) { return Get(key, 0); }
         public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
