@@ -1,0 +1,10 @@
+namespace EllaLio.ProjectX.Common
+{
+    /// <summary>
+    /// The guild's staffing log component as the other components reach it; the client reads its data
+    /// through the guild data container.
+    /// </summary>
+    public interface IGuildCompStaffingLogBase
+    {
+    }
+}
