@@ -234,6 +234,15 @@ namespace EllaLio.ProjectX.Common
             return true;
         }
 
+        /// <summary>
+        /// Whether a wave already launched may still hit its target: the target is still there,
+        /// alive and not jumping away. Range is not checked again once a launch has begun.
+        /// </summary>
+        protected bool IsTargetValidInWave(ILBSpaceTarget target)
+        {
+            return target != null && !target.IsWaitForRemove() && !target.IsDead() && !target.IsInJumping();
+        }
+
         public bool IsTargetOnFireRange(ILBSpaceTarget target)
         {
             return m_ownerShip.GetLBSpaceObject().GetDistanceToTarget(target) <= CalcFireRangeMax();

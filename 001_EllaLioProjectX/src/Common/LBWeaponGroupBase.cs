@@ -221,15 +221,6 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
-        /// Whether a wave already launched may still hit its target: the target is still there,
-        /// alive and not jumping away. Range is not checked again once a launch has begun.
-        /// </summary>
-        protected bool IsTargetValidInWave(ILBSpaceTarget target)
-        {
-            return target != null && !target.IsWaitForRemove() && !target.IsDead() && !target.IsInJumping();
-        }
-
-        /// <summary>
         /// Adds the ammo checks to the base checks: no launch during a reload (-611) or with an
         /// empty clip (-612); then the launch must be paid in fuel (player flagship) or energy.
         /// </summary>
