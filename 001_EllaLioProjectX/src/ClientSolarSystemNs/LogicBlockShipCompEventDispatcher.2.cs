@@ -10,6 +10,43 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
 {
     public partial class LogicBlockShipCompEventDispatcher 
     {
+		private static IL.DelegateBridge __Hotfix_CallbackForArroundTargetMovementModuleStartToArroundToTarget;
+		private static IL.DelegateBridge __Hotfix_CallbackForArroundTargetMovementModuleStartToCloseToTarget;
+		private static IL.DelegateBridge __Hotfix_CallbackForDefenderAttackMissile;
+		private static IL.DelegateBridge __Hotfix_CallbackForEnterHighSpeedJumping;
+		private static IL.DelegateBridge __Hotfix_CallbackForJumpEnd;
+		private static IL.DelegateBridge __Hotfix_CallbackForJumpPrepare;
+		private static IL.DelegateBridge __Hotfix_CallbackForJumpPrepareEnd;
+		private static IL.DelegateBridge __Hotfix_CallbackForLeaveHighSpeedJumping;
+		private static IL.DelegateBridge __Hotfix_CallbackForMovementCompleted;
+		private static IL.DelegateBridge __Hotfix_CallbackForNPCShipAnimEffect;
+		private static IL.DelegateBridge __Hotfix_CallbackForResetWeaponEquipGroupCD;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipEnterScene;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipEventOnBlinkInterrupted;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipEventOnDead;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipEventOnEnterFight;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipEventOnHitByBullet;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipEventOnHitByDrone;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipEventOnHitByLaser;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipEventOnInvisibleEnd;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipEventOnInvisibleStart;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipEventOnLeaveFight;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipEventOnLockTarget;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipEventOnLockedTargetLost;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipEventOnShieldBroken;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipEventOnSyncEventBufDotDamage;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipEventOnSyncEventHit;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipHideInTargetListChanged;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipLeaveScene;
+		private static IL.DelegateBridge __Hotfix_CallbackForShipTargetNoticeChanged;
+		private static IL.DelegateBridge __Hotfix_CallbackForStartJumping;
+		private static IL.DelegateBridge __Hotfix_CallbackForSuperGroupEnergyChangeToEmpty;
+		private static IL.DelegateBridge __Hotfix_CallbackForSuperGroupEnergyFull;
+		private static IL.DelegateBridge __Hotfix_CallbackForSyncMoveState;
+		private static IL.DelegateBridge __Hotfix_CallbackForTargetAdd2HateList;
+		private static IL.DelegateBridge __Hotfix_CallbackForTargetEnterIFF;
+		private static IL.DelegateBridge __Hotfix_CallbackForWeaponAmmoReloadByPercent;
+		private static IL.DelegateBridge __Hotfix_RegEventsForShip;
 		/// <summary>
 		/// Subscribes every logic-side event this dispatcher forwards to the client ship's
 		/// listeners; when the replacement delegate read into __ret is set, it runs instead and its

@@ -11,6 +11,44 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
     [Serializable]
     public partial class LogicBlockShipCompEventDispatcher
     {
+        private static IL.DelegateBridge __Hotfix_CallbackForAttackBuff2SelfByCriticalEffectStart;
+        private static IL.DelegateBridge __Hotfix_CallbackForEquipAttachBufBySupperEnergyFullEffectEnd;
+        private static IL.DelegateBridge __Hotfix_CallbackForEquipAttachBufBySupperEnergyFullEffectStart;
+        private static IL.DelegateBridge __Hotfix_CallbackForRecoveryShield;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquipCharge;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquipEffect;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquipEffectEnd;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquipEffectStart;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquipFire;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquipGlobalDynamicPropertiesProviderActivate;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquipIncByNearByDead_BuffAttack;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquipIncByNearByDead_IncBuffDetach;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquipIncByNearByDead_TargetDead;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquipLaunch;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquipLaunchCancel;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquipLaunchEnd;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquipRecoveryEnergyByKillingHit;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquipRecoverySuperEnergyByKillingHit;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquip_AttachBuf2SelfByEnergyAndShieldPercent;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquip_AttachBufByEnergyPercent;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquip_AttachBufByShieldPercent;
+        private static IL.DelegateBridge __Hotfix_CallbackForTacticalEquip_DetachBufByShieldPercent;
+        private static IL.DelegateBridge __Hotfix_DispatchEventForAttackBuff2SelfByCritical;
+        private static IL.DelegateBridge __Hotfix_DispatchEventForTacticalEquipIncBufRecovergyEnergyByMakeDamage;
+        private static IL.DelegateBridge __Hotfix_DispatchEventForTacticalEquipIncBufRecoveryShieldByShiledRepairEquip;
+        private static IL.DelegateBridge __Hotfix_DispatchEventForTacticalEquipRecoveryShield;
+        private static IL.DelegateBridge __Hotfix_DispatchEventForTacticalEquip_AttachBuf2SelfByEnergyAndShieldPercent;
+        private static IL.DelegateBridge __Hotfix_DispatchEventForTacticalEquip_AttachBufByEnergyPercent;
+        private static IL.DelegateBridge __Hotfix_DispatchEventForTacticalEquip_AttachBufByShieldPercent;
+        private static IL.DelegateBridge __Hotfix_DispatchEventForTacticalEquip_KeepingInvisibleForWeaponLaunch;
+        private static IL.DelegateBridge __Hotfix_DispatchEventsForTacticalEquipAttachBufAndInvisibleByArmorPercent;
+        private static IL.DelegateBridge __Hotfix_DispatchEventsForTacticalEquipAttachBufBySupperEnergyFull;
+        private static IL.DelegateBridge __Hotfix_DispatchEventsForTacticalEquipGlobalDynamicPropertiesProvider;
+        private static IL.DelegateBridge __Hotfix_DispatchEventsForTacticalEquipIncBuff2AttachBuffByWeaponEquipLaunch;
+        private static IL.DelegateBridge __Hotfix_DispatchEventsForTacticalEquipIncByNearByDead;
+        private static IL.DelegateBridge __Hotfix_DispatchEventsForTacticalEquipInvisibleAndCleanPlasmaCDAndAttachBufByArmorPercent;
+        private static IL.DelegateBridge __Hotfix_DispatchEventsForTacticalEquipRecoveryEnergyByKillingHit;
+        private static IL.DelegateBridge __Hotfix_DispatchEventsForTacticalEquipRecoverySuperEnergyByKillingHit;
         /// <summary>
         /// Hooks the invisibility enter/exit of this equip group to the shield-percent buff
         /// callback: entering sends true, leaving sends false. If the hotfix delegate is set, it

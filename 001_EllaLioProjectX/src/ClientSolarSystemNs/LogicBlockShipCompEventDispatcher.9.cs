@@ -7,6 +7,25 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
 
   public partial class LogicBlockShipCompEventDispatcher
   {
+    private static DelegateBridge __Hotfix_CallbackForDropBoxLeaveView;
+    private static DelegateBridge __Hotfix_CallbackForFlagShipTeleportChargingFail;
+    private static DelegateBridge __Hotfix_CallbackForFlagShipTeleportChargingFinish;
+    private static DelegateBridge __Hotfix_CallbackForFlagShipTeleportProcessingFail;
+    private static DelegateBridge __Hotfix_CallbackForFlagShipTeleportStartCharging;
+    private static DelegateBridge __Hotfix_CallbackForInteractionEnd;
+    private static DelegateBridge __Hotfix_CallbackForNeutralTargetChangeToEnemy;
+    private static DelegateBridge __Hotfix_CallbackForSceneWingShipSettingChanged;
+    private static DelegateBridge __Hotfix_CallbackForShipItemStoreAddItem;
+    private static DelegateBridge __Hotfix_CallbackForShipItemStoreRemoveItem;
+    private static DelegateBridge __Hotfix_CallbackForStartInteraction;
+    private static DelegateBridge __Hotfix_CallbackForWingShipLeaveView;
+    private static DelegateBridge __Hotfix_CallbackForWingShipSet;
+    private static DelegateBridge __Hotfix_CallbackForWingShipUnSet;
+    private static DelegateBridge __Hotfix_RegEventForIFF;
+    private static DelegateBridge __Hotfix_RegEventForInteractionMaker;
+    private static DelegateBridge __Hotfix_RegEventsForFlagShip;
+    private static DelegateBridge __Hotfix_RegEventsForShipItemStore;
+    private static DelegateBridge __Hotfix_RegEventsForWingShip;
     protected void CallbackForDropBoxLeaveView(Common.ILBSpaceDropBox dropBox)
     {
       // Each method first checks for a hotfix delegate; when one is installed it replaces the

@@ -7,6 +7,40 @@ namespace EllaLio.ProjectX.Common
 
     public static partial class CommonLogicUtil
     {
+        private static IL.DelegateBridge __Hotfix_Convert2DelegateMissionInfo;
+        private static IL.DelegateBridge __Hotfix_Convert2DelegateMissionInvadeEventInfo;
+        private static IL.DelegateBridge __Hotfix_Convert2DelegateMissionInvadeEventInfoList;
+        private static IL.DelegateBridge __Hotfix_Convert2DelegateMissionInvadeInfo;
+        private static IL.DelegateBridge __Hotfix_Convert2IdLevelInfo;
+        private static IL.DelegateBridge __Hotfix_Convert2NpcCaptainSimpleDynamicInfo;
+        private static IL.DelegateBridge __Hotfix_Convert2PVPSignalInfo;
+        private static IL.DelegateBridge __Hotfix_Convert2PlayerSimpleInfo;
+        private static IL.DelegateBridge __Hotfix_Convert2PlayerSimpleInfoList;
+        private static IL.DelegateBridge __Hotfix_Convert2ProDelegateMissionInfo;
+        private static IL.DelegateBridge __Hotfix_Convert2ProDelegateMissionInvadeEventInfo;
+        private static IL.DelegateBridge __Hotfix_Convert2ProDelegateMissionInvadeEventInfoList;
+        private static IL.DelegateBridge __Hotfix_Convert2ProDelegateMissionInvadeInfo;
+        private static IL.DelegateBridge __Hotfix_Convert2ProHiredCaptainSimpleDynamicInfo;
+        private static IL.DelegateBridge __Hotfix_Convert2ProIdLevelInfo;
+        private static IL.DelegateBridge __Hotfix_Convert2ProPVPSignalInfo;
+        private static IL.DelegateBridge __Hotfix_Convert2ProPlayerSimpleInfo;
+        private static IL.DelegateBridge __Hotfix_Convert2ProPlayerSimpleInfoList;
+        private static IL.DelegateBridge __Hotfix_Convert2ProSignalInfo;
+        private static IL.DelegateBridge __Hotfix_Convert2SignalInfo;
+        private static IL.DelegateBridge __Hotfix_GetAmmoArtResFullPath;
+        private static IL.DelegateBridge __Hotfix_GetAmmoTypeByWeaponConfInfo;
+        private static IL.DelegateBridge __Hotfix_GetCrackBoxArtResFullPath;
+        private static IL.DelegateBridge __Hotfix_GetCutSceneArtResFullPath;
+        private static IL.DelegateBridge __Hotfix_GetEditorSceneArtResFullPath;
+        private static IL.DelegateBridge __Hotfix_GetEquipArtResFullPath;
+        private static IL.DelegateBridge __Hotfix_GetGrandFactionNameForShipWeapon;
+        private static IL.DelegateBridge __Hotfix_GetNormalAmmoTypeDescStringKey;
+        private static IL.DelegateBridge __Hotfix_GetOtherArtResFullPath;
+        private static IL.DelegateBridge __Hotfix_GetPlanetArtResFullPath;
+        private static IL.DelegateBridge __Hotfix_GetShipEffectArtResFullPath;
+        private static IL.DelegateBridge __Hotfix_GetShipLevelDesc;
+        private static IL.DelegateBridge __Hotfix_GetSkillTreeArtResFullPath;
+        private static IL.DelegateBridge __Hotfix_GetStringKeyInStringTableWithId;
         /// <summary>
         /// This is plain concatenation with no separator, so resPrefix must end with one. For
         /// example "Assets/Art/" and "Scene/S01" give "Assets/Art/Scene/S01.prefab". The planet,

@@ -11,6 +11,48 @@ namespace EllaLio.ProjectX.PlayerContext
 {
 	public partial class ProjectXPlayerContext : PlayerContextBase, ILBPlayerContext, ILBPlayerContextClient, IPlayerInfoProvider, ILBClientCustomDataDCProvider, ILBPlayerContextDCProvider, ILBPlayerContextLBProvider, ILBPlayerContextLBProviderClient, ILBPlayerContextDCProviderClient
 	{
+		private static DelegateBridge __Hotfix_OnAllianceSearchAck;
+		private static DelegateBridge __Hotfix_OnGuildBaseSolarSystemSetAck;
+		private static DelegateBridge __Hotfix_OnGuildChangeBasicInfo;
+		private static DelegateBridge __Hotfix_OnGuildChangeBasicInfoAck;
+		private static DelegateBridge __Hotfix_OnGuildChangeBasicInfoNtf;
+		private static DelegateBridge __Hotfix_OnGuildChangeNameAndCode;
+		private static DelegateBridge __Hotfix_OnGuildChangeNameAndCodeAck;
+		private static DelegateBridge __Hotfix_OnGuildChangeNameAndCodeNtf;
+		private static DelegateBridge __Hotfix_OnGuildCreateAck;
+		private static DelegateBridge __Hotfix_OnGuildCurrencyInfoAck;
+		private static DelegateBridge __Hotfix_OnGuildDiplomacyDetailInfoAck;
+		private static DelegateBridge __Hotfix_OnGuildDiplomacyUpdateAck;
+		private static DelegateBridge __Hotfix_OnGuildDiplomacyUpdateNtf;
+		private static DelegateBridge __Hotfix_OnGuildDismissAck;
+		private static DelegateBridge __Hotfix_OnGuildDonateTradeMoneyAck;
+		private static DelegateBridge __Hotfix_OnGuildItemStoreInfoAck;
+		private static DelegateBridge __Hotfix_OnGuildJoinAck;
+		private static DelegateBridge __Hotfix_OnGuildJoinApplyConfirmAck;
+		private static DelegateBridge __Hotfix_OnGuildJoinApplyListAck;
+		private static DelegateBridge __Hotfix_OnGuildJoinNtf;
+		private static DelegateBridge __Hotfix_OnGuildLeaderTransferAbortAck;
+		private static DelegateBridge __Hotfix_OnGuildLeaveAck;
+		private static DelegateBridge __Hotfix_OnGuildLeaveNtf;
+		private static DelegateBridge __Hotfix_OnGuildLogoInfoNtf;
+		private static DelegateBridge __Hotfix_OnGuildLogoSetAck;
+		private static DelegateBridge __Hotfix_OnGuildMainPanelInfoAck;
+		private static DelegateBridge __Hotfix_OnGuildMemberInvadedEndNtf;
+		private static DelegateBridge __Hotfix_OnGuildMemberInvadedStartNtf;
+		private static DelegateBridge __Hotfix_OnGuildMemberJobUpdateAck;
+		private static DelegateBridge __Hotfix_OnGuildMemberJobUpdateNtf;
+		private static DelegateBridge __Hotfix_OnGuildMemberListInfoAck;
+		private static DelegateBridge __Hotfix_OnGuildMemberRemoveAck;
+		private static DelegateBridge __Hotfix_OnGuildMessageDeleteAck;
+		private static DelegateBridge __Hotfix_OnGuildMessageGetAck;
+		private static DelegateBridge __Hotfix_OnGuildMessageWriteAck;
+		private static DelegateBridge __Hotfix_OnGuildSearch4JoinAck;
+		private static DelegateBridge __Hotfix_OnGuildSearchAck;
+		private static DelegateBridge __Hotfix_OnGuildSelfInfoNtf;
+		private static DelegateBridge __Hotfix_OnGuildStaffingLogListAck;
+		private static DelegateBridge __Hotfix_OnGuildUndismissAck;
+		private static DelegateBridge __Hotfix_OnPlayerGuildInfoInitAck;
+		private static DelegateBridge __Hotfix_OnPlayerSearchAck;
 		public void OnGuildSelfInfoNtf(GuildSelfInfoNtf ntf)
 		{
 			if (__Hotfix_OnGuildSelfInfoNtf != null)

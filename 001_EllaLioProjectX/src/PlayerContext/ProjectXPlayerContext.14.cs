@@ -13,6 +13,54 @@ namespace EllaLio.ProjectX.PlayerContext
         IPlayerInfoProvider, ILBClientCustomDataDCProvider, ILBPlayerContextDCProvider, ILBPlayerContextLBProvider,
         ILBPlayerContextLBProviderClient, ILBPlayerContextDCProviderClient
     {
+        private static IL.DelegateBridge __Hotfix_add_EventGuildChangeBasicInfoAck;
+        private static IL.DelegateBridge __Hotfix_add_EventGuildChangeNameAndCodeAck;
+        private static IL.DelegateBridge __Hotfix_add_EventGuildDismissAck;
+        private static IL.DelegateBridge __Hotfix_add_EventGuildLeaveAck;
+        private static IL.DelegateBridge __Hotfix_add_EventGuildLeaveNtf;
+        private static IL.DelegateBridge __Hotfix_add_EventGuildUndismissAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnAllianceSearchAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildBaseSolarSystemSetAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildChangeBasicInfoNtf;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildChangeNameAndCodeNtf;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildCreateAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildDiplomacyDetailInfoAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildDiplomacyUpdateAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildDiplomacyUpdateNtf;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildJoinAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildJoinApplyConfirmAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildJoinNtf;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildMainPanelInfoAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildMemberListAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildMemberRemoveAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildSearchAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnJoinApplyListAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnPlayerSearchAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnStaffingLogListAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventGuildChangeBasicInfoAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventGuildChangeNameAndCodeAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventGuildDismissAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventGuildLeaveAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventGuildLeaveNtf;
+        private static IL.DelegateBridge __Hotfix_remove_EventGuildUndismissAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnAllianceSearchAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildBaseSolarSystemSetAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildChangeBasicInfoNtf;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildChangeNameAndCodeNtf;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildCreateAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildDiplomacyDetailInfoAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildDiplomacyUpdateAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildDiplomacyUpdateNtf;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildJoinAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildJoinApplyConfirmAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildJoinNtf;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildMainPanelInfoAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildMemberListAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildMemberRemoveAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildSearchAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnJoinApplyListAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnPlayerSearchAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnStaffingLogListAck;
         /// <summary>
         /// Raised with an int result from the server's reply to a guild name-and-code change. Every
         /// accessor in this class follows the same pattern: a hotfix delegate, if present, fully

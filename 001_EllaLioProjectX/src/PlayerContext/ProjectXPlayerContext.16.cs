@@ -12,6 +12,52 @@ namespace EllaLio.ProjectX.PlayerContext
 {
     public partial class ProjectXPlayerContext : PlayerContextBase, ILBPlayerContext, ILBPlayerContextClient, IPlayerInfoProvider, ILBClientCustomDataDCProvider, ILBPlayerContextDCProvider, ILBPlayerContextLBProvider, ILBPlayerContextLBProviderClient, ILBPlayerContextDCProviderClient
     {
+        private static DelegateBridge __Hotfix_add_EventOnGuildBattleDeclareCostAck;
+        private static DelegateBridge __Hotfix_add_EventOnGuildBattleReportInfoAck;
+        private static DelegateBridge __Hotfix_add_EventOnGuildBattleSimpleReportInfoAck;
+        private static DelegateBridge __Hotfix_add_EventOnGuildBuildingBattleStartAck;
+        private static DelegateBridge __Hotfix_add_EventOnGuildBuildingDeployUpgradeAck;
+        private static DelegateBridge __Hotfix_add_EventOnGuildBuildingRecycleAck;
+        private static DelegateBridge __Hotfix_add_EventOnGuildCurrencyLogInfoAck;
+        private static DelegateBridge __Hotfix_add_EventOnGuildFleetBasicInfoUpdateNtf;
+        private static DelegateBridge __Hotfix_add_EventOnGuildFleetDismissNtf;
+        private static DelegateBridge __Hotfix_add_EventOnGuildFleetFireFocusTargetNtf;
+        private static DelegateBridge __Hotfix_add_EventOnGuildFleetKickOutNtf;
+        private static DelegateBridge __Hotfix_add_EventOnGuildFleetMemberJoinNtf;
+        private static DelegateBridge __Hotfix_add_EventOnGuildFleetMemberLeaveNtf;
+        private static DelegateBridge __Hotfix_add_EventOnGuildFleetMemberListUpdateNtf;
+        private static DelegateBridge __Hotfix_add_EventOnGuildFleetMembersJumpingNtf;
+        private static DelegateBridge __Hotfix_add_EventOnGuildFleetMembersUseStargateNtf;
+        private static DelegateBridge __Hotfix_add_EventOnGuildFleetProtectTargetNtf;
+        private static DelegateBridge __Hotfix_add_EventOnGuildFleetRenameNtf;
+        private static DelegateBridge __Hotfix_add_EventOnGuildOccupiedSolarSystemInfoAck;
+        private static DelegateBridge __Hotfix_add_EventOnGuildSolarSystemBasicInfoAck;
+        private static DelegateBridge __Hotfix_add_EventOnGuildSolarSystemBattleInfoAck;
+        private static DelegateBridge __Hotfix_add_EventOnGuildSolarSystemBuildingInfoAck;
+        private static DelegateBridge __Hotfix_add_EventOnGuildSovereignBattleStartReqAck;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildBattleDeclareCostAck;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildBattleReportInfoAck;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildBattleSimpleReportInfoAck;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildBuildingBattleStartAck;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildBuildingDeployUpgradeAck;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildBuildingRecycleAck;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildCurrencyLogInfoAck;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildFleetBasicInfoUpdateNtf;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildFleetDismissNtf;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildFleetFireFocusTargetNtf;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildFleetKickOutNtf;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildFleetMemberJoinNtf;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildFleetMemberLeaveNtf;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildFleetMemberListUpdateNtf;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildFleetMembersJumpingNtf;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildFleetMembersUseStargateNtf;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildFleetProtectTargetNtf;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildFleetRenameNtf;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildOccupiedSolarSystemInfoAck;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildSolarSystemBasicInfoAck;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildSolarSystemBattleInfoAck;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildSolarSystemBuildingInfoAck;
+        private static DelegateBridge __Hotfix_remove_EventOnGuildSovereignBattleStartReqAck;
         /// <summary>
         /// Raised with the fleet basic info notification object. Subscribers share that one
         /// instance.

@@ -9,6 +9,52 @@ namespace EllaLio.ProjectX.PlayerContext
 {
     public partial class ProjectXPlayerContext : PlayerContextBase, ILBPlayerContext, ILBPlayerContextClient, IPlayerInfoProvider, ILBClientCustomDataDCProvider, ILBPlayerContextDCProvider, ILBPlayerContextLBProvider, ILBPlayerContextLBProviderClient, ILBPlayerContextDCProviderClient
     {
+        private static IL.DelegateBridge __Hotfix_add_EventOnFlagShipTeleportFailNtf;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildAntiTeleportEffectActivateAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildAntiTeleportEffectInfoAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildAvailableTeleportTunnelInfoAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildBattleReinforcementEndTimeSetAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildBenefitsListAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildCompensationAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildCompensationCloseAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildCompensationConfirmAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildCompensationCreateAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildCompensationDonateAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildCompensationListAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildCompensationSetAutoAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildCompensationSetAutoNtf;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildMiningBalanceTimeInfoAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildMiningBalanceTimeResetAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildMomentsLatestListAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildMomentsOldListAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildSentryProbeUseAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnGuildSolarSystemDelegateMissionRewardMultiAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnReplaceShipFailNtf;
+        private static IL.DelegateBridge __Hotfix_add_EventOnReplaceShipPrepareNtf;
+        private static IL.DelegateBridge __Hotfix_add_OnGuildShipTemplateUpdated;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnFlagShipTeleportFailNtf;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildAntiTeleportEffectActivateAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildAntiTeleportEffectInfoAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildAvailableTeleportTunnelInfoAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildBattleReinforcementEndTimeSetAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildBenefitsListAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildCompensationAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildCompensationCloseAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildCompensationConfirmAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildCompensationCreateAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildCompensationDonateAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildCompensationListAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildCompensationSetAutoAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildCompensationSetAutoNtf;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildMiningBalanceTimeInfoAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildMiningBalanceTimeResetAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildMomentsLatestListAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildMomentsOldListAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildSentryProbeUseAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnGuildSolarSystemDelegateMissionRewardMultiAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnReplaceShipFailNtf;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnReplaceShipPrepareNtf;
+        private static IL.DelegateBridge __Hotfix_remove_OnGuildShipTemplateUpdated;
         /// <summary>
         /// Backing field for the matching event below. It holds null until the first handler is
         /// added and returns to null when the last one is removed, so any code raising it must

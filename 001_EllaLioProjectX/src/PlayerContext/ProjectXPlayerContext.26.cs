@@ -19,6 +19,33 @@ namespace EllaLio.ProjectX.PlayerContext
         IPlayerInfoProvider, ILBClientCustomDataDCProvider, ILBPlayerContextDCProvider, ILBPlayerContextLBProvider,
         ILBPlayerContextLBProviderClient, ILBPlayerContextDCProviderClient
     {
+        private static IL.DelegateBridge __Hotfix_ClearSolarSystemContext;
+        private static IL.DelegateBridge __Hotfix_CreateMoon;
+        private static IL.DelegateBridge __Hotfix_CreateOtherPlayerSpaceShip;
+        private static IL.DelegateBridge __Hotfix_CreateSelfSpaceFlagShip;
+        private static IL.DelegateBridge __Hotfix_CreateSelfSpaceShip;
+        private static IL.DelegateBridge __Hotfix_CreateSolarSystem;
+        private static IL.DelegateBridge __Hotfix_CreateSpaceObject;
+        private static IL.DelegateBridge __Hotfix_CreateSpaceStation;
+        private static IL.DelegateBridge __Hotfix_CreateStarGate;
+        private static IL.DelegateBridge __Hotfix_GetSolarSystemBattleStateAndTryRefleshStarMapOccupyInfo;
+        private static IL.DelegateBridge __Hotfix_GetSolarSystemOccpuyGuildAndTryRefleshStarMapOccupyInfo;
+        private static IL.DelegateBridge __Hotfix_GetTryRefleshStarFieldOccpuyInfo;
+        private static IL.DelegateBridge __Hotfix_OnGuildCurrStarfieldGuildBattleInfoAck;
+        private static IL.DelegateBridge __Hotfix_OnInSpaceBackgroundRoomCloseNtf;
+        private static IL.DelegateBridge __Hotfix_OnInSpaceBackgroundRoomOpenNtf;
+        private static IL.DelegateBridge __Hotfix_OnInSpaceErrorCodeNtf;
+        private static IL.DelegateBridge __Hotfix_OnInteractionTeleportConfirmInfoNtf;
+        private static IL.DelegateBridge __Hotfix_OnPlayerCurrencyInfoNtf;
+        private static IL.DelegateBridge __Hotfix_OnShipNavigationCmdAck;
+        private static IL.DelegateBridge __Hotfix_OnSolarSystemInfectNtf;
+        private static IL.DelegateBridge __Hotfix_OnSolarSystemPlayerCountAck;
+        private static IL.DelegateBridge __Hotfix_OnStarFieldPoolCountInfoAck;
+        private static IL.DelegateBridge __Hotfix_OnStarFieldSolarSystemPoolCountInfoAck;
+        private static IL.DelegateBridge __Hotfix_OnStarMapGuildOccupyInfoAck;
+        private static IL.DelegateBridge __Hotfix_OnStarfieldInfectInfoAck;
+        private static IL.DelegateBridge __Hotfix_OnStarfieldSolarSystemInfectInfoAck;
+        private static IL.DelegateBridge __Hotfix_OnStarfieldWormholeGateInfoAck;
         #region Notification
 
         /// <summary>

@@ -17,6 +17,24 @@ namespace EllaLio.ProjectX.PlayerContext
 
         public partial class DataSectionGuildStaticFlagShipInfo : IStaticFlagShipDataContainerClient
         {
+            private static IL.DelegateBridge __Hotfix_GetConfRelativeData;
+            private static IL.DelegateBridge __Hotfix_GetCurrShipFuel;
+            private static IL.DelegateBridge __Hotfix_GetFlagShipCaptainInfo;
+            private static IL.DelegateBridge __Hotfix_GetReadOnlyShipInstanceInfo;
+            private static IL.DelegateBridge __Hotfix_GetShipHangarIndex;
+            private static IL.DelegateBridge __Hotfix_GetSolarSystemId;
+            private static IL.DelegateBridge __Hotfix_GetUnpackTime;
+            private static IL.DelegateBridge __Hotfix_IsDeleted;
+            private static IL.DelegateBridge __Hotfix_IsFlagShipDestroyed;
+            private static IL.DelegateBridge __Hotfix_RegisterFlagShipCaptain;
+            private static IL.DelegateBridge __Hotfix_SetSolarSystemId;
+            private static IL.DelegateBridge __Hotfix_UnregisterFlagShipCaptain;
+            private static IL.DelegateBridge __Hotfix_UpdateCurrShipFuel_0;
+            private static IL.DelegateBridge __Hotfix_UpdateCurrShipFuel_1;
+            private static IL.DelegateBridge __Hotfix_UpdateFlagShipDestroyed;
+            private static IL.DelegateBridge __Hotfix_UpdateFlagShipDestroyedTime;
+            private static IL.DelegateBridge __Hotfix_UpdateFlagShipInstanceInfo;
+            private static IL.DelegateBridge __Hotfix_UpdateShipDestroyState;
             public DateTime GetUnpackTime()
             {
                 // Every method here first checks its hotfix bridge; when a bridge is set it

@@ -25,6 +25,11 @@ namespace EllaLio.ProjectX.PlayerContext
         #region ShipHangarListDataContainer
         public partial class ShipHangarListDataContainerDefault : IShipHangarListDataContainer
         {
+            private static IL.DelegateBridge __Hotfix_GetShipDataContainer_0;
+            private static IL.DelegateBridge __Hotfix_GetShipDataContainer_1;
+            private static IL.DelegateBridge __Hotfix_GetShipHangarCount;
+            private static IL.DelegateBridge __Hotfix_SetShip;
+            private static IL.DelegateBridge __Hotfix_UnsetShip;
             public int GetShipHangarCount()
             {
                 if (__Hotfix_GetShipHangarCount != null)

@@ -15,6 +15,43 @@ namespace EllaLio.ProjectX.PlayerContext
 {
 	public partial class ProjectXPlayerContext : PlayerContextBase, ILBPlayerContext, ILBPlayerContextClient, IPlayerInfoProvider, ILBClientCustomDataDCProvider, ILBPlayerContextDCProvider, ILBPlayerContextLBProvider, ILBPlayerContextLBProviderClient, ILBPlayerContextDCProviderClient
 	{
+		private static DelegateBridge __Hotfix_BuildPlayerInfoInitReq;
+		private static DelegateBridge __Hotfix_CalcNextDailyRefreshTime;
+		private static DelegateBridge __Hotfix_CalcNextWeeklyRefreshTime;
+		private static DelegateBridge __Hotfix_GetServerAreaId;
+		private static DelegateBridge __Hotfix_IsPlayerInfoInitAck4CheckOnly;
+		private static DelegateBridge __Hotfix_OnApplicationPause;
+		private static DelegateBridge __Hotfix_OnChangePlayerNameAck;
+		private static DelegateBridge __Hotfix_OnConfigDataMD5Ntf;
+		private static DelegateBridge __Hotfix_OnCreateCharactorAck;
+		private static DelegateBridge __Hotfix_OnExchangeGiftCDKeyAck;
+		private static DelegateBridge __Hotfix_OnPlayerDailyRereshNtf;
+		private static DelegateBridge __Hotfix_OnPlayerExpAddNtf;
+		private static DelegateBridge __Hotfix_OnPlayerInfoInitAck;
+		private static DelegateBridge __Hotfix_OnPlayerInfoInitEndNtf;
+		private static DelegateBridge __Hotfix_OnPlayerShipBasicInfoSyncNtf;
+		private static DelegateBridge __Hotfix_OnResetCharactorInfoAck;
+		private static DelegateBridge __Hotfix_OnServerDisconnectNtf;
+		private static DelegateBridge __Hotfix_OnServerHeartBeatNtf;
+		private static DelegateBridge __Hotfix_OnSolarSystemTransferPrepareStartNtf;
+		private static DelegateBridge __Hotfix_OnSolarSystemTransferStartNtf;
+		private static DelegateBridge __Hotfix_OnWorldEnterAck;
+		private static DelegateBridge __Hotfix_Tick;
+		private static DelegateBridge __Hotfix_TickLogicBlock;
+		private static DelegateBridge __Hotfix_add_EventOnApplicationPause;
+		private static DelegateBridge __Hotfix_add_EventOnChangePlayerNameAck;
+		private static DelegateBridge __Hotfix_add_EventOnCreateCharactorAck;
+		private static DelegateBridge __Hotfix_add_EventOnPlayerInfoInitAck;
+		private static DelegateBridge __Hotfix_add_EventOnPlayerInfoInitEnd;
+		private static DelegateBridge __Hotfix_add_EventOnResetCharacterInfoAck;
+		private static DelegateBridge __Hotfix_add_EventServerHeartBeatNtf;
+		private static DelegateBridge __Hotfix_remove_EventOnApplicationPause;
+		private static DelegateBridge __Hotfix_remove_EventOnChangePlayerNameAck;
+		private static DelegateBridge __Hotfix_remove_EventOnCreateCharactorAck;
+		private static DelegateBridge __Hotfix_remove_EventOnPlayerInfoInitAck;
+		private static DelegateBridge __Hotfix_remove_EventOnPlayerInfoInitEnd;
+		private static DelegateBridge __Hotfix_remove_EventOnResetCharacterInfoAck;
+		private static DelegateBridge __Hotfix_remove_EventServerHeartBeatNtf;
 		/// <summary>
 		/// Every handler in this file first checks for a DelegateBridge. When one is set, the whole
 		/// body is replaced by it and the default code below does not run.

@@ -7,6 +7,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
     public partial class ProjectXPlayerContext : PlayerContextBase, ILBPlayerContext, ILBPlayerContextClient, IPlayerInfoProvider, ILBClientCustomDataDCProvider, ILBPlayerContextDCProvider, ILBPlayerContextLBProvider, ILBPlayerContextLBProviderClient, ILBPlayerContextDCProviderClient
     {
+        private static IL.DelegateBridge __Hotfix_OnGameServerMessage;
         /// <summary>
         /// Routes one server message to its handler by numeric id. The id alone selects the
         /// handler; the object's runtime type is never inspected to choose a case. Each handler

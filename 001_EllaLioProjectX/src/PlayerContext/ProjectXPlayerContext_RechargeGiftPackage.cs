@@ -12,6 +12,20 @@ namespace EllaLio.ProjectX.PlayerContext
 {
     public partial class ProjectXPlayerContext
     {
+        private static IL.DelegateBridge __Hotfix_OnRechargeItemBuyAck;
+        private static IL.DelegateBridge __Hotfix_OnRechargeItemBuyCancelAck;
+        private static IL.DelegateBridge __Hotfix_OnRechargeItemDeliverNtf;
+        private static IL.DelegateBridge __Hotfix_OnRechargeItemListAck;
+        private static IL.DelegateBridge __Hotfix_SendRechargeGiftPackageBuyCancelReq;
+        private static IL.DelegateBridge __Hotfix_SendRechargeGiftPackageListReq;
+        private static IL.DelegateBridge __Hotfix_add_EventOnRechargeItemBuyAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnRechargeItemBuyCancelAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnRechargeItemDeliverNtf;
+        private static IL.DelegateBridge __Hotfix_add_EventOnRechargeItemListAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnRechargeItemBuyAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnRechargeItemBuyCancelAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnRechargeItemDeliverNtf;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnRechargeItemListAck;
         #region NetMessage
         /// <summary>
         /// Asks the server to cancel a pending gift package order. A true result means only that

@@ -10,6 +10,9 @@ namespace EllaLio.ProjectX.PlayerContext
 {
     public partial class ProjectXPlayerContext
     {
+        private static IL.DelegateBridge __Hotfix_SendRechargeItemBuyCancelReq;
+        private static IL.DelegateBridge __Hotfix_SendRechargeItemBuyReq;
+        private static IL.DelegateBridge __Hotfix_SendRechargeItemListReq;
         #region NetMessage
         /// <summary>
         /// Sends a buy request for a paid item. The order is created on the server side and comes

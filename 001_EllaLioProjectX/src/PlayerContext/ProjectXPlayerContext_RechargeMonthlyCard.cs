@@ -12,6 +12,28 @@ namespace EllaLio.ProjectX.PlayerContext
 {
     public partial class ProjectXPlayerContext
     {
+        private static IL.DelegateBridge __Hotfix_OnRechargeMonthlyCardBuyAck;
+        private static IL.DelegateBridge __Hotfix_OnRechargeMonthlyCardBuyCancelAck;
+        private static IL.DelegateBridge __Hotfix_OnRechargeMonthlyCardDailyRewardReceiveAck;
+        private static IL.DelegateBridge __Hotfix_OnRechargeMonthlyCardDeliverNtf;
+        private static IL.DelegateBridge __Hotfix_OnRechargeMonthlyCardExpireNtf;
+        private static IL.DelegateBridge __Hotfix_OnRechargeMonthlyCardListAck;
+        private static IL.DelegateBridge __Hotfix_SendRechargeMonthlyCardBuyCancelReq;
+        private static IL.DelegateBridge __Hotfix_SendRechargeMonthlyCardBuyReq;
+        private static IL.DelegateBridge __Hotfix_SendRechargeMonthlyCardDailyRewardReceiveReq;
+        private static IL.DelegateBridge __Hotfix_SendRechargeMonthlyCardListReq;
+        private static IL.DelegateBridge __Hotfix_add_EventOnRechargeMonthlyCardBuyAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnRechargeMonthlyCardBuyCancelAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnRechargeMonthlyCardDailyRewardReceiveAck;
+        private static IL.DelegateBridge __Hotfix_add_EventOnRechargeMonthlyCardDeliverNtf;
+        private static IL.DelegateBridge __Hotfix_add_EventOnRechargeMonthlyCardExpiredNtf;
+        private static IL.DelegateBridge __Hotfix_add_EventOnRechargeMonthlyCardListAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnRechargeMonthlyCardBuyAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnRechargeMonthlyCardBuyCancelAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnRechargeMonthlyCardDailyRewardReceiveAck;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnRechargeMonthlyCardDeliverNtf;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnRechargeMonthlyCardExpiredNtf;
+        private static IL.DelegateBridge __Hotfix_remove_EventOnRechargeMonthlyCardListAck;
         #region event
         /// <summary>
         /// Raised with the result code and order instance id after a monthly card buy

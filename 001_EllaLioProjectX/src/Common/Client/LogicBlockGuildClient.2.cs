@@ -9,6 +9,67 @@ namespace EllaLio.ProjectX.Common.Client
 {
     public partial class LogicBlockGuildClient : LogicBlockGuildBase
     {
+        private static IL.DelegateBridge __Hotfix_AddOrUpdateGuildFlagShipHangarInfo;
+        private static IL.DelegateBridge __Hotfix_CheckForActivateAntiTeleportEffect;
+        private static IL.DelegateBridge __Hotfix_CheckForAntiTeleportInfoReq;
+        private static IL.DelegateBridge __Hotfix_GetAllGuildAntiTeleportEffectList;
+        private static IL.DelegateBridge __Hotfix_GetAllianceBasicInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllianceBasicInfoById;
+        private static IL.DelegateBridge __Hotfix_GetAllianceGuildBattleSimpleReportInfoList;
+        private static IL.DelegateBridge __Hotfix_GetAllianceInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllianceInviteList;
+        private static IL.DelegateBridge __Hotfix_GetAllianceMemberList;
+        private static IL.DelegateBridge __Hotfix_GetAntiTeleportEffectInfoVersion;
+        private static IL.DelegateBridge __Hotfix_GetCurrAvailableTeleportTunnelInfo;
+        private static IL.DelegateBridge __Hotfix_GetCurrMomentsBriefInfoVersion;
+        private static IL.DelegateBridge __Hotfix_GetGuildAllianceInviteList;
+        private static IL.DelegateBridge __Hotfix_GetGuildAntiTeleportEffectById;
+        private static IL.DelegateBridge __Hotfix_GetGuildAntiTeleportEffectBySolarSystemId;
+        private static IL.DelegateBridge __Hotfix_GetGuildMomentsInfoList;
+        private static IL.DelegateBridge __Hotfix_GetGuildSimpleInfoById;
+        private static IL.DelegateBridge __Hotfix_GetOtherGuildMomentsBriefInfoListByGuildId;
+        private static IL.DelegateBridge __Hotfix_GetSelfGuildMomentsBriefInfoList;
+        private static IL.DelegateBridge __Hotfix_InitAlliance;
+        private static IL.DelegateBridge __Hotfix_OnAllianceCreate;
+        private static IL.DelegateBridge __Hotfix_OnAllianceDismiss;
+        private static IL.DelegateBridge __Hotfix_OnAllianceGuildBattleSimpleReportInfoAck;
+        private static IL.DelegateBridge __Hotfix_OnAllianceInviteAccept;
+        private static IL.DelegateBridge __Hotfix_OnAllianceInviteRemove;
+        private static IL.DelegateBridge __Hotfix_OnAllianceInviteSend;
+        private static IL.DelegateBridge __Hotfix_OnAllianceLeaderTransfer;
+        private static IL.DelegateBridge __Hotfix_OnAllianceLogoSet;
+        private static IL.DelegateBridge __Hotfix_OnAllianceMemberLeave;
+        private static IL.DelegateBridge __Hotfix_OnAllianceMemberRemove;
+        private static IL.DelegateBridge __Hotfix_OnAllianceNameSet;
+        private static IL.DelegateBridge __Hotfix_OnAllianceRegionAndAnnouncementSet;
+        private static IL.DelegateBridge __Hotfix_OnGuildAllianceInfoChange;
+        private static IL.DelegateBridge __Hotfix_OnGuildAllianceInviteUnread;
+        private static IL.DelegateBridge __Hotfix_RefreshAllianceInfo;
+        private static IL.DelegateBridge __Hotfix_RefreshAllianceMemberList;
+        private static IL.DelegateBridge __Hotfix_RefreshGuildAllianceInviteList;
+        private static IL.DelegateBridge __Hotfix_TryGetGuildSimpleInfoList_0;
+        private static IL.DelegateBridge __Hotfix_TryGetGuildSimpleInfoList_1;
+        private static IL.DelegateBridge __Hotfix_UnpackFlagShipFromItemStore;
+        private static IL.DelegateBridge __Hotfix_UpdateAllianceBasicInfoCache;
+        private static IL.DelegateBridge __Hotfix_UpdateCurrAvailableTeleportTunnelInfo;
+        private static IL.DelegateBridge __Hotfix_UpdateFlagShipHangarLockMaster;
+        private static IL.DelegateBridge __Hotfix_UpdateGuildAntiTeleportInfoList;
+        private static IL.DelegateBridge __Hotfix_UpdateGuildMomentsInfoList;
+        private static IL.DelegateBridge __Hotfix_UpdateGuildSimpleInfoCache;
+        private static IL.DelegateBridge __Hotfix_get_GuildDiplomacyEnemyViewInfo;
+        private static IL.DelegateBridge __Hotfix_get_GuildDiplomacyFriendlyViewInfo;
+        private static IL.DelegateBridge __Hotfix_get_GuildJobCtrlEditUseId;
+        private static IL.DelegateBridge __Hotfix_get_GuildPlayerDC;
+        private static IL.DelegateBridge __Hotfix_get_MemberListMainArrowState;
+        private static IL.DelegateBridge __Hotfix_get_MemberListMainTitleType;
+        private static IL.DelegateBridge __Hotfix_get_PlayerCtxClient;
+        private static IL.DelegateBridge __Hotfix_get_SelfAtMemberListFirst;
+        private static IL.DelegateBridge __Hotfix_get_SortByMemberList;
+        private static IL.DelegateBridge __Hotfix_set_GuildJobCtrlEditUseId;
+        private static IL.DelegateBridge __Hotfix_set_MemberListMainArrowState;
+        private static IL.DelegateBridge __Hotfix_set_MemberListMainTitleType;
+        private static IL.DelegateBridge __Hotfix_set_SelfAtMemberListFirst;
+        private static IL.DelegateBridge __Hotfix_set_SortByMemberList;
         ////Prefs
         public bool SortByMemberList
         {

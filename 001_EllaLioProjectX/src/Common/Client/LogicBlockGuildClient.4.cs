@@ -6,6 +6,41 @@ namespace EllaLio.ProjectX.Common.Client
 {
     public partial class LogicBlockGuildClient : LogicBlockGuildBase
     {
+        private static IL.DelegateBridge __Hotfix_AddGuildFleetMember;
+        private static IL.DelegateBridge __Hotfix_AddOrUpdateGuildFleetDetailInfo;
+        private static IL.DelegateBridge __Hotfix_CheckForFleetCreating;
+        private static IL.DelegateBridge __Hotfix_CheckForFleetDetailInfoReq;
+        private static IL.DelegateBridge __Hotfix_CheckForFleetDismiss;
+        private static IL.DelegateBridge __Hotfix_CheckForFleetKickOut;
+        private static IL.DelegateBridge __Hotfix_CheckForFleetListReq;
+        private static IL.DelegateBridge __Hotfix_CheckForFleetMemberJoin;
+        private static IL.DelegateBridge __Hotfix_CheckForFleetMemberLeave;
+        private static IL.DelegateBridge __Hotfix_CheckForFleetRename;
+        private static IL.DelegateBridge __Hotfix_CheckForFleetSetAllowToJoinFleetManual;
+        private static IL.DelegateBridge __Hotfix_CheckForFleetSetFormationActive;
+        private static IL.DelegateBridge __Hotfix_CheckForFleetSetFormationType;
+        private static IL.DelegateBridge __Hotfix_CheckForGuildFleetMemberRetire;
+        private static IL.DelegateBridge __Hotfix_CheckForGuildFleetMembersJumping;
+        private static IL.DelegateBridge __Hotfix_CheckForGuildFleetMembersUseStargate;
+        private static IL.DelegateBridge __Hotfix_CheckForGuildFleetSetCommanderReq;
+        private static IL.DelegateBridge __Hotfix_CheckForGuildFleetSetInternalPositions;
+        private static IL.DelegateBridge __Hotfix_CheckForGuildFleetTransferPosition;
+        private static IL.DelegateBridge __Hotfix_GetGuildFleetDataVersion;
+        private static IL.DelegateBridge __Hotfix_GetGuildFleetInfo;
+        private static IL.DelegateBridge __Hotfix_GetGuildFleetMemberDynamicInfoList;
+        private static IL.DelegateBridge __Hotfix_RefreshGuildFleetMemberList;
+        private static IL.DelegateBridge __Hotfix_RemoveFleetMemberPosition;
+        private static IL.DelegateBridge __Hotfix_RemoveGuildFleetInfo;
+        private static IL.DelegateBridge __Hotfix_RemoveGuildFleetMember;
+        private static IL.DelegateBridge __Hotfix_SetFleetCommander;
+        private static IL.DelegateBridge __Hotfix_SetGuildFleetAllowToJoinManual;
+        private static IL.DelegateBridge __Hotfix_SetGuildFleetFormationActive;
+        private static IL.DelegateBridge __Hotfix_SetGuildFleetFormationType;
+        private static IL.DelegateBridge __Hotfix_TransferFleetMemberPosition;
+        private static IL.DelegateBridge __Hotfix_UpdateGuildFleetListSimpleInfoList;
+        private static IL.DelegateBridge __Hotfix_UpdateGuildFleetMemberBasicInfoList;
+        private static IL.DelegateBridge __Hotfix_UpdateGuildFleetName;
+        private static IL.DelegateBridge __Hotfix_UpdateGuildFleetSimpleInfo;
         /// <summary>
         /// In every method here, a non-null __Hotfix_ delegate replaces the whole body: the
         /// delegate's result is returned and none of the logic below runs.

@@ -12,6 +12,25 @@ namespace EllaLio.ConfigData
 {
 	public partial class ClientConfigDataLoader : ClientConfigDataLoaderBase, IConfigDataLoader
 	{
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataShipTypeInfo;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataSignalInfo;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataSimpleObjectInfo;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataSimpleProgramCamera;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataSolarSystemDelegateMissionPoolCountInfo;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataSolarSystemFlourishLevelInfo;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataSolarSystemGuildMinrealOutputInfo;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataSolarSystemPoolCountInitInfo;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataSolarSystemQuestPoolCountInfo;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataSoundResTable;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataSpaceShipInfo;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataSpaceSignalDifficultyInfo;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataSpaceSignalInfo;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataSpaceSignalPoolInfo;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataSpaceStationNpcShopInfo;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataSpaceStationResInfo;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataSpaceStationSceneInfo;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataSpaceStationTypeInfo;
+		private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataStarGateInfo;
 		/// <summary>
 		/// Decodes one packed table into m_ConfigDataShipTypeInfoData, keyed by record ID.
 		/// inThreading must be true when called off the Unity main thread. Every DeserializFunc4

@@ -8,6 +8,73 @@ namespace EllaLio.ConfigData
 
     public partial class ClientConfigDataLoader : ClientConfigDataLoaderBase, IConfigDataLoader
     {
+        private static DelegateBridge __Hotfix_GetAllConfigDataGERockyPlanetTemperatureInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGESolarSystemBGMusicInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGESolarSystemBGMusicInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGESolarSystemNameInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGESolarSystemNameInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGESolarSystemStarGateCountWeight;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGESolarSystemStarGateCountWeightEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGESolarSystemTemplateInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGESolarSystemTemplateInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGESpectrumDataInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGESpectrumDataInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGEStarGroupNameInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGEStarGroupNameInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGEStarResInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGEStarResInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGEStarfieldColorBlockTemplateInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGEStarfieldColorBlockTemplateInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGEStringTable;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGEStringTableEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGESubSpectrumDataInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGESubSpectrumDataInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGMInfoList;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGMInfoListEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGiftCDKeyInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGiftCDKeyInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGiftPackageFeatureInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGiftPackageFeatureInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGiftPackageInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGiftPackageInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGiftPackageTriggerInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGiftPackageTriggerInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGrandFactionFeatsPoolInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGrandFactionFeatsPoolInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGrandFactionInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGrandFactionInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGuildActionAdditionRewardInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGuildActionAdditionRewardInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGuildActionAdditionRewardListInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGuildActionAdditionRewardListInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGuildActionInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGuildActionInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGuildAllianceLanguageTypeInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGuildAllianceLanguageTypeInfoEx;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGuildBenefitsConfigInfo;
+        private static DelegateBridge __Hotfix_GetAllConfigDataGuildBenefitsConfigInfoEx;
+        private static DelegateBridge __Hotfix_GetConfigDataGESolarSystemBGMusicInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGESolarSystemNameInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGESolarSystemStarGateCountWeight;
+        private static DelegateBridge __Hotfix_GetConfigDataGESolarSystemTemplateInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGESpectrumDataInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGEStarGroupNameInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGEStarResInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGEStarfieldColorBlockTemplateInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGEStringTable;
+        private static DelegateBridge __Hotfix_GetConfigDataGESubSpectrumDataInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGMInfoList;
+        private static DelegateBridge __Hotfix_GetConfigDataGiftCDKeyInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGiftPackageFeatureInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGiftPackageInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGiftPackageTriggerInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGrandFactionFeatsPoolInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGrandFactionInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGuildActionAdditionRewardInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGuildActionAdditionRewardListInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGuildActionInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGuildAllianceLanguageTypeInfo;
+        private static DelegateBridge __Hotfix_GetConfigDataGuildBenefitsConfigInfo;
         /// <summary>
         /// This attribute only stops the debugger from stepping into this method. The hot-patch
         /// check and the construction of the returned object still run normally.

@@ -8,6 +8,73 @@ namespace EllaLio.ConfigData
 {
     public partial class ClientConfigDataLoader : ClientConfigDataLoaderBase, IConfigDataLoader
     {
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildBuildingInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildBuildingInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildBuildingLevelDetailInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildBuildingLevelDetailInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildCurrencyLogTypeInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildCurrencyLogTypeInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildEvaluateScoreInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildEvaluateScoreInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildFlagShipOptLogInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildFlagShipOptLogInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildIconBGColorList;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildIconBGColorListEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildIconBGList;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildIconBGListEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildIconPaintingColorList;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildIconPaintingColorListEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildIconPaintingList;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildIconPaintingListEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildJobInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildJobInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildMineralExtraInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildMineralExtraInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildMiningAreaLevelDetailInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildMiningAreaLevelDetailInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildMomentsSubType;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildMomentsSubTypeEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildMomentsTypeInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildMomentsTypeInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildPermissionInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildPermissionInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildProduceCategoryInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildProduceCategoryInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildProduceTempleteInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildProduceTempleteInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildProduceTypeInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildProduceTypeInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildPropertiesInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildPropertiesInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildSentryTargetTrackingLevelInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildSentryTargetTrackingLevelInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildSentryTrackingSceneQuantity;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildSentryTrackingSceneQuantityEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildTradeItemInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildTradeItemInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildBuildingInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildBuildingLevelDetailInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildCurrencyLogTypeInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildEvaluateScoreInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildFlagShipOptLogInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildIconBGColorList;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildIconBGList;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildIconPaintingColorList;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildIconPaintingList;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildJobInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildMineralExtraInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildMiningAreaLevelDetailInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildMomentsSubType;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildMomentsTypeInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildPermissionInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildProduceCategoryInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildProduceTempleteInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildProduceTypeInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildPropertiesInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildSentryTargetTrackingLevelInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildSentryTrackingSceneQuantity;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildTradeItemInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGuildTradePortLevelDetailInfo;
         /// <summary>
         /// Looks up one guild building row by its integer key. Returns null when the key is absent,
         /// so callers must check for null before dereferencing. Every single-row getter in this

@@ -8,6 +8,76 @@ namespace EllaLio.ConfigData
 {
     public partial class ClientConfigDataLoader : ClientConfigDataLoaderBase, IConfigDataLoader
     {
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildTradePortLevelDetailInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGuildTradePortLevelDetailInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataHangerUnlockInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataHangerUnlockInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataHelloDailog4FuncNpc;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataHelloDailog4FuncNpcEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataHelloDailog4Npc;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataHelloDailog4NpcEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataHireCaptainHelloDailog;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataHireCaptainHelloDailogEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataHiredCaptainSubRankInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataHiredCaptainSubRankInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataIncCriminalLevelInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataIncCriminalLevelInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataInfectInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataInfectInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataInputTypeInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataInputTypeInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataIslandStarGroupInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataIslandStarGroupInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataIslandTypeInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataIslandTypeInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataItemDropInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataItemDropInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataItemObtainSourceTypeInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataItemObtainSourceTypeInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataLanguageInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataLanguageInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataLaserDamageInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataLaserDamageInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataLastNameFeatsPoolInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataLastNameFeatsPoolInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataLogicalSoundResTable;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataLogicalSoundResTableEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataMineralTypeInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataMineralTypeInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataMissileInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataMissileInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataMonthlyCardInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataMonthlyCardInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataMonthlyCardPriviledgeTypeInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataMonthlyCardPriviledgeTypeInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataNormalItemInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataNormalItemInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataNpcCaptainFeatsBookInfo;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataNpcCaptainFeatsBookInfoEx;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataNpcCaptainFeatsInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataHangerUnlockInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataHelloDailog4FuncNpc;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataHelloDailog4Npc;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataHireCaptainHelloDailog;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataHiredCaptainSubRankInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataIncCriminalLevelInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataInfectInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataInputTypeInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataIslandStarGroupInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataIslandTypeInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataItemDropInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataItemObtainSourceTypeInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataLanguageInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataLaserDamageInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataLastNameFeatsPoolInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataLogicalSoundResTable;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataMineralTypeInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataMissileInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataMonthlyCardInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataMonthlyCardPriviledgeTypeInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataNormalItemInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataNpcCaptainFeatsBookInfo;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataNpcCaptainFeatsInfo;
         public System.Collections.Generic.Dictionary<int, ConfigDataGuildTradePortLevelDetailInfo> GetAllConfigDataGuildTradePortLevelDetailInfo()
         {
             // The hook is read on every call, not cached, so installing or clearing it at runtime

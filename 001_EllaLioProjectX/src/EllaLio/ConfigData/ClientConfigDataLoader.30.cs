@@ -5,6 +5,51 @@ namespace EllaLio.ConfigData
 {
 	public partial class ClientConfigDataLoader : EllaLio.ZendaNex.Runtime.ConfigData.ClientConfigDataLoaderBase, IConfigDataLoader
 	{
+		private static DelegateBridge __Hotfix_GetAllConfigDataResourceShopItemCategoryInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataSailReportEventSetting;
+		private static DelegateBridge __Hotfix_GetAllConfigDataSceneCameraAnimationClipInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataSceneDropGroupInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataSceneInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataSceneResInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataSceneScreenEffectInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataSceneScriptParamInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataSceneTypeInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataSceneWeaponAmmoReloadInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataSecurityLevelInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataSensitiveWords;
+		private static DelegateBridge __Hotfix_GetAllConfigDataSheetToFilePathMapTable;
+		private static DelegateBridge __Hotfix_GetAllConfigDataShipAbilityLevelInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataShipAssemblyOptimizingInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataShipEnergyRecoveryInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataShipEquipInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataShipGrowthLineFeatsPoolInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataShipNamedEffectTypeInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataShipPreCustomTemplateInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataShipSuperEquipInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataShipSuperEquipRunningInfo;
+		private static DelegateBridge __Hotfix_GetAllConfigDataShipTacticalEquipInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataSailReportEventSetting;
+		private static DelegateBridge __Hotfix_GetConfigDataSceneCameraAnimationClipInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataSceneDropGroupInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataSceneInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataSceneResInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataSceneScreenEffectInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataSceneScriptParamInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataSceneTypeInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataSceneWeaponAmmoReloadInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataSecurityLevelInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataSensitiveWords;
+		private static DelegateBridge __Hotfix_GetConfigDataSheetToFilePathMapTable;
+		private static DelegateBridge __Hotfix_GetConfigDataShipAbilityLevelInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataShipAssemblyOptimizingInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataShipEnergyRecoveryInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataShipEquipInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataShipGrowthLineFeatsPoolInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataShipNamedEffectTypeInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataShipPreCustomTemplateInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataShipSuperEquipInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataShipSuperEquipRunningInfo;
+		private static DelegateBridge __Hotfix_GetConfigDataShipTacticalEquipInfo;
 		public Dictionary<int, ConfigDataResourceShopItemCategoryInfo> GetAllConfigDataResourceShopItemCategoryInfo()
 		{
 			// The hook field is read once into a local, so the null check and the call use the

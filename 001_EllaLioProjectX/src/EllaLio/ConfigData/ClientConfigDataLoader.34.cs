@@ -7,6 +7,13 @@ namespace EllaLio.ConfigData
 {
     public partial class ClientConfigDataLoader : ClientConfigDataLoaderBase, IConfigDataLoader
     {
+        private static IL.DelegateBridge __Hotfix_ClearConfigDataGDBST_EN;
+        private static IL.DelegateBridge __Hotfix_ClearConfigDataGDBST_TW;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGDBST_TW;
+        private static IL.DelegateBridge __Hotfix_GetAllConfigDataGDBST_TWEx;
+        private static IL.DelegateBridge __Hotfix_GetConfigDataGDBST_TW;
+        private static IL.DelegateBridge __Hotfix_IsConfigDataGDBST_ENReady;
+        private static IL.DelegateBridge __Hotfix_IsConfigDataGDBST_TWReady;
         public bool IsConfigDataGDBST_ENReady(int key)
         {
             // When a hotfix hook is set it replaces the whole method body; none of the checks

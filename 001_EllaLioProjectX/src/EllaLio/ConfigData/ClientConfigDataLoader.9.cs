@@ -10,6 +10,25 @@ namespace EllaLio.ConfigData
 {
     public partial class ClientConfigDataLoader : ClientConfigDataLoaderBase, IConfigDataLoader
     {
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGEStarResInfo;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGEStringTable;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGESubSpectrumDataInfo;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGMInfoList;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGiftCDKeyInfo;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGiftPackageFeatureInfo;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGiftPackageInfo;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGiftPackageTriggerInfo;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGrandFactionFeatsPoolInfo;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGrandFactionInfo;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGuildActionAdditionRewardInfo;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGuildActionAdditionRewardListInfo;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGuildActionInfo;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGuildAllianceLanguageTypeInfo;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGuildBenefitsConfigInfo;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGuildBuildingInfo;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGuildBuildingLevelDetailInfo;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGuildCurrencyLogTypeInfo;
+        private static IL.DelegateBridge __Hotfix_DeserializFunc4ConfigDataGuildEvaluateScoreInfo;
         /// <summary>
         /// Decodes the packed ConfigDataGEStarResInfo table from the asset and indexes every record
         /// by its ID. The other methods in this file follow the same steps for their own record

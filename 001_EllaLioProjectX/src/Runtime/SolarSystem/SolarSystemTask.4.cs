@@ -20,6 +20,30 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                                   , IClientSpaceShipEventListener
                                   , IClientSpaceObjectEventListener
     {
+                private static IL.DelegateBridge __Hotfix_CollectAllResorceForTacticalView;
+                private static IL.DelegateBridge __Hotfix_CollectAllResourcesFromSolarSystemConfig;
+                private static IL.DelegateBridge __Hotfix_GetLensFlareResPath;
+                private static IL.DelegateBridge __Hotfix_GetReflectionProbeResPath;
+                private static IL.DelegateBridge __Hotfix_GetSkyBoxResPath;
+                private static IL.DelegateBridge __Hotfix_GetSkyboxCubmapResPath;
+                private static IL.DelegateBridge __Hotfix_OnCameraShakeAnimationUpdate;
+                private static IL.DelegateBridge __Hotfix_OnEnterScene;
+                private static IL.DelegateBridge __Hotfix_OnSelfPlayerSpaceShipMoveToDirection;
+                private static IL.DelegateBridge __Hotfix_OnSelfShipEnterJumpTunnel;
+                private static IL.DelegateBridge __Hotfix_OnSelfShipLeaveJumpTunnel;
+                private static IL.DelegateBridge __Hotfix_OnSpaceObjectEnterView;
+                private static IL.DelegateBridge __Hotfix_OnSpaceObjectSyncNtf;
+                private static IL.DelegateBridge __Hotfix_OnSpaceStationEnterNtf;
+                private static IL.DelegateBridge __Hotfix_OnTick;
+                private static IL.DelegateBridge __Hotfix_PauseAllGameLogicCommonGroupUITask;
+                private static IL.DelegateBridge __Hotfix_RegisterShipLayerControllerEvent;
+                private static IL.DelegateBridge __Hotfix_SendSelfPlayerSpaceShipCmdMove;
+                private static IL.DelegateBridge __Hotfix_StartSolarSystemUITask;
+                private static IL.DelegateBridge __Hotfix_StopSolarSystemUITask;
+                private static IL.DelegateBridge __Hotfix_UnRegisterShipLayerControllerEvent;
+                private static IL.DelegateBridge __Hotfix_UpdateCelestialLayerDataCtx;
+                private static IL.DelegateBridge __Hotfix_UpdateTouchEvent;
+                private static IL.DelegateBridge __Hotfix_UpdateView;
                 protected override void UpdateView(MapSceneUpdatePipeLineCtxBase pipeCtx)
         {
             IL.DelegateBridge __Hotfix_UpdateView = this.__Hotfix_UpdateView;

@@ -28,6 +28,27 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
     public partial class SolarSystemTask : MapSceneTaskBase, IClientSpaceShipEventListener, IClientSpaceObjectEventListener
 
     {
+        private static IL.DelegateBridge __Hotfix_DealSailReport;
+        private static IL.DelegateBridge __Hotfix_GetConfigIdBySpaceObject;
+        private static IL.DelegateBridge __Hotfix_InitCameraLocation;
+        private static IL.DelegateBridge __Hotfix_IsSelectedSpaceObject;
+        private static IL.DelegateBridge __Hotfix_IsSpaceShipEqualCurrSelect;
+        private static IL.DelegateBridge __Hotfix_IsSpaceShipEqualLockTarget;
+        private static IL.DelegateBridge __Hotfix_IsSpaceShipFakeBuildingShip;
+        private static IL.DelegateBridge __Hotfix_IsSpaceShipGuildMemeber;
+        private static IL.DelegateBridge __Hotfix_IsSpaceShipHudDisplay;
+        private static IL.DelegateBridge __Hotfix_IsSpaceShipHudVisible;
+        private static IL.DelegateBridge __Hotfix_IsSpaceShipNameAlwaysVisibleOnHud;
+        private static IL.DelegateBridge __Hotfix_IsSpaceShipTeamMemeber;
+        private static IL.DelegateBridge __Hotfix_IsStaticSpaceObjectEqualCurrSelect;
+        private static IL.DelegateBridge __Hotfix_PlayLeaveStationAudio;
+        private static IL.DelegateBridge __Hotfix_UpdateHudDataCtx;
+        private static IL.DelegateBridge __Hotfix_UpdateHudForBuildingObjectFromLogicData;
+        private static IL.DelegateBridge __Hotfix_UpdateHudForCelestialLayerObjectFromLogicData;
+        private static IL.DelegateBridge __Hotfix_UpdateHudForDropBoxFromLogicData;
+        private static IL.DelegateBridge __Hotfix_UpdateHudForShipObjectFromLogicData;
+        private static IL.DelegateBridge __Hotfix_UpdateSpaceObjectHudFromLogicData;
+        private static IL.DelegateBridge __Hotfix_UpdateView4Init;
         #region Methods
         protected void UpdateHudDataCtx(SolarSystemTask.SolarSystemTaskUpdatePipeLineCtx solarSystemPipeCtx)
         {

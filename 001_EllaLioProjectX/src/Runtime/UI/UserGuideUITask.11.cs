@@ -8,6 +8,42 @@ namespace EllaLio.ProjectX.Runtime.UI
 {
     public partial class UserGuideUITask : EllaLio.ZendaNex.Runtime.UI.UserGuideUITaskBase
     {
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickCenterSolarSystem;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickCrackButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickCrewDormitoryButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickGuildButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickHeadQuarter;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickHighSlotButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickItemStoreButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickMannualSignalButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickNpcList_StartNPCShop;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickOpenCeletialListButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickRank;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickSSNodePopMenu_EnterStarMapForSSButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickShipAssignConfirmButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickShipHangarButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickShipTemplateButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickShipTemplateCloseButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickShipTemplateConfirmButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickShipWeaponEquipReplaceButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickShop;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickSolarActivityButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickStarMapForSolarSystemBackToStarfieldButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickStationActivityButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickStationCharacterInfoPanel;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickStationDrivingLicence;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickStationFunMenuButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickStationMenuPanelActivityButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickStationStarMapButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickStationStrikeButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickWeaponEquipSetConfirmButton;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_ClickWeaponEquipSetFirstItem;
+        private static IL.DelegateBridge __Hotfix_OnUserGuideStepEnd_OpenSolarMenu;
+        private static IL.DelegateBridge __Hotfix_Prepare4StepExec_SelectHeadQuarter;
+        private static IL.DelegateBridge __Hotfix_Prepare4StepExec_SelectRanking;
+        private static IL.DelegateBridge __Hotfix_Prepare4StepExec_SelectShop;
+        private static IL.DelegateBridge __Hotfix_Prepare4Step_ClickMannualSignalButton;
+        private static IL.DelegateBridge __Hotfix_Prepare4Step_ResetToStationUINormalState;
         /// <summary>
         /// Hotfix-first pattern shared by every method here: when the bridge field holds a
         /// delegate, it handles the whole call and the built-in body never runs. Otherwise the
