@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using EllaLio.ConfigData;
 using EllaLio.InvalidCharacterFilter;
-using EllaLio.ProjectX.Common.ConfigDataHelper;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Runtime
 {
