@@ -4,15 +4,11 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler
+    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
     {
         bool m_interactable = true;
 
         public bool interactable { get { return m_interactable; } set { m_interactable = value; } }
-
-        public ColorBlock colors { get; set; } = ColorBlock.defaultColorBlock;
-
-        public Graphic targetGraphic { get; set; }
 
         public virtual bool IsInteractable()
         {
@@ -28,40 +24,24 @@ namespace UnityEngine.UI
             return true;
         }
 
-        public virtual void OnPointerDown(PointerEventData eventData) { }
+        /// <summary>Whether the pointer is over it (between OnPointerEnter and OnPointerExit).</summary>
+        protected bool IsHighlighted { get; private set; }
 
-        public virtual void OnPointerUp(PointerEventData eventData) { }
+        public virtual void OnPointerEnter(PointerEventData eventData) { IsHighlighted = true; }
 
-        public virtual void Select()
+        public virtual void OnPointerExit(PointerEventData eventData) { IsHighlighted = false; }
+
+        /// <summary>Whether the pointer is held down on it.</summary>
+        protected bool IsPressed { get; private set; }
+
+        public virtual void OnPointerDown(PointerEventData eventData)
         {
-            if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject);
+            if (eventData.button == PointerEventData.InputButton.Left) IsPressed = true;
         }
-    }
 
-    [System.Serializable]
-    public struct ColorBlock
-    {
-        public Color normalColor { get; set; }
-        public Color highlightedColor { get; set; }
-        public Color pressedColor { get; set; }
-        public Color disabledColor { get; set; }
-        public float colorMultiplier { get; set; }
-        public float fadeDuration { get; set; }
-
-        public static ColorBlock defaultColorBlock
+        public virtual void OnPointerUp(PointerEventData eventData)
         {
-            get
-            {
-                return new ColorBlock
-                {
-                    normalColor = new Color32(255, 255, 255, 255),
-                    highlightedColor = new Color32(245, 245, 245, 255),
-                    pressedColor = new Color32(200, 200, 200, 255),
-                    disabledColor = new Color32(200, 200, 200, 128),
-                    colorMultiplier = 1f,
-                    fadeDuration = 0.1f
-                };
-            }
+            if (eventData.button == PointerEventData.InputButton.Left) IsPressed = false;
         }
     }
 }
