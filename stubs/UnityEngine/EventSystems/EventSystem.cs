@@ -30,6 +30,15 @@ namespace UnityEngine.EventSystems
             base.OnDisable();
         }
 
+        [System.NonSerialized] GameObject m_currentSelected;
+
+        /// <summary>How far in pixels a pointer moves before a press becomes a drag.</summary>
+        public int pixelDragThreshold { get; set; } = 10;
+
+        public GameObject currentSelectedGameObject { get { return m_currentSelected; } }
+
+        public void SetSelectedGameObject(GameObject selected) { m_currentSelected = selected; }
+
         public bool IsPointerOverGameObject() { return IsPointerOverGameObject(-1); }
 
         public bool IsPointerOverGameObject(int pointerId)
