@@ -10,17 +10,6 @@ public class CriAtomExPlayer
     readonly Dictionary<uint, CriAtomExPlayback.Status> m_playbacks = new Dictionary<uint, CriAtomExPlayback.Status>();
     readonly HashSet<uint> m_loopingPlaybacks = new HashSet<uint>();
     readonly Dictionary<string, float> m_aisacControls = new Dictionary<string, float>();
-    string m_cueName = string.Empty;
-
-    public void SetCue(string cueName)
-    {
-        m_cueName = cueName ?? string.Empty;
-    }
-
-    public string CueName
-    {
-        get { return m_cueName; }
-    }
 
     public CriAtomExPlayback Start(bool loop = false)
     {
@@ -44,12 +33,6 @@ public class CriAtomExPlayer
     public void SetAisacControl(string controlName, float value)
     {
         m_aisacControls[controlName] = value;
-    }
-
-    public float GetAisacControl(string controlName)
-    {
-        float value;
-        return m_aisacControls.TryGetValue(controlName, out value) ? value : 0f;
     }
 
     internal CriAtomExPlayback.Status GetPlaybackStatus(uint id)

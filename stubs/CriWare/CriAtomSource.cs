@@ -29,7 +29,6 @@ public class CriAtomSource : MonoBehaviour
 
     public CriAtomExPlayback Play(string cueName)
     {
-        player.SetCue(cueName);
         return player.Start(loop);
     }
 

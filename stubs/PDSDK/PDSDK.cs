@@ -1,7 +1,7 @@
 // Stand-in for the PD platform SDK (sign-in, billing, share, push, web views, permissions). No
 // platform service is reached: init succeeds, sign-in finds no platform account, the store has no
 // goods, a payment answers unpaid (PayAnswer, which only a test sets otherwise), share is not
-// available; local pushes, web view requests and game events are kept and logged.
+// available; local pushes, web view requests and game events are logged.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -60,30 +60,9 @@ public class PDSDK
     public event Action EventOnDoShareCancel;
 
     readonly HashSet<string> m_grantedPermissions = new HashSet<string>();
-    readonly List<string> m_localPushes = new List<string>();
-    readonly List<string> m_webViewRequests = new List<string>();
-    readonly List<string> m_extData = new List<string>();
-    string m_sdkLangue = string.Empty;
     string m_pushToken = string.Empty;
     string m_ecid = string.Empty;
     string m_channelId = string.Empty;
-
-    public IList<string> LocalPushes
-    {
-        get { return m_localPushes; }
-    }
-
-    public IList<string> WebViewRequests
-    {
-        get { return m_webViewRequests; }
-    }
-
-    public string SDKLangue
-    {
-        get { return m_sdkLangue; }
-    }
-
-    public bool ExitRequested { get; private set; }
 
     public void Init()
     {
@@ -108,24 +87,22 @@ public class PDSDK
 
     public void userCenter()
     {
-        m_webViewRequests.Add("userCenter");
         Debug.Log("PDSDK.userCenter: no platform user center here");
     }
 
     public void exit()
     {
-        ExitRequested = true;
         Debug.Log("PDSDK.exit");
     }
 
     public void StartGame(string startGameJson)
     {
-        m_extData.Add("StartGame:" + startGameJson);
+        Debug.Log("PDSDK.StartGame " + startGameJson);
     }
 
     public void doSetExtData(string json, string type)
     {
-        m_extData.Add(type + ":" + json);
+        Debug.Log("PDSDK.doSetExtData " + type + ": " + json);
     }
 
     public string GetDeviceID()
@@ -150,7 +127,7 @@ public class PDSDK
 
     public void setSDKLangue(string langue)
     {
-        m_sdkLangue = langue ?? string.Empty;
+        Debug.Log("PDSDK.setSDKLangue " + langue);
     }
 
     public string GetPustToken()
@@ -160,7 +137,7 @@ public class PDSDK
 
     public void doAddLocalPush(string title, string content, string date, string hour, string minute)
     {
-        m_localPushes.Add(string.Format("{0} {1}:{2} {3}: {4}", date, hour, minute, title, content));
+        Debug.Log(string.Format("PDSDK local push {0} {1}:{2} {3}: {4}", date, hour, minute, title, content));
     }
 
     public void printGameEventLog(string eventID, string log)
@@ -182,13 +159,12 @@ public class PDSDK
 
     public void callWebView(string url, int fullScreen, int orientation, string type, string param)
     {
-        m_webViewRequests.Add(type + ":" + param);
         Debug.Log("PDSDK.callWebView " + type + ": no web view here");
     }
 
     public void doOpenRequestReview()
     {
-        m_webViewRequests.Add("requestReview");
+        Debug.Log("PDSDK.doOpenRequestReview: no store review here");
     }
 
     /// <summary>The notice center has no notices: the state answers with none.</summary>

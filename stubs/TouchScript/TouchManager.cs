@@ -27,11 +27,6 @@ namespace TouchScript
             }
         }
 
-        public IList<TouchLayer> Layers
-        {
-            get { return m_layers.AsReadOnly(); }
-        }
-
         /// <summary>
         /// Puts the layer at index (clamped to the list). A layer already added is moved there when
         /// addIfExists, else left as it is.

@@ -47,26 +47,6 @@ namespace CriMana
             get { return m_status; }
         }
 
-        public string moviePath
-        {
-            get { return m_moviePath; }
-        }
-
-        public int audioTrack
-        {
-            get { return m_audioTrack; }
-        }
-
-        public int subtitleChannel
-        {
-            get { return m_subtitleChannel; }
-        }
-
-        public float volume
-        {
-            get { return m_volume; }
-        }
-
         public IntPtr subtitleBuffer
         {
             get { return m_subtitleBuffer; }

@@ -11,7 +11,7 @@ namespace TouchScript.Gestures
         /// <summary>Where the gesture last saw a pointer (the centre of its pointers).</summary>
         public Vector2 ScreenPosition { get; protected set; }
 
-        public int NumPointers
+        protected int NumPointers
         {
             get { return m_pointers.Count; }
         }

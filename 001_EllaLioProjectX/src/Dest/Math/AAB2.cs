@@ -11,16 +11,5 @@ namespace Dest.Math
             Min = new Vector2D(System.Math.Min(xMin, xMax), System.Math.Min(yMin, yMax));
             Max = new Vector2D(System.Math.Max(xMin, xMax), System.Math.Max(yMin, yMax));
         }
-
-        public AAB2(ref Vector2D min, ref Vector2D max)
-        {
-            Min = min;
-            Max = max;
-        }
-
-        public bool Contains(Vector2D point)
-        {
-            return point.x >= Min.x && point.x <= Max.x && point.y >= Min.y && point.y <= Max.y;
-        }
     }
 }

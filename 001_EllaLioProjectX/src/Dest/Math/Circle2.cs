@@ -11,11 +11,5 @@ namespace Dest.Math
             Center = center;
             Radius = radius;
         }
-
-        public Circle2(Vector2D center, double radius)
-        {
-            Center = center;
-            Radius = radius;
-        }
     }
 }

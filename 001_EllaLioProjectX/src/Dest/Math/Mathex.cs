@@ -3,10 +3,8 @@ namespace Dest.Math
 {
     public static class Mathex
     {
-        public const double Pi = System.Math.PI;
         public const double Deg2Rad = System.Math.PI / 180.0;
         public const double Rad2Deg = 180.0 / System.Math.PI;
-        public const double ZeroTolerance = 1e-5;
 
         /// <summary>Steepness of SigmoidInterp's S-curve.</summary>
         const double SigmoidSteepness = 10.0;
@@ -18,20 +16,6 @@ namespace Dest.Math
                 return 0.0;
             }
             return value > 1.0 ? 1.0 : value;
-        }
-
-        public static double Clamp(double value, double min, double max)
-        {
-            if (value < min)
-            {
-                return min;
-            }
-            return value > max ? max : value;
-        }
-
-        public static double Lerp(double value0, double value1, double factor)
-        {
-            return value0 + (value1 - value0) * Clamp01(factor);
         }
 
         public static double LerpUnclamped(double value0, double value1, double factor)

@@ -72,11 +72,6 @@ namespace Dest.Math
             }
         }
 
-        public Vector4D GetColumn(int index)
-        {
-            return new Vector4D(this[0, index], this[1, index], this[2, index], this[3, index]);
-        }
-
         public void SetColumn(int index, Vector4D column)
         {
             this[0, index] = column.x;
@@ -106,14 +101,6 @@ namespace Dest.Math
                 m00 * v.x + m01 * v.y + m02 * v.z,
                 m10 * v.x + m11 * v.y + m12 * v.z,
                 m20 * v.x + m21 * v.y + m22 * v.z);
-        }
-
-        public double determinant
-        {
-            get
-            {
-                return Inverse(this, out _);
-            }
         }
 
         /// <summary>The inverse; a singular matrix gives the zero matrix.</summary>

@@ -30,10 +30,5 @@ namespace Dest.Math
         {
             return vector - Normal * Vector3D.Dot(Normal, vector);
         }
-
-        public Vector3D Project(Vector3D point)
-        {
-            return point - Normal * SignedDistanceTo(point);
-        }
     }
 }

@@ -185,11 +185,6 @@ namespace Dest.Math
             return new Quaternion(q.x / len, q.y / len, q.z / len, q.w / len);
         }
 
-        public void Normalize()
-        {
-            this = Normalize(this);
-        }
-
         public static Quaternion Inverse(Quaternion q)
         {
             double n = Dot(q, q);

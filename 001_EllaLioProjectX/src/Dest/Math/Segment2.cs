@@ -11,15 +11,5 @@ namespace Dest.Math
             P0 = p0;
             P1 = p1;
         }
-
-        public double Length
-        {
-            get { return (P1 - P0).magnitude; }
-        }
-
-        public Vector2D Eval(double t)
-        {
-            return P0 + (P1 - P0) * t;
-        }
     }
 }

@@ -45,12 +45,6 @@ namespace Dest.Math
             return a.x * b.x + a.y * b.y;
         }
 
-        /// <summary>The z of the 3D cross product: positive when b turns counterclockwise from a.</summary>
-        public static double DotPerp(Vector2D a, Vector2D b)
-        {
-            return a.x * b.y - a.y * b.x;
-        }
-
         public static double Distance(Vector2D a, Vector2D b)
         {
             return (a - b).magnitude;

@@ -19,37 +19,9 @@ namespace Dest.Math
         }
 
         public static Vector3D zero { get { return new Vector3D(0.0, 0.0, 0.0); } }
-        public static Vector3D one { get { return new Vector3D(1.0, 1.0, 1.0); } }
         public static Vector3D up { get { return new Vector3D(0.0, 1.0, 0.0); } }
-        public static Vector3D down { get { return new Vector3D(0.0, -1.0, 0.0); } }
         public static Vector3D right { get { return new Vector3D(1.0, 0.0, 0.0); } }
-        public static Vector3D left { get { return new Vector3D(-1.0, 0.0, 0.0); } }
         public static Vector3D forward { get { return new Vector3D(0.0, 0.0, 1.0); } }
-        public static Vector3D back { get { return new Vector3D(0.0, 0.0, -1.0); } }
-
-        public double this[int index]
-        {
-            get
-            {
-                switch (index)
-                {
-                    case 0: return x;
-                    case 1: return y;
-                    case 2: return z;
-                    default: throw new IndexOutOfRangeException("Vector3D index " + index);
-                }
-            }
-            set
-            {
-                switch (index)
-                {
-                    case 0: x = value; break;
-                    case 1: y = value; break;
-                    case 2: z = value; break;
-                    default: throw new IndexOutOfRangeException("Vector3D index " + index);
-                }
-            }
-        }
 
         public double magnitude
         {
@@ -69,13 +41,6 @@ namespace Dest.Math
         public void Normalize()
         {
             this = Normalize(this);
-        }
-
-        public void Set(double newX, double newY, double newZ)
-        {
-            x = newX;
-            y = newY;
-            z = newZ;
         }
 
         public static Vector3D Normalize(Vector3D value)
@@ -162,12 +127,6 @@ namespace Dest.Math
             return System.Math.Acos(System.Math.Max(-1.0, System.Math.Min(1.0, cos)));
         }
 
-        /// <summary>The angle between two vectors in degrees.</summary>
-        public static double Angle(Vector3D from, Vector3D to)
-        {
-            return AngleForRad(from, to) * Mathex.Rad2Deg;
-        }
-
         /// <summary>True when both vectors are non-zero and point the same way (within 1e-4 of the
         /// cosine).</summary>
         public static bool IsSameDirection(Vector3D a, Vector3D b)
@@ -211,17 +170,6 @@ namespace Dest.Math
                 return target;
             }
             return current + delta / dist * maxDistanceDelta;
-        }
-
-        public static Vector3D Lerp(Vector3D a, Vector3D b, double t)
-        {
-            t = Mathex.Clamp01(t);
-            return a + (b - a) * t;
-        }
-
-        public static Vector3D Scale(Vector3D a, Vector3D b)
-        {
-            return new Vector3D(a.x * b.x, a.y * b.y, a.z * b.z);
         }
 
         public static Vector3D operator +(Vector3D a, Vector3D b)
@@ -282,11 +230,6 @@ namespace Dest.Math
         public override string ToString()
         {
             return string.Format("({0}, {1}, {2})", x.ToString("F1"), y.ToString("F1"), z.ToString("F1"));
-        }
-
-        public string ToString(string format)
-        {
-            return string.Format("({0}, {1}, {2})", x.ToString(format), y.ToString(format), z.ToString(format));
         }
     }
 }

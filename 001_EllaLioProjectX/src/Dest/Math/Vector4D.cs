@@ -45,11 +45,6 @@ namespace Dest.Math
             return new Vector3D(v.x, v.y, v.z);
         }
 
-        public static double Dot(Vector4D a, Vector4D b)
-        {
-            return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-        }
-
         public static Vector4D operator +(Vector4D a, Vector4D b)
         {
             return new Vector4D(a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w);

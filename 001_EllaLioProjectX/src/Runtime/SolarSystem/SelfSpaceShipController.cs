@@ -6,7 +6,6 @@ using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

@@ -13,7 +13,6 @@ using UnityEngine.AddressableAssets;
 using UnityEngine.Playables;
 using System.Linq.Expressions;
 using EllaLio.ConfigData;
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Rendering;
 using UnityEngine.UI;

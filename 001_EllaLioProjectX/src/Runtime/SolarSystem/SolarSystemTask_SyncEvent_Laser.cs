@@ -11,7 +11,6 @@ using UnityEngine.AddressableAssets;
 using UnityEngine.Playables;
 using System.Linq.Expressions;
 using EllaLio.ConfigData;
-using DG.Tweening;
 using EllaLio.ProjectX.Common;
 using UnityEngine;
 using UnityEngine.Rendering;

@@ -14,7 +14,6 @@ using UnityEngine.SceneManagement;
 using System.Linq.Expressions;
 using Random = UnityEngine.Random;
 using EllaLio.ConfigData;
-using DG.Tweening;
 using System.Resources;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem

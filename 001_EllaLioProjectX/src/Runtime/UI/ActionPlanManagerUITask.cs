@@ -8,7 +8,6 @@ using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Playables;
 using UnityEngine.UI;

@@ -8,6 +8,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using EllaLio.ConfigData;
+using MarchingBytes;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Common.Client;
 

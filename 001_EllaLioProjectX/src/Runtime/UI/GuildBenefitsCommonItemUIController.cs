@@ -10,6 +10,7 @@ using EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.PlayerContext;
+using SLua;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

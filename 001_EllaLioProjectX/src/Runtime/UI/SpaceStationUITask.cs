@@ -14,7 +14,6 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Runtime.SDK;
 using EllaLio.ProjectX.Runtime.SolarSystem;
-using DG.Tweening;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -12,29 +12,9 @@ namespace ILRuntime.CLR.Method
             m_method = method;
         }
 
-        public string Name
-        {
-            get { return m_method.Name; }
-        }
-
         public MethodBase MethodBase
         {
             get { return m_method; }
-        }
-
-        public bool IsStatic
-        {
-            get { return m_method.IsStatic; }
-        }
-
-        public int ParameterCount
-        {
-            get { return m_method.GetParameters().Length; }
-        }
-
-        public bool HasThis
-        {
-            get { return !m_method.IsStatic && !m_method.IsConstructor; }
         }
     }
 }

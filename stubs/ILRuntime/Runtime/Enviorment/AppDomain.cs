@@ -1,6 +1,6 @@
 // Stand-in for ILRuntime: the hotfix app domain. It loads the hotfix assembly's bytes (as a CLR
-// assembly, since nothing is interpreted here), finds its types by name, keeps the CLR bindings
-// registered with it and runs a call through a registered redirection over a real stack.
+// assembly, since nothing is interpreted here), keeps the CLR bindings registered with it and runs
+// a call through a registered redirection over a real interpreter stack.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,16 +16,10 @@ namespace ILRuntime.Runtime.Enviorment
         readonly DelegateManager m_delegateManager = new DelegateManager();
         readonly Dictionary<MethodBase, CLRRedirectionDelegate> m_redirections = new Dictionary<MethodBase, CLRRedirectionDelegate>();
         readonly Dictionary<FieldInfo, CLRFieldGetterDelegate> m_fieldGetters = new Dictionary<FieldInfo, CLRFieldGetterDelegate>();
-        readonly List<Assembly> m_loadedAssemblies = new List<Assembly>();
 
         public DelegateManager DelegateManager
         {
             get { return m_delegateManager; }
-        }
-
-        public IList<Assembly> LoadedAssemblies
-        {
-            get { return m_loadedAssemblies; }
         }
 
         public void RegisterCLRMethodRedirection(MethodBase mi, CLRRedirectionDelegate func)
@@ -48,11 +42,6 @@ namespace ILRuntime.Runtime.Enviorment
             m_fieldGetters[f] = getter;
         }
 
-        public bool TryGetRedirection(MethodBase mi, out CLRRedirectionDelegate func)
-        {
-            return m_redirections.TryGetValue(mi, out func);
-        }
-
         /// <summary>Reads a field through its registered getter, or by reflection without one.</summary>
         public object GetFieldValue(FieldInfo f, object target)
         {
@@ -69,41 +58,7 @@ namespace ILRuntime.Runtime.Enviorment
             byte[] image = ReadAll(stream);
             byte[] symbols = symbol != null ? ReadAll(symbol) : null;
             Assembly assembly = symbols != null ? Assembly.Load(image, symbols) : Assembly.Load(image);
-            m_loadedAssemblies.Add(assembly);
             return assembly;
-        }
-
-        /// <summary>Finds a type of the loaded hotfix assemblies by its full name.</summary>
-        public Type GetType(string fullName)
-        {
-            foreach (Assembly assembly in m_loadedAssemblies)
-            {
-                Type type = assembly.GetType(fullName, false);
-                if (type != null)
-                {
-                    return type;
-                }
-            }
-            return null;
-        }
-
-        /// <summary>Calls a static or instance method of a loaded hotfix type by name.</summary>
-        public object Invoke(string type, string method, object instance, params object[] p)
-        {
-            Type t = GetType(type);
-            if (t == null)
-            {
-                throw new TypeLoadException("AppDomain: no loaded type " + type);
-            }
-            int count = p == null ? 0 : p.Length;
-            foreach (MethodInfo mi in t.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance))
-            {
-                if (mi.Name == method && mi.GetParameters().Length == count)
-                {
-                    return Invoke(mi, instance, p);
-                }
-            }
-            throw new MissingMethodException(type, method);
         }
 
         /// <summary>

@@ -14,11 +14,6 @@ namespace ILRuntime.Runtime.Enviorment
             return m_registered.Contains(delegateType);
         }
 
-        public int RegisteredCount
-        {
-            get { return m_registered.Count; }
-        }
-
         public void RegisterMethodDelegate<T1>()
         {
             m_registered.Add(typeof(Action<T1>));

@@ -30,11 +30,6 @@ namespace ILRuntime.Runtime.Intepreter
             return a - b;
         }
 
-        public static StackObject* Add(StackObject* a, int b)
-        {
-            return a + b;
-        }
-
         /// <summary>Puts obj into the slot at esp and returns the slot above it.</summary>
         public static StackObject* PushObject(StackObject* esp, IList<object> mStack, object obj, bool isBox = false)
         {

@@ -1,7 +1,6 @@
 using ILRuntime.CLR.Method;
 using ILRuntime.Runtime.Enviorment;
 using ILRuntime.Runtime.Intepreter;
-using ILRuntime.Reflection;
 using ILRuntime.Runtime;
 using ILRuntime.CLR.Utils;
 using System.Runtime.CompilerServices;
