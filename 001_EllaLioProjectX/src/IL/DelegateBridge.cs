@@ -207,7 +207,7 @@ namespace IL
             return Invoke<int>(new object[] { p0, p1 });
         }
 
-        public void __Gen_Delegate_Imp125(object p0, object p1, object p2, global::System.Collections.Generic.Dictionary<string, global::UnityEngine.Object> p3, bool p4)
+        public void __Gen_Delegate_Imp125(object p0, global::EllaLio.ProjectX.Common.ShipCustomTemplateInfo p1, global::EllaLio.ProjectX.Common.ShipCustomTemplateInfo p2, global::System.Collections.Generic.Dictionary<string, global::UnityEngine.Object> p3, bool p4)
         {
             Invoke(new object[] { p0, p1, p2, p3, p4 });
         }
@@ -217,7 +217,7 @@ namespace IL
             return Invoke<bool>(new object[] { p0, p1 });
         }
 
-        public void __Gen_Delegate_Imp164(object p0, object p1, ulong p2)
+        public void __Gen_Delegate_Imp164(object p0, global::EllaLio.ProjectX.Common.GuildMemberInfo p1, ulong p2)
         {
             Invoke(new object[] { p0, p1, p2 });
         }
@@ -257,17 +257,17 @@ namespace IL
             Invoke(new object[] { p0, p1, p2 });
         }
 
-        public void __Gen_Delegate_Imp239(object p0, global::UnityEngine.Vector2 p1)
+        public void __Gen_Delegate_Imp239(global::EllaLio.ProjectX.Runtime.UI.RepeatableUserGuideUIController p0, global::UnityEngine.Vector2 p1)
         {
             Invoke(new object[] { p0, p1 });
         }
 
-        public void __Gen_Delegate_Imp247(object p0, int p1, object p2, object p3)
+        public void __Gen_Delegate_Imp247(object p0, int p1, global::EllaLio.ProjectX.Common.ShipCustomTemplateInfo p2, global::System.Collections.Generic.Dictionary<int, global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.ShipCustomTemplateInfo>> p3)
         {
             Invoke(new object[] { p0, p1, p2, p3 });
         }
 
-        public void __Gen_Delegate_Imp253(object p0, global::UnityEngine.RectTransform p1, global::UnityEngine.Vector2 p2)
+        public void __Gen_Delegate_Imp253(global::EllaLio.ProjectX.Runtime.UI.RepeatableUserGuideUIController p0, global::UnityEngine.RectTransform p1, global::UnityEngine.Vector2 p2)
         {
             Invoke(new object[] { p0, p1, p2 });
         }
@@ -282,7 +282,7 @@ namespace IL
             return Invoke<bool>(new object[0]);
         }
 
-        public void __Gen_Delegate_Imp264(object p0, object p1, long p2)
+        public void __Gen_Delegate_Imp264(object p0, global::EllaLio.ProjectX.Common.GuildMemberInfo p1, long p2)
         {
             Invoke(new object[] { p0, p1, p2 });
         }
@@ -297,9 +297,24 @@ namespace IL
             Invoke(new object[] { p0, p1, p2 });
         }
 
+        public global::System.Collections.Generic.List<global::EllaLio.ZendaNex.Runtime.UI.UITaskBase.LayerDesc> __Gen_Delegate_Imp303(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.List<global::EllaLio.ZendaNex.Runtime.UI.UITaskBase.LayerDesc>>(new object[] { p0 });
+        }
+
         public void __Gen_Delegate_Imp304(object p0, object p1, int p2, object p3)
         {
             Invoke(new object[] { p0, p1, p2, p3 });
+        }
+
+        public global::EllaLio.ZendaNex.Runtime.UI.UITaskBase.LayerDesc[] __Gen_Delegate_Imp309(object p0)
+        {
+            return Invoke<global::EllaLio.ZendaNex.Runtime.UI.UITaskBase.LayerDesc[]>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ZendaNex.Runtime.UI.UITaskBase.UIControllerDesc[] __Gen_Delegate_Imp310(object p0)
+        {
+            return Invoke<global::EllaLio.ZendaNex.Runtime.UI.UITaskBase.UIControllerDesc[]>(new object[] { p0 });
         }
 
         public void __Gen_Delegate_Imp311(object p0, ulong p1)
@@ -317,6 +332,921 @@ namespace IL
             return Invoke<global::System.Collections.IEnumerable>(new object[] { p0 });
         }
 
+        public global::EllaLio.ConfigData.ConfigDataGESolarSystemBGMusicInfo __Gen_Delegate_Imp519(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGESolarSystemBGMusicInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGESolarSystemBGMusicInfo> __Gen_Delegate_Imp520(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGESolarSystemBGMusicInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGESolarSystemNameInfo __Gen_Delegate_Imp521(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGESolarSystemNameInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGESolarSystemNameInfo> __Gen_Delegate_Imp522(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGESolarSystemNameInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGESolarSystemStarGateCountWeight __Gen_Delegate_Imp523(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGESolarSystemStarGateCountWeight>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGESolarSystemStarGateCountWeight> __Gen_Delegate_Imp524(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGESolarSystemStarGateCountWeight>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGESolarSystemTemplateInfo __Gen_Delegate_Imp525(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGESolarSystemTemplateInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGESolarSystemTemplateInfo> __Gen_Delegate_Imp526(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGESolarSystemTemplateInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGESpectrumDataInfo __Gen_Delegate_Imp527(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGESpectrumDataInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGESpectrumDataInfo> __Gen_Delegate_Imp528(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGESpectrumDataInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGEStarfieldColorBlockTemplateInfo __Gen_Delegate_Imp529(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGEStarfieldColorBlockTemplateInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGEStarfieldColorBlockTemplateInfo> __Gen_Delegate_Imp530(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGEStarfieldColorBlockTemplateInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGEStarGroupNameInfo __Gen_Delegate_Imp531(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGEStarGroupNameInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGEStarGroupNameInfo> __Gen_Delegate_Imp532(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGEStarGroupNameInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGEStarResInfo __Gen_Delegate_Imp533(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGEStarResInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGEStarResInfo> __Gen_Delegate_Imp534(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGEStarResInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGEStringTable __Gen_Delegate_Imp535(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGEStringTable>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGEStringTable> __Gen_Delegate_Imp536(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGEStringTable>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGESubSpectrumDataInfo __Gen_Delegate_Imp537(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGESubSpectrumDataInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGESubSpectrumDataInfo> __Gen_Delegate_Imp538(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGESubSpectrumDataInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGiftCDKeyInfo __Gen_Delegate_Imp539(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGiftCDKeyInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGiftCDKeyInfo> __Gen_Delegate_Imp540(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGiftCDKeyInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGiftPackageFeatureInfo __Gen_Delegate_Imp541(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGiftPackageFeatureInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGiftPackageFeatureInfo> __Gen_Delegate_Imp542(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGiftPackageFeatureInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGiftPackageInfo __Gen_Delegate_Imp543(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGiftPackageInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGiftPackageInfo> __Gen_Delegate_Imp544(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGiftPackageInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGiftPackageTriggerInfo __Gen_Delegate_Imp545(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGiftPackageTriggerInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGiftPackageTriggerInfo> __Gen_Delegate_Imp546(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGiftPackageTriggerInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGMInfoList __Gen_Delegate_Imp547(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGMInfoList>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGMInfoList> __Gen_Delegate_Imp548(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGMInfoList>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGrandFactionFeatsPoolInfo __Gen_Delegate_Imp549(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGrandFactionFeatsPoolInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGrandFactionFeatsPoolInfo> __Gen_Delegate_Imp550(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGrandFactionFeatsPoolInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGrandFactionInfo __Gen_Delegate_Imp551(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGrandFactionInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGrandFactionInfo> __Gen_Delegate_Imp552(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGrandFactionInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildActionAdditionRewardInfo __Gen_Delegate_Imp553(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildActionAdditionRewardInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildActionAdditionRewardInfo> __Gen_Delegate_Imp554(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildActionAdditionRewardInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildActionAdditionRewardListInfo __Gen_Delegate_Imp555(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildActionAdditionRewardListInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildActionAdditionRewardListInfo> __Gen_Delegate_Imp556(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildActionAdditionRewardListInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildActionInfo __Gen_Delegate_Imp557(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildActionInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildActionInfo> __Gen_Delegate_Imp558(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildActionInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildAllianceLanguageTypeInfo __Gen_Delegate_Imp559(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildAllianceLanguageTypeInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildAllianceLanguageTypeInfo> __Gen_Delegate_Imp560(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildAllianceLanguageTypeInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildBenefitsConfigInfo __Gen_Delegate_Imp561(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildBenefitsConfigInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildBenefitsConfigInfo> __Gen_Delegate_Imp562(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildBenefitsConfigInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildBuildingInfo __Gen_Delegate_Imp563(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildBuildingInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildBuildingInfo> __Gen_Delegate_Imp564(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildBuildingInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildBuildingLevelDetailInfo __Gen_Delegate_Imp565(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildBuildingLevelDetailInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildBuildingLevelDetailInfo> __Gen_Delegate_Imp566(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildBuildingLevelDetailInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildCurrencyLogTypeInfo __Gen_Delegate_Imp567(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildCurrencyLogTypeInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildCurrencyLogTypeInfo> __Gen_Delegate_Imp568(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildCurrencyLogTypeInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildEvaluateScoreInfo __Gen_Delegate_Imp569(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildEvaluateScoreInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildEvaluateScoreInfo> __Gen_Delegate_Imp570(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildEvaluateScoreInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildFlagShipOptLogInfo __Gen_Delegate_Imp571(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildFlagShipOptLogInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildFlagShipOptLogInfo> __Gen_Delegate_Imp572(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildFlagShipOptLogInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildIconBGColorList __Gen_Delegate_Imp573(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildIconBGColorList>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildIconBGColorList> __Gen_Delegate_Imp574(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildIconBGColorList>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildIconBGList __Gen_Delegate_Imp575(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildIconBGList>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildIconBGList> __Gen_Delegate_Imp576(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildIconBGList>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildIconPaintingColorList __Gen_Delegate_Imp577(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildIconPaintingColorList>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildIconPaintingColorList> __Gen_Delegate_Imp578(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildIconPaintingColorList>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildIconPaintingList __Gen_Delegate_Imp579(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildIconPaintingList>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildIconPaintingList> __Gen_Delegate_Imp580(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildIconPaintingList>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildJobInfo __Gen_Delegate_Imp581(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildJobInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildJobInfo> __Gen_Delegate_Imp582(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildJobInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildMineralExtraInfo __Gen_Delegate_Imp583(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildMineralExtraInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildMineralExtraInfo> __Gen_Delegate_Imp584(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildMineralExtraInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildMiningAreaLevelDetailInfo __Gen_Delegate_Imp585(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildMiningAreaLevelDetailInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildMiningAreaLevelDetailInfo> __Gen_Delegate_Imp586(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildMiningAreaLevelDetailInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildMomentsSubType __Gen_Delegate_Imp587(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildMomentsSubType>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildMomentsSubType> __Gen_Delegate_Imp588(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildMomentsSubType>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildMomentsTypeInfo __Gen_Delegate_Imp589(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildMomentsTypeInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildMomentsTypeInfo> __Gen_Delegate_Imp590(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildMomentsTypeInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildPermissionInfo __Gen_Delegate_Imp591(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildPermissionInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildPermissionInfo> __Gen_Delegate_Imp592(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildPermissionInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildProduceCategoryInfo __Gen_Delegate_Imp593(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildProduceCategoryInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildProduceCategoryInfo> __Gen_Delegate_Imp594(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildProduceCategoryInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildProduceTempleteInfo __Gen_Delegate_Imp595(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildProduceTempleteInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildProduceTempleteInfo> __Gen_Delegate_Imp596(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildProduceTempleteInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildProduceTypeInfo __Gen_Delegate_Imp597(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildProduceTypeInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildProduceTypeInfo> __Gen_Delegate_Imp598(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildProduceTypeInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildPropertiesInfo __Gen_Delegate_Imp599(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildPropertiesInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildPropertiesInfo> __Gen_Delegate_Imp600(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildPropertiesInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildSentryTargetTrackingLevelInfo __Gen_Delegate_Imp601(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildSentryTargetTrackingLevelInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildSentryTargetTrackingLevelInfo> __Gen_Delegate_Imp602(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildSentryTargetTrackingLevelInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildSentryTrackingSceneQuantity __Gen_Delegate_Imp603(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildSentryTrackingSceneQuantity>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildSentryTrackingSceneQuantity> __Gen_Delegate_Imp604(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildSentryTrackingSceneQuantity>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildTradeItemInfo __Gen_Delegate_Imp605(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildTradeItemInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildTradeItemInfo> __Gen_Delegate_Imp606(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildTradeItemInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGuildTradePortLevelDetailInfo __Gen_Delegate_Imp607(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGuildTradePortLevelDetailInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildTradePortLevelDetailInfo> __Gen_Delegate_Imp608(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGuildTradePortLevelDetailInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataHangerUnlockInfo __Gen_Delegate_Imp609(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataHangerUnlockInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataHangerUnlockInfo> __Gen_Delegate_Imp610(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataHangerUnlockInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataHelloDailog4FuncNpc __Gen_Delegate_Imp611(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataHelloDailog4FuncNpc>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataHelloDailog4FuncNpc> __Gen_Delegate_Imp612(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataHelloDailog4FuncNpc>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataHelloDailog4Npc __Gen_Delegate_Imp613(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataHelloDailog4Npc>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataHelloDailog4Npc> __Gen_Delegate_Imp614(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataHelloDailog4Npc>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataHireCaptainHelloDailog __Gen_Delegate_Imp615(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataHireCaptainHelloDailog>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataHireCaptainHelloDailog> __Gen_Delegate_Imp616(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataHireCaptainHelloDailog>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataHiredCaptainSubRankInfo __Gen_Delegate_Imp617(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataHiredCaptainSubRankInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataHiredCaptainSubRankInfo> __Gen_Delegate_Imp618(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataHiredCaptainSubRankInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataIncCriminalLevelInfo __Gen_Delegate_Imp619(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataIncCriminalLevelInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataIncCriminalLevelInfo> __Gen_Delegate_Imp620(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataIncCriminalLevelInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataInfectInfo __Gen_Delegate_Imp621(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataInfectInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataInfectInfo> __Gen_Delegate_Imp622(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataInfectInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataInputTypeInfo __Gen_Delegate_Imp623(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataInputTypeInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataInputTypeInfo> __Gen_Delegate_Imp624(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataInputTypeInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataIslandStarGroupInfo __Gen_Delegate_Imp625(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataIslandStarGroupInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataIslandStarGroupInfo> __Gen_Delegate_Imp626(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataIslandStarGroupInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataIslandTypeInfo __Gen_Delegate_Imp627(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataIslandTypeInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataIslandTypeInfo> __Gen_Delegate_Imp628(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataIslandTypeInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataItemDropInfo __Gen_Delegate_Imp629(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataItemDropInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataItemDropInfo> __Gen_Delegate_Imp630(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataItemDropInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataItemObtainSourceTypeInfo __Gen_Delegate_Imp631(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataItemObtainSourceTypeInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataItemObtainSourceTypeInfo> __Gen_Delegate_Imp632(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataItemObtainSourceTypeInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataLanguageInfo __Gen_Delegate_Imp633(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataLanguageInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataLanguageInfo> __Gen_Delegate_Imp634(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataLanguageInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataLaserDamageInfo __Gen_Delegate_Imp635(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataLaserDamageInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataLaserDamageInfo> __Gen_Delegate_Imp636(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataLaserDamageInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataLastNameFeatsPoolInfo __Gen_Delegate_Imp637(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataLastNameFeatsPoolInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataLastNameFeatsPoolInfo> __Gen_Delegate_Imp638(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataLastNameFeatsPoolInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataLogicalSoundResTable __Gen_Delegate_Imp639(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataLogicalSoundResTable>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataLogicalSoundResTable> __Gen_Delegate_Imp640(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataLogicalSoundResTable>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataMineralTypeInfo __Gen_Delegate_Imp641(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataMineralTypeInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataMineralTypeInfo> __Gen_Delegate_Imp642(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataMineralTypeInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataMissileInfo __Gen_Delegate_Imp643(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataMissileInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataMissileInfo> __Gen_Delegate_Imp644(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataMissileInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataMonthlyCardInfo __Gen_Delegate_Imp645(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataMonthlyCardInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataMonthlyCardInfo> __Gen_Delegate_Imp646(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataMonthlyCardInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataMonthlyCardPriviledgeTypeInfo __Gen_Delegate_Imp647(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataMonthlyCardPriviledgeTypeInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataMonthlyCardPriviledgeTypeInfo> __Gen_Delegate_Imp648(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataMonthlyCardPriviledgeTypeInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataNormalItemInfo __Gen_Delegate_Imp649(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataNormalItemInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataNormalItemInfo> __Gen_Delegate_Imp650(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataNormalItemInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataNpcCaptainFeatsBookInfo __Gen_Delegate_Imp651(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataNpcCaptainFeatsBookInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataNpcCaptainFeatsBookInfo> __Gen_Delegate_Imp652(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataNpcCaptainFeatsBookInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataNpcCaptainFeatsInfo __Gen_Delegate_Imp653(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataNpcCaptainFeatsInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataNpcCaptainFeatsInfo> __Gen_Delegate_Imp654(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataNpcCaptainFeatsInfo>>(new object[] { p0 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataResourceShopItemCategoryInfo> __Gen_Delegate_Imp790(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataResourceShopItemCategoryInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataSailReportEventSetting __Gen_Delegate_Imp791(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataSailReportEventSetting>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSailReportEventSetting> __Gen_Delegate_Imp792(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSailReportEventSetting>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataSceneCameraAnimationClipInfo __Gen_Delegate_Imp793(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataSceneCameraAnimationClipInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSceneCameraAnimationClipInfo> __Gen_Delegate_Imp794(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSceneCameraAnimationClipInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataSceneDropGroupInfo __Gen_Delegate_Imp795(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataSceneDropGroupInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSceneDropGroupInfo> __Gen_Delegate_Imp796(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSceneDropGroupInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataSceneInfo __Gen_Delegate_Imp797(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataSceneInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSceneInfo> __Gen_Delegate_Imp798(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSceneInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataSceneResInfo __Gen_Delegate_Imp799(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataSceneResInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSceneResInfo> __Gen_Delegate_Imp800(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSceneResInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataSceneScreenEffectInfo __Gen_Delegate_Imp801(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataSceneScreenEffectInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSceneScreenEffectInfo> __Gen_Delegate_Imp802(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSceneScreenEffectInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataSceneScriptParamInfo __Gen_Delegate_Imp803(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataSceneScriptParamInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSceneScriptParamInfo> __Gen_Delegate_Imp804(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSceneScriptParamInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataSceneTypeInfo __Gen_Delegate_Imp805(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataSceneTypeInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSceneTypeInfo> __Gen_Delegate_Imp806(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSceneTypeInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataSceneWeaponAmmoReloadInfo __Gen_Delegate_Imp807(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataSceneWeaponAmmoReloadInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSceneWeaponAmmoReloadInfo> __Gen_Delegate_Imp808(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSceneWeaponAmmoReloadInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataSecurityLevelInfo __Gen_Delegate_Imp809(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataSecurityLevelInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSecurityLevelInfo> __Gen_Delegate_Imp810(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSecurityLevelInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataSensitiveWords __Gen_Delegate_Imp811(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataSensitiveWords>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSensitiveWords> __Gen_Delegate_Imp812(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSensitiveWords>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataSheetToFilePathMapTable __Gen_Delegate_Imp813(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataSheetToFilePathMapTable>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSheetToFilePathMapTable> __Gen_Delegate_Imp814(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataSheetToFilePathMapTable>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataShipAbilityLevelInfo __Gen_Delegate_Imp815(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataShipAbilityLevelInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipAbilityLevelInfo> __Gen_Delegate_Imp816(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipAbilityLevelInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataShipAssemblyOptimizingInfo __Gen_Delegate_Imp817(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataShipAssemblyOptimizingInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipAssemblyOptimizingInfo> __Gen_Delegate_Imp818(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipAssemblyOptimizingInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataShipEnergyRecoveryInfo __Gen_Delegate_Imp819(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataShipEnergyRecoveryInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipEnergyRecoveryInfo> __Gen_Delegate_Imp820(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipEnergyRecoveryInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataShipEquipInfo __Gen_Delegate_Imp821(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataShipEquipInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipEquipInfo> __Gen_Delegate_Imp822(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipEquipInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataShipGrowthLineFeatsPoolInfo __Gen_Delegate_Imp823(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataShipGrowthLineFeatsPoolInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipGrowthLineFeatsPoolInfo> __Gen_Delegate_Imp824(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipGrowthLineFeatsPoolInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataShipNamedEffectTypeInfo __Gen_Delegate_Imp825(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataShipNamedEffectTypeInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipNamedEffectTypeInfo> __Gen_Delegate_Imp826(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipNamedEffectTypeInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataShipPreCustomTemplateInfo __Gen_Delegate_Imp827(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataShipPreCustomTemplateInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipPreCustomTemplateInfo> __Gen_Delegate_Imp828(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipPreCustomTemplateInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataShipSuperEquipInfo __Gen_Delegate_Imp829(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataShipSuperEquipInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipSuperEquipInfo> __Gen_Delegate_Imp830(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipSuperEquipInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataShipSuperEquipRunningInfo __Gen_Delegate_Imp831(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataShipSuperEquipRunningInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipSuperEquipRunningInfo> __Gen_Delegate_Imp832(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipSuperEquipRunningInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataShipTacticalEquipInfo __Gen_Delegate_Imp833(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataShipTacticalEquipInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipTacticalEquipInfo> __Gen_Delegate_Imp834(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataShipTacticalEquipInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataGDBST_TW __Gen_Delegate_Imp957(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataGDBST_TW>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGDBST_TW> __Gen_Delegate_Imp958(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.Dictionary<int, global::EllaLio.ConfigData.ConfigDataGDBST_TW>>(new object[] { p0 });
+        }
+
         public global::EllaLio.ConfigData.RankType __Gen_Delegate_Imp972(object p0)
         {
             return Invoke<global::EllaLio.ConfigData.RankType>(new object[] { p0 });
@@ -325,6 +1255,11 @@ namespace IL
         public global::EllaLio.ConfigData.SubRankType __Gen_Delegate_Imp974(object p0)
         {
             return Invoke<global::EllaLio.ConfigData.SubRankType>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ConfigData.StoreItemType __Gen_Delegate_Imp981(object p0)
+        {
+            return Invoke<global::EllaLio.ConfigData.StoreItemType>(new object[] { p0 });
         }
 
         public global::System.Collections.Generic.List<int> __Gen_Delegate_Imp983(object p0)
@@ -347,6 +1282,11 @@ namespace IL
             Invoke(new object[] { p0, p1 });
         }
 
+        public global::EllaLio.ConfigData.ShipEquipSlotType __Gen_Delegate_Imp1050(object p0)
+        {
+            return Invoke<global::EllaLio.ConfigData.ShipEquipSlotType>(new object[] { p0 });
+        }
+
         public void __Gen_Delegate_Imp1171(object p0, global::EllaLio.ConfigData.QuestType p1)
         {
             Invoke(new object[] { p0, p1 });
@@ -362,12 +1302,17 @@ namespace IL
             return Invoke<ulong>(new object[] { p0 });
         }
 
+        public global::EllaLio.ProjectX.Common.GDBStarInfo __Gen_Delegate_Imp1259(object p0)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.GDBStarInfo>(new object[] { p0 });
+        }
+
         public void __Gen_Delegate_Imp1293(int p0)
         {
             Invoke(new object[] { p0 });
         }
 
-        public uint __Gen_Delegate_Imp1317(object p0, object p1)
+        public uint __Gen_Delegate_Imp1317(object p0, global::EllaLio.ProjectX.Common.Client.ILBItem p1)
         {
             return Invoke<uint>(new object[] { p0, p1 });
         }
@@ -407,7 +1352,7 @@ namespace IL
             return Invoke<bool>(new object[] { p0, p1 });
         }
 
-        public void __Gen_Delegate_Imp1448(object p0, object p1, object p2)
+        public void __Gen_Delegate_Imp1448(object p0, object p1, global::EllaLio.ProjectX.Common.IFFState p2)
         {
             Invoke(new object[] { p0, p1, p2 });
         }
@@ -497,12 +1442,12 @@ namespace IL
             return Invoke<global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.IDFRFilterResultItem>>(new object[] { p0, p1, p2, p3, p4 });
         }
 
-        public global::EllaLio.ProjectX.Common.IDFRDataItem __Gen_Delegate_Imp1488(object p0, ulong p1)
+        public global::EllaLio.ProjectX.Common.IDFRDataItem __Gen_Delegate_Imp1488(global::EllaLio.ProjectX.Common.DataFilterResultManagerWithCache p0, ulong p1)
         {
             return Invoke<global::EllaLio.ProjectX.Common.IDFRDataItem>(new object[] { p0, p1 });
         }
 
-        public bool __Gen_Delegate_Imp1494(object p0, global::System.DateTime p1)
+        public bool __Gen_Delegate_Imp1494(global::EllaLio.ProjectX.Common.LBScanProbe p0, global::System.DateTime p1)
         {
             return Invoke<bool>(new object[] { p0, p1 });
         }
@@ -517,12 +1462,17 @@ namespace IL
             return Invoke<string>(new object[] { p0 });
         }
 
-        public string __Gen_Delegate_Imp1520(object p0)
+        public string __Gen_Delegate_Imp1520(global::EllaLio.ConfigData.StringTableId p0)
         {
             return Invoke<string>(new object[] { p0 });
         }
 
-        public global::EllaLio.ProjectX.Protocol.ProSignalInfo __Gen_Delegate_Imp1522(object p0)
+        public global::EllaLio.ProjectX.Common.SignalInfo __Gen_Delegate_Imp1521(global::EllaLio.ProjectX.Protocol.ProSignalInfo p0)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.SignalInfo>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ProjectX.Protocol.ProSignalInfo __Gen_Delegate_Imp1522(global::EllaLio.ProjectX.Common.SignalInfo p0)
         {
             return Invoke<global::EllaLio.ProjectX.Protocol.ProSignalInfo>(new object[] { p0 });
         }
@@ -547,9 +1497,14 @@ namespace IL
             return Invoke<global::EllaLio.ProjectX.Protocol.ProPlayerSimpleInfo>(new object[] { p0 });
         }
 
-        public global::EllaLio.ProjectX.Protocol.ProPVPSignalInfo __Gen_Delegate_Imp1527(object p0)
+        public global::EllaLio.ProjectX.Protocol.ProPVPSignalInfo __Gen_Delegate_Imp1527(global::EllaLio.ProjectX.Common.PVPSignalInfo p0)
         {
             return Invoke<global::EllaLio.ProjectX.Protocol.ProPVPSignalInfo>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ProjectX.Common.PVPSignalInfo __Gen_Delegate_Imp1528(global::EllaLio.ProjectX.Protocol.ProPVPSignalInfo p0)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.PVPSignalInfo>(new object[] { p0 });
         }
 
         public global::EllaLio.ProjectX.Protocol.ProDelegateMissionInvadeInfo __Gen_Delegate_Imp1530(object p0)
@@ -587,9 +1542,34 @@ namespace IL
             return Invoke<global::EllaLio.ProjectX.Protocol.ProHiredCaptainSimpleDynamicInfo>(new object[] { p0 });
         }
 
+        public global::EllaLio.ProjectX.Common.ItemInfo __Gen_Delegate_Imp1547(object p0)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.ItemInfo>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ProjectX.Common.StoreItemInfo __Gen_Delegate_Imp1553(object p0)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.StoreItemInfo>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ProjectX.Common.NpcDialogInfo __Gen_Delegate_Imp1620(object p0)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.NpcDialogInfo>(new object[] { p0 });
+        }
+
         public string __Gen_Delegate_Imp1643(object p0, int p1)
         {
             return Invoke<string>(new object[] { p0, p1 });
+        }
+
+        public global::EllaLio.ProjectX.Common.GuildBasicInfo __Gen_Delegate_Imp1645(object p0)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.GuildBasicInfo>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ProjectX.Common.GuildMemberListInfo __Gen_Delegate_Imp1651(object p0)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.GuildMemberListInfo>(new object[] { p0 });
         }
 
         public global::EllaLio.ProjectX.Common.PlayerSimplestInfo __Gen_Delegate_Imp1668(object p0)
@@ -612,7 +1592,7 @@ namespace IL
             return Invoke<int>(new object[] { p0 });
         }
 
-        public int __Gen_Delegate_Imp1816(object p0, object p1, object p2)
+        public int __Gen_Delegate_Imp1816(object p0, global::EllaLio.ProjectX.Common.GuildProductionLineInfo p1, global::EllaLio.ProjectX.Common.GuildProductionLineInfo p2)
         {
             return Invoke<int>(new object[] { p0, p1, p2 });
         }
@@ -622,7 +1602,7 @@ namespace IL
             return Invoke<global::System.Collections.Generic.List<uint>>(new object[] { p0 });
         }
 
-        public bool __Gen_Delegate_Imp2216(object p0, object p1, out float p2)
+        public bool __Gen_Delegate_Imp2216(object p0, global::EllaLio.ConfigData.PropertiesId p1, out float p2)
         {
             object[] args = new object[] { p0, p1, null };
             bool result = Invoke<bool>(args);
@@ -656,7 +1636,7 @@ namespace IL
             Invoke(new object[] { p0, p1, p2 });
         }
 
-        public void __Gen_Delegate_Imp2254(object p0, object p1, object p2, object p3, object p4)
+        public void __Gen_Delegate_Imp2254(object p0, global::EllaLio.ProjectX.Common.ShipCustomTemplateInfo p1, global::System.Collections.Generic.List<global::EllaLio.ConfigData.ShipType> p2, global::System.Collections.Generic.Dictionary<global::EllaLio.ConfigData.ShipType, global::System.Collections.Generic.List<int>> p3, global::System.Collections.Generic.Dictionary<int, global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.ShipCustomTemplateInfo>> p4)
         {
             Invoke(new object[] { p0, p1, p2, p3, p4 });
         }
@@ -684,9 +1664,39 @@ namespace IL
             Invoke(new object[] { p0, p1, p2 });
         }
 
+        public global::EllaLio.ProjectX.Common.IGuildFlagShipHangarDataContainer __Gen_Delegate_Imp2305(object p0, ulong p1)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.IGuildFlagShipHangarDataContainer>(new object[] { p0, p1 });
+        }
+
+        public global::EllaLio.ProjectX.Common.IGuildFlagShipHangarDataContainer __Gen_Delegate_Imp2306(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.IGuildFlagShipHangarDataContainer>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.IGuildFlagShipHangarDataContainer> __Gen_Delegate_Imp2307(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.IGuildFlagShipHangarDataContainer>>(new object[] { p0 });
+        }
+
+        public global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.GuildFlagShipOptLogInfo> __Gen_Delegate_Imp2327(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.GuildFlagShipOptLogInfo>>(new object[] { p0 });
+        }
+
+        public global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.GuildProductionLineInfo> __Gen_Delegate_Imp2369(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.GuildProductionLineInfo>>(new object[] { p0 });
+        }
+
         public void __Gen_Delegate_Imp2371(object p0, ulong p1, int p2)
         {
             Invoke(new object[] { p0, p1, p2 });
+        }
+
+        public global::EllaLio.ProjectX.Common.IStaticPlayerShipDataContainer __Gen_Delegate_Imp2451(object p0, ulong p1)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.IStaticPlayerShipDataContainer>(new object[] { p0, p1 });
         }
 
         public float __Gen_Delegate_Imp2468(int p0)
@@ -702,7 +1712,7 @@ namespace IL
             return result;
         }
 
-        public bool __Gen_Delegate_Imp2489(object p0, object p1, int p2, bool p3, bool p4)
+        public bool __Gen_Delegate_Imp2489(object p0, global::EllaLio.ConfigData.StoreItemType p1, int p2, bool p3, bool p4)
         {
             return Invoke<bool>(new object[] { p0, p1, p2, p3, p4 });
         }
@@ -717,7 +1727,7 @@ namespace IL
             return Invoke<ulong>(new object[] { p0, p1 });
         }
 
-        public object __Gen_Delegate_Imp2492(int p0, object p1)
+        public object __Gen_Delegate_Imp2492(int p0, global::EllaLio.ConfigData.StoreItemType p1)
         {
             return Invoke<object>(new object[] { p0, p1 });
         }
@@ -727,19 +1737,24 @@ namespace IL
             return Invoke<ulong>(new object[] { p0, p1 });
         }
 
-        public ulong __Gen_Delegate_Imp2494(object p0, int p1, int p2)
+        public ulong __Gen_Delegate_Imp2494(global::EllaLio.ConfigData.StoreItemType p0, int p1, int p2)
         {
             return Invoke<ulong>(new object[] { p0, p1, p2 });
         }
 
-        public float __Gen_Delegate_Imp2495(int p0, object p1, int p2)
+        public float __Gen_Delegate_Imp2495(int p0, global::EllaLio.ConfigData.StoreItemType p1, int p2)
         {
             return Invoke<float>(new object[] { p0, p1, p2 });
         }
 
-        public bool __Gen_Delegate_Imp2496(int p0, object p1)
+        public bool __Gen_Delegate_Imp2496(int p0, global::EllaLio.ConfigData.StoreItemType p1)
         {
             return Invoke<bool>(new object[] { p0, p1 });
+        }
+
+        public global::EllaLio.ConfigData.ConfigDataFlagShipRelativeData __Gen_Delegate_Imp2610(object p0)
+        {
+            return Invoke<global::EllaLio.ConfigData.ConfigDataFlagShipRelativeData>(new object[] { p0 });
         }
 
         public void __Gen_Delegate_Imp2613(object p0, global::EllaLio.ProjectX.Common.ShipDestroyState p1)
@@ -752,17 +1767,17 @@ namespace IL
             return Invoke<int>(new object[] { p0, p1, p2, p3 });
         }
 
-        public void __Gen_Delegate_Imp2665(object p0, uint p1, uint p2, object p3, object p4, object p5, int p6, global::EllaLio.ConfigData.EquipType p7, object p8)
+        public void __Gen_Delegate_Imp2665(object p0, uint p1, uint p2, object p3, object p4, global::EllaLio.ConfigData.ShipEquipSlotType p5, int p6, global::EllaLio.ConfigData.EquipType p7, object p8)
         {
             Invoke(new object[] { p0, p1, p2, p3, p4, p5, p6, p7, p8 });
         }
 
-        public void __Gen_Delegate_Imp2666(object p0, uint p1, uint p2, object p3, object p4, int p5, object p6)
+        public void __Gen_Delegate_Imp2666(object p0, uint p1, uint p2, object p3, global::EllaLio.ConfigData.ShipEquipSlotType p4, int p5, object p6)
         {
             Invoke(new object[] { p0, p1, p2, p3, p4, p5, p6 });
         }
 
-        public void __Gen_Delegate_Imp2670(object p0, uint p1, uint p2, global::EllaLio.ProjectX.Common.LBSpaceProcessType p3, object p4, object p5, object p6, int p7, global::EllaLio.ConfigData.EquipType p8, object p9)
+        public void __Gen_Delegate_Imp2670(object p0, uint p1, uint p2, global::EllaLio.ProjectX.Common.LBSpaceProcessType p3, object p4, object p5, global::EllaLio.ConfigData.ShipEquipSlotType p6, int p7, global::EllaLio.ConfigData.EquipType p8, object p9)
         {
             Invoke(new object[] { p0, p1, p2, p3, p4, p5, p6, p7, p8, p9 });
         }
@@ -777,17 +1792,17 @@ namespace IL
             Invoke(new object[] { p0, p1, p2, p3, p4 });
         }
 
-        public float __Gen_Delegate_Imp2724(object p0, float p1, float p2)
+        public float __Gen_Delegate_Imp2724(global::EllaLio.ConfigData.PropertiesId p0, float p1, float p2)
         {
             return Invoke<float>(new object[] { p0, p1, p2 });
         }
 
-        public float __Gen_Delegate_Imp2725(object p0, float? p1, float p2)
+        public float __Gen_Delegate_Imp2725(global::EllaLio.ConfigData.PropertiesId p0, float? p1, float p2)
         {
             return Invoke<float>(new object[] { p0, p1, p2 });
         }
 
-        public bool __Gen_Delegate_Imp2726(object p0, object p1, object p2, out float p3)
+        public bool __Gen_Delegate_Imp2726(object p0, global::EllaLio.ConfigData.ConfigDataShipTacticalEquipInfo p1, global::EllaLio.ConfigData.PropertiesId p2, out float p3)
         {
             object[] args = new object[] { p0, p1, p2, null };
             bool result = Invoke<bool>(args);
@@ -795,7 +1810,7 @@ namespace IL
             return result;
         }
 
-        public bool __Gen_Delegate_Imp2727(global::EllaLio.ConfigData.EquipType p0, object p1, out float p2, float p3, float p4, float p5, float p6, float p7, float p8, float p9)
+        public bool __Gen_Delegate_Imp2727(global::EllaLio.ConfigData.EquipType p0, global::EllaLio.ConfigData.PropertiesId p1, out float p2, float p3, float p4, float p5, float p6, float p7, float p8, float p9)
         {
             object[] args = new object[] { p0, p1, null, p3, p4, p5, p6, p7, p8, p9 };
             bool result = Invoke<bool>(args);
@@ -803,7 +1818,7 @@ namespace IL
             return result;
         }
 
-        public bool __Gen_Delegate_Imp2728(object p0, object p1, object p2, object p3, out float p4)
+        public bool __Gen_Delegate_Imp2728(object p0, global::EllaLio.ConfigData.ConfigDataShipSuperEquipInfo p1, global::EllaLio.ConfigData.PropertiesId p2, global::EllaLio.ConfigData.ConfigDataShipSuperEquipRunningInfo p3, out float p4)
         {
             object[] args = new object[] { p0, p1, p2, p3, null };
             bool result = Invoke<bool>(args);
@@ -811,7 +1826,7 @@ namespace IL
             return result;
         }
 
-        public bool __Gen_Delegate_Imp2759(object p0, object p1, out float p2, object p3)
+        public bool __Gen_Delegate_Imp2759(object p0, global::EllaLio.ConfigData.PropertiesId p1, out float p2, object p3)
         {
             object[] args = new object[] { p0, p1, null, p3 };
             bool result = Invoke<bool>(args);
@@ -819,7 +1834,7 @@ namespace IL
             return result;
         }
 
-        public bool __Gen_Delegate_Imp2760(object p0, object p1)
+        public bool __Gen_Delegate_Imp2760(object p0, global::EllaLio.ConfigData.PropertiesId p1)
         {
             return Invoke<bool>(new object[] { p0, p1 });
         }
@@ -856,12 +1871,12 @@ namespace IL
             return Invoke<uint>(new object[] { p0, p1 });
         }
 
-        public global::EllaLio.ProjectX.Common.ScanProbeType __Gen_Delegate_Imp2851(object p0)
+        public global::EllaLio.ProjectX.Common.ScanProbeType __Gen_Delegate_Imp2851(global::EllaLio.ProjectX.Common.LBScanProbe p0)
         {
             return Invoke<global::EllaLio.ProjectX.Common.ScanProbeType>(new object[] { p0 });
         }
 
-        public void __Gen_Delegate_Imp2886(object p0, int p1, int p2, object p3)
+        public void __Gen_Delegate_Imp2886(object p0, int p1, int p2, global::EllaLio.ProjectX.Common.NpcDialogInfo p3)
         {
             Invoke(new object[] { p0, p1, p2, p3 });
         }
@@ -874,6 +1889,11 @@ namespace IL
         public void __Gen_Delegate_Imp2942(object p0, ulong p1, string p2, global::System.Collections.Generic.List<uint> p3)
         {
             Invoke(new object[] { p0, p1, p2, p3 });
+        }
+
+        public global::EllaLio.ProjectX.Common.GuildMemberInfo __Gen_Delegate_Imp2965(object p0, string p1)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.GuildMemberInfo>(new object[] { p0, p1 });
         }
 
         public void __Gen_Delegate_Imp3043(object p0, ulong p1, out uint p2, out uint p3)
@@ -954,17 +1974,22 @@ namespace IL
             Invoke(new object[] { p0, p1, p2, p3, p4 });
         }
 
-        public object __Gen_Delegate_Imp3473(object p0, object p1, uint p2)
+        public global::EllaLio.ProjectX.Common.StarMapGuildSimpleInfo __Gen_Delegate_Imp3472(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.StarMapGuildSimpleInfo>(new object[] { p0, p1 });
+        }
+
+        public object __Gen_Delegate_Imp3473(object p0, global::EllaLio.ProjectX.Common.GDBSolarSystemInfo p1, uint p2)
         {
             return Invoke<object>(new object[] { p0, p1, p2 });
         }
 
-        public object __Gen_Delegate_Imp3474(object p0, object p1, uint p2, global::EllaLio.ProjectX.Protocol.ProVectorDouble p3, global::EllaLio.ProjectX.Protocol.ProVectorDouble p4, object p5, global::EllaLio.ProjectX.Common.IPlayerInfoProvider p6, global::EllaLio.ProjectX.Common.ShipGuildInfo p7)
+        public object __Gen_Delegate_Imp3474(object p0, global::EllaLio.ProjectX.Common.IInSpacePlayerShipDataContainer p1, uint p2, global::EllaLio.ProjectX.Protocol.ProVectorDouble p3, global::EllaLio.ProjectX.Protocol.ProVectorDouble p4, object p5, global::EllaLio.ProjectX.Common.IPlayerInfoProvider p6, global::EllaLio.ProjectX.Common.ShipGuildInfo p7)
         {
             return Invoke<object>(new object[] { p0, p1, p2, p3, p4, p5, p6, p7 });
         }
 
-        public object __Gen_Delegate_Imp3475(object p0, object p1, uint p2, global::EllaLio.ProjectX.Protocol.ProVectorDouble p3, global::EllaLio.ProjectX.Protocol.ProVectorDouble p4, object p5, global::EllaLio.ProjectX.Common.IPlayerInfoProvider p6, global::EllaLio.ProjectX.Common.ShipGuildInfo p7)
+        public object __Gen_Delegate_Imp3475(object p0, global::EllaLio.ProjectX.Common.IInSpaceFlagShipDataContainer p1, uint p2, global::EllaLio.ProjectX.Protocol.ProVectorDouble p3, global::EllaLio.ProjectX.Protocol.ProVectorDouble p4, object p5, global::EllaLio.ProjectX.Common.IPlayerInfoProvider p6, global::EllaLio.ProjectX.Common.ShipGuildInfo p7)
         {
             return Invoke<object>(new object[] { p0, p1, p2, p3, p4, p5, p6, p7 });
         }
@@ -989,14 +2014,79 @@ namespace IL
             return Invoke<object>(new object[] { p0, p1, p2 });
         }
 
-        public void __Gen_Delegate_Imp3518(object p0, object p1, global::EllaLio.ConfigData.GuildJobType p2, bool p3)
+        public global::EllaLio.ProjectX.Common.IStaticFlagShipDataContainer __Gen_Delegate_Imp3511(object p0, int p1, bool p2)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.IStaticFlagShipDataContainer>(new object[] { p0, p1, p2 });
+        }
+
+        public global::EllaLio.ProjectX.Common.IStaticFlagShipDataContainer __Gen_Delegate_Imp3512(object p0, ulong p1, bool p2)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.IStaticFlagShipDataContainer>(new object[] { p0, p1, p2 });
+        }
+
+        public global::EllaLio.ProjectX.Common.IStaticFlagShipDataContainer __Gen_Delegate_Imp3513(object p0, int p1, global::EllaLio.ConfigData.ConfigDataSpaceShipInfo p2, int p3, global::System.DateTime p4)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.IStaticFlagShipDataContainer>(new object[] { p0, p1, p2, p3, p4 });
+        }
+
+        public global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.IStaticFlagShipDataContainer> __Gen_Delegate_Imp3514(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.IStaticFlagShipDataContainer>>(new object[] { p0 });
+        }
+
+        public global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.FleetInfo> __Gen_Delegate_Imp3516(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.FleetInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ProjectX.Common.FleetInfo __Gen_Delegate_Imp3517(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.FleetInfo>(new object[] { p0, p1 });
+        }
+
+        public void __Gen_Delegate_Imp3518(object p0, global::EllaLio.ProjectX.Common.GuildMemberInfo p1, global::EllaLio.ConfigData.GuildJobType p2, bool p3)
         {
             Invoke(new object[] { p0, p1, p2, p3 });
         }
 
-        public void __Gen_Delegate_Imp3519(object p0, object p1, long p2, long p3, long p4)
+        public void __Gen_Delegate_Imp3519(object p0, global::EllaLio.ProjectX.Common.GuildMemberInfo p1, long p2, long p3, long p4)
         {
             Invoke(new object[] { p0, p1, p2, p3, p4 });
+        }
+
+        public global::EllaLio.ProjectX.Common.IStaticPlayerShipDataContainer __Gen_Delegate_Imp3581(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.IStaticPlayerShipDataContainer>(new object[] { p0, p1 });
+        }
+
+        public global::EllaLio.ProjectX.Common.IStaticPlayerShipDataContainer __Gen_Delegate_Imp3582(object p0, int p1, global::EllaLio.ConfigData.ConfigDataSpaceShipInfo p2, int p3)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.IStaticPlayerShipDataContainer>(new object[] { p0, p1, p2, p3 });
+        }
+
+        public global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.SignalInfo> __Gen_Delegate_Imp3583(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.SignalInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ProjectX.Common.SignalInfo __Gen_Delegate_Imp3584(object p0, ulong p1)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.SignalInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.PVPSignalInfo> __Gen_Delegate_Imp3586(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.PVPSignalInfo>>(new object[] { p0 });
+        }
+
+        public global::EllaLio.ProjectX.Common.PVPSignalInfo __Gen_Delegate_Imp3587(object p0, ulong p1)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.PVPSignalInfo>(new object[] { p0, p1 });
+        }
+
+        public global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.ScanProbeInfo> __Gen_Delegate_Imp3588(object p0)
+        {
+            return Invoke<global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.ScanProbeInfo>>(new object[] { p0 });
         }
 
         public void __Gen_Delegate_Imp3589(object p0, global::EllaLio.ProjectX.Common.ScanProbeType p1, int p2, global::System.DateTime p3)
@@ -1004,12 +2094,25 @@ namespace IL
             Invoke(new object[] { p0, p1, p2, p3 });
         }
 
-        public void __Gen_Delegate_Imp3592(object p0, object p1, object p2)
+        public global::EllaLio.ProjectX.Common.SolarSystemSpaceSignalInfo __Gen_Delegate_Imp3590(object p0, int p1)
+        {
+            return Invoke<global::EllaLio.ProjectX.Common.SolarSystemSpaceSignalInfo>(new object[] { p0, p1 });
+        }
+
+        public void __Gen_Delegate_Imp3591(object p0, int p1, global::EllaLio.ConfigData.SignalType p2, out global::EllaLio.ProjectX.Common.SolarSystemSpaceSignalInfo p3, out global::EllaLio.ProjectX.Common.SpaceSignalResultInfo p4)
+        {
+            object[] args = new object[] { p0, p1, p2, null, null };
+            Invoke(args);
+            p3 = Arg<global::EllaLio.ProjectX.Common.SolarSystemSpaceSignalInfo>(args, 3);
+            p4 = Arg<global::EllaLio.ProjectX.Common.SpaceSignalResultInfo>(args, 4);
+        }
+
+        public void __Gen_Delegate_Imp3592(object p0, global::EllaLio.ProjectX.Common.SolarSystemSpaceSignalInfo p1, global::EllaLio.ConfigData.SignalType p2)
         {
             Invoke(new object[] { p0, p1, p2 });
         }
 
-        public void __Gen_Delegate_Imp3593(object p0, int p1, object p2, ulong p3, int p4)
+        public void __Gen_Delegate_Imp3593(object p0, int p1, global::EllaLio.ConfigData.SignalType p2, ulong p3, int p4)
         {
             Invoke(new object[] { p0, p1, p2, p3, p4 });
         }
@@ -1039,67 +2142,72 @@ namespace IL
             return Invoke<bool>(new object[] { p0, p1, p2, p3 });
         }
 
-        public bool __Gen_Delegate_Imp3934(object p0, object p1, uint p2)
+        public bool __Gen_Delegate_Imp3934(object p0, global::EllaLio.ConfigData.SpaceObjectType p1, uint p2)
         {
             return Invoke<bool>(new object[] { p0, p1, p2 });
         }
 
-        public bool __Gen_Delegate_Imp3935(object p0, object p1, object p2)
+        public bool __Gen_Delegate_Imp3935(object p0, object p1, global::EllaLio.ConfigData.SpaceObjectType p2)
         {
             return Invoke<bool>(new object[] { p0, p1, p2 });
         }
 
-        public global::EllaLio.ZendaNex.Runtime.UI.UIPlayingEffectInfo __Gen_Delegate_Imp4005(object p0, string p1)
+        public global::EllaLio.ZendaNex.Runtime.UI.UIPlayingEffectInfo __Gen_Delegate_Imp4005(global::EllaLio.ProjectX.Runtime.UI.SceneLeaveNotfiyUIController p0, string p1)
         {
             return Invoke<global::EllaLio.ZendaNex.Runtime.UI.UIPlayingEffectInfo>(new object[] { p0, p1 });
         }
 
-        public void __Gen_Delegate_Imp4006(object p0, float p1, string p2, bool p3)
+        public void __Gen_Delegate_Imp4006(global::EllaLio.ProjectX.Runtime.UI.SceneLeaveNotfiyUIController p0, float p1, string p2, bool p3)
         {
             Invoke(new object[] { p0, p1, p2, p3 });
         }
 
-        public void __Gen_Delegate_Imp4014(object p0, object p1, bool p2)
+        public void __Gen_Delegate_Imp4014(global::EllaLio.ProjectX.Runtime.UI.SolarSystemShipBuffDetailInfoItemUIController p0, global::EllaLio.ConfigData.ShipFightBufType p1, bool p2)
         {
             Invoke(new object[] { p0, p1, p2 });
         }
 
-        public void __Gen_Delegate_Imp4104(object p0, object p1)
+        public void __Gen_Delegate_Imp4104(object p0, global::EllaLio.ProjectX.Common.ActivityInfo p1)
         {
             Invoke(new object[] { p0, p1 });
         }
 
-        public void __Gen_Delegate_Imp4105(object p0, object p1, int p2, global::UnityEngine.Vector3 p3)
+        public void __Gen_Delegate_Imp4105(object p0, global::EllaLio.ConfigData.ConfigDataVitalityRewardInfo p1, int p2, global::UnityEngine.Vector3 p3)
         {
             Invoke(new object[] { p0, p1, p2, p3 });
         }
 
-        public bool __Gen_Delegate_Imp4107(object p0, object p1)
+        public global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.ActivityInfo> __Gen_Delegate_Imp4106(object p0, global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.ActivityInfo> p1)
+        {
+            return Invoke<global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.ActivityInfo>>(new object[] { p0, p1 });
+        }
+
+        public bool __Gen_Delegate_Imp4107(object p0, global::EllaLio.ProjectX.Common.ActivityInfo p1)
         {
             return Invoke<bool>(new object[] { p0, p1 });
         }
 
-        public int __Gen_Delegate_Imp4108(object p0, object p1, object p2)
+        public int __Gen_Delegate_Imp4108(object p0, global::EllaLio.ProjectX.Common.ActivityInfo p1, global::EllaLio.ProjectX.Common.ActivityInfo p2)
         {
             return Invoke<int>(new object[] { p0, p1, p2 });
         }
 
-        public void __Gen_Delegate_Imp4109(object p0, object p1, object p2)
+        public void __Gen_Delegate_Imp4109(object p0, global::EllaLio.ProjectX.Runtime.UI.ShipHangarRepeatableUserGuideType p1, global::EllaLio.ConfigData.QuestCompleteCondInfo p2)
         {
             Invoke(new object[] { p0, p1, p2 });
         }
 
-        public void __Gen_Delegate_Imp4110(object p0, object p1, global::UnityEngine.Vector3 p2, object p3)
+        public void __Gen_Delegate_Imp4110(object p0, global::EllaLio.ProjectX.Common.ItemInfo p1, global::UnityEngine.Vector3 p2, object p3)
         {
             Invoke(new object[] { p0, p1, p2, p3 });
         }
 
-        public void __Gen_Delegate_Imp4111(object p0, object p1, int p2, bool p3, object p4)
+        public void __Gen_Delegate_Imp4111(object p0, global::EllaLio.ProjectX.Runtime.UI.ActionPlanTabType p1, int p2, bool p3, object p4)
         {
             Invoke(new object[] { p0, p1, p2, p3, p4 });
         }
 
-        public void __Gen_Delegate_Imp4155(object p0, int p1, object p2, float p3, int p4, long p5, string p6, global::System.Collections.Generic.Dictionary<string, global::UnityEngine.Object> p7)
+        public void __Gen_Delegate_Imp4155(object p0, int p1, global::EllaLio.ConfigData.ConfigDataFactionInfo p2, float p3, int p4, long p5, string p6, global::System.Collections.Generic.Dictionary<string, global::UnityEngine.Object> p7)
         {
             Invoke(new object[] { p0, p1, p2, p3, p4, p5, p6, p7 });
         }
@@ -1134,7 +2242,7 @@ namespace IL
             Invoke(new object[] { p0, p1, p2 });
         }
 
-        public void __Gen_Delegate_Imp4204(object p0, object p1, int p2, object p3, global::System.Collections.Generic.Dictionary<string, global::UnityEngine.Object> p4)
+        public void __Gen_Delegate_Imp4204(object p0, global::EllaLio.ConfigData.ConfigDataGuildActionInfo p1, int p2, global::System.Collections.Generic.List<global::EllaLio.ConfigData.IdWeightInfo> p3, global::System.Collections.Generic.Dictionary<string, global::UnityEngine.Object> p4)
         {
             Invoke(new object[] { p0, p1, p2, p3, p4 });
         }
@@ -1164,17 +2272,17 @@ namespace IL
             return Invoke<global::EllaLio.ZendaNex.Runtime.UI.UIProcess>(new object[] { p0, p1, p2, p3, p4 });
         }
 
-        public void __Gen_Delegate_Imp4303(object p0, object p1, ulong p2, global::System.Collections.Generic.Dictionary<string, global::UnityEngine.Object> p3)
+        public void __Gen_Delegate_Imp4303(object p0, global::System.Collections.Generic.List<global::EllaLio.ConfigData.ShipCompListConfInfo> p1, ulong p2, global::System.Collections.Generic.Dictionary<string, global::UnityEngine.Object> p3)
         {
             Invoke(new object[] { p0, p1, p2, p3 });
         }
 
-        public string __Gen_Delegate_Imp4398(int p0, string p1, object p2)
+        public string __Gen_Delegate_Imp4398(int p0, string p1, global::System.Collections.Generic.List<global::EllaLio.ConfigData.FormatStringParamInfo> p2)
         {
             return Invoke<string>(new object[] { p0, p1, p2 });
         }
 
-        public string __Gen_Delegate_Imp4399(int p0, object p1)
+        public string __Gen_Delegate_Imp4399(int p0, global::EllaLio.ConfigData.StoreItemType p1)
         {
             return Invoke<string>(new object[] { p0, p1 });
         }
@@ -1184,12 +2292,12 @@ namespace IL
             return Invoke<string>(new object[] { p0, p1 });
         }
 
-        public void __Gen_Delegate_Imp4516(object p0, object p1, object p2)
+        public void __Gen_Delegate_Imp4516(object p0, global::EllaLio.ConfigData.ShipType p1, global::System.Collections.Generic.List<global::EllaLio.ConfigData.ShipType> p2)
         {
             Invoke(new object[] { p0, p1, p2 });
         }
 
-        public void __Gen_Delegate_Imp4517(object p0, object p1, int p2, object p3)
+        public void __Gen_Delegate_Imp4517(object p0, global::EllaLio.ConfigData.ShipType p1, int p2, global::System.Collections.Generic.Dictionary<global::EllaLio.ConfigData.ShipType, global::System.Collections.Generic.List<int>> p3)
         {
             Invoke(new object[] { p0, p1, p2, p3 });
         }
@@ -1229,7 +2337,7 @@ namespace IL
             Invoke(new object[] { p0, p1, p2, p3 });
         }
 
-        public void __Gen_Delegate_Imp4977(object p0, global::UnityEngine.Vector2 p1, global::UnityEngine.Vector2 p2, global::UnityEngine.Camera p3)
+        public void __Gen_Delegate_Imp4977(global::EllaLio.ProjectX.Runtime.UI.RepeatableUserGuideUIController p0, global::UnityEngine.Vector2 p1, global::UnityEngine.Vector2 p2, global::UnityEngine.Camera p3)
         {
             Invoke(new object[] { p0, p1, p2, p3 });
         }
