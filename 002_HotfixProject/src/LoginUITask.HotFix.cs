@@ -1,5 +1,6 @@
 using System;
 using wxb;
+using UnityEngine;
 using EllaLio.ProjectX.Runtime.UI;
 
 namespace HotfixProject
