@@ -27,6 +27,7 @@ namespace ProjectX.Tests.Hotfix
         {
             public override bool Initlize()
             {
+                ClassLoader.CreateClassLoader();
                 if (!InitlizeGameSetting())
                 {
                     return false;
@@ -81,7 +82,7 @@ namespace ProjectX.Tests.Hotfix
         }
 
         [Fact]
-        public void InitLoadsTheBuiltHotfixAssemblyFromWhereTheSettingsSay()
+        public void StartUpLoadsTheBuiltHotfixAssemblyFromWhereTheSettingsSay()
         {
             var oldRoot = Environment.GetEnvironmentVariable("UNITY_PLAYER_ROOT");
             Environment.SetEnvironmentVariable("UNITY_PLAYER_ROOT", RunRoot());
@@ -95,8 +96,12 @@ namespace ProjectX.Tests.Hotfix
                 Run(ResourceManager.Instance.StartAssetBundleManifestLoading(ok => Assert.True(ok)));
 
                 int before = LoadedFromBytes(settings.HotfixAssemblyName).Count;
-                var hotfixManager = HotfixManager.CreateHotfixManager();
-                Run(hotfixManager.Init());
+                // The start-up step: the hotfix manager named by the settings loads the assembly.
+                settings.EnableHotfix = true;
+                bool started = false;
+                Run(gameManager.StartHotfixManager(ret => started = ret));
+                Assert.True(started);
+                Assert.NotNull(HotfixManager.Instance);
 
                 // One more copy of the hotfix assembly, read from the asset's bytes (a copy loaded
                 // from bytes has no file location), beside the test's own reference to the project.
