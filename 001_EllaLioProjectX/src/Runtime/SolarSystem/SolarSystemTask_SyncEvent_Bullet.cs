@@ -12,7 +12,6 @@ using EllaLio.ProjectX.Runtime;
 using UnityEngine.Playables;
 using System.Linq.Expressions;
 using EllaLio.ConfigData;
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Rendering;
 using UnityEngine.UI;

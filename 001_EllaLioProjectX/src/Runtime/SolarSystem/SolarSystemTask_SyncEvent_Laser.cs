@@ -10,7 +10,6 @@ using EllaLio.ProjectX.Runtime;
 using UnityEngine.Playables;
 using System.Linq.Expressions;
 using EllaLio.ConfigData;
-using DG.Tweening;
 using EllaLio.ProjectX.Common;
 using UnityEngine;
 using UnityEngine.Rendering;
