@@ -12,7 +12,7 @@ namespace UnityEngine.UI
     /// A cell is told its item by the message ScrollCellIndex(int) (ScrollItemBaseUIController
     /// answers it). Subclasses give the scroll axis.
     /// </summary>
-    public abstract class LoopScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
+    public abstract class LoopScrollRect : UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
         public EasyObjectPool prefabPool;
         public string prefabPoolName;
@@ -21,6 +21,9 @@ namespace UnityEngine.UI
         public RectTransform viewport;
         // How much of the velocity is left after a second of free scrolling.
         public float decelerationRate = 0.135f;
+        // Whether drags move the list; only the list's own axis counts.
+        public bool horizontal = true;
+        public bool vertical = true;
 
         private readonly List<GameObject> m_cellList = new List<GameObject>();
         private int m_startItemIndex;
@@ -82,7 +85,7 @@ namespace UnityEngine.UI
         /// <summary>
         /// Rebuilds the cells with the item at offset first in view.
         /// </summary>
-        public void RefillCells(int offset = 0)
+        public virtual void RefillCells(int offset = 0)
         {
             ReturnAllCells();
             m_velocity = Vector2.zero;
@@ -178,15 +181,20 @@ namespace UnityEngine.UI
             return GetCellOfItem(Mathf.Min(index, EndItemIndex - 1));
         }
 
-        public void OnBeginDrag(PointerEventData eventData)
+        public virtual void OnInitializePotentialDrag(PointerEventData eventData)
+        {
+            m_velocity = Vector2.zero;
+        }
+
+        public virtual void OnBeginDrag(PointerEventData eventData)
         {
             m_isDragging = true;
             m_velocity = Vector2.zero;
         }
 
-        public void OnDrag(PointerEventData eventData)
+        public virtual void OnDrag(PointerEventData eventData)
         {
-            if (!m_isDragging)
+            if (!m_isDragging || !(ScrollAxis == 1 ? vertical : horizontal))
             {
                 return;
             }
@@ -201,7 +209,7 @@ namespace UnityEngine.UI
             UpdateCells(false);
         }
 
-        public void OnEndDrag(PointerEventData eventData)
+        public virtual void OnEndDrag(PointerEventData eventData)
         {
             m_isDragging = false;
         }
