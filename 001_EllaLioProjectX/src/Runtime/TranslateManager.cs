@@ -6,6 +6,7 @@ using UnityEngine;
 using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ConfigData;
 using Newtonsoft.Json;
+using LitJson;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.Utils;
 using EllaLio.ProjectX.Runtime.SDK;

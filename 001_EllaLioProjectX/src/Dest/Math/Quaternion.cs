@@ -88,6 +88,16 @@ namespace Dest.Math
             return angle >= 360.0 ? 0.0 : angle + 0.0;
         }
 
+        /// <summary>The rotation as an angle in degrees, in [0, 360), about a unit axis.</summary>
+        public void ToAngleAxis(out double angle, out Vector3D axis)
+        {
+            Quaternion q = Normalize(this);
+            double w = System.Math.Max(-1.0, System.Math.Min(1.0, q.w));
+            angle = 2.0 * System.Math.Acos(w) * Mathex.Rad2Deg;
+            double s = System.Math.Sqrt(1.0 - w * w);
+            axis = s < 1e-9 ? Vector3D.right : new Vector3D(q.x / s, q.y / s, q.z / s);
+        }
+
         public static Quaternion FromToRotation(Vector3D fromDirection, Vector3D toDirection)
         {
             Vector3D from = fromDirection.normalized;

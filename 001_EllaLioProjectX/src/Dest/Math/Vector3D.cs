@@ -33,6 +33,11 @@ namespace Dest.Math
             get { return x * x + y * y + z * z; }
         }
 
+        public double Length()
+        {
+            return magnitude;
+        }
+
         public Vector3D normalized
         {
             get { return Normalize(this); }

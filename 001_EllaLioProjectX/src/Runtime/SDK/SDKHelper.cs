@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
+using LitJson;
 using UnityEngine;
 using EllaLio.ZendaNex.Runtime;
 

@@ -21,6 +21,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using LitJson;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.UI
