@@ -6,15 +6,9 @@ namespace EllaLio.ProjectX.Protocol
     public class ProGuildLogoInfo
     {
         [ProtoMember(1)]
-        public int GetBgId { get; set; }
-
-        [ProtoMember(2)]
-        public int GetPaintingId { get; set; }
-
-        [ProtoMember(3)]
         public int LayerColor { get; set; }
 
-        [ProtoMember(4)]
+        [ProtoMember(2)]
         public int LayerId { get; set; }
     }
 }
