@@ -21,7 +21,7 @@ namespace EllaLio.ProjectX.Protocol
         public int EquipSlotType { get; set; }
 
         [ProtoMember(6)]
-        public string ErrorCode { get; set; }
+        public int ErrorCode { get; set; }
 
         [ProtoMember(7)]
         public int HangarShipIndex { get; set; }

@@ -6,6 +6,6 @@ namespace EllaLio.ProjectX.Protocol
     public class InSpaceErrorCodeNtf
     {
         [ProtoMember(1)]
-        public string ErrorCode { get; set; }
+        public int ErrorCode { get; set; }
     }
 }
