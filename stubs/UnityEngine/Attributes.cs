@@ -58,16 +58,5 @@ namespace UnityEngine
         public AddComponentMenu(string menuName, int order) { componentMenu = menuName; componentOrder = order; }
     }
 
-    [AttributeUsage(AttributeTargets.Class, Inherited = false, AllowMultiple = false)]
     public sealed class ExecuteInEditMode : Attribute { }
-}
-
-namespace JetBrains.Annotations
-{
-    // The engine's core module carries these code-analysis attributes too.
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = false, Inherited = true)]
-    public sealed class UsedImplicitlyAttribute : Attribute { }
-
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = false, Inherited = true)]
-    public sealed class CanBeNullAttribute : Attribute { }
 }
