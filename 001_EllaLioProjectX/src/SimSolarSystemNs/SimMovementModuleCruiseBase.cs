@@ -5,7 +5,7 @@ using EllaLio.ProjectX.Common;
 namespace EllaLio.ProjectX.SimSolarSystemNs
 {
 	[Serializable]
-	public class SimMovementModuleCruiseBase : SimMovementModule
+	public abstract class SimMovementModuleCruiseBase : SimMovementModule
 	{
 		private Vector3D m_angularVelocity;
 		private int m_forceAccelerationState;
