@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -3,6 +3,7 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Runtime.SDK;
 using System;
 using System.Collections.Generic;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.PlayerContext
 {

@@ -8,6 +8,7 @@ using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ConfigData;
 using ProtoBuf;
 using EllaLio.ProjectX.Common.Client;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.PlayerContext
 {

@@ -7,6 +7,7 @@ using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ConfigData;
 using Dest.Math;
+using Debug = UnityEngine.Debug;
 
 
 namespace EllaLio.ProjectX.PlayerContext

@@ -8,6 +8,7 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;
 using ProtoBuf;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.PlayerContext
 {

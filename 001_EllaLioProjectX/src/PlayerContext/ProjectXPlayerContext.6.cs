@@ -6,6 +6,7 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Protocol;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.PlayerContext
 {

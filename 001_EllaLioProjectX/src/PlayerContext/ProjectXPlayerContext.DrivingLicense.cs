@@ -3,6 +3,7 @@ using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.PlayerContext
 {

@@ -10,6 +10,7 @@ using EllaLio.ProjectX.SimSolarSystemNs;
 using Dest.Math;
 using System;
 using System.Collections.Generic;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Common.Client {
     public class CommonStrikeUtil {

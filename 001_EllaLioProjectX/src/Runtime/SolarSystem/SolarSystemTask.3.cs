@@ -13,7 +13,7 @@ using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ConfigData;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ProjectX.ClientSolarSystemNs;
-using Debug = EllaLio.ZendaNex.Runtime.Debug;
+using Debug = UnityEngine.Debug;
 using EllaLio.ProjectX.SimSolarSystemNs;
 using UnityEngine;
 

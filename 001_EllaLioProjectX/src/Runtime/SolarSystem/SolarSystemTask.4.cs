@@ -20,30 +20,30 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                                   , IClientSpaceShipEventListener
                                   , IClientSpaceObjectEventListener
     {
-                private static IL.DelegateBridge __Hotfix_CollectAllResorceForTacticalView;
-                private static IL.DelegateBridge __Hotfix_CollectAllResourcesFromSolarSystemConfig;
-                private static IL.DelegateBridge __Hotfix_GetLensFlareResPath;
-                private static IL.DelegateBridge __Hotfix_GetReflectionProbeResPath;
-                private static IL.DelegateBridge __Hotfix_GetSkyBoxResPath;
-                private static IL.DelegateBridge __Hotfix_GetSkyboxCubmapResPath;
-                private static IL.DelegateBridge __Hotfix_OnCameraShakeAnimationUpdate;
-                private static IL.DelegateBridge __Hotfix_OnEnterScene;
-                private static IL.DelegateBridge __Hotfix_OnSelfPlayerSpaceShipMoveToDirection;
-                private static IL.DelegateBridge __Hotfix_OnSelfShipEnterJumpTunnel;
-                private static IL.DelegateBridge __Hotfix_OnSelfShipLeaveJumpTunnel;
-                private static IL.DelegateBridge __Hotfix_OnSpaceObjectEnterView;
-                private static IL.DelegateBridge __Hotfix_OnSpaceObjectSyncNtf;
-                private static IL.DelegateBridge __Hotfix_OnSpaceStationEnterNtf;
-                private static IL.DelegateBridge __Hotfix_OnTick;
-                private static IL.DelegateBridge __Hotfix_PauseAllGameLogicCommonGroupUITask;
-                private static IL.DelegateBridge __Hotfix_RegisterShipLayerControllerEvent;
-                private static IL.DelegateBridge __Hotfix_SendSelfPlayerSpaceShipCmdMove;
-                private static IL.DelegateBridge __Hotfix_StartSolarSystemUITask;
-                private static IL.DelegateBridge __Hotfix_StopSolarSystemUITask;
-                private static IL.DelegateBridge __Hotfix_UnRegisterShipLayerControllerEvent;
-                private static IL.DelegateBridge __Hotfix_UpdateCelestialLayerDataCtx;
-                private static IL.DelegateBridge __Hotfix_UpdateTouchEvent;
-                private static IL.DelegateBridge __Hotfix_UpdateView;
+                private IL.DelegateBridge __Hotfix_CollectAllResorceForTacticalView;
+                private IL.DelegateBridge __Hotfix_CollectAllResourcesFromSolarSystemConfig;
+                private IL.DelegateBridge __Hotfix_GetLensFlareResPath;
+                private IL.DelegateBridge __Hotfix_GetReflectionProbeResPath;
+                private IL.DelegateBridge __Hotfix_GetSkyBoxResPath;
+                private IL.DelegateBridge __Hotfix_GetSkyboxCubmapResPath;
+                private IL.DelegateBridge __Hotfix_OnCameraShakeAnimationUpdate;
+                private IL.DelegateBridge __Hotfix_OnEnterScene;
+                private IL.DelegateBridge __Hotfix_OnSelfPlayerSpaceShipMoveToDirection;
+                private IL.DelegateBridge __Hotfix_OnSelfShipEnterJumpTunnel;
+                private IL.DelegateBridge __Hotfix_OnSelfShipLeaveJumpTunnel;
+                private IL.DelegateBridge __Hotfix_OnSpaceObjectEnterView;
+                private IL.DelegateBridge __Hotfix_OnSpaceObjectSyncNtf;
+                private IL.DelegateBridge __Hotfix_OnSpaceStationEnterNtf;
+                private IL.DelegateBridge __Hotfix_OnTick;
+                private IL.DelegateBridge __Hotfix_PauseAllGameLogicCommonGroupUITask;
+                private IL.DelegateBridge __Hotfix_RegisterShipLayerControllerEvent;
+                private IL.DelegateBridge __Hotfix_SendSelfPlayerSpaceShipCmdMove;
+                private IL.DelegateBridge __Hotfix_StartSolarSystemUITask;
+                private IL.DelegateBridge __Hotfix_StopSolarSystemUITask;
+                private IL.DelegateBridge __Hotfix_UnRegisterShipLayerControllerEvent;
+                private IL.DelegateBridge __Hotfix_UpdateCelestialLayerDataCtx;
+                private IL.DelegateBridge __Hotfix_UpdateTouchEvent;
+                private IL.DelegateBridge __Hotfix_UpdateView;
                 protected override void UpdateView(MapSceneUpdatePipeLineCtxBase pipeCtx)
         {
             IL.DelegateBridge __Hotfix_UpdateView = this.__Hotfix_UpdateView;

@@ -11,6 +11,7 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.SimSolarSystemNs;
 using Dest.Math;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.ClientSolarSystemNs;
-using Debug = EllaLio.ZendaNex.Runtime.BJDebug;
+using Debug = UnityEngine.Debug;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Runtime.SolarSystem;

@@ -7,6 +7,7 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime;
 using System;
 using System.Collections.Generic;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -6,6 +6,7 @@ using EllaLio.ProjectX.Common;
 using System;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.PlayerContext;
+using Debug = UnityEngine.Debug;
 
 
 namespace EllaLio.ProjectX.Runtime.UI

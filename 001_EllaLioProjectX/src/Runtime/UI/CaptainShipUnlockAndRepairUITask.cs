@@ -9,6 +9,7 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.Utils;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -4,6 +4,7 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

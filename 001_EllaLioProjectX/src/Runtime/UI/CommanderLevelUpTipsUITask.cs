@@ -2,6 +2,7 @@ using EllaLio.ZendaNex.Runtime.UI;
 using System;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.PlayerContext;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Scene;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -6,6 +6,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     using EllaLio.ZendaNex.Runtime.Scene;
     using EllaLio.ProjectX.Common.Client;
     using EllaLio.ZendaNex.Runtime.UI;
+    using Debug = UnityEngine.Debug;
 
     /// <summary>
     /// Background task for the development screen. It drives the 3D scene animation by state and

@@ -8,6 +8,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     using EllaLio.ProjectX.Common.Client;
     using EllaLio.ProjectX.PlayerContext;
     using System;
+    using Debug = UnityEngine.Debug;
 
     /// <summary>
     /// In-space variant of the hangar item store: it reads the ship from the intent, closes back to

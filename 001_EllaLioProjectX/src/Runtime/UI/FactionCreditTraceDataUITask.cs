@@ -8,6 +8,7 @@ using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using Dest.Math;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -10,6 +10,7 @@ using EllaLio.ConfigData;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Common.Client;
 using static EllaLio.ProjectX.Common.ConfigDataHelper;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ZendaNex.Runtime.Scene;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

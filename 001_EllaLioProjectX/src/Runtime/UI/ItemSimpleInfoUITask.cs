@@ -710,7 +710,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     break;
                 // Any source type not listed only logs an error and leaves the window open.
                 default:
-                    global::Debug.LogError("功能尚未完成，待补");
+                    UnityEngine.Debug.LogError("功能尚未完成，待补");
                     break;
             }
         }
@@ -796,7 +796,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // left only after a successful start.
                 if (taskProduce == null)
                 {
-                    global::Debug.LogError("Start ProduceUITask Fail");
+                    UnityEngine.Debug.LogError("Start ProduceUITask Fail");
                     this.Resume();
                 }
                 else
@@ -1423,11 +1423,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                         }
                         else if (result == -3)
                         {
-                            global::Debug.LogError("物品对应的目标生产模板未找到");
+                            UnityEngine.Debug.LogError("物品对应的目标生产模板未找到");
                         }
                         else if (result == -4)
                         {
-                            global::Debug.LogError("GuildProduceUITask Task 启动失败");
+                            UnityEngine.Debug.LogError("GuildProduceUITask Task 启动失败");
                         }
                     });
             }

@@ -12,6 +12,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     using EllaLio.Utils;
     using System;
     using System.Collections.Generic;
+    using Debug = UnityEngine.Debug;
 
     public partial class NpcShopMainUITask : UITaskBase
     {

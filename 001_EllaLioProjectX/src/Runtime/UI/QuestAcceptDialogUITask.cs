@@ -15,7 +15,7 @@ using EllaLio.ZendaNex.Runtime.Resource;
 using System.Reflection;
 using EllaLio.Utils;
 using EllaLio.ZendaNex.Runtime.ConfigData;
-using Debug = EllaLio.ZendaNex.Runtime.DebugHelper;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -2,6 +2,7 @@ using EllaLio.ZendaNex.Runtime.UI;
 using System;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common.Client;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

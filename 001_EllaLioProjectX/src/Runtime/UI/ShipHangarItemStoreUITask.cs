@@ -9,6 +9,7 @@ using EllaLio.ProjectX.Runtime.UI;
 using System;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common.Client;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using System.Linq;
 using EllaLio.ZendaNex.Runtime.TaskNs;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -4,6 +4,7 @@ using System;
 using UnityEngine.UI;
 using EllaLio.ProjectX.Common;
 using System.Collections.Generic;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -6,6 +6,7 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 using System;
 using EllaLio.ZendaNex.Runtime.Resource;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -10,6 +10,7 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ConfigData;
 using ClientGDBDataLoader = EllaLio.ConfigData.ClientGDBDataLoader;
 using Object = UnityEngine.Object;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

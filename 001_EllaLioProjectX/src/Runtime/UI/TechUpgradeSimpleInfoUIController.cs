@@ -8,7 +8,7 @@ using SLua;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
-using Debug = EllaLio.ZendaNex.Runtime.DebugEx;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

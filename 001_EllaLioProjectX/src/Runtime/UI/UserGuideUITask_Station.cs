@@ -3,6 +3,7 @@ using EllaLio.ConfigData;
 using EllaLio.Utils;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ZendaNex.Runtime;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {
