@@ -12,7 +12,6 @@ using EllaLio.ConfigData;
 using UnityEngine;
 using UnityEngine.UI;
 
-using UnityAudio = UnityEngine.Audio;
 namespace EllaLio.ProjectX.Runtime.UI
 {
     public class MailItemDetailUICtrl : UIControllerBase

@@ -4,7 +4,6 @@ using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 
 namespace EllaLio.ProjectX.Runtime.UI.CrossScroll
 {
