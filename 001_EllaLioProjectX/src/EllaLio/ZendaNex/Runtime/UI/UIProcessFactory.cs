@@ -1,0 +1,25 @@
+namespace EllaLio.ZendaNex.Runtime.UI
+{
+    /// <summary>
+    /// Makes the UI processes that tasks and controllers chain for their presentation.
+    /// </summary>
+    public static class UIProcessFactory
+    {
+        /// <summary>
+        /// A process playing the given UI state effects by the exec mode.
+        /// </summary>
+        public static CommonUIStateEffectProcess CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode execMode, params UIPlayingEffectInfo[] effectInfos)
+        {
+            return new CommonUIStateEffectProcess(execMode, effectInfos);
+        }
+
+        /// <summary>
+        /// A process running each executor by the exec mode; with none it runs only the children
+        /// added to it later.
+        /// </summary>
+        public static CustomUIProcess CreateExecutorProcess(UIProcess.ProcessExecMode execMode, params CustomUIProcess.UIProcessExecutor[] executors)
+        {
+            return new CustomUIProcess(execMode, executors);
+        }
+    }
+}
