@@ -8,10 +8,10 @@ namespace EllaLio.ConfigData
     {
         /// <summary>
         /// Every table in this loader follows the same pattern: a dictionary keyed by the numeric
-        /// config id, plus three accessors. This field has no initializer here, so it stays null
-        /// until something assigns it, and every accessor below dereferences it.
+        /// config id, plus three accessors. Each dictionary is created with the loader, empty until
+        /// its table is read.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataShipTypeInfo> m_ConfigDataShipTypeInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataShipTypeInfo> m_ConfigDataShipTypeInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataShipTypeInfo>();
 
         /// <summary>
         /// Returns the entry for the id, or null when the id is absent, so callers must null-check
@@ -56,9 +56,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Signal table keyed by id. It has no initializer here, so it is null until assigned.
+        /// Signal table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSignalInfo> m_ConfigDataSignalInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSignalInfo> m_ConfigDataSignalInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSignalInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -93,9 +93,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Simple-object table keyed by id. It has no initializer here.
+        /// Simple-object table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSimpleObjectInfo> m_ConfigDataSimpleObjectInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSimpleObjectInfo> m_ConfigDataSimpleObjectInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSimpleObjectInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -129,9 +129,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Camera table keyed by id. It has no initializer here.
+        /// Camera table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSimpleProgramCamera> m_ConfigDataSimpleProgramCameraData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSimpleProgramCamera> m_ConfigDataSimpleProgramCameraData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSimpleProgramCamera>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -165,9 +165,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Delegate-mission pool count table keyed by id. It has no initializer here.
+        /// Delegate-mission pool count table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemDelegateMissionPoolCountInfo> m_ConfigDataSolarSystemDelegateMissionPoolCountInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemDelegateMissionPoolCountInfo> m_ConfigDataSolarSystemDelegateMissionPoolCountInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemDelegateMissionPoolCountInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -201,9 +201,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Flourish level table keyed by id. It has no initializer here.
+        /// Flourish level table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemFlourishLevelInfo> m_ConfigDataSolarSystemFlourishLevelInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemFlourishLevelInfo> m_ConfigDataSolarSystemFlourishLevelInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemFlourishLevelInfo>();
 
         /// <summary>
         /// Returns null for an unknown id, so callers should not assume every level number has a
@@ -238,9 +238,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Guild output table keyed by id. It has no initializer here.
+        /// Guild output table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemGuildMinrealOutputInfo> m_ConfigDataSolarSystemGuildMinrealOutputInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemGuildMinrealOutputInfo> m_ConfigDataSolarSystemGuildMinrealOutputInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemGuildMinrealOutputInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -274,9 +274,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Initial pool count table keyed by id. It has no initializer here.
+        /// Initial pool count table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemPoolCountInitInfo> m_ConfigDataSolarSystemPoolCountInitInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemPoolCountInitInfo> m_ConfigDataSolarSystemPoolCountInitInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemPoolCountInitInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -310,9 +310,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Quest pool count table keyed by id. It has no initializer here.
+        /// Quest pool count table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemQuestPoolCountInfo> m_ConfigDataSolarSystemQuestPoolCountInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemQuestPoolCountInfo> m_ConfigDataSolarSystemQuestPoolCountInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemQuestPoolCountInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -346,9 +346,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Sound resource table keyed by id. It has no initializer here.
+        /// Sound resource table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSoundResTable> m_ConfigDataSoundResTableData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSoundResTable> m_ConfigDataSoundResTableData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSoundResTable>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -385,7 +385,7 @@ namespace EllaLio.ConfigData
         /// Space ship table keyed by id. It is separate from the ship type table above, and the two
         /// are looked up independently.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceShipInfo> m_ConfigDataSpaceShipInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceShipInfo> m_ConfigDataSpaceShipInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceShipInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -419,9 +419,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Signal difficulty table keyed by id. It has no initializer here.
+        /// Signal difficulty table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceSignalDifficultyInfo> m_ConfigDataSpaceSignalDifficultyInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceSignalDifficultyInfo> m_ConfigDataSpaceSignalDifficultyInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceSignalDifficultyInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -458,7 +458,7 @@ namespace EllaLio.ConfigData
         /// Space signal table keyed by id. It is distinct from the signal table above, and an id
         /// found in one says nothing about the other.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceSignalInfo> m_ConfigDataSpaceSignalInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceSignalInfo> m_ConfigDataSpaceSignalInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceSignalInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -492,9 +492,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Signal pool table keyed by id. It has no initializer here.
+        /// Signal pool table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceSignalPoolInfo> m_ConfigDataSpaceSignalPoolInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceSignalPoolInfo> m_ConfigDataSpaceSignalPoolInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceSignalPoolInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -528,9 +528,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Station shop table keyed by id. It has no initializer here.
+        /// Station shop table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceStationNpcShopInfo> m_ConfigDataSpaceStationNpcShopInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceStationNpcShopInfo> m_ConfigDataSpaceStationNpcShopInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceStationNpcShopInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -564,9 +564,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Station resource table keyed by id. It has no initializer here.
+        /// Station resource table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceStationResInfo> m_ConfigDataSpaceStationResInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceStationResInfo> m_ConfigDataSpaceStationResInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceStationResInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -600,9 +600,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Station scene table keyed by id. It has no initializer here.
+        /// Station scene table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceStationSceneInfo> m_ConfigDataSpaceStationSceneInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceStationSceneInfo> m_ConfigDataSpaceStationSceneInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceStationSceneInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -636,9 +636,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Station type table keyed by id. It has no initializer here.
+        /// Station type table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceStationTypeInfo> m_ConfigDataSpaceStationTypeInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceStationTypeInfo> m_ConfigDataSpaceStationTypeInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSpaceStationTypeInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -672,9 +672,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Star gate table keyed by id. It has no initializer here.
+        /// Star gate table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataStarGateInfo> m_ConfigDataStarGateInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataStarGateInfo> m_ConfigDataStarGateInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataStarGateInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -710,7 +710,7 @@ namespace EllaLio.ConfigData
         /// <summary>
         /// Star gate scene table keyed by id. It is kept separate from the star gate table.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataStarGateSceneInfo> m_ConfigDataStarGateSceneInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataStarGateSceneInfo> m_ConfigDataStarGateSceneInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataStarGateSceneInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -775,9 +775,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Sub-rank table keyed by id. It has no initializer here.
+        /// Sub-rank table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSubRankInfo> m_ConfigDataSubRankInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSubRankInfo> m_ConfigDataSubRankInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSubRankInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.
@@ -811,9 +811,9 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
-        /// Super weapon table keyed by id. It has no initializer here.
+        /// Super weapon table keyed by id.
         /// </summary>
-        System.Collections.Generic.Dictionary<Int32, ConfigDataSuperWeaponInfo> m_ConfigDataSuperWeaponInfoData;
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSuperWeaponInfo> m_ConfigDataSuperWeaponInfoData = new System.Collections.Generic.Dictionary<Int32, ConfigDataSuperWeaponInfo>();
 
         /// <summary>
         /// Returns null for an unknown id.

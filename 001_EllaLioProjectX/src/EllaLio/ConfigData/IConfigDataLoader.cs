@@ -145,6 +145,7 @@ namespace EllaLio.ConfigData
         ConfigDataGEConfigableConst GetConfigDataGEConfigableConst(int key);
         ConfigDataGEOtherResPathDataInfo GetConfigDataGEOtherResPathDataInfo(int key);
         ConfigDataGEPlanetDataInfo GetConfigDataGEPlanetDataInfo(int key);
+        ConfigDataGEResPathDataInfo GetConfigDataGEResPathDataInfo(int key);
         ConfigDataGESolarSystemTemplateInfo GetConfigDataGESolarSystemTemplateInfo(int key);
         ConfigDataGESpectrumDataInfo GetConfigDataGESpectrumDataInfo(int key);
         ConfigDataGEStarResInfo GetConfigDataGEStarResInfo(int key);
@@ -220,6 +221,7 @@ namespace EllaLio.ConfigData
         ConfigDataPassiveSkillLevelInfo GetConfigDataPassiveSkillLevelInfo(int key);
         ConfigDataPassiveSkillTypeInfo GetConfigDataPassiveSkillTypeInfo(int key);
         ConfigDataPersonalTradeItemTypeInfo GetConfigDataPersonalTradeItemTypeInfo(int key);
+        ConfigDataPlanetLikeBuildingInfo GetConfigDataPlanetLikeBuildingInfo(int key);
         ConfigDataPredefineGuildBenefitsInfo GetConfigDataPredefineGuildBenefitsInfo(int key);
         ConfigDataPredefineGuildMomentsInfo GetConfigDataPredefineGuildMomentsInfo(int key);
         ConfigDataPredefineMailInfo GetConfigDataPredefineMailInfo(int key);
@@ -254,6 +256,7 @@ namespace EllaLio.ConfigData
         ConfigDataShipTacticalEquipInfo GetConfigDataShipTacticalEquipInfo(int key);
         ConfigDataShipTypeInfo GetConfigDataShipTypeInfo(Int32 key);
         ConfigDataSignalInfo GetConfigDataSignalInfo(Int32 key);
+        ConfigDataSimpleObjectInfo GetConfigDataSimpleObjectInfo(Int32 key);
         ConfigDataSimpleProgramCamera GetConfigDataSimpleProgramCamera(Int32 key);
         ConfigDataSolarSystemFlourishLevelInfo GetConfigDataSolarSystemFlourishLevelInfo(Int32 key);
         ConfigDataSolarSystemPoolCountInitInfo GetConfigDataSolarSystemPoolCountInitInfo(Int32 key);

@@ -57,7 +57,7 @@ namespace EllaLio.ZendaNex.Runtime
         {
             public string LocalizationDefault = "CN";
             // The game's string table manager (a StringTableManagerBase).
-            public string StringTableManagerTypeDNName = "Assembly-CSharp@EllaLio.ProjectX.Runtime.StringTableManager";
+            public string StringTableManagerTypeDNName = "Assembly-CSharp@EllaLio.ConfigData.StringTableManager";
         }
 
         [Serializable]

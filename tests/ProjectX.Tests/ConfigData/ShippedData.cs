@@ -1,4 +1,3 @@
-// Pending: the helper of GDBDataLoaderTests and ClientConfigDataLoaderTests; rename to .cs with them.
 using System;
 using System.IO;
 using EllaLio.ZendaNex.Runtime;
