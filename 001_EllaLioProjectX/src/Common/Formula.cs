@@ -508,7 +508,7 @@ namespace EllaLio.ProjectX.Common
         /// <param name="beCriticalMulti_ED">被暴击增强的 （负载乘）</param>
         public static float CalcCriticalFinalWithTarget(
             float sourceCriticalFinal,
-            float beCriticalMulti_ED)
+            float beCriticalMulti_ED = 0f)
         {
             // The target's ED term is a fraction added to 1. No cap is applied here, so the result
             // can exceed 1.
@@ -547,7 +547,7 @@ namespace EllaLio.ProjectX.Common
         /// <param name="beCriticalDamageRatioMulti_ED">被爆伤害比例增强的 </param>
         public static float CalcCriticalDamageRatioFinalWithTarget(
             float sourceCriticalDamageRatioFinal,
-            float beCriticalDamageRatioMulti_ED)
+            float beCriticalDamageRatioMulti_ED = 0f)
         {
             return sourceCriticalDamageRatioFinal * (1 + beCriticalDamageRatioMulti_ED);
         }

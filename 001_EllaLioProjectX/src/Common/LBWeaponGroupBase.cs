@@ -169,18 +169,13 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
-        /// Adds the category's bonus against a target whose shield has fallen low.
+        /// The damage against a target whose shield has fallen low. No property id and no weapon
+        /// config field holds the low-shield bonus (Formula.CalcSourceDamageIncludeTargetShieldRatioDmgMulti's
+        /// multiplier), so the damage passes through unchanged.
         /// </summary>
         protected float CalcDamageIncludeTargetShieldRatioDmgMulti(ILBSpaceTarget target, float damage)
         {
-            ILBInSpaceShip shipTarget = target as ILBInSpaceShip;
-            if (shipTarget == null)
-            {
-                return damage;
-            }
-            float shieldPercent = shipTarget.GetLBBasicCtx().GetShieldPercent();
-            float dmgMulti = CalcPropertiesById(PropertiesId.PropertiesId_TargetShieldRatioDmgMulti);
-            return Formula.CalcSourceDamageIncludeTargetShieldRatioDmgMulti(damage, shieldPercent, dmgMulti);
+            return damage;
         }
 
         /// <summary>

@@ -147,7 +147,7 @@ namespace EllaLio.ProjectX.Common.Client
         }
     }
 
-    public class LogicBlockShipCompSpaceTargetClient : LogicBlockShipCompSpaceTargetBase
+    public partial class LogicBlockShipCompSpaceTargetClient : LogicBlockShipCompSpaceTargetBase
     {
         // Methods
         public LogicBlockShipCompSpaceTargetClient()
