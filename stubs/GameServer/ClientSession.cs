@@ -1,0 +1,313 @@
+// Stand-in for the game server: one client connection and its login flow.
+using System;
+using System.Net.Sockets;
+using EllaLio.LibClient;
+using EllaLio.ProjectX.LibClient;
+using EllaLio.ProjectX.Protocol;
+
+namespace GameServer
+{
+    /// <summary>
+    /// An accepted socket, framed by the client's own Connection and LibClientProtoProvider. The
+    /// host ticks it on its loop thread; each request is answered from the request and the
+    /// account store:
+    ///   LoginByAuthTokenReq -> LoginByAuthTokenAck (a session token)
+    ///   LoginBySessionTokenReq -> LoginBySessionTokenAck
+    ///   PlayerInfoInitReq -> PlayerInfoInitAck (NeedCreateCharactor while there is no character),
+    ///       then the data sections whose version the client lacks, then PlayerInfoInitEndNtf
+    ///   CreateCharactorReq -> CreateCharactorAck
+    ///   WorldEnterReq -> WorldEnterAck, then SpaceStationEnterNtf for the station the character is based at
+    ///   ClientHeartBeatNtf, ClientSystemPushInfoSyncNtf: noted
+    /// and every HeartbeatInterval a logged-in client gets ServerHeartBeatNtf.
+    /// </summary>
+    public class ClientSession
+    {
+        private readonly Connection m_connection;
+        private readonly AccountStore m_store;
+        private readonly ServerSettings m_settings;
+        private readonly Action<string> m_log;
+        private readonly string m_name;
+        private AccountStore.Account m_account;
+        private bool m_playerInfoInited;
+        private DateTime m_nextHeartbeat;
+
+        public ClientSession(Socket socket, int number, AccountStore store, ServerSettings settings, Action<string> log)
+        {
+            m_store = store;
+            m_settings = settings;
+            m_log = log;
+            m_name = string.Format("client {0} ({1})", number, socket.RemoteEndPoint);
+            m_connection = new Connection(new LibClientProtoProvider(), null, false);
+            m_connection.Attach(socket);
+        }
+
+        public bool IsClosed { get; private set; }
+
+        public DateTime LastClientHeartbeat { get; private set; }
+
+        public int PushClientOSType { get; private set; }
+
+        public int PushLanguageType { get; private set; }
+
+        /// <summary>
+        /// Handles what arrived since the last tick and sends the heartbeat when it is due.
+        /// </summary>
+        public void Tick(DateTime now)
+        {
+            ReceivedPackage package;
+            while (!IsClosed && m_connection.TryDequeue(out package))
+            {
+                try
+                {
+                    Handle(package, now);
+                }
+                catch (Exception e)
+                {
+                    m_log(string.Format("{0}: message {1} failed: {2}", m_name, package.MsgId, e));
+                }
+            }
+            if (!IsClosed && m_account != null && now >= m_nextHeartbeat)
+            {
+                m_nextHeartbeat = now + m_settings.HeartbeatInterval;
+                Send(new ServerHeartBeatNtf());
+            }
+        }
+
+        /// <summary>
+        /// Tells the client why and drops the connection (the host's shutdown).
+        /// </summary>
+        public void Kick(int errorCode)
+        {
+            if (IsClosed)
+            {
+                return;
+            }
+            Send(new ServerDisconnectNtf { ErrorCode = errorCode });
+            m_connection.Disconnect();
+        }
+
+        public void Close()
+        {
+            m_connection.Close();
+            OnClosed("closed by the server");
+        }
+
+        private void Handle(ReceivedPackage package, DateTime now)
+        {
+            switch (package.MsgId)
+            {
+                case LibClientProtoProvider.MsgId_CCMSGConnectionReady:
+                    m_log(m_name + ": connected");
+                    return;
+                case LibClientProtoProvider.MsgId_CCMSGConnectionBreak:
+                case LibClientProtoProvider.MsgId_CCMSGConnectionFailure:
+                case LibClientProtoProvider.MsgId_CCMSGConnectionSendFailure:
+                case LibClientProtoProvider.MsgId_CCMSGConnectionRecvFailure:
+                    OnClosed(package.ErrorInfo ?? "disconnected");
+                    return;
+                case LibClientProtoProvider.MsgId_LoginByAuthTokenReq:
+                    OnLoginByAuthTokenReq((LoginByAuthTokenReq)package.Msg, now);
+                    return;
+                case LibClientProtoProvider.MsgId_LoginBySessionTokenReq:
+                    OnLoginBySessionTokenReq((LoginBySessionTokenReq)package.Msg, now);
+                    return;
+                case LibClientProtoProvider.MsgId_ClientHeartBeatNtf:
+                    LastClientHeartbeat = now;
+                    return;
+            }
+            if (m_account == null)
+            {
+                m_log(string.Format("{0}: {1} before login, ignored", m_name, package.Msg.GetType().Name));
+                return;
+            }
+            switch (package.MsgId)
+            {
+                case LibClientProtoProvider.MsgId_ClientSystemPushInfoSyncNtf:
+                    var push = (ClientSystemPushInfoSyncNtf)package.Msg;
+                    PushClientOSType = push.ClientOSType;
+                    PushLanguageType = push.ClientLanguageType;
+                    return;
+                case LibClientProtoProvider.MsgId_PlayerInfoInitReq:
+                    OnPlayerInfoInitReq((PlayerInfoInitReq)package.Msg, now);
+                    return;
+                case LibClientProtoProvider.MsgId_CreateCharactorReq:
+                    OnCreateCharactorReq((CreateCharactorReq)package.Msg, now);
+                    return;
+                case LibClientProtoProvider.MsgId_WorldEnterReq:
+                    OnWorldEnterReq();
+                    return;
+            }
+            m_log(string.Format("{0}: {1} has no answer in the stand-in", m_name, package.Msg.GetType().Name));
+        }
+
+        private void OnLoginByAuthTokenReq(LoginByAuthTokenReq req, DateTime now)
+        {
+            var ack = new LoginByAuthTokenAck();
+            AccountStore.Account account = null;
+            if (string.IsNullOrEmpty(req.ClientVersion))
+            {
+                ack.Result = LoginResult.AuthInvalidClientVersion;
+            }
+            else
+            {
+                ack.Result = m_store.CheckAuthToken(req.AuthToken, out account);
+            }
+            if (ack.Result == LoginResult.Ok)
+            {
+                ack.Result = TakeAccount(account, LoginResult.AuthSameAccountLogin, LoginResult.AuthServerFull);
+            }
+            if (ack.Result == LoginResult.Ok)
+            {
+                ack.SessionToken = m_store.IssueSessionToken(account, now);
+            }
+            m_log(string.Format("{0}: LoginByAuthTokenReq user {1} -> {2}", m_name, account != null ? account.GameUserId : "?", ack.Result));
+            Send(ack);
+        }
+
+        private void OnLoginBySessionTokenReq(LoginBySessionTokenReq req, DateTime now)
+        {
+            var ack = new LoginBySessionTokenAck();
+            var account = m_store.FindSessionAccount(req.SessionToken, now);
+            if (string.IsNullOrEmpty(req.ClientVersion))
+            {
+                ack.Result = LoginResult.SessionInvalidClientVersion;
+            }
+            else if (account == null)
+            {
+                ack.Result = LoginResult.SessionTokenInvalid;
+            }
+            else if (m_settings.BannedUserIds.Contains(account.GameUserId))
+            {
+                ack.Result = LoginResult.SessionAccountBan;
+            }
+            else
+            {
+                ack.Result = TakeAccount(account, LoginResult.SessionAccountAlreadyOnline, LoginResult.SessionServerFull);
+            }
+            m_log(string.Format("{0}: LoginBySessionTokenReq user {1} -> {2}", m_name, account != null ? account.GameUserId : "?", ack.Result));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// Binds this connection to the account; a LoginResult code.
+        /// </summary>
+        private int TakeAccount(AccountStore.Account account, int onlineElsewhere, int full)
+        {
+            if (m_account != null && m_account != account)
+            {
+                // A connection logs in one account at a time.
+                m_store.SetOffline(m_account, this);
+                m_account = null;
+                m_playerInfoInited = false;
+            }
+            bool isFull;
+            if (!m_store.TrySetOnline(account, this, out isFull))
+            {
+                return isFull ? full : onlineElsewhere;
+            }
+            if (m_account == null)
+            {
+                m_account = account;
+                m_nextHeartbeat = DateTime.Now + m_settings.HeartbeatInterval;
+            }
+            return LoginResult.Ok;
+        }
+
+        private void OnPlayerInfoInitReq(PlayerInfoInitReq req, DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new PlayerInfoInitAck
+            {
+                ServerCurrTime = now.Ticks,
+                ServerRealmId = m_settings.ServerRealmId,
+                ServerSiteId = m_settings.ServerSiteId,
+                OnlyCheckDSVerion = req.OnlyCheckDSVerion,
+                NeedCreateCharactor = character == null,
+                DSVersion = character != null ? character.BuildDSVersion() : new DSVersionNtf(),
+            };
+            if (character != null)
+            {
+                ack.PlayerBasicStaticInfo = character.BuildBasicStaticInfo(now, m_settings.DisconnectTimeoutMilliseconds);
+            }
+            Send(ack);
+            m_log(string.Format("{0}: PlayerInfoInitReq -> {1}", m_name, character == null ? "create a character" : "player " + character.Name));
+            if (character == null || req.OnlyCheckDSVerion)
+            {
+                return;
+            }
+            if (req.DSLevelMiscVersion != character.LevelMiscVersion)
+            {
+                Send(character.BuildLevelMiscNtf());
+            }
+            if (req.DSSpaceBasicVersion != character.SpaceBasicVersion)
+            {
+                Send(character.BuildSpaceBasicNtf());
+            }
+            if (req.DSPropertiesBasicVersion != character.PropertiesBasicVersion)
+            {
+                Send(character.BuildPropertiesNtf());
+            }
+            if (req.DSMotherShipBasicVersion != character.MotherShipBasicVersion)
+            {
+                Send(character.BuildMotherShipBasicNtf());
+            }
+            Send(new PlayerInfoInitEndNtf());
+            m_playerInfoInited = true;
+        }
+
+        private void OnCreateCharactorReq(CreateCharactorReq req, DateTime now)
+        {
+            var result = m_store.CreateCharacter(m_account, req, now);
+            m_log(string.Format("{0}: CreateCharactorReq \"{1}\" -> {2}", m_name, req.CharactorPlayerName, result));
+            Send(new CreateCharactorAck { Result = result });
+        }
+
+        private void OnWorldEnterReq()
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new WorldEnterAck();
+            if (character == null || !m_playerInfoInited)
+            {
+                ack.Result = LoginResult.WorldEnterServerInternalError;
+            }
+            else if (character.SpaceStationId == 0)
+            {
+                // The galaxy data held no station to base the character at.
+                ack.Result = LoginResult.WorldEnterNoMapServer;
+            }
+            else
+            {
+                ack.IsResuming = character.HasEnteredWorld;
+                character.HasEnteredWorld = true;
+            }
+            m_log(string.Format("{0}: WorldEnterReq -> {1}", m_name, ack.Result));
+            Send(ack);
+            if (ack.Result == LoginResult.Ok)
+            {
+                Send(new SpaceStationEnterNtf { SpaceStationId = character.SpaceStationId });
+            }
+        }
+
+        private void Send(object msg)
+        {
+            if (!m_connection.SendMessage(msg))
+            {
+                m_log(string.Format("{0}: {1} not sent", m_name, msg.GetType().Name));
+            }
+        }
+
+        private void OnClosed(string reason)
+        {
+            if (IsClosed)
+            {
+                return;
+            }
+            IsClosed = true;
+            if (m_account != null)
+            {
+                m_store.SetOffline(m_account, this);
+            }
+            m_log(string.Format("{0}: {1}", m_name, reason));
+        }
+    }
+}

@@ -1,0 +1,132 @@
+// Stand-in for the game server: one account's character and the data sections the client is sent.
+using System;
+using EllaLio.ProjectX.Protocol;
+
+namespace GameServer
+{
+    /// <summary>
+    /// A character as the server keeps it, with the version of each data section it sends. A
+    /// section goes to the client at PlayerInfoInit when the version the client holds differs.
+    /// </summary>
+    public class PlayerCharacter
+    {
+        public string GameUserId;
+        public string PlatformAuthId;
+        public string Name;
+        public int GrandFaction;
+        public int Profession;
+        public int Gender;
+        public int AvatarId;
+        public DateTime CreateTime;
+
+        public int SolarSystemId;
+        public int SpaceStationId;
+        public bool IsInSpace;
+        public int Level = 1;
+        public uint ExpCurr;
+        public ulong BindMoney;
+        public ulong TradeMoney;
+        public ulong RealMoney;
+        public int FreeBasicProperties;
+
+        public int LevelMiscVersion = 1;
+        public int SpaceBasicVersion = 1;
+        public int PropertiesBasicVersion = 1;
+        public int MotherShipBasicVersion = 1;
+
+        // Set by the first WorldEnterReq; a later one resumes.
+        public bool HasEnteredWorld;
+
+        public ProPlayerBasicStaticInfo BuildBasicStaticInfo(DateTime now, long disconnectTimeoutMilliseconds)
+        {
+            return new ProPlayerBasicStaticInfo
+            {
+                GameUserId = GameUserId,
+                PlatformAuthId = PlatformAuthId,
+                CharactorPlayerName = Name,
+                Gender = Gender,
+                MotherLand = GrandFaction,
+                Profession = Profession,
+                AvatarId = AvatarId,
+                CreateTime = CreateTime.Ticks,
+                NextDailyRefreshTime = NextDailyRefreshTime(now).Ticks,
+                NextWeeklyRefreshTime = NextWeeklyRefreshTime(now).Ticks,
+                DisconnectTimeoutTime = disconnectTimeoutMilliseconds,
+            };
+        }
+
+        /// <summary>
+        /// The versions of every section the server holds for this character; sections it does
+        /// not keep stay at 0, as the client's empty ones do.
+        /// </summary>
+        public DSVersionNtf BuildDSVersion()
+        {
+            return new DSVersionNtf
+            {
+                DSLevelMiscVersion = LevelMiscVersion,
+                DSSpaceBasicVersion = SpaceBasicVersion,
+                DSPropertiesBasicVersion = PropertiesBasicVersion,
+                DSMotherShipBasicVersion = MotherShipBasicVersion,
+            };
+        }
+
+        public DSPlayerLevelMiscNtf BuildLevelMiscNtf()
+        {
+            return new DSPlayerLevelMiscNtf
+            {
+                Level = Level,
+                ExpCurr = ExpCurr,
+                BindMoney = BindMoney,
+                TradeMoney = TradeMoney,
+                RealMoney = RealMoney,
+                Version = LevelMiscVersion,
+            };
+        }
+
+        public DSPlayerSpaceBasicNtf BuildSpaceBasicNtf()
+        {
+            return new DSPlayerSpaceBasicNtf
+            {
+                BasedSpaceStationId = SpaceStationId,
+                SolarSystemId = SolarSystemId,
+                IsInSpace = IsInSpace,
+                Version = SpaceBasicVersion,
+            };
+        }
+
+        public DSPlayerPropertiesNtf BuildPropertiesNtf()
+        {
+            return new DSPlayerPropertiesNtf
+            {
+                FreeBasicProperties = FreeBasicProperties,
+                Version = PropertiesBasicVersion,
+            };
+        }
+
+        public DSMotherShipBasicNtf BuildMotherShipBasicNtf()
+        {
+            return new DSMotherShipBasicNtf
+            {
+                BasedSpaceStationId = SpaceStationId,
+                SolarSystemId = SolarSystemId,
+                Version = MotherShipBasicVersion,
+            };
+        }
+
+        /// <summary>
+        /// The client's rule (ProjectXPlayerContext.CalcNextDailyRefreshTime): tomorrow at 04:00.
+        /// </summary>
+        public static DateTime NextDailyRefreshTime(DateTime now)
+        {
+            return now.Date.AddDays(1).AddHours(4);
+        }
+
+        /// <summary>
+        /// The client's rule (CalcNextWeeklyRefreshTime): the Monday after this week, at 02:00.
+        /// </summary>
+        public static DateTime NextWeeklyRefreshTime(DateTime now)
+        {
+            return now.Date.AddDays(7 - (int)now.DayOfWeek + 1).AddHours(2);
+        }
+    }
+}

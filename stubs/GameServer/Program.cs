@@ -1,0 +1,38 @@
+// Stand-in for the game server: the console program (`dotnet run --project stubs/GameServer -- [tcpPort] [httpPort]`).
+using System;
+using System.Threading;
+
+namespace GameServer
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            ServerSettings settings;
+            try
+            {
+                settings = ServerSettings.Parse(args);
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("GameServer: " + e.Message);
+                Console.Error.WriteLine("usage: GameServer [tcpPort=9100] [httpPort=9101] [--data STREAMINGASSETS] [--max-players N] [--maintenance] [--maintenance-users U,..] [--gm U,..] [--ban U,..]");
+                return 2;
+            }
+            var stopped = new ManualResetEventSlim();
+            using (var host = new GameServerHost(settings, line => Console.WriteLine("[{0:HH:mm:ss}] {1}", DateTime.Now, line)))
+            {
+                host.Start();
+                Console.CancelKeyPress += (sender, e) =>
+                {
+                    e.Cancel = true;
+                    stopped.Set();
+                };
+                AppDomain.CurrentDomain.ProcessExit += (sender, e) => stopped.Set();
+                Console.WriteLine("GameServer: Ctrl+C stops it");
+                stopped.Wait();
+            }
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,141 @@
+// Stand-in for the game server: its settings, from the command line.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+
+namespace GameServer
+{
+    /// <summary>
+    /// What the stand-in listens on and the few rules it keeps. Usage:
+    ///   GameServer [tcpPort] [httpPort] [--data DIR] [--max-players N] [--maintenance] [--maintenance-users USER,...]
+    ///   [--gm USER,...] [--ban USER,...]
+    /// tcpPort defaults to 9100, httpPort to 9101; a port of 0 takes a free one. DIR is the
+    /// StreamingAssets folder the client ships (the galaxy data gives the start station).
+    /// </summary>
+    public class ServerSettings
+    {
+        public const int DefaultTcpPort = 9100;
+        public const int DefaultHttpPort = 9101;
+
+        public int TcpPort = DefaultTcpPort;
+        public int HttpPort = DefaultHttpPort;
+        // Null: look for 001_EllaLioProjectX/StreamingAssets or UnityPlayer/Data/StreamingAssets above the program.
+        public string DataRoot;
+        // Logged-in players past this count get "server full".
+        public int MaxPlayers = 100;
+        // serverInfo.txt then says serverStatus=0; only MaintenanceUserIds may log in.
+        public bool UnderMaintenance;
+        public List<string> MaintenanceUserIds = new List<string>();
+        public List<string> GMUserIds = new List<string>();
+        // Their auth logins are answered "account banned".
+        public HashSet<string> BannedUserIds = new HashSet<string>(StringComparer.Ordinal);
+        public int ServerRealmId = 1;
+        public int ServerSiteId = 1;
+        public TimeSpan SessionTokenLifetime = TimeSpan.FromDays(7);
+        public TimeSpan HeartbeatInterval = TimeSpan.FromSeconds(30);
+        // Sent in the player's static info: how long a ship stays in space after a disconnect.
+        public long DisconnectTimeoutMilliseconds = 60000;
+        // The client's own name check (CharacterUITask) allows 100 characters.
+        public int PlayerNameMaxLength = 100;
+        // The first line of the login announcement.
+        public string AnnouncementTitle = "ProjectX stand-in server";
+
+        public static ServerSettings Parse(string[] args)
+        {
+            var settings = new ServerSettings();
+            var positional = 0;
+            for (var i = 0; i < args.Length; i++)
+            {
+                var arg = args[i];
+                switch (arg)
+                {
+                    case "--data":
+                        settings.DataRoot = NextArg(args, ref i);
+                        break;
+                    case "--max-players":
+                        settings.MaxPlayers = int.Parse(NextArg(args, ref i), CultureInfo.InvariantCulture);
+                        break;
+                    case "--maintenance":
+                        settings.UnderMaintenance = true;
+                        break;
+                    case "--maintenance-users":
+                        settings.MaintenanceUserIds.AddRange(SplitList(NextArg(args, ref i)));
+                        break;
+                    case "--gm":
+                        settings.GMUserIds.AddRange(SplitList(NextArg(args, ref i)));
+                        break;
+                    case "--ban":
+                        settings.BannedUserIds.UnionWith(SplitList(NextArg(args, ref i)));
+                        break;
+                    default:
+                        if (arg.StartsWith("--"))
+                        {
+                            throw new ArgumentException("unknown option " + arg);
+                        }
+                        var port = int.Parse(arg, CultureInfo.InvariantCulture);
+                        if (positional == 0)
+                        {
+                            settings.TcpPort = port;
+                        }
+                        else if (positional == 1)
+                        {
+                            settings.HttpPort = port;
+                        }
+                        else
+                        {
+                            throw new ArgumentException("too many ports: " + arg);
+                        }
+                        positional++;
+                        break;
+                }
+            }
+            return settings;
+        }
+
+        /// <summary>
+        /// The StreamingAssets folder to read the galaxy from: the one given, else the first
+        /// shipped or copied one found above the program's folder; null when there is none.
+        /// </summary>
+        public string FindDataRoot()
+        {
+            if (!string.IsNullOrEmpty(DataRoot))
+            {
+                return Directory.Exists(DataRoot) ? DataRoot : null;
+            }
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (dir != null)
+            {
+                foreach (var candidate in new[] { Path.Combine(dir.FullName, "001_EllaLioProjectX", "StreamingAssets"), Path.Combine(dir.FullName, "UnityPlayer", "Data", "StreamingAssets") })
+                {
+                    if (Directory.Exists(candidate))
+                    {
+                        return candidate;
+                    }
+                }
+                dir = dir.Parent;
+            }
+            return null;
+        }
+
+        private static string NextArg(string[] args, ref int i)
+        {
+            if (i + 1 >= args.Length)
+            {
+                throw new ArgumentException(args[i] + " needs a value");
+            }
+            return args[++i];
+        }
+
+        private static IEnumerable<string> SplitList(string value)
+        {
+            foreach (var item in value.Split(','))
+            {
+                if (item.Trim().Length > 0)
+                {
+                    yield return item.Trim();
+                }
+            }
+        }
+    }
+}
