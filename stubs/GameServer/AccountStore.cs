@@ -234,6 +234,29 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The characters of the other logged-in players who are in the world in solarSystemId,
+        /// ordered by name.
+        /// </summary>
+        public List<PlayerCharacter> ListOnlineCharactersIn(int solarSystemId, Account except)
+        {
+            lock (m_lock)
+            {
+                var list = new List<PlayerCharacter>();
+                foreach (var account in m_accounts.Values)
+                {
+                    var character = account.Character;
+                    if (account != except && account.OnlineSession != null && character != null
+                        && character.HasEnteredWorld && character.SolarSystemId == solarSystemId)
+                    {
+                        list.Add(character);
+                    }
+                }
+                list.Sort((a, b) => string.CompareOrdinal(a.Name, b.Name));
+                return list;
+            }
+        }
+
+        /// <summary>
         /// Creates the account's character as CreateCharactorReq asks; the answer is
         /// CreateCharactorReq.CreateCharactorResult.OKResult or an ErrorCode of the create-character
         /// block. The character is based at the first station of its faction.

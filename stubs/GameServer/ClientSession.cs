@@ -17,11 +17,15 @@ namespace GameServer
     ///       then the data sections whose version the client lacks, then PlayerInfoInitEndNtf
     ///   CreateCharactorReq -> CreateCharactorAck
     ///   WorldEnterReq -> WorldEnterAck, then SpaceStationEnterNtf for the station the character is based at
+    ///   SolarSystemPlayerListReq, StationDynamicNpcTalkerStateReq (what the station screen asks
+    ///       before it opens) -> their acks
     ///   ClientHeartBeatNtf, ClientSystemPushInfoSyncNtf: noted
     /// and every HeartbeatInterval a logged-in client gets ServerHeartBeatNtf.
     /// </summary>
     public class ClientSession
     {
+        public const int PlayerListPageSize = 20;
+
         private readonly Connection m_connection;
         private readonly AccountStore m_store;
         private readonly ServerSettings m_settings;
@@ -135,6 +139,13 @@ namespace GameServer
                     return;
                 case LibClientProtoProvider.MsgId_WorldEnterReq:
                     OnWorldEnterReq();
+                    return;
+                case LibClientProtoProvider.MsgId_SolarSystemPlayerListReq:
+                    OnSolarSystemPlayerListReq((SolarSystemPlayerListReq)package.Msg);
+                    return;
+                case LibClientProtoProvider.MsgId_StationDynamicNpcTalkerStateReq:
+                    // The stand-in places no dynamic NPC talker in any station.
+                    Send(new StationDynamicNpcTalkerStateAck());
                     return;
             }
             m_log(string.Format("{0}: {1} has no answer in the stand-in", m_name, package.Msg.GetType().Name));
@@ -286,6 +297,31 @@ namespace GameServer
             {
                 Send(new SpaceStationEnterNtf { SpaceStationId = character.SpaceStationId });
             }
+        }
+
+        /// <summary>
+        /// One page of the other players in the character's solar system, from the index the
+        /// client asks for (back to the first page past the end).
+        /// </summary>
+        private void OnSolarSystemPlayerListReq(SolarSystemPlayerListReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new SolarSystemPlayerListAck();
+            if (character == null || !character.HasEnteredWorld)
+            {
+                ack.Result = LoginResult.WorldEnterServerInternalError;
+                Send(ack);
+                return;
+            }
+            var others = m_store.ListOnlineCharactersIn(character.SolarSystemId, m_account);
+            var start = req.StartIndex >= 0 && req.StartIndex < others.Count ? req.StartIndex : 0;
+            for (var i = start; i < others.Count && i < start + PlayerListPageSize; i++)
+            {
+                ack.PlayerSimpleInfo.Add(others[i].BuildSimplestInfo());
+            }
+            ack.StartIndex = start;
+            ack.SolarSystemPlayerCount = others.Count;
+            Send(ack);
         }
 
         private void Send(object msg)

@@ -114,6 +114,21 @@ namespace GameServer
         }
 
         /// <summary>
+        /// How other players see this one (the station's player list).
+        /// </summary>
+        public ProPlayerSimplestInfo BuildSimplestInfo()
+        {
+            return new ProPlayerSimplestInfo
+            {
+                PlayerGameUserId = GameUserId,
+                Name = Name,
+                Level = Level,
+                AvatarId = AvatarId,
+                Profession = Profession,
+            };
+        }
+
+        /// <summary>
         /// The client's rule (ProjectXPlayerContext.CalcNextDailyRefreshTime): tomorrow at 04:00.
         /// </summary>
         public static DateTime NextDailyRefreshTime(DateTime now)

@@ -1,5 +1,6 @@
 // Stand-in for the game server: the console program (`dotnet run --project stubs/GameServer -- [tcpPort] [httpPort]`).
 using System;
+using System.Runtime.InteropServices;
 using System.Threading;
 
 namespace GameServer
@@ -28,9 +29,16 @@ namespace GameServer
                     e.Cancel = true;
                     stopped.Set();
                 };
-                AppDomain.CurrentDomain.ProcessExit += (sender, e) => stopped.Set();
-                Console.WriteLine("GameServer: Ctrl+C stops it");
-                stopped.Wait();
+                // kill (SIGTERM) stops it the same way: the clients are told before the sockets close.
+                using (PosixSignalRegistration.Create(PosixSignal.SIGTERM, context =>
+                {
+                    context.Cancel = true;
+                    stopped.Set();
+                }))
+                {
+                    Console.WriteLine("GameServer: Ctrl+C stops it");
+                    stopped.Wait();
+                }
             }
             return 0;
         }

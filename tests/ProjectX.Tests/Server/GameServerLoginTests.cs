@@ -113,6 +113,11 @@ namespace ProjectX.Tests.Server
             var station = (SpaceStationEnterNtf)m_events.Messages.Find(msg => msg is SpaceStationEnterNtf);
             Assert.Equal(spaceBasic.BasedSpaceStationId, station.SpaceStationId);
             Assert.NotEqual(0, station.SpaceStationId);
+
+            // What the station screen asks before it opens.
+            var players = Request<SolarSystemPlayerListAck>(new SolarSystemPlayerListReq());
+            Assert.Equal((int)ProErrorCode.Success, players.Result);
+            Assert.Equal(0, players.SolarSystemPlayerCount);
         }
 
         private static CreateCharactorReq NewCharacter(string name)
