@@ -302,5 +302,13 @@ namespace EllaLio.ConfigData
             get { return _VisibleCondList; }
             set { _VisibleCondList = value; }
         }
+
+        private int _AcceptNpcDialogEnd;
+        [ProtoBuf.ProtoMemberAttribute(38, Name = @"AcceptNpcDialogEnd", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int AcceptNpcDialogEnd
+        {
+            get { return _AcceptNpcDialogEnd; }
+            set { _AcceptNpcDialogEnd = value; }
+        }
     }
 }

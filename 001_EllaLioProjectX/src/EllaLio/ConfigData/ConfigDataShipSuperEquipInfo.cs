@@ -126,5 +126,77 @@ namespace EllaLio.ConfigData
             get { return _SoundEffect; }
             set { _SoundEffect = value; }
         }
+
+        private float _AddEnergyOnEnergyUse;
+        [ProtoBuf.ProtoMemberAttribute(16, Name = @"AddEnergyOnEnergyUse", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+        public float AddEnergyOnEnergyUse
+        {
+            get { return _AddEnergyOnEnergyUse; }
+            set { _AddEnergyOnEnergyUse = value; }
+        }
+
+        private float _AddEnergyOnHitByEnemy;
+        [ProtoBuf.ProtoMemberAttribute(17, Name = @"AddEnergyOnHitByEnemy", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+        public float AddEnergyOnHitByEnemy
+        {
+            get { return _AddEnergyOnHitByEnemy; }
+            set { _AddEnergyOnHitByEnemy = value; }
+        }
+
+        private string _ChargeEffect;
+        [ProtoBuf.ProtoMemberAttribute(18, Name = @"ChargeEffect", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string ChargeEffect
+        {
+            get { return _ChargeEffect; }
+            set { _ChargeEffect = value; }
+        }
+
+        private string _ExtraEffect1;
+        [ProtoBuf.ProtoMemberAttribute(19, Name = @"ExtraEffect1", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string ExtraEffect1
+        {
+            get { return _ExtraEffect1; }
+            set { _ExtraEffect1 = value; }
+        }
+
+        private string _ExtraEffect2;
+        [ProtoBuf.ProtoMemberAttribute(20, Name = @"ExtraEffect2", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string ExtraEffect2
+        {
+            get { return _ExtraEffect2; }
+            set { _ExtraEffect2 = value; }
+        }
+
+        private string _ExtraEffect3;
+        [ProtoBuf.ProtoMemberAttribute(21, Name = @"ExtraEffect3", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string ExtraEffect3
+        {
+            get { return _ExtraEffect3; }
+            set { _ExtraEffect3 = value; }
+        }
+
+        private string _ExtraEffect4;
+        [ProtoBuf.ProtoMemberAttribute(22, Name = @"ExtraEffect4", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string ExtraEffect4
+        {
+            get { return _ExtraEffect4; }
+            set { _ExtraEffect4 = value; }
+        }
+
+        private EquipType _GroupByEquipType;
+        [ProtoBuf.ProtoMemberAttribute(23, Name = @"GroupByEquipType", DataFormat = ProtoBuf.DataFormat.Default)]
+        public EquipType GroupByEquipType
+        {
+            get { return _GroupByEquipType; }
+            set { _GroupByEquipType = value; }
+        }
+
+        private string _LaunchEffect;
+        [ProtoBuf.ProtoMemberAttribute(24, Name = @"LaunchEffect", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string LaunchEffect
+        {
+            get { return _LaunchEffect; }
+            set { _LaunchEffect = value; }
+        }
     }
 }

@@ -62,5 +62,61 @@ namespace EllaLio.ConfigData
             get { return _TargetStrKey; }
             set { _TargetStrKey = value; }
         }
+
+        private int _DamageNeedValue;
+        [ProtoBuf.ProtoMemberAttribute(8, Name = @"DamageNeedValue", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int DamageNeedValue
+        {
+            get { return _DamageNeedValue; }
+            set { _DamageNeedValue = value; }
+        }
+
+        private int _ExpiryTime;
+        [ProtoBuf.ProtoMemberAttribute(9, Name = @"ExpiryTime", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int ExpiryTime
+        {
+            get { return _ExpiryTime; }
+            set { _ExpiryTime = value; }
+        }
+
+        private string _IconResPath;
+        [ProtoBuf.ProtoMemberAttribute(10, Name = @"IconResPath", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string IconResPath
+        {
+            get { return _IconResPath; }
+            set { _IconResPath = value; }
+        }
+
+        private int _ItemDropInfoId;
+        [ProtoBuf.ProtoMemberAttribute(11, Name = @"ItemDropInfoId", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int ItemDropInfoId
+        {
+            get { return _ItemDropInfoId; }
+            set { _ItemDropInfoId = value; }
+        }
+
+        private List<SignalInfoMonsterDropInfo> _MonsterDropInfo = new List<SignalInfoMonsterDropInfo>();
+        [ProtoBuf.ProtoMemberAttribute(12, Name = @"MonsterDropInfo", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<SignalInfoMonsterDropInfo> MonsterDropInfo
+        {
+            get { return _MonsterDropInfo; }
+            set { _MonsterDropInfo = value; }
+        }
+
+        private int _SurvivalNeedValue;
+        [ProtoBuf.ProtoMemberAttribute(13, Name = @"SurvivalNeedValue", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int SurvivalNeedValue
+        {
+            get { return _SurvivalNeedValue; }
+            set { _SurvivalNeedValue = value; }
+        }
+
+        private int _TotalRepaireTime;
+        [ProtoBuf.ProtoMemberAttribute(14, Name = @"TotalRepaireTime", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int TotalRepaireTime
+        {
+            get { return _TotalRepaireTime; }
+            set { _TotalRepaireTime = value; }
+        }
     }
 }

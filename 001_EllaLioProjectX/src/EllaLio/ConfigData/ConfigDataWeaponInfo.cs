@@ -342,5 +342,13 @@ namespace EllaLio.ConfigData
             get { return _WaveCountInWaveGroup; }
             set { _WaveCountInWaveGroup = value; }
         }
+
+        private float _BulletFlySpeed;
+        [ProtoBuf.ProtoMemberAttribute(43, Name = @"BulletFlySpeed", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+        public float BulletFlySpeed
+        {
+            get { return _BulletFlySpeed; }
+            set { _BulletFlySpeed = value; }
+        }
     }
 }
