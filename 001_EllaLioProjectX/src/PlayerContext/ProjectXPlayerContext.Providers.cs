@@ -16,7 +16,7 @@ namespace EllaLio.ProjectX.PlayerContext
     /// </summary>
     public partial class ProjectXPlayerContext
     {
-        private string m_playerName;
+        public string m_playerName;
         private string m_gameUserId;
         private string m_platformAuthId;
         private GenderType m_gender;
