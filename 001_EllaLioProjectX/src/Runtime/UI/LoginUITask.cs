@@ -11,6 +11,7 @@ using EllaLio.ConfigData;
 using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.LibClient;
 using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Runtime.SDK;
 using EllaLio.ProjectX.Runtime.SolarSystem;
 using EllaLio.ProjectX.Static;
@@ -625,7 +626,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else if (!string.IsNullOrEmpty(www.error))
             {
-                Debug.LogError("LoginUITask::StartSdkLoginAgentLogin Failure www error : {0} {1}", loginAgentUrl, www.error);
+                Debug.LogErrorFormat("LoginUITask::StartSdkLoginAgentLogin Failure www error : {0} {1}", loginAgentUrl, www.error);
             }
             else
             {

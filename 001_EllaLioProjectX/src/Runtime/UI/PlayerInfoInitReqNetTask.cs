@@ -33,6 +33,15 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected InitReqResultState m_initReqState;
 
+        /// <summary>
+        /// isInLoginUITask: the login screen handles a lost connection itself; elsewhere the game
+        /// logs in again by session and sends the request once more.
+        /// </summary>
+        public PlayerInfoInitReqNetTask(bool isInLoginUITask)
+            : base(10f, true, !isInLoginUITask, false)
+        {
+        }
+
         override protected void RegisterNetworkEvent()
         {
             base.RegisterNetworkEvent();

@@ -4,6 +4,7 @@ using EllaLio.ProjectX.PlayerContext;
 using SLua;
 using System.Diagnostics;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 
 
 namespace EllaLio.ProjectX.Runtime.UI
@@ -27,6 +28,15 @@ namespace EllaLio.ProjectX.Runtime.UI
 		}
 
 		private WorldEnterReqResultState m_resultState = WorldEnterReqResultState.None;
+
+		/// <summary>
+		/// isInLoginUITask: the login screen handles a lost connection itself; elsewhere the game
+		/// logs in again by session and sends the request once more.
+		/// </summary>
+		public WorldEnterReqNetTask(bool isInLoginUITask)
+			: base(10f, true, !isInLoginUITask, false)
+		{
+		}
 		/// <summary>
 		/// Raw ack code; 0 means the request was accepted and the task keeps waiting for an enter
 		/// notice.

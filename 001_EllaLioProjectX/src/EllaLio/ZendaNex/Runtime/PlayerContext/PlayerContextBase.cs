@@ -106,6 +106,27 @@ namespace EllaLio.ZendaNex.Runtime.PlayerContext
                 m_loginChannelId, m_bornChannelId);
         }
 
+        /// <summary>
+        /// Asks the server to end the connection; the end comes as EventOnGameServerDisconnected.
+        /// False when there is no open connection.
+        /// </summary>
+        public bool DisconnectGameServer()
+        {
+            return m_networkClient != null && m_networkClient.Disconnect();
+        }
+
+        /// <summary>
+        /// Drops the connection at once, with no event; a later session login connects again to
+        /// the same server.
+        /// </summary>
+        public void CloseGameServerConnection()
+        {
+            if (m_networkClient != null)
+            {
+                m_networkClient.Close();
+            }
+        }
+
         public abstract bool SendPlayerInfoInitReq();
 
         /// <summary>

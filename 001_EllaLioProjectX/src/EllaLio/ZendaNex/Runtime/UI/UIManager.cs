@@ -129,11 +129,12 @@ namespace EllaLio.ZendaNex.Runtime.UI
         /// Starts the task that the intent names, resumes it if it is paused, or gives a running
         /// task the new intent. With pushIntentToStack the intent goes on the return stack and the
         /// task of the intent below it is paused; clearIntentStack empties the stack first.
-        /// redirectPipLineOnAllResReady, if given, takes over the task's pipeline once its
-        /// resources are loaded. Returns the task, or null when it can not be started.
+        /// onLoadAllResCompleted, if given, takes over the task's pipeline once its resources are
+        /// loaded (the task goes on at ReturnFromRedirectPipLineOnLoadAllResCompleted). Returns the
+        /// task, or null when it can not be started.
         /// </summary>
         public UITaskBase StartUITask(UIIntent intent, bool pushIntentToStack = false, bool clearIntentStack = false,
-            Action redirectPipLineOnAllResReady = null, Action<bool> onPipeLinePushing = null)
+            Action onLoadAllResCompleted = null, Action<bool> onPipeLinePushing = null)
         {
             if (intent == null)
             {
@@ -155,9 +156,9 @@ namespace EllaLio.ZendaNex.Runtime.UI
             {
                 PushIntentToStack(intent);
             }
-            if (redirectPipLineOnAllResReady != null)
+            if (onLoadAllResCompleted != null)
             {
-                task.RedirectPipLineOnAllResReady(redirectPipLineOnAllResReady);
+                task.RedirectPipLineOnAllResReady(onLoadAllResCompleted);
             }
             if (!StartOrResumeTask(task, intent, onPipeLinePushing))
             {

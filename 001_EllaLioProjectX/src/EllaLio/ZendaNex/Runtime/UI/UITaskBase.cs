@@ -172,7 +172,8 @@ namespace EllaLio.ZendaNex.Runtime.UI
             bool onlyUpdateView = false,
             bool canBeSkip = false,
             bool enableQueue = true,
-            Action<bool> onPipelineEnd = null)
+            Action<bool> onPipelineEnd = null,
+            bool isForceWaitLoad = false)
         {
             if (State != Task.TaskState.Running)
             {
@@ -180,8 +181,14 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 return false;
             }
 
+            // isForceWaitLoad: the request must not be lost, so while the pipeline is held by a
+            // redirect (or runs) it waits in the queue and runs once the current run has ended.
             if (m_blockPipeLine)
             {
+                if (isForceWaitLoad)
+                {
+                    EnqueuePipeLine(intent, onlyUpdateView, canBeSkip, onPipelineEnd);
+                }
                 return false;
             }
 
@@ -190,14 +197,9 @@ namespace EllaLio.ZendaNex.Runtime.UI
             // PostUpdateView replays queued items in FIFO order.
             if (m_currPipeLineCtx.m_isRuning)
             {
-                if (enableQueue)
+                if (enableQueue || isForceWaitLoad)
                 {
-                    var item = new PiplineQueueItem();
-                    item.m_canBeSkip = canBeSkip;
-                    item.m_intent = intent;
-                    item.m_onlyUpdateView = onlyUpdateView;
-                    item.m_onPipelineEnd = onPipelineEnd;
-                    m_piplineQueue.Add(item);
+                    EnqueuePipeLine(intent, onlyUpdateView, canBeSkip, onPipelineEnd);
                 }
                 return false;
             }
@@ -286,6 +288,16 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 StartUpdateView();
             }
             return true;
+        }
+
+        private void EnqueuePipeLine(UIIntent intent, bool onlyUpdateView, bool canBeSkip, Action<bool> onPipelineEnd)
+        {
+            var item = new PiplineQueueItem();
+            item.m_canBeSkip = canBeSkip;
+            item.m_intent = intent;
+            item.m_onlyUpdateView = onlyUpdateView;
+            item.m_onPipelineEnd = onPipelineEnd;
+            m_piplineQueue.Add(item);
         }
 
         protected virtual bool NeedSkipUpdatePipeLine(UIIntent intent, bool onlyUpdateView)
