@@ -1,6 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Text.Json;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using UnityEngine;
 
 namespace EllaLio.ZendaNex.Runtime.Resource
@@ -12,7 +15,10 @@ namespace EllaLio.ZendaNex.Runtime.Resource
     ///   "children": [ { "name": "Child", ... } ] }
     /// A component type is a full name ("Assembly@Full.Name" or a name found in the loaded
     /// assemblies); its fields set public fields or properties of strings, numbers, bools and
-    /// enums.
+    /// enums, of GameObjects and components (a path from the component's object, as AutoBind
+    /// paths), of lists and arrays of these (JSON arrays) and of plain classes (JSON objects,
+    /// member by member). Fields are set once the whole hierarchy is built, so a path may name
+    /// any object in it.
     /// </summary>
     public static class PrefabFileReader
     {
@@ -20,11 +26,20 @@ namespace EllaLio.ZendaNex.Runtime.Resource
         {
             using (var doc = JsonDocument.Parse(json, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))
             {
-                return CreateNode(doc.RootElement, null);
+                var pendingFields = new List<KeyValuePair<Component, JsonElement>>();
+                var root = CreateNode(doc.RootElement, null, pendingFields);
+                foreach (var pair in pendingFields)
+                {
+                    foreach (var field in pair.Value.EnumerateObject())
+                    {
+                        SetMember(pair.Key, field.Name, field.Value, pair.Key.gameObject);
+                    }
+                }
+                return root;
             }
         }
 
-        private static GameObject CreateNode(JsonElement node, Transform parent)
+        private static GameObject CreateNode(JsonElement node, Transform parent, List<KeyValuePair<Component, JsonElement>> pendingFields)
         {
             JsonElement value;
             var name = node.TryGetProperty("name", out value) ? value.GetString() : "GameObject";
@@ -37,14 +52,14 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             {
                 foreach (var componentDesc in value.EnumerateArray())
                 {
-                    AddComponent(go, componentDesc);
+                    AddComponent(go, componentDesc, pendingFields);
                 }
             }
             if (node.TryGetProperty("children", out value))
             {
                 foreach (var child in value.EnumerateArray())
                 {
-                    CreateNode(child, go.transform);
+                    CreateNode(child, go.transform, pendingFields);
                 }
             }
             if (node.TryGetProperty("active", out value) && value.ValueKind == JsonValueKind.False)
@@ -54,7 +69,7 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             return go;
         }
 
-        private static void AddComponent(GameObject go, JsonElement componentDesc)
+        private static void AddComponent(GameObject go, JsonElement componentDesc, List<KeyValuePair<Component, JsonElement>> pendingFields)
         {
             JsonElement value;
             if (!componentDesc.TryGetProperty("type", out value))
@@ -72,13 +87,10 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             {
                 return;
             }
-            foreach (var field in value.EnumerateObject())
-            {
-                SetMember(component, field.Name, field.Value);
-            }
+            pendingFields.Add(new KeyValuePair<Component, JsonElement>(component, value));
         }
 
-        private static void SetMember(object target, string memberName, JsonElement value)
+        private static void SetMember(object target, string memberName, JsonElement value, GameObject owner)
         {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public;
             var type = target.GetType();
@@ -91,23 +103,7 @@ namespace EllaLio.ZendaNex.Runtime.Resource
                 return;
             }
             object converted;
-            if (memberType == typeof(string))
-            {
-                converted = value.GetString();
-            }
-            else if (memberType == typeof(bool))
-            {
-                converted = value.GetBoolean();
-            }
-            else if (memberType.IsEnum)
-            {
-                converted = Enum.Parse(memberType, value.ToString());
-            }
-            else if (memberType.IsPrimitive)
-            {
-                converted = Convert.ChangeType(value.GetDouble(), memberType);
-            }
-            else
+            if (!TryConvert(memberType, value, owner, out converted))
             {
                 Debug.LogError(string.Format("PrefabFileReader: member {0}.{1} of type {2} can not be set", type.Name, memberName, memberType.Name));
                 return;
@@ -120,6 +116,83 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             {
                 property.SetValue(target, converted);
             }
+        }
+
+        private static bool TryConvert(Type type, JsonElement value, GameObject owner, out object converted)
+        {
+            converted = null;
+            if (type == typeof(string))
+            {
+                converted = value.ValueKind == JsonValueKind.Null ? null : value.GetString();
+                return true;
+            }
+            if (type == typeof(bool))
+            {
+                converted = value.GetBoolean();
+                return true;
+            }
+            if (type.IsEnum)
+            {
+                converted = Enum.Parse(type, value.ToString());
+                return true;
+            }
+            if (type.IsPrimitive)
+            {
+                converted = Convert.ChangeType(value.GetDouble(), type);
+                return true;
+            }
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                if (value.ValueKind != JsonValueKind.String)
+                {
+                    return false;
+                }
+                var go = PrefabControllerBase.FindChildByPath(owner, value.GetString());
+                if (go == null)
+                {
+                    Debug.LogError(string.Format("PrefabFileReader: no object at {0} from {1}", value.GetString(), owner.name));
+                    return true;
+                }
+                converted = type == typeof(GameObject) ? (object)go : go.GetComponent(type);
+                return true;
+            }
+            if (value.ValueKind == JsonValueKind.Array
+                && (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))))
+            {
+                var elementType = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+                var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(elementType));
+                foreach (var element in value.EnumerateArray())
+                {
+                    object item;
+                    if (!TryConvert(elementType, element, owner, out item))
+                    {
+                        return false;
+                    }
+                    list.Add(item);
+                }
+                if (type.IsArray)
+                {
+                    var array = Array.CreateInstance(elementType, list.Count);
+                    list.CopyTo(array, 0);
+                    converted = array;
+                }
+                else
+                {
+                    converted = list;
+                }
+                return true;
+            }
+            if (value.ValueKind == JsonValueKind.Object && type.IsClass && type.GetConstructor(Type.EmptyTypes) != null)
+            {
+                var obj = Activator.CreateInstance(type);
+                foreach (var member in value.EnumerateObject())
+                {
+                    SetMember(obj, member.Name, member.Value, owner);
+                }
+                converted = obj;
+                return true;
+            }
+            return false;
         }
     }
 }
