@@ -82,13 +82,16 @@ namespace GameServer
         /// </summary>
         public void Stop()
         {
-            if (m_stopping)
+            if (m_stopping || m_listener == null)
             {
                 return;
             }
             m_stopping = true;
             m_listener.Stop();
-            m_http.Stop();
+            if (m_http != null)
+            {
+                m_http.Stop();
+            }
             if (m_loopThread != null)
             {
                 m_loopThread.Join();

@@ -23,7 +23,15 @@ namespace GameServer
             var stopped = new ManualResetEventSlim();
             using (var host = new GameServerHost(settings, line => Console.WriteLine("[{0:HH:mm:ss}] {1}", DateTime.Now, line)))
             {
-                host.Start();
+                try
+                {
+                    host.Start();
+                }
+                catch (Exception e) when (e is System.Net.Sockets.SocketException || e is System.Net.HttpListenerException)
+                {
+                    Console.Error.WriteLine(string.Format("GameServer: cannot listen on 127.0.0.1 ports {0}/{1}: {2}", settings.TcpPort, settings.HttpPort, e.Message));
+                    return 1;
+                }
                 Console.CancelKeyPress += (sender, e) =>
                 {
                     e.Cancel = true;
