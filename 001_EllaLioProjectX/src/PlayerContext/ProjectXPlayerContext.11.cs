@@ -283,7 +283,7 @@ namespace EllaLio.ProjectX.PlayerContext
         /// </summary>
         public bool SendGuildMomentsLatestListReq(uint seqId = 0)
         {
-            Debug.Log("SendGuildMomentsLatestListReq seqId={0}", seqId);
+            Debug.Log(string.Format("SendGuildMomentsLatestListReq seqId={0}", seqId));
 
             var req = new GuildMomentsLatestListReq()
             {
@@ -305,7 +305,7 @@ namespace EllaLio.ProjectX.PlayerContext
         /// </summary>
         public bool SendGGuildMomentsOldListReq(uint seqId, int count)
         {
-            Debug.Log("SendGGuildMomentsOldListReq seqId={0} count={1}", seqId, count);
+            Debug.Log(string.Format("SendGGuildMomentsOldListReq seqId={0} count={1}", seqId, count));
 
             var req = new GuildMomentsOldListReq()
             {
@@ -324,7 +324,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
         public bool SendGuildTradePurchaseOrderCreateReq(int solarSystemId, StoreItemType itemType, int configId, int count, long price)
         {
-            Debug.Log("SendGuildTradePurchaseOrderCreateReq solarSystemId={0}", solarSystemId);
+            Debug.Log(string.Format("SendGuildTradePurchaseOrderCreateReq solarSystemId={0}", solarSystemId));
 
             var req = new GuildTradePurchaseOrderCreateReq()
             {
@@ -350,7 +350,7 @@ namespace EllaLio.ProjectX.PlayerContext
         /// </summary>
         public bool SendGuildTradePurchaseOrderUpdateReq(ulong instancId, int solarSystemId, int count, long price, ushort version)
         {
-            Debug.Log("SendGuildTradePurchaseOrderUpdateReq instancId={0} solarSystemId={1}", instancId, solarSystemId);
+            Debug.Log(string.Format("SendGuildTradePurchaseOrderUpdateReq instancId={0} solarSystemId={1}", instancId, solarSystemId));
 
             var req = new GuildTradePurchaseOrderUpdateReq()
             {
@@ -372,7 +372,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
         public bool SendGuildTradePurchaseOrderDeleteReq(ulong instancId, int solarSystemId, ushort version)
         {
-            Debug.Log("SendGuildTradePurchaseOrderDeleteReq solarSystemId={0}", solarSystemId);
+            Debug.Log(string.Format("SendGuildTradePurchaseOrderDeleteReq solarSystemId={0}", solarSystemId));
 
             var req = new GuildTradePurchaseOrderDeleteReq()
             {
@@ -392,7 +392,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
         public bool SendGuildTradePurchaseOrderListInfoReq(StoreItemType itemType, int configId)
         {
-            Debug.Log("SendGuildTradePurchaseOrderListInfoReq itemType={0} configId={1}", itemType, configId);
+            Debug.Log(string.Format("SendGuildTradePurchaseOrderListInfoReq itemType={0} configId={1}", itemType, configId));
 
             var req = new GuildTradePurchaseOrderListInfoReq()
             {
@@ -429,7 +429,7 @@ namespace EllaLio.ProjectX.PlayerContext
         public bool SendGuildTradeTransportCreateReq(int solarSystemId, StoreItemType itemType, int configId,
              int count, long price, int purchaseSolarSystemId, ulong purchaseInstanceId)
         {
-            Debug.Log("SendGuildTradeTransportCreateReq solarSystemId={0}", solarSystemId);
+            Debug.Log(string.Format("SendGuildTradeTransportCreateReq solarSystemId={0}", solarSystemId));
 
             var req = new GuildTradeTransportCreateReq()
             {
@@ -457,7 +457,7 @@ namespace EllaLio.ProjectX.PlayerContext
         /// </summary>
         public bool SendGuildTradePortExtraInfoListReq(ushort version)
         {
-            Debug.Log("SendGuildTradePortExtraInfoListReq version={0}", version);
+            Debug.Log(string.Format("SendGuildTradePortExtraInfoListReq version={0}", version));
 
             var req = new GuildTradePortExtraInfoListReq()
             {
@@ -479,7 +479,7 @@ namespace EllaLio.ProjectX.PlayerContext
         /// </summary>
         public bool SendGuildTradePortTradeInfoReq(int solarSystemId, ushort purchaseVersion, ushort transportVersion)
         {
-            Debug.Log("SendGuildTradePortTradeInfoReq solarSystemId={0}", solarSystemId);
+            Debug.Log(string.Format("SendGuildTradePortTradeInfoReq solarSystemId={0}", solarSystemId));
 
             var req = new GuildTradePortTradeInfoReq()
             {

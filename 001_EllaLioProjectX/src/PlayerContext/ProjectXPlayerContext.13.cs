@@ -27,9 +27,9 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 m_lbGuild.UpdateGuildMomentsInfoList(infoList, false);
             }
-            if (this.EventOnGuildMomentsLatestListAck != null)
+            if (this.m_eventOnGuildMomentsLatestListAck != null)
             {
-                this.EventOnGuildMomentsLatestListAck(ack.Result);
+                this.m_eventOnGuildMomentsLatestListAck(ack.Result);
             }
         }
 
@@ -52,9 +52,9 @@ namespace EllaLio.ProjectX.PlayerContext
                 // reports whatever the list holds, usually 0.
                 m_lbGuild.UpdateGuildMomentsInfoList(infoList, true);
             }
-            if (this.EventOnGuildMomentsOldListAck != null)
+            if (this.m_eventOnGuildMomentsOldListAck != null)
             {
-                this.EventOnGuildMomentsOldListAck(ack.Result, ack.GuildMomentsInfoList.Count);
+                this.m_eventOnGuildMomentsOldListAck(ack.Result, ack.GuildMomentsInfoList.Count);
             }
         }
 
@@ -300,9 +300,9 @@ namespace EllaLio.ProjectX.PlayerContext
         /// </summary>
         public void OnFlagShipTeleportFailNtf(FlagShipTeleportFailNtf ntf)
         {
-            if (this.EventOnFlagShipTeleportFailNtf != null)
+            if (this.m_eventOnFlagShipTeleportFailNtf != null)
             {
-                this.EventOnFlagShipTeleportFailNtf(ntf.Reason);
+                this.m_eventOnFlagShipTeleportFailNtf(ntf.Reason);
             }
         }
 
@@ -319,9 +319,9 @@ namespace EllaLio.ProjectX.PlayerContext
                 // check.
                 m_lbGuild.UpdateCurrAvailableTeleportTunnelInfo(tunnelEffectInfoList);
             }
-            if (this.EventOnGuildAvailableTeleportTunnelInfoAck != null)
+            if (this.m_eventOnGuildAvailableTeleportTunnelInfoAck != null)
             {
-                this.EventOnGuildAvailableTeleportTunnelInfoAck(ack.Result);
+                this.m_eventOnGuildAvailableTeleportTunnelInfoAck(ack.Result);
             }
         }
 
@@ -343,9 +343,9 @@ namespace EllaLio.ProjectX.PlayerContext
                     m_lbGuild.UpdateGuildAntiTeleportInfoList(antiTeleportEffectInfos, ack.Version);
                 }
             }
-            if (this.EventOnGuildAntiTeleportEffectInfoAck != null)
+            if (this.m_eventOnGuildAntiTeleportEffectInfoAck != null)
             {
-                this.EventOnGuildAntiTeleportEffectInfoAck(ack.Result);
+                this.m_eventOnGuildAntiTeleportEffectInfoAck(ack.Result);
             }
         }
 
@@ -354,9 +354,9 @@ namespace EllaLio.ProjectX.PlayerContext
         /// </summary>
         public void OnGuildAntiTeleportEffectActivateAck(GuildAntiTeleportEffectActivateAck ack)
         {
-            if (this.EventOnGuildAntiTeleportEffectActivateAck != null)
+            if (this.m_eventOnGuildAntiTeleportEffectActivateAck != null)
             {
-                this.EventOnGuildAntiTeleportEffectActivateAck(ack.Result);
+                this.m_eventOnGuildAntiTeleportEffectActivateAck(ack.Result);
             }
         }
 

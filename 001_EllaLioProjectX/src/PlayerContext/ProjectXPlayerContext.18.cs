@@ -105,9 +105,9 @@ namespace EllaLio.ProjectX.PlayerContext
             }
             // Listeners are told on every result, including failures and unchanged versions. They
             // must check ack.Result themselves.
-            if (EventOnGuildBenefitsListAck != null)
+            if (m_eventOnGuildBenefitsListAck != null)
             {
-                EventOnGuildBenefitsListAck(ack);
+                m_eventOnGuildBenefitsListAck(ack);
             }
         }
 

@@ -429,7 +429,7 @@ namespace EllaLio.ProjectX.PlayerContext
                         var removeInfo = msg.RemoveAmmoInfoList[i];
                         var weaponGroup = lbPlayerShip.GetLBWeaponEquip().GetHighSlotGroup(setInfo.EquipSlotIndex);
                         if (weaponGroup == null)
-                            Debug.LogError("OnHangarShipSetAmmoAck error : get HightSlotGroup error for slotIndex {0}", setInfo.EquipSlotIndex);
+                            Debug.LogError(string.Format("OnHangarShipSetAmmoAck error : get HightSlotGroup error for slotIndex {0}", setInfo.EquipSlotIndex));
                         else
                         {
                             // Unlike the other handlers, ammo info is built here even when

@@ -46,7 +46,7 @@ namespace EllaLio.ProjectX.PlayerContext
         }
 
         [Serializable]
-        public class PlayerGuildDataSection : DataSection, IIGuildDataContainerForPlayerCtxClient, IGuildDataContainerForPlayerCtx
+        public partial class PlayerGuildDataSection : DataSection, IIGuildDataContainerForPlayerCtxClient, IGuildDataContainerForPlayerCtx
         {
             [NonSerialized]
             protected GuildBasicInfo m_basicInfo;

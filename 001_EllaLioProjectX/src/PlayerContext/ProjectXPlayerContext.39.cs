@@ -162,7 +162,7 @@ namespace EllaLio.ProjectX.PlayerContext
         /// replaces all of it in InitSignal.
         /// </summary>
         [Serializable]
-        public class DataSectionSignalListInfo : DataSection, ISignalDataContainer
+        public partial class DataSectionSignalListInfo : DataSection, ISignalDataContainer
         {
             protected List<SignalInfo> m_delegateSignalList;
             protected List<PVPSignalInfo> m_pvpSignalList;

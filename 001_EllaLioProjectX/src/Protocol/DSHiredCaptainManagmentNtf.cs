@@ -10,6 +10,6 @@ namespace EllaLio.ProjectX.Protocol
         public List<ProHiredCaptainDSInfo> CaptainList { get; set; } = new List<ProHiredCaptainDSInfo>();
 
         [ProtoMember(2)]
-        public List<ProWingManInfo> WingManList { get; set; } = new List<ProWingManInfo>();
+        public List<ulong> WingManList { get; set; } = new List<ulong>();
     }
 }

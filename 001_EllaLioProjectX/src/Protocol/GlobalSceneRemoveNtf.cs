@@ -6,6 +6,6 @@ namespace EllaLio.ProjectX.Protocol
     public class GlobalSceneRemoveNtf
     {
         [ProtoMember(1)]
-        public int GlobalSceneObjId { get; set; }
+        public uint GlobalSceneObjId { get; set; }
     }
 }

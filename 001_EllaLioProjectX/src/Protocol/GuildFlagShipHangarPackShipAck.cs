@@ -22,6 +22,6 @@ namespace EllaLio.ProjectX.Protocol
         public ulong ShipItemInsId { get; set; }
 
         [ProtoMember(6)]
-        public List<ProShipEquipInfo> ShipEquips { get; set; } = new List<ProShipEquipInfo>();
+        public List<ProStoreItemTransformInfo> ShipEquips { get; set; } = new List<ProStoreItemTransformInfo>();
     }
 }

@@ -15,7 +15,7 @@ namespace EllaLio.ProjectX.Protocol
         public int Result { get; set; }
 
         [ProtoMember(4)]
-        public int ShipSrcItemInsId { get; set; }
+        public ulong ShipSrcItemInsId { get; set; }
 
         [ProtoMember(5)]
         public ulong ShipUnpackedItemInsId { get; set; }

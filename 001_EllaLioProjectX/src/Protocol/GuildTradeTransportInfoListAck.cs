@@ -7,7 +7,7 @@ namespace EllaLio.ProjectX.Protocol
     public class GuildTradeTransportInfoListAck
     {
         [ProtoMember(1)]
-        public bool NeedRemoveTransportInstanceIdList { get; set; }
+        public List<ulong> NeedRemoveTransportInstanceIdList { get; set; } = new List<ulong>();
 
         [ProtoMember(2)]
         public int Result { get; set; }

@@ -18,7 +18,7 @@ namespace EllaLio.ProjectX.Protocol
         public int UseRealMoneyCount { get; set; }
 
         [ProtoMember(5)]
-        public int UseSalvageDailyCount { get; set; }
+        public bool UseSalvageDailyCount { get; set; }
 
         [ProtoMember(6)]
         public int UseSalvageItemId { get; set; }

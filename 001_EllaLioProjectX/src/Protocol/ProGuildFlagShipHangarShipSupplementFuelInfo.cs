@@ -15,6 +15,6 @@ namespace EllaLio.ProjectX.Protocol
         public int FuelIndex { get; set; }
 
         [ProtoMember(4)]
-        public int FuelInstanceId { get; set; }
+        public ulong FuelInstanceId { get; set; }
     }
 }

@@ -9,7 +9,7 @@ namespace EllaLio.ProjectX.Protocol
         public int GDBSolarSystemObjectId { get; set; }
 
         [ProtoMember(2)]
-        public int ObjectId { get; set; }
+        public uint ObjectId { get; set; }
 
         [ProtoMember(3)]
         public ProShipMoveStateSnapshot ShipSnapshot { get; set; }

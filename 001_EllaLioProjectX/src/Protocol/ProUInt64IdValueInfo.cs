@@ -6,7 +6,7 @@ namespace EllaLio.ProjectX.Protocol
     public class ProUInt64IdValueInfo
     {
         [ProtoMember(1)]
-        public int Id { get; set; }
+        public ulong Id { get; set; }
 
         [ProtoMember(2)]
         public int Value { get; set; }

@@ -6,7 +6,7 @@ namespace EllaLio.ProjectX.Protocol
     public class ScenePVPEnableNtf
     {
         [ProtoMember(1)]
-        public int SceneInstanceId { get; set; }
+        public uint SceneInstanceId { get; set; }
 
         [ProtoMember(2)]
         public bool PVPEnable { get; set; }

@@ -6,7 +6,7 @@ namespace EllaLio.ProjectX.Protocol
     public class TradeListInfoReq
     {
         [ProtoMember(1)]
-        public int DataVersion { get; set; }
+        public uint DataVersion { get; set; }
 
         [ProtoMember(2)]
         public bool IsLegal { get; set; }

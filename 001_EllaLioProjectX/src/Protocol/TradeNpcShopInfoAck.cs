@@ -7,7 +7,7 @@ namespace EllaLio.ProjectX.Protocol
     public class TradeNpcShopInfoAck
     {
         [ProtoMember(1)]
-        public int DataVersion { get; set; }
+        public uint DataVersion { get; set; }
 
         [ProtoMember(2)]
         public long NextRefreshTime { get; set; }

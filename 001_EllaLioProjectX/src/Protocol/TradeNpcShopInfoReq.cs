@@ -6,7 +6,7 @@ namespace EllaLio.ProjectX.Protocol
     public class TradeNpcShopInfoReq
     {
         [ProtoMember(1)]
-        public int DataVersion { get; set; }
+        public uint DataVersion { get; set; }
 
         [ProtoMember(2)]
         public ProNpcDNId TradeNpcDNId { get; set; }

@@ -10,7 +10,7 @@ namespace EllaLio.ProjectX.Protocol
         public List<ProCurrencyUpdateInfo> CurrencyUpdateInfo { get; set; } = new List<ProCurrencyUpdateInfo>();
 
         [ProtoMember(2)]
-        public int DataVersion { get; set; }
+        public uint DataVersion { get; set; }
 
         [ProtoMember(3)]
         public long NextRefreshTime { get; set; }

@@ -7,7 +7,7 @@ namespace EllaLio.ProjectX.Protocol
     public class TradeNpcShopSaleItemsReq
     {
         [ProtoMember(1)]
-        public int DataVersion { get; set; }
+        public uint DataVersion { get; set; }
 
         [ProtoMember(2)]
         public List<ProIdValueInfo> ShipStoreTradeItemInfos { get; set; } = new List<ProIdValueInfo>();

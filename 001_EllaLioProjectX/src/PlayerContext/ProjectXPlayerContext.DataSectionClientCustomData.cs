@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ProjectX.Common.Client;
+
+namespace EllaLio.ProjectX.PlayerContext
+{
+    public partial class ProjectXPlayerContext
+    {
+        /// <summary>
+        /// Data the client keeps for itself only: which destroyed guild flagships and lost reports
+        /// the player has already seen, and named values the screens store.
+        /// </summary>
+        [Serializable]
+        public class DataSectionClientCustomData : DataSection, IClientCustomDataContainer
+        {
+            private HashSet<ulong> m_readDestoryedGuildFlagShipSet;
+            private HashSet<ulong> m_readBuildingLostReportSet;
+            private HashSet<ulong> m_readSovereignLostReportSet;
+            private Dictionary<string, long> m_longDataDict;
+            private Dictionary<string, bool> m_boolDataDict;
+
+            public DataSectionClientCustomData()
+            {
+                Init();
+            }
+
+            /// <summary>
+            /// Creates whatever is missing (a section loaded from an older cache may lack a set)
+            /// and keeps what is there.
+            /// </summary>
+            public void Init()
+            {
+                if (m_readDestoryedGuildFlagShipSet == null)
+                {
+                    m_readDestoryedGuildFlagShipSet = new HashSet<ulong>();
+                }
+                if (m_readBuildingLostReportSet == null)
+                {
+                    m_readBuildingLostReportSet = new HashSet<ulong>();
+                }
+                if (m_readSovereignLostReportSet == null)
+                {
+                    m_readSovereignLostReportSet = new HashSet<ulong>();
+                }
+                if (m_longDataDict == null)
+                {
+                    m_longDataDict = new Dictionary<string, long>();
+                }
+                if (m_boolDataDict == null)
+                {
+                    m_boolDataDict = new Dictionary<string, bool>();
+                }
+            }
+
+            public bool IsDestoryedGuildFlagShipRead(ulong shipInstanceId)
+            {
+                return m_readDestoryedGuildFlagShipSet.Contains(shipInstanceId);
+            }
+
+            public void AddHaveReadDestoryedGuildFlagShip(ulong shipInstanceId)
+            {
+                if (m_readDestoryedGuildFlagShipSet.Add(shipInstanceId))
+                {
+                    SetDirty();
+                }
+            }
+
+            public void RemoveHaveReadDestoryedGuildFlagShip(ulong shipInstanceId)
+            {
+                if (m_readDestoryedGuildFlagShipSet.Remove(shipInstanceId))
+                {
+                    SetDirty();
+                }
+            }
+
+            public void ClearHaveDestoryedGuildFlagShip()
+            {
+                m_readDestoryedGuildFlagShipSet.Clear();
+                SetDirty();
+            }
+
+            public bool IsBuildingLostReportRead(ulong reportId)
+            {
+                return m_readBuildingLostReportSet.Contains(reportId);
+            }
+
+            public bool IsSovereignLostReportRead(ulong reportId)
+            {
+                return m_readSovereignLostReportSet.Contains(reportId);
+            }
+
+            public void AddHaveReadBuildingLostReport(ulong reportId)
+            {
+                if (m_readBuildingLostReportSet.Add(reportId))
+                {
+                    SetDirty();
+                }
+            }
+
+            public void AddHaveReadSovereignLostReport(ulong reportId)
+            {
+                if (m_readSovereignLostReportSet.Add(reportId))
+                {
+                    SetDirty();
+                }
+            }
+
+            public void ClearHaveReadLostReport()
+            {
+                m_readBuildingLostReportSet.Clear();
+                m_readSovereignLostReportSet.Clear();
+                SetDirty();
+            }
+
+            public void AddOrUpdateCustomData(string dataStrKey, long dataValue)
+            {
+                m_longDataDict[dataStrKey] = dataValue;
+                SetDirty();
+            }
+
+            public void AddOrUpdateCustomData(string dataStrKey, bool dataValue)
+            {
+                m_boolDataDict[dataStrKey] = dataValue;
+                SetDirty();
+            }
+
+            public bool TryGetCustomData(string dataStrKey, out long dataValue)
+            {
+                return m_longDataDict.TryGetValue(dataStrKey, out dataValue);
+            }
+
+            public bool TryGetCustomData(string dataStrKey, out bool dataValue)
+            {
+                return m_boolDataDict.TryGetValue(dataStrKey, out dataValue);
+            }
+        }
+    }
+}

@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+
+namespace EllaLio.ProjectX.PlayerContext
+{
+    public partial class ProjectXPlayerContext
+    {
+        /// <summary>
+        /// The box cracking (decoding) slots: how many slots there are, the boxes queued (the
+        /// first one is being cracked between the start and end time) and the cracked boxes whose
+        /// reward is still to be taken. Boxes are named by their item store index.
+        /// </summary>
+        [Serializable]
+        public class DataSectionCrackInfo : DataSection, ICrackDataContainer
+        {
+            private CrackSlotInfo m_crackSlotInfo;
+            private List<int> m_crackedBoxList;
+
+            public DataSectionCrackInfo()
+            {
+                m_crackSlotInfo = new CrackSlotInfo();
+                if (m_crackSlotInfo.m_inQueueItemIndexList == null)
+                {
+                    m_crackSlotInfo.m_inQueueItemIndexList = new List<int>();
+                }
+                m_crackedBoxList = new List<int>();
+            }
+
+            /// <summary>
+            /// The crack section message carries its version alone.
+            /// </summary>
+            public void InitPlayerCrackInfo(DSPlayerCrackInfoNtf msg)
+            {
+                SetVersion((ushort)msg.Version);
+            }
+
+            public CrackSlotInfo GetCrackSlotInfo()
+            {
+                return m_crackSlotInfo;
+            }
+
+            public void ExtendCrackSlot()
+            {
+                m_crackSlotInfo.m_availableSlotCount++;
+                SetDirty();
+            }
+
+            public void CrackSlotQueueAddBox(int boxItemIndex)
+            {
+                m_crackSlotInfo.m_inQueueItemIndexList.Add(boxItemIndex);
+                SetDirty();
+            }
+
+            public void UpdateCrackSlotQueue(DateTime startTime, DateTime endTime)
+            {
+                m_crackSlotInfo.m_startTime = startTime;
+                m_crackSlotInfo.m_endTime = endTime;
+                SetDirty();
+            }
+
+            public void CrackSlotQueueRemoveBox(int boxItemIndex)
+            {
+                if (m_crackSlotInfo.m_inQueueItemIndexList.Remove(boxItemIndex))
+                {
+                    SetDirty();
+                }
+            }
+
+            public List<int> GetCrackedBoxList()
+            {
+                return m_crackedBoxList;
+            }
+
+            public void CrackedBoxAdd(int boxItemIndex)
+            {
+                m_crackedBoxList.Add(boxItemIndex);
+                SetDirty();
+            }
+
+            public void CrackedBoxRemove(int boxItemIndex)
+            {
+                if (m_crackedBoxList.Remove(boxItemIndex))
+                {
+                    SetDirty();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+
+namespace EllaLio.ProjectX.PlayerContext
+{
+    public partial class ProjectXPlayerContext
+    {
+        /// <summary>
+        /// The user guide step groups the player has completed.
+        /// </summary>
+        [Serializable]
+        public class DataSectionUserGuideStepInfo : DataSection, IUserGuideDataContainer
+        {
+            private readonly HashSet<int> m_completedGroupSet;
+
+            public DataSectionUserGuideStepInfo()
+            {
+                m_completedGroupSet = new HashSet<int>();
+            }
+
+            /// <summary>
+            /// The user guide section message carries its version alone.
+            /// </summary>
+            public void InitDataSectionUserGuideSteptInfo(DSUserGuideStepInfoNtf msg)
+            {
+                SetVersion((ushort)msg.Version);
+            }
+
+            public bool IsStepGroupAlreadyCompleted(int groupId)
+            {
+                return m_completedGroupSet.Contains(groupId);
+            }
+
+            public void SaveGroup4Completed(int currGroup)
+            {
+                if (m_completedGroupSet.Add(currGroup))
+                {
+                    SetDirty();
+                }
+            }
+
+            public void ResetGroup2NotComplete(int groupId)
+            {
+                if (m_completedGroupSet.Remove(groupId))
+                {
+                    SetDirty();
+                }
+            }
+        }
+    }
+}
