@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class RechargeGiftPackageBuyReq
     {
+        [ProtoMember(1)]
+        public int GiftPackageId { get; set; }
     }
 }

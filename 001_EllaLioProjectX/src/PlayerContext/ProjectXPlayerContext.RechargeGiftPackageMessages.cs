@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Common.Client;
+using EllaLio.ProjectX.Protocol;
+using UnityEngine;
+
+namespace EllaLio.ProjectX.PlayerContext
+{
+    /// <summary>
+    /// Gift packages bought with real money: the requests, the server's replies and the events
+    /// the shop screens wait on. The replies are handled as those of paid items are.
+    /// </summary>
+    public partial class ProjectXPlayerContext
+    {
+        /// <summary>
+        /// The buy result and the order's instance id (0 when the reply has no order).
+        /// </summary>
+        public event Action<int, ulong> EventOnRechargeGiftPackageBuyAck;
+
+        public event Action<int> EventOnRechargeGiftPackageBuyCancelAck;
+
+        public event Action<int> EventOnRechargeGiftPackageListAck;
+
+        /// <summary>
+        /// The instance id of the order whose gift package was delivered.
+        /// </summary>
+        public event Action<ulong> EventOnRechargeGiftPackageDeliverNtf;
+
+        /// <summary>
+        /// Asks to buy a gift package; the server makes the order and sends it back in the buy
+        /// reply. False when the request could not be sent.
+        /// </summary>
+        public bool SendRechargeGiftPackageBuyReq(int giftPackageId)
+        {
+            Debug.Log(string.Format("SendMessage SendRechargeGiftPackageBuyReq giftPackageId: {0}", giftPackageId));
+            var req = new RechargeGiftPackageBuyReq
+            {
+                GiftPackageId = giftPackageId,
+            };
+            if (!m_networkClient.SendMessage(req))
+            {
+                Debug.LogError("SendMessage SendRechargeGiftPackageBuyReq fail");
+                return false;
+            }
+            return true;
+        }
+
+        public bool SendRechargeGiftPackageBuyCancelReq(ulong orderInstanceId)
+        {
+            Debug.Log(string.Format("SendMessage SendRechargeGiftPackageBuyCancelReq orderInstanceId: {0}", orderInstanceId));
+            var req = new RechargeGiftPackageBuyCancelReq
+            {
+                OrderInstanceId = orderInstanceId,
+            };
+            if (!m_networkClient.SendMessage(req))
+            {
+                Debug.LogError("SendMessage SendRechargeGiftPackageBuyCancelReq fail");
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Sends the version of the list held, so the server can answer that it is current.
+        /// </summary>
+        public bool SendRechargeGiftPackageListReq()
+        {
+            Debug.Log("SendMessage SendRechargeGiftPackageListReq");
+            var req = new RechargeGiftPackageListReq
+            {
+                Version = m_lbRechargeGiftPackage.GetRechargeGiftPackageListVersion(),
+            };
+            if (!m_networkClient.SendMessage(req))
+            {
+                Debug.LogError("SendMessage SendRechargeGiftPackageListReq fail");
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// On success the new order goes to the gift package block and the order list; listeners
+        /// get every result.
+        /// </summary>
+        public void OnRechargeGiftPackageBuyAck(RechargeGiftPackageBuyAck ack)
+        {
+            Debug.Log(string.Format("OnRechargeGiftPackageBuyAck result {0}", ack.Result));
+            if (ack.Result == 0 && ack.Order != null)
+            {
+                RechargeOrderInfo orderInfo = CommonLogicUtil.Convert2RechargeOrder(ack.Order);
+                m_lbRechargeGiftPackage.OnRechargeGiftPackageBuy(orderInfo);
+                m_lbRechargeOrder.AddRechargeOrder(orderInfo);
+            }
+            if (EventOnRechargeGiftPackageBuyAck != null)
+            {
+                EventOnRechargeGiftPackageBuyAck(ack.Result, ack.Order == null ? 0UL : ack.Order.OrderInstanceId);
+            }
+        }
+
+        public void OnRechargeGiftPackageBuyCancelAck(RechargeGiftPackageBuyCancelAck ack)
+        {
+            Debug.Log(string.Format("OnRechargeGiftPackageBuyCancelAck result {0}", ack.Result));
+            if (ack.Result == 0)
+            {
+                m_lbRechargeGiftPackage.OnRechargeGiftPackageBuyCancel(ack.OrderInstanceId);
+                m_lbRechargeOrder.RemoveRechargeOrder(ack.OrderInstanceId);
+            }
+            if (EventOnRechargeGiftPackageBuyCancelAck != null)
+            {
+                EventOnRechargeGiftPackageBuyCancelAck(ack.Result);
+            }
+        }
+
+        /// <summary>
+        /// The list held is replaced only when the server's version differs from it.
+        /// </summary>
+        public void OnRechargeGiftPackageListAck(RechargeGiftPackageListAck ack)
+        {
+            Debug.Log(string.Format("OnRechargeGiftPackageListAck result {0}", ack.Result));
+            if (ack.Result == 0 && ack.Version != m_lbRechargeGiftPackage.GetRechargeGiftPackageListVersion())
+            {
+                var giftPackageList = new List<RechargeGiftPackageInfo>();
+                foreach (ProRechargeGiftPackage proGiftPackage in ack.GiftPackageList)
+                {
+                    giftPackageList.Add(CommonLogicUtil.Convert2RechargeGiftPackage(proGiftPackage));
+                }
+                m_lbRechargeGiftPackage.RefreshAllRechargeGiftPackages(giftPackageList, ack.Version);
+            }
+            if (EventOnRechargeGiftPackageListAck != null)
+            {
+                EventOnRechargeGiftPackageListAck(ack.Result);
+            }
+        }
+
+        /// <summary>
+        /// The delivered order replaces its pending copy, the package's purchase counts, and the
+        /// granted items and currency are applied before listeners are told.
+        /// </summary>
+        public void OnRechargeGiftPackageDeliverNtf(RechargeGiftPackageDeliverNtf ntf)
+        {
+            Debug.Log(string.Format("OnRechargeGiftPackageDeliverNtf giftPackageId {0}", ntf.GiftPackageId));
+            ulong orderInstanceId = 0;
+            if (ntf.Order != null)
+            {
+                RechargeOrderInfo orderInfo = CommonLogicUtil.Convert2RechargeOrder(ntf.Order);
+                orderInstanceId = orderInfo.m_orderInstanceId;
+                m_lbRechargeOrder.RemoveRechargeOrder(orderInstanceId);
+                m_lbRechargeOrder.AddRechargeOrder(orderInfo);
+            }
+            m_lbRechargeGiftPackage.OnRechargeGiftPackageDeliver(ntf.GiftPackageId);
+            foreach (ProStoreItemUpdateInfo itemUpdate in ntf.ItemUpdateList)
+            {
+                m_lbItemStore.UpdateItemByStoreItemInfo(CommonLogicUtil.Convert2StoreItemUpdateInfo(itemUpdate), LogicBlockItemStoreClient.ItemUpdateReason.GetNewItem);
+            }
+            foreach (ProCurrencyUpdateInfo currencyUpdate in ntf.CurrencyUpdateList)
+            {
+                m_lbCharacter.OnUpdateCurrencyInfo(CommonLogicUtil.Convert2CurrencyUpdateInfo(currencyUpdate));
+            }
+            if (EventOnRechargeGiftPackageDeliverNtf != null)
+            {
+                EventOnRechargeGiftPackageDeliverNtf(orderInstanceId);
+            }
+        }
+    }
+}
