@@ -236,32 +236,32 @@ namespace EllaLio.ProjectX.Common
 
             if (isHit)
             {
-                info.m_flag |= SyncEventOnHitFlag.Hit;
+                info.m_flag |= SyncEventOnHitFlag.isHit;
             }
 
             if (isCritical)
             {
-                info.m_flag |= SyncEventOnHitFlag.Critical;
+                info.m_flag |= SyncEventOnHitFlag.isCritical;
             }
             
             if (onShield)
             {
-                info.m_flag |= SyncEventOnHitFlag.OnShield;
+                info.m_flag |= SyncEventOnHitFlag.isOnShield;
             }
             
             if (onArmor)
             {
-                info.m_flag |= SyncEventOnHitFlag.OnArmor;
+                info.m_flag |= SyncEventOnHitFlag.isOnArmor;
             }
             
             if (onShieldEx)
             {
-                info.m_flag |= SyncEventOnHitFlag.OnShieldEx;
+                info.m_flag |= SyncEventOnHitFlag.isOnShieldEx;
             }
             
             if (onArmorEx)
             {
-                info.m_flag |= SyncEventOnHitFlag.OnArmorEx;
+                info.m_flag |= SyncEventOnHitFlag.isOnArmorEx;
             }
 
             m_onHitList.Add(info);

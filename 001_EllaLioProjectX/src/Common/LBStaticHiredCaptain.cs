@@ -1366,11 +1366,11 @@ namespace EllaLio.ProjectX.Common
 
             if(value)
             {
-                wholeStateValue |= NpcCaptainState.NpcCaptainState_InDelegateMission;
+                wholeStateValue |= NpcCaptainState.InDelegateMission;
             }
             else
             {
-                wholeStateValue &= ~NpcCaptainState.NpcCaptainState_InDelegateMission;
+                wholeStateValue &= ~NpcCaptainState.InDelegateMission;
             }
 
             m_dc.UpdateCaptain(GetInstanceId(), GetExp(), GetLevel(), wholeStateValue);
@@ -1382,11 +1382,11 @@ namespace EllaLio.ProjectX.Common
 
             if (value)
             {
-                wholeStateValue |= NpcCaptainState.NpcCaptainState_InStationWorkingOnTech;
+                wholeStateValue |= NpcCaptainState.InStationWorkingOnTech;
             }
             else
             {
-                wholeStateValue &= ~NpcCaptainState.NpcCaptainState_InStationWorkingOnTech;
+                wholeStateValue &= ~NpcCaptainState.InStationWorkingOnTech;
             }
 
             m_dc.UpdateCaptain(GetInstanceId(), GetExp(), GetLevel(), wholeStateValue);
@@ -1398,11 +1398,11 @@ namespace EllaLio.ProjectX.Common
 
             if (value)
             {
-                wholeStateValue |= NpcCaptainState.NpcCaptainState_InStationWorkingOnProduction;
+                wholeStateValue |= NpcCaptainState.InStationWorkingOnProduction;
             }
             else
             {
-                wholeStateValue &= ~NpcCaptainState.NpcCaptainState_InStationWorkingOnProduction;
+                wholeStateValue &= ~NpcCaptainState.InStationWorkingOnProduction;
             }
 
             m_dc.UpdateCaptain(GetInstanceId(), GetExp(), GetLevel(), wholeStateValue);

@@ -97,7 +97,7 @@ namespace EllaLio.ProjectX.Common
                     continue;
                 var shipAgent = m_hangarDC.GetShipDataContainer(shipInstanceId);
                 if (shipAgent == null || shipAgent.GetInstanceId() == 0
-                    || shipAgent.GetShipState() != ShipState.Available)
+                    || shipAgent.GetShipState() != ShipState.InHangar)
                     return -503;
             }
             return 0;

@@ -5,7 +5,7 @@ using EllaLio.ConfigData;
 namespace EllaLio.ProjectX.Common
 {
     [Serializable]
-    public class LogicBlockItemStoreBase
+    public partial class LogicBlockItemStoreBase
     {
         protected ILBPlayerContext m_playerContext;
         protected IItemStoreDataContainer m_itemStoreDC;

@@ -10,7 +10,7 @@ namespace EllaLio.ProjectX.Common
     /// container, the main list and the contraband list together.
     /// </summary>
     [Serializable]
-    public class LogicBlockShipCompItemStoreBase
+    public partial class LogicBlockShipCompItemStoreBase
     {
         /// <summary>
         /// NonSerialized keeps subscribers out of serialization; they must be re-attached after a
@@ -260,7 +260,7 @@ namespace EllaLio.ProjectX.Common
                 return -104;
             }
 
-            if (m_ownerShipStatic == null || m_ownerShipStatic.GetLBStaticBasicCtx().GetShipState() != ShipState.InBase)
+            if (m_ownerShipStatic == null || m_ownerShipStatic.GetLBStaticBasicCtx().GetShipState() != ShipState.InHangar)
             {
                 return -202;
             }
@@ -300,7 +300,7 @@ namespace EllaLio.ProjectX.Common
                 return -101;
             }
 
-            if (m_ownerShipStatic == null || m_ownerShipStatic.GetLBStaticBasicCtx().GetShipState() != ShipState.InBase)
+            if (m_ownerShipStatic == null || m_ownerShipStatic.GetLBStaticBasicCtx().GetShipState() != ShipState.InHangar)
             {
                 return -202;
             }
@@ -344,7 +344,7 @@ namespace EllaLio.ProjectX.Common
                 return -104;
             }
 
-            if (m_ownerShipStatic == null || m_ownerShipStatic.GetLBStaticBasicCtx().GetShipState() != ShipState.InBase)
+            if (m_ownerShipStatic == null || m_ownerShipStatic.GetLBStaticBasicCtx().GetShipState() != ShipState.InHangar)
             {
                 return -202;
             }
@@ -379,7 +379,7 @@ namespace EllaLio.ProjectX.Common
                 return -101;
             }
 
-            if (m_ownerShipStatic == null || m_ownerShipStatic.GetLBStaticBasicCtx().GetShipState() != ShipState.InBase)
+            if (m_ownerShipStatic == null || m_ownerShipStatic.GetLBStaticBasicCtx().GetShipState() != ShipState.InHangar)
             {
                 return -202;
             }
@@ -416,7 +416,7 @@ namespace EllaLio.ProjectX.Common
         /// </summary>
         public int CheckTransformAllItemFromShip2MSStore()
         {
-            if (m_ownerShipStatic == null || m_ownerShipStatic.GetLBStaticBasicCtx().GetShipState() != ShipState.InBase)
+            if (m_ownerShipStatic == null || m_ownerShipStatic.GetLBStaticBasicCtx().GetShipState() != ShipState.InHangar)
             {
                 return -202;
             }

@@ -333,12 +333,12 @@ namespace EllaLio.ProjectX.Common
         /// such as Hit with Critical with OnShield. A flag value of zero makes every query return
         /// false.
         /// </summary>
-        public bool IsHit() { return 0 != (m_flag & SyncEventOnHitFlag.Hit); }
-        public bool IsCritical() { return 0 != (m_flag & SyncEventOnHitFlag.Critical); }
-        public bool IsOnShield() { return 0 != (m_flag & SyncEventOnHitFlag.OnShield); }
-        public bool IsOnArmor() { return 0 != (m_flag & SyncEventOnHitFlag.OnArmor); }
-        public bool IsOnShieldEx() { return 0 != (m_flag & SyncEventOnHitFlag.OnShieldEx); }
-        public bool IsOnArmorEx() { return 0 != (m_flag & SyncEventOnHitFlag.OnArmorEx); }
+        public bool IsHit() { return 0 != (m_flag & SyncEventOnHitFlag.isHit); }
+        public bool IsCritical() { return 0 != (m_flag & SyncEventOnHitFlag.isCritical); }
+        public bool IsOnShield() { return 0 != (m_flag & SyncEventOnHitFlag.isOnShield); }
+        public bool IsOnArmor() { return 0 != (m_flag & SyncEventOnHitFlag.isOnArmor); }
+        public bool IsOnShieldEx() { return 0 != (m_flag & SyncEventOnHitFlag.isOnShieldEx); }
+        public bool IsOnArmorEx() { return 0 != (m_flag & SyncEventOnHitFlag.isOnArmorEx); }
         public float GetDamage(){ return m_damage; }
         public SyncEventOnHitFlag GetFlag(){ return m_flag; }
     }

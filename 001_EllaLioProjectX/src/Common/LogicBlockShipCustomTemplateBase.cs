@@ -275,7 +275,7 @@ namespace EllaLio.ProjectX.Common
                 errCode = -1512;
                 return false;
             }
-            if (shipAgent.GetLBStaticBasicCtx().GetShipState() != ShipState.Available)
+            if (shipAgent.GetLBStaticBasicCtx().GetShipState() != ShipState.InHangar)
             {
                 errCode = -1512;
                 return false;

@@ -103,7 +103,7 @@ namespace EllaLio.ProjectX.Common
 		/// </summary>
 		public bool IsInDelegateMission()
 		{
-			return (this.m_dynamicInfo.m_state & NpcCaptainState.DelegateMission) > NpcCaptainState.Idle;
+			return (this.m_dynamicInfo.m_state & NpcCaptainState.InDelegateMission) > NpcCaptainState.Idle;
 		}
 
 		/// <summary>
@@ -111,17 +111,17 @@ namespace EllaLio.ProjectX.Common
 		/// </summary>
 		public bool IsInStationWorking()
 		{
-			return (this.m_dynamicInfo.m_state & (NpcCaptainState.WorkingOnTech | NpcCaptainState.WorkingOnProduction)) > NpcCaptainState.Idle;
+			return (this.m_dynamicInfo.m_state & (NpcCaptainState.InStationWorkingOnTech | NpcCaptainState.InStationWorkingOnProduction)) > NpcCaptainState.Idle;
 		}
 
 		public bool IsInStationWorkingOnTech()
 		{
-			return (this.m_dynamicInfo.m_state & NpcCaptainState.WorkingOnTech) > NpcCaptainState.Idle;
+			return (this.m_dynamicInfo.m_state & NpcCaptainState.InStationWorkingOnTech) > NpcCaptainState.Idle;
 		}
 
 		public bool IsInStationWorkingOnProduction()
 		{
-			return (this.m_dynamicInfo.m_state & NpcCaptainState.WorkingOnProduction) > NpcCaptainState.Idle;
+			return (this.m_dynamicInfo.m_state & NpcCaptainState.InStationWorkingOnProduction) > NpcCaptainState.Idle;
 		}
 
 		/// <summary>

@@ -295,7 +295,7 @@ namespace EllaLio.ProjectX.Common.Client {
           // A frozen item comes back with the FreezingItem reason and stays frozen. Any other item
           // comes back with no suspend reason.
           uint flag =
-              this.GenerateStoreItemSuspendFlag(isFreezing ? ItemSuspendReason.FreezingItem : ItemSuspendReason.Invalid);
+              this.GenerateStoreItemSuspendFlag(isFreezing ? ItemSuspendReason.Freezing : ItemSuspendReason.Invalid);
           this.ReInitStoreItem(resumedItemIndex, itemType, confId, count, isBind,
               isFreezing, instanceId, flag);
         } else {
@@ -304,7 +304,7 @@ namespace EllaLio.ProjectX.Common.Client {
         }
       } else {
         to = this.AddStoreItemDirectly(itemType, confId, count, isBind,
-            isFreezing ? ItemSuspendReason.FreezingItem : ItemSuspendReason.Invalid,
+            isFreezing ? ItemSuspendReason.Freezing : ItemSuspendReason.Invalid,
             resumedItemIndex, instanceId);
       }
       this.LastItemStoreUpdateTime = this.m_playerContext.GetCurrServerTime();

@@ -1,0 +1,7 @@
+namespace EllaLio.ProjectX.Common
+{
+    public class ChatContentDelegateMission : ChatInfo
+    {
+        public DelegateMissionInfo m_delegateMissionInfo;
+    }
+}

@@ -1,0 +1,7 @@
+namespace EllaLio.ProjectX.Common
+{
+    public class ChatContentKillRecord : ChatInfo
+    {
+        public KillRecordInfo m_killRecordInfo;
+    }
+}
