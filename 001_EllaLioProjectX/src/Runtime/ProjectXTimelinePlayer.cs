@@ -5,7 +5,6 @@ using UnityEngine.Playables;
 using EllaLio.ProjectX.Runtime.Timeline;
 using EllaLio.ZendaNex.Runtime.Scene;
 using TimelineShipActionInfo = EllaLio.ProjectX.Runtime.Timeline.TimelineShipActionInfo;
-using EllaLio.ZendaNex.Runtime.Timeline;
 
 namespace EllaLio.ProjectX.Runtime
 {

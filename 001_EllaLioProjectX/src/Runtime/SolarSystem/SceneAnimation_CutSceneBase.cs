@@ -5,7 +5,6 @@ using EllaLio.ZendaNex.Runtime;
 using UnityEngine.Playables;
 using EventArgs = System.EventArgs;
 using System;
-using EllaLio.ZendaNex.Runtime.Timeline;
 using EllaLio.ProjectX.Runtime.Timeline;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.Scene;

@@ -59,7 +59,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             }
             else
             {
-                Debug.LogError("InitSpaceObjectPrefab: ArtPath: {0} not exist !", ClientSpaceObject.GetSpaceSimpleObjectArtResource());
+                Debug.LogError(string.Format("InitSpaceObjectPrefab: ArtPath: {0} not exist !", ClientSpaceObject.GetSpaceSimpleObjectArtResource()));
             }
         }
 

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace EllaLio.ProjectX.Runtime.SolarSystem
+{
+    /// <summary>
+    /// Sits on a teleport tunnel effect: the camera path of a teleport through it.
+    /// </summary>
+    public class PrefabTeleportTunnelDesc : MonoBehaviour
+    {
+        public GameObject m_teleportCameraFadeInPosStart;
+        public GameObject m_teleportCameraFadeInPosEnd;
+        public float m_teleportCameraLookAtStarGateTime;
+        public float m_teleportCameraAccMoveTime;
+    }
+}
