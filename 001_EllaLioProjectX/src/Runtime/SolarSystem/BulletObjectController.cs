@@ -275,7 +275,7 @@ public class BulletObjectController : PrefabControllerBase {
         // Assets without a LODSwitcherDesc get a camera-distance default, with separate sizes of
         // 30 and 150 and deactivation at 100.
         if (lodSwitcherDesc == null) {
-            Debug.LogWarning("SetBulletAsset error: bullet: {0} has not set lodswithcherDesc", m_bulletEffectObject.name);
+            Debug.LogWarning(string.Format("SetBulletAsset error: bullet: {0} has not set lodswithcherDesc", m_bulletEffectObject.name));
             var mType = ClassLoader.Instance.LoadType(m_lodSwitcherDescTypeDNName);
             lodSwitcherDesc = m_bulletEffectObject.AddComponent(mType) as LODSwitcherDesc;
             lodSwitcherDesc.m_lodSwitchMode = LODSwitcherDesc.LODSwitchMode.CameraDistance;
@@ -313,7 +313,7 @@ public class BulletObjectController : PrefabControllerBase {
 
             var lodSwitcherDesc = m_onHitEffectObject.GetComponent<LODSwitcherDesc>();
             if (lodSwitcherDesc == null) {
-                Debug.LogError("SetOnHitAsset error: bullet: {0} has not set lodswithcherDesc", onHitAsset.name);
+                Debug.LogError(string.Format("SetOnHitAsset error: bullet: {0} has not set lodswithcherDesc", onHitAsset.name));
                 var mType = ClassLoader.Instance.LoadType(m_lodSwitcherDescTypeDNName);
                 lodSwitcherDesc = m_onHitEffectObject.AddComponent(mType) as LODSwitcherDesc;
                 lodSwitcherDesc.m_lodSwitchMode = LODSwitcherDesc.LODSwitchMode.CameraDistance;

@@ -132,8 +132,8 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 {
                     // Missing descriptor is logged, then a default distance-based one is built:
                     // LOD split at 30 and 150, deactivation at 100.
-                    Debug.LogError("SetOnHitEffectObjAfterPenetration error: bullet: {0} has not set lodswithcherDesc",
-                        onHitAsset.name);
+                    Debug.LogError(string.Format("SetOnHitEffectObjAfterPenetration error: bullet: {0} has not set lodswithcherDesc",
+                        onHitAsset.name));
 
                     var lodSwitcherDescComponentType =
                         ClassLoader.Instance.LoadType(new TypeDNName(

@@ -18,7 +18,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 
         public BulletCreator BulletCreatorFunc = null;
 
-        protected BulletLaunchInfo m_baseBulletLaunchInfo = null;
+        protected BulletLaunchInfo m_baseBulletLaunchInfo;
         protected List<BulletTargetProviderWarpper> m_targetList = null;
         protected List<BulletObjectController> m_laserCtrlList = new List<BulletObjectController>();
         protected SpaceShipController m_ownerShip = null;
@@ -27,7 +27,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         protected float m_lifeTime = 0f;
 
         protected BulletTargetProviderWarpper m_lastTarget = null;
-        protected BulletLaunchInfo m_lastBulletLaunchInfo = null;
+        protected BulletLaunchInfo m_lastBulletLaunchInfo;
         protected BulletObjectController m_lastBulletCtrl = null;
 
         protected int m_nextTargetIndex = 0;
