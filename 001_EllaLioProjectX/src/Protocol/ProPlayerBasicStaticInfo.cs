@@ -36,7 +36,7 @@ namespace EllaLio.ProjectX.Protocol
         public long NextWeeklyRefreshTime { get; set; }
 
         [ProtoMember(11)]
-        public int PlatformAuthId { get; set; }
+        public string PlatformAuthId { get; set; }
 
         [ProtoMember(12)]
         public int Profession { get; set; }

@@ -31,6 +31,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         public GameObject m_shipBody;
         public GameObject m_shipRoughGrid;
         public GameObject m_shipShield;
+        public GameObject m_shipInvisibleBody;
         public GameObject m_deathEffect;
 
         public GameObject m_noScaleEffectRoot;
