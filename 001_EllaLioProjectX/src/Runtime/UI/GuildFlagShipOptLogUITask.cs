@@ -99,7 +99,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         }
 
-        public static void StartGuildFlagShipOptLogUITask(Action redirectOnResLoadComplete, Action<bool> onPiplineEnd)
+        public static void StartGuildFlagShipOptLogUITask(Action redirectOnResLoadComplete = null, Action<bool> onPiplineEnd = null)
         {
             UIIntent intent = new UIIntent(TaskName);
             UIManager.Instance.StartUITask(intent, true, false, redirectOnResLoadComplete, onPiplineEnd);

@@ -49,7 +49,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
         public const string TaskName = "GuildPurchaseUITask";
-        public static void StartTask(UIIntent prevIntent, Action<bool> onPrepareEnd, Action<bool> onPipelineEnd)
+        public static void StartTask(UIIntent prevIntent, Action<bool> onPrepareEnd, Action<bool> onPipelineEnd = null)
         {
             // The task starts only when a player context and a guild for the player exist.
             // Otherwise nothing happens and neither callback is invoked.

@@ -32,7 +32,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
         /// Starts the task with an intent that has no parameters. The isGuildMode argument is not
         /// put into this intent; the mode is applied by ShowMotherShipPanelInternal.
         /// </summary>
-        public static MotherShipUITask StartMotherShipUITask(bool isGuildMode, Action redirectAction, Action<bool> onPipelineEnd) {
+        public static MotherShipUITask StartMotherShipUITask(bool isGuildMode, Action redirectAction, Action<bool> onPipelineEnd = null) {
             DelegateBridge _c__Hotfix_StartMotherShipUITask = __Hotfix_StartMotherShipUITask;
             if (_c__Hotfix_StartMotherShipUITask != null) {
                 return _c__Hotfix_StartMotherShipUITask.__Gen_Delegate_Imp4877(isGuildMode, redirectAction, onPipelineEnd);

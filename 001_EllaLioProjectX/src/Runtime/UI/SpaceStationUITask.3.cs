@@ -9,6 +9,7 @@ using EllaLio.ProjectX.Protocol;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common.Client;
 using UnityEngine.Profiling;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI {
     public partial class SpaceStationUITask : UITaskBase, CommonStrikeUtil.IStrikeSrcUITask

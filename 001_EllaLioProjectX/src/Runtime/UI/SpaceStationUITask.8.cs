@@ -66,6 +66,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             IsNeedTriggerUserGuide,
             ClosePanel,
             IsNeedRecommendItemTip,
+            RecommendItemUpdate,
         }
 
         /// <summary>

@@ -14,6 +14,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         FromSpace, // 从空间正常打开空间站（主界面）
         FromSpaceDeath, // 从空间死亡回到空间站
         FromStation, // 从空间站正常打开空间站（主界面）
+        FromBattle, // 从战斗中回到空间站
     }
 
     public enum TradeUITaskTabType

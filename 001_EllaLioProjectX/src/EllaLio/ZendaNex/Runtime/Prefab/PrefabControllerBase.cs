@@ -209,6 +209,11 @@ namespace EllaLio.ZendaNex.Runtime.Prefab
         /// The asset with the name in the PrefabResourceContainer on this object or the nearest
         /// parent that has one; null when there is none.
         /// </summary>
+        public Object GetAssetInContainer(string name)
+        {
+            return GetAssetInContainer<Object>(name);
+        }
+
         public T GetAssetInContainer<T>(string name) where T : Object
         {
             var container = GetComponentInParent<PrefabResourceContainerBase>();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using UnityEngine;
 
@@ -198,6 +199,151 @@ namespace EllaLio.ZendaNex.Runtime.UI
         }
 
         /// <summary>
+        /// StartUITask as some screens name its options (UIManagerOptionOverloads forwards their
+        /// calls here). The callback names are one callback each:
+        /// onPipelineEnd, onPipeLineEnd, onEnd and onUIAnimEnd get the end of the task's pipeline;
+        /// onResLoadEnd, onLoadAllResCompleted and loadDynamicResOnBlackScreenMask take over the
+        /// pipeline once the task's resources are loaded (the caller hands it back with
+        /// ReturnFromRedirectPipLineOnLoadAllResCompleted). fillBackStack puts the intent on the
+        /// return stack and destroyPrevUITasks empties the stack first; forceRestart, or
+        /// isNeedResume false, starts a task that is already there afresh instead of resuming
+        /// it; dependencyCheck false leaves the tasks of conflicting groups running;
+        /// isNeedBlurEffect blurs the 3D layers under the task; isContinuePreTaskState false
+        /// pauses the task whose intent is on top of the stack. prepareEndCallback gets whether
+        /// the task started.
+        /// </summary>
+        internal UITaskBase StartUITaskByOptions(UIIntent intent,
+            bool isNeedResume = true, bool isNeedBlurEffect = false, Action loadDynamicResOnBlackScreenMask = null,
+            bool destroyPrevUITasks = false, bool fillBackStack = false, bool isContinuePreTaskState = true,
+            bool dependencyCheck = true, bool forceRestart = false,
+            Action onResLoadEnd = null, Action onLoadAllResCompleted = null, Action<bool> prepareEndCallback = null,
+            Action<bool> onPipelineEnd = null, Action<bool> onPipeLineEnd = null, Action<bool> onEnd = null,
+            Action<bool> onUIAnimEnd = null)
+        {
+            if (intent == null)
+            {
+                Debug.LogError("UIManager.StartUITask fail: intent == null");
+                if (prepareEndCallback != null)
+                {
+                    prepareEndCallback(false);
+                }
+                return null;
+            }
+            var existTask = FindUITaskWithName(intent.TargetTaskName);
+            if (existTask != null && (forceRestart || (!isNeedResume && existTask.State == Task.TaskState.Paused)))
+            {
+                existTask.Stop();
+            }
+            if (!isContinuePreTaskState && m_uiIntentStack.Count > 0)
+            {
+                var top = m_uiIntentStack[m_uiIntentStack.Count - 1];
+                if (top.TargetTaskName != intent.TargetTaskName)
+                {
+                    PauseUITask(top.TargetTaskName);
+                }
+            }
+            var redirect = CombineActions(onResLoadEnd, onLoadAllResCompleted, loadDynamicResOnBlackScreenMask);
+            var pipelineEnd = CombineActions(onPipelineEnd, onPipeLineEnd, onEnd, onUIAnimEnd);
+            UITaskBase task;
+            if (dependencyCheck)
+            {
+                task = StartUITask(intent, fillBackStack, destroyPrevUITasks, redirect, pipelineEnd);
+            }
+            else
+            {
+                task = StartUITaskWithoutGroupCheck(intent, fillBackStack, destroyPrevUITasks, redirect, pipelineEnd);
+            }
+            if (task != null && isNeedBlurEffect)
+            {
+                SceneManager.Instance.Enable3DLayerBlur(true);
+            }
+            if (prepareEndCallback != null)
+            {
+                prepareEndCallback(task != null);
+            }
+            return task;
+        }
+
+        /// <summary>
+        /// StartUITaskWithPrepare as some screens name its options: onPrepareEnd, onPrepareDone and
+        /// onPrepareComplete all get the result of the preparation; onPipelineEnd and
+        /// onPipeLineEnd the end of the pipeline; needPushStack puts the intent on the return
+        /// stack; onResLoadEnd takes over the pipeline once the resources are loaded; showMask
+        /// keeps global UI input off while the task prepares.
+        /// </summary>
+        internal UITaskBase StartUITaskWithPrepareByOptions(UIIntent intent, Action<bool> onPrepareEnd = null,
+            bool showMask = false, bool needPushStack = false,
+            Action<bool> onPrepareDone = null, Action<bool> onPrepareComplete = null,
+            Action<bool> onPipelineEnd = null, Action<bool> onPipeLineEnd = null, Action onResLoadEnd = null)
+        {
+            var prepareEnd = CombineActions(onPrepareEnd, onPrepareDone, onPrepareComplete);
+            if (showMask && intent != null)
+            {
+                var maskName = "UIManager.PrepareMask." + intent.TargetTaskName;
+                GlobalUIInputEnable(maskName, false);
+                var callerPrepareEnd = prepareEnd;
+                prepareEnd = (ret) =>
+                {
+                    GlobalUIInputEnable(maskName, true);
+                    if (callerPrepareEnd != null)
+                    {
+                        callerPrepareEnd(ret);
+                    }
+                };
+            }
+            return StartUITaskWithPrepare(intent, prepareEnd, needPushStack, CombineActions(onPipelineEnd, onPipeLineEnd), onResLoadEnd);
+        }
+
+        private UITaskBase StartUITaskWithoutGroupCheck(UIIntent intent, bool pushIntentToStack, bool clearIntentStack,
+            Action redirectPipLineOnAllResReady, Action<bool> onPipeLinePushing)
+        {
+            var task = GetOrCreateUITask(intent.TargetTaskName);
+            if (task == null)
+            {
+                return null;
+            }
+            if (clearIntentStack)
+            {
+                m_uiIntentStack.Clear();
+            }
+            if (pushIntentToStack)
+            {
+                PushIntentToStack(intent);
+            }
+            if (redirectPipLineOnAllResReady != null)
+            {
+                task.RedirectPipLineOnAllResReady(redirectPipLineOnAllResReady);
+            }
+            return StartOrResumeTask(task, intent, onPipeLinePushing) ? task : null;
+        }
+
+        private static Action CombineActions(params Action[] actions)
+        {
+            Action combined = null;
+            foreach (var action in actions)
+            {
+                if (action != null)
+                {
+                    combined += action;
+                }
+            }
+            return combined;
+        }
+
+        private static Action<bool> CombineActions(params Action<bool>[] actions)
+        {
+            Action<bool> combined = null;
+            foreach (var action in actions)
+            {
+                if (action != null)
+                {
+                    combined += action;
+                }
+            }
+            return combined;
+        }
+
+        /// <summary>
         /// Goes back to the intent on the return stack: the intents above it are taken off and
         /// their tasks paused, then the intent's task is resumed (or started) with it. An intent
         /// that is not on the stack is pushed as the new top.
@@ -295,6 +441,20 @@ namespace EllaLio.ZendaNex.Runtime.UI
             }
             UITaskBase task;
             m_uiTaskDict.TryGetValue(taskName, out task);
+            return task;
+        }
+
+        /// <summary>
+        /// With onlyStarted the task counts only once it has been started: a task that
+        /// StartUITaskWithPrepare created and that still prepares (Init) is not returned.
+        /// </summary>
+        public UITaskBase FindUITaskWithName(string taskName, bool onlyStarted)
+        {
+            var task = FindUITaskWithName(taskName);
+            if (task != null && onlyStarted && task.State == Task.TaskState.Init)
+            {
+                return null;
+            }
             return task;
         }
 

@@ -29,6 +29,11 @@ namespace EllaLio.ZendaNex.Runtime.UI
             m_updateMask |= 1UL << maskIndex;
         }
 
+        public void AddUpdateMask(uint maskIndex)
+        {
+            AddUpdateMask((int)maskIndex);
+        }
+
         public bool IsNeedUpdate(int maskIndex)
         {
             return (m_updateMask & (1UL << maskIndex)) != 0;
@@ -37,6 +42,14 @@ namespace EllaLio.ZendaNex.Runtime.UI
         public void ClearUpdateMask()
         {
             m_updateMask = 0;
+        }
+
+        /// <summary>
+        /// Takes the one view part off this run's update mask.
+        /// </summary>
+        public void ClearUpdateMask(int maskIndex)
+        {
+            m_updateMask &= ~(1UL << maskIndex);
         }
 
         public virtual void Clear()
