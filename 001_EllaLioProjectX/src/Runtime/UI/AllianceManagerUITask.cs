@@ -12,6 +12,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ConfigData;
+using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

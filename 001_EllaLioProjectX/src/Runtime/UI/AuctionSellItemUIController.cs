@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -10,6 +10,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using IL;
+using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

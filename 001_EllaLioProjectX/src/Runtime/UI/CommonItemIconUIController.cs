@@ -163,7 +163,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// Must run before the click events registered here can fire.
         /// </summary>
-        public void Init(bool isCareItemClick)
+        public void Init(bool isCareItemClick = true)
         {
             ScrollItemCtrl.Init(this, isCareItemClick);
         }

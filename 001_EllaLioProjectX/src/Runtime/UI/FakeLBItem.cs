@@ -48,7 +48,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         protected int m_storeItemIndex = -1;
 
-        public FakeLBStoreItem(object confInfo, StoreItemType itemType, bool isBind,
+        public FakeLBStoreItem(object confInfo, StoreItemType itemType, bool isBind = false,
             bool isFreezing = false, int itemCount = 1)
         {
             m_itemType = itemType;
@@ -61,7 +61,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_isFreezing = isFreezing;
         }
 
-        public FakeLBStoreItem(StoreItemType itemType, int itemId, bool isBind,
+        public FakeLBStoreItem(StoreItemType itemType, int itemId, bool isBind = false,
             bool isFreezing = false, int itemCount = 1)
         {
             m_itemType = itemType;

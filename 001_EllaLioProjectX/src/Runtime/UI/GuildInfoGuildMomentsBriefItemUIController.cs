@@ -4,6 +4,7 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Common;
 using EllaLio.ConfigData;
 using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -7,6 +7,7 @@ using EllaLio.ProjectX.PlayerContext;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -11,6 +11,7 @@ using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ConfigData;
 using UnityEngine;
 using UnityEngine.UI;
+using EllaLio.ZendaNex.Runtime;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

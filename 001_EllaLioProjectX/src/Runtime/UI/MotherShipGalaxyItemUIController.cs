@@ -20,6 +20,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// 当前帮会建筑
         /// </summary>
         GuildBuildingInfo m_curGuildBuilding;
+        // Set once a building is bound; Update refreshes the item from then on.
+        private bool dtq;
         /// <summary>
         /// 名称
         /// </summary>

@@ -23,6 +23,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// 是否个人制造
         /// </summary>
         private bool isPersonProduce;
+        // Set once a production line is bound; Update refreshes the item from then on.
+        private bool dtq;
 
         /// <summary>
         /// 个人制作

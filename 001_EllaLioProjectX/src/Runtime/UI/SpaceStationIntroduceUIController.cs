@@ -105,7 +105,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public void ShowShowPanelAnimation()
         {
-            IntroducePanelStateCtrl.SetToUIStateExtra("Show", receiver: null);
+            IntroducePanelStateCtrl.SetToUIStateExtra("Show");
             BackGroundButton.gameObject.SetActive(false);
             DetailPanelStateCtrl.gameObject.SetActive(false);
         }
@@ -116,7 +116,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The detail panel's active state stands for open or closed, so a panel hidden by its
             // parent also reads as closed and gets the open animation.
             var isOpen = DetailPanelStateCtrl.gameObject.activeInHierarchy;
-            DetailPanelStateCtrl.SetToUIStateExtra(isOpen ? "PanelClose" : "PanelOpen", receiver: null);
+            DetailPanelStateCtrl.SetToUIStateExtra(isOpen ? "PanelClose" : "PanelOpen");
             // When the panel was open it is closing, so the effect turns back on; when it was
             // closed the effect is turned off.
             EnableBattlePassEffect(isOpen);//详情面板开启时禁用战令动效

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.UI
@@ -19,6 +20,22 @@ namespace EllaLio.ProjectX.Runtime.UI
             TradingCenter,
             BlackMarket,
             Bar,
+        }
+
+        /// <summary>
+        /// Compares building types without boxing them, for dictionaries keyed by building.
+        /// </summary>
+        public class SpaceStatonBuildingTypeComparer : IEqualityComparer<SpaceStatonBuildingType>
+        {
+            public bool Equals(SpaceStatonBuildingType x, SpaceStatonBuildingType y)
+            {
+                return x == y;
+            }
+
+            public int GetHashCode(SpaceStatonBuildingType obj)
+            {
+                return (int)obj;
+            }
         }
 
         public SpaceStatonBuildingType m_buildingType;

@@ -144,7 +144,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Must run before any of the event registration methods are used, since they all go
         /// through ScrollItemCtrl.
         /// </summary>
-        public void InitScrollItemCtrl(bool isCareItemClick)
+        public void InitScrollItemCtrl(bool isCareItemClick = true)
         {
             ScrollItemCtrl.Init(this,isCareItemClick);
         }

@@ -8,6 +8,7 @@ using SLua;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ZendaNex.Runtime;
 using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
