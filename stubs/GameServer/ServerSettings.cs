@@ -95,7 +95,8 @@ namespace GameServer
 
         /// <summary>
         /// The StreamingAssets folder to read the galaxy from: the one given, else the first
-        /// shipped or copied one found above the program's folder; null when there is none.
+        /// shipped or copied one holding the config data found above the program's folder; null
+        /// when there is none.
         /// </summary>
         public string FindDataRoot()
         {
@@ -108,7 +109,7 @@ namespace GameServer
             {
                 foreach (var candidate in new[] { Path.Combine(dir.FullName, "001_EllaLioProjectX", "StreamingAssets"), Path.Combine(dir.FullName, "UnityPlayer", "Data", "StreamingAssets") })
                 {
-                    if (Directory.Exists(candidate))
+                    if (Directory.Exists(Path.Combine(candidate, GalaxyStartLocations.ConfigDataFolder)))
                     {
                         return candidate;
                     }
