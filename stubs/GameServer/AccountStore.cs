@@ -132,11 +132,6 @@ namespace GameServer
                         return LoginResult.AuthAccountNameOrPasswordWrong;
                     }
                 }
-                if (m_settings.BannedUserIds.Contains(account.GameUserId))
-                {
-                    account = null;
-                    return LoginResult.AuthAccountBan;
-                }
                 return LoginResult.Ok;
             }
         }

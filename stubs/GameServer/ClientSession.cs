@@ -187,10 +187,6 @@ namespace GameServer
             {
                 ack.Result = LoginResult.SessionTokenInvalid;
             }
-            else if (m_settings.BannedUserIds.Contains(account.GameUserId))
-            {
-                ack.Result = LoginResult.SessionAccountBan;
-            }
             else
             {
                 ack.Result = TakeAccount(account, LoginResult.SessionAccountAlreadyOnline, LoginResult.SessionServerFull);

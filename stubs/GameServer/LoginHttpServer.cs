@@ -10,8 +10,8 @@ namespace GameServer
     /// <summary>
     /// Answers the URLs the client fetches during login (GameTXTConfig's keys; only the last path
     /// segment counts, so any folder in the configured URL works):
-    ///   .../serverInfo.txt       key=value lines for ServerInfoTxtConfig: serverStatus (1 normal,
-    ///                            0 maintenance), userIdList, GMUserList, LoginAgent_Android
+    ///   .../serverInfo.txt       key=value lines for ServerInfoTxtConfig: serverStatus (1 normal),
+    ///                            LoginAgent_Android
     ///   .../Announcements_XX.txt the login announcement (LoginUITask inserts "_" + localization
     ///                            before ".txt"), plain text
     ///   .../LoginAgent?opcode=&amp;channelId=&amp;data=&amp;deviceId=
@@ -134,15 +134,7 @@ namespace GameServer
         {
             var sb = new StringBuilder();
             sb.Append("// ").Append(m_settings.AnnouncementTitle).Append('\n');
-            sb.Append("serverStatus=").Append(m_settings.UnderMaintenance ? 0 : 1).Append('\n');
-            if (m_settings.MaintenanceUserIds.Count > 0)
-            {
-                sb.Append("userIdList=").Append(string.Join(",", m_settings.MaintenanceUserIds)).Append('\n');
-            }
-            if (m_settings.GMUserIds.Count > 0)
-            {
-                sb.Append("GMUserList=").Append(string.Join(",", m_settings.GMUserIds)).Append('\n');
-            }
+            sb.Append("serverStatus=1\n");
             sb.Append("LoginAgent_Android=").Append(BaseUrl).Append("LoginAgent").Append('\n');
             return sb.ToString();
         }
@@ -166,7 +158,7 @@ namespace GameServer
                 sb.Append(" [").Append(localization).Append(']');
             }
             sb.Append('\n');
-            sb.Append(m_settings.UnderMaintenance ? "The server is under maintenance." : "The server is open.").Append('\n');
+            sb.Append("The server is open.\n");
             sb.AppendFormat("Server time {0:yyyy-MM-dd HH:mm}. Accounts: {1}, online: {2}.\n", DateTime.Now, m_store.AccountCount, m_store.OnlineCount);
             return sb.ToString();
         }

@@ -8,8 +8,7 @@ namespace GameServer
 {
     /// <summary>
     /// What the stand-in listens on and the few rules it keeps. Usage:
-    ///   GameServer [tcpPort] [httpPort] [--data DIR] [--max-players N] [--maintenance] [--maintenance-users USER,...]
-    ///   [--gm USER,...] [--ban USER,...]
+    ///   GameServer [tcpPort] [httpPort] [--data DIR] [--max-players N]
     /// tcpPort defaults to 9100, httpPort to 9101; a port of 0 takes a free one. DIR is the
     /// StreamingAssets folder the client ships (the galaxy data gives the start station).
     /// </summary>
@@ -24,12 +23,6 @@ namespace GameServer
         public string DataRoot;
         // Logged-in players past this count get "server full".
         public int MaxPlayers = 100;
-        // serverInfo.txt then says serverStatus=0; only MaintenanceUserIds may log in.
-        public bool UnderMaintenance;
-        public List<string> MaintenanceUserIds = new List<string>();
-        public List<string> GMUserIds = new List<string>();
-        // Their auth logins are answered "account banned".
-        public HashSet<string> BannedUserIds = new HashSet<string>(StringComparer.Ordinal);
         public int ServerRealmId = 1;
         public int ServerSiteId = 1;
         public TimeSpan SessionTokenLifetime = TimeSpan.FromDays(7);
@@ -55,18 +48,6 @@ namespace GameServer
                         break;
                     case "--max-players":
                         settings.MaxPlayers = int.Parse(NextArg(args, ref i), CultureInfo.InvariantCulture);
-                        break;
-                    case "--maintenance":
-                        settings.UnderMaintenance = true;
-                        break;
-                    case "--maintenance-users":
-                        settings.MaintenanceUserIds.AddRange(SplitList(NextArg(args, ref i)));
-                        break;
-                    case "--gm":
-                        settings.GMUserIds.AddRange(SplitList(NextArg(args, ref i)));
-                        break;
-                    case "--ban":
-                        settings.BannedUserIds.UnionWith(SplitList(NextArg(args, ref i)));
                         break;
                     default:
                         if (arg.StartsWith("--"))
@@ -126,17 +107,6 @@ namespace GameServer
                 throw new ArgumentException(args[i] + " needs a value");
             }
             return args[++i];
-        }
-
-        private static IEnumerable<string> SplitList(string value)
-        {
-            foreach (var item in value.Split(','))
-            {
-                if (item.Trim().Length > 0)
-                {
-                    yield return item.Trim();
-                }
-            }
         }
     }
 }
