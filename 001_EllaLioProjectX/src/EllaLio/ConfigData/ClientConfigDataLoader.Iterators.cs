@@ -21,7 +21,6 @@ namespace EllaLio.ConfigData
         // The enumerables that the GetAllConfigDataXEx methods return, one for each table: each
         // holds the loader and the start state that method gives it (-2, not enumerated yet) and
         // walks the rows of that table.
-
         private sealed class je : IEnumerable
         {
             public ClientConfigDataLoader fqb;

@@ -58,6 +58,8 @@ namespace EllaLio.ConfigData
             return (ConfigDataTableRecords<T>)records;
         }
 
+        // The positional records of the NPC tables that the GetAllConfigDataXEx walks of
+        // ClientConfigDataLoader.27.cs read.
         private ConfigDataTableRecords<ConfigDataNpcCaptainFeatsInfo> m_ConfigDataNpcCaptainFeatsInfoLoader
         {
             get { return GetTableRecords(m_ConfigDataNpcCaptainFeatsInfoData); }
