@@ -36,9 +36,10 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         protected List<string> m_allocatedAssetNames = new List<string>();
 
         /// <summary>
-        /// Builds the model (InitSpaceObjectPrefab), binds the fields that point into it, and
-        /// applies initActive as the logic-active state. Fails only without a client object or an
-        /// asset provider; a missing asset leaves the object without a model.
+        /// Takes the client object and, when the provider already holds every asset the object
+        /// needs, builds it at once (see OnResourcesReady); otherwise the build waits for
+        /// OnResourcesReady. initActive is the logic-active state. Fails only without a client
+        /// object or an asset provider; a missing asset leaves the object without a model.
         /// </summary>
         public virtual bool Create(ClientSpaceObject clientObj, IDynamicAssetProvider dynamicAssetProvider, bool initActive = true, Camera camera = null)
         {
@@ -51,17 +52,57 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             m_dynamicAssetProvider = dynamicAssetProvider;
             m_camera = camera;
             m_isCreateCompleted = false;
+            m_isLogicActive = initActive;
+            ApplyActiveState();
 
+            if (IsAllResourcesReady())
+            {
+                CreateInternal();
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Called once the assets the object needs are loaded: builds the object if Create could
+        /// not yet.
+        /// </summary>
+        public void OnResourcesReady()
+        {
+            if (m_isCreateCompleted || m_clientSpaceObject == null)
+            {
+                return;
+            }
+            CreateInternal();
+        }
+
+        protected bool IsAllResourcesReady()
+        {
+            List<string> resList = new List<string>();
+            m_clientSpaceObject.CollectAllResources(resList);
+            foreach (string resName in resList)
+            {
+                if (!string.IsNullOrEmpty(resName) && !m_dynamicAssetProvider.CheckAsset(resName))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Builds the model (InitSpaceObjectPrefab), binds the fields that point into it, and
+        /// shows it as the logic and display states say.
+        /// </summary>
+        protected void CreateInternal()
+        {
             InitSpaceObjectPrefab();
             // The model's children exist now, so the AutoBind paths into them resolve.
             BindFields();
             OnCreateInternal();
-            m_isLogicActive = initActive;
             ApplyActiveState();
 
             OnCreateInternalComplete();
             m_isCreateCompleted = true;
-            return true;
         }
 
         /// <summary>
