@@ -14,7 +14,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
     /// are forwarded to the space-target or space-object component, so this class holds wiring and
     /// little logic of its own.
     /// </summary>
-    public abstract class ClientSpaceShip : ClientSpaceObject, ILBInSpaceShip
+    public abstract partial class ClientSpaceShip : ClientSpaceObject, ILBInSpaceShip
     {
         /// <summary>
         /// Both config lookups use confId, and neither result is null-checked here. Guild info is
