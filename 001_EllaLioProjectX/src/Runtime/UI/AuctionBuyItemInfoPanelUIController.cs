@@ -216,7 +216,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// m_isPanelShow changes as soon as the process is built, before its effect plays.
         /// </summary>
-        public UIProcess GetBuyItemInfoPanelUIProcess(bool isShow, bool isImmediate, bool allowToRefreshSameState)
+        public UIProcess GetBuyItemInfoPanelUIProcess(bool isShow, bool isImmediate = false, bool allowToRefreshSameState = true)
         {
             this.m_isPanelShow = isShow;
             string stateName = isShow ? "Show" : "Close";

@@ -196,7 +196,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Builds a one-entry parallel process that moves the whole screen to the given state; the
         /// caller decides when to run it.
         /// </summary>
-        public CommonUIStateEffectProcess GetMainUIProcess(string state, bool isImmediate, bool allowToRefreshSameState)
+        public CommonUIStateEffectProcess GetMainUIProcess(string state, bool isImmediate = false, bool allowToRefreshSameState = true)
         {
             UIPlayingEffectInfo Info = new UIPlayingEffectInfo(m_commonUIStateCtrl, state, isImmediate, allowToRefreshSameState);
             return UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel, new UIPlayingEffectInfo[]

@@ -88,7 +88,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// one, closing falls back to the basic UI task. The station background is never resumed
         /// for intents built here.
         /// </summary>
-        public static void StartGuildManagerUITaskWithPrepare(uint guildId, UIIntent returnToIntent, string mode, Action<bool> onPrepareEnd, Action<bool> onPipelineEnd = null, bool showGuildInfoToOtherState = true, IUIBackgroundManager backgroundManager = null)
+        public static void StartGuildManagerUITaskWithPrepare(uint guildId, UIIntent returnToIntent, string mode, Action<bool> onPrepareEnd = null, Action<bool> onPipelineEnd = null, bool showGuildInfoToOtherState = true, IUIBackgroundManager backgroundManager = null)
         {
             UIIntentCustom uIIntentCustom = ((returnToIntent == null) ? new UIIntentCustom("GuildManagerUITask", mode) : new UIIntentReturnable(returnToIntent, "GuildManagerUITask", mode));
             uIIntentCustom.SetParam("GuildId", guildId);

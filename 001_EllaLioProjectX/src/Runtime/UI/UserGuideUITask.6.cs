@@ -326,7 +326,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             DefaultOnUserGuideStepEnd(targetUITask, stepInfo);
         }
 
-        public static void SkipStep(int stepId, bool isSkipGroup, UITaskBase targetUITask = null)
+        public static void SkipStep(int stepId, bool isSkipGroup = false, UITaskBase targetUITask = null)
         {
             var step = ConfigDataHelper.ConfigDataLoader.GetConfigDataUserGuideStepInfo(stepId);
             ConfigDataUserGuideStepInfo skipStep = null;
