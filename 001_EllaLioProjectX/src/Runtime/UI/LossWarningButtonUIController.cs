@@ -54,6 +54,14 @@ namespace EllaLio.ProjectX.Runtime.UI
             UpdateLossWarningButtonState(isDanger);
         }
 
+        /// <summary>
+        /// A place in the solar system is dangerous when players may attack there.
+        /// </summary>
+        public void UpdateLossWarningButtonStateBySolarSystem(int solarSystemId)
+        {
+            UpdateLossWarningButtonState(IsDangerSolarSystem(solarSystemId));
+        }
+
         private static bool IsDangerSolarSystem(int solarSystemId)
         {
             if (solarSystemId == 0 || ConfigDataHelper.GDBDataLoader == null)

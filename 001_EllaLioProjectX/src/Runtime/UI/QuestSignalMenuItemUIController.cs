@@ -31,7 +31,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private ConfigDataQuestInfo m_questConfInfo;
         private bool m_isEmergencyQuestSignal;
 
-        public void SetManualSignalnfo(LBSignalManualQuest manualSigInfo, Dictionary<string, Object> resDict, bool isEmergencySignal)
+        public void SetManualSignalnfo(LBSignalManualQuest manualSigInfo, Dictionary<string, Object> resDict, bool isEmergencySignal = false)
         {
             SetInstanceId(manualSigInfo.GetInstanceId());
             var n = QuestUIHelper.GetFreeSignalQuestSimpleName(manualSigInfo.GetQuestInfo());

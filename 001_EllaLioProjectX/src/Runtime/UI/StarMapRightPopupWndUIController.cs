@@ -37,6 +37,42 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_viewItemScrollView.verticalNormalizedPosition = 1;
         }
 
+        // Seconds a non-instant scroll to the top takes.
+        private const float ScrollToTopTime = 0.2f;
+        private Coroutine m_scrollToTopCoroutine;
+
+        /// <summary>
+        /// Scrolls the list to its top, at once or over a short glide.
+        /// </summary>
+        public void SetScrollVerticalPosToTop(bool isInstant)
+        {
+            if (m_scrollToTopCoroutine != null)
+            {
+                StopCoroutine(m_scrollToTopCoroutine);
+                m_scrollToTopCoroutine = null;
+            }
+            if (isInstant || !isActiveAndEnabled)
+            {
+                ScrollToTop();
+                return;
+            }
+            m_scrollToTopCoroutine = StartCoroutine(GlideToTop());
+        }
+
+        private System.Collections.IEnumerator GlideToTop()
+        {
+            float startPos = m_viewItemScrollView.verticalNormalizedPosition;
+            float time = 0f;
+            while (time < ScrollToTopTime)
+            {
+                time += Time.unscaledDeltaTime;
+                m_viewItemScrollView.verticalNormalizedPosition = Mathf.Lerp(startPos, 1f, Mathf.Clamp01(time / ScrollToTopTime));
+                yield return null;
+            }
+            ScrollToTop();
+            m_scrollToTopCoroutine = null;
+        }
+
         public void SetMenuItemScrollPos(float pos)
         {
             m_viewItemScrollView.verticalNormalizedPosition = pos;
