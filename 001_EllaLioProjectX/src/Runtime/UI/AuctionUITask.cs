@@ -105,6 +105,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public const string UIModeSell = "Mode_Sell";
         public const string UIModeBuy = "Mode_Buy";
+        public const string Mode_Buy = UIModeBuy;
 
         public const string UIShowBuyState = "ShowBuy";
         public const string UIShowSellState = "ShowSell";

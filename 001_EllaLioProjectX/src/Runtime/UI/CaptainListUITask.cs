@@ -13,6 +13,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 {
     public class CaptainListUITask: UITaskBase
     {
+        public const string TaskName = "CaptainListUITask";
+
         /// <summary>
         /// The name argument is ignored; the task is always registered under the class name.
         /// </summary>

@@ -575,6 +575,118 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         #endregion
 
+        #region user guide
+
+        /// <summary>
+        /// The station's UI layer camera, which the user guide places its highlight with.
+        /// </summary>
+        public Camera GetLayerCamera()
+        {
+            return MainLayer == null ? null : MainLayer.LayerCamera;
+        }
+
+        public Vector2 GetHeadQuarterPos43DStation()
+        {
+            return GetBuildingScreenPos(SpaceStationUI3DSceneObjectDesc.SpaceStatonBuildingType.HeadQuarter);
+        }
+
+        public Vector2 GetShopPos43DStation()
+        {
+            return GetBuildingScreenPos(SpaceStationUI3DSceneObjectDesc.SpaceStatonBuildingType.Shop);
+        }
+
+        public Vector2 GetRankingPos43DStation()
+        {
+            return GetBuildingScreenPos(SpaceStationUI3DSceneObjectDesc.SpaceStatonBuildingType.Ranking);
+        }
+
+        /// <summary>
+        /// The auction is held in the trading center.
+        /// </summary>
+        public Vector2 GetAuctionPos43DStation()
+        {
+            return GetBuildingScreenPos(SpaceStationUI3DSceneObjectDesc.SpaceStatonBuildingType.TradingCenter);
+        }
+
+        /// <summary>
+        /// Where a building of the 3D station is on the screen; zero while the station scene or
+        /// the building is not there.
+        /// </summary>
+        private Vector2 GetBuildingScreenPos(SpaceStationUI3DSceneObjectDesc.SpaceStatonBuildingType buildingType)
+        {
+            if (m_spaceStationBGTask == null || m_spaceStationBGTask.GetSpaceStationBuilding(buildingType) == null)
+            {
+                return Vector2.zero;
+            }
+            return m_spaceStationBGTask.GetSpaceStateionBuildingScreenPos(buildingType);
+        }
+
+        // The user guide presses the station's buttons through these; onEnd gets whether the
+        // screen the button opens has started.
+
+        public void ClickMenuPanelButton(Action<bool> onEnd)
+        {
+            OnMenuFunctionButtonClickImp(onEnd);
+        }
+
+        public void ClickShipHangarButton(Action<bool> onEnd)
+        {
+            OnHangarButtonClickImp(onEnd);
+        }
+
+        public void ClickItemStoreButton(Action<bool> onEnd)
+        {
+            OnItemStoreButtonClick(onEnd);
+        }
+
+        public void ClickCrewDormitoryButton(Action<bool> onEnd)
+        {
+            OnCrewDormitoryButtonClick(onEnd);
+        }
+
+        public void ClickMenuPanelActivityButton(Action<bool> onEnd)
+        {
+            OnActivityButtonClickImp(onEnd);
+        }
+
+        public void ClickAvitvityButton(Action<bool> onEnd)
+        {
+            HideCharacterSimpleInfoPanel();
+            OnActivityButtonClickImp(onEnd);
+        }
+
+        public void ClickStarMapButton(Action<bool> onEnd)
+        {
+            OnStarMapButtonClickImp(onEnd);
+        }
+
+        public void ClickGuildButton(Action<bool> onEnd)
+        {
+            OnGuildButtonClickImp(onEnd);
+        }
+
+        public void ClickStrikeButton(Action<bool> onEnd)
+        {
+            OnStrikeButtonClickImp(onEnd);
+        }
+
+        public void ClickCharacterInfoPanel(Action<bool> onEnd)
+        {
+            OnCharacterButtonClickImp(onEnd);
+        }
+
+        public void ClickCrackButton(Action<bool> onEnd)
+        {
+            OnCrackButtonClick(onEnd);
+        }
+
+        public void ClickProduceButton(Action<bool> onEnd)
+        {
+            OnMotherShipPanelBuildingButtonClickImp(onEnd);
+        }
+
+        #endregion
+
         #region buttons and SDK
 
         private void OnSpaceStationActionButtonClick(UIControllerBase ctrl)
