@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class CrackQueueAddBoxReq
     {
+        [ProtoMember(1)]
+        public int StoreItemIndex { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class CrackSlotExtendReq
     {
+        [ProtoMember(1)]
+        public int ExtendIndex { get; set; }
     }
 }

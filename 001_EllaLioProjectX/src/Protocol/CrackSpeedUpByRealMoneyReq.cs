@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class CrackSpeedUpByRealMoneyReq
     {
+        [ProtoMember(1)]
+        public int BoxItemIndex { get; set; }
     }
 }

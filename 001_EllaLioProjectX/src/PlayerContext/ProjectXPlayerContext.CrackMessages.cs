@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Common.Client;
+using EllaLio.ProjectX.Protocol;
+using UnityEngine;
+
+namespace EllaLio.ProjectX.PlayerContext
+{
+    /// <summary>
+    /// Box cracking: the requests for the crack slots and queue, the server's replies (applied to
+    /// the crack logic block on success) and the events the crack screens wait on.
+    /// </summary>
+    public partial class ProjectXPlayerContext
+    {
+        public event Action<int> EventOnCrackSlotExtendAck;
+
+        /// <summary>
+        /// The result and the store index of the box now waiting in the queue.
+        /// </summary>
+        public event Action<int, int> EventOnCrackQueueAddBoxAck;
+
+        public event Action<int> EventOnCrackQueueRemoveBoxAck;
+
+        public event Action<int> EventOnCrackSpeedUpByRealMoneyAck;
+
+        /// <summary>
+        /// The result and the items the box gave.
+        /// </summary>
+        public event Action<int, List<StoreItemUpdateInfo>> EventOnCrackedBoxGetRewardAck;
+
+        /// <summary>
+        /// The store index of the box whose cracking finished.
+        /// </summary>
+        public event Action<int> EventOnCrackCompleteNtf;
+
+        public bool SendCrackSlotExtendReq(int extendIndex)
+        {
+            Debug.Log(string.Format("SendMessage SendCrackSlotExtendReq extendIndex: {0}", extendIndex));
+            return SendCrackReq(new CrackSlotExtendReq { ExtendIndex = extendIndex }, "SendCrackSlotExtendReq");
+        }
+
+        public bool SendCrackQueueAddBoxReq(int storeItemIndex)
+        {
+            Debug.Log(string.Format("SendMessage SendCrackQueueAddBoxReq storeItemIndex: {0}", storeItemIndex));
+            return SendCrackReq(new CrackQueueAddBoxReq { StoreItemIndex = storeItemIndex }, "SendCrackQueueAddBoxReq");
+        }
+
+        public bool SendCrackQueueRemoveBoxReq(int boxItemIndex)
+        {
+            Debug.Log(string.Format("SendMessage SendCrackQueueRemoveBoxReq boxItemIndex: {0}", boxItemIndex));
+            return SendCrackReq(new CrackQueueRemoveBoxReq { BoxItemIndex = boxItemIndex }, "SendCrackQueueRemoveBoxReq");
+        }
+
+        public bool SendCrackSpeedUpByRealMoneyReq(int boxItemIndex)
+        {
+            Debug.Log(string.Format("SendMessage SendCrackSpeedUpByRealMoneyReq boxItemIndex: {0}", boxItemIndex));
+            return SendCrackReq(new CrackSpeedUpByRealMoneyReq { BoxItemIndex = boxItemIndex }, "SendCrackSpeedUpByRealMoneyReq");
+        }
+
+        public bool SendCrackBoxGetRewardReq(int boxItemIndex)
+        {
+            Debug.Log(string.Format("SendMessage SendCrackBoxGetRewardReq boxItemIndex: {0}", boxItemIndex));
+            return SendCrackReq(new CrackedBoxGetRewardReq { BoxItemIndex = boxItemIndex }, "SendCrackBoxGetRewardReq");
+        }
+
+        private bool SendCrackReq(object req, string name)
+        {
+            if (!m_networkClient.SendMessage(req))
+            {
+                Debug.LogError(string.Format("SendMessage {0} fail", name));
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// On success the real money is paid and a slot added.
+        /// </summary>
+        public void OnCrackSlotExtendAck(CrackSlotExtendAck ack)
+        {
+            Debug.Log(string.Format("OnCrackSlotExtendAck result {0}", ack.Result));
+            if (ack.Result == 0)
+            {
+                m_lbCrack.CrackSlotExtend(ack.ExtendIndex, ack.RealMoneyCost);
+            }
+            if (EventOnCrackSlotExtendAck != null)
+            {
+                EventOnCrackSlotExtendAck(ack.Result);
+            }
+        }
+
+        /// <summary>
+        /// On success the box is suspended in the item store at the index the server gave and
+        /// joins the queue.
+        /// </summary>
+        public void OnCrackQueueAddBoxAck(CrackQueueAddBoxAck ack)
+        {
+            Debug.Log(string.Format("OnCrackQueueAddBoxAck result {0}", ack.Result));
+            if (ack.Result == 0 &&
+                !m_lbCrack.CrackQueueAddBox(ack.StoreItemIndex, ack.SuspendBoxItemIndex, ack.SuspendBoxItemInstanceId))
+            {
+                Debug.LogError(string.Format("OnCrackQueueAddBoxAck CrackQueueAddBox fail storeItemIndex={0}", ack.StoreItemIndex));
+            }
+            if (EventOnCrackQueueAddBoxAck != null)
+            {
+                EventOnCrackQueueAddBoxAck(ack.Result, ack.SuspendBoxItemIndex);
+            }
+        }
+
+        /// <summary>
+        /// On success the box leaves the queue and goes back to the item store at the index the
+        /// server gave.
+        /// </summary>
+        public void OnCrackQueueRemoveBoxAck(CrackQueueRemoveBoxAck ack)
+        {
+            Debug.Log(string.Format("OnCrackQueueRemoveBoxAck result {0}", ack.Result));
+            if (ack.Result == 0)
+            {
+                m_lbCrack.CrackQueueRemoveBox(ack.BoxItemIndex, ack.ResumeBoxItemIndex, ack.ResumeBoxItemInstanceId);
+            }
+            if (EventOnCrackQueueRemoveBoxAck != null)
+            {
+                EventOnCrackQueueRemoveBoxAck(ack.Result);
+            }
+        }
+
+        /// <summary>
+        /// On success the real money is paid; the box's completion comes as its own notice.
+        /// </summary>
+        public void OnCrackSpeedUpByRealMoneyAck(CrackSpeedUpByRealMoneyAck ack)
+        {
+            Debug.Log(string.Format("OnCrackSpeedUpByRealMoneyAck result {0}", ack.Result));
+            if (ack.Result == 0)
+            {
+                m_lbCrack.CrackSpeedUpByRealMoney(ack.RealMoneyCost);
+            }
+            if (EventOnCrackSpeedUpByRealMoneyAck != null)
+            {
+                EventOnCrackSpeedUpByRealMoneyAck(ack.Result);
+            }
+        }
+
+        /// <summary>
+        /// On success the cracked box is taken out of the store and the items it gave are added.
+        /// </summary>
+        public void OnCrackedBoxGetRewardAck(CrackedBoxGetRewardAck ack)
+        {
+            Debug.Log(string.Format("OnCrackedBoxGetRewardAck result {0}", ack.Result));
+            var rewardList = new List<StoreItemUpdateInfo>();
+            if (ack.Result == 0)
+            {
+                m_lbCrack.CrackedBoxGetReward(ack.BoxItemIndex);
+                foreach (ProStoreItemUpdateInfo itemUpdate in ack.ItemUpdateList)
+                {
+                    StoreItemUpdateInfo updateInfo = CommonLogicUtil.Convert2StoreItemUpdateInfo(itemUpdate);
+                    m_lbItemStore.UpdateItemByStoreItemInfo(updateInfo, LogicBlockItemStoreClient.ItemUpdateReason.GetNewItem);
+                    rewardList.Add(updateInfo);
+                }
+            }
+            if (EventOnCrackedBoxGetRewardAck != null)
+            {
+                EventOnCrackedBoxGetRewardAck(ack.Result, rewardList);
+            }
+        }
+
+        public void OnCrackCompleteNtf(CrackCompleteNtf ntf)
+        {
+            Debug.Log(string.Format("OnCrackCompleteNtf boxItemIndex {0}", ntf.BoxItemIndex));
+            m_lbCrack.CrackCompleteNtf(ntf.BoxItemIndex);
+            if (EventOnCrackCompleteNtf != null)
+            {
+                EventOnCrackCompleteNtf(ntf.BoxItemIndex);
+            }
+        }
+    }
+}
