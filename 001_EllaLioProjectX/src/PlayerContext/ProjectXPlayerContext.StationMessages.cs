@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+using UnityEngine;
+
+namespace EllaLio.ProjectX.PlayerContext
+{
+    /// <summary>
+    /// Docking at a space station and what the station screen asks for when it opens: the
+    /// players in the solar system and which dynamic NPC talkers are present.
+    /// </summary>
+    public partial class ProjectXPlayerContext
+    {
+        public event Action<SpaceStationEnterNtf> EventOnSpaceStationEnterNtf;
+
+        public event Action<SolarSystemPlayerListAck> EventOnGetSolarSystemPlayerListAck;
+
+        public event Action EventOnStationDynamicNpcTalkerStateAck;
+
+        public bool SendStationDynamicNpcTalkerStateReq()
+        {
+            Debug.Log("SendMessage SendStationDynamicNpcTalkerStateReq");
+            if (!m_networkClient.SendMessage(new StationDynamicNpcTalkerStateReq()))
+            {
+                Debug.LogError("SendMessage SendStationDynamicNpcTalkerStateReq fail");
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The player is docked: a solar system still held (the player came from space) is
+        /// dropped, then the station context is set up for this station before listeners run.
+        /// </summary>
+        public void OnSpaceStationEnterNtf(SpaceStationEnterNtf ntf)
+        {
+            if (ntf == null)
+            {
+                return;
+            }
+            Debug.Log(string.Format("OnSpaceStationEnterNtf spaceStationId {0}", ntf.SpaceStationId));
+            if (m_clientSolarSystem != null)
+            {
+                ClearSolarSystemContext();
+            }
+            m_lbStationContext.OnEnterStation(ntf.SpaceStationId);
+            if (EventOnSpaceStationEnterNtf != null)
+            {
+                EventOnSpaceStationEnterNtf(ntf);
+            }
+        }
+
+        /// <summary>
+        /// The reply is handed whole to the screen that asked for the page of players.
+        /// </summary>
+        public void OnGetSloarSystemPlayerListAck(SolarSystemPlayerListAck ack)
+        {
+            if (ack == null)
+            {
+                return;
+            }
+            Debug.Log(string.Format("OnGetSloarSystemPlayerListAck result {0} count {1}", ack.Result, ack.SolarSystemPlayerCount));
+            if (EventOnGetSolarSystemPlayerListAck != null)
+            {
+                EventOnGetSolarSystemPlayerListAck(ack);
+            }
+        }
+
+        /// <summary>
+        /// Shows or hides each dynamic NPC talker of the station as the server says.
+        /// </summary>
+        public void OnStationDynamicNpcTalkerStateAck(StationDynamicNpcTalkerStateAck ack)
+        {
+            Debug.Log(string.Format("OnStationDynamicNpcTalkerStateAck result {0}", ack.Result));
+            if (ack.Result == 0)
+            {
+                var stateList = new List<StationDynamicNpcTalkerStateInfo>();
+                foreach (ProStationDynamicNpcTalkerStateInfo proInfo in ack.StateList)
+                {
+                    stateList.Add(new StationDynamicNpcTalkerStateInfo
+                    {
+                        m_npcId = proInfo.NpcId,
+                        m_isVisiable = proInfo.IsVisiable,
+                    });
+                }
+                m_lbStationContext.OnStationDynamicNpcTalkerStateUpdate(stateList);
+            }
+            if (EventOnStationDynamicNpcTalkerStateAck != null)
+            {
+                EventOnStationDynamicNpcTalkerStateAck();
+            }
+        }
+    }
+}
