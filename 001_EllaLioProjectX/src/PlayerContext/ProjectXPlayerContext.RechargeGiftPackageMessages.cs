@@ -8,8 +8,10 @@ using UnityEngine;
 namespace EllaLio.ProjectX.PlayerContext
 {
     /// <summary>
-    /// Gift packages bought with real money: the requests, the server's replies and the events
-    /// the shop screens wait on. The replies are handled as those of paid items are.
+    /// Gift packages bought with real money: the buy request, the server's replies and the
+    /// events the shop screens wait on (cancel and list requests are in
+    /// ProjectXPlayerContext_RechargeGiftPackage.cs). The replies are handled as those of paid
+    /// items are.
     /// </summary>
     public partial class ProjectXPlayerContext
     {
@@ -41,39 +43,6 @@ namespace EllaLio.ProjectX.PlayerContext
             if (!m_networkClient.SendMessage(req))
             {
                 Debug.LogError("SendMessage SendRechargeGiftPackageBuyReq fail");
-                return false;
-            }
-            return true;
-        }
-
-        public bool SendRechargeGiftPackageBuyCancelReq(ulong orderInstanceId)
-        {
-            Debug.Log(string.Format("SendMessage SendRechargeGiftPackageBuyCancelReq orderInstanceId: {0}", orderInstanceId));
-            var req = new RechargeGiftPackageBuyCancelReq
-            {
-                OrderInstanceId = orderInstanceId,
-            };
-            if (!m_networkClient.SendMessage(req))
-            {
-                Debug.LogError("SendMessage SendRechargeGiftPackageBuyCancelReq fail");
-                return false;
-            }
-            return true;
-        }
-
-        /// <summary>
-        /// Sends the version of the list held, so the server can answer that it is current.
-        /// </summary>
-        public bool SendRechargeGiftPackageListReq()
-        {
-            Debug.Log("SendMessage SendRechargeGiftPackageListReq");
-            var req = new RechargeGiftPackageListReq
-            {
-                Version = m_lbRechargeGiftPackage.GetRechargeGiftPackageListVersion(),
-            };
-            if (!m_networkClient.SendMessage(req))
-            {
-                Debug.LogError("SendMessage SendRechargeGiftPackageListReq fail");
                 return false;
             }
             return true;

@@ -7,13 +7,11 @@ using UnityEngine;
 namespace EllaLio.ProjectX.PlayerContext
 {
     /// <summary>
-    /// Docking at a space station and what the station screen asks for when it opens: the
-    /// players in the solar system and which dynamic NPC talkers are present.
+    /// What the station screen asks for when it opens: the players in the solar system and which
+    /// dynamic NPC talkers are present.
     /// </summary>
     public partial class ProjectXPlayerContext
     {
-        public event Action<SpaceStationEnterNtf> EventOnSpaceStationEnterNtf;
-
         public event Action<SolarSystemPlayerListAck> EventOnGetSolarSystemPlayerListAck;
 
         public event Action EventOnStationDynamicNpcTalkerStateAck;
@@ -27,28 +25,6 @@ namespace EllaLio.ProjectX.PlayerContext
                 return false;
             }
             return true;
-        }
-
-        /// <summary>
-        /// The player is docked: a solar system still held (the player came from space) is
-        /// dropped, then the station context is set up for this station before listeners run.
-        /// </summary>
-        public void OnSpaceStationEnterNtf(SpaceStationEnterNtf ntf)
-        {
-            if (ntf == null)
-            {
-                return;
-            }
-            Debug.Log(string.Format("OnSpaceStationEnterNtf spaceStationId {0}", ntf.SpaceStationId));
-            if (m_clientSolarSystem != null)
-            {
-                ClearSolarSystemContext();
-            }
-            m_lbStationContext.OnEnterStation(ntf.SpaceStationId);
-            if (EventOnSpaceStationEnterNtf != null)
-            {
-                EventOnSpaceStationEnterNtf(ntf);
-            }
         }
 
         /// <summary>
