@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class CharChipSchemeSwithReq
     {
+        [ProtoMember(1)]
+        public int SchemeIndex { get; set; }
     }
 }

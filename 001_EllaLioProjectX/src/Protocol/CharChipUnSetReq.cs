@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class CharChipUnSetReq
     {
+        [ProtoMember(1)]
+        public int SlotIndex { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class CharSkillForgetReq
     {
+        [ProtoMember(1)]
+        public int SkillId { get; set; }
     }
 }
