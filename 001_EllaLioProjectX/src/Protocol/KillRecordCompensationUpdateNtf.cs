@@ -7,5 +7,8 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public ulong InstanceId { get; set; }
+
+        [ProtoMember(2)]
+        public ProLossCompensation Compensation { get; set; }
     }
 }
