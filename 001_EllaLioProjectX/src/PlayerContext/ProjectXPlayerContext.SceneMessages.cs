@@ -1,0 +1,141 @@
+using System;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Protocol;
+using UnityEngine;
+
+namespace EllaLio.ProjectX.PlayerContext
+{
+    /// <summary>
+    /// The notices with which a space scene drives the client's presentation (camera, fades,
+    /// effects, cutscenes, leaving the scene) and binds its quest. The solar system task listens
+    /// to the events and plays them.
+    /// </summary>
+    public partial class ProjectXPlayerContext
+    {
+        public event Action<SceneCameraAnimationInfoNtf> EventOnSceneCameraAnimationInfoNtf;
+
+        /// <summary>
+        /// The object the camera is to look at, and whether it looks at the star instead.
+        /// </summary>
+        public event Action<uint, bool> EventOnSceneCameraControlNtf;
+
+        public event Action EventOnSceneFadeInNtf;
+
+        public event Action EventOnSceneFadeOutNtf;
+
+        /// <summary>
+        /// The kind of jump that is forbidden in the scene.
+        /// </summary>
+        public event Action<int> EventOnSceneJumpForbiddenNtf;
+
+        /// <summary>
+        /// The solar system time of the request, the reason, and whether the leave is forced.
+        /// </summary>
+        public event Action<uint, int, bool> EventOnSceneLeaveRequestNtf;
+
+        /// <summary>
+        /// A full screen effect of the scene starts or ends.
+        /// </summary>
+        public event Action<SceneScreenEffectType> EventOnStartSceneFullScreenEffect;
+
+        public event Action<SceneScreenEffectType> EventOnEndSceneFullScreenEffect;
+
+        /// <summary>
+        /// The celestial body's GDB id, the ship's object id and the effect type.
+        /// </summary>
+        public event Action<uint, uint, int> EventOnCelestialAnimEffectNtf;
+
+        /// <summary>
+        /// The quest whose chapter cutscene starts.
+        /// </summary>
+        public event Action<int> EventOnChapterQuestCutsceneStartNtf;
+
+        /// <summary>
+        /// The scene's logic block binds the quest and raises its own bind event.
+        /// </summary>
+        public void OnSceneRelativeQuestBindNtf(SceneRelativeQuestBindNtf ntf)
+        {
+            Debug.Log(string.Format("OnSceneRelativeQuestBindNtf questId {0} questInstanceId {1}", ntf.RelativeQuestId, ntf.RelativeQuestInstanceId));
+            m_lbSpaceScene.OnSceneBindQuest(ntf.RelativeQuestInstanceId, ntf.RelativeQuestId);
+        }
+
+        public void OnSceneCameraAnimationInfoNtf(SceneCameraAnimationInfoNtf ntf)
+        {
+            if (EventOnSceneCameraAnimationInfoNtf != null)
+            {
+                EventOnSceneCameraAnimationInfoNtf(ntf);
+            }
+        }
+
+        public void OnSceneFadeInNtf(SceneFadeInNtf ntf)
+        {
+            if (EventOnSceneFadeInNtf != null)
+            {
+                EventOnSceneFadeInNtf();
+            }
+        }
+
+        public void OnSceneFadeOutNtf(SceneFadeOutNtf ntf)
+        {
+            if (EventOnSceneFadeOutNtf != null)
+            {
+                EventOnSceneFadeOutNtf();
+            }
+        }
+
+        public void OnSceneCameraControlNtf(SceneCameraControlNtf ntf)
+        {
+            if (EventOnSceneCameraControlNtf != null)
+            {
+                EventOnSceneCameraControlNtf(ntf.LookAtTargetObjId, ntf.LookAtStar);
+            }
+        }
+
+        public void OnSceneJumpForbiddenNtf(SceneJumpForbiddenNtf ntf)
+        {
+            if (EventOnSceneJumpForbiddenNtf != null)
+            {
+                EventOnSceneJumpForbiddenNtf(ntf.ForbiddenType);
+            }
+        }
+
+        public void OnSceneFullScreenEffectNtf(SceneFullScreenEffectNtf ntf)
+        {
+            Action<SceneScreenEffectType> handler = ntf.IsStart ? EventOnStartSceneFullScreenEffect : EventOnEndSceneFullScreenEffect;
+            if (handler != null)
+            {
+                handler((SceneScreenEffectType)ntf.EffectType);
+            }
+        }
+
+        public void OnSceneLeaveRequestNtf(SceneLeaveRequestNtf ntf)
+        {
+            Debug.Log(string.Format("OnSceneLeaveRequestNtf reason {0} force {1}", ntf.LeaveReason, ntf.IsForceLeave));
+            if (EventOnSceneLeaveRequestNtf != null)
+            {
+                EventOnSceneLeaveRequestNtf(ntf.SolarSystemTime, ntf.LeaveReason, ntf.IsForceLeave);
+            }
+        }
+
+        public void OnCelestialAnimEffectNtf(CelestialAnimEffectNtf ntf)
+        {
+            if (ntf == null)
+            {
+                return;
+            }
+            if (EventOnCelestialAnimEffectNtf != null)
+            {
+                EventOnCelestialAnimEffectNtf(ntf.GDBId, ntf.ShipObjId, ntf.EffectType);
+            }
+        }
+
+        public void OnChapterQuestCutsceneStartNtf(ChapterQuestCutsceneStartNtf ntf)
+        {
+            Debug.Log(string.Format("OnChapterQuestCutsceneStartNtf questId {0}", ntf.QuestId));
+            if (EventOnChapterQuestCutsceneStartNtf != null)
+            {
+                EventOnChapterQuestCutsceneStartNtf(ntf.QuestId);
+            }
+        }
+    }
+}
