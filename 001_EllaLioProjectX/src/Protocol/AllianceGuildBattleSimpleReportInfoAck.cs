@@ -8,5 +8,8 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public List<ProGuildBattleSimpleReportInfo> GuildBattleSimpleReportInfoList { get; set; } = new List<ProGuildBattleSimpleReportInfo>();
+
+        [ProtoMember(2)]
+        public int Result { get; set; }
     }
 }

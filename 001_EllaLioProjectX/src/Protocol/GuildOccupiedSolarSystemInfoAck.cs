@@ -14,5 +14,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(3)]
         public List<GuildSolarSystemBuildingInfoAck> BuildingInfoAckList { get; set; } = new List<GuildSolarSystemBuildingInfoAck>();
+
+        [ProtoMember(4)]
+        public int Result { get; set; }
     }
 }

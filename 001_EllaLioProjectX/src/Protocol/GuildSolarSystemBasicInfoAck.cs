@@ -34,5 +34,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(10)]
         public ProGuildLogoInfo OccupiedGuildLogoInfo { get; set; }
+
+        [ProtoMember(11)]
+        public int Result { get; set; }
     }
 }

@@ -11,5 +11,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(2)]
         public int SolarSystemId { get; set; }
+
+        [ProtoMember(3)]
+        public int Result { get; set; }
     }
 }

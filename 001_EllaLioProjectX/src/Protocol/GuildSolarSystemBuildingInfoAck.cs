@@ -17,5 +17,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(4)]
         public int SolarSystemId { get; set; }
+
+        [ProtoMember(5)]
+        public int Result { get; set; }
     }
 }
