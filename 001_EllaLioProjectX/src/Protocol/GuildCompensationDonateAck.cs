@@ -10,5 +10,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(2)]
         public int Result { get; set; }
+
+        [ProtoMember(3)]
+        public long ContributionAdd { get; set; }
     }
 }

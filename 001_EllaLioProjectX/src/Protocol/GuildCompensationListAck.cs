@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -7,5 +8,11 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public int Result { get; set; }
+
+        [ProtoMember(2)]
+        public List<ProLossCompensation> CompensationList { get; set; } = new List<ProLossCompensation>();
+
+        [ProtoMember(3)]
+        public int ListVersion { get; set; }
     }
 }

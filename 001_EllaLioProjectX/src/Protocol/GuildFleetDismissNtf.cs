@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class GuildFleetDismissNtf
     {
+        [ProtoMember(1)]
+        public ulong FleetId { get; set; }
     }
 }

@@ -7,5 +7,8 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public string GameUserId { get; set; }
+
+        [ProtoMember(2)]
+        public ulong FleetId { get; set; }
     }
 }

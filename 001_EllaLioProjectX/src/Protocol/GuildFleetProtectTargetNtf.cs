@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class GuildFleetProtectTargetNtf
     {
+        [ProtoMember(1)]
+        public uint TargetShipId { get; set; }
     }
 }

@@ -5,5 +5,13 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class GuildFleetSetFormationTypeAck
     {
+        [ProtoMember(1)]
+        public int Result { get; set; }
+
+        [ProtoMember(2)]
+        public ulong FleetId { get; set; }
+
+        [ProtoMember(3)]
+        public int FormationType { get; set; }
     }
 }

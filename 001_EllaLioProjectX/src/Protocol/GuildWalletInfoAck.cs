@@ -23,5 +23,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(6)]
         public List<ProGuildCurrencyLogInfo> CurrencyLogInfo { get; set; } = new List<ProGuildCurrencyLogInfo>();
+
+        [ProtoMember(7)]
+        public long DonateTradeMoneyToday { get; set; }
+
+        [ProtoMember(8)]
+        public long DonateTradeMoneyWeek { get; set; }
     }
 }

@@ -1,0 +1,79 @@
+using System;
+using EllaLio.ProjectX.Protocol;
+using UnityEngine;
+
+namespace EllaLio.ProjectX.PlayerContext
+{
+    /// <summary>
+    /// Guild production lines: the production info, starting, cancelling, confirming a finished
+    /// line and speeding a line up with guild money.
+    /// </summary>
+    public partial class ProjectXPlayerContext
+    {
+        public void OnGetGuildProductionInfoAck(GetGuildProductionInfoAck ack)
+        {
+            Debug.Log(string.Format("OnGetGuildProductionInfoAck result {0} version {1} lines {2}", ack.Result, ack.DataVersion, ack.ProductionLineList.Count));
+            if (EventOnGetGuildProductionInfoAck != null)
+            {
+                EventOnGetGuildProductionInfoAck(ack.Result);
+            }
+        }
+
+        public void OnGuildProductionLineStartAck(GuildProductionLineStartAck ack)
+        {
+            Debug.Log(string.Format("OnGuildProductionLineStartAck result {0} lineId {1}", ack.Result, ack.LineId));
+            if (EventOnGuildProductionLineStartAck != null)
+            {
+                EventOnGuildProductionLineStartAck(ack.Result);
+            }
+        }
+
+        /// <summary>
+        /// A cancelled line is emptied and can take a new production.
+        /// </summary>
+        public void OnGuildProductionLineCancelAck(GuildProductionLineCancelAck ack)
+        {
+            Debug.Log(string.Format("OnGuildProductionLineCancelAck result {0} lineId {1}", ack.Result, ack.LineId));
+            if (ack.Result == 0)
+            {
+                m_lbGuild.ClearGuildProductionLineData(ack.LineId);
+            }
+            if (EventOnGuildProductionLineCancelAck != null)
+            {
+                EventOnGuildProductionLineCancelAck(ack.Result);
+            }
+        }
+
+        /// <summary>
+        /// The finished products were taken; the line is emptied.
+        /// </summary>
+        public void OnGuildProductionLineCompleteConfirmAck(GuildProductionLineCompleteConfirmAck ack)
+        {
+            Debug.Log(string.Format("OnGuildProductionLineCompleteConfirmAck result {0} lineId {1}", ack.Result, ack.LineId));
+            if (ack.Result == 0)
+            {
+                m_lbGuild.ClearGuildProductionLineData(ack.LineId);
+            }
+            if (EventOnGuildProductionLineCompleteComfirmAck != null)
+            {
+                EventOnGuildProductionLineCompleteComfirmAck(ack.Result);
+            }
+        }
+
+        /// <summary>
+        /// The line's remaining time shrinks by the seconds the server took off.
+        /// </summary>
+        public void OnGuildProductionLineSpeedUpByGuildBindMoneyAck(GuildProductionLineSpeedUpByGuildBindMoneyAck ack)
+        {
+            Debug.Log(string.Format("OnGuildProductionLineSpeedUpByGuildBindMoneyAck result {0} lineId {1} reduceTime {2}", ack.Result, ack.LineId, ack.ReduceTime));
+            if (ack.Result == 0)
+            {
+                m_lbGuild.UpdateProductionLineSpeedUpTime(ack.LineId, ack.ReduceTime);
+            }
+            if (EventOnGuildProductionLineSpeedUpByTradeMoneyAck != null)
+            {
+                EventOnGuildProductionLineSpeedUpByTradeMoneyAck(ack.Result);
+            }
+        }
+    }
+}
