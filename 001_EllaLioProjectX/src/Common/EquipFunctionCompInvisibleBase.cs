@@ -78,7 +78,7 @@ namespace EllaLio.ProjectX.Common
             return m_propertiesCalc.CalcPropertiesById(1503, null);
         }
 
-        protected PropertiesCalculater.PropertiesCalculaterBase m_propertiesCalc;
+        protected EllaLio.PropertiesCalculater.PropertiesCalculaterBase m_propertiesCalc;
         protected List<LBSpaceProcess> m_processingList;
     }
 }

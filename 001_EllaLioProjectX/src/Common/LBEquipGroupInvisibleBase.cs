@@ -67,7 +67,7 @@ namespace EllaLio.ProjectX.Common
             return m_ownerShip;
         }
 
-        PropertiesCalculater.PropertiesCalculaterBase IEquipFunctionCompOwner.GetPropertiesCalc()
+        EllaLio.PropertiesCalculater.PropertiesCalculaterBase IEquipFunctionCompOwner.GetPropertiesCalc()
         {
             return m_propertiesCalc;
         }

@@ -3,6 +3,7 @@ using Dest.Math;
 using IL;
 using System;
 using System.Collections.Generic;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Common
 {

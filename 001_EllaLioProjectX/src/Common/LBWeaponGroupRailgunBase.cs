@@ -2,6 +2,7 @@ using System;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ConfigData;
 using UnityEngine;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System;
 using EllaLio.Utils;
 using Debug = UnityEngine.Debug;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Common
 {

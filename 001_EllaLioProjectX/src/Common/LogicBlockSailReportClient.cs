@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Common
 {

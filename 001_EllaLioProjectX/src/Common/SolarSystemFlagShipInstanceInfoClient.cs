@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ConfigData;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Common
 {

@@ -1,5 +1,6 @@
 using EllaLio.ConfigData;
 using System;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Common.Client
 {
