@@ -280,8 +280,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 bool isOn = playerCtx.GetLBUserSetting().GetFrameRateLimitState();
                 Application.targetFrameRate =
                     EllaLio.ProjectX.Common.LogicBlockUserSettingClient.GetFrameRateByLevel(isOn
-                        ? EllaLio.ProjectX.Common.LogicBlockUserSettingClient.FrameRateLevel.FPS_30
-                        : EllaLio.ProjectX.Common.LogicBlockUserSettingClient.FrameRateLevel.FPS_60);
+                        ? EllaLio.ProjectX.Common.LogicBlockUserSettingClient.FrameRateLevel.Low
+                        : EllaLio.ProjectX.Common.LogicBlockUserSettingClient.FrameRateLevel.High);
                 EllaLio.ProjectX.Common.LogicBlockUserSettingClient.GraphicQualityLevel graphicQualityLevel =
                     PlayerCtx.GetLBUserSetting().GetGraphicQualityLevel();
                 GraphicSettingHelper.SetGraphicSettingLevel(graphicQualityLevel);

@@ -1,3 +1,4 @@
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.ConfigData;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;

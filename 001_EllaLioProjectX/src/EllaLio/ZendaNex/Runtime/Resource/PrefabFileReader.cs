@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Text.Json;
 using UnityEngine;
@@ -12,7 +14,10 @@ namespace EllaLio.ZendaNex.Runtime.Resource
     ///   "children": [ { "name": "Child", ... } ] }
     /// A component type is a full name ("Assembly@Full.Name" or a name found in the loaded
     /// assemblies); its fields set public fields or properties of strings, numbers, bools and
-    /// enums.
+    /// enums, objects of plain classes (a JSON object of their members, as the UI state
+    /// descriptions of CommonUIStateController) and lists of these. A GameObject or component
+    /// member is given as the path of its object from the prefab's root ("Root/Panel/Button"),
+    /// resolved once the whole hierarchy stands.
     /// </summary>
     public static class PrefabFileReader
     {
@@ -20,11 +25,17 @@ namespace EllaLio.ZendaNex.Runtime.Resource
         {
             using (var doc = JsonDocument.Parse(json, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))
             {
-                return CreateNode(doc.RootElement, null);
+                var references = new List<Action<GameObject>>();
+                var root = CreateNode(doc.RootElement, null, references);
+                foreach (var resolve in references)
+                {
+                    resolve(root);
+                }
+                return root;
             }
         }
 
-        private static GameObject CreateNode(JsonElement node, Transform parent)
+        private static GameObject CreateNode(JsonElement node, Transform parent, List<Action<GameObject>> references)
         {
             JsonElement value;
             var name = node.TryGetProperty("name", out value) ? value.GetString() : "GameObject";
@@ -37,14 +48,14 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             {
                 foreach (var componentDesc in value.EnumerateArray())
                 {
-                    AddComponent(go, componentDesc);
+                    AddComponent(go, componentDesc, references);
                 }
             }
             if (node.TryGetProperty("children", out value))
             {
                 foreach (var child in value.EnumerateArray())
                 {
-                    CreateNode(child, go.transform);
+                    CreateNode(child, go.transform, references);
                 }
             }
             if (node.TryGetProperty("active", out value) && value.ValueKind == JsonValueKind.False)
@@ -54,7 +65,7 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             return go;
         }
 
-        private static void AddComponent(GameObject go, JsonElement componentDesc)
+        private static void AddComponent(GameObject go, JsonElement componentDesc, List<Action<GameObject>> references)
         {
             JsonElement value;
             if (!componentDesc.TryGetProperty("type", out value))
@@ -74,11 +85,11 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             }
             foreach (var field in value.EnumerateObject())
             {
-                SetMember(component, field.Name, field.Value);
+                SetMember(component, field.Name, field.Value, references);
             }
         }
 
-        private static void SetMember(object target, string memberName, JsonElement value)
+        private static void SetMember(object target, string memberName, JsonElement value, List<Action<GameObject>> references)
         {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public;
             var type = target.GetType();
@@ -90,36 +101,131 @@ namespace EllaLio.ZendaNex.Runtime.Resource
                 Debug.LogError(string.Format("PrefabFileReader: {0} has no member {1}", type.Name, memberName));
                 return;
             }
-            object converted;
+            Action<object> setter = (converted) =>
+            {
+                if (field != null)
+                {
+                    field.SetValue(target, converted);
+                }
+                else
+                {
+                    property.SetValue(target, converted);
+                }
+            };
+            if (!ConvertValue(memberType, value, setter, references))
+            {
+                Debug.LogError(string.Format("PrefabFileReader: member {0}.{1} of type {2} can not be set", type.Name, memberName, memberType.Name));
+            }
+        }
+
+        /// <summary>
+        /// Converts the JSON value to the type and hands it to setter (an object reference later,
+        /// when the hierarchy stands); false when the type can not be read from a prefab file.
+        /// </summary>
+        private static bool ConvertValue(Type memberType, JsonElement value, Action<object> setter, List<Action<GameObject>> references)
+        {
             if (memberType == typeof(string))
             {
-                converted = value.GetString();
+                setter(value.ValueKind == JsonValueKind.Null ? null : value.GetString());
             }
             else if (memberType == typeof(bool))
             {
-                converted = value.GetBoolean();
+                setter(value.GetBoolean());
             }
             else if (memberType.IsEnum)
             {
-                converted = Enum.Parse(memberType, value.ToString());
+                setter(Enum.Parse(memberType, value.ToString()));
             }
             else if (memberType.IsPrimitive)
             {
-                converted = Convert.ChangeType(value.GetDouble(), memberType);
+                setter(Convert.ChangeType(value.GetDouble(), memberType));
+            }
+            else if (memberType == typeof(GameObject) || typeof(Component).IsAssignableFrom(memberType))
+            {
+                var path = value.GetString();
+                references.Add((root) =>
+                {
+                    var go = FindByPathFromRoot(root, path);
+                    if (go == null)
+                    {
+                        Debug.LogError(string.Format("PrefabFileReader: no object at {0}", path));
+                        return;
+                    }
+                    var referenced = memberType == typeof(GameObject) ? (UnityEngine.Object)go : go.GetComponent(memberType);
+                    if (referenced == null)
+                    {
+                        Debug.LogError(string.Format("PrefabFileReader: no {0} at {1}", memberType.Name, path));
+                        return;
+                    }
+                    setter(referenced);
+                });
+            }
+            else if (memberType.IsGenericType && memberType.GetGenericTypeDefinition() == typeof(List<>) && value.ValueKind == JsonValueKind.Array)
+            {
+                var itemType = memberType.GetGenericArguments()[0];
+                var list = (IList)Activator.CreateInstance(memberType);
+                int index = 0;
+                foreach (var item in value.EnumerateArray())
+                {
+                    // Each slot is filled in order; a reference fills its slot once it is resolved.
+                    list.Add(itemType.IsValueType ? Activator.CreateInstance(itemType) : null);
+                    int slot = index++;
+                    if (!ConvertValue(itemType, item, (converted) => list[slot] = converted, references))
+                    {
+                        return false;
+                    }
+                }
+                setter(list);
+            }
+            else if (memberType.IsClass && value.ValueKind == JsonValueKind.Object && memberType.GetConstructor(Type.EmptyTypes) != null)
+            {
+                var obj = Activator.CreateInstance(memberType);
+                foreach (var member in value.EnumerateObject())
+                {
+                    SetMember(obj, member.Name, member.Value, references);
+                }
+                setter(obj);
             }
             else
             {
-                Debug.LogError(string.Format("PrefabFileReader: member {0}.{1} of type {2} can not be set", type.Name, memberName, memberType.Name));
-                return;
+                return false;
             }
-            if (field != null)
+            return true;
+        }
+
+        /// <summary>
+        /// The object at a path whose first part is the root's own name.
+        /// </summary>
+        private static GameObject FindByPathFromRoot(GameObject root, string path)
+        {
+            if (string.IsNullOrEmpty(path))
             {
-                field.SetValue(target, converted);
+                return null;
             }
-            else
+            var parts = path.Split('/');
+            if (parts[0] != root.name)
             {
-                property.SetValue(target, converted);
+                return null;
             }
+            var curr = root.transform;
+            for (int i = 1; i < parts.Length; i++)
+            {
+                Transform next = null;
+                for (int j = 0; j < curr.childCount; j++)
+                {
+                    if (curr.GetChild(j).name == parts[i])
+                    {
+                        next = curr.GetChild(j);
+                        break;
+                    }
+                }
+                if (next == null)
+                {
+                    return null;
+                }
+                curr = next;
+            }
+            return curr.gameObject;
         }
     }
 }

@@ -87,6 +87,9 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             m_downloadBundleUrl = setting.AssetBundleDownloadUrlRoot;
             m_streamingAssetFileRoot = Path.Combine(Application.streamingAssetsPath, setting.AssetFileRoot ?? string.Empty);
             m_persistentAssetFileRoot = Path.Combine(Application.persistentDataPath, setting.AssetFileRoot ?? string.Empty);
+            // The files shipped with the player load from the start (the entry screen shows
+            // before the manifest step), as the engine's built-in resources do.
+            IndexAssetFiles(m_streamingAssetFileRoot);
             m_state = RMState.Inited;
             return true;
         }
