@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text.Json;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using UnityEngine;
 
 namespace EllaLio.ZendaNex.Runtime.Resource
@@ -14,10 +15,10 @@ namespace EllaLio.ZendaNex.Runtime.Resource
     ///   "children": [ { "name": "Child", ... } ] }
     /// A component type is a full name ("Assembly@Full.Name" or a name found in the loaded
     /// assemblies); its fields set public fields or properties of strings, numbers, bools and
-    /// enums, objects of plain classes (a JSON object of their members, as the UI state
-    /// descriptions of CommonUIStateController) and lists of these. A GameObject or component
-    /// member is given as the path of its object from the prefab's root ("Root/Panel/Button"),
-    /// resolved once the whole hierarchy stands.
+    /// enums, of GameObjects and components (a path from the component's object, as AutoBind
+    /// paths), of lists and arrays of these (JSON arrays) and of plain classes (JSON objects,
+    /// member by member). Fields are set once the whole hierarchy is built, so a path may name
+    /// any object in it.
     /// </summary>
     public static class PrefabFileReader
     {
@@ -25,17 +26,20 @@ namespace EllaLio.ZendaNex.Runtime.Resource
         {
             using (var doc = JsonDocument.Parse(json, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))
             {
-                var references = new List<Action<GameObject>>();
-                var root = CreateNode(doc.RootElement, null, references);
-                foreach (var resolve in references)
+                var pendingFields = new List<KeyValuePair<Component, JsonElement>>();
+                var root = CreateNode(doc.RootElement, null, pendingFields);
+                foreach (var pair in pendingFields)
                 {
-                    resolve(root);
+                    foreach (var field in pair.Value.EnumerateObject())
+                    {
+                        SetMember(pair.Key, field.Name, field.Value, pair.Key.gameObject);
+                    }
                 }
                 return root;
             }
         }
 
-        private static GameObject CreateNode(JsonElement node, Transform parent, List<Action<GameObject>> references)
+        private static GameObject CreateNode(JsonElement node, Transform parent, List<KeyValuePair<Component, JsonElement>> pendingFields)
         {
             JsonElement value;
             var name = node.TryGetProperty("name", out value) ? value.GetString() : "GameObject";
@@ -48,14 +52,14 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             {
                 foreach (var componentDesc in value.EnumerateArray())
                 {
-                    AddComponent(go, componentDesc, references);
+                    AddComponent(go, componentDesc, pendingFields);
                 }
             }
             if (node.TryGetProperty("children", out value))
             {
                 foreach (var child in value.EnumerateArray())
                 {
-                    CreateNode(child, go.transform, references);
+                    CreateNode(child, go.transform, pendingFields);
                 }
             }
             if (node.TryGetProperty("active", out value) && value.ValueKind == JsonValueKind.False)
@@ -65,7 +69,7 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             return go;
         }
 
-        private static void AddComponent(GameObject go, JsonElement componentDesc, List<Action<GameObject>> references)
+        private static void AddComponent(GameObject go, JsonElement componentDesc, List<KeyValuePair<Component, JsonElement>> pendingFields)
         {
             JsonElement value;
             if (!componentDesc.TryGetProperty("type", out value))
@@ -83,13 +87,10 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             {
                 return;
             }
-            foreach (var field in value.EnumerateObject())
-            {
-                SetMember(component, field.Name, field.Value, references);
-            }
+            pendingFields.Add(new KeyValuePair<Component, JsonElement>(component, value));
         }
 
-        private static void SetMember(object target, string memberName, JsonElement value, List<Action<GameObject>> references)
+        private static void SetMember(object target, string memberName, JsonElement value, GameObject owner)
         {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public;
             var type = target.GetType();
@@ -101,131 +102,97 @@ namespace EllaLio.ZendaNex.Runtime.Resource
                 Debug.LogError(string.Format("PrefabFileReader: {0} has no member {1}", type.Name, memberName));
                 return;
             }
-            Action<object> setter = (converted) =>
-            {
-                if (field != null)
-                {
-                    field.SetValue(target, converted);
-                }
-                else
-                {
-                    property.SetValue(target, converted);
-                }
-            };
-            if (!ConvertValue(memberType, value, setter, references))
+            object converted;
+            if (!TryConvert(memberType, value, owner, out converted))
             {
                 Debug.LogError(string.Format("PrefabFileReader: member {0}.{1} of type {2} can not be set", type.Name, memberName, memberType.Name));
+                return;
             }
-        }
-
-        /// <summary>
-        /// Converts the JSON value to the type and hands it to setter (an object reference later,
-        /// when the hierarchy stands); false when the type can not be read from a prefab file.
-        /// </summary>
-        private static bool ConvertValue(Type memberType, JsonElement value, Action<object> setter, List<Action<GameObject>> references)
-        {
-            if (memberType == typeof(string))
+            if (field != null)
             {
-                setter(value.ValueKind == JsonValueKind.Null ? null : value.GetString());
-            }
-            else if (memberType == typeof(bool))
-            {
-                setter(value.GetBoolean());
-            }
-            else if (memberType.IsEnum)
-            {
-                setter(Enum.Parse(memberType, value.ToString()));
-            }
-            else if (memberType.IsPrimitive)
-            {
-                setter(Convert.ChangeType(value.GetDouble(), memberType));
-            }
-            else if (memberType == typeof(GameObject) || typeof(Component).IsAssignableFrom(memberType))
-            {
-                var path = value.GetString();
-                references.Add((root) =>
-                {
-                    var go = FindByPathFromRoot(root, path);
-                    if (go == null)
-                    {
-                        Debug.LogError(string.Format("PrefabFileReader: no object at {0}", path));
-                        return;
-                    }
-                    var referenced = memberType == typeof(GameObject) ? (UnityEngine.Object)go : go.GetComponent(memberType);
-                    if (referenced == null)
-                    {
-                        Debug.LogError(string.Format("PrefabFileReader: no {0} at {1}", memberType.Name, path));
-                        return;
-                    }
-                    setter(referenced);
-                });
-            }
-            else if (memberType.IsGenericType && memberType.GetGenericTypeDefinition() == typeof(List<>) && value.ValueKind == JsonValueKind.Array)
-            {
-                var itemType = memberType.GetGenericArguments()[0];
-                var list = (IList)Activator.CreateInstance(memberType);
-                int index = 0;
-                foreach (var item in value.EnumerateArray())
-                {
-                    // Each slot is filled in order; a reference fills its slot once it is resolved.
-                    list.Add(itemType.IsValueType ? Activator.CreateInstance(itemType) : null);
-                    int slot = index++;
-                    if (!ConvertValue(itemType, item, (converted) => list[slot] = converted, references))
-                    {
-                        return false;
-                    }
-                }
-                setter(list);
-            }
-            else if (memberType.IsClass && value.ValueKind == JsonValueKind.Object && memberType.GetConstructor(Type.EmptyTypes) != null)
-            {
-                var obj = Activator.CreateInstance(memberType);
-                foreach (var member in value.EnumerateObject())
-                {
-                    SetMember(obj, member.Name, member.Value, references);
-                }
-                setter(obj);
+                field.SetValue(target, converted);
             }
             else
             {
-                return false;
+                property.SetValue(target, converted);
             }
-            return true;
         }
 
-        /// <summary>
-        /// The object at a path whose first part is the root's own name.
-        /// </summary>
-        private static GameObject FindByPathFromRoot(GameObject root, string path)
+        private static bool TryConvert(Type type, JsonElement value, GameObject owner, out object converted)
         {
-            if (string.IsNullOrEmpty(path))
+            converted = null;
+            if (type == typeof(string))
             {
-                return null;
+                converted = value.ValueKind == JsonValueKind.Null ? null : value.GetString();
+                return true;
             }
-            var parts = path.Split('/');
-            if (parts[0] != root.name)
+            if (type == typeof(bool))
             {
-                return null;
+                converted = value.GetBoolean();
+                return true;
             }
-            var curr = root.transform;
-            for (int i = 1; i < parts.Length; i++)
+            if (type.IsEnum)
             {
-                Transform next = null;
-                for (int j = 0; j < curr.childCount; j++)
+                converted = Enum.Parse(type, value.ToString());
+                return true;
+            }
+            if (type.IsPrimitive)
+            {
+                converted = Convert.ChangeType(value.GetDouble(), type);
+                return true;
+            }
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                if (value.ValueKind != JsonValueKind.String)
                 {
-                    if (curr.GetChild(j).name == parts[i])
+                    return false;
+                }
+                var go = PrefabControllerBase.FindChildByPath(owner, value.GetString());
+                if (go == null)
+                {
+                    Debug.LogError(string.Format("PrefabFileReader: no object at {0} from {1}", value.GetString(), owner.name));
+                    return true;
+                }
+                converted = type == typeof(GameObject) ? (object)go : go.GetComponent(type);
+                return true;
+            }
+            if (value.ValueKind == JsonValueKind.Array
+                && (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))))
+            {
+                var elementType = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+                var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(elementType));
+                foreach (var element in value.EnumerateArray())
+                {
+                    object item;
+                    if (!TryConvert(elementType, element, owner, out item))
                     {
-                        next = curr.GetChild(j);
-                        break;
+                        return false;
                     }
+                    list.Add(item);
                 }
-                if (next == null)
+                if (type.IsArray)
                 {
-                    return null;
+                    var array = Array.CreateInstance(elementType, list.Count);
+                    list.CopyTo(array, 0);
+                    converted = array;
                 }
-                curr = next;
+                else
+                {
+                    converted = list;
+                }
+                return true;
             }
-            return curr.gameObject;
+            if (value.ValueKind == JsonValueKind.Object && type.IsClass && type.GetConstructor(Type.EmptyTypes) != null)
+            {
+                var obj = Activator.CreateInstance(type);
+                foreach (var member in value.EnumerateObject())
+                {
+                    SetMember(obj, member.Name, member.Value, owner);
+                }
+                converted = obj;
+                return true;
+            }
+            return false;
         }
     }
 }
