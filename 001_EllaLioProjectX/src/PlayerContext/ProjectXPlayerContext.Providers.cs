@@ -17,16 +17,16 @@ namespace EllaLio.ProjectX.PlayerContext
     public partial class ProjectXPlayerContext
     {
         public string m_playerName;
-        private string m_gameUserId;
+        public string m_gameUserId;
         private string m_platformAuthId;
         private GenderType m_gender;
         private ushort m_age;
-        private GrandFaction m_motherLand;
-        private ProfessionType m_profession;
-        private int m_avatarId;
+        public GrandFaction m_motherLand;
+        public ProfessionType m_profession;
+        public int m_avatarId;
         private DateTime m_nextDailyRefreshTime;
         private DateTime m_nextWeeklyRefreshTime;
-        private long m_disconnectTimeoutTime;
+        public long m_disconnectTimeoutTime;
         private GDBHelper m_gdbHelper;
         private bool m_isDataSectionInited;
         private DataSectionPlayerLevelMisc m_dsPlayerLevelMisc;

@@ -171,7 +171,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
             TipWindowExUITask taskFrame = UIManager.Instance.FindUITaskWithName(TaskName, true) as TipWindowExUITask;
             // Tips sent while the task is starting (neither running nor ready) each start the task
             // again, with the new tip in the intent.
-            if ((taskFrame == null) || ((taskFrame.State != TaskNs.Task.TaskState.Running) && (taskFrame.State != TaskNs.Task.TaskState.Ready))) {
+            if ((taskFrame == null) || ((taskFrame.State != ZendaNex.Runtime.TaskNs.Task.TaskState.Running) && (taskFrame.State != ZendaNex.Runtime.TaskNs.Task.TaskState.Ready))) {
                 UIIntentCustom intent = new UIIntentCustom(TaskName, "NormalMode");
                 intent.SetParam("CommonPrompt", promptData);
                 if (UIManager.Instance.StartUITask(intent, false, false, null, null) == null) {

@@ -92,7 +92,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_frequency = 16000;
             if (maxFrep != 0 && m_frequency > maxFrep)
                 m_frequency = maxFrep;
-            Debug.Log("录音1111111111111测试",m_deviceName,false,20,m_frequency);
+            Debug.Log(string.Format("录音1111111111111测试 {0} {1} {2} {3}", m_deviceName, false, 20, m_frequency));
             m_recordClip = Microphone.Start(m_deviceName, false, 20, m_frequency);
             if (m_recordClip == null)
             {
