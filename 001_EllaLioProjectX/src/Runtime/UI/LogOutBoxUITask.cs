@@ -41,9 +41,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
         
             UIIntentCustom intent = new UIIntentCustom(LogOutBoxUITask.TaskName, (string)null);
-            intent.SetParam<int>("ExtraWaitTime", extraWaitTime);
+            intent.SetParam("ExtraWaitTime", extraWaitTime);
             intent.TargetMode = mode;
-            return UIManager.Instance.StartUITask((UIIntent)intent, true, false, (System.Action<UITask>)null, (DataSection)null) as LogOutBoxUITask;
+            return UIManager.Instance.StartUITask((UIIntent)intent, true, false, null, null) as LogOutBoxUITask;
         }
 
         public static LogOutBoxUITask ShowLogOutGameBox(int extraWaitTime = 0)
@@ -51,11 +51,11 @@ namespace EllaLio.ProjectX.Runtime.UI
        
 
             UIIntentCustom intent = new UIIntentCustom(LogOutBoxUITask.TaskName, (string)null);
-            intent.SetParam<int>("ExtraWaitTime", extraWaitTime);
+            intent.SetParam("ExtraWaitTime", extraWaitTime);
             // Picks the in-space text when the character is in space, which includes the
             // disconnect countdown.
             intent.TargetMode = IsInSpace() ? LogOutModeOfInSpace : LogOutModeOfNormal;
-            return UIManager.Instance.StartUITask((UIIntent)intent, true, false, (System.Action<UITask>)null, (DataSection)null) as LogOutBoxUITask;
+            return UIManager.Instance.StartUITask((UIIntent)intent, true, false, null, null) as LogOutBoxUITask;
         }
 
         public static void CloseLogOutGameBox()
