@@ -11,7 +11,7 @@ namespace IL
     /// Each __Gen_Delegate_ImpN is one call shape (the instance first, then the method's arguments)
     /// that calls the replacement and returns its result as the game method's type.
     /// </summary>
-    public class DelegateBridge
+    public partial class DelegateBridge
     {
         private readonly MethodInfo m_method;
 
