@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class TeamCreateAck
     {
+        [ProtoMember(1)]
+        public int Result { get; set; }
     }
 }

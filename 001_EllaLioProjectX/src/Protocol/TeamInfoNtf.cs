@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -5,5 +6,10 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class TeamInfoNtf
     {
+        [ProtoMember(1)]
+        public uint TeamInstanceId { get; set; }
+
+        [ProtoMember(2)]
+        public List<ProTeamMemberInfo> Members { get; set; } = new List<ProTeamMemberInfo>();
     }
 }

@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class TeamLeaveAck
     {
+        [ProtoMember(1)]
+        public int Result { get; set; }
     }
 }

@@ -1,0 +1,90 @@
+using System;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+using UnityEngine;
+
+namespace EllaLio.ProjectX.PlayerContext
+{
+    /// <summary>
+    /// The player's ship arriving in space, the objects entering and leaving its view, and the
+    /// teleports between solar systems.
+    /// </summary>
+    public partial class ProjectXPlayerContext
+    {
+        public event Action<SpaceObjectSyncNtf> EventOnSpaceObjectSyncNtf;
+
+        /// <summary>
+        /// The teleport's effect and the object it heads for.
+        /// </summary>
+        public event Action<TeleportEffect, uint> EventOnSolarSystemTeleportPrepareNtf;
+
+        /// <summary>
+        /// True when the jump returns the ship to its mother ship, so the scene stays up.
+        /// </summary>
+        public event Action<bool> EventOnSolarSystemTeleportStartNtf;
+
+        /// <summary>
+        /// The error code of the failed teleport.
+        /// </summary>
+        public event Action<int> EventOnSelfSpaceShipTeleportFailed;
+
+        /// <summary>
+        /// The ship is in space: the character takes the solar system and the ship, and a ship
+        /// that comes out of a station leaves the station context behind.
+        /// </summary>
+        public void OnSpaceEnterNtf(SpaceEnterNtf ntf)
+        {
+            bool isLeaveStation = !m_lbCharacter.IsInSpace();
+            Debug.Log(string.Format("OnSpaceEnterNtf SolarSystemId:{0} ShipInstanceId:{1} isLeaveStation:{2}", ntf.SolarySystemId, ntf.ShipInstanceId, isLeaveStation));
+            if (isLeaveStation)
+            {
+                m_lbStationContext.OnLeaveStation(true);
+            }
+            m_lbCharacter.UpdateIsInSpace(true);
+            m_lbCharacter.UpdateSolarSystemId(ntf.SolarySystemId);
+            m_lbCharacter.UpdateCurrShipInstanceId(ntf.ShipInstanceId);
+            if (EventOnSpaceEnterNtf != null)
+            {
+                EventOnSpaceEnterNtf(isLeaveStation);
+            }
+        }
+
+        /// <summary>
+        /// Objects entering and leaving the ship's view; the solar system task builds or drops them.
+        /// </summary>
+        public void OnSpaceObjectSyncNtfRecv(SpaceObjectSyncNtf ntf)
+        {
+            if (EventOnSpaceObjectSyncNtf != null)
+            {
+                EventOnSpaceObjectSyncNtf(ntf);
+            }
+        }
+
+        public void OnSolarSystemTeleportPrepareNtf(SolarSystemTeleportPrepareNtf ntf)
+        {
+            Debug.Log(string.Format("OnSolarSystemTeleportPrepareNtf TeleportEffect:{0} TargetObjId:{1}", ntf.TeleportEffect, ntf.TargetObjId));
+            if (EventOnSolarSystemTeleportPrepareNtf != null)
+            {
+                EventOnSolarSystemTeleportPrepareNtf((TeleportEffect)ntf.TeleportEffect, ntf.TargetObjId);
+            }
+        }
+
+        public void OnSolarSystemTeleportStartNtf(SolarSystemTeleportStartNtf ntf)
+        {
+            Debug.Log(string.Format("OnSolarSystemTeleportStartNtf ReturnMotherShip:{0}", ntf.ReturnMotherShip));
+            if (EventOnSolarSystemTeleportStartNtf != null)
+            {
+                EventOnSolarSystemTeleportStartNtf(ntf.ReturnMotherShip);
+            }
+        }
+
+        public void OnSpaceSelfTeleportFailNtf(SpaceSelfTeleportFailNtf ntf)
+        {
+            Debug.LogWarning(string.Format("OnSpaceSelfTeleportFailNtf FailedReason:{0}", ntf.FailedReason));
+            if (EventOnSelfSpaceShipTeleportFailed != null)
+            {
+                EventOnSelfSpaceShipTeleportFailed(ntf.FailedReason);
+            }
+        }
+    }
+}
