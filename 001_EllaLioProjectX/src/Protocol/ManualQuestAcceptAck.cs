@@ -5,5 +5,13 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class ManualQuestAcceptAck
     {
+        [ProtoMember(1)]
+        public int Result { get; set; }
+
+        [ProtoMember(2)]
+        public ProQuestProcessingInfo QuestInfo { get; set; }
+
+        [ProtoMember(3)]
+        public ProQuestEnvirmentInfo EnvInfo { get; set; }
     }
 }

@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+using UnityEngine;
+
+namespace EllaLio.ProjectX.PlayerContext
+{
+    /// <summary>
+    /// Quests: accepting (from a giver or by hand), cancelling, failing and retrying, the waiting
+    /// list and quest environments, completion conditions, completion and its confirmation, the
+    /// puzzle game, and leaving the station for a quest.
+    /// </summary>
+    public partial class ProjectXPlayerContext
+    {
+        /// <summary>
+        /// Result and the accepted quest's instance id.
+        /// </summary>
+        public event Action<int, int> EventOnQuestAcceptAck;
+
+        /// <summary>
+        /// Result and the accepted quest's instance id.
+        /// </summary>
+        public event Action<int, int> EventOnManualQuestAcceptAck;
+
+        /// <summary>
+        /// Result, the quest's config id, its rewards and whether the return-to-station notice is
+        /// left out.
+        /// </summary>
+        public event Action<int, int, List<QuestRewardInfo>, bool> EventOnQuestCompleteConfirmAck;
+
+        /// <summary>
+        /// Result and the cancelled quest's config id.
+        /// </summary>
+        public event Action<int, int> EventOnQuestCancelAck;
+
+        /// <summary>
+        /// The instance id of the quest whose conditions are all met.
+        /// </summary>
+        public event Action<int> EventOnQuestCompleteWaitNtf;
+
+        public event Action<int> EventOnQuestPuzzleGameComplete;
+
+        private static QuestEnvirmentInfo Convert2QuestEnvirmentInfo(ProQuestEnvirmentInfo proEnv)
+        {
+            if (proEnv == null)
+            {
+                return null;
+            }
+            return new QuestEnvirmentInfo() { m_envTypeId = proEnv.EnvTypeId, m_envInstanceId = proEnv.EnvInstanceId };
+        }
+
+        public void OnQuestAcceptAck(QuestAcceptAck ack)
+        {
+            Debug.Log(string.Format("OnQuestAcceptAck Result:{0}", ack.Result));
+            int questInstanceId = 0;
+            if (ack.Result == 0 && ack.QuestInfo != null)
+            {
+                QuestProcessingInfo questInfo = CommonLogicUtil.Convert2QuestProcessingInfo(ack.QuestInfo);
+                m_lbQuest.QuestAccept(questInfo, Convert2QuestEnvirmentInfo(ack.EnvInfo));
+                questInstanceId = questInfo.m_instanceId;
+            }
+            if (EventOnQuestAcceptAck != null)
+            {
+                EventOnQuestAcceptAck(ack.Result, questInstanceId);
+            }
+        }
+
+        public void OnManualQuestAcceptAck(ManualQuestAcceptAck ack)
+        {
+            Debug.Log(string.Format("OnManualQuestAcceptAck Result:{0}", ack.Result));
+            int questInstanceId = 0;
+            if (ack.Result == 0 && ack.QuestInfo != null)
+            {
+                QuestProcessingInfo questInfo = CommonLogicUtil.Convert2QuestProcessingInfo(ack.QuestInfo);
+                m_lbQuest.QuestAccept(questInfo, Convert2QuestEnvirmentInfo(ack.EnvInfo));
+                questInstanceId = questInfo.m_instanceId;
+            }
+            if (EventOnManualQuestAcceptAck != null)
+            {
+                EventOnManualQuestAcceptAck(ack.Result, questInstanceId);
+            }
+        }
+
+        /// <summary>
+        /// A confirmed quest leaves the processing list; its rewards go to the listeners.
+        /// </summary>
+        public void OnQuestCompleteConfirmAck(QuestCompleteConfirmAck ack)
+        {
+            Debug.Log(string.Format("OnQuestCompleteConfirmAck Result:{0} QuestInstanceId:{1}", ack.Result, ack.QuestInstanceId));
+            List<QuestRewardInfo> rewardList = new List<QuestRewardInfo>();
+            if (ack.Result == 0)
+            {
+                if (m_lbQuest.GetProcessingQuestByInstanceId(ack.QuestInstanceId) != null)
+                {
+                    m_lbQuest.OnQuestCompleteConfirm(ack.QuestInstanceId);
+                }
+                foreach (ProQuestRewardInfo proReward in ack.RewardList)
+                {
+                    rewardList.Add(proReward.Convert2QuestRewardInfo());
+                }
+            }
+            if (EventOnQuestCompleteConfirmAck != null)
+            {
+                EventOnQuestCompleteConfirmAck(ack.Result, ack.QuestId, rewardList, ack.DisableReturnStationNotice);
+            }
+        }
+
+        public void OnQuestCancelAck(QuestCancelAck ack)
+        {
+            Debug.Log(string.Format("OnQuestCancelAck Result:{0} QuestInstanceId:{1}", ack.Result, ack.QuestInstanceId));
+            if (ack.Result == 0)
+            {
+                m_lbQuest.QuestCancel(ack.QuestInstanceId);
+            }
+            if (EventOnQuestCancelAck != null)
+            {
+                EventOnQuestCancelAck(ack.Result, ack.QuestId);
+            }
+        }
+
+        public void OnQuestFailNtf(QuestFailNtf ntf)
+        {
+            Debug.Log(string.Format("OnQuestFailNtf QuestInstanceId:{0}", ntf.QuestInstanceId));
+            m_lbQuest.QuestFail(ntf.QuestInstanceId);
+        }
+
+        public void OnQuestRetryOnFailAck(QuestRetryOnFailAck ack)
+        {
+            Debug.Log(string.Format("OnQuestRetryOnFailAck Result:{0} QuestInstanceId:{1}", ack.Result, ack.QuestInstanceId));
+            if (ack.Result == 0)
+            {
+                m_lbQuest.QuestRetryOnFail(ack.QuestInstanceId);
+            }
+        }
+
+        public void OnQuestWaitForAcceptListAddNtf(QuestWaitForAcceptListAddNtf ntf)
+        {
+            Debug.Log(string.Format("OnQuestWaitForAcceptListAddNtf QuestId:{0}", ntf.QuestId));
+            m_lbQuest.QuestWaitForAcceptListAdd(ntf.QuestId, Convert2QuestEnvirmentInfo(ntf.EnvInfo));
+        }
+
+        public void OnQuestEnvOpenNtf(QuestEnvOpenNtf ntf)
+        {
+            if (ntf.EnvInfo == null)
+            {
+                Debug.LogError("OnQuestEnvOpenNtf without an environment");
+                return;
+            }
+            m_lbQuest.QuestEnvOpen(Convert2QuestEnvirmentInfo(ntf.EnvInfo));
+        }
+
+        public void OnQuestCompleteWaitNtf(QuestCompleteWaitNtf ntf)
+        {
+            Debug.Log(string.Format("OnQuestCompleteWaitNtf QuestInstanceId:{0}", ntf.QuestInstanceId));
+            m_lbQuest.OnQuestCompleteWait(ntf.QuestInstanceId);
+            if (EventOnQuestCompleteWaitNtf != null)
+            {
+                EventOnQuestCompleteWaitNtf(ntf.QuestInstanceId);
+            }
+        }
+
+        public void OnQuestCompleteCondParamUpdateNtf(QuestCompleteCondParamUpdateNtf ntf)
+        {
+            m_lbQuest.OnQuestCompleteCondParamUpdate(ntf.QuestInstanceId, ntf.CondIndex, ntf.Param);
+        }
+
+        public void OnQuestPuzzleGameCompleteAck(QuestPuzzleGameCompelteAck ack)
+        {
+            Debug.Log(string.Format("OnQuestPuzzleGameCompleteAck Result:{0} QuestInstanceId:{1}", ack.Result, ack.QuestInstanceId));
+            if (EventOnQuestPuzzleGameComplete != null)
+            {
+                EventOnQuestPuzzleGameComplete(ack.Result);
+            }
+        }
+
+        /// <summary>
+        /// A refusal is only logged; on success SpaceEnterNtf follows.
+        /// </summary>
+        public void OnSpaceStationLeaveForQuestAck(SpaceStationLeaveForQuestAck ack)
+        {
+            Debug.Log(string.Format("OnSpaceStationLeaveForQuestAck Result:{0} QuestInstanceId:{1}", ack.Result, ack.QuestInstanceId));
+            if (ack.Result != 0)
+            {
+                Debug.LogError(string.Format("OnSpaceStationLeaveForQuestAck error : Result == {0}", ack.Result));
+            }
+        }
+    }
+}
