@@ -5,5 +5,13 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class ProductionLineSpeedUpByRealMoneyAck
     {
+        [ProtoMember(1)]
+        public int Result { get; set; }
+
+        [ProtoMember(2)]
+        public int LineIndex { get; set; }
+
+        [ProtoMember(3)]
+        public int RealMoneyCost { get; set; }
     }
 }
