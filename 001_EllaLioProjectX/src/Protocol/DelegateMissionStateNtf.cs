@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -5,5 +6,16 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class DelegateMissionStateNtf
     {
+        [ProtoMember(1)]
+        public ulong SignalInstanceId { get; set; }
+
+        [ProtoMember(2)]
+        public int State { get; set; }
+
+        [ProtoMember(3)]
+        public List<ProItemInfo> CompleteRewardList { get; set; } = new List<ProItemInfo>();
+
+        [ProtoMember(4)]
+        public List<ProItemInfo> ProcessRewardList { get; set; } = new List<ProItemInfo>();
     }
 }

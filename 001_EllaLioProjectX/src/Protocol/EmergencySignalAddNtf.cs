@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class EmergencySignalAddNtf
     {
+        [ProtoMember(1)]
+        public ProSignalInfo Signal { get; set; }
     }
 }

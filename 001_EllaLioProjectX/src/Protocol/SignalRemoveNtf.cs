@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class SignalRemoveNtf
     {
+        [ProtoMember(1)]
+        public ulong SignalInstanceId { get; set; }
     }
 }
