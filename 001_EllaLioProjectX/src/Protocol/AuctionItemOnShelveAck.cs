@@ -5,5 +5,22 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class AuctionItemOnShelveAck
     {
+        [ProtoMember(1)]
+        public int Result { get; set; }
+
+        [ProtoMember(2)]
+        public ulong AuctionItemInsId { get; set; }
+
+        [ProtoMember(3)]
+        public int ItemCount { get; set; }
+
+        [ProtoMember(4)]
+        public long Price { get; set; }
+
+        [ProtoMember(5)]
+        public int Period { get; set; }
+
+        [ProtoMember(6)]
+        public ProAuctionItemDetailInfo NewAuctionItem { get; set; }
     }
 }
