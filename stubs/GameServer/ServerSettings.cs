@@ -8,8 +8,7 @@ namespace GameServer
 {
     /// <summary>
     /// What the stand-in listens on and the few rules it keeps. Usage:
-    ///   GameServer [tcpPort] [httpPort] [--data DIR] [--max-players N] [--maintenance] [--maintenance-users USER,...]
-    ///   [--gm USER,...] [--ban USER,...]
+    ///   GameServer [tcpPort] [httpPort] [--data DIR] [--max-players N]
     /// tcpPort defaults to 9100, httpPort to 9101; a port of 0 takes a free one. DIR is the
     /// StreamingAssets folder the client ships (the galaxy data gives the start station).
     /// </summary>
@@ -24,12 +23,6 @@ namespace GameServer
         public string DataRoot;
         // Logged-in players past this count get "server full".
         public int MaxPlayers = 100;
-        // serverInfo.txt then says serverStatus=0; only MaintenanceUserIds may log in.
-        public bool UnderMaintenance;
-        public List<string> MaintenanceUserIds = new List<string>();
-        public List<string> GMUserIds = new List<string>();
-        // Their auth logins are answered "account banned".
-        public HashSet<string> BannedUserIds = new HashSet<string>(StringComparer.Ordinal);
         public int ServerRealmId = 1;
         public int ServerSiteId = 1;
         public TimeSpan SessionTokenLifetime = TimeSpan.FromDays(7);
@@ -55,18 +48,6 @@ namespace GameServer
                         break;
                     case "--max-players":
                         settings.MaxPlayers = int.Parse(NextArg(args, ref i), CultureInfo.InvariantCulture);
-                        break;
-                    case "--maintenance":
-                        settings.UnderMaintenance = true;
-                        break;
-                    case "--maintenance-users":
-                        settings.MaintenanceUserIds.AddRange(SplitList(NextArg(args, ref i)));
-                        break;
-                    case "--gm":
-                        settings.GMUserIds.AddRange(SplitList(NextArg(args, ref i)));
-                        break;
-                    case "--ban":
-                        settings.BannedUserIds.UnionWith(SplitList(NextArg(args, ref i)));
                         break;
                     default:
                         if (arg.StartsWith("--"))
@@ -95,7 +76,8 @@ namespace GameServer
 
         /// <summary>
         /// The StreamingAssets folder to read the galaxy from: the one given, else the first
-        /// shipped or copied one found above the program's folder; null when there is none.
+        /// shipped or copied one holding the config data found above the program's folder; null
+        /// when there is none.
         /// </summary>
         public string FindDataRoot()
         {
@@ -108,7 +90,7 @@ namespace GameServer
             {
                 foreach (var candidate in new[] { Path.Combine(dir.FullName, "001_EllaLioProjectX", "StreamingAssets"), Path.Combine(dir.FullName, "UnityPlayer", "Data", "StreamingAssets") })
                 {
-                    if (Directory.Exists(candidate))
+                    if (Directory.Exists(Path.Combine(candidate, GalaxyStartLocations.ConfigDataFolder)))
                     {
                         return candidate;
                     }
@@ -125,17 +107,6 @@ namespace GameServer
                 throw new ArgumentException(args[i] + " needs a value");
             }
             return args[++i];
-        }
-
-        private static IEnumerable<string> SplitList(string value)
-        {
-            foreach (var item in value.Split(','))
-            {
-                if (item.Trim().Length > 0)
-                {
-                    yield return item.Trim();
-                }
-            }
         }
     }
 }
