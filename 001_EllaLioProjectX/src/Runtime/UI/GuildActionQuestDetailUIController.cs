@@ -14,6 +14,7 @@ using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using UObject = UnityEngine.Object;
+using Debug = UnityEngine.Debug;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {
