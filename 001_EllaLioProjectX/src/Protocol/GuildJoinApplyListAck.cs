@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -7,5 +8,9 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public int Result { get; set; }
+        [ProtoMember(2)]
+        public uint Version { get; set; }
+        [ProtoMember(3)]
+        public List<ProGuildJoinApplyViewInfo> ApplyList { get; set; } = new List<ProGuildJoinApplyViewInfo>();
     }
 }

@@ -10,5 +10,9 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(2)]
         public int Result { get; set; }
+        [ProtoMember(3)]
+        public bool IsAppoint { get; set; }
+        [ProtoMember(4)]
+        public int Jobs { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -7,5 +8,13 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public int Result { get; set; }
+        [ProtoMember(2)]
+        public List<ProGuildMemberInfo> MemberList { get; set; } = new List<ProGuildMemberInfo>();
+        [ProtoMember(3)]
+        public uint BasicVersion { get; set; }
+        [ProtoMember(4)]
+        public uint DynamicVersion { get; set; }
+        [ProtoMember(5)]
+        public uint RuntimeVersion { get; set; }
     }
 }

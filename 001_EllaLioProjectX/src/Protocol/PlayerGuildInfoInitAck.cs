@@ -5,5 +5,11 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class PlayerGuildInfoInitAck
     {
+        [ProtoMember(1)]
+        public int Result { get; set; }
+        [ProtoMember(2)]
+        public ProGuildDynamicInfo DynamicInfo { get; set; }
+        [ProtoMember(3)]
+        public ProGuildMemberDynamicInfo SelfDynamicInfo { get; set; }
     }
 }

@@ -1,0 +1,567 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Protocol;
+
+namespace EllaLio.ProjectX.Common.Client
+{
+    public partial class LogicBlockGuildClient
+    {
+        /// <summary>
+        /// Seconds that must pass between two mining balance time requests.
+        /// </summary>
+        private const int MiningBalanceTimeRefreshCDSeconds = 60;
+
+        /// <summary>
+        /// How long a viewed guild's main panel stays fresh in the cache.
+        /// </summary>
+        private const int OtherGuildMainPanelInfoCacheSeconds = 60;
+
+        private ILBPlayerContextClient m_playerCtxClient;
+        // The player's own guild; null while the player is in no guild.
+        private GuildClient m_guild;
+        // The guild's data container; null while the player is in no guild.
+        private IGuildDataContainerClient m_guildDC;
+        private uint m_currGuildMessageVersion;
+        private readonly GuildStaffingLogFullInfo m_staffingLogInfo = new GuildStaffingLogFullInfo();
+        private readonly GuildApplyListInfo m_applyForListInfo = new GuildApplyListInfo();
+        private readonly Dictionary<uint, OtherGuildMainPanelInfo> m_guildId2GuildMainPanelInfoDic = new Dictionary<uint, OtherGuildMainPanelInfo>();
+        // Search results: the guilds found and the ids of those the player has applied to.
+        private readonly List<GuildSimplestInfo> m_searchGuildList = new List<GuildSimplestInfo>();
+        private readonly List<uint> m_selfApplyGuildIdList = new List<uint>();
+        // Own guild's finished battles, oldest first, and the full reports fetched so far.
+        private readonly List<GuildBattleSimpleReportInfo> m_guildBattleCompletedSimpleReportInfos = new List<GuildBattleSimpleReportInfo>();
+        private readonly Dictionary<ulong, GuildBattleReportInfo> m_guildBattleReportInfoDict = new Dictionary<ulong, GuildBattleReportInfo>();
+        private DateTime m_nextMiningBalanceTimeRefreshTime = DateTime.MinValue;
+        private DateTime m_nextOtherGuildMainPanelCleanTime = DateTime.MinValue;
+
+        /// <summary>
+        /// Runs after every logic block is initialized: binds the guild data container when the
+        /// player already belongs to a guild.
+        /// </summary>
+        public bool PostInitialize()
+        {
+            m_playerCtxClient = m_playerCtx as ILBPlayerContextClient;
+            BindGuildDC();
+            return true;
+        }
+
+        /// <summary>
+        /// Drops the viewed guilds' main panels whose cache time is over, once per cache period.
+        /// </summary>
+        public void Tick(DateTime currTime)
+        {
+            if (currTime < m_nextOtherGuildMainPanelCleanTime)
+            {
+                return;
+            }
+            m_nextOtherGuildMainPanelCleanTime = currTime.AddSeconds(OtherGuildMainPanelInfoCacheSeconds);
+
+            List<uint> expiredIds = null;
+            foreach (var pair in m_guildId2GuildMainPanelInfoDic)
+            {
+                if (pair.Value.m_nextUpdateTime <= currTime)
+                {
+                    if (expiredIds == null)
+                    {
+                        expiredIds = new List<uint>();
+                    }
+                    expiredIds.Add(pair.Key);
+                }
+            }
+            if (expiredIds != null)
+            {
+                foreach (uint guildId in expiredIds)
+                {
+                    m_guildId2GuildMainPanelInfoDic.Remove(guildId);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The player's own jobs in the guild; empty while the player is in no guild.
+        /// </summary>
+        public override List<GuildJobType> GetGuildJob()
+        {
+            GuildMemberBasicInfo selfBasicInfo = m_guildPlayerDC.GetSelfMemberBasicInfo();
+            if (selfBasicInfo == null || selfBasicInfo.m_jobs == null)
+            {
+                return new List<GuildJobType>();
+            }
+            return selfBasicInfo.m_jobs;
+        }
+
+        public GuildClient GetSelfGuild()
+        {
+            return m_guild;
+        }
+
+        /// <summary>
+        /// Null while the player has no guild: the caller then asks for the whole list.
+        /// </summary>
+        public GuildMemberListInfo GetMemberListInfo()
+        {
+            if (m_guildDC == null)
+            {
+                return null;
+            }
+            return m_guildDC.GetMemberListInfo();
+        }
+
+        public void RemoveGuildMember(string gameUserId)
+        {
+            if (m_guildDC == null)
+            {
+                return;
+            }
+            m_guildDC.RemoveMember(gameUserId, m_playerCtx.GetCurrServerTime());
+        }
+
+        public void UpdateGuildDynamicInfo(GuildDynamicInfo info)
+        {
+            if (m_guildDC == null || info == null)
+            {
+                return;
+            }
+            m_guildDC.SetGuildDynamicInfo(info);
+        }
+
+        public void UpdateSelfMemberDynamicInfo(GuildMemberDynamicInfo info)
+        {
+            if (info == null)
+            {
+                return;
+            }
+            m_guildPlayerDC.UpdateSelfMemberDynamicInfo(info);
+        }
+
+        #region Benefits
+
+        public void AddBenefits(GuildBenefitsInfoBase benefits)
+        {
+            if (m_guildDC == null || benefits == null)
+            {
+                return;
+            }
+            m_guildDC.AddBenefits(benefits);
+        }
+
+        public GuildBenefitsInfoBase GetBenefits(ulong benefitsInstanceId)
+        {
+            if (m_guildDC == null)
+            {
+                return null;
+            }
+            return m_guildDC.GetBenefits(benefitsInstanceId);
+        }
+
+        /// <summary>
+        /// The list version plus the number of benefits this user has already received, so a
+        /// claim changes the version the server is told even when the list itself did not change.
+        /// </summary>
+        public int GetFinalBenefitsListVersion(string gameUserId)
+        {
+            if (m_guildDC == null)
+            {
+                return 0;
+            }
+            int receivedCount = 0;
+            foreach (GuildBenefitsInfoBase benefits in m_guildDC.GetAllBenefitsList())
+            {
+                if (benefits.m_receivedGameUserIdList.Contains(gameUserId))
+                {
+                    receivedCount++;
+                }
+            }
+            return m_guildDC.GetBenefitsListVersion() + receivedCount;
+        }
+
+        /// <summary>
+        /// Replaces the whole list. The received marks for gameUserId are already in the entries.
+        /// </summary>
+        public void RefreshBenefitsList(List<GuildBenefitsInfoBase> benefitsList, int listVersion, string gameUserId)
+        {
+            if (m_guildDC == null)
+            {
+                return;
+            }
+            m_guildDC.RefreshBenefitsList(benefitsList, listVersion);
+        }
+
+        public void ReceiveBenefits(ulong benefitsInstanceId, string gameUserId)
+        {
+            if (m_guildDC == null)
+            {
+                return;
+            }
+            m_guildDC.AddUserToBenefitsReceivedList(gameUserId, benefitsInstanceId);
+        }
+
+        #endregion
+
+        #region Battle reports and mining
+
+        public List<GuildBattleSimpleReportInfo> GetGuildBattleCompletedSimpleReportInfos()
+        {
+            return m_guildBattleCompletedSimpleReportInfos;
+        }
+
+        /// <summary>
+        /// Null when the report has not been fetched yet.
+        /// </summary>
+        public GuildBattleReportInfo GetGuildBattleReportInfo(ulong reportId)
+        {
+            GuildBattleReportInfo report;
+            m_guildBattleReportInfoDict.TryGetValue(reportId, out report);
+            return report;
+        }
+
+        /// <summary>
+        /// True when the cooldown is over; the next cooldown then starts at currTime.
+        /// </summary>
+        public bool CheckMiningBalanceTimeRefreashCD(DateTime currTime)
+        {
+            if (currTime < m_nextMiningBalanceTimeRefreshTime)
+            {
+                return false;
+            }
+            m_nextMiningBalanceTimeRefreshTime = currTime.AddSeconds(MiningBalanceTimeRefreshCDSeconds);
+            return true;
+        }
+
+        #endregion
+
+        #region Guild messages
+
+        public void OnGuildSelfInfoNtf(GuildSelfInfoNtf ntf)
+        {
+            if (ntf.BasicInfo == null)
+            {
+                return;
+            }
+            GuildBasicInfo basicInfo = CommonLogicUtil.Convert2GuildBasicInfo(ntf.BasicInfo);
+            m_guildPlayerDC.UpdateGuildBasicInfo(basicInfo);
+            if (basicInfo.m_guildId == 0)
+            {
+                ClearSelfGuild();
+            }
+            else
+            {
+                BindGuildDC();
+            }
+        }
+
+        public void OnPlayerGuildInfoInitAck(PlayerGuildInfoInitAck ack)
+        {
+            if (ack.Result != 0)
+            {
+                return;
+            }
+            BindGuildDC();
+            if (ack.DynamicInfo != null)
+            {
+                UpdateGuildDynamicInfo(CommonLogicUtil.Convert2GuildDynamicInfo(ack.DynamicInfo));
+            }
+            if (ack.SelfDynamicInfo != null)
+            {
+                UpdateSelfMemberDynamicInfo(CommonLogicUtil.Convert2GuildMemberDynamicInfo(ack.SelfDynamicInfo));
+            }
+        }
+
+        public void OnGuildSearch4JoinAck(GuildSearch4JoinAck ack)
+        {
+            m_searchGuildList.Clear();
+            foreach (ProGuildSimplestInfo proInfo in ack.GuildList)
+            {
+                m_searchGuildList.Add(CommonLogicUtil.Convert2GuildSimplestInfo(proInfo));
+            }
+            m_selfApplyGuildIdList.Clear();
+            m_selfApplyGuildIdList.AddRange(ack.SelfApplyList);
+            UpdateGuildSimpleInfoCache(m_searchGuildList);
+        }
+
+        public void OnGuildJoinNtf(GuildJoinNtf ntf)
+        {
+            if (ntf.BasicInfo == null)
+            {
+                return;
+            }
+            OnEnterGuild(CommonLogicUtil.Convert2GuildBasicInfo(ntf.BasicInfo));
+        }
+
+        public void OnGuildCreateAck(GuildCreateAck ack)
+        {
+            if (ack.GuildInfo == null || ack.GuildInfo.BasicInfo == null)
+            {
+                return;
+            }
+            OnEnterGuild(CommonLogicUtil.Convert2GuildBasicInfo(ack.GuildInfo.BasicInfo));
+        }
+
+        public void OnSelfLeaveGuild(string gameUserId)
+        {
+            RemoveGuildMember(gameUserId);
+            m_guildPlayerDC.UpdateGuildBasicInfo(new GuildBasicInfo());
+            ClearSelfGuild();
+        }
+
+        public void OnGuildMemberListInfoAck(GuildMemberListInfoAck ack)
+        {
+            if (ack.Result != 0 || m_guildDC == null)
+            {
+                return;
+            }
+            GuildMemberListInfo memberListInfo = m_guildDC.GetMemberListInfo();
+            foreach (ProGuildMemberInfo proMember in ack.MemberList)
+            {
+                GuildMemberInfo member = CommonLogicUtil.Convert2GuildMemberInfo(proMember);
+                GuildMemberInfo cached = m_guildDC.GetMemberInfo(member.m_basicInfo.m_gameUserId);
+                if (cached != null)
+                {
+                    memberListInfo.m_members.Remove(cached);
+                }
+                m_guildDC.AddMember(member);
+            }
+            memberListInfo.m_basicVersion = (ushort)ack.BasicVersion;
+            memberListInfo.m_dynamicVersion = (ushort)ack.DynamicVersion;
+            memberListInfo.m_runtimeVersion = (ushort)ack.RuntimeVersion;
+        }
+
+        /// <summary>
+        /// The panel of the player's own guild: everything goes to the guild's own data.
+        /// </summary>
+        public void OnGuildMainPanelInfoAck(GuildBasicInfo basicInfo, GuildSimpleRuntimeInfo simpleRuntimeInfo, GuildDynamicInfo dynamicInfo, int messageBoardVersion, List<GuildMomentsInfo> momentsBriefList, int momentsBriefInfoVersion)
+        {
+            if (basicInfo != null)
+            {
+                m_guildPlayerDC.UpdateGuildBasicInfo(basicInfo);
+            }
+            BindGuildDC();
+            if (m_guildDC == null)
+            {
+                return;
+            }
+            if (simpleRuntimeInfo != null)
+            {
+                m_guildDC.UpdateGuildSimpleRuntimeInfo(simpleRuntimeInfo);
+            }
+            UpdateGuildDynamicInfo(dynamicInfo);
+            m_guildDC.UpdateGuildMessageVersion((uint)messageBoardVersion);
+            m_guildDC.UpdateGuildMomentsBriefInfoList(momentsBriefList, (uint)momentsBriefInfoVersion);
+        }
+
+        /// <summary>
+        /// Another guild's panel is only cached, for OtherGuildMainPanelInfoCacheSeconds.
+        /// </summary>
+        public void OnTargetGuildMainPanelInfoAck(GuildBasicInfo basicInfo, GuildSimpleRuntimeInfo simpleRuntimeInfo, GuildDynamicInfo dynamicInfo, List<GuildMomentsInfo> momentsBriefList)
+        {
+            if (basicInfo == null)
+            {
+                return;
+            }
+            OtherGuildMainPanelInfo panelInfo;
+            if (!m_guildId2GuildMainPanelInfoDic.TryGetValue(basicInfo.m_guildId, out panelInfo))
+            {
+                panelInfo = new OtherGuildMainPanelInfo();
+                m_guildId2GuildMainPanelInfoDic.Add(basicInfo.m_guildId, panelInfo);
+            }
+            panelInfo.m_basicInfo = basicInfo;
+            panelInfo.m_simpleRuntimeInfo = simpleRuntimeInfo;
+            panelInfo.m_dynamicInfo = dynamicInfo;
+            panelInfo.m_momentsBriefInfoList.Clear();
+            if (momentsBriefList != null)
+            {
+                panelInfo.m_momentsBriefInfoList.AddRange(momentsBriefList);
+            }
+            panelInfo.m_nextUpdateTime = m_playerCtx.GetCurrServerTime().AddSeconds(OtherGuildMainPanelInfoCacheSeconds);
+        }
+
+        public void OnGuildChangeNameAndCodeNtf(string name, string code)
+        {
+            m_guildPlayerDC.UpdateName(name);
+            m_guildPlayerDC.UpdateCodeName(code);
+            if (m_guildDC != null)
+            {
+                m_guildDC.UpdateName(name);
+                m_guildDC.UpdateCodeName(code);
+            }
+        }
+
+        public void OnGuildLogoInfoNtf(GuildLogoInfo logo)
+        {
+            m_guildPlayerDC.UpdateGuildLogoInfo(logo);
+            if (m_guildDC != null)
+            {
+                m_guildDC.UpdateGuildLogoInfo(logo);
+            }
+        }
+
+        public void OnGuildChangeBasicInfoNtf(GuildAllianceLanguageType languageType, string manifesto, string announcement, GuildJoinPolicy joinPolicy)
+        {
+            GuildBasicInfo basicInfo = m_guildPlayerDC.GetGuildBasicInfo();
+            if (basicInfo != null)
+            {
+                basicInfo.m_languageType = languageType;
+                basicInfo.m_joinPllicy = joinPolicy;
+                basicInfo.m_manifesto = manifesto;
+                basicInfo.m_announcement = announcement;
+            }
+            if (m_guildDC != null)
+            {
+                GuildBasicInfo dcBasicInfo = m_guildDC.GetGuildBasicInfo();
+                m_guildDC.UpdateGuildBasicInfo(languageType, joinPolicy);
+                m_guildDC.UpdateGuildBasicInfo(manifesto, announcement, dcBasicInfo == null ? null : dcBasicInfo.m_walletAnnouncement);
+            }
+        }
+
+        /// <summary>
+        /// The request carries no location: the base becomes the station the player is docked in.
+        /// </summary>
+        public void OnGuildBaseSolarSystemSetAck()
+        {
+            ICharacterDataContainer characterDC = m_playerCtx.GetCharacterDC();
+            int solarSystemId = characterDC.GetSolarSystemId();
+            int stationId = characterDC.GetSpaceStationId();
+            m_guildPlayerDC.UpdateGuildBasicInfo(solarSystemId, stationId);
+            if (m_guildDC != null)
+            {
+                m_guildDC.UpdateGuildBasicInfo(solarSystemId, stationId);
+            }
+        }
+
+        /// <summary>
+        /// dismissEndTimeTicks of DateTime.MinValue.Ticks cancels a pending dismissal.
+        /// </summary>
+        public void OnSetDismissEndTime(long dismissEndTimeTicks)
+        {
+            DateTime dismissEndTime = new DateTime(dismissEndTimeTicks);
+            GuildBasicInfo basicInfo = m_guildPlayerDC.GetGuildBasicInfo();
+            if (basicInfo != null)
+            {
+                basicInfo.m_dismissEndTime = dismissEndTime;
+            }
+            if (m_guildDC != null)
+            {
+                m_guildDC.UpdateGuildBasicInfo(dismissEndTime);
+            }
+        }
+
+        public void OnGuildLeaderTransferAbortAck(GuildLeaderTransferAbortAck ack)
+        {
+            GuildBasicInfo basicInfo = m_guildPlayerDC.GetGuildBasicInfo();
+            if (basicInfo != null)
+            {
+                basicInfo.m_leaderTransferEndTime = DateTime.MinValue;
+                basicInfo.m_leaderTransferTargetUserId = null;
+            }
+            if (m_guildDC != null)
+            {
+                m_guildDC.UpdateGuildLeaderTransferEndTime(DateTime.MinValue, null);
+            }
+        }
+
+        /// <summary>
+        /// The server tells the player their own jobs after a change.
+        /// </summary>
+        public void OnGuildMemberJobUpdateNtf(GuildMemberJobUpdateNtf ntf)
+        {
+            var jobs = new List<GuildJobType>();
+            foreach (int job in ntf.Jobs)
+            {
+                jobs.Add((GuildJobType)job);
+            }
+            m_guildPlayerDC.UpdateSelfMemberJob(jobs);
+        }
+
+        /// <summary>
+        /// Confirms a job appointed to or taken from one member.
+        /// </summary>
+        public void OnGuildMemberJobUpdateAck(GuildMemberJobUpdateAck ack)
+        {
+            if (m_guildDC == null)
+            {
+                return;
+            }
+            GuildMemberInfo member = m_guildDC.GetMemberInfo(ack.PlayerGameUserId);
+            if (member == null)
+            {
+                return;
+            }
+            m_guildDC.UpdateMemberJobInfo(member, (GuildJobType)ack.Jobs, ack.IsAppoint);
+        }
+
+        /// <summary>
+        /// An equal version means the cached list is current and the ack carries no list.
+        /// </summary>
+        public void OnGuildApplyForListAck(GuildJoinApplyListAck ack)
+        {
+            if (ack.Result != 0 || ack.Version == m_applyForListInfo.version)
+            {
+                return;
+            }
+            m_applyForListInfo.applyList.Clear();
+            foreach (ProGuildJoinApplyViewInfo proInfo in ack.ApplyList)
+            {
+                m_applyForListInfo.applyList.Add(CommonLogicUtil.Convert2GuildJoinApplyViewInfo(proInfo));
+            }
+            m_applyForListInfo.version = ack.Version;
+        }
+
+        /// <summary>
+        /// Logs come newest first. A new version means the cache is stale and starts over;
+        /// otherwise the page is older logs and is appended.
+        /// </summary>
+        public void OnStaffingLogListAck(GuildStaffingLogListAck ack)
+        {
+            if (ack.Result != 0)
+            {
+                return;
+            }
+            GuildStaffingLogListInfo listInfo = m_staffingLogInfo.listInfo;
+            if (listInfo.m_version != (ushort)ack.Version)
+            {
+                m_staffingLogInfo.Clear();
+                listInfo.m_version = (ushort)ack.Version;
+            }
+            foreach (ProGuildStaffingLogInfo proLog in ack.LogList)
+            {
+                listInfo.m_logList.Add(CommonLogicUtil.Convert2GuildStaffingLogInfo(proLog));
+            }
+            m_staffingLogInfo.earliestLogTime = new DateTime(ack.EarliestLogTime);
+        }
+
+        #endregion
+
+        private void OnEnterGuild(GuildBasicInfo basicInfo)
+        {
+            m_guildPlayerDC.UpdateGuildBasicInfo(basicInfo);
+            m_guildId2GuildMainPanelInfoDic.Remove(basicInfo.m_guildId);
+            m_selfApplyGuildIdList.Clear();
+            BindGuildDC();
+        }
+
+        private void BindGuildDC()
+        {
+            if (m_playerCtxClient == null || m_guildPlayerDC.GetGuildId() == 0)
+            {
+                return;
+            }
+            m_guildDC = m_playerCtxClient.GetGuildDC();
+        }
+
+        /// <summary>
+        /// Forgets everything kept for the guild the player has left.
+        /// </summary>
+        private void ClearSelfGuild()
+        {
+            m_guild = null;
+            m_guildDC = null;
+            m_currGuildMessageVersion = 0;
+            m_staffingLogInfo.Clear();
+            m_staffingLogInfo.listInfo.m_version = 0;
+            m_applyForListInfo.Clear();
+            m_guildBattleCompletedSimpleReportInfos.Clear();
+            m_guildBattleReportInfoDict.Clear();
+        }
+    }
+}
