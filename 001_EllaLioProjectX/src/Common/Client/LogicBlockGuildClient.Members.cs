@@ -27,7 +27,7 @@ namespace EllaLio.ProjectX.Common.Client
         private readonly GuildApplyListInfo m_applyForListInfo = new GuildApplyListInfo();
         private readonly Dictionary<uint, OtherGuildMainPanelInfo> m_guildId2GuildMainPanelInfoDic = new Dictionary<uint, OtherGuildMainPanelInfo>();
         // Search results: the guilds found and the ids of those the player has applied to.
-        private readonly List<GuildSimplestInfo> m_searchGuildList = new List<GuildSimplestInfo>();
+        private readonly List<ProGuildSimplestInfo> m_searchGuildList = new List<ProGuildSimplestInfo>();
         private readonly List<uint> m_selfApplyGuildIdList = new List<uint>();
         // Own guild's finished battles, oldest first, and the full reports fetched so far.
         private readonly List<GuildBattleSimpleReportInfo> m_guildBattleCompletedSimpleReportInfos = new List<GuildBattleSimpleReportInfo>();
@@ -89,6 +89,22 @@ namespace EllaLio.ProjectX.Common.Client
                 return new List<GuildJobType>();
             }
             return selfBasicInfo.m_jobs;
+        }
+
+        /// <summary>
+        /// The guilds the last search found, as the server sent them.
+        /// </summary>
+        public List<ProGuildSimplestInfo> GuildList
+        {
+            get { return m_searchGuildList; }
+        }
+
+        /// <summary>
+        /// Ids of the guilds the player has applied to, from the last search.
+        /// </summary>
+        public List<uint> SelfApplyList
+        {
+            get { return m_selfApplyGuildIdList; }
         }
 
         public GuildClient GetSelfGuild()
@@ -271,13 +287,17 @@ namespace EllaLio.ProjectX.Common.Client
         public void OnGuildSearch4JoinAck(GuildSearch4JoinAck ack)
         {
             m_searchGuildList.Clear();
-            foreach (ProGuildSimplestInfo proInfo in ack.GuildList)
-            {
-                m_searchGuildList.Add(CommonLogicUtil.Convert2GuildSimplestInfo(proInfo));
-            }
+            m_searchGuildList.AddRange(ack.GuildList);
             m_selfApplyGuildIdList.Clear();
             m_selfApplyGuildIdList.AddRange(ack.SelfApplyList);
-            UpdateGuildSimpleInfoCache(m_searchGuildList);
+
+            // The found guilds also refresh the simple info cache the other guild views read.
+            var simpleInfoList = new List<GuildSimplestInfo>();
+            foreach (ProGuildSimplestInfo proInfo in ack.GuildList)
+            {
+                simpleInfoList.Add(CommonLogicUtil.Convert2GuildSimplestInfo(proInfo));
+            }
+            UpdateGuildSimpleInfoCache(simpleInfoList);
         }
 
         public void OnGuildJoinNtf(GuildJoinNtf ntf)
@@ -312,6 +332,10 @@ namespace EllaLio.ProjectX.Common.Client
                 return;
             }
             GuildMemberListInfo memberListInfo = m_guildDC.GetMemberListInfo();
+            if (memberListInfo == null)
+            {
+                return;
+            }
             foreach (ProGuildMemberInfo proMember in ack.MemberList)
             {
                 GuildMemberInfo member = CommonLogicUtil.Convert2GuildMemberInfo(proMember);
