@@ -75,4 +75,13 @@ namespace UnityEngine
         Log = 3,
         Exception = 4
     }
+
+    public static class StackTraceUtility
+    {
+        /// <summary>The managed stack of the caller, as the log prints it.</summary>
+        public static string ExtractStackTrace()
+        {
+            return Environment.StackTrace;
+        }
+    }
 }

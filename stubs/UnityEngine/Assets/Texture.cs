@@ -12,6 +12,11 @@ namespace UnityEngine
         public TextureWrapMode wrapMode { get; set; } = TextureWrapMode.Repeat;
     }
 
+    /// <summary>A six-sided texture (sky boxes); it keeps its size and draws nothing.</summary>
+    public sealed class Cubemap : Texture
+    {
+    }
+
     public sealed class Texture2D : Texture
     {
         Color[] m_pixels;

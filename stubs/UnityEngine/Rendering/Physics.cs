@@ -88,6 +88,24 @@ namespace UnityEngine
         internal override Bounds LocalBox { get { return new Bounds(center, Vector3.one * radius * 2f); } }
     }
 
+    public class CapsuleCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public float radius { get; set; } = 0.5f;
+        public float height { get; set; } = 2f;
+        // 0, 1, 2: the axis the capsule's height runs along (x, y, z).
+        public int direction { get; set; } = 1;
+        internal override Bounds LocalBox
+        {
+            get
+            {
+                var d = radius * 2f;
+                var h = Mathf.Max(height, d);
+                return new Bounds(center, new Vector3(direction == 0 ? h : d, direction == 1 ? h : d, direction == 2 ? h : d));
+            }
+        }
+    }
+
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh { get; set; }

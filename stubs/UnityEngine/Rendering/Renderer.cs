@@ -172,6 +172,7 @@ namespace UnityEngine
         public void Clear() { m_values.Clear(); }
 
         public void SetFloat(string name, float value) { m_values[name] = value; }
+        public void SetFloat(int nameID, float value) { m_values[Shader.IdToName(nameID) ?? nameID.ToString()] = value; }
         public float GetFloat(string name) { return m_values.TryGetValue(name, out var v) && v is float f ? f : 0f; }
         public void SetColor(string name, Color value) { m_values[name] = value; }
         public void SetVector(string name, Vector4 value) { m_values[name] = value; }

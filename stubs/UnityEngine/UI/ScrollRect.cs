@@ -135,4 +135,9 @@ namespace UnityEngine.UI
             }
         }
     }
+
+    /// <summary>Clips its children to its rectangle; nothing is drawn, so it keeps only its state.</summary>
+    public class RectMask2D : MonoBehaviour
+    {
+    }
 }

@@ -76,6 +76,16 @@ namespace UnityEngine.UI
         }
     }
 
+    /// <summary>A tween that only moves its factor, for code that reads the factor itself.</summary>
+    public class TweenFactor : TweenMain
+    {
+        public float Factor { get { return tweenFactor; } }
+
+        public bool IsFinished { get { return style == Style.Once && tweenFactor >= 1f; } }
+
+        protected override void OnUpdate(float factor) { }
+    }
+
     public class TweenPos : TweenMain
     {
         public Vector3 from;
