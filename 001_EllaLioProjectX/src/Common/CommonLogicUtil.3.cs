@@ -413,7 +413,7 @@ namespace EllaLio.ProjectX.Common
             return proStoreItemUpdateInfo;
         }
 
-        public static StoreItemUpdateInfo Convert2StoreItemUpdateInfo(ProStoreItemUpdateInfo proInfo)
+        public static StoreItemUpdateInfo Convert2StoreItemUpdateInfo(this ProStoreItemUpdateInfo proInfo)
         {
             StoreItemUpdateInfo storeItemUpdateInfo = new StoreItemUpdateInfo();
             // Same pairing as the outgoing direction: a change value is read only together with a
@@ -640,7 +640,7 @@ namespace EllaLio.ProjectX.Common
             };
         }
 
-        public static CurrencyUpdateInfo Convert2CurrencyUpdateInfo(ProCurrencyUpdateInfo proInfo)
+        public static CurrencyUpdateInfo Convert2CurrencyUpdateInfo(this ProCurrencyUpdateInfo proInfo)
         {
             return new CurrencyUpdateInfo
             {

@@ -7,6 +7,7 @@ namespace EllaLio.ProjectX.Common
         ///     默认错误码
         /// </summary>
         public const int ErrCodeOk = 0;
+        public const int OK = ErrCodeOk;
 
         /// <summary>
         ///     包含未定义的所有错误
