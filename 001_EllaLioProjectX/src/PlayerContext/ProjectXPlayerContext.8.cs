@@ -388,7 +388,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 LogicBlockItemStoreBase itemStore = GetLBItemStore();
                 // The template id of the free star-field chat item is read from a configurable
                 // constant, so changing which item is used is a config change, not a code change.
-                int iTemplateId = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.FreePublicStarFieldChatItemId).Value;
+                int iTemplateId = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigData.ConfigableConstId.FreePublicStarFieldChatItemId).Value;
                 ((LogicBlockItemStoreClient) itemStore).RemoveMSStoreItemById(ConfigData.StoreItemType.StoreItemType_Normal, iTemplateId, 1);
             }
 

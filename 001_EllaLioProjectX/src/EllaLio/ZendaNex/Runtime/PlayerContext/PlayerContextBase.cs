@@ -153,6 +153,15 @@ namespace EllaLio.ZendaNex.Runtime.PlayerContext
             m_isInited = true;
         }
 
+        /// <summary>
+        /// Called by the derived context when the server ends the player info init: the context
+        /// counts as initialised from then on.
+        /// </summary>
+        protected void OnPlayerInfoInitEndNtf()
+        {
+            OnPlayerInfoInitEndInBase();
+        }
+
         #endregion
 
         #region server time
