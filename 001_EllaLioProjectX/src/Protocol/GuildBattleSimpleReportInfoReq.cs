@@ -9,6 +9,6 @@ namespace EllaLio.ProjectX.Protocol
         public uint CompletedSimpleReportCount { get; set; }
 
         [ProtoMember(2)]
-        public int LastCompletedSimpleReportInstanceId { get; set; }
+        public ulong LastCompletedSimpleReportInstanceId { get; set; }
     }
 }
