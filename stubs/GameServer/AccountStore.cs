@@ -176,33 +176,15 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Marks the account as logged in on session. False when another live session holds it
-        /// or the server is full.
+        /// Marks the account as logged in on session. False when another live session holds it.
         /// </summary>
-        public bool TrySetOnline(Account account, object session, out bool isFull)
+        public bool TrySetOnline(Account account, object session)
         {
             lock (m_lock)
             {
-                isFull = false;
                 if (account.OnlineSession != null && account.OnlineSession != session)
                 {
                     return false;
-                }
-                if (account.OnlineSession == null)
-                {
-                    var online = 0;
-                    foreach (var other in m_accounts.Values)
-                    {
-                        if (other.OnlineSession != null)
-                        {
-                            online++;
-                        }
-                    }
-                    if (online >= m_settings.MaxPlayers)
-                    {
-                        isFull = true;
-                        return false;
-                    }
                 }
                 account.OnlineSession = session;
                 return true;

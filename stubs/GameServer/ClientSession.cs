@@ -165,7 +165,7 @@ namespace GameServer
             }
             if (ack.Result == LoginResult.Ok)
             {
-                ack.Result = TakeAccount(account, LoginResult.AuthSameAccountLogin, LoginResult.AuthServerFull);
+                ack.Result = TakeAccount(account, LoginResult.AuthSameAccountLogin);
             }
             if (ack.Result == LoginResult.Ok)
             {
@@ -189,7 +189,7 @@ namespace GameServer
             }
             else
             {
-                ack.Result = TakeAccount(account, LoginResult.SessionAccountAlreadyOnline, LoginResult.SessionServerFull);
+                ack.Result = TakeAccount(account, LoginResult.SessionAccountAlreadyOnline);
             }
             m_log(string.Format("{0}: LoginBySessionTokenReq user {1} -> {2}", m_name, account != null ? account.GameUserId : "?", ack.Result));
             Send(ack);
@@ -198,7 +198,7 @@ namespace GameServer
         /// <summary>
         /// Binds this connection to the account; a LoginResult code.
         /// </summary>
-        private int TakeAccount(AccountStore.Account account, int onlineElsewhere, int full)
+        private int TakeAccount(AccountStore.Account account, int onlineElsewhere)
         {
             if (m_account != null && m_account != account)
             {
@@ -207,10 +207,9 @@ namespace GameServer
                 m_account = null;
                 m_playerInfoInited = false;
             }
-            bool isFull;
-            if (!m_store.TrySetOnline(account, this, out isFull))
+            if (!m_store.TrySetOnline(account, this))
             {
-                return isFull ? full : onlineElsewhere;
+                return onlineElsewhere;
             }
             if (m_account == null)
             {

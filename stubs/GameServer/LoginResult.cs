@@ -14,7 +14,6 @@ namespace GameServer
         public const int AuthInvalidClientVersion = -4;
         public const int AuthSameAccountLogin = -7;
         public const int AuthAccountNameOrPasswordWrong = -8;
-        public const int AuthServerFull = -10;
         // The client then logs out of the SDK and drops its cached session token.
         public const int AuthTokenFail = -11;
 
@@ -24,7 +23,6 @@ namespace GameServer
         public const int SessionTokenInvalid = -1;
         public const int SessionAccountAlreadyOnline = -4;
         public const int SessionInvalidClientVersion = -6;
-        public const int SessionServerFull = -10;
 
         // WorldEnterAck (ProjectXPlayerContext.OnWorldEnterAck logs -1 and -2 by these meanings).
         public const int WorldEnterNoMapServer = -1;

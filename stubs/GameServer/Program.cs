@@ -17,7 +17,7 @@ namespace GameServer
             catch (Exception e)
             {
                 Console.Error.WriteLine("GameServer: " + e.Message);
-                Console.Error.WriteLine("usage: GameServer [tcpPort=9100] [httpPort=9101] [--data STREAMINGASSETS] [--max-players N]");
+                Console.Error.WriteLine("usage: GameServer [tcpPort=9100] [httpPort=9101] [--data STREAMINGASSETS]");
                 return 2;
             }
             var stopped = new ManualResetEventSlim();

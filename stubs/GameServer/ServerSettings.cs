@@ -8,7 +8,7 @@ namespace GameServer
 {
     /// <summary>
     /// What the stand-in listens on and the few rules it keeps. Usage:
-    ///   GameServer [tcpPort] [httpPort] [--data DIR] [--max-players N]
+    ///   GameServer [tcpPort] [httpPort] [--data DIR]
     /// tcpPort defaults to 9100, httpPort to 9101; a port of 0 takes a free one. DIR is the
     /// StreamingAssets folder the client ships (the galaxy data gives the start station).
     /// </summary>
@@ -21,8 +21,6 @@ namespace GameServer
         public int HttpPort = DefaultHttpPort;
         // Null: look for 001_EllaLioProjectX/StreamingAssets or UnityPlayer/Data/StreamingAssets above the program.
         public string DataRoot;
-        // Logged-in players past this count get "server full".
-        public int MaxPlayers = 100;
         public int ServerRealmId = 1;
         public int ServerSiteId = 1;
         public TimeSpan SessionTokenLifetime = TimeSpan.FromDays(7);
@@ -45,9 +43,6 @@ namespace GameServer
                 {
                     case "--data":
                         settings.DataRoot = NextArg(args, ref i);
-                        break;
-                    case "--max-players":
-                        settings.MaxPlayers = int.Parse(NextArg(args, ref i), CultureInfo.InvariantCulture);
                         break;
                     default:
                         if (arg.StartsWith("--"))
