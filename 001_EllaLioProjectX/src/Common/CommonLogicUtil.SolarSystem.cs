@@ -43,6 +43,33 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
+        /// A space station is named after the faction that runs it and its place among the
+        /// solar system's stations (counted from 1), since the galaxy data gives it no name of its
+        /// own. Empty when the solar system has no station with that id.
+        /// </summary>
+        public static string GetSpaceStationName(GDBSolarSystemInfo solarSystemInfo, int spaceStationId)
+        {
+            if (solarSystemInfo == null || solarSystemInfo.SpaceStations == null)
+            {
+                return string.Empty;
+            }
+            for (int i = 0; i < solarSystemInfo.SpaceStations.Count; i++)
+            {
+                GDBSpaceStationInfo stationInfo = solarSystemInfo.SpaceStations[i];
+                if (stationInfo.Id != spaceStationId)
+                {
+                    continue;
+                }
+                ConfigDataFactionInfo factionInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataFactionInfo(stationInfo.FactionId);
+                string factionName = factionInfo == null
+                    ? string.Empty
+                    : ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(factionInfo.NameStrKey);
+                return string.IsNullOrEmpty(factionName) ? (i + 1).ToString() : string.Format("{0} {1}", factionName, i + 1);
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
         /// A star gate is named after the solar system it leads to.
         /// </summary>
         public static string GetStargateName(int destSolarSystemId)

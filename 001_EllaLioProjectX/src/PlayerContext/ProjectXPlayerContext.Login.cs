@@ -12,7 +12,8 @@ namespace EllaLio.ProjectX.PlayerContext
     public partial class ProjectXPlayerContext
     {
         /// <summary>
-        /// The player is in the space station the notice names.
+        /// The player is in the space station the notice names; the station context is set up
+        /// before it is raised.
         /// </summary>
         public event Action<SpaceStationEnterNtf> EventOnSpaceStationEnterNtf;
 
@@ -25,6 +26,7 @@ namespace EllaLio.ProjectX.PlayerContext
         private void OnSpaceStationEnterNtf(SpaceStationEnterNtf msg)
         {
             Debug.Log(string.Format("OnSpaceStationEnterNtf SpaceStationId:{0}", msg.SpaceStationId));
+            EnterSpaceStationContext(msg.SpaceStationId);
             if (EventOnSpaceStationEnterNtf != null)
             {
                 EventOnSpaceStationEnterNtf(msg);

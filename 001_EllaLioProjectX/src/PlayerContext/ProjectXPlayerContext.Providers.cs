@@ -561,7 +561,16 @@ namespace EllaLio.ProjectX.PlayerContext
             return m_lbProduce;
         }
 
-        public LogicBlockQuestBase GetLBQuest()
+        /// <summary>
+        /// The client quest block, whose NPC and solar system lookups the screens read; the
+        /// logic blocks reach it as the base type through ILBPlayerContextLBProvider.
+        /// </summary>
+        public LogicBlockQuestClient GetLBQuest()
+        {
+            return m_lbQuest;
+        }
+
+        LogicBlockQuestBase ILBPlayerContextLBProvider.GetLBQuest()
         {
             return m_lbQuest;
         }

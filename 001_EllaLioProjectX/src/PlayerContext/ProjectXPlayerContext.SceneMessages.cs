@@ -51,6 +51,41 @@ namespace EllaLio.ProjectX.PlayerContext
         public event Action<int> EventOnChapterQuestCutsceneStartNtf;
 
         /// <summary>
+        /// The chapter cutscene has been played out and the server told so.
+        /// </summary>
+        public event Action EventOnChapterQuestCutsceneEnd;
+
+        private bool m_isInChapterQuestCutscene;
+
+        /// <summary>
+        /// From the cutscene's start notice until SendChapterQuestCutsceneEndReq.
+        /// </summary>
+        public bool IsInChapterQuestCutscene
+        {
+            get { return m_isInChapterQuestCutscene; }
+        }
+
+        /// <summary>
+        /// Tells the server the chapter cutscene has ended, so the quest goes on, and ends the
+        /// cutscene state here.
+        /// </summary>
+        public bool SendChapterQuestCutsceneEndReq()
+        {
+            m_isInChapterQuestCutscene = false;
+            var req = new ChapterQuestCutsceneEndReq();
+            bool ret = m_networkClient.SendMessage(req);
+            if (!ret)
+            {
+                Debug.LogError("SendMessage ChapterQuestCutsceneEndReq fail");
+            }
+            if (EventOnChapterQuestCutsceneEnd != null)
+            {
+                EventOnChapterQuestCutsceneEnd();
+            }
+            return ret;
+        }
+
+        /// <summary>
         /// The scene's logic block binds the quest and raises its own bind event.
         /// </summary>
         public void OnSceneRelativeQuestBindNtf(SceneRelativeQuestBindNtf ntf)
@@ -132,6 +167,7 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnChapterQuestCutsceneStartNtf(ChapterQuestCutsceneStartNtf ntf)
         {
             Debug.Log(string.Format("OnChapterQuestCutsceneStartNtf questId {0}", ntf.QuestId));
+            m_isInChapterQuestCutscene = true;
             if (EventOnChapterQuestCutsceneStartNtf != null)
             {
                 EventOnChapterQuestCutsceneStartNtf(ntf.QuestId);

@@ -39,7 +39,9 @@ namespace EllaLio.ProjectX.PlayerContext
             if (isLeaveStation)
             {
                 m_lbStationContext.OnLeaveStation(true);
+                m_currSpaceStationContext = null;
             }
+            UpdateLastSolarSystemId(ntf.SolarySystemId);
             m_lbCharacter.UpdateIsInSpace(true);
             m_lbCharacter.UpdateSolarSystemId(ntf.SolarySystemId);
             m_lbCharacter.UpdateCurrShipInstanceId(ntf.ShipInstanceId);

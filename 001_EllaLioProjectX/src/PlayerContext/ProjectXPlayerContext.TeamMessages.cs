@@ -106,6 +106,7 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnTeamInviteNtf(TeamInviteNtf ntf)
         {
             Debug.Log(string.Format("OnTeamInviteNtf InvitePlayerName:{0}", ntf.InvitePlayerName));
+            m_showTeamRedPoint = true;
             if (EventOnTeamInviteNtf != null)
             {
                 EventOnTeamInviteNtf(ntf);

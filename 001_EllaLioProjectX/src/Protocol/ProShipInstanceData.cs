@@ -24,14 +24,17 @@ namespace EllaLio.ProjectX.Protocol
         [ProtoMember(6)]
         public List<ProAmmoStoreItemInfo> HighSlotAmmoList { get; set; } = new List<ProAmmoStoreItemInfo>();
 
+        /// <summary>
+        /// The slot lists hold item store indexes, -1 for an empty slot, as the hangar keeps them.
+        /// </summary>
         [ProtoMember(7)]
-        public List<ProShipSlotGroupInfo> HighSlotList { get; set; } = new List<ProShipSlotGroupInfo>();
+        public List<int> HighSlotList { get; set; } = new List<int>();
 
         [ProtoMember(8)]
-        public List<ProShipSlotGroupInfo> MiddleSlotList { get; set; } = new List<ProShipSlotGroupInfo>();
+        public List<int> MiddleSlotList { get; set; } = new List<int>();
 
         [ProtoMember(9)]
-        public List<ProShipSlotGroupInfo> LowSlotList { get; set; } = new List<ProShipSlotGroupInfo>();
+        public List<int> LowSlotList { get; set; } = new List<int>();
 
         [ProtoMember(10)]
         public List<int> StoreItemList { get; set; } = new List<int>();

@@ -623,6 +623,18 @@ namespace EllaLio.ConfigData
         /// which is Invalid.
         /// </summary>
         [global::ProtoBuf.ProtoEnumAttribute(Name=@"GrandFaction_Max", Value=8)]
-        GrandFaction_Max = 8
+        GrandFaction_Max = 8,
+
+        /// <summary>
+        /// Past Max, so no loop over the factions meets it: the faction a hired captain's name is
+        /// formatted for when its faction is not given.
+        /// </summary>
+        [global::ProtoBuf.ProtoEnumAttribute(Name=@"GrandFaction_Hofiner", Value=9)]
+        GrandFaction_Hofiner = 9,
+
+        /// <summary>
+        /// The name some callers use for Invalid: no faction.
+        /// </summary>
+        GrandFaction_None = GrandFaction_Invalid
     }
 }

@@ -46,5 +46,29 @@ namespace EllaLio.ConfigData
             get { return _EnterStationDistance; }
             set { _EnterStationDistance = value; }
         }
+
+        private string _LobbyArtResName;
+        [ProtoBuf.ProtoMemberAttribute(6, Name = @"LobbyArtResName", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string LobbyArtResName
+        {
+            get { return _LobbyArtResName; }
+            set { _LobbyArtResName = value; }
+        }
+
+        private string _ShipHangarArtResName;
+        [ProtoBuf.ProtoMemberAttribute(7, Name = @"ShipHangarArtResName", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string ShipHangarArtResName
+        {
+            get { return _ShipHangarArtResName; }
+            set { _ShipHangarArtResName = value; }
+        }
+
+        private string _ProduceArtResPath;
+        [ProtoBuf.ProtoMemberAttribute(8, Name = @"ProduceArtResPath", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string ProduceArtResPath
+        {
+            get { return _ProduceArtResPath; }
+            set { _ProduceArtResPath = value; }
+        }
     }
 }

@@ -1102,6 +1102,52 @@ namespace EllaLio.ConfigData
 		/// </summary>
 		[global::ProtoBuf.ProtoEnum(Name = @"ConfigableConstId_DefaultCameraOffsetMultiForFlagShip", Value = 313)]
 		ConfigableConstId_DefaultCameraOffsetMultiForFlagShip = 313,
+		            
+		[global::ProtoBuf.ProtoEnum(Name = @"ConfigableConstId_NoteSignalExpirationDuration", Value = 314)]
+		NoteSignalExpirationDuration = 314,
+		            
+		[global::ProtoBuf.ProtoEnum(Name = @"ConfigableConstId_NoteSignalExpAdd", Value = 315)]
+		NoteSignalExpAdd = 315,
+		            
+		[global::ProtoBuf.ProtoEnum(Name = @"ConfigableConstId_NoteSignalMoneyAdd", Value = 316)]
+		NoteSignalMoneyAdd = 316,
+		            
+		[global::ProtoBuf.ProtoEnum(Name = @"ConfigableConstId_NoteSignalItemAdd", Value = 317)]
+		NoteSignalItemAdd = 317,
+
+		// The names below are the ones some callers use for settings listed above; each has the
+		// value of the setting it names, so both spellings read the same table row.
+		FreePublicStarFieldChatItemId = ConfigableConstId_StarFieldChatPropId,
+		ItemStore_TotalCapacity = ConfigableConstId_ItemStoreSpaceMax,
+		MaxShipNameLength = ConfigableConstId_ShipNameMaxLength,
+		GuildInitialMemberLimit = ConfigableConstId_GuildMemberCountMax,
+		ID_SOLAR_SYSTEM_TRANSFER_TIME_OUT_LIMIT = ConfigableConstId_SolarSystemTransferTimeOut,
+		CONFIGABLE_CONST_PVE_UNPACK_DESTROYED_SHIP_COST_RMB_COUNT = ConfigableConstId_HangarShipSalvageRealmMoneyCost,
+		COMMON_INFO_STAR_NPCSHIP_RETIREITEMID = ConfigableConstId_HiredCaptainRetireReserveFeatItemId,
+		COMMON_INFO_STAR_RETIREEXPRITEM_RATE_PERITEM = ConfigableConstId_HiredCaptainRetireReserveFeatRate,
+		CRACK_1MINUTEDIAMOND = ConfigableConstId_CrackTimeExchangeRate2RealMoney,
+		CRACKSLOT_UNLOCK4DIAMOND = ConfigableConstId_CrackExternSlotOneRealMoneyCost,
+		CRACKSLOT_UNLOCK5DIAMOND = ConfigableConstId_CrackExternSlotTwoRealMoneyCost,
+		REDEPLOY_ACCEL_ITEM_1_ID = ConfigableConstId_BaseRedeploySpeedUpItem1,
+		REDEPLOY_ACCEL_ITEM_2_ID = ConfigableConstId_BaseRedeploySpeedUpItem2,
+		REDEPLOY_ACCEL_ITEM_3_ID = ConfigableConstId_BaseRedeploySpeedUpItem3,
+		NpcCaptainTrainingSetting_MemoirsBookBlueItemId = ConfigableConstId_CaptainExpAddItemLowId,
+		NpcCaptainTrainingSetting_MemoirsBookPurpleItemId = ConfigableConstId_CaptainExpAddItemMediumId,
+		NpcCaptainTrainingSetting_MemoirsBookOrangeItemId = ConfigableConstId_CaptainExpAddItemHighId,
+		BattlePass_ExpPerLevel = ConfigableConstId_BattlePassLevelExp,
+		BattlePass_PriceExpOfLevel = ConfigableConstId_BattlePassLevelPrice,
+		BattlePass_Price = ConfigableConstId_BattlePassUpgradePrice,
+		BattlePass_PackagePrice = ConfigableConstId_BattlePassUpgradePackagePrice,
+		BattlePass_ExpBonus = ConfigableConstId_BattlePassUpgradeExpBonus,
+		BattlePass_PeriodDuration = ConfigableConstId_BattlePassPeriodDuration,
+		BattlePass_ChallengeQuestGroupDuration = ConfigableConstId_BattlePassChallageGroupDuration,
+		BattlePass_PackageExtraAddLevel = ConfigableConstId_BattlePassUpgradePackageAddLevel,
+
+		/// <summary>
+		/// Not a row of this table: the key of the astronomical unit in the galaxy-generation
+		/// constants (GEConfigableConstId_AU), read through GetConfigDataGEConfigableConst.
+		/// </summary>
+		DistanceStandardAU = (int)GEConfigableConstId.GEConfigableConstId_AU,
 	}
 	
 }
