@@ -42,6 +42,16 @@ namespace EllaLio.ProjectX.PlayerContext
 
         public event Action<int> EventOnQuestPuzzleGameComplete;
 
+        /// <summary>
+        /// The config id of the quest that failed.
+        /// </summary>
+        public event Action<int> EventQuestFailNtf;
+
+        /// <summary>
+        /// The result and the quest instance the ship left the station for.
+        /// </summary>
+        public event Action<int, int> EventOnLeaveStationForQuestAck;
+
         private static QuestEnvirmentInfo Convert2QuestEnvirmentInfo(ProQuestEnvirmentInfo proEnv)
         {
             if (proEnv == null)
@@ -123,7 +133,14 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnQuestFailNtf(QuestFailNtf ntf)
         {
             Debug.Log(string.Format("OnQuestFailNtf QuestInstanceId:{0}", ntf.QuestInstanceId));
+            // The quest's config id is read before the quest block lets the failed quest go.
+            LBProcessingQuestBase quest = m_lbQuest.GetProcessingQuestByInstanceId(ntf.QuestInstanceId);
+            int questConfigId = quest != null && quest.GetConfInfo() != null ? quest.GetConfInfo().ID : 0;
             m_lbQuest.QuestFail(ntf.QuestInstanceId);
+            if (EventQuestFailNtf != null)
+            {
+                EventQuestFailNtf(questConfigId);
+            }
         }
 
         public void OnQuestRetryOnFailAck(QuestRetryOnFailAck ack)
@@ -184,6 +201,10 @@ namespace EllaLio.ProjectX.PlayerContext
             if (ack.Result != 0)
             {
                 Debug.LogError(string.Format("OnSpaceStationLeaveForQuestAck error : Result == {0}", ack.Result));
+            }
+            if (EventOnLeaveStationForQuestAck != null)
+            {
+                EventOnLeaveStationForQuestAck(ack.Result, ack.QuestInstanceId);
             }
         }
     }

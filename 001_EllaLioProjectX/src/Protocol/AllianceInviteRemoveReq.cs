@@ -5,5 +5,10 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class AllianceInviteRemoveReq
     {
+        [ProtoMember(1)]
+        public uint AllianceId { get; set; }
+
+        [ProtoMember(2)]
+        public ulong InstanceId { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class AllianceMemberLeaveReq
     {
+        [ProtoMember(1)]
+        public uint AllianceId { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -5,5 +6,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class AllianceSimpleInfoGetReq
     {
+        [ProtoMember(1)]
+        public List<uint> AllianceIdList { get; set; } = new List<uint>();
     }
 }

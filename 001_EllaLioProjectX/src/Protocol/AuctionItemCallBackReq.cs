@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class AuctionItemCallBackReq
     {
+        [ProtoMember(1)]
+        public ulong AuctionItemInsId { get; set; }
     }
 }

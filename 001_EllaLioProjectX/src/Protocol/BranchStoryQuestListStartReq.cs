@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class BranchStoryQuestListStartReq
     {
+        [ProtoMember(1)]
+        public int BranchStoryId { get; set; }
     }
 }

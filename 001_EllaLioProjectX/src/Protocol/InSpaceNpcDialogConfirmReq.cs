@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class InSpaceNpcDialogConfirmReq
     {
+        [ProtoMember(1)]
+        public uint SceneInstanceId { get; set; }
     }
 }

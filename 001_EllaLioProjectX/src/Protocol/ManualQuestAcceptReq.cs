@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class ManualQuestAcceptReq
     {
+        [ProtoMember(1)]
+        public ulong QuestInstanceId { get; set; }
     }
 }

@@ -5,5 +5,10 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class NpcDialogQuestCommitItemReq
     {
+        [ProtoMember(1)]
+        public int QuestInstanceId { get; set; }
+
+        [ProtoMember(2)]
+        public int QuestCondIndex { get; set; }
     }
 }

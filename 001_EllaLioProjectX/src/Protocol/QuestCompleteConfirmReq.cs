@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class QuestCompleteConfirmReq
     {
+        [ProtoMember(1)]
+        public int QuestInstanceId { get; set; }
     }
 }

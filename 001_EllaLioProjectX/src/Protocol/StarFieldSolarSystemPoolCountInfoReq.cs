@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class StarFieldSolarSystemPoolCountInfoReq
     {
+        [ProtoMember(1)]
+        public int SolarSystemId { get; set; }
     }
 }
