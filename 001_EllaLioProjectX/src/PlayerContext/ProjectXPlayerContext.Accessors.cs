@@ -131,6 +131,24 @@ namespace EllaLio.ProjectX.PlayerContext
         }
 
         /// <summary>
+        /// Drops the recommend marks of items the item store no longer holds, and saves the marks
+        /// when they changed.
+        /// </summary>
+        public void RefreshItemStoreRecommendMarkInfo()
+        {
+            var markInfos = m_dsItemStoreRecommendMarkInfo.GetStoreItemRecommendMarkInfos();
+            for (int i = markInfos.Count - 1; i >= 0; i--)
+            {
+                StoreItemRecommendMarkInfo markInfo = markInfos[i];
+                if (m_lbItemStore.GetMSStoreItemCountById(markInfo.m_itemType, markInfo.m_configId) == 0)
+                {
+                    m_dsItemStoreRecommendMarkInfo.RemoveStoreItemRecommendMarkInfo(markInfo);
+                }
+            }
+            FlushDataSection(typeof(DataSectionItemStoreRecommendMarkInfo).Name, m_dsItemStoreRecommendMarkInfo);
+        }
+
+        /// <summary>
         /// Keeps the solar system the ship leaves when it comes into another one.
         /// </summary>
         private void UpdateLastSolarSystemId(int enterSolarSystemId)
