@@ -28,5 +28,11 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(8)]
         public ProPlayerShipViewInfo PlayerShipViewInfo { get; set; }
+
+        [ProtoMember(9)]
+        public ProSimpleObjectViewInfo SimpleObjectViewInfo { get; set; }
+
+        [ProtoMember(10)]
+        public ProSceneObjectViewInfo SceneObjectViewInfo { get; set; }
     }
 }
