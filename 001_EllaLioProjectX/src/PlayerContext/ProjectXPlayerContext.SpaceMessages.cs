@@ -1,4 +1,6 @@
 using System;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using UnityEngine;
@@ -52,10 +54,41 @@ namespace EllaLio.ProjectX.PlayerContext
         }
 
         /// <summary>
-        /// Objects entering and leaving the ship's view; the solar system task builds or drops them.
+        /// An object has come into the ship's view and is in the client solar system now.
+        /// </summary>
+        public event Action<ProSpaceObjectEnterInfo> EventOnSpaceObjectEnterView;
+
+        /// <summary>
+        /// Objects entering and leaving the ship's view: the entering ones are built into the
+        /// client solar system (a drop box with nothing in it is not), the leaving ones go at the
+        /// end of its tick, and then the solar system task builds or drops their views.
         /// </summary>
         public void OnSpaceObjectSyncNtfRecv(SpaceObjectSyncNtf ntf)
         {
+            if (m_clientSolarSystem != null)
+            {
+                uint syncTime = ((ILBSpaceContext)m_clientSolarSystem).GetCurrTime();
+                foreach (ProSpaceObjectEnterInfo enterInfo in ntf.EnterList)
+                {
+                    if ((SpaceObjectType)enterInfo.SpaceObjectType == SpaceObjectType.SpaceObjectType_DropBox
+                        && (enterInfo.DropBoxViewInfo == null || enterInfo.DropBoxViewInfo.DropItemList.Count == 0))
+                    {
+                        continue;
+                    }
+                    if (m_clientSolarSystem.GetObjectByObjId<ClientSpaceObject>(enterInfo.ObjectId) != null)
+                    {
+                        continue;
+                    }
+                    if (CreateSpaceObject(enterInfo, syncTime) != null && EventOnSpaceObjectEnterView != null)
+                    {
+                        EventOnSpaceObjectEnterView(enterInfo);
+                    }
+                }
+                foreach (uint objId in ntf.LeaveList)
+                {
+                    m_clientSolarSystem.RemoveObjectOnTickEnd(objId);
+                }
+            }
             if (EventOnSpaceObjectSyncNtf != null)
             {
                 EventOnSpaceObjectSyncNtf(ntf);
