@@ -22,6 +22,14 @@ namespace EllaLio.ProjectX.PlayerContext
             return SendRequest(req, "SendAllianceCreateReq");
         }
 
+        /// <summary>
+        /// The alliances the guild can see.
+        /// </summary>
+        public bool SendAllianceListReq()
+        {
+            return SendRequest(new AllianceListReq(), "SendAllianceListReq");
+        }
+
         public bool SendAllianceDismissReq(uint allianceId)
         {
             return SendRequest(new AllianceDismissReq { AllianceId = allianceId }, "SendAllianceDismissReq");

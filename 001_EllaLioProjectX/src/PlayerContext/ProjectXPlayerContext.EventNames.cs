@@ -21,6 +21,12 @@ namespace EllaLio.ProjectX.PlayerContext
             remove { EventOnStarFieldSolarSystemPoolCountInfoAck -= value; }
         }
 
+        public event Action<StarFieldSolarSystemInfectInfoAck> EventOnSolarSystemInfectInfoAck
+        {
+            add { EventOnStarfieldSolarSystemInfectInfoAck += value; }
+            remove { EventOnStarfieldSolarSystemInfectInfoAck -= value; }
+        }
+
         /// <summary>
         /// The answer to leaving the station for a PVP signal.
         /// </summary>

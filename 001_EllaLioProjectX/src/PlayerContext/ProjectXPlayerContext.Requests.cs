@@ -68,6 +68,14 @@ namespace EllaLio.ProjectX.PlayerContext
         }
 
         /// <summary>
+        /// Takes the player's order off the shelf before it has sold out.
+        /// </summary>
+        public bool SendAuctionItemUnShelveReq(ulong auctionItemInsId)
+        {
+            return SendRequest(new AuctionItemUnShelveReq { AuctionItemInsId = auctionItemInsId }, "SendAuctionItemUnShelveReq");
+        }
+
+        /// <summary>
         /// The player's own orders.
         /// </summary>
         public bool SendPlayerAuctionItemReq()
@@ -120,6 +128,73 @@ namespace EllaLio.ProjectX.PlayerContext
         {
             var req = new StarFieldInfectInfoReq { StarFieldId = starFieldId, DataVersion = dataVersion };
             return SendRequest(req, "SendStarfieldInfectInfoReq");
+        }
+
+        /// <summary>
+        /// The infection of one solar system.
+        /// </summary>
+        public bool SendSolarSystemInfectInfoReq(int solarSystemId)
+        {
+            var req = new StarFieldSolarSystemInfectInfoReq { SolarSystemId = solarSystemId };
+            return SendRequest(req, "SendSolarSystemInfectInfoReq");
+        }
+
+        /// <summary>
+        /// The star field's wormhole gates (the common ones, the rare ones, or both), unless the
+        /// client's dataVersion is current.
+        /// </summary>
+        public bool SendStarfieldWormholeGateInfoReq(bool needWormholeInfo, bool needRareWormholeInfo, int starFieldId, uint dataVersion)
+        {
+            var req = new StarFieldWormholeGateInfoReq
+            {
+                NeedWormholeInfo = needWormholeInfo,
+                NeedRareWormholeInfo = needRareWormholeInfo,
+                StarFieldId = starFieldId,
+                DataVersion = dataVersion
+            };
+            return SendRequest(req, "SendStarfieldWormholeGateInfoReq");
+        }
+
+        /// <summary>
+        /// The guild battles going on in the star field, unless the client's dataVersion is
+        /// current.
+        /// </summary>
+        public bool SendGuildCurrStarfieldGuildBattleInfoReq(int starFieldId, uint dataVersion)
+        {
+            var req = new GuildCurrStarfieldGuildBattleInfoReq { StarFieldId = starFieldId, DataVersion = dataVersion };
+            return SendRequest(req, "SendGuildCurrStarfieldGuildBattleInfoReq");
+        }
+
+        /// <summary>
+        /// Scans for delegate mission signals.
+        /// </summary>
+        public bool SendSignalDelegateScanReq()
+        {
+            return SendRequest(new SignalDelegateScanReq(), "SendSignalDelegateScanReq");
+        }
+
+        /// <summary>
+        /// Scans for manual quest signals.
+        /// </summary>
+        public bool SendMannualSignalScanReq()
+        {
+            return SendRequest(new SignalManualScanReq(), "SendMannualSignalScanReq");
+        }
+
+        /// <summary>
+        /// Scans for PVP signals.
+        /// </summary>
+        public bool SendPvpSignalScanReq()
+        {
+            return SendRequest(new SignalPVPScanReq(), "SendPvpSignalScanReq");
+        }
+
+        /// <summary>
+        /// Uses the guild's sentry probe in the solar system.
+        /// </summary>
+        public bool SendGuildSentryProbeUseReq(int solarSystemId)
+        {
+            return SendRequest(new GuildSentryProbeUseReq { SolarSystemId = solarSystemId }, "SendGuildSentryProbeUseReq");
         }
 
         /// <summary>

@@ -54,6 +54,15 @@ namespace EllaLio.ProjectX.PlayerContext
         }
 
         /// <summary>
+        /// The player agrees to the teleport the interaction NPC offers.
+        /// </summary>
+        public bool SendNpcInteractionTeleportConfirmReq(uint interactionNpcId)
+        {
+            var req = new NpcInteractionTeleportConfirmReq { InteractionNpcId = interactionNpcId };
+            return SendRequest(req, "SendNpcInteractionTeleportConfirmReq");
+        }
+
+        /// <summary>
         /// The scene's camera animation has been played.
         /// </summary>
         public bool SendSceneAnimationEnd(int sceneCameraAnimationType, int configId)

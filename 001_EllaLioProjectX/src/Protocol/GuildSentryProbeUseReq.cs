@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class GuildSentryProbeUseReq
     {
+        [ProtoMember(1)]
+        public int SolarSystemId { get; set; }
     }
 }

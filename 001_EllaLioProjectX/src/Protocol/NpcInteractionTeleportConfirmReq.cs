@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class NpcInteractionTeleportConfirmReq
     {
+        [ProtoMember(1)]
+        public uint InteractionNpcId { get; set; }
     }
 }

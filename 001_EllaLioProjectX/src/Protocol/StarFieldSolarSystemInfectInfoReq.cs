@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class StarFieldSolarSystemInfectInfoReq
     {
+        [ProtoMember(1)]
+        public int SolarSystemId { get; set; }
     }
 }
