@@ -391,7 +391,10 @@ namespace EllaLio.ConfigData
         [ProtoEnum(Name=@"EquipCategory_DrivingEnhancer", Value=25)]
         EquipCategory_DrivingEnhancer = 25,
         [ProtoEnum(Name=@"EquipCategory_Max", Value=26)]
-        EquipCategory_Max = 26
+        EquipCategory_Max = 26,
+
+        // Other names callers use for the members above.
+        EquipCategory_LimitTypeSplitLine = EquipCategory_Separator,
     }
     
     /// <summary>

@@ -34,6 +34,9 @@ namespace EllaLio.ConfigData
         [ProtoBuf.ProtoEnumAttribute(Name = "NpcShopFlag_CanNotSaleItem", Value = 32)]
         NpcShopFlag_CanNotSaleItem = 32,
 
+        // Other names callers use for the members above.
+        NpcShopFlag_NoSell = NpcShopFlag_CanNotSaleItem,
+
     }
 
     /// <summary>

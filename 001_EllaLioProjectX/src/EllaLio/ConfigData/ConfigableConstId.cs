@@ -1114,6 +1114,21 @@ namespace EllaLio.ConfigData
 		            
 		[global::ProtoBuf.ProtoEnum(Name = @"ConfigableConstId_NoteSignalItemAdd", Value = 317)]
 		NoteSignalItemAdd = 317,
+		            
+		[global::ProtoBuf.ProtoEnum(Name = @"ConfigableConstId_MemoirBookRecoverItemId", Value = 318)]
+		ConfigableConstId_MemoirBookRecoverItemId = 318,
+		            
+		[global::ProtoBuf.ProtoEnum(Name = @"ConfigableConstId_MemoirBookCollectItemId", Value = 319)]
+		ConfigableConstId_MemoirBookCollectItemId = 319,
+		            
+		[global::ProtoBuf.ProtoEnum(Name = @"ConfigableConstId_MemoirBookGrowUpItemId", Value = 320)]
+		ConfigableConstId_MemoirBookGrowUpItemId = 320,
+		            
+		/// <summary>
+		/// How long a guild sentry probe keeps watching, in seconds.
+		/// </summary>
+		[global::ProtoBuf.ProtoEnum(Name = @"ConfigableConstId_GuildSentryProbeDuration", Value = 321)]
+		ConfigableConstId_GuildSentryProbeDuration = 321,
 
 		// The names below are the ones some callers use for settings listed above; each has the
 		// value of the setting it names, so both spellings read the same table row.
@@ -1142,6 +1157,11 @@ namespace EllaLio.ConfigData
 		BattlePass_PeriodDuration = ConfigableConstId_BattlePassPeriodDuration,
 		BattlePass_ChallengeQuestGroupDuration = ConfigableConstId_BattlePassChallageGroupDuration,
 		BattlePass_PackageExtraAddLevel = ConfigableConstId_BattlePassUpgradePackageAddLevel,
+		ConfigableConstId_BattlePassLevelExpModulo = ConfigableConstId_BattlePassLevelExp,
+		ConfigableConstId_BattlePassLevelPurchaseConsumePrice = ConfigableConstId_BattlePassLevelPrice,
+		ConfigableConstId_BattlePassPeriodDays = ConfigableConstId_BattlePassPeriodDuration,
+		ConfigableConstId_MaxAuctionSellCount = ConfigableConstId_PlayerAuctionItemOrderCountMax,
+		ConfigableConstId_MaxAuctionPurchaseCount = ConfigableConstId_AuctionMaxBuyCount,
 
 		/// <summary>
 		/// Not a row of this table: the key of the astronomical unit in the galaxy-generation

@@ -59,5 +59,9 @@ namespace EllaLio.ConfigData
 		/// </summary>
 		[global::ProtoBuf.ProtoEnumAttribute(Name = @"GuildBuildingType_Max", Value = 13)]
 		GuildBuildingType_Max = 13,
+
+		// Other names callers use for the members above.
+		None = GuildBuildingType_None,
+		FlagshipHangar = GuildBuildingType_GuildFlagShipHangar,
 	}
 }

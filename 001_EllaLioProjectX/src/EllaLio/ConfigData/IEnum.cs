@@ -28,7 +28,10 @@ namespace EllaLio.ConfigData
         PropertyCategory_Electron = 3,
             
         [global::ProtoBuf.ProtoEnum(Name=@"PropertyCategory_Drive", Value=4)]
-        PropertyCategory_Drive = 4
+        PropertyCategory_Drive = 4,
+
+        // Other names callers use for the members above.
+        None = PropertyCategory_None,
     }
 
     /// <summary>
@@ -642,7 +645,10 @@ namespace EllaLio.ConfigData
         RankType_T2 = 2,
             
         [global::ProtoBuf.ProtoEnum(Name=@"RankType_T3", Value=3)]
-        RankType_T3 = 3
+        RankType_T3 = 3,
+
+        // Other names callers use for the members above.
+        RankType_None = RankType_Invalid,
     }
 
 }

@@ -27,7 +27,10 @@ namespace EllaLio.ConfigData
     /// mineral must test for 0 as well.
     /// </summary>
     [global::ProtoBuf.ProtoEnum(Name=@"MineralType_Invalid", Value=6)]
-    MineralType_Invalid = 6
+    MineralType_Invalid = 6,
+
+    // Other names callers use for the members above.
+    MineralType_Max = MineralType_Invalid,
   }
   
 }

@@ -35,7 +35,10 @@ namespace EllaLio.ConfigData
         /// inserting it before Max and raising Max.
         /// </summary>
         [global::ProtoBuf.ProtoEnum(Name = @"SubRankType_Max", Value = 6)]
-        SubRankType_Max = 6
+        SubRankType_Max = 6,
+
+        // Other names callers use for the members above.
+        SubRankType_None = SubRankType_Invalid,
     }
 
 }
