@@ -504,6 +504,30 @@ namespace EllaLio.ProjectX.Common
             return guildStoreItemUpdateInfo;
         }
 
+        public static ProGuildStoreItemInfo Convert2ProGuildStoreItemInfo(GuildStoreItemInfo itemInfo)
+        {
+            return new ProGuildStoreItemInfo
+            {
+                ItemInfo = Convert2ProItemInfo(itemInfo.m_itemInfo),
+                Deleted = itemInfo.m_deleted,
+                Flag = itemInfo.m_flag,
+                Index = itemInfo.m_index,
+                Version = itemInfo.m_version
+            };
+        }
+
+        public static GuildStoreItemInfo Convert2GuildStoreItemInfo(ProGuildStoreItemInfo proInfo)
+        {
+            return new GuildStoreItemInfo
+            {
+                m_index = proInfo.Index,
+                m_deleted = proInfo.Deleted,
+                m_version = proInfo.Version,
+                m_flag = proInfo.Flag,
+                m_itemInfo = Convert2ItemInfo(proInfo.ItemInfo)
+            };
+        }
+
         public static ProCustomizedParameterInfo Convert2ProCustomizedParameterInfo(CustomizedParameterInfo info)
         {
             return new ProCustomizedParameterInfo

@@ -585,6 +585,42 @@ namespace EllaLio.ProjectX.Common
             return info;
         }
 
+        public static GuildBasicInfo Convert2GuildBasicInfo(Protocol.ProGuildBasicInfo proInfo)
+        {
+            return new GuildBasicInfo
+            {
+                m_guildId = proInfo.GuildId,
+                m_name = proInfo.Name,
+                m_codeName = proInfo.CodeName,
+                m_languageType = (GuildAllianceLanguageType)proInfo.LanguageType,
+                m_joinPllicy = (GuildJoinPolicy)proInfo.JoinPolicy,
+                m_logoInfo = proInfo.LogoInfo == null ? new GuildLogoInfo() : Convert2GuildLogoInfo(proInfo.LogoInfo),
+                m_allianceId = proInfo.AllianceId,
+                m_allianceName = proInfo.AllianceName,
+                m_allianceLogo = proInfo.AllianceLogo == null ? new AllianceLogoInfo() : Convert2AllianceLogoInfo(proInfo.AllianceLogo),
+                m_guildLeader = proInfo.GuildLeader,
+                m_baseSolarSystem = proInfo.BaseSolarSystem,
+                m_baseStation = proInfo.BaseStation,
+                m_manifesto = proInfo.Manifesto,
+                m_announcement = proInfo.Announcement,
+                m_dismissEndTime = new DateTime(proInfo.DismissEndTime),
+                m_leaderTransferEndTime = new DateTime(proInfo.LeaderTransferEndTime),
+                m_leaderTransferTargetUserId = proInfo.LeaderTransferTargetUserId,
+                m_nextDailyRefreshTime = new DateTime(proInfo.NextDailyRefreshTime),
+                m_nextWeeklyRefreshTime = new DateTime(proInfo.NextWeeklyRefreshTime),
+                m_walletAnnouncement = proInfo.WalletAnnouncement,
+                m_reinforcementEndHour = proInfo.ReinforcementEndHour,
+                m_reinforcementEndMinuts = proInfo.ReinforcementEndMinuts,
+                m_reinforcementTimeHasSetted = proInfo.ReinforcementTimeHasSetted,
+                m_version = (ushort)proInfo.Version,
+                m_memberCount = proInfo.MemberCount,
+                m_haveOccupiedSolarSystem = proInfo.HaveOccupiedSolarSystem,
+                m_npcGuild = proInfo.NpcGuild,
+                m_isAutomaticCompensation = proInfo.IsAutomaticCompensation,
+                m_createTime = new DateTime(proInfo.CreateTime)
+            };
+        }
+
         public static Protocol.ProAllianceLogoInfo Convert2ProAllianceLogoInfo(AllianceLogoInfo proInfo)
         {
             if (proInfo == null)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using EllaLio.ConfigData;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ToolUtil;
 
@@ -59,5 +60,141 @@ namespace EllaLio.ProjectX.Common
                 m_guildEvaluateScore = proInfo.GuildEvaluateScore
             };
         }
+
+        public static GuildMemberDynamicInfo Convert2GuildMemberDynamicInfo(ProGuildMemberDynamicInfo proInfo)
+        {
+            return new GuildMemberDynamicInfo
+            {
+                m_seq = (ushort)proInfo.Seq,
+                m_contribution = proInfo.Contribution,
+                m_contributionCurrWeek = proInfo.ContributionCurrWeek,
+                m_donateTradeMoneyToday = proInfo.DonateTradeMoneyToday,
+                m_compensationDonateToday = proInfo.CompensationDonateToday,
+                m_informationPointCurrWeek = proInfo.InformationPointCurrWeek,
+                m_currDrivingFlagShipHangarSolarSystemId = proInfo.CurrDrivingFlagShipHangarSolarSystemId
+            };
+        }
+
+        /// <summary>
+        /// The member's basic, dynamic and runtime parts come flattened in one message.
+        /// </summary>
+        public static GuildMemberInfo Convert2GuildMemberInfo(ProGuildMemberInfo proInfo)
+        {
+            var jobs = new List<GuildJobType>();
+            foreach (int job in proInfo.Jobs)
+            {
+                jobs.Add((GuildJobType)job);
+            }
+            var member = new GuildMemberInfo();
+            member.m_basicInfo = new GuildMemberBasicInfo
+            {
+                m_gameUserId = proInfo.GameUserId,
+                m_seq = (ushort)proInfo.BasicSeq,
+                m_jobs = jobs,
+                m_joinTime = new DateTime(proInfo.JoinTime),
+                m_guildFleetId = proInfo.GuildFleetId
+            };
+            member.m_dynamicInfo = proInfo.DynamicInfo == null ? new GuildMemberDynamicInfo() : Convert2GuildMemberDynamicInfo(proInfo.DynamicInfo);
+            member.m_runtimeInfo = new GuildMemberRuntimeInfo
+            {
+                m_seq = (ushort)proInfo.RuntimeSeq,
+                m_name = proInfo.Name,
+                m_level = proInfo.Level,
+                m_profession = (ProfessionType)proInfo.Profession,
+                m_avatarId = proInfo.AvatarId,
+                m_locateSolorSystem = proInfo.LocateSolarSystem,
+                m_evaluateScore = proInfo.EvaluateScore,
+                m_lastOnlineTime = new DateTime(proInfo.LastOnlineTime),
+                m_isOnline = proInfo.IsOnline,
+                m_currSolarSystemId = proInfo.CurrSolarSystemId,
+                m_currShipConfigId = proInfo.CurrShipConfigId,
+                m_isInSpace = proInfo.IsInSpace,
+                m_lastReadGuildMomentsTime = new DateTime(proInfo.LastReadGuildMomentsTime)
+            };
+            member.m_lastLeaveGuildTime = new DateTime(proInfo.LastLeaveGuildTime);
+            return member;
+        }
+
+        public static GuildJoinApplyViewInfo Convert2GuildJoinApplyViewInfo(ProGuildJoinApplyViewInfo proInfo)
+        {
+            return new GuildJoinApplyViewInfo
+            {
+                m_basicInfo = new GuildJoinApplyBasicInfo
+                {
+                    m_playerGameUserId = proInfo.PlayerGameUserId,
+                    m_time = new DateTime(proInfo.Time)
+                },
+                m_playerSimplestInfo = proInfo.PlayerInfo == null ? null : Convert2PlayerSimplestInfo(proInfo.PlayerInfo)
+            };
+        }
+
+        public static ProGuildFleetMemberBasicInfo Convert2ProGuildFleetMemberBasicInfo(GuildFleetMemberInfo memberInfo)
+        {
+            return new ProGuildFleetMemberBasicInfo
+            {
+                GameUserId = memberInfo.m_memberGameUserId,
+                Position = memberInfo.m_memberPosition,
+                NavigatorSubstituteSeq = memberInfo.m_navigatorSubstituteSeq,
+                FireControllerSubstituteSeq = memberInfo.m_fireControllerSubstituteSeq
+            };
+        }
+
+        public static GuildSimpleRuntimeInfo Convert2GuildSimpleRuntimeInfo(ProGuildSimpleRuntimeInfo proInfo)
+        {
+            return new GuildSimpleRuntimeInfo
+            {
+                m_memberCount = proInfo.MemberCount,
+                m_onlineMemberCount = proInfo.OnlineMemberCount,
+                m_occupySolorSystemCount = proInfo.OccupySolarSystemCount,
+                m_version = (ushort)proInfo.Version
+            };
+        }
+
+        public static GuildCurrencyInfo Convert2GuildCurrencyInfo(ProGuildCurrencyInfo proInfo)
+        {
+            return new GuildCurrencyInfo
+            {
+                m_tradeMoney = proInfo.TradeMoney,
+                m_informationPoint = proInfo.InformationPoint,
+                m_tacticalPoint = proInfo.TacticalPoint
+            };
+        }
+
+        /// <summary>
+        /// A tunnel opened by a flagship also carries the flagship's scene and guild code name.
+        /// </summary>
+        public static GuildTeleportTunnelEffectInfoClient Convert2GuildTeleportTunnelEffectInfoClient(ProGuildTeleportTunnelInfo proInfo)
+        {
+            var info = new GuildTeleportTunnelEffectInfoClient
+            {
+                m_instanceId = proInfo.InstanceId,
+                m_solarSystemId = proInfo.SolarSystemId,
+                m_teleportDistance = proInfo.TeleportDistance,
+                m_isCreatedByFlagShip = proInfo.IsCreatedByFlagShip,
+                m_isLimitedByAntiTeleport = proInfo.IsLimitedByAntiTeleport
+            };
+            if (proInfo.IsCreatedByFlagShip)
+            {
+                info.m_flagShipExtraInfo = new GuildFlagShipTeleportEffectExtraInfo
+                {
+                    m_flagShipSceneConfId = proInfo.FlagShipSceneConfId,
+                    m_flagShipGuildCodeName = proInfo.FlagShipGuildCodeName
+                };
+            }
+            return info;
+        }
+
+        public static GuildAntiTeleportEffectInfo Convert2GuildAntiTeleportEffectInfo(ProGuildAntiTeleportInfo proInfo)
+        {
+            return new GuildAntiTeleportEffectInfo
+            {
+                m_instanceId = proInfo.InstanceId,
+                m_solarSystemId = proInfo.SolarSystemId,
+                m_antiTeleportEffectStartTime = new DateTime(proInfo.EffectStartTime),
+                m_antiTeleportEffectEndTime = new DateTime(proInfo.EffectEndTime),
+                m_antiTeleportEffectCDEndTime = new DateTime(proInfo.EffectCDEndTime)
+            };
+        }
+
     }
 }

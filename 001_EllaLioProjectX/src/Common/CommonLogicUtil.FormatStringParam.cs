@@ -1,3 +1,4 @@
+using System;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Protocol;
 
@@ -22,6 +23,21 @@ namespace EllaLio.ProjectX.Common
                 P2 = proInfo.P2,
                 P3 = proInfo.P3
             };
+        }
+
+        public static GuildStaffingLogInfo Convert2GuildStaffingLogInfo(ProGuildStaffingLogInfo proInfo)
+        {
+            var log = new GuildStaffingLogInfo
+            {
+                m_type = (GuildStaffingLogType)proInfo.Type,
+                m_stringTemplateId = proInfo.StringTemplateId,
+                m_time = new DateTime(proInfo.Time)
+            };
+            foreach (ProFormatStringParamInfo proParam in proInfo.FormatStrParamList)
+            {
+                log.m_formatStrParamList.Add(Convert2FormatStringParamInfo(proParam));
+            }
+            return log;
         }
 
         public static ProFormatStringParamInfo Convert2ProFormatStringParamInfo(FormatStringParamInfo info)

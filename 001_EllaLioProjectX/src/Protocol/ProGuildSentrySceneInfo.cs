@@ -19,7 +19,7 @@ namespace EllaLio.ProjectX.Protocol
         public int SceneConfigId { get; set; }
 
         [ProtoMember(5)]
-        public int SceneInstanceId { get; set; }
+        public ulong SceneInstanceId { get; set; }
 
         [ProtoMember(6)]
         public int ShipCount { get; set; }
@@ -37,6 +37,6 @@ namespace EllaLio.ProjectX.Protocol
         public List<ProGuildSentryInterestSceneShipTypeInfo> ShipTypeList { get; set; } = new List<ProGuildSentryInterestSceneShipTypeInfo>();
 
         [ProtoMember(11)]
-        public double TrackingDeviationDistance { get; set; }
+        public float TrackingDeviationDistance { get; set; }
     }
 }

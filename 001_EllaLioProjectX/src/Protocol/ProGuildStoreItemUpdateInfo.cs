@@ -9,6 +9,6 @@ namespace EllaLio.ProjectX.Protocol
         public int ChangeValue { get; set; }
 
         [ProtoMember(2)]
-        public ProItemInfo Item { get; set; }
+        public ProGuildStoreItemInfo Item { get; set; }
     }
 }

@@ -10,5 +10,16 @@ namespace EllaLio.ProjectX.Common.Client
         IGuildAntiTeleportInfoDataContainerClient, IGuildAllianceTeleportTunnelInfoDataContainerClient,
         IGuildFlagShipOptLogDataContainerClient
     {
+        /// <summary>
+        /// The message board version the player has seen last.
+        /// </summary>
+        uint GetGuildMessageVersion();
+
+        void UpdateGuildMessageVersion(uint version);
+
+        /// <summary>
+        /// The versions of one fleet's basic info and member list as last received.
+        /// </summary>
+        void UpdateFleetVersionInfo(ulong fleetInsId, uint basicInfoVersion, uint memberListVersion);
     }
 }

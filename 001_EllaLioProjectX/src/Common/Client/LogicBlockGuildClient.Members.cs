@@ -17,6 +17,16 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         private const int OtherGuildMainPanelInfoCacheSeconds = 60;
 
+        /// <summary>
+        /// How long the friendly and enemy lists stay fresh before they are asked for again.
+        /// </summary>
+        private const float DiplomacyViewInfoRefreshSeconds = 60f;
+
+        /// <summary>
+        /// Seconds between two posts on the guild message board.
+        /// </summary>
+        private const float GuildMessageSendIntervalSeconds = 10f;
+
         private ILBPlayerContextClient m_playerCtxClient;
         // The player's own guild; null while the player is in no guild.
         private GuildClient m_guild;
@@ -34,6 +44,99 @@ namespace EllaLio.ProjectX.Common.Client
         private readonly Dictionary<ulong, GuildBattleReportInfo> m_guildBattleReportInfoDict = new Dictionary<ulong, GuildBattleReportInfo>();
         private DateTime m_nextMiningBalanceTimeRefreshTime = DateTime.MinValue;
         private DateTime m_nextOtherGuildMainPanelCleanTime = DateTime.MinValue;
+
+        // Member list view preferences the guild screens keep between openings.
+        private bool m_sortByMemberList;
+        private bool m_selfAtMemberListFirst;
+        private MemberTitleArrowState m_memberListMainArrowState = MemberTitleArrowState.Empty;
+        private MemberTitleType m_memberListMainTitleType = MemberTitleType.LastOnLine;
+        private string m_guildJobCtrlEditUseId;
+
+        // Other guilds and alliances seen lately, each kept 60 seconds.
+        private readonly Dictionary<uint, GuildSimplestInfo> m_guildSimpleInfosCache = new Dictionary<uint, GuildSimplestInfo>();
+        private readonly Dictionary<uint, AllianceBasicInfo> m_allianceBasicInfosCache = new Dictionary<uint, AllianceBasicInfo>();
+
+        // The alliance of the player's guild; null while the guild is in no alliance.
+        private AllianceClient m_alliance;
+        private readonly List<AllianceMemberInfo> m_emptyAllianceMemberList = new List<AllianceMemberInfo>();
+        private readonly List<GuildAllianceInviteInfo> m_emptyGuildAllianceInviteList = new List<GuildAllianceInviteInfo>();
+        private readonly List<AllianceInviteInfo> m_emptyAllianceInviteList = new List<AllianceInviteInfo>();
+        private readonly List<GuildBattleSimpleReportInfo> m_allianceProcessingGuildBattleSimpleReportInfos = new List<GuildBattleSimpleReportInfo>();
+
+        // Diplomacy lists and when each may be asked for again.
+        private readonly GuildDiplomacyFriendlyViewInfo m_guildDiplomacyFriendlyViewInfo = new GuildDiplomacyFriendlyViewInfo();
+        private readonly GuildDiplomacyEnemyViewInfo m_guildDiplomacyEnemyViewInfo = new GuildDiplomacyEnemyViewInfo();
+        private readonly float m_updateFriendViewInfoIntervalTime = DiplomacyViewInfoRefreshSeconds;
+        private readonly float m_updateEnemyViewInfoIntervalTime = DiplomacyViewInfoRefreshSeconds;
+        private DateTime m_nextUpdateFriendViewInfoTime = DateTime.MinValue;
+        private DateTime m_nextUpdateEnenmyViewInfoTime = DateTime.MinValue;
+
+        // The message board shown last and the cooldown between two posts.
+        private readonly GuildMessageCacheInfo m_guildMessageCacheInfo = new GuildMessageCacheInfo();
+        private readonly float m_nextSendMessageIntervalTime = GuildMessageSendIntervalSeconds;
+        private DateTime m_nextSendGuildMessageDateTime = DateTime.MinValue;
+
+        // Guild actions by solar system id.
+        private readonly Dictionary<int, List<GuildActionInfo>> m_actionInfos = new Dictionary<int, List<GuildActionInfo>>();
+
+        // Guild fleets: the list, the own fleet's members, the member dynamic infos by fleet id,
+        // the operation cooldowns by GuildFleetOperationType and the own fleet's target ids.
+        private bool m_guildFleetDSInitialized;
+        private List<GuildFleetSimpleInfo> m_guildFleetSimpleInfoList = new List<GuildFleetSimpleInfo>();
+        private readonly HashSet<string> m_ownFleetMemberDict = new HashSet<string>();
+        private readonly Dictionary<ulong, List<GuildFleetMemberDynamicInfo>> m_guildFleetId2MemberDynamicInfoDict = new Dictionary<ulong, List<GuildFleetMemberDynamicInfo>>();
+        private readonly Dictionary<int, GuildFleetOperationCDInfo> m_fleetOperationCdInfoDic = new Dictionary<int, GuildFleetOperationCDInfo>();
+        private readonly List<FleetPosition> m_newFleetPositions = new List<FleetPosition>();
+        private readonly List<FleetPosition> m_removeFleetPositions = new List<FleetPosition>();
+        private uint m_fireFoucsTargetId;
+        private uint m_protectTargetId;
+
+        // Purchase order prices by auction item id.
+        private readonly Dictionary<int, long> m_priceDict = new Dictionary<int, long>();
+
+        // Guild trade: the billboard's purchases by instance id, the own guild's purchase and
+        // transport by solar system id, and the transports heading to the own guild.
+        private readonly Dictionary<ulong, GuildTradePurchaseInfo> m_billboardGuildTradePurchaseInfoDict = new Dictionary<ulong, GuildTradePurchaseInfo>();
+        private readonly Dictionary<int, GuildTradePurchaseInfo> m_selfGuildTradePurchaseInfoDict = new Dictionary<int, GuildTradePurchaseInfo>();
+        private readonly Dictionary<int, GuildTradeTransportInfo> m_selfGuildTradeTransportInfoDict = new Dictionary<int, GuildTradeTransportInfo>();
+        private readonly List<GuildTradeTransportInfo> m_guildTradeTransportInfoList2Self = new List<GuildTradeTransportInfo>();
+
+        // Solar systems: cached guild infos, battle status by starfield id (with its data
+        // version) and delegate mission reward multipliers.
+        private readonly Dictionary<int, GuildSolarSystemInfoClient> m_guildSolarSystemCachedInfos = new Dictionary<int, GuildSolarSystemInfoClient>();
+        private readonly Dictionary<int, uint> m_solarSytemGuildBattleStatusDataVersionDict = new Dictionary<int, uint>();
+        private readonly Dictionary<int, Dictionary<int, ProSolarSystemGuildBattleStatusInfo>> m_solarSystemGuildBattleStatusDict = new Dictionary<int, Dictionary<int, ProSolarSystemGuildBattleStatusInfo>>();
+        private readonly Dictionary<int, float> m_solarSystemDelegateMissionRewardMultiDict = new Dictionary<int, float>();
+
+        /// <summary>
+        /// The player's own fleet positions changed: the positions gained, then those lost.
+        /// </summary>
+        public event Action<List<FleetPosition>, List<FleetPosition>> PositionChangedEvent;
+
+        /// <summary>
+        /// The own fleet's formation was switched on or off.
+        /// </summary>
+        public event Action<bool> FormationActiveChangedEvent;
+
+        /// <summary>
+        /// A fleet is gone: its custom name and sequence id.
+        /// </summary>
+        public event Action<string, int> FleetDisappearedEvent;
+
+        /// <summary>
+        /// Server time of the last change to the guild's purchase orders.
+        /// </summary>
+        public DateTime LastPurchaseOrderListUpdateTime { get; private set; }
+
+        public override bool Initialize(ILBPlayerContext lbPlayerCtx)
+        {
+            if (!base.Initialize(lbPlayerCtx))
+            {
+                return false;
+            }
+            Initialize_GuildFleetOperationCdInfo();
+            return true;
+        }
 
         /// <summary>
         /// Runs after every logic block is initialized: binds the guild data container when the
