@@ -14,7 +14,7 @@ namespace EllaLio.ProjectX.Common
         public string m_playerName;
         public uint m_playerGuildId;
         public GuildSimplestInfo m_playerGuildInfo;
-        public PlayerSimpleInfo m_playerSimpleInfo;
+        public PlayerSimplestInfo m_playerSimpleInfo;
         public string m_content;
         public DateTime m_time;
         public bool m_delete;

@@ -15,7 +15,7 @@ namespace EllaLio.ProjectX.Protocol
         public uint GuildId { get; set; }
 
         [ProtoMember(4)]
-        public ProGuildInfo GuildInfo { get; set; }
+        public ProGuildSimplestInfo GuildInfo { get; set; }
 
         [ProtoMember(5)]
         public uint OptType { get; set; }

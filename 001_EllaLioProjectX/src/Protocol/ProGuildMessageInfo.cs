@@ -18,13 +18,13 @@ namespace EllaLio.ProjectX.Protocol
         public ulong InstanceId { get; set; }
 
         [ProtoMember(5)]
-        public int PlayerGuildId { get; set; }
+        public uint PlayerGuildId { get; set; }
 
         [ProtoMember(6)]
         public string PlayerName { get; set; }
 
         [ProtoMember(7)]
-        public ProPlayerSimpleInfo PlayerSimpleInfo { get; set; }
+        public ProPlayerSimplestInfo PlayerSimpleInfo { get; set; }
 
         [ProtoMember(8)]
         public string PlayerUserId { get; set; }
