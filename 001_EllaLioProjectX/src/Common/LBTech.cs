@@ -8,7 +8,7 @@ namespace EllaLio.ProjectX.Common
     /// Supplies one tech's per-level property values to the calculator and keeps a group bitmask so
     /// the calculator can skip it for groups it does not touch.
     /// </summary>
-    public class LBTech : PropertiesCalculater.IPropertiesProvider
+    public class LBTech : EllaLio.PropertiesCalculater.IPropertiesProvider
     {
         ILBBuffFactory m_bufFactory;
 
@@ -140,22 +140,22 @@ namespace EllaLio.ProjectX.Common
             return true;
         }
 
-        #region PropertiesCalculater.IPropertiesProvider
+        #region EllaLio.PropertiesCalculater.IPropertiesProvider
         /// <summary>
         /// Lets the calculator skip this tech for groups whose bit is not set; mask holds only the
         /// bits built in Reinitialize.
         /// </summary>
-        bool PropertiesCalculater.IPropertiesProvider.HasPropertiesGroup(int cacheGroup)
+        bool EllaLio.PropertiesCalculater.IPropertiesProvider.HasPropertiesGroup(int cacheGroup)
         {
             return (m_techPropertiesMask & (1 << cacheGroup)) != 0;
         }
 
-        bool PropertiesCalculater.IPropertiesProvider.HasProperty(int propertiesId)
+        bool EllaLio.PropertiesCalculater.IPropertiesProvider.HasProperty(int propertiesId)
         {
             return m_techPropertiesSet.Contains(propertiesId);
         }
 
-        uint PropertiesCalculater.IPropertiesProvider.GetPropertiesGroupMask()
+        uint EllaLio.PropertiesCalculater.IPropertiesProvider.GetPropertiesGroupMask()
         {         
             return m_techPropertiesMask;
         }
@@ -164,7 +164,7 @@ namespace EllaLio.ProjectX.Common
         /// Only the first entry with a matching id counts; duplicates in PropertiesList are
         /// ignored.
         /// </summary>
-        bool PropertiesCalculater.IPropertiesProvider.GetPropertiesByIdAdd(int propertiesId, out float result, object ctx)
+        bool EllaLio.PropertiesCalculater.IPropertiesProvider.GetPropertiesByIdAdd(int propertiesId, out float result, object ctx)
         {
 
             result = 0;
@@ -185,7 +185,7 @@ namespace EllaLio.ProjectX.Common
             return ret;
         }
 
-        bool PropertiesCalculater.IPropertiesProvider.GetPropertiesByIdMin(int propertiesId, out float result, object ctx)
+        bool EllaLio.PropertiesCalculater.IPropertiesProvider.GetPropertiesByIdMin(int propertiesId, out float result, object ctx)
         {
             result = float.MaxValue;
             bool ret = false;
@@ -207,7 +207,7 @@ namespace EllaLio.ProjectX.Common
             return ret;
         }
 
-        bool PropertiesCalculater.IPropertiesProvider.GetPropertiesByIdMax(int propertiesId, out float result, object ctx)
+        bool EllaLio.PropertiesCalculater.IPropertiesProvider.GetPropertiesByIdMax(int propertiesId, out float result, object ctx)
         {
             result = float.MinValue;
             bool ret = false;
@@ -228,7 +228,7 @@ namespace EllaLio.ProjectX.Common
             return ret;
         }
 
-        bool PropertiesCalculater.IPropertiesProvider.GetPropertiesByIdOneAddMulti(int propertiesId, out float result, object ctx)
+        bool EllaLio.PropertiesCalculater.IPropertiesProvider.GetPropertiesByIdOneAddMulti(int propertiesId, out float result, object ctx)
         {
             // Returns 1 + value as a multiplier, so 0.2 yields 1.2; an absent property yields 1.
             result = 1.0f;
@@ -250,7 +250,7 @@ namespace EllaLio.ProjectX.Common
             return ret;
         }
 
-        bool PropertiesCalculater.IPropertiesProvider.GetPropertiesByIdOneSubMulti(int propertiesId, out float result, object ctx)
+        bool EllaLio.PropertiesCalculater.IPropertiesProvider.GetPropertiesByIdOneSubMulti(int propertiesId, out float result, object ctx)
         {
             // Returns 1 - value, so 0.2 yields 0.8; a value of 1 or more yields zero or a negative
             // multiplier.
@@ -272,12 +272,12 @@ namespace EllaLio.ProjectX.Common
             return ret;
         }
 
-        void PropertiesCalculater.IPropertiesProvider.RegEventOnPropertiesGroupDirty(Action<int> action)
+        void EllaLio.PropertiesCalculater.IPropertiesProvider.RegEventOnPropertiesGroupDirty(Action<int> action)
         {
             EventOnPropertiesGroupDirty += action;
         }
 
-        void PropertiesCalculater.IPropertiesProvider.UnregEventOnPropertiesGroupDirty(Action<int> action)
+        void EllaLio.PropertiesCalculater.IPropertiesProvider.UnregEventOnPropertiesGroupDirty(Action<int> action)
         {
             EventOnPropertiesGroupDirty -= action;
         }

@@ -44,6 +44,11 @@ namespace EllaLio.ProjectX.Common
             return PropertiesCalc.CalcPropertiesById((int)propertiesId, null);
         }
 
+        public float CalcPropertiesById(PropertiesId propertiesId, object ctx)
+        {
+            return PropertiesCalc.CalcPropertiesById((int)propertiesId, ctx);
+        }
+
         public void RegistEventOnPropertiesGroupDirty(Action<int> onPropertiesGroupDirty)
         {
             PropertiesCalc.EventOnPropertiesGroupDirty += onPropertiesGroupDirty;

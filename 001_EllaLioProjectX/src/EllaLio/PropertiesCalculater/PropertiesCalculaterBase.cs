@@ -17,6 +17,14 @@ namespace EllaLio.PropertiesCalculater
         public event Action<int> EventOnPropertiesGroupDirty;
 
         public abstract float CalcPropertiesById(int propertiesId, object ctx);
+
+        /// <summary>
+        /// Computes a property with no calculation context.
+        /// </summary>
+        public float CalcPropertiesById(int propertiesId)
+        {
+            return this.CalcPropertiesById(propertiesId, null);
+        }
         public abstract void AddProvider(IPropertiesProvider provider);
         public abstract void ClearAll();
 
