@@ -43,6 +43,10 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
         public event Action<ILBInSpaceShip> EventOnInvisibleEnd;
         public event Action<ILBSpaceTarget> EventOnClearInvisibleByTarget;
         public event Action<int> EventOnBlinkInterrupted;
+        public event Action<ILBInSpaceShip> EventOnRemoveFromSolarSystem;
+        public event Action EventOnEnterSpaceStation;
+        public event Action<int, uint, TeleportEffect> EventOnStartSolarSystemTeleport;
+        public event Action<int, int, SceneType, TeleportEffect> EventOnStartSolarSystemTeleport2Scene;
 
         public ConfigDataSpaceShipInfo ConfInfo
         {
@@ -563,6 +567,72 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
         public void UnregEventOnClearInvisibleByTarget(Action<ILBSpaceTarget> action)
         {
             EventOnClearInvisibleByTarget -= action;
+        }
+
+        /// <summary>
+        /// The ship carries a buf that disturbs jumping (see
+        /// LogicBlockShipCompBufContainerBase.IsJumpingDisturbBuf).
+        /// </summary>
+        public bool IsJumpDisturbedBySpecialBuf()
+        {
+            foreach (LBBufBase buf in m_ownerShip.GetLBBufContainer().GetAllNeedSyncBufList())
+            {
+                if (m_ownerShip.GetLBBufContainer().IsJumpingDisturbBuf(buf))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// A jump is disturbed while a jump-disturbing buf is attached or while a buf forbids
+        /// jumping altogether.
+        /// </summary>
+        public bool IsJumpDisturbTriggered()
+        {
+            return IsJumpDisturbedBySpecialBuf()
+                || m_ownerShip.GetLBBufContainer().TestGamePlayFlag(BufGamePlayFlag.BufGamePlayFlag_ShipJumpDisable);
+        }
+
+        public void RegEventOnRemoveFromSolarSystem(Action<ILBInSpaceShip> action)
+        {
+            EventOnRemoveFromSolarSystem += action;
+        }
+
+        public void UnregEventOnRemoveFromSolarSystem(Action<ILBInSpaceShip> action)
+        {
+            EventOnRemoveFromSolarSystem -= action;
+        }
+
+        public void RegEventOnEnterSpaceStation(Action action)
+        {
+            EventOnEnterSpaceStation += action;
+        }
+
+        public void UnregEventOnEnterSpaceStation(Action action)
+        {
+            EventOnEnterSpaceStation -= action;
+        }
+
+        public void RegEventOnStartSolarSystemTeleport(Action<int, uint, TeleportEffect> action)
+        {
+            EventOnStartSolarSystemTeleport += action;
+        }
+
+        public void UnregEventOnStartSolarSystemTeleport(Action<int, uint, TeleportEffect> action)
+        {
+            EventOnStartSolarSystemTeleport -= action;
+        }
+
+        public void RegEventOnStartSolarSystemTeleport2Scene(Action<int, int, SceneType, TeleportEffect> action)
+        {
+            EventOnStartSolarSystemTeleport2Scene += action;
+        }
+
+        public void UnregEventOnStartSolarSystemTeleport2Scene(Action<int, int, SceneType, TeleportEffect> action)
+        {
+            EventOnStartSolarSystemTeleport2Scene -= action;
         }
 
         public void RemoveSelfFromSpace()

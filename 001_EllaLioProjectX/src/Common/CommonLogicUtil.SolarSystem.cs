@@ -43,6 +43,75 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
+        /// A planet is named after its solar system followed by its place in the galaxy data's
+        /// planet list as a Roman numeral: the second planet of Alpha is "Alpha II". Empty when the
+        /// solar system does not hold the planet.
+        /// </summary>
+        public static string GetPlanetName(GDBSolarSystemInfo solarSystemInfo, int planetId)
+        {
+            if (solarSystemInfo == null || solarSystemInfo.Planets == null)
+            {
+                return string.Empty;
+            }
+            int index = solarSystemInfo.Planets.FindIndex(planet => planet.Id == planetId);
+            if (index < 0)
+            {
+                return string.Empty;
+            }
+            return string.Format("{0} {1}", GetSolarSystemName(solarSystemInfo), ToRomanNumeral(index + 1));
+        }
+
+        /// <summary>
+        /// A space station is named like a planet: its solar system followed by its place in the
+        /// station list as a Roman numeral. Empty when the solar system does not hold the station.
+        /// </summary>
+        public static string GetSpaceStationName(GDBSolarSystemInfo solarSystemInfo, int spaceStationId)
+        {
+            if (solarSystemInfo == null || solarSystemInfo.SpaceStations == null)
+            {
+                return string.Empty;
+            }
+            int index = solarSystemInfo.SpaceStations.FindIndex(station => station.Id == spaceStationId);
+            if (index < 0)
+            {
+                return string.Empty;
+            }
+            return string.Format("{0} {1}", GetSolarSystemName(solarSystemInfo), ToRomanNumeral(index + 1));
+        }
+
+        /// <summary>
+        /// Roman numeral of a positive number, e.g. 4 gives "IV" and 14 gives "XIV".
+        /// </summary>
+        private static string ToRomanNumeral(int number)
+        {
+            int[] values = { 1000, 900, 500, 400, 100, 90, 50, 40, 10, 9, 5, 4, 1 };
+            string[] symbols = { "M", "CM", "D", "CD", "C", "XC", "L", "XL", "X", "IX", "V", "IV", "I" };
+            System.Text.StringBuilder builder = new System.Text.StringBuilder();
+            for (int i = 0; i < values.Length && number > 0; i++)
+            {
+                while (number >= values[i])
+                {
+                    builder.Append(symbols[i]);
+                    number -= values[i];
+                }
+            }
+            return builder.ToString();
+        }
+
+        /// <summary>
+        /// Police ships are the star gate turrets and the SWAT ships sent after criminals.
+        /// </summary>
+        public static bool IsPoliceNpcShipType(ConfigDataNpcMonsterInfo npcMonsterConfInfo)
+        {
+            if (npcMonsterConfInfo == null)
+            {
+                return false;
+            }
+            return npcMonsterConfInfo.NpcShipFunctionType == NpcShipFunctionType.NpcShipFunctionType_StargatePoliceTurret
+                || npcMonsterConfInfo.NpcShipFunctionType == NpcShipFunctionType.NpcShipFunctionType_Swat;
+        }
+
+        /// <summary>
         /// A star gate is named after the solar system it leads to.
         /// </summary>
         public static string GetStargateName(int destSolarSystemId)

@@ -662,6 +662,50 @@ namespace EllaLio.ProjectX.Common
             }
         }
 
+        /// <summary>
+        /// Time between two waves of a weapon, read from the weapon family's wave cooldown; an
+        /// equipment fires a single wave and has none.
+        /// </summary>
+        protected override uint CalcWaveCD()
+        {
+            if (!IsWeapon())
+            {
+                return 0;
+            }
+            switch (m_staticGroup.GetWeaponCategory())
+            {
+                case WeaponCategory.WeaponCategory_Railgun:
+                    return (uint)CalcPropertiesById(PropertiesId.PropertiesId_RailgunCD4NextWave_Final);
+                case WeaponCategory.WeaponCategory_Plasma:
+                    return (uint)CalcPropertiesById(PropertiesId.PropertiesId_PlasmaCD4NextWave_Final);
+                case WeaponCategory.WeaponCategory_Cannon:
+                    return (uint)CalcPropertiesById(PropertiesId.PropertiesId_CannonCD4NextWave_Final);
+                case WeaponCategory.WeaponCategory_Laser:
+                    return (uint)CalcPropertiesById(PropertiesId.PropertiesId_LaserCD4NextWave_Final);
+                case WeaponCategory.WeaponCategory_Drone:
+                    return (uint)CalcPropertiesById(PropertiesId.PropertiesId_DroneCD4NextWave_Final);
+                case WeaponCategory.WeaponCategory_Missile:
+                    return (uint)CalcPropertiesById(PropertiesId.PropertiesId_MissileCD4NextWave_Final);
+                case WeaponCategory.WeaponCategory_NormalAttack:
+                    return (uint)CalcPropertiesById(PropertiesId.PropertiesId_NormalAttackCD4NextWave_Final);
+                default:
+                    return 0;
+            }
+        }
+
+        /// <summary>
+        /// Weapons fire without charging, like the in-space weapon groups; an equipment charges for
+        /// the time its config gives.
+        /// </summary>
+        protected override uint CalcChargeTime()
+        {
+            if (IsEquip())
+            {
+                return (uint)GetConfInfo<ConfigDataShipEquipInfo>().ChargeTime;
+            }
+            return 0;
+        }
+
         protected float CalcReloadAmmoCD()
         {
             switch (m_staticGroup.GetWeaponCategory())

@@ -144,6 +144,17 @@ namespace EllaLio.ProjectX.Common
             m_idleAttackChanceList.Sort(ComparationForIdleAttackChanceListSort);
         }
 
+        /// <summary>
+        /// Sends the defenders home from now on, unless they are already flying back.
+        /// </summary>
+        public override void ReturnDrones(uint currTime)
+        {
+            if (m_state != DroneFighterState.FlyReturn)
+            {
+                SetState(DroneFighterState.FlyReturn, currTime);
+            }
+        }
+
         public void SetAttackRange(float range)
         {
             m_attackRange = range;

@@ -111,7 +111,7 @@ namespace EllaLio.ProjectX.Common
         {
             // Requires a process source; a record built with the parameterless constructor has
             // none and would throw here.
-            m_processSource.OnProcessFire(this);
+            ((ILBSpaceProcessEquipLaunchSource)m_processSource).OnProcessFire(this);
             OnProcessEnd();
         }
     }

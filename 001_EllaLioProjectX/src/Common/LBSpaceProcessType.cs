@@ -49,6 +49,8 @@ namespace EllaLio.ProjectX.Common
 
         TransformToTeleportTunnel,
 
+        CarrierWeaponLaunch,
+
         /// <summary>
         /// Count marker: it equals the last real value plus one; new types go above it.
         /// </summary>

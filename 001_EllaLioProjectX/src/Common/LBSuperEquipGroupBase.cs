@@ -82,7 +82,7 @@ namespace EllaLio.ProjectX.Common
 
         protected override uint CalcChargeTime()
         {
-            return m_confInfo.ChargeTime;
+            return (uint)m_confInfo.ChargeTime;
         }
 
         protected override float CalcFireRangeMax()

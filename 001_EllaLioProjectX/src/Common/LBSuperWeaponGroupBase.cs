@@ -140,6 +140,15 @@ namespace EllaLio.ProjectX.Common
             return m_confInfo.ChargeTime;
         }
 
+        /// <summary>
+        /// A super weapon is paid for with its own energy bar, which launching empties; it never
+        /// costs fuel, not even on a flagship.
+        /// </summary>
+        public override float CalcLaunchFuelCost()
+        {
+            return 0f;
+        }
+
         protected float CalcPercentageDamge()
         {
             return CalcPropertiesById(PropertiesId.PropertiesId_PercentDamage, null);

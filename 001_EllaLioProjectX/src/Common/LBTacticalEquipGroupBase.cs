@@ -20,7 +20,7 @@ namespace EllaLio.ProjectX.Common
             {
                 // A missing row is only logged, so m_confInfo stays null and members that read it
                 // will throw later.
-                CommonLogHelper.LogImp.ErrorLog(failedExpression: false, colValue: "LBTacticalEquipGroupBase ctor failed!, not found TacticalEquip for shipId = {0}, TacticalEquipId = {1}", formatArgs: new object[2]
+                CommonLogHelper.LogImp.ErrorLog(false, "LBTacticalEquipGroupBase ctor failed!, not found TacticalEquip for shipId = {0}, TacticalEquipId = {1}", new object[2]
                 {
                     ownerShip.GetShipConfInfo().ID,
                     ownerShip.GetShipConfInfo().TacticalEquipId

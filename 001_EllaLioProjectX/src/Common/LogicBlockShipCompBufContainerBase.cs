@@ -285,7 +285,7 @@ namespace EllaLio.ProjectX.Common
             {
                 return false;
             }
-            BufConfigRuntimeInfo confInfo = buf.GetConfInfo();
+            ConfigDataBufInfo confInfo = buf.GetConfInfo();
             List<CommonPropertyInfo> propertiesGroup = confInfo.PropertiesList;
             foreach (CommonPropertyInfo propertiesInfo in propertiesGroup)
             {

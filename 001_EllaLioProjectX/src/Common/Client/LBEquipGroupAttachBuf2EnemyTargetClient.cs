@@ -47,7 +47,7 @@ namespace EllaLio.ProjectX.Common.Client
 			// the container and in m_processingList.
 			m_ownerShip.GetLBProcessContainer().RegistProcess(process);
 			m_processingList.Add(process);
-			uint[] attachBufTarget = process.GetAttachBufTarget();
+			uint[] attachBufTarget = process.GetAttachBufTarget().ToArray();
 			uint[] array = attachBufTarget;
 			// Ids that do not resolve to a target in the space context are skipped without error;
 			// an empty array notifies no one.

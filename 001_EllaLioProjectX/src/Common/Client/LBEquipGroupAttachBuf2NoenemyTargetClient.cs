@@ -42,7 +42,7 @@ namespace EllaLio.ProjectX.Common.Client
 			m_ownerShip.GetLBProcessContainer().RegistProcess(process);
 			// Removed again only in OnProcessEnd or OnProcessCancel.
 			m_processingList.Add(process);
-			uint[] attachBufTarget = process.GetAttachBufTarget();
+			uint[] attachBufTarget = process.GetAttachBufTarget().ToArray();
 			uint[] array = attachBufTarget;
 			// Unknown target ids are skipped silently.
 			foreach (uint targetId in array)

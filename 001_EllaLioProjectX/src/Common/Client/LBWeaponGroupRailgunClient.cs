@@ -30,12 +30,12 @@ namespace EllaLio.ProjectX.Common.Client
             // list; OnProcessEnd and OnProcessCancel remove it from that list again.
             this.m_ownerShip.GetLBProcessContainer().RegistProcess((LBSpaceProcess)process);
             this.m_processingList.Add((LBSpaceProcess)process);
-            this.FireEventOnLaunch2Target((ILBSpaceProcessWeaponLaunchSource)this, process.GetDestTarget());
+            this.FireEventOnLaunch2Target(this, process.GetDestTarget());
             if (this.EventOnWeaponLaunch != null)
                 this.EventOnWeaponLaunch((LBInSpaceWeaponEquipGroupBase)this, (LBSpaceProcessWeaponLaunchBase)process);
             // This call starts the launch cycle, which is closed later by
             // FireEventOnLaunchCycleEnd from OnProcessEnd or OnProcessCancel.
-            this.FireEventOnLaynchCycleStart((ILBSpaceProcessWeaponLaunchSource)this);
+            this.FireEventOnLaynchCycleStart(this);
             return true;
         }
 
@@ -126,7 +126,7 @@ namespace EllaLio.ProjectX.Common.Client
             this.m_processingList.Remove(process);
             if (process.GetProcessType() != LBSpaceProcessType.BulletGunLaunch)
                 return;
-            this.FireEventOnLaunchCycleEnd((ILBSpaceProcessWeaponLaunchSource)this, false);
+            this.FireEventOnLaunchCycleEnd(this, false);
         }
 
         public virtual void OnProcessCancel(LBSpaceProcess process)
@@ -139,7 +139,7 @@ namespace EllaLio.ProjectX.Common.Client
                 this.EventOnLaunchCancel((LBWeaponGroupBase)this, bulletGunLaunchProcess);
             if (process.GetProcessType() != LBSpaceProcessType.BulletGunLaunch)
                 return;
-            this.FireEventOnLaunchCycleEnd((ILBSpaceProcessWeaponLaunchSource)this, true);
+            this.FireEventOnLaunchCycleEnd(this, true);
         }
 
         protected override LBSpaceProcessBulletFly CreateBulletFlyProcess(LBSpaceProcessBulletGunLaunch bulletGunLaunchProcess, LBProcessSingleUnitLaunchInfo unitLaunchInfo)

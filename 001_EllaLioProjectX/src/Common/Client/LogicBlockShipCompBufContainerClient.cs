@@ -122,7 +122,7 @@ namespace EllaLio.ProjectX.Common.Client
             while (enumerator.MoveNext())
             {
                 current = enumerator.Current;
-                if (current.ConfInfo.Type == type)
+                if (current.GetConfInfo().Type == type)
                 {
                     yield return current;
                 }
