@@ -35,6 +35,31 @@ namespace EllaLio.ProjectX.Common.Client
         /// at destIndex (instance id destInstanceId), which the hold lists as its stack of that
         /// index. isDeleteSrcItem tells whether the whole source stack went.
         /// </summary>
+        /// <summary>
+        /// Loads the self ship's hold from the in-space store item list the server sent, replacing
+        /// whatever the block held before, and refreshes the contraband list and the used space.
+        /// </summary>
+        public bool InitializeShipStoreItem(List<ShipStoreItemInfo> shipStoreItemInfoList)
+        {
+            m_shipStoreItemList.Clear();
+            m_shipStoreContrabandList.Clear();
+            if (shipStoreItemInfoList != null)
+            {
+                foreach (ShipStoreItemInfo shipStoreItemInfo in shipStoreItemInfoList)
+                {
+                    LBShipStoreItemBase item = CreateLBShipStoreItemByShipStoreItemInfo(shipStoreItemInfo);
+                    m_shipStoreItemList.Add(item);
+                    if (IsContraband(item))
+                    {
+                        m_shipStoreContrabandList.Add(item);
+                    }
+                }
+            }
+            CalcShipItemStoreCurrUsedSize();
+            MarkUpdated();
+            return true;
+        }
+
         public bool TransformItemFromMSStore2Ship(LBStoreItem srcItem, int count, int destIndex, ulong destInstanceId,
             out LBShipStoreItemClient destItem, out bool isDeleteSrcItem)
         {
