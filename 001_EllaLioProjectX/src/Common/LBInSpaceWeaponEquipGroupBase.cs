@@ -113,6 +113,14 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
+        /// Space time (ms) at which the cooldown ends.
+        /// </summary>
+        public uint GetReadyForLaunchTime()
+        {
+            return m_readyForLaunchTime;
+        }
+
+        /// <summary>
         /// A player flagship's groups pay fuel rather than energy.
         /// </summary>
         protected bool IsPlayerFlagShipWeaponEquipGroup()
