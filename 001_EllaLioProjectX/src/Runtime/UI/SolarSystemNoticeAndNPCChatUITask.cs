@@ -1198,7 +1198,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.m_mainCtrl.ShowShipMoveCmdState(str, string.Empty, false);
         }
 
-        public void ShowShipMoveCmdState(string str, string targetName, bool hideTween)
+        public void ShowShipMoveCmdState(string str, string targetName, bool hideTween = false)
         {
             this.m_mainCtrl.ShowShipMoveCmdState(str, targetName, hideTween);
         }

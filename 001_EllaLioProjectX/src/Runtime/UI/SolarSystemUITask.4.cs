@@ -441,7 +441,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnTargetListTabChangedByUserManualSetting()
         {
             this.m_currAutoSwitchTargetListEventFlag = TargetListTabInfluenceEvent.UserManualSetting;
-            this.m_nextAllowToAutoSwitchTargetListTime = SelfShip.GetSpaceCtx().GetCurrTime() + this.m_targetList_noSelectedOrLockedTargetTimeLengthForTrigger;
+            this.m_nextAllowToAutoSwitchTargetListTime = SelfShip.GetSpaceCtx().GetCurrTime() + m_targetList_noSelectedOrLockedTargetTimeLengthForTrigger;
         }
 
         /// <summary>
@@ -594,7 +594,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void TickForUIManipulationGuide_WeaponEquipGroupCheck(uint currTime)
         {
             int errCode;
-            if (currTime >= (this.m_lastWeaponEquipCheckTime + this.m_weaponEquipCheckIntervalMs))
+            if (currTime >= (this.m_lastWeaponEquipCheckTime + m_weaponEquipCheckIntervalMs))
             {
                 LBEquipGroupBase defaultBoosterInSpaceEquipGroup = LBWeaponEquip.GetDefaultBoosterInSpaceEquipGroup();
                 if (defaultBoosterInSpaceEquipGroup != null)
@@ -645,7 +645,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return false;
             }
-            if (PlayerCtx.GetLBCharacter().GetLevel() >= this.m_playerMaxLevelForUIManipulation)
+            if (PlayerCtx.GetLBCharacter().GetLevel() >= m_playerMaxLevelForUIManipulation)
             {
                 return false;
             }
@@ -653,7 +653,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return false;
             }
-            if (!PlayerCtx.GetLBQuest().IsQuestCompleted(this.m_questForBegionUIManipulation))
+            if (!PlayerCtx.GetLBQuest().IsQuestCompleted(m_questForBegionUIManipulation))
             {
                 return false;
             }

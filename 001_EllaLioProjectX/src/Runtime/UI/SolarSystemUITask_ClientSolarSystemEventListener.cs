@@ -9,6 +9,7 @@ using EllaLio.ConfigData;
 using System;
 using UnityEngine;
 using UnityEngine.Playables;
+using EllaLio.ProjectX.SimSolarSystemNs;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {
