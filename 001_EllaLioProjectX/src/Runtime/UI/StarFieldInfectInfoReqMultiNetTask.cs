@@ -15,6 +15,16 @@ namespace EllaLio.ProjectX.Runtime.UI
     public class StarFieldInfectInfoReqMultiNetTask : NetWorkTransactionTask
     {
         private readonly HashSet<int> m_starFieldIdSet;
+
+        /// <summary>
+        /// One request per star field in the set; blockGlobalUIInput keeps the UI from taking
+        /// input until every ack arrived.
+        /// </summary>
+        public StarFieldInfectInfoReqMultiNetTask(HashSet<int> starFieldIdSet, bool blockGlobalUIInput)
+            : base(10f, blockGlobalUIInput)
+        {
+            m_starFieldIdSet = starFieldIdSet;
+        }
         private int m_processedCount;
 
         protected override void RegisterNetworkEvent()

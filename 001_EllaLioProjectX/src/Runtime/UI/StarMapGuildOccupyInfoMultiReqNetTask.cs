@@ -13,6 +13,16 @@ namespace EllaLio.ProjectX.Runtime.UI
     public class StarMapGuildOccupyInfoMultiReqNetTask : NetWorkTransactionTask
     {
         readonly HashSet<int> m_starFieldIdSet;
+
+        /// <summary>
+        /// One request per star field in the set; blockGlobalUIInput keeps the UI from taking
+        /// input until every ack arrived.
+        /// </summary>
+        public StarMapGuildOccupyInfoMultiReqNetTask(HashSet<int> starFieldIdSet, bool blockGlobalUIInput)
+            : base(10f, blockGlobalUIInput)
+        {
+            m_starFieldIdSet = starFieldIdSet;
+        }
         /// <summary>
         /// This is never assigned in the class, so IsDataChange always returns false.
         /// </summary>

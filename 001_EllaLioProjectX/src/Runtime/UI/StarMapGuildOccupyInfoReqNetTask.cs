@@ -14,6 +14,15 @@ namespace EllaLio.ProjectX.Runtime.UI
         readonly int m_starFieldId;
         int m_result;
         bool m_isDataChange;
+
+        /// <summary>
+        /// blockGlobalUIInput keeps the UI from taking input until the ack arrives.
+        /// </summary>
+        public StarMapGuildOccupyInfoReqNetTask(int starFieldId, bool blockGlobalUIInput)
+            : base(10f, blockGlobalUIInput)
+        {
+            m_starFieldId = starFieldId;
+        }
         /// <summary>
         /// Holds the ack's result code; it stays 0 if the task stops before an ack arrives.
         /// </summary>
