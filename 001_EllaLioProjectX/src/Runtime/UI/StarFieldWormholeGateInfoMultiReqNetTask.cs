@@ -19,6 +19,18 @@ namespace EllaLio.ProjectX.Runtime.UI
         readonly HashSet<int> m_starFieldIdSet;
         int m_processedCount;
 
+        /// <summary>
+        /// One request per star field in the set, for its wormhole gates, its rare gates or both;
+        /// blockGlobalUIInput keeps the UI from taking input until every ack arrived.
+        /// </summary>
+        public StarFieldWormholeGateInfoMultiReqNetTask(HashSet<int> starFieldIdSet, bool needWormholeInfo, bool needRareWormholeInfo, bool blockGlobalUIInput)
+            : base(10f, blockGlobalUIInput)
+        {
+            m_starFieldIdSet = starFieldIdSet;
+            m_needWormholeInfo = needWormholeInfo;
+            m_needRareWormholeInfo = needRareWormholeInfo;
+        }
+
         protected override void RegisterNetworkEvent()
         {
             base.RegisterNetworkEvent();

@@ -491,7 +491,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }            
         }
         
-        private void UpdateBrushType(Action<bool> onEnd)
+        private void UpdateBrushType(Action<bool> onEnd = null)
         {                        
             m_mainCtrl.UpdateStarMapBrushType(m_brushType, m_dynamicResCacheDict);
             if (onEnd!=null)

@@ -187,8 +187,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         private UIProcess GetEnterSolarSystemStarMapProcess(
             string mode,
             int solarSystemId,
-             StarMapForSolarSystemUITask.SignalAutoScanIntent autoScanIntent,
-             StarMapForSolarSystemUITask.RepeatableUserGuideIntent repeatableUserGuideIntent,
+             StarMapForSolarSystemUITask.SignalAutoScanIntent autoScanIntent = null,
+             StarMapForSolarSystemUITask.RepeatableUserGuideIntent repeatableUserGuideIntent = null,
             string defaultSelectedTab = null
             )
         {

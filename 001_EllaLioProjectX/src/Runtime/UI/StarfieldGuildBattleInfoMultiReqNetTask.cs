@@ -16,6 +16,16 @@ namespace EllaLio.ProjectX.Runtime.UI
         int m_processedCount;
         readonly HashSet<int> m_starFieldIdSet;
 
+        /// <summary>
+        /// One request per star field in the set; blockGlobalUIInput keeps the UI from taking
+        /// input until every ack arrived.
+        /// </summary>
+        public StarfieldGuildBattleInfoMultiReqNetTask(HashSet<int> starFieldIdSet, bool blockGlobalUIInput)
+            : base(10f, blockGlobalUIInput)
+        {
+            m_starFieldIdSet = starFieldIdSet;
+        }
+
         protected override void RegisterNetworkEvent()
         {
             base.RegisterNetworkEvent();
