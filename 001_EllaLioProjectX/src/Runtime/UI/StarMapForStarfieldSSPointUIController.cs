@@ -16,6 +16,16 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// </summary>
     public class StarMapForStarfieldSSPointUIController : UIControllerBase
     {
+        /// <summary>
+        /// The tunnel states SetTunnelStat returns that count for the tunnel effect: a system
+        /// the player can teleport to (1), and the tunnel's centre system (4).
+        /// </summary>
+        public enum TunnelP
+        {
+            InCanTeleport = 1,
+            InCenter = 4,
+        }
+
         public event Action<GDBSolarSystemSimpleInfo> EventOnPointButtonClick;
         public event Action<GDBSolarSystemSimpleInfo> EventOnPoint3DTouch;
 
