@@ -63,12 +63,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 // The returned task is used without a null check, so this step must only be
                 // configured while the solar system UI is loaded.
-                SolarSystemUITask solarSystemUITask = base.GetSolarSystemUITask();
+                SolarSystemUITask solarSystemUITask = this.GetSolarSystemUITask();
                 solarSystemUITask.ClickActivityButton(delegate (bool res)
                 {
                     // The step end check runs only when the button action reports back, so the
                     // guide waits for the click to finish instead of moving on at once.
-                    base.CheckUserGuideStepEndResult(res, targetTask, stepConfigInfo);
+                    this.CheckUserGuideStepEndResult(res, targetTask, stepConfigInfo);
                 });
             }
         }
@@ -86,10 +86,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SolarSystemUITask solarSystemUITask = base.GetSolarSystemUITask();
+                SolarSystemUITask solarSystemUITask = this.GetSolarSystemUITask();
                 solarSystemUITask.SolarSystemUITaskOpenMenu(delegate (bool res)
                 {
-                    base.CheckUserGuideStepEndResult(res, targetTask, stepConfigInfo);
+                    this.CheckUserGuideStepEndResult(res, targetTask, stepConfigInfo);
                 });
             }
         }
@@ -107,8 +107,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             // The reset is returned as a process and is not run directly here, so that the guide
             // can play it and get notified when it finishes.
-            UIProcess uiprocess = base.ResetToStationUINormalState();
-            base.PlayUserGuideProcessForPrepare(uiprocess, targetTask, stepId);
+            UIProcess uiprocess = this.ResetToStationUINormalState();
+            this.PlayUserGuideProcessForPrepare(uiprocess, targetTask, stepId);
             // ExecuteOnEvent means the step does not start now; the guide waits for the prepare
             // process started above to finish and raise its event.
             return UserGuideUITask.UserGuidePrepare4StepResultType.ExecuteOnEvent;
@@ -127,7 +127,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SpaceStationUITask spaceStationUITask = base.GetSpaceStationUITask();
+                SpaceStationUITask spaceStationUITask = this.GetSpaceStationUITask();
                 spaceStationUITask.ClickMenuPanelButton(delegate (bool res)
                 {
                     this.CheckUserGuideStepEndResult(res, targetTask, stepConfigInfo);
@@ -148,7 +148,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SpaceStationUITask spaceStationUITask = base.GetSpaceStationUITask();
+                SpaceStationUITask spaceStationUITask = this.GetSpaceStationUITask();
                 spaceStationUITask.ClickShipHangarButton(delegate (bool res)
                 {
                     // The hangar task is looked up by name only after the open reports back;
@@ -173,7 +173,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SpaceStationUITask spaceStationUITask = base.GetSpaceStationUITask();
+                SpaceStationUITask spaceStationUITask = this.GetSpaceStationUITask();
                 spaceStationUITask.ClickItemStoreButton(delegate (bool res)
                 {
                     UITaskBase stepTask = UIManager.Instance.FindUITaskWithName("ItemStoreUITask", true);
@@ -195,7 +195,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SpaceStationUITask spaceStationUITask = base.GetSpaceStationUITask();
+                SpaceStationUITask spaceStationUITask = this.GetSpaceStationUITask();
                 spaceStationUITask.ClickCrewDormitoryButton(delegate (bool res)
                 {
                     UITaskBase stepTask = UIManager.Instance.FindUITaskWithName("CaptainUITask", true);
@@ -217,7 +217,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SpaceStationUITask spaceStationUITask = base.GetSpaceStationUITask();
+                SpaceStationUITask spaceStationUITask = this.GetSpaceStationUITask();
                 spaceStationUITask.ClickMenuPanelActivityButton(delegate (bool res)
                 {
                     UITaskBase stepTask = UIManager.Instance.FindUITaskWithName("ActivityInfoUITask", true);
@@ -239,7 +239,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SpaceStationUITask spaceStationUITask = base.GetSpaceStationUITask();
+                SpaceStationUITask spaceStationUITask = this.GetSpaceStationUITask();
                 spaceStationUITask.ClickAvitvityButton(delegate (bool res)
                 {
                     UITaskBase stepTask = UIManager.Instance.FindUITaskWithName("ActionPlanManagerUITask", true);
@@ -261,12 +261,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SpaceStationUITask spaceStationUITask = base.GetSpaceStationUITask();
+                SpaceStationUITask spaceStationUITask = this.GetSpaceStationUITask();
                 if (spaceStationUITask != null)
                 {
                     // Global UI input is switched on so the player can tap the building inside the
                     // station scene itself and not only a highlighted button.
-                    base.EnableGlobalUIInputByUserGuide(true);
+                    EnableGlobalUIInputByUserGuide(true);
                     // The step's own handler opens the next screen, so the tap must not also reach
                     // the scene, or the same action could fire twice.
                     stepInfo.isPassEventOnStepEnd = false;
@@ -292,7 +292,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SpaceStationUITask spaceStationUITask = base.GetSpaceStationUITask();
+                SpaceStationUITask spaceStationUITask = this.GetSpaceStationUITask();
                 spaceStationUITask.EnterHeadQuarteUI(delegate (bool res)
                 {
                     // If the NPC list dialog is missing, the step fails even when the enter call
@@ -324,10 +324,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SpaceStationUITask spaceStationUITask = base.GetSpaceStationUITask();
+                SpaceStationUITask spaceStationUITask = this.GetSpaceStationUITask();
                 if (spaceStationUITask != null)
                 {
-                    base.EnableGlobalUIInputByUserGuide(true);
+                    EnableGlobalUIInputByUserGuide(true);
                     stepInfo.isPassEventOnStepEnd = false;
                     Vector2 shopPos43DStation = spaceStationUITask.GetShopPos43DStation();
                     stepInfo.SetOperationAreaInfo(spaceStationUITask.GetLayerCamera(), shopPos43DStation, new Vector2(230f, 130f));
@@ -348,7 +348,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SpaceStationUITask spaceStationUITask = base.GetSpaceStationUITask();
+                SpaceStationUITask spaceStationUITask = this.GetSpaceStationUITask();
                 spaceStationUITask.OnShopClicked(delegate (bool res)
                 {
                     this.CheckUserGuideStepEndResult(res, targetTask, stepConfigInfo);
@@ -369,7 +369,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                NpcListDialogUITask npcListDialogUITask = base.GetNpcListDialogUITask();
+                NpcListDialogUITask npcListDialogUITask = this.GetNpcListDialogUITask();
                 npcListDialogUITask.OpenNpcShopUITask(npcListDialogUITask.GetNPCShopOptIndex(), delegate (bool res)
                 {
                     UITaskBase stepTask = UIManager.Instance.FindUITaskWithName("NpcShopMainUITask", true);
@@ -391,7 +391,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SpaceStationUITask spaceStationUITask = base.GetSpaceStationUITask();
+                SpaceStationUITask spaceStationUITask = this.GetSpaceStationUITask();
                 spaceStationUITask.ClickStarMapButton(delegate (bool res)
                 {
                     UITaskBase stepTask = UIManager.Instance.FindUITaskWithName("StarMapForSolarSystemUITask", true);
@@ -412,7 +412,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SpaceStationUITask spaceStationUITask = base.GetSpaceStationUITask();
+                SpaceStationUITask spaceStationUITask = this.GetSpaceStationUITask();
                 spaceStationUITask.ClickGuildButton(delegate (bool res)
                 {
                     UITaskBase stepTask = UIManager.Instance.FindUITaskWithName("GuildInfoUITask", true);
@@ -434,10 +434,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SpaceStationUITask spaceStationUITask = base.GetSpaceStationUITask();
+                SpaceStationUITask spaceStationUITask = this.GetSpaceStationUITask();
                 if (spaceStationUITask != null)
                 {
-                    base.EnableGlobalUIInputByUserGuide(true);
+                    EnableGlobalUIInputByUserGuide(true);
                     stepInfo.isPassEventOnStepEnd = false;
                     Vector2 rankingPos43DStation = spaceStationUITask.GetRankingPos43DStation();
                     stepInfo.SetOperationAreaInfo(spaceStationUITask.GetLayerCamera(), rankingPos43DStation, new Vector2(230f, 130f));
@@ -457,7 +457,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SpaceStationUITask spaceStationUITask = base.GetSpaceStationUITask();
+                SpaceStationUITask spaceStationUITask = this.GetSpaceStationUITask();
                 spaceStationUITask.OnRankingClicked(delegate (bool res)
                 {
                     this.CheckUserGuideStepEndResult(res, targetTask, stepConfigInfo);
@@ -478,7 +478,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SpaceStationUITask spaceStationUITask = base.GetSpaceStationUITask();
+                SpaceStationUITask spaceStationUITask = this.GetSpaceStationUITask();
                 spaceStationUITask.ClickStrikeButton(delegate (bool res)
                 {
                     UITaskBase stepTask = UIManager.Instance.FindUITaskWithName("StarMapForSolarSystemUITask", true);
@@ -500,7 +500,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SpaceStationUITask spaceStationUITask = base.GetSpaceStationUITask();
+                SpaceStationUITask spaceStationUITask = this.GetSpaceStationUITask();
                 spaceStationUITask.ClickCharacterInfoPanel(delegate (bool res)
                 {
                     UITaskBase stepTask = UIManager.Instance.FindUITaskWithName("CharacterInfoUITask", true);
@@ -555,7 +555,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SpaceStationUITask spaceStationUITask = base.GetSpaceStationUITask();
+                SpaceStationUITask spaceStationUITask = this.GetSpaceStationUITask();
                 spaceStationUITask.ClickCrackButton(delegate (bool res)
                 {
                     UITaskBase stepTask = UIManager.Instance.FindUITaskWithName("CrackManagerUITask", true);
@@ -742,7 +742,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                base.RegisterUITaskNofityForStepEnd("StarMapForStarfieldUITask", "OnInitShowEnd", stepConfigInfo);
+                this.RegisterUITaskNofityForStepEnd("StarMapForStarfieldUITask", "OnInitShowEnd", stepConfigInfo);
                 StarMapForSolarSystemUITask starMapForSolarSystemUITask = targetTask as StarMapForSolarSystemUITask;
                 starMapForSolarSystemUITask.ClickBackToStarfieldButton();
             }
@@ -781,7 +781,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                base.RegisterUITaskNofityForStepEnd("StarMapForSolarSystemUITask", "OnInitShowEnd", stepConfigInfo);
+                this.RegisterUITaskNofityForStepEnd("StarMapForSolarSystemUITask", "OnInitShowEnd", stepConfigInfo);
                 StarMapForStarfieldUITask starMapForStarfieldUITask = targetTask as StarMapForStarfieldUITask;
                 starMapForStarfieldUITask.ClickSSNodePopMenu_EnterStarMapForSSButton();
             }

@@ -148,7 +148,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected void Prepare4StepExec_DisablePassEvent(UITaskBase targetTask, ConfigDataUserGuideStepInfo stepConfigInfo, UserGuideStepInfo stepInfo)
         {
             stepInfo.isPassEventOnStepEnd = false;
-            base.DefaultPrepare4StepExec(targetTask, stepConfigInfo, stepInfo);
+            DefaultPrepare4StepExec(targetTask, stepConfigInfo, stepInfo);
         }
 
         protected void Prepare4StepExec_DisablePassEvent_CancelWithOutsideClick(UITaskBase targetTask, ConfigDataUserGuideStepInfo stepConfigInfo, UserGuideStepInfo stepInfo)
@@ -157,13 +157,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             // A click on the masked area outside the operation area quits the step instead of
             // being ignored.
             stepInfo.isQuitStepWhenClickMaskArea = true;
-            base.DefaultPrepare4StepExec(targetTask, stepConfigInfo, stepInfo);
+            DefaultPrepare4StepExec(targetTask, stepConfigInfo, stepInfo);
         }
 
         protected void Prepare4StepExec_CancelWithOutsideClick(UITaskBase targetTask, ConfigDataUserGuideStepInfo stepConfigInfo, UserGuideStepInfo stepInfo)
         {
             stepInfo.isQuitStepWhenClickMaskArea = true;
-            base.DefaultPrepare4StepExec(targetTask, stepConfigInfo, stepInfo);
+            DefaultPrepare4StepExec(targetTask, stepConfigInfo, stepInfo);
         }
 
         protected void Prepare4StepExec_SelectCenterPoint(UITaskBase targetTask, ConfigDataUserGuideStepInfo stepConfigInfo, UserGuideStepInfo stepInfo)

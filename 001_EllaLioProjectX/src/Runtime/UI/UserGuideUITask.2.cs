@@ -33,7 +33,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // assumes the target is an ActionPlanManagerUITask.
             task.SelectActionPlanTab(ActionPlanTabType.Explore, (res) => {
                 UITaskBase base2 = UIManager.Instance.FindUITaskWithName("ActivityInfoUITask", true);
-                base.CheckUserGuideStepEndResult(res, base2, stepConfigInfo);
+                this.CheckUserGuideStepEndResult(res, base2, stepConfigInfo);
             });
         }
 
@@ -84,14 +84,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     // The next auction step (Step2) calls GetNpcListDialogUITask, so this step
                     // succeeds only once the NPC list dialog exists.
-                    base.CheckUserGuideStepEndResult(res, taskWithName, stepConfigInfo);
+                    this.CheckUserGuideStepEndResult(res, taskWithName, stepConfigInfo);
                 }
                 else
                 {
                     // If the NPC list dialog does not appear, the step is reported as failed
                     // against the original target. This keeps the next step from binding to a
                     // missing screen.
-                    base.CheckUserGuideStepEndResult(false, targetTask, stepConfigInfo);
+                    this.CheckUserGuideStepEndResult(false, targetTask, stepConfigInfo);
                 }
             });
         }
@@ -104,7 +104,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // The result is checked against AuctionUITask, and that task may be null if it did
                 // not open. Step3 and AuctionBuy_Step1 expect the target task to be an
                 // AuctionUITask.
-                base.CheckUserGuideStepEndResult(res, taskWithName, stepConfigInfo);
+                this.CheckUserGuideStepEndResult(res, taskWithName, stepConfigInfo);
             });
         }
 
@@ -117,7 +117,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             // This runs on both paths, so the default prepare is never skipped, even when the
             // target is not an auction screen.
-            base.DefaultPrepare4StepExec(targetUITask, stepConfigInfo, stepInfo);
+            DefaultPrepare4StepExec(targetUITask, stepConfigInfo, stepInfo);
         }
 
         protected void InitUserGuideStepFuncDict4BranchStory()
@@ -149,7 +149,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The step result still points at ActivityInfoUITask.
             task.SelectActionPlanTab(ActionPlanTabType.BranchStory, (res) => {
                 UITaskBase base2 = UIManager.Instance.FindUITaskWithName("ActivityInfoUITask", true);
-                base.CheckUserGuideStepEndResult(res, base2, stepConfigInfo);
+                this.CheckUserGuideStepEndResult(res, base2, stepConfigInfo);
             });
         }
 
@@ -161,7 +161,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             BranchStoryUITask task = UIManager.Instance.FindUITaskWithName("BranchStoryUITask", true) as BranchStoryUITask;
             task.OnBranchStoryFirstCategoryClick_UserGuide((res) => {
                 UITaskBase taskWithName = UIManager.Instance.FindUITaskWithName("BranchStoryUITask", true);
-                base.CheckUserGuideStepEndResult(res, taskWithName, stepConfigInfo);
+                this.CheckUserGuideStepEndResult(res, taskWithName, stepConfigInfo);
             });
         }
 
@@ -170,7 +170,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             BranchStoryUITask task = UIManager.Instance.FindUITaskWithName("BranchStoryUITask", true) as BranchStoryUITask;
             task.OnBranchStoryFirstCategoryFirstItemClick_UserGuide((res) => {
                 UITaskBase taskWithName = UIManager.Instance.FindUITaskWithName("BranchStoryUITask", true);
-                base.CheckUserGuideStepEndResult(res, taskWithName, stepConfigInfo);
+                this.CheckUserGuideStepEndResult(res, taskWithName, stepConfigInfo);
             });
         }
 

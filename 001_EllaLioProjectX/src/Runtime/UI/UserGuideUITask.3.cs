@@ -176,19 +176,19 @@ namespace EllaLio.ProjectX.Runtime.UI
             userGuideStepFuncInfo = new UserGuideStepFuncInfo();
             // The first step of each chain resets the station UI to its normal state, so the
             // function menu button is reachable wherever the player was.
-            userGuideStepFuncInfo.Prepare4Step = UserGuideUITaskBase.Prepare4Step_ResetToStationUINormalState;
-            userGuideStepFuncInfo.Prepare4StepExec = UserGuideUITaskBase.Prepare4StepExec_DisablePassEvent;
-            userGuideStepFuncInfo.OnUserGuideStepEnd = UserGuideUITaskBase.OnUserGuideStepEnd_ClickStationFunMenuButton;
+            userGuideStepFuncInfo.Prepare4Step = this.Prepare4Step_ResetToStationUINormalState;
+            userGuideStepFuncInfo.Prepare4StepExec = this.Prepare4StepExec_DisablePassEvent;
+            userGuideStepFuncInfo.OnUserGuideStepEnd = this.OnUserGuideStepEnd_ClickStationFunMenuButton;
             m_userGuideStepFuncDict["Station_CharacterSkillGuideLink_Step1"] = userGuideStepFuncInfo;
             //角色档案
             userGuideStepFuncInfo = new UserGuideStepFuncInfo();
-            userGuideStepFuncInfo.Prepare4StepExec = UserGuideUITaskBase.Prepare4StepExec_DisablePassEvent;
-            userGuideStepFuncInfo.OnUserGuideStepEnd = UserGuideUITaskBase.OnUserGuideStepEnd_ClickStationCharacterInfoPanel;
+            userGuideStepFuncInfo.Prepare4StepExec = this.Prepare4StepExec_DisablePassEvent;
+            userGuideStepFuncInfo.OnUserGuideStepEnd = this.OnUserGuideStepEnd_ClickStationCharacterInfoPanel;
             m_userGuideStepFuncDict["Station_CharacterSkillGuideLink_Step2"] = userGuideStepFuncInfo;
             //技能人才
             userGuideStepFuncInfo = new UserGuideStepFuncInfo();
-            userGuideStepFuncInfo.Prepare4StepExec = UserGuideUITaskBase.Prepare4StepExec_DisablePassEvent;
-            userGuideStepFuncInfo.OnUserGuideStepEnd = UserGuideUITaskBase.OnUserGuideStepEnd_ClickCharacterSkillButton;
+            userGuideStepFuncInfo.Prepare4StepExec = this.Prepare4StepExec_DisablePassEvent;
+            userGuideStepFuncInfo.OnUserGuideStepEnd = this.OnUserGuideStepEnd_ClickCharacterSkillButton;
             m_userGuideStepFuncDict["Station_CharacterSkillGuideLink_Step3"] = userGuideStepFuncInfo;
             //进攻类
             userGuideStepFuncInfo = new UserGuideStepFuncInfo();
@@ -227,53 +227,53 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             //点击功能菜单
             userGuideStepFuncInfo = new UserGuideStepFuncInfo();
-            userGuideStepFuncInfo.Prepare4Step = UserGuideUITaskBase.Prepare4Step_ResetToStationUINormalState;
-            userGuideStepFuncInfo.Prepare4StepExec = UserGuideUITaskBase.Prepare4StepExec_DisablePassEvent;
-            userGuideStepFuncInfo.OnUserGuideStepEnd = UserGuideUITaskBase.OnUserGuideStepEnd_ClickStationFunMenuButton;
+            userGuideStepFuncInfo.Prepare4Step = this.Prepare4Step_ResetToStationUINormalState;
+            userGuideStepFuncInfo.Prepare4StepExec = this.Prepare4StepExec_DisablePassEvent;
+            userGuideStepFuncInfo.OnUserGuideStepEnd = this.OnUserGuideStepEnd_ClickStationFunMenuButton;
             m_userGuideStepFuncDict["Station_DrivingLicence_Step1"] = userGuideStepFuncInfo;
 
             //角色档案
             userGuideStepFuncInfo = new UserGuideStepFuncInfo();
-            userGuideStepFuncInfo.Prepare4StepExec = UserGuideUITaskBase.Prepare4StepExec_DisablePassEvent;
-            userGuideStepFuncInfo.OnUserGuideStepEnd = UserGuideUITaskBase.OnUserGuideStepEnd_ClickStationCharacterInfoPanel;
+            userGuideStepFuncInfo.Prepare4StepExec = this.Prepare4StepExec_DisablePassEvent;
+            userGuideStepFuncInfo.OnUserGuideStepEnd = this.OnUserGuideStepEnd_ClickStationCharacterInfoPanel;
             m_userGuideStepFuncDict["Station_DrivingLicence_Step2"] = userGuideStepFuncInfo;
 
             //执照按钮
             userGuideStepFuncInfo = new UserGuideStepFuncInfo();
-            userGuideStepFuncInfo.Prepare4StepExec = UserGuideUITaskBase.Prepare4StepExec_DisablePassEvent;
-            userGuideStepFuncInfo.OnUserGuideStepEnd = UserGuideUITaskBase.OnUserGuideStepEnd_ClickStationDrivingLicence;
+            userGuideStepFuncInfo.Prepare4StepExec = this.Prepare4StepExec_DisablePassEvent;
+            userGuideStepFuncInfo.OnUserGuideStepEnd = this.OnUserGuideStepEnd_ClickStationDrivingLicence;
             m_userGuideStepFuncDict["Station_DrivingLicence_Step3"] = userGuideStepFuncInfo;
 
             //驱逐舰按钮
             userGuideStepFuncInfo = new UserGuideStepFuncInfo();
             userGuideStepFuncInfo.Prepare4Step = Prepare4Step_Station_DestroyerCheckGuide_Step4;
             userGuideStepFuncInfo.Prepare4StepExec = Prepare4StepExec_Station_DestroyerCheckGuide_Step4;
-            userGuideStepFuncInfo.OnUserGuideStepEnd = UserGuideUITaskBase.OnUserGuideStepEnd_ClickDrivingLicenceDestroyer;
+            userGuideStepFuncInfo.OnUserGuideStepEnd = this.OnUserGuideStepEnd_ClickDrivingLicenceDestroyer;
             m_userGuideStepFuncDict["Station_DrivingLicence_Step4"] = userGuideStepFuncInfo;
             #endregion
 
             userGuideStepFuncInfo = new UserGuideStepFuncInfo();
-            userGuideStepFuncInfo.Prepare4Step = UserGuideUITaskBase.Prepare4Step_ResetToStationUINormalState;
-            userGuideStepFuncInfo.Prepare4StepExec = UserGuideUITaskBase.Prepare4StepExec_DisablePassEvent;
-            userGuideStepFuncInfo.OnUserGuideStepEnd = UserGuideUITaskBase.OnUserGuideStepEnd_ClickStationFunMenuButton;
+            userGuideStepFuncInfo.Prepare4Step = this.Prepare4Step_ResetToStationUINormalState;
+            userGuideStepFuncInfo.Prepare4StepExec = this.Prepare4StepExec_DisablePassEvent;
+            userGuideStepFuncInfo.OnUserGuideStepEnd = this.OnUserGuideStepEnd_ClickStationFunMenuButton;
             m_userGuideStepFuncDict["Station_PropertyPoint_Step1"] = userGuideStepFuncInfo;
 
             //角色档案
             userGuideStepFuncInfo = new UserGuideStepFuncInfo();
-            userGuideStepFuncInfo.Prepare4StepExec = UserGuideUITaskBase.Prepare4StepExec_DisablePassEvent;
-            userGuideStepFuncInfo.OnUserGuideStepEnd = UserGuideUITaskBase.OnUserGuideStepEnd_ClickStationCharacterInfoPanel;
+            userGuideStepFuncInfo.Prepare4StepExec = this.Prepare4StepExec_DisablePassEvent;
+            userGuideStepFuncInfo.OnUserGuideStepEnd = this.OnUserGuideStepEnd_ClickStationCharacterInfoPanel;
             m_userGuideStepFuncDict["Station_PropertyPoint_Step2"] = userGuideStepFuncInfo;
 
             userGuideStepFuncInfo = new UserGuideStepFuncInfo();
-            userGuideStepFuncInfo.Prepare4Step = UserGuideUITaskBase.Prepare4Step_ResetToStationUINormalState;
-            userGuideStepFuncInfo.Prepare4StepExec = UserGuideUITaskBase.Prepare4StepExec_DisablePassEvent;
-            userGuideStepFuncInfo.OnUserGuideStepEnd = UserGuideUITaskBase.OnUserGuideStepEnd_ClickStationFunMenuButton;
+            userGuideStepFuncInfo.Prepare4Step = this.Prepare4Step_ResetToStationUINormalState;
+            userGuideStepFuncInfo.Prepare4StepExec = this.Prepare4StepExec_DisablePassEvent;
+            userGuideStepFuncInfo.OnUserGuideStepEnd = this.OnUserGuideStepEnd_ClickStationFunMenuButton;
             m_userGuideStepFuncDict["Station_UnLockChipSlot_Step1"] = userGuideStepFuncInfo;
 
             //角色档案
             userGuideStepFuncInfo = new UserGuideStepFuncInfo();
-            userGuideStepFuncInfo.Prepare4StepExec = UserGuideUITaskBase.Prepare4StepExec_DisablePassEvent;
-            userGuideStepFuncInfo.OnUserGuideStepEnd = UserGuideUITaskBase.OnUserGuideStepEnd_ClickStationCharacterInfoPanel;
+            userGuideStepFuncInfo.Prepare4StepExec = this.Prepare4StepExec_DisablePassEvent;
+            userGuideStepFuncInfo.OnUserGuideStepEnd = this.OnUserGuideStepEnd_ClickStationCharacterInfoPanel;
             m_userGuideStepFuncDict["Station_UnLockChipSlot_Step2"] = userGuideStepFuncInfo;
         }
 

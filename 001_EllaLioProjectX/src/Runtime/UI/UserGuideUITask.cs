@@ -304,7 +304,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // ClearCurrUserGuideStepInfo runs, because clearing resets the fields the callback
                 // still needs. IsLastStepInGroup is also read before the clear.
                 SaveLogicStateOnStepEnd(CurrUserGuideStepId, false, false, delegate {
-                    bool isGroupEnd = this.IsLastStepInGroup(CurrUserGuideStepId);
+                    bool isGroupEnd = IsLastStepInGroup(CurrUserGuideStepId);
                     UserGuideStepInfo stepInfo = base.m_currStepInfo;
                     Action<UITaskBase, UserGuideStepInfo> onEnd = base.m_onEndAction;
                     this.ClearCurrUserGuideStepInfo(false);

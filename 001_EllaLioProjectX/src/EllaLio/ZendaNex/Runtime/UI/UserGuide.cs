@@ -364,6 +364,8 @@ namespace EllaLio.ZendaNex.Runtime.UI
     {
         protected UserGuideStepInfo m_currStepInfo;
         protected bool m_isNeedLoadDynamicRes;
+        protected bool m_isCurrStepDragEnd;
+        protected Action<UITaskBase, UserGuideStepInfo> m_onEndAction;
 
         public UserGuideUITaskBase(string name) : base(name)
         {
