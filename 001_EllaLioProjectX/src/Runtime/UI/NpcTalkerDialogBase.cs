@@ -591,7 +591,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
 
-                if (dataTask.Result == (int)ErrorCodeId.Succeed)
+                if (dataTask.Result == (int)ErrorCodes.OK)
                 {
                     PlayUIProcess(m_npcTalkerUICtrl.GetPanelShorOrHideUIProcess(false, false), true, (process, isCompleted) =>
                     {
@@ -639,7 +639,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
 
-                if (dataTask.NextNpcDialogReqResult == (int)ErrorCodeId.Succeed)
+                if (dataTask.NextNpcDialogReqResult == (int)ErrorCodes.OK)
                 {
                     // On success the talker and dialog are replaced, and the page is reset to the
                     // first one before the UI is rebuilt.
@@ -674,7 +674,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
 
-                if (dataTask.NextNpcDialogReqResult == (int)ErrorCodeId.Succeed)
+                if (dataTask.NextNpcDialogReqResult == (int)ErrorCodes.OK)
                 {
                     // The in-space reply carries only an NPC id, so the whole NpcDNId is rebuilt
                     // from it.
@@ -885,7 +885,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                             //this is quest accept success callback
                             (rst, insId) =>
                             {
-                                if (rst == (int)ErrorCodeId.Succeed)
+                                if (rst == (int)ErrorCodes.OK)
                                 {
                                     //Open ActionPlan UI
                                     ActionPlanManagerUITask.StartActionPlanUITaskWithQuestInstanceId(m_mainUIIntent,

@@ -329,7 +329,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         return;
                     }
-                    if (netTaskLocal.StartNpcDialogReqResult == (int)ProjectXErrorCodes.ERR_Succeed)
+                    if (netTaskLocal.StartNpcDialogReqResult == (int)ErrorCodes.OK)
                     {
                         UIIntentCustom NpcTalkerIntent = new UIIntentCustom(TaskName);
                         // The id is stored as a string here, while InitParamFromIntent casts this

@@ -30,6 +30,11 @@ namespace EllaLio.ProjectX.Runtime.UI {
     public const string ParamKey_AssistCaptainInsId = "AssistCaptainInsId"; //副船长InsID的值
     public const string ParamKey_IsAutoSetBlueprintMode = "IsAutoSetBlueprintMode"; // 是否需要跳转到首个空的生产栏
     public const string ParamKey_BindItemProduceTipShowTime = "BindItemProduceTipShowTime"; //绑定道具生产时提醒的时间
+    // The same intent keys under the names that the blueprint store screen uses.
+    public const string ParamKey_BlueprintId = SelectBlueprintKey;
+    public const string ParamKey_SelectBluePrintBindState = SelectBluePrintBindState;
+    public const string ParamKey_SelectBluePrintFreezingState = SelectBluePrintFreezingState;
+    public const string ParamKey_ResetSelectProduceLine = ResetSelectProduceLineKey;
 
     private bool m_isNeedRedirect = false; // 需要重定向
     protected bool m_isProduceBgTaskResLoadCompleted = false; // 生产背景资源是否加载完成

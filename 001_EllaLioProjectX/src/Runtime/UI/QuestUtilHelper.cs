@@ -332,7 +332,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                                 uiActionItem.OnEnd();
                             }
                         },
-                    needPlayStartDialg:true);
+                    isNeedGreetingAudio: true);
                 }
                 else
                 {
@@ -365,7 +365,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                                 }
                             },
                             null,
-                            needPlayStartDialg: true);
+                            isNeedGreetingAudio: true);
                     });
                 }
             }
@@ -410,7 +410,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                                 {
                                     onEnd?.Invoke(false,0);
                                 },
-                                needPlayStartDialg: true);
+                                isNeedGreetingAudio: true);
                         }
                         else
                         {
@@ -436,7 +436,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         {
                             onEnd?.Invoke(false,0);
                         },
-                        needPlayStartDialg: true);
+                        isNeedGreetingAudio: true);
                 }
             }
         }

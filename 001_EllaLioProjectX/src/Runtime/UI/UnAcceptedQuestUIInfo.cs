@@ -22,7 +22,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// A quest known by its config id; configInfo null looks the config up.
         /// </summary>
-        public UnAcceptedQuestUIInfo(int configId, ConfigDataQuestInfo configInfo, int level)
+        public UnAcceptedQuestUIInfo(int configId, ConfigDataQuestInfo configInfo, int level = 0)
         {
             ConfigId = configId;
             ConfigInfo = configInfo;

@@ -39,6 +39,11 @@ namespace EllaLio.ZendaNex.Runtime.UI
             return (m_updateMask & (1UL << maskIndex)) != 0;
         }
 
+        public bool IsNeedUpdate(uint maskIndex)
+        {
+            return IsNeedUpdate((int)maskIndex);
+        }
+
         public void ClearUpdateMask()
         {
             m_updateMask = 0;
