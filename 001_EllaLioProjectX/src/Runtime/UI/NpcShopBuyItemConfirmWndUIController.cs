@@ -61,7 +61,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             base.Clear();
         }
 
-        public UIProcess GreatNpcShopBuyItemConfirmWindowUIProcess(bool isShow, bool isImmediateComplete, bool allowToRefreshSameState)
+        public UIProcess GreatNpcShopBuyItemConfirmWindowUIProcess(bool isShow, bool isImmediateComplete = false, bool allowToRefreshSameState = true)
         {
             DelegateBridge bridge = __Hotfix_GreatNpcShopBuyItemConfirmWindowUIProcess;
             if (bridge != null)
