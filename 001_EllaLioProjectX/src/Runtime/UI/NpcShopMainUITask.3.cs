@@ -229,7 +229,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // The pipeline context is created once here and then reused by OnResume.
             this.m_currPipeLineCtx = this.GetPipeLineCtx();
-            base.SetPipeLineMaskForInit();
+            this.SetPipeLineMaskForInit();
             SceneManager.Instance.Enable3DLayerBlur(true);
             return base.StartUpdatePipeLine(intent, false, false, true, onPipelineEnd);
         }
@@ -243,7 +243,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.m_currPipeLineCtx.m_isTaskResume = true;
             if (!this.m_currPipeLineCtx.IsNeedUpdate(8))
             {
-                base.SetPipeLineMaskForInit();
+                this.SetPipeLineMaskForInit();
             }
             UIIntentCustom custom = intent as UIIntentCustom;
             if (custom != null)
@@ -268,7 +268,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override void OnStop()
         {
-            base.CloseItemSimpleInfoPanel();
+            this.CloseItemSimpleInfoPanel();
             if (this.m_mainCtrl != null)
             {
                 this.m_mainCtrl.Clear();
@@ -284,7 +284,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         protected override void OnPause()
         {
-            base.CloseItemSimpleInfoPanel();
+            this.CloseItemSimpleInfoPanel();
             SceneManager.Instance.Enable3DLayerBlur(false);
             if (this.m_mainCtrl != null)
             {

@@ -8,6 +8,7 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Common.Client;
 using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ConfigData;
 #endregion

@@ -113,7 +113,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     continue;
                 }
 
-                ConfigDataChapterBranchQuestInfo confBranchQuest = LBStory.ConfigDataLoader.GetConfigDataChapterBranchQuestInfo(quest.GetQuestId());
+                ConfigDataChapterBranchQuestInfo confBranchQuest = ConfigDataHelper.ConfigDataLoader.GetConfigDataChapterBranchQuestInfo(quest.GetQuestId());
                 // A quest with no branch config row is not linked to any goal and is ignored.
                 if (confBranchQuest != null && confBranchQuest.RelativeChapterGoalQuestId == goalQuest.GetQuestId())
                 {
