@@ -71,7 +71,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     ctrl.m_scrollItemCtrl.Init(ctrl.m_scrollItemCtrl, true);
                     // Recycled cells ask this panel for their data through this callback whenever
                     // they are filled.
-                    ctrl.m_scrollItemCtrl.EventOnUIItemNeedFill = OnRankingListItemFill;
+                    ctrl.m_scrollItemCtrl.EventOnUIItemNeedFill += OnRankingListItemFill;
                 }
                 else
                 {

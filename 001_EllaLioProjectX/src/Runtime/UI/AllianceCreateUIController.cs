@@ -24,7 +24,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         public enum Mode
         {
             Create,
-            Join
+            Join,
+            // The creation tab asked for by the opener; the task keeps it only while the player
+            // may create an alliance, else it opens Join.
+            Preset = Create
         }
 
         [AutoBind("./")]

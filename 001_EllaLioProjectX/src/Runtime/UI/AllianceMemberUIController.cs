@@ -25,6 +25,13 @@ namespace EllaLio.ProjectX.Runtime.UI
 			MemberGuild,
 			AllGuild,
 		}
+		/// <summary>
+		/// Index of each controller in the task's controller array.
+		/// </summary>
+		public enum CtrlType
+		{
+			Main,
+		}
 		[AutoBind("./",AutoBindAttribute.InitState.NotInit, false)]
 		public EllaLio.ZendaNex.Runtime.UI.CommonUIStateController m_mainStateController;
 		[AutoBind("./BGImages/CloseButton", AutoBindAttribute.InitState.NotInit,false)]

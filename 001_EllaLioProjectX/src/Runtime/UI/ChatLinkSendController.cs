@@ -255,7 +255,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
         #endregion
 
-        public CommonUIStateEffectProcess GetChatLinkSendShowOrHideProcess(bool isShow, bool isImmediate)
+        public CommonUIStateEffectProcess GetChatLinkSendShowOrHideProcess(bool isShow, bool isImmediate = false)
         {
             // The state names must match the states defined on CommonUIStateCtrl: "Show" when
             // showing and "Close" when hiding. isImmediate is passed through unchanged.

@@ -14,6 +14,19 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// </summary>
     public class GuildFlagShipHangarDataSyncNetTask : NetWorkTransactionTask
     {
+        /// <summary>
+        /// Only the parts asked for are synced: the parts left out count as complete from the
+        /// start. A hangar instance id of 0 asks for no hangar's detail.
+        /// </summary>
+        public GuildFlagShipHangarDataSyncNetTask(bool getAllHangarInfo, bool getGuildStoreInfo = false, ulong hangarInstanceId = 0)
+            : base(10f, true, false, false)
+        {
+            m_getAllHangarComplete = !getAllHangarInfo;
+            m_getGuildStoreInfoComplete = !getGuildStoreInfo;
+            m_singleHangarInstanceId = hangarInstanceId;
+            m_getHangarInfoComplete = hangarInstanceId == 0;
+        }
+
         protected override void RegisterNetworkEvent()
         {
             base.RegisterNetworkEvent();

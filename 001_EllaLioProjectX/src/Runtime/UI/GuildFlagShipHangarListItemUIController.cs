@@ -180,7 +180,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 else
                 {
-                    m_shipList[i].UpdateGuildFlagShipHangarShipListItemInfo(null, resDic, hangarUnlockCount, buildLevel, false);
+                    m_shipList[i].UpdateGuildFlagShipHangarShipListItemInfo((IStaticFlagShipDataContainer)null, resDic, hangarUnlockCount, buildLevel, false);
                 }
             }
 

@@ -245,7 +245,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             OpenAll,
             HideAll,
             OpenAllNoShip,
-            HideAllNoShip
+            HideAllNoShip,
+            // Closing the screen: with a ship selected, or with none (the empty hangar).
+            CloseAll = HideAll,
+            CloseEmpty = HideAllNoShip
         }
     }
 }

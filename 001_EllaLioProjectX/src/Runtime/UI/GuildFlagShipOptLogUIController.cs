@@ -77,8 +77,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// Plays stateName on the root panel state controller as a single parallel effect process.
         /// </summary>
-        public UIProcess CreateProjectPanelProcess(string stateName, bool immediateComplete,
-            bool allowToRefreshSameState)
+        public UIProcess CreateProjectPanelProcess(string stateName, bool immediateComplete = false,
+            bool allowToRefreshSameState = false)
         {
             return UIProcessFactory.CreateCommonUIStateEffectProcess(
                 UIProcess.ProcessExecMode.Parallel, new[]

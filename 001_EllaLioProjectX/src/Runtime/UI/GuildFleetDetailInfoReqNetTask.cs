@@ -338,6 +338,16 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private int m_result = -1;
 
+        /// <summary>
+        /// blockGlobalUIInput false leaves the UI input to the caller, which blocks its own.
+        /// </summary>
+        public GuildFleetSetFormationTypeReqNetTask(UInt64 fleetId, Int32 formationType, bool blockGlobalUIInput = true)
+            : base(10f, blockGlobalUIInput, false, false)
+        {
+            m_fleetId = fleetId;
+            m_formationType = formationType;
+        }
+
         protected override void RegisterNetworkEvent()
         {
             base.RegisterNetworkEvent();

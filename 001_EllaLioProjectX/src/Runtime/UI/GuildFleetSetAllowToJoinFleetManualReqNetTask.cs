@@ -16,6 +16,16 @@ namespace EllaLio.ProjectX.Runtime.UI
         private int m_result;
 
         /// <summary>
+        /// blockGlobalUIInput false leaves the UI input to the caller, which blocks its own.
+        /// </summary>
+        public GuildFleetSetAllowToJoinFleetManualReqNetTask(ulong fleetId, bool allowToJoinFleetManual, bool blockGlobalUIInput = true)
+            : base(10f, blockGlobalUIInput, false, false)
+        {
+            m_fleetId = fleetId;
+            m_allowToJoinFleetManual = allowToJoinFleetManual;
+        }
+
+        /// <summary>
         /// Subscribes to the ack before sending, so a reply that arrives early is not missed.
         /// </summary>
         protected override void RegisterNetworkEvent()

@@ -91,7 +91,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             SetButtonClickListener("m_guildWarButton", OnGuildWarButton);
         }
 
-        public UIProcess GetShowOrHideUIProcess(bool isShow, bool isImmediate)
+        public UIProcess GetShowOrHideUIProcess(bool isShow, bool isImmediate = false)
         {
             // Show and Close are state names expected on the root state controller.
             var ctrlEffect = new UIPlayingEffectInfo(m_commonUIStateCtrl, isShow ? "Show" : "Close", false, isImmediate);

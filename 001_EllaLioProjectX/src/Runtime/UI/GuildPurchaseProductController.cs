@@ -183,7 +183,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// guildHas picks which count and title pair is visible; the other pair is hidden. Example:
         /// has 3, need 0, guildHas true shows guild-held 3, remaining 0, Unpublished state.
         /// </summary>
-        public void SetCount(int has, long need,bool guildHas)
+        public void SetCount(int has, long need,bool guildHas = false)
         {
             m_guildHasTitle.SetActive(guildHas);
             m_guildHasCount.gameObject.SetActive(guildHas);

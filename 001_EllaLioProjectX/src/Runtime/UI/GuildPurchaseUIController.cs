@@ -631,7 +631,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
-        public void SetEditMode(bool editMode, bool batchMode)
+        public void SetEditMode(bool editMode, bool batchMode = false)
         {
             IsEditMode = editMode;
             // Batch mode is only possible inside edit mode.

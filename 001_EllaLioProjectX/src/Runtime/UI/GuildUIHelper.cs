@@ -744,7 +744,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         public static void OutputGuildBuildingUpdateRequiredError(
-            int solarSystemId, GuildBuildingInfo buildingInfo, bool isDeploy)
+            int solarSystemId, GuildBuildingInfo buildingInfo, bool isDeploy = true)
         {
             var solarSystemInfo = ((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetGuildSolarSystemInfo(solarSystemId);
 

@@ -18,6 +18,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         public int m_result = -1;
         private string m_walletAnnouncement;
 
+        public GuildWalletAnnouncementSetReqNetTask(string walletAnnouncement, bool blockGlobalUIInput = true)
+            : base(10f, blockGlobalUIInput, false, false)
+        {
+            m_walletAnnouncement = walletAnnouncement;
+        }
+
         protected override void RegisterNetworkEvent()
         {
             base.RegisterNetworkEvent();

@@ -93,7 +93,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             GuildWarItemUIController item = targetItem.GetComponent<GuildWarItemUIController>();
 
             item.m_scrollItemCtrl.Init(item.m_scrollItemCtrl);
-            item.m_scrollItemCtrl.EventOnUIItemNeedFill = OnRankingListItemFill;
+            item.m_scrollItemCtrl.EventOnUIItemNeedFill += OnRankingListItemFill;
         }
 
         /// <summary>

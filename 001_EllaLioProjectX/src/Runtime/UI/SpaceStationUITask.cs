@@ -154,7 +154,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }, true, true);
         }
 
-        public static void ResetSpaceStationUIToNormalState(Action<bool> onResetEnd)
+        public static void ResetSpaceStationUIToNormalState(Action<bool> onResetEnd = null)
         {
 	        // Sibling tasks tagged as station-base are paused before the restart, so they do not
 	        // stay drawn over the reset screen.
