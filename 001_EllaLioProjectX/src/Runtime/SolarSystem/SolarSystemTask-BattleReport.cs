@@ -434,7 +434,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             }
             // The camera only follows the requested target while the watch state is Player. In
             // other states the notice is ignored after the lookup.
-            if (m_currWatchState == SolarSystemShipCameraWatchState.Player)
+            if (m_currWatchState == SolarSystemShipCameraWatchState.Normal)
             {
                 // When lookAtStar is true, the star object is found but lookAtTargetObjId is still
                 // the id passed here, not the star's own id.

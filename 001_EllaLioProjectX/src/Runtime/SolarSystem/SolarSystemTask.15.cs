@@ -29,6 +29,11 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             public SceneCameraAnimationInfoNtf m_sceneAnimationMsg;
             public List<string> m_customResList;
             public EnterSolarSystemType m_enterType;
+            /// <summary>
+            /// Set on the Init pass: the resources it loads stay locked in the dynamic cache for
+            /// the task's lifetime, since no update view unlocks them.
+            /// </summary>
+            public bool m_lockResCache;
         }
 
         public static string m_paramKeyShowByManual = "ShowByManual";

@@ -41,6 +41,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             Low,
             Normal,
             High,
+            Special,
             Urgent,
         }
 

@@ -560,7 +560,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 // In free watch the camera ray is used as the direction as it stands. In any other
                 // watch state the ray is projected onto the horizontal plane through the ship, so
                 // the ship never gets a vertical component from a tap.
-                if (m_currWatchState == WatchState.Free)
+                if (m_currWatchState == SolarSystemShipCameraWatchState.Normal)
                 {
                     moveDir = clickRayDir;
                 }
@@ -772,7 +772,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                     CommonUIUtil.SetClientPlayerPrefsInt("UseCachedCameraOffsetZ", 1);
                     // The camera zoom is saved so the next scene can reuse it. In free watch the
                     // live offset is read first. Otherwise the value stored earlier is written.
-                    if (m_currWatchState == WatchState.Free)
+                    if (m_currWatchState == SolarSystemShipCameraWatchState.Normal)
                     {
                         m_lastCameraZOffset = m_shipLayerCtrl.m_shipCameraTransformCtrl.GetCameraLocalOffsetZ();
                     }

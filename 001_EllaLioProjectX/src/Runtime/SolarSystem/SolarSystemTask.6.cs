@@ -614,7 +614,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 value = 1;
             }
 
-            if (GameManager.Instance.IsMemoryRich() && enterType == EnterSolarSystemType.Jump)
+            if (GameManager.Instance.IsMemoryRich() && enterType == EnterSolarSystemType.FromSpace)
             {
                 ScreenFadeInOutUITask.UpdateProcessValue(0.8f + 0.2f * value);
             }
@@ -708,7 +708,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 
             if (isHide)
             {
-                if (m_currWatchState != SceneWatchState.Detail ||
+                if (m_currWatchState != SolarSystemShipCameraWatchState.Normal ||
                     UserGuideUITask.IsInUserGuide())
                 {
                     m_autoHideTime = DateTime.Now.AddSeconds(m_autoHideTimeInterval);

@@ -247,7 +247,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                         // In any watch state other than None the self ship tag is always shown. In
                         // None it is shown only while the camera watches another object and the
                         // ship is on screen.
-                        if (m_currWatchState != CameraWatchState.None)
+                        if (m_currWatchState != SolarSystemShipCameraWatchState.Normal)
                         {
                             this.m_hudLayerCtrl.UpdateSelfShipTacticalViewTag(screenLocation, true);
                         }
@@ -792,7 +792,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             // Only undocking or the first load starts a new travel log. Other entry types append
             // this system to the log already running, so one trip through several systems builds a
             // single report.
-            if (enterType == EnterSolarSystemType.FromStation || enterType == EnterSolarSystemType.Init)
+            if (enterType == EnterSolarSystemType.FromStation || enterType == EnterSolarSystemType.FromLogin)
             {
                 lbSailReport.Clear();
                 lbSailReport.RecordSailStartTime();

@@ -66,7 +66,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 }
             }
 
-            ShipSuperLaserEffectCtrl superlaserEffectCtrl = srcShipCtrl.GetShipSuperLaserEffectCtrl();
+            ShipSuperLaserEffectController superlaserEffectCtrl = srcShipCtrl.GetShipSuperLaserEffectCtrl();
             ShipSuperLaserEffect superLaserEffect =
                 superlaserEffectCtrl.CreateShipSuperLaserEffect(CreateBullet);
             superLaserEffect.SetSuperLaserBulletLaunchInfo(bulletLaunchInfo);

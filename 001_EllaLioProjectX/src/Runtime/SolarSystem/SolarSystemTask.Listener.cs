@@ -502,7 +502,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             m_selectedObjType = objType;
             m_selectedObjId = objId;
 
-            if (m_currWatchState == SolarSystemWatchState.CameraSelf)
+            if (m_currWatchState == SolarSystemShipCameraWatchState.Normal)
             {
                 SetCameraTraceTarget(objType, objId);
             }
