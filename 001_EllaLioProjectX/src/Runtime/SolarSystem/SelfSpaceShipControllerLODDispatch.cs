@@ -51,7 +51,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             LogicBlockUserSettingClient lbUserSetting =
                 (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBUserSetting();
             LogicBlockUserSettingClient.GraphicQualityLevel graphicQualityLevel = lbUserSetting.GetGraphicQualityLevel();
-            (lodController as SpaceShipLODController).SetShipReceiveAndCastShadow(graphicQualityLevel >= LogicBlockUserSettingClient.GraphicQualityLevel.middle);
+            (lodController as SpaceShipLODController).SetShipReceiveAndCastShadow(graphicQualityLevel >= LogicBlockUserSettingClient.GraphicQualityLevel.Medium);
 
             // The extra controller sits on the same level object as the base controllers and is
             // cached by level next to them.
