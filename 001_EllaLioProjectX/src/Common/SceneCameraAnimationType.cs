@@ -12,6 +12,11 @@ namespace EllaLio.ProjectX.Common
         SimpleProgramCamera = 0,
 
         /// <summary>
+        /// 客户端程序动画，即SimpleProgramCamera
+        /// </summary>
+        Client = SimpleProgramCamera,
+
+        /// <summary>
         /// 外景剧情动画
         /// </summary>
         OutSceneClip,

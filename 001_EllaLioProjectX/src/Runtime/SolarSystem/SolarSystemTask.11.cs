@@ -515,7 +515,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             var assetObj = ((IDynamicAssetProvider)this).AllocDynamicAsset<GameObject>(assetPath);
             if(assetObj == null)
             {
-                Debug.LogError("CreateSpaceGlobalEffectForSpaceShip failed, assetPath = {0} not exist!", assetPath);
+                Debug.LogErrorFormat("CreateSpaceGlobalEffectForSpaceShip failed, assetPath = {0} not exist!", assetPath);
                 return null;
             }
 

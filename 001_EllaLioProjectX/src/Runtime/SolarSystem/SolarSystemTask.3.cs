@@ -424,7 +424,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                     case SolarSystemTaskUpdatePipeLineCtx.CtxType.GridChanged:
                         return ctx.m_enterViewCelestialList.Count > 0;
                     case SolarSystemTaskUpdatePipeLineCtx.CtxType.SceneAnimation:
-                        return ctx.m_sceneAnimationMsg.Type != SolarSystemSceneAnimationType.None;
+                        return ctx.m_sceneAnimationMsg.Type != (int)SceneCameraAnimationType.Max;
                     case SolarSystemTaskUpdatePipeLineCtx.CtxType.Custom:
                         return ctx.m_customResList.Count > 0;
                     default:
@@ -481,7 +481,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                             break;
                         case SolarSystemTaskUpdatePipeLineCtx.CtxType.SceneAnimation:
                             {
-                                if (ctx.m_sceneAnimationMsg.Type != SolarSystemSceneAnimationType.None)
+                                if (ctx.m_sceneAnimationMsg.Type != (int)SceneCameraAnimationType.Max)
                                 {
                                     CollectSceneAnimationResources(ctx, resList);
                                 }

@@ -30,7 +30,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         /// </summary>
         private void EnterMotherShipStationImpl()
         {
-            if (this.PlayerContext.CurrSolarSystemInfo.SolarsystemType == (int)SolarSystemType.Wormhole)
+            if (this.PlayerContext.CurrSolarSystemInfo.SolarsystemType == (int)GESolarSystemType.GESolarSystemType_WormHoleSolarSystem)
             {
                 EscapeFromWormholeImpl();
                 return;
@@ -395,7 +395,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             SignalType signalType = logicBlockSignal.MapEquipTypeToSignalType(weaponEquipInfo.GetStaticWeaponEquipInfo().GetEquipType());
             if (signalType != SignalType.INVALID)
             {
-                if (m_GDBSolarSystemInfo.SolarsystemType == (int)SolarSystemType.Wormhole)
+                if (m_GDBSolarSystemInfo.SolarsystemType == (int)GESolarSystemType.GESolarSystemType_WormHoleSolarSystem)
                 {
                     m_solarSystemUITask.StopRepeatableUserGuide();
                     TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.TheSolarSystemCannotSendSignal, true);

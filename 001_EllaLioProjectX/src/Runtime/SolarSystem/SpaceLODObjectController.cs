@@ -52,6 +52,17 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             }
         }
 
+        /// <summary>
+        /// Switches the model to the given level now, clamped into the fixed limits.
+        /// </summary>
+        public void SetLODLevel(int LODLevel)
+        {
+            if (m_LODDispatch != null)
+            {
+                m_LODDispatch.SetLODLevel(LODLevel);
+            }
+        }
+
         public override void Release()
         {
             if (m_LODDispatch != null)
