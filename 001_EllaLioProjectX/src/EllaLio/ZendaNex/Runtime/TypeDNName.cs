@@ -43,6 +43,16 @@ namespace EllaLio.ZendaNex.Runtime
             m_typeFullName = type.FullName;
         }
 
+        public static implicit operator TypeDNName(Type type)
+        {
+            return type != null ? new TypeDNName(type) : null;
+        }
+
+        public static implicit operator TypeDNName(string typeDNName)
+        {
+            return string.IsNullOrEmpty(typeDNName) ? null : new TypeDNName(typeDNName);
+        }
+
         public bool HasAssemblyName
         {
             get { return !string.IsNullOrEmpty(m_assemblyName); }

@@ -15,9 +15,9 @@ namespace EllaLio.ZendaNex.Runtime.UI
 
         /// <summary>
         /// A null value removes the key instead of storing null, so a stored entry is never null. A
-        /// missing key with null is a no-op.
+        /// missing key with null is a no-op. Returns this intent, so calls can be chained.
         /// </summary>
-        public void SetParam(string key, object value)
+        public UIIntentCustom SetParam(string key, object value)
         {
             if (null == value)
             {
@@ -31,6 +31,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
             {
                 m_params[key] = value;
             }
+            return this;
         }
 
         /// <summary>
@@ -131,18 +132,36 @@ namespace EllaLio.ZendaNex.Runtime.UI
 
         /// <summary>
         /// Writes only when the key is new or the stored value differs, so an equal value leaves
-        /// the entry untouched. The stored value must already be exactly a boxed T: unboxing a
-        /// boxed int as long throws InvalidCastException.
+        /// the entry untouched. A null value removes the key, as the object overload does.
         /// </summary>
-        private void SetParam<T>(string key, T value) where T : struct, IEquatable<T>
+        public UIIntentCustom SetParam<T>(string key, T value)
         {
-            object oldValue;
-            if (TryGetParam(key, out oldValue))
+            if (value == null)
             {
-                if (((T)oldValue).Equals(value))
-                    return; // 值一样不做任何操作
+                return SetParam(key, (object)null);
+            }
+            object oldValue;
+            if (TryGetParam(key, out oldValue) && oldValue is T && EqualityComparer<T>.Default.Equals((T)oldValue, value))
+            {
+                return this; // 值一样不做任何操作
             }
             m_params[key] = value;
+            return this;
+        }
+
+        /// <summary>
+        /// False when the key is missing or its value is not a T.
+        /// </summary>
+        public bool TryGetParam<T>(string key, out T value)
+        {
+            object obj;
+            if (TryGetParam(key, out obj) && obj is T)
+            {
+                value = (T)obj;
+                return true;
+            }
+            value = default(T);
+            return false;
         }
 
         public bool TryGetParam(string key, out object value)
@@ -190,6 +209,22 @@ namespace EllaLio.ZendaNex.Runtime.UI
         public UIIntentReturnable(UIIntent prevTaskIntent, string targetTaskName, string targetMode = null) : base(targetTaskName, targetMode)
         {
             PrevTaskIntent = prevTaskIntent;
+        }
+
+        /// <summary>
+        /// Starts with the given parameters (none when null).
+        /// </summary>
+        public UIIntentReturnable(UIIntent prevTaskIntent, string targetTaskName, string targetMode, Dictionary<string, object> initParams)
+            : this(prevTaskIntent, targetTaskName, targetMode)
+        {
+            if (initParams == null)
+            {
+                return;
+            }
+            foreach (var pair in initParams)
+            {
+                SetParam(pair.Key, pair.Value);
+            }
         }
 
         public UIIntent PrevTaskIntent { get; set; }

@@ -69,6 +69,12 @@ namespace EllaLio.ZendaNex.Runtime.UI
             RunSteps(GetChildSteps(), () => OnStop(StopOption.Complete));
         }
 
+        /// <summary>
+        /// Called once when the process ends, before the callback given to Start; callers hang
+        /// checks and follow-up view work on it.
+        /// </summary>
+        public Action DebugOnEnd { get; set; }
+
         protected virtual void OnStop(StopOption option)
         {
             if (!m_isRunning)
@@ -78,6 +84,10 @@ namespace EllaLio.ZendaNex.Runtime.UI
             m_isRunning = false;
             var onEnd = m_onEnd;
             m_onEnd = null;
+            if (DebugOnEnd != null)
+            {
+                DebugOnEnd();
+            }
             if (onEnd != null)
             {
                 onEnd(this, option == StopOption.Complete);

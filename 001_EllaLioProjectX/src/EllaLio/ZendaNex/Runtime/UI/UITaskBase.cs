@@ -1092,6 +1092,93 @@ namespace EllaLio.ZendaNex.Runtime.UI
             public int m_index;
             // 动态加载的进level.task.json的Layer不能Free掉
             public bool m_isReserve;
+
+            // Settings some tasks give their layers; the layer loading above reads the fields
+            // declared first, and the names below that say the same thing write those.
+            public int m_sortingOrder;
+            public int m_layer2DSortOrder;
+            public int m_uiLayer = -1;
+            public int m_uiLayerMask;
+            public UILayerType m_uiLayerType = UILayerType.None;
+            public bool m_isFullScreen;
+            public bool m_isAlwaysVisible = true;
+            public bool m_isAllowMutiInstance;
+            public bool m_isPushStack;
+            public bool m_canScaleRenderTexture;
+            public Type m_layerType;
+            public string m_sceneLayerTypeName;
+            public string m_assetName;
+            public Vector3 m_position;
+            public UILayer m_defaultUILayer;
+
+            public LayerDesc()
+            {
+            }
+
+            public LayerDesc(string layerName)
+            {
+                m_layerName = layerName;
+            }
+
+            public LayerDesc(string layerName, string layerResPath)
+            {
+                m_layerName = layerName;
+                m_layerResPath = layerResPath;
+            }
+
+            public LayerDesc(string layerName, bool isUILayer)
+            {
+                m_layerName = layerName;
+                m_isUILayer = isUILayer;
+            }
+
+            public LayerDesc(string layerName, int sortingOrder)
+            {
+                m_layerName = layerName;
+                m_sortingOrder = sortingOrder;
+            }
+
+            /// <summary>
+            /// A layer shown on one UI layer (uiLayer), covering the layers in uiLayerMask.
+            /// </summary>
+            public LayerDesc(string layerName, int uiLayer, int uiLayerMask)
+            {
+                m_layerName = layerName;
+                m_uiLayer = uiLayer;
+                m_uiLayerMask = uiLayerMask;
+                m_isUILayer = true;
+            }
+
+            public LayerDesc(string layerName, UILayerType layerType)
+            {
+                m_layerName = layerName;
+                m_uiLayerType = layerType;
+                m_isUILayer = layerType != UILayerType.SceneLayer;
+            }
+
+            public string m_resPath
+            {
+                get { return m_layerResPath; }
+                set { m_layerResPath = value; }
+            }
+
+            public string m_layerAssetPath
+            {
+                get { return m_layerResPath; }
+                set { m_layerResPath = value; }
+            }
+
+            public string m_uiPrefabResPath
+            {
+                get { return m_layerResPath; }
+                set { m_layerResPath = value; }
+            }
+
+            public int m_SortingOrder
+            {
+                get { return m_sortingOrder; }
+                set { m_sortingOrder = value; }
+            }
         }
 
         // 这些是一个UITask自己包含的UIController
@@ -1103,6 +1190,339 @@ namespace EllaLio.ZendaNex.Runtime.UI
             public TypeDNName m_ctrlTypeDNName;
             public string m_attachLayerName;
             public string m_attachPath;
+
+            // Settings some tasks give their controllers. The names that say the same thing as a
+            // field above write that field: the layer name (or its index in the task's
+            // LayerDescArray), the controller's name, its type and the path it hangs under.
+            public int m_attachLayerIndex = -1;
+            public string m_prefabResPath;
+            public bool m_isLayoutRoot;
+            public bool m_isPooled;
+            public bool m_isAsset;
+            public bool m_isPreLoad;
+            public bool m_isLoadFromResourceManager = true;
+            public bool m_isLoadFromPrefab = true;
+            public bool m_isAsynLoadView;
+            public bool m_createCtrlInstanceWithPrefab;
+            public bool IsPrefabResident;
+            public int m_category;
+            public string m_subViewName;
+            public int m_sumControllers = 1;
+            public int m_loadedMaxControllers = 1;
+
+            public UIControllerDesc()
+            {
+            }
+
+            /// <summary>
+            /// A controller on the layer at layerIndex in the task's LayerDescArray.
+            /// </summary>
+            public UIControllerDesc(string ctrlName, int layerIndex)
+            {
+                m_ctrlName = ctrlName;
+                m_attachLayerIndex = layerIndex;
+            }
+
+            public UIControllerDesc(string layerName, string ctrlName)
+            {
+                m_attachLayerName = layerName;
+                m_ctrlName = ctrlName;
+            }
+
+            /// <summary>
+            /// Callers give the layer name and the prefab path in either order; a path holds '/'.
+            /// </summary>
+            public UIControllerDesc(string ctrlName, string layerName, string prefabResPath)
+            {
+                m_ctrlName = ctrlName;
+                if (IsPath(layerName) && !IsPath(prefabResPath))
+                {
+                    m_attachLayerName = prefabResPath;
+                    m_prefabResPath = layerName;
+                }
+                else
+                {
+                    m_attachLayerName = layerName;
+                    m_prefabResPath = prefabResPath;
+                }
+            }
+
+            public UIControllerDesc(string ctrlName, string layerName, string prefabResPath, int category)
+                : this(ctrlName, layerName, prefabResPath)
+            {
+                m_category = category;
+            }
+
+            public UIControllerDesc(int layerIndex, string prefabName, Type ctrlType)
+            {
+                m_attachLayerIndex = layerIndex;
+                m_prefabResPath = prefabName;
+                m_ctrlType = ctrlType;
+            }
+
+            public UIControllerDesc(string layerName, int layerIndex, int category, string prefabResPath)
+            {
+                m_attachLayerName = layerName;
+                m_attachLayerIndex = layerIndex;
+                m_category = category;
+                m_prefabResPath = prefabResPath;
+            }
+
+            private static bool IsPath(string str)
+            {
+                return str != null && (str.IndexOf('/') >= 0 || str.IndexOf('\\') >= 0);
+            }
+
+            public string m_layerName
+            {
+                get { return m_attachLayerName; }
+                set { m_attachLayerName = value; }
+            }
+
+            public string LayerName
+            {
+                get { return m_attachLayerName; }
+                set { m_attachLayerName = value; }
+            }
+
+            public string LayerPath
+            {
+                get { return m_attachLayerName; }
+                set { m_attachLayerName = value; }
+            }
+
+            /// <summary>
+            /// The controller goes on the layer this descriptor names.
+            /// </summary>
+            public LayerDesc m_layerDesc
+            {
+                get { return m_attachLayerDesc; }
+                set
+                {
+                    m_attachLayerDesc = value;
+                    m_attachLayerName = value != null ? value.m_layerName : null;
+                }
+            }
+
+            private LayerDesc m_attachLayerDesc;
+
+            public int m_layerIndex
+            {
+                get { return m_attachLayerIndex; }
+                set { m_attachLayerIndex = value; }
+            }
+
+            public int m_layerDescIdx
+            {
+                get { return m_attachLayerIndex; }
+                set { m_attachLayerIndex = value; }
+            }
+
+            public int m_layerDescIndex
+            {
+                get { return m_attachLayerIndex; }
+                set { m_attachLayerIndex = value; }
+            }
+
+            public int m_layerDescArrayIndex
+            {
+                get { return m_attachLayerIndex; }
+                set { m_attachLayerIndex = value; }
+            }
+
+            public int LayerDescIndex
+            {
+                get { return m_attachLayerIndex; }
+                set { m_attachLayerIndex = value; }
+            }
+
+            public string m_uiCtrlName
+            {
+                get { return m_ctrlName; }
+                set { m_ctrlName = value; }
+            }
+
+            public string m_controllerName
+            {
+                get { return m_ctrlName; }
+                set { m_ctrlName = value; }
+            }
+
+            public string m_UIControllerName
+            {
+                get { return m_ctrlName; }
+                set { m_ctrlName = value; }
+            }
+
+            public string UIControllerName
+            {
+                get { return m_ctrlName; }
+                set { m_ctrlName = value; }
+            }
+
+            public string m_name
+            {
+                get { return m_ctrlName; }
+                set { m_ctrlName = value; }
+            }
+
+            /// <summary>
+            /// The controller's type, given as a type or by its name; it also names the
+            /// controller when no name was given.
+            /// </summary>
+            public TypeDNName m_ctrlType
+            {
+                get { return m_ctrlTypeDNName; }
+                set
+                {
+                    m_ctrlTypeDNName = value;
+                    if (value != null && string.IsNullOrEmpty(m_ctrlName) && !string.IsNullOrEmpty(value.m_typeFullName))
+                    {
+                        m_ctrlName = value.m_typeFullName.Substring(value.m_typeFullName.LastIndexOf('.') + 1);
+                    }
+                }
+            }
+
+            public Type m_UICtrlType
+            {
+                get { return CtrlType; }
+                set { m_ctrlType = value; }
+            }
+
+            public Type m_uiControllerType
+            {
+                get { return CtrlType; }
+                set { m_ctrlType = value; }
+            }
+
+            public Type UIControllerType
+            {
+                get { return CtrlType; }
+                set { m_ctrlType = value; }
+            }
+
+            public Type CtrlType
+            {
+                get { return m_ctrlTypeDNName != null ? ClassLoader.Instance.LoadType(m_ctrlTypeDNName) : null; }
+                set { m_ctrlType = value; }
+            }
+
+            /// <summary>
+            /// The controller's type by name, with or without its namespace.
+            /// </summary>
+            public string m_ctrlFullName
+            {
+                get { return m_ctrlTypeDNName != null ? m_ctrlTypeDNName.m_typeFullName : null; }
+                set { m_ctrlType = value; }
+            }
+
+            public string CtrlFullName
+            {
+                get { return m_ctrlFullName; }
+                set { m_ctrlFullName = value; }
+            }
+
+            public string m_controllerTypeFullName
+            {
+                get { return m_ctrlFullName; }
+                set { m_ctrlFullName = value; }
+            }
+
+            public string m_ctrlTypeName
+            {
+                get { return m_ctrlFullName; }
+                set { m_ctrlFullName = value; }
+            }
+
+            public string ControllerTypeName
+            {
+                get { return m_ctrlFullName; }
+                set { m_ctrlFullName = value; }
+            }
+
+            public string m_parentTransPath
+            {
+                get { return m_attachPath; }
+                set { m_attachPath = value; }
+            }
+
+            public string ParentTransformPath
+            {
+                get { return m_attachPath; }
+                set { m_attachPath = value; }
+            }
+
+            public string m_prefabPath
+            {
+                get { return m_prefabResPath; }
+                set { m_prefabResPath = value; }
+            }
+
+            public string m_path
+            {
+                get { return m_prefabResPath; }
+                set { m_prefabResPath = value; }
+            }
+
+            public string m_subPath
+            {
+                get { return m_prefabResPath; }
+                set { m_prefabResPath = value; }
+            }
+
+            public string m_ctrlPath
+            {
+                get { return m_prefabResPath; }
+                set { m_prefabResPath = value; }
+            }
+
+            public string m_ctrlFilePath
+            {
+                get { return m_prefabResPath; }
+                set { m_prefabResPath = value; }
+            }
+
+            public string m_assetPath
+            {
+                get { return m_prefabResPath; }
+                set { m_prefabResPath = value; }
+            }
+
+            public string m_uiPrefabResPath
+            {
+                get { return m_prefabResPath; }
+                set { m_prefabResPath = value; }
+            }
+
+            public string m_prefabResourcePath
+            {
+                get { return m_prefabResPath; }
+                set { m_prefabResPath = value; }
+            }
+
+            public string UIPrefabResPath
+            {
+                get { return m_prefabResPath; }
+                set { m_prefabResPath = value; }
+            }
+
+            public string UIAssetPath
+            {
+                get { return m_prefabResPath; }
+                set { m_prefabResPath = value; }
+            }
+
+            public string PrefabPath
+            {
+                get { return m_prefabResPath; }
+                set { m_prefabResPath = value; }
+            }
+
+            public string PrefabName
+            {
+                get { return m_prefabResPath; }
+                set { m_prefabResPath = value; }
+            }
         }
 
         // UITask延迟一段时间执行部分任务
@@ -1239,6 +1659,18 @@ namespace EllaLio.ZendaNex.Runtime.UI
             get
             {
                 return UIManager.Instance.IsGlobalUIInputEnable();
+            }
+        }
+
+        /// <summary>
+        /// The game's player context, for tasks that read the player's data.
+        /// </summary>
+        protected EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext PlayerCtx
+        {
+            get
+            {
+                object playerContext = GameManager.Instance.PlayerContext;
+                return playerContext as EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext;
             }
         }
 
