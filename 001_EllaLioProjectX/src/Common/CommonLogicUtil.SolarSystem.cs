@@ -43,9 +43,27 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
-        /// A space station is named after the faction that runs it and its place among the
-        /// solar system's stations (counted from 1), since the galaxy data gives it no name of its
-        /// own. Empty when the solar system has no station with that id.
+        /// A planet is named after its solar system followed by its place in the galaxy data's
+        /// planet list as a Roman numeral: the second planet of Alpha is "Alpha II". Empty when the
+        /// solar system does not hold the planet.
+        /// </summary>
+        public static string GetPlanetName(GDBSolarSystemInfo solarSystemInfo, int planetId)
+        {
+            if (solarSystemInfo == null || solarSystemInfo.Planets == null)
+            {
+                return string.Empty;
+            }
+            int index = solarSystemInfo.Planets.FindIndex(planet => planet.Id == planetId);
+            if (index < 0)
+            {
+                return string.Empty;
+            }
+            return string.Format("{0} {1}", GetSolarSystemName(solarSystemInfo), ToRomanNumeral(index + 1));
+        }
+
+        /// <summary>
+        /// A space station is named like a planet: its solar system followed by its place in the
+        /// station list as a Roman numeral. Empty when the solar system does not hold the station.
         /// </summary>
         public static string GetSpaceStationName(GDBSolarSystemInfo solarSystemInfo, int spaceStationId)
         {
@@ -53,20 +71,44 @@ namespace EllaLio.ProjectX.Common
             {
                 return string.Empty;
             }
-            for (int i = 0; i < solarSystemInfo.SpaceStations.Count; i++)
+            int index = solarSystemInfo.SpaceStations.FindIndex(station => station.Id == spaceStationId);
+            if (index < 0)
             {
-                GDBSpaceStationInfo stationInfo = solarSystemInfo.SpaceStations[i];
-                if (stationInfo.Id != spaceStationId)
-                {
-                    continue;
-                }
-                ConfigDataFactionInfo factionInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataFactionInfo(stationInfo.FactionId);
-                string factionName = factionInfo == null
-                    ? string.Empty
-                    : ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(factionInfo.NameStrKey);
-                return string.IsNullOrEmpty(factionName) ? (i + 1).ToString() : string.Format("{0} {1}", factionName, i + 1);
+                return string.Empty;
             }
-            return string.Empty;
+            return string.Format("{0} {1}", GetSolarSystemName(solarSystemInfo), ToRomanNumeral(index + 1));
+        }
+
+        /// <summary>
+        /// Roman numeral of a positive number, e.g. 4 gives "IV" and 14 gives "XIV".
+        /// </summary>
+        private static string ToRomanNumeral(int number)
+        {
+            int[] values = { 1000, 900, 500, 400, 100, 90, 50, 40, 10, 9, 5, 4, 1 };
+            string[] symbols = { "M", "CM", "D", "CD", "C", "XC", "L", "XL", "X", "IX", "V", "IV", "I" };
+            System.Text.StringBuilder builder = new System.Text.StringBuilder();
+            for (int i = 0; i < values.Length && number > 0; i++)
+            {
+                while (number >= values[i])
+                {
+                    builder.Append(symbols[i]);
+                    number -= values[i];
+                }
+            }
+            return builder.ToString();
+        }
+
+        /// <summary>
+        /// Police ships are the star gate turrets and the SWAT ships sent after criminals.
+        /// </summary>
+        public static bool IsPoliceNpcShipType(ConfigDataNpcMonsterInfo npcMonsterConfInfo)
+        {
+            if (npcMonsterConfInfo == null)
+            {
+                return false;
+            }
+            return npcMonsterConfInfo.NpcShipFunctionType == NpcShipFunctionType.NpcShipFunctionType_StargatePoliceTurret
+                || npcMonsterConfInfo.NpcShipFunctionType == NpcShipFunctionType.NpcShipFunctionType_Swat;
         }
 
         /// <summary>
