@@ -48,6 +48,21 @@ namespace EllaLio.ProjectX.Common
             };
         }
 
+        /// <summary>
+        /// A trade item an NPC lists, with its price now and before the last refresh; an entry
+        /// without its NPC gets no NpcDNId.
+        /// </summary>
+        public static TradeListItemInfo Convert2TradeListItemInfo(ProTradeListItemInfo proInfo)
+        {
+            return new TradeListItemInfo
+            {
+                m_tradeItemId = proInfo.TradeItemId,
+                m_tradeNpcDNId = proInfo.TradeNpcDNId != null ? Convert2NpcDNId(proInfo.TradeNpcDNId) : null,
+                m_currPrice = proInfo.CurrPrice,
+                m_oldPrice = proInfo.OldPrice
+            };
+        }
+
         public static GuildDynamicInfo Convert2GuildDynamicInfo(ProGuildDynamicInfo proInfo)
         {
             return new GuildDynamicInfo
