@@ -340,6 +340,24 @@ namespace EllaLio.ProjectX.PlayerContext
                 return m_dsGuildFleetListInfo.GetGuildFleetById(fleetInsId);
             }
 
+            public void UpdateFleetVersionInfo(ulong fleetInsId, uint basicInfoVersion, uint memberListVersion)
+            {
+                m_dsGuildFleetListInfo.UpdateFleetVersionInfo(fleetInsId, basicInfoVersion, memberListVersion);
+            }
+
+            /// <summary>
+            /// The message board version is kept with the guild's basic info.
+            /// </summary>
+            public uint GetGuildMessageVersion()
+            {
+                return m_dsBasicInfo.GeteGuildMessgageVersion();
+            }
+
+            public void UpdateGuildMessageVersion(uint version)
+            {
+                m_dsBasicInfo.UpdateGuildMessgageVersion(version);
+            }
+
             public bool GetGuildFleetDataVersion(ulong fleetInsId, out uint basicInfoVersion, out uint memberListVersion)
             {
                 return m_dsGuildFleetListInfo.GetGuildFleetDataVersion(fleetInsId, out basicInfoVersion, out memberListVersion);

@@ -63,6 +63,16 @@ namespace EllaLio.ProjectX.PlayerContext
                 return true;
             }
 
+            /// <summary>
+            /// The versions of the fleet's basic info and member list as the server last sent them.
+            /// </summary>
+            public void UpdateFleetVersionInfo(ulong fleetInsId, uint basicInfoVersion, uint memberListVersion)
+            {
+                m_fleetBasicInfoVersion[fleetInsId] = basicInfoVersion;
+                m_fleetMemberListVersion[fleetInsId] = memberListVersion;
+                SetDirty();
+            }
+
             public GuildFleetMemberInfo GetGuildFleetMemberInfo(ulong fleetInsId, string gameUserId)
             {
                 GuildFleetInfo fleet = GetGuildFleetById(fleetInsId);
