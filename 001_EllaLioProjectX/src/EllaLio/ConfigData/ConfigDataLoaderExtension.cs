@@ -27,5 +27,10 @@ namespace EllaLio.ConfigData
         {
             return loader.GetConfigDataConfigableConst((int)id);
         }
+
+        public static ConfigDataConfigableConst GetConfigDataConfigableConst(this IConfigDataLoader loader, ConfigDataConfigableConstInfo.ID id)
+        {
+            return loader.GetConfigDataConfigableConst((int)id);
+        }
     }
 }
