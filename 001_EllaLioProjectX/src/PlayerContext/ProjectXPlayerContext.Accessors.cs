@@ -131,6 +131,41 @@ namespace EllaLio.ProjectX.PlayerContext
         }
 
         /// <summary>
+        /// The channel's messages the player has not read, leaving out the player's own.
+        /// </summary>
+        public int GetUnReadChatMsgCnt(ChatChannel channel)
+        {
+            int count = 0;
+            foreach (ChatInfo chatInfo in m_lbChatClient.GetChatInfoList(channel))
+            {
+                if (!chatInfo.m_isRead && (chatInfo.m_playerInfo == null || chatInfo.m_playerInfo.m_name != m_playerName))
+                {
+                    count++;
+                }
+            }
+            return count;
+        }
+
+        /// <summary>
+        /// The player has read the channel up to its last message.
+        /// </summary>
+        public void UpdateChatSeqValue(ChatChannel channel)
+        {
+            foreach (ChatInfo chatInfo in m_lbChatClient.GetChatInfoList(channel))
+            {
+                chatInfo.m_isRead = true;
+            }
+        }
+
+        public void UpdateAllChatSeqValue()
+        {
+            foreach (ChatChannel channel in Enum.GetValues(typeof(ChatChannel)))
+            {
+                UpdateChatSeqValue(channel);
+            }
+        }
+
+        /// <summary>
         /// Drops the recommend marks of items the item store no longer holds, and saves the marks
         /// when they changed.
         /// </summary>
