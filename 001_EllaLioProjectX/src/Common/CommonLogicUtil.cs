@@ -293,7 +293,7 @@ namespace EllaLio.ProjectX.Common
         /// <summary>
         /// A null wire vector maps to the zero vector instead of throwing.
         /// </summary>
-        public static Vector3D Convert2MathLibVector(ProVectorDouble vector)
+        public static Vector3D Convert2MathLibVector(this ProVectorDouble vector)
         {
             if (vector == null)
             {
