@@ -108,7 +108,10 @@ namespace EllaLio.ConfigData
         /// wire contract.
         /// </summary>
         [ProtoEnum(Name=@"CurrencyType_Max", Value=13)]
-        CurrencyType_Max = 13
+        CurrencyType_Max = 13,
+
+        // No value: 0, which no member above takes.
+        CurrencyType_Invalid = 0,
     }
     
     /// <summary>
@@ -443,6 +446,9 @@ namespace EllaLio.ConfigData
         [ProtoEnum(Name=@"EquipFunctionType_AttachBuf2EnemyListAroundAndClearInvisible", Value=16)]
         EquipFunctionType_AttachBuf2EnemyListAroundAndClearInvisible = 16,
         [ProtoEnum(Name=@"EquipFunctionType_Max", Value=17)]
-        EquipFunctionType_Max = 17
+        EquipFunctionType_Max = 17,
+
+        // No value: 0, which no member above takes.
+        EquipFunctionType_NONE = 0,
     }
 }
