@@ -24,8 +24,12 @@ namespace EllaLio.ProjectX.PlayerContext
         public GrandFaction m_motherLand;
         public ProfessionType m_profession;
         public int m_avatarId;
-        private DateTime m_nextDailyRefreshTime;
-        private DateTime m_nextWeeklyRefreshTime;
+        /// <summary>
+        /// When the next daily and weekly refresh come, as the server gave them; the gift package
+        /// screens count down to them.
+        /// </summary>
+        public DateTime m_nextDailyRefreshTime;
+        public DateTime m_nextWeeklyRefreshTime;
         public long m_disconnectTimeoutTime;
         private GDBHelper m_gdbHelper;
         private bool m_isDataSectionInited;
