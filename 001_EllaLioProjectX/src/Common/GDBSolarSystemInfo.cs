@@ -40,9 +40,9 @@ namespace EllaLio.ProjectX.Common
             set { _GLocationZ = value; }
         }
 
-        private List<int> _GuildBuildingLocationList = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(5, Name = @"GuildBuildingLocationList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> GuildBuildingLocationList
+        private List<GuildBuildingLocationInfo> _GuildBuildingLocationList = new List<GuildBuildingLocationInfo>();
+        [ProtoBuf.ProtoMemberAttribute(5, Name = @"GuildBuildingLocationList", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<GuildBuildingLocationInfo> GuildBuildingLocationList
         {
             get { return _GuildBuildingLocationList; }
             set { _GuildBuildingLocationList = value; }

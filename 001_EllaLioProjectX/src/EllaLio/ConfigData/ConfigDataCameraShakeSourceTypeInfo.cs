@@ -15,9 +15,9 @@ namespace EllaLio.ConfigData
             set { _ID = value; }
         }
 
-        private List<int> _Params = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"Params", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> Params
+        private List<CameraShakeSourceTypeInfoParams> _Params = new List<CameraShakeSourceTypeInfoParams>();
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"Params", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<CameraShakeSourceTypeInfoParams> Params
         {
             get { return _Params; }
             set { _Params = value; }

@@ -15,9 +15,9 @@ namespace EllaLio.ConfigData
             set { _ID = value; }
         }
 
-        private List<int> _AutoAddProperties = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"AutoAddProperties", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> AutoAddProperties
+        private List<CharProfessionInfoAutoAddProperties> _AutoAddProperties = new List<CharProfessionInfoAutoAddProperties>();
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"AutoAddProperties", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<CharProfessionInfoAutoAddProperties> AutoAddProperties
         {
             get { return _AutoAddProperties; }
             set { _AutoAddProperties = value; }
@@ -39,9 +39,9 @@ namespace EllaLio.ConfigData
             set { _FeatureStrKey = value; }
         }
 
-        private List<int> _InitPropertiesBasic = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(5, Name = @"InitPropertiesBasic", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> InitPropertiesBasic
+        private List<CharProfessionInfoInitPropertiesBasic> _InitPropertiesBasic = new List<CharProfessionInfoInitPropertiesBasic>();
+        [ProtoBuf.ProtoMemberAttribute(5, Name = @"InitPropertiesBasic", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<CharProfessionInfoInitPropertiesBasic> InitPropertiesBasic
         {
             get { return _InitPropertiesBasic; }
             set { _InitPropertiesBasic = value; }

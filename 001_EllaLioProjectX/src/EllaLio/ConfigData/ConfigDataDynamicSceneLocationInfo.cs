@@ -15,9 +15,9 @@ namespace EllaLio.ConfigData
             set { _ID = value; }
         }
 
-        private List<int> _OrbitRadiusRange = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"OrbitRadiusRange", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> OrbitRadiusRange
+        private List<DynamicSceneLocationInfoOrbitRadiusRange> _OrbitRadiusRange = new List<DynamicSceneLocationInfoOrbitRadiusRange>();
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"OrbitRadiusRange", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<DynamicSceneLocationInfoOrbitRadiusRange> OrbitRadiusRange
         {
             get { return _OrbitRadiusRange; }
             set { _OrbitRadiusRange = value; }

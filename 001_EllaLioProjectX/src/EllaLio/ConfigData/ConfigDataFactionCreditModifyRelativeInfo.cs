@@ -15,9 +15,9 @@ namespace EllaLio.ConfigData
             set { _ID = value; }
         }
 
-        private List<int> _FactionFactorList = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"FactionFactorList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> FactionFactorList
+        private List<FactionCreditModifyRelativeInfoFactionFactorList> _FactionFactorList = new List<FactionCreditModifyRelativeInfoFactionFactorList>();
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"FactionFactorList", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<FactionCreditModifyRelativeInfoFactionFactorList> FactionFactorList
         {
             get { return _FactionFactorList; }
             set { _FactionFactorList = value; }

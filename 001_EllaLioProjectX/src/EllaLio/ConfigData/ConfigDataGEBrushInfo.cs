@@ -15,9 +15,9 @@ namespace EllaLio.ConfigData
             set { _ID = value; }
         }
 
-        private List<int> _BrushColorElementList = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"BrushColorElementList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> BrushColorElementList
+        private List<GEBrushInfoBrushColorElementList> _BrushColorElementList = new List<GEBrushInfoBrushColorElementList>();
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"BrushColorElementList", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<GEBrushInfoBrushColorElementList> BrushColorElementList
         {
             get { return _BrushColorElementList; }
             set { _BrushColorElementList = value; }
@@ -39,9 +39,9 @@ namespace EllaLio.ConfigData
             set { _ExtraBrushColor = value; }
         }
 
-        private List<int> _GradualLegendColorElementList = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(5, Name = @"GradualLegendColorElementList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> GradualLegendColorElementList
+        private List<GEBrushInfoGradualLegendColorElementList> _GradualLegendColorElementList = new List<GEBrushInfoGradualLegendColorElementList>();
+        [ProtoBuf.ProtoMemberAttribute(5, Name = @"GradualLegendColorElementList", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<GEBrushInfoGradualLegendColorElementList> GradualLegendColorElementList
         {
             get { return _GradualLegendColorElementList; }
             set { _GradualLegendColorElementList = value; }

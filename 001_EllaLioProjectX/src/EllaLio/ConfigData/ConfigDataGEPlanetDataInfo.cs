@@ -15,9 +15,9 @@ namespace EllaLio.ConfigData
             set { _ID = value; }
         }
 
-        private List<int> _DisplayOnStarMapOrbitSpace = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"DisplayOnStarMapOrbitSpace", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> DisplayOnStarMapOrbitSpace
+        private List<GEPlanetDataInfoDisplayOnStarMapOrbitSpace> _DisplayOnStarMapOrbitSpace = new List<GEPlanetDataInfoDisplayOnStarMapOrbitSpace>();
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"DisplayOnStarMapOrbitSpace", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<GEPlanetDataInfoDisplayOnStarMapOrbitSpace> DisplayOnStarMapOrbitSpace
         {
             get { return _DisplayOnStarMapOrbitSpace; }
             set { _DisplayOnStarMapOrbitSpace = value; }

@@ -55,9 +55,9 @@ namespace EllaLio.ConfigData
             set { _FeatureList = value; }
         }
 
-        private List<int> _GiftPackageContent = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(7, Name = @"GiftPackageContent", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> GiftPackageContent
+        private List<QuestRewardInfo> _GiftPackageContent = new List<QuestRewardInfo>();
+        [ProtoBuf.ProtoMemberAttribute(7, Name = @"GiftPackageContent", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<QuestRewardInfo> GiftPackageContent
         {
             get { return _GiftPackageContent; }
             set { _GiftPackageContent = value; }

@@ -79,9 +79,9 @@ namespace EllaLio.ConfigData
             set { _ModelInStarMapResPath = value; }
         }
 
-        private List<int> _RecycleItem = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(10, Name = @"RecycleItem", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> RecycleItem
+        private List<GuildBuildingLevelDetailInfoRecycleItem> _RecycleItem = new List<GuildBuildingLevelDetailInfoRecycleItem>();
+        [ProtoBuf.ProtoMemberAttribute(10, Name = @"RecycleItem", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<GuildBuildingLevelDetailInfoRecycleItem> RecycleItem
         {
             get { return _RecycleItem; }
             set { _RecycleItem = value; }

@@ -15,9 +15,9 @@ namespace EllaLio.ConfigData
             set { _ID = value; }
         }
 
-        private List<int> _HelloDailogList = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"HelloDailogList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> HelloDailogList
+        private List<HireCaptainHelloDailogHelloDailogList> _HelloDailogList = new List<HireCaptainHelloDailogHelloDailogList>();
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"HelloDailogList", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<HireCaptainHelloDailogHelloDailogList> HelloDailogList
         {
             get { return _HelloDailogList; }
             set { _HelloDailogList = value; }

@@ -15,9 +15,9 @@ namespace EllaLio.ConfigData
             set { _ID = value; }
         }
 
-        private List<int> _ContinuousEffectInfo = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"ContinuousEffectInfo", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> ContinuousEffectInfo
+        private List<NpcInteractionTemplateContinuousEffectInfo> _ContinuousEffectInfo = new List<NpcInteractionTemplateContinuousEffectInfo>();
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"ContinuousEffectInfo", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<NpcInteractionTemplateContinuousEffectInfo> ContinuousEffectInfo
         {
             get { return _ContinuousEffectInfo; }
             set { _ContinuousEffectInfo = value; }
@@ -31,9 +31,9 @@ namespace EllaLio.ConfigData
             set { _LoopChannelEffect = value; }
         }
 
-        private List<int> _OnceEffectInfo = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(4, Name = @"OnceEffectInfo", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> OnceEffectInfo
+        private List<NpcInteractionTemplateOnceEffectInfo> _OnceEffectInfo = new List<NpcInteractionTemplateOnceEffectInfo>();
+        [ProtoBuf.ProtoMemberAttribute(4, Name = @"OnceEffectInfo", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<NpcInteractionTemplateOnceEffectInfo> OnceEffectInfo
         {
             get { return _OnceEffectInfo; }
             set { _OnceEffectInfo = value; }

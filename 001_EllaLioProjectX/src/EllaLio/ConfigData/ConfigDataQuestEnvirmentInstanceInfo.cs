@@ -15,25 +15,25 @@ namespace EllaLio.ConfigData
             set { _ID = value; }
         }
 
-        private List<int> _CustomStringList = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"CustomStringList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> CustomStringList
+        private List<QuestEnvirmentInstanceInfoCustomStringList> _CustomStringList = new List<QuestEnvirmentInstanceInfoCustomStringList>();
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"CustomStringList", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<QuestEnvirmentInstanceInfoCustomStringList> CustomStringList
         {
             get { return _CustomStringList; }
             set { _CustomStringList = value; }
         }
 
-        private List<int> _NpcList = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(3, Name = @"NpcList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> NpcList
+        private List<QuestEnvirmentInstanceInfoNpcList> _NpcList = new List<QuestEnvirmentInstanceInfoNpcList>();
+        [ProtoBuf.ProtoMemberAttribute(3, Name = @"NpcList", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<QuestEnvirmentInstanceInfoNpcList> NpcList
         {
             get { return _NpcList; }
             set { _NpcList = value; }
         }
 
-        private List<int> _SolarSystemIdList = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(4, Name = @"SolarSystemIdList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> SolarSystemIdList
+        private List<QuestEnvirmentInstanceInfoSolarSystemIdList> _SolarSystemIdList = new List<QuestEnvirmentInstanceInfoSolarSystemIdList>();
+        [ProtoBuf.ProtoMemberAttribute(4, Name = @"SolarSystemIdList", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<QuestEnvirmentInstanceInfoSolarSystemIdList> SolarSystemIdList
         {
             get { return _SolarSystemIdList; }
             set { _SolarSystemIdList = value; }

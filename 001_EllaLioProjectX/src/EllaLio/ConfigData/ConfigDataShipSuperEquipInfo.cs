@@ -119,9 +119,9 @@ namespace EllaLio.ConfigData
             set { _RangMax = value; }
         }
 
-        private List<int> _SoundEffect = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(15, Name = @"SoundEffect", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> SoundEffect
+        private List<ShipSuperEquipInfoSoundEffect> _SoundEffect = new List<ShipSuperEquipInfoSoundEffect>();
+        [ProtoBuf.ProtoMemberAttribute(15, Name = @"SoundEffect", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<ShipSuperEquipInfoSoundEffect> SoundEffect
         {
             get { return _SoundEffect; }
             set { _SoundEffect = value; }

@@ -23,9 +23,9 @@ namespace EllaLio.ConfigData
             set { _DescStrKey = value; }
         }
 
-        private List<int> _Params = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(3, Name = @"Params", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> Params
+        private List<ShipSuperEquipRunningInfoParams> _Params = new List<ShipSuperEquipRunningInfoParams>();
+        [ProtoBuf.ProtoMemberAttribute(3, Name = @"Params", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<ShipSuperEquipRunningInfoParams> Params
         {
             get { return _Params; }
             set { _Params = value; }

@@ -39,9 +39,9 @@ namespace EllaLio.ConfigData
             set { _ChargeTime = value; }
         }
 
-        private List<int> _EffectDescParamList = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(5, Name = @"EffectDescParamList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> EffectDescParamList
+        private List<ShipTacticalEquipInfoEffectDescParamList> _EffectDescParamList = new List<ShipTacticalEquipInfoEffectDescParamList>();
+        [ProtoBuf.ProtoMemberAttribute(5, Name = @"EffectDescParamList", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<ShipTacticalEquipInfoEffectDescParamList> EffectDescParamList
         {
             get { return _EffectDescParamList; }
             set { _EffectDescParamList = value; }
@@ -135,9 +135,9 @@ namespace EllaLio.ConfigData
             set { _NameStrKey = value; }
         }
 
-        private List<int> _Params = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(17, Name = @"Params", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> Params
+        private List<ShipTacticalEquipInfoParams> _Params = new List<ShipTacticalEquipInfoParams>();
+        [ProtoBuf.ProtoMemberAttribute(17, Name = @"Params", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<ShipTacticalEquipInfoParams> Params
         {
             get { return _Params; }
             set { _Params = value; }
