@@ -9,6 +9,6 @@ namespace EllaLio.ProjectX.Protocol
         public string Name { get; set; }
 
         [ProtoMember(2)]
-        public int ObjId { get; set; }
+        public uint ObjId { get; set; }
     }
 }

@@ -15,7 +15,7 @@ namespace EllaLio.ProjectX.Protocol
         public long CurrStatusStartTime { get; set; }
 
         [ProtoMember(4)]
-        public int ObjectId { get; set; }
+        public uint ObjectId { get; set; }
 
         [ProtoMember(5)]
         public int Status { get; set; }

@@ -15,9 +15,9 @@ namespace EllaLio.ConfigData
             set { _ID = value; }
         }
 
-        private int _AmbientColor;
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"AmbientColor", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int AmbientColor
+        private string _AmbientColor;
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"AmbientColor", DataFormat = ProtoBuf.DataFormat.Default)]
+        public string AmbientColor
         {
             get { return _AmbientColor; }
             set { _AmbientColor = value; }

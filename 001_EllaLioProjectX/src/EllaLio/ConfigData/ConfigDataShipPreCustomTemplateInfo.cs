@@ -15,9 +15,9 @@ namespace EllaLio.ConfigData
             set { _ID = value; }
         }
 
-        private List<int> _HighSlotInfo = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"HighSlotInfo", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> HighSlotInfo
+        private List<ConfHighSlotInfo> _HighSlotInfo = new List<ConfHighSlotInfo>();
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"HighSlotInfo", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<ConfHighSlotInfo> HighSlotInfo
         {
             get { return _HighSlotInfo; }
             set { _HighSlotInfo = value; }
