@@ -79,9 +79,9 @@ namespace EllaLio.ConfigData
             set { _TeleportFatigueBufId = value; }
         }
 
-        private float _UnpackPrepareTime;
-        [ProtoBuf.ProtoMemberAttribute(10, Name = @"UnpackPrepareTime", DataFormat = ProtoBuf.DataFormat.FixedSize)]
-        public float UnpackPrepareTime
+        private int _UnpackPrepareTime;
+        [ProtoBuf.ProtoMemberAttribute(10, Name = @"UnpackPrepareTime", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int UnpackPrepareTime
         {
             get { return _UnpackPrepareTime; }
             set { _UnpackPrepareTime = value; }
