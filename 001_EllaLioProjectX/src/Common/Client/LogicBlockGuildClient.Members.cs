@@ -41,6 +41,7 @@ namespace EllaLio.ProjectX.Common.Client
         private readonly List<uint> m_selfApplyGuildIdList = new List<uint>();
         // Own guild's finished battles, oldest first, and the full reports fetched so far.
         private readonly List<GuildBattleSimpleReportInfo> m_guildBattleCompletedSimpleReportInfos = new List<GuildBattleSimpleReportInfo>();
+        private readonly List<GuildBattleSimpleReportInfo> m_guildBattleProcessingSimpleReportInfos = new List<GuildBattleSimpleReportInfo>();
         private readonly Dictionary<ulong, GuildBattleReportInfo> m_guildBattleReportInfoDict = new Dictionary<ulong, GuildBattleReportInfo>();
         private DateTime m_nextMiningBalanceTimeRefreshTime = DateTime.MinValue;
         private DateTime m_nextOtherGuildMainPanelCleanTime = DateTime.MinValue;
@@ -659,6 +660,143 @@ namespace EllaLio.ProjectX.Common.Client
 
         #endregion
 
+        #region Screens
+
+        public GuildMemberInfo GetMemberInfo(string gameUserId)
+        {
+            if (m_guildDC == null)
+            {
+                return null;
+            }
+            return m_guildDC.GetMemberInfo(gameUserId);
+        }
+
+        public GuildMemberDynamicInfo GetSelfMemberDynamicInfo()
+        {
+            return m_guildPlayerDC.GetSelfMemberDynamicInfo();
+        }
+
+        /// <summary>
+        /// False until the cooldown started by the last accepted post is over.
+        /// </summary>
+        public bool CanSendGuildMessage()
+        {
+            return DateTime.Now >= m_nextSendGuildMessageDateTime;
+        }
+
+        /// <summary>
+        /// The own guild is always asked again: the request carries the cached versions, so the
+        /// server sends only what changed. Another guild's panel is asked again once its cache
+        /// time is over.
+        /// </summary>
+        public bool NeedUpdateGuildInfo(uint guildId)
+        {
+            if (guildId == GetGuildId())
+            {
+                return true;
+            }
+            OtherGuildMainPanelInfo panelInfo;
+            if (!m_guildId2GuildMainPanelInfoDic.TryGetValue(guildId, out panelInfo))
+            {
+                return true;
+            }
+            return panelInfo.m_nextUpdateTime <= m_playerCtx.GetCurrServerTime();
+        }
+
+        /// <summary>
+        /// The main panel of a guild: the own guild's from its data, another's from the panel
+        /// cache. False (and nulls) when nothing is held for the guild.
+        /// </summary>
+        public bool GetGuildGeneralInfoByGuildId(uint guildId, out GuildBasicInfo basicInfo, out GuildSimpleRuntimeInfo simpleRuntimeInfo, out GuildDynamicInfo dynamicInfo, out List<GuildMomentsInfo> momentsBriefInfoList)
+        {
+            basicInfo = null;
+            simpleRuntimeInfo = null;
+            dynamicInfo = null;
+            momentsBriefInfoList = null;
+            if (guildId != 0 && guildId == GetGuildId())
+            {
+                basicInfo = m_guildPlayerDC.GetGuildBasicInfo();
+                if (m_guildDC != null)
+                {
+                    simpleRuntimeInfo = m_guildDC.GetGuildSimpleRuntimeInfo();
+                    dynamicInfo = m_guildDC.GetGuildDynamicInfo();
+                    momentsBriefInfoList = m_guildDC.GetGuildMomentsBriefInfoList();
+                }
+                return true;
+            }
+            OtherGuildMainPanelInfo panelInfo;
+            if (!m_guildId2GuildMainPanelInfoDic.TryGetValue(guildId, out panelInfo))
+            {
+                return false;
+            }
+            basicInfo = panelInfo.m_basicInfo;
+            simpleRuntimeInfo = panelInfo.m_simpleRuntimeInfo;
+            dynamicInfo = panelInfo.m_dynamicInfo;
+            momentsBriefInfoList = panelInfo.m_momentsBriefInfoList;
+            return true;
+        }
+
+        #endregion
+
+        #region Battle reports
+
+        /// <summary>
+        /// Only a guild member may ask for the guild's battle reports.
+        /// </summary>
+        public bool CheckForGuildBattleSimpleReportReq(out int errCode)
+        {
+            if (GetGuildId() == 0)
+            {
+                errCode = -1800;
+                return false;
+            }
+            errCode = 0;
+            return true;
+        }
+
+        /// <summary>
+        /// Ended battles join the completed list (oldest first, so its last entry is the newest
+        /// the server has sent); the others replace the list of battles still going on.
+        /// </summary>
+        public void OnGuildBattleSimpleReportInfoAck(GuildBattleSimpleReportInfoAck ack)
+        {
+            if (ack.Result != 0)
+            {
+                return;
+            }
+            m_guildBattleProcessingSimpleReportInfos.Clear();
+            foreach (ProGuildBattleSimpleReportInfo proInfo in ack.GuildBattleSimpleReportInfoList)
+            {
+                GuildBattleSimpleReportInfo info = CommonLogicUtil.Convert2GuildBattleSimpleReportInfo(proInfo);
+                if (info.m_status == GuildBattleStatus.BattleEnd)
+                {
+                    m_guildBattleCompletedSimpleReportInfos.RemoveAll(item => item.m_guildBattleInstanceId == info.m_guildBattleInstanceId);
+                    m_guildBattleCompletedSimpleReportInfos.Add(info);
+                }
+                else
+                {
+                    m_guildBattleProcessingSimpleReportInfos.Add(info);
+                }
+            }
+            m_guildBattleCompletedSimpleReportInfos.Sort((lhs, rhs) => lhs.m_endTime.CompareTo(rhs.m_endTime));
+            m_guildBattleProcessingSimpleReportInfos.Sort((lhs, rhs) => rhs.m_currStatusStartTime.CompareTo(lhs.m_currStatusStartTime));
+        }
+
+        /// <summary>
+        /// The battles going on, latest started first, then the ended ones, newest first.
+        /// </summary>
+        public List<GuildBattleSimpleReportInfo> GetGuildBattleSimpleReportInfos()
+        {
+            var infos = new List<GuildBattleSimpleReportInfo>(m_guildBattleProcessingSimpleReportInfos);
+            for (int i = m_guildBattleCompletedSimpleReportInfos.Count - 1; i >= 0; i--)
+            {
+                infos.Add(m_guildBattleCompletedSimpleReportInfos[i]);
+            }
+            return infos;
+        }
+
+        #endregion
+
         private void OnEnterGuild(GuildBasicInfo basicInfo)
         {
             m_guildPlayerDC.UpdateGuildBasicInfo(basicInfo);
@@ -688,6 +826,7 @@ namespace EllaLio.ProjectX.Common.Client
             m_staffingLogInfo.listInfo.m_version = 0;
             m_applyForListInfo.Clear();
             m_guildBattleCompletedSimpleReportInfos.Clear();
+            m_guildBattleProcessingSimpleReportInfos.Clear();
             m_guildBattleReportInfoDict.Clear();
         }
     }
