@@ -812,6 +812,10 @@ namespace EllaLio.ProjectX.Common.Client
                 return;
             }
             m_guildDC = m_playerCtxClient.GetGuildDC();
+            if (m_guild == null && m_guildDC != null)
+            {
+                m_guild = new GuildClient(m_guildDC);
+            }
         }
 
         /// <summary>
