@@ -316,5 +316,350 @@ namespace EllaLio.ProjectX.Common.Client
         }
 
         #endregion
+
+        #region Fleet checks
+
+        // The checks below are what the guild itself can tell about a fleet request; the guild
+        // block checks the player's own state (fleet data received, in space, own fleet id,
+        // operation cooldowns) before it asks.
+
+        public bool CheckForFleetListReq(string gameUserId, out int errCode)
+        {
+            return GetMember(gameUserId, out errCode) != null;
+        }
+
+        public bool CheckForFleetCreating(string gameUserId, out int errCode)
+        {
+            return GetMemberWithPermission(gameUserId, GuildPermission.GuildPermission_FleetCreate, out errCode) != null;
+        }
+
+        public bool CheckForFleetSetFormationType(string gameUserId, ulong fleetId, int formationType, out int errCode)
+        {
+            GuildFleetInfo fleet = GetFleetWithPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, out errCode);
+            if (fleet == null)
+            {
+                return false;
+            }
+            if (fleet.m_formationConfId == formationType)
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetFormationSettingIgnored;
+                return false;
+            }
+            return true;
+        }
+
+        public bool CheckForFleetSetFormationActive(string gameUserId, ulong fleetId, bool isActive, out int errCode)
+        {
+            GuildFleetInfo fleet = GetFleetWithPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, out errCode);
+            if (fleet == null)
+            {
+                return false;
+            }
+            if (fleet.m_isFormationActive == isActive)
+            {
+                errCode = ErrorCode.ErrCodeGuildFormationActiveSettingIgnored;
+                return false;
+            }
+            return true;
+        }
+
+        public bool CheckForFleetSetAllowToJoinFleetManual(string gameUserId, ulong fleetId, bool allowToJoinFleetManual, out int errCode)
+        {
+            GuildFleetInfo fleet = GetFleetWithPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, out errCode);
+            if (fleet == null)
+            {
+                return false;
+            }
+            if (fleet.m_allowToJoinFleetManual == allowToJoinFleetManual)
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetAllowToJoinManualSettingIgnored;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// A member may join a fleet by themselves only while the fleet allows it.
+        /// </summary>
+        public bool CheckForFleetMemberJoin(string gameUserId, ulong fleetId, out int errCode)
+        {
+            if (GetMember(gameUserId, out errCode) == null)
+            {
+                return false;
+            }
+            GuildFleetInfo fleet = GetFleet(fleetId, out errCode);
+            if (fleet == null)
+            {
+                return false;
+            }
+            if (!fleet.m_allowToJoinFleetManual)
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetNotAllowToJoinManual;
+                return false;
+            }
+            if (m_dc.GetGuildFleetMemberInfo(fleetId, gameUserId) != null)
+            {
+                errCode = ErrorCode.ErrCodeGuildMemberAlreadyHasFleet;
+                return false;
+            }
+            return true;
+        }
+
+        public bool CheckForFleetMemberLeave(string gameUserId, ulong fleetId, out int errCode)
+        {
+            if (GetFleet(fleetId, out errCode) == null)
+            {
+                return false;
+            }
+            if (m_dc.GetGuildFleetMemberInfo(fleetId, gameUserId) == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetMemberAlreadyLeaveFleet;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The member to remove must be in the fleet.
+        /// </summary>
+        public bool CheckForFleetKickOut(string srcGameUserId, ulong fleetId, string destGameUserId, out int errCode)
+        {
+            if (GetMember(srcGameUserId, out errCode) == null)
+            {
+                return false;
+            }
+            if (m_dc.GetGuildFleetMemberInfo(fleetId, destGameUserId) == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildTargetMemberNotFound;
+                return false;
+            }
+            return true;
+        }
+
+        public bool CheckForFleetDismiss(string gameUserId, ulong fleetId, out int errCode)
+        {
+            if (GetMemberWithPermission(gameUserId, GuildPermission.GuildPermission_FleetDismiss, out errCode) == null)
+            {
+                return false;
+            }
+            return GetFleet(fleetId, out errCode) != null;
+        }
+
+        public bool CheckForFleetRename(string gameUserId, ulong fleetId, string fleetName, out int errCode)
+        {
+            if (GetMemberWithPermission(gameUserId, GuildPermission.GuildPermission_FleetRename, out errCode) == null)
+            {
+                return false;
+            }
+            if (GetFleet(fleetId, out errCode) == null)
+            {
+                return false;
+            }
+            if (string.IsNullOrEmpty(fleetName) || fleetName.Trim().Length == 0)
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetNameIllegal;
+                return false;
+            }
+            return true;
+        }
+
+        public bool CheckForFleetDetailInfoReq(string gameUserId, ulong fleetId, out int errCode)
+        {
+            if (GetMember(gameUserId, out errCode) == null)
+            {
+                return false;
+            }
+            return GetFleet(fleetId, out errCode) != null;
+        }
+
+        public bool CheckForGuildFleetSetCommanderReq(string gameUserId, ulong fleetId, string destGameUserId, out int errCode)
+        {
+            if (GetMemberWithPermission(gameUserId, GuildPermission.GuildPermission_FleetSetCommander, out errCode) == null)
+            {
+                return false;
+            }
+            if (GetFleet(fleetId, out errCode) == null)
+            {
+                return false;
+            }
+            if (m_dc.GetGuildFleetMemberInfo(fleetId, destGameUserId) == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildTargetMemberNotFound;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The member whose positions are set must be in the fleet; when asked, the one setting
+        /// them must be allowed to set internal positions.
+        /// </summary>
+        public bool CheckForGuildFleetSetInternalPositions(string gameUserId, ulong fleetId, GuildFleetMemberInfo member, bool needCheckPermission, out int errCode)
+        {
+            errCode = 0;
+            if (needCheckPermission && GetMemberWithPermission(gameUserId, GuildPermission.GuildPermission_FleetSetInternalPosition, out errCode) == null)
+            {
+                return false;
+            }
+            if (member == null || m_dc.GetGuildFleetMemberInfo(fleetId, member.m_memberGameUserId) == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildTargetMemberNotFound;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Every position given up must be one the member holds.
+        /// </summary>
+        public bool CheckForGuildFleetMemberRetire(string gameUserId, ulong fleetId, List<uint> positionList, string destGameUserId, out int errCode)
+        {
+            if (GetMember(gameUserId, out errCode) == null)
+            {
+                return false;
+            }
+            GuildFleetMemberInfo dest = m_dc.GetGuildFleetMemberInfo(fleetId, destGameUserId);
+            if (dest == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildTargetMemberNotFound;
+                return false;
+            }
+            if (positionList == null || positionList.Count == 0)
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetPositionInfoIllegal;
+                return false;
+            }
+            foreach (uint position in positionList)
+            {
+                if (!dest.CheckFleetPosition((FleetPosition)position))
+                {
+                    errCode = ErrorCode.ErrCodeGuildFleetMemberHasNoPosition;
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// A position goes from the member holding it to another member of the same fleet who
+        /// does not hold it yet.
+        /// </summary>
+        public bool CheckForGuildFleetTransferPosition(string gameUserId, ulong fleetId, string destGameUserId, FleetPosition position, out int errCode)
+        {
+            if (GetFleetWithPosition(gameUserId, fleetId, position, out errCode) == null)
+            {
+                if (errCode == ErrorCode.ErrCodeGuildFleetNotPermission)
+                {
+                    errCode = ErrorCode.ErrCodeGuildFleetMemberHasNoPosition;
+                }
+                return false;
+            }
+            GuildFleetMemberInfo dest = m_dc.GetGuildFleetMemberInfo(fleetId, destGameUserId);
+            if (dest == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildTargetMemberNotFound;
+                return false;
+            }
+            if (dest.CheckFleetPosition(position))
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetMemberAlreadyHasPosition;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The fleet's jumps are ordered by its commander or its navigator.
+        /// </summary>
+        public bool CheckForGuildFleetMembersJumping(string gameUserId, ulong fleetId, out int errCode)
+        {
+            return GetFleetWithAnyPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, FleetPosition.FleetPosition_Navigator, out errCode) != null;
+        }
+
+        public bool CheckForGuildFleetMembersUseStargate(string gameUserId, ulong fleetId, out int errCode)
+        {
+            return GetFleetWithAnyPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, FleetPosition.FleetPosition_Navigator, out errCode) != null;
+        }
+
+        /// <summary>
+        /// The fleet's targets are set by its commander or its fire controller.
+        /// </summary>
+        public bool CheckForGuildFleetFireFocusTarget(string gameUserId, ulong fleetId, out int errCode)
+        {
+            return GetFleetWithAnyPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, FleetPosition.FleetPosition_FireController, out errCode) != null;
+        }
+
+        public bool CheckForGuildFleetProtectTarget(string gameUserId, ulong fleetId, out int errCode)
+        {
+            return GetFleetWithAnyPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, FleetPosition.FleetPosition_FireController, out errCode) != null;
+        }
+
+        private GuildMemberInfo GetMember(string gameUserId, out int errCode)
+        {
+            errCode = 0;
+            GuildMemberInfo member = m_dc.GetMemberInfo(gameUserId);
+            if (member == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildYourGuildMemberNotFoundInGuild;
+            }
+            return member;
+        }
+
+        private GuildMemberInfo GetMemberWithPermission(string gameUserId, GuildPermission permission, out int errCode)
+        {
+            GuildMemberInfo member = GetMember(gameUserId, out errCode);
+            if (member == null)
+            {
+                return null;
+            }
+            if (!GuildMemberBase.HasPermission(member.m_basicInfo.m_jobs, permission))
+            {
+                errCode = ErrorCode.ErrCodeGuildPermissionDenied;
+                return null;
+            }
+            return member;
+        }
+
+        private GuildFleetInfo GetFleet(ulong fleetId, out int errCode)
+        {
+            errCode = 0;
+            GuildFleetInfo fleet = m_dc.GetGuildFleetById(fleetId);
+            if (fleet == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetNotExist;
+            }
+            return fleet;
+        }
+
+        private GuildFleetInfo GetFleetWithPosition(string gameUserId, ulong fleetId, FleetPosition position, out int errCode)
+        {
+            return GetFleetWithAnyPosition(gameUserId, fleetId, position, position, out errCode);
+        }
+
+        /// <summary>
+        /// The fleet, when gameUserId is in it and holds one of the two positions.
+        /// </summary>
+        private GuildFleetInfo GetFleetWithAnyPosition(string gameUserId, ulong fleetId, FleetPosition position1, FleetPosition position2, out int errCode)
+        {
+            GuildFleetInfo fleet = GetFleet(fleetId, out errCode);
+            if (fleet == null)
+            {
+                return null;
+            }
+            GuildFleetMemberInfo self = m_dc.GetGuildFleetMemberInfo(fleetId, gameUserId);
+            if (self == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetPlayerNotBelowToFleet;
+                return null;
+            }
+            if (!self.CheckFleetPosition(position1) && !self.CheckFleetPosition(position2))
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetNotPermission;
+                return null;
+            }
+            return fleet;
+        }
+
+        #endregion
     }
 }
