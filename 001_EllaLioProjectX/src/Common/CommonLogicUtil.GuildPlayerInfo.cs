@@ -8,7 +8,7 @@ namespace EllaLio.ProjectX.Common
         /// <summary>
         /// Null stays null, as in the other protocol conversions.
         /// </summary>
-        public static GuildLogoInfo Convert2GuildLogoInfo(ProGuildLogoInfo proInfo)
+        public static GuildLogoInfo Convert2GuildLogoInfo(this ProGuildLogoInfo proInfo)
         {
             if (proInfo == null)
             {

@@ -21,6 +21,31 @@ namespace EllaLio.ProjectX.Common.Client
             get { return m_dc.GetGuildBasicInfo().m_guildId; }
         }
 
+        public string Name
+        {
+            get { return m_dc.GetGuildBasicInfo().m_name; }
+        }
+
+        public string CodeName
+        {
+            get { return m_dc.GetGuildBasicInfo().m_codeName; }
+        }
+
+        public GuildAllianceLanguageType LanguageType
+        {
+            get { return m_dc.GetGuildBasicInfo().m_languageType; }
+        }
+
+        public string Manifesto
+        {
+            get { return m_dc.GetGuildBasicInfo().m_manifesto; }
+        }
+
+        public string Announcement
+        {
+            get { return m_dc.GetGuildBasicInfo().m_announcement; }
+        }
+
         #region Basic, dynamic, diplomacy and currency
 
         public GuildBasicInfo GetBasicInfo()
@@ -48,6 +73,30 @@ namespace EllaLio.ProjectX.Common.Client
             m_dc.UpdateTradeMoney(currency.m_tradeMoney);
             m_dc.UpdateInformationPoint(currency.m_informationPoint);
             m_dc.UpdateTacticalPoint(currency.m_tacticalPoint);
+        }
+
+        #endregion
+
+        #region Solar systems
+
+        /// <summary>
+        /// The solar systems the guild holds.
+        /// </summary>
+        public List<GuildSolarSystemInfo> GetOccupiedSolarSystemList()
+        {
+            return m_dc.GetGuildSolarSystemInfoList();
+        }
+
+        public bool IsSolarSystemOccupied(int solarSystemId)
+        {
+            foreach (GuildSolarSystemInfo info in m_dc.GetGuildSolarSystemInfoList())
+            {
+                if (info.m_solarSystemId == solarSystemId)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         #endregion

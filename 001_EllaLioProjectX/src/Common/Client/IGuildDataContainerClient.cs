@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace EllaLio.ProjectX.Common.Client
 {
     /// <summary>
@@ -21,5 +23,19 @@ namespace EllaLio.ProjectX.Common.Client
         /// The versions of one fleet's basic info and member list as last received.
         /// </summary>
         void UpdateFleetVersionInfo(ulong fleetInsId, uint basicInfoVersion, uint memberListVersion);
+
+        /// <summary>
+        /// The versions of one solar system's dynamic data and building list as last received.
+        /// </summary>
+        void UpdateGuildSolarSystemVersionInfo(int solarSystemId, ushort dynamicDataVersion, ushort buildingDataVersion);
+
+        /// <summary>
+        /// Replaces the loss compensation list with the server's, at its version.
+        /// </summary>
+        void RefreshCompensationList(List<LossCompensation> compensations, int version);
+
+        void UpdateMemberBasicInfo(GuildMemberInfo readOnlyInfo, GuildMemberBasicInfo basicInfo);
+
+        void UpdateMemberDynamicInfo(GuildMemberInfo readOnlyInfo, GuildMemberDynamicInfo dynamicInfo);
     }
 }
