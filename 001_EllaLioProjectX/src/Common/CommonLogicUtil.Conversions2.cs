@@ -196,5 +196,30 @@ namespace EllaLio.ProjectX.Common
             };
         }
 
+        public static GuildPurchaseOrderInfo Convert2GuildPurchaseOrderInfo(ProGuildPurchaseOrderInfo proInfo)
+        {
+            var info = new GuildPurchaseOrderInfo
+            {
+                m_auctionItemId = proInfo.AuctionItemId,
+                m_restItemCount = proInfo.RestItemCount,
+                m_instanceId = proInfo.InstanceId,
+                m_addUpCount = proInfo.AddUpCount,
+                m_version = proInfo.Version
+            };
+            foreach (ProGuildPurchaseLogInfo proLog in proInfo.LogList)
+            {
+                info.m_logList.Add(new GuildPurchaseLogInfo
+                {
+                    m_type = (GuildPurchaseLogType)proLog.Type,
+                    m_operatorJob = (GuildJobType)proLog.OperatorJob,
+                    m_operatorName = proLog.OperatorName,
+                    m_addUpCount = proLog.AddUpCount,
+                    m_restCount = proLog.RestCount,
+                    m_time = new DateTime(proLog.Time),
+                    m_completedCount = proLog.CompletedCount
+                });
+            }
+            return info;
+        }
     }
 }

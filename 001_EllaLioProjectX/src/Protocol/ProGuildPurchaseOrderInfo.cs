@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -7,5 +8,20 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public int Version { get; set; }
+
+        [ProtoMember(2)]
+        public int AuctionItemId { get; set; }
+
+        [ProtoMember(3)]
+        public long RestItemCount { get; set; }
+
+        [ProtoMember(4)]
+        public ulong InstanceId { get; set; }
+
+        [ProtoMember(5)]
+        public long AddUpCount { get; set; }
+
+        [ProtoMember(6)]
+        public List<ProGuildPurchaseLogInfo> LogList { get; set; } = new List<ProGuildPurchaseLogInfo>();
     }
 }

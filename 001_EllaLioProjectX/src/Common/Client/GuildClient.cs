@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using EllaLio.ConfigData;
+using EllaLio.ProjectX.Protocol;
 
 namespace EllaLio.ProjectX.Common.Client
 {
@@ -10,6 +11,8 @@ namespace EllaLio.ProjectX.Common.Client
     public class GuildClient
     {
         private readonly IGuildDataContainerClient m_dc;
+        // The currency log is only kept in memory, filled wholly by each refresh.
+        private readonly List<GuildCurrencyLogInfo> m_currencyLogList = new List<GuildCurrencyLogInfo>();
 
         public GuildClient(IGuildDataContainerClient dc)
         {
@@ -73,6 +76,77 @@ namespace EllaLio.ProjectX.Common.Client
             m_dc.UpdateTradeMoney(currency.m_tradeMoney);
             m_dc.UpdateInformationPoint(currency.m_informationPoint);
             m_dc.UpdateTacticalPoint(currency.m_tacticalPoint);
+        }
+
+        /// <summary>
+        /// A local change of the guild's trade money ahead of the server's next currency info;
+        /// the balance does not go below zero.
+        /// </summary>
+        public void GuildTradeMoneyModify(long changeValue, GuildCurrencyLogType logType)
+        {
+            ulong tradeMoney = m_dc.GetTradeMoney();
+            if (changeValue < 0 && (ulong)(-changeValue) > tradeMoney)
+            {
+                tradeMoney = 0;
+            }
+            else
+            {
+                tradeMoney = (ulong)((long)tradeMoney + changeValue);
+            }
+            m_dc.UpdateTradeMoney(tradeMoney);
+        }
+
+        public List<GuildCurrencyLogInfo> GetGuildCurrencyLogList()
+        {
+            return m_currencyLogList;
+        }
+
+        public void RefreshGuildCurrencyLogList(List<GuildCurrencyLogInfo> list)
+        {
+            m_currencyLogList.Clear();
+            m_currencyLogList.AddRange(list);
+        }
+
+        /// <summary>
+        /// The guild joined, left or changed alliance (id 0: no alliance).
+        /// </summary>
+        public void OnAllianceInfoChange(uint allianceId, string allianceName, AllianceLogoInfo allianceLogo)
+        {
+            m_dc.UpdateGuildBasicInfo(allianceId, allianceName, allianceLogo);
+        }
+
+        /// <summary>
+        /// One diplomacy change: a player, guild or alliance (those the notice names) becomes a
+        /// friend or an enemy, leaving the other list, or leaves a list.
+        /// </summary>
+        public void OnGuildDiplomacyUpdateNtf(GuildDiplomacyUpdateNtf ntf)
+        {
+            bool hasPlayer = !string.IsNullOrEmpty(ntf.PlayerGameUserId);
+            bool hasGuild = ntf.GuildId != 0;
+            bool hasAlliance = ntf.AllienceId != 0;
+            switch ((DeplomacyOptType)ntf.OptType)
+            {
+                case DeplomacyOptType.FriendAdd:
+                    if (hasPlayer) { m_dc.DiplomacyRemoveEnemyPlayer(ntf.PlayerGameUserId); m_dc.DiplomacyAddFriendlyPlayer(ntf.PlayerGameUserId); }
+                    if (hasGuild) { m_dc.DiplomacyRemoveEnemyGuild(ntf.GuildId); m_dc.DiplomacyAddFriendlyGuild(ntf.GuildId); }
+                    if (hasAlliance) { m_dc.DiplomacyRemoveEnemyAllience(ntf.AllienceId); m_dc.DiplomacyAddFriendlyAllience(ntf.AllienceId); }
+                    break;
+                case DeplomacyOptType.FriendRemove:
+                    if (hasPlayer) { m_dc.DiplomacyRemoveFriendlyPlayer(ntf.PlayerGameUserId); }
+                    if (hasGuild) { m_dc.DiplomacyRemoveFriendlyGuild(ntf.GuildId); }
+                    if (hasAlliance) { m_dc.DiplomacyRemoveFriendlyAllience(ntf.AllienceId); }
+                    break;
+                case DeplomacyOptType.EnemyAdd:
+                    if (hasPlayer) { m_dc.DiplomacyRemoveFriendlyPlayer(ntf.PlayerGameUserId); m_dc.DiplomacyAddEnemyPlayer(ntf.PlayerGameUserId); }
+                    if (hasGuild) { m_dc.DiplomacyRemoveFriendlyGuild(ntf.GuildId); m_dc.DiplomacyAddEnemyGuild(ntf.GuildId); }
+                    if (hasAlliance) { m_dc.DiplomacyRemoveFriendlyAllience(ntf.AllienceId); m_dc.DiplomacyAddEnemyAllience(ntf.AllienceId); }
+                    break;
+                case DeplomacyOptType.EnemyRemove:
+                    if (hasPlayer) { m_dc.DiplomacyRemoveEnemyPlayer(ntf.PlayerGameUserId); }
+                    if (hasGuild) { m_dc.DiplomacyRemoveEnemyGuild(ntf.GuildId); }
+                    if (hasAlliance) { m_dc.DiplomacyRemoveEnemyAllience(ntf.AllienceId); }
+                    break;
+            }
         }
 
         #endregion
@@ -184,6 +258,11 @@ namespace EllaLio.ProjectX.Common.Client
         public void SetAutoCompensation(bool isAuto)
         {
             m_dc.SetGuildAutoCompensation(isAuto);
+        }
+
+        public void RefreshCompensationList(List<LossCompensation> compensations, int version)
+        {
+            m_dc.RefreshCompensationList(compensations, version);
         }
 
         #endregion
