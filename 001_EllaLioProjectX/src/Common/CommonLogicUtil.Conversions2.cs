@@ -221,5 +221,66 @@ namespace EllaLio.ProjectX.Common
             }
             return info;
         }
+
+        /// <summary>
+        /// A flagship hangar: its basic info, its ships and the versions of both.
+        /// </summary>
+        public static GuildFlagShipHangarDetailInfo Convert2GuildFlagShipHangarDetailInfo(ProGuildFlagShipHangarDetailInfo proInfo)
+        {
+            var info = new GuildFlagShipHangarDetailInfo
+            {
+                m_instanceId = proInfo.InstanceId,
+                m_basicInfo = new GuildFlagShipHangarBasicInfo
+                {
+                    m_solarSystemId = proInfo.SolarSystemId,
+                    m_buildingInstanceId = proInfo.BuildingInstanceId,
+                    m_buildingLevel = proInfo.BuildingLevel,
+                    m_isDestroyed = proInfo.IsDestroyed,
+                    m_isRecycled = proInfo.IsRecycled,
+                    m_deployedTime = new DateTime(proInfo.DeployedTime)
+                },
+                m_shipList = new List<GuildStaticFlagShipInstanceInfo>(),
+                m_basicInfoVersion = proInfo.BasicInfoVersion,
+                m_shipListVersion = proInfo.ShipListVersion
+            };
+            foreach (ProGuildFlagShipDetailInfo proShip in proInfo.ShipList)
+            {
+                info.m_shipList.Add(Convert2GuildStaticFlagShipInstanceInfo(proShip));
+            }
+            return info;
+        }
+
+        public static GuildStaticFlagShipInstanceInfo Convert2GuildStaticFlagShipInstanceInfo(ProGuildFlagShipDetailInfo proInfo)
+        {
+            var info = new GuildStaticFlagShipInstanceInfo
+            {
+                m_instanceId = proInfo.InstanceId,
+                m_shipConfId = proInfo.ShipConfId,
+                m_shipName = proInfo.ShipName,
+                m_isDestroyed = proInfo.IsDestroyed,
+                m_currFuel = proInfo.CurrFuel,
+                m_moduleSlotList = new List<int>(proInfo.ModuleSlotList),
+                m_armorCurr = proInfo.ArmorCurr,
+                m_shieldCurr = proInfo.ShieldCurr,
+                m_shipHangarIndex = proInfo.ShipHangarIndex,
+                m_isDeleted = proInfo.IsDeleted,
+                m_unpackTime = new DateTime(proInfo.UnpackTime),
+                m_storeItemIndex = proInfo.StoreItemIndex,
+                m_captainInfo = proInfo.CaptainInfo == null ? null : Convert2PlayerSimplestInfo(proInfo.CaptainInfo),
+                m_solarSystemId = proInfo.SolarSystemId,
+                m_shipState = (ShipState)proInfo.ShipState,
+                m_shipDestroyedTime = new DateTime(proInfo.ShipDestroyedTime),
+                m_offLineBufList = new List<OffLineBufInfo>()
+            };
+            foreach (ProOffLineBufInfo proBuf in proInfo.OffLineBufList)
+            {
+                info.m_offLineBufList.Add(new OffLineBufInfo
+                {
+                    m_configId = proBuf.ConfigId,
+                    m_lifeEndTime = new DateTime(proBuf.LifeEndTime)
+                });
+            }
+            return info;
+        }
     }
 }

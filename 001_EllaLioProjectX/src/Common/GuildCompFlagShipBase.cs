@@ -6,7 +6,7 @@ using System.Collections.Generic;
 namespace EllaLio.ProjectX.Common
 {
     [Serializable]
-    public partial class GuildCompFlagShipBase : GuildCompBase, IGuildCompFlagShipBase, IGuildFlagShipBase
+    public abstract partial class GuildCompFlagShipBase : GuildCompBase, IGuildCompFlagShipBase, IGuildFlagShipBase
     {
         protected string m_guildFlagShipHangarLocker;
         protected Dictionary<ulong, List<ILBStaticFlagShip>> m_guildFlagShipHangarSlotListDict;
@@ -951,5 +951,20 @@ namespace EllaLio.ProjectX.Common
             get { return kfl.GetGuildDataContainer(); }
 #endif
         }
+
+        /// <summary>
+        /// The captain of the flagship in a hangar slot; null when the hangar or the slot is empty.
+        /// </summary>
+        public abstract PlayerSimplestInfo GetFlagShipDriverInfo(ulong shipHangarInsId, int slotIndex);
+
+        /// <summary>
+        /// The captain of a flagship of the hangar, found by the ship's instance id.
+        /// </summary>
+        public abstract PlayerSimplestInfo GetFlagShipDriverInfo(ulong shipHangarInsId, ulong shipInstanceId);
+
+        /// <summary>
+        /// The logic block of the flagship in one hangar slot: each side makes its own.
+        /// </summary>
+        protected abstract ILBStaticFlagShip CreateLBStaticPlayerShip(IStaticFlagShipDataContainer shipDC, int hangarIndex);
     }
 }

@@ -34,6 +34,11 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         void RefreshCompensationList(List<LossCompensation> compensations, int version);
 
+        /// <summary>
+        /// Takes the whole basic info of the guild as the server sent it.
+        /// </summary>
+        void UpdateGuildBasicInfo(GuildBasicInfo info);
+
         void UpdateMemberBasicInfo(GuildMemberInfo readOnlyInfo, GuildMemberBasicInfo basicInfo);
 
         void UpdateMemberDynamicInfo(GuildMemberInfo readOnlyInfo, GuildMemberDynamicInfo dynamicInfo);
