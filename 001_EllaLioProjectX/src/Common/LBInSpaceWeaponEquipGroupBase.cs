@@ -113,6 +113,14 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
+        /// The time the group's cooldown ends; 0 when it has never been launched.
+        /// </summary>
+        public uint GetReadyForLauchTime()
+        {
+            return m_readyForLaunchTime;
+        }
+
+        /// <summary>
         /// A player flagship's groups pay fuel rather than energy.
         /// </summary>
         protected bool IsPlayerFlagShipWeaponEquipGroup()

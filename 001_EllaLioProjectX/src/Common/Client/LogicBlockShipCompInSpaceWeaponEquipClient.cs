@@ -793,8 +793,8 @@ namespace EllaLio.ProjectX.Common.Client
                 case ShipEquipSlotType.ShipEquipSlotType_DefaultTactical:
                     break;
                 default:
-                    LBEquipGroupBase group = GetEquipGroupByIndex(syncEvent.m_process.GetEquipSlotType(), syncEvent.m_process.GetWeaponGroupIndex());
-                    LBEquipGroupBlinkClient equipGroup = group as LBEquipGroupBlinkClient;
+                    LBEquipGroupBase slotGroup = GetEquipGroupByIndex(syncEvent.m_process.GetEquipSlotType(), syncEvent.m_process.GetWeaponGroupIndex());
+                    LBEquipGroupBlinkClient equipGroup = slotGroup as LBEquipGroupBlinkClient;
                     if (equipGroup != null)
                     {
                         equipGroup.OnSyncEventLaunch(syncEvent.m_process, syncEvent.m_equipGroupCDEndTime);
@@ -840,8 +840,8 @@ namespace EllaLio.ProjectX.Common.Client
                 case ShipEquipSlotType.ShipEquipSlotType_DefaultTactical:
                     break;
                 default:
-                    LBEquipGroupBase group = GetEquipGroupByIndex(syncEvent.m_equipSlotType, syncEvent.m_equipSlotIndex);
-                    LBEquipGroupBlinkClient equipGroup = group as LBEquipGroupBlinkClient;
+                    LBEquipGroupBase slotGroup = GetEquipGroupByIndex(syncEvent.m_equipSlotType, syncEvent.m_equipSlotIndex);
+                    LBEquipGroupBlinkClient equipGroup = slotGroup as LBEquipGroupBlinkClient;
                     if (equipGroup != null)
                     {
                         equipGroup.OnSyncEventOnBlinkComplete(syncEvent.m_blinkSuccessful);
@@ -897,8 +897,8 @@ namespace EllaLio.ProjectX.Common.Client
                     }
                     break;
                 default:
-                    LBEquipGroupBase group = GetEquipGroupByIndex(syncEvent.m_process.GetEquipSlotType(), syncEvent.m_process.GetWeaponGroupIndex());
-                    LBEquipGroupInvisibleClient equipGroup = group as LBEquipGroupInvisibleClient;
+                    LBEquipGroupBase slotGroup = GetEquipGroupByIndex(syncEvent.m_process.GetEquipSlotType(), syncEvent.m_process.GetWeaponGroupIndex());
+                    LBEquipGroupInvisibleClient equipGroup = slotGroup as LBEquipGroupInvisibleClient;
                     if (equipGroup != null)
                     {
                         equipGroup.OnSyncEventLaunch(syncEvent.m_process, syncEvent.m_equipGroupCDEndTime);
@@ -938,8 +938,8 @@ namespace EllaLio.ProjectX.Common.Client
                     }
                     break;
                 default:
-                    LBEquipGroupBase group = GetEquipGroupByIndex(syncEvent.m_equipSlotType, syncEvent.m_equipSlotIndex);
-                    LBEquipGroupInvisibleClient equipGroup = group as LBEquipGroupInvisibleClient;
+                    LBEquipGroupBase slotGroup = GetEquipGroupByIndex(syncEvent.m_equipSlotType, syncEvent.m_equipSlotIndex);
+                    LBEquipGroupInvisibleClient equipGroup = slotGroup as LBEquipGroupInvisibleClient;
                     if (equipGroup != null)
                     {
                         equipGroup.OnSyncEventOnInvisibleEnd();
