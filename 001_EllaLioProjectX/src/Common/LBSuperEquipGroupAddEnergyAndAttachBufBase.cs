@@ -25,7 +25,7 @@ namespace EllaLio.ProjectX.Common
             {
                 return 0f;
             }
-            return m_runningInfo.Params[0];
+            return m_runningInfo.Params[0].Value;
         }
     }
 }

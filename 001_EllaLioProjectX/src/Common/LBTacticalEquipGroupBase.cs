@@ -187,6 +187,14 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
+        /// A tactical equip works by itself; it never costs fuel, not even on a flagship.
+        /// </summary>
+        public override float CalcLaunchFuelCost()
+        {
+            return 0f;
+        }
+
+        /// <summary>
         /// No wave cooldown; only the group cooldown applies.
         /// </summary>
         protected override uint CalcWaveCD()
