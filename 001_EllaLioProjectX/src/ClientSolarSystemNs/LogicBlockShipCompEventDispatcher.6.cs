@@ -8,7 +8,6 @@ using EllaLio.ProjectX.Common.Client;
 
 namespace EllaLio.ProjectX.ClientSolarSystemNs
 {
-    [Serializable]
     public partial class LogicBlockShipCompEventDispatcher
     {
         private static IL.DelegateBridge __Hotfix_CallbackForAttackBuff2SelfByCriticalEffectStart;

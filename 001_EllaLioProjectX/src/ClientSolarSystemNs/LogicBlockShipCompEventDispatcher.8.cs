@@ -4,7 +4,6 @@ using EllaLio.ProjectX.Common.Client;
 
 namespace EllaLio.ProjectX.ClientSolarSystemNs
 {
-    [global::System.Serializable]
     public partial class LogicBlockShipCompEventDispatcher
     {
         #region EquipEventDispatchers

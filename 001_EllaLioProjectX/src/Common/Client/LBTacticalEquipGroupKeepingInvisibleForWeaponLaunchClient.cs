@@ -8,9 +8,9 @@ namespace EllaLio.ProjectX.Common.Client
     /// </summary>
     public class LBTacticalEquipGroupKeepingInvisibleForWeaponLaunchClient : LBTacticalEquipGroupBase
     {
-        public event Action<ILBInSpaceShip> EventEnterInvisiable;
+        public event Action<LBTacticalEquipGroupBase> EventEnterInvisiable;
 
-        public event Action<ILBInSpaceShip> EventExitInvisiable;
+        public event Action<LBTacticalEquipGroupBase> EventExitInvisiable;
 
         public LBTacticalEquipGroupKeepingInvisibleForWeaponLaunchClient(ILBInSpaceShip ownerShip)
             : base(ownerShip)
@@ -35,7 +35,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (EventEnterInvisiable != null)
             {
-                EventEnterInvisiable(ship);
+                EventEnterInvisiable(this);
             }
         }
 
@@ -43,7 +43,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (EventExitInvisiable != null)
             {
-                EventExitInvisiable(ship);
+                EventExitInvisiable(this);
             }
         }
     }
