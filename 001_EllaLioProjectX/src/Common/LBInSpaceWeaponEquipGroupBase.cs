@@ -113,11 +113,19 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
-        /// The time the group's cooldown ends; 0 when it has never been launched.
+        /// Space time (ms) at which the cooldown ends.
+        /// </summary>
+        public uint GetReadyForLaunchTime()
+        {
+            return m_readyForLaunchTime;
+        }
+
+        /// <summary>
+        /// Same as GetReadyForLaunchTime, under the name the in-space weapon equip client uses.
         /// </summary>
         public uint GetReadyForLauchTime()
         {
-            return m_readyForLaunchTime;
+            return GetReadyForLaunchTime();
         }
 
         /// <summary>
