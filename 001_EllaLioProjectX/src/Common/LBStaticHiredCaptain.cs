@@ -5,7 +5,7 @@ using EllaLio.PropertiesCalculater;
 
 namespace EllaLio.ProjectX.Common
 {
-    public class LBStaticHiredCaptain : ILBShipCaptain, IPropertiesProvider
+    public class LBStaticHiredCaptain : ILBShipCaptain, IPropertiesProvider, ILBPropertiesProvider
     {
         public class ShipInfo
         {

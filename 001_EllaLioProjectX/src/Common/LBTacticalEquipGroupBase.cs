@@ -11,6 +11,7 @@ namespace EllaLio.ProjectX.Common
     public abstract class LBTacticalEquipGroupBase : LBInSpaceWeaponEquipGroupBase
     {
         protected ConfigDataShipTacticalEquipInfo m_confInfo;
+        protected bool m_isTacticalEquipEnable = true;
 
         protected LBTacticalEquipGroupBase(ILBInSpaceShip ownerShip)
             : base(ownerShip)
@@ -184,6 +185,19 @@ namespace EllaLio.ProjectX.Common
         public sealed override bool IsNeedTargetOnLaunch()
         {
             return false;
+        }
+
+        /// <summary>
+        /// Turns the equip on or off; a new group starts on.
+        /// </summary>
+        public void EnableTacticalEquip(bool isEnable)
+        {
+            m_isTacticalEquipEnable = isEnable;
+        }
+
+        public bool GetTacticalEquipEnableState()
+        {
+            return m_isTacticalEquipEnable;
         }
 
         /// <summary>

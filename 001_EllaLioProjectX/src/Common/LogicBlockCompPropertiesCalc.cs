@@ -49,6 +49,14 @@ namespace EllaLio.ProjectX.Common
             return PropertiesCalc.CalcPropertiesById((int)propertiesId, ctx);
         }
 
+        /// <summary>
+        /// Marks a cache group stale so its properties are computed again; group 0 marks them all.
+        /// </summary>
+        public void SetDirty(int group)
+        {
+            PropertiesCalc.SetDirty(group);
+        }
+
         public void RegistEventOnPropertiesGroupDirty(Action<int> onPropertiesGroupDirty)
         {
             PropertiesCalc.EventOnPropertiesGroupDirty += onPropertiesGroupDirty;

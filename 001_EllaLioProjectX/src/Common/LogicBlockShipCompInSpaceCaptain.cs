@@ -1,12 +1,13 @@
 namespace EllaLio.ProjectX.Common
 {
     using System;
+    using EllaLio.PropertiesCalculater;
 
     /// <summary>
     /// The captain of a ship in space, and the captain's level of the licence the ship needs.
     /// </summary>
     [Serializable]
-    public class LogicBlockShipCompInSpaceCaptain
+    public class LogicBlockShipCompInSpaceCaptain : IPropertiesProvider
     {
         private ILBInSpaceShip m_ownerShip;
         private ILBInSpaceShipCaptain m_captain;
@@ -54,6 +55,58 @@ namespace EllaLio.ProjectX.Common
         {
             int drivingLicenseId = LBDrivingLicense.GetDrivingLicenseIdByShipConfig(m_ownerShip.GetShipConfInfo());
             return m_captain.GetDrivingLicenseLevelById(drivingLicenseId);
+        }
+
+        // The block feeds the ship's properties calculator with the captain's own properties.
+
+        public bool HasProperty(int propertiesId)
+        {
+            return m_captain.HasProperty(propertiesId);
+        }
+
+        public bool HasPropertiesGroup(int cacheGroup)
+        {
+            return m_captain.HasPropertiesGroup(cacheGroup);
+        }
+
+        public uint GetPropertiesGroupMask()
+        {
+            return m_captain.GetPropertiesGroupMask();
+        }
+
+        public void RegEventOnPropertiesGroupDirty(Action<int> action)
+        {
+            m_captain.RegEventOnPropertiesGroupDirty(action);
+        }
+
+        public void UnregEventOnPropertiesGroupDirty(Action<int> action)
+        {
+            m_captain.UnregEventOnPropertiesGroupDirty(action);
+        }
+
+        public bool GetPropertiesByIdAdd(int propertiesId, out float result, object ctx)
+        {
+            return m_captain.GetPropertiesByIdAdd(propertiesId, out result, ctx);
+        }
+
+        public bool GetPropertiesByIdMin(int propertiesId, out float result, object ctx)
+        {
+            return m_captain.GetPropertiesByIdMin(propertiesId, out result, ctx);
+        }
+
+        public bool GetPropertiesByIdMax(int propertiesId, out float result, object ctx)
+        {
+            return m_captain.GetPropertiesByIdMax(propertiesId, out result, ctx);
+        }
+
+        public bool GetPropertiesByIdOneAddMulti(int propertiesId, out float result, object ctx)
+        {
+            return m_captain.GetPropertiesByIdOneAddMulti(propertiesId, out result, ctx);
+        }
+
+        public bool GetPropertiesByIdOneSubMulti(int propertiesId, out float result, object ctx)
+        {
+            return m_captain.GetPropertiesByIdOneSubMulti(propertiesId, out result, ctx);
         }
     }
 }
