@@ -339,6 +339,20 @@ namespace EllaLio.ProjectX.Common
             return has;
         }
 
+        /// <summary>
+        /// Subscribes to the container's property-group dirty notice; the same subscription the
+        /// IPropertiesProvider interface gives a calculator.
+        /// </summary>
+        public void RegEventOnPropertiesGroupDirty(Action<int> action)
+        {
+            this.EventOnPropertiesGroupDirty += action;
+        }
+
+        public void UnregEventOnPropertiesGroupDirty(Action<int> action)
+        {
+            this.EventOnPropertiesGroupDirty -= action;
+        }
+
         void IPropertiesProvider.RegEventOnPropertiesGroupDirty(Action<int> action)
         {
             this.EventOnPropertiesGroupDirty += action;
