@@ -121,6 +121,14 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
+        /// Same as GetReadyForLaunchTime, under the name the in-space weapon equip client uses.
+        /// </summary>
+        public uint GetReadyForLauchTime()
+        {
+            return GetReadyForLaunchTime();
+        }
+
+        /// <summary>
         /// A player flagship's groups pay fuel rather than energy.
         /// </summary>
         protected bool IsPlayerFlagShipWeaponEquipGroup()
