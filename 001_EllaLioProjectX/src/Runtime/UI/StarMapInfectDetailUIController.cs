@@ -74,7 +74,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private ProjectXPlayerContext PlayerCtx =>
             (GameManager.Instance.PlayerContext as ProjectXPlayerContext);
 
-        public UIProcess CreateInfectDetailWindowProcess(bool isShow, bool immediateComplete, bool allowToRefreshSameState, UIProcess.ProcessExecMode mode = UIProcess.ProcessExecMode.Parallel)
+        public UIProcess CreateInfectDetailWindowProcess(bool isShow, bool immediateComplete, bool allowToRefreshSameState = true, UIProcess.ProcessExecMode mode = UIProcess.ProcessExecMode.Parallel)
         {
             // Wraps the single "Show" or "Close" state on the root state controller;
             // immediateComplete skips the animation.

@@ -34,7 +34,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
-        public UIProcess CreateInfectFinalBattleWindowProcess(bool isShow, bool immediateComplete, bool allowToRefreshSameState, UIProcess.ProcessExecMode mode = UIProcess.ProcessExecMode.Parallel)
+        public UIProcess CreateInfectFinalBattleWindowProcess(bool isShow, bool immediateComplete, bool allowToRefreshSameState = true, UIProcess.ProcessExecMode mode = UIProcess.ProcessExecMode.Parallel)
         {
             // Plays "Show" when isShow is true, otherwise "Close", on the root state controller,
             // with parallel execution by default.
