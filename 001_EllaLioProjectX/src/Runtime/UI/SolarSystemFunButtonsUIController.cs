@@ -20,11 +20,20 @@ namespace EllaLio.ProjectX.Runtime.UI
         [AutoBind("./ViewModeButton", AutoBindAttribute.InitState.NotInit, false)]
         public CommonUIStateController m_viewModeButtonStateCtrl;
 
+        [AutoBind("./ViewModeButton", AutoBindAttribute.InitState.NotInit, false)]
+        public Button m_viewModeButton;
+
+        [AutoBind("./ScreenShootButton", AutoBindAttribute.InitState.NotInit, false)]
+        public Button m_screenShootButton;
+
         [AutoBind("./WingShipButton", AutoBindAttribute.InitState.NotInit, false)]
         public CommonUIStateController WingShipShowStateCtrl;
 
         [AutoBind("./WingShipButton", AutoBindAttribute.InitState.NotInit, false)]
         public Button m_wingShipButton;
+
+        [AutoBind("./ShipItemStoreButton", AutoBindAttribute.InitState.NotInit, false)]
+        public CommonUIStateController m_shipItemStoreButtonStateCtrl;
 
         [AutoBind("./ChatPanel", AutoBindAttribute.InitState.NotInit, false)]
         public GameObject m_chatPanel;
@@ -58,6 +67,16 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_viewModeButtonStateCtrl.SetToUIStateExtra(isPlayMode ? "PlayMode" : "ViewMode", false, false, null);
         }
 
+        public void EnableViewModeButton(bool isEnable)
+        {
+            m_viewModeButton.interactable = isEnable;
+        }
+
+        public void EnableScreenShootButton(bool isEnable)
+        {
+            m_screenShootButton.interactable = isEnable;
+        }
+
         public void ShowOrHideWingShipButton(bool isShow)
         {
             WingShipShowStateCtrl.gameObject.SetActive(isShow);
@@ -71,6 +90,14 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             m_wingShipButton.interactable = isEnable;
             WingShipShowStateCtrl.SetToUIStateExtra(hasWingShip ? "Show" : "Close", false, false, null);
+        }
+
+        /// <summary>
+        /// The ship item store button flashes when an item has come into the store.
+        /// </summary>
+        public void PlayShipItemStoreGetItemEffect()
+        {
+            m_shipItemStoreButtonStateCtrl.SetToUIStateExtra("GetItem", false, true, null);
         }
 
         public void EnableChatUIPanel(bool isEnable)

@@ -105,7 +105,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// solar system base are paused and the screen is started again in play mode. onResetEnd
         /// gets the pipeline's result; it gets false at once when the screen was never started.
         /// </summary>
-        public static void ResetSolarSystemUITaskToNormalState(Action<bool> onResetEnd)
+        public static void ResetSolarSystemUITaskToNormalState(Action<bool> onResetEnd = null)
         {
             UIManager.Instance.PauseUITaskByTag(ProjectXUITaskRegister.SolarSystemUIBaseTag);
             UITaskBase solarSystemUITask = UIManager.Instance.FindUITaskWithName(TaskName);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI
@@ -12,6 +13,26 @@ namespace EllaLio.ProjectX.Runtime.UI
         public SolarSystemUITask(string name)
             : base(name)
         {
+            // One UI layer; the panel controllers under it are found by SolarSystemUIController.
+            m_layerDescArray = new LayerDesc[]
+            {
+                new LayerDesc
+                {
+                    m_layerName = "SolarSystemUILayer",
+                    m_layerResPath = SolarSystemUIPrefabAssetPath,
+                    m_isUILayer = true
+                }
+            };
+            m_uiCtrlDescArray = new UIControllerDesc[]
+            {
+                new UIControllerDesc
+                {
+                    m_attachLayerName = "SolarSystemUILayer",
+                    m_attachPath = "./",
+                    m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.SolarSystemUIController"),
+                    m_ctrlName = "SolarSystemUIController"
+                }
+            };
             m_funcStateDisplayInfo = new List<FunctionOpenStateUtil.FunctionOpenStateDisplayInfo>();
             m_exceptionPlayerList = new List<uint>();
             // Every filter group is shown until the player turns one off.

@@ -33,6 +33,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         [AutoBind("./SuperWeaponButton/EnergyFullEffect", AutoBindAttribute.InitState.NotInit, false)]
         public GameObject m_superWeaponEnergyFullEffect;
 
+        [AutoBind("./NormalAttackButton", AutoBindAttribute.InitState.NotInit, false)]
+        public CommonUIStateController m_normalAttackButtonStateCtrl;
+
         /// <summary>
         /// The high-slot weapon buttons in slot order, found under the weapon group when the
         /// panel is bound.
@@ -84,6 +87,14 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void EnableAutoFirePanel(bool isEnable)
         {
             m_autoFirePanel.SetActive(isEnable);
+        }
+
+        /// <summary>
+        /// The normal attack button shows whether the self ship is attacking.
+        /// </summary>
+        public void SetNormalAttackButtonState(bool isAttacking)
+        {
+            m_normalAttackButtonStateCtrl.SetToUIStateExtra(isAttacking ? "Attack" : "Normal", false, false, null);
         }
 
         public void ShowHideSuperWeaponEnergyFullEffect(bool isShow)

@@ -48,6 +48,15 @@ namespace EllaLio.ProjectX.Runtime.UI
         private static string m_sSolarSystemNameStrings;
         private static readonly Dictionary<string, int> m_solarSystemIDNameDic = new Dictionary<string, int>();
 
+        /// <summary>
+        /// The layer prefabs, kept loaded while the player is in space so the map opens at once.
+        /// </summary>
+        public static void CollectResPathForReserve(List<string> resList)
+        {
+            resList.Add(m_starMapForStarfieldLayerAssetName);
+            resList.Add(m_starMapButtonWndForStarfieldLayerAssetName);
+        }
+
         private Action OnHomeButtonClickEvent
         {
             get { return EventOnBackToMainUITask; }

@@ -40,6 +40,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private readonly LayerDesc[] m_layerDescArray;
         private readonly UIControllerDesc[] m_uiCtrlDescArray;
         public const string TaskName = "StarMapManagerUITask";
+        public const string StarMapForSolarSystemMode_NormalMode = "StarMapForSolarSystemMode_NormalMode";
         protected const string ParamKeyStarMapForStarfieldUITask = "StarMapForStarfieldUITask";
         protected const string ParamKeyStarMapForSolarSystemUITask = "StarMapForSolarSystemUITask";
         protected const string ParamKeyStarMapForGalaxyUITask = "StarMapForGalaxyUITask";

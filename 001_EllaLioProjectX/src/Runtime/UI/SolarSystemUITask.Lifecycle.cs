@@ -1,0 +1,256 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+using EllaLio.ZendaNex.Runtime.UI;
+using UnityEngine;
+
+namespace EllaLio.ProjectX.Runtime.UI
+{
+    /// <summary>
+    /// The screen's layers and life: it listens to chat, signals, quests, rescues and the self
+    /// ship's equipment while it runs, and ticks its target list and hints. The solar system
+    /// scene calls the rest to show what happens in space.
+    /// </summary>
+    public partial class SolarSystemUITask
+    {
+        public const string SolarSystemUIPrefabAssetPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InSpace_ABS/SolarSystemUIPrefab.prefab";
+
+        public static void CollectResPathForReserve(List<string> resList)
+        {
+            resList.Add(SolarSystemUIPrefabAssetPath);
+        }
+
+        protected override LayerDesc[] LayerDescArray
+        {
+            get { return m_layerDescArray; }
+        }
+
+        protected override UIControllerDesc[] UICtrlDescArray
+        {
+            get { return m_uiCtrlDescArray; }
+        }
+
+        protected override bool OnStart(UIIntent intent, Action<bool> onPipelineEnd)
+        {
+            RegisterChatNetWorkEvent();
+            RegisterFlagShipNetWorkEvent();
+            RegisterSignalEvent();
+            RegisterQuestEvent();
+            RegisterRescueEvent();
+            RegisterEquipVirtualBufEvent();
+            m_isVisible = true;
+            return base.OnStart(intent, onPipelineEnd);
+        }
+
+        protected override void OnStop()
+        {
+            UnRegisterChatNetWorkEvent();
+            UnRegisterFlagShipNetWorkEvent();
+            UnRegisterSignalEvent();
+            UnRegisterQuestEvent();
+            UnRegisterRescueEvent();
+            UnRegisterEquipVirtualBufEvent();
+            StopRepeatableUserGuide();
+            base.OnStop();
+        }
+
+        protected override void InitAllUIControllers()
+        {
+            base.InitAllUIControllers();
+            m_mainCtrl = m_uiCtrlArray[0] as SolarSystemUIController;
+            m_solarSystemCanvasGroup = m_mainCtrl.GetComponent<CanvasGroup>();
+            m_funcStateDisplayInfo.Clear();
+            InitSystemFuncStateDisplayInfo();
+        }
+
+        /// <summary>
+        /// Play mode shows the panels the player has unlocked, view mode hides them; the counts
+        /// and the equipment views are brought up to date on each update.
+        /// </summary>
+        protected override void UpdateView()
+        {
+            if (m_currMode == UIMode_ViewMode)
+            {
+                m_mainCtrl.SetUIToViewMode(m_currMode);
+            }
+            else
+            {
+                m_mainCtrl.SetUIToPlayMode(m_currMode);
+                FunctionOpenStateUtil.UpdateFunctionOpenStateInview(m_funcStateDisplayInfo);
+            }
+            UpdateRescueButtonInfo();
+            UpdateActionPlanButtonInfo();
+            if (SelfShip != null)
+            {
+                UpdateWingShipButtonState();
+                InitTacticalEquipUIView();
+            }
+        }
+
+        /// <summary>
+        /// Space time drives the target list's tab switching and the beginner hints.
+        /// </summary>
+        protected override void OnTick()
+        {
+            base.OnTick();
+            UpdateRecordState();
+            if (State != TaskState.Running || m_mainCtrl == null || SelfShip == null)
+            {
+                return;
+            }
+            m_lastTickTime = m_currTickTime;
+            m_currTickTime = SelfShip.GetSpaceCtx().GetCurrTime();
+            if (m_lastTickTime == 0)
+            {
+                return;
+            }
+            TickForTargetListAutoSwitch();
+            TickForUIManipulationGuide();
+        }
+
+        public void UpdateCharacterInfo()
+        {
+            if (m_menuUITask != null)
+            {
+                m_menuUITask.UpdateCharacterInfo();
+            }
+        }
+
+        public void ShowNewArriveSolarSystemInfo()
+        {
+            if (m_noticeUITask != null)
+            {
+                m_noticeUITask.ShowNewArriveSolarSystemInfo();
+            }
+        }
+
+        /// <summary>
+        /// Entering a wormhole system brings the target list to its buildings tab, where the
+        /// way back is.
+        /// </summary>
+        public void ShowEnterWormholeInfo()
+        {
+            ShowNewArriveSolarSystemInfo();
+            UpdateTargetListInfluenceEventFlag_OnEnterWormholeSolarSystem();
+        }
+
+        public void SetNormalAttackWeaponState(bool isAttacking)
+        {
+            if (m_mainCtrl != null)
+            {
+                m_mainCtrl.CurrentSolarSystemWeaponEquipUICtrl.SetNormalAttackButtonState(isAttacking);
+            }
+        }
+
+        public void EnableViewModeButton(bool isEnable)
+        {
+            if (m_mainCtrl != null)
+            {
+                m_mainCtrl.CurrentSolarSystemFunButtonsUICtrl.EnableViewModeButton(isEnable);
+            }
+        }
+
+        public void EnableScreenShootButton(bool isEnable)
+        {
+            if (m_mainCtrl != null)
+            {
+                m_mainCtrl.CurrentSolarSystemFunButtonsUICtrl.EnableScreenShootButton(isEnable);
+            }
+        }
+
+        public void SetWatchButtonState(bool watched)
+        {
+            if (m_mainCtrl != null)
+            {
+                m_mainCtrl.CurrentSolarSystemSelectedTargetUICtrl.SetWatchButtonState(watched);
+            }
+        }
+
+        /// <summary>
+        /// Ends a repeatable guide the screen is showing, together with its highlight.
+        /// </summary>
+        public void StopRepeatableUserGuide()
+        {
+            if (!m_isRepeatableUserGuide)
+            {
+                return;
+            }
+            m_isRepeatableUserGuide = false;
+            UIManager.Instance.StopUITask("RepeatableUserGuideUITask");
+        }
+
+        /// <summary>
+        /// The target a weapon or equipment fires at: for a hostile one the locked target, else
+        /// the selected one; for a friendly one the selected target. Null when there is none or
+        /// it is not a ship.
+        /// </summary>
+        public ILBSpaceTarget GetCurrWeaponEquipAttackTarget(bool isHostile)
+        {
+            TargetItemUIInfo target = m_currentSelectTarget;
+            if (isHostile && m_currentLockedTarget != null)
+            {
+                target = m_currentLockedTarget;
+            }
+            return target == null ? null : target.ShipInfo;
+        }
+
+        public void ShowShipItemStoreGetItemEffect()
+        {
+            if (m_mainCtrl != null)
+            {
+                m_mainCtrl.CurrentSolarSystemFunButtonsUICtrl.PlayShipItemStoreGetItemEffect();
+            }
+        }
+
+        /// <summary>
+        /// Whether an object's row is shown on the target list's current tab: a ship must be on
+        /// the tab's list and not hidden; buildings and drop boxes show on their tab.
+        /// </summary>
+        public bool IsTargetItemVisibleInTargetList(SpaceObjectType objType, uint objId)
+        {
+            TargetItemUIInfo uiInfo = FindTargetItemUIInfo(objId);
+            if (uiInfo == null)
+            {
+                return CurrentTargetListTabState == TargetListTableState.BuildingAndDropBox
+                    && (objType == SpaceObjectType.SpaceObjectType_DropBox || GetTargetFilterType(objType, null) == TargetFilterType.Building);
+            }
+            if (uiInfo.IsHideOnUITargetList())
+            {
+                return false;
+            }
+            switch (CurrentTargetListTabState)
+            {
+                case TargetListTableState.NoFriendly:
+                    return m_noFriendlyTargetId2UIInfoDict.ContainsKey(objId);
+                case TargetListTableState.Friendly:
+                    return m_friendlyTargetId2UIInfoDict.ContainsKey(objId);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// A system message for the chat panel, shown without a sender.
+        /// </summary>
+        public void AddMsgToChat(string msg, ChatChannel channel)
+        {
+            ChatContentText chatContentText = new ChatContentText
+            {
+                m_playerInfo = { m_name = string.Empty },
+                m_text = msg,
+                m_contentType = ChatContentType.Text,
+            };
+            AddChatToChatPanel(channel, chatContentText);
+        }
+
+        /// <summary>
+        /// Opens the chat screen on a channel (or a whisper to the given player) over this one.
+        /// </summary>
+        public void StartChatUITask(ChatChannel channel, CharactorObserverAck gameUserInfo)
+        {
+            FakePause();
+            ChatUITask.StartChatUITaskToEnterAppointChatChannel(channel, m_currIntent, gameUserInfo);
+        }
+    }
+}
