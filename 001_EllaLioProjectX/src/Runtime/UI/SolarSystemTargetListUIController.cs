@@ -75,6 +75,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             return null;
         }
 
+        /// <summary>
+        /// The first active row of the list, top down; null when the list shows no row.
+        /// </summary>
+        public SolarSystemTargetItemUIController GetFirstTargetItemUICtrl()
+        {
+            SolarSystemTargetItemUIController[] itemCtrlList = m_targetListContent.GetComponentsInChildren<SolarSystemTargetItemUIController>(false);
+            return itemCtrlList.Length == 0 ? null : itemCtrlList[0];
+        }
+
         private static void SetToggleShinkState(CommonUIStateController toggleStateCtrl, bool isShink)
         {
             toggleStateCtrl.SetToUIStateExtra(isShink ? "Shink" : "Normal", false, false, null);

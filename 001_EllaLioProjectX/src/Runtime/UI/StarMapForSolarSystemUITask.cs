@@ -286,6 +286,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
+        public Camera GetLayerCamera()
+        {
+            return MainLayer.LayerCamera;
+        }
+
         /// <summary>
         /// Shows or hides the star map panel while another task (strike, redeploy) is on top;
         /// the 3D scene stays.
