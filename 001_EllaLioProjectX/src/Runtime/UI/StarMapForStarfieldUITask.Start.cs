@@ -5,6 +5,7 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
+using ConfigDataHelper = EllaLio.ProjectX.Common.ConfigDataHelper;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.UI
@@ -245,11 +246,64 @@ namespace EllaLio.ProjectX.Runtime.UI
             FocusOnSolarSystemForUserGuide(m_userGuideForInfectTargetSolarSystem);
         }
 
+        public Camera GetLayerCamera()
+        {
+            return MainLayer.LayerCamera;
+        }
+
+        /// <summary>
+        /// The user guide's focus step: centres the map on the nearest solar system with a
+        /// wormhole gate; onEnd gets false when there is none.
+        /// </summary>
+        public void FocusOnNearestWormholeSolarSystem(Action<bool> onEnd)
+        {
+            m_userGuideForWormholeTargetSolarSystem = GetNearestSolarSystemHasWormholeStargate(m_checkWormholeRecommendLevel);
+            bool isFound = m_userGuideForWormholeTargetSolarSystem != null;
+            if (isFound)
+            {
+                m_userGuideStateForWormhole = WormholeUserGuideState.FocusOnNearestWormholeSolarSystem;
+                FocusOnSolarSystemForUserGuide(m_userGuideForWormholeTargetSolarSystem);
+            }
+            if (onEnd != null)
+            {
+                onEnd(isFound);
+            }
+        }
+
+        /// <summary>
+        /// The user guide's tap on the solar system it points at (the player's own system when
+        /// it points at none): opens that system's pop menu.
+        /// </summary>
+        public void OnSolarSystemClick(Action<UIProcess, bool> onEnd)
+        {
+            int solarSystemId = solarSystemIdInUserGuide != 0 ? solarSystemIdInUserGuide : PlayerCtx.CurrSolarSystemId;
+            GDBSolarSystemSimpleInfo solarSystemInfo = ConfigDataHelper.GDBDataLoader.GetGDBSolarSystemSimpleInfo(solarSystemId);
+            if (solarSystemInfo == null)
+            {
+                if (onEnd != null)
+                {
+                    onEnd(null, false);
+                }
+                return;
+            }
+            OnSolarSystemSelectedImp(solarSystemInfo, onEnd);
+        }
+
+        /// <summary>
+        /// The user guide's tap on the pop menu's button that enters the solar system map.
+        /// </summary>
+        public void ClickSSNodePopMenu_EnterStarMapForSSButton()
+        {
+            int solarSystemId = solarSystemIdInUserGuide != 0 ? solarSystemIdInUserGuide : PlayerCtx.CurrSolarSystemId;
+            OnSSNodePopMenu_EnterStarMapForSSButtonClickImp(solarSystemId, GetEnterSolarSystemSelectedType(solarSystemId));
+        }
+
         /// <summary>
         /// Galaxy coordinates are scaled by 0.1 on the map, as for the oriented system.
         /// </summary>
         private void FocusOnSolarSystemForUserGuide(GDBSolarSystemSimpleInfo solarSystemInfo)
         {
+            solarSystemIdInUserGuide = solarSystemInfo.Id;
             Vector2 centerPos = new Vector2(solarSystemInfo.GLocationX * 0.1f, solarSystemInfo.GLocationZ * 0.1f);
             m_mainCtrl.UpdateStarMapCenterPos(centerPos, m_mainCtrl.m_drawingConfig.m_starMapDrawingConfig.m_starMapDrawingGlobalConfig.m_orientationScaleValue);
         }
