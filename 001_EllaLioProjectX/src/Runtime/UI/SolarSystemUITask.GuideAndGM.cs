@@ -127,6 +127,60 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
+        /// <summary>
+        /// Opens the star map of the current solar system over this screen; onEnd gets whether
+        /// it could be opened.
+        /// </summary>
+        public void OnStarMapButtonClick(Action<bool> onEnd)
+        {
+            FakePause();
+            StarMapManagerUITask.StartStarMapForSolarSystemUITask(StarMapManagerUITask.StarMapForSolarSystemMode_NormalMode, PlayerCtx.CurrSolarSystemId, m_currIntent, null, null, null, onEnd);
+            if (EventOnStarMapUITaskStart != null)
+            {
+                EventOnStarMapUITaskStart();
+            }
+            if (myx != null)
+            {
+                myx();
+            }
+        }
+
+        /// <summary>
+        /// Whether the high-slot weapon at the index could fire at the current target now.
+        /// </summary>
+        public bool CheckIsWeaponAbleAttack(int highSlotIndex)
+        {
+            if (m_mainCtrl == null || SelfShip == null)
+            {
+                return false;
+            }
+            System.Collections.Generic.List<SolarSystemWeaponEquipItemUIController> highSlotUICtrlList = m_mainCtrl.CurrentSolarSystemWeaponEquipUICtrl.HighSlotUICtrlList;
+            if (highSlotIndex < 0 || highSlotIndex >= highSlotUICtrlList.Count)
+            {
+                return false;
+            }
+            WeaponEquipGroupItemUIInfo weaponInfo = highSlotUICtrlList[highSlotIndex].GetWeaponEquipInfo();
+            if (weaponInfo == null || !weaponInfo.IsWeaponGroup())
+            {
+                return false;
+            }
+            int errCode;
+            return SelfShip.GetLBFireControll().CheckForLaunchWeaponGroup(weaponInfo.GetWeaponGroup(), GetCurrWeaponEquipAttackTarget(weaponInfo.IsHostile()), out errCode);
+        }
+
+        /// <summary>
+        /// The wormhole gate guide runs: the screen keeps it in mind until it ends.
+        /// </summary>
+        public void WormholeEnterGuideStart()
+        {
+            m_inWormholeEnterGuild = true;
+        }
+
+        public void WormholeEnterGuideEnd()
+        {
+            m_inWormholeEnterGuild = false;
+        }
+
         public uint GetSelfShipID()
         {
             return SelfShip == null ? 0u : SelfShip.ObjId;
