@@ -21,7 +21,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 				// The team channel needs two checks. Having no team fails locally with -1402,
 				// before LbChat is asked, so the LbChat team check only runs for players who are
 				// in a team.
-				if (!PlayerCtx.GetLBTeamClient().HasTeam())
+				if (!base.PlayerCtx.GetLBTeamClient().HasTeam())
 				{
 					errCode = -1402;
 					return false;
@@ -193,7 +193,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
 		private void OnRescueButtonClick_Emergency()
 		{
-			List<SignalInfo> emergencySignalInfoList = PlayerCtx.GetSignalDC().GetEmergencySignalInfoList();
+			List<SignalInfo> emergencySignalInfoList = base.PlayerCtx.GetSignalDC().GetEmergencySignalInfoList();
 			// With no emergency signals, nothing happens at all: no pause, no star map and no myx
 			// call.
 			if (emergencySignalInfoList.Count != 0)
@@ -212,7 +212,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
 		private void OnRescueButtonClick_Alliance()
 		{
-			List<LBPVPInvadeRescue> invadeRescueList = PlayerCtx.GetLBPVPInvadeRescue().GetInvadeRescueList();
+			List<LBPVPInvadeRescue> invadeRescueList = base.PlayerCtx.GetLBPVPInvadeRescue().GetInvadeRescueList();
 			int destSolarSystemId = 0;
 			// A single destination is kept only while every rescue entry agrees on it. The first
 			// id seen is stored; any later entry with a different id resets it to 0 and stops the

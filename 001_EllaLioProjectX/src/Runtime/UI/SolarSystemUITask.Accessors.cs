@@ -17,11 +17,6 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public Action myx;
 
-        private ProjectXPlayerContext PlayerCtx
-        {
-            get { return GameManager.Instance.PlayerContext as ProjectXPlayerContext; }
-        }
-
         private ClientSelfPlayerSpaceShip SelfShip
         {
             get { return PlayerCtx.SelfShip; }

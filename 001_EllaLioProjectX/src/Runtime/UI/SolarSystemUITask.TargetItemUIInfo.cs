@@ -164,8 +164,17 @@ namespace EllaLio.ProjectX.Runtime.UI
                         return TargetListViewState.DiplomacyNeutral;
                     }
                     ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                    LogicBlockDiplomacyClient lbDiplomacy = playerCtx.GetLBDiplomacy() as LogicBlockDiplomacyClient;
-                    return lbDiplomacy.CalcTargetListViewState(ShipInfo, IFFStateToSelfShip);
+                    LogicBlockDiplomacyClient lbDiplomacy = playerCtx == null ? null : playerCtx.GetLBDiplomacy() as LogicBlockDiplomacyClient;
+                    if (lbDiplomacy != null)
+                    {
+                        return lbDiplomacy.CalcTargetListViewState(ShipInfo, IFFStateToSelfShip);
+                    }
+                    // Without diplomacy data only the IFF state decides.
+                    if (IFFStateToSelfShip == IFFState.Enemy)
+                    {
+                        return TargetListViewState.Enemy;
+                    }
+                    return IFFStateToSelfShip == IFFState.Friend ? TargetListViewState.Friend : TargetListViewState.DiplomacyNeutral;
                 }
             }
 
