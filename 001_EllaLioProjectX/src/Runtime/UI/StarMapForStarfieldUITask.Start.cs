@@ -299,6 +299,43 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
+        /// Opens the brush list, so the user guide can point at one of its brushes.
+        /// </summary>
+        public void SetDropDownState()
+        {
+            m_mainCtrl.m_brushInfoUICtrl.m_brushTypeSelectedDropdown.Show();
+        }
+
+        /// <summary>
+        /// The brush list's entry for a brush; null while the list is closed.
+        /// </summary>
+        public RectTransform GetBrushRectByType(GEBrushType brushType)
+        {
+            return m_mainCtrl.m_brushInfoUICtrl.GetRectTransformByBrushType(brushType);
+        }
+
+        /// <summary>
+        /// Picks a brush as the player would in the list; onEnd runs once the map is drawn with it.
+        /// </summary>
+        public void ClickBruchType(GEBrushType brushType, Action<bool> onEnd)
+        {
+            m_mainCtrl.m_brushInfoUICtrl.SetBrushType(brushType, true);
+            m_mainCtrl.m_brushInfoUICtrl.HideDropDownList();
+            OnBrushTypeChangedImp(brushType, onEnd);
+        }
+
+        /// <summary>
+        /// The point of the solar system the user guide points at (the player's own system when
+        /// it points at none); null while that system is not drawn.
+        /// </summary>
+        public RectTransform GetCurrSelectSolarSystemTranform()
+        {
+            int solarSystemId = solarSystemIdInUserGuide != 0 ? solarSystemIdInUserGuide : PlayerCtx.CurrSolarSystemId;
+            StarMapForStarfieldSSPointUIController pointCtrl = m_mainCtrl.GetSolarSystemPointPrefabById(solarSystemId);
+            return pointCtrl == null ? null : pointCtrl.transform as RectTransform;
+        }
+
+        /// <summary>
         /// Galaxy coordinates are scaled by 0.1 on the map, as for the oriented system.
         /// </summary>
         private void FocusOnSolarSystemForUserGuide(GDBSolarSystemSimpleInfo solarSystemInfo)
