@@ -17,7 +17,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// star map panel. It is opened through StarMapManagerUITask, which listens to its events to
     /// go back, to the starfield map or to a destination.
     /// </summary>
-    public class StarMapForSolarSystemUITask : UITaskBase
+    public partial class StarMapForSolarSystemUITask : UITaskBase
     {
         /// <summary>
         /// A request to scan for signals as soon as the map opens.
@@ -255,6 +255,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_mainCtrl.EventOnCloseButtonClick += OnCloseButtonClick;
             m_mainCtrl.EventOnHomeButtonClick += OnCloseButtonClick;
             m_mainCtrl.EventOnBackToPreviousStarMapButtonClick += OnBackToStarfieldButtonClick;
+            RegisterTabEvents();
         }
 
         /// <summary>
@@ -283,6 +284,19 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_fadeInTimeLength = 0f;
                 m_threeDStarMapCtrl.StartFadeInOutProcess(m_threeDStarMapCtrl.GetEnterStarMapStartOffset(), cameraOffset, true, null);
+            }
+            // The list opens on the tab the caller asked for, once; otherwise an open list is
+            // filled again with the current data.
+            if (!string.IsNullOrEmpty(m_defaultSelectedTab))
+            {
+                string tabName = m_defaultSelectedTab;
+                m_defaultSelectedTab = null;
+                (m_currIntent as UIIntentCustom).SetParam(ParamKeyDefaultSelectedTab, null);
+                OpenTabList(tabName, null);
+            }
+            else if (m_currSelectedTab != null)
+            {
+                RefreshTabList(m_currSelectedTab);
             }
         }
 
@@ -333,6 +347,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_mainCtrl.EventOnCloseButtonClick -= OnCloseButtonClick;
                 m_mainCtrl.EventOnHomeButtonClick -= OnCloseButtonClick;
                 m_mainCtrl.EventOnBackToPreviousStarMapButtonClick -= OnBackToStarfieldButtonClick;
+                UnregisterTabEvents();
             }
             base.OnStop();
         }

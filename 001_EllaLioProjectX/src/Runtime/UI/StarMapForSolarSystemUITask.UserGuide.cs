@@ -1,0 +1,202 @@
+using System;
+using EllaLio.ConfigData;
+using UnityEngine;
+
+namespace EllaLio.ProjectX.Runtime.UI
+{
+    /// <summary>
+    /// What the user guides ask of the solar system star map: taps on its tabs and buttons,
+    /// whether a signal is listed, and where the listed signals and their strike buttons are.
+    /// </summary>
+    public partial class StarMapForSolarSystemUITask
+    {
+        public void ClickCeletialTabButton(Action<bool> onEnd)
+        {
+            OpenTabList(StarMapForSolarSystemRightPopupMenuUIController.TABMODE_CELESTIAL, onEnd);
+        }
+
+        public void ClickQuestSignalTabButton(Action onEnd)
+        {
+            OpenTabList(StarMapForSolarSystemRightPopupMenuUIController.TABMODE_QUESTSIGNAL, res =>
+            {
+                if (onEnd != null)
+                {
+                    onEnd();
+                }
+            });
+        }
+
+        public void ClickDelegateSignalButton(Action<bool> onEnd)
+        {
+            OpenTabList(StarMapForSolarSystemRightPopupMenuUIController.TABMODE_DELEGATESIGNAL, onEnd);
+        }
+
+        /// <summary>
+        /// Makes sure the delegate signal list is the one shown.
+        /// </summary>
+        public void ClickDelegateSignalList(Action onEnd)
+        {
+            EnsureTabListOpen(StarMapForSolarSystemRightPopupMenuUIController.TABMODE_DELEGATESIGNAL, onEnd);
+        }
+
+        public void ClickPvpSignalButton(Action<bool> onEnd)
+        {
+            OpenTabList(StarMapForSolarSystemRightPopupMenuUIController.TABMODE_PVPSIGNAL, onEnd);
+        }
+
+        public void ClickPvpSignalList(Action onEnd)
+        {
+            EnsureTabListOpen(StarMapForSolarSystemRightPopupMenuUIController.TABMODE_PVPSIGNAL, onEnd);
+        }
+
+        public void ClickBackToStarfieldButton()
+        {
+            OnBackToStarfieldButtonClick();
+        }
+
+        public bool ExistDelegateSignalItem(SignalType signalType)
+        {
+            int index;
+            return PopupMenuCtrl.GetDelegateSignalMenuItem(signalType, out index) != null;
+        }
+
+        public bool ExistPvpSignalItem()
+        {
+            int index;
+            return PopupMenuCtrl.GetPVPSignalMenuItem(out index) != null;
+        }
+
+        public RectTransform GetFristDelegateSignalItemRect(SignalType signalType)
+        {
+            int index;
+            DelegateSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetDelegateSignalMenuItem(signalType, out index);
+            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+        }
+
+        public RectTransform GetFristDelegateSignalItemStikeButtonRect(SignalType signalType)
+        {
+            int index;
+            DelegateSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetDelegateSignalMenuItem(signalType, out index);
+            return itemCtrl == null ? null : itemCtrl.m_assignRectButton;
+        }
+
+        /// <summary>
+        /// Opens the details of the first listed delegate signal of the type; onEnd gets false
+        /// when none is listed.
+        /// </summary>
+        public void ClickFirstDelegateSignalItem(SignalType signalType, Action<bool> onEnd)
+        {
+            int index;
+            DelegateSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetDelegateSignalMenuItem(signalType, out index);
+            if (itemCtrl != null)
+            {
+                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
+            }
+            if (onEnd != null)
+            {
+                onEnd(itemCtrl != null);
+            }
+        }
+
+        /// <summary>
+        /// Sends the first listed delegate signal of the type out; onEnd gets the strike's result,
+        /// or false when none is listed.
+        /// </summary>
+        public void ClickFristDelegateSignalStikeButton(SignalType signalType, Action<bool> onEnd)
+        {
+            int index;
+            DelegateSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetDelegateSignalMenuItem(signalType, out index);
+            if (itemCtrl == null || itemCtrl.GetLBSignal() == null || EventOnStrikeForDelegateSignal == null)
+            {
+                if (onEnd != null)
+                {
+                    onEnd(false);
+                }
+                return;
+            }
+            EventOnStrikeForDelegateSignal(itemCtrl.GetLBSignal().GetInstanceId(), onEnd);
+        }
+
+        public RectTransform GetFristPvpSignalItemRect()
+        {
+            int index;
+            PvpSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetPVPSignalMenuItem(out index);
+            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+        }
+
+        public RectTransform GetFristPvpSignalItemStikeButtonRect()
+        {
+            int index;
+            PvpSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetPVPSignalMenuItem(out index);
+            return itemCtrl == null ? null : itemCtrl.m_assignRectButton;
+        }
+
+        public void ClickFirstPvpSignalItem(Action<bool> onEnd)
+        {
+            int index;
+            PvpSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetPVPSignalMenuItem(out index);
+            if (itemCtrl != null)
+            {
+                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
+            }
+            if (onEnd != null)
+            {
+                onEnd(itemCtrl != null);
+            }
+        }
+
+        public RectTransform GetFirstEmergencyQuestSignalItemRect()
+        {
+            int index;
+            QuestSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstEmergencySignalMenuItem(out index);
+            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+        }
+
+        /// <summary>
+        /// The first listed quest signal of the quest type (any type for QuestType_None).
+        /// </summary>
+        public RectTransform GetFirstFreeQuestSignalItemRect(QuestType questType)
+        {
+            int index;
+            QuestSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstQuestSignalMenuItem(questType, out index);
+            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+        }
+
+        /// <summary>
+        /// Opens the details of the first listed quest signal; onEnd gets false when none is
+        /// listed.
+        /// </summary>
+        public void ClickFirstFreeQuestSignalItem(Action<bool> onEnd)
+        {
+            int index;
+            QuestSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstQuestSignalMenuItem(QuestType.QuestType_None, out index);
+            if (itemCtrl != null)
+            {
+                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
+            }
+            if (onEnd != null)
+            {
+                onEnd(itemCtrl != null);
+            }
+        }
+
+        private void EnsureTabListOpen(string tabName, Action onEnd)
+        {
+            if (m_currSelectedTab == tabName)
+            {
+                if (onEnd != null)
+                {
+                    onEnd();
+                }
+                return;
+            }
+            OpenTabList(tabName, res =>
+            {
+                if (onEnd != null)
+                {
+                    onEnd();
+                }
+            });
+        }
+    }
+}
