@@ -29,6 +29,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_mainCtrl.EventOnQuestSignalTabClick += OnQuestSignalTabClick;
             m_mainCtrl.EventOnDelegateSignalTabClick += OnDelegateSignalTabClick;
             m_mainCtrl.EventOnPvpSignalTabClick += OnPvpSignalTabClick;
+            m_mainCtrl.EventOnManualScanProbeButtonClick += OnManualScanProbeButtonClick;
             PopupMenuCtrl.EventOnQuestAssignButtonClick += OnQuestAssignButtonClick;
             PopupMenuCtrl.EventOnDelegateSignalAssignButtonClick += OnDelegateSignalAssignButtonClick;
             PopupMenuCtrl.EventOnPVPSignalAssignButtonClick += OnPVPSignalAssignButtonClick;
@@ -48,6 +49,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_mainCtrl.EventOnQuestSignalTabClick -= OnQuestSignalTabClick;
             m_mainCtrl.EventOnDelegateSignalTabClick -= OnDelegateSignalTabClick;
             m_mainCtrl.EventOnPvpSignalTabClick -= OnPvpSignalTabClick;
+            m_mainCtrl.EventOnManualScanProbeButtonClick -= OnManualScanProbeButtonClick;
             PopupMenuCtrl.EventOnQuestAssignButtonClick -= OnQuestAssignButtonClick;
             PopupMenuCtrl.EventOnDelegateSignalAssignButtonClick -= OnDelegateSignalAssignButtonClick;
             PopupMenuCtrl.EventOnPVPSignalAssignButtonClick -= OnPVPSignalAssignButtonClick;

@@ -1,0 +1,64 @@
+using System;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+
+namespace EllaLio.ProjectX.Runtime.UI
+{
+    /// <summary>
+    /// The manual signal scan of the solar system star map: the scan probe button asks the
+    /// server to scan, the 3D scene plays its scanning animation meanwhile, and the quest signal
+    /// list shows what was found.
+    /// </summary>
+    public partial class StarMapForSolarSystemUITask
+    {
+        private bool m_isInScanAnim;
+
+        public bool IsInScanAnim()
+        {
+            return m_isInScanAnim;
+        }
+
+        public void ClickMannualSignalButton(Action<bool> onEnd)
+        {
+            StartManualSignalScan(onEnd);
+        }
+
+        private void OnManualScanProbeButtonClick()
+        {
+            if (!IsUIInputEnable || m_isInScanAnim)
+            {
+                return;
+            }
+            StartManualSignalScan(null);
+        }
+
+        /// <summary>
+        /// onEnd gets whether the scan went through (result 0); a refused scan shows its error.
+        /// </summary>
+        private void StartManualSignalScan(Action<bool> onEnd)
+        {
+            m_isInScanAnim = true;
+            m_threeDStarMapCtrl.PlayScanningAnimator();
+            MannualSignalScanReqNetTask scanTask = new MannualSignalScanReqNetTask();
+            scanTask.EventOnStop += (Task task) =>
+            {
+                m_isInScanAnim = false;
+                m_threeDStarMapCtrl.StopScanningAnimator();
+                MannualSignalScanReqNetTask endedTask = task as MannualSignalScanReqNetTask;
+                bool isSuccess = endedTask != null && !endedTask.IsNetworkError && endedTask.m_signalScanResult == 0;
+                if (endedTask != null && !endedTask.IsNetworkError && endedTask.m_signalScanResult != 0)
+                {
+                    TipWindowUITask.ShowTipWindowWithErrorCode(endedTask.m_signalScanResult);
+                }
+                if (isSuccess && State == TaskState.Running)
+                {
+                    OpenTabList(StarMapForSolarSystemRightPopupMenuUIController.TABMODE_QUESTSIGNAL, null);
+                }
+                if (onEnd != null)
+                {
+                    onEnd(isSuccess);
+                }
+            };
+            scanTask.Start();
+        }
+    }
+}
