@@ -180,6 +180,59 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
+        /// <summary>
+        /// Whether the player has accepted a free signal quest.
+        /// </summary>
+        public bool ExistAnyAcceptedFreeQuest()
+        {
+            return PlayerContext.GetLBQuest().GetProcessingQuestList().Exists(quest => quest.IsFreeSignalQuest());
+        }
+
+        public RectTransform GetFristAcceptFreeQuestItemRect(QuestType questType)
+        {
+            int index;
+            QuestMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstFreeQuestMenuItem(questType, out index);
+            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+        }
+
+        /// <summary>
+        /// Opens the details of the first listed free signal quest; onEnd gets false when none
+        /// is listed.
+        /// </summary>
+        public void ClickFirstAcceptFreeQuestItem(Action<bool> onEnd)
+        {
+            int index;
+            QuestMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstFreeQuestMenuItem(QuestType.QuestType_None, out index);
+            if (itemCtrl != null)
+            {
+                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
+            }
+            if (onEnd != null)
+            {
+                onEnd(itemCtrl != null);
+            }
+        }
+
+        public RectTransform GetFristAcceptFreeQuestItemStrikeButtonRect()
+        {
+            int index;
+            QuestMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstFreeQuestMenuItem(QuestType.QuestType_None, out index);
+            return itemCtrl == null ? null : PopupMenuCtrl.GetQuestMenuItemStrikeButtonTrans(index);
+        }
+
+        /// <summary>
+        /// Sends the player to the first listed free signal quest, as its strike button does.
+        /// </summary>
+        public void ClickFristAcceptFreeQuestItemStrikeButton()
+        {
+            int index;
+            QuestMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstFreeQuestMenuItem(QuestType.QuestType_None, out index);
+            if (itemCtrl != null)
+            {
+                OnQuestAssignButtonClick((ulong)itemCtrl.GetLBQuest().GetInstanceId());
+            }
+        }
+
         private void EnsureTabListOpen(string tabName, Action onEnd)
         {
             if (m_currSelectedTab == tabName)
