@@ -37,6 +37,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             PopupMenuCtrl.EventOnJumpToStarButtonClick += OnJumpToStarButtonClick;
             PopupMenuCtrl.EventOnJumpToSpaceStationButtonClick += OnJumpToSpaceStationButtonClick;
             PopupMenuCtrl.EventOnJumpToStargateButtonClick += OnJumpToStargateButtonClick;
+            PopupMenuCtrl.EventOnJumpToWormholeStargateButtonClick += OnJumpToWormholeStargateButtonClick;
             PopupMenuCtrl.EventOnBaseDeployButtonClick += OnBaseDeployButtonClick;
             PopupMenuCtrl.EventOnJumpToSpaceSignalButtonClick += OnJumpToSpaceSignalButtonClick;
             PopupMenuCtrl.EventOnRescueStrikeButtonClick += OnRescueStrikeButtonClick;
@@ -57,6 +58,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             PopupMenuCtrl.EventOnJumpToStarButtonClick -= OnJumpToStarButtonClick;
             PopupMenuCtrl.EventOnJumpToSpaceStationButtonClick -= OnJumpToSpaceStationButtonClick;
             PopupMenuCtrl.EventOnJumpToStargateButtonClick -= OnJumpToStargateButtonClick;
+            PopupMenuCtrl.EventOnJumpToWormholeStargateButtonClick -= OnJumpToWormholeStargateButtonClick;
             PopupMenuCtrl.EventOnBaseDeployButtonClick -= OnBaseDeployButtonClick;
             PopupMenuCtrl.EventOnJumpToSpaceSignalButtonClick -= OnJumpToSpaceSignalButtonClick;
             PopupMenuCtrl.EventOnRescueStrikeButtonClick -= OnRescueStrikeButtonClick;
@@ -252,6 +254,19 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnJumpToStargateButtonClick(GDBStargateInfo stargateInfo)
         {
             StrikeForNavigation(NavigationNodeType.StarGate, stargateInfo.Id);
+        }
+
+        /// <summary>
+        /// A wormhole gate listed from the system's wormhole group sends the player to that
+        /// group's wormhole.
+        /// </summary>
+        private void OnJumpToWormholeStargateButtonClick(WormholeMenuItemUIController wormholeCtrl)
+        {
+            ConfigDataWormholeStarGroupInfo groupInfo = wormholeCtrl.GetWormholeConfigStarGroupInfo();
+            if (groupInfo != null && EventOnStrikeForAnotherSolarSystemWormhole != null)
+            {
+                EventOnStrikeForAnotherSolarSystemWormhole(m_solarSystemId, groupInfo);
+            }
         }
 
         private void StrikeForNavigation(NavigationNodeType navigationType, int destId)

@@ -233,6 +233,108 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
+        public void EnableScrollView(bool isVisible)
+        {
+            PlayUIProcess(PopupMenuCtrl.SetScrollViewVisible(isVisible, true));
+        }
+
+        /// <summary>
+        /// Goes to the starfield map oriented on the given solar system, where the guide goes on.
+        /// </summary>
+        public void EnterStarfieldUserGuide(int solarSystemId)
+        {
+            if (EventOnBackToStarfieldUITask != null)
+            {
+                EventOnBackToStarfieldUITask(solarSystemId, 0, m_threeDStarMapCtrl.GetSwitchToStarfieldFadeInTimeLength());
+            }
+        }
+
+        private SpaceStationMenuItemUIController GetFirstSpaceStationMenuItem()
+        {
+            return PopupMenuCtrl.GetFirstScrollViewItemByType(MenuItemType.SpaceStation) as SpaceStationMenuItemUIController;
+        }
+
+        public RectTransform GetSpaceStationItemRect()
+        {
+            SpaceStationMenuItemUIController itemCtrl = GetFirstSpaceStationMenuItem();
+            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+        }
+
+        public void ClickStationItem(Action<bool> onEnd)
+        {
+            SpaceStationMenuItemUIController itemCtrl = GetFirstSpaceStationMenuItem();
+            if (itemCtrl != null)
+            {
+                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
+            }
+            if (onEnd != null)
+            {
+                onEnd(itemCtrl != null);
+            }
+        }
+
+        public RectTransform GetSpaceStationBaseDeployButtonArea()
+        {
+            SpaceStationMenuItemUIController itemCtrl = GetFirstSpaceStationMenuItem();
+            return itemCtrl == null ? null : itemCtrl.m_baseDeployBgButtonRect;
+        }
+
+        /// <summary>
+        /// Starts moving the base to the first listed space station, as its button does; onEnd
+        /// gets false when no station is listed.
+        /// </summary>
+        public void OnSpaceStationBaseDeployButtonClick(Action<bool> onEnd)
+        {
+            SpaceStationMenuItemUIController itemCtrl = GetFirstSpaceStationMenuItem();
+            if (itemCtrl != null)
+            {
+                OnBaseDeployButtonClick(itemCtrl.GetGDBSpaceStationInfo());
+            }
+            if (onEnd != null)
+            {
+                onEnd(itemCtrl != null);
+            }
+        }
+
+        private WormholeMenuItemUIController GetFirstWormholeMenuItem()
+        {
+            return PopupMenuCtrl.GetFirstScrollViewItemByType(MenuItemType.Wormhole) as WormholeMenuItemUIController;
+        }
+
+        public RectTransform GetWormholeItemRect()
+        {
+            WormholeMenuItemUIController itemCtrl = GetFirstWormholeMenuItem();
+            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+        }
+
+        public void ClickWormholeMenuItem(Action<bool> onEnd)
+        {
+            WormholeMenuItemUIController itemCtrl = GetFirstWormholeMenuItem();
+            if (itemCtrl != null)
+            {
+                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
+            }
+            if (onEnd != null)
+            {
+                onEnd(itemCtrl != null);
+            }
+        }
+
+        public RectTransform GetJumpToWormholeRect()
+        {
+            WormholeMenuItemUIController itemCtrl = GetFirstWormholeMenuItem();
+            return itemCtrl == null ? null : itemCtrl.m_jumpButtonShowArea;
+        }
+
+        public void ClickJumpToWormholeButton()
+        {
+            WormholeMenuItemUIController itemCtrl = GetFirstWormholeMenuItem();
+            if (itemCtrl != null)
+            {
+                OnJumpToWormholeStargateButtonClick(itemCtrl);
+            }
+        }
+
         private void EnsureTabListOpen(string tabName, Action onEnd)
         {
             if (m_currSelectedTab == tabName)
