@@ -271,6 +271,40 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
+        /// The user guide's focus step for emergency quests: centres the map on the reachable
+        /// solar system with an emergency signal nearest to the player; onEnd gets false when
+        /// there is none.
+        /// </summary>
+        public void FocusOnEmergencyQuestSolarSystem(Action<bool> onEnd)
+        {
+            GDBSolarSystemSimpleInfo nearestSSInfo = null;
+            float minDistanceSqr = float.MaxValue;
+            Vector2 playerPos = new Vector2(PlayerCtx.CurrSolarSystemInfo.GLocationX, PlayerCtx.CurrSolarSystemInfo.GLocationZ);
+            foreach (SignalInfo signalInfo in PlayerCtx.GetSignalDC().GetEmergencySignalInfoList())
+            {
+                GDBSolarSystemSimpleInfo ssInfo = ConfigDataHelper.GDBDataLoader.GetGDBSolarSystemSimpleInfo(signalInfo.m_solarSystemId);
+                if (ssInfo == null || PlayerCtx.GDBHelper.CalcSolarSystemJumpDistanceWithCache(PlayerCtx.CurrSolarSystemId, ssInfo.Id) < 0)
+                {
+                    continue;
+                }
+                float distanceSqr = (new Vector2(ssInfo.GLocationX, ssInfo.GLocationZ) - playerPos).sqrMagnitude;
+                if (distanceSqr < minDistanceSqr)
+                {
+                    minDistanceSqr = distanceSqr;
+                    nearestSSInfo = ssInfo;
+                }
+            }
+            if (nearestSSInfo != null)
+            {
+                FocusOnSolarSystemForUserGuide(nearestSSInfo);
+            }
+            if (onEnd != null)
+            {
+                onEnd(nearestSSInfo != null);
+            }
+        }
+
+        /// <summary>
         /// The user guide's tap on the solar system it points at (the player's own system when
         /// it points at none): opens that system's pop menu.
         /// </summary>
