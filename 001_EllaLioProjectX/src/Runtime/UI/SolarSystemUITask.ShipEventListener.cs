@@ -23,6 +23,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public void OnEnterView(ILBSpaceTarget target)
         {
+            AddTargetItemUIInfo(target);
             UpdateTargetListInfluenceEventFlag_OnTargetAddToTargetList(target);
         }
 
@@ -69,12 +70,23 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
+        /// <summary>
+        /// A ship turning friend or foe moves to the other list; the selection and lock on it
+        /// stay.
+        /// </summary>
         public void OnTargetEnterIFF(ILBSpaceTarget target, IFFState state)
         {
             TargetItemUIInfo uiInfo = FindTargetItemUIInfo(target.GetObjectId());
-            if (uiInfo != null)
+            if (uiInfo == null)
             {
-                uiInfo.IFFStateToSelfShip = state;
+                return;
+            }
+            bool wasFriend = uiInfo.IFFStateToSelfShip == IFFState.Friend;
+            uiInfo.IFFStateToSelfShip = state;
+            if (wasFriend != (state == IFFState.Friend))
+            {
+                TakeTargetItemUIInfoOutOfLists(uiInfo);
+                PutTargetItemUIInfoInList(uiInfo);
             }
         }
 
@@ -136,6 +148,47 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
+        /// A ship coming into view joins the friendly list when the self ship counts it as a
+        /// friend, the hostile list otherwise.
+        /// </summary>
+        private void AddTargetItemUIInfo(ILBSpaceTarget target)
+        {
+            ClientSpaceShip ship = target as ClientSpaceShip;
+            if (ship == null || SelfShip == null || ship == SelfShip || FindTargetItemUIInfo(ship.ObjId) != null)
+            {
+                return;
+            }
+            IFFState iffState = SelfShip.GetLBIFF().GetIFFStateForTarget(ship);
+            PutTargetItemUIInfoInList(new TargetItemUIInfo(ship, SelfShip, iffState));
+        }
+
+        private void PutTargetItemUIInfoInList(TargetItemUIInfo uiInfo)
+        {
+            if (uiInfo.IFFStateToSelfShip == IFFState.Friend)
+            {
+                m_friendlyList.Add(uiInfo);
+                m_friendlyListCache.Add(uiInfo);
+                m_friendlyTargetId2UIInfoDict[uiInfo.GetObjectID()] = uiInfo;
+            }
+            else
+            {
+                m_noFriendlyList.Add(uiInfo);
+                m_noFriendlyListCache.Add(uiInfo);
+                m_noFriendlyTargetId2UIInfoDict[uiInfo.GetObjectID()] = uiInfo;
+            }
+        }
+
+        private void TakeTargetItemUIInfoOutOfLists(TargetItemUIInfo uiInfo)
+        {
+            m_noFriendlyTargetId2UIInfoDict.Remove(uiInfo.GetObjectID());
+            m_friendlyTargetId2UIInfoDict.Remove(uiInfo.GetObjectID());
+            m_noFriendlyList.Remove(uiInfo);
+            m_noFriendlyListCache.Remove(uiInfo);
+            m_friendlyList.Remove(uiInfo);
+            m_friendlyListCache.Remove(uiInfo);
+        }
+
+        /// <summary>
         /// Drops a ship that is gone from the hostile and friendly lists, and the selection or
         /// lock on it.
         /// </summary>
@@ -146,12 +199,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return;
             }
-            m_noFriendlyTargetId2UIInfoDict.Remove(objId);
-            m_friendlyTargetId2UIInfoDict.Remove(objId);
-            m_noFriendlyList.Remove(uiInfo);
-            m_noFriendlyListCache.Remove(uiInfo);
-            m_friendlyList.Remove(uiInfo);
-            m_friendlyListCache.Remove(uiInfo);
+            TakeTargetItemUIInfoOutOfLists(uiInfo);
             if (m_currentSelectTarget == uiInfo)
             {
                 m_currentSelectTarget = null;
