@@ -44,6 +44,22 @@ namespace EllaLio.ProjectX.Runtime.UI
             return base.OnStart(intent, onPipelineEnd);
         }
 
+        /// <summary>
+        /// The screen comes back with a new intent or a resume (the star map or a dialog on top
+        /// closed), so a fake pause ends here.
+        /// </summary>
+        public override bool OnNewIntent(UIIntent intent, Action<bool> onPipelineEnd)
+        {
+            SetVisible(true);
+            return base.OnNewIntent(intent, onPipelineEnd);
+        }
+
+        protected override bool OnResume(UIIntent intent, Action<bool> onPipelineEnd)
+        {
+            SetVisible(true);
+            return base.OnResume(intent, onPipelineEnd);
+        }
+
         protected override void OnStop()
         {
             UnRegisterChatNetWorkEvent();
