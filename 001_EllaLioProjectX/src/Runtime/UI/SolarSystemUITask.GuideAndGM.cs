@@ -60,6 +60,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             m_currentSelectTarget = uiInfo;
             uiInfo.IsSelected = true;
+            UpdateSelectedTargetUI();
             if (EventOnUISelectedTarget != null)
             {
                 EventOnUISelectedTarget(uiInfo.SpaceObjType, uiInfo.GetObjectID());

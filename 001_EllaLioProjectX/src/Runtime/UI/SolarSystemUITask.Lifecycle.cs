@@ -124,6 +124,35 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             TickForTargetListAutoSwitch();
             TickForUIManipulationGuide();
+            TickForSelectedTargetInfo();
+        }
+
+        /// <summary>
+        /// Once every TargetDistanceUpdateIntervalMs the selected target's panel is drawn again
+        /// and every row may rewrite its distance.
+        /// </summary>
+        private void TickForSelectedTargetInfo()
+        {
+            DateTime now = DateTime.Now;
+            if (now < m_nextUpdateTargetDistanceTime)
+            {
+                return;
+            }
+            m_nextUpdateTargetDistanceTime = now.AddMilliseconds(TargetDistanceUpdateIntervalMs);
+            foreach (TargetItemUIInfo uiInfo in m_noFriendlyList)
+            {
+                uiInfo.NextUpdateDistanceTime = DateTime.MinValue;
+            }
+            foreach (TargetItemUIInfo uiInfo in m_friendlyList)
+            {
+                uiInfo.NextUpdateDistanceTime = DateTime.MinValue;
+            }
+            UpdateSelectedTargetUI();
+        }
+
+        private void UpdateSelectedTargetUI()
+        {
+            m_mainCtrl.CurrentSolarSystemSelectedTargetUICtrl.UpdateCurrentSelectedTargetUI(m_currentSelectTarget, m_dynamicResCacheDict);
         }
 
         public void UpdateCharacterInfo()

@@ -203,6 +203,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (m_currentSelectTarget == uiInfo)
             {
                 m_currentSelectTarget = null;
+                if (m_mainCtrl != null)
+                {
+                    UpdateSelectedTargetUI();
+                }
             }
             if (m_currentLockedTarget == uiInfo)
             {
