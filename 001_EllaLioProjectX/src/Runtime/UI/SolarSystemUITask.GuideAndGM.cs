@@ -182,6 +182,34 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_inWormholeEnterGuild = false;
         }
 
+        /// <summary>
+        /// Points the repeatable guide at the self ship's signal scan equipment; nothing happens
+        /// when the ship carries none.
+        /// </summary>
+        public void StartSpaceScanRepeatableUserGuide()
+        {
+            if (m_mainCtrl == null)
+            {
+                return;
+            }
+            foreach (SolarSystemWeaponEquipItemUIController equipCtrl in m_mainCtrl.CurrentSolarSystemWeaponEquipUICtrl.EquipSlotUICtrlList)
+            {
+                WeaponEquipGroupItemUIInfo equipInfo = equipCtrl.GetWeaponEquipInfo();
+                if (equipInfo == null || equipInfo.GetStaticWeaponEquipInfo() == null || equipInfo.GetStaticWeaponEquipInfo().IsGroupEmpty())
+                {
+                    continue;
+                }
+                SignalType signalType = PlayerCtx.GetLBSpaceSignal().MapEquipTypeToSignalType(equipInfo.GetStaticWeaponEquipInfo().GetEquipType());
+                if ((int)signalType == 0)
+                {
+                    continue;
+                }
+                m_isRepeatableUserGuide = true;
+                RepeatableUserGuideUITask.StartRepeatableUserGuideUITask(GetLayerCamera(), equipCtrl.transform as RectTransform, res => StopRepeatableUserGuide());
+                return;
+            }
+        }
+
         public uint GetSelfShipID()
         {
             return SelfShip == null ? 0u : SelfShip.ObjId;

@@ -42,6 +42,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public List<SolarSystemWeaponEquipItemUIController> HighSlotUICtrlList { get; private set; } = new List<SolarSystemWeaponEquipItemUIController>();
 
+        /// <summary>
+        /// The equipment buttons in slot order, found under the equipment group when the panel is
+        /// bound.
+        /// </summary>
+        public List<SolarSystemWeaponEquipItemUIController> EquipSlotUICtrlList { get; private set; } = new List<SolarSystemWeaponEquipItemUIController>();
+
         public RectTransform DefaultBoosterButtonRect
         {
             get { return m_defaultBoosterStateCtrl.transform as RectTransform; }
@@ -52,6 +58,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             base.OnBindFiledsCompleted();
             HighSlotUICtrlList.Clear();
             HighSlotUICtrlList.AddRange(m_weaponPanelStateCtrl.gameObject.GetComponentsInChildren<SolarSystemWeaponEquipItemUIController>(true));
+            EquipSlotUICtrlList.Clear();
+            EquipSlotUICtrlList.AddRange(m_equipPanel.GetComponentsInChildren<SolarSystemWeaponEquipItemUIController>(true));
         }
 
         public void EnableWeaponEquipUIPanel(bool isEnable)
