@@ -1,5 +1,3 @@
-using EllaLio.ConfigData;
-using EllaLio.ProjectX.Common;
 using EllaLio.ZendaNex.Runtime.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI
@@ -58,26 +56,6 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 fcText.SetNumber(distance / au, StringFormatUtil.GetUnitAUString(), 2);
             }
-        }
-
-        /// <summary>
-        /// A guild fleet's new name: not empty, no sensitive word and no illegal character (the
-        /// server checks its length). A bad name shows its tip and gives false.
-        /// </summary>
-        public static bool CheckGuildFleetNameValid(string fleetName)
-        {
-            string validName;
-            var result = InputStringValidCheckHelper.CheckInputStringValid(fleetName, 0,
-                InputStringCheckFlag.CheckSensitiveWord | InputStringCheckFlag.CheckIllegal, out validName,
-                InputType.InputType_GuildFleetName);
-            if (result == InputStringCheckResult.Ok)
-            {
-                return true;
-            }
-            TipWindowUITask.ShowTipWindowWithErrorCode(result == InputStringCheckResult.Empty
-                ? (int)ErrorCodes.PlayerNameCanNotBeEmpty
-                : ErrorCode.ErrCodeGuildFleetNameIllegal);
-            return false;
         }
     }
 }

@@ -130,7 +130,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                                 EnterSecondSpaceStationQuestConfigId);
                         if (questBase != null)
                         {
-                            DNID_Npc npcDNID = questBase.GetCompleteCondNpcDNId();
+                            NpcDNId npcDNID = questBase.GetCompleteCondNpcDNId();
                             // The second-visit cutscene plays only when the quest's completion NPC
                             // lives in the station being entered. Docking elsewhere takes the
                             // normal path.
