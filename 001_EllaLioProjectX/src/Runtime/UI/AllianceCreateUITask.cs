@@ -512,7 +512,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 out checkedString, InputType.InputType_AllianceName, GuildBase.NameRegex,
                 s => allianceName[0] != ' ');
 
-            if (result != InputStringCheckResult.Valid)
+            if (result != InputStringCheckResult.Ok)
             {
                 TipWindowUITask.ShowTipWindowWithStringTableId(StringTableId.StringTableId_IllegalAllianceName);
 

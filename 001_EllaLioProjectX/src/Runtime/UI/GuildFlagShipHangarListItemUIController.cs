@@ -200,7 +200,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var logicBlockGuild = (LogicBlockGuildClient)playerCtx.GetLBGuild();
 
             int buildLevel = shipHangar.GetReadOnlyBasicInfo().m_buildingLevel;
-            var buildingInfo = ConfigDataLoader.GetConfigDataGuildBuildingInfo((int)GuildBuildingType.FlagshipHangar);
+            var buildingInfo = ConfigDataLoader.GetConfigDataGuildBuildingInfo((int)GuildBuildingType.GuildBuildingType_GuildFlagShipHangar);
             // Building levels are 1-based indexes into LevelDetailInfoList. For example, level 3
             // reads entry [2].
             if (buildLevel > 0 && buildLevel <= buildingInfo.LevelDetailInfoList.Count)
