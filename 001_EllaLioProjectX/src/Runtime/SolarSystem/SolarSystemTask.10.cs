@@ -278,7 +278,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 
             if (m_simpleNpcDialogUITask != null)
             {
-                m_simpleNpcDialogUITask.SendInSpaceSimpleNpcDialogEndReq();
+                m_simpleNpcDialogUITask.SendInSpaceSimpleNpcDialogEndReq(null);
             }
         }
 
@@ -383,8 +383,8 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             // they must stay set until one of the clear methods runs.
             m_questAcceptDialogUITask = QuestAcceptDialogUITask.ShowRandomQuestAcceptDialogImpl(
             mainIntent: m_questAcceptDialogUIIntent,
-            randomQuestInfo: m_randomQuestInfo,
-            callBackOnRejectQuest: () =>
+            questInfo: m_randomQuestInfo,
+            onRefuseAction: () =>
                 {
                     ScreenFadeInOutUITask.StartFadeOutAndAutoFadeIn(false, 1.5f, OnFinishRandomQuestRefuseFadeInOutEnd);
                 }
@@ -451,7 +451,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             m_questAcceptDialogUITask = QuestAcceptDialogUITask.ShowNormalQuestAcceptDialogImpl(
             mainIntent: m_questAcceptDialogUIIntent,
             unAcceptedQuestUIInfo: m_unAcceptNormalQuestInfo,
-            callBackOnRejectQuest: () =>
+            onRefuseAction: () =>
                 {
                     // For normal quests the refuse callback runs both here, when the player
                     // refuses, and again after the fade. Random quests run it only after the fade.

@@ -294,7 +294,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 m_currSceneAnimation = null;
             }
 
-            SolarSystemUITask.ResetSolarSystemUITaskToNormalState();
+            SolarSystemUITask.ResetSolarSystemUITaskToNormalState(null);
         }
 
         protected override void ReleasePipeLineCtx(MapSceneUpdatePipeLineCtxBase pipeCtx)
