@@ -141,7 +141,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
 
-        public void SetModeByShipHangarInfo(ILBStaticPlayerShip shipHangarInfo, Dictionary<string, UnityEngine.Object> dynamicResCacheDict, int nextUnLockLevel, bool isLoced,bool showDestoryState=true)
+        public void SetModeByShipHangarInfo(ILBStaticPlayerShip shipHangarInfo, Dictionary<string, UnityEngine.Object> dynamicResCacheDict, int nextUnLockLevel, bool isLoced = false,bool showDestoryState=true)
         {
             // The hangar mode shows the slot type background and hides the captain management
             // group, which SetCaptainShipListItemInfo does the other way round. The same reused

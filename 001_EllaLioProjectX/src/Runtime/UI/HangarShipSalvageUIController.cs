@@ -101,6 +101,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public enum UIMode
         {
+            Invalid = -1,
             ShipSalvageInfoState,
             UseShipSalvageItem,
             BuyShipSalvageItem,
@@ -247,8 +248,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             base.OnBindFiledsCompleted();
             // The salvage item id and its price come from configurable constants read once at bind
             // time, so a changed config value is picked up only when the panel is bound again.
-            m_shipSalvageId = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigdableConstId.ConfigableConstId_ShipSalvageStoreItemId).Value;
-            m_buySalvageItemPrice = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigdableConstId.ConfigableConstId_BuyShipSalvageSalePriceInIRbyMoney).Value;
+            m_shipSalvageId = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ShipSalvageStoreItemId).Value;
+            m_buySalvageItemPrice = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_BuyShipSalvageSalePriceInIRbyMoney).Value;
             m_noRecordString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_NoRecord);
             GameObject prefab = GetAssetInContainer<GameObject>(ShipItemAssetName);
             GameObject obj = UnityEngine.Object.Instantiate(prefab);

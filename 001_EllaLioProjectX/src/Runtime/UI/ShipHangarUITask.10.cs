@@ -415,7 +415,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         public enum ComingSourceType
         {
             SpaceStation,
-            ShipStrike
+            ShipStrike,
+            Normal
         }
         protected enum TipWndType
         {
@@ -426,7 +427,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             BoosterTipWnd,
             TacticalEquipTipWnd,
             ShipFeatureTipWnd,
-            WeaponEquipInfoTipWnd
+            WeaponEquipInfoTipWnd,
+            ToShipYardButton
         }
         protected enum SlotEditType
         {

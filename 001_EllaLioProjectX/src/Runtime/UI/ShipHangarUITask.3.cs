@@ -17,7 +17,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Nothing here checks the index; it has to be in range. A null entry, meaning a slot
             // with no ship, leaves all tips unchanged.
-            var shipInfo = this.m_shipHangarShipInfoCacheList[this.m_currSelectShipListIndex];
+            var shipInfo = this.m_shipHangarShipInfoCacheList[m_currSelectShipListIndex];
             if (shipInfo == null)
             {
                 return;
@@ -197,13 +197,13 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // This is the only update that checks the index against the list. The tip and ammo
             // updates index the list directly, so they rely on the index already being in range.
-            if (this.m_currSelectShipListIndex >= this.m_shipHangarShipInfoCacheList.Count)
+            if (m_currSelectShipListIndex >= this.m_shipHangarShipInfoCacheList.Count)
             {
                 Debug.LogError("UpdateViewShipListOverviewMode: m_currSelectShipListIndex >= m_shipHangarShipInfoCacheList.Count should happen");
                 return;
             }
 
-            ILBStaticPlayerShip shipInfo = this.m_shipHangarShipInfoCacheList[this.m_currSelectShipListIndex];
+            ILBStaticPlayerShip shipInfo = this.m_shipHangarShipInfoCacheList[m_currSelectShipListIndex];
 
             // 处理空船不能选中的情况
             if (shipInfo == null)
@@ -233,7 +233,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     // A reset of the selection lets the list pick a start index that fits the
                     // current selection. Without a reset, the list starts from index 0.
-                    int needSelectIndex = this.GetSuitableShipListStartIndexFromCurrSelectIndex(this.m_currSelectShipListIndex);
+                    int needSelectIndex = this.GetSuitableShipListStartIndexFromCurrSelectIndex(m_currSelectShipListIndex);
                     this.m_hangarShipListUICtrl.UpdateShipHangarInfoList(this.m_shipHangarShipInfoCacheList, this.m_dynamicResCacheDict, 
                         this.IsStayWithMotherShip() ? this.GetNextShipSlotUnLockLevel(this.m_shipHangarShipInfoCacheList.Count) : -1, needSelectIndex);
                 }
@@ -245,9 +245,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else if (this.IsPipelineStateMaskNeedUpdate(PipeLineStateMaskType.IsRefreshSingleShip))
             {
-                if (this.m_currSelectShipListIndex < this.m_shipHangarShipInfoCacheList.Count)
+                if (m_currSelectShipListIndex < this.m_shipHangarShipInfoCacheList.Count)
                 {
-                    this.m_hangarShipListUICtrl.UpdateSingleShipHangar(this.m_shipHangarShipInfoCacheList, this.m_currSelectShipListIndex, shipInfo, this.m_dynamicResCacheDict);
+                    this.m_hangarShipListUICtrl.UpdateSingleShipHangar(this.m_shipHangarShipInfoCacheList, m_currSelectShipListIndex, shipInfo, this.m_dynamicResCacheDict);
                 }
             }
             if (this.IsPipelineStateMaskNeedUpdate(PipeLineStateMaskType.IsUpdateShipListItemSelected))
@@ -255,7 +255,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.HideWeaponEquipInfoPanel(false);
                 this.AddHideLowSlotProcessToMainProcess(assemblyShip, false, false, false);
                 this.m_mainCtrl.EnableBackGroundButton(false);
-                this.m_hangarShipListUICtrl.UpdateSingleShipHangerSelected(this.m_currSelectShipListIndex);
+                this.m_hangarShipListUICtrl.UpdateSingleShipHangerSelected(m_currSelectShipListIndex);
             }
             if (this.IsPipelineStateMaskNeedUpdate(PipeLineStateMaskType.IsUpdateShipInfoPanel))
             {
@@ -330,7 +330,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     // The list is indexed with no bounds check. The current ship index must be
                     // valid whenever the buy panel flag is set.
-                    ILBStaticPlayerShip shipStaticInfo = this.m_shipHangarShipInfoCacheList[this.m_currSelectShipListIndex];
+                    ILBStaticPlayerShip shipStaticInfo = this.m_shipHangarShipInfoCacheList[m_currSelectShipListIndex];
                     // The slot group is looked up with the refill slot index and the Ammo edit
                     // type, not with the current edit type and slot. The details describe the slot
                     // being paid for.
@@ -396,7 +396,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected void UpdateViewAmmoReloadMode()
         {
-            ILBStaticPlayerShip currShip = this.m_shipHangarShipInfoCacheList[this.m_currSelectShipListIndex];
+            ILBStaticPlayerShip currShip = this.m_shipHangarShipInfoCacheList[m_currSelectShipListIndex];
             if (currShip == null)
             {
                 return;

@@ -15,7 +15,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 {
     public partial class ShipHangarUITask : UITaskBase
     {
-        protected void OnShipTemplateButtonClickImp(Action<bool> onEnd)
+        protected void OnShipTemplateButtonClickImp(Action<bool> onEnd = null)
         {
             // Customization needs the operator check. On failure onEnd gets false.
             if (!CheckIsOperatorNeedReturnBase())

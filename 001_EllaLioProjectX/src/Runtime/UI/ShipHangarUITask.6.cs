@@ -592,7 +592,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             EnablePipelineStateMask(PipeLineStateMaskType.IsUpdateAssemblyOptimizationState);
         }
 
-        protected void SetPipeLineStateToRefreshSingle(bool dataChanged)
+        protected void SetPipeLineStateToRefreshSingle(bool dataChanged = true)
         {
             EnablePipelineStateMask(PipeLineStateMaskType.IsRefreshSingleShip);
             

@@ -328,7 +328,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// and the low slot panel are all hidden in a HideAll process, and the set task starts
         /// after that process finishes.
         /// </summary>
-        protected void StartWeaponEquipSetUITask(LBStaticWeaponEquipSlotGroup slotGroup, Action<bool> onEnd)
+        protected void StartWeaponEquipSetUITask(LBStaticWeaponEquipSlotGroup slotGroup, Action<bool> onEnd = null)
         {
             if (m_weaponEquipDetailInfoUICtrl != null && m_weaponEquipDetailInfoUICtrl.IsShow())
             {

@@ -27,5 +27,21 @@ namespace EllaLio.ZendaNex.Runtime.Scene
 
         public FogDesc fog = new FogDesc();
         public EnviornmentLightingDesc enviornmentLighting = new EnviornmentLightingDesc();
+
+        /// <summary>
+        /// Takes over the fog and environment lighting of the other setting.
+        /// </summary>
+        public void CopyFrom(LayerRenderSettingDesc other)
+        {
+            if (other == null)
+            {
+                return;
+            }
+            fog.EnableFog = other.fog.EnableFog;
+            enviornmentLighting.AmbientSource = other.enviornmentLighting.AmbientSource;
+            enviornmentLighting.SkyBox = other.enviornmentLighting.SkyBox;
+            enviornmentLighting.AmbientColor = other.enviornmentLighting.AmbientColor;
+            enviornmentLighting.AmbientIntensity = other.enviornmentLighting.AmbientIntensity;
+        }
     }
 }

@@ -145,7 +145,7 @@ namespace EllaLio.ZendaNex.Runtime.TaskNs
         /// Runs the action on the tick that comes delayTickCount ticks of this task from now
         /// (0 means the next tick). The actions are dropped when the task stops.
         /// </summary>
-        public void ExecAfterTicks(Action action, ulong delayTickCount)
+        public void ExecAfterTicks(Action action, ulong delayTickCount = 0)
         {
             if (action == null)
             {

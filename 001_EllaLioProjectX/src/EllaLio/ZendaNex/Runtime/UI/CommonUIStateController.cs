@@ -21,6 +21,28 @@ namespace EllaLio.ZendaNex.Runtime.UI
         private readonly Dictionary<string, Action> m_stateFinishedActionDict = new Dictionary<string, Action>();
 
         /// <summary>
+        /// Goes to the state, with an end callback of whatever type the caller holds: an
+        /// Action&lt;bool&gt; gets the result, an Action is called when the state has finished, and
+        /// anything else (a null of some type, most often) is no callback.
+        /// </summary>
+        public void SetToUIStateExtra(string stateName, bool immediateComplete, bool allowToRefreshSameState, object onEnd)
+        {
+            Action<bool> onEndWithResult = onEnd as Action<bool>;
+            Action onEndAction = onEnd as Action;
+            if (onEndWithResult == null && onEndAction != null)
+            {
+                onEndWithResult = (isComplete) =>
+                {
+                    if (isComplete)
+                    {
+                        onEndAction();
+                    }
+                };
+            }
+            SetToUIStateExtra(stateName, immediateComplete, allowToRefreshSameState, onEndWithResult);
+        }
+
+        /// <summary>
         /// Goes to the state. onEnd gets true when the state has finished, false when the state is
         /// unknown or another state is set before it finished. Setting the state the controller is
         /// in finishes at once unless allowToRefreshSameState plays it again.

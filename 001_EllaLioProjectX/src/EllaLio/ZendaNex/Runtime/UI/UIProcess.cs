@@ -45,6 +45,21 @@ namespace EllaLio.ZendaNex.Runtime.UI
             }
         }
 
+        /// <summary>
+        /// Adds the children in the order given.
+        /// </summary>
+        public void AddChild(params UIProcess[] children)
+        {
+            if (children == null)
+            {
+                return;
+            }
+            foreach (var child in children)
+            {
+                AddChild(child);
+            }
+        }
+
         public void Start(OnEnd onEnd = null)
         {
             if (m_isRunning)

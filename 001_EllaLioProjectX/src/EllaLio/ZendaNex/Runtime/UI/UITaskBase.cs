@@ -841,6 +841,14 @@ namespace EllaLio.ZendaNex.Runtime.UI
             }
         }
 
+        /// <summary>
+        /// Plays the process with UI input blocked and calls onEnd when it has ended.
+        /// </summary>
+        public void PlayUIProcess(UIProcess process, Action<UIProcess, bool> onEnd)
+        {
+            PlayUIProcess(process, true, onEnd);
+        }
+
         // 播放流水线外的流程
         public void PlayUIProcess(UIProcess process, bool blockui = true, Action<UIProcess, bool> onEnd = null,
             bool alwaysInvokeOnEnd = false)
