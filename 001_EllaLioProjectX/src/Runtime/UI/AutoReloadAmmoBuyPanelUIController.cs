@@ -131,7 +131,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// IsShow reflects the target state, not the animation.
         /// </summary>
         public UIProcess CreateBuyWindowProcess(
-            bool isShow, bool immediateComplete, bool allowToRefreshSameState,
+            bool isShow, bool immediateComplete = false, bool allowToRefreshSameState = true,
             UIProcess.ProcessExecMode mode = UIProcess.ProcessExecMode.Parallel)
         {
             m_isShow = isShow;

@@ -398,9 +398,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// until the caller executes that process.
         /// </summary>
         public UIProcess CreateMainWindowProcess(
-            bool isShow,
-            bool immediateComplete,
-            bool allowToRefreshSameState,
+            bool isShow = true,
+            bool immediateComplete = false,
+            bool allowToRefreshSameState = true,
             UIProcess.ProcessExecMode mode = UIProcess.ProcessExecMode.Parallel)
         {
             // "Show" and "Close" must match state names on the root state controller.

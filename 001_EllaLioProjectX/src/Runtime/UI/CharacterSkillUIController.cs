@@ -369,8 +369,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public UIProcess CreateMainWindowProcess(
             bool isShow,
-            bool immediateComplete,
-            bool allowToRefreshSameState,
+            bool immediateComplete = false,
+            bool allowToRefreshSameState = true,
             UIProcess.ProcessExecMode mode = UIProcess.ProcessExecMode.Parallel)
         {
             // The "Show" and "Close" state names must exist on m_panelStateCtrl for the effect to

@@ -113,8 +113,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public CommonUIStateEffectProcess CreateUIShowOrHideProcess(
             bool isShow,
-            bool immediateComplete,
-            bool allowToRefreshSameState)
+            bool immediateComplete = false,
+            bool allowToRefreshSameState = true)
         {
             return UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel,
                 new UIPlayingEffectInfo[] { new UIPlayingEffectInfo(m_mainCtrl, isShow ? "Show" : "Close", immediateComplete, allowToRefreshSameState) });

@@ -538,7 +538,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Interpolates between the left and right markers. A value of 0 gives the left marker, 1
         /// gives the right and 0.5 the midpoint. Values outside 0 to 1 are clamped by Vector3.Lerp.
         /// </summary>
-        public Vector3 GetItemSimpleInfoPanelPos(float process)
+        public Vector3 GetItemSimpleInfoPanelPos(float process = 0f)
         {
             return Vector3.Lerp(CrackReportWndLeftDummy.transform.position, CrackReportWndRightDummy.transform.position, process);
         }

@@ -528,7 +528,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
         #endregion
 
-        public UIProcess CreatMainWindowUIProcess(bool isShow, bool immediateComplete, bool allowToRefreshSameState)
+        public UIProcess CreatMainWindowUIProcess(bool isShow, bool immediateComplete = false, bool allowToRefreshSameState = true)
         {
             return UIProcessFactory.CreateCommonUIStateEffectProcess(
                 UIProcess.ProcessExecMode.Parallel,

@@ -29,7 +29,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// immediateComplete is set it jumps straight to the end, and allowToRefreshSameState lets
         /// the current state play again.
         /// </summary>
-        public UIProcess CreateDevelopmentManagerPanelProcess(string stateName, bool immediateComplete, bool allowToRefreshSameState)
+        public UIProcess CreateDevelopmentManagerPanelProcess(string stateName, bool immediateComplete, bool allowToRefreshSameState = true)
         {
             var process = UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel, new UIPlayingEffectInfo(m_managerStateCtrl, stateName, immediateComplete, allowToRefreshSameState));
             return process;

@@ -50,7 +50,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_weaponEquipDetailInfoUICtrl.EventOnGotoTechButtonClick += OnGotoTechButtonClick;
         }
 
-        public UIProcess ShowWeaponEquipDetailInfo(bool isShow, bool immediateComplete, bool allowToRefreshSameState)
+        public UIProcess ShowWeaponEquipDetailInfo(bool isShow, bool immediateComplete, bool allowToRefreshSameState = true)
         {
             m_isShow = isShow;
             // The panel object is always activated, even when isShow is false, because the inner

@@ -417,7 +417,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         public void ShowStoreSpaceAndDropdownRegion(
-            bool isShowName, bool isShowStoreSpace, bool isShowDropDown, string dropdownTipText = "")
+            bool isShowName, bool isShowStoreSpace, bool isShowDropDown = false, string dropdownTipText = "")
         {
             ItemStoreNameText.gameObject.SetActive(isShowName);
             StoreSpaceGo.SetActive(isShowStoreSpace);

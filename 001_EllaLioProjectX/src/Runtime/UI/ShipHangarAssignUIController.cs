@@ -147,7 +147,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <param name="isImmediate"></param>
         /// <param name="allowToRefreshSameState"></param>
         /// <returns></returns>
-        public CommonUIStateEffectProcess GetFilterPanelUIProcess(bool isShow, bool isImmediate, bool allowToRefreshSameState)
+        public CommonUIStateEffectProcess GetFilterPanelUIProcess(bool isShow, bool isImmediate = false, bool allowToRefreshSameState = true)
         {
             // Returns null when the filter controller was never created, so callers must check the
             // result before running it.

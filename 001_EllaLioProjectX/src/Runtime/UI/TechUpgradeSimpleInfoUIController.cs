@@ -199,7 +199,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// Only builds the show or close transition; the caller runs it.
         /// </summary>
-        public CommonUIStateEffectProcess GetSimpleInfoPanelUIProcess(bool isShow, bool isImmediate)
+        public CommonUIStateEffectProcess GetSimpleInfoPanelUIProcess(bool isShow, bool isImmediate = false)
         {
             var comnUIStateCtrlPlay = new UIPlayingEffectInfo(this.m_commonUIStateCtrl,
                                                               isShow ? "Show" : "Close",

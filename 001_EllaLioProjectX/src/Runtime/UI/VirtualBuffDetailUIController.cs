@@ -76,7 +76,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// The effect state names must exist on m_stateCtrl as "Show" and "Close".
         /// </summary>
-        public ZendaNex.Runtime.UI.UIProcess CreatWindowUIPrecess(bool isShow, bool isImmediateComplete, bool allowToRefreshSameState)
+        public ZendaNex.Runtime.UI.UIProcess CreatWindowUIPrecess(bool isShow, bool isImmediateComplete, bool allowToRefreshSameState = true)
         {
             var process = UIProcessFactory.CreateCommonUIStateEffectProcess(
                 UIProcess.ProcessExecMode.Parallel, new UIPlayingEffectInfo(m_stateCtrl, isShow ? "Show" : "Close",
