@@ -199,7 +199,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Any selection change clears the flag, so CanRemainFeatBook reads false after the
             // first selection update until UpdateCaptainRetireInfo runs again.
             this.m_canRemainFeatBook = false;
-            this.m_featItemList [idx].SetFeatItemState(isSelected ? CaptainFeatInfoItemUIController.FeatItemState.Selected : CaptainFeatInfoItemUIController.FeatItemState.Unselect);
+            this.m_featItemList [idx].SetFeatItemState(isSelected ? CaptainFeatInfoItemUIController.FeatItemState.Select : CaptainFeatInfoItemUIController.FeatItemState.Unselect);
         }
 
         public void UpdateFeatRemainingProbability(double probVal)

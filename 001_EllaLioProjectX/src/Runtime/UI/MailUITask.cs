@@ -973,8 +973,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (m_currDetailMailShowTranslate)
             {
                 // 发送请求 请求翻译邮件
-                var task = TranslateManager.Instance.TranslateString(m_currentDetailMailInfo.GetReadonlyStoredMailInfo().m_mailInfo.m_content);
-                var task2 = TranslateManager.Instance.TranslateString(m_currentDetailMailInfo.GetReadonlyStoredMailInfo().m_mailInfo.m_title);
+                TranslateManager.Instance.TranslateString(m_currentDetailMailInfo.GetReadonlyStoredMailInfo().m_mailInfo.m_content);
+                TranslateManager.Instance.TranslateString(m_currentDetailMailInfo.GetReadonlyStoredMailInfo().m_mailInfo.m_title);
             }
             else
             {

@@ -19,6 +19,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
     public enum TradeUITaskTabType
     {
+        InValid = -1,
         SellerInfo,
         PurchaserInfo,
         IlLegalInfo,
