@@ -89,7 +89,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// The result item is shown in three layers: its icon, a rank corner mark, and a background
         /// chosen by sub-rank. All three sprites must already be in resDict.
         /// </summary>
-        public void UpdateResultInfo(Common.Client.FakeLBStoreItem resultItemInfo, Dictionary<string, UnityEngine.Object> resDict)
+        public void UpdateResultInfo(FakeLBStoreItem resultItemInfo, Dictionary<string, UnityEngine.Object> resDict)
         {
             // UI展示Item图片
             string itemIconPath = Common.Client.ClientStoreItemBaseHelper.GetItemIconResFullPath(

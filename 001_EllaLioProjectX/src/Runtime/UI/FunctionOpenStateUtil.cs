@@ -5,6 +5,7 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Runtime;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ConfigData;
 

@@ -7,6 +7,7 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.Protocol;

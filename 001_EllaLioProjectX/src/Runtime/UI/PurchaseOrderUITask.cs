@@ -255,7 +255,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 }
                 // Falling short of funds does not block ordering; the message box only asks the
                 // player to confirm, and its callback still sends every order.
-                if (newTotalPrice > ((LogicBlockGuildClient) player.GetLBGuild()).GetGuildCurrency().m_tradeMoney) {
+                if (newTotalPrice > (long)((LogicBlockGuildClient) player.GetLBGuild()).GetGuildCurrency().m_tradeMoney) {
                     var tips = StringFormatUtil.GetStringInStringTableWithId(
                         StringTableId.StringTableId_GuildMoneyLessThanToPay);
                     MsgBoxUITask.ShowMsgBox(tips, true, () => {

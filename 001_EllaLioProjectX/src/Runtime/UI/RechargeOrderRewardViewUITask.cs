@@ -92,7 +92,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // both calls match.
             if (!PlayerCtx.GetLBCharacter().IsInSpace())
             {
-                Scene.SceneManager.Instance.Enable3DLayerBlur(true);
+                EllaLio.ZendaNex.Runtime.Scene.SceneManager.Instance.Enable3DLayerBlur(true);
             }
 
             // Marks the first pass for a full refresh; without it data, resources and view would
@@ -106,7 +106,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             if (!PlayerCtx.GetLBCharacter().IsInSpace())
             {
-                Scene.SceneManager.Instance.Enable3DLayerBlur(false);
+                EllaLio.ZendaNex.Runtime.Scene.SceneManager.Instance.Enable3DLayerBlur(false);
             }
 
             // The callback is cleared after it runs so a second OnStop cannot fire it again.

@@ -540,6 +540,14 @@ namespace EllaLio.ZendaNex.Runtime
             return value;
         }
 
+        /// <summary>
+        /// The parameter as a T; null when it is missing or of another type.
+        /// </summary>
+        public T GetGameManagerParam<T>(string key) where T : class
+        {
+            return GetGameManagerParam(key) as T;
+        }
+
         #endregion
 
         #region client log upload
