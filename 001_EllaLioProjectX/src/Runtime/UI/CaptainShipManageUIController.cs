@@ -12,6 +12,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 {
     public class CaptainShipManageUIController : UIControllerBase
     {
+        // The buttons by their field names, as SetButtonClickListener takes them.
+        public const string BtnID_BackButton = "BackButton";
+        public const string BtnID_ShowListButton = "ShowListButton";
+        public const string BtnID_FunctionButton = "FunctionButton";
         string FunctionButtonState_Activate = "Activate";
         string FunctionButtonState_Aboard = "Aboard";
         string FunctionButtonState_Repair = "Repair";

@@ -19,6 +19,13 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public const string TaskMode_UnlockShip = "UnlockShip";
         public const string TaskMode_RepairShip = "RepairShip";
+        public const string TaskModeUnlockShip = TaskMode_UnlockShip;
+        public const string TaskModeRepairShip = TaskMode_RepairShip;
+
+        /// <summary>
+        /// The name the task is registered under: its type's name.
+        /// </summary>
+        public const string TaskName = "CaptainShipUnlockAndRepairUITask";
 
         #endregion
 

@@ -550,6 +550,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
         public const string UpdateWeaponGroup = "UpdateWeaponGroup";
         public const string CaptainManageMode = "CaptainManageMode";
         public const string CaptainShipManageMode = "CaptainShipManageMode";
+        public const string TaskModeCaptainShipManageMode = CaptainShipManageMode;
 
         private LayerDesc[] m_layerDescArray;
 

@@ -58,6 +58,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         M = 1 << 9,
         L = 1 << 10,
         N = 1 << 11,
+        // Sorted by power ratio, lowest first.
+        PowerRatioAsc = 1 << 12,
+        // No filter chosen yet.
+        Invalid = None,
     }
     /// <summary>
     /// Invalid is 0, the default value.
@@ -86,6 +90,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     public enum DiplomacyItemType
     {
         None = 0,
+        NoneType = None,
         Player = 1 << 0,
         Guild = 1 << 1,
         Alliance = 1 << 2,
@@ -227,10 +232,21 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// <summary>
     /// Same Circle and Rect order as SolarSystemUIManipulationSharp, but with explicit values.
     /// </summary>
+    /// <summary>
+    /// How a locked game function is marked on screen. The lock layer has templates for Circle
+    /// and Rect; the other kinds name the effects of the screens that use them.
+    /// </summary>
     public enum GameFunctionLockEffectType
     {
         Circle = 0,
         Rect = 1,
+        UnLock,
+        ButtonStateAndMask,
+        Scan,
+        Scale,
+        EffectSystemButton,
+        ActivateActivationChild,
+        hideGameObjectTillLockEnd,
     }
 
     public enum VirtualBuffCategory
