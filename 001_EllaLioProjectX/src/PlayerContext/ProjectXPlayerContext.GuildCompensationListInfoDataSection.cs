@@ -30,6 +30,19 @@ namespace EllaLio.ProjectX.PlayerContext
             }
 
             /// <summary>
+            /// The server's list replaces the held one, at the list's version.
+            /// </summary>
+            public void RefreshCompensationList(List<LossCompensation> compensations, int version)
+            {
+                m_compensationDataSecionList.Clear();
+                foreach (LossCompensation compensation in compensations)
+                {
+                    UpdateCompensation(compensation);
+                }
+                m_listVersion = version;
+            }
+
+            /// <summary>
             /// The compensations in the order their sections are held (a fresh list each call).
             /// </summary>
             public List<LossCompensation> GetCompensationList()

@@ -340,6 +340,16 @@ namespace EllaLio.ProjectX.PlayerContext
                 return m_dsGuildFleetListInfo.GetGuildFleetById(fleetInsId);
             }
 
+            public void UpdateGuildSolarSystemVersionInfo(int solarSystemId, ushort dynamicDataVersion, ushort buildingDataVersion)
+            {
+                m_dsGuildSolarSystemInfo.UpdateSolarSystemVersionInfo(solarSystemId, dynamicDataVersion, buildingDataVersion);
+            }
+
+            public void RefreshCompensationList(List<LossCompensation> compensations, int version)
+            {
+                m_dsGuildCompensationListInfo.RefreshCompensationList(compensations, version);
+            }
+
             public void UpdateFleetVersionInfo(ulong fleetInsId, uint basicInfoVersion, uint memberListVersion)
             {
                 m_dsGuildFleetListInfo.UpdateFleetVersionInfo(fleetInsId, basicInfoVersion, memberListVersion);

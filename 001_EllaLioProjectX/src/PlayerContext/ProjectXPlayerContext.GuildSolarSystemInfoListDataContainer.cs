@@ -73,6 +73,22 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
             }
 
+            /// <summary>
+            /// The versions of the occupied solar system's dynamic data and building list as the
+            /// server last sent them; an unknown solar system is ignored.
+            /// </summary>
+            public void UpdateSolarSystemVersionInfo(int solarSystemId, ushort dynamicDataVersion, ushort buildingDataVersion)
+            {
+                GuildSolarSystemInfo info = GetSolarSystemInfo(solarSystemId);
+                if (info == null)
+                {
+                    return;
+                }
+                info.m_version = dynamicDataVersion;
+                info.m_buildingVersion = buildingDataVersion;
+                SetDirty();
+            }
+
             private GuildSolarSystemInfo GetSolarSystemInfo(int solarSystemId)
             {
                 return m_solarSystemInfoList.Find(solarSystem => solarSystem.m_solarSystemId == solarSystemId);
