@@ -43,6 +43,11 @@ namespace EllaLio.ProjectX.PlayerContext
         public event Action<int> EventOnQuestPuzzleGameComplete;
 
         /// <summary>
+        /// The result and the quest instance that was to be tried again.
+        /// </summary>
+        public event Action<int, int> EventOnQuestRetryOnFailAck;
+
+        /// <summary>
         /// The config id of the quest that failed.
         /// </summary>
         public event Action<int> EventQuestFailNtf;
@@ -149,6 +154,10 @@ namespace EllaLio.ProjectX.PlayerContext
             if (ack.Result == 0)
             {
                 m_lbQuest.QuestRetryOnFail(ack.QuestInstanceId);
+            }
+            if (EventOnQuestRetryOnFailAck != null)
+            {
+                EventOnQuestRetryOnFailAck(ack.Result, ack.QuestInstanceId);
             }
         }
 

@@ -44,6 +44,14 @@ namespace EllaLio.ProjectX.PlayerContext
         }
 
         /// <summary>
+        /// Starts the failed quest again.
+        /// </summary>
+        public bool SendQuestRetryOnFailReq(int questInstanceId)
+        {
+            return SendRequest(new QuestRetryOnFailReq { QuestInstanceId = questInstanceId }, "SendQuestRetryOnFailReq");
+        }
+
+        /// <summary>
         /// The quest's puzzle is solved; currencyList holds what the player paid for the hints.
         /// </summary>
         public bool SendQuestPuzzleGameReq(int questInstanceId, List<int> currencyList)

@@ -11,5 +11,15 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(2)]
         public List<ProGuildCurrencyLogInfo> CurrencyLogInfoList { get; set; } = new List<ProGuildCurrencyLogInfo>();
+    
+
+        /// <summary>
+        /// The page the log entries start at, and how many pages the filtered log has.
+        /// </summary>
+        [ProtoMember(3)]
+        public int StartIndex { get; set; }
+
+        [ProtoMember(4)]
+        public int TotalPages { get; set; }
     }
 }

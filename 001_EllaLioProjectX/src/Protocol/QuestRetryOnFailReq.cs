@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class QuestRetryOnFailReq
     {
+        [ProtoMember(1)]
+        public int QuestInstanceId { get; set; }
     }
 }

@@ -222,5 +222,13 @@ namespace EllaLio.ConfigData
             get { return _WaveCount; }
             set { _WaveCount = value; }
         }
+
+        private float _BulletFlySpeed;
+        [ProtoBuf.ProtoMemberAttribute(28, Name = @"BulletFlySpeed", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+        public float BulletFlySpeed
+        {
+            get { return _BulletFlySpeed; }
+            set { _BulletFlySpeed = value; }
+        }
     }
 }

@@ -1147,6 +1147,8 @@ namespace EllaLio.ConfigData
 		REDEPLOY_ACCEL_ITEM_2_ID = ConfigableConstId_BaseRedeploySpeedUpItem2,
 		REDEPLOY_ACCEL_ITEM_3_ID = ConfigableConstId_BaseRedeploySpeedUpItem3,
 		ID_Base_Redeploy_Durable_Item_1 = ConfigableConstId_BaseRedeploySpeedUpItem1,
+		ConfigableConstId_ShipSalvageStoreItemId = ConfigableConstId_HangarShipSalvageItemId,
+		ConfigableConstId_BuyShipSalvageSalePriceInIRbyMoney = ConfigableConstId_HangarShipSalvageRealmMoneyCost,
 		ID_Base_Redeploy_Production_Item_2 = ConfigableConstId_BaseRedeploySpeedUpItem2,
 		ID_Base_Redeploy_Tech_Item_3 = ConfigableConstId_BaseRedeploySpeedUpItem3,
 		NpcCaptainTrainingSetting_MemoirsBookBlueItemId = ConfigableConstId_CaptainExpAddItemLowId,
