@@ -1,9 +1,0 @@
-using ProtoBuf;
-
-namespace EllaLio.ProjectX.Protocol
-{
-    [ProtoContract]
-    public enum ProErrorCodeCommon
-    {
-    }
-}
