@@ -42,6 +42,11 @@ namespace EllaLio
 			FactionCreditLevel_P4 = 10, 
 			[ProtoBuf.ProtoEnum(Name = "FactionCreditLevel_P5", Value = 11)]
 			FactionCreditLevel_P5 = 11, 
+
+			// The bounds the IFF check compares with: from P1 up a faction is friendly, from N1
+			// down hostile; only Neutral is neither.
+			Friend = FactionCreditLevel_P1,
+			Hate = FactionCreditLevel_N1,
 		}
 	}
 }
