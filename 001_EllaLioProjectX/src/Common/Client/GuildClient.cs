@@ -175,6 +175,26 @@ namespace EllaLio.ProjectX.Common.Client
 
         #endregion
 
+        #region Anti-teleport
+
+        /// <summary>
+        /// Any member of the guild may ask for the anti-teleport effects.
+        /// </summary>
+        public bool CheckForAntiTeleportInfoReq(string gameUserId, out int errCode)
+        {
+            return GetMember(gameUserId, out errCode) != null;
+        }
+
+        /// <summary>
+        /// Only a member allowed to activate anti-teleport may do it.
+        /// </summary>
+        public bool CheckForActivateAntiTeleportEffect(string gameUserId, ulong buildingInsId, out int errCode)
+        {
+            return GetMemberWithPermission(gameUserId, GuildPermission.GuildPermission_AntiTeleportActivate, out errCode) != null;
+        }
+
+        #endregion
+
         #region Moments
 
         public List<GuildMomentsInfo> GetGuildMomentsInfoList()
@@ -330,6 +350,11 @@ namespace EllaLio.ProjectX.Common.Client
         public List<GuildTradePortExtraInfo> GetGuildTradePortExtraInfoList()
         {
             return m_dc.GetGuildTradePortExtraInfoList();
+        }
+
+        public ushort GetGuildTradePortDataVersion()
+        {
+            return m_dc.GetGuildTradePortDataVersion();
         }
 
         public void OnGuildTradePurchaseOrderCreate(int solarSystemId, ulong purchaseInstanceId)
