@@ -520,6 +520,24 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs {
             return null;
         }
 
+        /// <summary>
+        /// A ship shows up in the solar system (the player's own ship after a high-speed jump, for
+        /// example): it is marked shown and the client event center hears it entered the scene.
+        /// </summary>
+        public void OnObjectEnter(ClientSpaceShip ship) {
+            ship.SetShow(true);
+            GameClient.Instance.EventCenter.SendEvent(ClientEventDefine.EVID_CLIENTSPACESHIP_ENTER_SCENE, ship);
+        }
+
+        /// <summary>
+        /// A ship leaves the solar system's view: it is marked hidden and the client event center
+        /// hears it left the scene.
+        /// </summary>
+        public void OnObjectLeave(ClientSpaceShip ship) {
+            ship.SetShow(false);
+            GameClient.Instance.EventCenter.SendEvent(ClientEventDefine.EVID_CLIENTSPACESHIP_LEAVE_SCENE, ship);
+        }
+
         public ClientStar GetStarObject() {
             return m_star;
         }

@@ -11,7 +11,7 @@ using EllaLio.PropertiesCalculater;
 namespace EllaLio.ProjectX.Common
 {
     [System.Serializable]
-    public class LogicBlockShipCompInSpaceWeaponEquipBase 
+    public class LogicBlockShipCompInSpaceWeaponEquipBase : ILBInSpaceWeaponEquip
     {
         protected ILBInSpaceShip m_ownerShip;
         protected IShipDataContainer m_shipDC;
