@@ -60,6 +60,21 @@ namespace EllaLio.ProjectX.Common
         /// <summary>
         /// Where this NPC stands, as quests name their NPCs.
         /// </summary>
+        /// <summary>
+        /// The faction the NPC serves: the faction of the space station it stands in; 0 for an NPC
+        /// outside any known station.
+        /// </summary>
+        public int GetFactionId()
+        {
+            GDBSolarSystemInfo solarSystemInfo = ConfigDataHelper.GDBDataLoader.GetGDBSolarSystemInfo(m_solarSystemId);
+            if (solarSystemInfo == null)
+            {
+                return 0;
+            }
+            GDBSpaceStationInfo stationInfo = ConfigDataHelper.GDBDataLoader.GetGDBSpaceStationInfo(solarSystemInfo, m_stationId);
+            return stationInfo == null ? 0 : stationInfo.FactionId;
+        }
+
         public NpcDNId GetNpcDNId()
         {
             return new NpcDNId(m_solarSystemId, m_stationId, m_confInfo.ID, m_isGlobalNpc);

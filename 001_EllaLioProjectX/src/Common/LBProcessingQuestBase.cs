@@ -859,7 +859,7 @@ namespace EllaLio.ProjectX.Common
 
                 case QuestCompleteCondType.QuestCompleteCondType_PropertiesPointAdd:
                     {
-                        int point = logicBlockCharacterBasicProperties.GetBasicPropertiesByCategory((PropertyCategory)cond.P1);
+                        int point = (int)logicBlockCharacterBasicProperties.GetBasicPropertiesByCategory((PropertyCategory)cond.P1);
                         if (point >= cond.P2)
                         {
                             return true;

@@ -19,5 +19,10 @@ namespace EllaLio.ProjectX.Common
         /// 被PVP玩家摧毁
         /// </summary>
         PVPDestroy = 2,
+
+        /// <summary>
+        /// The ship was used up by a ship upgrade; it leaves the hangar for good.
+        /// </summary>
+        ShipDestroyState_OnShipUpgrade = 3,
     }
 }
