@@ -26,6 +26,14 @@ namespace EllaLio.ProjectX.Common
             return m_readOnlyInfo.m_instanceId;
         }
 
+        /// <summary>
+        /// The signal as the server describes it.
+        /// </summary>
+        public SignalInfo GetSignalInfo()
+        {
+            return m_readOnlyInfo;
+        }
+
         public int GetConfId()
         {
             return m_readOnlyInfo.m_configId;

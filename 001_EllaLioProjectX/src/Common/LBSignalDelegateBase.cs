@@ -27,5 +27,14 @@ namespace EllaLio.ProjectX.Common
         {
             return m_confInfo != null ? m_confInfo.ShipTypeLimit : null;
         }
+
+        /// <summary>
+        /// The ship types a delegate signal of the given config id accepts; null for an unknown id.
+        /// </summary>
+        public static List<ShipType> GetValidShipTypeList(int signalConfId)
+        {
+            ConfigDataSignalInfo confInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataSignalInfo(signalConfId);
+            return confInfo != null ? confInfo.ShipTypeLimit : null;
+        }
     }
 }
