@@ -64,7 +64,7 @@ namespace EllaLio.ProjectX.Common.Client
                 && sourceAmmoInfo.m_ammoConfigId != 0
                 && sourceAmmoInfo.m_ammoCount != 0
                 && weaponEquipSetupEnv != null
-                && weaponEquipSetupEnv.IsAmmoMatchWithWeapon(weaponConfInfo: newWeaponConfInfo, ammoType: sourceAmmoInfo.m_ammoType, ammoConfigId: sourceAmmoInfo.m_ammoConfigId))
+                && weaponEquipSetupEnv.IsAmmoMatchWithWeapon(weaponConf: newWeaponConfInfo, ammoType: sourceAmmoInfo.m_ammoType, ammoConfigId: sourceAmmoInfo.m_ammoConfigId))
             {
                 group.SetItem(fakeItem, sourceAmmoInfo);
             }

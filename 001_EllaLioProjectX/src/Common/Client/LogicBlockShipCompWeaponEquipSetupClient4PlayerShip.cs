@@ -67,7 +67,7 @@ namespace EllaLio.ProjectX.Common.Client
             int errCode;
             bool bLoadDefault;
             ConfigDataWeaponInfo weaponInfo;
-            LogicBlockWeaponAmmoSetup weaponAmmoSetup;
+            LogicBlockShipCompWeaponAmmoSetup4PlayerShip weaponAmmoSetup;
             LogicBlockShipCompWeaponEquipSetupEnv4PlayerShip env;
 
             itemStoreBase = m_ownerShip.GetLBPlayerContext().GetLBItemStore();
