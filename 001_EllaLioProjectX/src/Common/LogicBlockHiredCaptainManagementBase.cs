@@ -4,7 +4,7 @@ using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Common
 {
-    public partial class LogicBlockHiredCaptainManagementBase
+    public abstract partial class LogicBlockHiredCaptainManagementBase
     {
         protected LogicBlockCharacterBase m_lbCharacter;
         protected LogicBlockItemStoreBase m_lbItemStore;
@@ -700,6 +700,12 @@ namespace EllaLio.ProjectX.Common
         /// Subclasses override this to build a specialised captain type. Both InitCaptains and any
         /// caller adding captains rely on it.
         /// </summary>
+        /// <summary>
+        /// Builds the ship object of a ship a captain's feat grants; each side (client, server)
+        /// builds its own kind of ship. needRepire marks a ship that starts out needing repair.
+        /// </summary>
+        protected abstract LBStaticHiredCaptainShipBase TryCreateStaticShip4Feats(int npcCaptainShipId, bool needRepire, LBStaticHiredCaptain captain);
+
         protected virtual LBStaticHiredCaptain CreateCaptain(NpcCaptainInfo captainInfo)
         {
             var result = new LBStaticHiredCaptain(captainInfo, m_dc, m_playerContext.GetBufFactory());
