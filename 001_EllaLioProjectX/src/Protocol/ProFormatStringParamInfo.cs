@@ -2,6 +2,9 @@ using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
 {
+    /// <summary>
+    /// A parameter of a format string: which one it is and up to three strings.
+    /// </summary>
     [ProtoContract]
     public class ProFormatStringParamInfo
     {

@@ -5,6 +5,7 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
+using ConfigDataHelper = EllaLio.ProjectX.Common.ConfigDataHelper;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.UI
@@ -47,6 +48,15 @@ namespace EllaLio.ProjectX.Runtime.UI
         private static string m_sCurrLangType;
         private static string m_sSolarSystemNameStrings;
         private static readonly Dictionary<string, int> m_solarSystemIDNameDic = new Dictionary<string, int>();
+
+        /// <summary>
+        /// The layer prefabs, kept loaded while the player is in space so the map opens at once.
+        /// </summary>
+        public static void CollectResPathForReserve(List<string> resList)
+        {
+            resList.Add(m_starMapForStarfieldLayerAssetName);
+            resList.Add(m_starMapButtonWndForStarfieldLayerAssetName);
+        }
 
         private Action OnHomeButtonClickEvent
         {
@@ -236,11 +246,135 @@ namespace EllaLio.ProjectX.Runtime.UI
             FocusOnSolarSystemForUserGuide(m_userGuideForInfectTargetSolarSystem);
         }
 
+        public Camera GetLayerCamera()
+        {
+            return MainLayer.LayerCamera;
+        }
+
+        /// <summary>
+        /// The user guide's focus step: centres the map on the nearest solar system with a
+        /// wormhole gate; onEnd gets false when there is none.
+        /// </summary>
+        public void FocusOnNearestWormholeSolarSystem(Action<bool> onEnd)
+        {
+            m_userGuideForWormholeTargetSolarSystem = GetNearestSolarSystemHasWormholeStargate(m_checkWormholeRecommendLevel);
+            bool isFound = m_userGuideForWormholeTargetSolarSystem != null;
+            if (isFound)
+            {
+                m_userGuideStateForWormhole = WormholeUserGuideState.FocusOnNearestWormholeSolarSystem;
+                FocusOnSolarSystemForUserGuide(m_userGuideForWormholeTargetSolarSystem);
+            }
+            if (onEnd != null)
+            {
+                onEnd(isFound);
+            }
+        }
+
+        /// <summary>
+        /// The user guide's focus step for emergency quests: centres the map on the reachable
+        /// solar system with an emergency signal nearest to the player; onEnd gets false when
+        /// there is none.
+        /// </summary>
+        public void FocusOnEmergencyQuestSolarSystem(Action<bool> onEnd)
+        {
+            GDBSolarSystemSimpleInfo nearestSSInfo = null;
+            float minDistanceSqr = float.MaxValue;
+            Vector2 playerPos = new Vector2(PlayerCtx.CurrSolarSystemInfo.GLocationX, PlayerCtx.CurrSolarSystemInfo.GLocationZ);
+            foreach (SignalInfo signalInfo in PlayerCtx.GetSignalDC().GetEmergencySignalInfoList())
+            {
+                GDBSolarSystemSimpleInfo ssInfo = ConfigDataHelper.GDBDataLoader.GetGDBSolarSystemSimpleInfo(signalInfo.m_solarSystemId);
+                if (ssInfo == null || PlayerCtx.GDBHelper.CalcSolarSystemJumpDistanceWithCache(PlayerCtx.CurrSolarSystemId, ssInfo.Id) < 0)
+                {
+                    continue;
+                }
+                float distanceSqr = (new Vector2(ssInfo.GLocationX, ssInfo.GLocationZ) - playerPos).sqrMagnitude;
+                if (distanceSqr < minDistanceSqr)
+                {
+                    minDistanceSqr = distanceSqr;
+                    nearestSSInfo = ssInfo;
+                }
+            }
+            if (nearestSSInfo != null)
+            {
+                FocusOnSolarSystemForUserGuide(nearestSSInfo);
+            }
+            if (onEnd != null)
+            {
+                onEnd(nearestSSInfo != null);
+            }
+        }
+
+        /// <summary>
+        /// The user guide's tap on the solar system it points at (the player's own system when
+        /// it points at none): opens that system's pop menu.
+        /// </summary>
+        public void OnSolarSystemClick(Action<UIProcess, bool> onEnd)
+        {
+            int solarSystemId = solarSystemIdInUserGuide != 0 ? solarSystemIdInUserGuide : PlayerCtx.CurrSolarSystemId;
+            GDBSolarSystemSimpleInfo solarSystemInfo = ConfigDataHelper.GDBDataLoader.GetGDBSolarSystemSimpleInfo(solarSystemId);
+            if (solarSystemInfo == null)
+            {
+                if (onEnd != null)
+                {
+                    onEnd(null, false);
+                }
+                return;
+            }
+            OnSolarSystemSelectedImp(solarSystemInfo, onEnd);
+        }
+
+        /// <summary>
+        /// The user guide's tap on the pop menu's button that enters the solar system map.
+        /// </summary>
+        public void ClickSSNodePopMenu_EnterStarMapForSSButton()
+        {
+            int solarSystemId = solarSystemIdInUserGuide != 0 ? solarSystemIdInUserGuide : PlayerCtx.CurrSolarSystemId;
+            OnSSNodePopMenu_EnterStarMapForSSButtonClickImp(solarSystemId, GetEnterSolarSystemSelectedType(solarSystemId));
+        }
+
+        /// <summary>
+        /// Opens the brush list, so the user guide can point at one of its brushes.
+        /// </summary>
+        public void SetDropDownState()
+        {
+            m_mainCtrl.m_brushInfoUICtrl.m_brushTypeSelectedDropdown.Show();
+        }
+
+        /// <summary>
+        /// The brush list's entry for a brush; null while the list is closed.
+        /// </summary>
+        public RectTransform GetBrushRectByType(GEBrushType brushType)
+        {
+            return m_mainCtrl.m_brushInfoUICtrl.GetRectTransformByBrushType(brushType);
+        }
+
+        /// <summary>
+        /// Picks a brush as the player would in the list; onEnd runs once the map is drawn with it.
+        /// </summary>
+        public void ClickBruchType(GEBrushType brushType, Action<bool> onEnd)
+        {
+            m_mainCtrl.m_brushInfoUICtrl.SetBrushType(brushType, true);
+            m_mainCtrl.m_brushInfoUICtrl.HideDropDownList();
+            OnBrushTypeChangedImp(brushType, onEnd);
+        }
+
+        /// <summary>
+        /// The point of the solar system the user guide points at (the player's own system when
+        /// it points at none); null while that system is not drawn.
+        /// </summary>
+        public RectTransform GetCurrSelectSolarSystemTranform()
+        {
+            int solarSystemId = solarSystemIdInUserGuide != 0 ? solarSystemIdInUserGuide : PlayerCtx.CurrSolarSystemId;
+            StarMapForStarfieldSSPointUIController pointCtrl = m_mainCtrl.GetSolarSystemPointPrefabById(solarSystemId);
+            return pointCtrl == null ? null : pointCtrl.transform as RectTransform;
+        }
+
         /// <summary>
         /// Galaxy coordinates are scaled by 0.1 on the map, as for the oriented system.
         /// </summary>
         private void FocusOnSolarSystemForUserGuide(GDBSolarSystemSimpleInfo solarSystemInfo)
         {
+            solarSystemIdInUserGuide = solarSystemInfo.Id;
             Vector2 centerPos = new Vector2(solarSystemInfo.GLocationX * 0.1f, solarSystemInfo.GLocationZ * 0.1f);
             m_mainCtrl.UpdateStarMapCenterPos(centerPos, m_mainCtrl.m_drawingConfig.m_starMapDrawingConfig.m_starMapDrawingGlobalConfig.m_orientationScaleValue);
         }

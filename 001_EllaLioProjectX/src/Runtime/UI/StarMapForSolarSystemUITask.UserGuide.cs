@@ -1,0 +1,357 @@
+using System;
+using EllaLio.ConfigData;
+using UnityEngine;
+
+namespace EllaLio.ProjectX.Runtime.UI
+{
+    /// <summary>
+    /// What the user guides ask of the solar system star map: taps on its tabs and buttons,
+    /// whether a signal is listed, and where the listed signals and their strike buttons are.
+    /// </summary>
+    public partial class StarMapForSolarSystemUITask
+    {
+        public void ClickCeletialTabButton(Action<bool> onEnd)
+        {
+            OpenTabList(StarMapForSolarSystemRightPopupMenuUIController.TABMODE_CELESTIAL, onEnd);
+        }
+
+        public void ClickQuestSignalTabButton(Action onEnd)
+        {
+            OpenTabList(StarMapForSolarSystemRightPopupMenuUIController.TABMODE_QUESTSIGNAL, res =>
+            {
+                if (onEnd != null)
+                {
+                    onEnd();
+                }
+            });
+        }
+
+        public void ClickDelegateSignalButton(Action<bool> onEnd)
+        {
+            OpenTabList(StarMapForSolarSystemRightPopupMenuUIController.TABMODE_DELEGATESIGNAL, onEnd);
+        }
+
+        /// <summary>
+        /// Makes sure the delegate signal list is the one shown.
+        /// </summary>
+        public void ClickDelegateSignalList(Action onEnd)
+        {
+            EnsureTabListOpen(StarMapForSolarSystemRightPopupMenuUIController.TABMODE_DELEGATESIGNAL, onEnd);
+        }
+
+        public void ClickPvpSignalButton(Action<bool> onEnd)
+        {
+            OpenTabList(StarMapForSolarSystemRightPopupMenuUIController.TABMODE_PVPSIGNAL, onEnd);
+        }
+
+        public void ClickPvpSignalList(Action onEnd)
+        {
+            EnsureTabListOpen(StarMapForSolarSystemRightPopupMenuUIController.TABMODE_PVPSIGNAL, onEnd);
+        }
+
+        public void ClickBackToStarfieldButton()
+        {
+            OnBackToStarfieldButtonClick();
+        }
+
+        public bool ExistDelegateSignalItem(SignalType signalType)
+        {
+            int index;
+            return PopupMenuCtrl.GetDelegateSignalMenuItem(signalType, out index) != null;
+        }
+
+        public bool ExistPvpSignalItem()
+        {
+            int index;
+            return PopupMenuCtrl.GetPVPSignalMenuItem(out index) != null;
+        }
+
+        public RectTransform GetFristDelegateSignalItemRect(SignalType signalType)
+        {
+            int index;
+            DelegateSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetDelegateSignalMenuItem(signalType, out index);
+            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+        }
+
+        public RectTransform GetFristDelegateSignalItemStikeButtonRect(SignalType signalType)
+        {
+            int index;
+            DelegateSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetDelegateSignalMenuItem(signalType, out index);
+            return itemCtrl == null ? null : itemCtrl.m_assignRectButton;
+        }
+
+        /// <summary>
+        /// Opens the details of the first listed delegate signal of the type; onEnd gets false
+        /// when none is listed.
+        /// </summary>
+        public void ClickFirstDelegateSignalItem(SignalType signalType, Action<bool> onEnd)
+        {
+            int index;
+            DelegateSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetDelegateSignalMenuItem(signalType, out index);
+            if (itemCtrl != null)
+            {
+                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
+            }
+            if (onEnd != null)
+            {
+                onEnd(itemCtrl != null);
+            }
+        }
+
+        /// <summary>
+        /// Sends the first listed delegate signal of the type out; onEnd gets the strike's result,
+        /// or false when none is listed.
+        /// </summary>
+        public void ClickFristDelegateSignalStikeButton(SignalType signalType, Action<bool> onEnd)
+        {
+            int index;
+            DelegateSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetDelegateSignalMenuItem(signalType, out index);
+            if (itemCtrl == null || itemCtrl.GetLBSignal() == null || EventOnStrikeForDelegateSignal == null)
+            {
+                if (onEnd != null)
+                {
+                    onEnd(false);
+                }
+                return;
+            }
+            EventOnStrikeForDelegateSignal(itemCtrl.GetLBSignal().GetInstanceId(), onEnd);
+        }
+
+        public RectTransform GetFristPvpSignalItemRect()
+        {
+            int index;
+            PvpSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetPVPSignalMenuItem(out index);
+            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+        }
+
+        public RectTransform GetFristPvpSignalItemStikeButtonRect()
+        {
+            int index;
+            PvpSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetPVPSignalMenuItem(out index);
+            return itemCtrl == null ? null : itemCtrl.m_assignRectButton;
+        }
+
+        public void ClickFirstPvpSignalItem(Action<bool> onEnd)
+        {
+            int index;
+            PvpSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetPVPSignalMenuItem(out index);
+            if (itemCtrl != null)
+            {
+                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
+            }
+            if (onEnd != null)
+            {
+                onEnd(itemCtrl != null);
+            }
+        }
+
+        public RectTransform GetFirstEmergencyQuestSignalItemRect()
+        {
+            int index;
+            QuestSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstEmergencySignalMenuItem(out index);
+            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+        }
+
+        /// <summary>
+        /// The first listed quest signal of the quest type (any type for QuestType_None).
+        /// </summary>
+        public RectTransform GetFirstFreeQuestSignalItemRect(QuestType questType)
+        {
+            int index;
+            QuestSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstQuestSignalMenuItem(questType, out index);
+            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+        }
+
+        /// <summary>
+        /// Opens the details of the first listed quest signal; onEnd gets false when none is
+        /// listed.
+        /// </summary>
+        public void ClickFirstFreeQuestSignalItem(Action<bool> onEnd)
+        {
+            int index;
+            QuestSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstQuestSignalMenuItem(QuestType.QuestType_None, out index);
+            if (itemCtrl != null)
+            {
+                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
+            }
+            if (onEnd != null)
+            {
+                onEnd(itemCtrl != null);
+            }
+        }
+
+        /// <summary>
+        /// Whether the player has accepted a free signal quest.
+        /// </summary>
+        public bool ExistAnyAcceptedFreeQuest()
+        {
+            return PlayerContext.GetLBQuest().GetProcessingQuestList().Exists(quest => quest.IsFreeSignalQuest());
+        }
+
+        public RectTransform GetFristAcceptFreeQuestItemRect(QuestType questType)
+        {
+            int index;
+            QuestMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstFreeQuestMenuItem(questType, out index);
+            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+        }
+
+        /// <summary>
+        /// Opens the details of the first listed free signal quest; onEnd gets false when none
+        /// is listed.
+        /// </summary>
+        public void ClickFirstAcceptFreeQuestItem(Action<bool> onEnd)
+        {
+            int index;
+            QuestMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstFreeQuestMenuItem(QuestType.QuestType_None, out index);
+            if (itemCtrl != null)
+            {
+                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
+            }
+            if (onEnd != null)
+            {
+                onEnd(itemCtrl != null);
+            }
+        }
+
+        public RectTransform GetFristAcceptFreeQuestItemStrikeButtonRect()
+        {
+            int index;
+            QuestMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstFreeQuestMenuItem(QuestType.QuestType_None, out index);
+            return itemCtrl == null ? null : PopupMenuCtrl.GetQuestMenuItemStrikeButtonTrans(index);
+        }
+
+        /// <summary>
+        /// Sends the player to the first listed free signal quest, as its strike button does.
+        /// </summary>
+        public void ClickFristAcceptFreeQuestItemStrikeButton()
+        {
+            int index;
+            QuestMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstFreeQuestMenuItem(QuestType.QuestType_None, out index);
+            if (itemCtrl != null)
+            {
+                OnQuestAssignButtonClick((ulong)itemCtrl.GetLBQuest().GetInstanceId());
+            }
+        }
+
+        public void EnableScrollView(bool isVisible)
+        {
+            PlayUIProcess(PopupMenuCtrl.SetScrollViewVisible(isVisible, true));
+        }
+
+        /// <summary>
+        /// Goes to the starfield map oriented on the given solar system, where the guide goes on.
+        /// </summary>
+        public void EnterStarfieldUserGuide(int solarSystemId)
+        {
+            if (EventOnBackToStarfieldUITask != null)
+            {
+                EventOnBackToStarfieldUITask(solarSystemId, 0, m_threeDStarMapCtrl.GetSwitchToStarfieldFadeInTimeLength());
+            }
+        }
+
+        private SpaceStationMenuItemUIController GetFirstSpaceStationMenuItem()
+        {
+            return PopupMenuCtrl.GetFirstScrollViewItemByType(MenuItemType.SpaceStation) as SpaceStationMenuItemUIController;
+        }
+
+        public RectTransform GetSpaceStationItemRect()
+        {
+            SpaceStationMenuItemUIController itemCtrl = GetFirstSpaceStationMenuItem();
+            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+        }
+
+        public void ClickStationItem(Action<bool> onEnd)
+        {
+            SpaceStationMenuItemUIController itemCtrl = GetFirstSpaceStationMenuItem();
+            if (itemCtrl != null)
+            {
+                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
+            }
+            if (onEnd != null)
+            {
+                onEnd(itemCtrl != null);
+            }
+        }
+
+        public RectTransform GetSpaceStationBaseDeployButtonArea()
+        {
+            SpaceStationMenuItemUIController itemCtrl = GetFirstSpaceStationMenuItem();
+            return itemCtrl == null ? null : itemCtrl.m_baseDeployBgButtonRect;
+        }
+
+        /// <summary>
+        /// Starts moving the base to the first listed space station, as its button does; onEnd
+        /// gets false when no station is listed.
+        /// </summary>
+        public void OnSpaceStationBaseDeployButtonClick(Action<bool> onEnd)
+        {
+            SpaceStationMenuItemUIController itemCtrl = GetFirstSpaceStationMenuItem();
+            if (itemCtrl != null)
+            {
+                OnBaseDeployButtonClick(itemCtrl.GetGDBSpaceStationInfo());
+            }
+            if (onEnd != null)
+            {
+                onEnd(itemCtrl != null);
+            }
+        }
+
+        private WormholeMenuItemUIController GetFirstWormholeMenuItem()
+        {
+            return PopupMenuCtrl.GetFirstScrollViewItemByType(MenuItemType.Wormhole) as WormholeMenuItemUIController;
+        }
+
+        public RectTransform GetWormholeItemRect()
+        {
+            WormholeMenuItemUIController itemCtrl = GetFirstWormholeMenuItem();
+            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+        }
+
+        public void ClickWormholeMenuItem(Action<bool> onEnd)
+        {
+            WormholeMenuItemUIController itemCtrl = GetFirstWormholeMenuItem();
+            if (itemCtrl != null)
+            {
+                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
+            }
+            if (onEnd != null)
+            {
+                onEnd(itemCtrl != null);
+            }
+        }
+
+        public RectTransform GetJumpToWormholeRect()
+        {
+            WormholeMenuItemUIController itemCtrl = GetFirstWormholeMenuItem();
+            return itemCtrl == null ? null : itemCtrl.m_jumpButtonShowArea;
+        }
+
+        public void ClickJumpToWormholeButton()
+        {
+            WormholeMenuItemUIController itemCtrl = GetFirstWormholeMenuItem();
+            if (itemCtrl != null)
+            {
+                OnJumpToWormholeStargateButtonClick(itemCtrl);
+            }
+        }
+
+        private void EnsureTabListOpen(string tabName, Action onEnd)
+        {
+            if (m_currSelectedTab == tabName)
+            {
+                if (onEnd != null)
+                {
+                    onEnd();
+                }
+                return;
+            }
+            OpenTabList(tabName, res =>
+            {
+                if (onEnd != null)
+                {
+                    onEnd();
+                }
+            });
+        }
+    }
+}
