@@ -702,7 +702,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Ship-store selling also needs a ship while away from the mother ship, and
             // home-storage selling needs the character at the mother ship, so at most one of the
             // two sell toggles shows.
-            var flag = (m_isTradeSaleShop || (LBNpcShopClient.GetNpcShopFlag() & (ulong)NpcShopFlag.NpcShopFlag_NoSell) == 0);
+            var flag = (m_isTradeSaleShop || (LBNpcShopClient.GetNpcShopFlag() & (int)NpcShopFlag.NpcShopFlag_NoSell) == 0);
             if (flag && PlayerCtx.GetLBCharacter().GetCurrShip() != null && !PlayerCtx.GetLBCharacter().IsStayWithMotherShip())
             {
                 m_mainCtrl.SetShipStoreSellToggleState(true);

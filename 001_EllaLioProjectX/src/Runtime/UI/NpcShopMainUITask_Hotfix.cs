@@ -109,7 +109,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_currPipeLineCtx.AddUpdateMask(6);
         }
 
-        private void ExecNetTaskProcessForNpcShopBuyItemReq(Action onBuyItemFinished)
+        private void ExecNetTaskProcessForNpcShopBuyItemReq(Action onBuyItemFinished = null)
         {
             List<ProIdValueInfo> reqList = new List<ProIdValueInfo>();
             foreach (var item in m_currSelectedItemList)
@@ -160,7 +160,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             task.Start();
         }
 
-        private void ExecNetTaskProcessForShipStoreItemSaleReq(Action onSellItemFinished)
+        private void ExecNetTaskProcessForShipStoreItemSaleReq(Action onSellItemFinished = null)
         {
             // Trade-sale shops sell through a dedicated request no matter which store mode is
             // active.
@@ -214,7 +214,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             task.Start();
         }
 
-        private void ExecNetTaskProcessForStoreItemBatchSaleReq(Action onSellItemFinished)
+        private void ExecNetTaskProcessForStoreItemBatchSaleReq(Action onSellItemFinished = null)
         {
             if (m_isTradeSaleShop)
             {
