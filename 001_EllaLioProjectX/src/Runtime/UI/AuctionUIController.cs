@@ -205,9 +205,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             });
         }
         
-        public CommonUIStateEffectProcess GetFilterPanelUIProcess(bool isShow, bool isImmediate, bool allowToRefreshSameState)
+        public CommonUIStateEffectProcess GetFilterPanelUIProcess(bool isShow, bool isImmediate, bool toFillLastState)
         {
-            return m_itemFilterUICtrl.GetFilterUIProcess(isShow, isImmediate, allowToRefreshSameState);
+            return m_itemFilterUICtrl.GetFilterUIProcess(isShow, isImmediate, toFillLastState);
         }
     }
 }

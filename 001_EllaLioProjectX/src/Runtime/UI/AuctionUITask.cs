@@ -422,7 +422,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             m_defaultSellItemCount = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_MaxAuctionSellCount).Value;
 
-            var cardBriefCfg = ConfigDataHelper.ConfigDataLoader.GetConfigDataMonthlyCardPriviledgeTypeInfo((int)MonthlyCardPrivilegeType.MonthlyCardPrivilegeType_ExpandAuctionSellingListCount);
+            var cardBriefCfg = ConfigDataHelper.ConfigDataLoader.GetConfigDataMonthlyCardPriviledgeTypeInfo((int)MonthlyCardPriviledgeType.MonthlyCardPriviledgeType_ExtraAuctionSlotCount);
             m_maxExtraSellItemCount = (int)cardBriefCfg.Value;
 
             RegisterModesDefine(UIModeSell, UIModeBuy);

@@ -884,7 +884,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 foreach (var kv in templateTypeDic)
                 {
                     ConfigDataGuildProduceTypeInfo templateTypeInfo = kv.Value;
-                    if (templateTypeInfo.Category == TempleteCategory.TempleteCategory_Invalid)
+                    if (templateTypeInfo.Category == (int)GuildProduceCategory.GuildProduceCategory_Invalid)
                     {
                         continue;
                     }

@@ -114,6 +114,49 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
+        /// <summary>
+        /// The quest the base redeploy guide leads to: the quest that a condition of the current
+        /// guide group's steps names (accepted, not finished, waiting for completion), taken from
+        /// the group's first step that names one; 0 when no step of the group names a quest.
+        /// </summary>
+        private int m_baseRedeployQuest
+        {
+            get
+            {
+                if (m_currStepInfo == null)
+                {
+                    return 0;
+                }
+                ConfigDataUserGuideStepInfo currStepConfig = ConfigDataHelper.ConfigDataLoader.GetConfigDataUserGuideStepInfo(m_currStepInfo.m_stepId);
+                if (currStepConfig == null)
+                {
+                    return 0;
+                }
+                var stepIdList = new System.Collections.Generic.List<int>(ConfigDataHelper.ConfigDataLoader.GetAllConfigDataUserGuideStepInfo().Keys);
+                stepIdList.Sort();
+                foreach (int stepId in stepIdList)
+                {
+                    ConfigDataUserGuideStepInfo stepConfig = ConfigDataHelper.ConfigDataLoader.GetConfigDataUserGuideStepInfo(stepId);
+                    if (stepConfig.GroupId != currStepConfig.GroupId || stepConfig.ConditionList == null)
+                    {
+                        continue;
+                    }
+                    foreach (UserGuideConditionInfo condition in stepConfig.ConditionList)
+                    {
+                        switch (condition.ConditionType)
+                        {
+                            case UserGuideConditionType.UserGuideConditionType_AcceptQuest:
+                            case UserGuideConditionType.UserGuideConditionType_QuestNotFinished:
+                            case UserGuideConditionType.UserGuideConditionType_IsQuestWaitForComplete:
+                            case UserGuideConditionType.UserGuideConditionType_IsQuestAcceptOrComplete:
+                                return condition.Param1;
+                        }
+                    }
+                }
+                return 0;
+            }
+        }
+
         protected void OnUserGuideStepEnd_Station_BaseRedeploy_RedeployButtonClick(UITaskBase targetTask, UserGuideStepInfo stepInfo)
         {            
             StarMapForSolarSystemUITask targetUITask = targetTask as StarMapForSolarSystemUITask;
