@@ -353,8 +353,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_mainCtrl.SetButtonClickListener("m_SellCutButton", OnSellCountReduceClick);
             m_mainCtrl.m_SellAddButton.m_longPressingTriggerTimeGap = m_longPressingTriggerTimeGap;
             m_mainCtrl.m_SellCutButton.m_longPressingTriggerTimeGap = m_longPressingTriggerTimeGap;
-            m_mainCtrl.m_SellAddButton.m_longPressThreshhold = m_longPressThreshhold;
-            m_mainCtrl.m_SellCutButton.m_longPressThreshhold = m_longPressThreshhold;
+            m_mainCtrl.m_SellAddButton.m_longPressStartTime = m_longPressThreshhold;
+            m_mainCtrl.m_SellCutButton.m_longPressStartTime = m_longPressThreshhold;
             m_mainCtrl.m_SellAddButton.onLongPressStart.AddListener(OnSellButtonLongPressStart);
             m_mainCtrl.m_SellCutButton.onLongPressStart.AddListener(OnSellButtonLongPressStart);
             m_mainCtrl.m_SellAddButton.onLongPressing.AddListener(() => { OnSellButtonLongPressing(true); });
