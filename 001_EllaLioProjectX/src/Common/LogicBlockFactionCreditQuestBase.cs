@@ -154,7 +154,7 @@ namespace EllaLio.ProjectX.Common {
         return false;
       }
       
-      errCode = ErrorCodes.OK;
+      errCode = (int)ErrorCodes.OK;
       return true;
     }
 
@@ -215,7 +215,7 @@ namespace EllaLio.ProjectX.Common {
         return;
       }
 
-      errCode = ErrorCodes.OK;
+      errCode = (int)ErrorCodes.OK;
       return;
     }
 

@@ -111,7 +111,7 @@ namespace EllaLio.ProjectX.Common
             // 交互类型判断
             if (m_interactionType == SceneInteractionType.None)
             {
-                errorCode = -(int) ProErrorCodeCommon.TargetNotCanInteract;
+                errorCode = -(int) ErrorCodes.TargetNotCanInteract;
                 return false;
             }
 
@@ -120,7 +120,7 @@ namespace EllaLio.ProjectX.Common
             {
                 if (playerShip.GetLBFireControll().IsInFight())
                 {
-                    errorCode = -(int) ProErrorCodeCommon.InteractionLostBecauseOfInFight;
+                    errorCode = -(int) ErrorCodes.InteractionLostBecauseOfInFight;
                     return false;
                 }
             }
@@ -131,7 +131,7 @@ namespace EllaLio.ProjectX.Common
             // range of 0 allows only a distance of 0.
             if (distance > m_interactionRange)
             {
-                errorCode = -(int) ProErrorCodeCommon.InteractionFailBecauseOfDistance;
+                errorCode = -(int) ErrorCodes.InteractionFailBecauseOfDistance;
                 return false;
             }
 

@@ -54,7 +54,7 @@ namespace EllaLio.ProjectX.Common
         {
             if (target == null || target.IsWaitForRemove())
             {
-                errCode = -(int)ProErrorCodeCommon.TargetObjNotExistInCurrSpace;
+                errCode = -(int)ErrorCodes.TargetObjNotExistInCurrSpace;
                 return false;
             }
 
@@ -78,11 +78,11 @@ namespace EllaLio.ProjectX.Common
             {
                 if (m_interactionTargetId != npcObjId)
                 {
-                    errCode = -(int)ProErrorCodeCommon.InteractionFailBecauseOfInvalidTargetObjId;
+                    errCode = -(int)ErrorCodes.InteractionFailBecauseOfInvalidTargetObjId;
                     return false;
                 }
 
-                errCode = -(int)ProErrorCodeCommon.InteractionFailBecauseOfAlreadyInInteraction;
+                errCode = -(int)ErrorCodes.InteractionFailBecauseOfAlreadyInInteraction;
                 return false;
             }
 
@@ -144,7 +144,7 @@ namespace EllaLio.ProjectX.Common
                                     // result fails.
                                     if (curr + pair.effectParam < 0)
                                     {
-                                        errCode = -(int) ProErrorCodeCommon.InteractionLostBecauseOfArmorNotEnough;
+                                        errCode = -(int) ErrorCodes.InteractionLostBecauseOfArmorNotEnough;
                                     }
 
                                     break;
@@ -155,7 +155,7 @@ namespace EllaLio.ProjectX.Common
                                     float max = m_ownerShip.GetLBBasicCtx().GetArmorMax();
                                     if (curr + max * pair.effectParam < 0)
                                     {
-                                        errCode = -(int) ProErrorCodeCommon.InteractionLostBecauseOfArmorNotEnough;
+                                        errCode = -(int) ErrorCodes.InteractionLostBecauseOfArmorNotEnough;
                                     }
 
                                     break;
@@ -165,7 +165,7 @@ namespace EllaLio.ProjectX.Common
                                     float curr = m_ownerShip.GetLBBasicCtx().GetCurrEnergy();
                                     if (curr + pair.effectParam < 0)
                                     {
-                                        errCode = -(int) ProErrorCodeCommon.InteractionLostBecauseOfEnergyNotEnough;
+                                        errCode = -(int) ErrorCodes.InteractionLostBecauseOfEnergyNotEnough;
                                     }
 
                                     break;
@@ -176,7 +176,7 @@ namespace EllaLio.ProjectX.Common
                                     float max = m_ownerShip.GetLBBasicCtx().GetEnergyMax();
                                     if (curr + max * pair.effectParam < 0)
                                     {
-                                        errCode = -(int) ProErrorCodeCommon.InteractionLostBecauseOfEnergyNotEnough;
+                                        errCode = -(int) ErrorCodes.InteractionLostBecauseOfEnergyNotEnough;
                                     }
 
                                     break;
@@ -186,7 +186,7 @@ namespace EllaLio.ProjectX.Common
                                     float curr = m_ownerShip.GetLBBasicCtx().GetCurrShield();
                                     if (curr + pair.effectParam < 0)
                                     {
-                                        errCode = -(int) ProErrorCodeCommon.InteractionLostBecauseOfShieldNotEnough;
+                                        errCode = -(int) ErrorCodes.InteractionLostBecauseOfShieldNotEnough;
                                     }
 
                                     break;
@@ -197,7 +197,7 @@ namespace EllaLio.ProjectX.Common
                                     float max = m_ownerShip.GetLBBasicCtx().GetShieldMax();
                                     if (curr + max * pair.effectParam < 0)
                                     {
-                                        errCode = -(int) ProErrorCodeCommon.InteractionLostBecauseOfShieldNotEnough;
+                                        errCode = -(int) ErrorCodes.InteractionLostBecauseOfShieldNotEnough;
                                     }
 
                                     break;
@@ -287,7 +287,7 @@ namespace EllaLio.ProjectX.Common
                             float curr = m_ownerShip.GetLBBasicCtx().GetCurrArmor();
                             if (curr + delta < 0)
                             {
-                                errCode = -(int) ProErrorCodeCommon.InteractionLostBecauseOfArmorNotEnough;
+                                errCode = -(int) ErrorCodes.InteractionLostBecauseOfArmorNotEnough;
                                 // Armor is clamped to 0 when the tick would make it negative.
                                 m_ownerShip.GetLBBasicCtx().SetCurrArmor(0);
                             }
@@ -307,7 +307,7 @@ namespace EllaLio.ProjectX.Common
                             // -0.01 = -10.
                             if (curr + max * delta < 0)
                             {
-                                errCode = -(int) ProErrorCodeCommon.InteractionLostBecauseOfArmorNotEnough;
+                                errCode = -(int) ErrorCodes.InteractionLostBecauseOfArmorNotEnough;
                                 m_ownerShip.GetLBBasicCtx().SetCurrArmor(0);
                             }
                             else
@@ -322,7 +322,7 @@ namespace EllaLio.ProjectX.Common
                             float curr = m_ownerShip.GetLBBasicCtx().GetCurrEnergy();
                             if (curr + delta < 0)
                             {
-                                errCode = -(int) ProErrorCodeCommon.InteractionLostBecauseOfEnergyNotEnough;
+                                errCode = -(int) ErrorCodes.InteractionLostBecauseOfEnergyNotEnough;
                             }
 
                             // Unlike armor and shield, energy is not clamped here. The full delta
@@ -336,7 +336,7 @@ namespace EllaLio.ProjectX.Common
                             float max = m_ownerShip.GetLBBasicCtx().GetEnergyMax();
                             if (curr + max * delta < 0)
                             {
-                                errCode = -(int) ProErrorCodeCommon.InteractionLostBecauseOfEnergyNotEnough;
+                                errCode = -(int) ErrorCodes.InteractionLostBecauseOfEnergyNotEnough;
                             }
 
                             m_ownerShip.GetLBBasicCtx().ChangeCurrEnergy(max * delta);
@@ -347,7 +347,7 @@ namespace EllaLio.ProjectX.Common
                             float curr = m_ownerShip.GetLBBasicCtx().GetCurrShield();
                             if (curr + delta < 0)
                             {
-                                errCode = -(int) ProErrorCodeCommon.InteractionLostBecauseOfShieldNotEnough;
+                                errCode = -(int) ErrorCodes.InteractionLostBecauseOfShieldNotEnough;
                                 m_ownerShip.GetLBBasicCtx().SetCurrShield(0);
                             }
                             else
@@ -363,7 +363,7 @@ namespace EllaLio.ProjectX.Common
                             float max = m_ownerShip.GetLBBasicCtx().GetShieldMax();
                             if (curr + max * delta < 0)
                             {
-                                errCode = -(int) ProErrorCodeCommon.InteractionLostBecauseOfShieldNotEnough;
+                                errCode = -(int) ErrorCodes.InteractionLostBecauseOfShieldNotEnough;
                                 m_ownerShip.GetLBBasicCtx().SetCurrShield(0);
                             }
                             else

@@ -353,7 +353,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         /// <param name="result">回调结果</param>
         private void OnGuildFleetMembersUseStargateAck(int result)
         {
-            if(result != (int)ProjectX.Protocol.ErrorCodes.OK)
+            if(result != (int)ErrorCodes.OK)
             {
                 TipWindowUITask.ShowTipWindowWithErrorCode(result, true);
             }
@@ -365,7 +365,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         /// <param name="result"></param>
         private void OnGuildFleetMembersJumpingAck(int result)
         {
-            if(result != (int)ProjectX.Protocol.ErrorCodes.OK)
+            if(result != (int)ErrorCodes.OK)
             {
                 TipWindowUITask.ShowTipWindowWithErrorCode(result, true);
             }
@@ -380,7 +380,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         {
             if (!LbGuild.CheckFleetOperationCdTime(GuildFleetOperationType.MembersJumping))
             {
-                TipWindowUITask.ShowTipWindowWithErrorCode((int)ProjectX.Protocol.ErrorCodes.Error_Guild_Fleet_On_Cd, true);
+                TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.Error_Guild_Fleet_On_Cd, true);
                 return;
             }
             
@@ -435,7 +435,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             // The stargate command shares the MembersJumping cooldown with the group jump.
             if (!LbGuild.CheckFleetOperationCdTime(GuildFleetOperationType.MembersJumping))
             {
-                TipWindowUITask.ShowTipWindowWithErrorCode((int)ProjectX.Protocol.ErrorCodes.Error_Guild_Fleet_On_Cd, true);
+                TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.Error_Guild_Fleet_On_Cd, true);
                 return;
             }
             if (!PlayerContext.CheckOprationTimeInSpace(true))

@@ -1137,7 +1137,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // comes before the self/other split, so it applies in both modes.
                 if (!isStayWithMotherShip)
                 {
-                    TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodeForUI.CantChangeChip, true);
+                    TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.CantChangeChip, true);
                     return;
                 }
 
@@ -1187,7 +1187,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             if (!PlayerCtx.GetLBCharacter().IsStayWithMotherShip())
             {
-                TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodeForUI.CantChangeChipWhenInSpace, true);
+                TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.CantChangeChipWhenInSpace, true);
                 return;
             }
             StartCharacterChipSetUITask((ctrl as CharacterChipSlotItemInfoUIController).SlotIndex);
@@ -1197,7 +1197,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             if (!PlayerCtx.GetLBCharacter().IsStayWithMotherShip())
             {
-                TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodeForUI.CantChangeChipWhenInSpace, true);
+                TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.CantChangeChipWhenInSpace, true);
                 return;
             }
 
@@ -1215,7 +1215,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         return;
                     }
-                    if (unSetTask != null && unSetTask.m_result == (int)ErrorCodeForUI.None)
+                    if (unSetTask != null && unSetTask.m_result == (int)ErrorCodes.OK)
                     {
                         PlayUIProcess(GetChipSlotInfoPanelProcess(false, false, true), true, (p, r) =>
                         {
@@ -1292,7 +1292,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                                     return;
                                 }
 
-                                if (reqTask2.m_result == (int)ErrorCodeForUI.None)
+                                if (reqTask2.m_result == (int)ErrorCodes.OK)
                                 {
                                     StartUpdatePipeLine(null);
                                 }
@@ -1308,7 +1308,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     // A property threshold shortfall still opens the confirm dialog so the ratio
                     // can be seen. Confirming then shows the error instead of sending a request.
-                    if (errorCode == (int)ErrorCodeForUI.PropertyThreholdNotEnough)
+                    if (errorCode == (int)ErrorCodes.PropertyThreholdNotEnough)
                     {
                         CharacterChipSwitchOrUnlockSchemeConfirmUITask.StartCharacterChipUnLockConfirmUITask(index, consumePropertyThresholdRatio, () =>
                             {
@@ -1340,7 +1340,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                                     // The active index is set here before the rerun.
                                     // UpdateDataCache_Self reads it back from the logic block
                                     // anyway.
-                                    if (reqTask2.m_result == (int)ErrorCodeForUI.None)
+                                    if (reqTask2.m_result == (int)ErrorCodes.OK)
                                     {
                                         m_currShowSchemeIndex = index;
                                         StartUpdatePipeLine(null);
@@ -1536,7 +1536,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Solar systems of type 2 block the licence screen.
             if(PlayerCtx.CurrSolarSystemInfo.SolarsystemType == 2)
             {
-                TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodeForUI.DriveLicenseNotAvailableInPVP, true);
+                TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.DriveLicenseNotAvailableInPVP, true);
                 return;
             }
 
@@ -1566,7 +1566,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Whispering is only possible to another player, so self mode shows an error instead.
             if (m_currMode == CharacterUITaskMode_Self)
             {
-                TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodeForUI.CantTransformChatTypeBecauseIsInSelfCharacterInfo, true);
+                TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.CantTransformChatTypeBecauseIsInSelfCharacterInfo, true);
                 return;
             }
 

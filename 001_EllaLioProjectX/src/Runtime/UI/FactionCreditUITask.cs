@@ -458,7 +458,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodeHelper.ErrorCode.FactionCreditWeeklyOnceReward, true);
+                TipWindowUITask.ShowTipWindowWithErrorCode(ErrorCode.ErrorCodeFactionCreditWeeklyRewardAlreadyGet, true);
             }
         }
 

@@ -173,7 +173,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // A server error shows the tip and reports false, so the start is abandoned. Only
                 // success lets it continue.
                 int result = netTask.Result;
-                if (result != (int)ProjectXErrorCode.C_SUCCESS)
+                if (result != (int)ErrorCodes.OK)
                 {
                     TipWindowUITask.ShowTipWindowWithErrorCode(result, true);
                     onPrepareEnd(false);
@@ -381,7 +381,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
                 int result = netTask.Result;
-                if (result != (int)ProjectXErrorCode.C_SUCCESS)
+                if (result != (int)ErrorCodes.OK)
                 {
                     TipWindowUITask.ShowTipWindowWithErrorCode(result, true);
                     return;
@@ -418,7 +418,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
                 int result = netTask.Result;
-                if (result != (int)ProjectXErrorCode.C_SUCCESS)
+                if (result != (int)ErrorCodes.OK)
                 {
                     TipWindowUITask.ShowTipWindowWithErrorCode(result, true);
                     return;
@@ -481,7 +481,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
 
                 int result = netTask.Result;
-                if (result != (int)ProjectXErrorCode.C_SUCCESS)
+                if (result != (int)ErrorCodes.OK)
                 {
                     TipWindowUITask.ShowTipWindowWithErrorCode(result, true);
                     return;
@@ -578,7 +578,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
 
-                if (result.m_result != (int)ProjectXErrorCode.C_SUCCESS)
+                if (result.m_result != (int)ErrorCodes.OK)
                 {
                     TipWindowUITask.ShowTipWindowWithErrorCode(result.m_result, true);
                     if (onEnd != null)
@@ -613,14 +613,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
 
                 int result = netTask.Result;
-                if (result != (int)ProjectXErrorCode.C_SUCCESS)
+                if (result != (int)ErrorCodes.OK)
                 {
                     // The error tip is shown before onEnd, so callers only need to act on success.
                     TipWindowUITask.ShowTipWindowWithErrorCode(result, true);
                 }
                 if (onEnd != null)
                 {
-                    onEnd(result == (int)ProjectXErrorCode.C_SUCCESS);
+                    onEnd(result == (int)ErrorCodes.OK);
                 }
             };
             task.Start();

@@ -1400,7 +1400,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             bool isSovereignGalaxyCountSatisfy = true;
             foreach (int errorcode in errorCodeList)
             {
-                if ((OpResultCode)errorcode != OpResultCode.RES_FAIL_GUILD_PRODUCE_TEMP_GALACTIC_REQ_NOT_MET)
+                if (errorcode != (int)ErrorCodes.RES_FAIL_GUILD_PRODUCE_TEMP_GALACTIC_REQ_NOT_MET)
                 {
                     continue;
                 }

@@ -32,7 +32,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     if (callBack != null)
                     {
-                        callBack(task.m_result == (int)ErrorCodes.OK);
+                        callBack(task.m_result == (int)ProjectX.Common.ErrorCodes.OK);
                     }
                 }
             };

@@ -483,7 +483,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The player context checks the name locally first, so an invalid name is rejected
             // without a server request.
             var checkRet = projectXPlayerContext.GetLBShipHangars().CheckShipChangeName(shipInfoCache.GetHangarIndex(), m_mainCtrl.GetShipRenameStr());
-            if (checkRet != (int)ProjectXErrorCodes.E_SUCCESS)
+            if (checkRet != (int)ErrorCodes.OK)
             {
                 TipWindowUITask.ShowTipWindowWithErrorCode(checkRet, true);
                 return;
@@ -499,7 +499,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
 
-                if (callBackNetTask.AckResult != (int)ProjectXErrorCodes.E_SUCCESS)
+                if (callBackNetTask.AckResult != (int)ErrorCodes.OK)
                 {
                     Debug.LogError("OnShipRenameConfirmClick: change shipName failed");
                     TipWindowUITask.ShowTipWindowWithErrorCode(callBackNetTask.AckResult, true);
@@ -555,7 +555,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Packing must pass the hangar's own check before the confirm panel opens. The server
             // checks again on confirm.
             var ret = projectXPlayerContext.GetLBShipHangars().CheckPackShipToItemStore(shipInfo.GetHangarIndex());
-            if (ret != (int)ProjectXErrorCodes.E_SUCCESS)
+            if (ret != (int)ErrorCodes.OK)
             {
                 TipWindowUITask.ShowTipWindowWithErrorCode(ret, true);
                 return;
@@ -587,7 +587,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
 
-                if (callBackNetTask.AckResult != (int)ProjectXErrorCodes.E_SUCCESS)
+                if (callBackNetTask.AckResult != (int)ErrorCodes.OK)
                 {
                     Debug.LogError(string.Format("HangarShipPackNetTask error:  returnTask.m_ackResult != 0 errorCode = {0}", callBackNetTask.AckResult));
                     TipWindowUITask.ShowTipWindowWithErrorCode(callBackNetTask.AckResult, true);

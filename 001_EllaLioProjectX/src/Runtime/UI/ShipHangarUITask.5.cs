@@ -377,7 +377,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     return;
                 }
-                if (setAmmoTask.AckResult != (int)ErrorCode.ErrorCode_Success)
+                if (setAmmoTask.AckResult != (int)ErrorCode.OK)
                 {
                     TipWindowUITask.ShowTipWindowWithErrorCode(setAmmoTask.AckResult, true);
                 }
@@ -476,7 +476,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     else
                     {
                         UpdateAmmoRelaodeCount(currShip.GetLBWeaponEquip().GetHighSlotGroupCount(), slotIndex, currChangeCount);
-                        if (checkReloadAmmoResult == (int)ErrorCode.ErrorCode_Success)
+                        if (checkReloadAmmoResult == (int)ErrorCode.OK)
                         {
                             if (!FunctionOpenStateUtil.CheckFunctionOpenNotIncludeAnim(SystemFuncType.SystemFuncType_TradeCenter))
                             {
@@ -643,7 +643,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // balance.
                     if (playctx.GetLBCharacter().GetBindMoney() < (ulong)needMoneyNum)
                     {
-                        TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCode.ErrorCode_Char_NotEnoughMoney, true);
+                        TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.ErrorCode_Char_NotEnoughMoney, true);
                         return;
                     }
                 }
@@ -652,7 +652,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // the money check, so a player short of money sees that tip first.
             if (!IsStayWithMotherShip())
             {
-                TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCode.ErrorCode_Hangar_Notarea_WEAPON_BUY_AMMO, true);
+                TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.ErrorCode_Hangar_Notarea_WEAPON_BUY_AMMO, true);
                 return;
             }
             if (m_currRefillAmmoSlotIndex != -1)
@@ -687,7 +687,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     return;
                 }
-                if (reloadTask.AckResult != (int)ErrorCode.ErrorCode_Success)
+                if (reloadTask.AckResult != (int)ErrorCode.OK)
                 {
                     Debug.LogError($"OnAmmoReloadBuyPanelConfirmButtonClick error: HangarShipBindMoneyBuyAmmoAndRoloadReqNetTask\r\n                        ackResult != 0, errCode= {reloadTask.AckResult}");
                     TipWindowUITask.ShowTipWindowWithErrorCode(reloadTask.AckResult, true);

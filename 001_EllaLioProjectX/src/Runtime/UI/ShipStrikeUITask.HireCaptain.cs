@@ -184,7 +184,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     return;
                 }
-                if (returnTask.SetReqResult == (int)ProjectXErrorCodes.Error_Succeed)
+                if (returnTask.SetReqResult == (int)ErrorCodes.OK)
                 {
                     onEnd(true);
                 }
@@ -295,7 +295,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     return;
                 }
-                if (returnTask.CaptainSetWingManResult == (int)ProjectXErrorCodes.Error_Succeed)
+                if (returnTask.CaptainSetWingManResult == (int)ErrorCodes.OK)
                 {
                     EnablePipelineStateMask(PipeLineStateMaskType.IsNeedUpdateDataCache);
                     StartUpdatePipeLine(null);

@@ -1383,7 +1383,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Validated on the client first so that obvious capacity or count errors show a tip
             // without a round trip.
             var retCheck = lbShipItem.CheckTransformItemFromMSStore2Ship(item as LBStoreItem, count);
-            if (retCheck != (int)ProjectXErrorCodes.Error_Succeed) {
+            if (retCheck != (int)ErrorCodes.OK) {
                 TipWindowUITask.ShowTipWindowWithErrorCode(retCheck);
                 return;
             }

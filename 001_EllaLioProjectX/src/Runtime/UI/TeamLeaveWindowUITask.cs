@@ -165,7 +165,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         return;
                     }
                     int result = needNetTask.m_result;
-                    if (result == (int) ErrorCodeEnum.OK)
+                    if (result == (int) ProjectX.Common.ErrorCodes.OK)
                     {
                         // Listeners are notified after the hide animation completes, just before
                         // pausing.
@@ -180,7 +180,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         // On a server error the window stays open and input is restored so the
                         // player can retry or cancel.
                         EnableUIInput(true);
-                        TipWindowUITask.ShowTipWindowWithErrorCode((ErrorCodeEnum) result);
+                        TipWindowUITask.ShowTipWindowWithErrorCode(result);
                     }
                 };
             teamLeaveReqNetTask.Start();

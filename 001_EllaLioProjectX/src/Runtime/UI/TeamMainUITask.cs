@@ -358,7 +358,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         return;
                     }
 
-                    if (scopeTask != null && scopeTask.m_ackResult == (int) ProjectXErrorCode.EC_Success)
+                    if (scopeTask != null && scopeTask.m_ackResult == (int) ErrorCodes.OK)
                     {
                         SetMainWindowState(false, () =>
                         {

@@ -347,7 +347,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                                 });
                                 return;
                             }
-                            else if (errCode != GuildErrorCodes.OK)
+                            else if (errCode != (int)ErrorCodes.OK)
                             {
                                 TipWindowUITask.ShowTipWindowWithErrorCode(errCode);
                                 return;
@@ -417,7 +417,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                             });
                             return; 
                         }
-                        else if(errCode != GuildErrorCodes.OK)
+                        else if(errCode != (int)ErrorCodes.OK)
                         {
                             TipWindowUITask.ShowTipWindowWithErrorCode(errCode);
                             return;
@@ -475,7 +475,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     onEnd?.Invoke(false);
                     return;
                 }
-                if (task2.m_result != ErrorCodes.OK)
+                if (task2.m_result != (int)ErrorCodes.OK)
                 {
                     TipWindowUITask.ShowTipWindowWithErrorCode(task2.m_result);
                     onEnd?.Invoke(false);
@@ -498,13 +498,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                     onEnd?.Invoke(false);
                     return;
                 }
-                if (task2.m_result != ErrorCodes.OK)
+                if (task2.m_result != (int)ErrorCodes.OK)
                 {
                     TipWindowUITask.ShowTipWindowWithErrorCode(task2.m_result);
                 }
                 // Unlike the other requests, a server error here still calls back, with false;
                 // only a network error skips the tip.
-                onEnd?.Invoke(task2.m_result == ErrorCodes.OK);
+                onEnd?.Invoke(task2.m_result == (int)ErrorCodes.OK);
             };
             task.Start();
         }
@@ -690,7 +690,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
                 var errorCode = task2.m_result;
-                if (errorCode != ErrorCodes.OK)
+                if (errorCode != (int)ErrorCodes.OK)
                 {
                     TipWindowUITask.ShowTipWindowWithErrorCode(errorCode);
                     onEnd(false);

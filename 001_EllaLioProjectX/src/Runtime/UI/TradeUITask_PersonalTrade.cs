@@ -665,7 +665,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
                 var errorCode = task2.Result;
-                if (errorCode != ErrorCodes.OK)
+                if (errorCode != (int)ErrorCodes.OK)
                 {
                     TipWindowUITask.ShowTipWindowWithErrorCode(errorCode);
                     onEnd(false);

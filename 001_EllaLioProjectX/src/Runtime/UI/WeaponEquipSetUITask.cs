@@ -999,7 +999,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
 
             int resultCode = CheckIsAbleAddWeaponEquip(item);
-            if (resultCode != (int)OpResultCode.OpResultCode_Success)
+            if (resultCode != (int)ErrorCodes.OK)
             {
                 TipWindowUITask.ShowTipWindowWithErrorCode(resultCode);
                 if (onEnd != null)
@@ -1027,7 +1027,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     return;
                 }
-                if (hangarShipAddWeaponEquip2SlotReqNetTask2.m_ackResult != (int)OpResultCode.OpResultCode_Success)
+                if (hangarShipAddWeaponEquip2SlotReqNetTask2.m_ackResult != (int)ErrorCodes.OK)
                 {
                     Debug.Log(string.Format("HangarShipAddWeaponEquip2SlotReqReqNetTask error: AckResult != 0 errorCode = {0}", hangarShipAddWeaponEquip2SlotReqNetTask2.m_ackResult));
                     TipWindowUITask.ShowTipWindowWithErrorCode(hangarShipAddWeaponEquip2SlotReqNetTask2.m_ackResult.Value);
@@ -1101,7 +1101,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return -419;
             }
 
-            return (int)OpResultCode.OpResultCode_Success;
+            return (int)ErrorCodes.OK;
         }
 
         protected void ReturnToShipHangarUITask(UIIntentReturnable uiIntent, Action<bool> onEnd)
@@ -1631,7 +1631,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         if (netTask.m_ackResult == null)
                             return;
 
-                        if (netTask.m_ackResult != (int)OpResultCode.OpResultCode_Success)
+                        if (netTask.m_ackResult != (int)ErrorCodes.OK)
                         {
                             if (onEnd != null)
                                 onEnd(false);
@@ -1666,7 +1666,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         if (netTask == null)
                         { return; }
 
-                        if (netTask.m_result != (int)OpResultCode.OpResultCode_Success)
+                        if (netTask.m_result != (int)ErrorCodes.OK)
                         {
                             TipWindowUITask.ShowTipWindowWithErrorCode(netTask.m_result);
                             return;
