@@ -199,7 +199,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // Any stop reason other than success shows an error tip and returns before the
                 // tunnel check, so a failed tunnel use never opens the star map and
                 // m_interactionType keeps its value.
-                if (stopReason != (int)SceneInteractionErrorType.SceneInteractionErrorType_Success)
+                if (stopReason != (int)ErrorCodes.OK)
                 {
                     TipWindowUITask.ShowTipWindowWithErrorCode(stopReason);
                     return;

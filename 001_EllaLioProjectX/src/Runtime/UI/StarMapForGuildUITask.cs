@@ -230,7 +230,7 @@ namespace EllaLio.ProjectX.Runtime.UI
           float fadeInTimeLength = 0.0f,
           Action<bool> onEnd = null)
         {
-            UIIntentCustom uiIntentCustom = new UIIntentCustom("StarMapForGuildUITask", (UITaskBase)null);
+            UIIntentCustom uiIntentCustom = new UIIntentCustom("StarMapForGuildUITask", (string)null);
             uiIntentCustom.SetParam("SolarSytemId", (object)solarSystemId);
             uiIntentCustom.SetParam("ForceUseDefaultSolarSystem", (object)forceUseDefaultSolarSystem);
             uiIntentCustom.SetParam("FadeInEffectTime", (object)fadeInTimeLength);
@@ -397,7 +397,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     onEnd(false);
                 }
             });
-            lostReportListGetReqNetTask.Start((UITask)null, (System.Action)null);
+            lostReportListGetReqNetTask.Start((object)null, (System.Action<bool>)null);
         }
 
         /// <summary>
@@ -765,7 +765,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 // An owner guild id of 0, or a system where player sovereignty is not allowed,
                 // shows the grand faction icon for the system's culture instead of a guild logo.
-                if ((int)this.m_guildSolarSystemInfo.m_occupyGuildInfo.m_guildId == 0 || !CommonLogicUtil.CheckSolarSystemEnablePlayerSovereignty(this.m_guildSolarSystemInfo.m_solarSystemId, (string)null))
+                if ((int)this.m_guildSolarSystemInfo.m_occupyGuildInfo.m_guildId == 0 || !CommonLogicUtil.CheckSolarSystemEnablePlayerSovereignty(this.m_guildSolarSystemInfo.m_solarSystemId))
                 {
                     ConfigDataGrandFactionInfo factionInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataGrandFactionInfo(this.m_solarSystemInfo.EditorChannelInfo.Culture);
                     stringList.Add(CommonUIUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/FunUIImages/Common/", factionInfo.Icon));
@@ -960,7 +960,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // refreshes.
             if (!this.m_currPipeLineCtx.m_isInitPipeLine && !this.m_currPipeLineCtx.m_isTaskResume)
                 return;
-            UserGuideUITask.ExecuteUserGuideTriggerPoint((UITask)this, UserGuideTriggerPoint.UserGuideTriggerPoint_EnterGuildSolarSystemUI, new object[0]);
+            UserGuideUITask.ExecuteUserGuideTriggerPoint((UITaskBase)this, UserGuideTriggerPoint.UserGuideTriggerPoint_EnterGuildSolarSystemUI, new object[0]);
         }
 
         private void UpdateThreeDScene()
@@ -1213,7 +1213,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // The models of a newly selected building may not be loaded yet, so resources are
                 // reloaded too.
                 this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsNeedLoadDynamicRes);
-                this.StartUpdatePipeLine((UIIntent)null, false, false, true, (SceneEvent)null);
+                this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
             }
         }
 
@@ -1224,7 +1224,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                if (!res)
                    return;
                this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsRefreshBuildingList);
-               this.StartUpdatePipeLine((UIIntent)null, false, false, true, (SceneEvent)null);
+               this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
            }), false);
         }
 
@@ -1237,7 +1237,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                    if (res)
                    {
                        this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsRefreshBuildingList);
-                       this.StartUpdatePipeLine((UIIntent)null, false, false, true, (SceneEvent)null);
+                       this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
                    }
                    else
                        this.PlayUIProcess(this.m_starMapForGuildUIController.CreateShowPanelProcess(true), true, null, false);
@@ -1259,7 +1259,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                if (!res)
                    return;
                this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsRefreshBuildingList);
-               this.StartUpdatePipeLine((UIIntent)null, false, false, true, (SceneEvent)null);
+               this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
            }), false);
         }
 
@@ -1273,7 +1273,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             this.m_currBuildingPanelState = StarMapForGuildUITask.BuildingPanelState.GuildBuilding;
             this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsRefreshBuildingList);
-            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (SceneEvent)null);
+            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
         }
 
         private void OnBuildingPanelOccupyBuildingToggleValueChange(
@@ -1284,7 +1284,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             this.m_currBuildingPanelState = StarMapForGuildUITask.BuildingPanelState.ControlHudBuilding;
             this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsRefreshBuildingList);
-            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (SceneEvent)null);
+            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
         }
 
         private void OnGuildTradeMoneyAddButton(UIControllerBase ctrl)
@@ -1300,7 +1300,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                      // failed start leaves it showing.
                      this.Pause();
                  }),
-                           (Action)null);
+                           (Action<bool>)null);
 #pragma warning restore CS0612
         }
 
@@ -1393,7 +1393,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (buildInfo == null || (long)buildInfo.m_instanceId == 0L)
                 return;
             this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSwitchBuildingInfoPanelVisibleState);
-            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (SceneEvent)null);
+            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
         }
 
         private void OnBuildingItemRecycleButtonClick(UIControllerBase ctrl)
@@ -1423,7 +1423,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (isConfirm)
             {
                 this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSelectBuildingItem);
-                this.StartUpdatePipeLine((UIIntent)null, false, false, true, (SceneEvent)null);
+                this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
             }
             else
                 this.PlayUIProcess(this.m_starMapForGuildUIController.CreateShowPanelProcess(true), true, null, false);
@@ -1461,7 +1461,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (isConfirm)
             {
                 this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSelectBuildingItem);
-                this.StartUpdatePipeLine((UIIntent)null, false, false, true, (SceneEvent)null);
+                this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
             }
             else
                 this.PlayUIProcess(this.m_starMapForGuildUIController.CreateShowPanelProcess(true), true, null, false);
@@ -1548,7 +1548,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                        this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsRefreshBuildingList);
                        this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsShowGuildSolarSystemSwitchPanel);
                        (this.m_currIntent as UIIntentCustom).SetParam("SolarSytemId", (object)solarSystemId);
-                       this.StartUpdatePipeLine(this.m_currIntent, false, false, true, (SceneEvent)null);
+                       this.StartUpdatePipeLine(this.m_currIntent, false, false, true, (Action<bool>)null);
                    }), false);
                 }));
             }
@@ -1557,7 +1557,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnSwitchSolarSystemBgButton(UIControllerBase ctrl)
         {
             this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSwitchGuildSolarSystemSwitchPanelVisibleState);
-            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (SceneEvent)null);
+            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
         }
 
         private void OnCloseButtonClick(UIControllerBase controllerBase)
@@ -1611,19 +1611,19 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnSolarSystemInfoDetailInfoButtonClick(UIControllerBase controllerBase)
         {
             this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSwitchSolarSystemDetailInfoPanelVisibleState);
-            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (SceneEvent)null);
+            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
         }
 
         private void OnBuildingInfoBgButtonClick(UIControllerBase controllerBase)
         {
             this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSwitchBuildingInfoPanelVisibleState);
-            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (SceneEvent)null);
+            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
         }
 
         private void OnSolarSystemDetailInfoPanelBgButtonClick(UIControllerBase controllerBase)
         {
             this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSwitchSolarSystemDetailInfoPanelVisibleState);
-            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (SceneEvent)null);
+            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
         }
 
         private void OnSwitchSolarSystemButtonClick(UIControllerBase controllerBase)
@@ -1635,7 +1635,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             else
             {
                 this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSwitchGuildSolarSystemSwitchPanelVisibleState);
-                this.StartUpdatePipeLine((UIIntent)null, false, false, true, (SceneEvent)null);
+                this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
             }
         }
 
@@ -1661,7 +1661,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         TipWindowUITask.ShowTipWindow(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_SuccessfullyLaunchedADeclarationOfIntrusion, new object[0]));
                         this.m_starMapForGuildUIController.ShowStartBuildingBattleConfirmPanel(false);
                         this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSelectBuildingItem);
-                        this.StartUpdatePipeLine((UIIntent)null, false, false, true, (SceneEvent)null);
+                        this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
                     }
                     else
                     {
@@ -1674,7 +1674,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         this.m_starMapForGuildUIController.ShowStartBuildingBattleConfirmPanel(false);
                     }
                 });
-                stratBattleNetTask.Start((UITask)null, (System.Action)null);
+                stratBattleNetTask.Start((object)null, (System.Action<bool>)null);
             }
         }
 
@@ -1811,7 +1811,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                        onEnd(true, battleDeclareCostReqNetTask.m_battleCost);
                }
            });
-            taskCostReqNetTask.Start((UITask)null, (System.Action)null);
+            taskCostReqNetTask.Start((object)null, (System.Action<bool>)null);
         }
 
         private void PrepareBuildDetectStateList(List<GuildBuildingInfo> buildingInfos)
