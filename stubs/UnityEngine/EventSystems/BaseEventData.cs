@@ -29,6 +29,7 @@ namespace UnityEngine.EventSystems
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
         public RaycastResult pointerPressRaycast { get; set; }
+        public int pointerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
         public bool dragging { get; set; }

@@ -9,6 +9,12 @@ namespace UnityEngine
         public float range { get; set; } = 10f;
     }
 
+    /// <summary>The camera's sky box material; kept, not drawn.</summary>
+    public class Skybox : Behaviour
+    {
+        public Material material { get; set; }
+    }
+
     public enum LightType
     {
         Spot = 0,
@@ -31,12 +37,6 @@ namespace UnityEngine.Rendering
     public struct ReflectionProbeBlendInfo
     {
         public float weight;
-    }
-
-    /// <summary>The camera's sky box material; kept, not drawn.</summary>
-    public class Skybox : Behaviour
-    {
-        public Material material { get; set; }
     }
 
     /// <summary>Realtime global illumination; there is no lighting to update.</summary>

@@ -59,7 +59,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             base.StartNetWorking();
             if (GameManager.Instance.PlayerContext is ProjectXPlayerContext playerCtx)
             {
-                return playerCtx.SendGuildCurrencyLogInfoReq(m_reqStartIndex, m_filterMask);
+                return playerCtx.SendGuildCurrencyLogInfoReq(m_reqStartIndex, (int)m_filterMask);
             }
             return false;
         }
