@@ -95,5 +95,16 @@ namespace EllaLio.ProjectX.Common
             get { return _RotationY; }
             set { _RotationY = value; }
         }
+
+        private int _WithPlanetId;
+        /// <summary>
+        /// The planet-like building the station belongs to (its portal station), 0 for none.
+        /// </summary>
+        [ProtoBuf.ProtoMemberAttribute(12, Name = @"WithPlanetId", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int WithPlanetId
+        {
+            get { return _WithPlanetId; }
+            set { _WithPlanetId = value; }
+        }
     }
 }
