@@ -1389,7 +1389,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // id of zero or less means there is no previous system.
             if (this.PlayerCtx.LastSolarSystemId <= 0 ||
                 this.PlayerCtx.LastSolarSystemId == this.PlayerCtx.CurrSolarSystemId ||
-                this.PlayerCtx.CurrSolarSystemInfo.SolarsystemType == (int)SolarSystemType.Wormhole)
+                this.PlayerCtx.CurrSolarSystemInfo.SolarsystemType == (int)GESolarSystemType.GESolarSystemType_WormHoleSolarSystem)
             {
                 return;
             }
@@ -1397,7 +1397,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             GDBSolarSystemSimpleInfo lastSSInfo =
                 ConfigDataHelper.GDBDataLoader.GetGDBSolarSystemSimpleInfo(
                     this.PlayerCtx.LastSolarSystemId);
-            if (lastSSInfo == null || lastSSInfo.SolarsystemType != (int)SolarSystemType.Wormhole)
+            if (lastSSInfo == null || lastSSInfo.SolarsystemType != (int)GESolarSystemType.GESolarSystemType_WormHoleSolarSystem)
             {
                 return;
             }
