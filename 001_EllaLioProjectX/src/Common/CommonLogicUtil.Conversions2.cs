@@ -48,6 +48,21 @@ namespace EllaLio.ProjectX.Common
             };
         }
 
+        /// <summary>
+        /// A trade item an NPC lists, with its price now and before the last refresh; an entry
+        /// without its NPC gets no NpcDNId.
+        /// </summary>
+        public static TradeListItemInfo Convert2TradeListItemInfo(ProTradeListItemInfo proInfo)
+        {
+            return new TradeListItemInfo
+            {
+                m_tradeItemId = proInfo.TradeItemId,
+                m_tradeNpcDNId = proInfo.TradeNpcDNId != null ? Convert2NpcDNId(proInfo.TradeNpcDNId) : null,
+                m_currPrice = proInfo.CurrPrice,
+                m_oldPrice = proInfo.OldPrice
+            };
+        }
+
         public static GuildDynamicInfo Convert2GuildDynamicInfo(ProGuildDynamicInfo proInfo)
         {
             return new GuildDynamicInfo
@@ -196,5 +211,91 @@ namespace EllaLio.ProjectX.Common
             };
         }
 
+        public static GuildPurchaseOrderInfo Convert2GuildPurchaseOrderInfo(ProGuildPurchaseOrderInfo proInfo)
+        {
+            var info = new GuildPurchaseOrderInfo
+            {
+                m_auctionItemId = proInfo.AuctionItemId,
+                m_restItemCount = proInfo.RestItemCount,
+                m_instanceId = proInfo.InstanceId,
+                m_addUpCount = proInfo.AddUpCount,
+                m_version = proInfo.Version
+            };
+            foreach (ProGuildPurchaseLogInfo proLog in proInfo.LogList)
+            {
+                info.m_logList.Add(new GuildPurchaseLogInfo
+                {
+                    m_type = (GuildPurchaseLogType)proLog.Type,
+                    m_operatorJob = (GuildJobType)proLog.OperatorJob,
+                    m_operatorName = proLog.OperatorName,
+                    m_addUpCount = proLog.AddUpCount,
+                    m_restCount = proLog.RestCount,
+                    m_time = new DateTime(proLog.Time),
+                    m_completedCount = proLog.CompletedCount
+                });
+            }
+            return info;
+        }
+
+        /// <summary>
+        /// A flagship hangar: its basic info, its ships and the versions of both.
+        /// </summary>
+        public static GuildFlagShipHangarDetailInfo Convert2GuildFlagShipHangarDetailInfo(ProGuildFlagShipHangarDetailInfo proInfo)
+        {
+            var info = new GuildFlagShipHangarDetailInfo
+            {
+                m_instanceId = proInfo.InstanceId,
+                m_basicInfo = new GuildFlagShipHangarBasicInfo
+                {
+                    m_solarSystemId = proInfo.SolarSystemId,
+                    m_buildingInstanceId = proInfo.BuildingInstanceId,
+                    m_buildingLevel = proInfo.BuildingLevel,
+                    m_isDestroyed = proInfo.IsDestroyed,
+                    m_isRecycled = proInfo.IsRecycled,
+                    m_deployedTime = new DateTime(proInfo.DeployedTime)
+                },
+                m_shipList = new List<GuildStaticFlagShipInstanceInfo>(),
+                m_basicInfoVersion = proInfo.BasicInfoVersion,
+                m_shipListVersion = proInfo.ShipListVersion
+            };
+            foreach (ProGuildFlagShipDetailInfo proShip in proInfo.ShipList)
+            {
+                info.m_shipList.Add(Convert2GuildStaticFlagShipInstanceInfo(proShip));
+            }
+            return info;
+        }
+
+        public static GuildStaticFlagShipInstanceInfo Convert2GuildStaticFlagShipInstanceInfo(ProGuildFlagShipDetailInfo proInfo)
+        {
+            var info = new GuildStaticFlagShipInstanceInfo
+            {
+                m_instanceId = proInfo.InstanceId,
+                m_shipConfId = proInfo.ShipConfId,
+                m_shipName = proInfo.ShipName,
+                m_isDestroyed = proInfo.IsDestroyed,
+                m_currFuel = proInfo.CurrFuel,
+                m_moduleSlotList = new List<int>(proInfo.ModuleSlotList),
+                m_armorCurr = proInfo.ArmorCurr,
+                m_shieldCurr = proInfo.ShieldCurr,
+                m_shipHangarIndex = proInfo.ShipHangarIndex,
+                m_isDeleted = proInfo.IsDeleted,
+                m_unpackTime = new DateTime(proInfo.UnpackTime),
+                m_storeItemIndex = proInfo.StoreItemIndex,
+                m_captainInfo = proInfo.CaptainInfo == null ? null : Convert2PlayerSimplestInfo(proInfo.CaptainInfo),
+                m_solarSystemId = proInfo.SolarSystemId,
+                m_shipState = (ShipState)proInfo.ShipState,
+                m_shipDestroyedTime = new DateTime(proInfo.ShipDestroyedTime),
+                m_offLineBufList = new List<OffLineBufInfo>()
+            };
+            foreach (ProOffLineBufInfo proBuf in proInfo.OffLineBufList)
+            {
+                info.m_offLineBufList.Add(new OffLineBufInfo
+                {
+                    m_configId = proBuf.ConfigId,
+                    m_lifeEndTime = new DateTime(proBuf.LifeEndTime)
+                });
+            }
+            return info;
+        }
     }
 }

@@ -24,8 +24,12 @@ namespace EllaLio.ProjectX.PlayerContext
         public GrandFaction m_motherLand;
         public ProfessionType m_profession;
         public int m_avatarId;
-        private DateTime m_nextDailyRefreshTime;
-        private DateTime m_nextWeeklyRefreshTime;
+        /// <summary>
+        /// When the next daily and weekly refresh come, as the server gave them; the gift package
+        /// screens count down to them.
+        /// </summary>
+        public DateTime m_nextDailyRefreshTime;
+        public DateTime m_nextWeeklyRefreshTime;
         public long m_disconnectTimeoutTime;
         private GDBHelper m_gdbHelper;
         private bool m_isDataSectionInited;
@@ -561,7 +565,16 @@ namespace EllaLio.ProjectX.PlayerContext
             return m_lbProduce;
         }
 
-        public LogicBlockQuestBase GetLBQuest()
+        /// <summary>
+        /// The client quest block, whose NPC and solar system lookups the screens read; the
+        /// logic blocks reach it as the base type through ILBPlayerContextLBProvider.
+        /// </summary>
+        public LogicBlockQuestClient GetLBQuest()
+        {
+            return m_lbQuest;
+        }
+
+        LogicBlockQuestBase ILBPlayerContextLBProvider.GetLBQuest()
         {
             return m_lbQuest;
         }
