@@ -748,7 +748,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return PlayerCtx.GetLBGuild();
+                return (LogicBlockGuildClient)PlayerCtx.GetLBGuild();
             }
         }
 

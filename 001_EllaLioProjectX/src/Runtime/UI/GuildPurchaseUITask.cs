@@ -185,7 +185,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override bool IsNeedLoadDynamicRes()
         {
-            LogicBlockGuildClient lbGuild = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild();
+            LogicBlockGuildClient lbGuild = (LogicBlockGuildClient)(GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild();
             // A newer server-side update time than the cached one marks the list dirty. That
             // forces a resource load and a list rebuild on the next pipeline run.
             if (m_cachePurchaseOrderListUpdateTime < lbGuild.LastPurchaseOrderListUpdateTime)
