@@ -60,6 +60,20 @@ namespace EllaLio.ZendaNex.Runtime.UI
             }
         }
 
+        /// <summary>
+        /// Makes this process and its children ready to start again, dropping the end callback
+        /// of a run that did not end.
+        /// </summary>
+        public void ResetTreeStatus()
+        {
+            m_isRunning = false;
+            m_onEnd = null;
+            foreach (var child in m_childList)
+            {
+                child.ResetTreeStatus();
+            }
+        }
+
         public void Start(OnEnd onEnd = null)
         {
             if (m_isRunning)

@@ -851,8 +851,17 @@ namespace EllaLio.ZendaNex.Runtime.UI
 
         // 播放流水线外的流程
         public void PlayUIProcess(UIProcess process, bool blockui = true, Action<UIProcess, bool> onEnd = null,
-            bool alwaysInvokeOnEnd = false)
+            bool alwaysInvokeOnEnd = false, bool isResetTreeStatusBeforePlay = false,
+            Action<UIProcess, bool> onUIProcessEnd = null, Action<UIProcess, bool> onFinalized = null,
+            Action<UIProcess, bool> onUIStateChangeEffectPlayEnd = null)
         {
+            // The other end callbacks some callers name are called with onEnd, in this order.
+            onEnd = onEnd + onUIProcessEnd + onUIStateChangeEffectPlayEnd + onFinalized;
+            if (isResetTreeStatusBeforePlay)
+            {
+                // A process left running by an earlier play would ignore this start.
+                process.ResetTreeStatus();
+            }
             // While a pipeline runs, the process counts as a named effect, so the pipeline waits
             // for it; blockui does not apply since the pipeline already handles input.
             if (m_currPipeLineCtx.m_isRuning)
