@@ -33,11 +33,20 @@ namespace EllaLio.ProjectX.Runtime.UI
         [AutoBind("./SuperWeaponButton/EnergyFullEffect", AutoBindAttribute.InitState.NotInit, false)]
         public GameObject m_superWeaponEnergyFullEffect;
 
+        [AutoBind("./NormalAttackButton", AutoBindAttribute.InitState.NotInit, false)]
+        public CommonUIStateController m_normalAttackButtonStateCtrl;
+
         /// <summary>
         /// The high-slot weapon buttons in slot order, found under the weapon group when the
         /// panel is bound.
         /// </summary>
         public List<SolarSystemWeaponEquipItemUIController> HighSlotUICtrlList { get; private set; } = new List<SolarSystemWeaponEquipItemUIController>();
+
+        /// <summary>
+        /// The equipment buttons in slot order, found under the equipment group when the panel is
+        /// bound.
+        /// </summary>
+        public List<SolarSystemWeaponEquipItemUIController> EquipSlotUICtrlList { get; private set; } = new List<SolarSystemWeaponEquipItemUIController>();
 
         public RectTransform DefaultBoosterButtonRect
         {
@@ -49,6 +58,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             base.OnBindFiledsCompleted();
             HighSlotUICtrlList.Clear();
             HighSlotUICtrlList.AddRange(m_weaponPanelStateCtrl.gameObject.GetComponentsInChildren<SolarSystemWeaponEquipItemUIController>(true));
+            EquipSlotUICtrlList.Clear();
+            EquipSlotUICtrlList.AddRange(m_equipPanel.GetComponentsInChildren<SolarSystemWeaponEquipItemUIController>(true));
         }
 
         public void EnableWeaponEquipUIPanel(bool isEnable)
@@ -84,6 +95,14 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void EnableAutoFirePanel(bool isEnable)
         {
             m_autoFirePanel.SetActive(isEnable);
+        }
+
+        /// <summary>
+        /// The normal attack button shows whether the self ship is attacking.
+        /// </summary>
+        public void SetNormalAttackButtonState(bool isAttacking)
+        {
+            m_normalAttackButtonStateCtrl.SetToUIStateExtra(isAttacking ? "Attack" : "Normal", false, false, null);
         }
 
         public void ShowHideSuperWeaponEnergyFullEffect(bool isShow)

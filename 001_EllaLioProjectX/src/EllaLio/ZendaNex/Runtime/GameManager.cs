@@ -541,7 +541,7 @@ namespace EllaLio.ZendaNex.Runtime
         }
 
         /// <summary>
-        /// The parameter as a T; null when it is missing or of another type.
+        /// The param under key as T; null when it is missing or of another type.
         /// </summary>
         public T GetGameManagerParam<T>(string key) where T : class
         {

@@ -1,0 +1,793 @@
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Protocol;
+
+namespace EllaLio.ProjectX.Common.Client
+{
+    /// <summary>
+    /// The player's own guild on the client: what the server has told of it, kept in the guild
+    /// data container, and the changes the guild's replies make to it.
+    /// </summary>
+    public class GuildClient
+    {
+        private readonly IGuildDataContainerClient m_dc;
+        // The currency log is only kept in memory, filled wholly by each refresh.
+        private readonly List<GuildCurrencyLogInfo> m_currencyLogList = new List<GuildCurrencyLogInfo>();
+
+        public GuildClient(IGuildDataContainerClient dc)
+        {
+            m_dc = dc;
+        }
+
+        public uint GuildId
+        {
+            get { return m_dc.GetGuildBasicInfo().m_guildId; }
+        }
+
+        public string Name
+        {
+            get { return m_dc.GetGuildBasicInfo().m_name; }
+        }
+
+        public string CodeName
+        {
+            get { return m_dc.GetGuildBasicInfo().m_codeName; }
+        }
+
+        public GuildAllianceLanguageType LanguageType
+        {
+            get { return m_dc.GetGuildBasicInfo().m_languageType; }
+        }
+
+        public string Manifesto
+        {
+            get { return m_dc.GetGuildBasicInfo().m_manifesto; }
+        }
+
+        public string Announcement
+        {
+            get { return m_dc.GetGuildBasicInfo().m_announcement; }
+        }
+
+        #region Basic, dynamic, diplomacy and currency
+
+        public GuildBasicInfo GetBasicInfo()
+        {
+            return m_dc.GetGuildBasicInfo();
+        }
+
+        public GuildDynamicInfo GetGuildDynamicInfo()
+        {
+            return m_dc.GetGuildDynamicInfo();
+        }
+
+        public DiplomacyInfo GetDiplomacyInfo()
+        {
+            return m_dc.GetDiplomacyInfo();
+        }
+
+        public GuildCurrencyInfo GetCurrencyInfo()
+        {
+            return m_dc.GetCurrencyInfo();
+        }
+
+        public void UpdateGuildCurrencyInfo(GuildCurrencyInfo currency)
+        {
+            m_dc.UpdateTradeMoney(currency.m_tradeMoney);
+            m_dc.UpdateInformationPoint(currency.m_informationPoint);
+            m_dc.UpdateTacticalPoint(currency.m_tacticalPoint);
+        }
+
+        /// <summary>
+        /// A local change of the guild's trade money ahead of the server's next currency info;
+        /// the balance does not go below zero.
+        /// </summary>
+        public void GuildTradeMoneyModify(long changeValue, GuildCurrencyLogType logType)
+        {
+            ulong tradeMoney = m_dc.GetTradeMoney();
+            if (changeValue < 0 && (ulong)(-changeValue) > tradeMoney)
+            {
+                tradeMoney = 0;
+            }
+            else
+            {
+                tradeMoney = (ulong)((long)tradeMoney + changeValue);
+            }
+            m_dc.UpdateTradeMoney(tradeMoney);
+        }
+
+        public List<GuildCurrencyLogInfo> GetGuildCurrencyLogList()
+        {
+            return m_currencyLogList;
+        }
+
+        public void RefreshGuildCurrencyLogList(List<GuildCurrencyLogInfo> list)
+        {
+            m_currencyLogList.Clear();
+            m_currencyLogList.AddRange(list);
+        }
+
+        /// <summary>
+        /// The guild joined, left or changed alliance (id 0: no alliance).
+        /// </summary>
+        public void OnAllianceInfoChange(uint allianceId, string allianceName, AllianceLogoInfo allianceLogo)
+        {
+            m_dc.UpdateGuildBasicInfo(allianceId, allianceName, allianceLogo);
+        }
+
+        /// <summary>
+        /// One diplomacy change: a player, guild or alliance (those the notice names) becomes a
+        /// friend or an enemy, leaving the other list, or leaves a list.
+        /// </summary>
+        public void OnGuildDiplomacyUpdateNtf(GuildDiplomacyUpdateNtf ntf)
+        {
+            bool hasPlayer = !string.IsNullOrEmpty(ntf.PlayerGameUserId);
+            bool hasGuild = ntf.GuildId != 0;
+            bool hasAlliance = ntf.AllienceId != 0;
+            switch ((DeplomacyOptType)ntf.OptType)
+            {
+                case DeplomacyOptType.FriendAdd:
+                    if (hasPlayer) { m_dc.DiplomacyRemoveEnemyPlayer(ntf.PlayerGameUserId); m_dc.DiplomacyAddFriendlyPlayer(ntf.PlayerGameUserId); }
+                    if (hasGuild) { m_dc.DiplomacyRemoveEnemyGuild(ntf.GuildId); m_dc.DiplomacyAddFriendlyGuild(ntf.GuildId); }
+                    if (hasAlliance) { m_dc.DiplomacyRemoveEnemyAllience(ntf.AllienceId); m_dc.DiplomacyAddFriendlyAllience(ntf.AllienceId); }
+                    break;
+                case DeplomacyOptType.FriendRemove:
+                    if (hasPlayer) { m_dc.DiplomacyRemoveFriendlyPlayer(ntf.PlayerGameUserId); }
+                    if (hasGuild) { m_dc.DiplomacyRemoveFriendlyGuild(ntf.GuildId); }
+                    if (hasAlliance) { m_dc.DiplomacyRemoveFriendlyAllience(ntf.AllienceId); }
+                    break;
+                case DeplomacyOptType.EnemyAdd:
+                    if (hasPlayer) { m_dc.DiplomacyRemoveFriendlyPlayer(ntf.PlayerGameUserId); m_dc.DiplomacyAddEnemyPlayer(ntf.PlayerGameUserId); }
+                    if (hasGuild) { m_dc.DiplomacyRemoveFriendlyGuild(ntf.GuildId); m_dc.DiplomacyAddEnemyGuild(ntf.GuildId); }
+                    if (hasAlliance) { m_dc.DiplomacyRemoveFriendlyAllience(ntf.AllienceId); m_dc.DiplomacyAddEnemyAllience(ntf.AllienceId); }
+                    break;
+                case DeplomacyOptType.EnemyRemove:
+                    if (hasPlayer) { m_dc.DiplomacyRemoveEnemyPlayer(ntf.PlayerGameUserId); }
+                    if (hasGuild) { m_dc.DiplomacyRemoveEnemyGuild(ntf.GuildId); }
+                    if (hasAlliance) { m_dc.DiplomacyRemoveEnemyAllience(ntf.AllienceId); }
+                    break;
+            }
+        }
+
+        #endregion
+
+        #region Solar systems
+
+        /// <summary>
+        /// The solar systems the guild holds.
+        /// </summary>
+        public List<GuildSolarSystemInfo> GetOccupiedSolarSystemList()
+        {
+            return m_dc.GetGuildSolarSystemInfoList();
+        }
+
+        public bool IsSolarSystemOccupied(int solarSystemId)
+        {
+            foreach (GuildSolarSystemInfo info in m_dc.GetGuildSolarSystemInfoList())
+            {
+                if (info.m_solarSystemId == solarSystemId)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        #endregion
+
+        #region Moments
+
+        public List<GuildMomentsInfo> GetGuildMomentsInfoList()
+        {
+            return m_dc.GetGuildMomentsInfoList();
+        }
+
+        public List<GuildMomentsInfo> GetGuildMomentsBriefInfoList()
+        {
+            return m_dc.GetGuildMomentsBriefInfoList();
+        }
+
+        /// <summary>
+        /// isOlder: the entries are a page of older moments, appended after those held.
+        /// </summary>
+        public void UpdateGuildMomentsInfoList(List<GuildMomentsInfo> momentsInfoList, bool isOlder)
+        {
+            m_dc.UpdateGuildMomentsInfoList(momentsInfoList, isOlder);
+        }
+
+        #endregion
+
+        #region Alliance invites
+
+        public List<GuildAllianceInviteInfo> GetAllianceInviteList()
+        {
+            return m_dc.GetAllianceInviteList();
+        }
+
+        public void RefreshAllianceInviteList(List<GuildAllianceInviteInfo> inviteList)
+        {
+            m_dc.RefreshAllianceInviteList(inviteList);
+        }
+
+        public void AllianceInviteRemove(ulong instanceId)
+        {
+            m_dc.RemoveAllianceInvite(instanceId);
+        }
+
+        /// <summary>
+        /// A newer copy of an invite already held replaces it.
+        /// </summary>
+        public void OnReceiveAllianceInvite(GuildAllianceInviteInfo invite)
+        {
+            if (m_dc.GetAllianceInvite(invite.m_instanceId) != null)
+            {
+                m_dc.RemoveAllianceInvite(invite.m_instanceId);
+            }
+            m_dc.AddAllianceInvite(invite);
+        }
+
+        #endregion
+
+        #region Compensation
+
+        public List<LossCompensation> GetCompensationList()
+        {
+            return m_dc.GetCompensationList();
+        }
+
+        public int GetCompensationListVersion()
+        {
+            return m_dc.GetCompensationListVersion();
+        }
+
+        public void CloseCompensation(ulong instanceId, CompensationCloseReason reason)
+        {
+            m_dc.CloseCompensation(instanceId, reason);
+        }
+
+        public void UpdateCompensation(LossCompensation compensation)
+        {
+            m_dc.UpdateCompensation(compensation);
+        }
+
+        public void AddCompensation(LossCompensation compensation)
+        {
+            m_dc.AddCompensation(compensation);
+        }
+
+        public void SetAutoCompensation(bool isAuto)
+        {
+            m_dc.SetGuildAutoCompensation(isAuto);
+        }
+
+        public void RefreshCompensationList(List<LossCompensation> compensations, int version)
+        {
+            m_dc.RefreshCompensationList(compensations, version);
+        }
+
+        #endregion
+
+        #region Purchase orders
+
+        public List<GuildPurchaseOrderInfo> GetGuildPurchaseOrderListInfo()
+        {
+            return m_dc.GetGuildPurchaseOrderListInfo();
+        }
+
+        public void AddGuildPurchaseOrder(GuildPurchaseOrderInfo info)
+        {
+            m_dc.AddGuildPurchaseOrder(info);
+        }
+
+        public bool UpdateGuildPurchaseOrder(GuildPurchaseOrderInfo info)
+        {
+            return m_dc.UpdateGuildPurchaseOrder(info);
+        }
+
+        public bool CancelGuildPurchaseOrder(ulong orderInstanceId)
+        {
+            return m_dc.CancelGuildPurchaseOrder(orderInstanceId);
+        }
+
+        #endregion
+
+        #region Loss reports
+
+        public void RefleshSovereignLostReportList(List<SovereignLostReport> sovereignLostReportList)
+        {
+            m_dc.RefleshSovereignLostReportList(sovereignLostReportList);
+        }
+
+        public List<SovereignLostReport> GetSovereignLostReportList()
+        {
+            return m_dc.GetSovereignLostReportList();
+        }
+
+        public void AddSovereignLostReport(SovereignLostReport report)
+        {
+            m_dc.AddSovereignLostReport(report);
+        }
+
+        public void AddBuildingLostReport(BuildingLostReport report)
+        {
+            m_dc.AddBuildingLostReport(report);
+        }
+
+        public BuildingLostReport GetBuildingLostReport(ulong reportId)
+        {
+            return m_dc.GetBuildingLostReport(reportId);
+        }
+
+        #endregion
+
+        #region Trade
+
+        public GuildTradePortExtraInfo GetGuildTradePortExtraInfoBySolarSystemId(int solarSystemId)
+        {
+            return m_dc.GetGuildTradePortExtraInfoBySolarSystemId(solarSystemId);
+        }
+
+        public List<GuildTradePortExtraInfo> GetGuildTradePortExtraInfoList()
+        {
+            return m_dc.GetGuildTradePortExtraInfoList();
+        }
+
+        public void OnGuildTradePurchaseOrderCreate(int solarSystemId, ulong purchaseInstanceId)
+        {
+            m_dc.GuildTradePurchaseOrderAdd(solarSystemId, purchaseInstanceId);
+        }
+
+        public void OnGuildTradePurchaseOrderRemove(int solarSystemId, ulong purchaseInstanceId)
+        {
+            m_dc.GuildTradePurchaseOrderRemove(solarSystemId, purchaseInstanceId);
+        }
+
+        public void OnGuildTradeTransportPlanCreate(int solarSystemId, ulong transportInstanceId)
+        {
+            m_dc.GuildTradeTransportPlanAdd(solarSystemId, transportInstanceId);
+        }
+
+        /// <summary>
+        /// A completed transport plan leaves the port's list of plans under way.
+        /// </summary>
+        public void OnGuildTradeTransportPlanComplete(int solarSystemId, ulong transportInstanceId)
+        {
+            m_dc.GuildTradeTransportPlanRemove(solarSystemId, transportInstanceId);
+        }
+
+        public void GuildTradePortExtraInfoUpdate(GuildTradePortExtraInfo guildTradePortExtraInfo)
+        {
+            m_dc.GuildTradePortExtraInfoUpdate(guildTradePortExtraInfo);
+        }
+
+        public void GuildTradePortExtraInfoListUpdate(List<GuildTradePortExtraInfo> guildTradePortExtraInfoList, ushort dataVersion)
+        {
+            m_dc.GuildTradePortExtraInfoListUpdate(guildTradePortExtraInfoList, dataVersion);
+        }
+
+        #endregion
+
+        #region Production
+
+        public List<GuildProductionLineInfo> GetGuildProductionLineList()
+        {
+            return m_dc.GetGuildProductionLineList();
+        }
+
+        public GuildProductionLineInfo GetGuildProductionLineById(ulong lineId)
+        {
+            return m_dc.GetGuildProductionLineById(lineId);
+        }
+
+        public bool AddGuildProductionLine(GuildProductionLineInfo lineInfo)
+        {
+            return m_dc.AddGuildProductionLine(lineInfo);
+        }
+
+        public bool RemoveGuildProductionLine(ulong lineId)
+        {
+            return m_dc.RemoveGuildProductionLine(lineId);
+        }
+
+        public void UpdateGuildProductionLine(GuildProductionLineInfo info)
+        {
+            m_dc.UpdateGuildProductionLine(info);
+        }
+
+        public void ClearGuildProductionLineData(ulong lineId)
+        {
+            m_dc.ClearGuildProductionLineData(lineId);
+        }
+
+        public void UpdateProductionLineSpeedUpTime(ulong lineId, int reduceTime)
+        {
+            m_dc.UpdateGuildProductionLineSpeedUpTime(lineId, reduceTime);
+        }
+
+        public void RefreshProductionLineList(List<GuildProductionLineInfo> lineList)
+        {
+            m_dc.RefreshProductionLineList(lineList);
+        }
+
+        public bool CheckGuildProductionDataVersion(uint version)
+        {
+            return m_dc.CheckGuildProductionDataVersion(version);
+        }
+
+        public uint GetGuildProductionDataVersion()
+        {
+            return m_dc.GetGuildProductionDataVersion();
+        }
+
+        public void SetGuildProductionDataVersion(uint version)
+        {
+            m_dc.SetGuildProductionDataVersion(version);
+        }
+
+        #endregion
+
+        #region Flagships and fleets
+
+        public void UpdateGuildFlagShipOptLogInfoList(List<GuildFlagShipOptLogInfo> logInfoList)
+        {
+            m_dc.UpdateGuildFlagShipOptLogInfoList(logInfoList);
+        }
+
+        public List<GuildFlagShipOptLogInfo> GetGuildFlagShipOptLogInfoList()
+        {
+            return m_dc.GetFlagShipOptLogInfoList();
+        }
+
+        public GuildFleetMemberInfo GetGuildFleetMemberInfo(ulong fleetInsId, string gameUserId)
+        {
+            return m_dc.GetGuildFleetMemberInfo(fleetInsId, gameUserId);
+        }
+
+        #endregion
+
+        #region Fleet checks
+
+        // The checks below are what the guild itself can tell about a fleet request; the guild
+        // block checks the player's own state (fleet data received, in space, own fleet id,
+        // operation cooldowns) before it asks.
+
+        public bool CheckForFleetListReq(string gameUserId, out int errCode)
+        {
+            return GetMember(gameUserId, out errCode) != null;
+        }
+
+        public bool CheckForFleetCreating(string gameUserId, out int errCode)
+        {
+            return GetMemberWithPermission(gameUserId, GuildPermission.GuildPermission_FleetCreate, out errCode) != null;
+        }
+
+        public bool CheckForFleetSetFormationType(string gameUserId, ulong fleetId, int formationType, out int errCode)
+        {
+            GuildFleetInfo fleet = GetFleetWithPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, out errCode);
+            if (fleet == null)
+            {
+                return false;
+            }
+            if (fleet.m_formationConfId == formationType)
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetFormationSettingIgnored;
+                return false;
+            }
+            return true;
+        }
+
+        public bool CheckForFleetSetFormationActive(string gameUserId, ulong fleetId, bool isActive, out int errCode)
+        {
+            GuildFleetInfo fleet = GetFleetWithPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, out errCode);
+            if (fleet == null)
+            {
+                return false;
+            }
+            if (fleet.m_isFormationActive == isActive)
+            {
+                errCode = ErrorCode.ErrCodeGuildFormationActiveSettingIgnored;
+                return false;
+            }
+            return true;
+        }
+
+        public bool CheckForFleetSetAllowToJoinFleetManual(string gameUserId, ulong fleetId, bool allowToJoinFleetManual, out int errCode)
+        {
+            GuildFleetInfo fleet = GetFleetWithPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, out errCode);
+            if (fleet == null)
+            {
+                return false;
+            }
+            if (fleet.m_allowToJoinFleetManual == allowToJoinFleetManual)
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetAllowToJoinManualSettingIgnored;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// A member may join a fleet by themselves only while the fleet allows it.
+        /// </summary>
+        public bool CheckForFleetMemberJoin(string gameUserId, ulong fleetId, out int errCode)
+        {
+            if (GetMember(gameUserId, out errCode) == null)
+            {
+                return false;
+            }
+            GuildFleetInfo fleet = GetFleet(fleetId, out errCode);
+            if (fleet == null)
+            {
+                return false;
+            }
+            if (!fleet.m_allowToJoinFleetManual)
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetNotAllowToJoinManual;
+                return false;
+            }
+            if (m_dc.GetGuildFleetMemberInfo(fleetId, gameUserId) != null)
+            {
+                errCode = ErrorCode.ErrCodeGuildMemberAlreadyHasFleet;
+                return false;
+            }
+            return true;
+        }
+
+        public bool CheckForFleetMemberLeave(string gameUserId, ulong fleetId, out int errCode)
+        {
+            if (GetFleet(fleetId, out errCode) == null)
+            {
+                return false;
+            }
+            if (m_dc.GetGuildFleetMemberInfo(fleetId, gameUserId) == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetMemberAlreadyLeaveFleet;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The member to remove must be in the fleet.
+        /// </summary>
+        public bool CheckForFleetKickOut(string srcGameUserId, ulong fleetId, string destGameUserId, out int errCode)
+        {
+            if (GetMember(srcGameUserId, out errCode) == null)
+            {
+                return false;
+            }
+            if (m_dc.GetGuildFleetMemberInfo(fleetId, destGameUserId) == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildTargetMemberNotFound;
+                return false;
+            }
+            return true;
+        }
+
+        public bool CheckForFleetDismiss(string gameUserId, ulong fleetId, out int errCode)
+        {
+            if (GetMemberWithPermission(gameUserId, GuildPermission.GuildPermission_FleetDismiss, out errCode) == null)
+            {
+                return false;
+            }
+            return GetFleet(fleetId, out errCode) != null;
+        }
+
+        public bool CheckForFleetRename(string gameUserId, ulong fleetId, string fleetName, out int errCode)
+        {
+            if (GetMemberWithPermission(gameUserId, GuildPermission.GuildPermission_FleetRename, out errCode) == null)
+            {
+                return false;
+            }
+            if (GetFleet(fleetId, out errCode) == null)
+            {
+                return false;
+            }
+            if (string.IsNullOrEmpty(fleetName) || fleetName.Trim().Length == 0)
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetNameIllegal;
+                return false;
+            }
+            return true;
+        }
+
+        public bool CheckForFleetDetailInfoReq(string gameUserId, ulong fleetId, out int errCode)
+        {
+            if (GetMember(gameUserId, out errCode) == null)
+            {
+                return false;
+            }
+            return GetFleet(fleetId, out errCode) != null;
+        }
+
+        public bool CheckForGuildFleetSetCommanderReq(string gameUserId, ulong fleetId, string destGameUserId, out int errCode)
+        {
+            if (GetMemberWithPermission(gameUserId, GuildPermission.GuildPermission_FleetSetCommander, out errCode) == null)
+            {
+                return false;
+            }
+            if (GetFleet(fleetId, out errCode) == null)
+            {
+                return false;
+            }
+            if (m_dc.GetGuildFleetMemberInfo(fleetId, destGameUserId) == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildTargetMemberNotFound;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The member whose positions are set must be in the fleet; when asked, the one setting
+        /// them must be allowed to set internal positions.
+        /// </summary>
+        public bool CheckForGuildFleetSetInternalPositions(string gameUserId, ulong fleetId, GuildFleetMemberInfo member, bool needCheckPermission, out int errCode)
+        {
+            errCode = 0;
+            if (needCheckPermission && GetMemberWithPermission(gameUserId, GuildPermission.GuildPermission_FleetSetInternalPosition, out errCode) == null)
+            {
+                return false;
+            }
+            if (member == null || m_dc.GetGuildFleetMemberInfo(fleetId, member.m_memberGameUserId) == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildTargetMemberNotFound;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Every position given up must be one the member holds.
+        /// </summary>
+        public bool CheckForGuildFleetMemberRetire(string gameUserId, ulong fleetId, List<uint> positionList, string destGameUserId, out int errCode)
+        {
+            if (GetMember(gameUserId, out errCode) == null)
+            {
+                return false;
+            }
+            GuildFleetMemberInfo dest = m_dc.GetGuildFleetMemberInfo(fleetId, destGameUserId);
+            if (dest == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildTargetMemberNotFound;
+                return false;
+            }
+            if (positionList == null || positionList.Count == 0)
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetPositionInfoIllegal;
+                return false;
+            }
+            foreach (uint position in positionList)
+            {
+                if (!dest.CheckFleetPosition((FleetPosition)position))
+                {
+                    errCode = ErrorCode.ErrCodeGuildFleetMemberHasNoPosition;
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// A position goes from the member holding it to another member of the same fleet who
+        /// does not hold it yet.
+        /// </summary>
+        public bool CheckForGuildFleetTransferPosition(string gameUserId, ulong fleetId, string destGameUserId, FleetPosition position, out int errCode)
+        {
+            if (GetFleetWithPosition(gameUserId, fleetId, position, out errCode) == null)
+            {
+                if (errCode == ErrorCode.ErrCodeGuildFleetNotPermission)
+                {
+                    errCode = ErrorCode.ErrCodeGuildFleetMemberHasNoPosition;
+                }
+                return false;
+            }
+            GuildFleetMemberInfo dest = m_dc.GetGuildFleetMemberInfo(fleetId, destGameUserId);
+            if (dest == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildTargetMemberNotFound;
+                return false;
+            }
+            if (dest.CheckFleetPosition(position))
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetMemberAlreadyHasPosition;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The fleet's jumps are ordered by its commander or its navigator.
+        /// </summary>
+        public bool CheckForGuildFleetMembersJumping(string gameUserId, ulong fleetId, out int errCode)
+        {
+            return GetFleetWithAnyPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, FleetPosition.FleetPosition_Navigator, out errCode) != null;
+        }
+
+        public bool CheckForGuildFleetMembersUseStargate(string gameUserId, ulong fleetId, out int errCode)
+        {
+            return GetFleetWithAnyPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, FleetPosition.FleetPosition_Navigator, out errCode) != null;
+        }
+
+        /// <summary>
+        /// The fleet's targets are set by its commander or its fire controller.
+        /// </summary>
+        public bool CheckForGuildFleetFireFocusTarget(string gameUserId, ulong fleetId, out int errCode)
+        {
+            return GetFleetWithAnyPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, FleetPosition.FleetPosition_FireController, out errCode) != null;
+        }
+
+        public bool CheckForGuildFleetProtectTarget(string gameUserId, ulong fleetId, out int errCode)
+        {
+            return GetFleetWithAnyPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, FleetPosition.FleetPosition_FireController, out errCode) != null;
+        }
+
+        private GuildMemberInfo GetMember(string gameUserId, out int errCode)
+        {
+            errCode = 0;
+            GuildMemberInfo member = m_dc.GetMemberInfo(gameUserId);
+            if (member == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildYourGuildMemberNotFoundInGuild;
+            }
+            return member;
+        }
+
+        private GuildMemberInfo GetMemberWithPermission(string gameUserId, GuildPermission permission, out int errCode)
+        {
+            GuildMemberInfo member = GetMember(gameUserId, out errCode);
+            if (member == null)
+            {
+                return null;
+            }
+            if (!GuildMemberBase.HasPermission(member.m_basicInfo.m_jobs, permission))
+            {
+                errCode = ErrorCode.ErrCodeGuildPermissionDenied;
+                return null;
+            }
+            return member;
+        }
+
+        private GuildFleetInfo GetFleet(ulong fleetId, out int errCode)
+        {
+            errCode = 0;
+            GuildFleetInfo fleet = m_dc.GetGuildFleetById(fleetId);
+            if (fleet == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetNotExist;
+            }
+            return fleet;
+        }
+
+        private GuildFleetInfo GetFleetWithPosition(string gameUserId, ulong fleetId, FleetPosition position, out int errCode)
+        {
+            return GetFleetWithAnyPosition(gameUserId, fleetId, position, position, out errCode);
+        }
+
+        /// <summary>
+        /// The fleet, when gameUserId is in it and holds one of the two positions.
+        /// </summary>
+        private GuildFleetInfo GetFleetWithAnyPosition(string gameUserId, ulong fleetId, FleetPosition position1, FleetPosition position2, out int errCode)
+        {
+            GuildFleetInfo fleet = GetFleet(fleetId, out errCode);
+            if (fleet == null)
+            {
+                return null;
+            }
+            GuildFleetMemberInfo self = m_dc.GetGuildFleetMemberInfo(fleetId, gameUserId);
+            if (self == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetPlayerNotBelowToFleet;
+                return null;
+            }
+            if (!self.CheckFleetPosition(position1) && !self.CheckFleetPosition(position2))
+            {
+                errCode = ErrorCode.ErrCodeGuildFleetNotPermission;
+                return null;
+            }
+            return fleet;
+        }
+
+        #endregion
+    }
+}
