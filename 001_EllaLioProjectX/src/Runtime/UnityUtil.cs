@@ -29,6 +29,20 @@ namespace EllaLio.ProjectX.Runtime
         }
 
         /// <summary>
+        /// As above; with isForce the object's SetActive is called even when its state is already
+        /// isActive, so its children and components see the call again.
+        /// </summary>
+        public static void SetGameObjectActive(GameObject obj, bool isActive, bool isForce)
+        {
+            if (isForce)
+            {
+                obj.SetActive(isActive);
+                return;
+            }
+            SetGameObjectActive(obj, isActive);
+        }
+
+        /// <summary>
         /// Emulator模拟器-依靠cpu全靠sw不靠hw，返回value==true
         /// </summary>
         public static bool IsEmulator()

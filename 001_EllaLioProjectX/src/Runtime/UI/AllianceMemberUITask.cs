@@ -499,7 +499,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (uiInt != null && uiInt.GetStructParam<int>(ModeKey) != (int) mode)
             {
                 uiInt.SetParam(ModeKey, (int) mode); 
-                StartUpdatePipeLine(isPlayingUIAni:true);
+                StartUpdatePipeLine();
             }
         }
 
@@ -576,7 +576,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             ((UIIntentCustom)m_currIntent).SetParam(SearchKey, null);
             ((UIIntentCustom)m_currIntent).SetParam(SearchResult, null);
             // 动画播放完毕再跳转到下个界面
-            PlayUIProcess(mainUIEffectUIProcess, onUIProcessEnd: (proc, bo) =>
+            PlayUIProcess(mainUIEffectUIProcess, onEnd: (proc, bo) =>
             {
                 // Pause and return run only after the closing animation ends, so the screen does
                 // not disappear mid-effect.

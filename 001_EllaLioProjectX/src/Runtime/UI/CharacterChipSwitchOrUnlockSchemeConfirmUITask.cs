@@ -78,7 +78,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 		/// The caller supplies the cost. This task only displays it and compares it with nothing
 		/// itself; the confirm action does whatever charging is needed.
 		/// </summary>
-		public static CharacterChipSwitchOrUnlockSchemeConfirmUITask StartCharacterChipUnLockConfirmUITask(int schemeIndex,int cost,Action onConfrimAction, Action onCancelAction)
+		public static CharacterChipSwitchOrUnlockSchemeConfirmUITask StartCharacterChipUnLockConfirmUITask(int schemeIndex,int cost,Action onConfrimAction, Action onCancelAction = null)
 		{
 			var intent = new UIIntentCustom("CharacterChipSwitchOrUnlockSchemeConfirmUITask", TaskModeUnLock);
 			intent.SetParam(ParamKeyChipSchemeIndex, schemeIndex);

@@ -225,9 +225,9 @@ namespace EllaLio.ProjectX.Runtime.UI
           {
             // Registering a playing effect before the show animation, and unregistering it in the
             // completion callback, keeps the pipeline aware that the view is still animating.
-            this.RegUpdateViewPlayingEffect((string) null, 0, (object) null);
+            this.RegUpdateViewPlayingEffect((string) null, 0, (Action<string>) null);
             CommonUIStateEffectProcess stateEffectProcess = this.GetHideOrShowActionMainUIProcess(true, false);
-            this.PlayUIProcess((UIProcess) stateEffectProcess, true, (Action<UIProcess, bool>) ((Process, bo) => this.UnregUpdateViewPlayingEffect((UIPlayingEffectInfo) null, false)), false);
+            this.PlayUIProcess((UIProcess) stateEffectProcess, true, (Action<UIProcess, bool>) ((Process, bo) => this.UnregUpdateViewPlayingEffect((string) null, false)), false);
           }
           if (this.IsPipelineStateMaskNeedUpdate(FactionCreditDetailUITask.PipeLineStateMaskType.MainPanel) || this.IsPipelineStateMaskNeedUpdate(FactionCreditDetailUITask.PipeLineStateMaskType.FactionIdChanged))
           {
@@ -439,7 +439,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnAgreementButtonClick(UIControllerBase ctr)
         {
           this.EnablePipelineStateMask(FactionCreditDetailUITask.PipeLineStateMaskType.AgreementPanel);
-          this.StartUpdatePipeLine((Action) null, false, false, true, (UIPipeLineCtx) null);
+          this.StartUpdatePipeLine((UIIntent) null, false, false, true, (Action<bool>) null);
         }
 
         protected override void ClearContextOnPause()
@@ -461,7 +461,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
           this.m_FactionDetailUICtrl.PanelUIState.SetToUIStateExtra("Close", false, true, (Action<UIControllerBase>) null);
           this.EnablePipelineStateMask(FactionCreditDetailUITask.PipeLineStateMaskType.MainPanel);
-          this.StartUpdatePipeLine((Action) null, false, false, true, (UIPipeLineCtx) null);
+          this.StartUpdatePipeLine((UIIntent) null, false, false, true, (Action<bool>) null);
           this.m_mainCtrl.PanelUIState.SetToUIStateExtra("Show", false, true, (Action<UIControllerBase>) null);
         }
 
@@ -515,7 +515,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // The agreement panel is rebuilt so the next waited reward and the sign state
                 // reflect the claim.
                 this.EnablePipelineStateMask(FactionCreditDetailUITask.PipeLineStateMaskType.AgreementPanel);
-                this.StartUpdatePipeLine((Action) null, false, false, true, (UIPipeLineCtx) null);
+                this.StartUpdatePipeLine((UIIntent) null, false, false, true, (Action<bool>) null);
               }
             });
             reqTask.Start(null, null);
@@ -546,7 +546,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
           this.SetSelectFactionCreditUIData(factionId, lv, itemIndex);
           this.EnablePipelineStateMask(FactionCreditDetailUITask.PipeLineStateMaskType.MainPanel);
-          this.StartUpdatePipeLine((Action) null, false, false, true, (UIPipeLineCtx) null);
+          this.StartUpdatePipeLine((UIIntent) null, false, false, true, (Action<bool>) null);
         }
 
         private void OnAgreementNpcClick(FactionCreditLevel cl, UIControllerBase ctr)
@@ -561,7 +561,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.m_mainCtrl.SetCreditLevelButtonChooseState(cl, this.m_FactionLevel);
             this.EnablePipelineStateMask(FactionCreditDetailUITask.PipeLineStateMaskType.FactionLevelChanged);
             this.EnablePipelineStateMask(FactionCreditDetailUITask.PipeLineStateMaskType.MainPanel);
-            this.StartUpdatePipeLine((Action) null, false, false, true, (UIPipeLineCtx) null);
+            this.StartUpdatePipeLine((UIIntent) null, false, false, true, (Action<bool>) null);
           }
           else
           {
@@ -579,7 +579,7 @@ namespace EllaLio.ProjectX.Runtime.UI
           UIIntentReturnable currIntent = this.m_currIntent as UIIntentReturnable;
           if (currIntent == null)
             return;
-          UIManager.Instance.ReturnUITask(currIntent.PrevTaskIntent, (Action<UIIntent>) null);
+          UIManager.Instance.ReturnUITask(currIntent.PrevTaskIntent, (Action<bool>) null);
         }
 
         private void OnMainCloseButtonClick(UIControllerBase ctr)
@@ -594,7 +594,7 @@ namespace EllaLio.ProjectX.Runtime.UI
               return;
             // Close skips two steps back: the previous task's own previous intent. It assumes the
             // previous intent is also returnable.
-            UIManager.Instance.ReturnUITask((prevTaskIntent as UIIntentReturnable).PrevTaskIntent, (Action<UIIntent>) null);
+            UIManager.Instance.ReturnUITask((prevTaskIntent as UIIntentReturnable).PrevTaskIntent, (Action<bool>) null);
           }), false);
         }
 
@@ -676,7 +676,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             return;
           // The star map is centred on the contact's system, with the path drawn from the player's
           // current system.
-          StarMapManagerUITask.StartStarMapForStarfieldUITask(this.m_currIntent, factionCreditNpcInfo.SolarSystemId, this.PlayerCtx.CurrSolarSystemId, factionCreditNpcInfo.SolarSystemId, GEBrushType.GEBrushType_SecurityLevel, (Action) null, 0, false, (Action<UIControllerBase, string>) null, false, 0, 0UL, (string) null);
+          StarMapManagerUITask.StartStarMapForStarfieldUITask(this.m_currIntent, factionCreditNpcInfo.SolarSystemId, this.PlayerCtx.CurrSolarSystemId, factionCreditNpcInfo.SolarSystemId, GEBrushType.GEBrushType_SecurityLevel, (Action) null, 0, false, (StarMapForStarfieldUITask.RepeatableUserGuideIntent) null, false, 0, 0UL, (Action<bool>) null);
         }
 
         private CommonUIStateEffectProcess GetHideOrShowActionMainUIProcess(

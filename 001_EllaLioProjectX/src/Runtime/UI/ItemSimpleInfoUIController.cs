@@ -35,7 +35,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             AddToCrackList,          //  破译界面专用 (添加到破译列表)
             GoToCrack,               //  破译界面专用 (查看列表)
             Use,                     //  使用道具
-            DetailAndChange          //  进入更换页面
+            DetailAndChange,         //  进入更换页面
+            TechLink,                // Guild item list: the tech link button alone
+            TechLinkDetailAndShare   // Guild item list: tech link, detail and share buttons
         }
 
         public enum ItemInfoButtonPosition
@@ -69,6 +71,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected const string BtnState_GoToCrackList = "GoToCrack";
         protected const string BtnState_Use = "Use";
         protected const string BtnState_DetailAndChange = "Ammunition";
+        protected const string BtnState_TechLink = "TechLink";
+        protected const string BtnState_TechLinkDetailAndShare = "TechLinkDetailAndShare";
 
         [AutoBind("./ButtonGroup", AutoBindAttribute.InitState.NotInit, false)]
         public CommonUIStateController btnUIStateCtrl;
@@ -532,6 +536,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                     break;
                 case ItemInfoUIMode.DetailAndChange:
                     this.ShowItemDetailAndChangeUI();
+                    break;
+                case ItemInfoUIMode.TechLink:
+                case ItemInfoUIMode.TechLinkDetailAndShare:
+                    this.ShowTechLinkUI(mode);
                     break;
                 default:
                     break;
@@ -1526,6 +1534,14 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             m_currMode = ItemInfoUIMode.GoToCrack;
             btnUIStateCtrl.SetToUIStateExtra(BtnState_GoToCrackList, false, false, null);
+        }
+        #endregion
+
+        #region TechLink
+        private void ShowTechLinkUI(ItemInfoUIMode mode)
+        {
+            m_currMode = mode;
+            btnUIStateCtrl.SetToUIStateExtra(mode == ItemInfoUIMode.TechLink ? BtnState_TechLink : BtnState_TechLinkDetailAndShare, false, false, null);
         }
         #endregion
 

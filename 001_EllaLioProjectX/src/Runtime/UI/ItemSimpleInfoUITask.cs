@@ -161,7 +161,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             bool isReturnIntentInStatck,
             Vector3 windowWorldPosition,
             string mode,
-            PositionType posType,
+            PositionType posType = PositionType.UseInput,
             bool isShowItemObtainSource = false,
             Action<bool> onPipelineEnd = null,
             IUIBackgroundManager backgroundManager = null,
@@ -1036,6 +1036,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             switch (m_positionType)
             {
                 case PositionType.UseInput:
+                case PositionType.Pivot:
                     pos = m_windowWorldPos;
                     break;
                 case PositionType.OnLeft:
@@ -1671,6 +1672,20 @@ namespace EllaLio.ProjectX.Runtime.UI
             OnBottom = 4,
             LeftTop = 5,
             RightTop = 6,
+            // The panel's pivot sits on the given world position, as with UseInput.
+            Pivot = 7,
+        }
+
+        /// <summary>
+        /// The mode strings by name, for callers that pass ButtonMode.NoButton rather than the constant.
+        /// </summary>
+        public static class ButtonMode
+        {
+            public const string OnlyDetail = ItemSimpleInfoUIMode_OnlyDetail;
+            public const string NoButton = ItemSimpleInfoUIMode_NoButton;
+            public const string PreviewAndProduce = ItemSimpleInfoUIMode_PreviewAndProduce;
+            public const string PreviewAndTech = ItemSimpleInfoUIMode_PreviewAndTech;
+            public const string PreviewAndChoose = ItemSimpleInfoUIMode_PreviewAndChoose;
         }
 
         #region 非强制引导

@@ -53,7 +53,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             };
         }
 
-        public static bool ShowMsgBoxForEnterStation(bool isReturnBase, bool returnBaseForFunc = true, Action onMsgBoxCancel = null)
+        public static bool ShowMsgBoxForEnterStation(bool isReturnBase = false, bool returnBaseForFunc = true, Action onMsgBoxCancel = null)
         {
             var playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             // Only a jump to the nearest station from inside a wormhole needs the gate system;

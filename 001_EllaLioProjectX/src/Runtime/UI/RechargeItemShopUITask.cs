@@ -372,7 +372,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (m_rechargeItemShopUIController != null)
             {
                 UIProcess process = m_rechargeItemShopUIController.GetMainPanelShowOrHideProcess(false, immedite, false);
-                PlayUIProcess(process, onFinalized: (p, result) =>
+                PlayUIProcess(process, onEnd: (p, result) =>
                 {
                     // The task pauses only after the hide animation ends, so the panel is not cut
                     // off mid-transition; pausing also unregisters the deliver event.

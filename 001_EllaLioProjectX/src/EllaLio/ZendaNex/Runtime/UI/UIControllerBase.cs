@@ -48,6 +48,26 @@ namespace EllaLio.ZendaNex.Runtime.UI
             ReplaceListener(button.onClick, "Click:" + fieldName, action);
         }
 
+        /// <summary>
+        /// Sets the click listener of the button field. With isKeepOthers false it replaces the
+        /// field's listener as the two-argument form does; with true it replaces only the listener
+        /// set before under the same listenerKey, and the button's other listeners stay.
+        /// </summary>
+        public void SetButtonClickListener(string fieldName, Action<UIControllerBase> action, bool isKeepOthers, string listenerKey)
+        {
+            if (!isKeepOthers)
+            {
+                SetButtonClickListener(fieldName, action);
+                return;
+            }
+            var button = GetFieldValue<Button>(fieldName);
+            if (button == null)
+            {
+                return;
+            }
+            ReplaceListener(button.onClick, "Click:" + fieldName + ":" + listenerKey, action);
+        }
+
         public void SetButtonClickListener(string[] fieldNames, Action<UIControllerBase> action)
         {
             foreach (var fieldName in fieldNames)

@@ -671,8 +671,9 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 }
 
                 var ctrlDesc = UICtrlDescArray[i];
-                var layerDesc = GetLayerDescByName(ctrlDesc.m_attachLayerName);
-                var layer = GetLayerByName(ctrlDesc.m_attachLayerName);
+                var attachLayerName = GetAttachLayerName(ctrlDesc);
+                var layerDesc = GetLayerDescByName(attachLayerName);
+                var layer = GetLayerByName(attachLayerName);
                 if (layer == null)
                 {
                     // A missing lazy-load layer is expected and skipped quietly; any other missing
@@ -683,7 +684,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
                         continue;
                     }
                     Debug.LogError(string.Format("InitAllUIControllers fail for ctrl={0} can not find layer={1} in task={2}",
-                        ctrlDesc.m_ctrlName, ctrlDesc.m_attachLayerName, ToString()));
+                        ctrlDesc.m_ctrlName, attachLayerName, ToString()));
                 }
                 else
                 {
@@ -994,6 +995,34 @@ namespace EllaLio.ZendaNex.Runtime.UI
             return null;
         }
 
+        /// <summary>
+        /// The name of the layer a controller hangs on: the layer name it gives; else the layer at
+        /// its index in LayerDescArray; else the layer whose resource path is its prefab path.
+        /// </summary>
+        protected string GetAttachLayerName(UIControllerDesc ctrlDesc)
+        {
+            if (!string.IsNullOrEmpty(ctrlDesc.m_attachLayerName))
+            {
+                return ctrlDesc.m_attachLayerName;
+            }
+            var layerDescArray = LayerDescArray;
+            if (ctrlDesc.m_attachLayerIndex >= 0 && ctrlDesc.m_attachLayerIndex < layerDescArray.Length)
+            {
+                return layerDescArray[ctrlDesc.m_attachLayerIndex].m_layerName;
+            }
+            if (!string.IsNullOrEmpty(ctrlDesc.m_prefabResPath))
+            {
+                foreach (var desc in layerDescArray)
+                {
+                    if (desc.m_layerResPath == ctrlDesc.m_prefabResPath)
+                    {
+                        return desc.m_layerName;
+                    }
+                }
+            }
+            return null;
+        }
+
         protected SceneLayerBase GetLayerByName(string name)
         {
             foreach (var layer in m_layerArray)
@@ -1089,6 +1118,14 @@ namespace EllaLio.ZendaNex.Runtime.UI
             public string m_name;
             public DateTime? m_timeOutTime;
             public Action<string> m_onTimeOut;
+        }
+
+        /// <summary>
+        /// Indexes into m_layerArray (and LayerDescArray): slot 0 is the main layer.
+        /// </summary>
+        protected enum LayerIndex
+        {
+            Main = 0,
         }
 
         public class LayerDesc
