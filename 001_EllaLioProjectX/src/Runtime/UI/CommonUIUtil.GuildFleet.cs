@@ -4,8 +4,8 @@ using EllaLio.ProjectX.Common;
 namespace EllaLio.ProjectX.Runtime.UI
 {
     /// <summary>
-    /// The check of a guild fleet's name, kept apart from the other texts because it needs the
-    /// input string checker and the tip window.
+    /// The checks of names the player types (a guild fleet's, a ship template's), kept apart from
+    /// the other texts because they need the input string checker and the tip window.
     /// </summary>
     public static partial class CommonUIUtil
     {
@@ -27,6 +27,31 @@ namespace EllaLio.ProjectX.Runtime.UI
                 ? (int)ErrorCodes.PlayerNameCanNotBeEmpty
                 : ErrorCode.ErrCodeGuildFleetNameIllegal);
             return false;
+        }
+
+        /// <summary>
+        /// A ship custom template's name: not empty, within the configured length, no sensitive
+        /// word and no illegal character. A bad name shows its tip and gives false.
+        /// </summary>
+        public static bool CheckShipCustomTempleteNameValid(string templateName)
+        {
+            int maxLength = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(
+                ConfigableConstId.ConfigableConstId_ShipTemplateNameMaxLength).Value;
+            string validName;
+            var result = InputStringValidCheckHelper.CheckInputStringValid(templateName, maxLength,
+                InputStringCheckFlag.CheckAll, out validName, InputType.InputType_ShipTempleteName);
+            switch (result)
+            {
+                case InputStringCheckResult.Ok:
+                    return true;
+                case InputStringCheckResult.Empty:
+                case InputStringCheckResult.LengthError:
+                    TipWindowUITask.ShowTipWindowWithErrorCode(ErrorCode.ErrCodeShipCustomTemplateNameLenError);
+                    return false;
+                default:
+                    TipWindowUITask.ShowTipWindowWithErrorCode(ErrorCode.ErrCodeShipCustomTemplateNameInValid);
+                    return false;
+            }
         }
     }
 }
