@@ -12,5 +12,22 @@ namespace EllaLio.ZendaNex.Runtime.Scene
         {
             get { return SceneManager.Instance == null ? null : SceneManager.Instance.UICamera; }
         }
+
+        /// <summary>
+        /// The canvas the layer's prefab draws its UI on: the one on its root, else the first
+        /// below it; null before the prefab is attached.
+        /// </summary>
+        public Canvas LayerCanvas
+        {
+            get
+            {
+                if (LayerPrefabRoot == null)
+                {
+                    return null;
+                }
+                var canvas = LayerPrefabRoot.GetComponent<Canvas>();
+                return canvas != null ? canvas : LayerPrefabRoot.GetComponentInChildren<Canvas>(true);
+            }
+        }
     }
 }

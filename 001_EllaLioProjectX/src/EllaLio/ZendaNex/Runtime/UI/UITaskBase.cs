@@ -355,6 +355,12 @@ namespace EllaLio.ZendaNex.Runtime.UI
                     var layerResPath = layerDesc.m_layerResPath;
                     var isUILayer = layerDesc.m_isUILayer;
                     var layerIndex = layerDesc.m_index;
+                    // A layer that names a UI layer type of its own is made as that type.
+                    var uiLayerType = GetUILayerType(layerDesc);
+                    if (uiLayerType != null)
+                    {
+                        isUILayer = true;
+                    }
                     if (isUILayer)
                     {
                         // Marks that UI layers were created in this run, so OnLoadAllResCompleted
@@ -362,7 +368,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
                         // flag alone.
                         m_currPipeLineCtx.m_layerLoadedInPipe = true;
                         SceneManager.Instance.CreateLayer(
-                            typeof(UISceneLayer),
+                            uiLayerType ?? typeof(UISceneLayer),
                             layerName,
                             layerResPath,
                             (layer) =>
@@ -981,6 +987,20 @@ namespace EllaLio.ZendaNex.Runtime.UI
         {
             m_isUIInputEnable = isEnable;
             UIManager.Instance.GlobalUIInputEnable(Name, isGlobalEnable);
+        }
+
+        /// <summary>
+        /// The UI layer type a layer desc names, by type or by type name; null when it names none
+        /// or the type is no UISceneLayer.
+        /// </summary>
+        private static Type GetUILayerType(LayerDesc layerDesc)
+        {
+            var layerType = layerDesc.m_layerType;
+            if (layerType == null && !string.IsNullOrEmpty(layerDesc.m_sceneLayerTypeName))
+            {
+                layerType = Type.GetType(layerDesc.m_sceneLayerTypeName);
+            }
+            return layerType != null && typeof(UISceneLayer).IsAssignableFrom(layerType) ? layerType : null;
         }
 
         protected LayerDesc GetLayerDescByName(string name)
