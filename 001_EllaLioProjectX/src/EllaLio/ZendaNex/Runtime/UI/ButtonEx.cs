@@ -17,6 +17,15 @@ namespace EllaLio.ZendaNex.Runtime.UI
         public float m_longPressingTriggerTimeGap = 0.2f;
         public float m_doubleClickTimeGap = 0.3f;
 
+        /// <summary>
+        /// How long a press must be held to count as a long press (m_longPressStartTime).
+        /// </summary>
+        public float m_longPressThreshhold
+        {
+            get { return m_longPressStartTime; }
+            set { m_longPressStartTime = value; }
+        }
+
         public ButtonClickedEvent onLongPressStart = new ButtonClickedEvent();
         public ButtonClickedEvent onLongPressing = new ButtonClickedEvent();
         public ButtonClickedEvent onLongPressEnd = new ButtonClickedEvent();

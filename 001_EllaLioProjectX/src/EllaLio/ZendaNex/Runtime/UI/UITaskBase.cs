@@ -1318,6 +1318,20 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 m_category = category;
             }
 
+            /// <summary>
+            /// A controller on layerName, of the type ctrlTypeName names, hung on attachPath under
+            /// the layer; the createMode "Create" makes it on an instance of the prefab at
+            /// prefabResPath.
+            /// </summary>
+            public UIControllerDesc(string layerName, string createMode, string ctrlTypeName, string prefabResPath, string attachPath)
+            {
+                m_attachLayerName = layerName;
+                m_createCtrlInstanceWithPrefab = createMode == "Create";
+                m_ctrlTypeName = ctrlTypeName;
+                m_prefabResPath = prefabResPath;
+                m_attachPath = attachPath;
+            }
+
             public UIControllerDesc(int layerIndex, string prefabName, Type ctrlType)
             {
                 m_attachLayerIndex = layerIndex;
