@@ -8,7 +8,7 @@ namespace EllaLio.ProjectX.Runtime
         /// <summary>
         /// 是否列表中存在至少一个元素符合条件 filter
         /// </summary>
-		public static bool IsAny<T>(IList<T> list, Func<T, bool> filter)
+		public static bool IsAny<T>(this IList<T> list, Func<T, bool> filter)
         {
             // A null or empty list gives false.
             if (list == null)
@@ -68,7 +68,7 @@ namespace EllaLio.ProjectX.Runtime
         /// <summary>
         /// List<T>扩展插入排序
         /// </summary>
-        public static void InsertionSort<T>(IList<T> list, Func<T, T, int> filter)
+        public static void InsertionSort<T>(this IList<T> list, Func<T, T, int> filter)
         {
             if (list == null)
                 throw new ArgumentNullException("List");
@@ -97,7 +97,7 @@ namespace EllaLio.ProjectX.Runtime
         /// <summary>
         /// 寻找判别式，返回第一个符合条件的元素
         /// </summary>
-		public static T FindOne<T>(IList<T> list, Func<T, bool> filter)
+		public static T FindOne<T>(this IList<T> list, Func<T, bool> filter)
         {
             if (list == null || filter == null)
             {

@@ -37,7 +37,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
     public void Init(bool careClick)
     {
-      this.m_scrollCtrl.Init((IScrollItem) this, careClick);
+      this.m_scrollCtrl.Init((UIControllerBase) this, careClick);
     }
 
     public void UpdateGuildFleetMemberInfo(GuildFleetDetailsUITask.GuildFleetMemberDetailInfo member, string selfUserId)
