@@ -401,8 +401,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_MainCtrl.m_TabChallangeUIController.RefillCells(info, m_CurChageSelectWeekIndex);
                 m_MainCtrl.m_TabChallangeUIController.UpdateView(
                    getAll: m_getAccAll,
-                   curWeekIndex: m_CurChageSelectWeekIndex,
-                   maxWeekIndex: CurrChallangeQuestGroupInfoMaxIndex,
+                   index: m_CurChageSelectWeekIndex,
+                   weekIndexMax: CurrChallangeQuestGroupInfoMaxIndex,
                    m_dynamicResCacheDict);
             }
 

@@ -81,7 +81,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Input stays disabled for the whole sequence and is only re-enabled in the delayed
             // action after the fade-out.
             EnableUIInput(false, false);
-            ScreenFadeInOutUITask.StartFadeIn(delayStop: false);
+            ScreenFadeInOutUITask.StartFadeIn(isImmediate: false);
 
             ConfigDataCutInfo cutInfo = ConfigDataLoader.GetConfigDataCutInfo(m_chapterIndex);
 

@@ -458,7 +458,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         // TradeUITask gets the caller's intent, not this one, so returning from it
                         // skips this entry panel.
-                        TradeUITask.StartTradeUITask(returnToIntent.PrevTaskIntent, nextMode, onEnd, isRepeatableUserGuide: m_isRepeatableUserGuide, backgroundManager: m_backgroundManager);
+                        TradeUITask.StartTradeUITask(returnToIntent.PrevTaskIntent, nextMode, onEnd, isInRepeatableGuide: m_isRepeatableUserGuide, backgroundManager: m_backgroundManager);
                     }
                     
                 }, false);
