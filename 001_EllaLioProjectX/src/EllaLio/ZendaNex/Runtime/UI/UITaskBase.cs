@@ -355,6 +355,12 @@ namespace EllaLio.ZendaNex.Runtime.UI
                     var layerResPath = layerDesc.m_layerResPath;
                     var isUILayer = layerDesc.m_isUILayer;
                     var layerIndex = layerDesc.m_index;
+                    // A layer that names a UI layer type of its own is made as that type.
+                    var uiLayerType = GetUILayerType(layerDesc);
+                    if (uiLayerType != null)
+                    {
+                        isUILayer = true;
+                    }
                     if (isUILayer)
                     {
                         // Marks that UI layers were created in this run, so OnLoadAllResCompleted
@@ -362,7 +368,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
                         // flag alone.
                         m_currPipeLineCtx.m_layerLoadedInPipe = true;
                         SceneManager.Instance.CreateLayer(
-                            typeof(UISceneLayer),
+                            uiLayerType ?? typeof(UISceneLayer),
                             layerName,
                             layerResPath,
                             (layer) =>
@@ -671,8 +677,9 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 }
 
                 var ctrlDesc = UICtrlDescArray[i];
-                var layerDesc = GetLayerDescByName(ctrlDesc.m_attachLayerName);
-                var layer = GetLayerByName(ctrlDesc.m_attachLayerName);
+                var attachLayerName = GetAttachLayerName(ctrlDesc);
+                var layerDesc = GetLayerDescByName(attachLayerName);
+                var layer = GetLayerByName(attachLayerName);
                 if (layer == null)
                 {
                     // A missing lazy-load layer is expected and skipped quietly; any other missing
@@ -683,7 +690,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
                         continue;
                     }
                     Debug.LogError(string.Format("InitAllUIControllers fail for ctrl={0} can not find layer={1} in task={2}",
-                        ctrlDesc.m_ctrlName, ctrlDesc.m_attachLayerName, ToString()));
+                        ctrlDesc.m_ctrlName, attachLayerName, ToString()));
                 }
                 else
                 {
@@ -991,6 +998,20 @@ namespace EllaLio.ZendaNex.Runtime.UI
             UIManager.Instance.GlobalUIInputEnable(Name, isGlobalEnable);
         }
 
+        /// <summary>
+        /// The UI layer type a layer desc names, by type or by type name; null when it names none
+        /// or the type is no UISceneLayer.
+        /// </summary>
+        private static Type GetUILayerType(LayerDesc layerDesc)
+        {
+            var layerType = layerDesc.m_layerType;
+            if (layerType == null && !string.IsNullOrEmpty(layerDesc.m_sceneLayerTypeName))
+            {
+                layerType = Type.GetType(layerDesc.m_sceneLayerTypeName);
+            }
+            return layerType != null && typeof(UISceneLayer).IsAssignableFrom(layerType) ? layerType : null;
+        }
+
         protected LayerDesc GetLayerDescByName(string name)
         {
             foreach (var desc in LayerDescArray)
@@ -998,6 +1019,34 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 if (desc.m_layerName == name)
                 {
                     return desc;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The name of the layer a controller hangs on: the layer name it gives; else the layer at
+        /// its index in LayerDescArray; else the layer whose resource path is its prefab path.
+        /// </summary>
+        protected string GetAttachLayerName(UIControllerDesc ctrlDesc)
+        {
+            if (!string.IsNullOrEmpty(ctrlDesc.m_attachLayerName))
+            {
+                return ctrlDesc.m_attachLayerName;
+            }
+            var layerDescArray = LayerDescArray;
+            if (ctrlDesc.m_attachLayerIndex >= 0 && ctrlDesc.m_attachLayerIndex < layerDescArray.Length)
+            {
+                return layerDescArray[ctrlDesc.m_attachLayerIndex].m_layerName;
+            }
+            if (!string.IsNullOrEmpty(ctrlDesc.m_prefabResPath))
+            {
+                foreach (var desc in layerDescArray)
+                {
+                    if (desc.m_layerResPath == ctrlDesc.m_prefabResPath)
+                    {
+                        return desc.m_layerName;
+                    }
                 }
             }
             return null;
@@ -1098,6 +1147,14 @@ namespace EllaLio.ZendaNex.Runtime.UI
             public string m_name;
             public DateTime? m_timeOutTime;
             public Action<string> m_onTimeOut;
+        }
+
+        /// <summary>
+        /// Indexes into m_layerArray (and LayerDescArray): slot 0 is the main layer.
+        /// </summary>
+        protected enum LayerIndex
+        {
+            Main = 0,
         }
 
         public class LayerDesc
@@ -1268,6 +1325,20 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 : this(ctrlName, layerName, prefabResPath)
             {
                 m_category = category;
+            }
+
+            /// <summary>
+            /// A controller on layerName, of the type ctrlTypeName names, hung on attachPath under
+            /// the layer; the createMode "Create" makes it on an instance of the prefab at
+            /// prefabResPath.
+            /// </summary>
+            public UIControllerDesc(string layerName, string createMode, string ctrlTypeName, string prefabResPath, string attachPath)
+            {
+                m_attachLayerName = layerName;
+                m_createCtrlInstanceWithPrefab = createMode == "Create";
+                m_ctrlTypeName = ctrlTypeName;
+                m_prefabResPath = prefabResPath;
+                m_attachPath = attachPath;
             }
 
             public UIControllerDesc(int layerIndex, string prefabName, Type ctrlType)
