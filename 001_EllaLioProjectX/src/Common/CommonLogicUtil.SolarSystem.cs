@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Common
@@ -146,6 +148,91 @@ namespace EllaLio.ProjectX.Common
         {
             GDBSolarSystemEditorChannelInfo channelInfo = GetSolarSystemEditorChannelInfo(solarSystemId, null);
             return channelInfo != null && channelInfo.EnablePlayerSovereignty;
+        }
+
+        /// <summary>
+        /// Whether the galaxy data marks the solar system as a wormhole system; false for an
+        /// unknown id.
+        /// </summary>
+        public static bool IsWormholeSolarSystem(int solarSystemId)
+        {
+            GDBSolarSystemSimpleInfo simpleInfo = ConfigDataHelper.GDBDataLoader.GetGDBSolarSystemSimpleInfo(solarSystemId);
+            return simpleInfo != null && simpleInfo.SolarsystemType == SolarSystemType.Wormhole;
+        }
+
+        /// <summary>
+        /// The quest level that a signal difficulty gives, read from the quest level table keyed by
+        /// the difficulty; 0 when the table has no row for it.
+        /// </summary>
+        public static int GetQuestLevelBySignalDifficult(int difficultLevel)
+        {
+            ConfigDataQuestLevelInfo confInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataQuestLevelInfo(difficultLevel);
+            return confInfo == null ? 0 : confInfo.Level;
+        }
+
+        /// <summary>
+        /// Scene animation assets are configured with their full path, so it is used unchanged.
+        /// </summary>
+        public static string GetSceneAnimationResFullPath(string resPath)
+        {
+            return resPath;
+        }
+
+        /// <summary>
+        /// The quest pool row for a solar system whose quest pool holds poolCount: the row with the
+        /// highest id not above the percentage of the pool already used (see
+        /// GetSolarSystemPoolUsedPercent); null when no row applies.
+        /// </summary>
+        public static ConfigDataSolarSystemQuestPoolCountInfo GetSolarSystemQuestPoolInfoByPoolCount(int poolCount, int solarSystemId)
+        {
+            return GetPoolInfoByUsedPercent(ConfigDataHelper.ConfigDataLoader.GetAllConfigDataSolarSystemQuestPoolCountInfo(),
+                GetSolarSystemPoolUsedPercent(poolCount, solarSystemId));
+        }
+
+        /// <summary>
+        /// The delegate mission pool row for a solar system, chosen as for the quest pool.
+        /// </summary>
+        public static ConfigDataSolarSystemDelegateMissionPoolCountInfo GetSolarSystemDelegateMissionPoolInfoByPoolCount(int poolCount, int solarSystemId)
+        {
+            return GetPoolInfoByUsedPercent(ConfigDataHelper.ConfigDataLoader.GetAllConfigDataSolarSystemDelegateMissionPoolCountInfo(),
+                GetSolarSystemPoolUsedPercent(poolCount, solarSystemId));
+        }
+
+        /// <summary>
+        /// How much of the solar system's pool is used, in whole percent: the pool starts at the
+        /// init value of the system's difficulty (row difficulty + 1) and falls as quests are
+        /// taken. For example, an init value of 20 with 5 left gives 75. -1 when the system has no
+        /// init value.
+        /// </summary>
+        private static int GetSolarSystemPoolUsedPercent(int poolCount, int solarSystemId)
+        {
+            ConfigDataSolarSystemPoolCountInitInfo initInfo =
+                ConfigDataHelper.ConfigDataLoader.GetConfigDataSolarSystemPoolCountInitInfo(GetSolarSystemDifficultLevel(solarSystemId) + 1);
+            if (initInfo == null || initInfo.QuestPoolCountInitValue <= 0)
+            {
+                return -1;
+            }
+            int left = Math.Max(0, Math.Min(poolCount, initInfo.QuestPoolCountInitValue));
+            return (int)((1.0f - (float)left / initInfo.QuestPoolCountInitValue) * 100f);
+        }
+
+        private static T GetPoolInfoByUsedPercent<T>(Dictionary<int, T> rows, int usedPercent) where T : class
+        {
+            if (rows == null || usedPercent < 0)
+            {
+                return null;
+            }
+            T result = null;
+            int resultId = int.MinValue;
+            foreach (KeyValuePair<int, T> row in rows)
+            {
+                if (row.Key <= usedPercent && row.Key > resultId)
+                {
+                    resultId = row.Key;
+                    result = row.Value;
+                }
+            }
+            return result;
         }
 
         private static GDBSolarSystemEditorChannelInfo GetSolarSystemEditorChannelInfo(int solarSystemId, GDBSolarSystemInfo solarSystemInfo)

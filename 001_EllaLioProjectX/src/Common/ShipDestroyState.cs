@@ -24,5 +24,12 @@ namespace EllaLio.ProjectX.Common
         /// The ship was used up by a ship upgrade; it leaves the hangar for good.
         /// </summary>
         ShipDestroyState_OnShipUpgrade = 3,
+
+        /// <summary>
+        /// Names that callers use for the not-destroyed state; all equal None.
+        /// </summary>
+        Normal = None,
+        NotDestroyed = None,
+        ShipDestroyState_Normal = None,
     }
 }

@@ -12,5 +12,10 @@ namespace EllaLio.ProjectX.Common
         DiplomacyFriendly,
         DiplomacyNeutral,
         Enemy,
+
+        /// <summary>
+        /// No state known for the target; callers treat it as having no target list state.
+        /// </summary>
+        Invalid = -1,
     }
 }

@@ -15,6 +15,11 @@ namespace EllaLio.ProjectX.Common.Client
         {
         }
 
+        public float CalcPropertiesById(PropertiesId propertiesId)
+        {
+            return m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(propertiesId);
+        }
+
         public float GetShipCPUMaxVaule()
         {
             return m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipCPU_Final);

@@ -83,6 +83,8 @@ namespace EllaLio.ConfigData
         Dictionary<int, ConfigDataShipNamedEffectTypeInfo> GetAllConfigDataShipNamedEffectTypeInfo();
         Dictionary<int, ConfigDataShipPreCustomTemplateInfo> GetAllConfigDataShipPreCustomTemplateInfo();
         System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemFlourishLevelInfo> GetAllConfigDataSolarSystemFlourishLevelInfo();
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemQuestPoolCountInfo> GetAllConfigDataSolarSystemQuestPoolCountInfo();
+        System.Collections.Generic.Dictionary<Int32, ConfigDataSolarSystemDelegateMissionPoolCountInfo> GetAllConfigDataSolarSystemDelegateMissionPoolCountInfo();
         Dictionary<int, ConfigDataSystemFuncTypeInfo> GetAllConfigDataSystemFuncTypeInfo();
         Dictionary<int, ConfigDataTechUITypeInfo> GetAllConfigDataTechUITypeInfo();
         Dictionary<int, ConfigDataTradeBuyNpcShopInfo> GetAllConfigDataTradeBuyNpcShopInfo();

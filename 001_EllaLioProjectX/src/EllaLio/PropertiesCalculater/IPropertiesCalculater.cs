@@ -38,7 +38,7 @@ namespace EllaLio.PropertiesCalculater
         /// Each getter returns a bool and hands the value back through result. There is one getter
         /// per algorithm except Custom.
         /// </summary>
-        bool GetPropertiesByIdAdd(int propertiesId, out float result, object ctx);
+        bool GetPropertiesByIdAdd(int propertiesId, out float result, object ctx = null);
         bool GetPropertiesByIdMin(int propertiesId, out float result, object ctx);
         bool GetPropertiesByIdMax(int propertiesId, out float result, object ctx);
         bool GetPropertiesByIdOneAddMulti(int propertiesId, out float result, object ctx);
