@@ -104,6 +104,38 @@ namespace EllaLio.ProjectX.Common
             }
         }
 
+        /// <summary>
+        /// Adds every icon the ship screens show for the ship: its item and large icons, the icons
+        /// of its normal weapon and default booster and repairer, and those of its super weapon,
+        /// super equipment and tactical equipment. Empty paths are skipped.
+        /// </summary>
+        public void CollectAllIconResources(List<string> resList)
+        {
+            AddIfNotEmpty(resList, GetIconArtResourcePath());
+            AddIfNotEmpty(resList, GetShipLargeIconArtResourcePath());
+            AddIfNotEmpty(resList, GetNormalWeaponIconResPath());
+            AddIfNotEmpty(resList, GetStaticDefaultBoosterIconResPath());
+            AddIfNotEmpty(resList, GetStaticDefaultRepairerIconResPath());
+            AddIfNotEmpty(resList, GetSuperWeaponIconResPath());
+            AddIfNotEmpty(resList, GetSuperEquipIconResPath());
+            List<string> tacticalEquipIcons = GetTacticalEquipIconResPath();
+            if (tacticalEquipIcons != null)
+            {
+                foreach (string icon in tacticalEquipIcons)
+                {
+                    AddIfNotEmpty(resList, icon);
+                }
+            }
+        }
+
+        private static void AddIfNotEmpty(List<string> resList, string resPath)
+        {
+            if (!string.IsNullOrEmpty(resPath))
+            {
+                resList.Add(resPath);
+            }
+        }
+
         public string GetNormalWeaponIconResPath()
         {
             return GetSlotGroupItemIconResPath(GetNormalWeaponGroup());

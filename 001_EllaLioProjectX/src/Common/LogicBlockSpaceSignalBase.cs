@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Common
@@ -38,6 +39,48 @@ namespace EllaLio.ProjectX.Common
                 default:
                     return SignalType.None;
             }
+        }
+
+        /// <summary>
+        /// The signals of every type still unexpired in the solar system; null when the system has
+        /// no space signal info at all.
+        /// </summary>
+        public List<SignalInfo> GetSpaceSignalListBySolarSystemId(int solarSystemId)
+        {
+            SolarSystemSpaceSignalInfo ssssi = m_dc.GetSolarSystemSpaceSignalInfo(solarSystemId);
+            if (ssssi == null)
+            {
+                return null;
+            }
+            DateTime now = m_playerCtx.GetCurrServerTime();
+            List<SignalInfo> result = new List<SignalInfo>();
+            foreach (SpaceSignalResultInfo resultInfo in ssssi.m_spaceSignalResultInfoMap.Values)
+            {
+                if (resultInfo == null || resultInfo.m_expiryTime <= now)
+                {
+                    continue;
+                }
+                foreach (SignalInfo signal in resultInfo.m_infoList)
+                {
+                    if (signal.m_expiryTime > now)
+                    {
+                        result.Add(signal);
+                    }
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Whether the solar system holds a scan result of the signal type that has not expired
+        /// yet.
+        /// </summary>
+        public bool CheckSpaceSignalNotExpiredBySolarSystemId(int solarSystemId, SignalType signalType)
+        {
+            SolarSystemSpaceSignalInfo ssssi;
+            SpaceSignalResultInfo resultInfo;
+            m_dc.GetSolarSystemSpaceSignalInfo(solarSystemId, signalType, out ssssi, out resultInfo);
+            return resultInfo != null && resultInfo.m_expiryTime > m_playerCtx.GetCurrServerTime();
         }
     }
 }

@@ -682,7 +682,7 @@ namespace EllaLio.ProjectX.Common.Client {
         }
 
         public static void StrikeForCelestial(IStrikeSrcUITask srcTask, NavigationNodeType navigationType
-                                              , int destId, int solarSystemId, uint destSceneInstanceId, IUIBackgroundManager backgroundManager = null) {
+                                              , int destId, int solarSystemId, uint destSceneInstanceId = 0, IUIBackgroundManager backgroundManager = null) {
             switch (GetStrikeResultForCelestial(navigationType, destId, solarSystemId, destSceneInstanceId)) {
                 case StrikeResult.HideSolarySystem:
                     OnHideSolarySystem();
@@ -988,8 +988,8 @@ namespace EllaLio.ProjectX.Common.Client {
             return true;
         }
 
-        public static void StrikeInSpace(NavigationNodeType destType, int destSolarSystemId, int destId, ulong targetInstanceId
-                                         , int questInstanceId, uint globalSceneInstanceid, string teamMemberGameUserId = null
+        public static void StrikeInSpace(NavigationNodeType destType, int destSolarSystemId, int destId, ulong targetInstanceId = 0
+                                         , int questInstanceId = 0, uint globalSceneInstanceid = 0, string teamMemberGameUserId = null
                                          , string guildMemberGameUserId = null, Action<bool> onEnd = null) {
             if (IsableToNavigationInSpace() == false) {
                 if (onEnd != null) {
