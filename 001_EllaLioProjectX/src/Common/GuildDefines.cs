@@ -32,6 +32,17 @@ namespace EllaLio.ProjectX.Common
         SecondHalf,
         Declaration,
         BattleEnd,
+
+        /// <summary>
+        /// The building is not open to attack: no battle is going on for it.
+        /// </summary>
+        NotOccupy,
+
+        /// <summary>
+        /// The battle ended with the attackers' or the defenders' win.
+        /// </summary>
+        GuildBattleStatus_AtkWin,
+        GuildBattleStatus_DefWin,
     }
 
     /// <summary>
@@ -50,6 +61,21 @@ namespace EllaLio.ProjectX.Common
         Normal,
         Recycling,
         Offline,
+
+        /// <summary>
+        /// The building is working on a production order.
+        /// </summary>
+        Producing,
+
+        /// <summary>
+        /// No building: the status of an empty building slot.
+        /// </summary>
+        NULL = -1,
+
+        /// <summary>
+        /// Another name for Deploying: the building is still being built.
+        /// </summary>
+        Building = Deploying,
     }
 
     /// <summary>
