@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Common
 {
@@ -22,6 +23,28 @@ namespace EllaLio.ProjectX.Common
         public List<int> GetMonsterTeamList()
         {
             return GetParamList(2 + GetParam(1));
+        }
+
+        /// <summary>
+        /// The bind money the fight's monsters drop, summed over the signal config's bound
+        /// currency drops of that currency.
+        /// </summary>
+        public int GetExpectBindMoneyReward()
+        {
+            int reward = 0;
+            if (m_confInfo == null || m_confInfo.MonsterDropInfo == null)
+            {
+                return reward;
+            }
+            foreach (SignalInfoMonsterDropInfo dropInfo in m_confInfo.MonsterDropInfo)
+            {
+                if (dropInfo.Type == StoreItemType.StoreItemType_Currency && dropInfo.IsBind
+                    && dropInfo.Id == (int)CurrencyType.CurrencyType_BindMoney)
+                {
+                    reward += dropInfo.Count;
+                }
+            }
+            return reward;
         }
 
         private List<int> GetParamList(int countIndex)

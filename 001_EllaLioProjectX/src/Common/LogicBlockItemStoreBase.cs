@@ -102,7 +102,7 @@ namespace EllaLio.ProjectX.Common
             return null;
         }
 
-        public LBStoreItem GetMSStoreItemById(StoreItemType itemType, int itemConfigId, bool isBind,
+        public LBStoreItem GetMSStoreItemById(StoreItemType itemType, int itemConfigId, bool isBind = false,
             bool isFreezing = false)
         {
             foreach (var item in m_itemList)

@@ -207,7 +207,7 @@ namespace EllaLio.ProjectX.Common
         /// Lookup matches type, config id, bind and freezing state together, so one config id can
         /// own up to four separate stacks.
         /// </summary>
-        public LBShipStoreItemBase GetShipStoreItemByConfigId(StoreItemType itemType, int itemId, bool isBind, bool isFreezing)
+        public LBShipStoreItemBase GetShipStoreItemByConfigId(StoreItemType itemType, int itemId, bool isBind = false, bool isFreezing = false)
         {
             foreach (var item in m_shipStoreItemList)
             {

@@ -20,6 +20,14 @@ namespace EllaLio.ProjectX.Common.Client
             return m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(propertiesId);
         }
 
+        /// <summary>
+        /// The string key of the ship's description in its config.
+        /// </summary>
+        public string GetShipDescriptionStringkey()
+        {
+            return m_ownerShip.GetShipConfInfo().DescStrKey;
+        }
+
         public float GetShipCPUMaxVaule()
         {
             return m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipCPU_Final);

@@ -27,6 +27,26 @@ namespace EllaLio.ProjectX.Common.Client
             return true;
         }
 
+        /// <summary>
+        /// The icon of the weapon or equipment fitted in the slot group; empty for an empty group.
+        /// </summary>
+        public string GetWeaponEquipIconResPath(LBStaticWeaponEquipSlotGroup group)
+        {
+            return GetSlotGroupItemIconResPath(group);
+        }
+
+        /// <summary>
+        /// The icon of the ammo loaded in the slot group; empty when the group holds no ammo.
+        /// </summary>
+        public string GetAmmoIconResPath(LBStaticWeaponEquipSlotGroup group)
+        {
+            if (group == null || group.GetAmmoConfId() == 0)
+            {
+                return string.Empty;
+            }
+            return ClientStoreItemBaseHelper.GetItemIconResFullPath(group.GetAmmoType(), group.GetAmmoConfId()) ?? string.Empty;
+        }
+
         protected override ConfigDataSpaceShipInfo GetConfInfo()
         {
             return m_ownerShip.GetShipConfInfo();
