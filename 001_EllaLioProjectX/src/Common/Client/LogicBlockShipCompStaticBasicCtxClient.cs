@@ -15,6 +15,19 @@ namespace EllaLio.ProjectX.Common.Client
         {
         }
 
+        public float CalcPropertiesById(PropertiesId propertiesId)
+        {
+            return m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(propertiesId);
+        }
+
+        /// <summary>
+        /// The string key of the ship's description in its config.
+        /// </summary>
+        public string GetShipDescriptionStringkey()
+        {
+            return m_ownerShip.GetShipConfInfo().DescStrKey;
+        }
+
         public float GetShipCPUMaxVaule()
         {
             return m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipCPU_Final);
