@@ -191,6 +191,23 @@ namespace UnityEngine
 
         public Transform FindChild(string path) { return Find(path); }
 
+        /// <summary>
+        /// Finds the nearest descendant (breadth first, at any depth) whose name is the given one;
+        /// objects that are not active in the hierarchy are skipped unless includeInactive is set.
+        /// </summary>
+        public Transform FindInChildren(string childName, bool includeInactive)
+        {
+            var queue = new Queue<Transform>(m_children);
+            while (queue.Count > 0)
+            {
+                var t = queue.Dequeue();
+                if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
+                if (t.name == childName) return t;
+                foreach (var c in t.m_children) queue.Enqueue(c);
+            }
+            return null;
+        }
+
         internal List<Transform> Children() { return new List<Transform>(m_children); }
 
         public IEnumerator GetEnumerator() { return Children().GetEnumerator(); }

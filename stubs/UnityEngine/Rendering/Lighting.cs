@@ -16,6 +16,18 @@ namespace UnityEngine
         Point = 2,
         Area = 3
     }
+
+    /// <summary>The camera's sky box material; kept, not drawn.</summary>
+    public class Skybox : Behaviour
+    {
+        public Material material { get; set; }
+    }
+
+    /// <summary>Realtime global illumination; there is no lighting to update.</summary>
+    public static class DynamicGI
+    {
+        public static void UpdateEnvironment() { }
+    }
 }
 
 namespace UnityEngine.Rendering
@@ -33,15 +45,4 @@ namespace UnityEngine.Rendering
         public float weight;
     }
 
-    /// <summary>The camera's sky box material; kept, not drawn.</summary>
-    public class Skybox : Behaviour
-    {
-        public Material material { get; set; }
-    }
-
-    /// <summary>Realtime global illumination; there is no lighting to update.</summary>
-    public static class DynamicGI
-    {
-        public static void UpdateEnvironment() { }
-    }
 }

@@ -48,6 +48,15 @@ namespace UnityEngine.UI
 
         public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
 
+        /// <summary>
+        /// The rectangle to draw in, in local space. Nothing is rasterized, so no pixel snapping
+        /// moves its edges: it is the RectTransform's rect.
+        /// </summary>
+        public Rect GetPixelAdjustedRect()
+        {
+            return rectTransform == null ? new Rect(0f, 0f, 0f, 0f) : rectTransform.rect;
+        }
+
         /// <summary>The mesh that the last rebuild made.</summary>
         internal VertexHelper Mesh { get { return m_vertexHelper; } }
 

@@ -30,5 +30,12 @@ namespace EllaLio.ZendaNex.Runtime
         {
             return m_criProvider;
         }
+
+        /// <summary>The cue's length in seconds; 0 for a cue that no loaded cue sheet holds.</summary>
+        public float GetCueLength(string cueName)
+        {
+            long lengthMs = CriAtomCueLengths.GetLengthMs(cueName);
+            return lengthMs > 0 ? lengthMs / 1000f : 0f;
+        }
     }
 }
