@@ -175,6 +175,7 @@ namespace UnityEngine
         public void SetFloat(int nameID, float value) { m_values[Shader.IdToName(nameID) ?? nameID.ToString()] = value; }
         public float GetFloat(string name) { return m_values.TryGetValue(name, out var v) && v is float f ? f : 0f; }
         public void SetColor(string name, Color value) { m_values[name] = value; }
+        public void SetColor(int nameID, Color value) { m_values[Shader.IdToName(nameID) ?? nameID.ToString()] = value; }
         public void SetVector(string name, Vector4 value) { m_values[name] = value; }
         public void SetTexture(string name, Texture value) { m_values[name] = value; }
     }
