@@ -3,16 +3,14 @@ using UnityEngine;
 namespace EllaLio.ZendaNex.Runtime
 {
     /// <summary>
-    /// The audio manager used when the game plays its sound through Unity's own audio rather than
-    /// CRI: the channels of AudioManager, and the default audio listener object that the screens
-    /// without a camera listener of their own switch on and off.
+    /// The audio manager used when the game plays its sound through Unity's own audio (CRI off):
+    /// the channels of AudioManager, and the default audio listener that hears the scenes that
+    /// bring no listener of their own.
     /// </summary>
     public class AudioManager4Unity : AudioManager
     {
-        private const string DefaultAudioListenerName = "DefaultAudioListener";
-
         private static AudioManager4Unity m_instance;
-        protected GameObject m_defaultAudioListenerGo;
+        private AudioListener m_defaultAudioListener;
 
         public static AudioManager4Unity Instance
         {
@@ -27,20 +25,22 @@ namespace EllaLio.ZendaNex.Runtime
         }
 
         /// <summary>
-        /// Switches the default listener object on or off; it is made on first use and kept
-        /// across scene loads.
+        /// Switches the default listener on or off; it is made, on an object that outlives scene
+        /// changes, the first time it is switched on.
         /// </summary>
         public void EnableDefaultAudioListener(bool enable)
         {
-            if (m_defaultAudioListenerGo == null)
+            if (m_defaultAudioListener == null)
             {
-                m_defaultAudioListenerGo = new GameObject(DefaultAudioListenerName);
-                Object.DontDestroyOnLoad(m_defaultAudioListenerGo);
+                if (!enable)
+                {
+                    return;
+                }
+                GameObject listenerGo = new GameObject("DefaultAudioListener");
+                Object.DontDestroyOnLoad(listenerGo);
+                m_defaultAudioListener = listenerGo.AddComponent<AudioListener>();
             }
-            if (m_defaultAudioListenerGo.activeSelf != enable)
-            {
-                m_defaultAudioListenerGo.SetActive(enable);
-            }
+            m_defaultAudioListener.enabled = enable;
         }
     }
 }
