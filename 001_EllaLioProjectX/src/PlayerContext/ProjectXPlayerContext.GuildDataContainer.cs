@@ -321,6 +321,11 @@ namespace EllaLio.ProjectX.PlayerContext
                 m_dsGuildTrade.GuildTradePortExtraInfoListUpdate(guildTradePortExtraInfoList, dataVersion);
             }
 
+            public ushort GetGuildTradePortDataVersion()
+            {
+                return m_dsGuildTrade.GetDataVersion();
+            }
+
             #endregion
 
             #region fleets

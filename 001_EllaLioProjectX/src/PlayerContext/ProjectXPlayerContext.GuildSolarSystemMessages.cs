@@ -147,6 +147,7 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnGuildBattleSimpleReportInfoAck(GuildBattleSimpleReportInfoAck ack)
         {
             Debug.Log(string.Format("OnGuildBattleSimpleReportInfoAck result {0} count {1}", ack.Result, ack.GuildBattleSimpleReportInfoList.Count));
+            m_lbGuild.OnGuildBattleSimpleReportInfoAck(ack);
             if (m_eventOnGuildBattleSimpleReportInfoAck != null)
             {
                 m_eventOnGuildBattleSimpleReportInfoAck(ack.Result);

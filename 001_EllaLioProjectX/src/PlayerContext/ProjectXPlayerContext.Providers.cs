@@ -515,7 +515,12 @@ namespace EllaLio.ProjectX.PlayerContext
             return m_lbFunctionOpenState;
         }
 
-        public LogicBlockGuildBase GetLBGuild()
+        public LogicBlockGuildClient GetLBGuild()
+        {
+            return m_lbGuild;
+        }
+
+        LogicBlockGuildBase ILBPlayerContextLBProvider.GetLBGuild()
         {
             return m_lbGuild;
         }

@@ -44,6 +44,14 @@ namespace EllaLio.ProjectX.PlayerContext
         }
 
         /// <summary>
+        /// Gives up the accepted quest; the ack removes it from the quest list.
+        /// </summary>
+        public bool SendQuestCancelReq(int questInstanceId)
+        {
+            return SendRequest(new QuestCancelReq { QuestInstanceId = questInstanceId }, "SendQuestCancelReq");
+        }
+
+        /// <summary>
         /// Starts the failed quest again.
         /// </summary>
         public bool SendQuestRetryOnFailReq(int questInstanceId)

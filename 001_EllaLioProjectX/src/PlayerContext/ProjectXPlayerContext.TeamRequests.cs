@@ -7,6 +7,19 @@ namespace EllaLio.ProjectX.PlayerContext
 {
     public partial class ProjectXPlayerContext
     {
+        // 发送创建队伍请求, 结果由 EventOnTeamCreateAck 返回
+        public bool SendTeamCreateReq()
+        {
+            Debug.Log("SendTeamCreateReq");
+            TeamCreateReq req = new TeamCreateReq();
+            if (!m_networkClient.SendMessage(req))
+            {
+                Debug.LogError("SendMessage send SendTeamCreateReq fail");
+                return false;
+            }
+            return true;
+        }
+
         // 发送邀请组队请求
         public bool SendTeamInviteReq(string playerName, string gameUserId)
         {
