@@ -16,8 +16,8 @@ namespace EllaLio.ProjectX.PlayerContext
             private HashSet<ulong> m_readDestoryedGuildFlagShipSet;
             private HashSet<ulong> m_readBuildingLostReportSet;
             private HashSet<ulong> m_readSovereignLostReportSet;
-            private Dictionary<string, long> m_longDataDict;
-            private Dictionary<string, bool> m_boolDataDict;
+            private List<PlayerCustomDataInt64> m_longDataList;
+            private List<PlayerCustomDataBoolean> m_boolDataList;
 
             public DataSectionClientCustomData()
             {
@@ -42,13 +42,13 @@ namespace EllaLio.ProjectX.PlayerContext
                 {
                     m_readSovereignLostReportSet = new HashSet<ulong>();
                 }
-                if (m_longDataDict == null)
+                if (m_longDataList == null)
                 {
-                    m_longDataDict = new Dictionary<string, long>();
+                    m_longDataList = new List<PlayerCustomDataInt64>();
                 }
-                if (m_boolDataDict == null)
+                if (m_boolDataList == null)
                 {
-                    m_boolDataDict = new Dictionary<string, bool>();
+                    m_boolDataList = new List<PlayerCustomDataBoolean>();
                 }
             }
 
@@ -114,24 +114,44 @@ namespace EllaLio.ProjectX.PlayerContext
 
             public void AddOrUpdateCustomData(string dataStrKey, long dataValue)
             {
-                m_longDataDict[dataStrKey] = dataValue;
+                PlayerCustomDataInt64 data = m_longDataList.Find(item => item.m_key == dataStrKey);
+                if (data == null)
+                {
+                    m_longDataList.Add(new PlayerCustomDataInt64(dataStrKey, dataValue));
+                }
+                else
+                {
+                    data.m_value = dataValue;
+                }
                 SetDirty();
             }
 
             public void AddOrUpdateCustomData(string dataStrKey, bool dataValue)
             {
-                m_boolDataDict[dataStrKey] = dataValue;
+                PlayerCustomDataBoolean data = m_boolDataList.Find(item => item.m_key == dataStrKey);
+                if (data == null)
+                {
+                    m_boolDataList.Add(new PlayerCustomDataBoolean(dataStrKey, dataValue));
+                }
+                else
+                {
+                    data.m_value = dataValue;
+                }
                 SetDirty();
             }
 
             public bool TryGetCustomData(string dataStrKey, out long dataValue)
             {
-                return m_longDataDict.TryGetValue(dataStrKey, out dataValue);
+                PlayerCustomDataInt64 data = m_longDataList.Find(item => item.m_key == dataStrKey);
+                dataValue = data != null ? data.m_value : 0L;
+                return data != null;
             }
 
             public bool TryGetCustomData(string dataStrKey, out bool dataValue)
             {
-                return m_boolDataDict.TryGetValue(dataStrKey, out dataValue);
+                PlayerCustomDataBoolean data = m_boolDataList.Find(item => item.m_key == dataStrKey);
+                dataValue = data != null && data.m_value;
+                return data != null;
             }
         }
     }
