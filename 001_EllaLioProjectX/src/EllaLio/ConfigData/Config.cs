@@ -112,6 +112,13 @@ namespace EllaLio.ConfigData
 
         // No value: 0, which no member above takes.
         CurrencyType_Invalid = 0,
+
+        // Other names callers use. Neutral and ECD_Originium are the exclusive bounds of the faction
+        // credit currencies (ECD .. CIV): the battle credit below them belongs to no faction, the
+        // galas above them are no credit. A trade shop pays for what it buys back in trade money.
+        CurrencyType_CreditCurrency_Neutral = CurrencyType_CreditCurrency_One,
+        CurrencyType_CreditCurrency_ECD_Originium = CurrencyType_PanGala,
+        CurrencyType_TradeSellItem = CurrencyType_TradeMoney,
     }
     
     /// <summary>

@@ -15,9 +15,9 @@ namespace EllaLio.ConfigData
             set { _ID = value; }
         }
 
-        private int _Category;
+        private TempleteCategory _Category;
         [ProtoBuf.ProtoMemberAttribute(2, Name = @"Category", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int Category
+        public TempleteCategory Category
         {
             get { return _Category; }
             set { _Category = value; }

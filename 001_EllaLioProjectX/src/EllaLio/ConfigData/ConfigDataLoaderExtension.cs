@@ -21,6 +21,14 @@ namespace EllaLio.ConfigData
         }
 
         /// <summary>
+        /// The string table row of id; null when there is none.
+        /// </summary>
+        public static ConfigDataStringTable GetConfigDataStringTable(this IConfigDataLoader loader, StringTableId id)
+        {
+            return loader.GetConfigDataStringTable((int)id);
+        }
+
+        /// <summary>
         /// The constant's row; null when the table has none.
         /// </summary>
         public static ConfigDataConfigableConst GetConfigDataConfigableConst(this IConfigDataLoader loader, ConfigableConstId id)

@@ -1132,6 +1132,8 @@ namespace EllaLio.ConfigData
 
 		// The names below are the ones some callers use for settings listed above; each has the
 		// value of the setting it names, so both spellings read the same table row.
+		ConfigableConstId_GuildLossCompensationLimitTimeSpan = ConfigableConstId_GuildCompensationTimeoutHours,
+		ConfigableConstId_MaxGuildLossCompensationDonateTimesPerDay = ConfigableConstId_GuildCompensationDailyDonateCountLimit,
 		FreePublicStarFieldChatItemId = ConfigableConstId_StarFieldChatPropId,
 		ItemStore_TotalCapacity = ConfigableConstId_ItemStoreSpaceMax,
 		MaxShipNameLength = ConfigableConstId_ShipNameMaxLength,

@@ -1800,5 +1800,8 @@ namespace EllaLio.ConfigData
         StringTableId_YouAreNotInCurrGuild = 895,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_YouMustBeAtTheBaseStationForScientificResearchOperations", Value = 896)]
         StringTableId_YouMustBeAtTheBaseStationForScientificResearchOperations = 896,
+
+        // Other names callers use for the rows above.
+        StringTableId_NoCptAddable = StringTableId_CurrentlyNoHiredCaptain,
     }
 }

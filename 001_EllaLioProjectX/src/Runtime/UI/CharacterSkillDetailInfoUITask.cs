@@ -10,7 +10,7 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ProjectX.PlayerContext;
-using ConfigDataLoader = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader;
+using static EllaLio.ProjectX.Common.ConfigDataHelper;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

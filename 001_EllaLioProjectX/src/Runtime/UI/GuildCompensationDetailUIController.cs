@@ -112,7 +112,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             ProjectXPlayerContext context = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
 
-            int lossCompensationLimitTimeSpan = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(EllaLio.ProjectX.Common.ConfigableConstId.ConfigableConstId_GuildLossCompensationLimitTimeSpan).Value;
+            int lossCompensationLimitTimeSpan = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(EllaLio.ConfigData.ConfigableConstId.ConfigableConstId_GuildLossCompensationLimitTimeSpan).Value;
 
             // Deadline is the claim's creation time plus the configured limit in hours, measured
             // against server time, not the local clock. Example: created 10:00 with a 24-hour
@@ -152,7 +152,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             var lbg = context.GetLBGuild() as LogicBlockGuildClient;
 
-            var todayTotalTimes = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(EllaLio.ProjectX.Common.ConfigableConstId.ConfigableConstId_MaxGuildLossCompensationDonateTimesPerDay).Value;
+            var todayTotalTimes = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(EllaLio.ConfigData.ConfigableConstId.ConfigableConstId_MaxGuildLossCompensationDonateTimesPerDay).Value;
             TodayTimesText.text = lbg.GetDonateTimesToday() + "/"+ todayTotalTimes;
             //公会补给管理员权限
             var isGuildManger = lbg.CheckGuildPermission(GuildPermission.GuildPermission_GuildSuppliesManager);

@@ -243,7 +243,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 CollectGuildIconPaintingRes(resList, logoInfo.Type);
 
                 var cost = taskIntent.GetClassParam<LogoHelper.CostButtonInfo>(CostInfo);
-                if (cost != null && cost.CurrencyType != ConfigDataBarrackConstructionInfo.CurrencyType.None)
+                if (cost != null && cost.CurrencyType != CommonUIUtil.CostCurrencyType.Free)
                 {
                     var logo = cost.GetLogo();
                     if (!resList.Contains(logo))
