@@ -55,5 +55,41 @@ namespace EllaLio.ProjectX.Common
             get { return _Radius; }
             set { _Radius = value; }
         }
+
+        private double _LocationX;
+        [ProtoBuf.ProtoMemberAttribute(7, Name = @"LocationX", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+        public double LocationX
+        {
+            get { return _LocationX; }
+            set { _LocationX = value; }
+        }
+
+        private double _LocationY;
+        [ProtoBuf.ProtoMemberAttribute(8, Name = @"LocationY", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+        public double LocationY
+        {
+            get { return _LocationY; }
+            set { _LocationY = value; }
+        }
+
+        private double _LocationZ;
+        [ProtoBuf.ProtoMemberAttribute(9, Name = @"LocationZ", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+        public double LocationZ
+        {
+            get { return _LocationZ; }
+            set { _LocationZ = value; }
+        }
+
+        /// <summary>
+        /// The station that serves as the building's portal: a jump to the building aims from the
+        /// building's centre through this station's location.
+        /// </summary>
+        private GDBSpaceStationInfo _PortalStation;
+        [ProtoBuf.ProtoMemberAttribute(10, Name = @"PortalStation", DataFormat = ProtoBuf.DataFormat.Default)]
+        public GDBSpaceStationInfo PortalStation
+        {
+            get { return _PortalStation; }
+            set { _PortalStation = value; }
+        }
     }
 }

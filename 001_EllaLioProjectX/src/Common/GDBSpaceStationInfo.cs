@@ -95,5 +95,16 @@ namespace EllaLio.ProjectX.Common
             get { return _RotationY; }
             set { _RotationY = value; }
         }
+
+        /// <summary>
+        /// The planet-like building the station is attached to; 0 when it stands alone.
+        /// </summary>
+        private int _WithPlanetId;
+        [ProtoBuf.ProtoMemberAttribute(12, Name = @"WithPlanetId", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public int WithPlanetId
+        {
+            get { return _WithPlanetId; }
+            set { _WithPlanetId = value; }
+        }
     }
 }

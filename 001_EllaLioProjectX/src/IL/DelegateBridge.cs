@@ -2242,7 +2242,7 @@ namespace IL
             Invoke(new object[] { p0, p1, p2 });
         }
 
-        public void __Gen_Delegate_Imp4204(object p0, global::EllaLio.ConfigData.ConfigDataGuildActionInfo p1, int p2, global::System.Collections.Generic.List<global::EllaLio.ConfigData.IdWeightInfo> p3, global::System.Collections.Generic.Dictionary<string, global::UnityEngine.Object> p4)
+        public void __Gen_Delegate_Imp4204(object p0, global::EllaLio.ConfigData.ConfigDataGuildActionInfo p1, int p2, global::System.Collections.Generic.List<global::EllaLio.ProjectX.Common.IdWeightInfo> p3, global::System.Collections.Generic.Dictionary<string, global::UnityEngine.Object> p4)
         {
             Invoke(new object[] { p0, p1, p2, p3, p4 });
         }

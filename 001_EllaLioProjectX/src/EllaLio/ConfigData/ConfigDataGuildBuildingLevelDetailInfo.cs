@@ -23,9 +23,9 @@ namespace EllaLio.ConfigData
             set { _BigDisplayIconResPath = value; }
         }
 
-        private List<int> _BuildingRequire = new List<int>();
-        [ProtoBuf.ProtoMemberAttribute(3, Name = @"BuildingRequire", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public List<int> BuildingRequire
+        private List<ConfIdLevelInfo> _BuildingRequire = new List<ConfIdLevelInfo>();
+        [ProtoBuf.ProtoMemberAttribute(3, Name = @"BuildingRequire", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<ConfIdLevelInfo> BuildingRequire
         {
             get { return _BuildingRequire; }
             set { _BuildingRequire = value; }

@@ -31,9 +31,9 @@ namespace EllaLio.ConfigData
             set { _BasicMiningCount = value; }
         }
 
-        private int _BufIdForEveryLevel;
+        private List<int> _BufIdForEveryLevel = new List<int>();
         [ProtoBuf.ProtoMemberAttribute(4, Name = @"BufIdForEveryLevel", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int BufIdForEveryLevel
+        public List<int> BufIdForEveryLevel
         {
             get { return _BufIdForEveryLevel; }
             set { _BufIdForEveryLevel = value; }

@@ -141,7 +141,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         CostType = CostType.CostType_Item,
                         P1 = (int)StoreItemType.StoreItemType_Item,
                         P2 = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(293).Value,
-                        P3 = (long)ship.GetCurrShipFuel()
+                        P3 = (int)ship.GetCurrShipFuel()
                     });
             }
 

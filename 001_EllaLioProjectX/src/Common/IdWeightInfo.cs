@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace EllaLio.ConfigData
+namespace EllaLio.ProjectX.Common
 {
     [ProtoBuf.ProtoContractAttribute(Name = @"IdWeightInfo")]
     [Serializable]
