@@ -80,11 +80,11 @@ namespace EllaLio.ProjectX.Common
             set { _LocationZ = value; }
         }
 
-        /// <summary>
-        /// The station that serves as the building's portal: a jump to the building aims from the
-        /// building's centre through this station's location.
-        /// </summary>
         private GDBSpaceStationInfo _PortalStation;
+        /// <summary>
+        /// The station through which ships jump to the building; its location gives the jump
+        /// direction.
+        /// </summary>
         [ProtoBuf.ProtoMemberAttribute(10, Name = @"PortalStation", DataFormat = ProtoBuf.DataFormat.Default)]
         public GDBSpaceStationInfo PortalStation
         {

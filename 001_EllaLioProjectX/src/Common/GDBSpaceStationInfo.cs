@@ -96,10 +96,10 @@ namespace EllaLio.ProjectX.Common
             set { _RotationY = value; }
         }
 
-        /// <summary>
-        /// The planet-like building the station is attached to; 0 when it stands alone.
-        /// </summary>
         private int _WithPlanetId;
+        /// <summary>
+        /// The planet-like building the station belongs to (its portal station), 0 for none.
+        /// </summary>
         [ProtoBuf.ProtoMemberAttribute(12, Name = @"WithPlanetId", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
         public int WithPlanetId
         {

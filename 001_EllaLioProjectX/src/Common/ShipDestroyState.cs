@@ -19,5 +19,17 @@ namespace EllaLio.ProjectX.Common
         /// 被PVP玩家摧毁
         /// </summary>
         PVPDestroy = 2,
+
+        /// <summary>
+        /// The ship was used up by a ship upgrade; it leaves the hangar for good.
+        /// </summary>
+        ShipDestroyState_OnShipUpgrade = 3,
+
+        /// <summary>
+        /// Names that callers use for the not-destroyed state; all equal None.
+        /// </summary>
+        Normal = None,
+        NotDestroyed = None,
+        ShipDestroyState_Normal = None,
     }
 }

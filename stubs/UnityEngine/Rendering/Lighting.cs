@@ -9,12 +9,24 @@ namespace UnityEngine
         public float range { get; set; } = 10f;
     }
 
+    /// <summary>The camera's sky box material; kept, not drawn.</summary>
+    public class Skybox : Behaviour
+    {
+        public Material material { get; set; }
+    }
+
     public enum LightType
     {
         Spot = 0,
         Directional = 1,
         Point = 2,
         Area = 3
+    }
+
+    /// <summary>Realtime global illumination; there is no lighting to update.</summary>
+    public static class DynamicGI
+    {
+        public static void UpdateEnvironment() { }
     }
 }
 
@@ -33,15 +45,4 @@ namespace UnityEngine.Rendering
         public float weight;
     }
 
-    /// <summary>The camera's sky box material; kept, not drawn.</summary>
-    public class Skybox : Behaviour
-    {
-        public Material material { get; set; }
-    }
-
-    /// <summary>Realtime global illumination; there is no lighting to update.</summary>
-    public static class DynamicGI
-    {
-        public static void UpdateEnvironment() { }
-    }
 }
