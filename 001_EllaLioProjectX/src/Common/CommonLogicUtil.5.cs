@@ -674,6 +674,60 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
+        /// The log entry's time crosses as DateTime.Ticks, like the other guild reports.
+        /// </summary>
+        public static GuildCurrencyLogInfo Convert2GuildCurrencyLogInfo(ProGuildCurrencyLogInfo proInfo)
+        {
+            GuildCurrencyLogInfo info = new GuildCurrencyLogInfo();
+            info.m_type = (GuildCurrencyLogType)proInfo.Type;
+            info.m_time = new DateTime(proInfo.Time);
+            info.m_gameUserId = proInfo.GameUserId;
+            info.m_operatorName = proInfo.OperatorName;
+            info.m_changeCount = proInfo.ChangeCount;
+            info.m_currBalance = proInfo.CurrBalance;
+            info.m_param = proInfo.Param;
+            return info;
+        }
+
+        /// <summary>
+        /// The guild trade money one production speed-up of this level (a GuildProductionSpeedUpLevel)
+        /// costs; 0 for a level that is not one.
+        /// </summary>
+        public static int GetTradeMoneyCostByGuildProductionSpeedUpLevel(int level)
+        {
+            switch ((GuildProductionSpeedUpLevel)level)
+            {
+                case GuildProductionSpeedUpLevel.LowLevel:
+                    return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(ConfigableConstId.ConfigableConstId_GuildProductionLowLevelSpeedUpCost).Value;
+                case GuildProductionSpeedUpLevel.MidLevel:
+                    return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(ConfigableConstId.ConfigableConstId_GuildProductionMidLevelSpeedUpCost).Value;
+                case GuildProductionSpeedUpLevel.HighLevel:
+                    return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(ConfigableConstId.ConfigableConstId_GuildProductionHighLevelSpeedUpCost).Value;
+                default:
+                    return 0;
+            }
+        }
+
+        /// <summary>
+        /// The seconds one production speed-up of this level takes off the line's rest time; 0 for
+        /// a level that is not one.
+        /// </summary>
+        public static int GetTimeReduceByGuildProductionSpeedUpLevel(int level)
+        {
+            switch ((GuildProductionSpeedUpLevel)level)
+            {
+                case GuildProductionSpeedUpLevel.LowLevel:
+                    return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(ConfigableConstId.ConfigableConstId_GuildProductionLowLevelSpeedUpReduceTime).Value;
+                case GuildProductionSpeedUpLevel.MidLevel:
+                    return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(ConfigableConstId.ConfigableConstId_GuildProductionMidLevelSpeedUpReduceTime).Value;
+                case GuildProductionSpeedUpLevel.HighLevel:
+                    return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(ConfigableConstId.ConfigableConstId_GuildProductionHighLevelSpeedUpReduceTime).Value;
+                default:
+                    return 0;
+            }
+        }
+
+        /// <summary>
         /// There is no null check on proInfo. Both parameter lists are appended in message order to
         /// lists created by GuildMomentsInfo, and the order matters because they fill format string
         /// parameters.

@@ -32,6 +32,11 @@ namespace EllaLio.ProjectX.Common
         SecondHalf,
         Declaration,
         BattleEnd,
+        // A building or solar system no guild holds; no battle runs for it.
+        NotOccupy,
+        // The battle's outcomes, as a battle's progress reports them.
+        GuildBattleStatus_AtkWin,
+        GuildBattleStatus_DefWin,
     }
 
     /// <summary>
@@ -50,6 +55,12 @@ namespace EllaLio.ProjectX.Common
         Normal,
         Recycling,
         Offline,
+        // No building stands (no status known yet).
+        NULL,
+        // Being built or upgraded.
+        Building,
+        // A production building at work.
+        Producing,
     }
 
     /// <summary>

@@ -9,6 +9,7 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 using UnityEngine;
+using LBGuild = EllaLio.ProjectX.Common.LogicBlockGuildBase;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {
