@@ -13,10 +13,13 @@ namespace EllaLio.ProjectX.Common.Client
         private readonly IGuildDataContainerClient m_dc;
         // The currency log is only kept in memory, filled wholly by each refresh.
         private readonly List<GuildCurrencyLogInfo> m_currencyLogList = new List<GuildCurrencyLogInfo>();
+        // The guild store's slots as store items, rebuilt from the container on each update.
+        private readonly List<LBStoreItem> m_storeItemList = new List<LBStoreItem>();
 
         public GuildClient(IGuildDataContainerClient dc)
         {
             m_dc = dc;
+            RebuildStoreItemList();
         }
 
         public uint GuildId
@@ -307,6 +310,165 @@ namespace EllaLio.ProjectX.Common.Client
         public bool CancelGuildPurchaseOrder(ulong orderInstanceId)
         {
             return m_dc.CancelGuildPurchaseOrder(orderInstanceId);
+        }
+
+        /// <summary>
+        /// Reconciles the held orders with a full server listing: unknown orders are added, known
+        /// ones whose version differs are replaced, and held orders the listing lacks are dropped.
+        /// An entry without an order body only keeps its order alive.
+        /// </summary>
+        public void GuildPurchaseOrderListUpdate(List<ProGuildPurchaseOrderListItemInfo> orderList)
+        {
+            List<GuildPurchaseOrderInfo> held = GetGuildPurchaseOrderListInfo();
+            foreach (ProGuildPurchaseOrderListItemInfo item in orderList)
+            {
+                if (item.OrderInfo == null)
+                {
+                    continue;
+                }
+                GuildPurchaseOrderInfo order = held.Find(o => o.m_instanceId == item.OrderInstanceId);
+                if (order == null)
+                {
+                    AddGuildPurchaseOrder(CommonLogicUtil.Convert2GuildPurchaseOrderInfo(item.OrderInfo));
+                }
+                else if (order.m_version != item.OrderInfo.Version)
+                {
+                    UpdateGuildPurchaseOrder(CommonLogicUtil.Convert2GuildPurchaseOrderInfo(item.OrderInfo));
+                }
+            }
+            // Collected first: cancelling changes the held list.
+            List<ulong> staleIds = new List<ulong>();
+            foreach (GuildPurchaseOrderInfo order in held)
+            {
+                if (orderList.Find(o => o.OrderInstanceId == order.m_instanceId) == null)
+                {
+                    staleIds.Add(order.m_instanceId);
+                }
+            }
+            foreach (ulong id in staleIds)
+            {
+                CancelGuildPurchaseOrder(id);
+            }
+        }
+
+        /// <summary>
+        /// A new order is added; for one already held only its counts, log and version are taken.
+        /// </summary>
+        public void GuildPurchaseOrderCreate(GuildPurchaseOrderInfo order)
+        {
+            foreach (GuildPurchaseOrderInfo held in GetGuildPurchaseOrderListInfo())
+            {
+                if (held.m_instanceId == order.m_instanceId)
+                {
+                    held.m_addUpCount = order.m_addUpCount;
+                    held.m_logList = order.m_logList;
+                    held.m_restItemCount = order.m_restItemCount;
+                    held.m_version = order.m_version;
+                    return;
+                }
+            }
+            AddGuildPurchaseOrder(order);
+        }
+
+        public void GuildPurchaseOrderModify(bool isCancel, ulong instanceId, GuildPurchaseOrderInfo modifyOrder)
+        {
+            if (isCancel)
+            {
+                CancelGuildPurchaseOrder(instanceId);
+            }
+            else
+            {
+                UpdateGuildPurchaseOrder(modifyOrder);
+            }
+        }
+
+        /// <summary>
+        /// A sale against an order: a fully matched order (nothing left to buy) is dropped.
+        /// </summary>
+        public void GuildPurchaseOrderCommitForSale(GuildPurchaseOrderInfo matchInfo)
+        {
+            if (matchInfo.m_restItemCount == 0L)
+            {
+                CancelGuildPurchaseOrder(matchInfo.m_instanceId);
+            }
+            else
+            {
+                UpdateGuildPurchaseOrder(matchInfo);
+            }
+        }
+
+        #endregion
+
+        #region Item store
+
+        /// <summary>
+        /// Takes the server's store pages and rebuilds the store's items from the container.
+        /// </summary>
+        public void UpdateGuildItemStoreInfo(List<GuildStoreItemListInfo> itemList)
+        {
+            m_dc.UpdateGuildItemStoreInfo(itemList);
+            RebuildStoreItemList();
+        }
+
+        /// <summary>
+        /// The items in the guild store (empty and deleted slots left out).
+        /// </summary>
+        public List<LBStoreItem> GetGuildStoreItemInfoList()
+        {
+            List<LBStoreItem> list = new List<LBStoreItem>();
+            foreach (LBStoreItem item in m_storeItemList)
+            {
+                if (!item.IsDeleted() && item.GetItemCount() > 0)
+                {
+                    list.Add(item);
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// The first store item of that type and config id; null when the store holds none.
+        /// </summary>
+        public LBStoreItem GetItemInfoByItemId(StoreItemType type, int configId)
+        {
+            foreach (LBStoreItem item in m_storeItemList)
+            {
+                if (!item.IsDeleted() && item.GetItemCount() > 0 && item.GetItemType() == type && item.GetConfId() == configId)
+                {
+                    return item;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The store item in that slot; null for an empty or unknown slot.
+        /// </summary>
+        public LBStoreItem GetItemInfoByIndex(int storeItemIndex)
+        {
+            foreach (LBStoreItem item in m_storeItemList)
+            {
+                if (item.GetStoreItemIndex() == storeItemIndex)
+                {
+                    return item.IsDeleted() ? null : item;
+                }
+            }
+            return null;
+        }
+
+        private void RebuildStoreItemList()
+        {
+            m_storeItemList.Clear();
+            foreach (GuildStoreItemListInfo page in m_dc.GetGuildStoreItemInfoList())
+            {
+                foreach (GuildStoreItemInfo info in page.m_itemList)
+                {
+                    if (info != null && info.m_itemInfo != null)
+                    {
+                        m_storeItemList.Add(new LBStoreItem(info));
+                    }
+                }
+            }
         }
 
         #endregion

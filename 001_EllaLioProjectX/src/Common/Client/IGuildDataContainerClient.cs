@@ -47,5 +47,10 @@ namespace EllaLio.ProjectX.Common.Client
         void UpdateMemberBasicInfo(GuildMemberInfo readOnlyInfo, GuildMemberBasicInfo basicInfo);
 
         void UpdateMemberDynamicInfo(GuildMemberInfo readOnlyInfo, GuildMemberDynamicInfo dynamicInfo);
+
+        /// <summary>
+        /// Takes the guild store's pages as the server sent them (a null list changes nothing).
+        /// </summary>
+        void UpdateGuildItemStoreInfo(List<GuildStoreItemListInfo> itemList);
     }
 }

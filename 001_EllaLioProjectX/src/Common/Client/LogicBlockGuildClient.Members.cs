@@ -217,6 +217,14 @@ namespace EllaLio.ProjectX.Common.Client
         }
 
         /// <summary>
+        /// An NPC guild's id is the id of its config row; null for an id no NPC guild has.
+        /// </summary>
+        public ConfigDataNpcGuildInfo GetNpcGuildInfo(uint guildId)
+        {
+            return ConfigDataHelper.ConfigDataLoader.GetConfigDataNpcGuildInfo((int)guildId);
+        }
+
+        /// <summary>
         /// Null while the player has no guild: the caller then asks for the whole list.
         /// </summary>
         public GuildMemberListInfo GetMemberListInfo()
