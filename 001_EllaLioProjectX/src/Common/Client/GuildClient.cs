@@ -176,6 +176,92 @@ namespace EllaLio.ProjectX.Common.Client
             return false;
         }
 
+        public GuildSolarSystemInfo GetGuildSolarSystemInfo(int solarSystemId)
+        {
+            foreach (GuildSolarSystemInfo info in m_dc.GetGuildSolarSystemInfoList())
+            {
+                if (info.m_solarSystemId == solarSystemId)
+                {
+                    return info;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The flourish level of a solar system the guild holds, from its flourish value; 0 for
+        /// one it does not hold.
+        /// </summary>
+        public int GetFlourishLevel(int solarSystemId)
+        {
+            GuildSolarSystemInfo info = GetGuildSolarSystemInfo(solarSystemId);
+            if (info == null)
+            {
+                return 0;
+            }
+            return CommonLogicUtil.GetFlourishLevelByValue(info.m_flourishValue, solarSystemId);
+        }
+
+        #endregion
+
+        #region Guild action checks
+
+        /// <summary>
+        /// Guild actions start only in low-security solar systems: a security level of about zero
+        /// (below 0.01, the threshold the mother ship's jump check uses) or less.
+        /// </summary>
+        public bool CheckSecurityLevel(int solarSystemId, ref int errCode)
+        {
+            if (ConfigDataHelper.GDBDataLoader.GetGDBSolarSystemSimpleInfo(solarSystemId) == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildActionSolarSystemIdNotFound;
+                return false;
+            }
+            if (CommonLogicUtil.GetSolarSystemSecurityLevel(solarSystemId) >= 0.01f)
+            {
+                errCode = ErrorCode.ErrCodeGuildActionCanNotCreateInSecuritySolarSystem;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// A guild action (by its config id) is started only in a solar system the guild holds.
+        /// </summary>
+        public bool IsSovereignFit(int guildConfigId, int solarSystemId, ref int errCode)
+        {
+            if (ConfigDataHelper.ConfigDataLoader.GetConfigDataGuildActionInfo(guildConfigId) == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildActionConfigIdNotFound;
+                return false;
+            }
+            if (!IsSolarSystemOccupied(solarSystemId))
+            {
+                errCode = ErrorCode.ErrCodeGuildActionNeedSolarSystemSovereign;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The held solar system's flourish level must reach the action's required sovereign level.
+        /// </summary>
+        public bool IsSolarSystemSovereignLevelFit(int guildConfigId, int solarSystemId, ref int errCode)
+        {
+            ConfigDataGuildActionInfo actionConf = ConfigDataHelper.ConfigDataLoader.GetConfigDataGuildActionInfo(guildConfigId);
+            if (actionConf == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildActionConfigIdNotFound;
+                return false;
+            }
+            if (GetFlourishLevel(solarSystemId) < actionConf.NeedSolarSystemSovereignLevel)
+            {
+                errCode = ErrorCode.ErrCodeGuildActionSolarSystemFlourisValueNotEnoughError;
+                return false;
+            }
+            return true;
+        }
+
         #endregion
 
         #region Anti-teleport
