@@ -8,19 +8,101 @@ namespace EllaLio.ProjectX.Common.Client
     /// The player's own guild on the client: what the server has told of it, kept in the guild
     /// data container, and the changes the guild's replies make to it.
     /// </summary>
-    public class GuildClient
+    public class GuildClient : IGuildClientCompOwner
     {
         private readonly IGuildDataContainerClient m_dc;
         // The currency log is only kept in memory, filled wholly by each refresh.
         private readonly List<GuildCurrencyLogInfo> m_currencyLogList = new List<GuildCurrencyLogInfo>();
         // The guild store's slots as store items, rebuilt from the container on each update.
         private readonly List<LBStoreItem> m_storeItemList = new List<LBStoreItem>();
+        // The guild components the client keeps; each works over the data container.
+        private readonly GuildCompBattleClient m_compBattle;
+        private readonly GuildCompBenefitsClient m_compBenefits;
+        private readonly GuildCompPurchaseOrderClient m_compPurchaseOrder;
 
         public GuildClient(IGuildDataContainerClient dc)
         {
             m_dc = dc;
+            m_compBattle = new GuildCompBattleClient(this);
+            m_compBenefits = new GuildCompBenefitsClient(this);
+            m_compPurchaseOrder = new GuildCompPurchaseOrderClient(this);
+            m_compBattle.PostInitlialize();
+            m_compBenefits.PostInitlialize();
+            m_compPurchaseOrder.PostInitlialize();
             RebuildStoreItemList();
         }
+
+        #region Components
+
+        public IGuildDataContainerClient GetGuildDataContainer()
+        {
+            return m_dc;
+        }
+
+        IGuildDataContainerBase IGuildCompOwnerBase.GetGuildDataContainer()
+        {
+            return m_dc;
+        }
+
+        public IGuildCompBattleBase GetCompBattle()
+        {
+            return m_compBattle;
+        }
+
+        public IGuildBenefitsBase GetCompBenefis()
+        {
+            return m_compBenefits;
+        }
+
+        public IGuildCompPurchaseOrderBase GetCompPurchaseOrder()
+        {
+            return m_compPurchaseOrder;
+        }
+
+        // The client guild keeps the components above only; the others' data is read straight
+        // from the container by this class, so no component of those kinds exists (null).
+        IGuildCompProtocolClient IGuildClientCompOwner.GetCompProtocol() { return null; }
+        IGuildCompActionBase IGuildCompOwnerBase.GetCompAction() { return null; }
+        IGuildCompDynamicBase IGuildCompOwnerBase.GetCompDynamic() { return null; }
+        IGuildCompBasicLogicBase IGuildCompOwnerBase.GetCompBasic() { return null; }
+        IGuildCompCompensationBase IGuildCompOwnerBase.GetCompCompensation() { return null; }
+        IGuildCompCurrencyBase IGuildCompOwnerBase.GetCompCurrency() { return null; }
+        IGuildCompCurrencyLogBase IGuildCompOwnerBase.GetCompCurrencyLog() { return null; }
+        IGuildCompDiplomacyBase IGuildCompOwnerBase.GetCompDiplomacy() { return null; }
+        IGuildCompFleetBase IGuildCompOwnerBase.GetCompFleet() { return null; }
+        IGuildCompItemStoreBase IGuildCompOwnerBase.GetCompItemStore() { return null; }
+        IGuildCompJoinApplyBase IGuildCompOwnerBase.GetCompJoinApply() { return null; }
+        IGuildCompMemberListBase IGuildCompOwnerBase.GetCompMemberList() { return null; }
+        IGuildCompMessageBoardBase IGuildCompOwnerBase.GetCompMessageBoard() { return null; }
+        IGuildCompMiningBase IGuildCompOwnerBase.GetCompMining() { return null; }
+        IGuildCompProductionBase IGuildCompOwnerBase.GetCompProduction() { return null; }
+        IGuildCompPropertiesCalculaterBase IGuildCompOwnerBase.GetCompPropertiesCalculater() { return null; }
+        IGuildCompSimpleRuntimeBase IGuildCompOwnerBase.GetCompSimpleRuntime() { return null; }
+        IGuildCompSolarSystemCtxBase IGuildCompOwnerBase.GetCompSolarSystemCtx() { return null; }
+        IGuildCompStaffingLogBase IGuildCompOwnerBase.GetCompStaffingLog() { return null; }
+        IGuildCompAllianceBase IGuildCompOwnerBase.GetCompAlliance() { return null; }
+        IGuildCompMomentsBase IGuildCompOwnerBase.GetCompMoments() { return null; }
+        IGuildCompTradeBase IGuildCompOwnerBase.GetCompTrade() { return null; }
+        IGuildCompLostReportBase IGuildCompOwnerBase.GetCompLostReport() { return null; }
+        IGuildCompFlagShipBase IGuildCompOwnerBase.GetCompFlagShip() { return null; }
+        IGuildCompAntiTeleportBase IGuildCompOwnerBase.GetCompAntiTeleport() { return null; }
+        IGuildCompTeleportTunnelBase IGuildCompOwnerBase.GetCompTeleportTunnel() { return null; }
+
+        #endregion
+
+        #region Benefits
+
+        public void GetBenefitsList(out List<GuildCommonBenefitsInfo> commonBenefitsList, out GuildSovereigntyBenefitsInfo sovereigntyBenefits, out List<GuildInformationPointBenefitsInfo> informationPointBenefitsList, System.DateTime selfJoinTime, out int benefitsListVersion)
+        {
+            m_compBenefits.GetBenefitsList(out commonBenefitsList, out sovereigntyBenefits, out informationPointBenefitsList, selfJoinTime, out benefitsListVersion);
+        }
+
+        public bool HasBenefitsAvailable(System.DateTime currServerTime, System.DateTime selfJoinTime)
+        {
+            return m_compBenefits.HasBenefitsAvailable(currServerTime, selfJoinTime);
+        }
+
+        #endregion
 
         public uint GuildId
         {
@@ -205,6 +287,34 @@ namespace EllaLio.ProjectX.Common.Client
         #endregion
 
         #region Guild action checks
+
+        /// <summary>
+        /// The fewest jumps from any solar system the guild holds, or from its base solar system,
+        /// to the target; -1 when none of them reaches it.
+        /// </summary>
+        public int CalcGuildMinJumpDistance2TargetSolarSystem(GDBHelper gdbHelper, int solarSystemId)
+        {
+            List<int> fromList = new List<int>();
+            foreach (GuildSolarSystemInfo info in m_dc.GetGuildSolarSystemInfoList())
+            {
+                fromList.Add(info.m_solarSystemId);
+            }
+            int baseSolarSystemId = m_dc.GetGuildBasicInfo().m_baseSolarSystem;
+            if (baseSolarSystemId != 0 && !fromList.Contains(baseSolarSystemId))
+            {
+                fromList.Add(baseSolarSystemId);
+            }
+            int minDistance = -1;
+            foreach (int fromId in fromList)
+            {
+                int distance = gdbHelper.CalcSolarSystemJumpDistanceWithCache(fromId, solarSystemId);
+                if (distance >= 0 && (minDistance < 0 || distance < minDistance))
+                {
+                    minDistance = distance;
+                }
+            }
+            return minDistance;
+        }
 
         /// <summary>
         /// Guild actions start only in low-security solar systems: a security level of about zero
@@ -398,89 +508,25 @@ namespace EllaLio.ProjectX.Common.Client
             return m_dc.CancelGuildPurchaseOrder(orderInstanceId);
         }
 
-        /// <summary>
-        /// Reconciles the held orders with a full server listing: unknown orders are added, known
-        /// ones whose version differs are replaced, and held orders the listing lacks are dropped.
-        /// An entry without an order body only keeps its order alive.
-        /// </summary>
+        // The purchase order component reconciles the server's order replies with the held list.
         public void GuildPurchaseOrderListUpdate(List<ProGuildPurchaseOrderListItemInfo> orderList)
         {
-            List<GuildPurchaseOrderInfo> held = GetGuildPurchaseOrderListInfo();
-            foreach (ProGuildPurchaseOrderListItemInfo item in orderList)
-            {
-                if (item.OrderInfo == null)
-                {
-                    continue;
-                }
-                GuildPurchaseOrderInfo order = held.Find(o => o.m_instanceId == item.OrderInstanceId);
-                if (order == null)
-                {
-                    AddGuildPurchaseOrder(CommonLogicUtil.Convert2GuildPurchaseOrderInfo(item.OrderInfo));
-                }
-                else if (order.m_version != item.OrderInfo.Version)
-                {
-                    UpdateGuildPurchaseOrder(CommonLogicUtil.Convert2GuildPurchaseOrderInfo(item.OrderInfo));
-                }
-            }
-            // Collected first: cancelling changes the held list.
-            List<ulong> staleIds = new List<ulong>();
-            foreach (GuildPurchaseOrderInfo order in held)
-            {
-                if (orderList.Find(o => o.OrderInstanceId == order.m_instanceId) == null)
-                {
-                    staleIds.Add(order.m_instanceId);
-                }
-            }
-            foreach (ulong id in staleIds)
-            {
-                CancelGuildPurchaseOrder(id);
-            }
+            m_compPurchaseOrder.GuildPurchaseOrderListUpdate(orderList);
         }
 
-        /// <summary>
-        /// A new order is added; for one already held only its counts, log and version are taken.
-        /// </summary>
         public void GuildPurchaseOrderCreate(GuildPurchaseOrderInfo order)
         {
-            foreach (GuildPurchaseOrderInfo held in GetGuildPurchaseOrderListInfo())
-            {
-                if (held.m_instanceId == order.m_instanceId)
-                {
-                    held.m_addUpCount = order.m_addUpCount;
-                    held.m_logList = order.m_logList;
-                    held.m_restItemCount = order.m_restItemCount;
-                    held.m_version = order.m_version;
-                    return;
-                }
-            }
-            AddGuildPurchaseOrder(order);
+            m_compPurchaseOrder.GuildPurchaseOrderCreate(order);
         }
 
         public void GuildPurchaseOrderModify(bool isCancel, ulong instanceId, GuildPurchaseOrderInfo modifyOrder)
         {
-            if (isCancel)
-            {
-                CancelGuildPurchaseOrder(instanceId);
-            }
-            else
-            {
-                UpdateGuildPurchaseOrder(modifyOrder);
-            }
+            m_compPurchaseOrder.GuildPurchaseOrderModify(isCancel, instanceId, modifyOrder);
         }
 
-        /// <summary>
-        /// A sale against an order: a fully matched order (nothing left to buy) is dropped.
-        /// </summary>
         public void GuildPurchaseOrderCommitForSale(GuildPurchaseOrderInfo matchInfo)
         {
-            if (matchInfo.m_restItemCount == 0L)
-            {
-                CancelGuildPurchaseOrder(matchInfo.m_instanceId);
-            }
-            else
-            {
-                UpdateGuildPurchaseOrder(matchInfo);
-            }
+            m_compPurchaseOrder.GuildPurchaseOrderCommitForSale(matchInfo);
         }
 
         #endregion
