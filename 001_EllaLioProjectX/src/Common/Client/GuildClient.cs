@@ -286,6 +286,101 @@ namespace EllaLio.ProjectX.Common.Client
 
         #endregion
 
+        #region Building checks
+
+        /// <summary>
+        /// Whether a building of the request's type may be deployed (from level 0) or upgraded in
+        /// a held solar system; the caller checks the permission. buildingInfo is the building
+        /// there now (null when none stands).
+        /// </summary>
+        public bool CheckGuildBuildingDeployUpgradeWithoutPermission(GuildBuildingDeployUpgradeReq req, out int errCode, out GuildBuildingInfo buildingInfo)
+        {
+            errCode = 0;
+            buildingInfo = null;
+            GuildSolarSystemInfo solarSystemInfo = GetGuildSolarSystemInfo(req.SolarSystemId);
+            if (solarSystemInfo == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingOperationSolarSystemNotFindError;
+                return false;
+            }
+            GuildBuildingType buildingType = (GuildBuildingType)req.BuildingType;
+            buildingInfo = solarSystemInfo.GetGuildBuildingByType(buildingType, false);
+            int level = 0;
+            if (buildingInfo != null)
+            {
+                if (buildingInfo.m_battleInstanceId != 0UL)
+                {
+                    errCode = ErrorCode.ErrCodeGuildBuildingOperateBuildingInBattleError;
+                    return false;
+                }
+                if (buildingInfo.m_status != GuildBuildingStatus.Normal)
+                {
+                    errCode = ErrorCode.ErrCodeGuildBuildingUpgradeNotInNormalStatus;
+                    return false;
+                }
+                level = buildingInfo.m_level;
+            }
+            ConfigDataGuildBuildingLevelDetailInfo nextLevelConf = CommonLogicUtil.IsGuildBuildingLevelMax(buildingType, level)
+                ? null
+                : CommonLogicUtil.GetGuildBuildingLevelDetailConf(buildingType, level + 1);
+            if (nextLevelConf == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingUpgradeLevelMax;
+                return false;
+            }
+            if (GetFlourishLevel(req.SolarSystemId) < nextLevelConf.SolarSystemFlourishLevel)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingUpgradeFlourishValueError;
+                return false;
+            }
+            if (nextLevelConf.DeployItemId != 0 && GetItemInfoByItemId(StoreItemType.StoreItemType_Normal, nextLevelConf.DeployItemId) == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingUpgradeDeployItemRequiredError;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Whether the building of the request's type in a held solar system may be recycled: it
+        /// must stand there in the normal state, out of battle and not producing.
+        /// </summary>
+        public bool CheckGuildBuildingRecycleWithoutPermission(GuildBuildingRecycleReq req, out int errCode, out GuildBuildingInfo buildingInfo)
+        {
+            errCode = 0;
+            buildingInfo = null;
+            GuildSolarSystemInfo solarSystemInfo = GetGuildSolarSystemInfo(req.SolarSystemId);
+            if (solarSystemInfo == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingOperationSolarSystemNotFindError;
+                return false;
+            }
+            buildingInfo = solarSystemInfo.GetGuildBuildingByType((GuildBuildingType)req.BuildingType, false);
+            if (buildingInfo == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingRecycleStatusError;
+                return false;
+            }
+            if (buildingInfo.m_battleInstanceId != 0UL)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingOperateBuildingInBattleError;
+                return false;
+            }
+            if (buildingInfo.m_status == GuildBuildingStatus.Producing)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingRecycleBuildingInProducingError;
+                return false;
+            }
+            if (buildingInfo.m_status != GuildBuildingStatus.Normal)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingRecycleStatusError;
+                return false;
+            }
+            return true;
+        }
+
+        #endregion
+
         #region Guild action checks
 
         /// <summary>
