@@ -286,6 +286,88 @@ namespace EllaLio.ProjectX.Common.Client
 
         #endregion
 
+        #region Production line checks
+
+        /// <summary>
+        /// A line may be cancelled while it produces.
+        /// </summary>
+        public bool CheckProductionLineCancel(ulong lineId, System.DateTime currTime, out int errCode)
+        {
+            GuildProductionLineInfo line = GetProductionLine(lineId, out errCode);
+            if (line == null)
+            {
+                return false;
+            }
+            if (!line.IsInProduce(currTime))
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionNotInProduce;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// A producing line may be sped up at a GuildProductionSpeedUpLevel when the guild's trade
+        /// money pays the level's cost (costTradeMoney).
+        /// </summary>
+        public bool CheckProductionLineSpeedUpByTradeMoney(ulong lineId, int speedUpLevel, ulong currTradeMoney, System.DateTime currTime, out int errCode, out int costTradeMoney)
+        {
+            costTradeMoney = 0;
+            GuildProductionLineInfo line = GetProductionLine(lineId, out errCode);
+            if (line == null)
+            {
+                return false;
+            }
+            if (!line.IsInProduce(currTime))
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionNotInProduce;
+                return false;
+            }
+            if (speedUpLevel < (int)GuildProductionSpeedUpLevel.LowLevel || speedUpLevel > (int)GuildProductionSpeedUpLevel.HighLevel)
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionSpeedUpLevelError;
+                return false;
+            }
+            costTradeMoney = CommonLogicUtil.GetTradeMoneyCostByGuildProductionSpeedUpLevel(speedUpLevel);
+            if (currTradeMoney < (ulong)costTradeMoney)
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionSpeedUpCurrencyNotEnough;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// A line's product may be taken once its (sped-up) production time has passed.
+        /// </summary>
+        public bool CheckProductionLineComplete(ulong lineId, System.DateTime currTime, out int errCode)
+        {
+            GuildProductionLineInfo line = GetProductionLine(lineId, out errCode);
+            if (line == null)
+            {
+                return false;
+            }
+            if (!line.IsProduceCompleted(currTime))
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionNotCompleted;
+                return false;
+            }
+            return true;
+        }
+
+        private GuildProductionLineInfo GetProductionLine(ulong lineId, out int errCode)
+        {
+            errCode = 0;
+            GuildProductionLineInfo line = GetGuildProductionLineById(lineId);
+            if (line == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionIdNotFind;
+            }
+            return line;
+        }
+
+        #endregion
+
         #region Building checks
 
         /// <summary>
