@@ -271,6 +271,115 @@ namespace EllaLio.ProjectX.Common.Client
         }
 
         /// <summary>
+        /// A full occupied-system reply, applied in order: systems no longer listed are dropped,
+        /// then the basic data, the buildings and the battles of the listed ones are taken (each
+        /// section only when its version changed).
+        /// </summary>
+        public void OnGuildOccupiedSolarSystemInfoAck(GuildOccupiedSolarSystemInfoAck ack)
+        {
+            List<int> droppedIds = new List<int>();
+            foreach (GuildSolarSystemInfo info in m_dc.GetGuildSolarSystemInfoList())
+            {
+                if (ack.BasicInfoAckList.Find(b => b.SolarSystemId == info.m_solarSystemId) == null)
+                {
+                    droppedIds.Add(info.m_solarSystemId);
+                }
+            }
+            foreach (int solarSystemId in droppedIds)
+            {
+                m_dc.RemoveOccupiedSolarSystem(solarSystemId);
+            }
+            foreach (GuildSolarSystemBasicInfoAck basicInfoAck in ack.BasicInfoAckList)
+            {
+                GuildSolarSystemInfo info = GetGuildSolarSystemInfo(basicInfoAck.SolarSystemId);
+                if (info == null)
+                {
+                    GuildSolarSystemInfoClient newInfo = new GuildSolarSystemInfoClient();
+                    newInfo.m_solarSystemId = basicInfoAck.SolarSystemId;
+                    newInfo.m_flourishValue = basicInfoAck.FlourishValue;
+                    newInfo.m_version = (ushort)basicInfoAck.CurrDynamicDataVersion;
+                    m_dc.AddOccupiedSolarSystem(newInfo);
+                }
+                else
+                {
+                    if (info.m_version != basicInfoAck.CurrDynamicDataVersion)
+                    {
+                        info.m_flourishValue = basicInfoAck.FlourishValue;
+                        info.m_version = (ushort)basicInfoAck.CurrDynamicDataVersion;
+                    }
+                    m_dc.UpdateGuildSolarSystemVersionInfo(basicInfoAck.SolarSystemId, (ushort)basicInfoAck.CurrDynamicDataVersion, info.m_buildingVersion);
+                }
+            }
+            foreach (GuildSolarSystemBuildingInfoAck buildingInfoAck in ack.BuildingInfoAckList)
+            {
+                GuildSolarSystemInfo info = GetGuildSolarSystemInfo(buildingInfoAck.SolarSystemId);
+                if (info == null)
+                {
+                    continue;
+                }
+                if (info.m_buildingVersion != buildingInfoAck.BuildingDataVersion)
+                {
+                    info.m_buildingList.Clear();
+                    foreach (ProGuildBuildingInfo buildingInfo in buildingInfoAck.BuildingList)
+                    {
+                        info.m_buildingList.Add(CommonLogicUtil.Convert2GuildBuildingInfo(buildingInfo));
+                    }
+                    info.m_buildingVersion = (ushort)buildingInfoAck.BuildingDataVersion;
+                }
+                m_dc.UpdateGuildSolarSystemVersionInfo(buildingInfoAck.SolarSystemId, info.m_version, (ushort)buildingInfoAck.BuildingDataVersion);
+            }
+            foreach (GuildSolarSystemBattleInfoAck battleInfoAck in ack.BattleInfoAckList)
+            {
+                GuildSolarSystemInfoClient info = GetGuildSolarSystemInfo(battleInfoAck.SolarSystemId) as GuildSolarSystemInfoClient;
+                if (info != null)
+                {
+                    info.m_battleInfos = battleInfoAck.GuildBattleInfoList;
+                }
+            }
+        }
+
+        /// <summary>
+        /// One held solar system's full data: its flourish value, and its buildings (those the
+        /// reply lacks are removed, the others taken). A system the guild does not hold is ignored.
+        /// </summary>
+        public void OnGuildSolarSystemInfoAck(GuildSolarSystemInfo info)
+        {
+            GuildSolarSystemInfo held = GetGuildSolarSystemInfo(info.m_solarSystemId);
+            if (held == null)
+            {
+                return;
+            }
+            m_dc.UpdateSolarSystemFlourishValue(info.m_solarSystemId, info.m_flourishValue);
+            List<ulong> removedIds = new List<ulong>();
+            foreach (GuildBuildingInfo building in held.m_buildingList)
+            {
+                if (info.m_buildingList.Find(b => b.m_instanceId == building.m_instanceId) == null)
+                {
+                    removedIds.Add(building.m_instanceId);
+                }
+            }
+            foreach (ulong instanceId in removedIds)
+            {
+                m_dc.RemoveSolarSystemBuilding(info.m_solarSystemId, instanceId);
+            }
+            foreach (GuildBuildingInfo building in info.m_buildingList)
+            {
+                m_dc.UpdateSolarSystemBuilding(building);
+            }
+            m_dc.UpdateGuildSolarSystemVersionInfo(info.m_solarSystemId, info.m_version, info.m_buildingVersion);
+        }
+
+        public void OnGuildBuildingDeployUpgradeAck(GuildBuildingDeployUpgradeAck ack)
+        {
+            m_dc.UpdateSolarSystemBuilding(CommonLogicUtil.Convert2GuildBuildingInfo(ack.Building));
+        }
+
+        public void OnGuildBuildingRecycleAck(GuildBuildingRecycleAck ack)
+        {
+            m_dc.UpdateSolarSystemBuilding(CommonLogicUtil.Convert2GuildBuildingInfo(ack.Building));
+        }
+
+        /// <summary>
         /// The flourish level of a solar system the guild holds, from its flourish value; 0 for
         /// one it does not hold.
         /// </summary>
