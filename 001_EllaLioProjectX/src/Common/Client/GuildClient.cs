@@ -464,6 +464,28 @@ namespace EllaLio.ProjectX.Common.Client
             return true;
         }
 
+        /// <summary>
+        /// 0 when the guild holds at least as many solar systems as the template asks for;
+        /// otherwise the error code of too few.
+        /// </summary>
+        public int CheckProduceTempleteUnlockCondition_SovereignGalaxyCount(ConfigDataGuildProduceTempleteInfo confInfo)
+        {
+            if (m_dc.GetGuildSolarSystemInfoList().Count < confInfo.SovereignGalaxyCount)
+            {
+                return ErrorCode.ErrCodeGuildProductionSolarSystemCountLess;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Whether the guild may produce with the template (errCode: the first unmet condition).
+        /// </summary>
+        public bool CheckProduceTempleteUnlockCondition(ConfigDataGuildProduceTempleteInfo confInfo, out int errCode)
+        {
+            errCode = CheckProduceTempleteUnlockCondition_SovereignGalaxyCount(confInfo);
+            return errCode == 0;
+        }
+
         private GuildProductionLineInfo GetProductionLine(ulong lineId, out int errCode)
         {
             errCode = 0;
