@@ -32,9 +32,15 @@ namespace EllaLio.ProjectX.Common
         SecondHalf,
         Declaration,
         BattleEnd,
-        // A building or solar system no guild holds; no battle runs for it.
+
+        /// <summary>
+        /// The building is not open to attack: no battle is going on for it.
+        /// </summary>
         NotOccupy,
-        // The battle's outcomes, as a battle's progress reports them.
+
+        /// <summary>
+        /// The battle ended with the attackers' or the defenders' win.
+        /// </summary>
         GuildBattleStatus_AtkWin,
         GuildBattleStatus_DefWin,
     }
@@ -55,12 +61,21 @@ namespace EllaLio.ProjectX.Common
         Normal,
         Recycling,
         Offline,
-        // No building stands (no status known yet).
-        NULL,
-        // Being built or upgraded.
-        Building,
-        // A production building at work.
+
+        /// <summary>
+        /// The building is working on a production order.
+        /// </summary>
         Producing,
+
+        /// <summary>
+        /// No building: the status of an empty building slot.
+        /// </summary>
+        NULL = -1,
+
+        /// <summary>
+        /// Another name for Deploying: the building is still being built.
+        /// </summary>
+        Building = Deploying,
     }
 
     /// <summary>

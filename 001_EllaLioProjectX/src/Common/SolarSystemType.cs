@@ -3,15 +3,21 @@ using EllaLio.ConfigData;
 namespace EllaLio.ProjectX.Common
 {
     /// <summary>
-    /// The kinds a solar system's SolarsystemType (an int in the galaxy data) takes. The wormhole
-    /// kind is the galaxy editor's GESolarSystemType value; the kinds the game adds (home
-    /// systems, hidden areas, stabilised wormholes) follow the editor's values.
+    /// The galaxy data keeps a solar system's kind as an int (GDBSolarSystemInfo.SolarsystemType,
+    /// valued as GESolarSystemType), and callers compare it with these names both with and without
+    /// a cast, so they are int constants rather than an enum. Wormhole space is the hidden area of
+    /// the star map.
     /// </summary>
     public static class SolarSystemType
     {
+        public const int Common = (int)GESolarSystemType.GESolarSystemType_CommonSolarSytem;
         public const int Wormhole = (int)GESolarSystemType.GESolarSystemType_WormHoleSolarSystem;
+        public const int SST_WormholeStabled = Wormhole;
+        public const int SolarSystemEnum_hiddenArea = Wormhole;
+        /// <summary>
+        /// A player's home system: a kind the galaxy editor has no value for, numbered after the
+        /// editor's kinds; no shipped system has it.
+        /// </summary>
         public const int SolarSystemType_Home = 3;
-        public const int SolarSystemEnum_hiddenArea = 4;
-        public const int SST_WormholeStabled = 5;
     }
 }

@@ -1,116 +1,161 @@
 using System;
 using System.Collections.Generic;
+using EllaLio.ProjectX.Common;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.Common;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {
     /// <summary>
-    /// The overview of the ranking lists: the first place of each list of the chosen group (the
-    /// four personal lists, the guild list or the alliance list), each with a button that opens
-    /// the whole list.
+    /// The overview of the rankings: for each list the first-placed player, guild or alliance
+    /// with its score, and a button that opens the whole list. The personal page shows the four
+    /// player lists, the guild and alliance pages their one list each.
     /// </summary>
     public class RankingListTotalRankingUIController : UIControllerBase
     {
-        [AutoBind("./", AutoBindAttribute.InitState.NotInit, false)]
-        public CommonUIStateController m_windowStateCtrl;
-        [AutoBind("./PersonalGroup", AutoBindAttribute.InitState.NotInit, false)]
-        public GameObject PersonalGroup;
-        [AutoBind("./GuildGroup", AutoBindAttribute.InitState.NotInit, false)]
-        public GameObject GuildGroup;
-        [AutoBind("./AllianceGroup", AutoBindAttribute.InitState.NotInit, false)]
-        public GameObject AllianceGroup;
-        [AutoBind("./PersonalGroup/KillRecordCount/FirstItem", AutoBindAttribute.InitState.NotInit, false)]
-        public RankingListItemUIController KillRecordCountFirstItem;
-        [AutoBind("./PersonalGroup/KillRecordBindMoneyValue/FirstItem", AutoBindAttribute.InitState.NotInit, false)]
-        public RankingListItemUIController KillRecordBindMoneyFirstItem;
-        [AutoBind("./PersonalGroup/ContinueKillCount/FirstItem", AutoBindAttribute.InitState.NotInit, false)]
-        public RankingListItemUIController ContinueKillCountFirstItem;
-        [AutoBind("./PersonalGroup/CharacterEvaluateScore/FirstItem", AutoBindAttribute.InitState.NotInit, false)]
-        public RankingListItemUIController CharacterEvaluateScoreFirstItem;
-        [AutoBind("./GuildGroup/GuildEvaluateScore/FirstItem", AutoBindAttribute.InitState.NotInit, false)]
-        public RankingListItemUIController GuildEvaluateScoreFirstItem;
-        [AutoBind("./AllianceGroup/AllianceEvaluateScore/FirstItem", AutoBindAttribute.InitState.NotInit, false)]
-        public RankingListItemUIController AllianceEvaluateScoreFirstItem;
-        [AutoBind("./PersonalGroup/KillRecordCount/EnterButton", AutoBindAttribute.InitState.NotInit, false)]
-        public ButtonEx KillRecordCountEnterButton;
-        [AutoBind("./PersonalGroup/KillRecordBindMoneyValue/EnterButton", AutoBindAttribute.InitState.NotInit, false)]
-        public ButtonEx KillRecordBindMoneyEnterButton;
-        [AutoBind("./PersonalGroup/ContinueKillCount/EnterButton", AutoBindAttribute.InitState.NotInit, false)]
-        public ButtonEx ContinueKillCountEnterButton;
-        [AutoBind("./PersonalGroup/CharacterEvaluateScore/EnterButton", AutoBindAttribute.InitState.NotInit, false)]
-        public ButtonEx CharacterEvaluateScoreEnterButton;
-        [AutoBind("./GuildGroup/GuildEvaluateScore/EnterButton", AutoBindAttribute.InitState.NotInit, false)]
-        public ButtonEx GuildEvaluateScoreEnterButton;
-        [AutoBind("./AllianceGroup/AllianceEvaluateScore/EnterButton", AutoBindAttribute.InitState.NotInit, false)]
-        public ButtonEx AllianceEvaluateScoreEnterButton;
+        private const string PersonalState = "Personal";
+        private const string GuildState = "Guild";
+        private const string AllianceState = "Alliance";
 
+        /// <summary>
+        /// One list's entry: its root, with NameText, ScoreText and EnterButton below it.
+        /// </summary>
+        private class RankingSlot
+        {
+            public Text m_nameText;
+            public Text m_scoreText;
+            public Button m_enterButton;
+        }
+
+        [AutoBind("", AutoBindAttribute.InitState.NotInit)]
+        public CommonUIStateController m_windowStateCtrl;
+        [AutoBind("./Content", AutoBindAttribute.InitState.NotInit)]
+        public CommonUIStateController m_pageStateCtrl;
+
+        [AutoBind("./Content/KillRecordCount", AutoBindAttribute.InitState.NotInit)]
+        public GameObject KillRecordCountSlot;
+        [AutoBind("./Content/KillRecordBindMoneyValue", AutoBindAttribute.InitState.NotInit)]
+        public GameObject KillRecordBindMoneyValueSlot;
+        [AutoBind("./Content/ContinueKillCount", AutoBindAttribute.InitState.NotInit)]
+        public GameObject ContinueKillCountSlot;
+        [AutoBind("./Content/CharacterEvaluateScore", AutoBindAttribute.InitState.NotInit)]
+        public GameObject CharacterEvaluateScoreSlot;
+        [AutoBind("./Content/GuildEvaluateScore", AutoBindAttribute.InitState.NotInit)]
+        public GameObject GuildEvaluateScoreSlot;
+        [AutoBind("./Content/AllianceEvaluateScore", AutoBindAttribute.InitState.NotInit)]
+        public GameObject AllianceEvaluateScoreSlot;
+
+        private readonly Dictionary<RankingListType, RankingSlot> m_slotDict = new Dictionary<RankingListType, RankingSlot>();
+
+        /// <summary>
+        /// The enter button of a list was clicked.
+        /// </summary>
         public event Action<RankingListType> EventOnEnterSingleRankingListButtonClick;
 
         protected override void OnBindFiledsCompleted()
         {
             base.OnBindFiledsCompleted();
-            AddEnterListener(KillRecordCountEnterButton, RankingListType.KillRecordCount);
-            AddEnterListener(KillRecordBindMoneyEnterButton, RankingListType.KillRecordBindMoneyValue);
-            AddEnterListener(ContinueKillCountEnterButton, RankingListType.ContinueKillCount);
-            AddEnterListener(CharacterEvaluateScoreEnterButton, RankingListType.CharacterEvaluateScore);
-            AddEnterListener(GuildEvaluateScoreEnterButton, RankingListType.GuildEvaluateScore);
-            AddEnterListener(AllianceEvaluateScoreEnterButton, RankingListType.AllianceEvaluateScore);
+            m_slotDict.Clear();
+            AddSlot(RankingListType.KillRecordCount, KillRecordCountSlot);
+            AddSlot(RankingListType.KillRecordBindMoneyValue, KillRecordBindMoneyValueSlot);
+            AddSlot(RankingListType.ContinueKillCount, ContinueKillCountSlot);
+            AddSlot(RankingListType.CharacterEvaluateScore, CharacterEvaluateScoreSlot);
+            AddSlot(RankingListType.GuildEvaluateScore, GuildEvaluateScoreSlot);
+            AddSlot(RankingListType.AllianceEvaluateScore, AllianceEvaluateScoreSlot);
+        }
+
+        public void UpdatePersonalTotalRankingListInfo(RankingTargetInfo killRecordCountFirst,
+            RankingTargetInfo killRecordBindMoneyValueFirst, RankingTargetInfo continueKillCountFirst,
+            RankingTargetInfo characterGradeFirst, Dictionary<string, UnityEngine.Object> resDict)
+        {
+            m_pageStateCtrl.SetToUIStateExtra(PersonalState, false, true, null);
+            SetSlot(RankingListType.KillRecordCount, killRecordCountFirst);
+            SetSlot(RankingListType.KillRecordBindMoneyValue, killRecordBindMoneyValueFirst);
+            SetSlot(RankingListType.ContinueKillCount, continueKillCountFirst);
+            SetSlot(RankingListType.CharacterEvaluateScore, characterGradeFirst);
+        }
+
+        public void UpdateGuildTotalRankingListInfo(RankingTargetInfo guildFirst, Dictionary<string, UnityEngine.Object> resDict)
+        {
+            m_pageStateCtrl.SetToUIStateExtra(GuildState, false, true, null);
+            SetSlot(RankingListType.GuildEvaluateScore, guildFirst);
+        }
+
+        public void UpdateAllianceTotalRankingListInfo(RankingTargetInfo allianceFirst, Dictionary<string, UnityEngine.Object> resDict)
+        {
+            m_pageStateCtrl.SetToUIStateExtra(AllianceState, false, true, null);
+            SetSlot(RankingListType.AllianceEvaluateScore, allianceFirst);
+        }
+
+        private void AddSlot(RankingListType type, GameObject slotRoot)
+        {
+            if (slotRoot == null)
+            {
+                return;
+            }
+            var slot = new RankingSlot();
+            var nameTrans = slotRoot.transform.Find("NameText");
+            var scoreTrans = slotRoot.transform.Find("ScoreText");
+            var buttonTrans = slotRoot.transform.Find("EnterButton");
+            slot.m_nameText = nameTrans != null ? nameTrans.GetComponent<Text>() : null;
+            slot.m_scoreText = scoreTrans != null ? scoreTrans.GetComponent<Text>() : null;
+            slot.m_enterButton = buttonTrans != null ? buttonTrans.GetComponent<Button>() : null;
+            if (slot.m_enterButton != null)
+            {
+                slot.m_enterButton.onClick.AddListener(() => OnEnterButtonClick(type));
+            }
+            m_slotDict[type] = slot;
         }
 
         /// <summary>
-        /// The first players of the four personal lists; a list nobody is on yet shows no card.
+        /// The first-placed target's name and score; an empty list shows no name and "-".
         /// </summary>
-        public void UpdatePersonalTotalRankingListInfo(RankingTargetInfo firstForKillRecordCount, RankingTargetInfo firstForKillRecordBindMoney,
-            RankingTargetInfo firstForContinueKillCount, RankingTargetInfo firstForCharacterEvaluateScore, Dictionary<string, UnityEngine.Object> resDict)
+        private void SetSlot(RankingListType type, RankingTargetInfo first)
         {
-            ShowGroup(PersonalGroup);
-            UpdateFirstItem(KillRecordCountFirstItem, RankingListType.KillRecordCount, firstForKillRecordCount, resDict);
-            UpdateFirstItem(KillRecordBindMoneyFirstItem, RankingListType.KillRecordBindMoneyValue, firstForKillRecordBindMoney, resDict);
-            UpdateFirstItem(ContinueKillCountFirstItem, RankingListType.ContinueKillCount, firstForContinueKillCount, resDict);
-            UpdateFirstItem(CharacterEvaluateScoreFirstItem, RankingListType.CharacterEvaluateScore, firstForCharacterEvaluateScore, resDict);
-        }
-
-        public void UpdateGuildTotalRankingListInfo(RankingTargetInfo firstForGuildEvaluateScore, Dictionary<string, UnityEngine.Object> resDict)
-        {
-            ShowGroup(GuildGroup);
-            UpdateFirstItem(GuildEvaluateScoreFirstItem, RankingListType.GuildEvaluateScore, firstForGuildEvaluateScore, resDict);
-        }
-
-        public void UpdateAllianceTotalRankingListInfo(RankingTargetInfo firstForAllianceEvaluateScore, Dictionary<string, UnityEngine.Object> resDict)
-        {
-            ShowGroup(AllianceGroup);
-            UpdateFirstItem(AllianceEvaluateScoreFirstItem, RankingListType.AllianceEvaluateScore, firstForAllianceEvaluateScore, resDict);
-        }
-
-        private void ShowGroup(GameObject group)
-        {
-            PersonalGroup.SetActive(group == PersonalGroup);
-            GuildGroup.SetActive(group == GuildGroup);
-            AllianceGroup.SetActive(group == AllianceGroup);
-        }
-
-        private static void UpdateFirstItem(RankingListItemUIController item, RankingListType type, RankingTargetInfo firstInfo,
-            Dictionary<string, UnityEngine.Object> resDict)
-        {
-            item.gameObject.SetActive(firstInfo != null);
-            if (firstInfo != null)
+            RankingSlot slot;
+            if (!m_slotDict.TryGetValue(type, out slot))
             {
-                item.UpdateRankingListItemInfo(type, firstInfo, 1, resDict);
+                return;
+            }
+            if (slot.m_nameText != null)
+            {
+                slot.m_nameText.text = first != null ? GetTargetName(first.m_target) : string.Empty;
+            }
+            if (slot.m_scoreText != null)
+            {
+                slot.m_scoreText.text = first != null ? first.m_score.ToString() : "-";
             }
         }
 
-        private void AddEnterListener(ButtonEx button, RankingListType type)
+        /// <summary>
+        /// Players and guilds show their guild tag in brackets before the name, as the list rows do.
+        /// </summary>
+        private static string GetTargetName(EllaLio.ToolUtil.IRankingTarget target)
         {
-            button.onClick.AddListener(() =>
+            var player = target as RankingPlayerBasicInfo;
+            if (player != null)
             {
-                if (EventOnEnterSingleRankingListButtonClick != null)
-                {
-                    EventOnEnterSingleRankingListButtonClick(type);
-                }
-            });
+                return string.IsNullOrEmpty(player.m_guildCodeName)
+                    ? player.m_playerName
+                    : string.Format("[{0}]{1}", player.m_guildCodeName, player.m_playerName);
+            }
+            var guild = target as RankingGuildBasicInfo;
+            if (guild != null)
+            {
+                return string.Format("[{0}]{1}", guild.m_codeName, guild.m_name);
+            }
+            var alliance = target as RankingAllianceBasicInfo;
+            return alliance != null ? alliance.m_name : string.Empty;
+        }
+
+        private void OnEnterButtonClick(RankingListType type)
+        {
+            if (EventOnEnterSingleRankingListButtonClick != null)
+            {
+                EventOnEnterSingleRankingListButtonClick(type);
+            }
         }
     }
 }
