@@ -72,7 +72,8 @@ namespace EllaLio.ProjectX.Common
                 m_contributionCurrWeek = proInfo.ContributionCurrWeek,
                 m_donateTradeMoneyToday = proInfo.DonateTradeMoneyToday,
                 m_compensationDonateToday = proInfo.CompensationDonateToday,
-                m_guildEvaluateScore = proInfo.GuildEvaluateScore
+                m_guildEvaluateScore = proInfo.GuildEvaluateScore,
+                m_informationPointCurrWeek = proInfo.InformationPointCurrWeek
             };
         }
 

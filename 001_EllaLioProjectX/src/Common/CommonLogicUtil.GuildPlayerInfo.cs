@@ -54,7 +54,8 @@ namespace EllaLio.ProjectX.Common
                 m_joinType = (GuildJoinPolicy)proInfo.GuildJoinPolicy,
                 m_logoInfo = Convert2GuildLogoInfo(proInfo.LogoInfo),
                 m_allianceId = proInfo.AllianceId,
-                m_allianceName = proInfo.AllianceName
+                m_allianceName = proInfo.AllianceName,
+                m_leaderGameUserName = proInfo.LeaderGameUserName
             };
         }
 
@@ -75,7 +76,8 @@ namespace EllaLio.ProjectX.Common
                 GuildJoinPolicy = (int)info.m_joinType,
                 LogoInfo = Convert2ProGuildLogoInfo(info.m_logoInfo),
                 AllianceId = info.m_allianceId,
-                AllianceName = info.m_allianceName
+                AllianceName = info.m_allianceName,
+                LeaderGameUserName = info.m_leaderGameUserName
             };
         }
 

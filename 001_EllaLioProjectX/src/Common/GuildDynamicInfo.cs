@@ -15,5 +15,7 @@ namespace EllaLio.ProjectX.Common
         public ulong m_donateTradeMoneyToday;
         public int m_compensationDonateToday;
         public int m_guildEvaluateScore;
+        // The information points the guild gathered this week.
+        public long m_informationPointCurrWeek;
     }
 }

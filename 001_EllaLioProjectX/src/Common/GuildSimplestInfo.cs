@@ -21,6 +21,7 @@ namespace EllaLio.ProjectX.Common
         public GuildLogoInfo m_logoInfo;
         public uint m_allianceId;
         public string m_allianceName;
+        public string m_leaderGameUserName;
         [NonSerialized]
         public DateTime m_CachedTime;
     }

@@ -22,5 +22,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(6)]
         public int GuildEvaluateScore { get; set; }
+
+        [ProtoMember(7)]
+        public long InformationPointCurrWeek { get; set; }
     }
 }

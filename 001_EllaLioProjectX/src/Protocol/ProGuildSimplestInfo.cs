@@ -34,5 +34,8 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(10)]
         public int BaseSolaySystem { get; set; }
+
+        [ProtoMember(11)]
+        public string LeaderGameUserName { get; set; }
     }
 }
