@@ -8,16 +8,101 @@ namespace EllaLio.ProjectX.Common.Client
     /// The player's own guild on the client: what the server has told of it, kept in the guild
     /// data container, and the changes the guild's replies make to it.
     /// </summary>
-    public class GuildClient
+    public class GuildClient : IGuildClientCompOwner
     {
         private readonly IGuildDataContainerClient m_dc;
         // The currency log is only kept in memory, filled wholly by each refresh.
         private readonly List<GuildCurrencyLogInfo> m_currencyLogList = new List<GuildCurrencyLogInfo>();
+        // The guild store's slots as store items, rebuilt from the container on each update.
+        private readonly List<LBStoreItem> m_storeItemList = new List<LBStoreItem>();
+        // The guild components the client keeps; each works over the data container.
+        private readonly GuildCompBattleClient m_compBattle;
+        private readonly GuildCompBenefitsClient m_compBenefits;
+        private readonly GuildCompPurchaseOrderClient m_compPurchaseOrder;
 
         public GuildClient(IGuildDataContainerClient dc)
         {
             m_dc = dc;
+            m_compBattle = new GuildCompBattleClient(this);
+            m_compBenefits = new GuildCompBenefitsClient(this);
+            m_compPurchaseOrder = new GuildCompPurchaseOrderClient(this);
+            m_compBattle.PostInitlialize();
+            m_compBenefits.PostInitlialize();
+            m_compPurchaseOrder.PostInitlialize();
+            RebuildStoreItemList();
         }
+
+        #region Components
+
+        public IGuildDataContainerClient GetGuildDataContainer()
+        {
+            return m_dc;
+        }
+
+        IGuildDataContainerBase IGuildCompOwnerBase.GetGuildDataContainer()
+        {
+            return m_dc;
+        }
+
+        public IGuildCompBattleBase GetCompBattle()
+        {
+            return m_compBattle;
+        }
+
+        public IGuildBenefitsBase GetCompBenefis()
+        {
+            return m_compBenefits;
+        }
+
+        public IGuildCompPurchaseOrderBase GetCompPurchaseOrder()
+        {
+            return m_compPurchaseOrder;
+        }
+
+        // The client guild keeps the components above only; the others' data is read straight
+        // from the container by this class, so no component of those kinds exists (null).
+        IGuildCompProtocolClient IGuildClientCompOwner.GetCompProtocol() { return null; }
+        IGuildCompActionBase IGuildCompOwnerBase.GetCompAction() { return null; }
+        IGuildCompDynamicBase IGuildCompOwnerBase.GetCompDynamic() { return null; }
+        IGuildCompBasicLogicBase IGuildCompOwnerBase.GetCompBasic() { return null; }
+        IGuildCompCompensationBase IGuildCompOwnerBase.GetCompCompensation() { return null; }
+        IGuildCompCurrencyBase IGuildCompOwnerBase.GetCompCurrency() { return null; }
+        IGuildCompCurrencyLogBase IGuildCompOwnerBase.GetCompCurrencyLog() { return null; }
+        IGuildCompDiplomacyBase IGuildCompOwnerBase.GetCompDiplomacy() { return null; }
+        IGuildCompFleetBase IGuildCompOwnerBase.GetCompFleet() { return null; }
+        IGuildCompItemStoreBase IGuildCompOwnerBase.GetCompItemStore() { return null; }
+        IGuildCompJoinApplyBase IGuildCompOwnerBase.GetCompJoinApply() { return null; }
+        IGuildCompMemberListBase IGuildCompOwnerBase.GetCompMemberList() { return null; }
+        IGuildCompMessageBoardBase IGuildCompOwnerBase.GetCompMessageBoard() { return null; }
+        IGuildCompMiningBase IGuildCompOwnerBase.GetCompMining() { return null; }
+        IGuildCompProductionBase IGuildCompOwnerBase.GetCompProduction() { return null; }
+        IGuildCompPropertiesCalculaterBase IGuildCompOwnerBase.GetCompPropertiesCalculater() { return null; }
+        IGuildCompSimpleRuntimeBase IGuildCompOwnerBase.GetCompSimpleRuntime() { return null; }
+        IGuildCompSolarSystemCtxBase IGuildCompOwnerBase.GetCompSolarSystemCtx() { return null; }
+        IGuildCompStaffingLogBase IGuildCompOwnerBase.GetCompStaffingLog() { return null; }
+        IGuildCompAllianceBase IGuildCompOwnerBase.GetCompAlliance() { return null; }
+        IGuildCompMomentsBase IGuildCompOwnerBase.GetCompMoments() { return null; }
+        IGuildCompTradeBase IGuildCompOwnerBase.GetCompTrade() { return null; }
+        IGuildCompLostReportBase IGuildCompOwnerBase.GetCompLostReport() { return null; }
+        IGuildCompFlagShipBase IGuildCompOwnerBase.GetCompFlagShip() { return null; }
+        IGuildCompAntiTeleportBase IGuildCompOwnerBase.GetCompAntiTeleport() { return null; }
+        IGuildCompTeleportTunnelBase IGuildCompOwnerBase.GetCompTeleportTunnel() { return null; }
+
+        #endregion
+
+        #region Benefits
+
+        public void GetBenefitsList(out List<GuildCommonBenefitsInfo> commonBenefitsList, out GuildSovereigntyBenefitsInfo sovereigntyBenefits, out List<GuildInformationPointBenefitsInfo> informationPointBenefitsList, System.DateTime selfJoinTime, out int benefitsListVersion)
+        {
+            m_compBenefits.GetBenefitsList(out commonBenefitsList, out sovereigntyBenefits, out informationPointBenefitsList, selfJoinTime, out benefitsListVersion);
+        }
+
+        public bool HasBenefitsAvailable(System.DateTime currServerTime, System.DateTime selfJoinTime)
+        {
+            return m_compBenefits.HasBenefitsAvailable(currServerTime, selfJoinTime);
+        }
+
+        #endregion
 
         public uint GuildId
         {
@@ -173,6 +258,428 @@ namespace EllaLio.ProjectX.Common.Client
             return false;
         }
 
+        public GuildSolarSystemInfo GetGuildSolarSystemInfo(int solarSystemId)
+        {
+            foreach (GuildSolarSystemInfo info in m_dc.GetGuildSolarSystemInfoList())
+            {
+                if (info.m_solarSystemId == solarSystemId)
+                {
+                    return info;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A full occupied-system reply, applied in order: systems no longer listed are dropped,
+        /// then the basic data, the buildings and the battles of the listed ones are taken (each
+        /// section only when its version changed).
+        /// </summary>
+        public void OnGuildOccupiedSolarSystemInfoAck(GuildOccupiedSolarSystemInfoAck ack)
+        {
+            List<int> droppedIds = new List<int>();
+            foreach (GuildSolarSystemInfo info in m_dc.GetGuildSolarSystemInfoList())
+            {
+                if (ack.BasicInfoAckList.Find(b => b.SolarSystemId == info.m_solarSystemId) == null)
+                {
+                    droppedIds.Add(info.m_solarSystemId);
+                }
+            }
+            foreach (int solarSystemId in droppedIds)
+            {
+                m_dc.RemoveOccupiedSolarSystem(solarSystemId);
+            }
+            foreach (GuildSolarSystemBasicInfoAck basicInfoAck in ack.BasicInfoAckList)
+            {
+                GuildSolarSystemInfo info = GetGuildSolarSystemInfo(basicInfoAck.SolarSystemId);
+                if (info == null)
+                {
+                    GuildSolarSystemInfoClient newInfo = new GuildSolarSystemInfoClient();
+                    newInfo.m_solarSystemId = basicInfoAck.SolarSystemId;
+                    newInfo.m_flourishValue = basicInfoAck.FlourishValue;
+                    newInfo.m_version = (ushort)basicInfoAck.CurrDynamicDataVersion;
+                    m_dc.AddOccupiedSolarSystem(newInfo);
+                }
+                else
+                {
+                    if (info.m_version != basicInfoAck.CurrDynamicDataVersion)
+                    {
+                        info.m_flourishValue = basicInfoAck.FlourishValue;
+                        info.m_version = (ushort)basicInfoAck.CurrDynamicDataVersion;
+                    }
+                    m_dc.UpdateGuildSolarSystemVersionInfo(basicInfoAck.SolarSystemId, (ushort)basicInfoAck.CurrDynamicDataVersion, info.m_buildingVersion);
+                }
+            }
+            foreach (GuildSolarSystemBuildingInfoAck buildingInfoAck in ack.BuildingInfoAckList)
+            {
+                GuildSolarSystemInfo info = GetGuildSolarSystemInfo(buildingInfoAck.SolarSystemId);
+                if (info == null)
+                {
+                    continue;
+                }
+                if (info.m_buildingVersion != buildingInfoAck.BuildingDataVersion)
+                {
+                    info.m_buildingList.Clear();
+                    foreach (ProGuildBuildingInfo buildingInfo in buildingInfoAck.BuildingList)
+                    {
+                        info.m_buildingList.Add(CommonLogicUtil.Convert2GuildBuildingInfo(buildingInfo));
+                    }
+                    info.m_buildingVersion = (ushort)buildingInfoAck.BuildingDataVersion;
+                }
+                m_dc.UpdateGuildSolarSystemVersionInfo(buildingInfoAck.SolarSystemId, info.m_version, (ushort)buildingInfoAck.BuildingDataVersion);
+            }
+            foreach (GuildSolarSystemBattleInfoAck battleInfoAck in ack.BattleInfoAckList)
+            {
+                GuildSolarSystemInfoClient info = GetGuildSolarSystemInfo(battleInfoAck.SolarSystemId) as GuildSolarSystemInfoClient;
+                if (info != null)
+                {
+                    info.m_battleInfos = battleInfoAck.GuildBattleInfoList;
+                }
+            }
+        }
+
+        /// <summary>
+        /// One held solar system's full data: its flourish value, and its buildings (those the
+        /// reply lacks are removed, the others taken). A system the guild does not hold is ignored.
+        /// </summary>
+        public void OnGuildSolarSystemInfoAck(GuildSolarSystemInfo info)
+        {
+            GuildSolarSystemInfo held = GetGuildSolarSystemInfo(info.m_solarSystemId);
+            if (held == null)
+            {
+                return;
+            }
+            m_dc.UpdateSolarSystemFlourishValue(info.m_solarSystemId, info.m_flourishValue);
+            List<ulong> removedIds = new List<ulong>();
+            foreach (GuildBuildingInfo building in held.m_buildingList)
+            {
+                if (info.m_buildingList.Find(b => b.m_instanceId == building.m_instanceId) == null)
+                {
+                    removedIds.Add(building.m_instanceId);
+                }
+            }
+            foreach (ulong instanceId in removedIds)
+            {
+                m_dc.RemoveSolarSystemBuilding(info.m_solarSystemId, instanceId);
+            }
+            foreach (GuildBuildingInfo building in info.m_buildingList)
+            {
+                m_dc.UpdateSolarSystemBuilding(building);
+            }
+            m_dc.UpdateGuildSolarSystemVersionInfo(info.m_solarSystemId, info.m_version, info.m_buildingVersion);
+        }
+
+        public void OnGuildBuildingDeployUpgradeAck(GuildBuildingDeployUpgradeAck ack)
+        {
+            m_dc.UpdateSolarSystemBuilding(CommonLogicUtil.Convert2GuildBuildingInfo(ack.Building));
+        }
+
+        public void OnGuildBuildingRecycleAck(GuildBuildingRecycleAck ack)
+        {
+            m_dc.UpdateSolarSystemBuilding(CommonLogicUtil.Convert2GuildBuildingInfo(ack.Building));
+        }
+
+        /// <summary>
+        /// The flourish level of a solar system the guild holds, from its flourish value; 0 for
+        /// one it does not hold.
+        /// </summary>
+        public int GetFlourishLevel(int solarSystemId)
+        {
+            GuildSolarSystemInfo info = GetGuildSolarSystemInfo(solarSystemId);
+            if (info == null)
+            {
+                return 0;
+            }
+            return CommonLogicUtil.GetFlourishLevelByValue(info.m_flourishValue, solarSystemId);
+        }
+
+        #endregion
+
+        #region Production line checks
+
+        /// <summary>
+        /// A line may be cancelled while it produces.
+        /// </summary>
+        public bool CheckProductionLineCancel(ulong lineId, System.DateTime currTime, out int errCode)
+        {
+            GuildProductionLineInfo line = GetProductionLine(lineId, out errCode);
+            if (line == null)
+            {
+                return false;
+            }
+            if (!line.IsInProduce(currTime))
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionNotInProduce;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// A producing line may be sped up at a GuildProductionSpeedUpLevel when the guild's trade
+        /// money pays the level's cost (costTradeMoney).
+        /// </summary>
+        public bool CheckProductionLineSpeedUpByTradeMoney(ulong lineId, int speedUpLevel, ulong currTradeMoney, System.DateTime currTime, out int errCode, out int costTradeMoney)
+        {
+            costTradeMoney = 0;
+            GuildProductionLineInfo line = GetProductionLine(lineId, out errCode);
+            if (line == null)
+            {
+                return false;
+            }
+            if (!line.IsInProduce(currTime))
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionNotInProduce;
+                return false;
+            }
+            if (speedUpLevel < (int)GuildProductionSpeedUpLevel.LowLevel || speedUpLevel > (int)GuildProductionSpeedUpLevel.HighLevel)
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionSpeedUpLevelError;
+                return false;
+            }
+            costTradeMoney = CommonLogicUtil.GetTradeMoneyCostByGuildProductionSpeedUpLevel(speedUpLevel);
+            if (currTradeMoney < (ulong)costTradeMoney)
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionSpeedUpCurrencyNotEnough;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// A line's product may be taken once its (sped-up) production time has passed.
+        /// </summary>
+        public bool CheckProductionLineComplete(ulong lineId, System.DateTime currTime, out int errCode)
+        {
+            GuildProductionLineInfo line = GetProductionLine(lineId, out errCode);
+            if (line == null)
+            {
+                return false;
+            }
+            if (!line.IsProduceCompleted(currTime))
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionNotCompleted;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 0 when the guild holds at least as many solar systems as the template asks for;
+        /// otherwise the error code of too few.
+        /// </summary>
+        public int CheckProduceTempleteUnlockCondition_SovereignGalaxyCount(ConfigDataGuildProduceTempleteInfo confInfo)
+        {
+            if (m_dc.GetGuildSolarSystemInfoList().Count < confInfo.SovereignGalaxyCount)
+            {
+                return ErrorCode.ErrCodeGuildProductionSolarSystemCountLess;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Whether the guild may produce with the template (errCode: the first unmet condition).
+        /// </summary>
+        public bool CheckProduceTempleteUnlockCondition(ConfigDataGuildProduceTempleteInfo confInfo, out int errCode)
+        {
+            errCode = CheckProduceTempleteUnlockCondition_SovereignGalaxyCount(confInfo);
+            return errCode == 0;
+        }
+
+        private GuildProductionLineInfo GetProductionLine(ulong lineId, out int errCode)
+        {
+            errCode = 0;
+            GuildProductionLineInfo line = GetGuildProductionLineById(lineId);
+            if (line == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionIdNotFind;
+            }
+            return line;
+        }
+
+        #endregion
+
+        #region Building checks
+
+        /// <summary>
+        /// Whether a building of the request's type may be deployed (from level 0) or upgraded in
+        /// a held solar system; the caller checks the permission. buildingInfo is the building
+        /// there now (null when none stands).
+        /// </summary>
+        public bool CheckGuildBuildingDeployUpgradeWithoutPermission(GuildBuildingDeployUpgradeReq req, out int errCode, out GuildBuildingInfo buildingInfo)
+        {
+            errCode = 0;
+            buildingInfo = null;
+            GuildSolarSystemInfo solarSystemInfo = GetGuildSolarSystemInfo(req.SolarSystemId);
+            if (solarSystemInfo == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingOperationSolarSystemNotFindError;
+                return false;
+            }
+            GuildBuildingType buildingType = (GuildBuildingType)req.BuildingType;
+            buildingInfo = solarSystemInfo.GetGuildBuildingByType(buildingType, false);
+            int level = 0;
+            if (buildingInfo != null)
+            {
+                if (buildingInfo.m_battleInstanceId != 0UL)
+                {
+                    errCode = ErrorCode.ErrCodeGuildBuildingOperateBuildingInBattleError;
+                    return false;
+                }
+                if (buildingInfo.m_status != GuildBuildingStatus.Normal)
+                {
+                    errCode = ErrorCode.ErrCodeGuildBuildingUpgradeNotInNormalStatus;
+                    return false;
+                }
+                level = buildingInfo.m_level;
+            }
+            ConfigDataGuildBuildingLevelDetailInfo nextLevelConf = CommonLogicUtil.IsGuildBuildingLevelMax(buildingType, level)
+                ? null
+                : CommonLogicUtil.GetGuildBuildingLevelDetailConf(buildingType, level + 1);
+            if (nextLevelConf == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingUpgradeLevelMax;
+                return false;
+            }
+            if (GetFlourishLevel(req.SolarSystemId) < nextLevelConf.SolarSystemFlourishLevel)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingUpgradeFlourishValueError;
+                return false;
+            }
+            if (nextLevelConf.DeployItemId != 0 && GetItemInfoByItemId(StoreItemType.StoreItemType_Normal, nextLevelConf.DeployItemId) == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingUpgradeDeployItemRequiredError;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Whether the building of the request's type in a held solar system may be recycled: it
+        /// must stand there in the normal state, out of battle and not producing.
+        /// </summary>
+        public bool CheckGuildBuildingRecycleWithoutPermission(GuildBuildingRecycleReq req, out int errCode, out GuildBuildingInfo buildingInfo)
+        {
+            errCode = 0;
+            buildingInfo = null;
+            GuildSolarSystemInfo solarSystemInfo = GetGuildSolarSystemInfo(req.SolarSystemId);
+            if (solarSystemInfo == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingOperationSolarSystemNotFindError;
+                return false;
+            }
+            buildingInfo = solarSystemInfo.GetGuildBuildingByType((GuildBuildingType)req.BuildingType, false);
+            if (buildingInfo == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingRecycleStatusError;
+                return false;
+            }
+            if (buildingInfo.m_battleInstanceId != 0UL)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingOperateBuildingInBattleError;
+                return false;
+            }
+            if (buildingInfo.m_status == GuildBuildingStatus.Producing)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingRecycleBuildingInProducingError;
+                return false;
+            }
+            if (buildingInfo.m_status != GuildBuildingStatus.Normal)
+            {
+                errCode = ErrorCode.ErrCodeGuildBuildingRecycleStatusError;
+                return false;
+            }
+            return true;
+        }
+
+        #endregion
+
+        #region Guild action checks
+
+        /// <summary>
+        /// The fewest jumps from any solar system the guild holds, or from its base solar system,
+        /// to the target; -1 when none of them reaches it.
+        /// </summary>
+        public int CalcGuildMinJumpDistance2TargetSolarSystem(GDBHelper gdbHelper, int solarSystemId)
+        {
+            List<int> fromList = new List<int>();
+            foreach (GuildSolarSystemInfo info in m_dc.GetGuildSolarSystemInfoList())
+            {
+                fromList.Add(info.m_solarSystemId);
+            }
+            int baseSolarSystemId = m_dc.GetGuildBasicInfo().m_baseSolarSystem;
+            if (baseSolarSystemId != 0 && !fromList.Contains(baseSolarSystemId))
+            {
+                fromList.Add(baseSolarSystemId);
+            }
+            int minDistance = -1;
+            foreach (int fromId in fromList)
+            {
+                int distance = gdbHelper.CalcSolarSystemJumpDistanceWithCache(fromId, solarSystemId);
+                if (distance >= 0 && (minDistance < 0 || distance < minDistance))
+                {
+                    minDistance = distance;
+                }
+            }
+            return minDistance;
+        }
+
+        /// <summary>
+        /// Guild actions start only in low-security solar systems: a security level of about zero
+        /// (below 0.01, the threshold the mother ship's jump check uses) or less.
+        /// </summary>
+        public bool CheckSecurityLevel(int solarSystemId, ref int errCode)
+        {
+            if (ConfigDataHelper.GDBDataLoader.GetGDBSolarSystemSimpleInfo(solarSystemId) == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildActionSolarSystemIdNotFound;
+                return false;
+            }
+            if (CommonLogicUtil.GetSolarSystemSecurityLevel(solarSystemId) >= 0.01f)
+            {
+                errCode = ErrorCode.ErrCodeGuildActionCanNotCreateInSecuritySolarSystem;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// A guild action (by its config id) is started only in a solar system the guild holds.
+        /// </summary>
+        public bool IsSovereignFit(int guildConfigId, int solarSystemId, ref int errCode)
+        {
+            if (ConfigDataHelper.ConfigDataLoader.GetConfigDataGuildActionInfo(guildConfigId) == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildActionConfigIdNotFound;
+                return false;
+            }
+            if (!IsSolarSystemOccupied(solarSystemId))
+            {
+                errCode = ErrorCode.ErrCodeGuildActionNeedSolarSystemSovereign;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The held solar system's flourish level must reach the action's required sovereign level.
+        /// </summary>
+        public bool IsSolarSystemSovereignLevelFit(int guildConfigId, int solarSystemId, ref int errCode)
+        {
+            ConfigDataGuildActionInfo actionConf = ConfigDataHelper.ConfigDataLoader.GetConfigDataGuildActionInfo(guildConfigId);
+            if (actionConf == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildActionConfigIdNotFound;
+                return false;
+            }
+            if (GetFlourishLevel(solarSystemId) < actionConf.NeedSolarSystemSovereignLevel)
+            {
+                errCode = ErrorCode.ErrCodeGuildActionSolarSystemFlourisValueNotEnoughError;
+                return false;
+            }
+            return true;
+        }
+
         #endregion
 
         #region Anti-teleport
@@ -307,6 +814,101 @@ namespace EllaLio.ProjectX.Common.Client
         public bool CancelGuildPurchaseOrder(ulong orderInstanceId)
         {
             return m_dc.CancelGuildPurchaseOrder(orderInstanceId);
+        }
+
+        // The purchase order component reconciles the server's order replies with the held list.
+        public void GuildPurchaseOrderListUpdate(List<ProGuildPurchaseOrderListItemInfo> orderList)
+        {
+            m_compPurchaseOrder.GuildPurchaseOrderListUpdate(orderList);
+        }
+
+        public void GuildPurchaseOrderCreate(GuildPurchaseOrderInfo order)
+        {
+            m_compPurchaseOrder.GuildPurchaseOrderCreate(order);
+        }
+
+        public void GuildPurchaseOrderModify(bool isCancel, ulong instanceId, GuildPurchaseOrderInfo modifyOrder)
+        {
+            m_compPurchaseOrder.GuildPurchaseOrderModify(isCancel, instanceId, modifyOrder);
+        }
+
+        public void GuildPurchaseOrderCommitForSale(GuildPurchaseOrderInfo matchInfo)
+        {
+            m_compPurchaseOrder.GuildPurchaseOrderCommitForSale(matchInfo);
+        }
+
+        #endregion
+
+        #region Item store
+
+        /// <summary>
+        /// Takes the server's store pages and rebuilds the store's items from the container.
+        /// </summary>
+        public void UpdateGuildItemStoreInfo(List<GuildStoreItemListInfo> itemList)
+        {
+            m_dc.UpdateGuildItemStoreInfo(itemList);
+            RebuildStoreItemList();
+        }
+
+        /// <summary>
+        /// The items in the guild store (empty and deleted slots left out).
+        /// </summary>
+        public List<LBStoreItem> GetGuildStoreItemInfoList()
+        {
+            List<LBStoreItem> list = new List<LBStoreItem>();
+            foreach (LBStoreItem item in m_storeItemList)
+            {
+                if (!item.IsDeleted() && item.GetItemCount() > 0)
+                {
+                    list.Add(item);
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// The first store item of that type and config id; null when the store holds none.
+        /// </summary>
+        public LBStoreItem GetItemInfoByItemId(StoreItemType type, int configId)
+        {
+            foreach (LBStoreItem item in m_storeItemList)
+            {
+                if (!item.IsDeleted() && item.GetItemCount() > 0 && item.GetItemType() == type && item.GetConfId() == configId)
+                {
+                    return item;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The store item in that slot; null for an empty or unknown slot.
+        /// </summary>
+        public LBStoreItem GetItemInfoByIndex(int storeItemIndex)
+        {
+            foreach (LBStoreItem item in m_storeItemList)
+            {
+                if (item.GetStoreItemIndex() == storeItemIndex)
+                {
+                    return item.IsDeleted() ? null : item;
+                }
+            }
+            return null;
+        }
+
+        private void RebuildStoreItemList()
+        {
+            m_storeItemList.Clear();
+            foreach (GuildStoreItemListInfo page in m_dc.GetGuildStoreItemInfoList())
+            {
+                foreach (GuildStoreItemInfo info in page.m_itemList)
+                {
+                    if (info != null && info.m_itemInfo != null)
+                    {
+                        m_storeItemList.Add(new LBStoreItem(info));
+                    }
+                }
+            }
         }
 
         #endregion
