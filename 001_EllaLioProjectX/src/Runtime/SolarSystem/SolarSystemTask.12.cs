@@ -131,7 +131,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                     // Ships count against m_spaceShipDisplayLimit. Simple, scene and drop box
                     // objects use the separate m_spaceObjectDisplayLimit and never pass the hide
                     // setting.
-                    base.SetSpaceObjectDisplayState(spaceShipController2, this.m_spaceShipDisplayLimit, ref this.m_currDisplaySpaceShipCount, flag);
+                    this.SetSpaceObjectDisplayState(spaceShipController2, this.m_spaceShipDisplayLimit, ref this.m_currDisplaySpaceShipCount, flag);
                     return spaceShipController2;
                 }
                 case SpaceObjectType.SpaceObjectType_NpcShip:
@@ -146,7 +146,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                     {
                         Debug.LogError("CreateNpcSpaceShip in layer fail");
                     }
-                    base.SetSpaceObjectDisplayState(spaceShipController3, this.m_spaceShipDisplayLimit, ref this.m_currDisplaySpaceShipCount, flag);
+                    this.SetSpaceObjectDisplayState(spaceShipController3, this.m_spaceShipDisplayLimit, ref this.m_currDisplaySpaceShipCount, flag);
                     return spaceShipController3;
                 }
                 case SpaceObjectType.SpaceObjectType_HiredCaptainShip:
@@ -159,7 +159,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                     {
                         Debug.LogError("CreateHiredCaptainSpaceShip in layer fail");
                     }
-                    base.SetSpaceObjectDisplayState(spaceShipController4, this.m_spaceShipDisplayLimit, ref this.m_currDisplaySpaceShipCount, flag);
+                    this.SetSpaceObjectDisplayState(spaceShipController4, this.m_spaceShipDisplayLimit, ref this.m_currDisplaySpaceShipCount, flag);
                     return spaceShipController4;
                 }
                 case SpaceObjectType.SpaceObjectType_SimpleObject:
@@ -171,7 +171,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                     {
                         Debug.LogError("CreateSpaceSimpleObject in layer fail");
                     }
-                    base.SetSpaceObjectDisplayState(spaceSimpleObjectController, this.m_spaceObjectDisplayLimit, ref this.m_currDisplaySpaceObjectCount, false);
+                    this.SetSpaceObjectDisplayState(spaceSimpleObjectController, this.m_spaceObjectDisplayLimit, ref this.m_currDisplaySpaceObjectCount, false);
                     return spaceSimpleObjectController;
                 }
                 case SpaceObjectType.SpaceObjectType_SceneObject:
@@ -183,7 +183,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                     {
                         Debug.LogError("CreateSceneObject in layer fail");
                     }
-                    base.SetSpaceObjectDisplayState(spaceSceneObjectController, this.m_spaceObjectDisplayLimit, ref this.m_currDisplaySpaceObjectCount, false);
+                    this.SetSpaceObjectDisplayState(spaceSceneObjectController, this.m_spaceObjectDisplayLimit, ref this.m_currDisplaySpaceObjectCount, false);
                     return spaceSceneObjectController;
                 }
                 case SpaceObjectType.SpaceObjectType_DropBox:
@@ -197,7 +197,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                         // not identify this case.
                         Debug.LogError("CreateSceneObject in layer fail");
                     }
-                    base.SetSpaceObjectDisplayState(spaceDropBoxController, this.m_spaceObjectDisplayLimit, ref this.m_currDisplaySpaceObjectCount, false);
+                    this.SetSpaceObjectDisplayState(spaceDropBoxController, this.m_spaceObjectDisplayLimit, ref this.m_currDisplaySpaceObjectCount, false);
                     return spaceDropBoxController;
                 }
                 default:

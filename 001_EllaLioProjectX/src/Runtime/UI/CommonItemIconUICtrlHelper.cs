@@ -110,8 +110,18 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static void UpdateCommonItemIconWithItem(ILBStoreItemClient item,
             CommonItemIconUIController itemUICtrl,
             Dictionary<string, UnityEngine.Object> resDict, bool showItemCount = true,
-            bool showLowProbability = false)
+            bool showLowProbability = false, bool forceUpdate = false, bool showDesc = false)
         {
+            // forceUpdate: a pooled icon reused for this item drops the selection of its last use.
+            if (forceUpdate)
+            {
+                itemUICtrl.SetIconIsSelected(false);
+            }
+            // showDesc: the icon reports its clicks, so its holder can show the item's description.
+            if (showDesc)
+            {
+                itemUICtrl.Init(true);
+            }
             if (showItemCount)
             {
                 UpdateCommonItemIconWithItem(item.GetItemType(), item.GetConfigInfo<object>(), item.IsBind(),
@@ -124,6 +134,21 @@ namespace EllaLio.ProjectX.Runtime.UI
                 UpdateCommonItemIconWithItem(item.GetItemType(), item.GetConfigInfo<object>(), item.IsBind(),
                     item.IsFreezing(),
                     itemUICtrl, resDict, -1, showLowProbability);
+            }
+        }
+
+        /// <summary>
+        /// Fills the icon from the config like the overloads above (not frozen); isShowLock puts
+        /// the lock over it and a count of -1 shows no count.
+        /// </summary>
+        public static void UpdateCommonItemIconWithItem(StoreItemType itemType, object configInfo,
+            CommonItemIconUIController ctrl, Dictionary<string, UnityEngine.Object> resDict,
+            bool isBind = false, bool isShowLock = false, int count = -1)
+        {
+            UpdateCommonItemIconWithItem(itemType, configInfo, isBind, false, ctrl, resDict, count);
+            if (ctrl.LockGrayImage != null)
+            {
+                ctrl.LockGrayImage.SetActive(isShowLock);
             }
         }
 

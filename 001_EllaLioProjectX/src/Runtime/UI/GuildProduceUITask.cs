@@ -65,6 +65,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         public const string SelectProduceTempleteKey = "TempleteId";
         public const string ResetSelectProduceLineKey = "ResetSelectProduceLine";
         public const string ParamKey_IsAutoSetProduceTempleteMode = "IsAutoSetProduceTempleteMode";
+        // The same keys under the names the produce item store gives them.
+        public const string ParamKey_TempleteId = SelectProduceTempleteKey;
+        public const string ParamKey_ResetSelectProduceLine = ResetSelectProduceLineKey;
         private readonly UITaskBase.LayerDesc[] m_layerDescArray;
         private readonly UITaskBase.UIControllerDesc[] m_uiCtrlDescArray;
         public const string TaskName = "GuildProduceUITask";

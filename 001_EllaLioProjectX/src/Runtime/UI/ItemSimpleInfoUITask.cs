@@ -158,17 +158,46 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static ItemSimpleInfoUITask StartItemSimpleInfoUITask(
             ILBStoreItemClient item,
             UIIntent returnToUIIntent,
-            bool isReturnIntentInStatck,
-            Vector3 windowWorldPosition,
-            string mode,
-            PositionType posType,
+            bool isReturnIntentInStatck = true,
+            Vector3 windowWorldPosition = default(Vector3),
+            string mode = null,
+            PositionType posType = PositionType.UseInput,
             bool isShowItemObtainSource = false,
             Action<bool> onPipelineEnd = null,
             IUIBackgroundManager backgroundManager = null,
             bool showGoTechForRelativeTech = true,
             bool canShare = true,
-            bool enableBg = true)
+            bool enableBg = true,
+            bool bUnregisterAllEvent = false,
+            bool isNeedBlur = false,
+            bool isNeedResume = true,
+            string showType = null,
+            Vector3? pos = null,
+            bool allowReEnterAnotherSimpleInfoTask = true)
         {
+            // showType and pos are the names some callers give the mode and the window position.
+            if (showType != null)
+            {
+                mode = showType;
+            }
+            if (pos.HasValue)
+            {
+                windowWorldPosition = pos.Value;
+            }
+            if (mode == null)
+            {
+                mode = ItemSimpleInfoUIMode_NoButton;
+            }
+            // Without allowReEnterAnotherSimpleInfoTask a window already showing an item is not
+            // taken over by another one.
+            if (!allowReEnterAnotherSimpleInfoTask)
+            {
+                var runningTask = UIManager.Instance.FindUITaskWithName(TaskName, true);
+                if (runningTask != null && runningTask.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running)
+                {
+                    return null;
+                }
+            }
             // 快速入口特殊处理,仅详情入口
             if (mode == ItemSimpleInfoUIMode_OnlyDetail)
             {
@@ -192,7 +221,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             intent.SetParam(ParamKey_CanShare, canShare);
             intent.SetParam(ParamKey_FromIntentIsInStatck, isReturnIntentInStatck);
             // The returned task is null if the manager did not start a task of this type.
-            return UIManager.Instance.StartUITask(intent, false, false, null, onPipelineEnd) as ItemSimpleInfoUITask;
+            // isNeedResume false starts a paused window afresh; isNeedBlur blurs the 3D layers under it.
+            var task = UIManager.Instance.StartUITaskByOptions(intent, isNeedResume: isNeedResume,
+                isNeedBlurEffect: isNeedBlur, onPipelineEnd: onPipelineEnd) as ItemSimpleInfoUITask;
+            // bUnregisterAllEvent drops the listeners that earlier starts left on the window.
+            if (task != null && bUnregisterAllEvent)
+            {
+                task.UnregisterAllEvent();
+            }
+            return task;
         }
 
         public override void InitlizeBeforeManagerStartIt()

@@ -21,7 +21,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
 
         public int ItemIndex { get; set; }
 
-        public void Init(UIControllerBase ownerCtrl, bool isCareItemClick = true)
+        public void Init(UIControllerBase ownerCtrl, bool isCareItemClick = true, bool isListenDoubleClickEvent = true)
         {
             m_ownerCtrl = ownerCtrl;
             if (!isCareItemClick || m_itemButton != null)
@@ -37,7 +37,10 @@ namespace EllaLio.ZendaNex.Runtime.UI
             var buttonEx = m_itemButton as ButtonEx;
             if (buttonEx != null)
             {
-                buttonEx.onDoubleClick.AddListener(OnItemDoubleClick);
+                if (isListenDoubleClickEvent)
+                {
+                    buttonEx.onDoubleClick.AddListener(OnItemDoubleClick);
+                }
                 buttonEx.onLongPressStart.AddListener(OnItem3DTouch);
             }
         }

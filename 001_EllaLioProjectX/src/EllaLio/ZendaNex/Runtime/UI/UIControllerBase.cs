@@ -26,6 +26,16 @@ namespace EllaLio.ZendaNex.Runtime.UI
         /// </summary>
         protected bool AutoInitLocalizedString { get; set; }
 
+        /// <summary>
+        /// Actions deferred to the controller's next Update; the controller ticks it there.
+        /// </summary>
+        protected NextUpdateExecutor m_nextUpdateExecutor = new NextUpdateExecutor();
+
+        protected NextUpdateExecutor GetNextUpdateExecutor()
+        {
+            return m_nextUpdateExecutor;
+        }
+
         protected override void OnBindFiledsCompleted()
         {
             base.OnBindFiledsCompleted();

@@ -183,6 +183,19 @@ namespace EllaLio.ZendaNex.Runtime.UI
         }
 
         /// <summary>
+        /// Returns defaultValue when the key is missing or the stored value is not a T.
+        /// </summary>
+        public T GetClassParam<T>(string key, T defaultValue) where T : class
+        {
+            object value;
+            if (TryGetParam(key, out value) && value is T)
+            {
+                return (T)value;
+            }
+            return defaultValue;
+        }
+
+        /// <summary>
         /// Returns default(T) when the key is missing, for example 0 or Vector3.zero. It throws if
         /// the stored value is not exactly a boxed T.
         /// </summary>

@@ -173,7 +173,13 @@ namespace EllaLio.ZendaNex.Runtime.UI
             bool canBeSkip = false,
             bool enableQueue = true,
             Action<bool> onPipelineEnd = null,
-            bool isForceWaitLoad = false)
+            bool isForceWaitLoad = false,
+            bool allowSameModeSwitch = false,
+            bool needResetContext = false,
+            bool? isInTaskStack = null,
+            bool isResume = false,
+            bool isPrepare = true,
+            bool needStopChildOnResume = false)
         {
             if (State != Task.TaskState.Running)
             {
@@ -214,12 +220,36 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 return true;
             }
 
+            // needResetContext: this run starts from a clean pipeline context (masks and flags
+            // left by earlier requests are dropped); why the task runs (init, resume) is kept.
+            if (needResetContext)
+            {
+                var isInitPipeLine = m_currPipeLineCtx.m_isInitPipeLine;
+                var isTaskResume = m_currPipeLineCtx.m_isTaskResume;
+                m_currPipeLineCtx.Clear();
+                m_currPipeLineCtx.m_isInitPipeLine = isInitPipeLine;
+                m_currPipeLineCtx.m_isTaskResume = isTaskResume;
+            }
+            // isInTaskStack: the task already stands in the task stack, so this is not its first
+            // run; false marks the first run of a fresh start.
+            if (isInTaskStack.HasValue)
+            {
+                m_currPipeLineCtx.m_isInitPipeLine = !isInTaskStack.Value;
+            }
+            if (isResume)
+            {
+                m_currPipeLineCtx.m_isTaskResume = true;
+            }
+            m_currPipeLineCtx.m_needStopChildOnResume = needStopChildOnResume;
+
             if (intent != null)
             {
                 // Mode and intent-change context are reset only when the intent object or its
-                // target mode differs. Passing the same intent again keeps the current context.
+                // target mode differs. Passing the same intent again keeps the current context,
+                // unless allowSameModeSwitch makes entering the current mode count as a switch.
                 if (m_currIntent != intent
-                    || m_currMode != intent.TargetMode)
+                    || m_currMode != intent.TargetMode
+                    || allowSameModeSwitch)
                 {
                     // A mode that is not registered aborts before m_isRuning is set, so the
                     // pipeline is left idle and queued items are not replayed.
@@ -254,7 +284,8 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 return true;
             }
 
-            if (IsNeedUpdateDataCache())
+            // isPrepare false: the caller has the data ready, so the data cache step is skipped.
+            if (isPrepare && IsNeedUpdateDataCache())
             {
                 UpdateDataCache();
             }
@@ -853,11 +884,14 @@ namespace EllaLio.ZendaNex.Runtime.UI
         public void PlayUIProcess(UIProcess process, bool blockui = true, Action<UIProcess, bool> onEnd = null,
             bool alwaysInvokeOnEnd = false, bool isResetTreeStatusBeforePlay = false,
             Action<UIProcess, bool> onUIProcessEnd = null, Action<UIProcess, bool> onFinalized = null,
-            Action<UIProcess, bool> onUIStateChangeEffectPlayEnd = null)
+            Action<UIProcess, bool> onUIStateChangeEffectPlayEnd = null,
+            bool needClearWaitingResultStateCtx = false)
         {
             // The other end callbacks some callers name are called with onEnd, in this order.
             onEnd = onEnd + onUIProcessEnd + onUIStateChangeEffectPlayEnd + onFinalized;
-            if (isResetTreeStatusBeforePlay)
+            // needClearWaitingResultStateCtx: steps of the tree still waiting for the result of an
+            // earlier play (a dialog replaced before it ended) are cleared so this play runs them.
+            if (isResetTreeStatusBeforePlay || needClearWaitingResultStateCtx)
             {
                 // A process left running by an earlier play would ignore this start.
                 process.ResetTreeStatus();

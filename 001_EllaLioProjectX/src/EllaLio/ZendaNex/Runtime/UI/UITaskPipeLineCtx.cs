@@ -11,6 +11,8 @@ namespace EllaLio.ZendaNex.Runtime.UI
         // True for the first run after the task starts, false for every later run.
         public bool m_isInitPipeLine = true;
         public bool m_isTaskResume;
+        // Set by a run that switches panels: the task stops its child tasks before they resume.
+        public bool m_needStopChildOnResume;
         public bool m_isRuning;
         // While a run is going, the task turns global UI input off.
         public bool m_blockGlobalUIInput = true;
@@ -61,6 +63,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
         {
             m_isInitPipeLine = false;
             m_isTaskResume = false;
+            m_needStopChildOnResume = false;
             m_isRuning = false;
             m_layerLoadedInPipe = false;
             m_taskNotifyDesc = null;
