@@ -86,6 +86,35 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
+        /// The activity button, as the user guide presses it: the action plan screen opens over
+        /// the solar system, which is hidden meanwhile; onEnd gets whether it started.
+        /// </summary>
+        public void ClickActivityButton(Action<bool> onEnd)
+        {
+            FakePause();
+            if (ActionPlanManagerUITask.StartActionPlanUITask(m_currIntent, ActionPlanTabType.Invalid, onEnd) == null)
+            {
+                Debug.LogError("SolarSystemUITask::ClickActivityButton Start ActionPlanManagerUITask Fail !");
+            }
+        }
+
+        /// <summary>
+        /// Shows the function menu over the solar system; onEnd gets the end of its show.
+        /// </summary>
+        public void SolarSystemUITaskOpenMenu(Action<bool> onEnd)
+        {
+            MenuPanelUITask.StartShowOrHideMenuPanel(onEnd, true);
+        }
+
+        /// <summary>
+        /// Hides the function menu; onEnd gets the end of its hide.
+        /// </summary>
+        public void SolarSystemUITaskCloseMenu(Action<bool> onEnd)
+        {
+            MenuPanelUITask.StartShowOrHideMenuPanel(onEnd, false);
+        }
+
+        /// <summary>
         /// The tactical view button, as a tap on it: a second tap within the retry interval is
         /// ignored.
         /// </summary>

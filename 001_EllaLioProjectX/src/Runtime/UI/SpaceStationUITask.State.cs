@@ -388,7 +388,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// Opens the headquarter's NPC list on the talker who waits for the player.
         /// </summary>
-        private void EnterHeadQuarteUI(Action<bool> onEnd, int npcTalkerId)
+        public void EnterHeadQuarteUI(Action<bool> onEnd, int npcTalkerId)
         {
             Pause();
             NpcListDialogUITask.ShowNpcListDialog(SpaceStationRoomType.SpaceStationRoomType_HeadQuarter,
@@ -683,6 +683,49 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void ClickProduceButton(Action<bool> onEnd)
         {
             OnMotherShipPanelBuildingButtonClickImp(onEnd);
+        }
+
+        public void ClickTechButton(Action<bool> onEnd)
+        {
+            OnTechButtonClickImp(onEnd);
+        }
+
+        public void ClickTradeButton(Action<bool> onEnd)
+        {
+            OnTradeButtonClickImp(onEnd);
+        }
+
+        /// <summary>
+        /// The auction is held in the trading center: opens its NPC list.
+        /// </summary>
+        public void EnterAuctionUI(Action<bool> onEnd)
+        {
+            Pause();
+            NpcListDialogUITask.ShowNpcListDialog(SpaceStationRoomType.SpaceStationRoomType_TradingCenter,
+                m_currIntent, 0, onEnd, CreateSpaceStationBackgroundManager());
+        }
+
+        /// <summary>
+        /// True once the station is on screen and the popups of its entry flow (station info,
+        /// quest completion, quest accept dialog) have all ended.
+        /// </summary>
+        public bool IsUIShowEnd()
+        {
+            return State == TaskState.Running
+                && m_isStationInfoShowQueueItemCompleted
+                && m_isQuestCompleteDialogtQueueItemCompleted
+                && m_isQuestAcceptDialogQueueItemCompleted;
+        }
+
+        /// <summary>
+        /// A quest accept dialog may open over the station only when its entry flow has ended, no
+        /// panel is open and no quest waits to be handed in at an NPC.
+        /// </summary>
+        public bool IsAllowToTriggerQuestAcceptDialog()
+        {
+            return IsUIShowEnd()
+                && !IsAnyUIPanelShow()
+                && m_readyForNpcDialogCompleteQuest == null;
         }
 
         #endregion

@@ -164,12 +164,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         /// <summary>
         /// Opens the details of the first listed quest signal; onEnd gets false when none is
-        /// listed.
+        /// listed. questType narrows the search to signals of that quest type (None: any).
         /// </summary>
-        public void ClickFirstFreeQuestSignalItem(Action<bool> onEnd)
+        public void ClickFirstFreeQuestSignalItem(Action<bool> onEnd, QuestType questType = QuestType.QuestType_None)
         {
             int index;
-            QuestSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstQuestSignalMenuItem(QuestType.QuestType_None, out index);
+            QuestSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstQuestSignalMenuItem(questType, out index);
             if (itemCtrl != null)
             {
                 PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
