@@ -22,6 +22,12 @@ namespace UnityEngine
         Point = 2,
         Area = 3
     }
+
+    /// <summary>Realtime global illumination; there is no lighting to update.</summary>
+    public static class DynamicGI
+    {
+        public static void UpdateEnvironment() { }
+    }
 }
 
 namespace UnityEngine.Rendering
@@ -39,9 +45,4 @@ namespace UnityEngine.Rendering
         public float weight;
     }
 
-    /// <summary>Realtime global illumination; there is no lighting to update.</summary>
-    public static class DynamicGI
-    {
-        public static void UpdateEnvironment() { }
-    }
 }

@@ -1,33 +1,49 @@
 using System;
+using EllaLio.ProjectX.Common;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ProjectX.Common;
 using UnityEngine;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {
     /// <summary>
-    /// The frame of the ranking screen: the personal, guild and alliance tabs, the close and
-    /// back buttons, and the overview and single list panels inside it.
+    /// The ranking window: the personal, guild and alliance tabs, the close and back buttons, and
+    /// its two panels, the overview of all lists and one whole list.
     /// </summary>
     public class RankingListUIController : UIControllerBase
     {
-        [AutoBind("./", AutoBindAttribute.InitState.NotInit, false)]
+        private const string SelectState = "Select";
+        private const string UnSelectState = "UnSelect";
+
+        [AutoBind("", AutoBindAttribute.InitState.NotInit)]
         public CommonUIStateController m_windowsStateCtrl;
-        [AutoBind("./TotalRankingPanel", AutoBindAttribute.InitState.NotInit, false)]
-        public RankingListTotalRankingUIController m_totalRankingUICtrl;
-        [AutoBind("./SingleRankingPanel", AutoBindAttribute.InitState.NotInit, false)]
-        public RankingListSingleRankingUIController m_singleRankingUICtrl;
-        [AutoBind("./ToggleGroup/PersonRankingToggle", AutoBindAttribute.InitState.NotInit, false)]
-        public ToggleEx PersonRankingToggle;
-        [AutoBind("./ToggleGroup/GuildRankingToggle", AutoBindAttribute.InitState.NotInit, false)]
-        public ToggleEx GuildRankingToggle;
-        [AutoBind("./ToggleGroup/AllianceRankingToggle", AutoBindAttribute.InitState.NotInit, false)]
-        public ToggleEx AllianceRankingToggle;
-        [AutoBind("./CloseButton", AutoBindAttribute.InitState.NotInit, false)]
+
+        [AutoBind("./CloseButton", AutoBindAttribute.InitState.NotInit)]
         public ButtonEx CloseButton;
-        [AutoBind("./BackButton", AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./BackButton", AutoBindAttribute.InitState.NotInit)]
         public ButtonEx BackButton;
+
+        [AutoBind("./ToggleGroup/PersonToggle", AutoBindAttribute.InitState.NotInit)]
+        public ButtonEx PersonRankingButton;
+        [AutoBind("./ToggleGroup/PersonToggle", AutoBindAttribute.InitState.NotInit)]
+        public CommonUIStateController m_personTabStateCtrl;
+        [AutoBind("./ToggleGroup/GuildToggle", AutoBindAttribute.InitState.NotInit)]
+        public ButtonEx GuildRankingButton;
+        [AutoBind("./ToggleGroup/GuildToggle", AutoBindAttribute.InitState.NotInit)]
+        public CommonUIStateController m_guildTabStateCtrl;
+        [AutoBind("./ToggleGroup/AllianceToggle", AutoBindAttribute.InitState.NotInit)]
+        public ButtonEx AllianceRankingButton;
+        [AutoBind("./ToggleGroup/AllianceToggle", AutoBindAttribute.InitState.NotInit)]
+        public CommonUIStateController m_allianceTabStateCtrl;
+
+        [AutoBind("./TotalRankingPanel", AutoBindAttribute.InitState.NotInit)]
+        public GameObject m_totalRankingPanel;
+        [AutoBind("./SingleRankingPanel", AutoBindAttribute.InitState.NotInit)]
+        public GameObject m_singleRankingPanel;
+
+        public RankingListTotalRankingUIController m_totalRankingUICtrl;
+        public RankingListSingleRankingUIController m_singleRankingUICtrl;
 
         public event Action EventOnPersonRankingToggleClick;
         public event Action EventOnGuildRankingToggleClick;
@@ -35,54 +51,65 @@ namespace EllaLio.ProjectX.Runtime.UI
         public event Action EventOnCloseButtonClick;
         public event Action EventOnBackButtonClick;
 
-        // Set while the tabs are moved to match the shown list, so that doing so reports nothing.
-        private bool m_isUpdatingToggles;
-
         protected override void OnBindFiledsCompleted()
         {
+            this.AutoInitLocalizedString = true;
             base.OnBindFiledsCompleted();
-            PersonRankingToggle.onValueChanged.AddListener((isOn) => RaiseToggleEvent(isOn, EventOnPersonRankingToggleClick));
-            GuildRankingToggle.onValueChanged.AddListener((isOn) => RaiseToggleEvent(isOn, EventOnGuildRankingToggleClick));
-            AllianceRankingToggle.onValueChanged.AddListener((isOn) => RaiseToggleEvent(isOn, EventOnAllianceRankingToggleClick));
-            CloseButton.onClick.AddListener(() =>
-            {
-                if (EventOnCloseButtonClick != null)
-                {
-                    EventOnCloseButtonClick();
-                }
-            });
-            BackButton.onClick.AddListener(() =>
-            {
-                if (EventOnBackButtonClick != null)
-                {
-                    EventOnBackButtonClick();
-                }
-            });
+
+            m_totalRankingUICtrl = GetOrAddPanelCtrl<RankingListTotalRankingUIController>(m_totalRankingPanel);
+            m_singleRankingUICtrl = GetOrAddPanelCtrl<RankingListSingleRankingUIController>(m_singleRankingPanel);
+
+            SetButtonClickListener("CloseButton", ctrl => Raise(EventOnCloseButtonClick));
+            SetButtonClickListener("BackButton", ctrl => Raise(EventOnBackButtonClick));
+            SetButtonClickListener("PersonRankingButton", ctrl => Raise(EventOnPersonRankingToggleClick));
+            SetButtonClickListener("GuildRankingButton", ctrl => Raise(EventOnGuildRankingToggleClick));
+            SetButtonClickListener("AllianceRankingButton", ctrl => Raise(EventOnAllianceRankingToggleClick));
         }
 
         public void SetBackButtonUIActive(bool isActive)
         {
-            BackButton.gameObject.SetActive(isActive);
+            UnityUtil.SetGameObjectActive(BackButton.gameObject, isActive);
         }
 
         /// <summary>
-        /// Turns on the tab of the group the list belongs to: the guild list, the alliance list,
-        /// or else the personal tab.
+        /// Selects the tab the list belongs to: the four player lists are the personal tab.
         /// </summary>
         public void UpdateRankingListUI(RankingListType type)
         {
-            m_isUpdatingToggles = true;
-            GuildRankingToggle.isOn = type == RankingListType.GuildEvaluateScore;
-            AllianceRankingToggle.isOn = type == RankingListType.AllianceEvaluateScore;
-            PersonRankingToggle.isOn = type != RankingListType.GuildEvaluateScore && type != RankingListType.AllianceEvaluateScore;
-            m_isUpdatingToggles = false;
+            bool isGuild = type == RankingListType.GuildEvaluateScore;
+            bool isAlliance = type == RankingListType.AllianceEvaluateScore;
+            bool isPerson = !isGuild && !isAlliance;
+            m_personTabStateCtrl.SetToUIStateExtra(isPerson ? SelectState : UnSelectState, false, true, null);
+            m_guildTabStateCtrl.SetToUIStateExtra(isGuild ? SelectState : UnSelectState, false, true, null);
+            m_allianceTabStateCtrl.SetToUIStateExtra(isAlliance ? SelectState : UnSelectState, false, true, null);
         }
 
-        private void RaiseToggleEvent(bool isOn, Action toggleEvent)
+        /// <summary>
+        /// The panel's controller: the one on it, else one added and bound now.
+        /// </summary>
+        private T GetOrAddPanelCtrl<T>(GameObject panel) where T : UIControllerBase
         {
-            if (isOn && !m_isUpdatingToggles && toggleEvent != null)
+            if (panel == null)
             {
-                toggleEvent();
+                return null;
+            }
+            var ctrl = panel.GetComponent<T>();
+            if (ctrl == null)
+            {
+                ctrl = PrefabControllerBase.AddControllerToGameObject(panel, null, new TypeDNName(typeof(T)), typeof(T).Name) as T;
+                if (ctrl != null)
+                {
+                    ctrl.BindFields();
+                }
+            }
+            return ctrl;
+        }
+
+        private static void Raise(Action evt)
+        {
+            if (evt != null)
+            {
+                evt();
             }
         }
     }
