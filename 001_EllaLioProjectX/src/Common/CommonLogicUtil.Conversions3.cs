@@ -71,5 +71,40 @@ namespace EllaLio.ProjectX.Common
             rescueInfo.m_destroyCaptainInstanceIdList.AddRange(proInfo.DestroyCaptainInstanceIdList);
             return rescueInfo;
         }
+
+        /// <summary>
+        /// An absent captain (null) passes through, as Convert2PlayerSimpleInfo does for players.
+        /// </summary>
+        public static NpcCaptainSimpleInfo Convert2NpcCaptainSimpleInfo(ProNpcCaptainSimpleInfo proInfo)
+        {
+            if (proInfo == null)
+            {
+                return null;
+            }
+            return new NpcCaptainSimpleInfo
+            {
+                m_instanceId = proInfo.InstanceId,
+                m_lastNameId = proInfo.LastNameId,
+                m_firstNameId = proInfo.FirstNameId,
+                m_grandFaction = (GrandFaction)proInfo.GrandFaction,
+                m_currShipId = proInfo.CurrShipId
+            };
+        }
+
+        public static ProNpcCaptainSimpleInfo Convert2ProNpcCaptainSimpleInfo(NpcCaptainSimpleInfo info)
+        {
+            if (info == null)
+            {
+                return null;
+            }
+            return new ProNpcCaptainSimpleInfo
+            {
+                InstanceId = info.m_instanceId,
+                LastNameId = info.m_lastNameId,
+                FirstNameId = info.m_firstNameId,
+                GrandFaction = (int)info.m_grandFaction,
+                CurrShipId = info.m_currShipId
+            };
+        }
     }
 }
