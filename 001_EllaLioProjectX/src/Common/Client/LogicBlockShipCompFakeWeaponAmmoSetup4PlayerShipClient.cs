@@ -15,7 +15,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// Returns false when the ammo does not fit the weapon or the group refuses the reload; the
         /// event is raised only on success.
         /// </summary>
-        public bool ReloadAmmo2SlotGroup(LBStaticWeaponEquipSlotGroup group, StoreItemType itemType, int itemConfigId, int itemCount)
+        public bool ReloadAmmo2SlotGroup(LBStaticWeaponEquipSlotGroup group, StoreItemType itemType, int itemConfigId, int reloadCount)
         {
             LogicBlockShipCompFakeWeaponEquipSetupEnv4PlayerShip weaponEquipSetupEnv =
                 m_ownerShip.GetLBWeaponEquipSetupEnv() as LogicBlockShipCompFakeWeaponEquipSetupEnv4PlayerShip;
@@ -32,7 +32,7 @@ namespace EllaLio.ProjectX.Common.Client
                 }
             }
                                      
-            if (group.ReloadAmmo(itemConfigId, itemType, itemCount))
+            if (group.ReloadAmmo(itemConfigId, itemType, reloadCount))
             {
                 if (EventOnWeaponAmmoUpdating != null)
                 {

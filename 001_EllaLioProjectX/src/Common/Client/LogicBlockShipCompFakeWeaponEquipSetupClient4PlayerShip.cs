@@ -32,7 +32,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// <summary>
         /// Any nonzero result from the slot check rejects the item with no change to the group.
         /// </summary>
-        public bool SetItem2SlotGroup(LBStaticWeaponEquipSlotGroup group, StoreItemType itemType, int itemConfigId, bool needDefaultAmmo = true)
+        public bool SetItem2SlotGroup(LBStaticWeaponEquipSlotGroup group, StoreItemType itemType, int itemConfigId, bool isFakeItem = true)
         {
             int checkErrno = CheckForSetItem2SlotGroup(group, itemType, itemConfigId);
             if (checkErrno != 0)
@@ -58,8 +58,8 @@ namespace EllaLio.ProjectX.Common.Client
             var weaponEquipSetupEnv =
                 m_ownerShip.GetLBWeaponEquipSetupEnv() as LogicBlockShipCompFakeWeaponEquipSetupEnv4PlayerShip;
             // The source ammo is kept only if it has a config id, a nonzero count and fits the new
-            // weapon; otherwise the weapon's default ammo is used, or none when needDefaultAmmo is
-            // false.
+            // weapon; otherwise a fake (previewed) item gets the weapon's default ammo, and a template
+            // fitting (isFakeItem false), which only weighs CPU and power, gets none.
             if (sourceAmmoInfo != null
                 && sourceAmmoInfo.m_ammoConfigId != 0
                 && sourceAmmoInfo.m_ammoCount != 0
@@ -70,7 +70,7 @@ namespace EllaLio.ProjectX.Common.Client
             }
             else
             {
-                var defaultAmmoInfo = needDefaultAmmo ? LBStaticWeaponEquipSlotGroup.GetDefaultAmmoInfo(newWeaponConfInfo) : null;
+                var defaultAmmoInfo = isFakeItem ? LBStaticWeaponEquipSlotGroup.GetDefaultAmmoInfo(newWeaponConfInfo) : null;
                 group.SetItem(fakeItem, defaultAmmoInfo);
             }
 

@@ -21,9 +21,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         /// <summary>
         /// Only grows the pool and never shrinks it; roots are assigned only when growth happens,
-        /// so a call with count already met leaves them unchanged.
+        /// so a call with count already met leaves them unchanged. The defaults (chosen: no
+        /// separate negative root, three rows) are what the other panels pass.
         /// </summary>
-        protected virtual void PrepareDynamicPropertyGoList(GameObject propertyRootGo , GameObject negativePropertyRootGo, int count)
+        protected virtual void PrepareDynamicPropertyGoList(GameObject propertyRootGo , GameObject negativePropertyRootGo = null, int count = 3)
         {
             if (DynamicPropertyCtrlList.Count < count)
             {

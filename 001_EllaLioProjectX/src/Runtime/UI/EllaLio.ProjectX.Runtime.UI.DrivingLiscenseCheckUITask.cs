@@ -12,7 +12,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using CommonStrikeSrcInfo = EllaLio.ProjectX.Common.Client.CommonStrikeUtil.StrikeSrcInfo;
 
 namespace EllaLio.ProjectX.Runtime.UI
 {

@@ -17,7 +17,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// Shows one store item. Ships show the 3D model view background; other items show an icon
     /// built from a shared prefab.
     /// </summary>
-    internal class ItemDetailInfoUIController : UIControllerBase
+    public class ItemDetailInfoUIController : UIControllerBase
     {
         [AutoBind("./", AutoBindAttribute.InitState.NotInit, false)]
         CommonUIStateController m_mainStateCtrl;

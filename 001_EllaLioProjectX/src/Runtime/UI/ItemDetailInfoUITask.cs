@@ -550,7 +550,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         bool m_isDuringUpdateView = false;
 
         public static ItemDetailInfoUITask ShowItemDetailUIUseRetuenableIntent(
-                    ILBStoreItemClient itemInfo, UIIntent mainIntent, IUIBackgroundManager backgroundManager = null,
+                    ILBStoreItemClient itemInfo, UIIntent mainIntent = null, IUIBackgroundManager backgroundManager = null,
                     bool showGoTechButton = true)
         {
             return ShowItemDetailUI(itemInfo, mainIntent, backgroundManager, showGoTechButton, true);
@@ -582,7 +582,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             // A returnable intent carries the previous task, and that task is the target when the
             // panel closes. A plain custom intent has no previous task, so the main intent is
             // stored as a parameter and restarted instead.
-            if (isReturnable == true)
+            // Without a main intent there is nothing to return to: the task is only paused on close.
+            if (isReturnable == true && mainIntent != null)
             {
                 intent = new UIIntentReturnable(mainIntent, taskName);
             }

@@ -376,7 +376,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             return info;
         }
 
-        public CommonUIStateEffectProcess CreateUIShowOrHideProcess(bool isShow, bool useFullSceneEffect)
+        public CommonUIStateEffectProcess CreateUIShowOrHideProcess(bool isShow, bool useFullSceneEffect = false)
         {
             return UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel, new UIPlayingEffectInfo[] { CreateUIShowOrHideEffectInfo(isShow, useFullSceneEffect) });
         }

@@ -64,7 +64,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// Highlights the area covered by a UI element; the camera must have a Canvas among its
         /// children.
         /// </summary>
-        public static void StartRepeatableUserGuideUITask(Camera canvasCamera, RectTransform trans, Action<bool> onEnd, bool isPassEvent=true)
+        public static void StartRepeatableUserGuideUITask(Camera canvasCamera, RectTransform trans, Action<bool> onEnd = null, bool isPassEvent=true)
         {
             Vector2 center;
             Vector2 size;

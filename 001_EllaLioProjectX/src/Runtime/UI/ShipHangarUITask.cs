@@ -147,7 +147,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         // for, so the first ship that is still alive gets selected instead.
                         if(CurrPipeLineCtx.m_selectHangarShipIndex < 0)
                         {
-                            if (info.GetLBStaticBasicCtx().GetShipDestroyState() == ConfigData.ShipDestroyState.Alive)
+                            if (info.GetLBStaticBasicCtx().GetShipDestroyState() == ShipDestroyState.None)
                             {
                                 m_currSelectShipListIndex = i;
                                 break;  

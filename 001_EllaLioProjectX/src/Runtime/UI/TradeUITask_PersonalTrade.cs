@@ -478,12 +478,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         // The cargo counts only with a stack larger than zero; an empty stack
                         // entry does not allow selling.
-                        var ilLegalItem = itemStore.GetShipStoreItemByConfigId(StoreItemType.StoreItemType_Normal, m_curIlLegalItemId, matchCountFilter: true, matchDurabilityFilter: false);
+                        var ilLegalItem = itemStore.GetShipStoreItemByConfigId(StoreItemType.StoreItemType_Normal, m_curIlLegalItemId, isBind: true, isFreezing: false);
                         isSelfShipInitedTradeItem = ilLegalItem != null && ilLegalItem.GetItemCount() > 0;
                     }
                     else
                     {
-                        var tradeItem = itemStore.GetShipStoreItemByConfigId(StoreItemType.StoreItemType_Normal, m_curPersonalTradeItemId, matchCountFilter: true, matchDurabilityFilter: false);
+                        var tradeItem = itemStore.GetShipStoreItemByConfigId(StoreItemType.StoreItemType_Normal, m_curPersonalTradeItemId, isBind: true, isFreezing: false);
                         isSelfShipInitedTradeItem = tradeItem != null && tradeItem.GetItemCount() > 0;
                     }
 
