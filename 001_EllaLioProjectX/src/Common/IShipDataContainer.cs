@@ -5,6 +5,7 @@ namespace EllaLio.ProjectX.Common
     /// </summary>
     public interface IShipDataContainer : ISpaceWeaponEquipDataContainer, IShipItemStoreDataContainer
     {
+        ulong GetInstanceId();
         int GetShipConfId();
         string GetShipName();
         void UpdateShipName(string shipName);

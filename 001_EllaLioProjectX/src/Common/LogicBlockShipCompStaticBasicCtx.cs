@@ -195,6 +195,20 @@ namespace EllaLio.ProjectX.Common
             return string.Empty;
         }
 
+        /// <summary>
+        /// The name the owner gave the ship, or else the name key of its config row; false when
+        /// there is neither.
+        /// </summary>
+        public bool GetShipName(out string shipName)
+        {
+            shipName = GetShipName();
+            if (string.IsNullOrEmpty(shipName) && this.m_ownerShip.GetShipConfInfo() != null)
+            {
+                shipName = this.m_ownerShip.GetShipConfInfo().NameStrKey;
+            }
+            return !string.IsNullOrEmpty(shipName);
+        }
+
         public float GetShipShieldElectricDamageResistValue()
         {
             LogicBlockCompPropertiesCalc lBPropertiesCalc = this.m_ownerShip.GetLBPropertiesCalc();

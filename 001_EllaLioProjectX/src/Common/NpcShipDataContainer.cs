@@ -52,6 +52,15 @@ namespace EllaLio.ProjectX.Common
         }
 
         //====ISpaceShipDataContainer====
+        /// <summary>
+        /// NPC ships are not kept in a hangar and carry no instance id; 0 means none, as
+        /// LogicBlockShipCompStaticBasicCtx.GetShipInstanceId reads it.
+        /// </summary>
+        public virtual ulong GetInstanceId()
+        {
+            return 0UL;
+        }
+
         public virtual int GetShipConfId()
         {
             return m_shipInfo.m_shipConfId;

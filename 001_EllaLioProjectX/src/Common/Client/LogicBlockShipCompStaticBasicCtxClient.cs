@@ -28,14 +28,18 @@ namespace EllaLio.ProjectX.Common.Client
             return m_ownerShip.GetShipConfInfo().DescStrKey;
         }
 
-        public float GetShipCPUMaxVaule()
+        /// <summary>
+        /// CPU and power are whole points; the calculated value is rounded so a multiplier's float
+        /// error (99.9999) does not cost a point.
+        /// </summary>
+        public int GetShipCPUMaxVaule()
         {
-            return m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipCPU_Final);
+            return (int)Math.Round(m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipCPU_Final));
         }
 
-        public float GetShipPowerMaxValue()
+        public int GetShipPowerMaxValue()
         {
-            return m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipPower_Final);
+            return (int)Math.Round(m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipPower_Final));
         }
 
         /// <summary>

@@ -366,5 +366,23 @@ namespace EllaLio.ConfigData
             get { return _Type; }
             set { _Type = value; }
         }
+
+        // The two columns below are chosen (no row gives them yet): the ship's bonus for each
+        // level of its driving licence, and the buffs it carries whatever the licence level.
+        private List<CommonPropertyInfo> _DrivingLicensePropertiesList = new List<CommonPropertyInfo>();
+        [ProtoBuf.ProtoMemberAttribute(46, Name = @"DrivingLicensePropertiesList", DataFormat = ProtoBuf.DataFormat.Default)]
+        public List<CommonPropertyInfo> DrivingLicensePropertiesList
+        {
+            get { return _DrivingLicensePropertiesList; }
+            set { _DrivingLicensePropertiesList = value; }
+        }
+
+        private List<int> _SpecialBufIdList = new List<int>();
+        [ProtoBuf.ProtoMemberAttribute(47, Name = @"SpecialBufIdList", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public List<int> SpecialBufIdList
+        {
+            get { return _SpecialBufIdList; }
+            set { _SpecialBufIdList = value; }
+        }
     }
 }

@@ -132,11 +132,20 @@ namespace EllaLio.ProjectX.Runtime.UI
       bool isBind,
       bool isFreezing,
       Dictionary<string, UnityEngine.Object> dynamicResCacheDict,
-      bool isCompared = true)
+      bool isCompared = true,
+      bool isUseAnimScale = false)
     {
       // The displayed item is always built with a count of 1.
       this.m_SelectedLBItemFake = new FakeLBStoreItem(confInfo, itemType, isBind, isFreezing, 1);
       this.SetWeaponEquipSimpleInfo(slotGroup, this.m_SelectedLBItemFake, dynamicResCacheDict);
+      // isUseAnimScale: the icon of the newly chosen item plays its scale tween from the start,
+      // when its prefab carries one.
+      TweenScale iconScaleTween = isUseAnimScale ? this.m_itemIconUICtrl.GetComponent<TweenScale>() : null;
+      if (iconScaleTween != null)
+      {
+        iconScaleTween.ResetToBeginning();
+        iconScaleTween.PlayForward();
+      }
       // Comparison is shown only when it was asked for and the slot holds something to compare
       // against.
       if (isCompared && !slotGroup.IsGroupEmpty())
