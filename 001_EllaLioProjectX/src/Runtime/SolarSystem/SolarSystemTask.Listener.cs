@@ -111,8 +111,6 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 0,
                 quest.GetInstanceId(),
                 0,
-                onEnterFinished: null,
-                onEnterQuitFinished: null,
                 onEnd: onEnd =>
                 {
                     m_solarSystemUITask.m_noticeUITask.HideQuestFinishMsgBox(true);

@@ -64,7 +64,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 		/// The cost is always zero in Switch mode, so a caller only passes the target index and the
 		/// two callbacks.
 		/// </summary>
-		public static CharacterChipSwitchOrUnlockSchemeConfirmUITask StartCharacterChipSwitchSchemeConfirmUITask(int schemeIndex, Action onConfrimAction, Action onCancelAction)
+		public static CharacterChipSwitchOrUnlockSchemeConfirmUITask StartCharacterChipSwitchSchemeConfirmUITask(int schemeIndex, Action onConfrimAction, Action onCancelAction = null)
 		{
 			var intent = new UIIntentCustom("CharacterChipSwitchOrUnlockSchemeConfirmUITask", TaskModeSwitch);
 			intent.SetParam(ParamKeyChipSchemeIndex, schemeIndex);

@@ -340,17 +340,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
-        /// Wraps the text in a rich-text colour tag, e.g. "&lt;color=#FF0000FF&gt;3&lt;/color&gt;".
+        /// Wraps the text in a rich-text colour tag of the hex RGBA colour, e.g.
+        /// "&lt;color=#FF0000FF&gt;3&lt;/color&gt;".
         /// </summary>
-        public static string ConvertStrToColorStr(string str, Color color)
+        public static string ConvertStrToColorStr(string str, string colorStr)
         {
-            return string.Format("<color=#{0}>{1}</color>", ColorToHex(color), str);
-        }
-
-        private static string ColorToHex(Color color)
-        {
-            Color32 c = color;
-            return string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", c.r, c.g, c.b, c.a);
+            return string.Format("<color=#{0}>{1}</color>", colorStr, str);
         }
 
         /// <summary>

@@ -82,7 +82,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
             });
 
-            PlayLogicalSoundUtil.PlaySoundIndependently(this.m_state == CrackRewardItemUIController.State_High ? LogicalSoundResTableID.CrackRewardHighLight : LogicalSoundResTableID.CrackRewardCommonLight, null, 1f);
+            PlayLogicalSoundUtil.PlaySoundIndependently(this.m_state == CrackRewardItemUIController.State_High ? LogicalSoundResTableID.LogicalSoundResTableID_Crack_GetItemRare : LogicalSoundResTableID.LogicalSoundResTableID_Crack_GetItem, null, 1f);
         }
 
         public float GetDelayTime()

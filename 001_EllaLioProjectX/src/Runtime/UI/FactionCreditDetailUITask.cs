@@ -705,7 +705,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // parent faction id. For grand factions whose enum value is above 5, only contacts at
             // level S or lower are kept. The level entry is still created, so lookups for higher
             // levels find an empty list instead of logging.
-            if ((int) this.PlayerCtx.GetLBCharacterFaction().GetGrandFactionByFactionId(key) <= 5 || current.Value.Level <= FactionCreditLevel.FactionCreditLevel_S)
+            if ((int) this.PlayerCtx.GetLBCharacterFaction().GetGrandFactionByFactionId(key) <= 5 || current.Value.Level <= FactionCreditLevel.FactionCreditLevel_P3)
               this.m_NpcInfoByFactionIDAndCreditLevel[key][current.Value.Level].Add(current.Value);
           }
         }

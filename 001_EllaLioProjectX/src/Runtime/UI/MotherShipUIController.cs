@@ -669,7 +669,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     .GetAbbreviativeString(
                     GameManager.Instance.StringTableManager
                     .GetStringInDefaultStringTable(techInfo.NameStrKey),
-                    ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(GutsSettingsID.GutsSettings_MOTHERSHIP_TECH_INFO_ITEM_MAX_STRING_LENGTH).Value, "..."));
+                    ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(ConfigableConstId.ConfigableConstId_TechNameLengthInMotherShipPanel).Value, "..."));
 
                     if (techUpInfoList[i].m_endTime > PlayerCtx.GetCurrServerTime())
                     { 

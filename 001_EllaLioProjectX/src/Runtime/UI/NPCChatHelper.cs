@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Common.Client;
 using static EllaLio.ProjectX.Common.ConfigDataHelper;
 using EllaLio.ProjectX.PlayerContext;
 

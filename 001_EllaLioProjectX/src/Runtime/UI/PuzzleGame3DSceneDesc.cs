@@ -30,6 +30,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         public int m_completeLerpCount;
         public int m_lerpFrame = 1;
 
+        // Degrees a swipe pixel turns the star field about each axis; Z alone is used while the
+        // axis is locked. 1 (chosen: the prefab sets the real rates) turns a degree a pixel.
+        public float m_rotateParamX = 1f;
+        public float m_rotateParamY = 1f;
+        public float m_rotateParamZ = 1f;
+
         // The move sound: volume between the min and max rotation, and the pause after which a
         // still puzzle mutes it.
         public float m_rotateDegreesForMinVolume;

@@ -19,6 +19,15 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
+        /// The action buttons of the selected target: the wormhole guide selects the back point
+        /// first, so these are the buttons that take the ship back through it.
+        /// </summary>
+        public RectTransform GetWormholeBackPoinRectTransform()
+        {
+            return m_mainCtrl.CurrentSolarSystemSelectedTargetUICtrl.m_buttonsTrans as RectTransform;
+        }
+
+        /// <summary>
         /// The first row of the target list, null while the list is empty.
         /// </summary>
         public RectTransform GetFirstTargetFromCurrTargetList()

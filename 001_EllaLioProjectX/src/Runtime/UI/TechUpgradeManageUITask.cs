@@ -835,7 +835,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // item is owned.
             if (speedUpItemCount == 0)
             {
-                TipWindowUITask.ShowTipWindowWithErrorCode((int)TipType.NoEmployToSpeedUpTech);
+                TipWindowUITask.ShowTipWindowWithErrorCode(ErrorCode.ErrCodeMotherShipItemCountNotEnough);
                 EnableUIInput(true);
                 return;
             }

@@ -529,12 +529,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private readonly LayerDesc[] m_layerDescArray = new LayerDesc[]
         {
-            new LayerDesc() {m_layerName = MainLayer.LayerName },
+            new LayerDesc() {m_layerName = "TradeEntryPanelUILayer" },
         };
 
         private readonly UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
         {
-            new UIControllerDesc() {m_prefabPath = "UI/QuickOpen/TradeEntryPanel", m_layerName = MainLayer.LayerName},
+            new UIControllerDesc() {m_prefabPath = "UI/QuickOpen/TradeEntryPanel", m_layerName = "TradeEntryPanelUILayer"},
         };
     }
 }

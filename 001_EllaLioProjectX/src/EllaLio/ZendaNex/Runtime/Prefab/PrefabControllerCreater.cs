@@ -17,13 +17,14 @@ namespace EllaLio.ZendaNex.Runtime.Prefab
         /// <summary>
         /// Creates the controllers of every creater under go (inactive ones too), then binds the
         /// fields of all of them, so a controller can bind to one that a nested creater added.
-        /// onCtrlCreated, if given, sees each new controller before binding.
+        /// onCtrlCreated, if given, sees each new controller before binding. False when there is
+        /// no go.
         /// </summary>
-        public static void CreateAllControllers(GameObject go, Action<PrefabControllerBase> onCtrlCreated = null)
+        public static bool CreateAllControllers(GameObject go, Action<PrefabControllerBase> onCtrlCreated = null)
         {
             if (go == null)
             {
-                return;
+                return false;
             }
             var createdList = new List<PrefabControllerBase>();
             foreach (var creater in go.GetComponentsInChildren<PrefabControllerCreater>(true))
@@ -41,6 +42,7 @@ namespace EllaLio.ZendaNex.Runtime.Prefab
             {
                 ctrl.BindFields();
             }
+            return true;
         }
 
         /// <summary>

@@ -38,9 +38,10 @@ namespace EllaLio.ZendaNex.Runtime.UI
         /// The typed overloads route value types to the equality-checked generic path rather than
         /// the object overload, which always overwrites.
         /// </summary>
-        public void SetParam(string key, int value)
+        public UIIntentCustom SetParam(string key, int value)
         {
             SetParam<int>(key, value);
+            return this;
         }
 
         public void SetParam(string key, long value)
