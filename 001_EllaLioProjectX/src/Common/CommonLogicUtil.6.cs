@@ -36,6 +36,20 @@ namespace EllaLio.ProjectX.Common
             return ret;
         }
 
+        /// <summary>
+        /// The NPC guild that holds, by default, the solar systems of a culture (a GrandFaction
+        /// id); 0 when no NPC guild is configured for it. No table ties cultures to NPC guilds, so
+        /// the plainest rule is chosen: the NPC guild whose config id is the culture's id.
+        /// </summary>
+        public static uint GetDefaultNpcGuildIdByCulture(int culture)
+        {
+            if (culture <= 0 || ConfigDataHelper.ConfigDataLoader.GetConfigDataNpcGuildInfo(culture) == null)
+            {
+                return 0;
+            }
+            return (uint)culture;
+        }
+
         public static bool CheckNpcGuildId(uint guildId)
         {
             // This does a linear scan over every NPC guild config entry on each call.

@@ -132,6 +132,17 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
+        /// The same from the solar system's simple galaxy data; looked up by id when it is null.
+        /// </summary>
+        public static float GetSolarSystemSecurityLevel(int solarSystemId, GDBSolarSystemSimpleInfo solarSystemInfo)
+        {
+            GDBSolarSystemEditorChannelInfo channelInfo = solarSystemInfo != null
+                ? solarSystemInfo.EditorChannelInfo
+                : GetSolarSystemEditorChannelInfo(solarSystemId, null);
+            return channelInfo == null ? 0f : channelInfo.SecurityLevel;
+        }
+
+        /// <summary>
         /// The signal difficulty the galaxy editor set for the solar system, as a whole level; 0
         /// when it has none. solarSystemInfo may be null, then it is looked up by id.
         /// </summary>

@@ -16,6 +16,6 @@ namespace EllaLio.ProjectX.Common
         public string m_operatorName;
         public long m_changeCount;
         public ulong m_currBalance;
-        public long m_param;
+        public int m_param;
     }
 }

@@ -10,5 +10,9 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(2)]
         public ProLossCompensation Compensation { get; set; }
+
+        // The kill record the request named (GuildCompensationCreateReq.InstanceId), echoed back.
+        [ProtoMember(3)]
+        public ulong InstanceId { get; set; }
     }
 }

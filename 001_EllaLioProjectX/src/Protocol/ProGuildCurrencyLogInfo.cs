@@ -25,6 +25,6 @@ namespace EllaLio.ProjectX.Protocol
         public ulong CurrBalance { get; set; }
 
         [ProtoMember(7)]
-        public long Param { get; set; }
+        public int Param { get; set; }
     }
 }

@@ -54,5 +54,13 @@ namespace EllaLio.ProjectX.Common.Client
         {
             return ClientStoreItemBaseHelper.GetItemRankLevel(configInfo);
         }
+
+        /// <summary>
+        /// The sub-rank of an item from its config row (any item config type).
+        /// </summary>
+        public static SubRankType GetItemSubRankLevel(this object configInfo)
+        {
+            return ClientStoreItemBaseHelper.GetItemSubRankLevel(configInfo);
+        }
     }
 }

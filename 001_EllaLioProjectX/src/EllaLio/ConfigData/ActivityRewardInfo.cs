@@ -15,9 +15,9 @@ namespace EllaLio.ConfigData
             set { _P1 = value; }
         }
 
-        private int _RewardType;
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"RewardType", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int RewardType
+        private ActivityRewardType _RewardType;
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"RewardType", DataFormat = ProtoBuf.DataFormat.Default)]
+        public ActivityRewardType RewardType
         {
             get { return _RewardType; }
             set { _RewardType = value; }

@@ -108,5 +108,23 @@ namespace EllaLio.ConfigData
 		/// </summary>
 		[global::ProtoBuf.ProtoEnumAttribute(Name = @"GuildCurrencyLogFilterType_Max", Value = 26)]
 		GuildCurrencyLogFilterType_Max = 26,
+
+		/// <summary>
+		/// The wallet log screen's tab bounds, named as that screen names them. Each stands for the
+		/// first or last filter of one block above (the same number, so they add no wire value):
+		/// trade money 1 to 19, tactical points 20 to 22, information points 23 up to, not
+		/// including, GuildSymbolGet (26, where Max stands).
+		/// </summary>
+		TradeMoneyAdd = GuildCurrencyLogFilterType_TradeMoneyGuildActionIncome,
+
+		GuildDonationBindMoney = GuildCurrencyLogFilterType_TradeMoneyProduceOutcome,
+
+		ActivityTacticalPointAdd = GuildCurrencyLogFilterType_TacticalPointGuildActionIncome,
+
+		ActivitDonationTacticalPoint = GuildCurrencyLogFilterType_TacticalPointLearnOutcome,
+
+		ActivityCoinAdd = GuildCurrencyLogFilterType_InformationPointOccupyIncome,
+
+		GuildSymbolGet = GuildCurrencyLogFilterType_Max,
 	}
 }

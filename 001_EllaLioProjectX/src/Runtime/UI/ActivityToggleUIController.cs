@@ -122,10 +122,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.SetActivityReward(confInfo.RewardList, resDict);
             if (activityInfo.m_available)
             {
-                RelatedSystemFuncType relatedSystemFuncType = confInfo.RelatedSystemFuncType;
+                SystemFuncType relatedSystemFuncType = confInfo.RelatedSystemFuncType;
                 // A function type at or below the invalid marker means the activity depends on no
                 // system, so it counts as open.
-                if ((relatedSystemFuncType <= RelatedSystemFuncType.RelatedSystemFuncType_Invild) || FunctionOpenStateUtil.CheckFunctionOpenNotIncludeAnim(confInfo.RelatedSystemFuncType, false))
+                if ((relatedSystemFuncType <= SystemFuncType.SystemFuncType_None) || FunctionOpenStateUtil.CheckFunctionOpenNotIncludeAnim(confInfo.RelatedSystemFuncType, false))
                 {
                     this.ActivityItemCtrl.SetToUIStateExtra("DailyNormal", false, true, null);
                 }
@@ -170,10 +170,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 else
                 {
-                    RelatedSystemFuncType relatedSystemFuncType = confInfo.RelatedSystemFuncType;
+                    SystemFuncType relatedSystemFuncType = confInfo.RelatedSystemFuncType;
                     // On the TimeLimitOpen path OpenConditionText is not reset, so a hint from a
                     // previous update can remain in the label.
-                    if ((relatedSystemFuncType > RelatedSystemFuncType.RelatedSystemFuncType_Invild) && !FunctionOpenStateUtil.CheckFunctionOpenNotIncludeAnim(confInfo.RelatedSystemFuncType, false))
+                    if ((relatedSystemFuncType > SystemFuncType.SystemFuncType_None) && !FunctionOpenStateUtil.CheckFunctionOpenNotIncludeAnim(confInfo.RelatedSystemFuncType, false))
                     {
                         mode = "TimeLimitNotStart";
                         this.OpenConditionText.text = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(confInfo.UnLockStrKey);

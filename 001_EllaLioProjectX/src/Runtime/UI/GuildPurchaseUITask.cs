@@ -390,7 +390,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 // Going over trade money only produces a warning. After confirmation the order is
                 // still submitted, and the server has the last word.
-                if (totalPrice > pc.GetLBGuild().GetGuildCurrency().m_tradeMoney)
+                if (totalPrice > (long)pc.GetLBGuild().GetGuildCurrency().m_tradeMoney)
                 {
                     MsgBoxUITask.ShowMsgBox(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_GuildMoneyLessThanToPay), true, () =>
                     {
@@ -461,7 +461,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 totalPrice += curPrice * orderInfo.m_restItemCount;
             }
-            if (totalPrice > pc.GetLBGuild().GetGuildCurrency().m_tradeMoney)
+            if (totalPrice > (long)pc.GetLBGuild().GetGuildCurrency().m_tradeMoney)
             {
                 MsgBoxUITask.ShowMsgBox(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_GuildMoneyLessThanToPay), true, () =>
                 {

@@ -755,7 +755,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Only the first unmet prerequisite raises a tip. The loop stops after showing it.
             foreach (var info in detailConf.BuildingRequire)
             {
-                var requiredBulding = solarSystemInfo.GetGuildBuildingByType((GuildBuildingType)info.Id);
+                var requiredBulding = solarSystemInfo.GetGuildBuildingByType((GuildBuildingType)info.Id, false);
                 if (requiredBulding == null || requiredBulding.m_level < info.Level)
                 {
                     var tableId = isDeploy ? StringTableId.StringTableId_GuildBuildingDeployUpdateRequired :
@@ -800,7 +800,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             
             foreach(var info in detailConf.BuildingRequire)
             {
-                var requiredBulding = solarSystemInfo.GetGuildBuildingByType((GuildBuildingType)info.Id);
+                var requiredBulding = solarSystemInfo.GetGuildBuildingByType((GuildBuildingType)info.Id, false);
                 if(requiredBulding == null || requiredBulding.m_level < info.Level)
                 {
                     // The first unmet building prerequisite in config order is reported as
