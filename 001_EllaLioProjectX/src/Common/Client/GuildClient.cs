@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Protocol;
@@ -393,6 +394,49 @@ namespace EllaLio.ProjectX.Common.Client
             return CommonLogicUtil.GetFlourishLevelByValue(info.m_flourishValue, solarSystemId);
         }
 
+        /// <summary>
+        /// A guild property's value in a solar system, from the levels of the guild's buildings
+        /// there (each one's level config lists the properties it gives); the property's neutral
+        /// value where the guild holds no building there, 0 when the config has no such property.
+        /// </summary>
+        private float CalcGuildPropertyInSolarSystem(int solarSystemId, GuildPropertiesId propertiesId)
+        {
+            if (GuildPropertiesCalculater.GetPropertiesInfoById((int)propertiesId) == null)
+            {
+                return 0f;
+            }
+            GuildPropertiesCalculater calculater = new GuildPropertiesCalculater();
+            GuildSolarSystemInfo info = GetGuildSolarSystemInfo(solarSystemId);
+            if (info != null)
+            {
+                foreach (GuildBuildingInfo building in info.m_buildingList)
+                {
+                    calculater.AddProvider(new LBBuildingConfigPropertiesProvider(building));
+                }
+            }
+            return calculater.CalcPropertiesById((int)propertiesId, null);
+        }
+
+        /// <summary>
+        /// A guild property of the solar system read as a multiplier: the multiplying kinds give
+        /// it as they are, an added one (+a) gives 1 + a; 1 for a property the config lacks.
+        /// </summary>
+        private float CalcGuildPropertyMultiInSolarSystem(int solarSystemId, GuildPropertiesId propertiesId)
+        {
+            ConfigDataGuildPropertiesInfo confInfo = GuildPropertiesCalculater.GetPropertiesInfoById((int)propertiesId);
+            if (confInfo == null)
+            {
+                return 1f;
+            }
+            float value = CalcGuildPropertyInSolarSystem(solarSystemId, propertiesId);
+            if (confInfo.CalcAlgorithm == EllaLio.PropertiesCalculater.PropertiesALG.PropertiesALG_OneAddMulti
+                || confInfo.CalcAlgorithm == EllaLio.PropertiesCalculater.PropertiesALG.PropertiesALG_OneSubMulti)
+            {
+                return value;
+            }
+            return 1f + value;
+        }
+
         #endregion
 
         #region Production line checks
@@ -484,6 +528,171 @@ namespace EllaLio.ProjectX.Common.Client
         {
             errCode = CheckProduceTempleteUnlockCondition_SovereignGalaxyCount(confInfo);
             return errCode == 0;
+        }
+
+        /// <summary>
+        /// An idle line may start producing produceCount of a template the guild has unlocked when
+        /// the guild's trade money and store items pay the real costs in the line's solar system;
+        /// the costs (money, time, items) come out for the request.
+        /// </summary>
+        public bool CheckProductionLineStart(ulong lineId, int templeteId, int produceCount, out int errCode, out ulong moneyCost, out int timeCost, out List<CostInfo> costList)
+        {
+            moneyCost = 0;
+            timeCost = 0;
+            costList = null;
+            GuildProductionLineInfo line = GetProductionLine(lineId, out errCode);
+            if (line == null)
+            {
+                return false;
+            }
+            if (!line.IsIdle())
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionNotIdle;
+                return false;
+            }
+            if (produceCount <= 0)
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionCountError;
+                return false;
+            }
+            ConfigDataGuildProduceTempleteInfo confInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataGuildProduceTempleteInfo(templeteId);
+            if (confInfo == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionTempleteIdNotFind;
+                return false;
+            }
+            if (!CheckProduceTempleteUnlockCondition(confInfo, out errCode))
+            {
+                return false;
+            }
+            // The template lists its item costs and its money cost together; every cost that is
+            // not an item is paid in the guild's trade money (P2 is the amount).
+            ulong configMoneyCost = 0;
+            List<CostInfo> configItemCostList = new List<CostInfo>();
+            foreach (CostInfo cost in confInfo.CostList)
+            {
+                if (cost.CostType == CostType.CostType_Item)
+                {
+                    configItemCostList.Add(cost);
+                }
+                else
+                {
+                    configMoneyCost += (ulong)cost.P2;
+                }
+            }
+            moneyCost = CalcGuildProductionTradeMoneyRealCost(line.m_solarSystemId, confInfo.TempleteCategory, configMoneyCost, produceCount);
+            timeCost = CalcGuildProductionTimeRealCost(line.m_solarSystemId, confInfo.TempleteCategory, confInfo.TimeCost, produceCount);
+            costList = CalcGuidProductionItemRealCost(line.m_solarSystemId, confInfo.TempleteCategory, configItemCostList, produceCount);
+            if (m_dc.GetTradeMoney() < moneyCost)
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionCostCurrencyNotEnough;
+                return false;
+            }
+            foreach (CostInfo cost in costList)
+            {
+                if (GetStoreItemCount((StoreItemType)cost.P1, cost.P2) < cost.P3)
+                {
+                    errCode = ErrorCode.ErrCodeGuildProductionCostItemNotEnough;
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The configured money cost of one product times count, scaled by the production cost
+        /// properties of the guild's buildings in the solar system; rounded up.
+        /// </summary>
+        public ulong CalcGuildProductionTradeMoneyRealCost(int solarSystemId, GuildProduceCategory category, ulong configMoneyCost, int count)
+        {
+            double cost = (double)configMoneyCost * count * GetProductionCostMulti(solarSystemId, category);
+            return cost <= 0d ? 0UL : (ulong)Math.Ceiling(cost);
+        }
+
+        /// <summary>
+        /// The configured item costs of one product (P1 item type, P2 config id, P3 count) for
+        /// count products, each count scaled like the money cost; the config rows stay unchanged.
+        /// </summary>
+        public List<CostInfo> CalcGuidProductionItemRealCost(int solarSystemId, GuildProduceCategory category, List<CostInfo> configItemCostList, int count)
+        {
+            float multi = GetProductionCostMulti(solarSystemId, category);
+            List<CostInfo> realCostList = new List<CostInfo>();
+            foreach (CostInfo configCost in configItemCostList)
+            {
+                double realCount = (double)configCost.P3 * count * multi;
+                CostInfo realCost = new CostInfo();
+                realCost.CostType = configCost.CostType;
+                realCost.P1 = configCost.P1;
+                realCost.P2 = configCost.P2;
+                realCost.P3 = realCount <= 0d ? 0 : (int)Math.Ceiling(realCount);
+                realCostList.Add(realCost);
+            }
+            return realCostList;
+        }
+
+        /// <summary>
+        /// The configured time of one product times count, shortened by the production speed
+        /// properties of the guild's buildings in the solar system; rounded up to whole seconds.
+        /// </summary>
+        public int CalcGuildProductionTimeRealCost(int solarSystemId, GuildProduceCategory category, int configTime, int count)
+        {
+            float speedMulti = GetProductionSpeedMulti(solarSystemId, category);
+            if (speedMulti <= 0f)
+            {
+                speedMulti = 1f;
+            }
+            double time = (double)configTime * count / speedMulti;
+            return time <= 0d ? 0 : (int)Math.Ceiling(time);
+        }
+
+        /// <summary>
+        /// The solar system's general production cost multiplier times that of the template's
+        /// category: facilities for building templates, flag ships for ship templates.
+        /// </summary>
+        private float GetProductionCostMulti(int solarSystemId, GuildProduceCategory category)
+        {
+            float multi = CalcGuildPropertyMultiInSolarSystem(solarSystemId, GuildPropertiesId.GuildPropertiesId_SolarSystemProductionCostMulti);
+            switch (category)
+            {
+                case GuildProduceCategory.GuildProduceCategory_BuildingProduceTemplete:
+                    multi *= CalcGuildPropertyMultiInSolarSystem(solarSystemId, GuildPropertiesId.GuildPropertiesId_SolarSystemFacilityProductionCostMulti);
+                    break;
+                case GuildProduceCategory.GuildProduceCategory_ShipProduceTemplete:
+                    multi *= CalcGuildPropertyMultiInSolarSystem(solarSystemId, GuildPropertiesId.GuildPropertiesId_SolarSystemFlagShipProductionCostMulti);
+                    break;
+            }
+            return multi;
+        }
+
+        private float GetProductionSpeedMulti(int solarSystemId, GuildProduceCategory category)
+        {
+            float multi = CalcGuildPropertyMultiInSolarSystem(solarSystemId, GuildPropertiesId.GuildPropertiesId_SolarSystemProductionSpeedMulti);
+            switch (category)
+            {
+                case GuildProduceCategory.GuildProduceCategory_BuildingProduceTemplete:
+                    multi *= CalcGuildPropertyMultiInSolarSystem(solarSystemId, GuildPropertiesId.GuildPropertiesId_SolarSystemFacilityProductionSpeedMulti);
+                    break;
+                case GuildProduceCategory.GuildProduceCategory_ShipProduceTemplete:
+                    multi *= CalcGuildPropertyMultiInSolarSystem(solarSystemId, GuildPropertiesId.GuildPropertiesId_SolarSystemFlagShipProductionSpeedMulti);
+                    break;
+            }
+            return multi;
+        }
+
+        /// <summary>
+        /// How many of the item the guild store holds, over all its slots.
+        /// </summary>
+        private long GetStoreItemCount(StoreItemType type, int configId)
+        {
+            long count = 0;
+            foreach (LBStoreItem item in m_storeItemList)
+            {
+                if (!item.IsDeleted() && item.GetItemType() == type && item.GetConfId() == configId)
+                {
+                    count += item.GetItemCount();
+                }
+            }
+            return count;
         }
 
         private GuildProductionLineInfo GetProductionLine(ulong lineId, out int errCode)
@@ -675,6 +884,59 @@ namespace EllaLio.ProjectX.Common.Client
             if (GetFlourishLevel(solarSystemId) < actionConf.NeedSolarSystemSovereignLevel)
             {
                 errCode = ErrorCode.ErrCodeGuildActionSolarSystemFlourisValueNotEnoughError;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The information points issuing the action costs: its configured cost, raised by the
+        /// jump multiplier for the target's distance from the guild's space; rounded up.
+        /// </summary>
+        public ulong CalcGuildActionInfomationPointCost(ConfigDataGuildActionInfo guildActionConfig, int solarSystemId, int minJumpDistance)
+        {
+            if (guildActionConfig == null || guildActionConfig.InformationPointCost <= 0)
+            {
+                return 0;
+            }
+            double cost = guildActionConfig.InformationPointCost * (1d + CalcInfoPointJumpMulti(guildActionConfig, minJumpDistance));
+            return (ulong)Math.Ceiling(cost);
+        }
+
+        /// <summary>
+        /// The share added to an action's information point cost: the action's share per jump
+        /// times the jumps from the guild's space; 0 inside it (or when no distance is known, -1).
+        /// </summary>
+        public float CalcInfoPointJumpMulti(ConfigDataGuildActionInfo guildActionConfig, int minJumpDistance)
+        {
+            if (guildActionConfig == null || minJumpDistance <= 0)
+            {
+                return 0f;
+            }
+            return guildActionConfig.InformationPointJumpMulti * minJumpDistance;
+        }
+
+        /// <summary>
+        /// The target must lie within the farthest jump distance a guild action may reach, and
+        /// the guild's information points must pay the action's cost there.
+        /// </summary>
+        public bool IsEnoughInfoPoint(int guildConfigId, int solarSysId, int minJumpDis, ref int errCode)
+        {
+            ConfigDataGuildActionInfo actionConf = ConfigDataHelper.ConfigDataLoader.GetConfigDataGuildActionInfo(guildConfigId);
+            if (actionConf == null)
+            {
+                errCode = ErrorCode.ErrCodeGuildActionConfigIdNotFound;
+                return false;
+            }
+            ConfigDataConfigableConst maxJumpConst = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_MaxGuildActionJumpDistance);
+            if (minJumpDis < 0 || (maxJumpConst != null && minJumpDis > maxJumpConst.Value))
+            {
+                errCode = ErrorCode.ErrCodeGuildActionJumpDistanceOutOfRange;
+                return false;
+            }
+            if (m_dc.GetInformationPoint() < CalcGuildActionInfomationPointCost(actionConf, solarSysId, minJumpDis))
+            {
+                errCode = ErrorCode.ErrCodeGuildInformationPointNotEnoughError;
                 return false;
             }
             return true;
@@ -957,6 +1219,22 @@ namespace EllaLio.ProjectX.Common.Client
         public ushort GetGuildTradePortDataVersion()
         {
             return m_dc.GetGuildTradePortDataVersion();
+        }
+
+        /// <summary>
+        /// The ship that carries the trade port's transports: the transport ship level the
+        /// guild's buildings give in that solar system (the guild property). No table ties levels
+        /// to ships, so the level is read as the ship's config id (the plainest reading); null
+        /// when the guild's buildings there give none.
+        /// </summary>
+        public ConfigDataSpaceShipInfo GetSpaceShipConfigInfoByTradePortSolarSystemId(int solarSystemId)
+        {
+            int shipConfId = (int)CalcGuildPropertyInSolarSystem(solarSystemId, GuildPropertiesId.GuildPropertiesId_SolarSystemTradeTransportShipLevel);
+            if (shipConfId <= 0)
+            {
+                return null;
+            }
+            return ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(shipConfId);
         }
 
         public void OnGuildTradePurchaseOrderCreate(int solarSystemId, ulong purchaseInstanceId)

@@ -102,5 +102,24 @@ namespace EllaLio.ConfigData
             get { return _ShipTypeLimit; }
             set { _ShipTypeLimit = value; }
         }
+
+        // The information points issuing the action costs from the guild's own space, and the
+        // share added to it for each jump farther out (GuildClient.CalcInfoPointJumpMulti). No
+        // caller names these columns; they are chosen for the cost the action screen shows.
+        private long _InformationPointCost;
+        [ProtoBuf.ProtoMemberAttribute(13, Name = @"InformationPointCost", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+        public long InformationPointCost
+        {
+            get { return _InformationPointCost; }
+            set { _InformationPointCost = value; }
+        }
+
+        private float _InformationPointJumpMulti;
+        [ProtoBuf.ProtoMemberAttribute(14, Name = @"InformationPointJumpMulti", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+        public float InformationPointJumpMulti
+        {
+            get { return _InformationPointJumpMulti; }
+            set { _InformationPointJumpMulti = value; }
+        }
     }
 }
