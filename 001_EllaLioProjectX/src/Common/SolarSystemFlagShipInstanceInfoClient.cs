@@ -221,5 +221,138 @@ namespace EllaLio.ProjectX.Common
         public void UpdateSlotGroupInfo(ShipEquipSlotType slotType, int groupIndex, int storeItemIndex)
         {
         }
+
+        private bool m_isFlagShipDestroyed;
+        private System.DateTime m_flagShipDestroyedTime;
+        private ShipDestroyState m_shipDestroyState = ShipDestroyState.None;
+        private PlayerSimplestInfo m_flagShipCaptainInfo;
+        private List<OffLineBufInfo> m_offLineBufList = new List<OffLineBufInfo>();
+        // The space entry carries no unpack time, so as a new guild ship record it has none.
+        private System.DateTime m_unpackTime = System.DateTime.MinValue;
+        private bool m_isDeleted;
+
+        public bool IsFlagShipDestroyed()
+        {
+            return m_isFlagShipDestroyed;
+        }
+
+        public void UpdateFlagShipDestroyed(bool isDestroyed)
+        {
+            m_isFlagShipDestroyed = isDestroyed;
+        }
+
+        public void UpdateFlagShipDestroyedTime(System.DateTime time)
+        {
+            m_flagShipDestroyedTime = time;
+        }
+
+        public void RegisterFlagShipCaptain(PlayerSimplestInfo captainInfo)
+        {
+            m_flagShipCaptainInfo = captainInfo;
+        }
+
+        public void UnregisterFlagShipCaptain()
+        {
+            m_flagShipCaptainInfo = null;
+        }
+
+        public PlayerSimplestInfo GetFlagShipCaptainInfo()
+        {
+            return m_flagShipCaptainInfo;
+        }
+
+        /// <summary>
+        /// The record seen as a guild hangar ship: a new instance info filled from this record on
+        /// each call; the low slots become store indexes, -1 for an empty slot.
+        /// </summary>
+        public GuildStaticFlagShipInstanceInfo GetReadOnlyShipInstanceInfo()
+        {
+            var info = new GuildStaticFlagShipInstanceInfo();
+            info.m_instanceId = m_instanceId;
+            info.m_shipConfId = m_shipConfId;
+            info.m_shipName = m_shipName;
+            info.m_isDestroyed = m_isFlagShipDestroyed;
+            info.m_currFuel = m_currFuel;
+            foreach (var slot in m_lowSlotList)
+            {
+                info.m_moduleSlotList.Add(slot != null ? slot.m_storeIndex : -1);
+            }
+            info.m_armorCurr = m_armorCurr;
+            info.m_shieldCurr = m_shieldCurr;
+            info.m_shipHangarIndex = GetShipHangarIndex();
+            info.m_isDeleted = m_isDeleted;
+            info.m_unpackTime = m_unpackTime;
+            info.m_storeItemIndex = m_storeItemIndex;
+            info.m_captainInfo = m_flagShipCaptainInfo;
+            info.m_solarSystemId = m_solarSystemId;
+            info.m_shipState = m_state;
+            info.m_shipDestroyedTime = m_flagShipDestroyedTime;
+            info.m_offLineBufList.AddRange(m_offLineBufList);
+            return info;
+        }
+
+        public void UpdateOffLineBufList(List<OffLineBufInfo> offLineBufList)
+        {
+            m_offLineBufList.Clear();
+            if (offLineBufList != null)
+            {
+                m_offLineBufList.AddRange(offLineBufList);
+            }
+        }
+
+        public List<OffLineBufInfo> GetOffLineBufList()
+        {
+            return m_offLineBufList;
+        }
+
+        public ShipDestroyState GetShipDestroyState()
+        {
+            return m_shipDestroyState;
+        }
+
+        public void UpdateShipDestroyState(ShipDestroyState state)
+        {
+            m_shipDestroyState = state;
+        }
+
+        public System.DateTime GetUnpackTime()
+        {
+            return m_unpackTime;
+        }
+
+        public bool IsDeleted()
+        {
+            return m_isDeleted;
+        }
+
+        /// <summary>
+        /// The ship config names the flag ship data; null when the ship config id has no entry.
+        /// </summary>
+        public ConfigDataFlagShipRelativeData GetConfRelativeData()
+        {
+            ConfigDataSpaceShipInfo confSpaceShipInfo = ConfigDataLoader.GetConfigDataSpaceShipInfo(m_shipConfId);
+            if (confSpaceShipInfo == null)
+            {
+                return null;
+            }
+            return ConfigDataLoader.GetConfigDataFlagShipRelativeData(confSpaceShipInfo.RelativeFlagShipDataId);
+        }
+
+        /// <summary>
+        /// The middle slots the record keeps; a flag ship's come from its config
+        /// (GetConfRelativeData), so Create leaves this list empty.
+        /// </summary>
+        public List<ShipSlotGroupInfo> GetMiddleSlotItemList()
+        {
+            return m_middleSlotList;
+        }
+
+        /// <summary>
+        /// The record keeps no hold (GetShipStoreItemList answers null), so as the other store
+        /// updates, adding an item leaves it unchanged.
+        /// </summary>
+        public void AddShipStoreItem(ShipStoreItemInfo shipItemInfo)
+        {
+        }
     }
 }

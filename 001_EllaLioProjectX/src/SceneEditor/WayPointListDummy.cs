@@ -37,5 +37,14 @@ namespace EllaLio.ProjectX.SceneEditor
 
             }
         }
+
+        /// <summary>
+        /// A way point list loads no config (nothing sets m_loadedConfigInfo), so as the other
+        /// config-less dummies (SpaceEmptyObjectDummy, SceneTriggerDummy) it answers id 0.
+        /// </summary>
+        protected override int GetConfigIdByConfInfo(object m_loadedConfigInfo)
+        {
+            return 0;
+        }
     }
 }

@@ -91,6 +91,8 @@ namespace UnityEngine
             return asset != null && type.IsInstanceOfType(asset) ? asset : null;
         }
 
+        public AssetBundleRequest LoadAssetAsync(string name) { return LoadAssetAsync(name, typeof(Object)); }
+
         public AssetBundleRequest LoadAssetAsync(string name, Type type)
         {
             var req = new AssetBundleRequest();

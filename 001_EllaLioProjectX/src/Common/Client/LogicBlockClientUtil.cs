@@ -64,7 +64,7 @@ namespace EllaLio.ProjectX.Common.Client
       LBSpaceProcessBulletGunLaunch processBulletGunLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessBulletGunLaunch>();
       // The process must be initialized before any setter or list call, because the factory may
       // hand back a reused instance.
-      processBulletGunLaunch.Initilize(proRailgunLaunch.StartTime, proRailgunLaunch.InstanceId, srcTarget, destTarget, weaponGroup.GetGroupIndex(), (object) null);
+      processBulletGunLaunch.Initilize(proRailgunLaunch.StartTime, proRailgunLaunch.InstanceId, srcTarget, destTarget, weaponGroup.GetGroupIndex(), null);
       processBulletGunLaunch.SetBulletFlyTime((ushort) proRailgunLaunch.BulletFlyTime);
       processBulletGunLaunch.SetCostEnergy((ushort) proRailgunLaunch.CostEnergy);
       processBulletGunLaunch.SetCostFuel((ushort) proRailgunLaunch.CostFuel);
@@ -91,7 +91,7 @@ namespace EllaLio.ProjectX.Common.Client
       int waveLaunchCount)
     {
       LBSpaceProcessSuperRailgunLaunch cannonLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessSuperRailgunLaunch>();
-      cannonLaunch.Initilize(proSuperCannonLaunch.StartTime, proSuperCannonLaunch.InstanceId, srcTarget, destTarget, (object) null);
+      cannonLaunch.Initilize(proSuperCannonLaunch.StartTime, proSuperCannonLaunch.InstanceId, srcTarget, destTarget, null);
       cannonLaunch.SetBulletFlyTime((ushort) proSuperCannonLaunch.BulletFlyTime);
       for (int index = 0; index < proSuperCannonLaunch.BulletList.Count; ++index)
         cannonLaunch.AddUnitLaunchInfo(LogicBlockClientUtil.Convert2LBProcessSingleUnitLaunchInfo(proSuperCannonLaunch.BulletList[index], spaceCtx.GetCurrTime()));
@@ -119,7 +119,7 @@ namespace EllaLio.ProjectX.Common.Client
       int waveLaunchCount)
     {
       LBSpaceProcessSuperPlasmaLaunch superPlasmaLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessSuperPlasmaLaunch>();
-      superPlasmaLaunch.Initilize(proSuperPlasmaLaunch.StartTime, proSuperPlasmaLaunch.InstanceId, srcTarget, destTarget, (object) null);
+      superPlasmaLaunch.Initilize(proSuperPlasmaLaunch.StartTime, proSuperPlasmaLaunch.InstanceId, srcTarget, destTarget, null);
       superPlasmaLaunch.SetBulletFlyTime((ushort) proSuperPlasmaLaunch.BulletFlyTime);
       for (int index = 0; index < proSuperPlasmaLaunch.BulletList.Count; ++index)
         superPlasmaLaunch.AddUnitLaunchInfo(LogicBlockClientUtil.Convert2LBProcessSingleUnitLaunchInfo(proSuperPlasmaLaunch.BulletList[index], spaceCtx.GetCurrTime()));
@@ -143,7 +143,7 @@ namespace EllaLio.ProjectX.Common.Client
       // because Initilize takes it as an argument.
       ConfigDataMissileInfo missileInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataMissileInfo(weaponGroup.GetAmmoConfId());
       LBSpaceProcessMissileLaunch processMissileLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessMissileLaunch>();
-      processMissileLaunch.Initilize(proRailgunLaunch.StartTime, proRailgunLaunch.InstanceId, srcTarget, destTarget, weaponGroup.GetGroupIndex(), missileInfo, (object) null);
+      processMissileLaunch.Initilize(proRailgunLaunch.StartTime, proRailgunLaunch.InstanceId, srcTarget, destTarget, weaponGroup.GetGroupIndex(), missileInfo, null);
       processMissileLaunch.SetBulletFlyTime((ushort) proRailgunLaunch.BulletFlyTime);
       processMissileLaunch.SetCostEnergy((ushort) proRailgunLaunch.CostEnergy);
       processMissileLaunch.SetCostFuel((ushort) proRailgunLaunch.CostFuel);
@@ -193,7 +193,7 @@ namespace EllaLio.ProjectX.Common.Client
       ILBSpaceTarget destTarget)
     {
       LBSpaceProcessLaserLaunch processLaserLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessLaserLaunch>();
-      processLaserLaunch.Initilize(proLaserLaunch.StartTime, proLaserLaunch.InstanceId, srcTarget, destTarget, weaponGroup.GetGroupIndex(), (object) null);
+      processLaserLaunch.Initilize(proLaserLaunch.StartTime, proLaserLaunch.InstanceId, srcTarget, destTarget, weaponGroup.GetGroupIndex(), null);
       // The final critical rate from the wire is converted to float as it is.
       processLaserLaunch.SetCriticalRate((float) proLaserLaunch.CriticalRateFinal);
       processLaserLaunch.SetCostEnergy((ushort) proLaserLaunch.CostEnergy);
@@ -220,7 +220,7 @@ namespace EllaLio.ProjectX.Common.Client
       int waveToLaunch)
     {
       LBSpaceProcessSuperLaserLaunch spaceProcessSuperLaserLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessSuperLaserLaunch>();
-      spaceProcessSuperLaserLaunch.Initilize(proSuperLaserLaunch.StartTime, proSuperLaserLaunch.InstanceId, srcTarget, destTarget, (object) null);
+      spaceProcessSuperLaserLaunch.Initilize(proSuperLaserLaunch.StartTime, proSuperLaserLaunch.InstanceId, srcTarget, destTarget, null);
       spaceProcessSuperLaserLaunch.SetCriticalRate((float) proSuperLaserLaunch.CriticalRateFinal);
       spaceProcessSuperLaserLaunch.SetAttackTime(proSuperLaserLaunch.T1EndTime, proSuperLaserLaunch.T2EndTime, proSuperLaserLaunch.T3EndTime);
       for (int index = 0; index < proSuperLaserLaunch.UnitLaunchList.Count; ++index)
@@ -250,7 +250,7 @@ namespace EllaLio.ProjectX.Common.Client
       ILBSpaceTarget destTarget)
     {
       LBSpaceProcessDroneFighterLaunch spaceProcessDroneFighterLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessDroneFighterLaunch>();
-      spaceProcessDroneFighterLaunch.Initilize(proDroneLaunch.StartTime, proDroneLaunch.InstanceId, srcTarget, destTarget, weaponGroup.GetGroupIndex(), (object) null, false);
+      spaceProcessDroneFighterLaunch.Initilize(proDroneLaunch.StartTime, proDroneLaunch.InstanceId, srcTarget, destTarget, weaponGroup.GetGroupIndex(), null, false);
       spaceProcessDroneFighterLaunch.SetAllUnitFireTime((ushort) proDroneLaunch.AllUnitFireTime);
       spaceProcessDroneFighterLaunch.SetFormupTime((ushort) proDroneLaunch.FormupTime);
       spaceProcessDroneFighterLaunch.SetFlyTime((ushort) proDroneLaunch.FlyTime);
@@ -282,7 +282,7 @@ namespace EllaLio.ProjectX.Common.Client
       ILBSpaceTarget destTarget)
     {
       LBSpaceProcessDroneFighterLaunch spaceProcessDroneFighterLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessDroneFighterLaunch>();
-      spaceProcessDroneFighterLaunch.Initilize(proDroneLaunch.StartTime, proDroneLaunch.InstanceId, srcTarget, destTarget, 0, (object) null, true);
+      spaceProcessDroneFighterLaunch.Initilize(proDroneLaunch.StartTime, proDroneLaunch.InstanceId, srcTarget, destTarget, 0, null, true);
       spaceProcessDroneFighterLaunch.SetAllUnitFireTime((ushort) proDroneLaunch.AllUnitFireTime);
       spaceProcessDroneFighterLaunch.SetFormupTime((ushort) proDroneLaunch.FormupTime);
       spaceProcessDroneFighterLaunch.SetFlyTime((ushort) proDroneLaunch.FlyTime);
@@ -306,7 +306,7 @@ namespace EllaLio.ProjectX.Common.Client
       ILBSpaceContext spaceCtx)
     {
       LBSpaceProcessSuperEquipAoeLaunch equipAoeLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessSuperEquipAoeLaunch>();
-      equipAoeLaunch.Initilize(proAoeLaunch.StartTime, proAoeLaunch.InstanceId, LBSpaceProcessType.SuperEquipAoeLaunch, srcTarget, EquipType.EquipType_Max, (object) null);
+      equipAoeLaunch.Initilize(proAoeLaunch.StartTime, proAoeLaunch.InstanceId, LBSpaceProcessType.SuperEquipAoeLaunch, srcTarget, EquipType.EquipType_Max, null);
       equipAoeLaunch.SetTargetList(proAoeLaunch.TargetObjectIdList);
       equipAoeLaunch.SetChargeTime((ushort) proAoeLaunch.ChargeTime);
       return equipAoeLaunch;
@@ -323,7 +323,7 @@ namespace EllaLio.ProjectX.Common.Client
       double attackRange)
     {
       LBSpaceProcessDroneDefenderLaunch defenderLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessDroneDefenderLaunch>();
-      defenderLaunch.Initilize(proDroneLaunch.StartTime, proDroneLaunch.InstanceId, srcTarget, weaponGroup.GetGroupIndex(), (object) null);
+      defenderLaunch.Initilize(proDroneLaunch.StartTime, proDroneLaunch.InstanceId, srcTarget, weaponGroup.GetGroupIndex(), null);
       defenderLaunch.SetAllUnitFireTime((ushort) proDroneLaunch.AllUnitFireTime);
       defenderLaunch.SetFormupTime((ushort) proDroneLaunch.FormupTime);
       defenderLaunch.SetFlyTime((ushort) proDroneLaunch.FlyTime);
@@ -352,7 +352,7 @@ namespace EllaLio.ProjectX.Common.Client
       ILBSpaceTarget destTarget)
     {
       LBSpaceProcessDroneSniperLaunch spaceProcessDroneSniperLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessDroneSniperLaunch>();
-      spaceProcessDroneSniperLaunch.Initilize(proDroneLaunch.StartTime, proDroneLaunch.InstanceId, srcTarget, destTarget, weaponGroup.GetGroupIndex(), (object) null);
+      spaceProcessDroneSniperLaunch.Initilize(proDroneLaunch.StartTime, proDroneLaunch.InstanceId, srcTarget, destTarget, weaponGroup.GetGroupIndex(), null);
       spaceProcessDroneSniperLaunch.SetAllUnitFireTime((ushort) proDroneLaunch.AllUnitFireTime);
       spaceProcessDroneSniperLaunch.SetFormupTime((ushort) proDroneLaunch.FormupTime);
       spaceProcessDroneSniperLaunch.SetFlyTime((ushort) proDroneLaunch.FlyTime);
@@ -383,7 +383,7 @@ namespace EllaLio.ProjectX.Common.Client
       ILBSpaceContext spaceCtx)
     {
       LBSpaceProcessEquipAttachBufLaunch attachBufLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessEquipAttachBufLaunch>();
-      attachBufLaunch.Initilize(proEquipAttachBufLaunch.StartTime, proEquipAttachBufLaunch.InstanceId, srcTarget, destTarget, slotType, slotIndex, equipType, (object) null);
+      attachBufLaunch.Initilize(proEquipAttachBufLaunch.StartTime, proEquipAttachBufLaunch.InstanceId, srcTarget, destTarget, slotType, slotIndex, equipType, null);
       attachBufLaunch.SetCostEnergy((ushort) proEquipAttachBufLaunch.CostEnergy);
       attachBufLaunch.SetChargeTime((ushort) proEquipAttachBufLaunch.ChargeTime);
       // Buff targets are set from raw object ids, not from resolved targets.
@@ -405,7 +405,7 @@ namespace EllaLio.ProjectX.Common.Client
       ILBSpaceContext spaceCtx)
     {
       LBSpaceProcessEquipAttachBufLaunch attachBufLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessEquipAttachBufLaunch>();
-      attachBufLaunch.Initilize(proEquipAttachBufLaunch.StartTime, proEquipAttachBufLaunch.InstanceId, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, 0, equipGroup.GetConfInfo().GroupByEquipType, (object) null);
+      attachBufLaunch.Initilize(proEquipAttachBufLaunch.StartTime, proEquipAttachBufLaunch.InstanceId, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, 0, equipGroup.GetConfInfo().GroupByEquipType, null);
       attachBufLaunch.SetChargeTime((ushort) proEquipAttachBufLaunch.ChargeTime);
       attachBufLaunch.SetBufListInfo(proEquipAttachBufLaunch.BufList);
       attachBufLaunch.SetAttachBufTargetList(proEquipAttachBufLaunch.AttachBufTargetObjIdList);
@@ -423,7 +423,7 @@ namespace EllaLio.ProjectX.Common.Client
       ILBSpaceContext spaceCtx)
     {
       LBSpaceProcessEquipAntiJumpingForceShieldAndAttachBufLaunch andAttachBufLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessEquipAntiJumpingForceShieldAndAttachBufLaunch>();
-      andAttachBufLaunch.Initilize(proAntiJumpingForceShieldLaunch.StartTime, proAntiJumpingForceShieldLaunch.InstanceId, proAntiJumpingForceShieldLaunch.Duration, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, 0, equipGroup.GetConfInfo().GroupByEquipType, (object) null);
+      andAttachBufLaunch.Initilize(proAntiJumpingForceShieldLaunch.StartTime, proAntiJumpingForceShieldLaunch.InstanceId, proAntiJumpingForceShieldLaunch.Duration, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, 0, equipGroup.GetConfInfo().GroupByEquipType, null);
       andAttachBufLaunch.SetChargeTime((ushort) proAntiJumpingForceShieldLaunch.ChargeTime);
       return andAttachBufLaunch;
     }
@@ -440,7 +440,7 @@ namespace EllaLio.ProjectX.Common.Client
       ILBSpaceContext spaceCtx)
     {
       LBSpaceProcessEquipTransformToTeleportTunnelLaunch teleportTunnelLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessEquipTransformToTeleportTunnelLaunch>();
-      teleportTunnelLaunch.Initilize(proTranformToTeleportTunnelLaunch.StartTime, proTranformToTeleportTunnelLaunch.InstanceId, proTranformToTeleportTunnelLaunch.Duration, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, 0, equipGroup.GetConfInfo().GroupByEquipType, (object) null);
+      teleportTunnelLaunch.Initilize(proTranformToTeleportTunnelLaunch.StartTime, proTranformToTeleportTunnelLaunch.InstanceId, proTranformToTeleportTunnelLaunch.Duration, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, 0, equipGroup.GetConfInfo().GroupByEquipType, null);
       teleportTunnelLaunch.SetChargeTime((ushort) proTranformToTeleportTunnelLaunch.ChargeTime);
       return teleportTunnelLaunch;
     }
@@ -457,7 +457,7 @@ namespace EllaLio.ProjectX.Common.Client
       ILBSpaceContext spaceCtx)
     {
       LBSpaceProcessEquipAddEnergyAndAttachBufLaunch attachBufLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessEquipAddEnergyAndAttachBufLaunch>();
-      attachBufLaunch.Initilize(proEquipAttachBufLaunch.AttachBufInfo.StartTime, proEquipAttachBufLaunch.AttachBufInfo.InstanceId, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, 0, equipGroup.GetConfInfo().GroupByEquipType, (object) null);
+      attachBufLaunch.Initilize(proEquipAttachBufLaunch.AttachBufInfo.StartTime, proEquipAttachBufLaunch.AttachBufInfo.InstanceId, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, 0, equipGroup.GetConfInfo().GroupByEquipType, null);
       attachBufLaunch.SetChargeTime((ushort) proEquipAttachBufLaunch.AttachBufInfo.ChargeTime);
       attachBufLaunch.SetBufListInfo(proEquipAttachBufLaunch.AttachBufInfo.BufList);
       attachBufLaunch.SetEnergyRecoveryAmount(proEquipAttachBufLaunch.EnergyRecoveryAmount);
@@ -476,7 +476,7 @@ namespace EllaLio.ProjectX.Common.Client
       ILBSpaceTarget destTarget)
     {
       LBSpaceProcessSuperEquipClearCDAndAttachBuffLaunch attachBufLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessSuperEquipClearCDAndAttachBuffLaunch>();
-      attachBufLaunch.Initilize(proEquipAttachBufLaunch.AttachBufInfo.StartTime, proEquipAttachBufLaunch.AttachBufInfo.InstanceId, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, 0, equipGroup.GetConfInfo().GroupByEquipType, (object) null);
+      attachBufLaunch.Initilize(proEquipAttachBufLaunch.AttachBufInfo.StartTime, proEquipAttachBufLaunch.AttachBufInfo.InstanceId, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, 0, equipGroup.GetConfInfo().GroupByEquipType, null);
       attachBufLaunch.SetChargeTime((ushort) proEquipAttachBufLaunch.AttachBufInfo.ChargeTime);
       attachBufLaunch.SetBufListInfo(proEquipAttachBufLaunch.AttachBufInfo.BufList);
       attachBufLaunch.AddAttachBufTarget(srcTarget);
@@ -497,7 +497,7 @@ namespace EllaLio.ProjectX.Common.Client
       ILBSpaceContext spaceCtx)
     {
       LBSpaceProcessEquipShipShield2ExtraShieldAndAttachBuffLaunch attachBufLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessEquipShipShield2ExtraShieldAndAttachBuffLaunch>();
-      attachBufLaunch.Initilize(proEquipAttachBufLaunch.AttachBufInfo.StartTime, proEquipAttachBufLaunch.AttachBufInfo.InstanceId, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, 0, equpGroup.GetConfInfo().GroupByEquipType, (object) null);
+      attachBufLaunch.Initilize(proEquipAttachBufLaunch.AttachBufInfo.StartTime, proEquipAttachBufLaunch.AttachBufInfo.InstanceId, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, 0, equpGroup.GetConfInfo().GroupByEquipType, null);
       attachBufLaunch.SetChargeTime((ushort) proEquipAttachBufLaunch.AttachBufInfo.ChargeTime);
       attachBufLaunch.SetBufListInfo(proEquipAttachBufLaunch.AttachBufInfo.BufList);
       attachBufLaunch.SetReduceShipShieldPercent(proEquipAttachBufLaunch.ShipShieldReducePercent);
@@ -517,7 +517,7 @@ namespace EllaLio.ProjectX.Common.Client
       ILBSpaceTarget destTarget)
     {
       LBSpaceProcessEquipChannelLaunch equipChannelLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessEquipChannelLaunch>();
-      equipChannelLaunch.Initilize(proLaunch.StartTime, proLaunch.InstanceId, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, -1, equipGroup.GetGroupByEquipType(), (object) null);
+      equipChannelLaunch.Initilize(proLaunch.StartTime, proLaunch.InstanceId, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, -1, equipGroup.GetConfInfo().GroupByEquipType, null);
       equipChannelLaunch.SetChargeTime((ushort) proLaunch.ChargeTime);
       equipChannelLaunch.SetCostEnergy((ushort) proLaunch.LaunchCostEnergy);
       equipChannelLaunch.SetLoopCostEnergy((ushort) proLaunch.LoopCostEnergy);
@@ -540,7 +540,7 @@ namespace EllaLio.ProjectX.Common.Client
       ILBSpaceTarget destTarget)
     {
       LBSpaceProcessEquipPeriodicDamageLaunch spaceProcessEquipPeriodicDamageLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessEquipPeriodicDamageLaunch>();
-      spaceProcessEquipPeriodicDamageLaunch.Initilize(proLaunch.StartTime, proLaunch.InstanceId, LBSpaceProcessType.EquipPeriodicDamage, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, -1, equipGroup.GetGroupByEquipType(), (object) null);
+      spaceProcessEquipPeriodicDamageLaunch.Initilize(proLaunch.StartTime, proLaunch.InstanceId, LBSpaceProcessType.EquipPeriodicDamage, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, -1, equipGroup.GetConfInfo().GroupByEquipType, null);
       spaceProcessEquipPeriodicDamageLaunch.SetChargeTime((ushort) proLaunch.ChargeTime);
       spaceProcessEquipPeriodicDamageLaunch.SetPeriodicCD(proLaunch.PeriodicCD);
       spaceProcessEquipPeriodicDamageLaunch.SetTotalTime(proLaunch.TotalTime);
@@ -559,7 +559,7 @@ namespace EllaLio.ProjectX.Common.Client
       ILBSpaceContext spaceCtx)
     {
       LBSpaceProcessEquipAddShieldAndAttachBufLaunch attachBufLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessEquipAddShieldAndAttachBufLaunch>();
-      attachBufLaunch.Initilize(proEquipAttachBufLaunch.AttachBufInfo.StartTime, proEquipAttachBufLaunch.AttachBufInfo.InstanceId, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, 0, equipGroup.GetConfInfo().GroupByEquipType, (object) null);
+      attachBufLaunch.Initilize(proEquipAttachBufLaunch.AttachBufInfo.StartTime, proEquipAttachBufLaunch.AttachBufInfo.InstanceId, srcTarget, destTarget, ShipEquipSlotType.ShipEquipSlotType_Super, 0, equipGroup.GetConfInfo().GroupByEquipType, null);
       attachBufLaunch.SetChargeTime((ushort) proEquipAttachBufLaunch.AttachBufInfo.ChargeTime);
       attachBufLaunch.SetBufListInfo(proEquipAttachBufLaunch.AttachBufInfo.BufList);
       attachBufLaunch.SetShieldRecoveryAmount(proEquipAttachBufLaunch.ShieldRecoveryAmount);
@@ -580,7 +580,7 @@ namespace EllaLio.ProjectX.Common.Client
       ILBSpaceContext spaceCtx)
     {
       LBSpaceProcessEquipBlinkLaunch processEquipBlinkLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessEquipBlinkLaunch>();
-      processEquipBlinkLaunch.Initilize(proEquipBlinkLaunch.StartTime, proEquipBlinkLaunch.InstanceId, srcTarget, slotType, slotIndex, (object) null);
+      processEquipBlinkLaunch.Initilize(proEquipBlinkLaunch.StartTime, proEquipBlinkLaunch.InstanceId, srcTarget, slotType, slotIndex, null);
       processEquipBlinkLaunch.SetCostEnergy((ushort) proEquipBlinkLaunch.CostEnergy);
       processEquipBlinkLaunch.SetChargeTime((ushort) proEquipBlinkLaunch.ChargeTime);
       processEquipBlinkLaunch.SetCostFuel((ushort) proEquipBlinkLaunch.CostFuel);
@@ -600,7 +600,7 @@ namespace EllaLio.ProjectX.Common.Client
       ILBSpaceContext spaceCtx)
     {
       LBSpaceProcessEquipInvisibleLaunch processEquipInvisibleLaunch = ProcessFactory.Instance.GetOrCreateProcess<LBSpaceProcessEquipInvisibleLaunch>();
-      processEquipInvisibleLaunch.Initilize(proEquipInvisibleLaunch.StartTime, proEquipInvisibleLaunch.InstanceId, srcTarget, slotType, slotIndex, (object) null);
+      processEquipInvisibleLaunch.Initilize(proEquipInvisibleLaunch.StartTime, proEquipInvisibleLaunch.InstanceId, srcTarget, slotType, slotIndex, null);
       processEquipInvisibleLaunch.SetCostEnergy((ushort) proEquipInvisibleLaunch.CostEnergy);
       processEquipInvisibleLaunch.SetChargeTime((ushort) proEquipInvisibleLaunch.ChargeTime);
       processEquipInvisibleLaunch.SetCostFuel((ushort) proEquipInvisibleLaunch.CostFuel);

@@ -90,7 +90,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             m_refreshDelayTime = RefreshDelayTime;
             //刷新函数
-            StartUpdatePipeLine(this.m_currIntent, doPipeLine: false, updateView: true, updateDataCache: true);
+            StartUpdatePipeLine(this.m_currIntent);
         }
 
         protected override bool OnStart(UIIntent intent, Action<bool> onPipelineEnd)
@@ -383,7 +383,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         protected void RefreshPvpInfo()
         {
-            this.StartUpdatePipeLine(this.m_currIntent, doPipeLine: false, updateView: false, updateDataCache: true);
+            this.UpdateDataCache();
         }
 
         private void OnBgButtonClick(UIControllerBase ctrl)
@@ -403,7 +403,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             }
 
-            this.StartUpdatePipeLine(this.m_currIntent, doPipeLine: false, updateView: true, updateDataCache: true);
+            this.StartUpdatePipeLine(this.m_currIntent);
         }
 
         private void SetMainWindowState(bool isShow = true, Action action = null)
@@ -416,11 +416,11 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             // The callback runs whether or not the effect completed, so a pause requested on close
             // always happens.
-            this.PlayUIProcess(ps, isCacheProcess: true, (uiProcess, isComplete) =>
+            this.PlayUIProcess(ps, blockui: true, (uiProcess, isComplete) =>
             {
                 if (action != null)
                     action();
-            }, executeUpdatePipeline: false);
+            }, alwaysInvokeOnEnd: false);
 
         }
 

@@ -78,8 +78,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             // in PostUpdateView.
             m_allowRefreshBuffChangingToUI = false;
 
-            return StartUpdatePipeLine(intent: intent, pushIntoStack: false, playLayerAni: false, capture: true,
-                onPipeLineEnd: onPipelineEnd);
+            return StartUpdatePipeLine(intent: intent,
+                onPipelineEnd: onPipelineEnd);
         }
 
         protected override bool OnResume(UIIntent intent, Action<bool> onPipelineEnd)
@@ -280,8 +280,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             else if (m_lastTickEquipEffectVirtualBufExistState !=  nowEquipEffectVirtualBufExist //上一帧和这一帧之间有差异变换
                 && m_allowRefreshBuffChangingToUI)
             {
-                StartUpdatePipeLine(intent: null, pushIntoStack: false, playLayerAni: false, capture: true,
-                    onPipeLineEnd: null);
+                StartUpdatePipeLine(intent: null,
+                    onPipelineEnd: null);
                 // The flag is cleared after starting the pipeline and only set again in
                 // PostUpdateView, so one refresh is in flight at a time.
                 m_allowRefreshBuffChangingToUI = false;
@@ -342,8 +342,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_allowRefreshBuffChangingToUI = false;
                 
-                StartUpdatePipeLine(intent: null, pushIntoStack: false, playLayerAni: false, capture: true,
-                    onPipeLineEnd: null);
+                StartUpdatePipeLine(intent: null,
+                    onPipelineEnd: null);
             }
         }
 
@@ -364,8 +364,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_allowRefreshBuffChangingToUI = false;
 
-                StartUpdatePipeLine(intent: null, pushIntoStack: false, playLayerAni: false, capture: true,
-                    onPipeLineEnd: null);
+                StartUpdatePipeLine(intent: null,
+                    onPipelineEnd: null);
             }
         }
         
@@ -375,8 +375,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_allowRefreshBuffChangingToUI = false;
                 
-                StartUpdatePipeLine(intent: null, pushIntoStack: false, playLayerAni: false, capture: true,
-                    onPipeLineEnd: null);
+                StartUpdatePipeLine(intent: null,
+                    onPipelineEnd: null);
             }
         }
 
@@ -391,8 +391,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     m_allowRefreshBuffChangingToUI = false;
 
-                    StartUpdatePipeLine(intent: null, pushIntoStack: false, playLayerAni: false, capture: true,
-                        onPipeLineEnd: null);
+                    StartUpdatePipeLine(intent: null,
+                        onPipelineEnd: null);
                 }
             }
             else

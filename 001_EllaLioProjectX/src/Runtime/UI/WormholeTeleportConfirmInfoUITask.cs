@@ -189,7 +189,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Rare wormholes count against the WormholeSuper activity, normal ones against
             // WormholeNormal, so each kind has its own limit and played count.
             ConfigDataActivityInfo activityInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataActivityInfo(
-                m_isRareWormhole ? ActivityType.WormholeSuper : ActivityType.WormholeNormal);
+                (int)(m_isRareWormhole ? ActivityType.WormholeSuper : ActivityType.WormholeNormal));
             
             bool isExtraRightValid = false;
 

@@ -24,6 +24,10 @@ namespace UnityEngine.UI
         // Whether drags move the list; only the list's own axis counts.
         public bool horizontal = true;
         public bool vertical = true;
+        // Whether the list keeps gliding after a drag is released; off, it stops where the drag
+        // left it.
+        [SerializeField]
+        protected bool m_Inertia = true;
 
         private readonly List<GameObject> m_cellList = new List<GameObject>();
         private int m_startItemIndex;
@@ -181,6 +185,14 @@ namespace UnityEngine.UI
             return GetCellOfItem(Mathf.Min(index, EndItemIndex - 1));
         }
 
+        /// <summary>
+        /// Stops the gliding left from the last drag.
+        /// </summary>
+        public virtual void StopMovement()
+        {
+            m_velocity = Vector2.zero;
+        }
+
         public virtual void OnInitializePotentialDrag(PointerEventData eventData)
         {
             m_velocity = Vector2.zero;
@@ -221,7 +233,7 @@ namespace UnityEngine.UI
                 return;
             }
             float speed = m_velocity[ScrollAxis];
-            if (Mathf.Abs(speed) < 1f)
+            if (!m_Inertia || Mathf.Abs(speed) < 1f)
             {
                 m_velocity = Vector2.zero;
                 return;
