@@ -10,6 +10,6 @@ namespace EllaLio.ProjectX.Common
     public class CustomizedParameterInfo
     {
         public CustomizedParameter m_id;
-        public int m_value;
+        public string m_value;
     }
 }

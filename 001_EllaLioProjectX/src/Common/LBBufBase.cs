@@ -173,7 +173,7 @@ namespace EllaLio.ProjectX.Common
     public bool IsShipFightBuf()
     {
       // Both bounds are exclusive, so None and End never count as fight effects.
-      return this.m_confInfo.FightBufType > FightBufType.FightBufType_None && this.m_confInfo.FightBufType < FightBufType.FightBufType_End;
+      return this.m_confInfo.FightBufType > ShipFightBufType.ShipFightBufType_None && this.m_confInfo.FightBufType < ShipFightBufType.ShipFightBufType_End;
     }
 
     public bool TestBufGamePlayFlag(BufGamePlayFlag flag)

@@ -449,7 +449,7 @@ namespace EllaLio.ProjectX.Common
                     return false;
                 }
 
-                if ((filterConfInfo.ChipCategoryFilter != CharChipCategory.CharChipCategory_Invalid
+                if ((filterConfInfo.ChipCategoryFilter != PropertyCategory.PropertyCategory_None
                     && charChip.Category != filterConfInfo.ChipCategoryFilter)
                     || (filterConfInfo.ChipTypeFilter != ChipType.ChipType_Max
                     && charChip.Type != filterConfInfo.ChipTypeFilter))

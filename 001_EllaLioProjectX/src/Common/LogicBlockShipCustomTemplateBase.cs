@@ -452,7 +452,7 @@ namespace EllaLio.ProjectX.Common
             var shipInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(shipConfId);
             // A ship with this flag has all its slots available, whatever the player's licence
             // level.
-            if((shipInfo.Flag & (int)ShipInfoFlag.IgnoreDrivingLicense) != 0)
+            if((shipInfo.Flag & (int)ShipFlag.ShipFlag_StrikeWithoutDrivingLicense) != 0)
             {
                 return true;
             }

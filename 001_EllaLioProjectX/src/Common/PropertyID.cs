@@ -14,5 +14,10 @@ namespace EllaLio.ProjectX.Common
         public const int PropertyID_TotalCharactorDefence = (int)PropertiesId.PropertiesId_CharactorDefence_Base;
         public const int PropertyID_TotalCharactorDrive = (int)PropertiesId.PropertiesId_CharactorDrive_Base;
         public const int PropertyID_TotalCharactorElectron = (int)PropertiesId.PropertiesId_CharactorElectron_Base;
+
+        /// <summary>
+        /// The mother ship techs' cut of the redeploy (jump) time, a fraction of it.
+        /// </summary>
+        public const int MothershipJumpTime = (int)PropertiesId.PropertiesId_MothershipJumpTime;
     }
 }

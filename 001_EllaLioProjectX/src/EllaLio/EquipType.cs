@@ -18,9 +18,11 @@ namespace EllaLio
 		public enum EquipType : int
 		{
 			/// <summary>
-			/// Numbering starts at 1 with no member for 0, so an EquipType left at
-			/// default(EquipType) holds 0 and names no kind.
+			/// Real kinds start at 1; 0 is the default(EquipType) a cleared launch process holds,
+			/// and names no kind. (Value chosen: no data gives it, 0 is the one free below 1.)
 			/// </summary>
+			[ProtoBuf.ProtoEnum(Name = "EquipType_Invalid", Value = 0)]
+			EquipType_Invalid = 0, 
 			[ProtoBuf.ProtoEnum(Name = "EquipType_Booster", Value = 1)]
 			EquipType_Booster = 1, 
 			[ProtoBuf.ProtoEnum(Name = "EquipType_BlinkExecutor", Value = 2)]

@@ -19,7 +19,7 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnCustomizedParameterUpdateNtf count {0}", ntf.ParameterList.Count));
             foreach (ProCustomizedParameterInfo parameter in ntf.ParameterList)
             {
-                m_lbCustomizedParameter.PutKeyValue((CustomizedParameter)parameter.Id, parameter.Value.ToString());
+                m_lbCustomizedParameter.PutKeyValue((CustomizedParameter)parameter.Id, parameter.Value);
             }
         }
     }

@@ -58,16 +58,14 @@ namespace EllaLio.ProjectX.PlayerContext
             }
 
             /// <summary>
-            /// A fresh list of the parameters; a value that is not a whole number is listed as 0.
+            /// A fresh list of the parameters, each with its value as stored.
             /// </summary>
             public List<CustomizedParameterInfo> GetCustomizedParameterList()
             {
                 var list = new List<CustomizedParameterInfo>();
                 foreach (KeyValuePair<CustomizedParameter, string> pair in m_parameterDict)
                 {
-                    int value;
-                    int.TryParse(pair.Value, out value);
-                    list.Add(new CustomizedParameterInfo { m_id = pair.Key, m_value = value });
+                    list.Add(new CustomizedParameterInfo { m_id = pair.Key, m_value = pair.Value });
                 }
                 return list;
             }

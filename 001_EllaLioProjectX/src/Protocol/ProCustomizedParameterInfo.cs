@@ -9,6 +9,6 @@ namespace EllaLio.ProjectX.Protocol
         public int Id { get; set; }
 
         [ProtoMember(2)]
-        public int Value { get; set; }
+        public string Value { get; set; }
     }
 }

@@ -31,7 +31,7 @@ namespace EllaLio.ProjectX.Common.Client
                 // A property-modify buff with no fight type becomes a plain LBBufBase; any other
                 // fight type needs the fight-aware LBShipFightBuf.
                 case BufType.BufType_PropertiesModify:
-                    if (configDataBufInfo.FightBufType == BufFightType.None)
+                    if (configDataBufInfo.FightBufType == ShipFightBufType.ShipFightBufType_None)
                     {
                         return new LBBufBase(configDataBufInfo, instanceId);
                     }

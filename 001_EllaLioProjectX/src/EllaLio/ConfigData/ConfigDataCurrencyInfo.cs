@@ -15,9 +15,10 @@ namespace EllaLio.ConfigData
             set { _ID = value; }
         }
 
-        private int _ExchangeRate;
-        [ProtoBuf.ProtoMemberAttribute(2, Name = @"ExchangeRate", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int ExchangeRate
+        // A float: costs are divided by it and rounded up (LogicBlockCharacterBase.CalcRealMoneyByCostInfo).
+        private float _ExchangeRate;
+        [ProtoBuf.ProtoMemberAttribute(2, Name = @"ExchangeRate", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+        public float ExchangeRate
         {
             get { return _ExchangeRate; }
             set { _ExchangeRate = value; }

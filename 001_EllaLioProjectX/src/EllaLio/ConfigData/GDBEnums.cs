@@ -33,7 +33,12 @@ namespace EllaLio.ConfigData
             /// must not treat it as a category.
             /// </summary>
             [global::ProtoBuf.ProtoEnum(Name=@"WeaponCategory_Max", Value=9)]
-            WeaponCategory_Max = 9
+            WeaponCategory_Max = 9,
+            /// <summary>
+            /// The category a cleared bullet process holds until its launcher sets one. Chosen as
+            /// 0, the value no real category uses, so a cleared bullet routes to no hit listener.
+            /// </summary>
+            SmallWeapon = 0
     }
     
     /// <summary>

@@ -1842,5 +1842,11 @@ namespace EllaLio.ConfigData
         MaxPassiveSkillSpace = 916,
         [ProtoBuf.ProtoEnumAttribute(Name = @"MaxWeaponEquipSpace", Value = 917)]
         MaxWeaponEquipSpace = 917,
+        // The mother ship tech properties below are read by id alone (PropertyID.MothershipJumpTime,
+        // PropertiesSource); no data gives their numbers, so they take the next free ids.
+        [ProtoBuf.ProtoEnumAttribute(Name = @"PropertiesId_MothershipJumpTime", Value = 918)]
+        PropertiesId_MothershipJumpTime = 918,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"PropertiesId_MotherShipTechDelegateMissionCount", Value = 919)]
+        PropertiesId_MotherShipTechDelegateMissionCount = 919,
     }
 }

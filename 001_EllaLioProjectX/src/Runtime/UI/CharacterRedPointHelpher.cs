@@ -226,7 +226,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     continue;
                 }
                 var passiveSkillTypeInfo = keypair.Value;
-                if(passiveSkillTypeInfo.Category == PassiveSkillCategory.PassiveSkillCategory_None)
+                if(passiveSkillTypeInfo.Category == PropertyCategory.PropertyCategory_None)
                 {
                     continue;
                 }

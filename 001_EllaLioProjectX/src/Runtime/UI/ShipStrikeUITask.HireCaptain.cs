@@ -386,7 +386,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 StartCaptainManagerUITask(true, false, shipIndex);
             }
-            else if (shipState == (int)CaptainShipStateHelper.CaptainShipState.HaveNotPerformed)
+            else if (shipState == (int)CaptainShipStateHelper.CaptainShipState.None)
             {
                 SendCaptainSelectDrivingShip(captainInfo.LBHireCaptain.GetInstanceId(), shipInfo.m_npcCaptainShipId,
                     (res) =>
