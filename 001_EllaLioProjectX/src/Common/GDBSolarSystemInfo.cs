@@ -143,5 +143,15 @@ namespace EllaLio.ProjectX.Common
             get { return _WormholeGates; }
             set { _WormholeGates = value; }
         }
+
+        // A system kept off the star map, as GDBSolarSystemSimpleInfo.IsHide; field number chosen
+        // as the next free one.
+        private bool _IsHide;
+        [ProtoBuf.ProtoMemberAttribute(18, Name = @"IsHide", DataFormat = ProtoBuf.DataFormat.Default)]
+        public bool IsHide
+        {
+            get { return _IsHide; }
+            set { _IsHide = value; }
+        }
     }
 }

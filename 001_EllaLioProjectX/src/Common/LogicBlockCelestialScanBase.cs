@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Dest.Math;
 using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Common
@@ -42,6 +44,146 @@ namespace EllaLio.ProjectX.Common
         {
             return IsQuestOfType(questInstanceId, QuestType.QuestType_CelestialScan_SolarSystemScan);
         }
+
+        /// <summary>
+        /// Checks a scanned planet against the quest's planet scan conditions: its type (P1), its
+        /// mass between P1 * 10E+21 and P1 * 10E+22 kg, and its gravity between P1 and P2 tenths
+        /// of g, the ranges the quest text shows. metCount is how many of those conditions the
+        /// planet meets; the scan succeeds when it meets all of them. location is where the ship
+        /// scanned from; the caller gives the planet nearest to it.
+        /// </summary>
+        public bool CheckPlanetScanByQuest(int questInstanceId, Vector3D location, GDBPlanetInfo planetInfo, out int metCount)
+        {
+            metCount = 0;
+            List<QuestCompleteCondInfo> condList = GetScanCondList(questInstanceId, QuestType.QuestType_CelestialScan_PlanetScan);
+            if (condList == null || planetInfo == null)
+            {
+                return false;
+            }
+            int scanCondCount = 0;
+            foreach (QuestCompleteCondInfo cond in condList)
+            {
+                bool isMet;
+                switch (cond.CondType)
+                {
+                    case QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetType:
+                        isMet = planetInfo.Type == cond.P1;
+                        break;
+                    case QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetMass:
+                        isMet = planetInfo.Mass >= cond.P1 * 10E+21 && planetInfo.Mass <= cond.P1 * 10E+22;
+                        break;
+                    case QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetGravity:
+                        // Gravity is held in m/s2 and shown in g; the condition is in tenths of g.
+                        double gravity = planetInfo.Gravity / StandardGravity;
+                        isMet = gravity >= cond.P1 * 0.1 && gravity <= cond.P2 * 0.1;
+                        break;
+                    default:
+                        continue;
+                }
+                scanCondCount++;
+                if (isMet)
+                {
+                    metCount++;
+                }
+            }
+            return scanCondCount > 0 && metCount == scanCondCount;
+        }
+
+        /// <summary>
+        /// Checks a scanned star against the quest's star scan conditions: its radius between P1
+        /// and P2 km, and its age between P1 and P2 billion years. As for planets, metCount is how
+        /// many conditions the star meets, and all must be met.
+        /// </summary>
+        public bool CheckStarScanByQuest(int questInstanceId, Vector3D location, GDBStarInfo starInfo, out int metCount)
+        {
+            metCount = 0;
+            List<QuestCompleteCondInfo> condList = GetScanCondList(questInstanceId, QuestType.QuestType_CelestialScan_StarScan);
+            if (condList == null || starInfo == null)
+            {
+                return false;
+            }
+            int scanCondCount = 0;
+            foreach (QuestCompleteCondInfo cond in condList)
+            {
+                bool isMet;
+                switch (cond.CondType)
+                {
+                    case QuestCompleteCondType.QuestCompleteCondType_StarScanStarRadius:
+                        // The radius is held in metres.
+                        double radiusKm = starInfo.Radius / 1000;
+                        isMet = radiusKm >= cond.P1 && radiusKm <= cond.P2;
+                        break;
+                    case QuestCompleteCondType.QuestCompleteCondType_StarScanStarAge:
+                        // The age is held in billions of years, as the condition is.
+                        isMet = starInfo.Age >= cond.P1 && starInfo.Age <= cond.P2;
+                        break;
+                    default:
+                        continue;
+                }
+                scanCondCount++;
+                if (isMet)
+                {
+                    metCount++;
+                }
+            }
+            return scanCondCount > 0 && metCount == scanCondCount;
+        }
+
+        /// <summary>
+        /// Checks the current solar system against the quest's system scan conditions: its planet
+        /// count between P1 and P2, and that it is infected. metCount is how many conditions the
+        /// system meets, and all must be met.
+        /// </summary>
+        public bool CheckSolarSystemScanByQuest(int questInstanceId, GDBSolarSystemInfo solarSystemInfo, bool isInfected, out int metCount)
+        {
+            metCount = 0;
+            List<QuestCompleteCondInfo> condList = GetScanCondList(questInstanceId, QuestType.QuestType_CelestialScan_SolarSystemScan);
+            if (condList == null || solarSystemInfo == null)
+            {
+                return false;
+            }
+            int scanCondCount = 0;
+            foreach (QuestCompleteCondInfo cond in condList)
+            {
+                bool isMet;
+                switch (cond.CondType)
+                {
+                    case QuestCompleteCondType.QuestCompleteCondType_SolarSystemScanPlanetCount:
+                        int planetCount = solarSystemInfo.Planets != null ? solarSystemInfo.Planets.Count : 0;
+                        isMet = planetCount >= cond.P1 && planetCount <= cond.P2;
+                        break;
+                    case QuestCompleteCondType.QuestCompleteCondType_SolarSystemScanIsInfected:
+                        isMet = isInfected;
+                        break;
+                    default:
+                        continue;
+                }
+                scanCondCount++;
+                if (isMet)
+                {
+                    metCount++;
+                }
+            }
+            return scanCondCount > 0 && metCount == scanCondCount;
+        }
+
+        /// <summary>
+        /// The complete conditions of a quest in progress of the given scan kind; null for any
+        /// other quest.
+        /// </summary>
+        private List<QuestCompleteCondInfo> GetScanCondList(int questInstanceId, QuestType questType)
+        {
+            if (!IsQuestOfType(questInstanceId, questType))
+            {
+                return null;
+            }
+            return m_lbQuest.GetProcessingQuestByInstanceId(questInstanceId).GetCompleteCondList();
+        }
+
+        /// <summary>
+        /// One g in m/s2, the unit planet gravity is shown in.
+        /// </summary>
+        private const double StandardGravity = 9.80665;
 
         private bool IsQuestOfType(int questInstanceId, QuestType questType)
         {

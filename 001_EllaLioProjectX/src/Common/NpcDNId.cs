@@ -38,6 +38,13 @@ namespace EllaLio.ProjectX.Common
 		}
 
 		/// <summary>
+		/// An empty id, all fields zero, for a caller to fill in.
+		/// </summary>
+		public NpcDNId()
+		{
+		}
+
+		/// <summary>
 		/// Location-free form: both location fields are zero and the link flag is off.
 		/// </summary>
 		public NpcDNId(int npcDNIdNpcId)

@@ -15,7 +15,8 @@ namespace EllaLio.ProjectX.Common
         public SignalType m_type;
         public ulong m_instanceId;
         public uint m_dynamicSceneInstanceId;
-        public uint m_dynamicScenePlayerShipId;
+        // The config id of the player's ship in the scene, shown by its ship name.
+        public int m_dynamicScenePlayerShipId;
         public int m_dynamicSceneRelativeQuestId;
         public int m_solarSystemId;
         public Vector3D m_location;

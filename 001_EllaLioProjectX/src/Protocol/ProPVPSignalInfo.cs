@@ -13,7 +13,7 @@ namespace EllaLio.ProjectX.Protocol
         public uint DynamicSceneInstanceId { get; set; }
 
         [ProtoMember(3)]
-        public uint DynamicScenePlayerShipId { get; set; }
+        public int DynamicScenePlayerShipId { get; set; }
 
         [ProtoMember(4)]
         public long ExpiryTime { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
+using Dest.Math;
 
 namespace EllaLio.ProjectX.Common.Client
 {
@@ -288,6 +289,44 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 return 1;
             }
+        }
+
+        /// <summary>
+        /// The body of the player's current solar system nearest to a location: the star, at the
+        /// system's centre, or one of its planets. Only the nearest one is set in the result; both
+        /// stay null when the system has no galaxy data.
+        /// </summary>
+        public NearestCelestialInfo GetNearestCelestial(Vector3D location)
+        {
+            var result = new NearestCelestialInfo();
+            int solarSystemId = m_playerContext.GetLBCharacter().GetSolarSystemId();
+            GDBSolarSystemInfo solarSystemInfo = m_playerContext.GetGDBHelper().GetGDBSolarSystemInfo(solarSystemId);
+            if (solarSystemInfo == null)
+            {
+                return result;
+            }
+
+            double nearestDistancePow = double.MaxValue;
+            if (solarSystemInfo.Star != null)
+            {
+                nearestDistancePow = Vector3D.DistancePow(location, new Vector3D(0.0, 0.0, 0.0));
+                result.m_starInfo = solarSystemInfo.Star;
+            }
+            if (solarSystemInfo.Planets != null)
+            {
+                foreach (GDBPlanetInfo planet in solarSystemInfo.Planets)
+                {
+                    double distancePow = Vector3D.DistancePow(location,
+                        new Vector3D(planet.LocationX, planet.LocationY, planet.LocationZ));
+                    if (distancePow < nearestDistancePow)
+                    {
+                        nearestDistancePow = distancePow;
+                        result.m_planetInfo = planet;
+                        result.m_starInfo = null;
+                    }
+                }
+            }
+            return result;
         }
 
         /// <summary>

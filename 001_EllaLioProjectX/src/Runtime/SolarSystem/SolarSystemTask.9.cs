@@ -171,7 +171,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             this.m_hudLayerCtrl.UpdateDamageCountCtrlLocation(clientSpaceShip.ObjId, screenLocation, ctrl.IsObjectVisibleByCamera(m_shipLayerCtrl.m_shipCameraTransformCtrl.m_camera));
 
             var objType = clientSpaceShip.GetInstanceType();
-            var targetViewInfo = PlayerContext.GetLBDiplomacy().GetTargetListViewStateForTargetInView(clientSpaceShip.ObjId);
+            var targetViewInfo = ((EllaLio.ProjectX.Common.Client.LogicBlockDiplomacyClient)PlayerContext.GetLBDiplomacy()).GetTargetListViewStateForTargetInView(clientSpaceShip.ObjId);
             var isTeamMeber = IsSpaceShipTeamMemeber(clientSpaceShip);
             var isGuildMember = IsSpaceShipGuildMemeber(clientSpaceShip);
 

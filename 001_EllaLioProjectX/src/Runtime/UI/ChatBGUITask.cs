@@ -410,7 +410,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 if (m_chatUITask.State != Task.TaskState.Running)
                 {
                     Debug.Log("ChatBGUITask::ClearChatCache Ok !");
-                    PlayerCtx.GetLBChat().ClearChatCacheList();
+                    ((LogicBlockChatClient)PlayerCtx.GetLBChat()).ClearChatCacheList();
                     m_nextClearChatCacheTime = Timer.m_currTime.AddHours(1);
                 }
                 else

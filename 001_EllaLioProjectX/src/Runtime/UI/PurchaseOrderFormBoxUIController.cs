@@ -359,9 +359,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private int GetShipTradeId(int shipId, ProjectXPlayerContext context)
         {
-            if (context.GetLBAuction().IsItemIsAuctionItem(StoreItemType.StoreItemType_Ship, shipId))
+            if (((LogicBlockAuctionClient)context.GetLBAuction()).IsItemIsAuctionItem(StoreItemType.StoreItemType_Ship, shipId))
             {
-                return context.GetLBAuction()
+                return ((LogicBlockAuctionClient)context.GetLBAuction())
                     .GetAuctionItemIdByStoreItemInfo(StoreItemType.StoreItemType_Ship, shipId);
             }
             else
@@ -372,9 +372,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private int GetItemTradeId(StoreItemType itemType, int itemId, ProjectXPlayerContext context)
         {
-            if (context.GetLBAuction().IsItemIsAuctionItem(itemType, itemId))
+            if (((LogicBlockAuctionClient)context.GetLBAuction()).IsItemIsAuctionItem(itemType, itemId))
             {
-                return context.GetLBAuction().GetAuctionItemIdByStoreItemInfo(itemType, itemId);
+                return ((LogicBlockAuctionClient)context.GetLBAuction()).GetAuctionItemIdByStoreItemInfo(itemType, itemId);
             }
             else
             {

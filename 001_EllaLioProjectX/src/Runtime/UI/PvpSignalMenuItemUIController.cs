@@ -198,7 +198,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // fresh item. On a reused item it is the previous signal's state.
             if (ctx != null)
             {
-                m_diplomacyState = ctx.GetLBDiplomacy().CalcDiplomacyState(signalInfo.GetSrcSignalPlayerUserId(), signalInfo.GetSrcSignalPlayerGuildId(), signalInfo.GetSrcSignalPlayerAllianceId());
+                m_diplomacyState = ((LogicBlockDiplomacyClient)ctx.GetLBDiplomacy()).CalcDiplomacyState(signalInfo.GetSrcSignalPlayerUserId(), signalInfo.GetSrcSignalPlayerGuildId(), signalInfo.GetSrcSignalPlayerAllianceId());
             }
 
             var playerAvatarId = signalInfo.GetSrcSignalPlayerAvartarId();

@@ -168,7 +168,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The team list includes the local player. That entry is skipped because the self row
             // is built from live local state (own ship, level, current system) rather than from
             // the team record.
-            TeamMemberInfo[] teamMemberInfoArray = LbTeamClient.GetTeamMemberList();
+            TeamMemberInfo[] teamMemberInfoArray = LbTeamClient.GetTeamMemberList().ToArray();
             foreach (TeamMemberInfo info in teamMemberInfoArray)
             {
                 if (info.m_playerGameUserId == PlayerCtx.m_gameUserId)

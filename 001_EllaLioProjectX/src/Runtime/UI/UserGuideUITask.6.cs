@@ -468,7 +468,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (!IsInUserGuide())
                 return;
             var playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            playerContext.GetLBUserGuide().ClearCurrGroup();
+            ((LogicBlockUserGuideClient)playerContext.GetLBUserGuide()).ClearCurrGroup();
             UserGuideUITask userGuideUITask = GetUserGuideUITask();
             var gotoStep = GetSavePointUserGuideStepByGroupId(userGuideUITask.CurrUserGuideGroupId);
             if (gotoStep != null && userGuideUITask.CurrUserGuideGroupConfigInfo.SkipWhenStepQuit)
@@ -517,7 +517,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         //  清除lb里记录的UserGuideGroup
                         {
                             var playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                            playerContext.GetLBUserGuide().ClearCurrGroup();
+                            ((LogicBlockUserGuideClient)playerContext.GetLBUserGuide()).ClearCurrGroup();
                             uiTask.ClearCurrUserGuideStepInfo(true);
                         }
                         break;
