@@ -7,52 +7,18 @@ namespace EllaLio.ProjectX.Common.Client
     /// Client side of the super laser: applies the synced launch, opens one beam per unit (the
     /// beam pierces to extra targets) and relays the process callbacks to listeners.
     /// </summary>
-    public class LBSuperWeaponGroupLaserClient : LBSuperWeaponGroupBase, ILBSpaceProcessLaserLaunchSource, ILBSpaceProcessWeaponLaunchSource, ILBSpaceProcessSource
+    public class LBSuperWeaponGroupLaserClient : LBSuperWeaponGroupClientBase<LBSuperWeaponGroupLaserClient, LBSpaceProcessSuperLaserLaunch, LBSpaceProcessSuperLaserSingleFire>, ILBSpaceProcessLaserLaunchSource, ILBSpaceProcessWeaponLaunchSource, ILBSpaceProcessSource
     {
-        public event Action<LBSuperWeaponGroupLaserClient, LBSpaceProcessSuperLaserLaunch> EventOnLaunchCancel;
-
         public event Action<LBSuperWeaponGroupLaserClient, LBSpaceProcessSuperLaserSingleFire> EventOnSingleFireCancel;
 
-        public event Action<LBSuperWeaponGroupLaserClient, LBSpaceProcessSuperLaserLaunch, ushort> EventOnUnitStartCharge;
-
-        public event Action<LBSuperWeaponGroupLaserClient, LBSpaceProcessSuperLaserLaunch, LBSpaceProcessSuperLaserSingleFire, ushort> EventOnUnitFire;
-
-        public event Action<LBInSpaceWeaponEquipGroupBase, LBSpaceProcessWeaponLaunchBase> EventOnWeaponLaunch;
-
         public LBSuperWeaponGroupLaserClient(ILBInSpaceShip ownerShip)
-            : base(ownerShip)
+            : base(ownerShip, LBSpaceProcessType.SuperLaserLaunch, PropertiesId.PropertiesId_LaserCD4NextWave_Final, PropertiesId.PropertiesId_LaserCritical_Final, PropertiesId.PropertiesId_LaserDamage_Final, PropertiesId.PropertiesId_LaserCriticalDamageRatio_Final, PropertiesId.PropertiesId_LaserAmmoHeatDamageOccupancy_Base, PropertiesId.PropertiesId_LaserAmmoKineticDamageOccupancy_Base, PropertiesId.PropertiesId_LaserMaxFireRange_Final, PropertiesId.PropertiesId_LaserFireCtrlAccuracy_Final)
         {
         }
 
-        /// <summary>
-        /// Applies a launch the server decided: the energy bar is emptied, the process is
-        /// registered and tracked until it ends, and listeners hear of the launch. A dead owner
-        /// ignores it and returns false.
-        /// </summary>
         public bool OnSyncEventLaunch(LBSpaceProcessSuperLaserLaunch process)
         {
-            if (m_ownerShip.IsDead())
-            {
-                return false;
-            }
-            ClearEnergy();
-            m_ownerShip.GetLBProcessContainer().RegistProcess(process);
-            m_processingList.Add(process);
-            FireEventOnLaunch2Target(this, process.GetDestTarget());
-            if (EventOnWeaponLaunch != null)
-            {
-                EventOnWeaponLaunch(this, process);
-            }
-            FireEventOnLaynchCycleStart(this);
-            return true;
-        }
-
-        public void OnProcessUnitStartCharge(LBSpaceProcessWeaponLaunchBase process, ushort unitIndex)
-        {
-            if (EventOnUnitStartCharge != null)
-            {
-                EventOnUnitStartCharge(this, process as LBSpaceProcessSuperLaserLaunch, unitIndex);
-            }
+            return ApplySyncLaunch(process);
         }
 
         /// <summary>
@@ -60,7 +26,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// The beam takes the launch's damage, its three attack phase ends and its critical rate,
         /// and the extra targets the launch pierces.
         /// </summary>
-        public void OnProcessUnitFire(LBSpaceProcessWeaponLaunchBase process, ushort unitIndex)
+        public override void OnProcessUnitFire(LBSpaceProcessWeaponLaunchBase process, ushort unitIndex)
         {
             LBSpaceProcessSuperLaserLaunch launchProcess = process as LBSpaceProcessSuperLaserLaunch;
             if (launchProcess == null)
@@ -82,10 +48,7 @@ namespace EllaLio.ProjectX.Common.Client
             singleFireProcess.SetExtraBulletHitTarget(launchProcess.GetExtraBulletHitTarget(), launchProcess.GetDamageInfoForExtraTargets());
             m_ownerShip.GetLBProcessContainer().RegistProcess(singleFireProcess);
             m_processingList.Add(singleFireProcess);
-            if (EventOnUnitFire != null)
-            {
-                EventOnUnitFire(this, launchProcess, singleFireProcess, unitIndex);
-            }
+            FireEventOnUnitFire(launchProcess, singleFireProcess, unitIndex);
         }
 
         /// <summary>
@@ -120,33 +83,12 @@ namespace EllaLio.ProjectX.Common.Client
         }
 
         /// <summary>
-        /// The launch process closes the launch cycle; a finished beam only leaves the processing
-        /// list.
-        /// </summary>
-        public void OnProcessEnd(LBSpaceProcess process)
-        {
-            m_processingList.Remove(process);
-            if (process.GetProcessType() == LBSpaceProcessType.SuperLaserLaunch)
-            {
-                FireEventOnLaunchCycleEnd(this, false);
-            }
-        }
-
-        /// <summary>
         /// A cancelled launch ends the cycle as cancelled; a cancelled beam is reported on its own.
         /// </summary>
-        public void OnProcessCancel(LBSpaceProcess process)
+        public override void OnProcessCancel(LBSpaceProcess process)
         {
-            m_processingList.Remove(process);
-            if (process.GetProcessType() == LBSpaceProcessType.SuperLaserLaunch)
-            {
-                if (EventOnLaunchCancel != null)
-                {
-                    EventOnLaunchCancel(this, process as LBSpaceProcessSuperLaserLaunch);
-                }
-                FireEventOnLaunchCycleEnd(this, true);
-            }
-            else if (process.GetProcessType() == LBSpaceProcessType.SuperLaserSingleFire)
+            base.OnProcessCancel(process);
+            if (process.GetProcessType() == LBSpaceProcessType.SuperLaserSingleFire)
             {
                 if (EventOnSingleFireCancel != null)
                 {
@@ -155,94 +97,12 @@ namespace EllaLio.ProjectX.Common.Client
             }
         }
 
-        public override bool IsNeedTargetOnLaunch()
-        {
-            return true;
-        }
-
-        public override bool IsHostile()
-        {
-            return true;
-        }
-
-        /// <summary>
-        /// A super weapon has no group cooldown: it fires again once its energy bar is full.
-        /// </summary>
-        public override uint CalcGroupCD()
-        {
-            return 0;
-        }
-
-        protected override uint CalcWaveCD()
-        {
-            return (uint)CalcPropertiesById(PropertiesId.PropertiesId_LaserCD4NextWave_Final);
-        }
-
-        protected override float CalcHitRateFinal(ILBSpaceTarget target)
-        {
-            // This weapon never misses; only the critical roll is random.
-            return 1f;
-        }
-
-        protected override float CalcCriticalRate(ILBSpaceTarget target)
-        {
-            return Formula.CalcCriticalFinalWithTarget(CalcPropertiesById(PropertiesId.PropertiesId_LaserCritical_Final));
-        }
-
-        /// <summary>
-        /// The laser damage (or its no-cache/frame-cache replacement) against the target, raised
-        /// by the captain's driving licence bonus: a bonus of 0.2 turns 100 into 120.
-        /// </summary>
-        protected override float CalcDamageTotal(ILBSpaceTarget target)
-        {
-            PropertiesId propertyId = m_ownerShip.GetLBPropertiesCalc().GetReplacementPropertyIdByNoCacheOrFrameCacheGroup(PropertiesId.PropertiesId_LaserDamage_Final);
-            float damageTotal = m_propertiesCalc.CalcPropertiesById((int)propertyId, target);
-            damageTotal *= 1f + GetDrivingLicenseDamageMulti();
-            return damageTotal;
-        }
-
-        protected override float CalcCriticalDamageTotal(ILBSpaceTarget target)
-        {
-            float damageTotal = CalcDamageTotal(target);
-            float ratio = Formula.CalcCriticalDamageRatioFinalWithTarget(CalcPropertiesById(PropertiesId.PropertiesId_LaserCriticalDamageRatio_Final));
-            return damageTotal * (1f + ratio);
-        }
-
-        protected override float CalcDamageComposeHeat()
-        {
-            return CalcPropertiesById(PropertiesId.PropertiesId_LaserAmmoHeatDamageOccupancy_Base);
-        }
-
-        protected override float CalcDamageComposeKinetic()
-        {
-            return CalcPropertiesById(PropertiesId.PropertiesId_LaserAmmoKineticDamageOccupancy_Base);
-        }
-
-        protected override float CalcFireRangeMax()
-        {
-            return CalcPropertiesById(PropertiesId.PropertiesId_LaserMaxFireRange_Final);
-        }
-
-        protected override float CalcFireCtrlAccuracy()
-        {
-            return CalcPropertiesById(PropertiesId.PropertiesId_LaserFireCtrlAccuracy_Final);
-        }
-
         /// <summary>
         /// The super weapon config and the ammo it names both feed the laser base properties.
         /// </summary>
         protected override bool GetLocalPropertyFromConfigData4WeaponEquip(PropertiesId propertiesId, out float result)
         {
             return WeaponEquipConfigPropertiesHelper.GetLocalPropertyFromConfigData4SuperLaserWeapon(m_confInfo, propertiesId, out result);
-        }
-
-        /// <summary>
-        /// The ammo properties are already read with the weapon config above.
-        /// </summary>
-        protected override bool GetPropertyFromConfigData4Ammo(PropertiesId propertiesId, out float result)
-        {
-            result = 0f;
-            return false;
         }
     }
 }
