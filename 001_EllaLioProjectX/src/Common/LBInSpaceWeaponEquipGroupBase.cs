@@ -281,6 +281,43 @@ namespace EllaLio.ProjectX.Common
             }
         }
 
+        /// <summary>
+        /// The server reports how a blink ended: a successful blink ends the space object's blink
+        /// over the process's distance and ends the blink process; a failed one cancels both.
+        /// </summary>
+        protected void CompleteBlinkProcesses(bool isSuccessful)
+        {
+            foreach (LBSpaceProcess process in m_processingList.ToArray())
+            {
+                LBSpaceProcessEquipBlinkLaunch blinkProcess = process as LBSpaceProcessEquipBlinkLaunch;
+                if (blinkProcess == null)
+                {
+                    continue;
+                }
+                if (isSuccessful)
+                {
+                    m_ownerShip.GetLBSpaceObject().OnBlinkEnd(blinkProcess.GetBlinkDistance());
+                    blinkProcess.OnBlinkEnd();
+                }
+                else
+                {
+                    m_ownerShip.GetLBSpaceObject().OnBlinkCancel();
+                    CancelProcess(blinkProcess);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A blink launch stopped before its end: a ship still blinking stops blinking.
+        /// </summary>
+        protected void CancelBlinkInProgress()
+        {
+            if (m_ownerShip.GetLBSpaceObject().IsInBlinking())
+            {
+                m_ownerShip.GetLBSpaceObject().OnBlinkCancel();
+            }
+        }
+
         public void CancelLaunchProcessByDestTarget(ILBSpaceTarget target)
         {
             if (target == null)

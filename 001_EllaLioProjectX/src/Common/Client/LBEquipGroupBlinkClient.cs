@@ -76,24 +76,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public void OnSyncEventOnBlinkComplete(bool isSuccessful)
         {
-            foreach (LBSpaceProcess process in m_processingList.ToArray())
-            {
-                LBSpaceProcessEquipBlinkLaunch blinkProcess = process as LBSpaceProcessEquipBlinkLaunch;
-                if (blinkProcess == null)
-                {
-                    continue;
-                }
-                if (isSuccessful)
-                {
-                    m_ownerShip.GetLBSpaceObject().OnBlinkEnd(blinkProcess.GetBlinkDistance());
-                    blinkProcess.OnBlinkEnd();
-                }
-                else
-                {
-                    m_ownerShip.GetLBSpaceObject().OnBlinkCancel();
-                    CancelProcess(blinkProcess);
-                }
-            }
+            CompleteBlinkProcesses(isSuccessful);
         }
 
         public void OnProcessStartCharge(LBSpaceProcessEquipLaunchBase process)
@@ -137,10 +120,7 @@ namespace EllaLio.ProjectX.Common.Client
         public void OnProcessCancel(LBSpaceProcess process)
         {
             m_processingList.Remove(process);
-            if (m_ownerShip.GetLBSpaceObject().IsInBlinking())
-            {
-                m_ownerShip.GetLBSpaceObject().OnBlinkCancel();
-            }
+            CancelBlinkInProgress();
             if (EventOnLaunchCancel != null)
             {
                 EventOnLaunchCancel(this, process as LBSpaceProcessEquipLaunchBase);

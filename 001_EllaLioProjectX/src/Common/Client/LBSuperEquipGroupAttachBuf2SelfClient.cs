@@ -1,95 +1,18 @@
-using System;
-using System.Collections.Generic;
-
 namespace EllaLio.ProjectX.Common.Client
 {
     /// <summary>
     /// Client side of the super equip that attaches its bufs to the owner ship: applies the synced launch and relays the process callbacks to listeners.
     /// </summary>
-    public class LBSuperEquipGroupAttachBuf2SelfClient : LBSuperEquipGroupBase, ILBSpaceProcessEquipLaunchSource, ILBSpaceProcessSource
+    public class LBSuperEquipGroupAttachBuf2SelfClient : LBSuperEquipGroupClientBase, ILBSpaceProcessEquipLaunchSource, ILBSpaceProcessSource
     {
-        public event Action<LBSuperEquipGroupBase, LBSpaceProcessEquipLaunchBase> EventOnEquipLaunch;
-
-        public event Action<LBSuperEquipGroupBase, LBSpaceProcessEquipLaunchBase> EventOnStartCharge;
-
-        public event Action<LBSuperEquipGroupBase, LBSpaceProcessEquipLaunchBase> EventOnProcessFire;
-
-        public event Action<LBSuperEquipGroupBase, LBSpaceProcessEquipLaunchBase> EventOnLaunchCancel;
-
         public LBSuperEquipGroupAttachBuf2SelfClient(ILBInSpaceShip ownerShip)
-            : base(ownerShip)
+            : base(ownerShip, false, false)
         {
         }
 
-        public override bool IsNeedTargetOnLaunch()
-        {
-            return false;
-        }
-
-        public override bool IsHostile()
-        {
-            return false;
-        }
-
-        /// <summary>
-        /// Applies a launch the server decided; a dead owner ignores it and returns false. The
-        /// process is registered and followed until it ends.
-        /// </summary>
         public bool OnSyncEventLaunch(LBSpaceProcessEquipAttachBufLaunch process)
         {
-            if (m_ownerShip.IsDead())
-            {
-                return false;
-            }
-            // A super equip is paid for with its own energy bar, which the launch empties.
-            ClearEnergy();
-            m_ownerShip.GetLBProcessContainer().RegistProcess(process);
-            m_processingList.Add(process);
-            FireEventOnLaunch2Target(this, m_ownerShip);
-            if (EventOnEquipLaunch != null)
-            {
-                EventOnEquipLaunch(this, process);
-            }
-            FireEventOnLaynchCycleStart(this);
-            return true;
-        }
-
-        public void OnProcessStartCharge(LBSpaceProcessEquipLaunchBase process)
-        {
-            if (EventOnStartCharge != null)
-            {
-                EventOnStartCharge(this, process);
-            }
-        }
-
-        public void OnProcessFire(LBSpaceProcessEquipLaunchBase process)
-        {
-            if (EventOnProcessFire != null)
-            {
-                EventOnProcessFire(this, process);
-            }
-        }
-
-        public void OnProcessEffect(LBSpaceProcessEquipLaunchBase process, string effect)
-        {
-            // This equip shows no named effects.
-        }
-
-        public void OnProcessEnd(LBSpaceProcess process)
-        {
-            m_processingList.Remove(process);
-
-            FireEventOnLaunchCycleEnd(this, false);
-        }
-
-        public void OnProcessCancel(LBSpaceProcess process)
-        {
-            m_processingList.Remove(process);
-            if (EventOnLaunchCancel != null)
-            {
-                EventOnLaunchCancel(this, process as LBSpaceProcessEquipLaunchBase);
-            }
-            FireEventOnLaunchCycleEnd(this, true);
+            return ApplySyncLaunch(process);
         }
     }
 }

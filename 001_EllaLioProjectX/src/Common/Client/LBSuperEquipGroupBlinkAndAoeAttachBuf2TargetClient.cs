@@ -81,24 +81,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public void OnSyncEventOnBlinkComplete(bool isSuccessful)
         {
-            foreach (LBSpaceProcess process in m_processingList.ToArray())
-            {
-                LBSpaceProcessEquipBlinkLaunch blinkProcess = process as LBSpaceProcessEquipBlinkLaunch;
-                if (blinkProcess == null)
-                {
-                    continue;
-                }
-                if (isSuccessful)
-                {
-                    m_ownerShip.GetLBSpaceObject().OnBlinkEnd(blinkProcess.GetBlinkDistance());
-                    blinkProcess.OnBlinkEnd();
-                }
-                else
-                {
-                    m_ownerShip.GetLBSpaceObject().OnBlinkCancel();
-                    CancelProcess(blinkProcess);
-                }
-            }
+            CompleteBlinkProcesses(isSuccessful);
         }
 
         public void OnProcessStartCharge(LBSpaceProcessEquipLaunchBase process)
@@ -160,10 +143,7 @@ namespace EllaLio.ProjectX.Common.Client
             m_processingList.Remove(process);
             if (process is LBSpaceProcessEquipBlinkLaunch)
             {
-                if (m_ownerShip.GetLBSpaceObject().IsInBlinking())
-                {
-                    m_ownerShip.GetLBSpaceObject().OnBlinkCancel();
-                }
+                CancelBlinkInProgress();
                 if (EventOnLaunchCancelForBlink != null)
                 {
                     EventOnLaunchCancelForBlink(this, process as LBSpaceProcessEquipLaunchBase);

@@ -1,57 +1,18 @@
-using System;
-using System.Collections.Generic;
-
 namespace EllaLio.ProjectX.Common.Client
 {
     /// <summary>
     /// Client side of the flagship super equip that turns the ship into a teleport tunnel: applies the synced launch, stops it when the server ends it and relays the process callbacks to listeners.
     /// </summary>
-    public class LBSuperEquipGroupFlagShipTeleportTunnelClient : LBSuperEquipGroupBase, ILBSpaceProcessEquipLaunchSource, ILBSpaceProcessSource
+    public class LBSuperEquipGroupFlagShipTeleportTunnelClient : LBSuperEquipGroupClientBase, ILBSpaceProcessEquipLaunchSource, ILBSpaceProcessSource
     {
-        public event Action<LBSuperEquipGroupBase, LBSpaceProcessEquipLaunchBase> EventOnEquipLaunch;
-
-        public event Action<LBSuperEquipGroupBase, LBSpaceProcessEquipLaunchBase> EventOnStartCharge;
-
-        public event Action<LBSuperEquipGroupBase, LBSpaceProcessEquipLaunchBase> EventOnProcessFire;
-
-        public event Action<LBSuperEquipGroupBase, LBSpaceProcessEquipLaunchBase> EventOnLaunchEnd;
-
         public LBSuperEquipGroupFlagShipTeleportTunnelClient(ILBInSpaceShip ownerShip)
-            : base(ownerShip)
+            : base(ownerShip, false, false)
         {
         }
 
-        public override bool IsNeedTargetOnLaunch()
-        {
-            return false;
-        }
-
-        public override bool IsHostile()
-        {
-            return false;
-        }
-
-        /// <summary>
-        /// Applies a launch the server decided; a dead owner ignores it and returns false. The
-        /// process is registered and followed until it ends.
-        /// </summary>
         public bool OnSyncEventLaunch(LBSpaceProcessEquipTransformToTeleportTunnelLaunch process)
         {
-            if (m_ownerShip.IsDead())
-            {
-                return false;
-            }
-            // A super equip is paid for with its own energy bar, which the launch empties.
-            ClearEnergy();
-            m_ownerShip.GetLBProcessContainer().RegistProcess(process);
-            m_processingList.Add(process);
-            FireEventOnLaunch2Target(this, m_ownerShip);
-            if (EventOnEquipLaunch != null)
-            {
-                EventOnEquipLaunch(this, process);
-            }
-            FireEventOnLaynchCycleStart(this);
-            return true;
+            return ApplySyncLaunch(process);
         }
 
         /// <summary>
@@ -60,48 +21,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public void OnSyncEventSuperEquipEnd()
         {
-            foreach (LBSpaceProcess process in m_processingList.ToArray())
-            {
-                CancelProcess(process);
-            }
-        }
-
-        public void OnProcessStartCharge(LBSpaceProcessEquipLaunchBase process)
-        {
-            if (EventOnStartCharge != null)
-            {
-                EventOnStartCharge(this, process);
-            }
-        }
-
-        public void OnProcessFire(LBSpaceProcessEquipLaunchBase process)
-        {
-            if (EventOnProcessFire != null)
-            {
-                EventOnProcessFire(this, process);
-            }
-        }
-
-        public void OnProcessEffect(LBSpaceProcessEquipLaunchBase process, string effect)
-        {
-            // This equip shows no named effects.
-        }
-
-        public void OnProcessEnd(LBSpaceProcess process)
-        {
-            m_processingList.Remove(process);
-            if (EventOnLaunchEnd != null)
-            {
-                EventOnLaunchEnd(this, process as LBSpaceProcessEquipLaunchBase);
-            }
-            FireEventOnLaunchCycleEnd(this, false);
-        }
-
-        public void OnProcessCancel(LBSpaceProcess process)
-        {
-            m_processingList.Remove(process);
-
-            FireEventOnLaunchCycleEnd(this, true);
+            CancelCurrLaunchProcess();
         }
     }
 }
