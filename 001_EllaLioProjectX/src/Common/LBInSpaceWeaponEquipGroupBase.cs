@@ -318,6 +318,22 @@ namespace EllaLio.ProjectX.Common
             }
         }
 
+        /// <summary>
+        /// The server ended an invisibility: the running invisibility processes end, which shows
+        /// the ship again.
+        /// </summary>
+        protected void EndInvisibleProcesses()
+        {
+            foreach (LBSpaceProcess process in m_processingList.ToArray())
+            {
+                LBSpaceProcessEquipInvisibleLaunch invisibleProcess = process as LBSpaceProcessEquipInvisibleLaunch;
+                if (invisibleProcess != null)
+                {
+                    invisibleProcess.OnInvisibleEnd();
+                }
+            }
+        }
+
         public void CancelLaunchProcessByDestTarget(ILBSpaceTarget target)
         {
             if (target == null)

@@ -6,10 +6,8 @@ namespace EllaLio.ProjectX.Common.Client
     /// <summary>
     /// Client side of the tactical equip that attaches a buf to the ship when it dodges a shot: listeners hear when the server attaches it, with its end time.
     /// </summary>
-    public class LBTacticalEquipGroupAttachBuf2SelfByDodgeClient : LBTacticalEquipGroupBase
+    public class LBTacticalEquipGroupAttachBuf2SelfByDodgeClient : LBTacticalEquipGroupBufWatchClientBase
     {
-        protected TacticalEquipBufWatcherClient m_bufWatcher;
-
         /// <summary>
         /// Buf end time, group.
         /// </summary>
@@ -18,34 +16,19 @@ namespace EllaLio.ProjectX.Common.Client
         public LBTacticalEquipGroupAttachBuf2SelfByDodgeClient(ILBInSpaceShip ownerShip)
             : base(ownerShip)
         {
-            m_bufWatcher = new TacticalEquipBufWatcherClient(ownerShip, buf => m_confInfo != null && m_confInfo.BufIdList.Contains(buf.GetConfInfo().ID));
-            m_bufWatcher.EventOnWatchedBufAttach += OnBufAttach;
-            m_bufWatcher.EventOnWatchedBufDetach += OnBufDetach;
         }
 
-        public override void PostInitialize()
+        protected override bool IsWatchedBuf(LBBufBase buf)
         {
-            base.PostInitialize();
-            m_bufWatcher.Start();
+            return m_confInfo != null && m_confInfo.BufIdList.Contains(buf.GetConfInfo().ID);
         }
 
-        public override void Prepare4Remove()
-        {
-            m_bufWatcher.Stop();
-            base.Prepare4Remove();
-        }
-
-        private void OnBufAttach(LBBufBase buf)
+        protected override void OnBufAttach(LBBufBase buf)
         {
             if (EventOnAttachBuf != null)
             {
                 EventOnAttachBuf(buf.GetLifeEndTimeAbs(), this);
             }
-        }
-
-        private void OnBufDetach(LBBufBase buf)
-        {
-            // The buf ends by itself; only its start is shown.
         }
     }
 }

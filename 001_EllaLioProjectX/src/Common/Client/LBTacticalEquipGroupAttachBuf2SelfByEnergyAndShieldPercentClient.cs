@@ -6,10 +6,8 @@ namespace EllaLio.ProjectX.Common.Client
     /// <summary>
     /// Client side of the tactical equip that attaches one buf when energy runs low and another when shield runs low: whenever the server attaches or removes one, listeners get which of the two the ship carries now.
     /// </summary>
-    public class LBTacticalEquipGroupAttachBuf2SelfByEnergyAndShieldPercentClient : LBTacticalEquipGroupBase
+    public class LBTacticalEquipGroupAttachBuf2SelfByEnergyAndShieldPercentClient : LBTacticalEquipGroupBufWatchClientBase
     {
-        protected TacticalEquipBufWatcherClient m_bufWatcher;
-
         /// <summary>
         /// Shield buf on, energy buf on.
         /// </summary>
@@ -18,9 +16,11 @@ namespace EllaLio.ProjectX.Common.Client
         public LBTacticalEquipGroupAttachBuf2SelfByEnergyAndShieldPercentClient(ILBInSpaceShip ownerShip)
             : base(ownerShip)
         {
-            m_bufWatcher = new TacticalEquipBufWatcherClient(ownerShip, buf => buf.GetConfInfo().ID != 0 && (buf.GetConfInfo().ID == EnergyTriggerAttachBufId || buf.GetConfInfo().ID == ShieldTriggerAttachBufId));
-            m_bufWatcher.EventOnWatchedBufAttach += OnBufAttach;
-            m_bufWatcher.EventOnWatchedBufDetach += OnBufDetach;
+        }
+
+        protected override bool IsWatchedBuf(LBBufBase buf)
+        {
+            return buf.GetConfInfo().ID != 0 && (buf.GetConfInfo().ID == EnergyTriggerAttachBufId || buf.GetConfInfo().ID == ShieldTriggerAttachBufId);
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public int EnergyTriggerAttachBufId
         {
-            get { return (m_confInfo != null && m_confInfo.BufIdList.Count > 0) ? m_confInfo.BufIdList[0] : 0; }
+            get { return GetConfBufId(0); }
         }
 
         /// <summary>
@@ -36,27 +36,15 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public int ShieldTriggerAttachBufId
         {
-            get { return (m_confInfo != null && m_confInfo.BufIdList.Count > 1) ? m_confInfo.BufIdList[1] : 0; }
+            get { return GetConfBufId(1); }
         }
 
-        public override void PostInitialize()
-        {
-            base.PostInitialize();
-            m_bufWatcher.Start();
-        }
-
-        public override void Prepare4Remove()
-        {
-            m_bufWatcher.Stop();
-            base.Prepare4Remove();
-        }
-
-        private void OnBufAttach(LBBufBase buf)
+        protected override void OnBufAttach(LBBufBase buf)
         {
             NotifyState(null);
         }
 
-        private void OnBufDetach(LBBufBase buf)
+        protected override void OnBufDetach(LBBufBase buf)
         {
             NotifyState(buf);
         }

@@ -6,10 +6,8 @@ namespace EllaLio.ProjectX.Common.Client
     /// <summary>
     /// Client side of the tactical equip that attaches one buf while energy is low and another while it is high: when the server attaches either, listeners get the first property it changes and by how much.
     /// </summary>
-    public class LBTacticalEquipGroupAttachBuf2SelfByEnergyPercentClient : LBTacticalEquipGroupBase
+    public class LBTacticalEquipGroupAttachBuf2SelfByEnergyPercentClient : LBTacticalEquipGroupBufWatchClientBase
     {
-        protected TacticalEquipBufWatcherClient m_bufWatcher;
-
         /// <summary>
         /// Is shield (always false here: this equip watches energy), property value, property id.
         /// </summary>
@@ -18,9 +16,11 @@ namespace EllaLio.ProjectX.Common.Client
         public LBTacticalEquipGroupAttachBuf2SelfByEnergyPercentClient(ILBInSpaceShip ownerShip)
             : base(ownerShip)
         {
-            m_bufWatcher = new TacticalEquipBufWatcherClient(ownerShip, IsLessOrMoreBuf);
-            m_bufWatcher.EventOnWatchedBufAttach += OnBufAttach;
-            m_bufWatcher.EventOnWatchedBufDetach += OnBufDetach;
+        }
+
+        protected override bool IsWatchedBuf(LBBufBase buf)
+        {
+            return IsLessOrMoreBuf(buf);
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public int LessThanCheckAttachBufId
         {
-            get { return (m_confInfo != null && m_confInfo.BufIdList.Count > 0) ? m_confInfo.BufIdList[0] : 0; }
+            get { return GetConfBufId(0); }
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public int MoreThanCheckAttachBufId
         {
-            get { return (m_confInfo != null && m_confInfo.BufIdList.Count > 1) ? m_confInfo.BufIdList[1] : 0; }
+            get { return GetConfBufId(1); }
         }
 
         protected bool IsLessOrMoreBuf(LBBufBase buf)
@@ -61,19 +61,7 @@ namespace EllaLio.ProjectX.Common.Client
             return (int)bufConfInfo.PropertiesList[0].Value;
         }
 
-        public override void PostInitialize()
-        {
-            base.PostInitialize();
-            m_bufWatcher.Start();
-        }
-
-        public override void Prepare4Remove()
-        {
-            m_bufWatcher.Stop();
-            base.Prepare4Remove();
-        }
-
-        private void OnBufAttach(LBBufBase buf)
+        protected override void OnBufAttach(LBBufBase buf)
         {
             int propertyId;
             int value = GetBufFirstModifyPropertyValue(buf.GetConfInfo().ID, out propertyId);
@@ -83,7 +71,7 @@ namespace EllaLio.ProjectX.Common.Client
             }
         }
 
-        private void OnBufDetach(LBBufBase buf)
+        protected override void OnBufDetach(LBBufBase buf)
         {
             if (EventEffectChange != null)
             {

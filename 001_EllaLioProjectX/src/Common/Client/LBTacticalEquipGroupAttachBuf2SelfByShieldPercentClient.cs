@@ -6,10 +6,8 @@ namespace EllaLio.ProjectX.Common.Client
     /// <summary>
     /// Client side of the tactical equip that attaches one buf while shield is low and another while it is high: listeners hear each attach and removal, with true for the low-shield buf.
     /// </summary>
-    public class LBTacticalEquipGroupAttachBuf2SelfByShieldPercentClient : LBTacticalEquipGroupBase
+    public class LBTacticalEquipGroupAttachBuf2SelfByShieldPercentClient : LBTacticalEquipGroupBufWatchClientBase
     {
-        protected TacticalEquipBufWatcherClient m_bufWatcher;
-
         public event Action<bool> EventAttachBuf;
 
         public event Action<bool> EventDetachBuf;
@@ -17,9 +15,11 @@ namespace EllaLio.ProjectX.Common.Client
         public LBTacticalEquipGroupAttachBuf2SelfByShieldPercentClient(ILBInSpaceShip ownerShip)
             : base(ownerShip)
         {
-            m_bufWatcher = new TacticalEquipBufWatcherClient(ownerShip, IsLessOrMoreBuf);
-            m_bufWatcher.EventOnWatchedBufAttach += OnBufAttach;
-            m_bufWatcher.EventOnWatchedBufDetach += OnBufDetach;
+        }
+
+        protected override bool IsWatchedBuf(LBBufBase buf)
+        {
+            return IsLessOrMoreBuf(buf);
         }
 
         /// <summary>
@@ -27,7 +27,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public int LessThanCheckAttachBufId
         {
-            get { return (m_confInfo != null && m_confInfo.BufIdList.Count > 0) ? m_confInfo.BufIdList[0] : 0; }
+            get { return GetConfBufId(0); }
         }
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public int MoreThanCheckAttachBufId
         {
-            get { return (m_confInfo != null && m_confInfo.BufIdList.Count > 1) ? m_confInfo.BufIdList[1] : 0; }
+            get { return GetConfBufId(1); }
         }
 
         protected bool IsLessOrMoreBuf(LBBufBase buf)
@@ -44,19 +44,7 @@ namespace EllaLio.ProjectX.Common.Client
             return id != 0 && (id == LessThanCheckAttachBufId || id == MoreThanCheckAttachBufId);
         }
 
-        public override void PostInitialize()
-        {
-            base.PostInitialize();
-            m_bufWatcher.Start();
-        }
-
-        public override void Prepare4Remove()
-        {
-            m_bufWatcher.Stop();
-            base.Prepare4Remove();
-        }
-
-        private void OnBufAttach(LBBufBase buf)
+        protected override void OnBufAttach(LBBufBase buf)
         {
             if (EventAttachBuf != null)
             {
@@ -64,7 +52,7 @@ namespace EllaLio.ProjectX.Common.Client
             }
         }
 
-        private void OnBufDetach(LBBufBase buf)
+        protected override void OnBufDetach(LBBufBase buf)
         {
             if (EventDetachBuf != null)
             {

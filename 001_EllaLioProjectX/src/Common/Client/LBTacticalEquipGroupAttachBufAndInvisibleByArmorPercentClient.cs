@@ -63,14 +63,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public void OnSyncEventOnInvisibleEnd()
         {
-            foreach (LBSpaceProcess process in m_processingList.ToArray())
-            {
-                LBSpaceProcessEquipInvisibleLaunch invisibleProcess = process as LBSpaceProcessEquipInvisibleLaunch;
-                if (invisibleProcess != null)
-                {
-                    invisibleProcess.OnInvisibleEnd();
-                }
-            }
+            EndInvisibleProcesses();
         }
 
         public void OnProcessStartCharge(LBSpaceProcessEquipLaunchBase process)

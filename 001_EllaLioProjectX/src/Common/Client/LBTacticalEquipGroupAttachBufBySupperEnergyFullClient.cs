@@ -6,10 +6,8 @@ namespace EllaLio.ProjectX.Common.Client
     /// <summary>
     /// Client side of the tactical equip that attaches a buf while the super weapon energy is full: listeners hear when the server attaches it and when it leaves.
     /// </summary>
-    public class LBTacticalEquipGroupAttachBufBySupperEnergyFullClient : LBTacticalEquipGroupBase
+    public class LBTacticalEquipGroupAttachBufBySupperEnergyFullClient : LBTacticalEquipGroupBufWatchClientBase
     {
-        protected TacticalEquipBufWatcherClient m_bufWatcher;
-
         public event Action EventOnEquipEffectStart;
 
         public event Action EventOnEquipEffectEnd;
@@ -17,9 +15,11 @@ namespace EllaLio.ProjectX.Common.Client
         public LBTacticalEquipGroupAttachBufBySupperEnergyFullClient(ILBInSpaceShip ownerShip)
             : base(ownerShip)
         {
-            m_bufWatcher = new TacticalEquipBufWatcherClient(ownerShip, buf => buf.GetConfInfo().ID == GetBufId4Attach());
-            m_bufWatcher.EventOnWatchedBufAttach += OnBufAttach;
-            m_bufWatcher.EventOnWatchedBufDetach += OnBufDetach;
+        }
+
+        protected override bool IsWatchedBuf(LBBufBase buf)
+        {
+            return buf.GetConfInfo().ID == GetBufId4Attach();
         }
 
         /// <summary>
@@ -27,22 +27,10 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public int GetBufId4Attach()
         {
-            return (m_confInfo != null && m_confInfo.BufIdList.Count > 0) ? m_confInfo.BufIdList[0] : 0;
+            return GetConfBufId(0);
         }
 
-        public override void PostInitialize()
-        {
-            base.PostInitialize();
-            m_bufWatcher.Start();
-        }
-
-        public override void Prepare4Remove()
-        {
-            m_bufWatcher.Stop();
-            base.Prepare4Remove();
-        }
-
-        private void OnBufAttach(LBBufBase buf)
+        protected override void OnBufAttach(LBBufBase buf)
         {
             if (EventOnEquipEffectStart != null)
             {
@@ -50,7 +38,7 @@ namespace EllaLio.ProjectX.Common.Client
             }
         }
 
-        private void OnBufDetach(LBBufBase buf)
+        protected override void OnBufDetach(LBBufBase buf)
         {
             if (EventOnEquipEffectEnd != null)
             {

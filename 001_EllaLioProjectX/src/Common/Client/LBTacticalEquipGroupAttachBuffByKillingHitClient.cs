@@ -6,10 +6,8 @@ namespace EllaLio.ProjectX.Common.Client
     /// <summary>
     /// Client side of the tactical equip that attaches a buf to the ship after a killing hit: listeners hear when the server attaches it (with its duration) and when it leaves.
     /// </summary>
-    public class LBTacticalEquipGroupAttachBuffByKillingHitClient : LBTacticalEquipGroupBase
+    public class LBTacticalEquipGroupAttachBuffByKillingHitClient : LBTacticalEquipGroupBufWatchClientBase
     {
-        protected TacticalEquipBufWatcherClient m_bufWatcher;
-
         /// <summary>
         /// Buf duration, group.
         /// </summary>
@@ -20,9 +18,11 @@ namespace EllaLio.ProjectX.Common.Client
         public LBTacticalEquipGroupAttachBuffByKillingHitClient(ILBInSpaceShip ownerShip)
             : base(ownerShip)
         {
-            m_bufWatcher = new TacticalEquipBufWatcherClient(ownerShip, buf => buf.GetConfInfo().ID == GetAttachBuffId());
-            m_bufWatcher.EventOnWatchedBufAttach += OnBufAttach;
-            m_bufWatcher.EventOnWatchedBufDetach += OnBufDetach;
+        }
+
+        protected override bool IsWatchedBuf(LBBufBase buf)
+        {
+            return buf.GetConfInfo().ID == GetAttachBuffId();
         }
 
         /// <summary>
@@ -30,30 +30,10 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public int GetAttachBuffId()
         {
-            return (m_confInfo != null && m_confInfo.BufIdList.Count > 0) ? m_confInfo.BufIdList[0] : 0;
+            return GetConfBufId(0);
         }
 
-        public override void PostInitialize()
-        {
-            base.PostInitialize();
-            m_bufWatcher.Start();
-        }
-
-        public override void Prepare4Remove()
-        {
-            m_bufWatcher.Stop();
-            base.Prepare4Remove();
-        }
-
-        /// <summary>
-        /// How long the buf lasts, in the space time unit (milliseconds).
-        /// </summary>
-        protected static float GetBufDuration(LBBufBase buf)
-        {
-            return buf.GetLifeEndTimeAbs() > buf.GetAttachTime() ? buf.GetLifeEndTimeAbs() - buf.GetAttachTime() : 0f;
-        }
-
-        private void OnBufAttach(LBBufBase buf)
+        protected override void OnBufAttach(LBBufBase buf)
         {
             if (EventOnEquipEffectStart != null)
             {
@@ -61,7 +41,7 @@ namespace EllaLio.ProjectX.Common.Client
             }
         }
 
-        private void OnBufDetach(LBBufBase buf)
+        protected override void OnBufDetach(LBBufBase buf)
         {
             if (EventOnEquipEffectEnd != null)
             {

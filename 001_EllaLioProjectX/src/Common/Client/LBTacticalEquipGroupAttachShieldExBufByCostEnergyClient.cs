@@ -6,10 +6,8 @@ namespace EllaLio.ProjectX.Common.Client
     /// <summary>
     /// Client side of the tactical equip that turns spent energy into an extra shield buf: listeners hear the shield the buf holds and the ship's whole extra shield when the server attaches it, and when it leaves.
     /// </summary>
-    public class LBTacticalEquipGroupAttachShieldExBufByCostEnergyClient : LBTacticalEquipGroupBase
+    public class LBTacticalEquipGroupAttachShieldExBufByCostEnergyClient : LBTacticalEquipGroupBufWatchClientBase
     {
-        protected TacticalEquipBufWatcherClient m_bufWatcher;
-
         /// <summary>
         /// Extra shield of the buf, the ship's whole extra shield, group.
         /// </summary>
@@ -20,9 +18,11 @@ namespace EllaLio.ProjectX.Common.Client
         public LBTacticalEquipGroupAttachShieldExBufByCostEnergyClient(ILBInSpaceShip ownerShip)
             : base(ownerShip)
         {
-            m_bufWatcher = new TacticalEquipBufWatcherClient(ownerShip, buf => buf.GetConfInfo().ID == GetShieldExBufId());
-            m_bufWatcher.EventOnWatchedBufAttach += OnBufAttach;
-            m_bufWatcher.EventOnWatchedBufDetach += OnBufDetach;
+        }
+
+        protected override bool IsWatchedBuf(LBBufBase buf)
+        {
+            return buf.GetConfInfo().ID == GetShieldExBufId();
         }
 
         /// <summary>
@@ -30,22 +30,10 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public int GetShieldExBufId()
         {
-            return (m_confInfo != null && m_confInfo.BufIdList.Count > 0) ? m_confInfo.BufIdList[0] : 0;
+            return GetConfBufId(0);
         }
 
-        public override void PostInitialize()
-        {
-            base.PostInitialize();
-            m_bufWatcher.Start();
-        }
-
-        public override void Prepare4Remove()
-        {
-            m_bufWatcher.Stop();
-            base.Prepare4Remove();
-        }
-
-        private void OnBufAttach(LBBufBase buf)
+        protected override void OnBufAttach(LBBufBase buf)
         {
             LogicBlockShipCompBufContainerBase container = m_ownerShip.GetLBBufContainer();
             if (EventOnEquipEffectStart != null)
@@ -54,7 +42,7 @@ namespace EllaLio.ProjectX.Common.Client
             }
         }
 
-        private void OnBufDetach(LBBufBase buf)
+        protected override void OnBufDetach(LBBufBase buf)
         {
             if (EventOnEquipEffectEnd != null)
             {

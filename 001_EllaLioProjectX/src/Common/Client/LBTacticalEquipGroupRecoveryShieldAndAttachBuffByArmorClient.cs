@@ -6,10 +6,8 @@ namespace EllaLio.ProjectX.Common.Client
     /// <summary>
     /// Client side of the tactical equip that, when armor runs low, heals shield over time and attaches bufs: listeners hear when the server attaches one of its bufs (with its end time) and when it leaves.
     /// </summary>
-    public class LBTacticalEquipGroupRecoveryShieldAndAttachBuffByArmorClient : LBTacticalEquipGroupBase
+    public class LBTacticalEquipGroupRecoveryShieldAndAttachBuffByArmorClient : LBTacticalEquipGroupBufWatchClientBase
     {
-        protected TacticalEquipBufWatcherClient m_bufWatcher;
-
         public event Action<uint> EventOnHOTShieldBufAttached;
 
         public event Action<uint> EventOnHOTShieldBufDetach;
@@ -17,9 +15,11 @@ namespace EllaLio.ProjectX.Common.Client
         public LBTacticalEquipGroupRecoveryShieldAndAttachBuffByArmorClient(ILBInSpaceShip ownerShip)
             : base(ownerShip)
         {
-            m_bufWatcher = new TacticalEquipBufWatcherClient(ownerShip, buf => GetBufIdList4Attach().Contains(buf.GetConfInfo().ID));
-            m_bufWatcher.EventOnWatchedBufAttach += OnBufAttach;
-            m_bufWatcher.EventOnWatchedBufDetach += OnBufDetach;
+        }
+
+        protected override bool IsWatchedBuf(LBBufBase buf)
+        {
+            return GetBufIdList4Attach().Contains(buf.GetConfInfo().ID);
         }
 
         /// <summary>
@@ -30,19 +30,7 @@ namespace EllaLio.ProjectX.Common.Client
             return m_confInfo != null ? m_confInfo.BufIdList : new List<int>();
         }
 
-        public override void PostInitialize()
-        {
-            base.PostInitialize();
-            m_bufWatcher.Start();
-        }
-
-        public override void Prepare4Remove()
-        {
-            m_bufWatcher.Stop();
-            base.Prepare4Remove();
-        }
-
-        private void OnBufAttach(LBBufBase buf)
+        protected override void OnBufAttach(LBBufBase buf)
         {
             if (EventOnHOTShieldBufAttached != null)
             {
@@ -50,7 +38,7 @@ namespace EllaLio.ProjectX.Common.Client
             }
         }
 
-        private void OnBufDetach(LBBufBase buf)
+        protected override void OnBufDetach(LBBufBase buf)
         {
             if (EventOnHOTShieldBufDetach != null)
             {
