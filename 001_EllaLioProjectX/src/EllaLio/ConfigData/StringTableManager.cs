@@ -1,3 +1,4 @@
+using System;
 using EllaLio.ProjectX.Common;
 using EllaLio.ZendaNex.Runtime;
 using UnityEngine;
@@ -20,51 +21,24 @@ namespace EllaLio.ConfigData
 
         public override string GetStringInDefaultStringTable(string key)
         {
-            int id;
-            if (!TryGetRowId(key, out id))
-            {
-                return key ?? string.Empty;
-            }
-            string value = null;
-            switch (m_currLocalization)
-            {
-                case "EN":
-                    value = Loader.GetConfigDataST_EN(id)?.Value;
-                    break;
-                case "TW":
-                    value = Loader.GetConfigDataST_TW(id)?.Value;
-                    break;
-                default:
-                    value = Loader.GetConfigDataST_CN(id)?.Value;
-                    break;
-            }
-            return value ?? key;
+            return GetStringInTable(key, id => Loader.GetConfigDataST_CN(id)?.Value, id => Loader.GetConfigDataST_EN(id)?.Value, id => Loader.GetConfigDataST_TW(id)?.Value);
         }
 
         public override string GetStringInStoryStringTable(string key)
         {
-            int id;
-            if (!TryGetRowId(key, out id))
-            {
-                return key ?? string.Empty;
-            }
-            string value = null;
-            switch (m_currLocalization)
-            {
-                case "EN":
-                    value = Loader.GetConfigDataSST_EN(id)?.Value;
-                    break;
-                case "TW":
-                    value = Loader.GetConfigDataSST_TW(id)?.Value;
-                    break;
-                default:
-                    value = Loader.GetConfigDataSST_CN(id)?.Value;
-                    break;
-            }
-            return value ?? key;
+            return GetStringInTable(key, id => Loader.GetConfigDataSST_CN(id)?.Value, id => Loader.GetConfigDataSST_EN(id)?.Value, id => Loader.GetConfigDataSST_TW(id)?.Value);
         }
 
         public override string GetStringInGDBStringTable(string key)
+        {
+            return GetStringInTable(key, id => Loader.GetConfigDataGDBST_CN(id)?.Value, id => Loader.GetConfigDataGDBST_EN(id)?.Value, id => Loader.GetConfigDataGDBST_TW(id)?.Value);
+        }
+
+        /// <summary>
+        /// Reads the key's row from the current language's table of one string table (_CN unless
+        /// the language is EN or TW).
+        /// </summary>
+        private string GetStringInTable(string key, Func<int, string> getCN, Func<int, string> getEN, Func<int, string> getTW)
         {
             int id;
             if (!TryGetRowId(key, out id))
@@ -75,13 +49,13 @@ namespace EllaLio.ConfigData
             switch (m_currLocalization)
             {
                 case "EN":
-                    value = Loader.GetConfigDataGDBST_EN(id)?.Value;
+                    value = getEN(id);
                     break;
                 case "TW":
-                    value = Loader.GetConfigDataGDBST_TW(id)?.Value;
+                    value = getTW(id);
                     break;
                 default:
-                    value = Loader.GetConfigDataGDBST_CN(id)?.Value;
+                    value = getCN(id);
                     break;
             }
             return value ?? key;

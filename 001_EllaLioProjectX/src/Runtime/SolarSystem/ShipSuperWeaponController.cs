@@ -12,21 +12,12 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
     /// BulletEffectAsset, OnHitEffectAsset, OnHitEffectAssetAfterPenetration, FireEffectAsset,
     /// ChargingEffectAsset) and the charge points kept between a charge and its fire.
     /// </summary>
-    public class ShipSuperWeaponController : PrefabControllerBase, IShipSuperWeaponController
+    public class ShipSuperWeaponController : ShipWeaponControllerBase, IShipSuperWeaponController
     {
-        /// <summary>
-        /// How long a muzzle effect stays when the fire call gives no duration, in seconds.
-        /// </summary>
-        protected const float DefaultFireEffectLastTime = 2f;
-
-        protected IWeaponOwnerProvider m_ownerProvider;
         protected WeaponSlotGroupConstructInfo m_groupInfo;
         protected readonly List<LogicWeaponSlot> m_logicWeaponSlotList = new List<LogicWeaponSlot>();
         protected BulletTargetProviderWarpper m_traceTarget;
         protected PrefabSuperWeaponEffectDesc m_superWeaponEffectDesc;
-        protected readonly Dictionary<ulong, Transform> m_chargePointDict = new Dictionary<ulong, Transform>();
-        protected readonly List<KeyValuePair<GameObject, float>> m_chargeEffectList = new List<KeyValuePair<GameObject, float>>();
-        protected readonly List<KeyValuePair<GameObject, float>> m_fireEffectList = new List<KeyValuePair<GameObject, float>>();
 
         /// <summary>
         /// Builds the super weapon's logic slots; a ship without a super weapon gives an info with
@@ -72,19 +63,9 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         {
             if (m_traceTarget != null && !m_traceTarget.IsTargetDestoryed())
             {
-                Vector3 targetLocation = m_traceTarget.GetWorldTargetLocation();
-                float deltaTime = Time.deltaTime;
-                foreach (LogicWeaponSlot logicSlot in m_logicWeaponSlotList)
-                {
-                    foreach (RealWeaponSlot realSlot in logicSlot.RealWeaponSlotList)
-                    {
-                        realSlot.m_targetPosition = targetLocation;
-                        realSlot.TraceTarget(deltaTime);
-                    }
-                }
+                TraceTarget(m_logicWeaponSlotList, m_traceTarget.GetWorldTargetLocation(), Time.deltaTime);
             }
-            RemoveEndedEffects(m_chargeEffectList);
-            RemoveEndedEffects(m_fireEffectList);
+            RemoveEndedEffects();
         }
 
         public void Release()
@@ -135,16 +116,6 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 lastTime > 0 ? lastTime : DefaultFireEffectLastTime);
         }
 
-        public void StopAllFire()
-        {
-            DestroyEffects(m_fireEffectList);
-        }
-
-        public void StopAllCharge()
-        {
-            DestroyEffects(m_chargeEffectList);
-        }
-
         public void LoseTraceTarget(IBulletTargetProvider target)
         {
             if (m_traceTarget != null && m_traceTarget.IsTheSameWithSrcTarget(target))
@@ -166,23 +137,6 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             launchInfo.m_bulletScale = GetEffectScale();
             launchInfo.m_launchLocation = isCalcLaunchPoint ? GetLaunchLocation(uintIndex) : GetOwnerRoot();
             return launchInfo;
-        }
-
-        public void AddChargePoint(uint processId, ushort unitIndex, Transform chargePoint)
-        {
-            m_chargePointDict[GetChargePointKey(processId, unitIndex)] = chargePoint;
-        }
-
-        public Transform GetAndRemoveChargePoint(uint processId, ushort unitIndex)
-        {
-            ulong key = GetChargePointKey(processId, unitIndex);
-            Transform chargePoint;
-            if (!m_chargePointDict.TryGetValue(key, out chargePoint))
-            {
-                return null;
-            }
-            m_chargePointDict.Remove(key);
-            return chargePoint;
         }
 
         /// <summary>
@@ -207,15 +161,6 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             return GetOwnerRoot();
         }
 
-        protected Transform GetOwnerRoot()
-        {
-            if (m_ownerProvider != null && m_ownerProvider.GetWeaponOwnerRoot() != null)
-            {
-                return m_ownerProvider.GetWeaponOwnerRoot();
-            }
-            return transform;
-        }
-
         protected GameObject GetEffectAsset(string assetName)
         {
             return m_superWeaponEffectDesc != null ? m_superWeaponEffectDesc.GetAsset<GameObject>(assetName) : null;
@@ -224,52 +169,6 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         protected float GetEffectScale()
         {
             return m_ownerProvider != null ? m_ownerProvider.GetSuperWeaponScale() : 1f;
-        }
-
-        protected static void ShowEffect(List<KeyValuePair<GameObject, float>> effectList, GameObject effectAsset, Transform launchPoint, float scale, float lastTime)
-        {
-            if (effectAsset == null || launchPoint == null)
-            {
-                return;
-            }
-            GameObject effectObject = Instantiate(effectAsset);
-            effectObject.transform.SetParent(launchPoint, false);
-            effectObject.transform.localScale = effectObject.transform.localScale * scale;
-            effectObject.SetActive(true);
-            effectList.Add(new KeyValuePair<GameObject, float>(effectObject, Time.time + Mathf.Max(0f, lastTime)));
-        }
-
-        protected static void RemoveEndedEffects(List<KeyValuePair<GameObject, float>> effectList)
-        {
-            float now = Time.time;
-            for (int i = effectList.Count - 1; i >= 0; i--)
-            {
-                if (effectList[i].Value <= now)
-                {
-                    if (effectList[i].Key != null)
-                    {
-                        Destroy(effectList[i].Key);
-                    }
-                    effectList.RemoveAt(i);
-                }
-            }
-        }
-
-        protected static void DestroyEffects(List<KeyValuePair<GameObject, float>> effectList)
-        {
-            foreach (KeyValuePair<GameObject, float> effect in effectList)
-            {
-                if (effect.Key != null)
-                {
-                    Destroy(effect.Key);
-                }
-            }
-            effectList.Clear();
-        }
-
-        protected static ulong GetChargePointKey(uint processId, ushort unitIndex)
-        {
-            return ((ulong)processId << 16) | unitIndex;
         }
     }
 }

@@ -11,38 +11,20 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
     /// group's mounts turn to, the charge and muzzle effects shown at the launch points, and the
     /// charge points a laser keeps between its charge and its fire.
     /// </summary>
-    public class ShipWeaponController : PrefabControllerBase, IShipWeaponController
+    public class ShipWeaponController : ShipWeaponControllerBase, IShipWeaponController
     {
         /// <summary>
         /// The group index the normal attack weapon is addressed by.
         /// </summary>
         public const int NormalWeaponGroupIndex = -1;
 
-        /// <summary>
-        /// How long a muzzle effect stays when the fire call gives no duration, in seconds.
-        /// </summary>
-        protected const float DefaultFireEffectLastTime = 2f;
-
-        protected IWeaponOwnerProvider m_ownerProvider;
         protected readonly Dictionary<int, WeaponSlotLOD1Group> m_weaponGroupDict = new Dictionary<int, WeaponSlotLOD1Group>();
         protected readonly Dictionary<int, WeaponSlotGroupConstructInfo> m_weaponGroupInfoDict = new Dictionary<int, WeaponSlotGroupConstructInfo>();
         protected readonly Dictionary<int, BulletTargetProviderWarpper> m_traceTargetDict = new Dictionary<int, BulletTargetProviderWarpper>();
         protected readonly List<GameObject> m_weaponGoList = new List<GameObject>();
-        protected readonly Dictionary<ulong, Transform> m_chargePointDict = new Dictionary<ulong, Transform>();
-        protected readonly List<WeaponEffectInstance> m_chargeEffectList = new List<WeaponEffectInstance>();
-        protected readonly List<WeaponEffectInstance> m_fireEffectList = new List<WeaponEffectInstance>();
         protected PrefabWeaponEffectDesc m_normalWeaponEffectDesc;
         protected DroneLaunchSide m_nextSniperDroneLaunchSide = DroneLaunchSide.FromLeft;
         protected DroneLaunchSide m_nextFightDroneLaunchSide = DroneLaunchSide.FromLeft;
-
-        /// <summary>
-        /// An effect object shown at a launch point and the time (Time.time) it is removed.
-        /// </summary>
-        protected class WeaponEffectInstance
-        {
-            public GameObject m_effectObject;
-            public float m_endTime;
-        }
 
         /// <summary>
         /// Builds the slot group of each high-slot weapon group of this LOD level; the weapon
@@ -109,18 +91,9 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 {
                     continue;
                 }
-                Vector3 targetLocation = traceTarget.GetWorldTargetLocation();
-                foreach (LogicWeaponSlot logicSlot in pair.Value.LogicWeaponSlotList)
-                {
-                    foreach (RealWeaponSlot realSlot in logicSlot.RealWeaponSlotList)
-                    {
-                        realSlot.m_targetPosition = targetLocation;
-                        realSlot.TraceTarget(deltaTime);
-                    }
-                }
+                TraceTarget(pair.Value.LogicWeaponSlotList, traceTarget.GetWorldTargetLocation(), deltaTime);
             }
-            RemoveEndedEffects(m_chargeEffectList);
-            RemoveEndedEffects(m_fireEffectList);
+            RemoveEndedEffects();
         }
 
         public void Release()
@@ -208,16 +181,6 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 lastTime > 0 ? lastTime : DefaultFireEffectLastTime);
         }
 
-        public void StopAllFire()
-        {
-            DestroyEffects(m_fireEffectList);
-        }
-
-        public void StopAllCharge()
-        {
-            DestroyEffects(m_chargeEffectList);
-        }
-
         /// <summary>
         /// Every group aiming at the given target stops tracing it.
         /// </summary>
@@ -267,26 +230,6 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             launchInfo.m_bulletScale = GetNormalWeaponEffectScale();
             launchInfo.m_launchLocation = isCalcLaunchPoint ? GetLaunchLocation(NormalWeaponGroupIndex, unitIndex) : GetOwnerRoot();
             return launchInfo;
-        }
-
-        public void AddChargePoint(uint processId, ushort unitIndex, Transform chargePoint)
-        {
-            m_chargePointDict[GetChargePointKey(processId, unitIndex)] = chargePoint;
-        }
-
-        /// <summary>
-        /// The charge point stored for the process and unit, taken out; null when none is stored.
-        /// </summary>
-        public Transform GetAndRemoveChargePoint(uint processId, ushort unitIndex)
-        {
-            ulong key = GetChargePointKey(processId, unitIndex);
-            Transform chargePoint;
-            if (!m_chargePointDict.TryGetValue(key, out chargePoint))
-            {
-                return null;
-            }
-            m_chargePointDict.Remove(key);
-            return chargePoint;
         }
 
         /// <summary>
@@ -386,15 +329,6 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             return GetOwnerRoot();
         }
 
-        protected Transform GetOwnerRoot()
-        {
-            if (m_ownerProvider != null && m_ownerProvider.GetWeaponOwnerRoot() != null)
-            {
-                return m_ownerProvider.GetWeaponOwnerRoot();
-            }
-            return transform;
-        }
-
         protected float GetEffectScale(float weaponEffectScale)
         {
             float ownerScale = m_ownerProvider != null ? m_ownerProvider.GetShipWeaponEffectScale() : 1f;
@@ -409,56 +343,6 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         protected float GetNormalWeaponEffectScale()
         {
             return GetEffectScale(m_normalWeaponEffectDesc != null ? m_normalWeaponEffectDesc.WeaponEffectScale : 1f);
-        }
-
-        /// <summary>
-        /// Places a copy of the effect asset on the launch point, scaled, until lastTime seconds
-        /// from now; nothing without an asset or a point.
-        /// </summary>
-        protected static void ShowEffect(List<WeaponEffectInstance> effectList, GameObject effectAsset, Transform launchPoint, float scale, float lastTime)
-        {
-            if (effectAsset == null || launchPoint == null)
-            {
-                return;
-            }
-            GameObject effectObject = Instantiate(effectAsset);
-            effectObject.transform.SetParent(launchPoint, false);
-            effectObject.transform.localScale = effectObject.transform.localScale * scale;
-            effectObject.SetActive(true);
-            effectList.Add(new WeaponEffectInstance { m_effectObject = effectObject, m_endTime = Time.time + Mathf.Max(0f, lastTime) });
-        }
-
-        protected static void RemoveEndedEffects(List<WeaponEffectInstance> effectList)
-        {
-            float now = Time.time;
-            for (int i = effectList.Count - 1; i >= 0; i--)
-            {
-                if (effectList[i].m_endTime <= now)
-                {
-                    if (effectList[i].m_effectObject != null)
-                    {
-                        Destroy(effectList[i].m_effectObject);
-                    }
-                    effectList.RemoveAt(i);
-                }
-            }
-        }
-
-        protected static void DestroyEffects(List<WeaponEffectInstance> effectList)
-        {
-            foreach (WeaponEffectInstance effect in effectList)
-            {
-                if (effect.m_effectObject != null)
-                {
-                    Destroy(effect.m_effectObject);
-                }
-            }
-            effectList.Clear();
-        }
-
-        protected static ulong GetChargePointKey(uint processId, ushort unitIndex)
-        {
-            return ((ulong)processId << 16) | unitIndex;
         }
 
         protected static DroneLaunchSide GetOtherSide(DroneLaunchSide side)

@@ -6,16 +6,11 @@ using UnityEngine.UI;
 namespace EllaLio.ProjectX.Runtime.UI
 {
     /// <summary>
-    /// The HUD tag of a locked target: distance, name, and shield and armour bars.
+    /// The HUD tag of a locked target: the distance and name of the named tag, and shield and
+    /// armour bars.
     /// </summary>
-    public class SolarSystemTargetLockedTagUIController : SolarSystemTargetTagUIControllerBase
+    public class SolarSystemTargetLockedTagUIController : SolarSystemTargetNormalWithNameTagUIController
     {
-        [AutoBind("./DistanceText")]
-        public FrequentChangeText m_distanceText;
-
-        [AutoBind("./TargetNameText")]
-        public Text m_targetNameText;
-
         [AutoBind("./ProgressBarImage")]
         public CommonUIStateController m_progressBarStateCtrl;
 
@@ -38,14 +33,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public void UpdateTagInfo(double distance, float shieldPerc, float armorPerc)
         {
-            CommonUIUtil.SetDistanceValueToFcText(m_distanceText, distance);
+            UpdateTagInfo(distance);
             m_shieldProgressBarImg.fillAmount = shieldPerc;
             m_armorProgressBarImg.fillAmount = armorPerc;
-        }
-
-        public void SetTargetName(string targetName)
-        {
-            m_targetNameText.text = targetName;
         }
     }
 }
