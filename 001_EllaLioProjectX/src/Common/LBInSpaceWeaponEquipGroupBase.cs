@@ -136,6 +136,21 @@ namespace EllaLio.ProjectX.Common
             return m_ownerShip is ILBInSpaceFlagShip;
         }
 
+        /// <summary>
+        /// Pays a synced launch: fuel on a player flagship, energy on every other ship.
+        /// </summary>
+        protected void PayLaunchCost(LBSpaceProcessWeaponEquipLaunchBase process)
+        {
+            if (IsPlayerFlagShipWeaponEquipGroup())
+            {
+                (m_ownerShip as ILBInSpaceFlagShip).GetLBFlagShipBasicInfo().ChangeFuel(-process.GetCostFuel());
+            }
+            else
+            {
+                m_ownerShip.GetLBBasicCtx().ChangeCurrEnergy(-process.GetCostEnergy(), true);
+            }
+        }
+
         public override void Initialize()
         {
             base.Initialize();

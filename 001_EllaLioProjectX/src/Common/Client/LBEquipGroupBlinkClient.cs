@@ -51,14 +51,7 @@ namespace EllaLio.ProjectX.Common.Client
                 return false;
             }
             m_readyForLaunchTime = groupCDEndTime;
-            if (IsPlayerFlagShipWeaponEquipGroup())
-            {
-                (m_ownerShip as ILBInSpaceFlagShip).GetLBFlagShipBasicInfo().ChangeFuel(-process.GetCostFuel());
-            }
-            else
-            {
-                m_ownerShip.GetLBBasicCtx().ChangeCurrEnergy(-process.GetCostEnergy(), true);
-            }
+            PayLaunchCost(process);
             m_ownerShip.GetLBProcessContainer().RegistProcess(process);
             m_processingList.Add(process);
             FireEventOnLaunch2Target(this, m_ownerShip);

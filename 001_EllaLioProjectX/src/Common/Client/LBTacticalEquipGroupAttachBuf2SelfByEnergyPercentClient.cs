@@ -6,7 +6,7 @@ namespace EllaLio.ProjectX.Common.Client
     /// <summary>
     /// Client side of the tactical equip that attaches one buf while energy is low and another while it is high: when the server attaches either, listeners get the first property it changes and by how much.
     /// </summary>
-    public class LBTacticalEquipGroupAttachBuf2SelfByEnergyPercentClient : LBTacticalEquipGroupBufWatchClientBase
+    public class LBTacticalEquipGroupAttachBuf2SelfByEnergyPercentClient : LBTacticalEquipGroupAttachBuf2SelfByPercentClientBase
     {
         /// <summary>
         /// Is shield (always false here: this equip watches energy), property value, property id.
@@ -16,33 +16,6 @@ namespace EllaLio.ProjectX.Common.Client
         public LBTacticalEquipGroupAttachBuf2SelfByEnergyPercentClient(ILBInSpaceShip ownerShip)
             : base(ownerShip)
         {
-        }
-
-        protected override bool IsWatchedBuf(LBBufBase buf)
-        {
-            return IsLessOrMoreBuf(buf);
-        }
-
-        /// <summary>
-        /// The buf attached while the value is below the low mark: the first buf of the config.
-        /// </summary>
-        public int LessThanCheckAttachBufId
-        {
-            get { return GetConfBufId(0); }
-        }
-
-        /// <summary>
-        /// The buf attached while the value is above the high mark: the second buf of the config.
-        /// </summary>
-        public int MoreThanCheckAttachBufId
-        {
-            get { return GetConfBufId(1); }
-        }
-
-        protected bool IsLessOrMoreBuf(LBBufBase buf)
-        {
-            int id = buf.GetConfInfo().ID;
-            return id != 0 && (id == LessThanCheckAttachBufId || id == MoreThanCheckAttachBufId);
         }
 
         /// <summary>
