@@ -84,6 +84,26 @@ namespace EllaLio.ProjectX.Common.Client
 
         public abstract void OnProcessUnitFire(LBSpaceProcessWeaponLaunchBase process, ushort unitIndex);
 
+        /// <summary>
+        /// The launch a unit fires from; null, and the unit does not fire, when the process is not
+        /// this weapon's launch, or when the owner is dead or (if checkDestTarget) the launch
+        /// target is no longer valid, which cancels the launch.
+        /// </summary>
+        protected TLaunch GetLaunchToFireUnit(LBSpaceProcessWeaponLaunchBase process, bool checkDestTarget)
+        {
+            TLaunch launchProcess = process as TLaunch;
+            if (launchProcess == null)
+            {
+                return null;
+            }
+            if (m_ownerShip.GetLBBasicCtx().IsDead() || (checkDestTarget && !IsTargetValidInWave(launchProcess.GetDestTarget())))
+            {
+                CancelProcess(process);
+                return null;
+            }
+            return launchProcess;
+        }
+
         protected void FireEventOnUnitFire(TLaunch launchProcess, TUnitProcess unitProcess, ushort unitIndex)
         {
             if (EventOnUnitFire != null)

@@ -25,14 +25,9 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public override void OnProcessUnitFire(LBSpaceProcessWeaponLaunchBase process, ushort unitIndex)
         {
-            LBSpaceProcessSuperMissileLaunch launchProcess = process as LBSpaceProcessSuperMissileLaunch;
+            LBSpaceProcessSuperMissileLaunch launchProcess = GetLaunchToFireUnit(process, false);
             if (launchProcess == null)
             {
-                return;
-            }
-            if (m_ownerShip.GetLBBasicCtx().IsDead())
-            {
-                CancelProcess(process);
                 return;
             }
             LBProcessSingleMissileUnitLaunchInfo unitLaunchInfo = launchProcess.GetBulletInfoByIndex(unitIndex) as LBProcessSingleMissileUnitLaunchInfo;

@@ -25,14 +25,9 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public override void OnProcessUnitFire(LBSpaceProcessWeaponLaunchBase process, ushort unitIndex)
         {
-            LBSpaceProcessSuperWeaponLaunchBase launchProcess = process as LBSpaceProcessSuperWeaponLaunchBase;
+            LBSpaceProcessSuperWeaponLaunchBase launchProcess = GetLaunchToFireUnit(process, true);
             if (launchProcess == null)
             {
-                return;
-            }
-            if (m_ownerShip.GetLBBasicCtx().IsDead() || !IsTargetValidInWave(launchProcess.GetDestTarget()))
-            {
-                CancelProcess(process);
                 return;
             }
             LBProcessSingleUnitLaunchInfo unitLaunchInfo = launchProcess.GetBulletInfoByIndex(unitIndex);

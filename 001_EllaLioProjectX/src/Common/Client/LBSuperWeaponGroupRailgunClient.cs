@@ -26,14 +26,9 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public override void OnProcessUnitFire(LBSpaceProcessWeaponLaunchBase process, ushort unitIndex)
         {
-            LBSpaceProcessSuperRailgunLaunch launchProcess = process as LBSpaceProcessSuperRailgunLaunch;
+            LBSpaceProcessSuperRailgunLaunch launchProcess = GetLaunchToFireUnit(process, true);
             if (launchProcess == null)
             {
-                return;
-            }
-            if (m_ownerShip.GetLBBasicCtx().IsDead() || !IsTargetValidInWave(launchProcess.GetDestTarget()))
-            {
-                CancelProcess(process);
                 return;
             }
             LBProcessSingleUnitLaunchInfo unitLaunchInfo = launchProcess.GetBulletInfoByIndex(unitIndex);
