@@ -136,6 +136,21 @@ namespace EllaLio.ProjectX.Common
             return m_ownerShip is ILBInSpaceFlagShip;
         }
 
+        /// <summary>
+        /// Pays a synced launch: fuel on a player flagship, energy on every other ship.
+        /// </summary>
+        protected void PayLaunchCost(LBSpaceProcessWeaponEquipLaunchBase process)
+        {
+            if (IsPlayerFlagShipWeaponEquipGroup())
+            {
+                (m_ownerShip as ILBInSpaceFlagShip).GetLBFlagShipBasicInfo().ChangeFuel(-process.GetCostFuel());
+            }
+            else
+            {
+                m_ownerShip.GetLBBasicCtx().ChangeCurrEnergy(-process.GetCostEnergy(), true);
+            }
+        }
+
         public override void Initialize()
         {
             base.Initialize();
@@ -278,6 +293,59 @@ namespace EllaLio.ProjectX.Common
             foreach (LBSpaceProcess process in m_processingList.ToArray())
             {
                 CancelProcess(process);
+            }
+        }
+
+        /// <summary>
+        /// The server reports how a blink ended: a successful blink ends the space object's blink
+        /// over the process's distance and ends the blink process; a failed one cancels both.
+        /// </summary>
+        protected void CompleteBlinkProcesses(bool isSuccessful)
+        {
+            foreach (LBSpaceProcess process in m_processingList.ToArray())
+            {
+                LBSpaceProcessEquipBlinkLaunch blinkProcess = process as LBSpaceProcessEquipBlinkLaunch;
+                if (blinkProcess == null)
+                {
+                    continue;
+                }
+                if (isSuccessful)
+                {
+                    m_ownerShip.GetLBSpaceObject().OnBlinkEnd(blinkProcess.GetBlinkDistance());
+                    blinkProcess.OnBlinkEnd();
+                }
+                else
+                {
+                    m_ownerShip.GetLBSpaceObject().OnBlinkCancel();
+                    CancelProcess(blinkProcess);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A blink launch stopped before its end: a ship still blinking stops blinking.
+        /// </summary>
+        protected void CancelBlinkInProgress()
+        {
+            if (m_ownerShip.GetLBSpaceObject().IsInBlinking())
+            {
+                m_ownerShip.GetLBSpaceObject().OnBlinkCancel();
+            }
+        }
+
+        /// <summary>
+        /// The server ended an invisibility: the running invisibility processes end, which shows
+        /// the ship again.
+        /// </summary>
+        protected void EndInvisibleProcesses()
+        {
+            foreach (LBSpaceProcess process in m_processingList.ToArray())
+            {
+                LBSpaceProcessEquipInvisibleLaunch invisibleProcess = process as LBSpaceProcessEquipInvisibleLaunch;
+                if (invisibleProcess != null)
+                {
+                    invisibleProcess.OnInvisibleEnd();
+                }
             }
         }
 

@@ -51,14 +51,7 @@ namespace EllaLio.ProjectX.Common.Client
                 return false;
             }
             m_readyForLaunchTime = groupCDEndTime;
-            if (IsPlayerFlagShipWeaponEquipGroup())
-            {
-                (m_ownerShip as ILBInSpaceFlagShip).GetLBFlagShipBasicInfo().ChangeFuel(-process.GetCostFuel());
-            }
-            else
-            {
-                m_ownerShip.GetLBBasicCtx().ChangeCurrEnergy(-process.GetCostEnergy(), true);
-            }
+            PayLaunchCost(process);
             m_ownerShip.GetLBProcessContainer().RegistProcess(process);
             m_processingList.Add(process);
             FireEventOnLaunch2Target(this, m_ownerShip);
@@ -76,24 +69,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public void OnSyncEventOnBlinkComplete(bool isSuccessful)
         {
-            foreach (LBSpaceProcess process in m_processingList.ToArray())
-            {
-                LBSpaceProcessEquipBlinkLaunch blinkProcess = process as LBSpaceProcessEquipBlinkLaunch;
-                if (blinkProcess == null)
-                {
-                    continue;
-                }
-                if (isSuccessful)
-                {
-                    m_ownerShip.GetLBSpaceObject().OnBlinkEnd(blinkProcess.GetBlinkDistance());
-                    blinkProcess.OnBlinkEnd();
-                }
-                else
-                {
-                    m_ownerShip.GetLBSpaceObject().OnBlinkCancel();
-                    CancelProcess(blinkProcess);
-                }
-            }
+            CompleteBlinkProcesses(isSuccessful);
         }
 
         public void OnProcessStartCharge(LBSpaceProcessEquipLaunchBase process)
@@ -137,10 +113,7 @@ namespace EllaLio.ProjectX.Common.Client
         public void OnProcessCancel(LBSpaceProcess process)
         {
             m_processingList.Remove(process);
-            if (m_ownerShip.GetLBSpaceObject().IsInBlinking())
-            {
-                m_ownerShip.GetLBSpaceObject().OnBlinkCancel();
-            }
+            CancelBlinkInProgress();
             if (EventOnLaunchCancel != null)
             {
                 EventOnLaunchCancel(this, process as LBSpaceProcessEquipLaunchBase);
