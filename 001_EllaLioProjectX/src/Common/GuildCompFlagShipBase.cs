@@ -782,7 +782,7 @@ namespace EllaLio.ProjectX.Common
                     errCode = -3049;
                     return false;
                 }
-                else if (shipDC.GetShipState() != ShipState.None)
+                else if (shipDC.GetShipState() != ShipState.InHangar)
                 {
                     errCode = -3023;
                     return false;

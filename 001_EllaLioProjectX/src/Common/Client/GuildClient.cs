@@ -8,7 +8,7 @@ namespace EllaLio.ProjectX.Common.Client
     /// The player's own guild on the client: what the server has told of it, kept in the guild
     /// data container, and the changes the guild's replies make to it.
     /// </summary>
-    public class GuildClient : IGuildClientCompOwner
+    public partial class GuildClient : IGuildClientCompOwner
     {
         private readonly IGuildDataContainerClient m_dc;
         // The currency log is only kept in memory, filled wholly by each refresh.
@@ -29,6 +29,7 @@ namespace EllaLio.ProjectX.Common.Client
             m_compBattle.PostInitlialize();
             m_compBenefits.PostInitlialize();
             m_compPurchaseOrder.PostInitlialize();
+            InitFlagShip();
             RebuildStoreItemList();
         }
 
@@ -70,13 +71,11 @@ namespace EllaLio.ProjectX.Common.Client
         IGuildCompCurrencyLogBase IGuildCompOwnerBase.GetCompCurrencyLog() { return null; }
         IGuildCompDiplomacyBase IGuildCompOwnerBase.GetCompDiplomacy() { return null; }
         IGuildCompFleetBase IGuildCompOwnerBase.GetCompFleet() { return null; }
-        IGuildCompItemStoreBase IGuildCompOwnerBase.GetCompItemStore() { return null; }
         IGuildCompJoinApplyBase IGuildCompOwnerBase.GetCompJoinApply() { return null; }
         IGuildCompMemberListBase IGuildCompOwnerBase.GetCompMemberList() { return null; }
         IGuildCompMessageBoardBase IGuildCompOwnerBase.GetCompMessageBoard() { return null; }
         IGuildCompMiningBase IGuildCompOwnerBase.GetCompMining() { return null; }
         IGuildCompProductionBase IGuildCompOwnerBase.GetCompProduction() { return null; }
-        IGuildCompPropertiesCalculaterBase IGuildCompOwnerBase.GetCompPropertiesCalculater() { return null; }
         IGuildCompSimpleRuntimeBase IGuildCompOwnerBase.GetCompSimpleRuntime() { return null; }
         IGuildCompSolarSystemCtxBase IGuildCompOwnerBase.GetCompSolarSystemCtx() { return null; }
         IGuildCompStaffingLogBase IGuildCompOwnerBase.GetCompStaffingLog() { return null; }
@@ -84,7 +83,6 @@ namespace EllaLio.ProjectX.Common.Client
         IGuildCompMomentsBase IGuildCompOwnerBase.GetCompMoments() { return null; }
         IGuildCompTradeBase IGuildCompOwnerBase.GetCompTrade() { return null; }
         IGuildCompLostReportBase IGuildCompOwnerBase.GetCompLostReport() { return null; }
-        IGuildCompFlagShipBase IGuildCompOwnerBase.GetCompFlagShip() { return null; }
         IGuildCompAntiTeleportBase IGuildCompOwnerBase.GetCompAntiTeleport() { return null; }
         IGuildCompTeleportTunnelBase IGuildCompOwnerBase.GetCompTeleportTunnel() { return null; }
 
