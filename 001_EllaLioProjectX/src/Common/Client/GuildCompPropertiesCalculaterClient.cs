@@ -74,17 +74,22 @@ namespace EllaLio.ProjectX.Common.Client
         }
 
         /// <summary>
-        /// The property's value in a held solar system; 0 in a system the guild does not hold.
-        /// The guild's replies change the buildings in the data container, so the calculator is
-        /// brought in step with the container's buildings before each calculation.
+        /// The property's value in a solar system, from the guild's buildings there: the
+        /// property's neutral value where the guild holds none, 0 for a property the config
+        /// lacks. The guild's replies change the buildings in the data container, so a held
+        /// system's calculator is brought in step with them before each calculation.
         /// </summary>
         public float CalcGuildPropertiesById(int solarSystemId, GuildPropertiesId propertiesId)
         {
+            if (GuildPropertiesCalculater.GetPropertiesInfoById((int)propertiesId) == null)
+            {
+                return 0f;
+            }
             GuildSolarSystemInfo info = GetSolarSystemInfo(solarSystemId);
             if (info == null)
             {
                 m_solarSystemCalcDict.Remove(solarSystemId);
-                return 0f;
+                return new GuildPropertiesCalculater().CalcPropertiesById((int)propertiesId, null);
             }
             UpdateSolarSystemPropertiesCalc(solarSystemId, info);
             return m_solarSystemCalcDict[solarSystemId].CalcPropertiesById((int)propertiesId, null);
