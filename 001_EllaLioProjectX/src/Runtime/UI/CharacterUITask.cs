@@ -18,6 +18,9 @@ namespace EllaLio.ProjectX.Runtime.UI {
         }
         #endregion
 
+        // The name ProjectXUITaskRegister registers this task under.
+        public const string UITaskName = "CharacterUITask";
+
         public static string UIMODE_CREATECHARACTER = "CreateCharacter";
         public static string UIMODE_SHOWCHARACTER = "ShowCharacter";
 

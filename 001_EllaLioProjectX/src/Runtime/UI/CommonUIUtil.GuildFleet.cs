@@ -4,8 +4,9 @@ using EllaLio.ProjectX.Common;
 namespace EllaLio.ProjectX.Runtime.UI
 {
     /// <summary>
-    /// The checks of names the player types (a guild fleet's, a ship template's), kept apart from
-    /// the other texts because they need the input string checker and the tip window.
+    /// The checks of names the player types (a new character's, a guild fleet's, a ship
+    /// template's), kept apart from the other texts because they need the input string checker
+    /// and the tip window.
     /// </summary>
     public static partial class CommonUIUtil
     {
@@ -27,6 +28,43 @@ namespace EllaLio.ProjectX.Runtime.UI
                 ? (int)ErrorCodes.PlayerNameCanNotBeEmpty
                 : ErrorCode.ErrCodeGuildFleetNameIllegal);
             return false;
+        }
+
+        /// <summary>
+        /// A new character's name, checked before the confirm window opens: not empty, within the
+        /// configured length, no sensitive word and no illegal character (the one space a name may
+        /// hold is checked as the character check on submit does, as a '·'). A bad name shows its
+        /// tip and gives false.
+        /// </summary>
+        public static bool IsPlayerNameLegal(string playerName)
+        {
+            if (string.IsNullOrEmpty(playerName))
+            {
+                TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.PlayerNameCanNotBeEmpty);
+                return false;
+            }
+            int maxLength = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(
+                ConfigableConstId.ConfigableConstId_PlayerNameMaxLength).Value;
+            string validName;
+            var result = InputStringValidCheckHelper.CheckInputStringValid(playerName.Replace(" ", "·"), maxLength,
+                InputStringCheckFlag.CheckAll, out validName, InputType.InputType_CharacterName);
+            switch (result)
+            {
+                case InputStringCheckResult.Ok:
+                    return true;
+                case InputStringCheckResult.Empty:
+                    TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.PlayerNameCanNotBeEmpty);
+                    return false;
+                case InputStringCheckResult.LengthError:
+                    TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.PlayerNameLengthIllegal);
+                    return false;
+                case InputStringCheckResult.CharacterIllegal:
+                    TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.PlayerNameCharacterIllegal);
+                    return false;
+                default:
+                    TipWindowUITask.ShowTipWindowWithErrorCode(ErrorCode.ErrCodePlayerNameInvalid);
+                    return false;
+            }
         }
 
         /// <summary>

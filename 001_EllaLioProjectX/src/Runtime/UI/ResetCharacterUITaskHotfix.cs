@@ -16,6 +16,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 {
     public class ResetCharacterInfoUITask : CharacterUITask
     {
+        // The name ProjectXUITaskRegister registers this task under; it hides CharacterUITask's.
+        public new const string UITaskName = "ResetCharacterInfoUITask";
+
         public ResetCharacterInfoUITask(string name)
             : base(name)
         {

@@ -46,6 +46,14 @@ namespace EllaLio.ZendaNex.Runtime.UI
             return IsNeedUpdate((int)maskIndex);
         }
 
+        /// <summary>
+        /// True when no view part is marked for this run.
+        /// </summary>
+        public bool IsUpdateMaskClear()
+        {
+            return m_updateMask == 0;
+        }
+
         public void ClearUpdateMask()
         {
             m_updateMask = 0;
