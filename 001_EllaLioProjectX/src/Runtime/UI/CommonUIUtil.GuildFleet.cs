@@ -43,11 +43,16 @@ namespace EllaLio.ProjectX.Runtime.UI
                 TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.PlayerNameCanNotBeEmpty);
                 return false;
             }
-            int maxLength = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(
-                ConfigableConstId.ConfigableConstId_PlayerNameMaxLength).Value;
+            // No character range check: the check on submit (CharacterUITask.ValidateInputCharacterName)
+            // has none either. Without a configured maximum the name gets the submit check's
+            // limit of 100.
+            var maxLengthConst = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(
+                ConfigableConstId.ConfigableConstId_PlayerNameMaxLength);
+            int maxLength = maxLengthConst != null ? maxLengthConst.Value : 100;
             string validName;
             var result = InputStringValidCheckHelper.CheckInputStringValid(playerName.Replace(" ", "·"), maxLength,
-                InputStringCheckFlag.CheckAll, out validName, InputType.InputType_CharacterName);
+                InputStringCheckFlag.CheckLength | InputStringCheckFlag.CheckSensitiveWord | InputStringCheckFlag.CheckIllegal,
+                out validName, InputType.InputType_CharacterName);
             switch (result)
             {
                 case InputStringCheckResult.Ok:
