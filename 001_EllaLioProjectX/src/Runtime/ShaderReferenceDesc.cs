@@ -32,6 +32,8 @@ namespace EllaLio.ProjectX.Runtime
                     yield return null;
                 }
             }
+            if (onEnd != null)
+                onEnd(true);
         }
     }
 }

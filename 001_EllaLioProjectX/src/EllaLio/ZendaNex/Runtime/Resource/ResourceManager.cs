@@ -379,7 +379,7 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             {
                 RaiseAssetLoaded();
                 onEnd(lpath, lasset);
-            }));
+            }, false, true));
         }
 
         /// <summary>
