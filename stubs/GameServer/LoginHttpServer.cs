@@ -11,7 +11,8 @@ namespace GameServer
     /// Answers the URLs the client fetches during login (GameTXTConfig's keys; only the last path
     /// segment counts, so any folder in the configured URL works):
     ///   .../serverInfo.txt       key=value lines for ServerInfoTxtConfig: serverStatus (1 normal),
-    ///                            LoginAgent_Android
+    ///                            LoginAgent_Android, TranslateServerUrl (chat translation: not
+    ///                            answered here)
     ///   .../Announcements_XX.txt the login announcement (LoginUITask inserts "_" + localization
     ///                            before ".txt"), plain text
     ///   .../LoginAgent?opcode=&amp;channelId=&amp;data=&amp;deviceId=
@@ -136,6 +137,7 @@ namespace GameServer
             sb.Append("// ").Append(m_settings.AnnouncementTitle).Append('\n');
             sb.Append("serverStatus=1\n");
             sb.Append("LoginAgent_Android=").Append(BaseUrl).Append("LoginAgent").Append('\n');
+            sb.Append("TranslateServerUrl=").Append(BaseUrl).Append("Translate").Append('\n');
             return sb.ToString();
         }
 
