@@ -15,5 +15,10 @@ namespace EllaLio.ProjectX.Common
         bool GuildTradeTransportPlanRemove(int solarSystemId, ulong transportInstanceId);
         GuildTradePortExtraInfo GetGuildTradePortExtraInfoBySolarSystemId(int solarSystemId);
         List<GuildTradePortExtraInfo> GetGuildTradePortExtraInfoList();
+
+        /// <summary>
+        /// The version of the trade ports' extra info as last received.
+        /// </summary>
+        ushort GetGuildTradePortDataVersion();
     }
 }

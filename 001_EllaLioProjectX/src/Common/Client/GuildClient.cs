@@ -135,6 +135,32 @@ namespace EllaLio.ProjectX.Common.Client
             get { return m_dc.GetGuildBasicInfo().m_announcement; }
         }
 
+        public GuildLogoInfo Logo
+        {
+            get { return m_dc.GetGuildBasicInfo().m_logoInfo; }
+        }
+
+        /// <summary>
+        /// The member's record as the data container holds it; null for one not in the guild.
+        /// </summary>
+        public GuildMemberInfo GetMemberInfo(string gameUserId)
+        {
+            return m_dc.GetMemberInfo(gameUserId);
+        }
+
+        /// <summary>
+        /// The member over its record in the data container; null for one not in the guild.
+        /// </summary>
+        public GuildMemberClient GetMember(string gameUserId)
+        {
+            GuildMemberInfo info = m_dc.GetMemberInfo(gameUserId);
+            if (info == null)
+            {
+                return null;
+            }
+            return new GuildMemberClient(m_dc, info);
+        }
+
         #region Basic, dynamic, diplomacy and currency
 
         public GuildBasicInfo GetBasicInfo()

@@ -25,11 +25,6 @@ namespace EllaLio.ProjectX.Common.Client
         void UpdateFleetVersionInfo(ulong fleetInsId, uint basicInfoVersion, uint memberListVersion);
 
         /// <summary>
-        /// The version of the trade ports' extra info as last received.
-        /// </summary>
-        ushort GetGuildTradePortDataVersion();
-
-        /// <summary>
         /// The versions of one solar system's dynamic data and building list as last received.
         /// </summary>
         void UpdateGuildSolarSystemVersionInfo(int solarSystemId, ushort dynamicDataVersion, ushort buildingDataVersion);

@@ -134,7 +134,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override void InitAllUIControllers()
         {
             base.InitAllUIControllers();
-            if ((base.m_uiCtrlArray != null) && (base.m_uiCtrlArray.Length == base.m_uiCtrlDescArray.Length))
+            if ((base.m_uiCtrlArray != null) && (base.m_uiCtrlArray.Length == this.m_uiCtrlDescArray.Length))
             {
                 this.m_mainCtrl = base.m_uiCtrlArray[0] as CharacterKillRecordUIController;
                 this.SetToggleSelectedState(base.m_currMode);

@@ -26,7 +26,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public readonly GuildInfoEditAction m_action;
         readonly object[] m_parameters;
 
-        public GuildInfoEditNetTask(GuildInfoEditAction action, object[] parameters)
+        public GuildInfoEditNetTask(GuildInfoEditAction action, params object[] parameters)
                 : base(10.0f, true, false, false)
         {
             m_action = action;
@@ -105,9 +105,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                                 (string)m_parameters[0], guildInfo.m_joinPllicy);
                     case GuildInfoEditAction.SetJoinRight:
                         var flag = (bool)m_parameters[0];
-                        // Passing true selects GJP_Normal and false selects GJP_Illegal; these are
+                        // Passing true selects AutoJoin and false selects NeedConfirm; these are
                         // the only two policies this task can send.
-                        var joinRight = flag ? GuildJoinPolicy.GJP_Normal : GuildJoinPolicy.GJP_Illegal;
+                        var joinRight = flag ? GuildJoinPolicy.AutoJoin : GuildJoinPolicy.NeedConfirm;
                         return playerCtx.SendGuildChangeBasicInfoReq(
                                 (int)guildInfo.m_languageType, guildInfo.m_announcement,
                                 (string)guildInfo.m_manifesto, joinRight);

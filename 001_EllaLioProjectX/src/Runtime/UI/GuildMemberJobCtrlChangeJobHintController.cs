@@ -45,7 +45,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// The immediate flag is not used; every transition goes through the same state call.
         /// </summary>
-        public void Show(bool show, bool immediate)
+        public void Show(bool show, bool immediate = false)
         {
             string state = string.Empty;
             if(show)

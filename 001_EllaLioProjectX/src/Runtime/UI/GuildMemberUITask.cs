@@ -434,7 +434,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void UpdateViewForAllRedPoints()
         {
             ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockRedPoint redPointlogic = playerCtx.GetLBRedPoint();
+            LogicBlockRedPointClient redPointlogic = playerCtx.GetLBRedPoint();
             bool hasApplicationRedPoint = redPointlogic.IsRedPointVisibleForGuildApplication();
             m_memberUICtrl.SetApplyRedPoint(hasApplicationRedPoint);
         }
