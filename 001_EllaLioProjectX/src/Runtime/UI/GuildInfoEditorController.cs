@@ -196,13 +196,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
-        /// The buttons of functions the editor does not offer (mining and mail are reached from
-        /// other screens) are hidden.
+        /// The buttons of functions the player has not opened yet are hidden: guild mail needs
+        /// the mail function.
         /// </summary>
         public void DisableUnUsedFunctions()
         {
-            m_miningBut.gameObject.SetActive(false);
-            m_mailBtn.gameObject.SetActive(false);
+            m_mailBtn.gameObject.SetActive(FunctionOpenStateUtil.IsFunctionOpen(SystemFuncType.SystemFuncType_Mail));
         }
 
         public string GetModifiedName()
