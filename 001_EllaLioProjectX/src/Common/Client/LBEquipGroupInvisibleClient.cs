@@ -48,14 +48,7 @@ namespace EllaLio.ProjectX.Common.Client
                 return false;
             }
             m_readyForLaunchTime = groupCDEndTime;
-            if (IsPlayerFlagShipWeaponEquipGroup())
-            {
-                (m_ownerShip as ILBInSpaceFlagShip).GetLBFlagShipBasicInfo().ChangeFuel(-process.GetCostFuel());
-            }
-            else
-            {
-                m_ownerShip.GetLBBasicCtx().ChangeCurrEnergy(-process.GetCostEnergy(), true);
-            }
+            PayLaunchCost(process);
             m_ownerShip.GetLBProcessContainer().RegistProcess(process);
             m_processingList.Add(process);
             if (FuncCompClient != null)
@@ -76,14 +69,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public void OnSyncEventOnInvisibleEnd()
         {
-            foreach (LBSpaceProcess process in m_processingList.ToArray())
-            {
-                LBSpaceProcessEquipInvisibleLaunch invisibleProcess = process as LBSpaceProcessEquipInvisibleLaunch;
-                if (invisibleProcess != null)
-                {
-                    invisibleProcess.OnInvisibleEnd();
-                }
-            }
+            EndInvisibleProcesses();
         }
 
         public void OnProcessStartCharge(LBSpaceProcessEquipLaunchBase process)
