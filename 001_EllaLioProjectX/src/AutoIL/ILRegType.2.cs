@@ -425,7 +425,7 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Protocol.ProSignalInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Protocol.ProDevelopmentHistoryInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Protocol.ProFactionCreditLevelRewardInfoSub>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Protocol.ProtoTypeShipListAck.ProShipInstanceData>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Protocol.ProShipInstanceData>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Protocol.FriendListAck.FriendListData>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Protocol.ProConfigFileMD5Info>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Protocol.ProFreezingItemInfo>();
@@ -835,8 +835,8 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.Timeline.TimelineShipActionInfo>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.SolarSystem.ShipLocalMovementController.MovementType>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.SolarSystem.BulletTargetProviderWarpper>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.SolarSystem.PrefabSuperWeaponDesc.RealSlotPoint>();
-            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.SolarSystem.PrefabNormalWeaponDesc.RealSlotPoint>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.SolarSystem.PrefabSuperWeaponDesc.RealSlotDesc>();
+            appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.SolarSystem.PrefabNormalWeaponDesc.RealSlotDesc>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.SolarSystem.PrefabShipDesc.LogicWeaponGroupDesc>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.SolarSystem.PrefabShipDesc.LogicWeaponSlotDesc>();
             appdomain.DelegateManager.RegisterMethodDelegate<global::EllaLio.ProjectX.Runtime.SolarSystem.Weapon.WeaponSlotGroupConstructInfo>();

@@ -761,8 +761,8 @@ namespace AutoIL
             appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Protocol.ProFactionCreditLevelRewardInfoSub, EllaLio.ProjectX.Protocol.ProFactionCreditLevelRewardInfoSub, int>();
             // ProShipInstanceData and FriendListData are nested inside ack message types. Each is
             // registered by its full nested name.
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Protocol.ProtoTypeShipListAck.ProShipInstanceData, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Protocol.ProtoTypeShipListAck.ProShipInstanceData, EllaLio.ProjectX.Protocol.ProtoTypeShipListAck.ProShipInstanceData, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Protocol.ProShipInstanceData, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Protocol.ProShipInstanceData, EllaLio.ProjectX.Protocol.ProShipInstanceData, int>();
             appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Protocol.FriendListAck.FriendListData, bool>();
             appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Protocol.FriendListAck.FriendListData, EllaLio.ProjectX.Protocol.FriendListAck.FriendListData, int>();
             appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Protocol.ProConfigFileMD5Info, bool>();
@@ -1219,10 +1219,10 @@ namespace AutoIL
             // RealSlotPoint nested in PrefabSuperWeaponDesc and RealSlotPoint nested in
             // PrefabNormalWeaponDesc share a short name but are different types. Each needs its
             // own pair.
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Runtime.SolarSystem.PrefabSuperWeaponDesc.RealSlotPoint, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Runtime.SolarSystem.PrefabSuperWeaponDesc.RealSlotPoint, EllaLio.ProjectX.Runtime.SolarSystem.PrefabSuperWeaponDesc.RealSlotPoint, int>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Runtime.SolarSystem.PrefabNormalWeaponDesc.RealSlotPoint, bool>();
-            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Runtime.SolarSystem.PrefabNormalWeaponDesc.RealSlotPoint, EllaLio.ProjectX.Runtime.SolarSystem.PrefabNormalWeaponDesc.RealSlotPoint, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Runtime.SolarSystem.PrefabSuperWeaponDesc.RealSlotDesc, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Runtime.SolarSystem.PrefabSuperWeaponDesc.RealSlotDesc, EllaLio.ProjectX.Runtime.SolarSystem.PrefabSuperWeaponDesc.RealSlotDesc, int>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Runtime.SolarSystem.PrefabNormalWeaponDesc.RealSlotDesc, bool>();
+            appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Runtime.SolarSystem.PrefabNormalWeaponDesc.RealSlotDesc, EllaLio.ProjectX.Runtime.SolarSystem.PrefabNormalWeaponDesc.RealSlotDesc, int>();
             appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Runtime.SolarSystem.PrefabShipDesc.LogicWeaponGroupDesc, bool>();
             appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Runtime.SolarSystem.PrefabShipDesc.LogicWeaponGroupDesc, EllaLio.ProjectX.Runtime.SolarSystem.PrefabShipDesc.LogicWeaponGroupDesc, int>();
             appdomain.DelegateManager.RegisterFunctionDelegate<EllaLio.ProjectX.Runtime.SolarSystem.PrefabShipDesc.LogicWeaponSlotDesc, bool>();

@@ -5,5 +5,10 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class GMServerAccountInfoAck
     {
+        // Only the hotfix delegate registration (AutoIL.ILRegType) names this entry type yet.
+        [ProtoContract]
+        public class AccountUserInfo
+        {
+        }
     }
 }
