@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 using EllaLio.ProjectX.Static;
 using EllaLio.ZendaNex.Runtime.UI;
 using GameServer;
@@ -12,6 +13,8 @@ namespace ProjectX.Tests.Start
     /// The start as UnityHost runs it: the launcher on a new GameObject and the player loop frame
     /// by frame, with the stand-in game server on the ports that StreamingAssets/Config/GameConfig.txt
     /// names. The entry task runs its steps in order, with no error, up to the login task.
+    /// Skipped where none of the hosts that NetWorkCheckUITask.CheckNetwork probes resolves: there
+    /// the game stops, as it would on a player with no internet, at its network error box.
     /// </summary>
     public class GameStartTests : IDisposable
     {
@@ -28,6 +31,12 @@ namespace ProjectX.Tests.Start
             "OnStartHotfixManagerStart", "OnStartHotfixManagerEnd ret:True",
             "OnLoadConfigDataStart", "OnLoadConfigDataEnd ret:True",
             "OnStartAudioManagerStart", "OnStartAudioManagerEnd ret:True",
+        };
+
+        // NetWorkCheckUITask.CheckNetwork's probe hosts.
+        private static readonly string[] ProbeHosts =
+        {
+            "www.baidu.com", "www.qq.com", "www.taobao.com", "www.google.com", "www.facebook.com",
         };
 
         private readonly GameServerHost m_server;
@@ -60,9 +69,28 @@ namespace ProjectX.Tests.Start
             }
         }
 
-        [Fact]
+        private static bool AnyProbeHostResolves()
+        {
+            foreach (var host in ProbeHosts)
+            {
+                try
+                {
+                    if (Dns.GetHostEntry(host).AddressList.Length != 0)
+                    {
+                        return true;
+                    }
+                }
+                catch (System.Net.Sockets.SocketException)
+                {
+                }
+            }
+            return false;
+        }
+
+        [SkippableFact]
         public void EntryTaskRunsItsStepsInOrderAndStartsTheLogin()
         {
+            Skip.IfNot(AnyProbeHostResolves(), "no probe host of NetWorkCheckUITask.CheckNetwork resolves here");
             var launcher = new GameObject("ProjectXGameLauncher");
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
