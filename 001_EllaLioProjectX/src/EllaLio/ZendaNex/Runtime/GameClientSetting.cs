@@ -50,6 +50,9 @@ namespace EllaLio.ZendaNex.Runtime
         {
             // Received messages are decoded on the game's tick rather than on the receiving thread.
             public bool DecodeMessageOnTick = true;
+            // The hosts NetWorkCheckUITask.CheckNetwork looks up to see that the network is up;
+            // one of them resolving is enough.
+            public string[] NetworkCheckHosts = { "www.baidu.com", "www.qq.com", "www.taobao.com", "www.google.com", "www.facebook.com" };
         }
 
         [Serializable]

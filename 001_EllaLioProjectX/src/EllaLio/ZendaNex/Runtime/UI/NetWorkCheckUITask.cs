@@ -127,14 +127,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
                     onEnd(false);
                     yield break;
                 }
-                Hostname2Ip[] h2Is =
-                {
-                    new Hostname2Ip("www.baidu.com"),
-                    new Hostname2Ip("www.qq.com"),
-                    new Hostname2Ip("www.taobao.com"),
-                    new Hostname2Ip("www.google.com"),
-                    new Hostname2Ip("www.facebook.com"),
-                };
+                Hostname2Ip[] h2Is = Array.ConvertAll(GameManager.Instance.GameClientSetting.NetworkSetting.NetworkCheckHosts, host => new Hostname2Ip(host));
                 // Each round gives the probes 5 s of unscaled time; all hosts are probed in
                 // parallel and the first one to resolve counts as success.
                 float t = Time.unscaledTime + 5;
