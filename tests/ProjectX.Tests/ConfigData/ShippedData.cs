@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.PropertiesCalculater;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.ConfigData;
 using EllaLio.ZendaNex.Runtime.Resource;
@@ -30,6 +33,32 @@ namespace ProjectX.Tests.ConfigData
             while (indexing.MoveNext())
             {
             }
+        }
+
+        private static ClientConfigDataLoader s_loader;
+
+        /// <summary>
+        /// The shipped tables, loaded once and set as the common logic's loader, as the game's
+        /// start sets ConfigDataHelper.ConfigDataLoader. Tests add the rows the shipped data
+        /// lacks into its live tables (GetAllConfigData*).
+        /// </summary>
+        public static ClientConfigDataLoader CommonLoader()
+        {
+            if (s_loader == null)
+            {
+                InitResourceManager();
+                var loader = new ClientConfigDataLoader();
+                if (!Load(loader))
+                {
+                    throw new InvalidOperationException("the shipped config data did not load");
+                }
+                s_loader = loader;
+                // The property tables, as the game manager sets them up when its config has loaded.
+                PropertiesCalculater<ConfigDataPropertiesInfo>.StaticInitlize(new List<ConfigDataPropertiesInfo>(loader.GetAllConfigDataPropertiesInfo().Values), 5);
+                PropertiesCalculater<ConfigDataGuildPropertiesInfo>.StaticInitlize(new List<ConfigDataGuildPropertiesInfo>(loader.GetAllConfigDataGuildPropertiesInfo().Values), 5);
+            }
+            EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader = s_loader;
+            return s_loader;
         }
 
         public static bool Load(ClientConfigDataLoaderBase loader)
