@@ -72,9 +72,10 @@ namespace EllaLio.ProjectX.Common
             set { _LocationZ = value; }
         }
 
-        private int _Mass;
-        [ProtoBuf.ProtoMemberAttribute(9, Name = @"Mass", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
-        public int Mass
+        // In kilograms (the planet menu shows 5.972E+24 for the Earth), past any integer's range.
+        private double _Mass;
+        [ProtoBuf.ProtoMemberAttribute(9, Name = @"Mass", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+        public double Mass
         {
             get { return _Mass; }
             set { _Mass = value; }
