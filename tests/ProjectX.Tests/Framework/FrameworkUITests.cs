@@ -76,6 +76,27 @@ namespace ProjectX.Tests.Framework
             Assert.False(showPanel.activeSelf);
         }
 
+        [Fact]
+        public void EachPipelineRunUpdatesTheViewPartsMarkedForItAndARequestMidRunWaitsItsTurn()
+        {
+            UIManager.Instance.RegisterUITaskWithGroup("FwuiMaskTestTask", new TypeDNName(typeof(FwuiMaskTestUITask).FullName), 0, null);
+            var task = UIManager.Instance.StartUITask(new UIIntent("FwuiMaskTestTask")) as FwuiMaskTestUITask;
+            Assert.NotNull(task);
+            Assert.Equal(new[] { "" }, task.Runs);
+
+            // Parts 3 and 40 of 64; the next run starts with no part marked.
+            Assert.True(task.Refresh(3, 40));
+            Assert.True(task.Refresh());
+            Assert.Equal(new[] { "", "3,40", "" }, task.Runs);
+
+            // A request while a run goes on is refused, queued and run after it, in order.
+            task.RequestsDuringNextRun = 2;
+            Assert.True(task.Refresh(5));
+            Assert.Equal(new[] { "", "3,40", "", "5", "", "" }, task.Runs);
+            Assert.Equal(new[] { false, false }, task.MidRunResults);
+            task.Stop();
+        }
+
         private static GameObject AddChild(GameObject parent, string name)
         {
             var go = new GameObject(name);
@@ -102,6 +123,47 @@ namespace ProjectX.Tests.Framework
         protected override void UpdateView()
         {
             UpdateViewCount++;
+        }
+    }
+
+    // Marks view parts on its pipeline context before each run, as the game's tasks do, and
+    // writes down the parts each UpdateView found marked.
+    public class FwuiMaskTestUITask : FwuiTestUITask
+    {
+        public FwuiMaskTestUITask(string name)
+            : base(name)
+        {
+        }
+
+        public readonly System.Collections.Generic.List<string> Runs = new System.Collections.Generic.List<string>();
+        public readonly System.Collections.Generic.List<bool> MidRunResults = new System.Collections.Generic.List<bool>();
+        public int RequestsDuringNextRun;
+
+        public bool Refresh(params int[] parts)
+        {
+            foreach (int part in parts)
+            {
+                m_currPipeLineCtx.AddUpdateMask(part);
+            }
+            return StartUpdatePipeLine(null, true);
+        }
+
+        protected override void UpdateView()
+        {
+            var marked = new System.Collections.Generic.List<string>();
+            for (int i = 0; i < 64; i++)
+            {
+                if (m_currPipeLineCtx.IsNeedUpdate(i))
+                {
+                    marked.Add(i.ToString());
+                }
+            }
+            Assert.Equal(marked.Count == 0, m_currPipeLineCtx.IsUpdateMaskClear());
+            Runs.Add(string.Join(",", marked));
+            for (; RequestsDuringNextRun > 0; RequestsDuringNextRun--)
+            {
+                MidRunResults.Add(StartUpdatePipeLine(null, true));
+            }
         }
     }
 }
