@@ -81,5 +81,35 @@ namespace ProjectX.Tests.Guild
             Assert.False(World(GuildJobType.GuildJobType_Default).LB.CheckProductionLineStart(1, TempleteId, 1, out err, out money, out time, out items));
             Assert.Equal(ErrorCode.ErrCodeGuildProductionNotPermission, err);
         }
+
+        [Fact]
+        public void AProducingLineIsSpedUpForItsLevelsPriceAndTakenOnceItsShortenedTimeIsUp()
+        {
+            var world = World(GuildJobType.GuildJobType_Manager);
+            int midCostId = (int)ConfigableConstId.ConfigableConstId_GuildProductionMidLevelSpeedUpCost;
+            world.ConfigDataLoader.GetAllConfigDataConfigableConst()[midCostId] = new ConfigDataConfigableConst { ID = midCostId, Value = 300 };
+            var lb = world.LB;
+            var now = DateTime.Now;
+            int err;
+            int cost;
+            Assert.False(lb.CheckProductionLineSpeedUpByTradeMoney(2, (int)GuildProductionSpeedUpLevel.MidLevel, 299, now, out err, out cost));
+            Assert.Equal(ErrorCode.ErrCodeGuildProductionSpeedUpCurrencyNotEnough, err);
+            Assert.True(lb.CheckProductionLineSpeedUpByTradeMoney(2, (int)GuildProductionSpeedUpLevel.MidLevel, 300, now, out err, out cost));
+            Assert.Equal(300, cost);
+            Assert.False(lb.CheckProductionLineSpeedUpByTradeMoney(2, 3, 300, now, out err, out cost));
+            Assert.Equal(ErrorCode.ErrCodeGuildProductionSpeedUpLevelError, err);
+            Assert.False(lb.CheckProductionLineSpeedUpByTradeMoney(1, (int)GuildProductionSpeedUpLevel.MidLevel, 300, now, out err, out cost));
+            Assert.Equal(ErrorCode.ErrCodeGuildProductionNotInProduce, err);
+
+            // Line 2 ends in an hour: cancelled while it runs, taken once sped up by an hour.
+            Assert.True(lb.CheckProductionLineCancel(2, now, out err));
+            Assert.False(lb.CheckProductionLineComplete(2, now, out err));
+            Assert.Equal(ErrorCode.ErrCodeGuildProductionNotCompleted, err);
+            lb.UpdateProductionLineSpeedUpTime(2, 1800);
+            lb.UpdateProductionLineSpeedUpTime(2, 1800);
+            Assert.True(lb.CheckProductionLineComplete(2, now.AddSeconds(1), out err));
+            Assert.False(lb.CheckProductionLineCancel(2, now.AddSeconds(1), out err));
+            Assert.Equal(ErrorCode.ErrCodeGuildProductionNotInProduce, err);
+        }
     }
 }
