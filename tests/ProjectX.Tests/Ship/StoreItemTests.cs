@@ -56,5 +56,45 @@ namespace ProjectX.Tests.Ship
             Assert.Equal(0f, ClientStoreItemWeaponHelper.GetWaveGroupDamage(scout));
             Assert.Equal(0u, ClientStoreItemWeaponHelper.GetAssembleCPUCost(scout.GetItemType(), scout.GetConfigInfo<object>()));
         }
+
+        [Fact]
+        public void AShipsLicenceBonusComesWithALicenceForItsKindAndItsBuffsAddUpInOrder()
+        {
+            var loader = ShippedData.CommonLoader();
+            var bonus = new CommonPropertyInfo { Id = 11, Value = 0.05f };
+            loader.GetAllConfigDataSpaceShipInfo()[990501] = new ConfigDataSpaceShipInfo
+            {
+                ID = 990501,
+                Type = ShipType.ShipType_Cruiser,
+                GrandFaction = GrandFaction.GrandFaction_RS,
+                Rank = RankType.RankType_T1,
+                DrivingLicensePropertiesList = new List<CommonPropertyInfo> { bonus },
+                SpecialBufIdList = new List<int> { 990512, 990599, 990511 }
+            };
+            loader.GetAllConfigDataBufInfo()[990511] = new ConfigDataBufInfo { ID = 990511, PropertiesList = new List<CommonPropertyInfo> { new CommonPropertyInfo { Id = 1 } } };
+            loader.GetAllConfigDataBufInfo()[990512] = new ConfigDataBufInfo { ID = 990512, PropertiesList = new List<CommonPropertyInfo> { new CommonPropertyInfo { Id = 2 }, new CommonPropertyInfo { Id = 3 } } };
+            var cruiser = Item(StoreItemType.StoreItemType_Ship, 990501, 1);
+            object conf = cruiser.GetConfigInfo<object>();
+
+            // No licence of its kind yet: no bonus to show.
+            loader.GetAllConfigDataDrivingLicenseInfo().Remove(990521);
+            Assert.Null(ClientStoreItemShipHelper.GetShipDrivingLicensePropertyList(StoreItemType.StoreItemType_Ship, conf));
+            loader.GetAllConfigDataDrivingLicenseInfo()[990521] = new ConfigDataDrivingLicenseInfo
+            {
+                ID = 990521,
+                Type = ShipType.ShipType_Cruiser,
+                GrandFaction = GrandFaction.GrandFaction_RS,
+                Rank = RankType.RankType_T1
+            };
+            Assert.Same(bonus, Assert.Single(ClientStoreItemShipHelper.GetShipDrivingLicensePropertyList(StoreItemType.StoreItemType_Ship, conf)));
+            Assert.Equal(990521, ClientStoreItemShipHelper.GetDriveingLicenseInfo(StoreItemType.StoreItemType_Ship, conf).ID);
+
+            // The buffs' properties in the ship's buff order; an unknown buff adds nothing.
+            var bufProperties = ClientStoreItemShipHelper.GetShipSpecialBufPropertyList(StoreItemType.StoreItemType_Ship, conf);
+            Assert.Equal(new[] { 2, 3, 1 }, bufProperties.ConvertAll(p => p.Id));
+            Assert.Null(ClientStoreItemShipHelper.GetShipSpecialBufPropertyList(StoreItemType.StoreItemType_Ship, Item(StoreItemType.StoreItemType_Ship, 100101, 1).GetConfigInfo<object>()));
+            // Read as another kind of item, the ship config gives nothing.
+            Assert.Null(ClientStoreItemShipHelper.GetShipDrivingLicensePropertyList(StoreItemType.StoreItemType_Weapon, conf));
+        }
     }
 }
