@@ -16,8 +16,17 @@ namespace ProjectX.Tests.Start
     /// Skipped where none of the hosts that NetWorkCheckUITask.CheckNetwork probes resolves: there
     /// the game stops, as it would on a player with no internet, at its network error box.
     /// </summary>
+    [Collection(Name)]
     public class GameStartTests : IDisposable
     {
+        // Not run beside other tests: every error logged in the process counts.
+        public const string Name = "GameStart";
+
+        [CollectionDefinition(Name, DisableParallelization = true)]
+        public class Alone
+        {
+        }
+
         // The steps' Start/End pairs as ProjectXGameEntryUITask logs them, in the order of
         // GameEntryUITaskBase.EntryPipeLine.
         private static readonly string[] EntrySteps =
@@ -45,6 +54,8 @@ namespace ProjectX.Tests.Start
 
         public GameStartTests()
         {
+            // A start begins with no game manager: one left by another test quits first.
+            EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
             m_server = new GameServerHost(new ServerSettings(), null);
             m_server.Start();
             Debug.LogWritten += OnLogWritten;

@@ -154,6 +154,11 @@ namespace EllaLio.ZendaNex.Runtime
             Debug.Log("GameManager.OnApplicationQuit");
             SaveDataSection();
             PlayerPrefs.Save();
+            // The game is over: a new start makes a new manager.
+            if (m_instance == this)
+            {
+                m_instance = null;
+            }
         }
 
         #region settings and localization
