@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Net;
 using EllaLio.ProjectX.Static;
 using EllaLio.ZendaNex.Runtime.UI;
 using GameServer;
@@ -13,8 +12,6 @@ namespace ProjectX.Tests.Start
     /// The start as UnityHost runs it: the launcher on a new GameObject and the player loop frame
     /// by frame, with the stand-in game server on the ports that StreamingAssets/Config/GameConfig.txt
     /// names. The entry task runs its steps in order, with no error, up to the login task.
-    /// Skipped where none of the hosts that NetWorkCheckUITask.CheckNetwork probes resolves: there
-    /// the game stops, as it would on a player with no internet, at its network error box.
     /// </summary>
     [Collection(Name)]
     public class GameStartTests : IDisposable
@@ -42,12 +39,6 @@ namespace ProjectX.Tests.Start
             "OnStartAudioManagerStart", "OnStartAudioManagerEnd ret:True",
         };
 
-        // NetWorkCheckUITask.CheckNetwork's probe hosts.
-        private static readonly string[] ProbeHosts =
-        {
-            "www.baidu.com", "www.qq.com", "www.taobao.com", "www.google.com", "www.facebook.com",
-        };
-
         private readonly GameServerHost m_server;
         private readonly List<string> m_logs = new List<string>();
         private readonly List<string> m_errors = new List<string>();
@@ -64,6 +55,8 @@ namespace ProjectX.Tests.Start
         public void Dispose()
         {
             Debug.LogWritten -= OnLogWritten;
+            // The tasks stop with the game, so no load of theirs ends inside a later test.
+            EllaLio.ZendaNex.Runtime.TaskNs.TaskManager.Instance.StopAllTasks();
             EngineLoop.Broadcast("OnApplicationQuit");
             m_server.Stop();
         }
@@ -80,28 +73,9 @@ namespace ProjectX.Tests.Start
             }
         }
 
-        private static bool AnyProbeHostResolves()
-        {
-            foreach (var host in ProbeHosts)
-            {
-                try
-                {
-                    if (Dns.GetHostEntry(host).AddressList.Length != 0)
-                    {
-                        return true;
-                    }
-                }
-                catch (System.Net.Sockets.SocketException)
-                {
-                }
-            }
-            return false;
-        }
-
-        [SkippableFact]
+        [Fact]
         public void EntryTaskRunsItsStepsInOrderAndStartsTheLogin()
         {
-            Skip.IfNot(AnyProbeHostResolves(), "no probe host of NetWorkCheckUITask.CheckNetwork resolves here");
             var launcher = new GameObject("ProjectXGameLauncher");
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
