@@ -20,6 +20,8 @@ namespace EllaLio.ProjectX.Common.Client
         private readonly GuildCompBattleClient m_compBattle;
         private readonly GuildCompBenefitsClient m_compBenefits;
         private readonly GuildCompPurchaseOrderClient m_compPurchaseOrder;
+        private readonly GuildCompTradeClient m_compTrade;
+        private readonly GuildCompSolarSystemCtxClient m_compSolarSystemCtx;
 
         public GuildClient(IGuildDataContainerClient dc)
         {
@@ -31,6 +33,11 @@ namespace EllaLio.ProjectX.Common.Client
             m_compBenefits.PostInitlialize();
             m_compPurchaseOrder.PostInitlialize();
             InitFlagShip();
+            // The solar system component reads the properties calculator InitFlagShip creates.
+            m_compTrade = new GuildCompTradeClient(this);
+            m_compSolarSystemCtx = new GuildCompSolarSystemCtxClient(this);
+            m_compTrade.PostInitlialize();
+            m_compSolarSystemCtx.PostInitlialize();
             RebuildStoreItemList();
         }
 
@@ -61,6 +68,16 @@ namespace EllaLio.ProjectX.Common.Client
             return m_compPurchaseOrder;
         }
 
+        public IGuildCompSolarSystemCtxBase GetCompSolarSystemCtx()
+        {
+            return m_compSolarSystemCtx;
+        }
+
+        public IGuildCompTradeBase GetCompTrade()
+        {
+            return m_compTrade;
+        }
+
         // The client guild keeps the components above only; the others' data is read straight
         // from the container by this class, so no component of those kinds exists (null).
         IGuildCompProtocolClient IGuildClientCompOwner.GetCompProtocol() { return null; }
@@ -78,11 +95,9 @@ namespace EllaLio.ProjectX.Common.Client
         IGuildCompMiningBase IGuildCompOwnerBase.GetCompMining() { return null; }
         IGuildCompProductionBase IGuildCompOwnerBase.GetCompProduction() { return null; }
         IGuildCompSimpleRuntimeBase IGuildCompOwnerBase.GetCompSimpleRuntime() { return null; }
-        IGuildCompSolarSystemCtxBase IGuildCompOwnerBase.GetCompSolarSystemCtx() { return null; }
         IGuildCompStaffingLogBase IGuildCompOwnerBase.GetCompStaffingLog() { return null; }
         IGuildCompAllianceBase IGuildCompOwnerBase.GetCompAlliance() { return null; }
         IGuildCompMomentsBase IGuildCompOwnerBase.GetCompMoments() { return null; }
-        IGuildCompTradeBase IGuildCompOwnerBase.GetCompTrade() { return null; }
         IGuildCompLostReportBase IGuildCompOwnerBase.GetCompLostReport() { return null; }
         IGuildCompAntiTeleportBase IGuildCompOwnerBase.GetCompAntiTeleport() { return null; }
         IGuildCompTeleportTunnelBase IGuildCompOwnerBase.GetCompTeleportTunnel() { return null; }
@@ -268,177 +283,42 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public List<GuildSolarSystemInfo> GetOccupiedSolarSystemList()
         {
-            return m_dc.GetGuildSolarSystemInfoList();
+            return m_compSolarSystemCtx.GetOccupiedSolarSystemList();
         }
 
         public bool IsSolarSystemOccupied(int solarSystemId)
         {
-            foreach (GuildSolarSystemInfo info in m_dc.GetGuildSolarSystemInfoList())
-            {
-                if (info.m_solarSystemId == solarSystemId)
-                {
-                    return true;
-                }
-            }
-            return false;
+            return m_compSolarSystemCtx.IsSolarSystemOccupied(solarSystemId);
         }
 
         public GuildSolarSystemInfo GetGuildSolarSystemInfo(int solarSystemId)
         {
-            foreach (GuildSolarSystemInfo info in m_dc.GetGuildSolarSystemInfoList())
-            {
-                if (info.m_solarSystemId == solarSystemId)
-                {
-                    return info;
-                }
-            }
-            return null;
+            return m_compSolarSystemCtx.GetGuildSolarSystemInfo(solarSystemId);
         }
 
-        /// <summary>
-        /// A full occupied-system reply, applied in order: systems no longer listed are dropped,
-        /// then the basic data, the buildings and the battles of the listed ones are taken (each
-        /// section only when its version changed).
-        /// </summary>
         public void OnGuildOccupiedSolarSystemInfoAck(GuildOccupiedSolarSystemInfoAck ack)
         {
-            List<int> droppedIds = new List<int>();
-            foreach (GuildSolarSystemInfo info in m_dc.GetGuildSolarSystemInfoList())
-            {
-                if (ack.BasicInfoAckList.Find(b => b.SolarSystemId == info.m_solarSystemId) == null)
-                {
-                    droppedIds.Add(info.m_solarSystemId);
-                }
-            }
-            foreach (int solarSystemId in droppedIds)
-            {
-                m_dc.RemoveOccupiedSolarSystem(solarSystemId);
-            }
-            foreach (GuildSolarSystemBasicInfoAck basicInfoAck in ack.BasicInfoAckList)
-            {
-                GuildSolarSystemInfo info = GetGuildSolarSystemInfo(basicInfoAck.SolarSystemId);
-                if (info == null)
-                {
-                    GuildSolarSystemInfoClient newInfo = new GuildSolarSystemInfoClient();
-                    newInfo.m_solarSystemId = basicInfoAck.SolarSystemId;
-                    newInfo.m_flourishValue = basicInfoAck.FlourishValue;
-                    newInfo.m_version = (ushort)basicInfoAck.CurrDynamicDataVersion;
-                    m_dc.AddOccupiedSolarSystem(newInfo);
-                }
-                else
-                {
-                    if (info.m_version != basicInfoAck.CurrDynamicDataVersion)
-                    {
-                        info.m_flourishValue = basicInfoAck.FlourishValue;
-                        info.m_version = (ushort)basicInfoAck.CurrDynamicDataVersion;
-                    }
-                    m_dc.UpdateGuildSolarSystemVersionInfo(basicInfoAck.SolarSystemId, (ushort)basicInfoAck.CurrDynamicDataVersion, info.m_buildingVersion);
-                }
-            }
-            foreach (GuildSolarSystemBuildingInfoAck buildingInfoAck in ack.BuildingInfoAckList)
-            {
-                GuildSolarSystemInfo info = GetGuildSolarSystemInfo(buildingInfoAck.SolarSystemId);
-                if (info == null)
-                {
-                    continue;
-                }
-                if (info.m_buildingVersion != buildingInfoAck.BuildingDataVersion)
-                {
-                    info.m_buildingList.Clear();
-                    foreach (ProGuildBuildingInfo buildingInfo in buildingInfoAck.BuildingList)
-                    {
-                        info.m_buildingList.Add(CommonLogicUtil.Convert2GuildBuildingInfo(buildingInfo));
-                    }
-                    info.m_buildingVersion = (ushort)buildingInfoAck.BuildingDataVersion;
-                }
-                m_dc.UpdateGuildSolarSystemVersionInfo(buildingInfoAck.SolarSystemId, info.m_version, (ushort)buildingInfoAck.BuildingDataVersion);
-            }
-            foreach (GuildSolarSystemBattleInfoAck battleInfoAck in ack.BattleInfoAckList)
-            {
-                GuildSolarSystemInfoClient info = GetGuildSolarSystemInfo(battleInfoAck.SolarSystemId) as GuildSolarSystemInfoClient;
-                if (info != null)
-                {
-                    info.m_battleInfos = battleInfoAck.GuildBattleInfoList;
-                }
-            }
+            m_compSolarSystemCtx.OnGuildOccupiedSolarSystemInfoAck(ack);
         }
 
-        /// <summary>
-        /// One held solar system's full data: its flourish value, and its buildings (those the
-        /// reply lacks are removed, the others taken). A system the guild does not hold is ignored.
-        /// </summary>
         public void OnGuildSolarSystemInfoAck(GuildSolarSystemInfo info)
         {
-            GuildSolarSystemInfo held = GetGuildSolarSystemInfo(info.m_solarSystemId);
-            if (held == null)
-            {
-                return;
-            }
-            m_dc.UpdateSolarSystemFlourishValue(info.m_solarSystemId, info.m_flourishValue);
-            List<ulong> removedIds = new List<ulong>();
-            foreach (GuildBuildingInfo building in held.m_buildingList)
-            {
-                if (info.m_buildingList.Find(b => b.m_instanceId == building.m_instanceId) == null)
-                {
-                    removedIds.Add(building.m_instanceId);
-                }
-            }
-            foreach (ulong instanceId in removedIds)
-            {
-                m_dc.RemoveSolarSystemBuilding(info.m_solarSystemId, instanceId);
-            }
-            foreach (GuildBuildingInfo building in info.m_buildingList)
-            {
-                m_dc.UpdateSolarSystemBuilding(building);
-            }
-            m_dc.UpdateGuildSolarSystemVersionInfo(info.m_solarSystemId, info.m_version, info.m_buildingVersion);
+            m_compSolarSystemCtx.OnGuildSolarSystemInfoAck(info);
         }
 
         public void OnGuildBuildingDeployUpgradeAck(GuildBuildingDeployUpgradeAck ack)
         {
-            m_dc.UpdateSolarSystemBuilding(CommonLogicUtil.Convert2GuildBuildingInfo(ack.Building));
+            m_compSolarSystemCtx.OnGuildBuildingDeployUpgradeAck(ack);
         }
 
         public void OnGuildBuildingRecycleAck(GuildBuildingRecycleAck ack)
         {
-            m_dc.UpdateSolarSystemBuilding(CommonLogicUtil.Convert2GuildBuildingInfo(ack.Building));
+            m_compSolarSystemCtx.OnGuildBuildingRecycleAck(ack);
         }
 
-        /// <summary>
-        /// The flourish level of a solar system the guild holds, from its flourish value; 0 for
-        /// one it does not hold.
-        /// </summary>
         public int GetFlourishLevel(int solarSystemId)
         {
-            GuildSolarSystemInfo info = GetGuildSolarSystemInfo(solarSystemId);
-            if (info == null)
-            {
-                return 0;
-            }
-            return CommonLogicUtil.GetFlourishLevelByValue(info.m_flourishValue, solarSystemId);
-        }
-
-        /// <summary>
-        /// A guild property's value in a solar system, from the levels of the guild's buildings
-        /// there (each one's level config lists the properties it gives); the property's neutral
-        /// value where the guild holds no building there, 0 when the config has no such property.
-        /// </summary>
-        private float CalcGuildPropertyInSolarSystem(int solarSystemId, GuildPropertiesId propertiesId)
-        {
-            if (GuildPropertiesCalculater.GetPropertiesInfoById((int)propertiesId) == null)
-            {
-                return 0f;
-            }
-            GuildPropertiesCalculater calculater = new GuildPropertiesCalculater();
-            GuildSolarSystemInfo info = GetGuildSolarSystemInfo(solarSystemId);
-            if (info != null)
-            {
-                foreach (GuildBuildingInfo building in info.m_buildingList)
-                {
-                    calculater.AddProvider(new LBBuildingConfigPropertiesProvider(building));
-                }
-            }
-            return calculater.CalcPropertiesById((int)propertiesId, null);
+            return m_compSolarSystemCtx.GetFlourishLevel(solarSystemId);
         }
 
         /// <summary>
@@ -452,7 +332,7 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 return 1f;
             }
-            float value = CalcGuildPropertyInSolarSystem(solarSystemId, propertiesId);
+            float value = m_compPropertiesCalculater.CalcGuildPropertiesById(solarSystemId, propertiesId);
             if (confInfo.CalcAlgorithm == EllaLio.PropertiesCalculater.PropertiesALG.PropertiesALG_OneAddMulti
                 || confInfo.CalcAlgorithm == EllaLio.PropertiesCalculater.PropertiesALG.PropertiesALG_OneSubMulti)
             {
@@ -734,95 +614,14 @@ namespace EllaLio.ProjectX.Common.Client
 
         #region Building checks
 
-        /// <summary>
-        /// Whether a building of the request's type may be deployed (from level 0) or upgraded in
-        /// a held solar system; the caller checks the permission. buildingInfo is the building
-        /// there now (null when none stands).
-        /// </summary>
         public bool CheckGuildBuildingDeployUpgradeWithoutPermission(GuildBuildingDeployUpgradeReq req, out int errCode, out GuildBuildingInfo buildingInfo)
         {
-            errCode = 0;
-            buildingInfo = null;
-            GuildSolarSystemInfo solarSystemInfo = GetGuildSolarSystemInfo(req.SolarSystemId);
-            if (solarSystemInfo == null)
-            {
-                errCode = ErrorCode.ErrCodeGuildBuildingOperationSolarSystemNotFindError;
-                return false;
-            }
-            GuildBuildingType buildingType = (GuildBuildingType)req.BuildingType;
-            buildingInfo = solarSystemInfo.GetGuildBuildingByType(buildingType, false);
-            int level = 0;
-            if (buildingInfo != null)
-            {
-                if (buildingInfo.m_battleInstanceId != 0UL)
-                {
-                    errCode = ErrorCode.ErrCodeGuildBuildingOperateBuildingInBattleError;
-                    return false;
-                }
-                if (buildingInfo.m_status != GuildBuildingStatus.Normal)
-                {
-                    errCode = ErrorCode.ErrCodeGuildBuildingUpgradeNotInNormalStatus;
-                    return false;
-                }
-                level = buildingInfo.m_level;
-            }
-            ConfigDataGuildBuildingLevelDetailInfo nextLevelConf = CommonLogicUtil.IsGuildBuildingLevelMax(buildingType, level)
-                ? null
-                : CommonLogicUtil.GetGuildBuildingLevelDetailConf(buildingType, level + 1);
-            if (nextLevelConf == null)
-            {
-                errCode = ErrorCode.ErrCodeGuildBuildingUpgradeLevelMax;
-                return false;
-            }
-            if (GetFlourishLevel(req.SolarSystemId) < nextLevelConf.SolarSystemFlourishLevel)
-            {
-                errCode = ErrorCode.ErrCodeGuildBuildingUpgradeFlourishValueError;
-                return false;
-            }
-            if (nextLevelConf.DeployItemId != 0 && GetItemInfoByItemId(StoreItemType.StoreItemType_Normal, nextLevelConf.DeployItemId) == null)
-            {
-                errCode = ErrorCode.ErrCodeGuildBuildingUpgradeDeployItemRequiredError;
-                return false;
-            }
-            return true;
+            return m_compSolarSystemCtx.CheckGuildBuildingDeployUpgradeWithoutPermission(req, out errCode, out buildingInfo);
         }
 
-        /// <summary>
-        /// Whether the building of the request's type in a held solar system may be recycled: it
-        /// must stand there in the normal state, out of battle and not producing.
-        /// </summary>
         public bool CheckGuildBuildingRecycleWithoutPermission(GuildBuildingRecycleReq req, out int errCode, out GuildBuildingInfo buildingInfo)
         {
-            errCode = 0;
-            buildingInfo = null;
-            GuildSolarSystemInfo solarSystemInfo = GetGuildSolarSystemInfo(req.SolarSystemId);
-            if (solarSystemInfo == null)
-            {
-                errCode = ErrorCode.ErrCodeGuildBuildingOperationSolarSystemNotFindError;
-                return false;
-            }
-            buildingInfo = solarSystemInfo.GetGuildBuildingByType((GuildBuildingType)req.BuildingType, false);
-            if (buildingInfo == null)
-            {
-                errCode = ErrorCode.ErrCodeGuildBuildingRecycleStatusError;
-                return false;
-            }
-            if (buildingInfo.m_battleInstanceId != 0UL)
-            {
-                errCode = ErrorCode.ErrCodeGuildBuildingOperateBuildingInBattleError;
-                return false;
-            }
-            if (buildingInfo.m_status == GuildBuildingStatus.Producing)
-            {
-                errCode = ErrorCode.ErrCodeGuildBuildingRecycleBuildingInProducingError;
-                return false;
-            }
-            if (buildingInfo.m_status != GuildBuildingStatus.Normal)
-            {
-                errCode = ErrorCode.ErrCodeGuildBuildingRecycleStatusError;
-                return false;
-            }
-            return true;
+            return m_compSolarSystemCtx.CheckGuildBuildingRecycleWithoutPermission(req, out errCode, out buildingInfo);
         }
 
         #endregion
@@ -1232,66 +1031,52 @@ namespace EllaLio.ProjectX.Common.Client
 
         public GuildTradePortExtraInfo GetGuildTradePortExtraInfoBySolarSystemId(int solarSystemId)
         {
-            return m_dc.GetGuildTradePortExtraInfoBySolarSystemId(solarSystemId);
+            return m_compTrade.GetGuildTradePortExtraInfoBySolarSystemId(solarSystemId);
         }
 
         public List<GuildTradePortExtraInfo> GetGuildTradePortExtraInfoList()
         {
-            return m_dc.GetGuildTradePortExtraInfoList();
+            return m_compTrade.GetGuildTradePortExtraInfoList();
         }
 
         public ushort GetGuildTradePortDataVersion()
         {
-            return m_dc.GetGuildTradePortDataVersion();
+            return m_compTrade.GetGuildTradePortDataVersion();
         }
 
-        /// <summary>
-        /// The ship that carries the trade port's transports: the transport ship level the
-        /// guild's buildings give in that solar system (the guild property). No table ties levels
-        /// to ships, so the level is read as the ship's config id (the plainest reading); null
-        /// when the guild's buildings there give none.
-        /// </summary>
         public ConfigDataSpaceShipInfo GetSpaceShipConfigInfoByTradePortSolarSystemId(int solarSystemId)
         {
-            int shipConfId = (int)CalcGuildPropertyInSolarSystem(solarSystemId, GuildPropertiesId.GuildPropertiesId_SolarSystemTradeTransportShipLevel);
-            if (shipConfId <= 0)
-            {
-                return null;
-            }
-            return ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(shipConfId);
+            return m_compTrade.GetSpaceShipConfigInfoByTradePortSolarSystemId(solarSystemId);
         }
 
         public void OnGuildTradePurchaseOrderCreate(int solarSystemId, ulong purchaseInstanceId)
         {
-            m_dc.GuildTradePurchaseOrderAdd(solarSystemId, purchaseInstanceId);
+            m_compTrade.OnGuildTradePurchaseOrderCreate(solarSystemId, purchaseInstanceId);
         }
 
         public void OnGuildTradePurchaseOrderRemove(int solarSystemId, ulong purchaseInstanceId)
         {
-            m_dc.GuildTradePurchaseOrderRemove(solarSystemId, purchaseInstanceId);
+            m_compTrade.OnGuildTradePurchaseOrderRemove(solarSystemId, purchaseInstanceId);
         }
 
         public void OnGuildTradeTransportPlanCreate(int solarSystemId, ulong transportInstanceId)
         {
-            m_dc.GuildTradeTransportPlanAdd(solarSystemId, transportInstanceId);
+            m_compTrade.OnGuildTradeTransportPlanCreate(solarSystemId, transportInstanceId);
         }
 
-        /// <summary>
-        /// A completed transport plan leaves the port's list of plans under way.
-        /// </summary>
         public void OnGuildTradeTransportPlanComplete(int solarSystemId, ulong transportInstanceId)
         {
-            m_dc.GuildTradeTransportPlanRemove(solarSystemId, transportInstanceId);
+            m_compTrade.OnGuildTradeTransportPlanComplete(solarSystemId, transportInstanceId);
         }
 
         public void GuildTradePortExtraInfoUpdate(GuildTradePortExtraInfo guildTradePortExtraInfo)
         {
-            m_dc.GuildTradePortExtraInfoUpdate(guildTradePortExtraInfo);
+            m_compTrade.GuildTradePortExtraInfoUpdate(guildTradePortExtraInfo);
         }
 
         public void GuildTradePortExtraInfoListUpdate(List<GuildTradePortExtraInfo> guildTradePortExtraInfoList, ushort dataVersion)
         {
-            m_dc.GuildTradePortExtraInfoListUpdate(guildTradePortExtraInfoList, dataVersion);
+            m_compTrade.GuildTradePortExtraInfoListUpdate(guildTradePortExtraInfoList, dataVersion);
         }
 
         #endregion
