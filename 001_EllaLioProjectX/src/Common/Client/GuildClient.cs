@@ -278,6 +278,9 @@ namespace EllaLio.ProjectX.Common.Client
 
         #region Solar systems
 
+        // The solar system component keeps the held systems, their buildings and the building
+        // checks, and takes the server's replies; GuildClient hands its calls on to it.
+
         /// <summary>
         /// The solar systems the guild holds.
         /// </summary>
@@ -418,7 +421,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public int CheckProduceTempleteUnlockCondition_SovereignGalaxyCount(ConfigDataGuildProduceTempleteInfo confInfo)
         {
-            if (m_dc.GetGuildSolarSystemInfoList().Count < confInfo.SovereignGalaxyCount)
+            if (m_compSolarSystemCtx.GetOccupiedSolarSystemList().Count < confInfo.SovereignGalaxyCount)
             {
                 return ErrorCode.ErrCodeGuildProductionSolarSystemCountLess;
             }
@@ -635,7 +638,7 @@ namespace EllaLio.ProjectX.Common.Client
         public int CalcGuildMinJumpDistance2TargetSolarSystem(GDBHelper gdbHelper, int solarSystemId)
         {
             List<int> fromList = new List<int>();
-            foreach (GuildSolarSystemInfo info in m_dc.GetGuildSolarSystemInfoList())
+            foreach (GuildSolarSystemInfo info in m_compSolarSystemCtx.GetOccupiedSolarSystemList())
             {
                 fromList.Add(info.m_solarSystemId);
             }
@@ -1028,6 +1031,8 @@ namespace EllaLio.ProjectX.Common.Client
         #endregion
 
         #region Trade
+
+        // Handed on to the trade component, which reads and writes the data container.
 
         public GuildTradePortExtraInfo GetGuildTradePortExtraInfoBySolarSystemId(int solarSystemId)
         {
