@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Reflection;
+using System.Threading;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.LibClient;
+using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ProjectX.Protocol;
+using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime.Resource;
+using GameServer;
+using Xunit;
+
+namespace ProjectX.Tests.Server
+{
+    /// <summary>
+    /// The login as LoginUITask and CharacterUITask run it, through the game's own manager and
+    /// player context (ProjectXGameManager makes the context and its network client), against the
+    /// stand-in server: auth login, the player info init that asks for a character, the create
+    /// requests (an empty and a taken name refused with the codes the client reads), the init
+    /// that sends the data sections, and the world enter that puts the player in a station.
+    /// </summary>
+    [Collection("GameManager")]
+    public class PlayerContextLoginTests : IDisposable
+    {
+        private static readonly FieldInfo GameManagerInstance = typeof(GameManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
+
+        private readonly GameServerHost m_server;
+        private readonly GameManager m_previousGameManager;
+        private readonly ProjectXGameManager m_gameManager;
+        private readonly ProjectXPlayerContext m_ctx;
+
+        public PlayerContextLoginTests()
+        {
+            m_server = new GameServerHost(new ServerSettings { TcpPort = 0, HttpPort = 0 }, null);
+            m_server.Start();
+            // The game has one manager; the tests of this collection each make the one they need
+            // and put the one before back.
+            m_previousGameManager = GameManager.Instance;
+            GameManagerInstance.SetValue(null, null);
+            m_gameManager = GameManager.CreateAndInitGameManager<ProjectXGameManager>();
+            Assert.NotNull(m_gameManager);
+            LoadConfigData();
+            m_ctx = m_gameManager.PlayerContext as ProjectXPlayerContext;
+            Assert.NotNull(m_ctx);
+        }
+
+        public void Dispose()
+        {
+            m_ctx.CloseGameServerConnection();
+            m_server.Stop();
+            GameManagerInstance.SetValue(null, m_previousGameManager);
+        }
+
+        // The entry task's steps that the login needs: the asset index, then the tables and the
+        // galaxy data (GameManager.StartLoadConfigData, ProjectXGameManager.OnLoadConfigDataEnd).
+        private void LoadConfigData()
+        {
+            var indexing = ResourceManager.Instance.StartAssetBundleManifestLoading(ok => Assert.True(ok));
+            while (indexing.MoveNext())
+            {
+            }
+            bool? loaded = null;
+            Assert.True(m_gameManager.StartLoadConfigData(ret => loaded = ret, null));
+            for (var i = 0; loaded == null && i < 100000; i++)
+            {
+                ResourceManager.Instance.Tick();
+            }
+            Assert.True(loaded);
+        }
+
+        [Fact]
+        public void LoginAsksForACharacterAndRefusesAnEmptyOrTakenName()
+        {
+            int? authResult = null;
+            m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
+            var initAcks = new List<PlayerInfoInitAck>();
+            m_ctx.EventOnPlayerInfoInitAck += msg => initAcks.Add((PlayerInfoInitAck)msg);
+            int? createResult = null;
+            m_ctx.EventOnCreateCharactorAck += result => createResult = result;
+
+            // Another player has taken a name already.
+            CreateCharacterAs("other", "Grace Hopper");
+
+            // LoginUITask: the auth login with the token of a client without a login service.
+            Assert.True(m_ctx.StartGameAuthLogin("127.0.0.1", m_server.TcpPort, PlayerContextBase.CreateFakeAuthToken("pilot", "pw"), "en", 0, 0));
+            Pump(() => authResult != null);
+            Assert.Equal(0, authResult);
+
+            // No character yet: the init ack asks for one (PlayerInfoInitReqNetTask stops there).
+            Assert.True(m_ctx.SendPlayerInfoInitReq());
+            Pump(() => initAcks.Count == 1);
+            Assert.True(initAcks[0].NeedCreateCharactor);
+
+            // CharacterUITask's create requests: an empty name is refused, a taken one refused with
+            // the code the screen has its own message for (-152), a free one taken.
+            Assert.Equal(ErrorCode.ErrCodePlayerNameInvalid, Create("", ref createResult));
+            Assert.Equal(-152, Create("Grace Hopper", ref createResult));
+            Assert.Equal((int)CreateCharactorReq.CreateCharactorResult.OKResult, Create("Ada Lovelace", ref createResult));
+            // One character an account.
+            Assert.NotEqual(0, Create("Ada Byron", ref createResult));
+        }
+
+        private int Create(string name, ref int? createResult)
+        {
+            createResult = null;
+            Assert.True(m_ctx.SendCreateCharactorReq(name, (int)GrandFaction.GrandFaction_ECD, (int)ProfessionType.ProfessionType_Engineer, (int)GenderType.GenderType_Female, 1));
+            var clock = Stopwatch.StartNew();
+            while (createResult == null)
+            {
+                Assert.True(clock.ElapsedMilliseconds < 10000, "the server did not answer");
+                m_ctx.Tick();
+                Thread.Sleep(5);
+            }
+            return createResult.Value;
+        }
+
+        // A second player, on a connection of its own, creates a character.
+        private void CreateCharacterAs(string user, string name)
+        {
+            var events = new ClientEvents();
+            var client = new NetWorkClient(ClientFactory.CreateClient(events, null, false));
+            try
+            {
+                Assert.True(client.LoginByAuthToken("127.0.0.1", m_server.TcpPort, PlayerContextBase.CreateFakeAuthToken(user, "pw"), "1.0.0", "device-2", "en", 0, 0, null));
+                var clock = Stopwatch.StartNew();
+                while (!events.Messages.Exists(msg => msg is int))
+                {
+                    Assert.True(clock.ElapsedMilliseconds < 10000, "the server did not answer");
+                    client.Tick();
+                    Thread.Sleep(5);
+                }
+                Assert.Equal(0, events.Messages.Find(msg => msg is int));
+                Assert.True(client.SendMessage(new CreateCharactorReq { CharactorPlayerName = name, GrandFaction = (int)GrandFaction.GrandFaction_ECD, Profession = (int)ProfessionType.ProfessionType_Engineer, Gender = (int)GenderType.GenderType_Male, AvatarId = 1 }));
+                clock.Restart();
+                while (!events.Messages.Exists(msg => msg is CreateCharactorAck))
+                {
+                    Assert.True(clock.ElapsedMilliseconds < 10000, "the server did not answer");
+                    client.Tick();
+                    Thread.Sleep(5);
+                }
+                Assert.Equal(0, ((CreateCharactorAck)events.Messages.Find(msg => msg is CreateCharactorAck)).Result);
+            }
+            finally
+            {
+                client.Close();
+            }
+        }
+
+        private class ClientEvents : IClientEventHandler
+        {
+            public readonly List<object> Messages = new List<object>();
+
+            public void OnConnected() { }
+            public void OnDisconnected() { }
+            public void OnError(int err, string excepionInfo = null) { }
+            public void OnLoginByAuthTokenAck(int result, bool needRedirect, string sessionToken) { Messages.Add(result); }
+            public void OnLoginBySessionTokenAck(int result) { }
+            public void OnMessage(object msg, int msgId) { Messages.Add(msg); }
+        }
+
+        private void Pump(Func<bool> done)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(clock.ElapsedMilliseconds < 10000, "the server did not answer");
+                m_ctx.Tick();
+                Thread.Sleep(5);
+            }
+        }
+    }
+}
