@@ -201,8 +201,12 @@ namespace EllaLio.ProjectX.PlayerContext
         /// </summary>
         private void EnterSpaceStationContext(int spaceStationId)
         {
+            // The station block finds the station in the character's current solar system, which
+            // the character block holds from the system id of its space data section.
+            GDBSolarSystemInfo solarSystemInfo = CurrSolarSystemInfo;
+            m_lbCharacter.SetGDBSolarSystemInfo(solarSystemInfo);
             m_lbStationContext.OnEnterStation(spaceStationId);
-            GDBSpaceStationInfo gdbStationInfo = GDBDataLoader.GetGDBSpaceStationInfo(CurrSolarSystemInfo, spaceStationId);
+            GDBSpaceStationInfo gdbStationInfo = GDBDataLoader.GetGDBSpaceStationInfo(solarSystemInfo, spaceStationId);
             ConfigDataSpaceStationResInfo resInfo = gdbStationInfo != null
                 ? ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceStationResInfo(gdbStationInfo.ResId)
                 : null;

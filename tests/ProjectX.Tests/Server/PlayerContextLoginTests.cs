@@ -105,6 +105,54 @@ namespace ProjectX.Tests.Server
             Assert.NotEqual(0, Create("Ada Byron", ref createResult));
         }
 
+        [Fact]
+        public void LogsInCreatesACharacterAndEntersItsStation()
+        {
+            int? authResult = null;
+            m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
+            var initAcks = new List<PlayerInfoInitAck>();
+            m_ctx.EventOnPlayerInfoInitAck += msg => initAcks.Add((PlayerInfoInitAck)msg);
+            var initEnds = 0;
+            m_ctx.EventOnPlayerInfoInitEnd += () => initEnds++;
+            int? createResult = null;
+            m_ctx.EventOnCreateCharactorAck += result => createResult = result;
+            int? enterResult = null;
+            m_ctx.EventOnWorldEnterAck += result => enterResult = result;
+            SpaceStationEnterNtf stationEnter = null;
+            m_ctx.EventOnSpaceStationEnterNtf += ntf => stationEnter = ntf;
+
+            Assert.True(m_ctx.StartGameAuthLogin("127.0.0.1", m_server.TcpPort, PlayerContextBase.CreateFakeAuthToken("pilot", "pw"), "en", 0, 0));
+            Pump(() => authResult != null);
+            Assert.Equal(0, authResult);
+            Assert.True(m_ctx.SendPlayerInfoInitReq());
+            Pump(() => initAcks.Count == 1);
+            Assert.True(initAcks[0].NeedCreateCharactor);
+            Assert.Equal(0, Create("Ada Lovelace", ref createResult));
+
+            // CharacterUITask: fresh data sections, then the init that sends them and its end notice.
+            m_ctx.InitDataSections();
+            Assert.True(m_ctx.SendPlayerInfoInitReq());
+            Pump(() => initEnds == 1);
+            Assert.False(initAcks[1].NeedCreateCharactor);
+            Assert.Equal("Ada Lovelace", m_ctx.m_playerName);
+            Assert.True(m_ctx.IsInited());
+            // The logic blocks read the data sections the server sent: level, and the station
+            // and solar system the new character is based at.
+            var character = m_ctx.GetLBCharacter();
+            Assert.Equal(1, character.GetLevel());
+            Assert.NotEqual(0, m_ctx.CurrSolarSystemId);
+            Assert.NotNull(m_ctx.CurrSolarSystemInfo);
+
+            Assert.True(m_ctx.SendWorldEnterReq());
+            Pump(() => stationEnter != null);
+            Assert.Equal(0, enterResult);
+            Assert.NotEqual(0, stationEnter.SpaceStationId);
+            // Docked: the station context holds the station of the character's solar system.
+            Assert.True(m_ctx.GetLBStationContext().IsInSpaceStation());
+            Assert.Equal(stationEnter.SpaceStationId, character.GetSpaceStationId());
+            Assert.Contains(m_ctx.CurrSolarSystemInfo.SpaceStations, station => station.Id == stationEnter.SpaceStationId);
+        }
+
         private int Create(string name, ref int? createResult)
         {
             createResult = null;
