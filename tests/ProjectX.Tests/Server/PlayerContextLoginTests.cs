@@ -12,6 +12,8 @@ using EllaLio.ProjectX.Static;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ZendaNex.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ProjectX.Runtime.UI;
 using GameServer;
 using Xunit;
 
@@ -151,6 +153,60 @@ namespace ProjectX.Tests.Server
             Assert.True(m_ctx.GetLBStationContext().IsInSpaceStation());
             Assert.Equal(stationEnter.SpaceStationId, character.GetSpaceStationId());
             Assert.Contains(m_ctx.CurrSolarSystemInfo.SpaceStations, station => station.Id == stationEnter.SpaceStationId);
+        }
+
+        [Fact]
+        public void TheScreensNetTasksTakeANewCharacterIntoTheStation()
+        {
+            int? authResult = null;
+            m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
+            Assert.True(m_ctx.StartGameAuthLogin("127.0.0.1", m_server.TcpPort, PlayerContextBase.CreateFakeAuthToken("navigator", "pw"), "en", 0, 0));
+            Tick(() => authResult != null);
+            Assert.Equal(0, authResult);
+
+            // LoginUITask: the init asks for a character.
+            var init = new PlayerInfoInitReqNetTask(true);
+            Run(init);
+            Assert.Equal(PlayerInfoInitReqNetTask.InitReqResultState.CreateCharactor, init.InitReqState);
+
+            // CharacterUITask.StartCreateCharacterReq: a refused name, then a free one.
+            var create = new CreateCharactorReqNetTask(" ", GrandFaction.GrandFaction_ECD, ProfessionType.ProfessionType_Engineer, 1, GenderType.GenderType_Male);
+            Run(create);
+            Assert.Equal(ErrorCode.ErrCodePlayerNameInvalid, create.CreateCharactorResult);
+            create = new CreateCharactorReqNetTask("Mary Somerville", GrandFaction.GrandFaction_ECD, ProfessionType.ProfessionType_Engineer, 1, GenderType.GenderType_Female);
+            Run(create);
+            Assert.Equal(0, create.CreateCharactorResult);
+
+            // StartPlayerInfoInitAfterCreateCharacterReq, then StartWorldEnterReq.
+            m_ctx.InitDataSections();
+            init = new PlayerInfoInitReqNetTask(false);
+            Run(init);
+            Assert.Equal(PlayerInfoInitReqNetTask.InitReqResultState.InitEndNtf, init.InitReqState);
+            var enter = new WorldEnterReqNetTask(false);
+            Run(enter);
+            Assert.Equal(0, enter.m_result);
+            Assert.Equal(WorldEnterReqNetTask.WorldEnterReqResultState.SpaceStationEnter, enter.ResultState);
+        }
+
+        // Starts the task and runs the game's frames until it stops, as the screens wait for it.
+        private void Run(NetWorkTransactionTask task)
+        {
+            var stopped = false;
+            task.EventOnStop += t => stopped = true;
+            Assert.True(task.Start());
+            Tick(() => stopped);
+            Assert.False(task.IsNetworkError);
+        }
+
+        private void Tick(Func<bool> done)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(clock.ElapsedMilliseconds < 10000, "the server did not answer");
+                m_gameManager.Tick();
+                Thread.Sleep(5);
+            }
         }
 
         private int Create(string name, ref int? createResult)
