@@ -234,6 +234,26 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The characters in the team, ordered by name.
+        /// </summary>
+        public List<PlayerCharacter> ListTeamMembers(uint teamInstanceId)
+        {
+            lock (m_lock)
+            {
+                var list = new List<PlayerCharacter>();
+                foreach (var account in m_accounts.Values)
+                {
+                    if (account.Character != null && account.Character.TeamInstanceId == teamInstanceId)
+                    {
+                        list.Add(account.Character);
+                    }
+                }
+                list.Sort((a, b) => string.CompareOrdinal(a.Name, b.Name));
+                return list;
+            }
+        }
+
+        /// <summary>
         /// Creates the account's character as CreateCharactorReq asks; the answer is
         /// CreateCharactorReq.CreateCharactorResult.OKResult or an ErrorCode of the create-character
         /// block. The character is based at the first station of its faction.

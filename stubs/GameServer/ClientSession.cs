@@ -17,6 +17,7 @@ namespace GameServer
     ///       then the data sections whose version the client lacks, then PlayerInfoInitEndNtf
     ///   CreateCharactorReq -> CreateCharactorAck
     ///   WorldEnterReq -> WorldEnterAck, then SpaceStationEnterNtf for the station the character is based at
+    ///   TeamInfoReq (sent once the player is in the world) -> TeamInfoNtf
     ///   SolarSystemPlayerListReq, StationDynamicNpcTalkerStateReq (what the station screen asks
     ///       before it opens) -> their acks
     ///   ClientHeartBeatNtf, ClientSystemPushInfoSyncNtf: noted
@@ -142,6 +143,9 @@ namespace GameServer
                     return;
                 case LibClientProtoProvider.MsgId_SolarSystemPlayerListReq:
                     OnSolarSystemPlayerListReq((SolarSystemPlayerListReq)package.Msg);
+                    return;
+                case LibClientProtoProvider.MsgId_TeamInfoReq:
+                    OnTeamInfoReq();
                     return;
                 case LibClientProtoProvider.MsgId_StationDynamicNpcTalkerStateReq:
                     // The stand-in places no dynamic NPC talker in any station.
@@ -292,6 +296,26 @@ namespace GameServer
             {
                 Send(new SpaceStationEnterNtf { SpaceStationId = character.SpaceStationId });
             }
+        }
+
+        /// <summary>
+        /// The character's team and its members as they stand now; instance 0 and no member while
+        /// the character is in no team.
+        /// </summary>
+        private void OnTeamInfoReq()
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ntf = new TeamInfoNtf();
+            if (character != null && character.TeamInstanceId != 0)
+            {
+                ntf.TeamInstanceId = character.TeamInstanceId;
+                foreach (var member in m_store.ListTeamMembers(character.TeamInstanceId))
+                {
+                    ntf.Members.Add(member.BuildTeamMemberInfo());
+                }
+            }
+            m_log(string.Format("{0}: TeamInfoReq -> team {1}, {2} members", m_name, ntf.TeamInstanceId, ntf.Members.Count));
+            Send(ntf);
         }
 
         /// <summary>

@@ -34,6 +34,9 @@ namespace GameServer
         public int PropertiesBasicVersion = 1;
         public int MotherShipBasicVersion = 1;
 
+        // 0 while the character is in no team.
+        public uint TeamInstanceId;
+
         // Set by the first WorldEnterReq; a later one resumes.
         public bool HasEnteredWorld;
 
@@ -110,6 +113,23 @@ namespace GameServer
                 BasedSpaceStationId = SpaceStationId,
                 SolarSystemId = SolarSystemId,
                 Version = MotherShipBasicVersion,
+            };
+        }
+
+        /// <summary>
+        /// How the team's other members see this one.
+        /// </summary>
+        public ProTeamMemberInfo BuildTeamMemberInfo()
+        {
+            return new ProTeamMemberInfo
+            {
+                PlayerName = Name,
+                CharLevel = Level,
+                CharAvatarId = AvatarId,
+                PlayerGameUserId = GameUserId,
+                CurrSolarSystemId = SolarSystemId,
+                IsInSpace = IsInSpace,
+                CurrSpaceStationId = IsInSpace ? 0 : SpaceStationId,
             };
         }
 

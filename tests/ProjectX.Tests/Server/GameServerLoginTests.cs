@@ -118,6 +118,11 @@ namespace ProjectX.Tests.Server
             var players = Request<SolarSystemPlayerListAck>(new SolarSystemPlayerListReq());
             Assert.Equal((int)ProErrorCode.Success, players.Result);
             Assert.Equal(0, players.SolarSystemPlayerCount);
+
+            // What the character screen asks once the player is in (SendNecessaryReqToServer): no team yet.
+            var team = Request<TeamInfoNtf>(new TeamInfoReq());
+            Assert.Equal(0u, team.TeamInstanceId);
+            Assert.Empty(team.Members);
         }
 
         private static CreateCharactorReq NewCharacter(string name)
