@@ -156,13 +156,19 @@ namespace ProjectX.Tests.Server
         }
 
         [Fact]
-        public void TheScreensNetTasksTakeANewCharacterIntoTheStation()
+        public void TheScreensNetTasksTakeANewCharacterIntoTheStationAndChooseItAgainAfterAReconnect()
         {
             int? authResult = null;
             m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
             Assert.True(m_ctx.StartGameAuthLogin("127.0.0.1", m_server.TcpPort, PlayerContextBase.CreateFakeAuthToken("navigator", "pw"), "en", 0, 0));
             Tick(() => authResult != null);
             Assert.Equal(0, authResult);
+            // LoginUITaskBase: the session login follows the auth login.
+            int? sessionResult = null;
+            m_ctx.EventOnLoginBySessionTokenAck += result => sessionResult = result;
+            Assert.True(m_ctx.StartGameSessionLogin());
+            Tick(() => sessionResult != null);
+            Assert.Equal(0, sessionResult);
 
             // LoginUITask: the init asks for a character.
             var init = new PlayerInfoInitReqNetTask(true);
@@ -186,6 +192,24 @@ namespace ProjectX.Tests.Server
             Run(enter);
             Assert.Equal(0, enter.m_result);
             Assert.Equal(WorldEnterReqNetTask.WorldEnterReqResultState.SpaceStationEnter, enter.ResultState);
+
+            // The connection drops; the session login connects again and the character the
+            // account has is chosen: its init ends with the data sections, and it enters the
+            // world again (resuming) in its station.
+            m_ctx.CloseGameServerConnection();
+            Tick(() => m_server.Store.OnlineCount == 0);
+            sessionResult = null;
+            Assert.True(m_ctx.StartGameSessionLogin());
+            Tick(() => sessionResult != null);
+            Assert.Equal(0, sessionResult);
+            init = new PlayerInfoInitReqNetTask(true);
+            Run(init);
+            Assert.Equal(PlayerInfoInitReqNetTask.InitReqResultState.InitEndNtf, init.InitReqState);
+            Assert.Equal("Mary Somerville", m_ctx.m_playerName);
+            enter = new WorldEnterReqNetTask(true);
+            Run(enter);
+            Assert.Equal(WorldEnterReqNetTask.WorldEnterReqResultState.SpaceStationEnter, enter.ResultState);
+            Assert.True(m_ctx.IsResumeEnterWorld);
         }
 
         // Starts the task and runs the game's frames until it stops, as the screens wait for it.
