@@ -261,6 +261,10 @@ namespace GameServer
             {
                 Send(character.BuildMotherShipBasicNtf());
             }
+            if (req.DSQuestVersion != character.QuestVersion)
+            {
+                Send(character.BuildQuestInfoNtf());
+            }
             Send(new PlayerInfoInitEndNtf());
             m_playerInfoInited = true;
         }

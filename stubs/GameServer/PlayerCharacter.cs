@@ -1,5 +1,6 @@
 // Stand-in for the game server: one account's character and the data sections the client is sent.
 using System;
+using System.Collections.Generic;
 using EllaLio.ProjectX.Protocol;
 
 namespace GameServer
@@ -33,6 +34,13 @@ namespace GameServer
         public int SpaceBasicVersion = 1;
         public int PropertiesBasicVersion = 1;
         public int MotherShipBasicVersion = 1;
+        public int QuestVersion = 1;
+
+        // Quests: the ids the character has completed (one bit each, 64 a word, as the client's
+        // completion set reads them) and today's completed free quests. A new character has
+        // none and no quest in progress.
+        public readonly List<ulong> QuestCompletionSet = new List<ulong>();
+        public int DailyFreeQuestCompleteCount;
 
         // 0 while the character is in no team.
         public uint TeamInstanceId;
@@ -70,6 +78,7 @@ namespace GameServer
                 DSSpaceBasicVersion = SpaceBasicVersion,
                 DSPropertiesBasicVersion = PropertiesBasicVersion,
                 DSMotherShipBasicVersion = MotherShipBasicVersion,
+                DSQuestVersion = QuestVersion,
             };
         }
 
@@ -114,6 +123,17 @@ namespace GameServer
                 SolarSystemId = SolarSystemId,
                 Version = MotherShipBasicVersion,
             };
+        }
+
+        public DSQuestInfoNtf BuildQuestInfoNtf()
+        {
+            var ntf = new DSQuestInfoNtf
+            {
+                DailyFreeQuestCompleteCount = DailyFreeQuestCompleteCount,
+                Version = QuestVersion,
+            };
+            ntf.QuestCompletionSet.AddRange(QuestCompletionSet);
+            return ntf;
         }
 
         /// <summary>

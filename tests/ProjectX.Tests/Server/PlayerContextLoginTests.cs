@@ -144,6 +144,9 @@ namespace ProjectX.Tests.Server
             Assert.Equal(1, character.GetLevel());
             Assert.NotEqual(0, m_ctx.CurrSolarSystemId);
             Assert.NotNull(m_ctx.CurrSolarSystemInfo);
+            // The quest section: no quest in progress and none completed yet.
+            Assert.Equal(initAcks[1].DSVersion.DSQuestVersion, (int)((DataSection)m_ctx.GetQuestDC()).Version);
+            Assert.Empty(m_ctx.GetQuestDC().GetProcessingQuestList());
 
             Assert.True(m_ctx.SendWorldEnterReq());
             Pump(() => stationEnter != null);
