@@ -36,16 +36,19 @@ namespace GameServer
         private readonly object m_lock = new object();
         private readonly ServerSettings m_settings;
         private readonly GalaxyStartLocations m_galaxy;
+        private readonly ConfigConstants m_constants;
+        private ulong m_lastShipInstanceId;
         private readonly Dictionary<string, Account> m_accounts = new Dictionary<string, Account>(StringComparer.Ordinal);
         // Auth tokens the login agent handed out, to the account they log in.
         private readonly Dictionary<string, string> m_agentTokens = new Dictionary<string, string>(StringComparer.Ordinal);
         private readonly Dictionary<string, SessionEntry> m_sessionTokens = new Dictionary<string, SessionEntry>(StringComparer.Ordinal);
         private readonly HashSet<string> m_characterNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
-        public AccountStore(ServerSettings settings, GalaxyStartLocations galaxy)
+        public AccountStore(ServerSettings settings, GalaxyStartLocations galaxy, ConfigConstants constants)
         {
             m_settings = settings;
             m_galaxy = galaxy;
+            m_constants = constants;
         }
 
         public int AccountCount
@@ -256,7 +259,8 @@ namespace GameServer
         /// <summary>
         /// Creates the account's character as CreateCharactorReq asks; the answer is
         /// CreateCharactorReq.CreateCharactorResult.OKResult or an ErrorCode of the create-character
-        /// block. The character is based at the first station of its faction.
+        /// block. The character is based at the first station of its faction, with the config's
+        /// init ship in its first hangar.
         /// </summary>
         public int CreateCharacter(Account account, CreateCharactorReq req, DateTime now)
         {
@@ -299,6 +303,18 @@ namespace GameServer
                     SolarSystemId = start.SolarSystemId,
                     SpaceStationId = start.SpaceStationId,
                 };
+                // The first ship, in the first hangar, as the config's player init ship says (none
+                // when the config names none).
+                var initShipConfigId = m_constants.Get(ConfigableConstId.ConfigableConstId_PlayerInitShipConfigId);
+                if (initShipConfigId != 0)
+                {
+                    account.Character.Ships.Add(new PlayerCharacter.HangarShip
+                    {
+                        Index = 0,
+                        InstanceId = ++m_lastShipInstanceId,
+                        ConfigId = initShipConfigId,
+                    });
+                }
                 m_characterNames.Add(req.CharactorPlayerName);
                 return (int)CreateCharactorReq.CreateCharactorResult.OKResult;
             }

@@ -238,6 +238,7 @@ namespace GameServer
             if (character != null)
             {
                 ack.PlayerBasicStaticInfo = character.BuildBasicStaticInfo(now, m_settings.DisconnectTimeoutMilliseconds);
+                ack.ShipHangarsDSCount = character.Ships.Count;
             }
             Send(ack);
             m_log(string.Format("{0}: PlayerInfoInitReq -> {1}", m_name, character == null ? "create a character" : "player " + character.Name));
@@ -260,6 +261,15 @@ namespace GameServer
             if (req.DSMotherShipBasicVersion != character.MotherShipBasicVersion)
             {
                 Send(character.BuildMotherShipBasicNtf());
+            }
+            foreach (var ship in character.Ships)
+            {
+                // The client sends the version of each hangar it holds, in the order it took them.
+                var held = ship.Index < req.DSMotherShipHangarVersionList.Count ? req.DSMotherShipHangarVersionList[ship.Index] : 0;
+                if (held != ship.Version)
+                {
+                    Send(character.BuildHangarNtf(ship));
+                }
             }
             if (req.DSQuestVersion != character.QuestVersion)
             {

@@ -59,7 +59,8 @@ namespace GameServer
             var dataRoot = m_settings.FindDataRoot();
             Galaxy = GalaxyStartLocations.Load(dataRoot, m_log);
             m_log(string.Format("galaxy: {0} space stations from {1}", Galaxy.StationCount, dataRoot ?? "(no data folder)"));
-            Store = new AccountStore(m_settings, Galaxy);
+            var constants = ConfigConstants.Load(dataRoot, m_log);
+            Store = new AccountStore(m_settings, Galaxy, constants);
 
             m_listener = new TcpListener(IPAddress.Loopback, m_settings.TcpPort);
             m_listener.Start();

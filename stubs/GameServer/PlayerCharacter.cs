@@ -11,6 +11,21 @@ namespace GameServer
     /// </summary>
     public class PlayerCharacter
     {
+        /// <summary>
+        /// A ship in one of the character's hangars, with its own data section version.
+        /// </summary>
+        public class HangarShip
+        {
+            public int Index;
+            public ulong InstanceId;
+            public int ConfigId;
+            public string Name = string.Empty;
+            public int Version = 1;
+        }
+
+        // The client's ship instance holds three high slots.
+        public const int HighSlotCount = 3;
+
         public string GameUserId;
         public string PlatformAuthId;
         public string Name;
@@ -41,6 +56,9 @@ namespace GameServer
         // none and no quest in progress.
         public readonly List<ulong> QuestCompletionSet = new List<ulong>();
         public int DailyFreeQuestCompleteCount;
+
+        // By hangar index.
+        public readonly List<HangarShip> Ships = new List<HangarShip>();
 
         // 0 while the character is in no team.
         public uint TeamInstanceId;
@@ -122,6 +140,34 @@ namespace GameServer
                 BasedSpaceStationId = SpaceStationId,
                 SolarSystemId = SolarSystemId,
                 Version = MotherShipBasicVersion,
+            };
+        }
+
+        /// <summary>
+        /// The hangar's section: the ship docked (state 0, in the hangar), no slot fitted (-1)
+        /// and nothing in its hold.
+        /// </summary>
+        public DSMotherShipHangarNtf BuildHangarNtf(HangarShip ship)
+        {
+            var data = new ProShipInstanceData
+            {
+                InstanceId = ship.InstanceId,
+                ShipConfigId = ship.ConfigId,
+                ShipName = ship.Name,
+            };
+            for (var i = 0; i < HighSlotCount; i++)
+            {
+                data.HighSlotList.Add(-1);
+            }
+            return new DSMotherShipHangarNtf
+            {
+                HangarInfo = new ProDSShipHangarInfo
+                {
+                    Index = ship.Index,
+                    StoreIndex = -1,
+                    Version = ship.Version,
+                    ShipInfo = data,
+                },
             };
         }
 

@@ -144,6 +144,10 @@ namespace ProjectX.Tests.Server
             Assert.Equal(1, character.GetLevel());
             Assert.NotEqual(0, m_ctx.CurrSolarSystemId);
             Assert.NotNull(m_ctx.CurrSolarSystemInfo);
+            // The first hangar holds the config's init ship (ConfigableConst 38), undamaged.
+            Assert.Equal(1, initAcks[1].ShipHangarsDSCount);
+            Assert.Equal(1, m_ctx.GetLBShipHangars().GetAvailableShipInHangarCount());
+            Assert.NotNull(m_ctx.GetLBShipHangars().GetILBStaticPlayerShipByInstanceId(1));
             // The quest section: no quest in progress and none completed yet.
             Assert.Equal(initAcks[1].DSVersion.DSQuestVersion, (int)((DataSection)m_ctx.GetQuestDC()).Version);
             Assert.Empty(m_ctx.GetQuestDC().GetProcessingQuestList());
