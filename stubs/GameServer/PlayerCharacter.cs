@@ -1,5 +1,6 @@
 // Stand-in for the game server: one account's character and the data sections the client is sent.
 using System;
+using System.Collections.Generic;
 using EllaLio.ProjectX.Protocol;
 
 namespace GameServer
@@ -10,6 +11,21 @@ namespace GameServer
     /// </summary>
     public class PlayerCharacter
     {
+        /// <summary>
+        /// A ship in one of the character's hangars, with its own data section version.
+        /// </summary>
+        public class HangarShip
+        {
+            public int Index;
+            public ulong InstanceId;
+            public int ConfigId;
+            public string Name = string.Empty;
+            public int Version = 1;
+        }
+
+        // The client's ship instance holds three high slots.
+        public const int HighSlotCount = 3;
+
         public string GameUserId;
         public string PlatformAuthId;
         public string Name;
@@ -33,6 +49,19 @@ namespace GameServer
         public int SpaceBasicVersion = 1;
         public int PropertiesBasicVersion = 1;
         public int MotherShipBasicVersion = 1;
+        public int QuestVersion = 1;
+
+        // Quests: the ids the character has completed (one bit each, 64 a word, as the client's
+        // completion set reads them) and today's completed free quests. A new character has
+        // none and no quest in progress.
+        public readonly List<ulong> QuestCompletionSet = new List<ulong>();
+        public int DailyFreeQuestCompleteCount;
+
+        // By hangar index.
+        public readonly List<HangarShip> Ships = new List<HangarShip>();
+
+        // 0 while the character is in no team.
+        public uint TeamInstanceId;
 
         // Set by the first WorldEnterReq; a later one resumes.
         public bool HasEnteredWorld;
@@ -67,6 +96,7 @@ namespace GameServer
                 DSSpaceBasicVersion = SpaceBasicVersion,
                 DSPropertiesBasicVersion = PropertiesBasicVersion,
                 DSMotherShipBasicVersion = MotherShipBasicVersion,
+                DSQuestVersion = QuestVersion,
             };
         }
 
@@ -110,6 +140,62 @@ namespace GameServer
                 BasedSpaceStationId = SpaceStationId,
                 SolarSystemId = SolarSystemId,
                 Version = MotherShipBasicVersion,
+            };
+        }
+
+        /// <summary>
+        /// The hangar's section: the ship docked (state 0, in the hangar), no slot fitted (-1)
+        /// and nothing in its hold.
+        /// </summary>
+        public DSMotherShipHangarNtf BuildHangarNtf(HangarShip ship)
+        {
+            var data = new ProShipInstanceData
+            {
+                InstanceId = ship.InstanceId,
+                ShipConfigId = ship.ConfigId,
+                ShipName = ship.Name,
+            };
+            for (var i = 0; i < HighSlotCount; i++)
+            {
+                data.HighSlotList.Add(-1);
+            }
+            return new DSMotherShipHangarNtf
+            {
+                HangarInfo = new ProDSShipHangarInfo
+                {
+                    Index = ship.Index,
+                    StoreIndex = -1,
+                    Version = ship.Version,
+                    ShipInfo = data,
+                },
+            };
+        }
+
+        public DSQuestInfoNtf BuildQuestInfoNtf()
+        {
+            var ntf = new DSQuestInfoNtf
+            {
+                DailyFreeQuestCompleteCount = DailyFreeQuestCompleteCount,
+                Version = QuestVersion,
+            };
+            ntf.QuestCompletionSet.AddRange(QuestCompletionSet);
+            return ntf;
+        }
+
+        /// <summary>
+        /// How the team's other members see this one.
+        /// </summary>
+        public ProTeamMemberInfo BuildTeamMemberInfo()
+        {
+            return new ProTeamMemberInfo
+            {
+                PlayerName = Name,
+                CharLevel = Level,
+                CharAvatarId = AvatarId,
+                PlayerGameUserId = GameUserId,
+                CurrSolarSystemId = SolarSystemId,
+                IsInSpace = IsInSpace,
+                CurrSpaceStationId = IsInSpace ? 0 : SpaceStationId,
             };
         }
 
