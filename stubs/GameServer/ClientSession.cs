@@ -17,6 +17,7 @@ namespace GameServer
     ///       then the data sections whose version the client lacks, then PlayerInfoInitEndNtf
     ///   CreateCharactorReq -> CreateCharactorAck
     ///   WorldEnterReq -> WorldEnterAck, then SpaceStationEnterNtf for the station the character is based at
+    ///   TeamInfoReq (sent once the player is in the world) -> TeamInfoNtf
     ///   SolarSystemPlayerListReq, StationDynamicNpcTalkerStateReq (what the station screen asks
     ///       before it opens) -> their acks
     ///   ClientHeartBeatNtf, ClientSystemPushInfoSyncNtf: noted
@@ -143,6 +144,9 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_SolarSystemPlayerListReq:
                     OnSolarSystemPlayerListReq((SolarSystemPlayerListReq)package.Msg);
                     return;
+                case LibClientProtoProvider.MsgId_TeamInfoReq:
+                    OnTeamInfoReq();
+                    return;
                 case LibClientProtoProvider.MsgId_StationDynamicNpcTalkerStateReq:
                     // The stand-in places no dynamic NPC talker in any station.
                     Send(new StationDynamicNpcTalkerStateAck());
@@ -234,6 +238,7 @@ namespace GameServer
             if (character != null)
             {
                 ack.PlayerBasicStaticInfo = character.BuildBasicStaticInfo(now, m_settings.DisconnectTimeoutMilliseconds);
+                ack.ShipHangarsDSCount = character.Ships.Count;
             }
             Send(ack);
             m_log(string.Format("{0}: PlayerInfoInitReq -> {1}", m_name, character == null ? "create a character" : "player " + character.Name));
@@ -256,6 +261,19 @@ namespace GameServer
             if (req.DSMotherShipBasicVersion != character.MotherShipBasicVersion)
             {
                 Send(character.BuildMotherShipBasicNtf());
+            }
+            foreach (var ship in character.Ships)
+            {
+                // The client sends the version of each hangar it holds, in the order it took them.
+                var held = ship.Index < req.DSMotherShipHangarVersionList.Count ? req.DSMotherShipHangarVersionList[ship.Index] : 0;
+                if (held != ship.Version)
+                {
+                    Send(character.BuildHangarNtf(ship));
+                }
+            }
+            if (req.DSQuestVersion != character.QuestVersion)
+            {
+                Send(character.BuildQuestInfoNtf());
             }
             Send(new PlayerInfoInitEndNtf());
             m_playerInfoInited = true;
@@ -292,6 +310,26 @@ namespace GameServer
             {
                 Send(new SpaceStationEnterNtf { SpaceStationId = character.SpaceStationId });
             }
+        }
+
+        /// <summary>
+        /// The character's team and its members as they stand now; instance 0 and no member while
+        /// the character is in no team.
+        /// </summary>
+        private void OnTeamInfoReq()
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ntf = new TeamInfoNtf();
+            if (character != null && character.TeamInstanceId != 0)
+            {
+                ntf.TeamInstanceId = character.TeamInstanceId;
+                foreach (var member in m_store.ListTeamMembers(character.TeamInstanceId))
+                {
+                    ntf.Members.Add(member.BuildTeamMemberInfo());
+                }
+            }
+            m_log(string.Format("{0}: TeamInfoReq -> team {1}, {2} members", m_name, ntf.TeamInstanceId, ntf.Members.Count));
+            Send(ntf);
         }
 
         /// <summary>
