@@ -60,33 +60,22 @@ namespace EllaLio.ProjectX.Common
             {
                 return false;
             }
-            int scanCondCount = 0;
-            foreach (QuestCompleteCondInfo cond in condList)
+            return CheckScanConds(condList, cond =>
             {
-                bool isMet;
                 switch (cond.CondType)
                 {
                     case QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetType:
-                        isMet = planetInfo.Type == cond.P1;
-                        break;
+                        return planetInfo.Type == cond.P1;
                     case QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetMass:
-                        isMet = planetInfo.Mass >= cond.P1 * 10E+21 && planetInfo.Mass <= cond.P1 * 10E+22;
-                        break;
+                        return planetInfo.Mass >= cond.P1 * 10E+21 && planetInfo.Mass <= cond.P1 * 10E+22;
                     case QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetGravity:
                         // Gravity is held in m/s2 and shown in g; the condition is in tenths of g.
                         double gravity = planetInfo.Gravity / StandardGravity;
-                        isMet = gravity >= cond.P1 * 0.1 && gravity <= cond.P2 * 0.1;
-                        break;
+                        return gravity >= cond.P1 * 0.1 && gravity <= cond.P2 * 0.1;
                     default:
-                        continue;
+                        return null;
                 }
-                scanCondCount++;
-                if (isMet)
-                {
-                    metCount++;
-                }
-            }
-            return scanCondCount > 0 && metCount == scanCondCount;
+            }, out metCount);
         }
 
         /// <summary>
@@ -102,31 +91,21 @@ namespace EllaLio.ProjectX.Common
             {
                 return false;
             }
-            int scanCondCount = 0;
-            foreach (QuestCompleteCondInfo cond in condList)
+            return CheckScanConds(condList, cond =>
             {
-                bool isMet;
                 switch (cond.CondType)
                 {
                     case QuestCompleteCondType.QuestCompleteCondType_StarScanStarRadius:
                         // The radius is held in metres.
                         double radiusKm = starInfo.Radius / 1000;
-                        isMet = radiusKm >= cond.P1 && radiusKm <= cond.P2;
-                        break;
+                        return radiusKm >= cond.P1 && radiusKm <= cond.P2;
                     case QuestCompleteCondType.QuestCompleteCondType_StarScanStarAge:
                         // The age is held in billions of years, as the condition is.
-                        isMet = starInfo.Age >= cond.P1 && starInfo.Age <= cond.P2;
-                        break;
+                        return starInfo.Age >= cond.P1 && starInfo.Age <= cond.P2;
                     default:
-                        continue;
+                        return null;
                 }
-                scanCondCount++;
-                if (isMet)
-                {
-                    metCount++;
-                }
-            }
-            return scanCondCount > 0 && metCount == scanCondCount;
+            }, out metCount);
         }
 
         /// <summary>
@@ -142,24 +121,38 @@ namespace EllaLio.ProjectX.Common
             {
                 return false;
             }
-            int scanCondCount = 0;
-            foreach (QuestCompleteCondInfo cond in condList)
+            return CheckScanConds(condList, cond =>
             {
-                bool isMet;
                 switch (cond.CondType)
                 {
                     case QuestCompleteCondType.QuestCompleteCondType_SolarSystemScanPlanetCount:
                         int planetCount = solarSystemInfo.Planets != null ? solarSystemInfo.Planets.Count : 0;
-                        isMet = planetCount >= cond.P1 && planetCount <= cond.P2;
-                        break;
+                        return planetCount >= cond.P1 && planetCount <= cond.P2;
                     case QuestCompleteCondType.QuestCompleteCondType_SolarSystemScanIsInfected:
-                        isMet = isInfected;
-                        break;
+                        return isInfected;
                     default:
-                        continue;
+                        return null;
+                }
+            }, out metCount);
+        }
+
+        /// <summary>
+        /// Counts the conditions of the scan's kind (those isCondMet answers, not null) and those
+        /// met; the scan succeeds when it has some and meets all of them.
+        /// </summary>
+        private static bool CheckScanConds(List<QuestCompleteCondInfo> condList, Func<QuestCompleteCondInfo, bool?> isCondMet, out int metCount)
+        {
+            metCount = 0;
+            int scanCondCount = 0;
+            foreach (QuestCompleteCondInfo cond in condList)
+            {
+                bool? isMet = isCondMet(cond);
+                if (isMet == null)
+                {
+                    continue;
                 }
                 scanCondCount++;
-                if (isMet)
+                if (isMet.Value)
                 {
                     metCount++;
                 }
