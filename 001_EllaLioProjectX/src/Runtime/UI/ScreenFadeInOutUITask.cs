@@ -461,12 +461,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private readonly LayerDesc[] m_layerDescArray = new LayerDesc[]
         {
-            new LayerDesc("ScreenFadeInOutULayer", true),
+            new LayerDesc("ScreenFadeInOutUILayer", "Assets/GameProject/RuntimeAssets/UI/Prefabs/Common_ABS/ScreenFadeInOutUIPrefab.prefab") { m_isUILayer = true },
         };
 
         private readonly UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
         {
-            new UIControllerDesc("ScreenFadeInOutUIController", (int)EnumScreenFadeInOutUILayer.ScreenFadeInOut),
+            new UIControllerDesc("ScreenFadeInOutUIController", (int)EnumScreenFadeInOutUILayer.ScreenFadeInOut) { m_attachPath = "./", m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.ScreenFadeInOutUIController") },
         };
 
         private bool m_isFadeIn;                        // 淡入、淡出
