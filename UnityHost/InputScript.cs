@@ -17,7 +17,8 @@ namespace UnityHost
     ///                     onValueChanged, then the end of the edit with its onEndEdit); no TEXT types
     ///                     an empty field
     ///   wait N            N frames pass with no input
-    /// PATH is a GameObject name or the end of its path ("LoginPanel/EnterGameButton"); blank lines
+    /// PATH is a GameObject name or the end of its path ("LoginPanel/EnterGameButton"), in double
+    /// quotes when it holds spaces; a leading / anchors it at a scene root. Blank lines
     /// and lines starting with # are skipped.
     /// </summary>
     public sealed class InputScript
@@ -37,6 +38,16 @@ namespace UnityHost
                 var line = raw.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
                 var parts = line.Split(new[] { ' ', '\t' }, 3, StringSplitOptions.RemoveEmptyEntries);
+                int quote = line.IndexOf('"');
+                if (parts.Length > 1 && parts[1].StartsWith("\"") && line.IndexOf('"', quote + 1) > quote)
+                {
+                    // A quoted PATH may hold spaces ("Scroll View/Viewport/Content/Item").
+                    int close = line.IndexOf('"', quote + 1);
+                    var rest = line.Substring(close + 1).Trim();
+                    parts = rest.Length > 0
+                        ? new[] { parts[0], line.Substring(quote + 1, close - quote - 1), rest }
+                        : new[] { parts[0], line.Substring(quote + 1, close - quote - 1) };
+                }
                 var verb = parts[0];
                 bool ok = verb == "click" ? parts.Length == 2
                         : verb == "text" ? parts.Length >= 2

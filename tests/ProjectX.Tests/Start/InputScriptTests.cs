@@ -21,7 +21,7 @@ namespace ProjectX.Tests.Start
             {
                 "# comment",
                 "text InputScriptPanel/NameField  Ella Lio",
-                "click InputScriptPanel/OkButton",
+                "click \"InputScriptPanel/OkButton\"",
             });
             var script = InputScript.Load(file);
             File.Delete(file);
