@@ -1182,47 +1182,17 @@ namespace EllaLio.ProjectX.Common.Client
 
         public bool CheckForFleetSetFormationType(string gameUserId, ulong fleetId, int formationType, out int errCode)
         {
-            GuildFleetInfo fleet = GetFleetWithPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, out errCode);
-            if (fleet == null)
-            {
-                return false;
-            }
-            if (fleet.m_formationConfId == formationType)
-            {
-                errCode = ErrorCode.ErrCodeGuildFleetFormationSettingIgnored;
-                return false;
-            }
-            return true;
+            return CheckForFleetCommanderSetting(gameUserId, fleetId, fleet => fleet.m_formationConfId == formationType, ErrorCode.ErrCodeGuildFleetFormationSettingIgnored, out errCode);
         }
 
         public bool CheckForFleetSetFormationActive(string gameUserId, ulong fleetId, bool isActive, out int errCode)
         {
-            GuildFleetInfo fleet = GetFleetWithPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, out errCode);
-            if (fleet == null)
-            {
-                return false;
-            }
-            if (fleet.m_isFormationActive == isActive)
-            {
-                errCode = ErrorCode.ErrCodeGuildFormationActiveSettingIgnored;
-                return false;
-            }
-            return true;
+            return CheckForFleetCommanderSetting(gameUserId, fleetId, fleet => fleet.m_isFormationActive == isActive, ErrorCode.ErrCodeGuildFormationActiveSettingIgnored, out errCode);
         }
 
         public bool CheckForFleetSetAllowToJoinFleetManual(string gameUserId, ulong fleetId, bool allowToJoinFleetManual, out int errCode)
         {
-            GuildFleetInfo fleet = GetFleetWithPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, out errCode);
-            if (fleet == null)
-            {
-                return false;
-            }
-            if (fleet.m_allowToJoinFleetManual == allowToJoinFleetManual)
-            {
-                errCode = ErrorCode.ErrCodeGuildFleetAllowToJoinManualSettingIgnored;
-                return false;
-            }
-            return true;
+            return CheckForFleetCommanderSetting(gameUserId, fleetId, fleet => fleet.m_allowToJoinFleetManual == allowToJoinFleetManual, ErrorCode.ErrCodeGuildFleetAllowToJoinManualSettingIgnored, out errCode);
         }
 
         /// <summary>
@@ -1439,6 +1409,25 @@ namespace EllaLio.ProjectX.Common.Client
         public bool CheckForGuildFleetProtectTarget(string gameUserId, ulong fleetId, out int errCode)
         {
             return GetFleetWithAnyPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, FleetPosition.FleetPosition_FireController, out errCode) != null;
+        }
+
+        /// <summary>
+        /// A fleet setting is changed by the fleet's commander, and only to another value
+        /// (isUnchanged: the fleet already has it; then ignoredErrCode).
+        /// </summary>
+        private bool CheckForFleetCommanderSetting(string gameUserId, ulong fleetId, System.Func<GuildFleetInfo, bool> isUnchanged, int ignoredErrCode, out int errCode)
+        {
+            GuildFleetInfo fleet = GetFleetWithPosition(gameUserId, fleetId, FleetPosition.FleetPosition_Commander, out errCode);
+            if (fleet == null)
+            {
+                return false;
+            }
+            if (isUnchanged(fleet))
+            {
+                errCode = ignoredErrCode;
+                return false;
+            }
+            return true;
         }
 
         private GuildMemberInfo GetMember(string gameUserId, out int errCode)
