@@ -349,6 +349,36 @@ namespace EllaLio.ProjectX.Common
             }
         }
 
+        /// <summary>
+        /// An invisibility process ended or was cancelled: it leaves the processing list, and a
+        /// ship that had turned invisible is shown again (true).
+        /// </summary>
+        protected bool StopInvisibleProcess(LBSpaceProcess process)
+        {
+            m_processingList.Remove(process);
+            if (!m_ownerShip.GetLBSpaceObject().IsInvisible())
+            {
+                return false;
+            }
+            m_ownerShip.GetLBSpaceObject().OnInvisibleEnd();
+            return true;
+        }
+
+        /// <summary>
+        /// Follows a launch the server decided, once the group has paid for it: the process is
+        /// registered with the ship's container and kept in the processing list until it ends,
+        /// listeners hear of the launch at its target (onLaunch raises the group's own launch
+        /// event) and the launch cycle starts.
+        /// </summary>
+        protected void StartSyncLaunch(LBSpaceProcess process, ILBSpaceTarget launchTarget, Action onLaunch)
+        {
+            m_ownerShip.GetLBProcessContainer().RegistProcess(process);
+            m_processingList.Add(process);
+            FireEventOnLaunch2Target(this, launchTarget);
+            onLaunch();
+            FireEventOnLaynchCycleStart(this);
+        }
+
         public void CancelLaunchProcessByDestTarget(ILBSpaceTarget target)
         {
             if (target == null)

@@ -40,6 +40,22 @@ namespace EllaLio.ProjectX.Common
             return ConfigDataHelper.ConfigDataLoader.GetConfigDataShipSuperEquipRunningInfo(runningId);
         }
 
+        /// <summary>
+        /// Applies a launch the server decided; a dead owner ignores it and returns false. A super
+        /// equip is paid for with its own energy bar, which the launch empties; then the launch is
+        /// followed as StartSyncLaunch says.
+        /// </summary>
+        protected bool ApplySyncLaunch(LBSpaceProcess process, ILBSpaceTarget launchTarget, Action onLaunch)
+        {
+            if (m_ownerShip.IsDead())
+            {
+                return false;
+            }
+            ClearEnergy();
+            StartSyncLaunch(process, launchTarget, onLaunch);
+            return true;
+        }
+
         public ConfigDataShipSuperEquipInfo GetConfInfo()
         {
             return m_confInfo;

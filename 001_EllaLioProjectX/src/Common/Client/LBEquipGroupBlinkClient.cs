@@ -52,14 +52,7 @@ namespace EllaLio.ProjectX.Common.Client
             }
             m_readyForLaunchTime = groupCDEndTime;
             PayLaunchCost(process);
-            m_ownerShip.GetLBProcessContainer().RegistProcess(process);
-            m_processingList.Add(process);
-            FireEventOnLaunch2Target(this, m_ownerShip);
-            if (EventOnEquipLaunch != null)
-            {
-                EventOnEquipLaunch(this, process);
-            }
-            FireEventOnLaynchCycleStart(this);
+            StartSyncLaunch(process, m_ownerShip, () => EventOnEquipLaunch?.Invoke(this, process));
             return true;
         }
 

@@ -49,18 +49,11 @@ namespace EllaLio.ProjectX.Common.Client
             }
             m_readyForLaunchTime = groupCDEndTime;
             PayLaunchCost(process);
-            m_ownerShip.GetLBProcessContainer().RegistProcess(process);
-            m_processingList.Add(process);
             if (FuncCompClient != null)
             {
                 FuncCompClient.OnProcessStart(process);
             }
-            FireEventOnLaunch2Target(this, m_ownerShip);
-            if (EventOnEquipLaunch != null)
-            {
-                EventOnEquipLaunch(this, process);
-            }
-            FireEventOnLaynchCycleStart(this);
+            StartSyncLaunch(process, m_ownerShip, () => EventOnEquipLaunch?.Invoke(this, process));
             return true;
         }
 
@@ -134,15 +127,11 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         protected void OnInvisibleProcessStop(LBSpaceProcess process)
         {
-            m_processingList.Remove(process);
             if (FuncCompClient != null)
             {
                 FuncCompClient.OnProcessStop(process);
             }
-            if (m_ownerShip.GetLBSpaceObject().IsInvisible())
-            {
-                m_ownerShip.GetLBSpaceObject().OnInvisibleEnd();
-            }
+            StopInvisibleProcess(process);
         }
     }
 }

@@ -37,21 +37,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public bool OnSyncEventLaunch(LBSpaceProcessEquipAddEnergyAndAttachBufLaunch process)
         {
-            if (m_ownerShip.IsDead())
-            {
-                return false;
-            }
-            // A super equip is paid for with its own energy bar, which the launch empties.
-            ClearEnergy();
-            m_ownerShip.GetLBProcessContainer().RegistProcess(process);
-            m_processingList.Add(process);
-            FireEventOnLaunch2Target(this, m_ownerShip);
-            if (EventOnEquipLaunch != null)
-            {
-                EventOnEquipLaunch(this, process);
-            }
-            FireEventOnLaynchCycleStart(this);
-            return true;
+            return ApplySyncLaunch(process, m_ownerShip, () => EventOnEquipLaunch?.Invoke(this, process));
         }
 
         public void OnProcessStartCharge(LBSpaceProcessEquipLaunchBase process)

@@ -45,20 +45,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public bool OnSyncEventLaunchForBlink(LBSpaceProcessEquipBlinkLaunch process)
         {
-            if (m_ownerShip.IsDead())
-            {
-                return false;
-            }
-            ClearEnergy();
-            m_ownerShip.GetLBProcessContainer().RegistProcess(process);
-            m_processingList.Add(process);
-            FireEventOnLaunch2Target(this, m_ownerShip);
-            if (EventOnEquipLaunchForBlink != null)
-            {
-                EventOnEquipLaunchForBlink(this, process);
-            }
-            FireEventOnLaynchCycleStart(this);
-            return true;
+            return ApplySyncLaunch(process, m_ownerShip, () => EventOnEquipLaunchForBlink?.Invoke(this, process));
         }
 
         /// <summary>

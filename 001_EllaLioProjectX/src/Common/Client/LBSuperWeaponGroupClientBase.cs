@@ -63,14 +63,7 @@ namespace EllaLio.ProjectX.Common.Client
                 return false;
             }
             ClearEnergy();
-            m_ownerShip.GetLBProcessContainer().RegistProcess(process);
-            m_processingList.Add(process);
-            FireEventOnLaunch2Target(this, process.GetDestTarget());
-            if (EventOnWeaponLaunch != null)
-            {
-                EventOnWeaponLaunch(this, process);
-            }
-            FireEventOnLaynchCycleStart(this);
+            StartSyncLaunch(process, process.GetDestTarget(), () => EventOnWeaponLaunch?.Invoke(this, process));
             return true;
         }
 

@@ -47,14 +47,7 @@ namespace EllaLio.ProjectX.Common.Client
                 return false;
             }
             m_readyForLaunchTime = groupCDEndTime;
-            m_ownerShip.GetLBProcessContainer().RegistProcess(process);
-            m_processingList.Add(process);
-            FireEventOnLaunch2Target(this, m_ownerShip);
-            if (EventOnEquipLaunch != null)
-            {
-                EventOnEquipLaunch(this, process);
-            }
-            FireEventOnLaynchCycleStart(this);
+            StartSyncLaunch(process, m_ownerShip, () => EventOnEquipLaunch?.Invoke(this, process));
             return true;
         }
 
@@ -135,14 +128,9 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         private void OnInvisibleProcessStop(LBSpaceProcess process)
         {
-            m_processingList.Remove(process);
-            if (m_ownerShip.GetLBSpaceObject().IsInvisible())
+            if (StopInvisibleProcess(process) && EventOnEquipEffectEnd != null)
             {
-                m_ownerShip.GetLBSpaceObject().OnInvisibleEnd();
-                if (EventOnEquipEffectEnd != null)
-                {
-                    EventOnEquipEffectEnd(m_ownerShip.GetSpaceCtx().GetCurrTime());
-                }
+                EventOnEquipEffectEnd(m_ownerShip.GetSpaceCtx().GetCurrTime());
             }
         }
     }
