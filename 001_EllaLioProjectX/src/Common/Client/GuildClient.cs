@@ -1200,11 +1200,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public bool CheckForFleetMemberJoin(string gameUserId, ulong fleetId, out int errCode)
         {
-            if (GetMember(gameUserId, out errCode) == null)
-            {
-                return false;
-            }
-            GuildFleetInfo fleet = GetFleet(fleetId, out errCode);
+            GuildFleetInfo fleet = GetFleetForMember(gameUserId, null, fleetId, out errCode);
             if (fleet == null)
             {
                 return false;
@@ -1245,30 +1241,17 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 return false;
             }
-            if (m_dc.GetGuildFleetMemberInfo(fleetId, destGameUserId) == null)
-            {
-                errCode = ErrorCode.ErrCodeGuildTargetMemberNotFound;
-                return false;
-            }
-            return true;
+            return GetTargetFleetMember(fleetId, destGameUserId, out errCode) != null;
         }
 
         public bool CheckForFleetDismiss(string gameUserId, ulong fleetId, out int errCode)
         {
-            if (GetMemberWithPermission(gameUserId, GuildPermission.GuildPermission_FleetDismiss, out errCode) == null)
-            {
-                return false;
-            }
-            return GetFleet(fleetId, out errCode) != null;
+            return GetFleetForMember(gameUserId, GuildPermission.GuildPermission_FleetDismiss, fleetId, out errCode) != null;
         }
 
         public bool CheckForFleetRename(string gameUserId, ulong fleetId, string fleetName, out int errCode)
         {
-            if (GetMemberWithPermission(gameUserId, GuildPermission.GuildPermission_FleetRename, out errCode) == null)
-            {
-                return false;
-            }
-            if (GetFleet(fleetId, out errCode) == null)
+            if (GetFleetForMember(gameUserId, GuildPermission.GuildPermission_FleetRename, fleetId, out errCode) == null)
             {
                 return false;
             }
@@ -1282,29 +1265,16 @@ namespace EllaLio.ProjectX.Common.Client
 
         public bool CheckForFleetDetailInfoReq(string gameUserId, ulong fleetId, out int errCode)
         {
-            if (GetMember(gameUserId, out errCode) == null)
-            {
-                return false;
-            }
-            return GetFleet(fleetId, out errCode) != null;
+            return GetFleetForMember(gameUserId, null, fleetId, out errCode) != null;
         }
 
         public bool CheckForGuildFleetSetCommanderReq(string gameUserId, ulong fleetId, string destGameUserId, out int errCode)
         {
-            if (GetMemberWithPermission(gameUserId, GuildPermission.GuildPermission_FleetSetCommander, out errCode) == null)
+            if (GetFleetForMember(gameUserId, GuildPermission.GuildPermission_FleetSetCommander, fleetId, out errCode) == null)
             {
                 return false;
             }
-            if (GetFleet(fleetId, out errCode) == null)
-            {
-                return false;
-            }
-            if (m_dc.GetGuildFleetMemberInfo(fleetId, destGameUserId) == null)
-            {
-                errCode = ErrorCode.ErrCodeGuildTargetMemberNotFound;
-                return false;
-            }
-            return true;
+            return GetTargetFleetMember(fleetId, destGameUserId, out errCode) != null;
         }
 
         /// <summary>
@@ -1335,10 +1305,9 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 return false;
             }
-            GuildFleetMemberInfo dest = m_dc.GetGuildFleetMemberInfo(fleetId, destGameUserId);
+            GuildFleetMemberInfo dest = GetTargetFleetMember(fleetId, destGameUserId, out errCode);
             if (dest == null)
             {
-                errCode = ErrorCode.ErrCodeGuildTargetMemberNotFound;
                 return false;
             }
             if (positionList == null || positionList.Count == 0)
@@ -1371,10 +1340,9 @@ namespace EllaLio.ProjectX.Common.Client
                 }
                 return false;
             }
-            GuildFleetMemberInfo dest = m_dc.GetGuildFleetMemberInfo(fleetId, destGameUserId);
+            GuildFleetMemberInfo dest = GetTargetFleetMember(fleetId, destGameUserId, out errCode);
             if (dest == null)
             {
-                errCode = ErrorCode.ErrCodeGuildTargetMemberNotFound;
                 return false;
             }
             if (dest.CheckFleetPosition(position))
@@ -1465,6 +1433,26 @@ namespace EllaLio.ProjectX.Common.Client
                 errCode = ErrorCode.ErrCodeGuildFleetNotExist;
             }
             return fleet;
+        }
+
+        /// <summary>
+        /// The fleet, when gameUserId is a member of the guild (holding the permission, if one is
+        /// given) and the fleet exists.
+        /// </summary>
+        private GuildFleetInfo GetFleetForMember(string gameUserId, GuildPermission? permission, ulong fleetId, out int errCode)
+        {
+            GuildMemberInfo member = permission.HasValue ? GetMemberWithPermission(gameUserId, permission.Value, out errCode) : GetMember(gameUserId, out errCode);
+            return member == null ? null : GetFleet(fleetId, out errCode);
+        }
+
+        /// <summary>
+        /// The member a fleet request is aimed at, when destGameUserId is in the fleet.
+        /// </summary>
+        private GuildFleetMemberInfo GetTargetFleetMember(ulong fleetId, string destGameUserId, out int errCode)
+        {
+            GuildFleetMemberInfo dest = m_dc.GetGuildFleetMemberInfo(fleetId, destGameUserId);
+            errCode = dest == null ? ErrorCode.ErrCodeGuildTargetMemberNotFound : 0;
+            return dest;
         }
 
         private GuildFleetInfo GetFleetWithPosition(string gameUserId, ulong fleetId, FleetPosition position, out int errCode)
