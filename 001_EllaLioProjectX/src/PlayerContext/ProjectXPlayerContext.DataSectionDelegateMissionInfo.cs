@@ -60,39 +60,27 @@ namespace EllaLio.ProjectX.PlayerContext
 
             public void UpdateDelegateMission(ulong signalInsId, DelegateMissionState state)
             {
-                DelegateMissionInfo mission = GetMission(signalInsId);
-                if (mission == null)
-                {
-                    return;
-                }
-                mission.m_state = state;
-                SetDirty();
+                UpdateMission(signalInsId, mission => mission.m_state = state);
             }
 
             public void UpdateDelegateMission4Complete(ulong signalInsId, DelegateMissionState state, DateTime completeTime, List<ItemInfo> completeReward, List<ItemInfo> processReward)
             {
-                DelegateMissionInfo mission = GetMission(signalInsId);
-                if (mission == null)
+                UpdateMission(signalInsId, mission =>
                 {
-                    return;
-                }
-                mission.m_state = state;
-                mission.m_completeTime = completeTime;
-                mission.m_completeRewardList = completeReward ?? new List<ItemInfo>();
-                mission.m_processRewardList = processReward ?? new List<ItemInfo>();
-                SetDirty();
+                    mission.m_state = state;
+                    mission.m_completeTime = completeTime;
+                    mission.m_completeRewardList = completeReward ?? new List<ItemInfo>();
+                    mission.m_processRewardList = processReward ?? new List<ItemInfo>();
+                });
             }
 
             public void UpdateDelegateMission4InvadeStart(ulong signalInsId, PlayerSimpleInfo invadingPlayeInfo, DateTime invadingStartTime)
             {
-                DelegateMissionInfo mission = GetMission(signalInsId);
-                if (mission == null)
+                UpdateMission(signalInsId, mission =>
                 {
-                    return;
-                }
-                mission.m_currInvadingPlayerInfo = invadingPlayeInfo;
-                mission.m_invadeStartTime = invadingStartTime;
-                SetDirty();
+                    mission.m_currInvadingPlayerInfo = invadingPlayeInfo;
+                    mission.m_invadeStartTime = invadingStartTime;
+                });
             }
 
             /// <summary>
@@ -101,18 +89,15 @@ namespace EllaLio.ProjectX.PlayerContext
             /// </summary>
             public void UpdateDelegateMission4InvadeEnd(ulong signalInsId, DelegateMissionInvadeInfo invadeInfo)
             {
-                DelegateMissionInfo mission = GetMission(signalInsId);
-                if (mission == null)
+                UpdateMission(signalInsId, mission =>
                 {
-                    return;
-                }
-                if (invadeInfo != null)
-                {
-                    mission.m_invadeInfoList.Add(invadeInfo);
-                }
-                mission.m_currInvadingPlayerInfo = null;
-                mission.m_invadeStartTime = DateTime.MinValue;
-                SetDirty();
+                    if (invadeInfo != null)
+                    {
+                        mission.m_invadeInfoList.Add(invadeInfo);
+                    }
+                    mission.m_currInvadingPlayerInfo = null;
+                    mission.m_invadeStartTime = DateTime.MinValue;
+                });
             }
 
             public void AddHistoryDelegateMission(DelegateMissionInfo info)
@@ -130,9 +115,18 @@ namespace EllaLio.ProjectX.PlayerContext
                 return m_historyMissionList;
             }
 
-            private DelegateMissionInfo GetMission(ulong signalInsId)
+            /// <summary>
+            /// Changes the mission on the signal, if it has one.
+            /// </summary>
+            private void UpdateMission(ulong signalInsId, Action<DelegateMissionInfo> change)
             {
-                return m_missionList.Find(m => GetSignalInsId(m) == signalInsId);
+                DelegateMissionInfo mission = m_missionList.Find(m => GetSignalInsId(m) == signalInsId);
+                if (mission == null)
+                {
+                    return;
+                }
+                change(mission);
+                SetDirty();
             }
 
             private static ulong GetSignalInsId(DelegateMissionInfo mission)
