@@ -45,13 +45,13 @@ namespace EllaLio.ZendaNex.Runtime.UI
 
         // The player context whose connection and login events are hooked now.
         private PlayerContextBase m_eventPlayerContext;
-        private bool m_isWaitingMsgAck;
-        private int m_waitingMsgAckSerial;
+        private readonly UITaskDelayedAction m_msgAckTimeOut;
 
         protected LoginUITaskBase(string name)
             : base(name)
         {
             m_loginTaskState = LoginState.Inited;
+            m_msgAckTimeOut = new UITaskDelayedAction(this, OnWaitingMsgAckOutTime);
         }
 
         protected override bool OnStart(UIIntent intent, Action<bool> onPipelineEnd)
@@ -74,7 +74,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
 
         protected override void OnStop()
         {
-            StopWaitingMsgAck();
+            m_msgAckTimeOut.Cancel();
             UnregisterPlayerContextEvents();
             base.OnStop();
         }
@@ -320,11 +320,11 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 m_authLoginServerAddress, m_authLoginServerPort, m_gameUserId));
             m_loginTaskState = LoginState.StartAuthLogin;
             RegisterPlayerContextEvents();
-            StartWaitingMsgAck();
+            m_msgAckTimeOut.Post(LoginMsgAckTimeOutSeconds);
             if (!StartGameAuthLogin())
             {
                 Debug.LogError("LoginUITaskBase.StartAuthLogin fail to start the auth login");
-                StopWaitingMsgAck();
+                m_msgAckTimeOut.Cancel();
                 OnLoginByAuthTokenAck(LoginStartFailedResult, null, false);
             }
         }
@@ -346,7 +346,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
         /// </summary>
         protected virtual bool OnLoginByAuthTokenAck(int ret, string sessionToken, bool needRedirect)
         {
-            StopWaitingMsgAck();
+            m_msgAckTimeOut.Cancel();
             if (ret != 0)
             {
                 ClearGameServerLoginState();
@@ -370,12 +370,12 @@ namespace EllaLio.ZendaNex.Runtime.UI
             Debug.Log("LoginUITaskBase.StartSessionLogin");
             m_loginTaskState = LoginState.StartSessionLogin;
             RegisterPlayerContextEvents();
-            StartWaitingMsgAck();
+            m_msgAckTimeOut.Post(LoginMsgAckTimeOutSeconds);
             if (StartGameSessionLogin())
             {
                 return;
             }
-            StopWaitingMsgAck();
+            m_msgAckTimeOut.Cancel();
             // A session kept from an earlier run can only be used on a connection of this run;
             // with none, log in anew when there is an auth token.
             if (!string.IsNullOrEmpty(m_authtoken))
@@ -400,7 +400,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
         /// </summary>
         protected virtual bool OnLoginBySessionTokenAck(int ret)
         {
-            StopWaitingMsgAck();
+            m_msgAckTimeOut.Cancel();
             if (ret != 0)
             {
                 ClearGameServerLoginState();
@@ -463,7 +463,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
         /// </summary>
         protected void ClearGameServerLoginState()
         {
-            StopWaitingMsgAck();
+            m_msgAckTimeOut.Cancel();
             var playerCtx = m_eventPlayerContext ?? GameManager.Instance.PlayerContext;
             UnregisterPlayerContextEvents();
             if (playerCtx != null)
@@ -483,26 +483,6 @@ namespace EllaLio.ZendaNex.Runtime.UI
         protected abstract void OnGameServerNetworkError();
 
         protected abstract void OnWaitingMsgAckOutTime();
-
-        private void StartWaitingMsgAck()
-        {
-            m_isWaitingMsgAck = true;
-            var serial = ++m_waitingMsgAckSerial;
-            PostDelayTimeExecuteAction(() =>
-            {
-                if (m_isWaitingMsgAck && serial == m_waitingMsgAckSerial && State != TaskState.Stopped)
-                {
-                    m_isWaitingMsgAck = false;
-                    OnWaitingMsgAckOutTime();
-                }
-            }, LoginMsgAckTimeOutSeconds);
-        }
-
-        private void StopWaitingMsgAck()
-        {
-            m_isWaitingMsgAck = false;
-            ++m_waitingMsgAckSerial;
-        }
 
         private void RegisterPlayerContextEvents()
         {

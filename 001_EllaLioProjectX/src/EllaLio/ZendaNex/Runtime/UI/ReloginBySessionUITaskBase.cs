@@ -31,15 +31,16 @@ namespace EllaLio.ZendaNex.Runtime.UI
 
         private PlayerContextBase m_eventPlayerContext;
         private float m_lastReloginTime = float.MinValue;
-        private int m_reloginSerial;
-        private bool m_isWaitingMsgAck;
-        private int m_waitingMsgAckSerial;
+        private readonly UITaskDelayedAction m_delayedRelogin;
+        private readonly UITaskDelayedAction m_msgAckTimeOut;
         private Action<object> m_onPlayerInfoInitAck;
         private Action m_onPlayerInfoInitEnd;
 
         protected ReloginBySessionUITaskBase(string name)
             : base(name)
         {
+            m_delayedRelogin = new UITaskDelayedAction(this, DoRelogin);
+            m_msgAckTimeOut = new UITaskDelayedAction(this, OnWaitingMsgAckOutTime);
             RegisterModesDefine(ReloginUITaskModeWaitForReloginConfirm,
                 ReloginUITaskModeWaitForReloginProcessing,
                 ReloginUITaskModeWaitReturnToLoginConfirm,
@@ -135,20 +136,14 @@ namespace EllaLio.ZendaNex.Runtime.UI
         /// </summary>
         protected void StartRelogin()
         {
-            var serial = ++m_reloginSerial;
             float wait = m_lastReloginTime + GetReloginCoolDownTime() - Time.unscaledTime;
             if (wait > 0)
             {
                 Debug.Log(string.Format("ReloginBySessionUITaskBase.StartRelogin in {0:F1} s", wait));
-                PostDelayTimeExecuteAction(() =>
-                {
-                    if (serial == m_reloginSerial && State != TaskState.Stopped)
-                    {
-                        DoRelogin();
-                    }
-                }, wait);
+                m_delayedRelogin.Post(wait);
                 return;
             }
+            m_delayedRelogin.Cancel();
             DoRelogin();
         }
 
@@ -170,7 +165,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
             GameManager.Instance.Clear4Relogin();
             m_loginTaskState = LoginState.StartSessionLogin;
             RegisterPlayerContextEvents();
-            StartWaitingMsgAck();
+            m_msgAckTimeOut.Post(ReloginMsgAckTimeOutSeconds);
             m_waitForStartGameSessionLogin = true;
             if (playerCtx.DisconnectGameServer())
             {
@@ -190,8 +185,8 @@ namespace EllaLio.ZendaNex.Runtime.UI
         /// </summary>
         private void EndReloginAttempt()
         {
-            ++m_reloginSerial;
-            StopWaitingMsgAck();
+            m_delayedRelogin.Cancel();
+            m_msgAckTimeOut.Cancel();
             m_waitForStartGameSessionLogin = false;
             UnhookPlayerInfoEvents();
             if (m_loginTaskState != LoginState.PlayerInfoInitEnd)
@@ -205,7 +200,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
         /// </summary>
         protected virtual void OnLoginBySessionTokenAck(int ret)
         {
-            StopWaitingMsgAck();
+            m_msgAckTimeOut.Cancel();
             if (ret != 0)
             {
                 Debug.LogError(string.Format("ReloginBySessionUITaskBase.OnLoginBySessionTokenAck ret={0}", ret));
@@ -214,7 +209,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
             }
             var playerCtx = GameManager.Instance.PlayerContext;
             m_loginTaskState = LoginState.StartPlayerInfoInit;
-            StartWaitingMsgAck();
+            m_msgAckTimeOut.Post(ReloginMsgAckTimeOutSeconds);
             if (IsNeedCheckLocalDataCache())
             {
                 m_onPlayerInfoInitAck = OnPlayerInfoInitAck4Check;
@@ -240,7 +235,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
             if (!playerCtx.IsDataCacheDirtyByPlayerInfoInitAck(msg, out isCritical))
             {
                 // The data kept here is current.
-                StopWaitingMsgAck();
+                m_msgAckTimeOut.Cancel();
                 OnPlayerInfoInitEnd();
                 return;
             }
@@ -261,7 +256,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
             m_onPlayerInfoInitEnd = () =>
             {
                 UnhookPlayerInfoEvents();
-                StopWaitingMsgAck();
+                m_msgAckTimeOut.Cancel();
                 OnPlayerInfoInitEnd();
             };
             playerCtx.EventOnPlayerInfoInitEnd += m_onPlayerInfoInitEnd;
@@ -353,26 +348,6 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 playerCtx.CloseGameServerConnection();
             }
             ShowWaitForReloginConfirmUI();
-        }
-
-        private void StartWaitingMsgAck()
-        {
-            m_isWaitingMsgAck = true;
-            var serial = ++m_waitingMsgAckSerial;
-            PostDelayTimeExecuteAction(() =>
-            {
-                if (m_isWaitingMsgAck && serial == m_waitingMsgAckSerial && State != TaskState.Stopped)
-                {
-                    m_isWaitingMsgAck = false;
-                    OnWaitingMsgAckOutTime();
-                }
-            }, ReloginMsgAckTimeOutSeconds);
-        }
-
-        private void StopWaitingMsgAck()
-        {
-            m_isWaitingMsgAck = false;
-            ++m_waitingMsgAckSerial;
         }
 
         private void RegisterPlayerContextEvents()
