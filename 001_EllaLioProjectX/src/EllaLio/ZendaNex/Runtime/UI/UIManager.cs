@@ -175,28 +175,8 @@ namespace EllaLio.ZendaNex.Runtime.UI
         public UITaskBase StartUITaskWithPrepare(UIIntent intent, Action<bool> onPrepareEnd = null, bool pushIntentToStack = false,
             Action<bool> onPipelineEnd = null, Action redirectPipLineOnAllResReady = null)
         {
-            if (intent == null)
-            {
-                Debug.LogError("UIManager.StartUITaskWithPrepare fail: intent == null");
-                return null;
-            }
-            var task = GetOrCreateUITask(intent.TargetTaskName);
-            if (task == null)
-            {
-                return null;
-            }
-            task.PrepareForStartOrResume(intent, (ret) =>
-            {
-                if (onPrepareEnd != null)
-                {
-                    onPrepareEnd(ret);
-                }
-                if (ret)
-                {
-                    StartUITask(intent, pushIntentToStack, false, redirectPipLineOnAllResReady, onPipelineEnd);
-                }
-            });
-            return task;
+            return PrepareUITask("StartUITaskWithPrepare", intent, onPrepareEnd,
+                () => StartUITask(intent, pushIntentToStack, false, redirectPipLineOnAllResReady, onPipelineEnd));
         }
 
         /// <summary>
@@ -389,9 +369,18 @@ namespace EllaLio.ZendaNex.Runtime.UI
 
         public UITaskBase ReturnUITaskWithPrepare(UIIntent intent, Action<bool> onPrepareEnd = null, Action<bool> onPipelineEnd = null)
         {
+            return PrepareUITask("ReturnUITaskWithPrepare", intent, onPrepareEnd, () => ReturnUITask(intent, onPipelineEnd));
+        }
+
+        /// <summary>
+        /// Lets the intent's task prepare for it (PrepareForStartOrResume), tells onPrepareEnd the
+        /// result and, when the preparation succeeded, goes on with onPrepared.
+        /// </summary>
+        private UITaskBase PrepareUITask(string caller, UIIntent intent, Action<bool> onPrepareEnd, Action onPrepared)
+        {
             if (intent == null)
             {
-                Debug.LogError("UIManager.ReturnUITaskWithPrepare fail: intent == null");
+                Debug.LogError(string.Format("UIManager.{0} fail: intent == null", caller));
                 return null;
             }
             var task = GetOrCreateUITask(intent.TargetTaskName);
@@ -407,7 +396,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 }
                 if (ret)
                 {
-                    ReturnUITask(intent, onPipelineEnd);
+                    onPrepared();
                 }
             });
             return task;
