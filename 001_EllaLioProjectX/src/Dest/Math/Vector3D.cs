@@ -3,6 +3,7 @@ using System;
 
 namespace Dest.Math
 {
+    [Serializable]
     public struct Vector3D : IEquatable<Vector3D>
     {
         public const double Epsilon = 1e-10;
