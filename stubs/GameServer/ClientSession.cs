@@ -23,7 +23,7 @@ namespace GameServer
     ///   ClientHeartBeatNtf, ClientSystemPushInfoSyncNtf: noted
     /// and every HeartbeatInterval a logged-in client gets ServerHeartBeatNtf.
     /// </summary>
-    public class ClientSession
+    public partial class ClientSession
     {
         public const int PlayerListPageSize = 20;
 
@@ -146,6 +146,12 @@ namespace GameServer
                     return;
                 case LibClientProtoProvider.MsgId_TeamInfoReq:
                     OnTeamInfoReq();
+                    return;
+                case LibClientProtoProvider.MsgId_UserGuideStepCompletedNtf:
+                    OnUserGuideStepCompletedNtf((UserGuideStepCompletedNtf)package.Msg);
+                    return;
+                case LibClientProtoProvider.MsgId_UserGuideSaveGroup4CompletedReq:
+                    OnUserGuideSaveGroup4CompletedReq((UserGuideSaveGroup4CompletedReq)package.Msg);
                     return;
                 case LibClientProtoProvider.MsgId_StationDynamicNpcTalkerStateReq:
                     // The stand-in places no dynamic NPC talker in any station.

@@ -9,7 +9,7 @@ namespace GameServer
     /// A character as the server keeps it, with the version of each data section it sends. A
     /// section goes to the client at PlayerInfoInit when the version the client holds differs.
     /// </summary>
-    public class PlayerCharacter
+    public partial class PlayerCharacter
     {
         /// <summary>
         /// A ship in one of the character's hangars, with its own data section version.

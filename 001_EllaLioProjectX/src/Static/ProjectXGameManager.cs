@@ -51,7 +51,7 @@ namespace EllaLio.ProjectX.Static
 
         protected override bool InitlizeGameSetting(string gameSettingTypeName = null)
         {
-            return base.InitlizeGameSetting(typeof(GameClientSetting).FullName);
+            return base.InitlizeGameSetting(typeof(ProjectXGameClientSetting).FullName);
         }
 
         protected override string GetDefaultLocalization()

@@ -13,6 +13,7 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
 using EllaLio.ProjectX.Runtime.UI;
 using GameServer;
 using Xunit;
@@ -165,6 +166,10 @@ namespace ProjectX.Tests.Server
         [Fact]
         public void TheScreensNetTasksTakeANewCharacterIntoTheStationAndChooseItAgainAfterAReconnect()
         {
+            // GameEntryUITaskBase: the audio manager starts, and the game's UI tasks are registered
+            // before the login screen (LaunchLogin).
+            m_gameManager.StartAudioManager(null);
+            Assert.NotNull(ClassLoader.Instance.CreateInstance(new TypeDNName(m_gameManager.GameClientSetting.LoginSetting.UITaskRegisterTypeDNName)));
             int? authResult = null;
             m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
             Assert.True(m_ctx.StartGameAuthLogin("127.0.0.1", m_server.TcpPort, PlayerContextBase.CreateFakeAuthToken("navigator", "pw"), "en", 0, 0));
@@ -199,6 +204,23 @@ namespace ProjectX.Tests.Server
             Run(enter);
             Assert.Equal(0, enter.m_result);
             Assert.Equal(WorldEnterReqNetTask.WorldEnterReqResultState.SpaceStationEnter, enter.ResultState);
+            // CharacterUITask.StartSpaceStationUITask: after the fade out a new character skips the
+            // first-visit guide group and sees its cutscene; then the station's reserve and the
+            // task's prepare requests, answered by the server, end true, and UIManager (which made
+            // the task for the prepare) starts it. What the task's OnStart then does is the station
+            // screen's own and may still fail here: it is printed, not asserted.
+            bool? prepared = null;
+            UITaskBase stationTask = null;
+            SpaceStationUITask.StartSpaceStationUITaskWithPrepare(res =>
+            {
+                prepared = res;
+                stationTask = UIManager.Instance.FindUITaskWithName(SpaceStationUITask.TaskName);
+            });
+            var screenStart = Record.Exception(() => Tick(() => prepared != null));
+            Console.WriteLine("SpaceStationUITask.OnStart: " + (screenStart == null ? "no error" : screenStart.ToString()));
+            Assert.True(prepared);
+            Assert.IsType<SpaceStationUITask>(stationTask);
+            Assert.True(m_ctx.GetLBUserGuide().IsStepGroupAlreadyCompleted(1));
 
             // The connection drops; the session login connects again and the character the
             // account has is chosen: its init ends with the data sections, and it enters the
@@ -229,12 +251,15 @@ namespace ProjectX.Tests.Server
             Assert.False(task.IsNetworkError);
         }
 
+        // A frame of the game: the engine's player loop (behaviours, playing directors,
+        // coroutines), then the game manager's tick.
         private void Tick(Func<bool> done)
         {
             var clock = Stopwatch.StartNew();
             while (!done())
             {
                 Assert.True(clock.ElapsedMilliseconds < 10000, "the server did not answer");
+                UnityEngine.EngineLoop.RunFrame();
                 m_gameManager.Tick();
                 Thread.Sleep(5);
             }

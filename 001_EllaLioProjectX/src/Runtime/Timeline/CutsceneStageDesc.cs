@@ -1,12 +1,14 @@
 using System;
 using UnityEngine;
+using UnityEngine.Playables;
 
 namespace EllaLio.ProjectX.Runtime.Timeline
 {
     /// <summary>
     /// Sits on the root of a cutscene: whether the cutscene creates stand-in ships for its actors,
     /// whether it is placed relative to one actor, and the channel its timeline messages come
-    /// through.
+    /// through. When the cutscene's director stops (its timeline has run to the end, or it was
+    /// stopped) the channel sends the stop message (CutSceneEventType.CutSceneStopEvent).
     /// </summary>
     public class CutsceneStageDesc : MonoBehaviour
     {
@@ -19,6 +21,15 @@ namespace EllaLio.ProjectX.Runtime.Timeline
         /// Raised with the text of each message the timeline sends ("Type|Param").
         /// </summary>
         public event Action<string> EventOnCutSceneMessage;
+
+        private void Awake()
+        {
+            var director = GetComponentInChildren<PlayableDirector>(true);
+            if (director != null)
+            {
+                director.stopped += OnDirectorStopped;
+            }
+        }
 
         /// <summary>
         /// Called by the timeline's message markers.
@@ -33,6 +44,11 @@ namespace EllaLio.ProjectX.Runtime.Timeline
             {
                 EventOnCutSceneMessage(msg);
             }
+        }
+
+        private void OnDirectorStopped(PlayableDirector director)
+        {
+            SendCutSceneMessage(CutSceneEventType.CutSceneStopEvent);
         }
     }
 }
