@@ -16,12 +16,15 @@ namespace EllaLio.ZendaNex.Runtime.Resource
     /// A component type is a full name ("Assembly@Full.Name" or a name found in the loaded
     /// assemblies); its fields set public fields or properties of strings, numbers, bools and
     /// enums, of GameObjects and components (a path from the component's object, as AutoBind
-    /// paths), of lists and arrays of these (JSON arrays) and of plain classes (JSON objects,
-    /// member by member). Fields are set once the whole hierarchy is built, so a path may name
+    /// paths), of other assets (an asset path, "Assets/...", loaded through ResourceManager), of
+    /// lists and arrays of these (JSON arrays) and of plain classes (JSON objects, member by
+    /// member). Fields are set once the whole hierarchy is built, so a path may name
     /// any object in it.
     /// </summary>
     public static class PrefabFileReader
     {
+        private const string AssetPathPrefix = "Assets/";
+
         public static GameObject Read(string json)
         {
             using (var doc = JsonDocument.Parse(json, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))
@@ -141,7 +144,16 @@ namespace EllaLio.ZendaNex.Runtime.Resource
                 converted = Convert.ChangeType(value.GetDouble(), type);
                 return true;
             }
-            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            if (typeof(UnityEngine.Object).IsAssignableFrom(type) && value.ValueKind == JsonValueKind.String
+                && value.GetString().StartsWith(AssetPathPrefix, StringComparison.Ordinal))
+            {
+                // An asset path names another asset of the run (a template prefab that a
+                // container lists, say), loaded as the member's type.
+                var asset = ResourceManager.Instance.LoadAssetSync<UnityEngine.Object>(value.GetString());
+                converted = type.IsInstanceOfType(asset) ? asset : null;
+                return converted != null;
+            }
+            if (type == typeof(GameObject) || type == typeof(UnityEngine.Object) || typeof(Component).IsAssignableFrom(type))
             {
                 if (value.ValueKind != JsonValueKind.String)
                 {
@@ -153,7 +165,7 @@ namespace EllaLio.ZendaNex.Runtime.Resource
                     Debug.LogError(string.Format("PrefabFileReader: no object at {0} from {1}", value.GetString(), owner.name));
                     return true;
                 }
-                converted = type == typeof(GameObject) ? (object)go : go.GetComponent(type);
+                converted = type == typeof(GameObject) || type == typeof(UnityEngine.Object) ? (object)go : go.GetComponent(type);
                 return true;
             }
             if (value.ValueKind == JsonValueKind.Array
