@@ -9,6 +9,17 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return m_gameObject; } }
 
+        // A component's name is its GameObject's, as in the engine: renaming either renames both.
+        public override string name
+        {
+            get { return m_gameObject != null ? m_gameObject.name : base.name; }
+            set
+            {
+                if (m_gameObject != null) m_gameObject.name = value;
+                else base.name = value;
+            }
+        }
+
         public Transform transform { get { return m_gameObject == null ? null : m_gameObject.transform; } }
 
         public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }

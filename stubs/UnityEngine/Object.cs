@@ -11,7 +11,7 @@ namespace UnityEngine
         int m_instanceId = s_nextId++;
         internal bool m_destroyed;
 
-        public string name { get; set; }
+        public virtual string name { get; set; }
 
         public int GetInstanceID() { return m_instanceId; }
 

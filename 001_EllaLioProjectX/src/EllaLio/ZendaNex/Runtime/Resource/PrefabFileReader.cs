@@ -16,8 +16,9 @@ namespace EllaLio.ZendaNex.Runtime.Resource
     /// A component type is a full name ("Assembly@Full.Name" or a name found in the loaded
     /// assemblies); its fields set public fields or properties of strings, numbers, bools and
     /// enums, of GameObjects and components (a path from the component's object, as AutoBind
-    /// paths), of lists and arrays of these (JSON arrays) and of plain classes (JSON objects,
-    /// member by member). Fields are set once the whole hierarchy is built, so a path may name
+    /// paths; a member typed UnityEngine.Object, as an asset list holds, gets the GameObject),
+    /// of lists and arrays of these (JSON arrays) and of plain classes (JSON objects, member by
+    /// member). Fields are set once the whole hierarchy is built, so a path may name
     /// any object in it.
     /// </summary>
     public static class PrefabFileReader
@@ -141,7 +142,7 @@ namespace EllaLio.ZendaNex.Runtime.Resource
                 converted = Convert.ChangeType(value.GetDouble(), type);
                 return true;
             }
-            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            if (type == typeof(GameObject) || type == typeof(UnityEngine.Object) || typeof(Component).IsAssignableFrom(type))
             {
                 if (value.ValueKind != JsonValueKind.String)
                 {
@@ -153,7 +154,7 @@ namespace EllaLio.ZendaNex.Runtime.Resource
                     Debug.LogError(string.Format("PrefabFileReader: no object at {0} from {1}", value.GetString(), owner.name));
                     return true;
                 }
-                converted = type == typeof(GameObject) ? (object)go : go.GetComponent(type);
+                converted = type == typeof(GameObject) || type == typeof(UnityEngine.Object) ? (object)go : go.GetComponent(type);
                 return true;
             }
             if (value.ValueKind == JsonValueKind.Array

@@ -50,6 +50,12 @@ namespace EllaLio.ZendaNex.Runtime.UI
 
         public void SetButtonClickListener(string fieldName, Action<UIControllerBase> action)
         {
+            if (action == null && !m_buttonActionDict.ContainsKey("Click:" + fieldName))
+            {
+                // Nothing was set on the field, so there is nothing to take off (a task clearing
+                // its listeners may name fields this controller does not have).
+                return;
+            }
             var button = GetFieldValue<Button>(fieldName);
             if (button == null)
             {
