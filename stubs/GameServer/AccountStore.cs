@@ -13,7 +13,7 @@ namespace GameServer
     /// Everything the server remembers. The TCP loop and the HTTP login agent both call in, so
     /// each public method takes the store's lock.
     /// </summary>
-    public class AccountStore
+    public partial class AccountStore
     {
         public class Account
         {

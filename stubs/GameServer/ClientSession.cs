@@ -23,7 +23,7 @@ namespace GameServer
     ///   ClientHeartBeatNtf, ClientSystemPushInfoSyncNtf: noted
     /// and every HeartbeatInterval a logged-in client gets ServerHeartBeatNtf.
     /// </summary>
-    public class ClientSession
+    public partial class ClientSession
     {
         public const int PlayerListPageSize = 20;
 
@@ -146,6 +146,9 @@ namespace GameServer
                     return;
                 case LibClientProtoProvider.MsgId_TeamInfoReq:
                     OnTeamInfoReq();
+                    return;
+                case LibClientProtoProvider.MsgId_ResetCharactorInfoReq:
+                    OnResetCharactorInfoReq((ResetCharactorInfoReq)package.Msg);
                     return;
                 case LibClientProtoProvider.MsgId_StationDynamicNpcTalkerStateReq:
                     // The stand-in places no dynamic NPC talker in any station.
