@@ -153,6 +153,9 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_UserGuideSaveGroup4CompletedReq:
                     OnUserGuideSaveGroup4CompletedReq((UserGuideSaveGroup4CompletedReq)package.Msg);
                     return;
+                case LibClientProtoProvider.MsgId_ResetCharactorInfoReq:
+                    OnResetCharactorInfoReq((ResetCharactorInfoReq)package.Msg);
+                    return;
                 case LibClientProtoProvider.MsgId_StationDynamicNpcTalkerStateReq:
                     // The stand-in places no dynamic NPC talker in any station.
                     Send(new StationDynamicNpcTalkerStateAck());

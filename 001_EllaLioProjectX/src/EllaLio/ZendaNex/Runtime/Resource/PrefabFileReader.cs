@@ -16,7 +16,8 @@ namespace EllaLio.ZendaNex.Runtime.Resource
     /// A component type is a full name ("Assembly@Full.Name" or a name found in the loaded
     /// assemblies); its fields set public fields or properties of strings, numbers, bools and
     /// enums, of GameObjects and components (a path from the component's object, as AutoBind
-    /// paths), of other assets (an asset path, "Assets/...", loaded through ResourceManager), of
+    /// paths; a member typed UnityEngine.Object, as an asset list holds, gets the GameObject),
+    /// of other assets (an asset path, "Assets/...", loaded through ResourceManager), of
     /// lists and arrays of these (JSON arrays) and of plain classes (JSON objects, member by
     /// member). Fields are set once the whole hierarchy is built, so a path may name
     /// any object in it.
