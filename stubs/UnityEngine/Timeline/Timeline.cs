@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: timelines (the Timeline package). A TimelineAsset holds tracks, a
-// track holds clips over time ranges; the PlayableDirector turns each track into a mixer playable
-// with one input per clip and plays them frame by frame.
+// track holds clips over time ranges (both serialized, as the engine keeps them); the
+// PlayableDirector turns each track into a mixer playable with one input per clip and plays them
+// frame by frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Playables;
@@ -61,7 +62,7 @@ namespace UnityEngine.Timeline
     [Serializable]
     public abstract class TrackAsset : PlayableAsset
     {
-        readonly List<TimelineClip> m_clips = new List<TimelineClip>();
+        [SerializeField] List<TimelineClip> m_clips = new List<TimelineClip>();
 
         public bool muted { get; set; }
 
@@ -106,7 +107,7 @@ namespace UnityEngine.Timeline
     [Serializable]
     public class TimelineAsset : PlayableAsset
     {
-        readonly List<TrackAsset> m_tracks = new List<TrackAsset>();
+        [SerializeField] List<TrackAsset> m_tracks = new List<TrackAsset>();
 
         public T CreateTrack<T>(string name) where T : TrackAsset, new()
         {

@@ -17,8 +17,10 @@ namespace EllaLio.ZendaNex.Runtime.Resource
     /// assemblies); its fields set public fields or properties of strings, numbers, bools and
     /// enums, of GameObjects and components (a path from the component's object, as AutoBind
     /// paths), of lists and arrays of these (JSON arrays) and of plain classes (JSON objects,
-    /// member by member). Fields are set once the whole hierarchy is built, so a path may name
-    /// any object in it.
+    /// member by member). A JSON object with a "type" is an object of that class kept in the
+    /// prefab (a director's timeline, its tracks); as the engine's serializer, it sets public
+    /// fields and [SerializeField] ones. Fields are set once the whole hierarchy is built, so a
+    /// path may name any object in it.
     /// </summary>
     public static class PrefabFileReader
     {
@@ -94,7 +96,7 @@ namespace EllaLio.ZendaNex.Runtime.Resource
         {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public;
             var type = target.GetType();
-            var field = type.GetField(memberName, flags);
+            var field = type.GetField(memberName, flags) ?? GetSerializedField(type, memberName);
             var property = field == null ? type.GetProperty(memberName, flags) : null;
             var memberType = field != null ? field.FieldType : property != null && property.CanWrite ? property.PropertyType : null;
             if (memberType == null)
@@ -116,6 +118,21 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             {
                 property.SetValue(target, converted);
             }
+        }
+
+        // A non-public field the engine serializes ([SerializeField]), declared by the type or a
+        // base type.
+        private static FieldInfo GetSerializedField(Type type, string memberName)
+        {
+            for (var t = type; t != null && t != typeof(object); t = t.BaseType)
+            {
+                var field = t.GetField(memberName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    return field.IsDefined(typeof(SerializeField), true) ? field : null;
+                }
+            }
+            return null;
         }
 
         private static bool TryConvert(Type type, JsonElement value, GameObject owner, out object converted)
@@ -180,6 +197,25 @@ namespace EllaLio.ZendaNex.Runtime.Resource
                 {
                     converted = list;
                 }
+                return true;
+            }
+            JsonElement typeName;
+            if (value.ValueKind == JsonValueKind.Object && value.TryGetProperty("type", out typeName) && typeName.ValueKind == JsonValueKind.String)
+            {
+                var objectType = ClassLoader.Instance.LoadType(new TypeDNName(typeName.GetString()));
+                if (objectType == null || objectType.IsAbstract || !type.IsAssignableFrom(objectType))
+                {
+                    return false;
+                }
+                var obj = typeof(ScriptableObject).IsAssignableFrom(objectType) ? ScriptableObject.CreateInstance(objectType) : Activator.CreateInstance(objectType, true);
+                foreach (var member in value.EnumerateObject())
+                {
+                    if (member.Name != "type")
+                    {
+                        SetMember(obj, member.Name, member.Value, owner);
+                    }
+                }
+                converted = obj;
                 return true;
             }
             if (value.ValueKind == JsonValueKind.Object && type.IsClass && type.GetConstructor(Type.EmptyTypes) != null)
