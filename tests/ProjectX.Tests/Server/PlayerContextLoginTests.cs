@@ -207,8 +207,8 @@ namespace ProjectX.Tests.Server
             // CharacterUITask.StartSpaceStationUITask: after the fade out a new character skips the
             // first-visit guide group and sees its cutscene; then the station's reserve and the
             // task's prepare requests, answered by the server, end true, and UIManager (which made
-            // the task for the prepare) starts it. What the task's OnStart then does is the station
-            // screen's own and may still fail here: it is printed, not asserted.
+            // the task for the prepare) starts it. The screen's own start (OnStart and its
+            // pipeline) is printed, not asserted here.
             bool? prepared = null;
             UITaskBase stationTask = null;
             SpaceStationUITask.StartSpaceStationUITaskWithPrepare(res =>
@@ -216,8 +216,8 @@ namespace ProjectX.Tests.Server
                 prepared = res;
                 stationTask = UIManager.Instance.FindUITaskWithName(SpaceStationUITask.TaskName);
             });
-            var screenStart = Record.Exception(() => Tick(() => prepared != null));
-            Console.WriteLine("SpaceStationUITask.OnStart: " + (screenStart == null ? "no error" : screenStart.ToString()));
+            var screenStart = Record.Exception(() => Tick(() => prepared != null && !(stationTask.State == Task.TaskState.Running && stationTask.IsAnyPipeLineRuning())));
+            Console.WriteLine("SpaceStationUITask start: " + (screenStart == null ? stationTask.State.ToString() : screenStart.ToString()));
             Assert.True(prepared);
             Assert.IsType<SpaceStationUITask>(stationTask);
             Assert.True(m_ctx.GetLBUserGuide().IsStepGroupAlreadyCompleted(1));
