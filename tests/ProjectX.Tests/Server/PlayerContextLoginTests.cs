@@ -220,6 +220,7 @@ namespace ProjectX.Tests.Server
             Console.WriteLine("SpaceStationUITask start: " + (screenStart == null ? stationTask.State.ToString() : screenStart.ToString()));
             Assert.True(prepared);
             Assert.IsType<SpaceStationUITask>(stationTask);
+            // The first-visit guide group (1) is done: the next entry takes the second-visit check.
             Assert.True(m_ctx.GetLBUserGuide().IsStepGroupAlreadyCompleted(1));
 
             // The connection drops; the session login connects again and the character the
