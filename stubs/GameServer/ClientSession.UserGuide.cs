@@ -8,9 +8,19 @@ namespace GameServer
     ///   UserGuideStepCompletedNtf: the step is noted as the character's last
     ///   UserGuideSaveGroup4CompletedReq -> UserGuideSaveGroup4CompletedAck: the group is kept as
     ///       completed (again is no error); the stand-in gives no reward for a group
+    ///   PlayerInfoInitReq: DSUserGuideStepInfoNtf (the completed groups) when the client's
+    ///       version differs
     /// </summary>
     public partial class ClientSession
     {
+        private void SendUserGuideDataSection(PlayerInfoInitReq req, PlayerCharacter character)
+        {
+            if (req.DSUserGuideVersion != character.UserGuideVersion)
+            {
+                Send(character.BuildUserGuideStepInfoNtf());
+            }
+        }
+
         private void OnUserGuideStepCompletedNtf(UserGuideStepCompletedNtf ntf)
         {
             var character = m_store.GetCharacter(m_account);
@@ -34,9 +44,10 @@ namespace GameServer
             {
                 ack.Result = ErrorCode.ErrorCodeUserGuideStepIdError;
             }
-            else
+            else if (character.UserGuideCompletedGroups.Add(req.GroupId))
             {
-                character.UserGuideCompletedGroups.Add(req.GroupId);
+                // The client saved the group in its own section, which moved its version on.
+                character.UserGuideVersion++;
             }
             m_log(string.Format("{0}: UserGuideSaveGroup4CompletedReq group {1} step {2} -> {3}", m_name, req.GroupId, req.StepId, ack.Result));
             Send(ack);

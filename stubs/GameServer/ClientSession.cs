@@ -277,6 +277,7 @@ namespace GameServer
                     Send(character.BuildHangarNtf(ship));
                 }
             }
+            SendUserGuideDataSection(req, character);
             if (req.DSQuestVersion != character.QuestVersion)
             {
                 Send(character.BuildQuestInfoNtf());

@@ -97,6 +97,7 @@ namespace GameServer
                 DSPropertiesBasicVersion = PropertiesBasicVersion,
                 DSMotherShipBasicVersion = MotherShipBasicVersion,
                 DSQuestVersion = QuestVersion,
+                DSUserGuideVersion = UserGuideVersion,
             };
         }
 

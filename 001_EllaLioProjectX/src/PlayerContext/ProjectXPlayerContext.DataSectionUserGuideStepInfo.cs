@@ -21,10 +21,12 @@ namespace EllaLio.ProjectX.PlayerContext
             }
 
             /// <summary>
-            /// The user guide section message carries its version alone.
+            /// The server's section replaces the completed groups the client holds.
             /// </summary>
             public void InitDataSectionUserGuideSteptInfo(DSUserGuideStepInfoNtf msg)
             {
+                m_completedGroupSet.Clear();
+                m_completedGroupSet.UnionWith(msg.CompletedGroupList);
                 SetVersion((ushort)msg.Version);
             }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -7,5 +8,8 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public int Version { get; set; }
+
+        [ProtoMember(2)]
+        public List<int> CompletedGroupList { get; set; } = new List<int>();
     }
 }

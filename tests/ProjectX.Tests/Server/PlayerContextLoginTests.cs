@@ -232,10 +232,14 @@ namespace ProjectX.Tests.Server
             Assert.True(m_ctx.StartGameSessionLogin());
             Tick(() => sessionResult != null);
             Assert.Equal(0, sessionResult);
+            // LoginUITask.StartPlayerInfoInitReq: the sections start again from the local cache.
+            m_ctx.InitDataSections();
             init = new PlayerInfoInitReqNetTask(true);
             Run(init);
             Assert.Equal(PlayerInfoInitReqNetTask.InitReqResultState.InitEndNtf, init.InitReqState);
             Assert.Equal("Mary Somerville", m_ctx.m_playerName);
+            // The server's user guide section: the first visit is not played again.
+            Assert.True(m_ctx.GetLBUserGuide().IsStepGroupAlreadyCompleted(1));
             enter = new WorldEnterReqNetTask(true);
             Run(enter);
             Assert.Equal(WorldEnterReqNetTask.WorldEnterReqResultState.SpaceStationEnter, enter.ResultState);
