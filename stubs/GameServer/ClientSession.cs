@@ -280,6 +280,7 @@ namespace GameServer
                     Send(character.BuildHangarNtf(ship));
                 }
             }
+            SendUserGuideDataSection(req, character);
             if (req.DSQuestVersion != character.QuestVersion)
             {
                 Send(character.BuildQuestInfoNtf());
