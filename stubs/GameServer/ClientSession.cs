@@ -23,7 +23,7 @@ namespace GameServer
     ///   ClientHeartBeatNtf, ClientSystemPushInfoSyncNtf: noted
     /// and every HeartbeatInterval a logged-in client gets ServerHeartBeatNtf.
     /// </summary>
-    public class ClientSession
+    public partial class ClientSession
     {
         public const int PlayerListPageSize = 20;
 
@@ -237,6 +237,7 @@ namespace GameServer
             };
             if (character != null)
             {
+                AddStationScreenDSVersions(ack.DSVersion);
                 ack.PlayerBasicStaticInfo = character.BuildBasicStaticInfo(now, m_settings.DisconnectTimeoutMilliseconds);
                 ack.ShipHangarsDSCount = character.Ships.Count;
             }
@@ -275,6 +276,7 @@ namespace GameServer
             {
                 Send(character.BuildQuestInfoNtf());
             }
+            SendStationScreenDataSections(req, character);
             Send(new PlayerInfoInitEndNtf());
             m_playerInfoInited = true;
         }

@@ -1,0 +1,77 @@
+// Stand-in for the game server: which system functions a character has open, from the unlock quests of the config data the client ships.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using EllaLio.ConfigData;
+using ProtoBuf.Meta;
+
+namespace GameServer
+{
+    /// <summary>
+    /// ConfigDataSystemFuncTypeInfo.asset under the config data folder (the protobuf bytes of a
+    /// List&lt;ConfigDataSystemFuncTypeInfo&gt;): a function is open once its unlock quest is
+    /// completed, or from the start when it names none. A function without a row stays closed.
+    /// </summary>
+    public class SystemFunctionUnlocks
+    {
+        private readonly List<ConfigDataSystemFuncTypeInfo> m_rows = new List<ConfigDataSystemFuncTypeInfo>();
+
+        public static SystemFunctionUnlocks Load(string dataRoot, Action<string> log)
+        {
+            var unlocks = new SystemFunctionUnlocks();
+            if (string.IsNullOrEmpty(dataRoot))
+            {
+                return unlocks;
+            }
+            var file = Path.Combine(dataRoot, GalaxyStartLocations.ConfigDataFolder, "ConfigDataSystemFuncTypeInfo.asset");
+            if (!File.Exists(file))
+            {
+                return unlocks;
+            }
+            try
+            {
+                using (var stream = File.OpenRead(file))
+                {
+                    var rows = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<ConfigDataSystemFuncTypeInfo>)) as List<ConfigDataSystemFuncTypeInfo>;
+                    if (rows != null)
+                    {
+                        unlocks.m_rows.AddRange(rows);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                log(string.Format("config: {0} does not read: {1}", Path.GetFileName(file), e.Message));
+            }
+            return unlocks;
+        }
+
+        /// <summary>
+        /// The open functions as the client's bit set reads them: the bit of each function's
+        /// number, 64 a word.
+        /// </summary>
+        public List<ulong> BuildOpenState(List<ulong> questCompletionSet)
+        {
+            var openState = new List<ulong>();
+            foreach (var row in m_rows)
+            {
+                if (row.UnlockQuestId != 0 && !IsBitSet(questCompletionSet, row.UnlockQuestId))
+                {
+                    continue;
+                }
+                var bit = (int)row.SystemFuncType;
+                while (openState.Count <= bit / 64)
+                {
+                    openState.Add(0);
+                }
+                openState[bit / 64] |= 1UL << (bit % 64);
+            }
+            return openState;
+        }
+
+        private static bool IsBitSet(List<ulong> bits, int index)
+        {
+            return index >= 0 && index / 64 < bits.Count && (bits[index / 64] & (1UL << (index % 64))) != 0;
+        }
+    }
+}
