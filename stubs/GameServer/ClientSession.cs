@@ -246,6 +246,7 @@ namespace GameServer
             };
             if (character != null)
             {
+                AddStationScreenDSVersions(ack.DSVersion);
                 ack.PlayerBasicStaticInfo = character.BuildBasicStaticInfo(now, m_settings.DisconnectTimeoutMilliseconds);
                 ack.ShipHangarsDSCount = character.Ships.Count;
             }
@@ -285,6 +286,7 @@ namespace GameServer
             {
                 Send(character.BuildQuestInfoNtf());
             }
+            SendStationScreenDataSections(req, character);
             Send(new PlayerInfoInitEndNtf());
             m_playerInfoInited = true;
         }
