@@ -23,7 +23,7 @@ namespace GameServer
     ///   ClientHeartBeatNtf, ClientSystemPushInfoSyncNtf: noted
     /// and every HeartbeatInterval a logged-in client gets ServerHeartBeatNtf.
     /// </summary>
-    public class ClientSession
+    public partial class ClientSession
     {
         public const int PlayerListPageSize = 20;
 
@@ -147,6 +147,15 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_TeamInfoReq:
                     OnTeamInfoReq();
                     return;
+                case LibClientProtoProvider.MsgId_UserGuideStepCompletedNtf:
+                    OnUserGuideStepCompletedNtf((UserGuideStepCompletedNtf)package.Msg);
+                    return;
+                case LibClientProtoProvider.MsgId_UserGuideSaveGroup4CompletedReq:
+                    OnUserGuideSaveGroup4CompletedReq((UserGuideSaveGroup4CompletedReq)package.Msg);
+                    return;
+                case LibClientProtoProvider.MsgId_ResetCharactorInfoReq:
+                    OnResetCharactorInfoReq((ResetCharactorInfoReq)package.Msg);
+                    return;
                 case LibClientProtoProvider.MsgId_StationDynamicNpcTalkerStateReq:
                     // The stand-in places no dynamic NPC talker in any station.
                     Send(new StationDynamicNpcTalkerStateAck());
@@ -237,6 +246,7 @@ namespace GameServer
             };
             if (character != null)
             {
+                AddStationScreenDSVersions(ack.DSVersion);
                 ack.PlayerBasicStaticInfo = character.BuildBasicStaticInfo(now, m_settings.DisconnectTimeoutMilliseconds);
                 ack.ShipHangarsDSCount = character.Ships.Count;
             }
@@ -271,10 +281,12 @@ namespace GameServer
                     Send(character.BuildHangarNtf(ship));
                 }
             }
+            SendUserGuideDataSection(req, character);
             if (req.DSQuestVersion != character.QuestVersion)
             {
                 Send(character.BuildQuestInfoNtf());
             }
+            SendStationScreenDataSections(req, character);
             Send(new PlayerInfoInitEndNtf());
             m_playerInfoInited = true;
         }

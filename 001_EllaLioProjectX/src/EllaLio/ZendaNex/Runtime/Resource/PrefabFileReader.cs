@@ -16,12 +16,18 @@ namespace EllaLio.ZendaNex.Runtime.Resource
     /// A component type is a full name ("Assembly@Full.Name" or a name found in the loaded
     /// assemblies); its fields set public fields or properties of strings, numbers, bools and
     /// enums, of GameObjects and components (a path from the component's object, as AutoBind
-    /// paths), of lists and arrays of these (JSON arrays) and of plain classes (JSON objects,
-    /// member by member). Fields are set once the whole hierarchy is built, so a path may name
-    /// any object in it.
+    /// paths; a member typed UnityEngine.Object, as an asset list holds, gets the GameObject),
+    /// of other assets (an asset path, "Assets/...", loaded through ResourceManager), of
+    /// lists and arrays of these (JSON arrays) and of plain classes (JSON objects, member by
+    /// member). A JSON object with a "type" is an object of that class kept in the prefab (a
+    /// director's timeline, its tracks); as the engine's serializer, it sets public fields and
+    /// [SerializeField] ones. Fields are set once the whole hierarchy is built, so a path may
+    /// name any object in it.
     /// </summary>
     public static class PrefabFileReader
     {
+        private const string AssetPathPrefix = "Assets/";
+
         public static GameObject Read(string json)
         {
             using (var doc = JsonDocument.Parse(json, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))
@@ -94,7 +100,7 @@ namespace EllaLio.ZendaNex.Runtime.Resource
         {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public;
             var type = target.GetType();
-            var field = type.GetField(memberName, flags);
+            var field = type.GetField(memberName, flags) ?? GetSerializedField(type, memberName);
             var property = field == null ? type.GetProperty(memberName, flags) : null;
             var memberType = field != null ? field.FieldType : property != null && property.CanWrite ? property.PropertyType : null;
             if (memberType == null)
@@ -116,6 +122,21 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             {
                 property.SetValue(target, converted);
             }
+        }
+
+        // A non-public field the engine serializes ([SerializeField]), declared by the type or a
+        // base type.
+        private static FieldInfo GetSerializedField(Type type, string memberName)
+        {
+            for (var t = type; t != null && t != typeof(object); t = t.BaseType)
+            {
+                var field = t.GetField(memberName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    return field.IsDefined(typeof(SerializeField), true) ? field : null;
+                }
+            }
+            return null;
         }
 
         private static bool TryConvert(Type type, JsonElement value, GameObject owner, out object converted)
@@ -141,7 +162,16 @@ namespace EllaLio.ZendaNex.Runtime.Resource
                 converted = Convert.ChangeType(value.GetDouble(), type);
                 return true;
             }
-            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            if (typeof(UnityEngine.Object).IsAssignableFrom(type) && value.ValueKind == JsonValueKind.String
+                && value.GetString().StartsWith(AssetPathPrefix, StringComparison.Ordinal))
+            {
+                // An asset path names another asset of the run (a template prefab that a
+                // container lists, say), loaded as the member's type.
+                var asset = ResourceManager.Instance.LoadAssetSync<UnityEngine.Object>(value.GetString());
+                converted = type.IsInstanceOfType(asset) ? asset : null;
+                return converted != null;
+            }
+            if (type == typeof(GameObject) || type == typeof(UnityEngine.Object) || typeof(Component).IsAssignableFrom(type))
             {
                 if (value.ValueKind != JsonValueKind.String)
                 {
@@ -153,7 +183,7 @@ namespace EllaLio.ZendaNex.Runtime.Resource
                     Debug.LogError(string.Format("PrefabFileReader: no object at {0} from {1}", value.GetString(), owner.name));
                     return true;
                 }
-                converted = type == typeof(GameObject) ? (object)go : go.GetComponent(type);
+                converted = type == typeof(GameObject) || type == typeof(UnityEngine.Object) ? (object)go : go.GetComponent(type);
                 return true;
             }
             if (value.ValueKind == JsonValueKind.Array
@@ -180,6 +210,25 @@ namespace EllaLio.ZendaNex.Runtime.Resource
                 {
                     converted = list;
                 }
+                return true;
+            }
+            JsonElement typeName;
+            if (value.ValueKind == JsonValueKind.Object && value.TryGetProperty("type", out typeName) && typeName.ValueKind == JsonValueKind.String)
+            {
+                var objectType = ClassLoader.Instance.LoadType(new TypeDNName(typeName.GetString()));
+                if (objectType == null || objectType.IsAbstract || !type.IsAssignableFrom(objectType))
+                {
+                    return false;
+                }
+                var obj = typeof(ScriptableObject).IsAssignableFrom(objectType) ? ScriptableObject.CreateInstance(objectType) : Activator.CreateInstance(objectType, true);
+                foreach (var member in value.EnumerateObject())
+                {
+                    if (member.Name != "type")
+                    {
+                        SetMember(obj, member.Name, member.Value, owner);
+                    }
+                }
+                converted = obj;
                 return true;
             }
             if (value.ValueKind == JsonValueKind.Object && type.IsClass && type.GetConstructor(Type.EmptyTypes) != null)
