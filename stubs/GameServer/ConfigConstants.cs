@@ -1,9 +1,7 @@
 // Stand-in for the game server: the configurable constants it reads from the config data the client ships.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using EllaLio.ConfigData;
-using ProtoBuf.Meta;
 
 namespace GameServer
 {
@@ -19,32 +17,9 @@ namespace GameServer
         public static ConfigConstants Load(string dataRoot, Action<string> log)
         {
             var constants = new ConfigConstants();
-            if (string.IsNullOrEmpty(dataRoot))
+            foreach (var row in ConfigDataFiles.ReadRows<ConfigDataConfigableConst>(dataRoot, "ConfigDataConfigableConst.asset", log))
             {
-                return constants;
-            }
-            var file = Path.Combine(dataRoot, GalaxyStartLocations.ConfigDataFolder, "ConfigDataConfigableConst.asset");
-            if (!File.Exists(file))
-            {
-                return constants;
-            }
-            try
-            {
-                using (var stream = File.OpenRead(file))
-                {
-                    var rows = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<ConfigDataConfigableConst>)) as List<ConfigDataConfigableConst>;
-                    if (rows != null)
-                    {
-                        foreach (var row in rows)
-                        {
-                            constants.m_values[row.ID] = row.Value;
-                        }
-                    }
-                }
-            }
-            catch (Exception e)
-            {
-                log(string.Format("config: {0} does not read: {1}", Path.GetFileName(file), e.Message));
+                constants.m_values[row.ID] = row.Value;
             }
             return constants;
         }

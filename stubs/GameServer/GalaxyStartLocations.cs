@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
-using ProtoBuf.Meta;
 
 namespace GameServer
 {
@@ -50,21 +49,7 @@ namespace GameServer
             var systems = new List<GDBSolarSystemInfo>();
             foreach (var file in Directory.GetFiles(folder, "GDBSolarSystemInfoList_*.asset"))
             {
-                try
-                {
-                    using (var stream = File.OpenRead(file))
-                    {
-                        var list = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<GDBSolarSystemInfo>)) as List<GDBSolarSystemInfo>;
-                        if (list != null)
-                        {
-                            systems.AddRange(list);
-                        }
-                    }
-                }
-                catch (Exception e)
-                {
-                    log(string.Format("galaxy: {0} does not read: {1}", Path.GetFileName(file), e.Message));
-                }
+                systems.AddRange(ConfigDataFiles.ReadFile<GDBSolarSystemInfo>(file, "galaxy", log));
             }
             systems.Sort((a, b) => a.Id.CompareTo(b.Id));
             foreach (var system in systems)

@@ -1,9 +1,7 @@
 // Stand-in for the game server: the avatars a player may take, from the config data the client ships.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using EllaLio.ConfigData;
-using ProtoBuf.Meta;
 
 namespace GameServer
 {
@@ -19,35 +17,12 @@ namespace GameServer
         public static PlayerAvatars Load(string dataRoot, Action<string> log)
         {
             var avatars = new PlayerAvatars();
-            if (string.IsNullOrEmpty(dataRoot))
+            foreach (var row in ConfigDataFiles.ReadRows<ConfigDataNpcTalkerResInfo>(dataRoot, "ConfigDataNpcTalkerResInfo.asset", log))
             {
-                return avatars;
-            }
-            var file = Path.Combine(dataRoot, GalaxyStartLocations.ConfigDataFolder, "ConfigDataNpcTalkerResInfo.asset");
-            if (!File.Exists(file))
-            {
-                return avatars;
-            }
-            try
-            {
-                using (var stream = File.OpenRead(file))
+                if (row.CanBePlayer)
                 {
-                    var rows = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<ConfigDataNpcTalkerResInfo>)) as List<ConfigDataNpcTalkerResInfo>;
-                    if (rows != null)
-                    {
-                        foreach (var row in rows)
-                        {
-                            if (row.CanBePlayer)
-                            {
-                                avatars.m_rows[row.ID] = row;
-                            }
-                        }
-                    }
+                    avatars.m_rows[row.ID] = row;
                 }
-            }
-            catch (Exception e)
-            {
-                log(string.Format("config: {0} does not read: {1}", Path.GetFileName(file), e.Message));
             }
             return avatars;
         }

@@ -1,9 +1,7 @@
 // Stand-in for the game server: which system functions a character has open, from the unlock quests of the config data the client ships.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using EllaLio.ConfigData;
-using ProtoBuf.Meta;
 
 namespace GameServer
 {
@@ -19,30 +17,7 @@ namespace GameServer
         public static SystemFunctionUnlocks Load(string dataRoot, Action<string> log)
         {
             var unlocks = new SystemFunctionUnlocks();
-            if (string.IsNullOrEmpty(dataRoot))
-            {
-                return unlocks;
-            }
-            var file = Path.Combine(dataRoot, GalaxyStartLocations.ConfigDataFolder, "ConfigDataSystemFuncTypeInfo.asset");
-            if (!File.Exists(file))
-            {
-                return unlocks;
-            }
-            try
-            {
-                using (var stream = File.OpenRead(file))
-                {
-                    var rows = RuntimeTypeModel.Default.Deserialize(stream, null, typeof(List<ConfigDataSystemFuncTypeInfo>)) as List<ConfigDataSystemFuncTypeInfo>;
-                    if (rows != null)
-                    {
-                        unlocks.m_rows.AddRange(rows);
-                    }
-                }
-            }
-            catch (Exception e)
-            {
-                log(string.Format("config: {0} does not read: {1}", Path.GetFileName(file), e.Message));
-            }
+            unlocks.m_rows.AddRange(ConfigDataFiles.ReadRows<ConfigDataSystemFuncTypeInfo>(dataRoot, "ConfigDataSystemFuncTypeInfo.asset", log));
             return unlocks;
         }
 
