@@ -48,16 +48,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public bool IsCPUEnough4TackOff()
         {
-            float cost = 0f;
-            foreach (LBStaticWeaponEquipSlotGroup group in m_ownerShip.GetLBWeaponEquip().GetAllWeaponEquipSlotGroups())
-            {
-                LBFakeInspaceWeaponEquipGroup fakeGroup = group.InSpaceGroup as LBFakeInspaceWeaponEquipGroup;
-                if (fakeGroup != null)
-                {
-                    cost += fakeGroup.CalcTotalCPUCost();
-                }
-            }
-            return Math.Ceiling(cost) <= GetShipCPUMaxVaule();
+            return Math.Ceiling(SumFittedGroupCost(group => group.CalcTotalCPUCost())) <= GetShipCPUMaxVaule();
         }
 
         /// <summary>
@@ -65,16 +56,21 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public bool IsPowerEnough4TackOff()
         {
+            return Math.Ceiling(SumFittedGroupCost(group => group.CalcTotalPowerCost())) <= GetShipPowerMaxValue();
+        }
+
+        private float SumFittedGroupCost(Func<LBFakeInspaceWeaponEquipGroup, float> groupCost)
+        {
             float cost = 0f;
             foreach (LBStaticWeaponEquipSlotGroup group in m_ownerShip.GetLBWeaponEquip().GetAllWeaponEquipSlotGroups())
             {
                 LBFakeInspaceWeaponEquipGroup fakeGroup = group.InSpaceGroup as LBFakeInspaceWeaponEquipGroup;
                 if (fakeGroup != null)
                 {
-                    cost += fakeGroup.CalcTotalPowerCost();
+                    cost += groupCost(fakeGroup);
                 }
             }
-            return Math.Ceiling(cost) <= GetShipPowerMaxValue();
+            return cost;
         }
     }
 }
