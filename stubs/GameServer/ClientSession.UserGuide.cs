@@ -44,10 +44,9 @@ namespace GameServer
             {
                 ack.Result = ErrorCode.ErrorCodeUserGuideStepIdError;
             }
-            else if (character.UserGuideCompletedGroups.Add(req.GroupId))
+            else
             {
-                // The client saved the group in its own section, which moved its version on.
-                character.UserGuideVersion++;
+                character.CompleteUserGuideGroup(req.GroupId);
             }
             m_log(string.Format("{0}: UserGuideSaveGroup4CompletedReq group {1} step {2} -> {3}", m_name, req.GroupId, req.StepId, ack.Result));
             Send(ack);
