@@ -204,22 +204,20 @@ namespace ProjectX.Tests.Server
             Run(enter);
             Assert.Equal(0, enter.m_result);
             Assert.Equal(WorldEnterReqNetTask.WorldEnterReqResultState.SpaceStationEnter, enter.ResultState);
+            // LoginUITask.OnEnterWorldAck starts the game's common tasks; then
             // CharacterUITask.StartSpaceStationUITask: after the fade out a new character skips the
             // first-visit guide group and sees its cutscene; then the station's reserve and the
-            // task's prepare requests, answered by the server, end true, and UIManager (which made
-            // the task for the prepare) starts it. The screen's own start (OnStart and its
-            // pipeline) is printed, not asserted here.
+            // task's prepare requests, answered by the server, end true, and UIManager starts the
+            // task: its pipeline (the station screen's own) runs to the end.
+            CommonUITaskHelper.StartCommonUITasksWhenEnterGame();
             bool? prepared = null;
-            UITaskBase stationTask = null;
-            SpaceStationUITask.StartSpaceStationUITaskWithPrepare(res =>
-            {
-                prepared = res;
-                stationTask = UIManager.Instance.FindUITaskWithName(SpaceStationUITask.TaskName);
-            });
-            var screenStart = Record.Exception(() => Tick(() => prepared != null && !(stationTask.State == Task.TaskState.Running && stationTask.IsAnyPipeLineRuning())));
-            Console.WriteLine("SpaceStationUITask start: " + (screenStart == null ? stationTask.State.ToString() : screenStart.ToString()));
+            SpaceStationUITask.StartSpaceStationUITaskWithPrepare(res => prepared = res);
+            Tick(() => prepared != null);
             Assert.True(prepared);
+            var stationTask = UIManager.Instance.FindUITaskWithName(SpaceStationUITask.TaskName);
             Assert.IsType<SpaceStationUITask>(stationTask);
+            Tick(() => !stationTask.IsAnyPipeLineRuning());
+            Assert.Equal(Task.TaskState.Running, stationTask.State);
             // The first-visit guide group (1) is done: the next entry takes the second-visit check.
             Assert.True(m_ctx.GetLBUserGuide().IsStepGroupAlreadyCompleted(1));
 
