@@ -147,14 +147,14 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_TeamInfoReq:
                     OnTeamInfoReq();
                     return;
-                case LibClientProtoProvider.MsgId_ResetCharactorInfoReq:
-                    OnResetCharactorInfoReq((ResetCharactorInfoReq)package.Msg);
-                    return;
                 case LibClientProtoProvider.MsgId_UserGuideStepCompletedNtf:
                     OnUserGuideStepCompletedNtf((UserGuideStepCompletedNtf)package.Msg);
                     return;
                 case LibClientProtoProvider.MsgId_UserGuideSaveGroup4CompletedReq:
                     OnUserGuideSaveGroup4CompletedReq((UserGuideSaveGroup4CompletedReq)package.Msg);
+                    return;
+                case LibClientProtoProvider.MsgId_ResetCharactorInfoReq:
+                    OnResetCharactorInfoReq((ResetCharactorInfoReq)package.Msg);
                     return;
                 case LibClientProtoProvider.MsgId_StationDynamicNpcTalkerStateReq:
                     // The stand-in places no dynamic NPC talker in any station.
@@ -246,6 +246,7 @@ namespace GameServer
             };
             if (character != null)
             {
+                AddStationScreenDSVersions(ack.DSVersion);
                 ack.PlayerBasicStaticInfo = character.BuildBasicStaticInfo(now, m_settings.DisconnectTimeoutMilliseconds);
                 ack.ShipHangarsDSCount = character.Ships.Count;
             }
@@ -280,10 +281,12 @@ namespace GameServer
                     Send(character.BuildHangarNtf(ship));
                 }
             }
+            SendUserGuideDataSection(req, character);
             if (req.DSQuestVersion != character.QuestVersion)
             {
                 Send(character.BuildQuestInfoNtf());
             }
+            SendStationScreenDataSections(req, character);
             Send(new PlayerInfoInitEndNtf());
             m_playerInfoInited = true;
         }
