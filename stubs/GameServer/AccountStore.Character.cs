@@ -2,6 +2,7 @@
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
+using EllaLio.ProjectX.Runtime.UI;
 
 namespace GameServer
 {
@@ -14,15 +15,18 @@ namespace GameServer
         /// Gives the account's character what ResetCharactorInfoReq asks: the name (checked as at
         /// creation and free unless the character holds it), a faction, a profession and gender,
         /// and an avatar that the config allows for them. A change of faction moves the character
-        /// to that faction's start station and renews the sections that hold its base. The answer
-        /// is 0 or an ErrorCode of the create-character block; on 0 the character is changed.
+        /// to that faction's start station and renews the sections that hold its base. A character
+        /// that has completed the reset's guide group is refused. The answer is 0 or an ErrorCode
+        /// of the create-character block; on 0 the character is changed.
         /// </summary>
         public int ResetCharacter(Account account, ResetCharactorInfoReq req)
         {
             lock (m_lock)
             {
                 var character = account.Character;
-                if (character == null)
+                // The reset is a new character's, once: the screen that sends it saves the guide
+                // group that marks it done, and a character past that group keeps what it has.
+                if (character == null || character.UserGuideCompletedGroups.Contains(ResetCharacterInfoUITask.ResetCharacterUserGuideGroupId))
                 {
                     return ErrorCode.ErrCodeUpdatePlayerInfoError;
                 }
