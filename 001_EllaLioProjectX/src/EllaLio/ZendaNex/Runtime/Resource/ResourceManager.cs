@@ -14,7 +14,8 @@ namespace EllaLio.ZendaNex.Runtime.Resource
     /// Loads the game's assets by their asset path ("Assets/GameProject/..."). In this build the
     /// assets are plain files under StreamingAssets/&lt;AssetFileRoot&gt; (updated ones under the
     /// persistent data path win): a .prefab is a JSON hierarchy (PrefabFileReader), a .asset holds
-    /// raw bytes (BytesScriptableObjectMD5), text files become TextAssets. Loaded assets are
+    /// raw bytes (BytesScriptableObjectMD5), a .png a Texture2D of the size its header gives
+    /// ("file.png@Name" is its sprite Name), text files become TextAssets. Loaded assets are
     /// cached until UnloadUnusedResourceAll. The start-up steps (streaming assets, bundle data,
     /// pre-update, manifest) build the index of these files and fetch newer ones when the update
     /// server has them.
@@ -50,6 +51,10 @@ namespace EllaLio.ZendaNex.Runtime.Resource
         protected readonly Dictionary<string, Object> m_assetCache = new Dictionary<string, Object>();
         // Asset path -> time (unscaled) until which a reserved asset stays cached.
         protected readonly Dictionary<string, float> m_reserveUntilDict = new Dictionary<string, float>();
+
+        // Splits "file@SubAssetName", the path of an asset that another file holds.
+        protected const char SubAssetSeparator = '@';
+        protected static readonly byte[] PngSignature = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A };
 
         protected long m_preUpdateingTotalBytes;
         protected long m_preUpdateingDownloadedBytes;
@@ -422,7 +427,7 @@ namespace EllaLio.ZendaNex.Runtime.Resource
         {
             foreach (var path in new List<string>(pathSet))
             {
-                if (!m_assetFileIndex.ContainsKey(path.Replace('\\', '/').ToLowerInvariant()))
+                if (!m_assetFileIndex.ContainsKey(GetAssetFileKey(path)))
                 {
                     Debug.LogError(string.Format("ResourceManager can not find asset {0}", path));
                 }
@@ -470,6 +475,17 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             {
                 return null;
             }
+            // "file.png@Name" is the sprite Name of an image, as the asset bundles hold an image's
+            // sprites by name; an image asked for as a Sprite is its sprite named after the file.
+            var subAssetIndex = path.IndexOf(SubAssetSeparator);
+            if (subAssetIndex >= 0)
+            {
+                return LoadSpriteImp(path.Substring(0, subAssetIndex), path.Substring(subAssetIndex + 1), type, noErrlog);
+            }
+            if (type == typeof(Sprite) && Path.GetExtension(path).ToLowerInvariant() == ".png")
+            {
+                return LoadSpriteImp(path, Path.GetFileNameWithoutExtension(path), type, noErrlog);
+            }
             Object asset;
             var key = path.Replace('\\', '/').ToLowerInvariant();
             if (m_assetCache.TryGetValue(key, out asset) && asset != null)
@@ -507,6 +523,68 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             return asset;
         }
 
+        /// <summary>
+        /// The sprite spriteName of the image at imagePath. The image files of this build carry
+        /// no sprite table, so each of an image's sprites covers the whole texture.
+        /// </summary>
+        protected Object LoadSpriteImp(string imagePath, string spriteName, Type type, bool noErrlog)
+        {
+            Object asset;
+            var key = string.Format("{0}{1}{2}", imagePath.Replace('\\', '/'), SubAssetSeparator, spriteName).ToLowerInvariant();
+            if (!m_assetCache.TryGetValue(key, out asset) || asset == null)
+            {
+                var texture = LoadAssetImp(imagePath, typeof(Texture2D), noErrlog) as Texture2D;
+                if (texture == null)
+                {
+                    return null;
+                }
+                asset = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+                asset.name = spriteName;
+                m_assetCache[key] = asset;
+            }
+            return type.IsInstanceOfType(asset) ? asset : null;
+        }
+
+        /// <summary>
+        /// The index key of the file that holds the asset at path (a sprite's is its image's).
+        /// </summary>
+        protected static string GetAssetFileKey(string path)
+        {
+            var subAssetIndex = path.IndexOf(SubAssetSeparator);
+            if (subAssetIndex >= 0)
+            {
+                path = path.Substring(0, subAssetIndex);
+            }
+            return path.Replace('\\', '/').ToLowerInvariant();
+        }
+
+        /// <summary>
+        /// A texture of the size that the PNG's header (its IHDR chunk, first after the
+        /// signature) gives. The pixels are not decoded: the texture starts blank.
+        /// </summary>
+        protected static Texture2D ReadPngFile(string file)
+        {
+            var header = new byte[24];
+            using (var stream = File.OpenRead(file))
+            {
+                stream.ReadExactly(header, 0, header.Length);
+            }
+            for (int i = 0; i < PngSignature.Length; i++)
+            {
+                if (header[i] != PngSignature[i])
+                {
+                    throw new InvalidDataException("not a PNG file");
+                }
+            }
+            if (header[12] != 'I' || header[13] != 'H' || header[14] != 'D' || header[15] != 'R')
+            {
+                throw new InvalidDataException("PNG without IHDR chunk");
+            }
+            int width = (header[16] << 24) | (header[17] << 16) | (header[18] << 8) | header[19];
+            int height = (header[20] << 24) | (header[21] << 16) | (header[22] << 8) | header[23];
+            return new Texture2D(width, height);
+        }
+
         protected Object ReadAssetFile(string file, Type type)
         {
             var ext = Path.GetExtension(file).ToLowerInvariant();
@@ -515,6 +593,9 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             {
                 case ".prefab":
                     asset = PrefabFileReader.Read(File.ReadAllText(file));
+                    break;
+                case ".png":
+                    asset = ReadPngFile(file);
                     break;
                 case ".asset":
                     var bytesType = typeof(BytesScripableObject).IsAssignableFrom(type) ? type : typeof(BytesScriptableObjectMD5);
