@@ -54,6 +54,8 @@ namespace ProjectX.Tests.Server
 
         public void Dispose()
         {
+            // The screens a test started stop with its player context, not in a later test.
+            TaskManager.Instance.StopAllTasks();
             m_ctx.CloseGameServerConnection();
             m_server.Stop();
             GameManagerInstance.SetValue(null, m_previousGameManager);
