@@ -39,14 +39,10 @@ namespace GameServer
                 {
                     return ErrorCode.ErrCodePlayerNameExisted;
                 }
-                if (req.GrandFaction <= (int)GrandFaction.GrandFaction_Invalid || req.GrandFaction >= (int)GrandFaction.GrandFaction_Max)
+                var choiceResult = CheckCharacterChoice(req.GrandFaction, req.Profession, req.Gender);
+                if (choiceResult != 0)
                 {
-                    return ErrorCode.ErrCodeCreateCharGrandFactionConfigError;
-                }
-                if (req.Profession < (int)ProfessionType.ProfessionType_Engineer || req.Profession >= (int)ProfessionType.ProfessionType_Max
-                    || (req.Gender != (int)GenderType.GenderType_Male && req.Gender != (int)GenderType.GenderType_Female))
-                {
-                    return ErrorCode.ErrCodeCreateCharInitPlayerError;
+                    return choiceResult;
                 }
                 if (m_avatars == null)
                 {

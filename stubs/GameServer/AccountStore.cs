@@ -279,14 +279,10 @@ namespace GameServer
                 {
                     return ErrorCode.ErrCodePlayerNameExisted;
                 }
-                if (req.GrandFaction <= (int)GrandFaction.GrandFaction_Invalid || req.GrandFaction >= (int)GrandFaction.GrandFaction_Max)
+                var choiceResult = CheckCharacterChoice(req.GrandFaction, req.Profession, req.Gender);
+                if (choiceResult != 0)
                 {
-                    return ErrorCode.ErrCodeCreateCharGrandFactionConfigError;
-                }
-                if (req.Profession < (int)ProfessionType.ProfessionType_Engineer || req.Profession >= (int)ProfessionType.ProfessionType_Max
-                    || (req.Gender != (int)GenderType.GenderType_Male && req.Gender != (int)GenderType.GenderType_Female))
-                {
-                    return ErrorCode.ErrCodeCreateCharInitPlayerError;
+                    return choiceResult;
                 }
                 GalaxyStartLocations.StartLocation start;
                 m_galaxy.TryGetStartLocation((GrandFaction)req.GrandFaction, out start);
@@ -318,6 +314,24 @@ namespace GameServer
                 m_characterNames.Add(req.CharactorPlayerName);
                 return (int)CreateCharactorReq.CreateCharactorResult.OKResult;
             }
+        }
+
+        /// <summary>
+        /// A grand faction, a profession and a gender that a character can have: 0, or the
+        /// client's error code for the one that is not.
+        /// </summary>
+        private static int CheckCharacterChoice(int grandFaction, int profession, int gender)
+        {
+            if (grandFaction <= (int)GrandFaction.GrandFaction_Invalid || grandFaction >= (int)GrandFaction.GrandFaction_Max)
+            {
+                return ErrorCode.ErrCodeCreateCharGrandFactionConfigError;
+            }
+            if (profession < (int)ProfessionType.ProfessionType_Engineer || profession >= (int)ProfessionType.ProfessionType_Max
+                || (gender != (int)GenderType.GenderType_Male && gender != (int)GenderType.GenderType_Female))
+            {
+                return ErrorCode.ErrCodeCreateCharInitPlayerError;
+            }
+            return 0;
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using System.Reflection;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.Static;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ZendaNex.Runtime.UI;
 using Xunit;
 
@@ -26,17 +25,7 @@ namespace ProjectX.Tests.Character
             m_previousGameManager = GameManager.Instance;
             GameManagerInstance.SetValue(null, null);
             m_gameManager = GameManager.CreateAndInitGameManager<ProjectXGameManager>();
-            var indexing = ResourceManager.Instance.StartAssetBundleManifestLoading(ok => Assert.True(ok));
-            while (indexing.MoveNext())
-            {
-            }
-            bool? loaded = null;
-            Assert.True(m_gameManager.StartLoadConfigData(ret => loaded = ret, null));
-            for (var i = 0; loaded == null && i < 100000; i++)
-            {
-                ResourceManager.Instance.Tick();
-            }
-            Assert.True(loaded);
+            ProjectX.Tests.Server.PlayerContextLoginTests.LoadConfigData(m_gameManager);
             // GameEntryUITaskBase.LaunchLogin registers the game's UI tasks (the tip window too).
             Assert.NotNull(ClassLoader.Instance.CreateInstance(new TypeDNName(m_gameManager.GameClientSetting.LoginSetting.UITaskRegisterTypeDNName)));
         }
