@@ -99,7 +99,9 @@ namespace EllaLio.ZendaNex.Runtime.PlayerContext
         {
             if (m_networkClient == null || string.IsNullOrEmpty(m_sessionToken))
             {
-                Debug.LogError("PlayerContextBase.StartGameSessionLogin fail: no network client or session token");
+                // Expected on the first login of a run: the token a login screen keeps from an
+                // earlier run belongs to no connection of this one, and its caller logs in anew.
+                Debug.Log("PlayerContextBase.StartGameSessionLogin: no network client or session token");
                 return false;
             }
             return m_networkClient.LoginBySessionToken(m_sessionToken, GetClientVersion(), m_localization,
