@@ -47,7 +47,7 @@ namespace ProjectX.Tests.Server
             GameManagerInstance.SetValue(null, null);
             m_gameManager = GameManager.CreateAndInitGameManager<ProjectXGameManager>();
             Assert.NotNull(m_gameManager);
-            LoadConfigData(m_gameManager);
+            LoadConfigData();
             m_ctx = m_gameManager.PlayerContext as ProjectXPlayerContext;
             Assert.NotNull(m_ctx);
         }
@@ -63,14 +63,14 @@ namespace ProjectX.Tests.Server
 
         // The entry task's steps that the login needs: the asset index, then the tables and the
         // galaxy data (GameManager.StartLoadConfigData, ProjectXGameManager.OnLoadConfigDataEnd).
-        internal static void LoadConfigData(ProjectXGameManager gameManager)
+        private void LoadConfigData()
         {
             var indexing = ResourceManager.Instance.StartAssetBundleManifestLoading(ok => Assert.True(ok));
             while (indexing.MoveNext())
             {
             }
             bool? loaded = null;
-            Assert.True(gameManager.StartLoadConfigData(ret => loaded = ret, null));
+            Assert.True(m_gameManager.StartLoadConfigData(ret => loaded = ret, null));
             for (var i = 0; loaded == null && i < 100000; i++)
             {
                 ResourceManager.Instance.Tick();

@@ -11,7 +11,8 @@ namespace ProjectX.Tests.Start
     /// <summary>
     /// The start as UnityHost runs it: the launcher on a new GameObject and the player loop frame
     /// by frame, with the stand-in game server on the ports that StreamingAssets/Config/GameConfig.txt
-    /// names. The entry task runs its steps in order, with no error, up to the login task.
+    /// names. The entry task runs its steps in order, with no error, up to the login task; the
+    /// README's login input takes a new character through the character screen into the station.
     /// </summary>
     [Collection(Name)]
     public class GameStartTests : IDisposable
@@ -40,6 +41,7 @@ namespace ProjectX.Tests.Start
         };
 
         private readonly GameServerHost m_server;
+        private readonly List<string> m_serverLog = new List<string>();
         private readonly List<string> m_logs = new List<string>();
         private readonly List<string> m_errors = new List<string>();
 
@@ -47,7 +49,7 @@ namespace ProjectX.Tests.Start
         {
             // A start begins with no game manager: one left by another test quits first.
             EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
-            m_server = new GameServerHost(new ServerSettings(), null);
+            m_server = new GameServerHost(new ServerSettings(), line => { lock (m_serverLog) { m_serverLog.Add(line); } });
             m_server.Start();
             Debug.LogWritten += OnLogWritten;
         }
@@ -80,8 +82,11 @@ namespace ProjectX.Tests.Start
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
             // At most 20 seconds of 60 frames a second; the frames run back to back.
-            for (int frame = 0; frame < 1200 && UIManager.Instance?.FindUITaskWithName("LoginUITask") == null; frame++)
+            // The login screen has loaded its layers (a later start makes them again).
+            UITaskBase login = null;
+            for (int frame = 0; frame < 1200 && !(login != null && login.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && !login.IsAnyPipeLineRuning()); frame++)
             {
+                login = UIManager.Instance?.FindUITaskWithName("LoginUITask");
                 EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(1);
             }
@@ -100,6 +105,46 @@ namespace ProjectX.Tests.Start
                 from = at + 1;
             }
             Assert.NotNull(UIManager.Instance.FindUITaskWithName("LoginUITask"));
+        }
+
+        [Fact]
+        public void TheLoginInputTakesANewCharacterThroughTheCharacterScreenIntoTheStation()
+        {
+            // README's run: UnityHost with --input UnityHost/login.input, frame by frame.
+            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
+            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "login.input")))
+            {
+                dir = dir.Parent;
+            }
+            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "login.input"));
+            var launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(typeof(ProjectXGameLauncher));
+
+            UITaskBase station = null;
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.Elapsed.TotalSeconds < 60 && !(station != null && station.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && !station.IsAnyPipeLineRuning()))
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(1);
+                station = UIManager.Instance?.FindUITaskWithName("SpaceStationUITask");
+            }
+
+            Assert.True(input.Done, input.Pending);
+            Assert.IsType<EllaLio.ProjectX.Runtime.UI.SpaceStationUITask>(station);
+            Assert.Equal(EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running, station.State);
+            lock (m_logs)
+            {
+                // The empty name was refused on the client: a tip, and one reset request only.
+                Assert.Contains("OnLoadAllResCompleted task=TipWindowUITask(TipWindowUITask)", m_logs);
+                // Only the station's preloads of screens opened later miss their prefabs.
+                Assert.Empty(m_errors.FindAll(line => !line.StartsWith("ResourceManager can not find asset ")));
+            }
+            lock (m_serverLog)
+            {
+                Assert.Single(m_serverLog, line => line.Contains("ResetCharactorInfoReq"));
+                Assert.Contains(m_serverLog, line => line.Contains("ResetCharactorInfoReq \"Nova Reyes\"") && line.EndsWith("-> 0"));
+            }
         }
     }
 }
