@@ -17,11 +17,6 @@ namespace EllaLio.ProjectX.Common
             m_owner = owner;
         }
 
-        protected IGuildDataContainerBase DC
-        {
-            get { return m_owner.GetGuildDataContainer(); }
-        }
-
         /// <summary>
         /// A newer invitation from the same alliance replaces the older one.
         /// </summary>

@@ -16,11 +16,6 @@ namespace EllaLio.ProjectX.Common
         {
         }
 
-        protected IGuildDataContainerBase DC
-        {
-            get { return kfl.GetGuildDataContainer(); }
-        }
-
         /// <summary>
         /// Only a member allowed to activate anti-teleport may do it.
         /// </summary>

@@ -21,6 +21,14 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
+        /// The guild's data container, read through the owner on each use.
+        /// </summary>
+        protected IGuildDataContainerBase DC
+        {
+            get { return kfl.GetGuildDataContainer(); }
+        }
+
+        /// <summary>
         /// Runs once every component of the guild exists; components that read others override
         /// it.
         /// </summary>

@@ -20,11 +20,6 @@ namespace EllaLio.ProjectX.Common
         {
         }
 
-        protected IGuildDataContainerBase DC
-        {
-            get { return kfl.GetGuildDataContainer(); }
-        }
-
         public uint GetGuildId()
         {
             return DC.GetGuildId();

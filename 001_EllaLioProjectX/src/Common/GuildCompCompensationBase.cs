@@ -15,11 +15,6 @@ namespace EllaLio.ProjectX.Common
         {
         }
 
-        protected IGuildDataContainerBase DC
-        {
-            get { return kfl.GetGuildDataContainer(); }
-        }
-
         public List<LossCompensation> GetCompensationList()
         {
             return DC.GetCompensationList();

@@ -18,11 +18,6 @@ namespace EllaLio.ProjectX.Common
         {
         }
 
-        protected IGuildDataContainerBase DC
-        {
-            get { return kfl.GetGuildDataContainer(); }
-        }
-
         public GuildCurrencyInfo GetCurrencyInfo()
         {
             return DC.GetCurrencyInfo();
