@@ -26,7 +26,14 @@ namespace EllaLio.ProjectX.Common
         /// </summary>
         protected void GuildDiplomacyUpdateImpl(DeplomacyOptType optType, string playerGameUserId, uint guildId, uint allienceId)
         {
-            IDiplomacyDataContainer dc = DC;
+            ApplyDiplomacyUpdate(DC, optType, playerGameUserId, guildId, allienceId);
+        }
+
+        /// <summary>
+        /// The change applied to any diplomacy container (the client guild's keeps no component).
+        /// </summary>
+        public static void ApplyDiplomacyUpdate(IDiplomacyDataContainer dc, DeplomacyOptType optType, string playerGameUserId, uint guildId, uint allienceId)
+        {
             bool hasPlayer = !string.IsNullOrEmpty(playerGameUserId);
             switch (optType)
             {

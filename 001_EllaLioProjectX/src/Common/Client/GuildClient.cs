@@ -246,32 +246,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public void OnGuildDiplomacyUpdateNtf(GuildDiplomacyUpdateNtf ntf)
         {
-            bool hasPlayer = !string.IsNullOrEmpty(ntf.PlayerGameUserId);
-            bool hasGuild = ntf.GuildId != 0;
-            bool hasAlliance = ntf.AllienceId != 0;
-            switch ((DeplomacyOptType)ntf.OptType)
-            {
-                case DeplomacyOptType.FriendAdd:
-                    if (hasPlayer) { m_dc.DiplomacyRemoveEnemyPlayer(ntf.PlayerGameUserId); m_dc.DiplomacyAddFriendlyPlayer(ntf.PlayerGameUserId); }
-                    if (hasGuild) { m_dc.DiplomacyRemoveEnemyGuild(ntf.GuildId); m_dc.DiplomacyAddFriendlyGuild(ntf.GuildId); }
-                    if (hasAlliance) { m_dc.DiplomacyRemoveEnemyAllience(ntf.AllienceId); m_dc.DiplomacyAddFriendlyAllience(ntf.AllienceId); }
-                    break;
-                case DeplomacyOptType.FriendRemove:
-                    if (hasPlayer) { m_dc.DiplomacyRemoveFriendlyPlayer(ntf.PlayerGameUserId); }
-                    if (hasGuild) { m_dc.DiplomacyRemoveFriendlyGuild(ntf.GuildId); }
-                    if (hasAlliance) { m_dc.DiplomacyRemoveFriendlyAllience(ntf.AllienceId); }
-                    break;
-                case DeplomacyOptType.EnemyAdd:
-                    if (hasPlayer) { m_dc.DiplomacyRemoveFriendlyPlayer(ntf.PlayerGameUserId); m_dc.DiplomacyAddEnemyPlayer(ntf.PlayerGameUserId); }
-                    if (hasGuild) { m_dc.DiplomacyRemoveFriendlyGuild(ntf.GuildId); m_dc.DiplomacyAddEnemyGuild(ntf.GuildId); }
-                    if (hasAlliance) { m_dc.DiplomacyRemoveFriendlyAllience(ntf.AllienceId); m_dc.DiplomacyAddEnemyAllience(ntf.AllienceId); }
-                    break;
-                case DeplomacyOptType.EnemyRemove:
-                    if (hasPlayer) { m_dc.DiplomacyRemoveEnemyPlayer(ntf.PlayerGameUserId); }
-                    if (hasGuild) { m_dc.DiplomacyRemoveEnemyGuild(ntf.GuildId); }
-                    if (hasAlliance) { m_dc.DiplomacyRemoveEnemyAllience(ntf.AllienceId); }
-                    break;
-            }
+            GuildCompDiplomacyBase.ApplyDiplomacyUpdate(m_dc, (DeplomacyOptType)ntf.OptType, ntf.PlayerGameUserId, ntf.GuildId, ntf.AllienceId);
         }
 
         #endregion
