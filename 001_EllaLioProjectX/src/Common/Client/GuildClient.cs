@@ -328,17 +328,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public bool CheckProductionLineCancel(ulong lineId, System.DateTime currTime, out int errCode)
         {
-            GuildProductionLineInfo line = GetProductionLine(lineId, out errCode);
-            if (line == null)
-            {
-                return false;
-            }
-            if (!line.IsInProduce(currTime))
-            {
-                errCode = ErrorCode.ErrCodeGuildProductionNotInProduce;
-                return false;
-            }
-            return true;
+            return GetProducingLine(lineId, currTime, out errCode) != null;
         }
 
         /// <summary>
@@ -348,14 +338,8 @@ namespace EllaLio.ProjectX.Common.Client
         public bool CheckProductionLineSpeedUpByTradeMoney(ulong lineId, int speedUpLevel, ulong currTradeMoney, System.DateTime currTime, out int errCode, out int costTradeMoney)
         {
             costTradeMoney = 0;
-            GuildProductionLineInfo line = GetProductionLine(lineId, out errCode);
-            if (line == null)
+            if (GetProducingLine(lineId, currTime, out errCode) == null)
             {
-                return false;
-            }
-            if (!line.IsInProduce(currTime))
-            {
-                errCode = ErrorCode.ErrCodeGuildProductionNotInProduce;
                 return false;
             }
             if (speedUpLevel < (int)GuildProductionSpeedUpLevel.LowLevel || speedUpLevel > (int)GuildProductionSpeedUpLevel.HighLevel)
@@ -584,6 +568,20 @@ namespace EllaLio.ProjectX.Common.Client
             if (line == null)
             {
                 errCode = ErrorCode.ErrCodeGuildProductionIdNotFind;
+            }
+            return line;
+        }
+
+        /// <summary>
+        /// The line, when it is producing at currTime.
+        /// </summary>
+        private GuildProductionLineInfo GetProducingLine(ulong lineId, System.DateTime currTime, out int errCode)
+        {
+            GuildProductionLineInfo line = GetProductionLine(lineId, out errCode);
+            if (line != null && !line.IsInProduce(currTime))
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionNotInProduce;
+                return null;
             }
             return line;
         }
