@@ -269,11 +269,6 @@ namespace EllaLio.ProjectX.Common.Client
             return m_compSolarSystemCtx.IsSolarSystemOccupied(solarSystemId);
         }
 
-        public GuildSolarSystemInfo GetGuildSolarSystemInfo(int solarSystemId)
-        {
-            return m_compSolarSystemCtx.GetGuildSolarSystemInfo(solarSystemId);
-        }
-
         public void OnGuildOccupiedSolarSystemInfoAck(GuildOccupiedSolarSystemInfoAck ack)
         {
             m_compSolarSystemCtx.OnGuildOccupiedSolarSystemInfoAck(ack);
