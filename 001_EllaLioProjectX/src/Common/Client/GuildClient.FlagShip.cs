@@ -219,14 +219,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public LBStoreItem GetItemInfoByItemInsId(ulong instanceId)
         {
-            foreach (LBStoreItem item in m_storeItemList)
-            {
-                if (!item.IsDeleted() && item.GetItemCount() > 0 && item.GetInstanceId() == instanceId)
-                {
-                    return item;
-                }
-            }
-            return null;
+            return m_storeItemList.Find(item => IsLiveStoreItem(item) && item.GetInstanceId() == instanceId);
         }
 
         /// <summary>
@@ -271,12 +264,6 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 return false;
             }
-            LBStoreItem item = GetStoreItemSlot(itemIndex);
-            if (item != null && !item.IsDeleted() && item.GetItemCount() > 0)
-            {
-                m_dc.UpdateGuildStoreItemInfo(itemIndex, item.GetItemCount() + count);
-                return true;
-            }
             ItemInfo itemInfo = new ItemInfo
             {
                 m_type = itemType,
@@ -284,7 +271,7 @@ namespace EllaLio.ProjectX.Common.Client
                 m_count = count,
                 m_instanceId = instanceId
             };
-            SetStoreItemSlot(itemIndex, itemInfo, (uint)ItemSuspendReason.Invalid);
+            AddToStoreItemSlot(itemIndex, itemInfo, (uint)ItemSuspendReason.Invalid);
             return true;
         }
 
@@ -400,14 +387,23 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 return false;
             }
-            to = GetStoreItemSlot(toIndex);
-            if (to != null && !to.IsDeleted() && to.GetItemCount() > 0)
-            {
-                m_dc.UpdateGuildStoreItemInfo(toIndex, to.GetItemCount() + count);
-                return true;
-            }
-            to = SetStoreItemSlot(toIndex, itemInfo, flag);
+            to = AddToStoreItemSlot(toIndex, itemInfo, flag);
             return true;
+        }
+
+        /// <summary>
+        /// Adds the item's count to the live stack in that slot, or puts the item there (with the
+        /// flag) when the slot is empty, deleted or not made yet; the slot's store item.
+        /// </summary>
+        private LBStoreItem AddToStoreItemSlot(int index, ItemInfo itemInfo, uint flag)
+        {
+            LBStoreItem item = GetStoreItemSlot(index);
+            if (item != null && IsLiveStoreItem(item))
+            {
+                m_dc.UpdateGuildStoreItemInfo(index, item.GetItemCount() + itemInfo.m_count);
+                return item;
+            }
+            return SetStoreItemSlot(index, itemInfo, flag);
         }
 
         /// <summary>
@@ -415,14 +411,15 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         private LBStoreItem GetStoreItemSlot(int index)
         {
-            foreach (LBStoreItem item in m_storeItemList)
-            {
-                if (item.GetStoreItemIndex() == index)
-                {
-                    return item;
-                }
-            }
-            return null;
+            return m_storeItemList.Find(item => item.GetStoreItemIndex() == index);
+        }
+
+        /// <summary>
+        /// A store item that is there: not deleted and not empty.
+        /// </summary>
+        private static bool IsLiveStoreItem(LBStoreItem item)
+        {
+            return !item.IsDeleted() && item.GetItemCount() > 0;
         }
 
         /// <summary>

@@ -911,15 +911,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public List<LBStoreItem> GetGuildStoreItemInfoList()
         {
-            List<LBStoreItem> list = new List<LBStoreItem>();
-            foreach (LBStoreItem item in m_storeItemList)
-            {
-                if (!item.IsDeleted() && item.GetItemCount() > 0)
-                {
-                    list.Add(item);
-                }
-            }
-            return list;
+            return m_storeItemList.FindAll(IsLiveStoreItem);
         }
 
         /// <summary>
@@ -927,14 +919,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public LBStoreItem GetItemInfoByItemId(StoreItemType type, int configId)
         {
-            foreach (LBStoreItem item in m_storeItemList)
-            {
-                if (!item.IsDeleted() && item.GetItemCount() > 0 && item.GetItemType() == type && item.GetConfId() == configId)
-                {
-                    return item;
-                }
-            }
-            return null;
+            return m_storeItemList.Find(item => IsLiveStoreItem(item) && item.GetItemType() == type && item.GetConfId() == configId);
         }
 
         /// <summary>
@@ -942,14 +927,8 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public LBStoreItem GetItemInfoByIndex(int storeItemIndex)
         {
-            foreach (LBStoreItem item in m_storeItemList)
-            {
-                if (item.GetStoreItemIndex() == storeItemIndex)
-                {
-                    return item.IsDeleted() ? null : item;
-                }
-            }
-            return null;
+            LBStoreItem item = GetStoreItemSlot(storeItemIndex);
+            return item == null || item.IsDeleted() ? null : item;
         }
 
         private void RebuildStoreItemList()
