@@ -512,29 +512,26 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         private float GetProductionCostMulti(int solarSystemId, GuildProduceCategory category)
         {
-            float multi = CalcGuildPropertyMultiInSolarSystem(solarSystemId, GuildPropertiesId.GuildPropertiesId_SolarSystemProductionCostMulti);
-            switch (category)
-            {
-                case GuildProduceCategory.GuildProduceCategory_BuildingProduceTemplete:
-                    multi *= CalcGuildPropertyMultiInSolarSystem(solarSystemId, GuildPropertiesId.GuildPropertiesId_SolarSystemFacilityProductionCostMulti);
-                    break;
-                case GuildProduceCategory.GuildProduceCategory_ShipProduceTemplete:
-                    multi *= CalcGuildPropertyMultiInSolarSystem(solarSystemId, GuildPropertiesId.GuildPropertiesId_SolarSystemFlagShipProductionCostMulti);
-                    break;
-            }
-            return multi;
+            return GetProductionMulti(solarSystemId, category, GuildPropertiesId.GuildPropertiesId_SolarSystemProductionCostMulti,
+                GuildPropertiesId.GuildPropertiesId_SolarSystemFacilityProductionCostMulti, GuildPropertiesId.GuildPropertiesId_SolarSystemFlagShipProductionCostMulti);
         }
 
         private float GetProductionSpeedMulti(int solarSystemId, GuildProduceCategory category)
         {
-            float multi = CalcGuildPropertyMultiInSolarSystem(solarSystemId, GuildPropertiesId.GuildPropertiesId_SolarSystemProductionSpeedMulti);
+            return GetProductionMulti(solarSystemId, category, GuildPropertiesId.GuildPropertiesId_SolarSystemProductionSpeedMulti,
+                GuildPropertiesId.GuildPropertiesId_SolarSystemFacilityProductionSpeedMulti, GuildPropertiesId.GuildPropertiesId_SolarSystemFlagShipProductionSpeedMulti);
+        }
+
+        private float GetProductionMulti(int solarSystemId, GuildProduceCategory category, GuildPropertiesId generalId, GuildPropertiesId facilityId, GuildPropertiesId flagShipId)
+        {
+            float multi = CalcGuildPropertyMultiInSolarSystem(solarSystemId, generalId);
             switch (category)
             {
                 case GuildProduceCategory.GuildProduceCategory_BuildingProduceTemplete:
-                    multi *= CalcGuildPropertyMultiInSolarSystem(solarSystemId, GuildPropertiesId.GuildPropertiesId_SolarSystemFacilityProductionSpeedMulti);
+                    multi *= CalcGuildPropertyMultiInSolarSystem(solarSystemId, facilityId);
                     break;
                 case GuildProduceCategory.GuildProduceCategory_ShipProduceTemplete:
-                    multi *= CalcGuildPropertyMultiInSolarSystem(solarSystemId, GuildPropertiesId.GuildPropertiesId_SolarSystemFlagShipProductionSpeedMulti);
+                    multi *= CalcGuildPropertyMultiInSolarSystem(solarSystemId, flagShipId);
                     break;
             }
             return multi;
