@@ -47,10 +47,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnAllianceCreate(CommonLogicUtil.Convert2AllianceInfo(ack.AllianceInfo), ack.GuildTradeMoneyCost);
             }
-            if (EventOnAllianceCreateAck != null)
-            {
-                EventOnAllianceCreateAck(ack.Result);
-            }
+            EventOnAllianceCreateAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -74,10 +71,7 @@ namespace EllaLio.ProjectX.PlayerContext
                     m_lbGuild.UpdateAllianceBasicInfoCache(list);
                 }
             }
-            if (EventOnAllianceListAck != null)
-            {
-                EventOnAllianceListAck(ack.Result, list);
-            }
+            EventOnAllianceListAck?.Invoke(ack.Result, list);
         }
 
         /// <summary>
@@ -100,10 +94,7 @@ namespace EllaLio.ProjectX.PlayerContext
                     m_lbGuild.UpdateAllianceBasicInfoCache(new List<AllianceBasicInfo> { info.m_basicInfo });
                 }
             }
-            if (EventOnAllianceInfoAck != null)
-            {
-                EventOnAllianceInfoAck(ack.Result, info);
-            }
+            EventOnAllianceInfoAck?.Invoke(ack.Result, info);
         }
 
         /// <summary>
@@ -122,10 +113,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 AllianceLogoInfo logo = ntf.AllianceLogo != null ? CommonLogicUtil.Convert2AllianceLogoInfo(ntf.AllianceLogo) : null;
                 m_lbGuild.OnGuildAllianceInfoChange(ntf.AllianceId, ntf.AllianceName ?? string.Empty, logo);
             }
-            if (EventOnGuildAllianceInfoChangeNtf != null)
-            {
-                EventOnGuildAllianceInfoChangeNtf(ntf.AllianceId, ntf.AllianceName ?? string.Empty);
-            }
+            EventOnGuildAllianceInfoChangeNtf?.Invoke(ntf.AllianceId, ntf.AllianceName ?? string.Empty);
         }
 
         public void OnAllianceDismissAck(AllianceDismissAck ack)
@@ -135,10 +123,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnAllianceDismiss();
             }
-            if (EventOnAllianceDismissAck != null)
-            {
-                EventOnAllianceDismissAck(ack.Result);
-            }
+            EventOnAllianceDismissAck?.Invoke(ack.Result);
         }
 
         public void OnAllianceNameSetAck(AllianceNameSetAck ack)
@@ -148,10 +133,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnAllianceNameSet(ack.Name);
             }
-            if (EventOnAllianceNameSetAck != null)
-            {
-                EventOnAllianceNameSetAck(ack.Result);
-            }
+            EventOnAllianceNameSetAck?.Invoke(ack.Result);
         }
 
         public void OnAllianceLogoSetAck(AllianceLogoSetAck ack)
@@ -161,10 +143,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnAllianceLogoSet(CommonLogicUtil.Convert2AllianceLogoInfo(ack.Logo));
             }
-            if (EventOnAllianceLogoSetAck != null)
-            {
-                EventOnAllianceLogoSetAck(ack.Result);
-            }
+            EventOnAllianceLogoSetAck?.Invoke(ack.Result);
         }
 
         public void OnAllianceSetRegionAndAnnouncementAck(AllianceSetRegionAndAnnouncementAck ack)
@@ -174,10 +153,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnAllianceRegionAndAnnouncementSet(ack.LanguageType, ack.Announcement);
             }
-            if (EventOnAllianceSetRegionAndAnnouncementAck != null)
-            {
-                EventOnAllianceSetRegionAndAnnouncementAck(ack.Result);
-            }
+            EventOnAllianceSetRegionAndAnnouncementAck?.Invoke(ack.Result);
         }
 
         public void OnAllianceMemberRemoveAck(AllianceMemberRemoveAck ack)
@@ -187,10 +163,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnAllianceMemberRemove(ack.RemovedGuildId);
             }
-            if (EventOnAllianceMemberRemoveAck != null)
-            {
-                EventOnAllianceMemberRemoveAck(ack.Result);
-            }
+            EventOnAllianceMemberRemoveAck?.Invoke(ack.Result);
         }
 
         public void OnAllianceMemberLeaveAck(AllianceMemberLeaveAck ack)
@@ -200,10 +173,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnAllianceMemberLeave();
             }
-            if (EventOnAllianceMemberLeaveAck != null)
-            {
-                EventOnAllianceMemberLeaveAck(ack.Result);
-            }
+            EventOnAllianceMemberLeaveAck?.Invoke(ack.Result);
         }
 
         public void OnAllianceMemberListAck(AllianceMemberListAck ack)
@@ -218,10 +188,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 m_lbGuild.RefreshAllianceMemberList(memberList);
             }
-            if (EventOnAllianceMemberListAck != null)
-            {
-                EventOnAllianceMemberListAck(ack.Result);
-            }
+            EventOnAllianceMemberListAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -234,10 +201,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnAllianceInviteSend(CommonLogicUtil.Convert2AllianceInviteInfo(ack.Invite));
             }
-            if (EventOnAllianceInviteAck != null)
-            {
-                EventOnAllianceInviteAck(ack.Result);
-            }
+            EventOnAllianceInviteAck?.Invoke(ack.Result);
         }
 
         public void OnAllianceInviteAcceptAck(AllianceInviteAcceptAck ack)
@@ -247,10 +211,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnAllianceInviteAccept(CommonLogicUtil.Convert2AllianceInfo(ack.AllianceInfo));
             }
-            if (EventOnAllianceInviteAcceptAck != null)
-            {
-                EventOnAllianceInviteAcceptAck(ack.Result);
-            }
+            EventOnAllianceInviteAcceptAck?.Invoke(ack.Result);
         }
 
         public void OnAllianceInviteRemoveAck(AllianceInviteRemoveAck ack)
@@ -260,10 +221,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnAllianceInviteRemove(ack.InstanceId);
             }
-            if (EventOnAllianceInviteRemoveAck != null)
-            {
-                EventOnAllianceInviteRemoveAck(ack.Result);
-            }
+            EventOnAllianceInviteRemoveAck?.Invoke(ack.Result);
         }
 
         public void OnAllianceLeaderTransferAck(AllianceLeaderTransferAck ack)
@@ -273,19 +231,13 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnAllianceLeaderTransfer(ack.NewLeaderGuildId);
             }
-            if (EventOnAllianceLeaderTransferAck != null)
-            {
-                EventOnAllianceLeaderTransferAck(ack.Result);
-            }
+            EventOnAllianceLeaderTransferAck?.Invoke(ack.Result);
         }
 
         public void OnAllianceMailSendAck(AllianceMailSendAck ack)
         {
             Debug.Log("OnAllianceMailSendAck Result:" + ack.Result);
-            if (EventOnAllianceMailSendAck != null)
-            {
-                EventOnAllianceMailSendAck(ack.Result);
-            }
+            EventOnAllianceMailSendAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -303,10 +255,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 m_lbGuild.RefreshGuildAllianceInviteList(inviteList);
             }
-            if (EventOnGuildAllianceInviteListAck != null)
-            {
-                EventOnGuildAllianceInviteListAck(ack.Result);
-            }
+            EventOnGuildAllianceInviteListAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -321,10 +270,7 @@ namespace EllaLio.ProjectX.PlayerContext
             }
             GuildAllianceInviteInfo invite = CommonLogicUtil.Convert2GuildAllianceInviteInfo(ntf.Invite);
             m_lbGuild.OnGuildAllianceInviteUnread(invite);
-            if (EventOnGuildAllianceInviteUnreadNtf != null)
-            {
-                EventOnGuildAllianceInviteUnreadNtf(invite);
-            }
+            EventOnGuildAllianceInviteUnreadNtf?.Invoke(invite);
         }
 
         public void OnAllianceGuildBattleSimpleReportInfoAck(AllianceGuildBattleSimpleReportInfoAck ack)
@@ -334,10 +280,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnAllianceGuildBattleSimpleReportInfoAck(ack);
             }
-            if (EventOnOnAllianceGuildBattleSimpleReportInfoAck != null)
-            {
-                EventOnOnAllianceGuildBattleSimpleReportInfoAck(ack.Result);
-            }
+            EventOnOnAllianceGuildBattleSimpleReportInfoAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -357,10 +300,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 m_lbGuild.UpdateAllianceBasicInfoCache(infoList);
             }
-            if (EventOnAllianceSimpleInfoGetAck != null)
-            {
-                EventOnAllianceSimpleInfoGetAck(ack.Result);
-            }
+            EventOnAllianceSimpleInfoGetAck?.Invoke(ack.Result);
         }
     }
 }

@@ -35,28 +35,19 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnAuctionItemTypeListAck(AuctionItemTypeListAck ack)
         {
             Debug.Log(string.Format("OnAuctionItemTypeListAck Result:{0} count:{1}", ack.Result, ack.ItemList.Count));
-            if (EventOnAuctionItemTypeListAck != null)
-            {
-                EventOnAuctionItemTypeListAck(ack);
-            }
+            EventOnAuctionItemTypeListAck?.Invoke(ack);
         }
 
         public void OnAuctionItemInfoAck(AuctionItemInfoAck ack)
         {
             Debug.Log(string.Format("OnAuctionItemInfoAck Result:{0} TotalItemCount:{1}", ack.Result, ack.TotalItemCount));
-            if (EventOnAuctionItemInfoAck != null)
-            {
-                EventOnAuctionItemInfoAck(ack);
-            }
+            EventOnAuctionItemInfoAck?.Invoke(ack);
         }
 
         public void OnAuctionItemBuyAck(AuctionItemBuyAck ack)
         {
             Debug.Log(string.Format("OnAuctionItemBuyAck Result:{0}", ack.Result));
-            if (EventOnAuctionItemBuyAck != null)
-            {
-                EventOnAuctionItemBuyAck(ack);
-            }
+            EventOnAuctionItemBuyAck?.Invoke(ack);
         }
 
         /// <summary>
@@ -70,10 +61,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbAuction.AuctionItemOnShelve(ack.AuctionItemInsId, ack.ItemCount, ack.Price, ack.Period, Convert2AuctionItemDetailInfo(ack.NewAuctionItem));
             }
-            if (EventOnAuctionItemOnShelveAck != null)
-            {
-                EventOnAuctionItemOnShelveAck(ack.Result);
-            }
+            EventOnAuctionItemOnShelveAck?.Invoke(ack.Result);
         }
 
         public void OnAuctionItemCallBackAck(AuctionItemCallBackAck ack)
@@ -83,10 +71,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbAuction.AuctionItemCallBack(ack.AuctionItemInsId);
             }
-            if (EventOnAuctionItemCallBackAck != null)
-            {
-                EventOnAuctionItemCallBackAck(ack.Result);
-            }
+            EventOnAuctionItemCallBackAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -99,10 +84,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbAuction.RemovePlayerAuctionItem(ack.AuctionItemInsId);
             }
-            if (EventOnAuctionItemUnShelveAck != null)
-            {
-                EventOnAuctionItemUnShelveAck(ack.Result);
-            }
+            EventOnAuctionItemUnShelveAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -119,20 +101,14 @@ namespace EllaLio.ProjectX.PlayerContext
                     m_lbAuction.AddPlayerAuctionItem(Convert2AuctionItemDetailInfo(proItem));
                 }
             }
-            if (EventOnPlayerAuctionItemAck != null)
-            {
-                EventOnPlayerAuctionItemAck(ack.Result);
-            }
+            EventOnPlayerAuctionItemAck?.Invoke(ack.Result);
         }
 
         public void OnPlayerAuctionItemUpdateNtf(PlayerAuctionItemUpdateNtf ntf)
         {
             Debug.Log(string.Format("OnPlayerAuctionItemUpdateNtf AuctionItemInsId:{0} CurrCount:{1}", ntf.AuctionItemInsId, ntf.CurrCount));
             m_lbAuction.PlayerAuctionItemUpdateNtf(ntf.AuctionItemInsId, (AuctionItemState)ntf.State, ntf.CurrCount);
-            if (EventOnPlayerAuctionItemUpdateNtf != null)
-            {
-                EventOnPlayerAuctionItemUpdateNtf();
-            }
+            EventOnPlayerAuctionItemUpdateNtf?.Invoke();
         }
     }
 }

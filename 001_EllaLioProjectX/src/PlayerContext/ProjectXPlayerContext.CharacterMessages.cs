@@ -103,10 +103,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbSkill.LearnSkill(ack.SkillId, ack.Level);
             }
-            if (EventOnCharSkillLearnAck != null)
-            {
-                EventOnCharSkillLearnAck(ack.Result);
-            }
+            EventOnCharSkillLearnAck?.Invoke(ack.Result);
         }
 
         public void OnCharSkillForgetAck(CharSkillForgetAck ack)
@@ -117,10 +114,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 Debug.LogError(string.Format("OnCharSkillForgetAck ForgetSkill fail skillId={0} errCode={1}", ack.SkillId, errCode));
             }
-            if (EventOnCharSkillForgetAck != null)
-            {
-                EventOnCharSkillForgetAck(ack.Result);
-            }
+            EventOnCharSkillForgetAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -139,10 +133,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 };
                 m_lbChip.ChipSet(ack.SlotIndex, ack.ItemStoreIndex, chipSlotInfo);
             }
-            if (EventOnCharChipSetAck != null)
-            {
-                EventOnCharChipSetAck(ack.Result);
-            }
+            EventOnCharChipSetAck?.Invoke(ack.Result);
         }
 
         public void OnCharChipUnSetAck(CharChipUnSetAck ack)
@@ -152,10 +143,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbChip.ChipUnSet(ack.SlotIndex);
             }
-            if (EventOnCharChipUnSetAck != null)
-            {
-                EventOnCharChipUnSetAck(ack.Result);
-            }
+            EventOnCharChipUnSetAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -168,10 +156,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbChip.ChipSchemeUnlock(ack.NeedTradeMoney);
             }
-            if (EventOnCharChipSchemeUnlockAck != null)
-            {
-                EventOnCharChipSchemeUnlockAck(ack.Result);
-            }
+            EventOnCharChipSchemeUnlockAck?.Invoke(ack.Result);
         }
 
         public void OnCharChipSchemeSwithAck(CharChipSchemeSwithAck ack)
@@ -181,10 +166,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbChip.ChipSchemeSwitch(ack.SchemeIndex);
             }
-            if (EventOnCharChipSchemeSwithAck != null)
-            {
-                EventOnCharChipSchemeSwithAck(ack.Result);
-            }
+            EventOnCharChipSchemeSwithAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -198,10 +180,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 Debug.LogError(string.Format("OnCharBasicPropertiesAddAck AddBasicPropertiesById fail errCode={0}", errCode));
             }
-            if (EventOnCharBasicPropertiesAddAck != null)
-            {
-                EventOnCharBasicPropertiesAddAck(ack.Result);
-            }
+            EventOnCharBasicPropertiesAddAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -215,10 +194,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 Debug.LogError(string.Format("OnCharBasicPropertiesClearAck ClearBasicProperties fail errCode={0}", errCode));
             }
-            if (EventOnCharBasicPropertiesClearAck != null)
-            {
-                EventOnCharBasicPropertiesClearAck(ack.Result);
-            }
+            EventOnCharBasicPropertiesClearAck?.Invoke(ack.Result);
         }
     }
 }

@@ -84,10 +84,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbCrack.CrackSlotExtend(ack.ExtendIndex, ack.RealMoneyCost);
             }
-            if (EventOnCrackSlotExtendAck != null)
-            {
-                EventOnCrackSlotExtendAck(ack.Result);
-            }
+            EventOnCrackSlotExtendAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -102,10 +99,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 Debug.LogError(string.Format("OnCrackQueueAddBoxAck CrackQueueAddBox fail storeItemIndex={0}", ack.StoreItemIndex));
             }
-            if (EventOnCrackQueueAddBoxAck != null)
-            {
-                EventOnCrackQueueAddBoxAck(ack.Result, ack.SuspendBoxItemIndex);
-            }
+            EventOnCrackQueueAddBoxAck?.Invoke(ack.Result, ack.SuspendBoxItemIndex);
         }
 
         /// <summary>
@@ -119,10 +113,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbCrack.CrackQueueRemoveBox(ack.BoxItemIndex, ack.ResumeBoxItemIndex, ack.ResumeBoxItemInstanceId);
             }
-            if (EventOnCrackQueueRemoveBoxAck != null)
-            {
-                EventOnCrackQueueRemoveBoxAck(ack.Result);
-            }
+            EventOnCrackQueueRemoveBoxAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -135,10 +126,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbCrack.CrackSpeedUpByRealMoney(ack.RealMoneyCost);
             }
-            if (EventOnCrackSpeedUpByRealMoneyAck != null)
-            {
-                EventOnCrackSpeedUpByRealMoneyAck(ack.Result);
-            }
+            EventOnCrackSpeedUpByRealMoneyAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -158,20 +146,14 @@ namespace EllaLio.ProjectX.PlayerContext
                     rewardList.Add(updateInfo);
                 }
             }
-            if (EventOnCrackedBoxGetRewardAck != null)
-            {
-                EventOnCrackedBoxGetRewardAck(ack.Result, rewardList);
-            }
+            EventOnCrackedBoxGetRewardAck?.Invoke(ack.Result, rewardList);
         }
 
         public void OnCrackCompleteNtf(CrackCompleteNtf ntf)
         {
             Debug.Log(string.Format("OnCrackCompleteNtf boxItemIndex {0}", ntf.BoxItemIndex));
             m_lbCrack.CrackCompleteNtf(ntf.BoxItemIndex);
-            if (EventOnCrackCompleteNtf != null)
-            {
-                EventOnCrackCompleteNtf(ntf.BoxItemIndex);
-            }
+            EventOnCrackCompleteNtf?.Invoke(ntf.BoxItemIndex);
         }
     }
 }

@@ -31,10 +31,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbDelegateMission.OnDelegateMissionStart(CommonLogicUtil.Convert2DelegateMissionInfo(ack.MissionInfo));
             }
-            if (EventOnDelegateMissionStart != null)
-            {
-                EventOnDelegateMissionStart(ack.Result);
-            }
+            EventOnDelegateMissionStart?.Invoke(ack.Result);
         }
 
         public void OnDelegateMissionCancelByPlayerAck(DelegateMissionCancelByPlayerAck ack)
@@ -44,10 +41,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbDelegateMission.OnDelegateMissionCancel(true, ack.SignalInstanceId, Convert2ItemInfoList(ack.CompleteRewardList), Convert2ItemInfoList(ack.ProcessRewardList));
             }
-            if (EventOnDelegateMissionCancelByPlayer != null)
-            {
-                EventOnDelegateMissionCancelByPlayer(ack.Result);
-            }
+            EventOnDelegateMissionCancelByPlayer?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -76,10 +70,7 @@ namespace EllaLio.ProjectX.PlayerContext
                     m_lbDelegateMission.OnDelegateMissionCancel(true, ntf.SignalInstanceId, completeRewardList, processRewardList);
                     break;
             }
-            if (EventOnDelegateMissionStateUpdate != null)
-            {
-                EventOnDelegateMissionStateUpdate(ntf.SignalInstanceId);
-            }
+            EventOnDelegateMissionStateUpdate?.Invoke(ntf.SignalInstanceId);
         }
 
         /// <summary>
@@ -100,10 +91,7 @@ namespace EllaLio.ProjectX.PlayerContext
                     result = errCode;
                 }
             }
-            if (EventOnDelegateMissionBalance != null)
-            {
-                EventOnDelegateMissionBalance(result, rewardList ?? new List<ItemInfo>());
-            }
+            EventOnDelegateMissionBalance?.Invoke(result, rewardList ?? new List<ItemInfo>());
         }
     }
 }

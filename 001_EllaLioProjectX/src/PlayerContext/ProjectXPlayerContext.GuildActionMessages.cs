@@ -14,30 +14,21 @@ namespace EllaLio.ProjectX.PlayerContext
         {
             Debug.Log(string.Format("OnGuildActionInfoAck result {0} count {1}", ack.Result, ack.GuildActionList.Count));
             m_lbGuild.OnGuildActionInfoAck(ack);
-            if (EventGuildActionInfoAck != null)
-            {
-                EventGuildActionInfoAck(ack);
-            }
+            EventGuildActionInfoAck?.Invoke(ack);
         }
 
         public void OnGuildActionCreateAck(GuildActionCreateAck ack)
         {
             Debug.Log(string.Format("OnGuildActionCreateAck result {0}", ack.Result));
             m_lbGuild.OnGuildActionCreateAck(ack);
-            if (EventGuildActionCreateAck != null)
-            {
-                EventGuildActionCreateAck(ack);
-            }
+            EventGuildActionCreateAck?.Invoke(ack);
         }
 
         public void OnGuildActionDeleteAck(GuildActionDeleteAck ack)
         {
             Debug.Log(string.Format("OnGuildActionDeleteAck result {0} instanceId {1}", ack.Result, ack.InstanceId));
             m_lbGuild.OnGuildActionDeleteAck(ack);
-            if (EventGuildActionDeleteAck != null)
-            {
-                EventGuildActionDeleteAck(ack);
-            }
+            EventGuildActionDeleteAck?.Invoke(ack);
         }
 
         /// <summary>
@@ -50,10 +41,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnGuildActionInfoUpdateAck(ack);
             }
-            if (EventGuildActionInfoUpdateAck != null)
-            {
-                EventGuildActionInfoUpdateAck(ack);
-            }
+            EventGuildActionInfoUpdateAck?.Invoke(ack);
         }
 
         /// <summary>
@@ -62,10 +50,7 @@ namespace EllaLio.ProjectX.PlayerContext
         public void GuildActionCompletedOrFailedNtf(GuildActionCompletedOrFailedNtf ntf)
         {
             Debug.Log(string.Format("GuildActionCompletedOrFailedNtf isFailed {0}", ntf.IsFailed));
-            if (EventGuildActionQuestResultNtf != null)
-            {
-                EventGuildActionQuestResultNtf(ntf);
-            }
+            EventGuildActionQuestResultNtf?.Invoke(ntf);
         }
     }
 }

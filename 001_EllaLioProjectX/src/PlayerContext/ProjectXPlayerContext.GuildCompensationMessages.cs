@@ -19,10 +19,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.UpdateCompensation(CommonLogicUtil.Convert2LossCompensation(ack.LossCompensation));
             }
-            if (m_eventOnGuildCompensationAck != null)
-            {
-                m_eventOnGuildCompensationAck(ack);
-            }
+            m_eventOnGuildCompensationAck?.Invoke(ack);
         }
 
         /// <summary>
@@ -35,10 +32,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.UpdateCompensation(CommonLogicUtil.Convert2LossCompensation(ack.Compensation));
             }
-            if (m_eventOnGuildCompensationConfirmAck != null)
-            {
-                m_eventOnGuildCompensationConfirmAck(ack);
-            }
+            m_eventOnGuildCompensationConfirmAck?.Invoke(ack);
         }
 
         public void OnGuildCompensationCreateAck(GuildCompensationCreateAck ack)
@@ -50,10 +44,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 m_lbGuild.AddCompensation(compensation);
                 m_lbKillRecord.UpdateKillRecord(compensation);
             }
-            if (m_eventOnGuildCompensationCreateAck != null)
-            {
-                m_eventOnGuildCompensationCreateAck(ack);
-            }
+            m_eventOnGuildCompensationCreateAck?.Invoke(ack);
         }
 
         /// <summary>
@@ -67,10 +58,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.DonateCompensation(CommonLogicUtil.Convert2LossCompensation(ack.Compensation), m_gameUserId, ack.ContributionAdd);
             }
-            if (m_eventOnGuildCompensationDonateAck != null)
-            {
-                m_eventOnGuildCompensationDonateAck(ack);
-            }
+            m_eventOnGuildCompensationDonateAck?.Invoke(ack);
         }
 
         /// <summary>
@@ -88,10 +76,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 m_lbGuild.RefreshCompensationList(compensations, ack.ListVersion);
             }
-            if (m_eventOnGuildCompensationListAck != null)
-            {
-                m_eventOnGuildCompensationListAck(ack);
-            }
+            m_eventOnGuildCompensationListAck?.Invoke(ack);
         }
 
         public void OnGuildCompensationCloseAck(GuildCompensationCloseAck ack)
@@ -101,10 +86,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.CloseCompensation(ack.InstanceId, (CompensationCloseReason)ack.CloseReason);
             }
-            if (m_eventOnGuildCompensationCloseAck != null)
-            {
-                m_eventOnGuildCompensationCloseAck(ack);
-            }
+            m_eventOnGuildCompensationCloseAck?.Invoke(ack);
         }
 
         public void OnGuildCompensationSetAutoAck(GuildCompensationSetAutoAck ack)
@@ -114,10 +96,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.SetAutoCompensation(ack.IsAuto);
             }
-            if (m_eventOnGuildCompensationSetAutoAck != null)
-            {
-                m_eventOnGuildCompensationSetAutoAck(ack);
-            }
+            m_eventOnGuildCompensationSetAutoAck?.Invoke(ack);
         }
 
         /// <summary>
@@ -127,10 +106,7 @@ namespace EllaLio.ProjectX.PlayerContext
         {
             Debug.Log(string.Format("OnGuildCompensationSetAutoNtf isAuto {0}", ntf.IsAuto));
             m_lbGuild.SetAutoCompensation(ntf.IsAuto);
-            if (m_eventOnGuildCompensationSetAutoNtf != null)
-            {
-                m_eventOnGuildCompensationSetAutoNtf(ntf);
-            }
+            m_eventOnGuildCompensationSetAutoNtf?.Invoke(ntf);
         }
     }
 }

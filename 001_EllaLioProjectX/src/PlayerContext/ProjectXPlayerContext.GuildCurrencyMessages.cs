@@ -21,28 +21,19 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnGuildWalletInfoAck(ack.DonateTradeMoneyToday, ack.DonateTradeMoneyWeek);
             }
-            if (EventOnGuildWalletInfoAck != null)
-            {
-                EventOnGuildWalletInfoAck(ack);
-            }
+            EventOnGuildWalletInfoAck?.Invoke(ack);
         }
 
         public void OnGuildCurrencyLogInfoAck(GuildCurrencyLogInfoAck ack)
         {
             Debug.Log(string.Format("OnGuildCurrencyLogInfoAck result {0} count {1}", ack.Result, ack.CurrencyLogInfoList.Count));
-            if (m_eventOnGuildCurrencyLogInfoAck != null)
-            {
-                m_eventOnGuildCurrencyLogInfoAck(ack);
-            }
+            m_eventOnGuildCurrencyLogInfoAck?.Invoke(ack);
         }
 
         public void OnGuildWalletAnnouncementSetAck(GuildWalletAnnouncementSetAck ack)
         {
             Debug.Log(string.Format("OnGuildWalletAnnouncementSetAck result {0}", ack.Result));
-            if (EventOnGuildWalletAnnouncementSetAck != null)
-            {
-                EventOnGuildWalletAnnouncementSetAck(ack.Result);
-            }
+            EventOnGuildWalletAnnouncementSetAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -55,10 +46,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_dsGuild.ModifyMiningBalanceSetting(ack.BalanceHour, ack.BalanceMinute);
             }
-            if (m_eventOnGuildMiningBalanceTimeInfoAck != null)
-            {
-                m_eventOnGuildMiningBalanceTimeInfoAck(ack.Result);
-            }
+            m_eventOnGuildMiningBalanceTimeInfoAck?.Invoke(ack.Result);
         }
 
         public void OnGuildMiningBalanceTimeResetAck(GuildMiningBalanceTimeResetAck ack)
@@ -68,10 +56,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_dsGuild.ModifyMiningBalanceSetting(ack.BalanceHour, ack.BalanceMinute);
             }
-            if (m_eventOnGuildMiningBalanceTimeResetAck != null)
-            {
-                m_eventOnGuildMiningBalanceTimeResetAck(ack.Result);
-            }
+            m_eventOnGuildMiningBalanceTimeResetAck?.Invoke(ack.Result);
         }
     }
 }

@@ -28,10 +28,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 m_lbGuild.UpdateGuildFleetListSimpleInfoList(simpleInfoList);
             }
-            if (EventOnGuildFleetListSimpleInfoAck != null)
-            {
-                EventOnGuildFleetListSimpleInfoAck(ack.Result);
-            }
+            EventOnGuildFleetListSimpleInfoAck?.Invoke(ack.Result);
         }
 
         public void OnGuildFleetCreateAck(GuildFleetCreateAck ack)
@@ -41,10 +38,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.UpdateGuildFleetSimpleInfo(ToGuildFleetSimpleInfo(ack.FleetSimpleInfo));
             }
-            if (EventOnGuildFleetCreateAck != null)
-            {
-                EventOnGuildFleetCreateAck(ack.Result);
-            }
+            EventOnGuildFleetCreateAck?.Invoke(ack.Result);
         }
 
         public void OnGuildFleetSetFormationTypeAck(GuildFleetSetFormationTypeAck ack)
@@ -54,10 +48,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.SetGuildFleetFormationType(ack.FleetId, ack.FormationType);
             }
-            if (EventOnGuildFleetSetFormationTypeAck != null)
-            {
-                EventOnGuildFleetSetFormationTypeAck(ack.Result);
-            }
+            EventOnGuildFleetSetFormationTypeAck?.Invoke(ack.Result);
         }
 
         public void OnGuildFleetMemberJoinAck(GuildFleetMemberJoinAck ack)
@@ -67,10 +58,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.AddGuildFleetMember(ack.FleetId, ToGuildFleetMemberInfo(ack.MemberInfo));
             }
-            if (EventOnGuildFleetMemberJoinAck != null)
-            {
-                EventOnGuildFleetMemberJoinAck(ack.Result);
-            }
+            EventOnGuildFleetMemberJoinAck?.Invoke(ack.Result);
         }
 
         public void OnGuildFleetMemberLeaveAck(GuildFleetMemberLeaveAck ack)
@@ -80,10 +68,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.RemoveGuildFleetMember(ack.FleetId, m_gameUserId);
             }
-            if (EventOnGuildFleetMemberLeaveAck != null)
-            {
-                EventOnGuildFleetMemberLeaveAck(ack.Result);
-            }
+            EventOnGuildFleetMemberLeaveAck?.Invoke(ack.Result);
         }
 
         public void OnGuildFleetKickOutAck(GuildFleetKickOutAck ack)
@@ -93,10 +78,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.RemoveGuildFleetMember(ack.FleetId, ack.GameUserId);
             }
-            if (EventOnGuildFleetKickOutAck != null)
-            {
-                EventOnGuildFleetKickOutAck(ack.Result);
-            }
+            EventOnGuildFleetKickOutAck?.Invoke(ack.Result);
         }
 
         public void OnGuildFleetDismissAck(GuildFleetDismissAck ack)
@@ -106,10 +88,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.RemoveGuildFleetInfo(ack.FleetId);
             }
-            if (EventOnGuildFleetDismissAck != null)
-            {
-                EventOnGuildFleetDismissAck(ack.Result);
-            }
+            EventOnGuildFleetDismissAck?.Invoke(ack.Result);
         }
 
         public void OnGuildFleetRenameAck(GuildFleetRenameAck ack)
@@ -119,10 +98,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.UpdateGuildFleetName(ack.FleetId, ack.FleetName);
             }
-            if (EventOnGuildFleetRenameAck != null)
-            {
-                EventOnGuildFleetRenameAck(ack.Result);
-            }
+            EventOnGuildFleetRenameAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -160,10 +136,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 m_lbGuild.AddOrUpdateGuildFleetDetailInfo(ack.BasicInfoVersion, ack.MemberListVersion, fleetInfo, dynamicInfoList);
             }
-            if (EventOnGuildFleetDetailInfoAck != null)
-            {
-                EventOnGuildFleetDetailInfoAck(ack.Result);
-            }
+            EventOnGuildFleetDetailInfoAck?.Invoke(ack.Result);
         }
 
         public void OnGuildFleetSetCommanderAck(GuildFleetSetCommanderAck ack)
@@ -173,10 +146,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.SetFleetCommander(ack.FleetId, ack.GameUserId);
             }
-            if (EventOnGuildFleetSetCommanderAck != null)
-            {
-                EventOnGuildFleetSetCommanderAck(ack.Result);
-            }
+            EventOnGuildFleetSetCommanderAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -190,10 +160,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 UpdateGuildFleetMember(ack.FleetId, ToGuildFleetMemberInfo(ack.MemberPositionInfo));
             }
-            if (EventOnGuildFleetSetInternalPositionAck != null)
-            {
-                EventOnGuildFleetSetInternalPositionAck(ack.Result);
-            }
+            EventOnGuildFleetSetInternalPositionAck?.Invoke(ack.Result);
         }
 
         public void OnGuildFleetMemberRetireAck(GuildFleetMemberRetireAck ack)
@@ -204,10 +171,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 string gameUserId = string.IsNullOrEmpty(ack.GameUserId) ? m_gameUserId : ack.GameUserId;
                 m_lbGuild.RemoveFleetMemberPosition(ack.FleetId, gameUserId, ack.FleetPositionId);
             }
-            if (EventOnGuildFleetMemberRetireAck != null)
-            {
-                EventOnGuildFleetMemberRetireAck(ack.Result);
-            }
+            EventOnGuildFleetMemberRetireAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -220,10 +184,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.TransferFleetMemberPosition(ack.FleetId, ack.GameUserId, (FleetPosition)ack.FleetPositionId);
             }
-            if (EventOnGuildFleetTransferPositionAck != null)
-            {
-                EventOnGuildFleetTransferPositionAck(ack.Result);
-            }
+            EventOnGuildFleetTransferPositionAck?.Invoke(ack.Result);
         }
 
         public void OnGuildFleetSetAllowToJoinFleetManual(GuildFleetSetAllowToJoinFleetManualAck ack)
@@ -233,10 +194,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.SetGuildFleetAllowToJoinManual(ack.FleetId, ack.AllowToJoinFleetManual);
             }
-            if (EventOnGuildFleetSetAllowToJoinFleetManualAck != null)
-            {
-                EventOnGuildFleetSetAllowToJoinFleetManualAck(ack.Result);
-            }
+            EventOnGuildFleetSetAllowToJoinFleetManualAck?.Invoke(ack.Result);
         }
 
         public void OnGuildFleetSetFormationActiveAck(GuildFleetSetFormationActiveAck ack)
@@ -246,10 +204,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.SetGuildFleetFormationActive(ack.FleetId, ack.IsFormationActive);
             }
-            if (EventOnGuildFleetSetFormationActiveAck != null)
-            {
-                EventOnGuildFleetSetFormationActiveAck(ack.Result);
-            }
+            EventOnGuildFleetSetFormationActiveAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -258,19 +213,13 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnGuildFleetMembersJumpingAck(GuildFleetMembersJumpingAck ack)
         {
             Debug.Log(string.Format("OnGuildFleetMembersJumpingAck result {0}", ack.Result));
-            if (EventOnGuildFleetMembersJumpingAck != null)
-            {
-                EventOnGuildFleetMembersJumpingAck(ack.Result);
-            }
+            EventOnGuildFleetMembersJumpingAck?.Invoke(ack.Result);
         }
 
         public void OnGuildFleetMembersUseStargateAck(GuildFleetMembersUseStargateAck ack)
         {
             Debug.Log(string.Format("OnGuildFleetMembersUseStargateAck result {0}", ack.Result));
-            if (EventOnGuildFleetMembersUseStargateAck != null)
-            {
-                EventOnGuildFleetMembersUseStargateAck(ack.Result);
-            }
+            EventOnGuildFleetMembersUseStargateAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -279,19 +228,13 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnGuildFleetMembersJumpingNtf(GuildFleetMembersJumpingNtf ntf)
         {
             Debug.Log("OnGuildFleetMembersJumpingNtf");
-            if (m_eventOnGuildFleetMembersJumpingNtf != null)
-            {
-                m_eventOnGuildFleetMembersJumpingNtf();
-            }
+            m_eventOnGuildFleetMembersJumpingNtf?.Invoke();
         }
 
         public void OnGuildFleetMembersUseStargateNtf(GuildFleetMembersUseStargateNtf ntf)
         {
             Debug.Log("OnGuildFleetMembersUseStargateNtf");
-            if (m_eventOnGuildFleetMembersUseStargateNtf != null)
-            {
-                m_eventOnGuildFleetMembersUseStargateNtf();
-            }
+            m_eventOnGuildFleetMembersUseStargateNtf?.Invoke();
         }
 
         public void OnPlayerGuildFleetSettingAck(PlayerGuildFleetSettingAck ack)
@@ -301,10 +244,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.UpdateGuildFleetSetting((GuildFleetPersonalSetting)ack.SettingFlag);
             }
-            if (EventOnPlayerGuildFleetSettingAck != null)
-            {
-                EventOnPlayerGuildFleetSettingAck(ack.Result);
-            }
+            EventOnPlayerGuildFleetSettingAck?.Invoke(ack.Result);
         }
 
         public void OnPlayerGuildFleetSettingUpdateAck(PlayerGuildFleetSettingUpdateAck ack)
@@ -314,10 +254,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.UpdateGuildFleetSetting((GuildFleetPersonalSetting)ack.SettingFlag);
             }
-            if (EventOnPlayerGuildFleetSettingUpdateAck != null)
-            {
-                EventOnPlayerGuildFleetSettingUpdateAck(ack.Result);
-            }
+            EventOnPlayerGuildFleetSettingUpdateAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -332,10 +269,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 m_lbGuild.SetGuildFleetFormationType(ntf.FleetId, ntf.FormationType);
                 m_lbGuild.SetGuildFleetAllowToJoinManual(ntf.FleetId, ntf.AllowToJoinFleetManual);
             }
-            if (m_eventOnGuildFleetBasicInfoUpdateNtf != null)
-            {
-                m_eventOnGuildFleetBasicInfoUpdateNtf(ntf);
-            }
+            m_eventOnGuildFleetBasicInfoUpdateNtf?.Invoke(ntf);
         }
 
         public void OnGuildFleetMemberJoinNtf(GuildFleetMemberJoinNtf ntf)
@@ -345,20 +279,14 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.AddGuildFleetMember(ntf.FleetId, ToGuildFleetMemberInfo(ntf.MemberInfo));
             }
-            if (m_eventOnGuildFleetMemberJoinNtf != null)
-            {
-                m_eventOnGuildFleetMemberJoinNtf(ntf);
-            }
+            m_eventOnGuildFleetMemberJoinNtf?.Invoke(ntf);
         }
 
         public void OnGuildFleetMemberLeaveNtf(GuildFleetMemberLeaveNtf ntf)
         {
             Debug.Log(string.Format("OnGuildFleetMemberLeaveNtf fleet {0} user {1}", ntf.FleetId, ntf.GameUserId));
             m_lbGuild.RemoveGuildFleetMember(ntf.FleetId, ntf.GameUserId);
-            if (m_eventOnGuildFleetMemberLeaveNtf != null)
-            {
-                m_eventOnGuildFleetMemberLeaveNtf(ntf);
-            }
+            m_eventOnGuildFleetMemberLeaveNtf?.Invoke(ntf);
         }
 
         /// <summary>
@@ -368,30 +296,21 @@ namespace EllaLio.ProjectX.PlayerContext
         {
             Debug.Log(string.Format("OnGuildFleetKickOutNtf fleet {0} user {1}", ntf.FleetId, ntf.GameUserId));
             m_lbGuild.RemoveGuildFleetMember(ntf.FleetId, ntf.GameUserId);
-            if (m_eventOnGuildFleetKickOutNtf != null)
-            {
-                m_eventOnGuildFleetKickOutNtf(ntf);
-            }
+            m_eventOnGuildFleetKickOutNtf?.Invoke(ntf);
         }
 
         public void OnGuildFleetDismissNtf(GuildFleetDismissNtf ntf)
         {
             Debug.Log(string.Format("OnGuildFleetDismissNtf fleet {0}", ntf.FleetId));
             m_lbGuild.RemoveGuildFleetInfo(ntf.FleetId);
-            if (m_eventOnGuildFleetDismissNtf != null)
-            {
-                m_eventOnGuildFleetDismissNtf(ntf);
-            }
+            m_eventOnGuildFleetDismissNtf?.Invoke(ntf);
         }
 
         public void OnGuildFleetRenameNtf(GuildFleetRenameNtf ntf)
         {
             Debug.Log(string.Format("OnGuildFleetRenameNtf fleet {0}", ntf.FleetId));
             m_lbGuild.UpdateGuildFleetName(ntf.FleetId, ntf.FleetName);
-            if (m_eventOnGuildFleetRenameNtf != null)
-            {
-                m_eventOnGuildFleetRenameNtf(ntf);
-            }
+            m_eventOnGuildFleetRenameNtf?.Invoke(ntf);
         }
 
         /// <summary>
@@ -410,28 +329,19 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 m_lbGuild.UpdateGuildFleetMemberBasicInfoList(ntf.FleetId, memberList);
             }
-            if (m_eventOnGuildFleetMemberListUpdateNtf != null)
-            {
-                m_eventOnGuildFleetMemberListUpdateNtf(ntf);
-            }
+            m_eventOnGuildFleetMemberListUpdateNtf?.Invoke(ntf);
         }
 
         public void OnGuildFleetFireFocusTargetNtf(GuildFleetFireFocusTargetNtf ntf)
         {
             Debug.Log(string.Format("OnGuildFleetFireFocusTargetNtf target {0}", ntf.TargetShipId));
-            if (m_eventOnGuildFleetFireFocusTargetNtf != null)
-            {
-                m_eventOnGuildFleetFireFocusTargetNtf(ntf.TargetShipId);
-            }
+            m_eventOnGuildFleetFireFocusTargetNtf?.Invoke(ntf.TargetShipId);
         }
 
         public void OnGuildFleetProtectTargetNtf(GuildFleetProtectTargetNtf ntf)
         {
             Debug.Log(string.Format("OnGuildFleetProtectTargetNtf target {0}", ntf.TargetShipId));
-            if (m_eventOnGuildFleetProtectTargetNtf != null)
-            {
-                m_eventOnGuildFleetProtectTargetNtf(ntf.TargetShipId);
-            }
+            m_eventOnGuildFleetProtectTargetNtf?.Invoke(ntf.TargetShipId);
         }
 
         /// <summary>

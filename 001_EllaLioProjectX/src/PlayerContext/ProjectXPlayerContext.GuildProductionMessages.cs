@@ -13,19 +13,13 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnGetGuildProductionInfoAck(GetGuildProductionInfoAck ack)
         {
             Debug.Log(string.Format("OnGetGuildProductionInfoAck result {0} version {1} lines {2}", ack.Result, ack.DataVersion, ack.ProductionLineList.Count));
-            if (EventOnGetGuildProductionInfoAck != null)
-            {
-                EventOnGetGuildProductionInfoAck(ack.Result);
-            }
+            EventOnGetGuildProductionInfoAck?.Invoke(ack.Result);
         }
 
         public void OnGuildProductionLineStartAck(GuildProductionLineStartAck ack)
         {
             Debug.Log(string.Format("OnGuildProductionLineStartAck result {0} lineId {1}", ack.Result, ack.LineId));
-            if (EventOnGuildProductionLineStartAck != null)
-            {
-                EventOnGuildProductionLineStartAck(ack.Result);
-            }
+            EventOnGuildProductionLineStartAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -38,10 +32,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.ClearGuildProductionLineData(ack.LineId);
             }
-            if (EventOnGuildProductionLineCancelAck != null)
-            {
-                EventOnGuildProductionLineCancelAck(ack.Result);
-            }
+            EventOnGuildProductionLineCancelAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -54,10 +45,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.ClearGuildProductionLineData(ack.LineId);
             }
-            if (EventOnGuildProductionLineCompleteComfirmAck != null)
-            {
-                EventOnGuildProductionLineCompleteComfirmAck(ack.Result);
-            }
+            EventOnGuildProductionLineCompleteComfirmAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -70,10 +58,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.UpdateProductionLineSpeedUpTime(ack.LineId, ack.ReduceTime);
             }
-            if (EventOnGuildProductionLineSpeedUpByTradeMoneyAck != null)
-            {
-                EventOnGuildProductionLineSpeedUpByTradeMoneyAck(ack.Result);
-            }
+            EventOnGuildProductionLineSpeedUpByTradeMoneyAck?.Invoke(ack.Result);
         }
     }
 }

@@ -17,28 +17,19 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.GuildPurchaseOrderListUpdate(ack.OrderList);
             }
-            if (EventGuildPurchaseOrderListAck != null)
-            {
-                EventGuildPurchaseOrderListAck();
-            }
+            EventGuildPurchaseOrderListAck?.Invoke();
         }
 
         public void OnGuildPurchaseOrderCreateAck(GuildPurchaseOrderCreateAck ack)
         {
             Debug.Log(string.Format("OnGuildPurchaseOrderCreateAck result {0}", ack.Result));
-            if (EventGuildPurchaseOrderCreateAck != null)
-            {
-                EventGuildPurchaseOrderCreateAck(ack.Result);
-            }
+            EventGuildPurchaseOrderCreateAck?.Invoke(ack.Result);
         }
 
         public void OnGuildPurchaseOrderModifyAck(GuildPurchaseOrderModifyAck ack)
         {
             Debug.Log(string.Format("OnGuildPurchaseOrderModifyAck result {0}", ack.Result));
-            if (EventGuildPurchaseOrderModifyAck != null)
-            {
-                EventGuildPurchaseOrderModifyAck(ack.Result);
-            }
+            EventGuildPurchaseOrderModifyAck?.Invoke(ack.Result);
         }
 
         public void OnGuildPurchaseOrderCancelAck(GuildPurchaseOrderCancelAck ack)
@@ -48,19 +39,13 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.CancelGuildPurchaseOrder(ack.OrderInstanceId);
             }
-            if (EventGuildPurchaseOrderCancelAck != null)
-            {
-                EventGuildPurchaseOrderCancelAck(ack.Result);
-            }
+            EventGuildPurchaseOrderCancelAck?.Invoke(ack.Result);
         }
 
         public void OnGuildPurchaseOrderCommitForSellAck(GuildPurchaseOrderCommitForSaleAck ack)
         {
             Debug.Log(string.Format("OnGuildPurchaseOrderCommitForSellAck result {0}", ack.Result));
-            if (GuildPurchaseOrderCommitForSellAck != null)
-            {
-                GuildPurchaseOrderCommitForSellAck(ack.Result);
-            }
+            GuildPurchaseOrderCommitForSellAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -74,10 +59,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.GuildPurchaseAuctionIdAndPriceListSet(ack.AuctionIdAndPriceList);
             }
-            if (GuildPurchaseAuctionIdAndPriceListAck != null)
-            {
-                GuildPurchaseAuctionIdAndPriceListAck(ack.Result);
-            }
+            GuildPurchaseAuctionIdAndPriceListAck?.Invoke(ack.Result);
         }
     }
 }

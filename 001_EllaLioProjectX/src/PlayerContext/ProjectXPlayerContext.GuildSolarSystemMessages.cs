@@ -25,10 +25,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnGuildOccupiedSolarSystemInfoAck(ack, GetCurrServerTime());
             }
-            if (m_eventOnGuildOccupiedSolarSystemInfoAck != null)
-            {
-                m_eventOnGuildOccupiedSolarSystemInfoAck(ack.Result);
-            }
+            m_eventOnGuildOccupiedSolarSystemInfoAck?.Invoke(ack.Result);
         }
 
         public void OnGuildSolarSystemBasicInfoAck(GuildSolarSystemBasicInfoAck ack)
@@ -38,10 +35,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnGuildSolarSystemBasicInfoAck(ack, GetCurrServerTime());
             }
-            if (m_eventOnGuildSolarSystemBasicInfoAck != null)
-            {
-                m_eventOnGuildSolarSystemBasicInfoAck(ack.Result);
-            }
+            m_eventOnGuildSolarSystemBasicInfoAck?.Invoke(ack.Result);
         }
 
         public void OnGuildSolarSystemBuildingInfoAck(GuildSolarSystemBuildingInfoAck ack)
@@ -51,10 +45,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnGuildSolarSystemBuildingInfoAck(ack, GetCurrServerTime());
             }
-            if (m_eventOnGuildSolarSystemBuildingInfoAck != null)
-            {
-                m_eventOnGuildSolarSystemBuildingInfoAck(ack.Result);
-            }
+            m_eventOnGuildSolarSystemBuildingInfoAck?.Invoke(ack.Result);
         }
 
         public void OnGuildSolarSystemBattleInfoAck(GuildSolarSystemBattleInfoAck ack)
@@ -64,10 +55,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnGuildSolarSystemBattleInfoAck(ack, GetCurrServerTime());
             }
-            if (m_eventOnGuildSolarSystemBattleInfoAck != null)
-            {
-                m_eventOnGuildSolarSystemBattleInfoAck(ack.Result);
-            }
+            m_eventOnGuildSolarSystemBattleInfoAck?.Invoke(ack.Result);
         }
 
         public void OnGuildBuildingDeployUpgradeAck(GuildBuildingDeployUpgradeAck ack)
@@ -77,10 +65,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnGuildBuildingDeployUpgradeAck(ack);
             }
-            if (m_eventOnGuildBuildingDeployUpgradeAck != null)
-            {
-                m_eventOnGuildBuildingDeployUpgradeAck(ack.Result);
-            }
+            m_eventOnGuildBuildingDeployUpgradeAck?.Invoke(ack.Result);
         }
 
         public void OnGuildBuildingRecycleAck(GuildBuildingRecycleAck ack)
@@ -90,19 +75,13 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.OnGuildBuildingRecycleAck(ack);
             }
-            if (m_eventOnGuildBuildingRecycleAck != null)
-            {
-                m_eventOnGuildBuildingRecycleAck(ack.Result);
-            }
+            m_eventOnGuildBuildingRecycleAck?.Invoke(ack.Result);
         }
 
         public void OnGuildBattleReinforcementEndTimeSetAck(GuildBattleReinforcementEndTimeSetAck ack)
         {
             Debug.Log(string.Format("OnGuildBattleReinforcementEndTimeSetAck result {0} {1}:{2}", ack.Result, ack.EndHour, ack.EndMinuts));
-            if (m_eventOnGuildBattleReinforcementEndTimeSetAck != null)
-            {
-                m_eventOnGuildBattleReinforcementEndTimeSetAck(ack.Result);
-            }
+            m_eventOnGuildBattleReinforcementEndTimeSetAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -111,47 +90,32 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnGuildBattleDeclareCostAck(GuildBattleDeclareCostAck ack)
         {
             Debug.Log(string.Format("OnGuildBattleDeclareCostAck result {0} cost {1}", ack.Result, ack.Cost));
-            if (m_eventOnGuildBattleDeclareCostAck != null)
-            {
-                m_eventOnGuildBattleDeclareCostAck(ack.Result, ack.Cost);
-            }
+            m_eventOnGuildBattleDeclareCostAck?.Invoke(ack.Result, ack.Cost);
         }
 
         public void OnGuildBuildingBattleStartAck(GuildBuildingBattleStartAck ack)
         {
             Debug.Log(string.Format("OnGuildBuildingBattleStartAck result {0} solarSystemId {1} building {2}", ack.Result, ack.SolarSystemId, ack.BuildingInstanceId));
-            if (m_eventOnGuildBuildingBattleStartAck != null)
-            {
-                m_eventOnGuildBuildingBattleStartAck(ack.Result);
-            }
+            m_eventOnGuildBuildingBattleStartAck?.Invoke(ack.Result);
         }
 
         public void OnGuildSovereignBattleStartAck(GuildSovereignBattleStartAck ack)
         {
             Debug.Log(string.Format("OnGuildSovereignBattleStartAck result {0} solarSystemId {1}", ack.Result, ack.SolarSystemId));
-            if (m_eventOnGuildSovereignBattleStartReqAck != null)
-            {
-                m_eventOnGuildSovereignBattleStartReqAck(ack.Result);
-            }
+            m_eventOnGuildSovereignBattleStartReqAck?.Invoke(ack.Result);
         }
 
         public void OnGuildBattleReportInfoAck(GuildBattleReportInfoAck ack)
         {
             Debug.Log(string.Format("OnGuildBattleReportInfoAck result {0}", ack.Result));
-            if (m_eventOnGuildBattleReportInfoAck != null)
-            {
-                m_eventOnGuildBattleReportInfoAck(ack.Result);
-            }
+            m_eventOnGuildBattleReportInfoAck?.Invoke(ack.Result);
         }
 
         public void OnGuildBattleSimpleReportInfoAck(GuildBattleSimpleReportInfoAck ack)
         {
             Debug.Log(string.Format("OnGuildBattleSimpleReportInfoAck result {0} count {1}", ack.Result, ack.GuildBattleSimpleReportInfoList.Count));
             m_lbGuild.OnGuildBattleSimpleReportInfoAck(ack);
-            if (m_eventOnGuildBattleSimpleReportInfoAck != null)
-            {
-                m_eventOnGuildBattleSimpleReportInfoAck(ack.Result);
-            }
+            m_eventOnGuildBattleSimpleReportInfoAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -164,10 +128,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.UpdateGuildSentryProbeAvailableTime(new DateTime(ack.NextAvailableTime));
             }
-            if (m_eventOnGuildSentryProbeUseAck != null)
-            {
-                m_eventOnGuildSentryProbeUseAck(ack.Result);
-            }
+            m_eventOnGuildSentryProbeUseAck?.Invoke(ack.Result);
         }
 
         public void OnGuildSolarSystemDelegateMissionRewardMultiAck(GuildSolarSystemDelegateMissionRewardMultiAck ack)
@@ -177,19 +138,13 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbGuild.UpdateGuildSolarSystemDelegateMissionRewardMulti(ack.SolarSystemId, ack.RewardMulti);
             }
-            if (m_eventOnGuildSolarSystemDelegateMissionRewardMultiAck != null)
-            {
-                m_eventOnGuildSolarSystemDelegateMissionRewardMultiAck(ack.Result);
-            }
+            m_eventOnGuildSolarSystemDelegateMissionRewardMultiAck?.Invoke(ack.Result);
         }
 
         public void OnSpaceStationLeaveForGuildSentrySignalAck(SpaceStationLeaveForGuildSentrySignalAck ack)
         {
             Debug.Log(string.Format("OnSpaceStationLeaveForGuildSentrySignalAck msg Result:{0}", ack.Result));
-            if (EventOnSpaceStationLeaveForGuildSentrySignalAck != null)
-            {
-                EventOnSpaceStationLeaveForGuildSentrySignalAck(ack.Result);
-            }
+            EventOnSpaceStationLeaveForGuildSentrySignalAck?.Invoke(ack.Result);
         }
     }
 }

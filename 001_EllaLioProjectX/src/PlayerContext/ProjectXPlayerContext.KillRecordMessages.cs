@@ -23,10 +23,7 @@ namespace EllaLio.ProjectX.PlayerContext
             }
             KillRecordInfo recordInfo = CommonLogicUtil.Convert2KillRecordInfo(ntf.KillRecordInfo);
             m_lbKillRecord.AddKillRecordInfo(recordInfo);
-            if (EventOnKillRecordInfoNtf != null)
-            {
-                EventOnKillRecordInfoNtf(recordInfo);
-            }
+            EventOnKillRecordInfoNtf?.Invoke(recordInfo);
         }
 
         /// <summary>
@@ -39,10 +36,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbKillRecord.UpdateKillRecord(CommonLogicUtil.Convert2LossCompensation(ntf.Compensation));
             }
-            if (EventOnKillRecordCompensationUpdateNtf != null)
-            {
-                EventOnKillRecordCompensationUpdateNtf(ntf);
-            }
+            EventOnKillRecordCompensationUpdateNtf?.Invoke(ntf);
         }
     }
 }

@@ -27,10 +27,7 @@ namespace EllaLio.ProjectX.PlayerContext
         {
             Debug.Log(string.Format("OnSpaceStationEnterNtf SpaceStationId:{0}", msg.SpaceStationId));
             EnterSpaceStationContext(msg.SpaceStationId);
-            if (EventOnSpaceStationEnterNtf != null)
-            {
-                EventOnSpaceStationEnterNtf(msg);
-            }
+            EventOnSpaceStationEnterNtf?.Invoke(msg);
         }
 
         /// <summary>

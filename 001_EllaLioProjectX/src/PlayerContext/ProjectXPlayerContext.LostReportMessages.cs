@@ -26,10 +26,7 @@ namespace EllaLio.ProjectX.PlayerContext
                     m_lbGuild.AddSovereignLostReport(CommonLogicUtil.Convert2SovereignLostReport(ack.SovereignLostReport));
                 }
             }
-            if (EventOnLostReportGetAck != null)
-            {
-                EventOnLostReportGetAck(ack.Result);
-            }
+            EventOnLostReportGetAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -47,10 +44,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 m_lbGuild.RefleshSovereignLostReportList(reportList);
             }
-            if (EventOnSolarSystemLostReportListGetAck != null)
-            {
-                EventOnSolarSystemLostReportListGetAck(ack.Result);
-            }
+            EventOnSolarSystemLostReportListGetAck?.Invoke(ack.Result);
         }
     }
 }

@@ -63,10 +63,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbStationContext.NpcDialogStart(ack.NpcId, dialog);
             }
-            if (EventOnNpcDialogStartAck != null)
-            {
-                EventOnNpcDialogStartAck(ack.Result, ack.NpcId, dialog);
-            }
+            EventOnNpcDialogStartAck?.Invoke(ack.Result, ack.NpcId, dialog);
         }
 
         public void OnNpcDialogNextAck(NpcDialogNextAck ack)
@@ -77,46 +74,31 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbStationContext.NpcDialogNext(ack.NpcId, dialog);
             }
-            if (EventOnNpcDialogNextAck != null)
-            {
-                EventOnNpcDialogNextAck(ack.Result, ack.NpcId, dialog);
-            }
+            EventOnNpcDialogNextAck?.Invoke(ack.Result, ack.NpcId, dialog);
         }
 
         public void OnInSpaceNpcDialogStartNtf(InSpaceNpcDialogStartNtf ntf)
         {
             Debug.Log(string.Format("OnInSpaceNpcDialogStartNtf Result:{0} NpcId:{1}", ntf.Result, ntf.NpcId));
-            if (EventOnInSpaceNpcDialogStartNtf != null)
-            {
-                EventOnInSpaceNpcDialogStartNtf(ntf.Result, ntf.NpcId, Convert2NpcDialogInfo(ntf.DialogInfo));
-            }
+            EventOnInSpaceNpcDialogStartNtf?.Invoke(ntf.Result, ntf.NpcId, Convert2NpcDialogInfo(ntf.DialogInfo));
         }
 
         public void OnInSpaceNpcDialogNextAck(InSpaceNpcDialogNextAck ack)
         {
             Debug.Log(string.Format("OnInSpaceNpcDialogNextAck Result:{0} NpcId:{1}", ack.Result, ack.NpcId));
-            if (EventOnInSpaceNpcDialogNextAck != null)
-            {
-                EventOnInSpaceNpcDialogNextAck(ack.Result, ack.NpcId, Convert2NpcDialogInfo(ack.DialogInfo));
-            }
+            EventOnInSpaceNpcDialogNextAck?.Invoke(ack.Result, ack.NpcId, Convert2NpcDialogInfo(ack.DialogInfo));
         }
 
         public void OnNpcDialogQuestCondDialogCompleteAck(NpcDialogQuestCondDialogCompleteAck ack)
         {
             Debug.Log(string.Format("OnNpcDialogQuestCondDialogCompleteAck Result:{0} QuestInstanceId:{1}", ack.Result, ack.QuestInstanceId));
-            if (EventOnNpcDialogQuestCondCompleteAck != null)
-            {
-                EventOnNpcDialogQuestCondCompleteAck(ack.Result);
-            }
+            EventOnNpcDialogQuestCondCompleteAck?.Invoke(ack.Result);
         }
 
         public void OnNpcDialogQuestCommitItemAck(NpcDialogQuestCommitItemAck ack)
         {
             Debug.Log(string.Format("OnNpcDialogQuestCommitItemAck Result:{0} QuestInstanceId:{1}", ack.Result, ack.QuestInstanceId));
-            if (EventOnNpcDialogQuestCommitItemAck != null)
-            {
-                EventOnNpcDialogQuestCommitItemAck(ack.Result);
-            }
+            EventOnNpcDialogQuestCommitItemAck?.Invoke(ack.Result);
         }
     }
 }

@@ -55,10 +55,7 @@ namespace EllaLio.ProjectX.PlayerContext
                     m_lbCharacter.OnUpdateCurrencyInfo(CommonLogicUtil.Convert2CurrencyUpdateInfo(currencyUpdate));
                 }
             }
-            if (EventOnNpcShopBuyItemAck != null)
-            {
-                EventOnNpcShopBuyItemAck(ack.Result);
-            }
+            EventOnNpcShopBuyItemAck?.Invoke(ack.Result);
         }
 
         /// <summary>

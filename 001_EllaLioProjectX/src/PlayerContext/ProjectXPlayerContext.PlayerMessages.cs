@@ -36,19 +36,13 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 m_lbPlayersInfoCache.UpdatePlayerSimplestInfoCache(infoList);
             }
-            if (EventOnPlayerSimpleInfoGetAck != null)
-            {
-                EventOnPlayerSimpleInfoGetAck(ack.Result);
-            }
+            EventOnPlayerSimpleInfoGetAck?.Invoke(ack.Result);
         }
 
         public void OnCharactorObserverAck(CharactorObserverAck ack)
         {
             Debug.Log(string.Format("OnCharactorObserverAck Result:{0}", ack.Result));
-            if (EventOnCharactorObserverAck != null)
-            {
-                EventOnCharactorObserverAck(ack);
-            }
+            EventOnCharactorObserverAck?.Invoke(ack);
         }
 
         /// <summary>
@@ -69,10 +63,7 @@ namespace EllaLio.ProjectX.PlayerContext
                     m_lbCharacter.OnUpdateCurrencyInfo(CommonLogicUtil.Convert2CurrencyUpdateInfo(currencyInfo));
                 }
             }
-            if (EventOnStoreItemUseAck != null)
-            {
-                EventOnStoreItemUseAck(ack);
-            }
+            EventOnStoreItemUseAck?.Invoke(ack);
         }
 
         public void OnPlayerPVPInfoUpdateNtf(PlayerPVPInfoUpdateNtf ntf)

@@ -31,10 +31,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbProduce.ProductionLineStart(ack.BlueprintIndexId, CommonLogicUtil.Convert2ProductionLineInfo(ack.LineInfo));
             }
-            if (EventOnProductionLineStartAck != null)
-            {
-                EventOnProductionLineStartAck(ack.Result);
-            }
+            EventOnProductionLineStartAck?.Invoke(ack.Result);
         }
 
         public void OnProductionLineCancelAck(ProductionLineCancelAck ack)
@@ -44,10 +41,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbProduce.ProductionLineCancel(ack.LineIndex);
             }
-            if (EventOnProductionLineCancelAck != null)
-            {
-                EventOnProductionLineCancelAck(ack.Result);
-            }
+            EventOnProductionLineCancelAck?.Invoke(ack.Result);
         }
 
         public void OnProductionLineSpeedUpAck(ProductionLineSpeedUpAck ack)
@@ -82,10 +76,7 @@ namespace EllaLio.ProjectX.PlayerContext
                     produceItem = CommonLogicUtil.Convert2ItemInfo(ack.ProduceItem);
                 }
             }
-            if (EventOnProductionLineCompleteConfirmAck != null)
-            {
-                EventOnProductionLineCompleteConfirmAck(ack.Result, produceItem);
-            }
+            EventOnProductionLineCompleteConfirmAck?.Invoke(ack.Result, produceItem);
         }
     }
 }

@@ -76,10 +76,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 m_lbQuest.QuestAccept(questInfo, Convert2QuestEnvirmentInfo(ack.EnvInfo));
                 questInstanceId = questInfo.m_instanceId;
             }
-            if (EventOnQuestAcceptAck != null)
-            {
-                EventOnQuestAcceptAck(ack.Result, questInstanceId);
-            }
+            EventOnQuestAcceptAck?.Invoke(ack.Result, questInstanceId);
         }
 
         public void OnManualQuestAcceptAck(ManualQuestAcceptAck ack)
@@ -92,10 +89,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 m_lbQuest.QuestAccept(questInfo, Convert2QuestEnvirmentInfo(ack.EnvInfo));
                 questInstanceId = questInfo.m_instanceId;
             }
-            if (EventOnManualQuestAcceptAck != null)
-            {
-                EventOnManualQuestAcceptAck(ack.Result, questInstanceId);
-            }
+            EventOnManualQuestAcceptAck?.Invoke(ack.Result, questInstanceId);
         }
 
         /// <summary>
@@ -116,10 +110,7 @@ namespace EllaLio.ProjectX.PlayerContext
                     rewardList.Add(proReward.Convert2QuestRewardInfo());
                 }
             }
-            if (EventOnQuestCompleteConfirmAck != null)
-            {
-                EventOnQuestCompleteConfirmAck(ack.Result, ack.QuestId, rewardList, ack.DisableReturnStationNotice);
-            }
+            EventOnQuestCompleteConfirmAck?.Invoke(ack.Result, ack.QuestId, rewardList, ack.DisableReturnStationNotice);
         }
 
         public void OnQuestCancelAck(QuestCancelAck ack)
@@ -129,10 +120,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbQuest.QuestCancel(ack.QuestInstanceId);
             }
-            if (EventOnQuestCancelAck != null)
-            {
-                EventOnQuestCancelAck(ack.Result, ack.QuestId);
-            }
+            EventOnQuestCancelAck?.Invoke(ack.Result, ack.QuestId);
         }
 
         public void OnQuestFailNtf(QuestFailNtf ntf)
@@ -142,10 +130,7 @@ namespace EllaLio.ProjectX.PlayerContext
             LBProcessingQuestBase quest = m_lbQuest.GetProcessingQuestByInstanceId(ntf.QuestInstanceId);
             int questConfigId = quest != null && quest.GetConfInfo() != null ? quest.GetConfInfo().ID : 0;
             m_lbQuest.QuestFail(ntf.QuestInstanceId);
-            if (EventQuestFailNtf != null)
-            {
-                EventQuestFailNtf(questConfigId);
-            }
+            EventQuestFailNtf?.Invoke(questConfigId);
         }
 
         public void OnQuestRetryOnFailAck(QuestRetryOnFailAck ack)
@@ -155,10 +140,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbQuest.QuestRetryOnFail(ack.QuestInstanceId);
             }
-            if (EventOnQuestRetryOnFailAck != null)
-            {
-                EventOnQuestRetryOnFailAck(ack.Result, ack.QuestInstanceId);
-            }
+            EventOnQuestRetryOnFailAck?.Invoke(ack.Result, ack.QuestInstanceId);
         }
 
         public void OnQuestWaitForAcceptListAddNtf(QuestWaitForAcceptListAddNtf ntf)
@@ -181,10 +163,7 @@ namespace EllaLio.ProjectX.PlayerContext
         {
             Debug.Log(string.Format("OnQuestCompleteWaitNtf QuestInstanceId:{0}", ntf.QuestInstanceId));
             m_lbQuest.OnQuestCompleteWait(ntf.QuestInstanceId);
-            if (EventOnQuestCompleteWaitNtf != null)
-            {
-                EventOnQuestCompleteWaitNtf(ntf.QuestInstanceId);
-            }
+            EventOnQuestCompleteWaitNtf?.Invoke(ntf.QuestInstanceId);
         }
 
         public void OnQuestCompleteCondParamUpdateNtf(QuestCompleteCondParamUpdateNtf ntf)
@@ -195,10 +174,7 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnQuestPuzzleGameCompleteAck(QuestPuzzleGameCompelteAck ack)
         {
             Debug.Log(string.Format("OnQuestPuzzleGameCompleteAck Result:{0} QuestInstanceId:{1}", ack.Result, ack.QuestInstanceId));
-            if (EventOnQuestPuzzleGameComplete != null)
-            {
-                EventOnQuestPuzzleGameComplete(ack.Result);
-            }
+            EventOnQuestPuzzleGameComplete?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -211,10 +187,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 Debug.LogError(string.Format("OnSpaceStationLeaveForQuestAck error : Result == {0}", ack.Result));
             }
-            if (EventOnLeaveStationForQuestAck != null)
-            {
-                EventOnLeaveStationForQuestAck(ack.Result, ack.QuestInstanceId);
-            }
+            EventOnLeaveStationForQuestAck?.Invoke(ack.Result, ack.QuestInstanceId);
         }
     }
 }

@@ -66,10 +66,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 m_lbRankingListClient.AddRankingListInfoToCache(rankingType, ack.QueryTopNum, listInfo);
             }
-            if (EventOnGetRankingListInfoAck != null)
-            {
-                EventOnGetRankingListInfoAck(ack.Result);
-            }
+            EventOnGetRankingListInfoAck?.Invoke(ack.Result);
         }
     }
 }

@@ -61,10 +61,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 m_lbRechargeGiftPackage.OnRechargeGiftPackageBuy(orderInfo);
                 m_lbRechargeOrder.AddRechargeOrder(orderInfo);
             }
-            if (EventOnRechargeGiftPackageBuyAck != null)
-            {
-                EventOnRechargeGiftPackageBuyAck(ack.Result, ack.Order == null ? 0UL : ack.Order.OrderInstanceId);
-            }
+            EventOnRechargeGiftPackageBuyAck?.Invoke(ack.Result, ack.Order == null ? 0UL : ack.Order.OrderInstanceId);
         }
 
         public void OnRechargeGiftPackageBuyCancelAck(RechargeGiftPackageBuyCancelAck ack)
@@ -75,10 +72,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 m_lbRechargeGiftPackage.OnRechargeGiftPackageBuyCancel(ack.OrderInstanceId);
                 m_lbRechargeOrder.RemoveRechargeOrder(ack.OrderInstanceId);
             }
-            if (EventOnRechargeGiftPackageBuyCancelAck != null)
-            {
-                EventOnRechargeGiftPackageBuyCancelAck(ack.Result);
-            }
+            EventOnRechargeGiftPackageBuyCancelAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -96,10 +90,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 m_lbRechargeGiftPackage.RefreshAllRechargeGiftPackages(giftPackageList, ack.Version);
             }
-            if (EventOnRechargeGiftPackageListAck != null)
-            {
-                EventOnRechargeGiftPackageListAck(ack.Result);
-            }
+            EventOnRechargeGiftPackageListAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -126,10 +117,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbCharacter.OnUpdateCurrencyInfo(CommonLogicUtil.Convert2CurrencyUpdateInfo(currencyUpdate));
             }
-            if (EventOnRechargeGiftPackageDeliverNtf != null)
-            {
-                EventOnRechargeGiftPackageDeliverNtf(orderInstanceId);
-            }
+            EventOnRechargeGiftPackageDeliverNtf?.Invoke(orderInstanceId);
         }
     }
 }

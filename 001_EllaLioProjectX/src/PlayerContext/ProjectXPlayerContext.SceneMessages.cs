@@ -78,10 +78,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 Debug.LogError("SendMessage ChapterQuestCutsceneEndReq fail");
             }
-            if (EventOnChapterQuestCutsceneEnd != null)
-            {
-                EventOnChapterQuestCutsceneEnd();
-            }
+            EventOnChapterQuestCutsceneEnd?.Invoke();
             return ret;
         }
 
@@ -96,60 +93,39 @@ namespace EllaLio.ProjectX.PlayerContext
 
         public void OnSceneCameraAnimationInfoNtf(SceneCameraAnimationInfoNtf ntf)
         {
-            if (EventOnSceneCameraAnimationInfoNtf != null)
-            {
-                EventOnSceneCameraAnimationInfoNtf(ntf);
-            }
+            EventOnSceneCameraAnimationInfoNtf?.Invoke(ntf);
         }
 
         public void OnSceneFadeInNtf(SceneFadeInNtf ntf)
         {
-            if (EventOnSceneFadeInNtf != null)
-            {
-                EventOnSceneFadeInNtf();
-            }
+            EventOnSceneFadeInNtf?.Invoke();
         }
 
         public void OnSceneFadeOutNtf(SceneFadeOutNtf ntf)
         {
-            if (EventOnSceneFadeOutNtf != null)
-            {
-                EventOnSceneFadeOutNtf();
-            }
+            EventOnSceneFadeOutNtf?.Invoke();
         }
 
         public void OnSceneCameraControlNtf(SceneCameraControlNtf ntf)
         {
-            if (EventOnSceneCameraControlNtf != null)
-            {
-                EventOnSceneCameraControlNtf(ntf.LookAtTargetObjId, ntf.LookAtStar);
-            }
+            EventOnSceneCameraControlNtf?.Invoke(ntf.LookAtTargetObjId, ntf.LookAtStar);
         }
 
         public void OnSceneJumpForbiddenNtf(SceneJumpForbiddenNtf ntf)
         {
-            if (EventOnSceneJumpForbiddenNtf != null)
-            {
-                EventOnSceneJumpForbiddenNtf(ntf.ForbiddenType);
-            }
+            EventOnSceneJumpForbiddenNtf?.Invoke(ntf.ForbiddenType);
         }
 
         public void OnSceneFullScreenEffectNtf(SceneFullScreenEffectNtf ntf)
         {
             Action<SceneScreenEffectType> handler = ntf.IsStart ? EventOnStartSceneFullScreenEffect : EventOnEndSceneFullScreenEffect;
-            if (handler != null)
-            {
-                handler((SceneScreenEffectType)ntf.EffectType);
-            }
+            handler?.Invoke((SceneScreenEffectType)ntf.EffectType);
         }
 
         public void OnSceneLeaveRequestNtf(SceneLeaveRequestNtf ntf)
         {
             Debug.Log(string.Format("OnSceneLeaveRequestNtf reason {0} force {1}", ntf.LeaveReason, ntf.IsForceLeave));
-            if (EventOnSceneLeaveRequestNtf != null)
-            {
-                EventOnSceneLeaveRequestNtf(ntf.SolarSystemTime, ntf.LeaveReason, ntf.IsForceLeave);
-            }
+            EventOnSceneLeaveRequestNtf?.Invoke(ntf.SolarSystemTime, ntf.LeaveReason, ntf.IsForceLeave);
         }
 
         public void OnCelestialAnimEffectNtf(CelestialAnimEffectNtf ntf)
@@ -158,20 +134,14 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 return;
             }
-            if (EventOnCelestialAnimEffectNtf != null)
-            {
-                EventOnCelestialAnimEffectNtf(ntf.GDBId, ntf.ShipObjId, ntf.EffectType);
-            }
+            EventOnCelestialAnimEffectNtf?.Invoke(ntf.GDBId, ntf.ShipObjId, ntf.EffectType);
         }
 
         public void OnChapterQuestCutsceneStartNtf(ChapterQuestCutsceneStartNtf ntf)
         {
             Debug.Log(string.Format("OnChapterQuestCutsceneStartNtf questId {0}", ntf.QuestId));
             m_isInChapterQuestCutscene = true;
-            if (EventOnChapterQuestCutsceneStartNtf != null)
-            {
-                EventOnChapterQuestCutsceneStartNtf(ntf.QuestId);
-            }
+            EventOnChapterQuestCutsceneStartNtf?.Invoke(ntf.QuestId);
         }
     }
 }

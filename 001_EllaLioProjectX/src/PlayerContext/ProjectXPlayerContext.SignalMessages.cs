@@ -44,10 +44,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbSignal.OnDelegateSignalUpdate(Convert2SignalInfoList(ack.SignalList));
             }
-            if (EventOnDelegateSignalScanAck != null)
-            {
-                EventOnDelegateSignalScanAck(ack.Result);
-            }
+            EventOnDelegateSignalScanAck?.Invoke(ack.Result);
         }
 
         public void OnSignalManualScanAck(SignalManualScanAck ack)
@@ -57,10 +54,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbSignal.OnManualSignalUpdate(Convert2SignalInfoList(ack.SignalList));
             }
-            if (EventOnManualSignalScanAck != null)
-            {
-                EventOnManualSignalScanAck(ack.Result);
-            }
+            EventOnManualSignalScanAck?.Invoke(ack.Result);
         }
 
         public void OnSignalPvpScanAck(SignalPVPScanAck ack)
@@ -75,10 +69,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 m_lbSignal.UpdatePVPSignalList(pvpSignals);
             }
-            if (EventOnPvpSignalScanAck != null)
-            {
-                EventOnPvpSignalScanAck(ack.Result);
-            }
+            EventOnPvpSignalScanAck?.Invoke(ack.Result);
         }
 
         public void OnEmergencySignalAddNtf(EmergencySignalAddNtf ntf)
@@ -110,10 +101,7 @@ namespace EllaLio.ProjectX.PlayerContext
             SignalType signalType = (SignalType)ntf.SignalType;
             Debug.Log(string.Format("OnSpaceSignalScanNtf SolarSystemId:{0} SignalType:{1}", ntf.SolarSystemId, signalType));
             m_lbSpaceSignal.UpdateSpaceSignalResultInfo(ntf.SolarSystemId, signalType, new DateTime(ntf.ExpiredTime), Convert2SignalInfoList(ntf.SignalList));
-            if (EventOnSpaceSignalScanNtf != null)
-            {
-                EventOnSpaceSignalScanNtf(ntf.SolarSystemId, signalType);
-            }
+            EventOnSpaceSignalScanNtf?.Invoke(ntf.SolarSystemId, signalType);
         }
 
         /// <summary>
@@ -140,10 +128,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 Debug.LogError(string.Format("OnSpaceStationLeaveForSpaceSignalAck error : Result == {0}", ack.Result));
             }
-            if (EventOnSpaceStationLeaveForSpaceSignalAck != null)
-            {
-                EventOnSpaceStationLeaveForSpaceSignalAck(ack.Result);
-            }
+            EventOnSpaceStationLeaveForSpaceSignalAck?.Invoke(ack.Result);
         }
     }
 }

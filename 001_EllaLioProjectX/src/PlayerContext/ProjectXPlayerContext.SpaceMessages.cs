@@ -47,10 +47,7 @@ namespace EllaLio.ProjectX.PlayerContext
             m_lbCharacter.UpdateIsInSpace(true);
             m_lbCharacter.UpdateSolarSystemId(ntf.SolarySystemId);
             m_lbCharacter.UpdateCurrShipInstanceId(ntf.ShipInstanceId);
-            if (EventOnSpaceEnterNtf != null)
-            {
-                EventOnSpaceEnterNtf(isLeaveStation);
-            }
+            EventOnSpaceEnterNtf?.Invoke(isLeaveStation);
         }
 
         /// <summary>
@@ -89,37 +86,25 @@ namespace EllaLio.ProjectX.PlayerContext
                     m_clientSolarSystem.RemoveObjectOnTickEnd(objId);
                 }
             }
-            if (EventOnSpaceObjectSyncNtf != null)
-            {
-                EventOnSpaceObjectSyncNtf(ntf);
-            }
+            EventOnSpaceObjectSyncNtf?.Invoke(ntf);
         }
 
         public void OnSolarSystemTeleportPrepareNtf(SolarSystemTeleportPrepareNtf ntf)
         {
             Debug.Log(string.Format("OnSolarSystemTeleportPrepareNtf TeleportEffect:{0} TargetObjId:{1}", ntf.TeleportEffect, ntf.TargetObjId));
-            if (EventOnSolarSystemTeleportPrepareNtf != null)
-            {
-                EventOnSolarSystemTeleportPrepareNtf((TeleportEffect)ntf.TeleportEffect, ntf.TargetObjId);
-            }
+            EventOnSolarSystemTeleportPrepareNtf?.Invoke((TeleportEffect)ntf.TeleportEffect, ntf.TargetObjId);
         }
 
         public void OnSolarSystemTeleportStartNtf(SolarSystemTeleportStartNtf ntf)
         {
             Debug.Log(string.Format("OnSolarSystemTeleportStartNtf ReturnMotherShip:{0}", ntf.ReturnMotherShip));
-            if (EventOnSolarSystemTeleportStartNtf != null)
-            {
-                EventOnSolarSystemTeleportStartNtf(ntf.ReturnMotherShip);
-            }
+            EventOnSolarSystemTeleportStartNtf?.Invoke(ntf.ReturnMotherShip);
         }
 
         public void OnSpaceSelfTeleportFailNtf(SpaceSelfTeleportFailNtf ntf)
         {
             Debug.LogWarning(string.Format("OnSpaceSelfTeleportFailNtf FailedReason:{0}", ntf.FailedReason));
-            if (EventOnSelfSpaceShipTeleportFailed != null)
-            {
-                EventOnSelfSpaceShipTeleportFailed(ntf.FailedReason);
-            }
+            EventOnSelfSpaceShipTeleportFailed?.Invoke(ntf.FailedReason);
         }
     }
 }

@@ -98,10 +98,7 @@ namespace EllaLio.ProjectX.PlayerContext
             string teamMemberGameUserId, string guildMemberGameUserId)
         {
             Debug.Log(string.Format("SendShipNavigationCmdReq destType:{0} solarSystem:{1} destId:{2}", destType, destSolarSystemId, destId));
-            if (EventBeforeSendNagigationReq != null)
-            {
-                EventBeforeSendNagigationReq();
-            }
+            EventBeforeSendNagigationReq?.Invoke();
             var req = new ShipNavigationCmdReq
             {
                 DestType = (int)destType,

@@ -37,10 +37,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 return;
             }
             Debug.Log(string.Format("OnGetSloarSystemPlayerListAck result {0} count {1}", ack.Result, ack.SolarSystemPlayerCount));
-            if (EventOnGetSolarSystemPlayerListAck != null)
-            {
-                EventOnGetSolarSystemPlayerListAck(ack);
-            }
+            EventOnGetSolarSystemPlayerListAck?.Invoke(ack);
         }
 
         /// <summary>
@@ -62,10 +59,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 m_lbStationContext.OnStationDynamicNpcTalkerStateUpdate(stateList);
             }
-            if (EventOnStationDynamicNpcTalkerStateAck != null)
-            {
-                EventOnStationDynamicNpcTalkerStateAck();
-            }
+            EventOnStationDynamicNpcTalkerStateAck?.Invoke();
         }
     }
 }

@@ -72,10 +72,7 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnTeamCreateAck(TeamCreateAck ack)
         {
             Debug.Log(string.Format("OnTeamCreateAck Result:{0}", ack.Result));
-            if (EventOnTeamCreateAck != null)
-            {
-                EventOnTeamCreateAck(ack.Result);
-            }
+            EventOnTeamCreateAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -88,29 +85,20 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbTeam.OnTeamInviteAck(ack.InviteGameUserId, ack.InviteUserName);
             }
-            if (EventOnTeamInviteAck != null)
-            {
-                EventOnTeamInviteAck(ack.Result);
-            }
+            EventOnTeamInviteAck?.Invoke(ack.Result);
         }
 
         public void OnTeamInviteConfirmAck(TeamInviteConfirmAck ack)
         {
             Debug.Log(string.Format("OnTeamInviteConfirmAck Result:{0}", ack.Result));
-            if (EventOnTeamInviteConfirmAck != null)
-            {
-                EventOnTeamInviteConfirmAck(ack.Result);
-            }
+            EventOnTeamInviteConfirmAck?.Invoke(ack.Result);
         }
 
         public void OnTeamInviteNtf(TeamInviteNtf ntf)
         {
             Debug.Log(string.Format("OnTeamInviteNtf InvitePlayerName:{0}", ntf.InvitePlayerName));
             m_showTeamRedPoint = true;
-            if (EventOnTeamInviteNtf != null)
-            {
-                EventOnTeamInviteNtf(ntf);
-            }
+            EventOnTeamInviteNtf?.Invoke(ntf);
         }
 
         public void OnTeamLeaveAck(TeamLeaveAck ack)
@@ -120,10 +108,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbTeam.OnTeamLeaveAck();
             }
-            if (EventOnTeamLeaveAck != null)
-            {
-                EventOnTeamLeaveAck(ack.Result);
-            }
+            EventOnTeamLeaveAck?.Invoke(ack.Result);
         }
 
         public void OnTeamMemberAddNtf(TeamMemberAddNtf ntf)
@@ -135,10 +120,7 @@ namespace EllaLio.ProjectX.PlayerContext
             }
             TeamMemberInfo member = Convert2TeamMemberInfo(ntf.Member);
             m_lbTeam.OnTeamMemberAddNtf(member);
-            if (EventOnTeamMemberAddNtf != null)
-            {
-                EventOnTeamMemberAddNtf(member.m_playerGameUserId, member.m_playerName);
-            }
+            EventOnTeamMemberAddNtf?.Invoke(member.m_playerGameUserId, member.m_playerName);
         }
 
         /// <summary>
@@ -149,10 +131,7 @@ namespace EllaLio.ProjectX.PlayerContext
             TeamMemberInfo member = m_lbTeam.GetTeamMemberByGameUserId(ntf.LeaveMemberGameUserId);
             string userName = member != null ? member.m_playerName : string.Empty;
             m_lbTeam.OnTeamMemberLeaveNtf(ntf.LeaveMemberGameUserId);
-            if (EventOnTeamMemberLeaveNtf != null)
-            {
-                EventOnTeamMemberLeaveNtf(ntf.LeaveMemberGameUserId, userName);
-            }
+            EventOnTeamMemberLeaveNtf?.Invoke(ntf.LeaveMemberGameUserId, userName);
         }
 
         public void OnTeamMemberSnapShotSyncNtf(TeamMemberSnapShotSyncNtf ntf)
@@ -180,10 +159,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 Debug.LogError(string.Format("OnSpaceStationLeaveForTeamMemberAck error : Result == {0}", ack.Result));
             }
-            if (EventOnSpaceStationLeaveForTeamMemberAck != null)
-            {
-                EventOnSpaceStationLeaveForTeamMemberAck(ack.Result);
-            }
+            EventOnSpaceStationLeaveForTeamMemberAck?.Invoke(ack.Result);
         }
     }
 }

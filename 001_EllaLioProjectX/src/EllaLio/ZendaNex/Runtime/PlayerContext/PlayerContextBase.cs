@@ -184,27 +184,18 @@ namespace EllaLio.ZendaNex.Runtime.PlayerContext
 
         public virtual void OnGameServerConnected()
         {
-            if (EventOnGameServerConnected != null)
-            {
-                EventOnGameServerConnected();
-            }
+            EventOnGameServerConnected?.Invoke();
         }
 
         public virtual void OnGameServerDisconnected()
         {
-            if (EventOnGameServerDisconnected != null)
-            {
-                EventOnGameServerDisconnected();
-            }
+            EventOnGameServerDisconnected?.Invoke();
         }
 
         public virtual void OnGameServerError(int err, string excepionInfo = null)
         {
             Debug.LogError(string.Format("PlayerContextBase.OnGameServerError err={0} info={1}", err, excepionInfo));
-            if (EventOnGameServerError != null)
-            {
-                EventOnGameServerError(err, excepionInfo);
-            }
+            EventOnGameServerError?.Invoke(err, excepionInfo);
         }
 
         public virtual void OnLoginByAuthTokenAck(int result, bool needRedirect, string sessionToken)
@@ -213,18 +204,12 @@ namespace EllaLio.ZendaNex.Runtime.PlayerContext
             {
                 m_sessionToken = sessionToken;
             }
-            if (EventOnLoginByAuthTokenAck != null)
-            {
-                EventOnLoginByAuthTokenAck(result, needRedirect, sessionToken);
-            }
+            EventOnLoginByAuthTokenAck?.Invoke(result, needRedirect, sessionToken);
         }
 
         public virtual void OnLoginBySessionTokenAck(int result)
         {
-            if (EventOnLoginBySessionTokenAck != null)
-            {
-                EventOnLoginBySessionTokenAck(result);
-            }
+            EventOnLoginBySessionTokenAck?.Invoke(result);
         }
 
         public abstract void OnGameServerMessage(object msg, int msgId);
