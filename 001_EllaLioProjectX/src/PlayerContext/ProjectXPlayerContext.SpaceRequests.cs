@@ -118,12 +118,7 @@ namespace EllaLio.ProjectX.PlayerContext
         /// </summary>
         public bool SendLockTargetReq(uint targetObjId)
         {
-            var req = new FightOperationCmdReq
-            {
-                OperationType = (int)ProFightOperationType.ProFightOperationType_LockTarget,
-                TargetObjId = targetObjId
-            };
-            return SendRequest(req, "SendLockTargetReq");
+            return SendFightOperationCmdReq("SendLockTargetReq", ProFightOperationType.ProFightOperationType_LockTarget, targetObjId);
         }
 
         /// <summary>
@@ -131,14 +126,7 @@ namespace EllaLio.ProjectX.PlayerContext
         /// </summary>
         public bool SendWeaponUseReq(int groupIndex, uint targetObjId)
         {
-            var req = new FightOperationCmdReq
-            {
-                OperationType = (int)ProFightOperationType.ProFightOperationType_WeaponUse,
-                GroupIndex = groupIndex,
-                TargetObjId = targetObjId,
-                SlotType = (int)ShipEquipSlotType.ShipEquipSlotType_High
-            };
-            return SendRequest(req, "SendWeaponUseReq");
+            return SendFightOperationCmdReq("SendWeaponUseReq", ProFightOperationType.ProFightOperationType_WeaponUse, targetObjId, groupIndex, ShipEquipSlotType.ShipEquipSlotType_High);
         }
 
         /// <summary>
@@ -147,14 +135,7 @@ namespace EllaLio.ProjectX.PlayerContext
         /// </summary>
         public bool SendEquipUseReq(int groupIndex, uint targetObjId, ShipEquipSlotType slotType)
         {
-            var req = new FightOperationCmdReq
-            {
-                OperationType = (int)ProFightOperationType.ProFightOperationType_EquipUse,
-                GroupIndex = groupIndex,
-                TargetObjId = targetObjId,
-                SlotType = (int)slotType
-            };
-            return SendRequest(req, "SendEquipUseReq");
+            return SendFightOperationCmdReq("SendEquipUseReq", ProFightOperationType.ProFightOperationType_EquipUse, targetObjId, groupIndex, slotType);
         }
 
         /// <summary>
@@ -162,12 +143,7 @@ namespace EllaLio.ProjectX.PlayerContext
         /// </summary>
         public bool SendSuperWeaponReq(uint targetObjId)
         {
-            var req = new FightOperationCmdReq
-            {
-                OperationType = (int)ProFightOperationType.ProFightOperationType_SuperWeaponUse,
-                TargetObjId = targetObjId
-            };
-            return SendRequest(req, "SendSuperWeaponReq");
+            return SendFightOperationCmdReq("SendSuperWeaponReq", ProFightOperationType.ProFightOperationType_SuperWeaponUse, targetObjId);
         }
 
         /// <summary>
@@ -175,11 +151,7 @@ namespace EllaLio.ProjectX.PlayerContext
         /// </summary>
         public bool SendWeaponOfflineReq()
         {
-            var req = new FightOperationCmdReq
-            {
-                OperationType = (int)ProFightOperationType.ProFightOperationType_WeaponOffline
-            };
-            return SendRequest(req, "SendWeaponOfflineReq");
+            return SendFightOperationCmdReq("SendWeaponOfflineReq", ProFightOperationType.ProFightOperationType_WeaponOffline);
         }
 
         /// <summary>
@@ -187,12 +159,23 @@ namespace EllaLio.ProjectX.PlayerContext
         /// </summary>
         public bool SendFireCtrlDelegateToAIStateChangeReq(bool isEnable)
         {
+            return SendFightOperationCmdReq("SendFireCtrlDelegateToAIStateChangeReq", ProFightOperationType.ProFightOperationType_FireCtrlDelegateToAI, isEnable: isEnable);
+        }
+
+        /// <summary>
+        /// One fight command; the members its operation does not use stay 0 (false), as unset.
+        /// </summary>
+        private bool SendFightOperationCmdReq(string senderName, ProFightOperationType operationType, uint targetObjId = 0, int groupIndex = 0, ShipEquipSlotType slotType = 0, bool isEnable = false)
+        {
             var req = new FightOperationCmdReq
             {
-                OperationType = (int)ProFightOperationType.ProFightOperationType_FireCtrlDelegateToAI,
+                OperationType = (int)operationType,
+                GroupIndex = groupIndex,
+                TargetObjId = targetObjId,
+                SlotType = (int)slotType,
                 IsEnable = isEnable
             };
-            return SendRequest(req, "SendFireCtrlDelegateToAIStateChangeReq");
+            return SendRequest(req, senderName);
         }
     }
 }
