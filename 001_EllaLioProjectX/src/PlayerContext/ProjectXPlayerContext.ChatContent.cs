@@ -17,69 +17,41 @@ namespace EllaLio.ProjectX.PlayerContext
             reqContent.ChatContentPlayer = CommonLogicUtil.Convert2ProPlayerSimplestInfo(chatInfo.m_playerInfo);
             switch (chatInfo.m_contentType)
             {
-                case ChatContentType.Text:
-                    ChatContentText text = chatInfo as ChatContentText;
-                    if (text != null)
-                    {
-                        reqContent.Text = text.m_text;
-                        reqContent.StringId = text.m_stringId;
-                    }
+                case ChatContentType.Text when chatInfo is ChatContentText text:
+                    reqContent.Text = text.m_text;
+                    reqContent.StringId = text.m_stringId;
                     break;
-                case ChatContentType.Voice:
-                    ChatContentVoice voice = chatInfo as ChatContentVoice;
-                    if (voice != null)
-                    {
-                        reqContent.InstanceId = voice.m_instanceId;
-                        reqContent.Voice = voice.m_voice;
-                        reqContent.VoiceLength = voice.m_voiceLenth;
-                        reqContent.AudioFrequency = voice.m_audioFrequency;
-                        reqContent.SampleLength = voice.m_sampleLength;
-                    }
+                case ChatContentType.Voice when chatInfo is ChatContentVoice voice:
+                    reqContent.InstanceId = voice.m_instanceId;
+                    reqContent.Voice = voice.m_voice;
+                    reqContent.VoiceLength = voice.m_voiceLenth;
+                    reqContent.AudioFrequency = voice.m_audioFrequency;
+                    reqContent.SampleLength = voice.m_sampleLength;
                     break;
-                case ChatContentType.Location:
-                    ChatContentLocation location = chatInfo as ChatContentLocation;
-                    if (location != null)
-                    {
-                        reqContent.SolarSystemId = location.m_solarSystemId;
-                        reqContent.LocationX = location.m_location.x;
-                        reqContent.LocationY = location.m_location.y;
-                        reqContent.LocationZ = location.m_location.z;
-                    }
+                case ChatContentType.Location when chatInfo is ChatContentLocation location:
+                    reqContent.SolarSystemId = location.m_solarSystemId;
+                    reqContent.LocationX = location.m_location.x;
+                    reqContent.LocationY = location.m_location.y;
+                    reqContent.LocationZ = location.m_location.z;
                     break;
-                case ChatContentType.Item:
-                    ChatContentItem item = chatInfo as ChatContentItem;
-                    if (item != null)
-                    {
-                        reqContent.ItemType = (int)item.m_type;
-                        reqContent.ConfigId = item.m_configId;
-                    }
+                case ChatContentType.Item when chatInfo is ChatContentItem item:
+                    reqContent.ItemType = (int)item.m_type;
+                    reqContent.ConfigId = item.m_configId;
                     break;
-                case ChatContentType.Player:
-                    ChatContentPlayer player = chatInfo as ChatContentPlayer;
-                    if (player != null)
-                    {
-                        reqContent.PlayerName = player.m_playerName;
-                        reqContent.PlayerGameUserId = player.m_playerGameUserId;
-                    }
+                case ChatContentType.Player when chatInfo is ChatContentPlayer player:
+                    reqContent.PlayerName = player.m_playerName;
+                    reqContent.PlayerGameUserId = player.m_playerGameUserId;
                     break;
-                case ChatContentType.TeamInvite:
-                    ChatContentTeamInvite teamInvite = chatInfo as ChatContentTeamInvite;
-                    if (teamInvite != null)
-                    {
-                        reqContent.TeamInstanceId = teamInvite.m_teamInstanceId;
-                        reqContent.SolarSystemId = teamInvite.m_solarSystemId;
-                        reqContent.PlayerName = teamInvite.m_playerName;
-                        reqContent.PlayerGameUserId = teamInvite.m_playerGameUserId;
-                    }
+                case ChatContentType.TeamInvite when chatInfo is ChatContentTeamInvite teamInvite:
+                    reqContent.TeamInstanceId = teamInvite.m_teamInstanceId;
+                    reqContent.SolarSystemId = teamInvite.m_solarSystemId;
+                    reqContent.PlayerName = teamInvite.m_playerName;
+                    reqContent.PlayerGameUserId = teamInvite.m_playerGameUserId;
                     break;
-                case ChatContentType.Guild:
-                    ChatContentGuild guild = chatInfo as ChatContentGuild;
-                    if (guild != null)
-                    {
-                        reqContent.GuildId = guild.m_guildId;
-                        reqContent.GuildName = guild.m_guildName;
-                        reqContent.GuildCodeName = guild.m_guildCodeName;
-                    }
+                case ChatContentType.Guild when chatInfo is ChatContentGuild guild:
+                    reqContent.GuildId = guild.m_guildId;
+                    reqContent.GuildName = guild.m_guildName;
+                    reqContent.GuildCodeName = guild.m_guildCodeName;
                     break;
             }
         }
