@@ -32,37 +32,37 @@ namespace EllaLio.ProjectX.PlayerContext
         public bool SendCharSkillLearnReq(int skillId, int level)
         {
             Debug.Log(string.Format("SendMessage SendCharSkillLearnReq skillId: {0} level: {1}", skillId, level));
-            return SendCharReq(new CharSkillLearnReq { SkillId = skillId, Level = level }, "SendCharSkillLearnReq");
+            return SendRequest(new CharSkillLearnReq { SkillId = skillId, Level = level }, "SendCharSkillLearnReq");
         }
 
         public bool SendCharSkillForgetReq(int skillId)
         {
             Debug.Log(string.Format("SendMessage SendCharSkillForgetReq skillId: {0}", skillId));
-            return SendCharReq(new CharSkillForgetReq { SkillId = skillId }, "SendCharSkillForgetReq");
+            return SendRequest(new CharSkillForgetReq { SkillId = skillId }, "SendCharSkillForgetReq");
         }
 
         public bool SendCharChipSetReq(int itemStoreIndex, int slotIndex)
         {
             Debug.Log(string.Format("SendMessage SendCharChipSetReq itemStoreIndex: {0} slotIndex: {1}", itemStoreIndex, slotIndex));
-            return SendCharReq(new CharChipSetReq { ItemStoreIndex = itemStoreIndex, SlotIndex = slotIndex }, "SendCharChipSetReq");
+            return SendRequest(new CharChipSetReq { ItemStoreIndex = itemStoreIndex, SlotIndex = slotIndex }, "SendCharChipSetReq");
         }
 
         public bool SendCharChipUnSetReq(int slotIndex)
         {
             Debug.Log(string.Format("SendMessage SendCharChipUnSetReq slotIndex: {0}", slotIndex));
-            return SendCharReq(new CharChipUnSetReq { SlotIndex = slotIndex }, "SendCharChipUnSetReq");
+            return SendRequest(new CharChipUnSetReq { SlotIndex = slotIndex }, "SendCharChipUnSetReq");
         }
 
         public bool SendCharChipSchemeUnlockReq()
         {
             Debug.Log("SendMessage SendCharChipSchemeUnlockReq");
-            return SendCharReq(new CharChipSchemeUnlockReq(), "SendCharChipSchemeUnlockReq");
+            return SendRequest(new CharChipSchemeUnlockReq(), "SendCharChipSchemeUnlockReq");
         }
 
         public bool SendCharChipSchemeSwithReq(int schemeIndex)
         {
             Debug.Log(string.Format("SendMessage SendCharChipSchemeSwithReq schemeIndex: {0}", schemeIndex));
-            return SendCharReq(new CharChipSchemeSwithReq { SchemeIndex = schemeIndex }, "SendCharChipSchemeSwithReq");
+            return SendRequest(new CharChipSchemeSwithReq { SchemeIndex = schemeIndex }, "SendCharChipSchemeSwithReq");
         }
 
         /// <summary>
@@ -74,23 +74,13 @@ namespace EllaLio.ProjectX.PlayerContext
             var req = new CharBasicPropertiesAddReq();
             req.PropertiesIdList.AddRange(propertiesIdList);
             req.CountList.AddRange(countList);
-            return SendCharReq(req, "SendCharBasicPropertiesAddReq");
+            return SendRequest(req, "SendCharBasicPropertiesAddReq");
         }
 
         public bool SendCharBasicPropertiesClearReq()
         {
             Debug.Log("SendMessage SendCharBasicPropertiesClearReq");
-            return SendCharReq(new CharBasicPropertiesClearReq(), "SendCharBasicPropertiesClearReq");
-        }
-
-        private bool SendCharReq(object req, string name)
-        {
-            if (!m_networkClient.SendMessage(req))
-            {
-                Debug.LogError(string.Format("SendMessage {0} fail", name));
-                return false;
-            }
-            return true;
+            return SendRequest(new CharBasicPropertiesClearReq(), "SendCharBasicPropertiesClearReq");
         }
 
         /// <summary>

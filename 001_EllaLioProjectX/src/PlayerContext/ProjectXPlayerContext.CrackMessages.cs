@@ -37,41 +37,31 @@ namespace EllaLio.ProjectX.PlayerContext
         public bool SendCrackSlotExtendReq(int extendIndex)
         {
             Debug.Log(string.Format("SendMessage SendCrackSlotExtendReq extendIndex: {0}", extendIndex));
-            return SendCrackReq(new CrackSlotExtendReq { ExtendIndex = extendIndex }, "SendCrackSlotExtendReq");
+            return SendRequest(new CrackSlotExtendReq { ExtendIndex = extendIndex }, "SendCrackSlotExtendReq");
         }
 
         public bool SendCrackQueueAddBoxReq(int storeItemIndex)
         {
             Debug.Log(string.Format("SendMessage SendCrackQueueAddBoxReq storeItemIndex: {0}", storeItemIndex));
-            return SendCrackReq(new CrackQueueAddBoxReq { StoreItemIndex = storeItemIndex }, "SendCrackQueueAddBoxReq");
+            return SendRequest(new CrackQueueAddBoxReq { StoreItemIndex = storeItemIndex }, "SendCrackQueueAddBoxReq");
         }
 
         public bool SendCrackQueueRemoveBoxReq(int boxItemIndex)
         {
             Debug.Log(string.Format("SendMessage SendCrackQueueRemoveBoxReq boxItemIndex: {0}", boxItemIndex));
-            return SendCrackReq(new CrackQueueRemoveBoxReq { BoxItemIndex = boxItemIndex }, "SendCrackQueueRemoveBoxReq");
+            return SendRequest(new CrackQueueRemoveBoxReq { BoxItemIndex = boxItemIndex }, "SendCrackQueueRemoveBoxReq");
         }
 
         public bool SendCrackSpeedUpByRealMoneyReq(int boxItemIndex)
         {
             Debug.Log(string.Format("SendMessage SendCrackSpeedUpByRealMoneyReq boxItemIndex: {0}", boxItemIndex));
-            return SendCrackReq(new CrackSpeedUpByRealMoneyReq { BoxItemIndex = boxItemIndex }, "SendCrackSpeedUpByRealMoneyReq");
+            return SendRequest(new CrackSpeedUpByRealMoneyReq { BoxItemIndex = boxItemIndex }, "SendCrackSpeedUpByRealMoneyReq");
         }
 
         public bool SendCrackBoxGetRewardReq(int boxItemIndex)
         {
             Debug.Log(string.Format("SendMessage SendCrackBoxGetRewardReq boxItemIndex: {0}", boxItemIndex));
-            return SendCrackReq(new CrackedBoxGetRewardReq { BoxItemIndex = boxItemIndex }, "SendCrackBoxGetRewardReq");
-        }
-
-        private bool SendCrackReq(object req, string name)
-        {
-            if (!m_networkClient.SendMessage(req))
-            {
-                Debug.LogError(string.Format("SendMessage {0} fail", name));
-                return false;
-            }
-            return true;
+            return SendRequest(new CrackedBoxGetRewardReq { BoxItemIndex = boxItemIndex }, "SendCrackBoxGetRewardReq");
         }
 
         /// <summary>

@@ -32,12 +32,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 ItemType = (int)itemType,
                 ItemId = itemId,
             };
-            if (!m_networkClient.SendMessage(req))
-            {
-                Debug.LogError("SendMessage SendFreezingItemTimeOutConfirmReq fail");
-                return false;
-            }
-            return true;
+            return SendRequest(req, "SendFreezingItemTimeOutConfirmReq");
         }
 
         public void OnFreezingItemTimeOutConfirmAck(FreezingItemTimeOutConfirmAck ack)

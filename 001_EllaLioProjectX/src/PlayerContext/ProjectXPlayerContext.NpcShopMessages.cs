@@ -22,12 +22,7 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("SendMessage SendNpcShopBuyItemReq count: {0}", itemInfoList.Count));
             var req = new NpcShopBuyItemReq();
             req.ItemList.AddRange(itemInfoList);
-            if (!m_networkClient.SendMessage(req))
-            {
-                Debug.LogError("SendMessage SendNpcShopBuyItemReq fail");
-                return false;
-            }
-            return true;
+            return SendRequest(req, "SendNpcShopBuyItemReq");
         }
 
         /// <summary>

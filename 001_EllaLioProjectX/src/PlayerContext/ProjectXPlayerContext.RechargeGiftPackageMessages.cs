@@ -40,12 +40,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 GiftPackageId = giftPackageId,
             };
-            if (!m_networkClient.SendMessage(req))
-            {
-                Debug.LogError("SendMessage SendRechargeGiftPackageBuyReq fail");
-                return false;
-            }
-            return true;
+            return SendRequest(req, "SendRechargeGiftPackageBuyReq");
         }
 
         /// <summary>

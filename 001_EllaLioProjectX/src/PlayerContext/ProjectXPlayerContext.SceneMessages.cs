@@ -73,11 +73,7 @@ namespace EllaLio.ProjectX.PlayerContext
         {
             m_isInChapterQuestCutscene = false;
             var req = new ChapterQuestCutsceneEndReq();
-            bool ret = m_networkClient.SendMessage(req);
-            if (!ret)
-            {
-                Debug.LogError("SendMessage ChapterQuestCutsceneEndReq fail");
-            }
+            bool ret = SendRequest(req, "ChapterQuestCutsceneEndReq");
             EventOnChapterQuestCutsceneEnd?.Invoke();
             return ret;
         }

@@ -19,12 +19,7 @@ namespace EllaLio.ProjectX.PlayerContext
         public bool SendStationDynamicNpcTalkerStateReq()
         {
             Debug.Log("SendMessage SendStationDynamicNpcTalkerStateReq");
-            if (!m_networkClient.SendMessage(new StationDynamicNpcTalkerStateReq()))
-            {
-                Debug.LogError("SendMessage SendStationDynamicNpcTalkerStateReq fail");
-                return false;
-            }
-            return true;
+            return SendRequest(new StationDynamicNpcTalkerStateReq(), "SendStationDynamicNpcTalkerStateReq");
         }
 
         /// <summary>

@@ -12,12 +12,7 @@ namespace EllaLio.ProjectX.PlayerContext
         {
             Debug.Log("SendTeamCreateReq");
             TeamCreateReq req = new TeamCreateReq();
-            if (!m_networkClient.SendMessage(req))
-            {
-                Debug.LogError("SendMessage send SendTeamCreateReq fail");
-                return false;
-            }
-            return true;
+            return SendRequest(req, "SendTeamCreateReq");
         }
 
         // 发送邀请组队请求
@@ -29,12 +24,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 DestPlayerName = playerName,
                 DestGameUserId = gameUserId
             };
-            if (!m_networkClient.SendMessage(req))
-            {
-                Debug.LogError("SendMessage send SendTeamInviteReq fail");
-                return false;
-            }
-            return true;
+            return SendRequest(req, "SendTeamInviteReq");
         }
 
         // 发送离开队伍请求
@@ -42,12 +32,7 @@ namespace EllaLio.ProjectX.PlayerContext
         {
             Debug.Log("SendTeamLeaveReq");
             TeamLeaveReq req = new TeamLeaveReq();
-            if (!m_networkClient.SendMessage(req))
-            {
-                Debug.LogError("SendMessage send SendTeamLeaveReq fail");
-                return false;
-            }
-            return true;
+            return SendRequest(req, "SendTeamLeaveReq");
         }
 
         // 发送离开空间站前往队友所在恒星系的请求
@@ -60,12 +45,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 TargetGameUserId = targetGameUserId,
                 TargetSolarSystemId = targetSolarSystemId
             };
-            if (!m_networkClient.SendMessage(req))
-            {
-                Debug.LogError("SendMessage send SendSpaceStationLeaveForTeamMemberReq fail");
-                return false;
-            }
-            return true;
+            return SendRequest(req, "SendSpaceStationLeaveForTeamMemberReq");
         }
 
         // 请求星域的公会占领信息, 带上本地缓存的版本, 版本一致时服务器不再下发该部分
@@ -77,9 +57,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 CurrStaticVersion = m_lbStarMapGuildOccupy.GetStarFieldGuildOccupyStaticInfoVersion(starFieldId),
                 CurrDynamicVersion = m_lbStarMapGuildOccupy.GetStarFieldGuildOccupyDynamicInfoVersion(starFieldId)
             };
-            if (!m_networkClient.SendMessage(req))
+            if (!SendRequest(req, "SendStarMapGuildOccupyInfoReq"))
             {
-                Debug.LogError("SendMessage send SendStarMapGuildOccupyInfoReq fail");
                 return false;
             }
             m_lbStarMapGuildOccupy.UpdateStarMapGuildOccupyInfo4StarFieldTimeOut(starFieldId, GetCurrServerTime());
