@@ -66,30 +66,28 @@ namespace EllaLio.ProjectX.PlayerContext
             return new QuestEnvirmentInfo() { m_envTypeId = proEnv.EnvTypeId, m_envInstanceId = proEnv.EnvInstanceId };
         }
 
+        // An accepted quest (plain or manual) joins the processing list: its instance id, else 0.
+        private int AcceptQuest(int result, ProQuestProcessingInfo proQuestInfo, ProQuestEnvirmentInfo proEnv)
+        {
+            if (result != 0 || proQuestInfo == null)
+            {
+                return 0;
+            }
+            QuestProcessingInfo questInfo = CommonLogicUtil.Convert2QuestProcessingInfo(proQuestInfo);
+            m_lbQuest.QuestAccept(questInfo, Convert2QuestEnvirmentInfo(proEnv));
+            return questInfo.m_instanceId;
+        }
+
         public void OnQuestAcceptAck(QuestAcceptAck ack)
         {
             Debug.Log(string.Format("OnQuestAcceptAck Result:{0}", ack.Result));
-            int questInstanceId = 0;
-            if (ack.Result == 0 && ack.QuestInfo != null)
-            {
-                QuestProcessingInfo questInfo = CommonLogicUtil.Convert2QuestProcessingInfo(ack.QuestInfo);
-                m_lbQuest.QuestAccept(questInfo, Convert2QuestEnvirmentInfo(ack.EnvInfo));
-                questInstanceId = questInfo.m_instanceId;
-            }
-            EventOnQuestAcceptAck?.Invoke(ack.Result, questInstanceId);
+            EventOnQuestAcceptAck?.Invoke(ack.Result, AcceptQuest(ack.Result, ack.QuestInfo, ack.EnvInfo));
         }
 
         public void OnManualQuestAcceptAck(ManualQuestAcceptAck ack)
         {
             Debug.Log(string.Format("OnManualQuestAcceptAck Result:{0}", ack.Result));
-            int questInstanceId = 0;
-            if (ack.Result == 0 && ack.QuestInfo != null)
-            {
-                QuestProcessingInfo questInfo = CommonLogicUtil.Convert2QuestProcessingInfo(ack.QuestInfo);
-                m_lbQuest.QuestAccept(questInfo, Convert2QuestEnvirmentInfo(ack.EnvInfo));
-                questInstanceId = questInfo.m_instanceId;
-            }
-            EventOnManualQuestAcceptAck?.Invoke(ack.Result, questInstanceId);
+            EventOnManualQuestAcceptAck?.Invoke(ack.Result, AcceptQuest(ack.Result, ack.QuestInfo, ack.EnvInfo));
         }
 
         /// <summary>
