@@ -37,6 +37,17 @@ namespace EllaLio.ProjectX.PlayerContext
         }
 
         /// <summary>
+        /// SetDirty when the edit changed something (a set's Add, a list's Remove ...).
+        /// </summary>
+        protected void SetDirtyWhen(bool changed)
+        {
+            if (changed)
+            {
+                SetDirty();
+            }
+        }
+
+        /// <summary>
         /// After loading from the cache both versions are the saved one: nothing is left to flush.
         /// </summary>
         public virtual void InitWithPersistentVersion(ushort version)

@@ -59,18 +59,12 @@ namespace EllaLio.ProjectX.PlayerContext
 
             public void AddHaveReadDestoryedGuildFlagShip(ulong shipInstanceId)
             {
-                if (m_readDestoryedGuildFlagShipSet.Add(shipInstanceId))
-                {
-                    SetDirty();
-                }
+                SetDirtyWhen(m_readDestoryedGuildFlagShipSet.Add(shipInstanceId));
             }
 
             public void RemoveHaveReadDestoryedGuildFlagShip(ulong shipInstanceId)
             {
-                if (m_readDestoryedGuildFlagShipSet.Remove(shipInstanceId))
-                {
-                    SetDirty();
-                }
+                SetDirtyWhen(m_readDestoryedGuildFlagShipSet.Remove(shipInstanceId));
             }
 
             public void ClearHaveDestoryedGuildFlagShip()
@@ -91,18 +85,12 @@ namespace EllaLio.ProjectX.PlayerContext
 
             public void AddHaveReadBuildingLostReport(ulong reportId)
             {
-                if (m_readBuildingLostReportSet.Add(reportId))
-                {
-                    SetDirty();
-                }
+                SetDirtyWhen(m_readBuildingLostReportSet.Add(reportId));
             }
 
             public void AddHaveReadSovereignLostReport(ulong reportId)
             {
-                if (m_readSovereignLostReportSet.Add(reportId))
-                {
-                    SetDirty();
-                }
+                SetDirtyWhen(m_readSovereignLostReportSet.Add(reportId));
             }
 
             public void ClearHaveReadLostReport()

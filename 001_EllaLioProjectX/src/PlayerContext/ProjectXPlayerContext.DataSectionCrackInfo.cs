@@ -62,10 +62,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
             public void CrackSlotQueueRemoveBox(int boxItemIndex)
             {
-                if (m_crackSlotInfo.m_inQueueItemIndexList.Remove(boxItemIndex))
-                {
-                    SetDirty();
-                }
+                SetDirtyWhen(m_crackSlotInfo.m_inQueueItemIndexList.Remove(boxItemIndex));
             }
 
             public List<int> GetCrackedBoxList()
@@ -81,10 +78,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
             public void CrackedBoxRemove(int boxItemIndex)
             {
-                if (m_crackedBoxList.Remove(boxItemIndex))
-                {
-                    SetDirty();
-                }
+                SetDirtyWhen(m_crackedBoxList.Remove(boxItemIndex));
             }
         }
     }

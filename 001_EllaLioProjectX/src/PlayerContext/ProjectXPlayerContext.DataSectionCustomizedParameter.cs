@@ -51,10 +51,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
             public void RemoveParameter(CustomizedParameter parameterId)
             {
-                if (m_parameterDict.Remove(parameterId))
-                {
-                    SetDirty();
-                }
+                SetDirtyWhen(m_parameterDict.Remove(parameterId));
             }
 
             /// <summary>

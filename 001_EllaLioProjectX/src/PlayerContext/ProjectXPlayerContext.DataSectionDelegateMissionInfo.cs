@@ -52,10 +52,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
             public void RemoveDelegateMission(ulong signalInsId)
             {
-                if (m_missionList.RemoveAll(m => GetSignalInsId(m) == signalInsId) > 0)
-                {
-                    SetDirty();
-                }
+                SetDirtyWhen(m_missionList.RemoveAll(m => GetSignalInsId(m) == signalInsId) > 0);
             }
 
             public void UpdateDelegateMission(ulong signalInsId, DelegateMissionState state)

@@ -53,10 +53,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
             public void RemoveTech(int id)
             {
-                if (m_techList.RemoveAll(t => t.ID == id) > 0)
-                {
-                    SetDirty();
-                }
+                SetDirtyWhen(m_techList.RemoveAll(t => t.ID == id) > 0);
             }
 
             public List<TechUpgradeInfo> GetTechUpgradeList()
@@ -85,10 +82,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
             public void RemoveTechUpgradeInfo(int id)
             {
-                if (m_techUpgradeList.RemoveAll(u => u.m_id == id) > 0)
-                {
-                    SetDirty();
-                }
+                SetDirtyWhen(m_techUpgradeList.RemoveAll(u => u.m_id == id) > 0);
             }
         }
     }

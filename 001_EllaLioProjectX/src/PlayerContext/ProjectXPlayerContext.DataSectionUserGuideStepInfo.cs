@@ -37,18 +37,12 @@ namespace EllaLio.ProjectX.PlayerContext
 
             public void SaveGroup4Completed(int currGroup)
             {
-                if (m_completedGroupSet.Add(currGroup))
-                {
-                    SetDirty();
-                }
+                SetDirtyWhen(m_completedGroupSet.Add(currGroup));
             }
 
             public void ResetGroup2NotComplete(int groupId)
             {
-                if (m_completedGroupSet.Remove(groupId))
-                {
-                    SetDirty();
-                }
+                SetDirtyWhen(m_completedGroupSet.Remove(groupId));
             }
         }
     }

@@ -45,10 +45,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 {
                     return;
                 }
-                if (solarSystemInfo.m_buildingList.RemoveAll(building => building.m_instanceId == instanceId) > 0)
-                {
-                    SetDirty();
-                }
+                SetDirtyWhen(solarSystemInfo.m_buildingList.RemoveAll(building => building.m_instanceId == instanceId) > 0);
             }
 
             /// <summary>
@@ -67,10 +64,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
             public void RemoveOccupiedSolarSystem(int solarSystemId)
             {
-                if (m_solarSystemInfoList.RemoveAll(solarSystem => solarSystem.m_solarSystemId == solarSystemId) > 0)
-                {
-                    SetDirty();
-                }
+                SetDirtyWhen(m_solarSystemInfoList.RemoveAll(solarSystem => solarSystem.m_solarSystemId == solarSystemId) > 0);
             }
 
             /// <summary>
