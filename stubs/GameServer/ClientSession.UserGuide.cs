@@ -15,10 +15,7 @@ namespace GameServer
     {
         private void SendUserGuideDataSection(PlayerInfoInitReq req, PlayerCharacter character)
         {
-            if (req.DSUserGuideVersion != character.UserGuideVersion)
-            {
-                Send(character.BuildUserGuideStepInfoNtf());
-            }
+            SendIfStale(req.DSUserGuideVersion, character.UserGuideVersion, character.BuildUserGuideStepInfoNtf);
         }
 
         private void OnUserGuideStepCompletedNtf(UserGuideStepCompletedNtf ntf)

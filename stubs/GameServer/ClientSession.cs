@@ -256,36 +256,18 @@ namespace GameServer
             {
                 return;
             }
-            if (req.DSLevelMiscVersion != character.LevelMiscVersion)
-            {
-                Send(character.BuildLevelMiscNtf());
-            }
-            if (req.DSSpaceBasicVersion != character.SpaceBasicVersion)
-            {
-                Send(character.BuildSpaceBasicNtf());
-            }
-            if (req.DSPropertiesBasicVersion != character.PropertiesBasicVersion)
-            {
-                Send(character.BuildPropertiesNtf());
-            }
-            if (req.DSMotherShipBasicVersion != character.MotherShipBasicVersion)
-            {
-                Send(character.BuildMotherShipBasicNtf());
-            }
+            SendIfStale(req.DSLevelMiscVersion, character.LevelMiscVersion, character.BuildLevelMiscNtf);
+            SendIfStale(req.DSSpaceBasicVersion, character.SpaceBasicVersion, character.BuildSpaceBasicNtf);
+            SendIfStale(req.DSPropertiesBasicVersion, character.PropertiesBasicVersion, character.BuildPropertiesNtf);
+            SendIfStale(req.DSMotherShipBasicVersion, character.MotherShipBasicVersion, character.BuildMotherShipBasicNtf);
             foreach (var ship in character.Ships)
             {
                 // The client sends the version of each hangar it holds, in the order it took them.
                 var held = ship.Index < req.DSMotherShipHangarVersionList.Count ? req.DSMotherShipHangarVersionList[ship.Index] : 0;
-                if (held != ship.Version)
-                {
-                    Send(character.BuildHangarNtf(ship));
-                }
+                SendIfStale(held, ship.Version, () => character.BuildHangarNtf(ship));
             }
             SendUserGuideDataSection(req, character);
-            if (req.DSQuestVersion != character.QuestVersion)
-            {
-                Send(character.BuildQuestInfoNtf());
-            }
+            SendIfStale(req.DSQuestVersion, character.QuestVersion, character.BuildQuestInfoNtf);
             SendStationScreenDataSections(req, character);
             Send(new PlayerInfoInitEndNtf());
             m_playerInfoInited = true;
@@ -367,6 +349,15 @@ namespace GameServer
             ack.StartIndex = start;
             ack.SolarSystemPlayerCount = others.Count;
             Send(ack);
+        }
+
+        // A data section goes out only when the version the client holds is not the server's.
+        private void SendIfStale(int heldVersion, int version, Func<object> buildSection)
+        {
+            if (heldVersion != version)
+            {
+                Send(buildSection());
+            }
         }
 
         private void Send(object msg)
