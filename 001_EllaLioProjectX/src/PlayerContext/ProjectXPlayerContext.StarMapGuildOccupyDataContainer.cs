@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
 
@@ -29,51 +30,15 @@ namespace EllaLio.ProjectX.PlayerContext
             /// </summary>
             public void StarMapGuildOccupyInfoAdd(int starFieldId, int solarSystemId, uint guildId)
             {
-                StarMapGuildOccupyStaticInfo staticInfo = GetOrAddStaticInfo(starFieldId);
-                StarMapGuildOccupyStaticInfo.GuildOccupySolarSystemInfo target = null;
-                foreach (var occupyInfo in staticInfo.m_guildOccupyInfoList)
-                {
-                    if (occupyInfo.m_guildId == guildId)
-                    {
-                        target = occupyInfo;
-                    }
-                    else
-                    {
-                        occupyInfo.m_solarSystemIdList.Remove(solarSystemId);
-                    }
-                }
-                if (target == null)
-                {
-                    target = new StarMapGuildOccupyStaticInfo.GuildOccupySolarSystemInfo();
-                    target.m_guildId = guildId;
-                    staticInfo.m_guildOccupyInfoList.Add(target);
-                }
-                if (target.m_solarSystemIdList == null)
-                {
-                    target.m_solarSystemIdList = new List<int>();
-                }
-                if (!target.m_solarSystemIdList.Contains(solarSystemId))
-                {
-                    target.m_solarSystemIdList.Add(solarSystemId);
-                }
+                OccupyInfoAdd(GetOrAddStaticInfo(starFieldId).m_guildOccupyInfoList, solarSystemId, occupyInfo => occupyInfo.m_guildId == guildId,
+                    () => new StarMapGuildOccupyStaticInfo.GuildOccupySolarSystemInfo { m_guildId = guildId },
+                    occupyInfo => occupyInfo.m_solarSystemIdList ?? (occupyInfo.m_solarSystemIdList = new List<int>()));
             }
 
             public bool StarMapGuildOccupyInfoRemove(int starFieldId, int solarSystemId)
             {
                 StarMapGuildOccupyStaticInfo staticInfo = GetStarMapGuildOccupyStaticInfo(starFieldId);
-                if (staticInfo == null)
-                {
-                    return false;
-                }
-                bool removed = false;
-                foreach (var occupyInfo in staticInfo.m_guildOccupyInfoList)
-                {
-                    if (occupyInfo.m_solarSystemIdList != null && occupyInfo.m_solarSystemIdList.Remove(solarSystemId))
-                    {
-                        removed = true;
-                    }
-                }
-                return removed;
+                return staticInfo != null && OccupyInfoRemove(staticInfo.m_guildOccupyInfoList, solarSystemId, occupyInfo => occupyInfo.m_solarSystemIdList);
             }
 
             /// <summary>
@@ -81,46 +46,54 @@ namespace EllaLio.ProjectX.PlayerContext
             /// </summary>
             public void StarMapAllianceOccupyInfoAdd(int starFieldId, int solarSystemId, uint allianceId)
             {
-                StarMapGuildOccupyStaticInfo staticInfo = GetOrAddStaticInfo(starFieldId);
-                StarMapGuildOccupyStaticInfo.AllianceOccupySolarSystemInfo target = null;
-                foreach (var occupyInfo in staticInfo.m_allianceOccupyInfoList)
-                {
-                    if (occupyInfo.m_allianceId == allianceId)
-                    {
-                        target = occupyInfo;
-                    }
-                    else
-                    {
-                        occupyInfo.m_solarSystemIdList.Remove(solarSystemId);
-                    }
-                }
-                if (target == null)
-                {
-                    target = new StarMapGuildOccupyStaticInfo.AllianceOccupySolarSystemInfo();
-                    target.m_allianceId = allianceId;
-                    staticInfo.m_allianceOccupyInfoList.Add(target);
-                }
-                if (target.m_solarSystemIdList == null)
-                {
-                    target.m_solarSystemIdList = new List<int>();
-                }
-                if (!target.m_solarSystemIdList.Contains(solarSystemId))
-                {
-                    target.m_solarSystemIdList.Add(solarSystemId);
-                }
+                OccupyInfoAdd(GetOrAddStaticInfo(starFieldId).m_allianceOccupyInfoList, solarSystemId, occupyInfo => occupyInfo.m_allianceId == allianceId,
+                    () => new StarMapGuildOccupyStaticInfo.AllianceOccupySolarSystemInfo { m_allianceId = allianceId },
+                    occupyInfo => occupyInfo.m_solarSystemIdList ?? (occupyInfo.m_solarSystemIdList = new List<int>()));
             }
 
             public bool StarMapAllianceOccupyInfoRemove(int starFieldId, int solarSystemId)
             {
                 StarMapGuildOccupyStaticInfo staticInfo = GetStarMapGuildOccupyStaticInfo(starFieldId);
-                if (staticInfo == null)
+                return staticInfo != null && OccupyInfoRemove(staticInfo.m_allianceOccupyInfoList, solarSystemId, occupyInfo => occupyInfo.m_solarSystemIdList);
+            }
+
+            /// <summary>
+            /// The system joins its holder's list (the holder's entry made when missing) and leaves
+            /// every other holder's.
+            /// </summary>
+            private static void OccupyInfoAdd<T>(List<T> occupyInfoList, int solarSystemId, Predicate<T> isHolder, Func<T> newHolder, Func<T, List<int>> solarSystemIdList) where T : class
+            {
+                T target = null;
+                foreach (var occupyInfo in occupyInfoList)
                 {
-                    return false;
+                    if (isHolder(occupyInfo))
+                    {
+                        target = occupyInfo;
+                    }
+                    else
+                    {
+                        solarSystemIdList(occupyInfo).Remove(solarSystemId);
+                    }
                 }
-                bool removed = false;
-                foreach (var occupyInfo in staticInfo.m_allianceOccupyInfoList)
+                if (target == null)
                 {
-                    if (occupyInfo.m_solarSystemIdList != null && occupyInfo.m_solarSystemIdList.Remove(solarSystemId))
+                    target = newHolder();
+                    occupyInfoList.Add(target);
+                }
+                List<int> targetList = solarSystemIdList(target);
+                if (!targetList.Contains(solarSystemId))
+                {
+                    targetList.Add(solarSystemId);
+                }
+            }
+
+            private static bool OccupyInfoRemove<T>(List<T> occupyInfoList, int solarSystemId, Func<T, List<int>> solarSystemIdList)
+            {
+                bool removed = false;
+                foreach (var occupyInfo in occupyInfoList)
+                {
+                    List<int> list = solarSystemIdList(occupyInfo);
+                    if (list != null && list.Remove(solarSystemId))
                     {
                         removed = true;
                     }
