@@ -135,59 +135,32 @@ namespace EllaLio.ProjectX.PlayerContext
 
             public void UpdateGuildFleetName(ulong fleetInsId, string newName)
             {
-                GuildFleetInfo fleet = GetGuildFleetById(fleetInsId);
-                if (fleet == null)
-                {
-                    return;
-                }
-                fleet.m_fleetCustomName = newName;
-                OnFleetBasicInfoChanged(fleetInsId);
+                ChangeFleetBasicInfo(fleetInsId, fleet => fleet.m_fleetCustomName = newName);
             }
 
             public void UpdateGuildFleetBasicInfo(ulong fleetInsId, string fleetName, int formationConfId, bool allowToJoinFleetManual)
             {
-                GuildFleetInfo fleet = GetGuildFleetById(fleetInsId);
-                if (fleet == null)
+                ChangeFleetBasicInfo(fleetInsId, fleet =>
                 {
-                    return;
-                }
-                fleet.m_fleetCustomName = fleetName;
-                fleet.m_formationConfId = formationConfId;
-                fleet.m_allowToJoinFleetManual = allowToJoinFleetManual;
-                OnFleetBasicInfoChanged(fleetInsId);
+                    fleet.m_fleetCustomName = fleetName;
+                    fleet.m_formationConfId = formationConfId;
+                    fleet.m_allowToJoinFleetManual = allowToJoinFleetManual;
+                });
             }
 
             public void UpdateGuildFleetFormation(ulong fleetInsId, int formationConfId)
             {
-                GuildFleetInfo fleet = GetGuildFleetById(fleetInsId);
-                if (fleet == null)
-                {
-                    return;
-                }
-                fleet.m_formationConfId = formationConfId;
-                OnFleetBasicInfoChanged(fleetInsId);
+                ChangeFleetBasicInfo(fleetInsId, fleet => fleet.m_formationConfId = formationConfId);
             }
 
             public void UpdateGuildFleetAllowToJoinFleetManual(ulong fleetInsId, bool allowToJoinFleetManual)
             {
-                GuildFleetInfo fleet = GetGuildFleetById(fleetInsId);
-                if (fleet == null)
-                {
-                    return;
-                }
-                fleet.m_allowToJoinFleetManual = allowToJoinFleetManual;
-                OnFleetBasicInfoChanged(fleetInsId);
+                ChangeFleetBasicInfo(fleetInsId, fleet => fleet.m_allowToJoinFleetManual = allowToJoinFleetManual);
             }
 
             public void SetFormationActive(ulong fleetInsId, bool isActive)
             {
-                GuildFleetInfo fleet = GetGuildFleetById(fleetInsId);
-                if (fleet == null)
-                {
-                    return;
-                }
-                fleet.m_isFormationActive = isActive;
-                OnFleetBasicInfoChanged(fleetInsId);
+                ChangeFleetBasicInfo(fleetInsId, fleet => fleet.m_isFormationActive = isActive);
             }
 
             /// <summary>
@@ -209,7 +182,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 {
                     fleet.m_fleetMemberList.Add(memberInfo);
                 }
-                OnFleetMemberListChanged(fleetInsId);
+                NextFleetVersion(m_fleetMemberListVersion, fleetInsId);
             }
 
             public void UpdateGuildFleetMemberListInfo(ulong fleetInsId, List<GuildFleetMemberInfo> memberList)
@@ -220,7 +193,7 @@ namespace EllaLio.ProjectX.PlayerContext
                     return;
                 }
                 fleet.m_fleetMemberList = new List<GuildFleetMemberInfo>(memberList);
-                OnFleetMemberListChanged(fleetInsId);
+                NextFleetVersion(m_fleetMemberListVersion, fleetInsId);
             }
 
             public void AddGuildFleetMemberInfo(ulong fleetInsId, GuildFleetMemberInfo memberInfo)
@@ -237,78 +210,65 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 if (fleet.m_fleetMemberList.RemoveAll(m => m.m_memberGameUserId == gameUserId) > 0)
                 {
-                    OnFleetMemberListChanged(fleetInsId);
+                    NextFleetVersion(m_fleetMemberListVersion, fleetInsId);
                 }
             }
 
             public void AddGuildFleetMemberPosition(ulong fleetInsId, string gameUserId, FleetPosition position)
             {
-                GuildFleetMemberInfo member = GetGuildFleetMemberInfo(fleetInsId, gameUserId);
-                if (member == null)
-                {
-                    return;
-                }
-                member.SetFleetPosition(position);
-                OnFleetMemberListChanged(fleetInsId);
+                ChangeFleetMember(fleetInsId, gameUserId, member => member.SetFleetPosition(position));
             }
 
             public void RemoveGuildFleetMemberPosition(ulong fleetInsId, string gameUserId, FleetPosition position)
             {
-                GuildFleetMemberInfo member = GetGuildFleetMemberInfo(fleetInsId, gameUserId);
-                if (member == null)
-                {
-                    return;
-                }
-                member.UnsetFleetPosition(position);
-                OnFleetMemberListChanged(fleetInsId);
+                ChangeFleetMember(fleetInsId, gameUserId, member => member.UnsetFleetPosition(position));
             }
 
             public void ClearGuildFleetMemberPosition(ulong fleetInsId, string gameUserId)
             {
-                GuildFleetMemberInfo member = GetGuildFleetMemberInfo(fleetInsId, gameUserId);
-                if (member == null)
-                {
-                    return;
-                }
-                member.ClearFleetPosition();
-                OnFleetMemberListChanged(fleetInsId);
+                ChangeFleetMember(fleetInsId, gameUserId, member => member.ClearFleetPosition());
             }
 
             public void UpdateGuildFleetMemberNavigatorSubstituteSeq(ulong fleetInsId, string gameUserId, int seq)
             {
-                GuildFleetMemberInfo member = GetGuildFleetMemberInfo(fleetInsId, gameUserId);
-                if (member == null)
-                {
-                    return;
-                }
-                member.m_navigatorSubstituteSeq = seq;
-                OnFleetMemberListChanged(fleetInsId);
+                ChangeFleetMember(fleetInsId, gameUserId, member => member.m_navigatorSubstituteSeq = seq);
             }
 
             public void UpdateGuildFleetMemberFireControllerSubstituteSeq(ulong fleetInsId, string gameUserId, int seq)
             {
+                ChangeFleetMember(fleetInsId, gameUserId, member => member.m_fireControllerSubstituteSeq = seq);
+            }
+
+            // The fleet's change, if the guild has the fleet, moves its basic info version on.
+            private void ChangeFleetBasicInfo(ulong fleetInsId, Action<GuildFleetInfo> change)
+            {
+                GuildFleetInfo fleet = GetGuildFleetById(fleetInsId);
+                if (fleet == null)
+                {
+                    return;
+                }
+                change(fleet);
+                NextFleetVersion(m_fleetBasicInfoVersion, fleetInsId);
+            }
+
+            // The member's change, if the fleet has the member, moves its member list version on.
+            private void ChangeFleetMember(ulong fleetInsId, string gameUserId, Action<GuildFleetMemberInfo> change)
+            {
                 GuildFleetMemberInfo member = GetGuildFleetMemberInfo(fleetInsId, gameUserId);
                 if (member == null)
                 {
                     return;
                 }
-                member.m_fireControllerSubstituteSeq = seq;
-                OnFleetMemberListChanged(fleetInsId);
+                change(member);
+                NextFleetVersion(m_fleetMemberListVersion, fleetInsId);
             }
 
-            private void OnFleetBasicInfoChanged(ulong fleetInsId)
+            // The fleet's basic info or member list version (the dictionary) moves on.
+            private void NextFleetVersion(Dictionary<ulong, uint> versions, ulong fleetInsId)
             {
                 uint version;
-                m_fleetBasicInfoVersion.TryGetValue(fleetInsId, out version);
-                m_fleetBasicInfoVersion[fleetInsId] = version + 1;
-                SetDirty();
-            }
-
-            private void OnFleetMemberListChanged(ulong fleetInsId)
-            {
-                uint version;
-                m_fleetMemberListVersion.TryGetValue(fleetInsId, out version);
-                m_fleetMemberListVersion[fleetInsId] = version + 1;
+                versions.TryGetValue(fleetInsId, out version);
+                versions[fleetInsId] = version + 1;
                 SetDirty();
             }
         }
