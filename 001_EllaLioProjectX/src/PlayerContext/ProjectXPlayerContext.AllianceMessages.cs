@@ -181,11 +181,7 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnAllianceMemberListAck result {0}", ack.Result));
             if (ack.Result == 0)
             {
-                var memberList = new List<AllianceMemberInfo>();
-                foreach (ProAllianceMemberInfo proInfo in ack.MemberList)
-                {
-                    memberList.Add(CommonLogicUtil.Convert2AllianceMemberInfo(proInfo));
-                }
+                var memberList = ack.MemberList.ConvertAll<AllianceMemberInfo>(CommonLogicUtil.Convert2AllianceMemberInfo);
                 m_lbGuild.RefreshAllianceMemberList(memberList);
             }
             EventOnAllianceMemberListAck?.Invoke(ack.Result);
@@ -248,11 +244,7 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnGuildAllianceInviteListAck result {0}", ack.Result));
             if (ack.Result == 0)
             {
-                var inviteList = new List<GuildAllianceInviteInfo>();
-                foreach (ProGuildAllianceInviteInfo proInfo in ack.InviteList)
-                {
-                    inviteList.Add(CommonLogicUtil.Convert2GuildAllianceInviteInfo(proInfo));
-                }
+                var inviteList = ack.InviteList.ConvertAll<GuildAllianceInviteInfo>(CommonLogicUtil.Convert2GuildAllianceInviteInfo);
                 m_lbGuild.RefreshGuildAllianceInviteList(inviteList);
             }
             EventOnGuildAllianceInviteListAck?.Invoke(ack.Result);

@@ -16,12 +16,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
         private static List<ItemInfo> Convert2ItemInfoList(List<ProItemInfo> proItems)
         {
-            List<ItemInfo> items = new List<ItemInfo>();
-            foreach (ProItemInfo proItem in proItems)
-            {
-                items.Add(CommonLogicUtil.Convert2ItemInfo(proItem));
-            }
-            return items;
+            return proItems.ConvertAll<ItemInfo>(CommonLogicUtil.Convert2ItemInfo);
         }
 
         public void OnDelegateMissionStartAck(DelegateMissionStartAck ack)

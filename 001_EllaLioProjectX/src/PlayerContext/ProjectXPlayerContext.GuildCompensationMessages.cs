@@ -69,11 +69,7 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnGuildCompensationListAck result {0} version {1}", ack.Result, ack.ListVersion));
             if (ack.Result == 0 && ack.ListVersion != m_lbGuild.GetCompensationListVersion())
             {
-                var compensations = new List<LossCompensation>();
-                foreach (ProLossCompensation proInfo in ack.CompensationList)
-                {
-                    compensations.Add(CommonLogicUtil.Convert2LossCompensation(proInfo));
-                }
+                var compensations = ack.CompensationList.ConvertAll<LossCompensation>(CommonLogicUtil.Convert2LossCompensation);
                 m_lbGuild.RefreshCompensationList(compensations, ack.ListVersion);
             }
             m_eventOnGuildCompensationListAck?.Invoke(ack);

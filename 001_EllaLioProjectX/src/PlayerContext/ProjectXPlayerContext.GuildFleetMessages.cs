@@ -21,11 +21,7 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnGuildFleetListSimpleInfoAck result {0} count {1}", ack.Result, ack.FleetList.Count));
             if (ack.Result == 0)
             {
-                var simpleInfoList = new List<GuildFleetSimpleInfo>();
-                foreach (ProGuildFleetSimpleInfo proInfo in ack.FleetList)
-                {
-                    simpleInfoList.Add(ToGuildFleetSimpleInfo(proInfo));
-                }
+                var simpleInfoList = ack.FleetList.ConvertAll<GuildFleetSimpleInfo>(ToGuildFleetSimpleInfo);
                 m_lbGuild.UpdateGuildFleetListSimpleInfoList(simpleInfoList);
             }
             EventOnGuildFleetListSimpleInfoAck?.Invoke(ack.Result);
@@ -322,11 +318,7 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnGuildFleetMemberListUpdateNtf fleet {0} count {1}", ntf.FleetId, ntf.MemberList.Count));
             if (m_lbGuild.GetGuildFleetInfo(ntf.FleetId) != null)
             {
-                var memberList = new List<GuildFleetMemberInfo>();
-                foreach (ProGuildFleetMemberBasicInfo proMember in ntf.MemberList)
-                {
-                    memberList.Add(ToGuildFleetMemberInfo(proMember));
-                }
+                var memberList = ntf.MemberList.ConvertAll<GuildFleetMemberInfo>(ToGuildFleetMemberInfo);
                 m_lbGuild.UpdateGuildFleetMemberBasicInfoList(ntf.FleetId, memberList);
             }
             m_eventOnGuildFleetMemberListUpdateNtf?.Invoke(ntf);

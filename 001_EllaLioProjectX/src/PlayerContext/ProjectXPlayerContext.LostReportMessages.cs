@@ -37,11 +37,7 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnSolarSystemLostReportListGetAck Result:{0} count:{1}", ack.Result, ack.SovereignLostReportList.Count));
             if (ack.Result == 0)
             {
-                List<SovereignLostReport> reportList = new List<SovereignLostReport>();
-                foreach (ProSovereignLostReport proReport in ack.SovereignLostReportList)
-                {
-                    reportList.Add(CommonLogicUtil.Convert2SovereignLostReport(proReport));
-                }
+                List<SovereignLostReport> reportList = ack.SovereignLostReportList.ConvertAll<SovereignLostReport>(CommonLogicUtil.Convert2SovereignLostReport);
                 m_lbGuild.RefleshSovereignLostReportList(reportList);
             }
             EventOnSolarSystemLostReportListGetAck?.Invoke(ack.Result);

@@ -29,11 +29,7 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnPlayerSimpleInfoGetAck Result:{0} count:{1}", ack.Result, ack.PlayerInfoList.Count));
             if (ack.Result == 0)
             {
-                List<PlayerSimplestInfo> infoList = new List<PlayerSimplestInfo>();
-                foreach (ProPlayerSimplestInfo proInfo in ack.PlayerInfoList)
-                {
-                    infoList.Add(CommonLogicUtil.Convert2PlayerSimplestInfo(proInfo));
-                }
+                List<PlayerSimplestInfo> infoList = ack.PlayerInfoList.ConvertAll<PlayerSimplestInfo>(CommonLogicUtil.Convert2PlayerSimplestInfo);
                 m_lbPlayersInfoCache.UpdatePlayerSimplestInfoCache(infoList);
             }
             EventOnPlayerSimpleInfoGetAck?.Invoke(ack.Result);

@@ -78,11 +78,7 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnRechargeGiftPackageListAck result {0}", ack.Result));
             if (ack.Result == 0 && ack.Version != m_lbRechargeGiftPackage.GetRechargeGiftPackageListVersion())
             {
-                var giftPackageList = new List<RechargeGiftPackageInfo>();
-                foreach (ProRechargeGiftPackage proGiftPackage in ack.GiftPackageList)
-                {
-                    giftPackageList.Add(CommonLogicUtil.Convert2RechargeGiftPackage(proGiftPackage));
-                }
+                var giftPackageList = ack.GiftPackageList.ConvertAll<RechargeGiftPackageInfo>(CommonLogicUtil.Convert2RechargeGiftPackage);
                 m_lbRechargeGiftPackage.RefreshAllRechargeGiftPackages(giftPackageList, ack.Version);
             }
             EventOnRechargeGiftPackageListAck?.Invoke(ack.Result);

@@ -29,12 +29,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
         private static List<SignalInfo> Convert2SignalInfoList(List<ProSignalInfo> proSignals)
         {
-            List<SignalInfo> signals = new List<SignalInfo>();
-            foreach (ProSignalInfo proSignal in proSignals)
-            {
-                signals.Add(CommonLogicUtil.Convert2SignalInfo(proSignal));
-            }
-            return signals;
+            return proSignals.ConvertAll<SignalInfo>(CommonLogicUtil.Convert2SignalInfo);
         }
 
         public void OnSignalDelegateScanAck(SignalDelegateScanAck ack)
@@ -62,11 +57,7 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnSignalPvpScanAck Result:{0} count:{1}", ack.Result, ack.PvpSignalList.Count));
             if (ack.Result == 0)
             {
-                List<PVPSignalInfo> pvpSignals = new List<PVPSignalInfo>();
-                foreach (ProPVPSignalInfo proSignal in ack.PvpSignalList)
-                {
-                    pvpSignals.Add(CommonLogicUtil.Convert2PVPSignalInfo(proSignal));
-                }
+                List<PVPSignalInfo> pvpSignals = ack.PvpSignalList.ConvertAll<PVPSignalInfo>(CommonLogicUtil.Convert2PVPSignalInfo);
                 m_lbSignal.UpdatePVPSignalList(pvpSignals);
             }
             EventOnPvpSignalScanAck?.Invoke(ack.Result);

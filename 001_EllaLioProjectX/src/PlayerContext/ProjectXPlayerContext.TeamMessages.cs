@@ -61,11 +61,7 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnTeamInfoNtf(TeamInfoNtf ntf)
         {
             Debug.Log(string.Format("OnTeamInfoNtf TeamInstanceId:{0} members:{1}", ntf.TeamInstanceId, ntf.Members.Count));
-            List<TeamMemberInfo> members = new List<TeamMemberInfo>();
-            foreach (ProTeamMemberInfo proMember in ntf.Members)
-            {
-                members.Add(Convert2TeamMemberInfo(proMember));
-            }
+            List<TeamMemberInfo> members = ntf.Members.ConvertAll<TeamMemberInfo>(Convert2TeamMemberInfo);
             m_lbTeam.OnTeamInfoNtf(ntf.TeamInstanceId, members);
         }
 
