@@ -246,32 +246,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public void OnGuildDiplomacyUpdateNtf(GuildDiplomacyUpdateNtf ntf)
         {
-            bool hasPlayer = !string.IsNullOrEmpty(ntf.PlayerGameUserId);
-            bool hasGuild = ntf.GuildId != 0;
-            bool hasAlliance = ntf.AllienceId != 0;
-            switch ((DeplomacyOptType)ntf.OptType)
-            {
-                case DeplomacyOptType.FriendAdd:
-                    if (hasPlayer) { m_dc.DiplomacyRemoveEnemyPlayer(ntf.PlayerGameUserId); m_dc.DiplomacyAddFriendlyPlayer(ntf.PlayerGameUserId); }
-                    if (hasGuild) { m_dc.DiplomacyRemoveEnemyGuild(ntf.GuildId); m_dc.DiplomacyAddFriendlyGuild(ntf.GuildId); }
-                    if (hasAlliance) { m_dc.DiplomacyRemoveEnemyAllience(ntf.AllienceId); m_dc.DiplomacyAddFriendlyAllience(ntf.AllienceId); }
-                    break;
-                case DeplomacyOptType.FriendRemove:
-                    if (hasPlayer) { m_dc.DiplomacyRemoveFriendlyPlayer(ntf.PlayerGameUserId); }
-                    if (hasGuild) { m_dc.DiplomacyRemoveFriendlyGuild(ntf.GuildId); }
-                    if (hasAlliance) { m_dc.DiplomacyRemoveFriendlyAllience(ntf.AllienceId); }
-                    break;
-                case DeplomacyOptType.EnemyAdd:
-                    if (hasPlayer) { m_dc.DiplomacyRemoveFriendlyPlayer(ntf.PlayerGameUserId); m_dc.DiplomacyAddEnemyPlayer(ntf.PlayerGameUserId); }
-                    if (hasGuild) { m_dc.DiplomacyRemoveFriendlyGuild(ntf.GuildId); m_dc.DiplomacyAddEnemyGuild(ntf.GuildId); }
-                    if (hasAlliance) { m_dc.DiplomacyRemoveFriendlyAllience(ntf.AllienceId); m_dc.DiplomacyAddEnemyAllience(ntf.AllienceId); }
-                    break;
-                case DeplomacyOptType.EnemyRemove:
-                    if (hasPlayer) { m_dc.DiplomacyRemoveEnemyPlayer(ntf.PlayerGameUserId); }
-                    if (hasGuild) { m_dc.DiplomacyRemoveEnemyGuild(ntf.GuildId); }
-                    if (hasAlliance) { m_dc.DiplomacyRemoveEnemyAllience(ntf.AllienceId); }
-                    break;
-            }
+            GuildCompDiplomacyBase.ApplyDiplomacyUpdate(m_dc, (DeplomacyOptType)ntf.OptType, ntf.PlayerGameUserId, ntf.GuildId, ntf.AllienceId);
         }
 
         #endregion
@@ -292,11 +267,6 @@ namespace EllaLio.ProjectX.Common.Client
         public bool IsSolarSystemOccupied(int solarSystemId)
         {
             return m_compSolarSystemCtx.IsSolarSystemOccupied(solarSystemId);
-        }
-
-        public GuildSolarSystemInfo GetGuildSolarSystemInfo(int solarSystemId)
-        {
-            return m_compSolarSystemCtx.GetGuildSolarSystemInfo(solarSystemId);
         }
 
         public void OnGuildOccupiedSolarSystemInfoAck(GuildOccupiedSolarSystemInfoAck ack)
@@ -353,17 +323,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public bool CheckProductionLineCancel(ulong lineId, System.DateTime currTime, out int errCode)
         {
-            GuildProductionLineInfo line = GetProductionLine(lineId, out errCode);
-            if (line == null)
-            {
-                return false;
-            }
-            if (!line.IsInProduce(currTime))
-            {
-                errCode = ErrorCode.ErrCodeGuildProductionNotInProduce;
-                return false;
-            }
-            return true;
+            return GetProducingLine(lineId, currTime, out errCode) != null;
         }
 
         /// <summary>
@@ -373,14 +333,8 @@ namespace EllaLio.ProjectX.Common.Client
         public bool CheckProductionLineSpeedUpByTradeMoney(ulong lineId, int speedUpLevel, ulong currTradeMoney, System.DateTime currTime, out int errCode, out int costTradeMoney)
         {
             costTradeMoney = 0;
-            GuildProductionLineInfo line = GetProductionLine(lineId, out errCode);
-            if (line == null)
+            if (GetProducingLine(lineId, currTime, out errCode) == null)
             {
-                return false;
-            }
-            if (!line.IsInProduce(currTime))
-            {
-                errCode = ErrorCode.ErrCodeGuildProductionNotInProduce;
                 return false;
             }
             if (speedUpLevel < (int)GuildProductionSpeedUpLevel.LowLevel || speedUpLevel > (int)GuildProductionSpeedUpLevel.HighLevel)
@@ -609,6 +563,20 @@ namespace EllaLio.ProjectX.Common.Client
             if (line == null)
             {
                 errCode = ErrorCode.ErrCodeGuildProductionIdNotFind;
+            }
+            return line;
+        }
+
+        /// <summary>
+        /// The line, when it is producing at currTime.
+        /// </summary>
+        private GuildProductionLineInfo GetProducingLine(ulong lineId, System.DateTime currTime, out int errCode)
+        {
+            GuildProductionLineInfo line = GetProductionLine(lineId, out errCode);
+            if (line != null && !line.IsInProduce(currTime))
+            {
+                errCode = ErrorCode.ErrCodeGuildProductionNotInProduce;
+                return null;
             }
             return line;
         }
@@ -943,15 +911,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public List<LBStoreItem> GetGuildStoreItemInfoList()
         {
-            List<LBStoreItem> list = new List<LBStoreItem>();
-            foreach (LBStoreItem item in m_storeItemList)
-            {
-                if (!item.IsDeleted() && item.GetItemCount() > 0)
-                {
-                    list.Add(item);
-                }
-            }
-            return list;
+            return m_storeItemList.FindAll(IsLiveStoreItem);
         }
 
         /// <summary>
@@ -959,14 +919,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public LBStoreItem GetItemInfoByItemId(StoreItemType type, int configId)
         {
-            foreach (LBStoreItem item in m_storeItemList)
-            {
-                if (!item.IsDeleted() && item.GetItemCount() > 0 && item.GetItemType() == type && item.GetConfId() == configId)
-                {
-                    return item;
-                }
-            }
-            return null;
+            return m_storeItemList.Find(item => IsLiveStoreItem(item) && item.GetItemType() == type && item.GetConfId() == configId);
         }
 
         /// <summary>
@@ -974,14 +927,8 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public LBStoreItem GetItemInfoByIndex(int storeItemIndex)
         {
-            foreach (LBStoreItem item in m_storeItemList)
-            {
-                if (item.GetStoreItemIndex() == storeItemIndex)
-                {
-                    return item.IsDeleted() ? null : item;
-                }
-            }
-            return null;
+            LBStoreItem item = GetStoreItemSlot(storeItemIndex);
+            return item == null || item.IsDeleted() ? null : item;
         }
 
         private void RebuildStoreItemList()
