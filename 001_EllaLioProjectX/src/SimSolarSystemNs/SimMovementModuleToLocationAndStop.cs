@@ -6,10 +6,10 @@ namespace EllaLio.ProjectX.SimSolarSystemNs
     /// <summary>
     /// Flies toward a point and brakes in time to come to rest there: once the distance left is
     /// no more than the ship needs to slow to a stop, it only decelerates along its heading.
-    /// Completes when the ship has stopped.
+    /// Completes when the ship has stopped. A jumping ship refuses it as it refuses ToLocation.
     /// </summary>
     [Serializable]
-    public class SimMovementModuleToLocationAndStop : SimMovementModuleCruiseBase
+    public class SimMovementModuleToLocationAndStop : SimMovementModuleToLocation
     {
         private Vector3D m_targetPos;
 
@@ -26,17 +26,6 @@ namespace EllaLio.ProjectX.SimSolarSystemNs
         public override MovementModuleType GetMovementModuleType()
         {
             return MovementModuleType.ToLocationAndStop;
-        }
-
-        public override bool CheckMoveCmd(SimSpaceShip.MoveCmd cmd)
-        {
-            var shipObj = m_owner as SimSpaceShip;
-            if (shipObj != null && shipObj.IsJumping())
-            {
-                // 跳跃过程中移动指令失败
-                return false;
-            }
-            return true;
         }
 
         public override void ResetWithMoveTarget(SimMovementModule preCtxModule,
