@@ -14,7 +14,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// by SetFleetInfoMode). Its buttons go to the rescue, switch the fleet view and open the
     /// invader's operations; the rescue is in contested space, so its loss warning is "Danger".
     /// </summary>
-    public class RescueMenuItemUIController : MenuItemUIControllerBase
+    public class RescueMenuItemUIController : LossWarningMenuItemUIControllerBase
     {
         public const string FleetInfoModeCaptain = "Captain";
         public const string FleetInfoModeShip = "Ship";
@@ -37,47 +37,21 @@ namespace EllaLio.ProjectX.Runtime.UI
         public ButtonEx m_changeCaptainShowingButton;
         [AutoBind("./Detail/AllowIn/AllowInShipType")]
         public ButtonEx m_allowInShipTypeButton;
-        [AutoBind("./Detail/LossWarningButton")]
-        public GameObject m_lossWarningButton;
-        [AutoBind("./Detail/LossWarningButton/SafetyButton")]
-        public RectTransform m_lossWarningPos;
 
         private LBPVPInvadeRescue m_rescueInfo;
         private string m_fleetInfoMode = FleetInfoModeCaptain;
-        private LossWarningButtonUIController m_lossWarningButtonUICtrl;
 
-        public event Action<bool, MenuItemUIControllerBase> EventOnLossWarningButtonClick;
         public event Action<LBPVPInvadeRescue, Vector3> EventOnRescueSignalOperationButtonClick;
 
         protected override void OnBindFiledsCompleted()
         {
             base.OnBindFiledsCompleted();
-            if (m_lossWarningButtonUICtrl == null)
-            {
-                m_lossWarningButtonUICtrl = m_lossWarningButton.GetComponent<LossWarningButtonUIController>();
-            }
             SetButtonClickListener(nameof(m_invadePlayerButton), OnInvadePlayerButtonClick);
-        }
-
-        public override void RegistAllEvent()
-        {
-            base.RegistAllEvent();
-            if (m_lossWarningButtonUICtrl != null)
-            {
-                m_lossWarningButtonUICtrl.RegistAllEvent();
-                m_lossWarningButtonUICtrl.EventOnLossWarningButtonClick -= OnLossWarningButtonClick;
-                m_lossWarningButtonUICtrl.EventOnLossWarningButtonClick += OnLossWarningButtonClick;
-            }
         }
 
         public override void Clear()
         {
-            EventOnLossWarningButtonClick = null;
             ClearInvadePlayerClickEvent();
-            if (m_lossWarningButtonUICtrl != null)
-            {
-                m_lossWarningButtonUICtrl.Clear();
-            }
             base.Clear();
         }
 
@@ -146,24 +120,6 @@ namespace EllaLio.ProjectX.Runtime.UI
         public override string GetMenuItemName()
         {
             return m_sourcePlayerNameText.text;
-        }
-
-        public override Vector3 GetLossWarningButtonPos()
-        {
-            return m_lossWarningPos.position;
-        }
-
-        public override Vector2 GetLossWarningButtonSize()
-        {
-            return CommonUIUtil.GetRectTransformWorldSize(m_lossWarningPos);
-        }
-
-        private void OnLossWarningButtonClick(bool isDanger)
-        {
-            if (EventOnLossWarningButtonClick != null)
-            {
-                EventOnLossWarningButtonClick(isDanger, this);
-            }
         }
 
         private void OnInvadePlayerButtonClick(UIControllerBase ctrl)

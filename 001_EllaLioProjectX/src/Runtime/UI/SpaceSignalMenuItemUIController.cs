@@ -13,7 +13,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// star map's list: its kind, how precisely it is located, until when it lasts, the jump to
     /// it and the tip on its precision, with the loss warning of its solar system.
     /// </summary>
-    public class SpaceSignalMenuItemUIController : MenuItemUIControllerBase
+    public class SpaceSignalMenuItemUIController : LossWarningMenuItemUIControllerBase
     {
         // SignalInfo.m_params holds the precision (percent) of a space signal at this index.
         private const int PrecisenessParamIndex = 1;
@@ -38,16 +38,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         public Button m_jumpButton;
         [AutoBind("./Detail/Reward")]
         public GameObject m_rewardObj;
-        [AutoBind("./Detail/LossWarningButton")]
-        public GameObject m_lossWarningButton;
-        [AutoBind("./Detail/LossWarningButton/SafetyButton")]
-        public RectTransform m_lossWarningPos;
 
         private SignalInfo m_signal;
         private CommonRewardUIController m_signalRewardCtrl;
-        private LossWarningButtonUIController m_lossWarningButtonUICtrl;
 
-        public event Action<bool, MenuItemUIControllerBase> EventOnLossWarningButtonClick;
         public event Action<CommonItemIconUIController> EventOnRewardItemClick;
         public event Action<CommonItemIconUIController> EventOnRewardItem3DTouch;
 
@@ -58,21 +52,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_signalRewardCtrl = m_rewardObj.GetComponent<CommonRewardUIController>();
             }
-            if (m_lossWarningButtonUICtrl == null)
-            {
-                m_lossWarningButtonUICtrl = m_lossWarningButton.GetComponent<LossWarningButtonUIController>();
-            }
         }
 
         public override void RegistAllEvent()
         {
             base.RegistAllEvent();
-            if (m_lossWarningButtonUICtrl != null)
-            {
-                m_lossWarningButtonUICtrl.RegistAllEvent();
-                m_lossWarningButtonUICtrl.EventOnLossWarningButtonClick -= OnLossWarningButtonClick;
-                m_lossWarningButtonUICtrl.EventOnLossWarningButtonClick += OnLossWarningButtonClick;
-            }
             if (m_signalRewardCtrl != null)
             {
                 m_signalRewardCtrl.EventOnRewardItemClick -= OnRewardItemClick;
@@ -84,13 +68,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public override void Clear()
         {
-            EventOnLossWarningButtonClick = null;
             EventOnRewardItemClick = null;
             EventOnRewardItem3DTouch = null;
-            if (m_lossWarningButtonUICtrl != null)
-            {
-                m_lossWarningButtonUICtrl.Clear();
-            }
             if (m_signalRewardCtrl != null)
             {
                 m_signalRewardCtrl.Clear();
@@ -137,24 +116,6 @@ namespace EllaLio.ProjectX.Runtime.UI
         public override string GetMenuItemName()
         {
             return m_signalNameText.text;
-        }
-
-        public override Vector3 GetLossWarningButtonPos()
-        {
-            return m_lossWarningPos.position;
-        }
-
-        public override Vector2 GetLossWarningButtonSize()
-        {
-            return CommonUIUtil.GetRectTransformWorldSize(m_lossWarningPos);
-        }
-
-        private void OnLossWarningButtonClick(bool isDanger)
-        {
-            if (EventOnLossWarningButtonClick != null)
-            {
-                EventOnLossWarningButtonClick(isDanger, this);
-            }
         }
 
         private void OnRewardItemClick(CommonItemIconUIController ctrl)
