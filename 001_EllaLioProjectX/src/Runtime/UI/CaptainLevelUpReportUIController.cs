@@ -101,27 +101,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             return 0;
         }
 
-        /// <summary>
-        /// The row at index: the template is row 0 and later rows are its copies, kept for reuse.
-        /// The template's controllers are created once, and the copies carry them over.
-        /// </summary>
         private CaptainLevelUpFeatItemUIController GetFeatItem(int index)
         {
-            while (m_featItemList.Count <= index)
-            {
-                GameObject itemGo;
-                if (m_featItemList.Count == 0)
-                {
-                    itemGo = FeatItemTemplate;
-                    PrefabControllerCreater.CreateAllControllers(itemGo);
-                }
-                else
-                {
-                    itemGo = Object.Instantiate(FeatItemTemplate, FeatItemRoot.transform, false);
-                }
-                m_featItemList.Add(itemGo.GetComponent<CaptainLevelUpFeatItemUIController>());
-            }
-            return m_featItemList[index];
+            return CommonUIUtil.GetTemplateListItem(m_featItemList, index, FeatItemTemplate, FeatItemRoot.transform);
         }
     }
 }

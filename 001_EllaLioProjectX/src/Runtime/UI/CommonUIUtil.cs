@@ -332,6 +332,36 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
+        /// The row at index of a list grown from a template: the template is row 0 and later rows
+        /// are its copies under root. The template's controllers are created once, and the copies
+        /// carry them over. onNewItem wires each new row, given its index, before it is listed.
+        /// </summary>
+        public static T GetTemplateListItem<T>(List<T> itemList, int index, GameObject template, Transform root, Action<T, int> onNewItem = null)
+            where T : Component
+        {
+            while (itemList.Count <= index)
+            {
+                GameObject itemGo;
+                if (itemList.Count == 0)
+                {
+                    itemGo = template;
+                    PrefabControllerCreater.CreateAllControllers(itemGo);
+                }
+                else
+                {
+                    itemGo = Object.Instantiate(template, root, false);
+                }
+                var item = itemGo.GetComponent<T>();
+                if (onNewItem != null)
+                {
+                    onNewItem(item, itemList.Count);
+                }
+                itemList.Add(item);
+            }
+            return itemList[index];
+        }
+
+        /// <summary>
         /// Culture-aware order of two names, nulls first.
         /// </summary>
         public static int CompareForString(string strA, string strB)

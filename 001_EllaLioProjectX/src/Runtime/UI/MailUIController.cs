@@ -203,32 +203,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             countText.text = count.ToString();
         }
 
-        /// <summary>
-        /// The row at index: the template is row 0 and later rows are its copies. The template's
-        /// controllers are created once, and the copies carry them over.
-        /// </summary>
         private MailItemUIController GetMailItem(int index)
         {
-            while (m_mailItemList.Count <= index)
+            return CommonUIUtil.GetTemplateListItem(m_mailItemList, index, m_mailItemTemplate, m_mailItemRoot.transform, (item, itemIndex) =>
             {
-                GameObject itemGo;
-                if (m_mailItemList.Count == 0)
-                {
-                    itemGo = m_mailItemTemplate;
-                    PrefabControllerCreater.CreateAllControllers(itemGo);
-                }
-                else
-                {
-                    itemGo = UnityEngine.Object.Instantiate(m_mailItemTemplate, m_mailItemRoot.transform, false);
-                }
-                var item = itemGo.GetComponent<MailItemUIController>();
                 item.ScrollItemCtrl.Init(this, true);
-                item.ScrollItemCtrl.ItemIndex = m_mailItemList.Count;
+                item.ScrollItemCtrl.ItemIndex = itemIndex;
                 item.ScrollItemCtrl.EventOnUIItemClick += OnMailItemClick;
                 item.RegToggleValueChangeEvent(OnMailItemSelectedChange);
-                m_mailItemList.Add(item);
-            }
-            return m_mailItemList[index];
+            });
         }
 
         private void OnMailItemClick(UIControllerBase ctrl)

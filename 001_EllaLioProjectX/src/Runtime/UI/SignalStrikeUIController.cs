@@ -174,30 +174,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             CaptainScrollRect.verticalNormalizedPosition = 1f - (float)index / (count - 1);
         }
 
-        /// <summary>
-        /// The row at index: the template is row 0 and later rows are its copies. The template's
-        /// controllers are created once, and the copies carry them over.
-        /// </summary>
         private SignalStrikeCaptainItemUIController GetCaptainItem(int index)
         {
-            while (m_captainItemList.Count <= index)
+            return CommonUIUtil.GetTemplateListItem(m_captainItemList, index, CaptainItemTemplate, CaptainItemRoot.transform, (item, itemIndex) =>
             {
-                GameObject itemGo;
-                if (m_captainItemList.Count == 0)
-                {
-                    itemGo = CaptainItemTemplate;
-                    PrefabControllerCreater.CreateAllControllers(itemGo);
-                }
-                else
-                {
-                    itemGo = UnityEngine.Object.Instantiate(CaptainItemTemplate, CaptainItemRoot.transform, false);
-                }
-                var item = itemGo.GetComponent<SignalStrikeCaptainItemUIController>();
-                item.ItemIndex = m_captainItemList.Count;
+                item.ItemIndex = itemIndex;
                 item.EventOnSelectionButtonClick += OnCaptainItemSelectionButtonClick;
-                m_captainItemList.Add(item);
-            }
-            return m_captainItemList[index];
+            });
         }
 
         private void OnCaptainItemSelectionButtonClick(int index)

@@ -56,29 +56,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             PanelRoot.position = position;
         }
 
-        /// <summary>
-        /// The row at index: the template is row 0 and later rows are its copies. The template's
-        /// controllers are created once, and the copies carry them over.
-        /// </summary>
         private WarPersonalKillItemUIController GetItem(int index)
         {
-            while (m_itemList.Count <= index)
-            {
-                GameObject itemGo;
-                if (m_itemList.Count == 0)
-                {
-                    itemGo = ItemTemplate;
-                    PrefabControllerCreater.CreateAllControllers(itemGo);
-                }
-                else
-                {
-                    itemGo = UnityEngine.Object.Instantiate(ItemTemplate, ItemRoot.transform, false);
-                }
-                var item = itemGo.GetComponent<WarPersonalKillItemUIController>();
-                item.EventOnPlayerIconClick += OnItemPlayerIconClick;
-                m_itemList.Add(item);
-            }
-            return m_itemList[index];
+            return CommonUIUtil.GetTemplateListItem(m_itemList, index, ItemTemplate, ItemRoot.transform,
+                (item, itemIndex) => item.EventOnPlayerIconClick += OnItemPlayerIconClick);
         }
 
         private void OnItemPlayerIconClick(GuildBattlePlayerKillLostStatInfo statInfo, UIControllerBase itemCtrl)
