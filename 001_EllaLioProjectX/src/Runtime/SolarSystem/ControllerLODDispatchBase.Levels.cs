@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using UnityEngine;
 
@@ -14,13 +15,37 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         private const string LODRootNameFormat = "LOD{0}Root";
 
         /// <summary>
-        /// Controllers added to the full-mesh object; the first is its ILODController.
+        /// Controllers added to the level's object; the first is its ILODController.
         /// </summary>
-        protected abstract IEnumerable<ControllerDesc> LOD0CtrlsDesc { get; }
+        protected abstract IEnumerable<ControllerDesc> GetLODCtrlsDesc(int LODLevel);
 
-        protected abstract IEnumerable<ControllerDesc> LOD1CtrlsDesc { get; }
+        protected IEnumerable<ControllerDesc> LOD0CtrlsDesc
+        {
+            get { return GetLODCtrlsDesc(0); }
+        }
 
-        protected abstract IEnumerable<ControllerDesc> LOD2CtrlsDesc { get; }
+        protected IEnumerable<ControllerDesc> LOD1CtrlsDesc
+        {
+            get { return GetLODCtrlsDesc(1); }
+        }
+
+        protected IEnumerable<ControllerDesc> LOD2CtrlsDesc
+        {
+            get { return GetLODCtrlsDesc(2); }
+        }
+
+        /// <summary>
+        /// A controller of this assembly's solar system namespace, on the level object's root.
+        /// </summary>
+        protected static ControllerDesc CreateCtrlDesc(string typeName, string ctrlName)
+        {
+            return new ControllerDesc()
+            {
+                m_attachPath = "./",
+                m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.SolarSystem." + typeName),
+                m_ctrlName = ctrlName
+            };
+        }
 
         /// <summary>
         /// The name of the level's prefab in the object's resource container, e.g. "LOD0Asset".

@@ -18,9 +18,10 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         protected GameObject m_shipLOD0Asset;
         protected float m_shipRadius = -1f;
 
-        protected static readonly ControllerDesc[] s_LOD0CtrlsDesc = CreateShipLODCtrlsDesc(0);
-        protected static readonly ControllerDesc[] s_LOD1CtrlsDesc = CreateShipLODCtrlsDesc(1);
-        protected static readonly ControllerDesc[] s_LOD2CtrlsDesc = CreateShipLODCtrlsDesc(2);
+        protected static readonly ControllerDesc[][] s_LODCtrlsDesc =
+        {
+            CreateShipLODCtrlsDesc(0), CreateShipLODCtrlsDesc(1), CreateShipLODCtrlsDesc(2)
+        };
 
         private static ControllerDesc[] CreateShipLODCtrlsDesc(int LODLevel)
         {
@@ -36,29 +37,9 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             };
         }
 
-        private static ControllerDesc CreateCtrlDesc(string typeName, string ctrlName)
+        protected override IEnumerable<ControllerDesc> GetLODCtrlsDesc(int LODLevel)
         {
-            return new ControllerDesc()
-            {
-                m_attachPath = "./",
-                m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.SolarSystem." + typeName),
-                m_ctrlName = ctrlName
-            };
-        }
-
-        protected override IEnumerable<ControllerDesc> LOD0CtrlsDesc
-        {
-            get { return s_LOD0CtrlsDesc; }
-        }
-
-        protected override IEnumerable<ControllerDesc> LOD1CtrlsDesc
-        {
-            get { return s_LOD1CtrlsDesc; }
-        }
-
-        protected override IEnumerable<ControllerDesc> LOD2CtrlsDesc
-        {
-            get { return s_LOD2CtrlsDesc; }
+            return s_LODCtrlsDesc[LODLevel];
         }
 
         public void SetShipNormalWeaponEffectDesc(PrefabWeaponEffectDesc weaponEffectDesc)

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
@@ -10,29 +9,14 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
     /// </summary>
     public class SpaceSimpleObjectControllerLODDispatch : ControllerLODDispatchBase
     {
-        protected static readonly ControllerDesc[] s_simpleObjectLODCtrlsDesc = new ControllerDesc[]
+        protected static readonly ControllerDesc[] s_simpleObjectLODCtrlsDesc =
         {
-            new ControllerDesc()
-            {
-                m_attachPath = "./",
-                m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.SolarSystem.SpaceSimpleObjectLODController"),
-                m_ctrlName = "SpaceSimpleObjectLODController"
-            }
+            CreateCtrlDesc("SpaceSimpleObjectLODController", "SpaceSimpleObjectLODController")
         };
 
-        protected override IEnumerable<ControllerDesc> LOD0CtrlsDesc
+        protected override IEnumerable<ControllerDesc> GetLODCtrlsDesc(int LODLevel)
         {
-            get { return s_simpleObjectLODCtrlsDesc; }
-        }
-
-        protected override IEnumerable<ControllerDesc> LOD1CtrlsDesc
-        {
-            get { return s_simpleObjectLODCtrlsDesc; }
-        }
-
-        protected override IEnumerable<ControllerDesc> LOD2CtrlsDesc
-        {
-            get { return s_simpleObjectLODCtrlsDesc; }
+            return s_simpleObjectLODCtrlsDesc;
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.Prefab;
 
 namespace EllaLio.ProjectX.Runtime.SolarSystem
@@ -10,29 +9,14 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
     /// </summary>
     public class SpaceStationControllerLODDispatch : ControllerLODDispatchBase
     {
-        protected static readonly ControllerDesc[] s_stationLODCtrlsDesc = new ControllerDesc[]
+        protected static readonly ControllerDesc[] s_stationLODCtrlsDesc =
         {
-            new ControllerDesc()
-            {
-                m_attachPath = "./",
-                m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.SolarSystem.SpaceStationLODController"),
-                m_ctrlName = "SpaceStationLODController"
-            }
+            CreateCtrlDesc("SpaceStationLODController", "SpaceStationLODController")
         };
 
-        protected override IEnumerable<ControllerDesc> LOD0CtrlsDesc
+        protected override IEnumerable<ControllerDesc> GetLODCtrlsDesc(int LODLevel)
         {
-            get { return s_stationLODCtrlsDesc; }
-        }
-
-        protected override IEnumerable<ControllerDesc> LOD1CtrlsDesc
-        {
-            get { return s_stationLODCtrlsDesc; }
-        }
-
-        protected override IEnumerable<ControllerDesc> LOD2CtrlsDesc
-        {
-            get { return s_stationLODCtrlsDesc; }
+            return s_stationLODCtrlsDesc;
         }
     }
 }
