@@ -12,12 +12,8 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
     /// it. The object is shown while both the logic (SetLogicActive) and the display limit
     /// (SetDisplayActive) allow it.
     /// </summary>
-    public abstract class SpaceObjectControllerBase : PrefabControllerBase
+    public abstract class SpaceObjectControllerBase : SpaceObjectAssetControllerBase
     {
-        protected ClientSpaceObject m_clientSpaceObject;
-        protected IDynamicAssetProvider m_dynamicAssetProvider;
-        protected Camera m_camera;
-
         /// <summary>
         /// Filled by DisplayNameForUI on first read; null means not computed yet.
         /// </summary>
@@ -29,11 +25,6 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 
         protected float m_distanceToSelf;
         protected float m_displayPriority;
-
-        /// <summary>
-        /// Names of the assets this object took from the provider; Release gives them back.
-        /// </summary>
-        protected List<string> m_allocatedAssetNames = new List<string>();
 
         /// <summary>
         /// Takes the client object and, when the provider already holds every asset the object
@@ -134,33 +125,8 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         /// </summary>
         public virtual void Release()
         {
-            if (m_dynamicAssetProvider != null)
-            {
-                foreach (string assetName in m_allocatedAssetNames)
-                {
-                    m_dynamicAssetProvider.ReleaseDynamicAsset(assetName);
-                }
-            }
-            m_allocatedAssetNames.Clear();
+            ReleaseAllocatedAssets();
             m_isCreateCompleted = false;
-        }
-
-        /// <summary>
-        /// Takes an asset from the provider given to Create; null for an empty name or an asset
-        /// the provider does not hold.
-        /// </summary>
-        protected T AllocAsset<T>(string assetName) where T : Object
-        {
-            if (string.IsNullOrEmpty(assetName) || m_dynamicAssetProvider == null)
-            {
-                return null;
-            }
-            T asset = m_dynamicAssetProvider.AllocDynamicAsset<T>(assetName);
-            if (asset != null)
-            {
-                m_allocatedAssetNames.Add(assetName);
-            }
-            return asset;
         }
 
         public abstract string DisplayNameForUI { get; }

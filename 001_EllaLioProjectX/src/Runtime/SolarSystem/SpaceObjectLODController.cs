@@ -11,7 +11,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
     /// the level object and enters or leaves it as the level changes; the pose of the object is
     /// handed from the leaving level to the entering one.
     /// </summary>
-    public class SpaceObjectLODController : PrefabControllerBase, ILODController
+    public class SpaceObjectLODController : SpaceObjectAssetControllerBase, ILODController
     {
         /// <summary>
         /// What a leaving level hands to the entering one.
@@ -22,12 +22,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             public Quaternion LocalRotation;
         }
 
-        protected ClientSpaceObject m_clientSpaceObject;
-        protected IDynamicAssetProvider m_dynamicAssetProvider;
-        protected Camera m_camera;
         protected bool m_isInCurrLODLevel;
-
-        protected List<string> m_allocatedAssetNames = new List<string>();
 
         public virtual void Create(ClientSpaceObject clientObject, IDynamicAssetProvider dynamicAssetProvider, Camera camera = null)
         {
@@ -41,14 +36,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         /// </summary>
         public virtual void Release()
         {
-            if (m_dynamicAssetProvider != null)
-            {
-                foreach (string assetName in m_allocatedAssetNames)
-                {
-                    m_dynamicAssetProvider.ReleaseDynamicAsset(assetName);
-                }
-            }
-            m_allocatedAssetNames.Clear();
+            ReleaseAllocatedAssets();
         }
 
         public virtual object LeaveLODLevel()
@@ -75,24 +63,6 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         public bool IsInCurrLODLevel()
         {
             return m_isInCurrLODLevel;
-        }
-
-        /// <summary>
-        /// Takes an asset from the provider given to Create; null for an empty name or an asset
-        /// the provider does not hold.
-        /// </summary>
-        protected T AllocAsset<T>(string assetName) where T : Object
-        {
-            if (string.IsNullOrEmpty(assetName) || m_dynamicAssetProvider == null)
-            {
-                return null;
-            }
-            T asset = m_dynamicAssetProvider.AllocDynamicAsset<T>(assetName);
-            if (asset != null)
-            {
-                m_allocatedAssetNames.Add(assetName);
-            }
-            return asset;
         }
     }
 }
