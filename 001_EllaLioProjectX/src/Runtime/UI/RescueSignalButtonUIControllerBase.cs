@@ -11,7 +11,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// Button that shows the highest-ranked pending rescue signal and its count; ranking follows
     /// the RescueSignalType enum order, compared with &lt; and &gt;.
     /// </summary>
-    public class RescueSignalButtonUIControllerBase : UIControllerBase
+    public partial class RescueSignalButtonUIControllerBase : UIControllerBase
     {
         private const string UIStateEmergency = "Emergency";
         private const string UIStateSelfRescue = "Self";

@@ -170,14 +170,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return;
             }
-            LogicBlockPVPInvadeRescueBase lbInvadeRescue = PlayerCtx.GetLBPVPInvadeRescue();
-            int selfCount = lbInvadeRescue.GetSelfInvadeRescueCount();
-            int guildCount = lbInvadeRescue.GetInvadeRescueList().Count - selfCount;
-            int emergencyCount = PlayerCtx.GetSignalDC().GetEmergencySignalInfoList().Count;
-            RescueSignalButtonUIControllerBase rescueButtonCtrl = m_mainCtrl.CurrentRescueSignalButtonUICtrl;
-            rescueButtonCtrl.UpdateRescueButton(RescueSignalType.Emergency, emergencyCount);
-            rescueButtonCtrl.UpdateRescueButton(RescueSignalType.GuildRescue, guildCount);
-            rescueButtonCtrl.UpdateRescueButton(RescueSignalType.SelfRescue, selfCount);
+            m_mainCtrl.CurrentRescueSignalButtonUICtrl.UpdateRescueButtonCounts(PlayerCtx);
         }
 
         #endregion

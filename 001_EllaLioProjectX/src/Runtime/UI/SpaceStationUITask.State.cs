@@ -282,14 +282,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return;
             }
-            var lbInvadeRescue = PlayerCtx.GetLBPVPInvadeRescue();
-            int selfCount = lbInvadeRescue.GetSelfInvadeRescueCount();
-            int guildCount = lbInvadeRescue.GetInvadeRescueList().Count - selfCount;
-            int emergencyCount = PlayerCtx.GetSignalDC().GetEmergencySignalInfoList().Count;
-            var rescueButtonCtrl = m_spaceStationUICtrl.m_rescueSignalButtonCtrl;
-            rescueButtonCtrl.UpdateRescueButton(RescueSignalType.Emergency, emergencyCount);
-            rescueButtonCtrl.UpdateRescueButton(RescueSignalType.GuildRescue, guildCount);
-            rescueButtonCtrl.UpdateRescueButton(RescueSignalType.SelfRescue, selfCount);
+            m_spaceStationUICtrl.m_rescueSignalButtonCtrl.UpdateRescueButtonCounts(PlayerCtx);
         }
 
         #endregion
