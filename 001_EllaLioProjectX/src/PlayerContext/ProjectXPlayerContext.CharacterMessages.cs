@@ -32,37 +32,37 @@ namespace EllaLio.ProjectX.PlayerContext
         public bool SendCharSkillLearnReq(int skillId, int level)
         {
             Debug.Log(string.Format("SendMessage SendCharSkillLearnReq skillId: {0} level: {1}", skillId, level));
-            return SendCharReq(new CharSkillLearnReq { SkillId = skillId, Level = level }, "SendCharSkillLearnReq");
+            return SendRequest(new CharSkillLearnReq { SkillId = skillId, Level = level }, "SendCharSkillLearnReq");
         }
 
         public bool SendCharSkillForgetReq(int skillId)
         {
             Debug.Log(string.Format("SendMessage SendCharSkillForgetReq skillId: {0}", skillId));
-            return SendCharReq(new CharSkillForgetReq { SkillId = skillId }, "SendCharSkillForgetReq");
+            return SendRequest(new CharSkillForgetReq { SkillId = skillId }, "SendCharSkillForgetReq");
         }
 
         public bool SendCharChipSetReq(int itemStoreIndex, int slotIndex)
         {
             Debug.Log(string.Format("SendMessage SendCharChipSetReq itemStoreIndex: {0} slotIndex: {1}", itemStoreIndex, slotIndex));
-            return SendCharReq(new CharChipSetReq { ItemStoreIndex = itemStoreIndex, SlotIndex = slotIndex }, "SendCharChipSetReq");
+            return SendRequest(new CharChipSetReq { ItemStoreIndex = itemStoreIndex, SlotIndex = slotIndex }, "SendCharChipSetReq");
         }
 
         public bool SendCharChipUnSetReq(int slotIndex)
         {
             Debug.Log(string.Format("SendMessage SendCharChipUnSetReq slotIndex: {0}", slotIndex));
-            return SendCharReq(new CharChipUnSetReq { SlotIndex = slotIndex }, "SendCharChipUnSetReq");
+            return SendRequest(new CharChipUnSetReq { SlotIndex = slotIndex }, "SendCharChipUnSetReq");
         }
 
         public bool SendCharChipSchemeUnlockReq()
         {
             Debug.Log("SendMessage SendCharChipSchemeUnlockReq");
-            return SendCharReq(new CharChipSchemeUnlockReq(), "SendCharChipSchemeUnlockReq");
+            return SendRequest(new CharChipSchemeUnlockReq(), "SendCharChipSchemeUnlockReq");
         }
 
         public bool SendCharChipSchemeSwithReq(int schemeIndex)
         {
             Debug.Log(string.Format("SendMessage SendCharChipSchemeSwithReq schemeIndex: {0}", schemeIndex));
-            return SendCharReq(new CharChipSchemeSwithReq { SchemeIndex = schemeIndex }, "SendCharChipSchemeSwithReq");
+            return SendRequest(new CharChipSchemeSwithReq { SchemeIndex = schemeIndex }, "SendCharChipSchemeSwithReq");
         }
 
         /// <summary>
@@ -74,23 +74,13 @@ namespace EllaLio.ProjectX.PlayerContext
             var req = new CharBasicPropertiesAddReq();
             req.PropertiesIdList.AddRange(propertiesIdList);
             req.CountList.AddRange(countList);
-            return SendCharReq(req, "SendCharBasicPropertiesAddReq");
+            return SendRequest(req, "SendCharBasicPropertiesAddReq");
         }
 
         public bool SendCharBasicPropertiesClearReq()
         {
             Debug.Log("SendMessage SendCharBasicPropertiesClearReq");
-            return SendCharReq(new CharBasicPropertiesClearReq(), "SendCharBasicPropertiesClearReq");
-        }
-
-        private bool SendCharReq(object req, string name)
-        {
-            if (!m_networkClient.SendMessage(req))
-            {
-                Debug.LogError(string.Format("SendMessage {0} fail", name));
-                return false;
-            }
-            return true;
+            return SendRequest(new CharBasicPropertiesClearReq(), "SendCharBasicPropertiesClearReq");
         }
 
         /// <summary>
@@ -103,10 +93,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbSkill.LearnSkill(ack.SkillId, ack.Level);
             }
-            if (EventOnCharSkillLearnAck != null)
-            {
-                EventOnCharSkillLearnAck(ack.Result);
-            }
+            EventOnCharSkillLearnAck?.Invoke(ack.Result);
         }
 
         public void OnCharSkillForgetAck(CharSkillForgetAck ack)
@@ -117,10 +104,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 Debug.LogError(string.Format("OnCharSkillForgetAck ForgetSkill fail skillId={0} errCode={1}", ack.SkillId, errCode));
             }
-            if (EventOnCharSkillForgetAck != null)
-            {
-                EventOnCharSkillForgetAck(ack.Result);
-            }
+            EventOnCharSkillForgetAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -139,10 +123,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 };
                 m_lbChip.ChipSet(ack.SlotIndex, ack.ItemStoreIndex, chipSlotInfo);
             }
-            if (EventOnCharChipSetAck != null)
-            {
-                EventOnCharChipSetAck(ack.Result);
-            }
+            EventOnCharChipSetAck?.Invoke(ack.Result);
         }
 
         public void OnCharChipUnSetAck(CharChipUnSetAck ack)
@@ -152,10 +133,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbChip.ChipUnSet(ack.SlotIndex);
             }
-            if (EventOnCharChipUnSetAck != null)
-            {
-                EventOnCharChipUnSetAck(ack.Result);
-            }
+            EventOnCharChipUnSetAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -168,10 +146,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbChip.ChipSchemeUnlock(ack.NeedTradeMoney);
             }
-            if (EventOnCharChipSchemeUnlockAck != null)
-            {
-                EventOnCharChipSchemeUnlockAck(ack.Result);
-            }
+            EventOnCharChipSchemeUnlockAck?.Invoke(ack.Result);
         }
 
         public void OnCharChipSchemeSwithAck(CharChipSchemeSwithAck ack)
@@ -181,10 +156,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbChip.ChipSchemeSwitch(ack.SchemeIndex);
             }
-            if (EventOnCharChipSchemeSwithAck != null)
-            {
-                EventOnCharChipSchemeSwithAck(ack.Result);
-            }
+            EventOnCharChipSchemeSwithAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -198,10 +170,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 Debug.LogError(string.Format("OnCharBasicPropertiesAddAck AddBasicPropertiesById fail errCode={0}", errCode));
             }
-            if (EventOnCharBasicPropertiesAddAck != null)
-            {
-                EventOnCharBasicPropertiesAddAck(ack.Result);
-            }
+            EventOnCharBasicPropertiesAddAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -215,10 +184,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 Debug.LogError(string.Format("OnCharBasicPropertiesClearAck ClearBasicProperties fail errCode={0}", errCode));
             }
-            if (EventOnCharBasicPropertiesClearAck != null)
-            {
-                EventOnCharBasicPropertiesClearAck(ack.Result);
-            }
+            EventOnCharBasicPropertiesClearAck?.Invoke(ack.Result);
         }
     }
 }

@@ -16,12 +16,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
         private static List<ItemInfo> Convert2ItemInfoList(List<ProItemInfo> proItems)
         {
-            List<ItemInfo> items = new List<ItemInfo>();
-            foreach (ProItemInfo proItem in proItems)
-            {
-                items.Add(CommonLogicUtil.Convert2ItemInfo(proItem));
-            }
-            return items;
+            return proItems.ConvertAll<ItemInfo>(CommonLogicUtil.Convert2ItemInfo);
         }
 
         public void OnDelegateMissionStartAck(DelegateMissionStartAck ack)
@@ -31,10 +26,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbDelegateMission.OnDelegateMissionStart(CommonLogicUtil.Convert2DelegateMissionInfo(ack.MissionInfo));
             }
-            if (EventOnDelegateMissionStart != null)
-            {
-                EventOnDelegateMissionStart(ack.Result);
-            }
+            EventOnDelegateMissionStart?.Invoke(ack.Result);
         }
 
         public void OnDelegateMissionCancelByPlayerAck(DelegateMissionCancelByPlayerAck ack)
@@ -44,10 +36,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbDelegateMission.OnDelegateMissionCancel(true, ack.SignalInstanceId, Convert2ItemInfoList(ack.CompleteRewardList), Convert2ItemInfoList(ack.ProcessRewardList));
             }
-            if (EventOnDelegateMissionCancelByPlayer != null)
-            {
-                EventOnDelegateMissionCancelByPlayer(ack.Result);
-            }
+            EventOnDelegateMissionCancelByPlayer?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -76,10 +65,7 @@ namespace EllaLio.ProjectX.PlayerContext
                     m_lbDelegateMission.OnDelegateMissionCancel(true, ntf.SignalInstanceId, completeRewardList, processRewardList);
                     break;
             }
-            if (EventOnDelegateMissionStateUpdate != null)
-            {
-                EventOnDelegateMissionStateUpdate(ntf.SignalInstanceId);
-            }
+            EventOnDelegateMissionStateUpdate?.Invoke(ntf.SignalInstanceId);
         }
 
         /// <summary>
@@ -100,10 +86,7 @@ namespace EllaLio.ProjectX.PlayerContext
                     result = errCode;
                 }
             }
-            if (EventOnDelegateMissionBalance != null)
-            {
-                EventOnDelegateMissionBalance(result, rewardList ?? new List<ItemInfo>());
-            }
+            EventOnDelegateMissionBalance?.Invoke(result, rewardList ?? new List<ItemInfo>());
         }
     }
 }

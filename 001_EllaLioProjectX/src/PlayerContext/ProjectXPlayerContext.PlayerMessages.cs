@@ -29,26 +29,16 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnPlayerSimpleInfoGetAck Result:{0} count:{1}", ack.Result, ack.PlayerInfoList.Count));
             if (ack.Result == 0)
             {
-                List<PlayerSimplestInfo> infoList = new List<PlayerSimplestInfo>();
-                foreach (ProPlayerSimplestInfo proInfo in ack.PlayerInfoList)
-                {
-                    infoList.Add(CommonLogicUtil.Convert2PlayerSimplestInfo(proInfo));
-                }
+                List<PlayerSimplestInfo> infoList = ack.PlayerInfoList.ConvertAll<PlayerSimplestInfo>(CommonLogicUtil.Convert2PlayerSimplestInfo);
                 m_lbPlayersInfoCache.UpdatePlayerSimplestInfoCache(infoList);
             }
-            if (EventOnPlayerSimpleInfoGetAck != null)
-            {
-                EventOnPlayerSimpleInfoGetAck(ack.Result);
-            }
+            EventOnPlayerSimpleInfoGetAck?.Invoke(ack.Result);
         }
 
         public void OnCharactorObserverAck(CharactorObserverAck ack)
         {
             Debug.Log(string.Format("OnCharactorObserverAck Result:{0}", ack.Result));
-            if (EventOnCharactorObserverAck != null)
-            {
-                EventOnCharactorObserverAck(ack);
-            }
+            EventOnCharactorObserverAck?.Invoke(ack);
         }
 
         /// <summary>
@@ -69,10 +59,7 @@ namespace EllaLio.ProjectX.PlayerContext
                     m_lbCharacter.OnUpdateCurrencyInfo(CommonLogicUtil.Convert2CurrencyUpdateInfo(currencyInfo));
                 }
             }
-            if (EventOnStoreItemUseAck != null)
-            {
-                EventOnStoreItemUseAck(ack);
-            }
+            EventOnStoreItemUseAck?.Invoke(ack);
         }
 
         public void OnPlayerPVPInfoUpdateNtf(PlayerPVPInfoUpdateNtf ntf)

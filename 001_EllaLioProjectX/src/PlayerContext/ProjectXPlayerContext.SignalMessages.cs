@@ -29,12 +29,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
         private static List<SignalInfo> Convert2SignalInfoList(List<ProSignalInfo> proSignals)
         {
-            List<SignalInfo> signals = new List<SignalInfo>();
-            foreach (ProSignalInfo proSignal in proSignals)
-            {
-                signals.Add(CommonLogicUtil.Convert2SignalInfo(proSignal));
-            }
-            return signals;
+            return proSignals.ConvertAll<SignalInfo>(CommonLogicUtil.Convert2SignalInfo);
         }
 
         public void OnSignalDelegateScanAck(SignalDelegateScanAck ack)
@@ -44,10 +39,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbSignal.OnDelegateSignalUpdate(Convert2SignalInfoList(ack.SignalList));
             }
-            if (EventOnDelegateSignalScanAck != null)
-            {
-                EventOnDelegateSignalScanAck(ack.Result);
-            }
+            EventOnDelegateSignalScanAck?.Invoke(ack.Result);
         }
 
         public void OnSignalManualScanAck(SignalManualScanAck ack)
@@ -57,10 +49,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbSignal.OnManualSignalUpdate(Convert2SignalInfoList(ack.SignalList));
             }
-            if (EventOnManualSignalScanAck != null)
-            {
-                EventOnManualSignalScanAck(ack.Result);
-            }
+            EventOnManualSignalScanAck?.Invoke(ack.Result);
         }
 
         public void OnSignalPvpScanAck(SignalPVPScanAck ack)
@@ -68,17 +57,10 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnSignalPvpScanAck Result:{0} count:{1}", ack.Result, ack.PvpSignalList.Count));
             if (ack.Result == 0)
             {
-                List<PVPSignalInfo> pvpSignals = new List<PVPSignalInfo>();
-                foreach (ProPVPSignalInfo proSignal in ack.PvpSignalList)
-                {
-                    pvpSignals.Add(CommonLogicUtil.Convert2PVPSignalInfo(proSignal));
-                }
+                List<PVPSignalInfo> pvpSignals = ack.PvpSignalList.ConvertAll<PVPSignalInfo>(CommonLogicUtil.Convert2PVPSignalInfo);
                 m_lbSignal.UpdatePVPSignalList(pvpSignals);
             }
-            if (EventOnPvpSignalScanAck != null)
-            {
-                EventOnPvpSignalScanAck(ack.Result);
-            }
+            EventOnPvpSignalScanAck?.Invoke(ack.Result);
         }
 
         public void OnEmergencySignalAddNtf(EmergencySignalAddNtf ntf)
@@ -110,10 +92,7 @@ namespace EllaLio.ProjectX.PlayerContext
             SignalType signalType = (SignalType)ntf.SignalType;
             Debug.Log(string.Format("OnSpaceSignalScanNtf SolarSystemId:{0} SignalType:{1}", ntf.SolarSystemId, signalType));
             m_lbSpaceSignal.UpdateSpaceSignalResultInfo(ntf.SolarSystemId, signalType, new DateTime(ntf.ExpiredTime), Convert2SignalInfoList(ntf.SignalList));
-            if (EventOnSpaceSignalScanNtf != null)
-            {
-                EventOnSpaceSignalScanNtf(ntf.SolarSystemId, signalType);
-            }
+            EventOnSpaceSignalScanNtf?.Invoke(ntf.SolarSystemId, signalType);
         }
 
         /// <summary>
@@ -140,10 +119,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 Debug.LogError(string.Format("OnSpaceStationLeaveForSpaceSignalAck error : Result == {0}", ack.Result));
             }
-            if (EventOnSpaceStationLeaveForSpaceSignalAck != null)
-            {
-                EventOnSpaceStationLeaveForSpaceSignalAck(ack.Result);
-            }
+            EventOnSpaceStationLeaveForSpaceSignalAck?.Invoke(ack.Result);
         }
     }
 }

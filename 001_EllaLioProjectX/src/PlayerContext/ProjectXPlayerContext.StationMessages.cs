@@ -19,12 +19,7 @@ namespace EllaLio.ProjectX.PlayerContext
         public bool SendStationDynamicNpcTalkerStateReq()
         {
             Debug.Log("SendMessage SendStationDynamicNpcTalkerStateReq");
-            if (!m_networkClient.SendMessage(new StationDynamicNpcTalkerStateReq()))
-            {
-                Debug.LogError("SendMessage SendStationDynamicNpcTalkerStateReq fail");
-                return false;
-            }
-            return true;
+            return SendRequest(new StationDynamicNpcTalkerStateReq(), "SendStationDynamicNpcTalkerStateReq");
         }
 
         /// <summary>
@@ -37,10 +32,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 return;
             }
             Debug.Log(string.Format("OnGetSloarSystemPlayerListAck result {0} count {1}", ack.Result, ack.SolarSystemPlayerCount));
-            if (EventOnGetSolarSystemPlayerListAck != null)
-            {
-                EventOnGetSolarSystemPlayerListAck(ack);
-            }
+            EventOnGetSolarSystemPlayerListAck?.Invoke(ack);
         }
 
         /// <summary>
@@ -62,10 +54,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 m_lbStationContext.OnStationDynamicNpcTalkerStateUpdate(stateList);
             }
-            if (EventOnStationDynamicNpcTalkerStateAck != null)
-            {
-                EventOnStationDynamicNpcTalkerStateAck();
-            }
+            EventOnStationDynamicNpcTalkerStateAck?.Invoke();
         }
     }
 }
