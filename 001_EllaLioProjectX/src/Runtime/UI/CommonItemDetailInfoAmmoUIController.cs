@@ -13,8 +13,10 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// The properties page of an ammo item in the item detail: the common rows (tech level,
     /// quality, packed volume, size), the combat values of its kind (normal ammo, missile or
     /// drone) with arrows against a compared item of the same kind, and its bonus properties.
+    /// Its effect roots, base data rows and property rows are laid out as on the passive
+    /// equipment page, which binds and prepares them.
     /// </summary>
-    class CommonItemDetailInfoAmmoUIController : CommonItemDetailInfoHasEquipedEffectUIBase
+    class CommonItemDetailInfoAmmoUIController : CommonItemDetailInfoPassiveEquipmentUIController
     {
         private const string AmmoState = "Ammo";
         private const string MissileState = "Missile";
@@ -22,20 +24,6 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         [AutoBind("./Viewport/Content", AutoBindAttribute.InitState.NotInit)]
         public CommonUIStateController AmmoTypeStateCtrl;
-
-        [AutoBind("./Viewport/Content/EquipedEffectRoot", AutoBindAttribute.InitState.NotInit)]
-        public GameObject EquipedEffectRoot;
-        [AutoBind("./Viewport/Content/NegativeEffectRoot", AutoBindAttribute.InitState.NotInit)]
-        public GameObject NegativeEffectRoot;
-
-        [AutoBind("./Viewport/Content/Base/TechLevel/ValueText", AutoBindAttribute.InitState.NotInit)]
-        public Text TechLevelValue;
-        [AutoBind("./Viewport/Content/Base/QualityRank/ValueText", AutoBindAttribute.InitState.NotInit)]
-        public Text QualityRankValue;
-        [AutoBind("./Viewport/Content/Base/PackedVolume/ValueText", AutoBindAttribute.InitState.NotInit)]
-        public Text PackedVolumeValue;
-        [AutoBind("./Viewport/Content/Base/SizeType/ValueText", AutoBindAttribute.InitState.NotInit)]
-        public Text SizeTypeText;
 
         // Normal ammo: damage and fire range multipliers.
         [AutoBind("./Viewport/Content/Ammo/DamageMulti/ValueText", AutoBindAttribute.InitState.NotInit)]
@@ -108,24 +96,6 @@ namespace EllaLio.ProjectX.Runtime.UI
         public GameObject DroneFightTimeUpArrow;
         [AutoBind("./Viewport/Content/Drone/FightTime/DownArrow", AutoBindAttribute.InitState.NotInit)]
         public GameObject DroneFightTimeDownArrow;
-
-        public string m_propertyUIPrefabAssetName = "PropertyItem";
-
-        protected override void OnBindFiledsCompleted()
-        {
-            this.AutoInitLocalizedString = true;
-            base.OnBindFiledsCompleted();
-
-            GameObject assetPrefab = this.GetAssetInContainer<GameObject>(m_propertyUIPrefabAssetName);
-            if (this.PropertyItemPrefab == null)
-            {
-                this.PropertyItemPrefab = GameObject.Instantiate<GameObject>(assetPrefab);
-                this.PropertyItemPrefab.SetActive(false);
-                this.PropertyItemPrefab.transform.SetParent(this.transform, false);
-                PrefabControllerCreater.CreateAllControllers(this.PropertyItemPrefab);
-            }
-            PrepareDynamicPropertyGoList(EquipedEffectRoot, NegativeEffectRoot, 3);
-        }
 
         /// <summary>
         /// Normal ammo; itemCompare may be null or another kind, then no arrows show.
