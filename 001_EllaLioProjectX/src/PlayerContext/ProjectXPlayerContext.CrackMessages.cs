@@ -37,41 +37,31 @@ namespace EllaLio.ProjectX.PlayerContext
         public bool SendCrackSlotExtendReq(int extendIndex)
         {
             Debug.Log(string.Format("SendMessage SendCrackSlotExtendReq extendIndex: {0}", extendIndex));
-            return SendCrackReq(new CrackSlotExtendReq { ExtendIndex = extendIndex }, "SendCrackSlotExtendReq");
+            return SendRequest(new CrackSlotExtendReq { ExtendIndex = extendIndex }, "SendCrackSlotExtendReq");
         }
 
         public bool SendCrackQueueAddBoxReq(int storeItemIndex)
         {
             Debug.Log(string.Format("SendMessage SendCrackQueueAddBoxReq storeItemIndex: {0}", storeItemIndex));
-            return SendCrackReq(new CrackQueueAddBoxReq { StoreItemIndex = storeItemIndex }, "SendCrackQueueAddBoxReq");
+            return SendRequest(new CrackQueueAddBoxReq { StoreItemIndex = storeItemIndex }, "SendCrackQueueAddBoxReq");
         }
 
         public bool SendCrackQueueRemoveBoxReq(int boxItemIndex)
         {
             Debug.Log(string.Format("SendMessage SendCrackQueueRemoveBoxReq boxItemIndex: {0}", boxItemIndex));
-            return SendCrackReq(new CrackQueueRemoveBoxReq { BoxItemIndex = boxItemIndex }, "SendCrackQueueRemoveBoxReq");
+            return SendRequest(new CrackQueueRemoveBoxReq { BoxItemIndex = boxItemIndex }, "SendCrackQueueRemoveBoxReq");
         }
 
         public bool SendCrackSpeedUpByRealMoneyReq(int boxItemIndex)
         {
             Debug.Log(string.Format("SendMessage SendCrackSpeedUpByRealMoneyReq boxItemIndex: {0}", boxItemIndex));
-            return SendCrackReq(new CrackSpeedUpByRealMoneyReq { BoxItemIndex = boxItemIndex }, "SendCrackSpeedUpByRealMoneyReq");
+            return SendRequest(new CrackSpeedUpByRealMoneyReq { BoxItemIndex = boxItemIndex }, "SendCrackSpeedUpByRealMoneyReq");
         }
 
         public bool SendCrackBoxGetRewardReq(int boxItemIndex)
         {
             Debug.Log(string.Format("SendMessage SendCrackBoxGetRewardReq boxItemIndex: {0}", boxItemIndex));
-            return SendCrackReq(new CrackedBoxGetRewardReq { BoxItemIndex = boxItemIndex }, "SendCrackBoxGetRewardReq");
-        }
-
-        private bool SendCrackReq(object req, string name)
-        {
-            if (!m_networkClient.SendMessage(req))
-            {
-                Debug.LogError(string.Format("SendMessage {0} fail", name));
-                return false;
-            }
-            return true;
+            return SendRequest(new CrackedBoxGetRewardReq { BoxItemIndex = boxItemIndex }, "SendCrackBoxGetRewardReq");
         }
 
         /// <summary>
@@ -84,10 +74,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbCrack.CrackSlotExtend(ack.ExtendIndex, ack.RealMoneyCost);
             }
-            if (EventOnCrackSlotExtendAck != null)
-            {
-                EventOnCrackSlotExtendAck(ack.Result);
-            }
+            EventOnCrackSlotExtendAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -102,10 +89,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 Debug.LogError(string.Format("OnCrackQueueAddBoxAck CrackQueueAddBox fail storeItemIndex={0}", ack.StoreItemIndex));
             }
-            if (EventOnCrackQueueAddBoxAck != null)
-            {
-                EventOnCrackQueueAddBoxAck(ack.Result, ack.SuspendBoxItemIndex);
-            }
+            EventOnCrackQueueAddBoxAck?.Invoke(ack.Result, ack.SuspendBoxItemIndex);
         }
 
         /// <summary>
@@ -119,10 +103,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbCrack.CrackQueueRemoveBox(ack.BoxItemIndex, ack.ResumeBoxItemIndex, ack.ResumeBoxItemInstanceId);
             }
-            if (EventOnCrackQueueRemoveBoxAck != null)
-            {
-                EventOnCrackQueueRemoveBoxAck(ack.Result);
-            }
+            EventOnCrackQueueRemoveBoxAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -135,10 +116,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbCrack.CrackSpeedUpByRealMoney(ack.RealMoneyCost);
             }
-            if (EventOnCrackSpeedUpByRealMoneyAck != null)
-            {
-                EventOnCrackSpeedUpByRealMoneyAck(ack.Result);
-            }
+            EventOnCrackSpeedUpByRealMoneyAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -158,20 +136,14 @@ namespace EllaLio.ProjectX.PlayerContext
                     rewardList.Add(updateInfo);
                 }
             }
-            if (EventOnCrackedBoxGetRewardAck != null)
-            {
-                EventOnCrackedBoxGetRewardAck(ack.Result, rewardList);
-            }
+            EventOnCrackedBoxGetRewardAck?.Invoke(ack.Result, rewardList);
         }
 
         public void OnCrackCompleteNtf(CrackCompleteNtf ntf)
         {
             Debug.Log(string.Format("OnCrackCompleteNtf boxItemIndex {0}", ntf.BoxItemIndex));
             m_lbCrack.CrackCompleteNtf(ntf.BoxItemIndex);
-            if (EventOnCrackCompleteNtf != null)
-            {
-                EventOnCrackCompleteNtf(ntf.BoxItemIndex);
-            }
+            EventOnCrackCompleteNtf?.Invoke(ntf.BoxItemIndex);
         }
     }
 }

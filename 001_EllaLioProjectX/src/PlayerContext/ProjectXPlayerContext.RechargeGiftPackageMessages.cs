@@ -40,12 +40,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 GiftPackageId = giftPackageId,
             };
-            if (!m_networkClient.SendMessage(req))
-            {
-                Debug.LogError("SendMessage SendRechargeGiftPackageBuyReq fail");
-                return false;
-            }
-            return true;
+            return SendRequest(req, "SendRechargeGiftPackageBuyReq");
         }
 
         /// <summary>
@@ -61,10 +56,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 m_lbRechargeGiftPackage.OnRechargeGiftPackageBuy(orderInfo);
                 m_lbRechargeOrder.AddRechargeOrder(orderInfo);
             }
-            if (EventOnRechargeGiftPackageBuyAck != null)
-            {
-                EventOnRechargeGiftPackageBuyAck(ack.Result, ack.Order == null ? 0UL : ack.Order.OrderInstanceId);
-            }
+            EventOnRechargeGiftPackageBuyAck?.Invoke(ack.Result, ack.Order == null ? 0UL : ack.Order.OrderInstanceId);
         }
 
         public void OnRechargeGiftPackageBuyCancelAck(RechargeGiftPackageBuyCancelAck ack)
@@ -75,10 +67,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 m_lbRechargeGiftPackage.OnRechargeGiftPackageBuyCancel(ack.OrderInstanceId);
                 m_lbRechargeOrder.RemoveRechargeOrder(ack.OrderInstanceId);
             }
-            if (EventOnRechargeGiftPackageBuyCancelAck != null)
-            {
-                EventOnRechargeGiftPackageBuyCancelAck(ack.Result);
-            }
+            EventOnRechargeGiftPackageBuyCancelAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -89,17 +78,10 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnRechargeGiftPackageListAck result {0}", ack.Result));
             if (ack.Result == 0 && ack.Version != m_lbRechargeGiftPackage.GetRechargeGiftPackageListVersion())
             {
-                var giftPackageList = new List<RechargeGiftPackageInfo>();
-                foreach (ProRechargeGiftPackage proGiftPackage in ack.GiftPackageList)
-                {
-                    giftPackageList.Add(CommonLogicUtil.Convert2RechargeGiftPackage(proGiftPackage));
-                }
+                var giftPackageList = ack.GiftPackageList.ConvertAll<RechargeGiftPackageInfo>(CommonLogicUtil.Convert2RechargeGiftPackage);
                 m_lbRechargeGiftPackage.RefreshAllRechargeGiftPackages(giftPackageList, ack.Version);
             }
-            if (EventOnRechargeGiftPackageListAck != null)
-            {
-                EventOnRechargeGiftPackageListAck(ack.Result);
-            }
+            EventOnRechargeGiftPackageListAck?.Invoke(ack.Result);
         }
 
         /// <summary>
@@ -126,10 +108,7 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 m_lbCharacter.OnUpdateCurrencyInfo(CommonLogicUtil.Convert2CurrencyUpdateInfo(currencyUpdate));
             }
-            if (EventOnRechargeGiftPackageDeliverNtf != null)
-            {
-                EventOnRechargeGiftPackageDeliverNtf(orderInstanceId);
-            }
+            EventOnRechargeGiftPackageDeliverNtf?.Invoke(orderInstanceId);
         }
     }
 }
