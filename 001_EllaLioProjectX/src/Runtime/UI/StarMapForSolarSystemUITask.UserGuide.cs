@@ -69,8 +69,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public RectTransform GetFristDelegateSignalItemRect(SignalType signalType)
         {
             int index;
-            DelegateSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetDelegateSignalMenuItem(signalType, out index);
-            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+            return GetItemRect(PopupMenuCtrl.GetDelegateSignalMenuItem(signalType, out index));
         }
 
         public RectTransform GetFristDelegateSignalItemStikeButtonRect(SignalType signalType)
@@ -87,15 +86,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void ClickFirstDelegateSignalItem(SignalType signalType, Action<bool> onEnd)
         {
             int index;
-            DelegateSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetDelegateSignalMenuItem(signalType, out index);
-            if (itemCtrl != null)
-            {
-                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
-            }
-            if (onEnd != null)
-            {
-                onEnd(itemCtrl != null);
-            }
+            ClickMenuItem(PopupMenuCtrl.GetDelegateSignalMenuItem(signalType, out index), onEnd);
         }
 
         /// <summary>
@@ -120,8 +111,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public RectTransform GetFristPvpSignalItemRect()
         {
             int index;
-            PvpSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetPVPSignalMenuItem(out index);
-            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+            return GetItemRect(PopupMenuCtrl.GetPVPSignalMenuItem(out index));
         }
 
         public RectTransform GetFristPvpSignalItemStikeButtonRect()
@@ -134,22 +124,13 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void ClickFirstPvpSignalItem(Action<bool> onEnd)
         {
             int index;
-            PvpSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetPVPSignalMenuItem(out index);
-            if (itemCtrl != null)
-            {
-                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
-            }
-            if (onEnd != null)
-            {
-                onEnd(itemCtrl != null);
-            }
+            ClickMenuItem(PopupMenuCtrl.GetPVPSignalMenuItem(out index), onEnd);
         }
 
         public RectTransform GetFirstEmergencyQuestSignalItemRect()
         {
             int index;
-            QuestSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstEmergencySignalMenuItem(out index);
-            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+            return GetItemRect(PopupMenuCtrl.GetFirstEmergencySignalMenuItem(out index));
         }
 
         /// <summary>
@@ -158,8 +139,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public RectTransform GetFirstFreeQuestSignalItemRect(QuestType questType)
         {
             int index;
-            QuestSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstQuestSignalMenuItem(questType, out index);
-            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+            return GetItemRect(PopupMenuCtrl.GetFirstQuestSignalMenuItem(questType, out index));
         }
 
         /// <summary>
@@ -169,15 +149,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void ClickFirstFreeQuestSignalItem(Action<bool> onEnd, QuestType questType = QuestType.QuestType_None)
         {
             int index;
-            QuestSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstQuestSignalMenuItem(questType, out index);
-            if (itemCtrl != null)
-            {
-                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
-            }
-            if (onEnd != null)
-            {
-                onEnd(itemCtrl != null);
-            }
+            ClickMenuItem(PopupMenuCtrl.GetFirstQuestSignalMenuItem(questType, out index), onEnd);
         }
 
         /// <summary>
@@ -191,8 +163,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public RectTransform GetFristAcceptFreeQuestItemRect(QuestType questType)
         {
             int index;
-            QuestMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstFreeQuestMenuItem(questType, out index);
-            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+            return GetItemRect(PopupMenuCtrl.GetFirstFreeQuestMenuItem(questType, out index));
         }
 
         /// <summary>
@@ -202,15 +173,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void ClickFirstAcceptFreeQuestItem(Action<bool> onEnd)
         {
             int index;
-            QuestMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstFreeQuestMenuItem(QuestType.QuestType_None, out index);
-            if (itemCtrl != null)
-            {
-                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
-            }
-            if (onEnd != null)
-            {
-                onEnd(itemCtrl != null);
-            }
+            ClickMenuItem(PopupMenuCtrl.GetFirstFreeQuestMenuItem(QuestType.QuestType_None, out index), onEnd);
         }
 
         public RectTransform GetFristAcceptFreeQuestItemStrikeButtonRect()
@@ -231,6 +194,27 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 OnQuestAssignButtonClick((ulong)itemCtrl.GetLBQuest().GetInstanceId());
             }
+        }
+
+        /// <summary>
+        /// Opens or closes the details of a listed item, as a tap on it does; onEnd gets false
+        /// when the item is not listed (null).
+        /// </summary>
+        private void ClickMenuItem(MenuItemUIControllerBase itemCtrl, Action<bool> onEnd)
+        {
+            if (itemCtrl != null)
+            {
+                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
+            }
+            if (onEnd != null)
+            {
+                onEnd(itemCtrl != null);
+            }
+        }
+
+        private static RectTransform GetItemRect(MenuItemUIControllerBase itemCtrl)
+        {
+            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
         }
 
         public void EnableScrollView(bool isVisible)
@@ -256,21 +240,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public RectTransform GetSpaceStationItemRect()
         {
-            SpaceStationMenuItemUIController itemCtrl = GetFirstSpaceStationMenuItem();
-            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+            return GetItemRect(GetFirstSpaceStationMenuItem());
         }
 
         public void ClickStationItem(Action<bool> onEnd)
         {
-            SpaceStationMenuItemUIController itemCtrl = GetFirstSpaceStationMenuItem();
-            if (itemCtrl != null)
-            {
-                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
-            }
-            if (onEnd != null)
-            {
-                onEnd(itemCtrl != null);
-            }
+            ClickMenuItem(GetFirstSpaceStationMenuItem(), onEnd);
         }
 
         public RectTransform GetSpaceStationBaseDeployButtonArea()
@@ -303,21 +278,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public RectTransform GetWormholeItemRect()
         {
-            WormholeMenuItemUIController itemCtrl = GetFirstWormholeMenuItem();
-            return itemCtrl == null ? null : itemCtrl.transform as RectTransform;
+            return GetItemRect(GetFirstWormholeMenuItem());
         }
 
         public void ClickWormholeMenuItem(Action<bool> onEnd)
         {
-            WormholeMenuItemUIController itemCtrl = GetFirstWormholeMenuItem();
-            if (itemCtrl != null)
-            {
-                PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
-            }
-            if (onEnd != null)
-            {
-                onEnd(itemCtrl != null);
-            }
+            ClickMenuItem(GetFirstWormholeMenuItem(), onEnd);
         }
 
         public RectTransform GetJumpToWormholeRect()
