@@ -303,26 +303,11 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                     return animation;
                 }
                 case SceneCameraAnimationType.OutSceneClip:
-                {
-                    var animation = new SceneAnimation_OutSceneClip(transform);
-                    animation.AnimationClipConfigId = SceneAnimationCameraConfigId;
-                    animation.SetClipAseet(AllocClipAsset());
-                    return animation;
-                }
+                    return InitCutSceneAnimation(new SceneAnimation_OutSceneClip(transform));
                 case SceneCameraAnimationType.InSceneClip:
-                {
-                    var animation = new SceneAnimation_InSceneClip(transform);
-                    animation.AnimationClipConfigId = SceneAnimationCameraConfigId;
-                    animation.SetClipAseet(AllocClipAsset());
-                    return animation;
-                }
+                    return InitCutSceneAnimation(new SceneAnimation_InSceneClip(transform));
                 case SceneCameraAnimationType.Timeline:
-                {
-                    var animation = new SceneAnimation_Timeline(transform);
-                    animation.AnimationClipConfigId = SceneAnimationCameraConfigId;
-                    animation.SetClipAseet(AllocClipAsset());
-                    return animation;
-                }
+                    return InitCutSceneAnimation(new SceneAnimation_Timeline(transform));
                 case SceneCameraAnimationType.Video:
                 {
                     var animation = new SceneAnimation_Video(transform);
@@ -333,6 +318,16 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 default:
                     return null;
             }
+        }
+
+        /// <summary>
+        /// A clip animation plays this controller's clip config with its clip prefab.
+        /// </summary>
+        private SceneAnimationBase InitCutSceneAnimation(SceneAnimation_CutSceneBase animation)
+        {
+            animation.AnimationClipConfigId = SceneAnimationCameraConfigId;
+            animation.SetClipAseet(AllocClipAsset());
+            return animation;
         }
 
         protected GameObject AllocClipAsset()
