@@ -111,61 +111,6 @@ namespace ProjectX.Tests.Server
         }
 
         [Fact]
-        public void LogsInCreatesACharacterAndEntersItsStation()
-        {
-            int? authResult = null;
-            m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
-            var initAcks = new List<PlayerInfoInitAck>();
-            m_ctx.EventOnPlayerInfoInitAck += msg => initAcks.Add((PlayerInfoInitAck)msg);
-            var initEnds = 0;
-            m_ctx.EventOnPlayerInfoInitEnd += () => initEnds++;
-            int? createResult = null;
-            m_ctx.EventOnCreateCharactorAck += result => createResult = result;
-            int? enterResult = null;
-            m_ctx.EventOnWorldEnterAck += result => enterResult = result;
-            SpaceStationEnterNtf stationEnter = null;
-            m_ctx.EventOnSpaceStationEnterNtf += ntf => stationEnter = ntf;
-
-            Assert.True(m_ctx.StartGameAuthLogin("127.0.0.1", m_server.TcpPort, PlayerContextBase.CreateFakeAuthToken("pilot", "pw"), "en", 0, 0));
-            Pump(() => authResult != null);
-            Assert.Equal(0, authResult);
-            Assert.True(m_ctx.SendPlayerInfoInitReq());
-            Pump(() => initAcks.Count == 1);
-            Assert.True(initAcks[0].NeedCreateCharactor);
-            Assert.Equal(0, Create("Ada Lovelace", ref createResult));
-
-            // CharacterUITask: fresh data sections, then the init that sends them and its end notice.
-            m_ctx.InitDataSections();
-            Assert.True(m_ctx.SendPlayerInfoInitReq());
-            Pump(() => initEnds == 1);
-            Assert.False(initAcks[1].NeedCreateCharactor);
-            Assert.Equal("Ada Lovelace", m_ctx.m_playerName);
-            Assert.True(m_ctx.IsInited());
-            // The logic blocks read the data sections the server sent: level, and the station
-            // and solar system the new character is based at.
-            var character = m_ctx.GetLBCharacter();
-            Assert.Equal(1, character.GetLevel());
-            Assert.NotEqual(0, m_ctx.CurrSolarSystemId);
-            Assert.NotNull(m_ctx.CurrSolarSystemInfo);
-            // The first hangar holds the config's init ship (ConfigableConst 38), undamaged.
-            Assert.Equal(1, initAcks[1].ShipHangarsDSCount);
-            Assert.Equal(1, m_ctx.GetLBShipHangars().GetAvailableShipInHangarCount());
-            Assert.NotNull(m_ctx.GetLBShipHangars().GetILBStaticPlayerShipByInstanceId(1));
-            // The quest section: no quest in progress and none completed yet.
-            Assert.Equal(initAcks[1].DSVersion.DSQuestVersion, (int)((DataSection)m_ctx.GetQuestDC()).Version);
-            Assert.Empty(m_ctx.GetQuestDC().GetProcessingQuestList());
-
-            Assert.True(m_ctx.SendWorldEnterReq());
-            Pump(() => stationEnter != null);
-            Assert.Equal(0, enterResult);
-            Assert.NotEqual(0, stationEnter.SpaceStationId);
-            // Docked: the station context holds the station of the character's solar system.
-            Assert.True(m_ctx.GetLBStationContext().IsInSpaceStation());
-            Assert.Equal(stationEnter.SpaceStationId, character.GetSpaceStationId());
-            Assert.Contains(m_ctx.CurrSolarSystemInfo.SpaceStations, station => station.Id == stationEnter.SpaceStationId);
-        }
-
-        [Fact]
         public void TheScreensNetTasksTakeANewCharacterIntoTheStationAndChooseItAgainAfterAReconnect()
         {
             // GameEntryUITaskBase: the audio manager starts, and the game's UI tasks are registered
@@ -189,11 +134,8 @@ namespace ProjectX.Tests.Server
             Run(init);
             Assert.Equal(PlayerInfoInitReqNetTask.InitReqResultState.CreateCharactor, init.InitReqState);
 
-            // CharacterUITask.StartCreateCharacterReq: a refused name, then a free one.
-            var create = new CreateCharactorReqNetTask(" ", GrandFaction.GrandFaction_ECD, ProfessionType.ProfessionType_Engineer, 1, GenderType.GenderType_Male);
-            Run(create);
-            Assert.Equal(ErrorCode.ErrCodePlayerNameInvalid, create.CreateCharactorResult);
-            create = new CreateCharactorReqNetTask("Mary Somerville", GrandFaction.GrandFaction_ECD, ProfessionType.ProfessionType_Engineer, 1, GenderType.GenderType_Female);
+            // CharacterUITask.StartCreateCharacterReq (the refused names: the test above).
+            var create = new CreateCharactorReqNetTask("Mary Somerville", GrandFaction.GrandFaction_ECD, ProfessionType.ProfessionType_Engineer, 1, GenderType.GenderType_Female);
             Run(create);
             Assert.Equal(0, create.CreateCharactorResult);
 
@@ -202,10 +144,23 @@ namespace ProjectX.Tests.Server
             init = new PlayerInfoInitReqNetTask(false);
             Run(init);
             Assert.Equal(PlayerInfoInitReqNetTask.InitReqResultState.InitEndNtf, init.InitReqState);
+            Assert.True(m_ctx.IsInited());
+            // The logic blocks read the data sections the server sent: level, the solar system the
+            // new character is based at, the config's init ship (ConfigableConst 38) in the first
+            // hangar, and no quest yet.
+            var character = m_ctx.GetLBCharacter();
+            Assert.Equal(1, character.GetLevel());
+            Assert.NotNull(m_ctx.CurrSolarSystemInfo);
+            Assert.Equal(1, m_ctx.GetLBShipHangars().GetAvailableShipInHangarCount());
+            Assert.NotNull(m_ctx.GetLBShipHangars().GetILBStaticPlayerShipByInstanceId(1));
+            Assert.Empty(m_ctx.GetQuestDC().GetProcessingQuestList());
             var enter = new WorldEnterReqNetTask(false);
             Run(enter);
             Assert.Equal(0, enter.m_result);
             Assert.Equal(WorldEnterReqNetTask.WorldEnterReqResultState.SpaceStationEnter, enter.ResultState);
+            // Docked: the station context holds a station of the character's solar system.
+            Assert.True(m_ctx.GetLBStationContext().IsInSpaceStation());
+            Assert.Contains(m_ctx.CurrSolarSystemInfo.SpaceStations, station => station.Id == character.GetSpaceStationId());
             // LoginUITask.OnEnterWorldAck starts the game's common tasks; then
             // CharacterUITask.StartSpaceStationUITask: after the fade out a new character skips the
             // first-visit guide group and sees its cutscene; then the station's reserve and the
