@@ -15,7 +15,7 @@ namespace ProjectX.Tests.Start
     /// README's login input takes a new character through the character screen into the station.
     /// </summary>
     [Collection(Name)]
-    public class GameStartTests : IDisposable
+    public partial class GameStartTests : IDisposable
     {
         // Not run beside other tests: every error logged in the process counts.
         public const string Name = "GameStart";

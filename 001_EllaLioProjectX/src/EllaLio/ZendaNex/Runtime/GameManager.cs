@@ -154,6 +154,8 @@ namespace EllaLio.ZendaNex.Runtime
             Debug.Log("GameManager.OnApplicationQuit");
             SaveDataSection();
             PlayerPrefs.Save();
+            // The hotfix's replacements go with the game (a start in the same process begins as built).
+            wxb.hotMgr.Release();
             // The game is over: a new start makes a new manager.
             if (m_instance == this)
             {
@@ -187,7 +189,7 @@ namespace EllaLio.ZendaNex.Runtime
             {
                 Debug.LogWarning(string.Format("GameManager.InitlizeGameSetting: no {0}, the default settings are used", path));
                 m_gameClientSetting = Activator.CreateInstance(settingType) as GameClientSetting;
-                return true;
+                return ApplySettingOption();
             }
             try
             {
@@ -204,7 +206,31 @@ namespace EllaLio.ZendaNex.Runtime
                 Debug.LogError(string.Format("GameManager.InitlizeGameSetting fail to read {0}: {1}", path, e.Message));
                 return false;
             }
-            return m_gameClientSetting != null;
+            return m_gameClientSetting != null && ApplySettingOption();
+        }
+
+        /// <summary>
+        /// The start's option "--setting FILE": the fields that FILE names are laid over the
+        /// settings read (e.g. { "HotfixSettings": { "EnableHotfix": true } }), the others stay.
+        /// </summary>
+        private bool ApplySettingOption()
+        {
+            string[] args = Environment.GetCommandLineArgs();
+            int at = Array.IndexOf(args, "--setting");
+            if (at < 0 || at + 1 >= args.Length)
+            {
+                return true;
+            }
+            try
+            {
+                Newtonsoft.Json.JsonConvert.PopulateObject(File.ReadAllText(args[at + 1]), m_gameClientSetting);
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(string.Format("GameManager.InitlizeGameSetting fail to read {0}: {1}", args[at + 1], e.Message));
+                return false;
+            }
+            return true;
         }
 
         protected virtual string GetDefaultLocalization()
