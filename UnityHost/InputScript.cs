@@ -17,6 +17,8 @@ namespace UnityHost
     ///                     onValueChanged, then the end of the edit with its onEndEdit); no TEXT types
     ///                     an empty field
     ///   wait N            N frames pass with no input
+    ///   show PATH [C.M]   prints the object's position, rotation and scale, or the value of member
+    ///                     M of its component of type C ("RawImage.uvRect"), as an inspector shows it
     /// PATH is a GameObject name or the end of its path ("LoginPanel/EnterGameButton"), in double
     /// quotes when it holds spaces; a leading / anchors it at a scene root. Blank lines
     /// and lines starting with # are skipped.
@@ -52,6 +54,7 @@ namespace UnityHost
                 bool ok = verb == "click" ? parts.Length == 2
                         : verb == "text" ? parts.Length >= 2
                         : verb == "wait" ? parts.Length == 2 && int.TryParse(parts[1], out _)
+                        : verb == "show" ? parts.Length >= 2
                         : false;
                 if (!ok) throw new FormatException(file + ":" + n + ": not an action: " + raw);
                 if (parts.Length > 2) parts[2] = parts[2].Trim();
@@ -82,7 +85,11 @@ namespace UnityHost
 
             var go = FindActive(a[1]);
             if (go == null) return;
-            if (a[0] == "click")
+            if (a[0] == "show")
+            {
+                Log("show " + PathOf(go) + " " + Show(go, a.Length > 2 ? a[2] : null));
+            }
+            else if (a[0] == "click")
             {
                 var selectable = go.GetComponent<Selectable>();
                 if (selectable != null && !selectable.IsInteractable()) return;
@@ -98,6 +105,21 @@ namespace UnityHost
                 Type(field, text);
             }
             m_next++;
+        }
+
+        static string Show(GameObject go, string member)
+        {
+            var t = go.transform;
+            if (member == null) return "position " + t.position.ToString("F4") + " rotation " + t.eulerAngles.ToString("F1") + " scale " + t.localScale.ToString("F4");
+            var names = member.Split('.');
+            foreach (var c in go.GetComponents<Component>())
+            {
+                if (c.GetType().Name != names[0]) continue;
+                var field = c.GetType().GetField(names[1]);
+                var property = field == null ? c.GetType().GetProperty(names[1]) : null;
+                if (field != null || property != null) return member + " = " + (field != null ? field.GetValue(c) : property.GetValue(c));
+            }
+            return member + ": no such member";
         }
 
         static void Click(GameObject go)

@@ -3,7 +3,8 @@
 // public and [SerializeField] fields of the game's scripts and the engine components' own settings
 // (fields marked [NonSerialized] stay fresh). Arrays, lists and [Serializable] classes are copied
 // deeply; references to objects inside the copied tree point at their copies; UnityEvents come over
-// without the listeners added at run time; delegates and other objects are not serialized.
+// with their persistent calls and without the listeners added at run time; delegates and other
+// objects are not serialized.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -59,9 +60,12 @@ namespace UnityEngine
                 return true;
             }
             if (value is Delegate || depth > 8) return false;
-            if (value is Events.UnityEventBase)
+            if (value is Events.UnityEventBase unityEvent)
             {
-                copy = Activator.CreateInstance(type, true);
+                var eventCopy = (Events.UnityEventBase)Activator.CreateInstance(type, true);
+                if (TryCopy(unityEvent.m_PersistentCalls, unityEvent.m_PersistentCalls.GetType(), map, engine, depth + 1, out var calls))
+                    eventCopy.m_PersistentCalls = (List<Events.PersistentCall>)calls;
+                copy = eventCopy;
                 return true;
             }
             if (value is Array array)

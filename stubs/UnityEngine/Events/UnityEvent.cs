@@ -1,7 +1,10 @@
 // Stand-in for the Unity engine: UnityEvent, a list of listeners that Invoke calls in the order
-// they were added (what a click, a value change or a submit does in the engine).
+// they were added (what a click, a value change or a submit does in the engine), after the
+// persistent calls that a scene or prefab sets (m_PersistentCalls: a method of the target by name,
+// with no argument or one object argument).
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -9,6 +12,9 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         internal readonly List<Delegate> m_listeners = new List<Delegate>();
+
+        [SerializeField]
+        internal List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
         internal void Add(Delegate d) { if (d != null) m_listeners.Add(d); }
 
@@ -20,9 +26,47 @@ namespace UnityEngine.Events
 
         public void RemoveAllListeners() { m_listeners.Clear(); }
 
-        public int GetPersistentEventCount() { return 0; }
+        public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
 
-        internal Delegate[] Snapshot() { return m_listeners.ToArray(); }
+        /// <summary>Runs the persistent calls; the listeners to call after them.</summary>
+        internal Delegate[] Snapshot()
+        {
+            foreach (var call in m_PersistentCalls) call.Invoke();
+            return m_listeners.ToArray();
+        }
+    }
+
+    /// <summary>
+    /// A call that a scene sets on an event: the method of the target (a component, or the first
+    /// component of a GameObject that has the method) with the argument, if the method takes one
+    /// (a component parameter gets the argument's component of that type).
+    /// </summary>
+    [Serializable]
+    public class PersistentCall
+    {
+        public Object target;
+        public string methodName;
+        public Object argument;
+
+        internal void Invoke()
+        {
+            var go = target as GameObject;
+            var targets = go != null ? (object[])go.GetComponents<Component>() : new object[] { target };
+            foreach (var t in targets)
+            {
+                foreach (var method in t.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
+                {
+                    var ps = method.GetParameters();
+                    if (method.Name != methodName || ps.Length > 1) continue;
+                    object arg = argument;
+                    if (ps.Length == 1 && typeof(Component).IsAssignableFrom(ps[0].ParameterType) && argument is GameObject)
+                        arg = ((GameObject)argument).GetComponent(ps[0].ParameterType);
+                    method.Invoke(t, ps.Length == 0 ? null : new[] { arg });
+                    return;
+                }
+            }
+            Debug.LogError("PersistentCall: " + target + " has no method " + methodName);
+        }
     }
 
     [Serializable]
