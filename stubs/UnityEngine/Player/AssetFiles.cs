@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: how Resources and AssetBundle turn files of the run into assets.
-// A file loads as the type asked for: a TextAsset (its bytes), a Texture2D (PNG files, decoded) or a
-// Sprite over such a texture; other asset types have no file form here and load as null.
+// A file loads as the type asked for: a TextAsset (its bytes), a Texture2D (PNG files, decoded), a
+// Sprite over such a texture or a ScriptableObject (a .json file of its serialized fields); other
+// asset types have no file form here and load as null.
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -23,6 +24,8 @@ namespace UnityEngine
                 if (tex != null) asset = Sprite.Create(tex, new Rect(0f, 0f, tex.width, tex.height), new Vector2(0.5f, 0.5f));
             }
             else if (type.IsAssignableFrom(typeof(TextAsset))) asset = new TextAsset(File.ReadAllBytes(file));
+            else if (typeof(ScriptableObject).IsAssignableFrom(type) && file.EndsWith(".json", StringComparison.OrdinalIgnoreCase))
+                asset = (Object)System.Text.Json.JsonSerializer.Deserialize(File.ReadAllText(file), type, new System.Text.Json.JsonSerializerOptions { IncludeFields = true });
             if (asset != null) asset.name = name;
             return asset;
         }

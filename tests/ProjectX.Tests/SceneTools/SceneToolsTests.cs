@@ -96,6 +96,47 @@ namespace ProjectX.Tests.SceneTools
         }
 
         [Fact]
+        public void BundleLoadTimingLoadsThePickedAssetWithItsDependencyAndLogsEachStep()
+        {
+            // The example's player root (its StreamingAssets bundles and Resources file list),
+            // copied so that the run's log file is written outside the repository.
+            string root = Path.Combine(Path.GetTempPath(), "bundleload-" + Guid.NewGuid().ToString("N"));
+            foreach (var file in Directory.GetFiles(UnityHostFile("Scenes/BundleLoadPlayer"), "*", SearchOption.AllDirectories))
+            {
+                var target = Path.Combine(root, Path.GetRelativePath(UnityHostFile("Scenes/BundleLoadPlayer"), file));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            var oldRoot = Environment.GetEnvironmentVariable("UNITY_PLAYER_ROOT");
+            Environment.SetEnvironmentVariable("UNITY_PLAYER_ROOT", root);
+            try
+            {
+                Run("Scenes/BundleLoad.prefab", "bundleload.input");
+                var log = new List<string>(File.ReadAllLines(Directory.GetFiles(Path.Combine(root, "Cache", "Log"))[0]));
+
+                // The warm-up ends before the first click; a load with nothing picked is refused.
+                Assert.Equal(new[] { "初始化加载完成", "Manifest加载成功", "请先选择要加载的prefab" }, log.GetRange(0, 3));
+                // The picked assets load after their dependency, which the warm-up kept loaded.
+                int explosion = log.FindIndex(line => line.StartsWith("BeginLoad Explosion from effect_abs"));
+                int loginPanel = log.FindIndex(line => line.StartsWith("BeginLoad LoginPanel from ui_abs"));
+                Assert.InRange(explosion, 3, loginPanel - 1);
+                Assert.Equal("Load common_abs:is unload bundle", log[explosion + 3]);
+                Assert.StartsWith("load effect_abs：", log[explosion + 6]);
+                Assert.Equal(2, log.FindAll(line => line.StartsWith("EndLoad TotalTime:")).Count);
+                // The notice shows the last load, step by step.
+                string notice = m_scene.transform.Find("Notice").GetComponent<Text>().text;
+                Assert.Contains("BeginLoad LoginPanel from ui_abs", notice);
+                Assert.Contains("EndLoad TotalTime:", notice);
+                Assert.Empty(m_errors);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("UNITY_PLAYER_ROOT", oldRoot);
+                Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
         public void AnEffectGroupPlaysAndPlaysBackAndASpriteSheetEffectStepsItsUVRect()
         {
             Transform glow = null, ring = null;
