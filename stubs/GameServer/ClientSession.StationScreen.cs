@@ -29,7 +29,7 @@ namespace GameServer
 
         /// <summary>
         /// The sections whose version the client lacks: the functions the character has open
-        /// (none shows its open animation yet).
+        /// and those whose open animation the client has shown.
         /// </summary>
         private void SendStationScreenDataSections(PlayerInfoInitReq req, PlayerCharacter character)
         {
@@ -37,8 +37,23 @@ namespace GameServer
             {
                 var ntf = new DSFunctionOpenStateNtf { Version = FunctionOpenStateVersion };
                 ntf.OpenState.AddRange(FunctionUnlocks.BuildOpenState(character.QuestCompletionSet));
+                ntf.OpenAnimation.AddRange(FunctionUnlocks.BuildOpenAnimation(character.FunctionOpenAnimationsShown));
                 Send(ntf);
             }
+        }
+
+        /// <summary>
+        /// The client has played a function's open animation: it is kept as shown.
+        /// </summary>
+        private void OnFunctionOpenAnimationEndReq(FunctionOpenAnimationEndReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            if (character != null)
+            {
+                character.FunctionOpenAnimationsShown.Add(req.FunctionType);
+            }
+            m_log(string.Format("{0}: FunctionOpenAnimationEndReq function {1}", m_name, req.FunctionType));
+            Send(new FunctionOpenAnimationEndAck { FunctionType = req.FunctionType });
         }
     }
 }

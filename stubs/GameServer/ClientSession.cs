@@ -156,10 +156,17 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_ResetCharactorInfoReq:
                     OnResetCharactorInfoReq((ResetCharactorInfoReq)package.Msg);
                     return;
+                case LibClientProtoProvider.MsgId_FunctionOpenAnimationEndReq:
+                    OnFunctionOpenAnimationEndReq((FunctionOpenAnimationEndReq)package.Msg);
+                    return;
                 case LibClientProtoProvider.MsgId_StationDynamicNpcTalkerStateReq:
                     // The stand-in places no dynamic NPC talker in any station.
                     Send(new StationDynamicNpcTalkerStateAck());
                     return;
+            }
+            if (HandleSocial(package))
+            {
+                return;
             }
             m_log(string.Format("{0}: {1} has no answer in the stand-in", m_name, package.Msg.GetType().Name));
         }

@@ -60,6 +60,9 @@ namespace GameServer
         // By hangar index.
         public readonly List<HangarShip> Ships = new List<HangarShip>();
 
+        // The system functions whose open animation the client has shown.
+        public readonly HashSet<int> FunctionOpenAnimationsShown = new HashSet<int>();
+
         // 0 while the character is in no team.
         public uint TeamInstanceId;
 

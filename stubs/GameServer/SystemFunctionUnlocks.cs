@@ -34,14 +34,39 @@ namespace GameServer
                 {
                     continue;
                 }
-                var bit = (int)row.SystemFuncType;
-                while (openState.Count <= bit / 64)
-                {
-                    openState.Add(0);
-                }
-                openState[bit / 64] |= 1UL << (bit % 64);
+                SetBit(openState, (int)row.SystemFuncType);
             }
             return openState;
+        }
+
+        /// <summary>
+        /// The functions whose open animation counts as shown: those the client has shown, and
+        /// those open from the start, which no unlock brings to show.
+        /// </summary>
+        public List<ulong> BuildOpenAnimation(IEnumerable<int> shown)
+        {
+            var bits = new List<ulong>();
+            foreach (var row in m_rows)
+            {
+                if (row.UnlockQuestId == 0)
+                {
+                    SetBit(bits, (int)row.SystemFuncType);
+                }
+            }
+            foreach (var funcType in shown)
+            {
+                SetBit(bits, funcType);
+            }
+            return bits;
+        }
+
+        private static void SetBit(List<ulong> bits, int index)
+        {
+            while (bits.Count <= index / 64)
+            {
+                bits.Add(0);
+            }
+            bits[index / 64] |= 1UL << (index % 64);
         }
 
         private static bool IsBitSet(List<ulong> bits, int index)

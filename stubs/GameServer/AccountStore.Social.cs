@@ -1,0 +1,53 @@
+// Stand-in for the game server: the players the social messages (chat, mail, team, relations) reach.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class AccountStore
+    {
+        /// <summary>
+        /// The connections of the logged-in players in the world whose character matches.
+        /// </summary>
+        public List<object> ListOnlineSessions(Func<PlayerCharacter, bool> match)
+        {
+            lock (m_lock)
+            {
+                var list = new List<object>();
+                foreach (var account in m_accounts.Values)
+                {
+                    var character = account.Character;
+                    if (account.OnlineSession != null && character != null && character.HasEnteredWorld && match(character))
+                    {
+                        list.Add(account.OnlineSession);
+                    }
+                }
+                return list;
+            }
+        }
+
+        /// <summary>
+        /// The character of the game user, or null when there is none.
+        /// </summary>
+        public PlayerCharacter FindCharacter(string gameUserId)
+        {
+            lock (m_lock)
+            {
+                Account account;
+                return gameUserId != null && m_accounts.TryGetValue(gameUserId, out account) ? account.Character : null;
+            }
+        }
+
+        /// <summary>
+        /// The connection the game user is logged in on, or null when offline.
+        /// </summary>
+        public object FindOnlineSession(string gameUserId)
+        {
+            lock (m_lock)
+            {
+                Account account;
+                return gameUserId != null && m_accounts.TryGetValue(gameUserId, out account) ? account.OnlineSession : null;
+            }
+        }
+    }
+}

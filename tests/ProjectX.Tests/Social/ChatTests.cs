@@ -1,0 +1,32 @@
+using EllaLio.ProjectX.Common;
+using ProjectX.Tests.Start;
+using Xunit;
+
+namespace ProjectX.Tests.Social
+{
+    /// <summary>
+    /// The chat screen as social.input drives it: a message in the local and in the solar system
+    /// channel reaches the server and comes back in its broadcast; the empty one is not sent.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class ChatTests : IClassFixture<SocialInputRun>
+    {
+        private readonly SocialInputRun m_run;
+
+        public ChatTests(SocialInputRun run)
+        {
+            m_run = run;
+        }
+
+        [Fact]
+        public void MessagesInTwoChannelsComeBackInTheServersBroadcastAndTheEmptyOneIsNotSent()
+        {
+            Assert.True(m_run.InputDone, m_run.Pending);
+            Assert.Contains(m_run.ServerLog, line => line.EndsWith("Chat local (Text) \"Hello station\" -> 0"));
+            Assert.Contains(m_run.ServerLog, line => line.EndsWith("Chat solar system (Text) \"Hello solar system\" -> 0"));
+            Assert.Equal(2, m_run.ServerLog.FindAll(line => line.Contains(": Chat ") && line.Contains(" -> ")).Count);
+            Assert.Equal(new[] { "Hello station" }, m_run.ChatTexts[ChatChannel.Local]);
+            Assert.Equal(new[] { "Hello solar system" }, m_run.ChatTexts[ChatChannel.SolarSystem]);
+        }
+    }
+}
