@@ -310,6 +310,7 @@ namespace GameServer
                         InstanceId = ++m_lastShipInstanceId,
                         ConfigId = initShipConfigId,
                     });
+                    account.Character.CurrShipInstanceId = m_lastShipInstanceId;
                 }
                 m_characterNames.Add(req.CharactorPlayerName);
                 return (int)CreateCharactorReq.CreateCharactorResult.OKResult;

@@ -552,9 +552,26 @@ namespace EllaLio.ProjectX.Runtime.UI {
         public const string CaptainShipManageMode = "CaptainShipManageMode";
         public const string TaskModeCaptainShipManageMode = CaptainShipManageMode;
 
-        private LayerDesc[] m_layerDescArray;
+        // The 3D scene; CollectAllStaticResDescForLoad sets its path from the station's art.
+        private LayerDesc[] m_layerDescArray = new LayerDesc[]
+        {
+            new LayerDesc
+            {
+                m_layerName = "ShipHangarBGUILayer",
+                m_isUILayer = false
+            }
+        };
 
-        private UIControllerDesc[] m_uiCtrlDescArray;
+        private UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
+        {
+            new UIControllerDesc
+            {
+                m_attachLayerName = "ShipHangarBGUILayer",
+                m_attachPath = "./",
+                m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.ShipModelOverviewUIController"),
+                m_ctrlName = "ShipModelOverviewUIController"
+            }
+        };
 
         private ShipModelOverviewUIController m_mainCtrl;
         protected bool m_isSelectShipChanged;

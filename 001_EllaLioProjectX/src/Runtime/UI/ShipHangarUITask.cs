@@ -272,8 +272,133 @@ namespace EllaLio.ProjectX.Runtime.UI
 		private readonly ShipAssemblyOptimizationInfo m_assemblyOptimizationInfo = new ShipAssemblyOptimizationInfo();
 		private const float LowPowerOccupationRateThreshold = 0.35f;
 
-		private LayerDesc[] m_layerDescArray;
-		private UIControllerDesc[] m_uiCtrlDescArray;
+		// The layers by index (CollectAllStaticResDescForLoad, PostOnLoadAllResCompleted): 0 the
+		// ship list, 1 a slot's item detail, 2 ammo reload, 3 salvage; and the controllers by the
+		// index InitAllUIControllers reads them at.
+		private LayerDesc[] m_layerDescArray = new LayerDesc[]
+		{
+			new LayerDesc
+			{
+				m_layerName = "ShipHangarUILayer",
+				m_layerResPath = ShipHangarUIPrefabAssetPath,
+				m_isUILayer = true,
+			},
+			new LayerDesc
+			{
+				m_layerName = "ShipWeaponEquipDetailInfoUILayer",
+				m_layerResPath = ShipWeaponEquipDetailInfoUILayerAssetPath,
+				m_isUILayer = true,
+				m_isLazyLoad = true,
+			},
+			new LayerDesc
+			{
+				m_layerName = "AmmoReloadUILayer",
+				m_layerResPath = AmmoReloadUILayerAssetPath,
+				m_isUILayer = true,
+				m_isLazyLoad = true,
+			},
+			new LayerDesc
+			{
+				m_layerName = "ShipSalvageUILayer",
+				m_layerResPath = ShipSalvageUILayerAssetPath,
+				m_isUILayer = true,
+				m_isLazyLoad = true,
+			},
+		};
+		private UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
+		{
+			new UIControllerDesc
+			{
+				m_attachLayerName = "ShipHangarUILayer",
+				m_attachPath = "./",
+				m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.ShipHangarUIController"),
+				m_ctrlName = "ShipHangarUIController",
+			},
+			new UIControllerDesc
+			{
+				m_attachLayerName = "ShipHangarUILayer",
+				m_attachPath = "./ShipListPanel",
+				m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.HangarShipListUIController"),
+				m_ctrlName = "HangarShipListUIController",
+			},
+			new UIControllerDesc
+			{
+				m_attachLayerName = "ShipHangarUILayer",
+				m_attachPath = "./ShipWeaponEquipSlotGroup",
+				m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.HangarShipWeaponEquipSlotPanelUIController"),
+				m_ctrlName = "HangarShipWeaponEquipSlotPanelUIController",
+			},
+			new UIControllerDesc
+			{
+				m_attachLayerName = "ShipHangarUILayer",
+				m_attachPath = "./ShipInfoPanelRoot",
+				m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.HangarShipInfoPanelUIController"),
+				m_ctrlName = "HangarShipInfoPanelUIController",
+			},
+			new UIControllerDesc
+			{
+				m_attachLayerName = "ShipHangarUILayer",
+				m_attachPath = "./ShipDetailInfoPanel",
+				m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.HangarShipDetailInfoPanelUIController"),
+				m_ctrlName = "HangarShipDetailInfoPanelUIController",
+			},
+			new UIControllerDesc
+			{
+				m_attachLayerName = "ShipWeaponEquipDetailInfoUILayer",
+				m_attachPath = "./",
+				m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.HangarShipWeaponEquipDetailInfoPanelUIController"),
+				m_ctrlName = "HangarShipWeaponEquipDetailInfoPanelUIController",
+			},
+			new UIControllerDesc
+			{
+				m_attachLayerName = "AmmoReloadUILayer",
+				m_attachPath = "./",
+				m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.HangarShipAmmoReloadUIController"),
+				m_ctrlName = "HangarShipAmmoReloadUIController",
+			},
+			new UIControllerDesc
+			{
+				m_attachLayerName = "ShipHangarUILayer",
+				m_attachPath = "./LowSlotAssemblyPanel",
+				m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.HangarShipLowSlotGroupAssemblyUIController"),
+				m_ctrlName = "HangarShipLowSlotGroupAssemblyUIController",
+			},
+			new UIControllerDesc
+			{
+				m_attachLayerName = "ShipHangarUILayer",
+				m_attachPath = "./ShipFeaturesTipWindow",
+				m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.HangarShipFeaturesTipWndUIController"),
+				m_ctrlName = "HangarShipFeaturesTipWndUIController",
+			},
+			new UIControllerDesc
+			{
+				m_attachLayerName = "ShipHangarUILayer",
+				m_attachPath = "./ShipUniqueWeaponEquipTipWindows",
+				m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.HangarShipUniqueWeaponEquipTipWndUIController"),
+				m_ctrlName = "HangarShipUniqueWeaponEquipTipWndUIController",
+			},
+			new UIControllerDesc
+			{
+				m_attachLayerName = "AmmoReloadUILayer",
+				m_attachPath = "./AutoReloadAmmoBuyPanel",
+				m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.AutoReloadAmmoBuyPanelUIController"),
+				m_ctrlName = "AutoReloadAmmoBuyPanelUIController",
+			},
+			new UIControllerDesc
+			{
+				m_attachLayerName = "ShipHangarUILayer",
+				m_attachPath = "./AssemblyOptimizationInfoPanel",
+				m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.HangarShipAssemblyOptimizationInfoPanelUIController"),
+				m_ctrlName = "HangarShipAssemblyOptimizationInfoPanelUIController",
+			},
+			new UIControllerDesc
+			{
+				m_attachLayerName = "ShipSalvageUILayer",
+				m_attachPath = "./",
+				m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.HangarShipSalvageUIController"),
+				m_ctrlName = "HangarShipSalvageUIController",
+			},
+		};
 
 		#endregion
 
@@ -330,6 +455,6 @@ namespace EllaLio.ProjectX.Runtime.UI
 		#endregion
 
 		private HangarShipSalvageUIController m_shipSalvageUICtrl = null;
-		private HangarShipSalvageUIController.UIMode m_shipSalvageUIMode = HangarShipSalvageUIController.UIMode.Invalid;
+		private HangarShipSalvageUIController.UIMode m_shipSalvageUIMode = HangarShipSalvageUIController.UIMode.Close;
 	}
 }
