@@ -168,6 +168,10 @@ namespace GameServer
             {
                 return;
             }
+            if (HandleHangar(package))
+            {
+                return;
+            }
             m_log(string.Format("{0}: {1} has no answer in the stand-in", m_name, package.Msg.GetType().Name));
         }
 
