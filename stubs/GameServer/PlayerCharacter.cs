@@ -20,7 +20,7 @@ namespace GameServer
             public ulong InstanceId;
             public int ConfigId;
             public string Name = string.Empty;
-            public int Version = 1;
+            public int Version = NewFirstVersion();
         }
 
         // The client's ship instance holds three high slots.
@@ -45,11 +45,21 @@ namespace GameServer
         public ulong RealMoney;
         public int FreeBasicProperties;
 
-        public int LevelMiscVersion = 1;
-        public int SpaceBasicVersion = 1;
-        public int PropertiesBasicVersion = 1;
-        public int MotherShipBasicVersion = 1;
-        public int QuestVersion = 1;
+        // A section's first version is one no other character or earlier server run has used:
+        // the client keeps its sections by login user across servers and takes a held version
+        // that matches as up to date.
+        private static int s_lastFirstVersion = Environment.TickCount & 0x3fffffff;
+
+        public int LevelMiscVersion = NewFirstVersion();
+        public int SpaceBasicVersion = NewFirstVersion();
+        public int PropertiesBasicVersion = NewFirstVersion();
+        public int MotherShipBasicVersion = NewFirstVersion();
+        public int QuestVersion = NewFirstVersion();
+
+        public static int NewFirstVersion()
+        {
+            return System.Threading.Interlocked.Add(ref s_lastFirstVersion, 1000);
+        }
 
         // Quests: the ids the character has completed (one bit each, 64 a word, as the client's
         // completion set reads them) and today's completed free quests. A new character has
