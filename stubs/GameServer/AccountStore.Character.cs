@@ -1,4 +1,5 @@
-// Stand-in for the game server: a new character's reset (name, faction, profession, avatar) on the character screen.
+// Stand-in for the game server: a new character's reset (name, faction, profession, avatar) and the character screens' properties.
+using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
@@ -10,6 +11,63 @@ namespace GameServer
     {
         // Read from the data folder on the first reset.
         private PlayerAvatars m_avatars;
+
+        // ConfigDataCharProfessionInfo by profession, read from the data folder on first use.
+        private Dictionary<int, ConfigDataCharProfessionInfo> m_professions;
+
+        /// <summary>
+        /// Gives the character the properties its profession starts with (the profession's config
+        /// row, the auto-add level of the config constants).
+        /// </summary>
+        private void InitCharacterProperties(PlayerCharacter character)
+        {
+            if (m_professions == null)
+            {
+                m_professions = new Dictionary<int, ConfigDataCharProfessionInfo>();
+                foreach (var row in ConfigDataFiles.ReadRows<ConfigDataCharProfessionInfo>(m_settings.FindDataRoot(), "ConfigDataCharProfessionInfo.asset", line => { }))
+                {
+                    m_professions[row.ID] = row;
+                }
+            }
+            ConfigDataCharProfessionInfo profession;
+            m_professions.TryGetValue(character.Profession, out profession);
+            character.InitCharacterProperties(profession, m_constants.Get(ConfigableConstId.ConfigableConstId_PropertiesAutoAddPlayerLevel));
+        }
+
+        /// <summary>
+        /// Spends the character's free points on its base properties as CharBasicPropertiesAddReq
+        /// asks, by the client's own rules (LogicBlockCharacterBasicPropertiesBase): 0, or its error
+        /// code and nothing spent.
+        /// </summary>
+        public int AddBasicProperties(Account account, CharBasicPropertiesAddReq req)
+        {
+            lock (m_lock)
+            {
+                var character = account.Character;
+                if (character == null)
+                {
+                    return ErrorCode.ErrCodeUpdatePlayerInfoError;
+                }
+                int errCode;
+                if (!new CharacterBasicProperties(character).AddBasicPropertiesById(req.PropertiesIdList, req.CountList, out errCode))
+                {
+                    return errCode;
+                }
+                character.PropertiesBasicVersion++;
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The client's properties logic block over the server's character.
+        /// </summary>
+        private class CharacterBasicProperties : LogicBlockCharacterBasicPropertiesBase
+        {
+            public CharacterBasicProperties(ICharacterPropertiesDataContainer dc)
+            {
+                m_dc = dc;
+            }
+        }
 
         /// <summary>
         /// Gives the account's character what ResetCharactorInfoReq asks: the name (checked as at
@@ -57,6 +115,7 @@ namespace GameServer
                 m_characterNames.Add(req.PlayerName);
                 character.Name = req.PlayerName;
                 character.Profession = req.Profession;
+                InitCharacterProperties(character);
                 character.Gender = req.Gender;
                 character.AvatarId = req.AvatarId;
                 if (character.GrandFaction != req.GrandFaction)

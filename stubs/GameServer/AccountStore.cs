@@ -311,6 +311,7 @@ namespace GameServer
                         ConfigId = initShipConfigId,
                     });
                 }
+                InitCharacterProperties(account.Character);
                 m_characterNames.Add(req.CharactorPlayerName);
                 return (int)CreateCharactorReq.CreateCharactorResult.OKResult;
             }

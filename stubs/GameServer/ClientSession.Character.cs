@@ -1,4 +1,4 @@
-// Stand-in for the game server: the character screen's requests on one client connection.
+// Stand-in for the game server: the character screens' requests on one client connection.
 using EllaLio.ProjectX.Protocol;
 
 namespace GameServer
@@ -7,8 +7,8 @@ namespace GameServer
     {
         /// <summary>
         /// ResetCharactorInfoReq -> ResetCharactorInfoAck with the character as it now stands;
-        /// once it is taken, the character enters its station (SpaceStationEnterNtf), after the
-        /// sections of its base when a new faction moved it.
+        /// once it is taken, its properties section and the character enters its station
+        /// (SpaceStationEnterNtf), after the sections of its base when a new faction moved it.
         /// </summary>
         private void OnResetCharactorInfoReq(ResetCharactorInfoReq req)
         {
@@ -30,6 +30,9 @@ namespace GameServer
             {
                 return;
             }
+            // The client starts the profession's properties again on the ack (no free points); the
+            // section gives it the points of the character's level.
+            Send(character.BuildPropertiesNtf());
             if (character.SpaceStationId != stationBefore)
             {
                 Send(character.BuildSpaceBasicNtf());
@@ -37,5 +40,44 @@ namespace GameServer
             }
             Send(new SpaceStationEnterNtf { SpaceStationId = character.SpaceStationId });
         }
-    }
+    
+        /// <summary>
+        /// CharBasicPropertiesAddReq -> CharBasicPropertiesAddAck: the free points spent on the
+        /// properties as asked (the client's rules), or its error code and nothing spent.
+        /// </summary>
+        private void OnCharBasicPropertiesAddReq(CharBasicPropertiesAddReq req)
+        {
+            var ack = new CharBasicPropertiesAddAck { Result = m_store.AddBasicProperties(m_account, req) };
+            if (ack.Result == 0)
+            {
+                ack.PropertiesIdList.AddRange(req.PropertiesIdList);
+                ack.CountList.AddRange(req.CountList);
+            }
+            var character = m_store.GetCharacter(m_account);
+            m_log(string.Format("{0}: CharBasicPropertiesAddReq ids [{1}] counts [{2}] -> {3}, free points {4}",
+                m_name, string.Join(",", req.PropertiesIdList), string.Join(",", req.CountList), ack.Result,
+                character != null ? character.FreeBasicProperties : 0));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// FunctionOpenAnimationEndReq (a screen played a function's open effect) ->
+        /// FunctionOpenAnimationEndAck; the character keeps it, so the next init marks it played.
+        /// </summary>
+        private void OnFunctionOpenAnimationEndReq(FunctionOpenAnimationEndReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            if (character != null && character.FunctionOpenAnimationsEnded.Add(req.FunctionType))
+            {
+                var word = req.FunctionType / 64;
+                while (character.FunctionOpenAnimation.Count <= word)
+                {
+                    character.FunctionOpenAnimation.Add(0);
+                }
+                character.FunctionOpenAnimation[word] |= 1UL << (req.FunctionType % 64);
+            }
+            m_log(string.Format("{0}: FunctionOpenAnimationEndReq function {1}", m_name, req.FunctionType));
+            Send(new FunctionOpenAnimationEndAck { FunctionType = req.FunctionType });
+        }
+}
 }

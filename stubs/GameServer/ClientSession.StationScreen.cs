@@ -29,7 +29,7 @@ namespace GameServer
 
         /// <summary>
         /// The sections whose version the client lacks: the functions the character has open
-        /// (none shows its open animation yet).
+        /// (with the open effects the client has played).
         /// </summary>
         private void SendStationScreenDataSections(PlayerInfoInitReq req, PlayerCharacter character)
         {
@@ -37,6 +37,7 @@ namespace GameServer
             {
                 var ntf = new DSFunctionOpenStateNtf { Version = FunctionOpenStateVersion };
                 ntf.OpenState.AddRange(FunctionUnlocks.BuildOpenState(character.QuestCompletionSet));
+                ntf.OpenAnimation.AddRange(character.FunctionOpenAnimation);
                 Send(ntf);
             }
         }

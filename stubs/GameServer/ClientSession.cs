@@ -156,6 +156,12 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_ResetCharactorInfoReq:
                     OnResetCharactorInfoReq((ResetCharactorInfoReq)package.Msg);
                     return;
+                case LibClientProtoProvider.MsgId_CharBasicPropertiesAddReq:
+                    OnCharBasicPropertiesAddReq((CharBasicPropertiesAddReq)package.Msg);
+                    return;
+                case LibClientProtoProvider.MsgId_FunctionOpenAnimationEndReq:
+                    OnFunctionOpenAnimationEndReq((FunctionOpenAnimationEndReq)package.Msg);
+                    return;
                 case LibClientProtoProvider.MsgId_StationDynamicNpcTalkerStateReq:
                     // The stand-in places no dynamic NPC talker in any station.
                     Send(new StationDynamicNpcTalkerStateAck());
@@ -269,6 +275,7 @@ namespace GameServer
             SendUserGuideDataSection(req, character);
             SendIfStale(req.DSQuestVersion, character.QuestVersion, character.BuildQuestInfoNtf);
             SendStationScreenDataSections(req, character);
+            SendIfStale(req.DSChipSlotVersion, character.ChipSlotVersion, character.BuildChipNtf);
             Send(new PlayerInfoInitEndNtf());
             m_playerInfoInited = true;
         }

@@ -98,6 +98,7 @@ namespace GameServer
                 DSMotherShipBasicVersion = MotherShipBasicVersion,
                 DSQuestVersion = QuestVersion,
                 DSUserGuideVersion = UserGuideVersion,
+                DSChipSlotVersion = ChipSlotVersion,
             };
         }
 
@@ -131,6 +132,10 @@ namespace GameServer
             {
                 FreeBasicProperties = FreeBasicProperties,
                 Version = PropertiesBasicVersion,
+                PropertiesBasicAttack = (int)GetBasicPropertiesById(EllaLio.ConfigData.PropertiesId.PropertiesId_CharactorAttack_Base),
+                PropertiesBasicDefence = (int)GetBasicPropertiesById(EllaLio.ConfigData.PropertiesId.PropertiesId_CharactorDefence_Base),
+                PropertiesBasicDrive = (int)GetBasicPropertiesById(EllaLio.ConfigData.PropertiesId.PropertiesId_CharactorDrive_Base),
+                PropertiesBasicElectron = (int)GetBasicPropertiesById(EllaLio.ConfigData.PropertiesId.PropertiesId_CharactorElectron_Base),
             };
         }
 

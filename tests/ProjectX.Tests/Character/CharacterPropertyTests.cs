@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Reflection;
+using System.Threading;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using GameServer;
+using Xunit;
+
+namespace ProjectX.Tests.Character
+{
+    /// <summary>
+    /// The character window's property points as CharacterPropertyAddUITask spends them, through
+    /// its net task and the player context against the stand-in server: a new character holds the
+    /// free points of its level, more than are free is refused with the client's code and nothing
+    /// is spent, and points within them move into the properties on both sides.
+    /// </summary>
+    [Collection("GameManager")]
+    public class CharacterPropertyTests : IDisposable
+    {
+        private static readonly FieldInfo GameManagerInstance = typeof(GameManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
+
+        private readonly GameServerHost m_server;
+        private readonly GameManager m_previousGameManager;
+        private readonly ProjectXGameManager m_gameManager;
+        private readonly ProjectXPlayerContext m_ctx;
+
+        public CharacterPropertyTests()
+        {
+            m_server = new GameServerHost(new ServerSettings { TcpPort = 0, HttpPort = 0 }, null);
+            m_server.Start();
+            m_previousGameManager = GameManager.Instance;
+            GameManagerInstance.SetValue(null, null);
+            m_gameManager = GameManager.CreateAndInitGameManager<ProjectXGameManager>();
+            var indexing = ResourceManager.Instance.StartAssetBundleManifestLoading(ok => Assert.True(ok));
+            while (indexing.MoveNext())
+            {
+            }
+            bool? loaded = null;
+            Assert.True(m_gameManager.StartLoadConfigData(ret => loaded = ret, null));
+            for (var i = 0; loaded == null && i < 100000; i++)
+            {
+                ResourceManager.Instance.Tick();
+            }
+            Assert.True(loaded);
+            m_ctx = (ProjectXPlayerContext)m_gameManager.PlayerContext;
+        }
+
+        public void Dispose()
+        {
+            TaskManager.Instance.StopAllTasks();
+            m_ctx.CloseGameServerConnection();
+            m_server.Stop();
+            GameManagerInstance.SetValue(null, m_previousGameManager);
+        }
+
+        [Fact]
+        public void FreePointsAreSpentOnTwoPropertiesAndMoreThanAreFreeIsRefused()
+        {
+            int? authResult = null;
+            m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
+            Assert.True(m_ctx.StartGameAuthLogin("127.0.0.1", m_server.TcpPort, PlayerContextBase.CreateFakeAuthToken("pilot", "pw"), "en", 0, 0));
+            Tick(() => authResult != null);
+            int? sessionResult = null;
+            m_ctx.EventOnLoginBySessionTokenAck += result => sessionResult = result;
+            Assert.True(m_ctx.StartGameSessionLogin());
+            Tick(() => sessionResult != null);
+            Run(new PlayerInfoInitReqNetTask(true));
+            var create = new CreateCharactorReqNetTask("Ada Vance", GrandFaction.GrandFaction_ECD, ProfessionType.ProfessionType_Engineer, 1, GenderType.GenderType_Female);
+            Run(create);
+            Assert.Equal(0, create.CreateCharactorResult);
+            m_ctx.InitDataSections();
+            Run(new PlayerInfoInitReqNetTask(false));
+
+            // The profession's start values and, at level 1 (the auto-add level of the config),
+            // LeveUpPropertiesFree4Add free points.
+            var properties = m_ctx.GetLBCharacterBasicProperties();
+            Assert.Equal(3, properties.GetFreeBasicProperties());
+            Assert.Equal(5f, properties.GetBasicPropertiesByCategory(PropertyCategory.PropertyCategory_Attack));
+
+            // Four points with three free: the server answers the client's code and spends none.
+            var tooMany = new CharBasicPropertiesAddReqNetTask(new List<int> { (int)BasicPropertyId.BasicPropertyId_Attack }, new List<int> { 4 });
+            Run(tooMany);
+            Assert.Equal(-160, tooMany.m_result);
+            Assert.Equal(3, properties.GetFreeBasicProperties());
+
+            // Two on weapons, one on defence: taken, and the client's logic block spends them.
+            var add = new CharBasicPropertiesAddReqNetTask(
+                new List<int> { (int)BasicPropertyId.BasicPropertyId_Attack, (int)BasicPropertyId.BasicPropertyId_Defense }, new List<int> { 2, 1 });
+            Run(add);
+            Assert.Equal(0, add.m_result);
+            Assert.Equal(0, properties.GetFreeBasicProperties());
+            Assert.Equal(7f, properties.GetBasicPropertiesByCategory(PropertyCategory.PropertyCategory_Attack));
+            Assert.Equal(6f, properties.GetBasicPropertiesByCategory(PropertyCategory.PropertyCategory_Defence));
+            // The server keeps them: the next init sends the section as it now stands.
+            m_ctx.InitDataSections();
+            Run(new PlayerInfoInitReqNetTask(false));
+            Assert.Equal(7f, m_ctx.GetLBCharacterBasicProperties().GetBasicPropertiesByCategory(PropertyCategory.PropertyCategory_Attack));
+        }
+
+        private void Run(NetWorkTransactionTask task)
+        {
+            var stopped = false;
+            task.EventOnStop += t => stopped = true;
+            Assert.True(task.Start());
+            Tick(() => stopped);
+            Assert.False(task.IsNetworkError);
+        }
+
+        private void Tick(Func<bool> done)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(clock.ElapsedMilliseconds < 10000, "the server did not answer");
+                UnityEngine.EngineLoop.RunFrame();
+                m_gameManager.Tick();
+                Thread.Sleep(5);
+            }
+        }
+    }
+}
