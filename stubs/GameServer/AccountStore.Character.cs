@@ -59,6 +59,29 @@ namespace GameServer
         }
 
         /// <summary>
+        /// CharBasicPropertiesClearReq by the client's rule (CheckClearBasicProperties): a
+        /// character below the auto-add level is refused, and the clear uses up one item of
+        /// PropertiesClearItemConfigId. The stand-in keeps no items for a character (it has no item
+        /// store), so it holds none and the clear is refused with the client's code for that.
+        /// </summary>
+        public int ClearBasicProperties(Account account)
+        {
+            lock (m_lock)
+            {
+                var character = account.Character;
+                if (character == null)
+                {
+                    return ErrorCode.ErrCodeUpdatePlayerInfoError;
+                }
+                if (character.Level < m_constants.Get(ConfigableConstId.ConfigableConstId_PropertiesAutoAddPlayerLevel))
+                {
+                    return ErrorCode.ErrCodePlayerBasicPropertyClearLevelError;
+                }
+                return ErrorCode.ErrCodePlayerBasicPropertyClearItemError;
+            }
+        }
+
+        /// <summary>
         /// The client's properties logic block over the server's character.
         /// </summary>
         private class CharacterBasicProperties : LogicBlockCharacterBasicPropertiesBase

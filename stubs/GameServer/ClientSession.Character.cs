@@ -79,5 +79,12 @@ namespace GameServer
             m_log(string.Format("{0}: FunctionOpenAnimationEndReq function {1}", m_name, req.FunctionType));
             Send(new FunctionOpenAnimationEndAck { FunctionType = req.FunctionType });
         }
+
+        private void OnCharBasicPropertiesClearReq()
+        {
+            var ack = new CharBasicPropertiesClearAck { Result = m_store.ClearBasicProperties(m_account) };
+            m_log(string.Format("{0}: CharBasicPropertiesClearReq -> {1}", m_name, ack.Result));
+            Send(ack);
+        }
 }
 }

@@ -159,6 +159,9 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_CharBasicPropertiesAddReq:
                     OnCharBasicPropertiesAddReq((CharBasicPropertiesAddReq)package.Msg);
                     return;
+                case LibClientProtoProvider.MsgId_CharBasicPropertiesClearReq:
+                    OnCharBasicPropertiesClearReq();
+                    return;
                 case LibClientProtoProvider.MsgId_FunctionOpenAnimationEndReq:
                     OnFunctionOpenAnimationEndReq((FunctionOpenAnimationEndReq)package.Msg);
                     return;

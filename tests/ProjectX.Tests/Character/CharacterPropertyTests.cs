@@ -21,7 +21,8 @@ namespace ProjectX.Tests.Character
     /// The character window's property points as CharacterPropertyAddUITask spends them, through
     /// its net task and the player context against the stand-in server: a new character holds the
     /// free points of its level, more than are free is refused with the client's code and nothing
-    /// is spent, and points within them move into the properties on both sides.
+    /// is spent, points within them move into the properties on both sides, and a clear without
+    /// its item is refused.
     /// </summary>
     [Collection("GameManager")]
     public class CharacterPropertyTests : IDisposable
@@ -63,7 +64,7 @@ namespace ProjectX.Tests.Character
         }
 
         [Fact]
-        public void FreePointsAreSpentOnTwoPropertiesAndMoreThanAreFreeIsRefused()
+        public void FreePointsAreSpentOnTwoPropertiesAndMoreThanAreFreeOrAClearWithoutItsItemIsRefused()
         {
             int? authResult = null;
             m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
@@ -100,6 +101,12 @@ namespace ProjectX.Tests.Character
             Assert.Equal(0, properties.GetFreeBasicProperties());
             Assert.Equal(7f, properties.GetBasicPropertiesByCategory(PropertyCategory.PropertyCategory_Attack));
             Assert.Equal(6f, properties.GetBasicPropertiesByCategory(PropertyCategory.PropertyCategory_Defence));
+            // CharacterClearPropertyPointsUITask: the clear uses up a reset item, which the character
+            // does not hold; refused with the client's code, nothing given back.
+            var clear = new CharBasicPropertiesClearReqNetTask();
+            Run(clear);
+            Assert.Equal(ErrorCode.ErrCodePlayerBasicPropertyClearItemError, clear.m_result);
+            Assert.Equal(0, properties.GetFreeBasicProperties());
             // The server keeps them: the next init sends the section as it now stands.
             m_ctx.InitDataSections();
             Run(new PlayerInfoInitReqNetTask(false));
