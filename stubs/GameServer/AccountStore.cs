@@ -312,6 +312,7 @@ namespace GameServer
                     });
                     account.Character.CurrShipInstanceId = m_lastShipInstanceId;
                 }
+                InitCharacterProperties(account.Character);
                 m_characterNames.Add(req.CharactorPlayerName);
                 return (int)CreateCharactorReq.CreateCharactorResult.OKResult;
             }

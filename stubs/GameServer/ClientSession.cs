@@ -156,6 +156,12 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_ResetCharactorInfoReq:
                     OnResetCharactorInfoReq((ResetCharactorInfoReq)package.Msg);
                     return;
+                case LibClientProtoProvider.MsgId_CharBasicPropertiesAddReq:
+                    OnCharBasicPropertiesAddReq((CharBasicPropertiesAddReq)package.Msg);
+                    return;
+                case LibClientProtoProvider.MsgId_CharBasicPropertiesClearReq:
+                    OnCharBasicPropertiesClearReq();
+                    return;
                 case LibClientProtoProvider.MsgId_FunctionOpenAnimationEndReq:
                     OnFunctionOpenAnimationEndReq((FunctionOpenAnimationEndReq)package.Msg);
                     return;
@@ -280,6 +286,7 @@ namespace GameServer
             SendUserGuideDataSection(req, character);
             SendIfStale(req.DSQuestVersion, character.QuestVersion, character.BuildQuestInfoNtf);
             SendStationScreenDataSections(req, character);
+            SendIfStale(req.DSChipSlotVersion, character.ChipSlotVersion, character.BuildChipNtf);
             Send(new PlayerInfoInitEndNtf());
             m_playerInfoInited = true;
         }
