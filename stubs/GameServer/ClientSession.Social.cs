@@ -1,5 +1,6 @@
 // Stand-in for the game server: the social messages (chat, mail, team, player info, ranking, relations).
 using System;
+using EllaLio.ConfigData;
 using EllaLio.LibClient;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.LibClient;
@@ -16,9 +17,24 @@ namespace GameServer
     ///   ChatInTeamReq -> ChatInTeamAck (no team: the client's -1402), ChatInTeamNtf to the team
     ///   ChatInWisperReq -> ChatInWisperAck (to oneself -1405, to no online player -1406),
     ///       ChatInWisperNtf to the sender and the player
+    /// Mail: the mailbox goes out as one mail data section page at the player info init (a new
+    /// character finds two system mails in it, one with an attachment):
+    ///   MailSetReadedReq -> MailSetReadedAck
+    ///   MailGetAttachmentReq -> MailGetAttachmentAck: the attachment moves into the item store
+    ///       (none left: the client's -1206)
+    ///   MailRemoveReq -> MailRemoveAck, with the game's own checks (LBStoredMail.CheckRemove:
+    ///       a mail that still holds its attachment -1203)
     /// </summary>
     public partial class ClientSession
     {
+        // The system mails a new character finds: a title, a text and the attachment, if any
+        // (an item of the shipped config: item type, config id, count).
+        private static readonly Tuple<string, string, int, int, int>[] WelcomeMails =
+        {
+            Tuple.Create("欢迎来到空间站", "指挥官，空间站为你准备了一些维修零件，请领取附件。", (int)StoreItemType.StoreItemType_Normal, 400101, 5),
+            Tuple.Create("星系通讯已开启", "你可以在聊天频道中与附近的指挥官交流。", 0, 0, 0),
+        };
+
         private bool HandleSocial(ReceivedPackage package)
         {
             switch (package.MsgId)
@@ -50,8 +66,136 @@ namespace GameServer
                         (info, content) => new ChatInWisperNtf { ChatInfo = info, ChatContent = content },
                         me => CheckWisper(me, wisper.DestGameUserId));
                     return true;
+                case LibClientProtoProvider.MsgId_MailSetReadedReq:
+                    OnMailSetReadedReq((MailSetReadedReq)package.Msg);
+                    return true;
+                case LibClientProtoProvider.MsgId_MailGetAttachmentReq:
+                    OnMailGetAttachmentReq((MailGetAttachmentReq)package.Msg);
+                    return true;
+                case LibClientProtoProvider.MsgId_MailRemoveReq:
+                    OnMailRemoveReq((MailRemoveReq)package.Msg, DateTime.Now);
+                    return true;
             }
             return false;
+        }
+
+        private static void AddSocialDSVersions(PlayerCharacter character, PlayerInfoInitAck ack)
+        {
+            if (character.MailVersion == 0)
+            {
+                // Sent a second apart, the first the newest.
+                var sendTime = DateTime.Now;
+                foreach (var mail in WelcomeMails)
+                {
+                    character.AddMail(BuildSystemMail(sendTime, mail.Item1, mail.Item2, mail.Item3, mail.Item4, mail.Item5));
+                    sendTime = sendTime.AddSeconds(-1);
+                }
+            }
+            ack.DSVersion.DSMailVersionList.Add((uint)character.MailVersion);
+            ack.MailDSCount = 1;
+        }
+
+        private void SendSocialDataSections(PlayerInfoInitReq req, PlayerCharacter character)
+        {
+            SendIfStale(req.DSMailVersionList.Count > 0 ? req.DSMailVersionList[0] : 0, character.MailVersion, character.BuildMailNtf);
+        }
+
+        private static ProMailInfo BuildSystemMail(DateTime now, string title, string content, int itemType, int configId, int count)
+        {
+            var mail = new ProMailInfo
+            {
+                MailType = (int)MailType.MailType_SysNormal,
+                DeleteType = (int)MailDeleteType.MailDeleteType_Manual,
+                Title = title,
+                Content = content,
+                SendTime = now.Ticks,
+                DisplayTime = now.Ticks,
+                TimeoutTime = DateTime.MaxValue.Ticks,
+                HasAttachment = count > 0,
+            };
+            if (count > 0)
+            {
+                mail.AttchmentList.Add(new ProItemInfo { ItemType = itemType, ConfigId = configId, Count = count });
+            }
+            return mail;
+        }
+
+        private void OnMailSetReadedReq(MailSetReadedReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var mail = character != null ? character.FindMail(req.StoredIndex) : null;
+            var ack = new MailSetReadedAck { StoredIndex = req.StoredIndex };
+            if (mail == null || mail.Deleted)
+            {
+                ack.Result = ErrorCode.ErrCodeMailStoredIndexError;
+            }
+            else
+            {
+                mail.MailInfo.IsReaded = true;
+                mail.Version++;
+                character.MailVersion++;
+            }
+            m_log(string.Format("{0}: MailSetReadedReq mail {1} -> {2}", m_name, req.StoredIndex, ack.Result));
+            Send(ack);
+        }
+
+        private void OnMailGetAttachmentReq(MailGetAttachmentReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var mail = character != null ? character.FindMail(req.StoredIndex) : null;
+            var ack = new MailGetAttachmentAck { StoredIndex = req.StoredIndex };
+            if (mail == null || mail.Deleted)
+            {
+                ack.Result = ErrorCode.ErrCodeMailStoredIndexError;
+            }
+            else if (!PlayerCharacter.ToLBStoredMail(mail).HasAttachementStillInMail())
+            {
+                ack.Result = ErrorCode.ErrCodeMailGetAttachmentHasNoAttachmentError;
+            }
+            else
+            {
+                foreach (var item in mail.MailInfo.AttchmentList)
+                {
+                    var slot = character.AddToItemStore(item);
+                    ack.StoreItemUpdateList.Add(new ProStoreItemUpdateInfo { Item = slot, ChangeValue = item.Count });
+                    m_log(string.Format("{0}: item {1} x{2} into the item store (slot {3}, now {4})", m_name, item.ConfigId, item.Count, slot.Index, slot.ItemInfo.Count));
+                }
+                mail.MailInfo.AttchmentList.Clear();
+                mail.Version++;
+                character.MailVersion++;
+            }
+            m_log(string.Format("{0}: MailGetAttachmentReq mail {1} -> {2}", m_name, req.StoredIndex, ack.Result));
+            Send(ack);
+        }
+
+        private void OnMailRemoveReq(MailRemoveReq req, DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new MailRemoveAck();
+            foreach (var index in req.StoredIndexList)
+            {
+                var mail = character != null ? character.FindMail(index) : null;
+                int result;
+                if (mail == null)
+                {
+                    result = ErrorCode.ErrCodeMailStoredIndexError;
+                }
+                else
+                {
+                    PlayerCharacter.ToLBStoredMail(mail).CheckRemove(out result, now);
+                }
+                if (result != 0)
+                {
+                    ack.Result = result;
+                    continue;
+                }
+                mail.Deleted = true;
+                mail.Version++;
+                character.MailVersion++;
+                ack.StoredIndexList.Add(index);
+            }
+            m_log(string.Format("{0}: MailRemoveReq mails [{1}] -> {2}, removed [{3}]", m_name, string.Join(",", req.StoredIndexList), ack.Result, string.Join(",", ack.StoredIndexList)));
+            Send(ack);
         }
 
         // Local chat reaches the players docked in the same station, or in space in the same

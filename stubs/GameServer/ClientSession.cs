@@ -254,6 +254,7 @@ namespace GameServer
             if (character != null)
             {
                 AddStationScreenDSVersions(ack.DSVersion);
+                AddSocialDSVersions(character, ack);
                 ack.PlayerBasicStaticInfo = character.BuildBasicStaticInfo(now, m_settings.DisconnectTimeoutMilliseconds);
                 ack.ShipHangarsDSCount = character.Ships.Count;
             }
@@ -276,6 +277,7 @@ namespace GameServer
             SendUserGuideDataSection(req, character);
             SendIfStale(req.DSQuestVersion, character.QuestVersion, character.BuildQuestInfoNtf);
             SendStationScreenDataSections(req, character);
+            SendSocialDataSections(req, character);
             Send(new PlayerInfoInitEndNtf());
             m_playerInfoInited = true;
         }

@@ -9,14 +9,9 @@ namespace ProjectX.Tests.Social
     /// channel reaches the server and comes back in its broadcast; the empty one is not sent.
     /// </summary>
     [Collection(GameStartTests.Name)]
-    public class ChatTests : IClassFixture<SocialInputRun>
+    public class ChatTests
     {
-        private readonly SocialInputRun m_run;
-
-        public ChatTests(SocialInputRun run)
-        {
-            m_run = run;
-        }
+        private readonly SocialInputRun m_run = SocialInputRun.Run;
 
         [Fact]
         public void MessagesInTwoChannelsComeBackInTheServersBroadcastAndTheEmptyOneIsNotSent()

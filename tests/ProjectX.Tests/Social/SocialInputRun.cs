@@ -16,17 +16,53 @@ namespace ProjectX.Tests.Social
     /// What the client and the server printed, and what the client's chat kept, are taken before
     /// the game quits.
     /// </summary>
-    public sealed class SocialInputRun : IDisposable
+    public sealed class SocialInputRun
     {
+        private static readonly Lazy<SocialInputRun> s_run = new Lazy<SocialInputRun>(() => new SocialInputRun());
+
+        // One run for all the social tests (they are in the start's collection, one at a time).
+        public static SocialInputRun Run
+        {
+            get { return s_run.Value; }
+        }
+
         public readonly List<string> ServerLog = new List<string>();
         public readonly List<string> ClientLog = new List<string>();
         public readonly Dictionary<ChatChannel, List<string>> ChatTexts = new Dictionary<ChatChannel, List<string>>();
+        // The mail screen: the first mail is opened, deleting it with its attachment is refused,
+        // the attachment is taken, and the mail deleted with the message box's confirm.
+        private static readonly string[] MailInput =
+        {
+            "wait 60",
+            "click \"3DSceneLayer/3DSceneLayer/MailListPanel/Scroll View/Viewport/Content/MailItem\"",
+            "wait 30",
+            "click 3DSceneLayer/3DSceneLayer/MailDetailPanel/ButtonGroup/DeleteButton",
+            "wait 30",
+            "click 3DSceneLayer/3DSceneLayer/MailDetailPanel/ButtonGroup/GetButton",
+            "wait 30",
+            "click 3DSceneLayer/3DSceneLayer/MailDetailPanel/ButtonGroup/DeleteButton",
+            "wait 30",
+            "click MsgBoxUILayer/MsgBoxUIPrefab/Buttons/ConfirmButton",
+            "wait 60",
+        };
+
+        public readonly bool MailInputDone;
+        public readonly string MailPending;
+        public readonly int MailCount;
+        public readonly int MailsLeft;
         public readonly bool InputDone;
         public readonly string Pending;
 
-        public SocialInputRun()
+        private SocialInputRun()
         {
             GameManager.Instance?.OnApplicationQuit();
+            // The server is new, and so is its character: the data sections the client cached
+            // from an earlier server's run (same user, same versions) are not its.
+            var cache = System.IO.Path.Combine(Application.persistentDataPath, "ServerDataSection");
+            if (System.IO.Directory.Exists(cache))
+            {
+                System.IO.Directory.Delete(cache, true);
+            }
             var server = new GameServerHost(new ServerSettings(), line => { lock (ServerLog) { ServerLog.Add(line); } });
             server.Start();
             Action<LogType, string> onLog = (type, text) => { lock (ClientLog) { ClientLog.Add(text); } };
@@ -50,7 +86,27 @@ namespace ProjectX.Tests.Social
                 }
                 InputDone = input.Done;
                 Pending = input.Pending;
-                var chat = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBChat() as LogicBlockChatClient;
+                // The station's menu, where the mail button is, does not open here (README): the
+                // mail screen is started as that button starts it, and driven by the user's input.
+                EllaLio.ProjectX.Runtime.UI.MailUITask.StartTask(new EllaLio.ZendaNex.Runtime.UI.UIIntent("SpaceStationUITask"), EllaLio.ProjectX.Runtime.UI.MailUITask.Mode.View);
+                var mailInput = System.IO.Path.GetTempFileName();
+                System.IO.File.WriteAllLines(mailInput, MailInput);
+                input = UnityHost.InputScript.Load(mailInput);
+                System.IO.File.Delete(mailInput);
+                clock.Restart();
+                while (clock.Elapsed.TotalSeconds < 60 && !input.Done)
+                {
+                    input.Step();
+                    EngineLoop.RunFrame();
+                    System.Threading.Thread.Sleep(1);
+                }
+                MailInputDone = input.Done;
+                MailPending = input.Pending;
+                var ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                var mails = (ctx.GetLBMail() as LogicBlockMailClient).GetMailList();
+                MailCount = mails.Count;
+                MailsLeft = mails.FindAll(mail => !mail.IsDeleted()).Count;
+                var chat = ctx.GetLBChat() as LogicBlockChatClient;
                 foreach (var channel in new[] { ChatChannel.Local, ChatChannel.SolarSystem })
                 {
                     ChatTexts[channel] = chat.GetChatInfoList(channel).ConvertAll(info => (info as ChatContentText)?.m_text);
@@ -63,10 +119,6 @@ namespace ProjectX.Tests.Social
                 EngineLoop.Broadcast("OnApplicationQuit");
                 server.Stop();
             }
-        }
-
-        public void Dispose()
-        {
         }
     }
 }

@@ -51,9 +51,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// These two paths begin with a space, unlike the other bindings. The buttons are wired by
         /// name in OnBindFiledsCompleted.
         /// </summary>
-        [AutoBind(" ./ButtonGroup/SendButton", AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./ButtonGroup/SendButton", AutoBindAttribute.InitState.NotInit, false)]
         public ButtonEx SendButton;
-        [AutoBind(" ./ButtonGroup/CancelButton", AutoBindAttribute.InitState.NotInit, false)]
+        [AutoBind("./ButtonGroup/CancelButton", AutoBindAttribute.InitState.NotInit, false)]
         public ButtonEx CancelButton;
 
         /// <summary>

@@ -207,7 +207,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             return CommonUIUtil.GetTemplateListItem(m_mailItemList, index, m_mailItemTemplate, m_mailItemRoot.transform, (item, itemIndex) =>
             {
-                item.ScrollItemCtrl.Init(this, true);
+                item.ScrollItemCtrl.Init(item.ScrollItemCtrl, true);
                 item.ScrollItemCtrl.ItemIndex = itemIndex;
                 item.ScrollItemCtrl.EventOnUIItemClick += OnMailItemClick;
                 item.RegToggleValueChangeEvent(OnMailItemSelectedChange);

@@ -478,6 +478,11 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             // "file.png@Name" is the sprite Name of an image, as the asset bundles hold an image's
             // sprites by name; an image asked for as a Sprite is its sprite named after the file.
             var subAssetIndex = path.IndexOf(SubAssetSeparator);
+            if (subAssetIndex >= 0 && Array.IndexOf(m_setting.ResourcesFolders, path.Substring(0, subAssetIndex)) >= 0)
+            {
+                // "<Resources folder>@<path>": the asset at that path in the Resources folder.
+                return LoadAssetImp(path.Substring(0, subAssetIndex) + "/" + path.Substring(subAssetIndex + 1), type, noErrlog);
+            }
             if (subAssetIndex >= 0)
             {
                 return LoadSpriteImp(path.Substring(0, subAssetIndex), path.Substring(subAssetIndex + 1), type, noErrlog);

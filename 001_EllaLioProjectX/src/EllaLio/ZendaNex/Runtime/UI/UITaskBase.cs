@@ -725,6 +725,12 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 }
                 else
                 {
+                    // "Create": the prefab's own controllers are made with the task's controller.
+                    var creater = ctrlDesc.m_createCtrlInstanceWithPrefab ? layer.LayerPrefabRoot.GetComponent<PrefabControllerCreater>() : null;
+                    if (creater != null)
+                    {
+                        creater.CreateAllControllers(true);
+                    }
                     var ctrl = PrefabControllerBase.AddControllerToGameObject(
                         layer.LayerPrefabRoot,
                         ctrlDesc.m_attachPath,
