@@ -264,6 +264,7 @@ namespace GameServer
             if (character != null)
             {
                 AddStationScreenDSVersions(ack.DSVersion);
+                AddSocialDSVersions(character, ack);
                 ack.PlayerBasicStaticInfo = character.BuildBasicStaticInfo(now, m_settings.DisconnectTimeoutMilliseconds);
                 ack.ShipHangarsDSCount = character.Ships.Count;
             }
@@ -287,6 +288,7 @@ namespace GameServer
             SendIfStale(req.DSQuestVersion, character.QuestVersion, character.BuildQuestInfoNtf);
             SendStationScreenDataSections(req, character);
             SendIfStale(req.DSChipSlotVersion, character.ChipSlotVersion, character.BuildChipNtf);
+            SendSocialDataSections(req, character);
             Send(new PlayerInfoInitEndNtf());
             m_playerInfoInited = true;
         }
