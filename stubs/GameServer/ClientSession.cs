@@ -76,6 +76,7 @@ namespace GameServer
                 m_nextHeartbeat = now + m_settings.HeartbeatInterval;
                 Send(new ServerHeartBeatNtf());
             }
+            SendDueAnnouncements(now);
         }
 
         /// <summary>
@@ -160,6 +161,10 @@ namespace GameServer
                     // The stand-in places no dynamic NPC talker in any station.
                     Send(new StationDynamicNpcTalkerStateAck());
                     return;
+            }
+            if (HandleSettings(package))
+            {
+                return;
             }
             m_log(string.Format("{0}: {1} has no answer in the stand-in", m_name, package.Msg.GetType().Name));
         }
@@ -303,6 +308,7 @@ namespace GameServer
             if (ack.Result == LoginResult.Ok)
             {
                 Send(new SpaceStationEnterNtf { SpaceStationId = character.SpaceStationId });
+                m_announcementsDue = DateTime.Now + AnnouncementDelay;
             }
         }
 

@@ -10,7 +10,7 @@ namespace GameServer
     /// <summary>
     /// Answers the URLs the client fetches during login (GameTXTConfig's keys; only the last path
     /// segment counts, so any folder in the configured URL works):
-    ///   .../serverInfo.txt       key=value lines for ServerInfoTxtConfig: serverStatus (1 normal),
+    ///   .../serverInfo.txt       key=value lines for ServerInfoTxtConfig: serverStatus (1 normal), GMUserList (*),
     ///                            LoginAgent_Android, TranslateServerUrl (chat translation: not
     ///                            answered here)
     ///   .../Announcements_XX.txt the login announcement (LoginUITask inserts "_" + localization
@@ -136,6 +136,8 @@ namespace GameServer
             var sb = new StringBuilder();
             sb.Append("// ").Append(m_settings.AnnouncementTitle).Append('\n');
             sb.Append("serverStatus=1\n");
+            // The stand-in is a development server: every user sees the GM panel.
+            sb.Append("GMUserList=*\n");
             sb.Append("LoginAgent_Android=").Append(BaseUrl).Append("LoginAgent").Append('\n');
             sb.Append("TranslateServerUrl=").Append(BaseUrl).Append("Translate").Append('\n');
             return sb.ToString();
@@ -161,6 +163,7 @@ namespace GameServer
             }
             sb.Append('\n');
             sb.Append("The server is open.\n");
+            sb.Append(string.Join("\n", ClientSession.Announcements)).Append('\n');
             sb.AppendFormat("Server time {0:yyyy-MM-dd HH:mm}. Accounts: {1}, online: {2}.\n", DateTime.Now, m_store.AccountCount, m_store.OnlineCount);
             return sb.ToString();
         }

@@ -21,8 +21,14 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected int m_normalWaitTime;
         protected int m_extraWaitTime;
         private LogOutBoxUIController m_mainCtrl;
-        private UITaskBase.LayerDesc[] m_layerDescArray;
-        private UITaskBase.UIControllerDesc[] m_uiCtrlDescArray;
+        private UITaskBase.LayerDesc[] m_layerDescArray = new UITaskBase.LayerDesc[]
+        {
+            new UITaskBase.LayerDesc { m_layerName = "LogOutBoxUILayer", m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/Common_ABS/LogOutBoxUIPrefab.prefab", m_isUILayer = true }
+        };
+        private UITaskBase.UIControllerDesc[] m_uiCtrlDescArray = new UITaskBase.UIControllerDesc[]
+        {
+            new UITaskBase.UIControllerDesc { m_attachLayerName = "LogOutBoxUILayer", m_attachPath = "./", m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.LogOutBoxUIController"), m_ctrlName = "LogOutBoxUIController" }
+        };
         private const string ExtraWaitTime = "ExtraWaitTime";
 
         public const string LogOutModeOfNormal = "LogOutModeOfNormal";

@@ -27,12 +27,34 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static MenuPanelInSpaceStationUITask StartByParent(string mode, Action redirectPipLineOnAllResReady)
         {
             var task = UIManager.Instance.StartUITask(
-                new UIIntent(TaskName, mode), false, false, redirectPipLineOnAllResReady) as MenuPanelInSpaceStationUITask;
+                new UIIntentCustom(TaskName, mode), false, false, redirectPipLineOnAllResReady) as MenuPanelInSpaceStationUITask;
             if (task == null)
             {
                 Debug.LogError("Start MenuPanelInSpaceStationUITask fail");
             }
             return task;
+        }
+
+        /// <summary>
+        /// Shows or hides the station's own bar (the base form would look for the in-space bar and
+        /// start it, which stops the station's tasks of the conflicting group). A bar that is not
+        /// running counts as hidden; with no bar to show, onEnd gets false.
+        /// </summary>
+        public new static void StartShowOrHideMenuPanel(Action<bool> onEnd, bool isShowMenuState, bool isImmediately = false)
+        {
+            var task = UIManager.Instance.FindUITaskWithName(TaskName, true) as MenuPanelInSpaceStationUITask;
+            if (task != null && isShowMenuState)
+            {
+                task.ShowMenuPanelImpl(isImmediately, onEnd);
+            }
+            else if (task != null && task.State == ZendaNex.Runtime.TaskNs.Task.TaskState.Running)
+            {
+                task.HideMenuPanelImpl(isImmediately, onEnd);
+            }
+            else if (onEnd != null)
+            {
+                onEnd(!isShowMenuState);
+            }
         }
     }
 }

@@ -765,6 +765,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 // The main layer sits at depth 1000 on z.
                 m_layerName = nameof(MainLayer), m_position = new Vector3(0,0,1000),
+                m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/Common_ABS/UserSettingPanel.prefab", m_isUILayer = true,
             }
         };
 

@@ -69,10 +69,12 @@ namespace EllaLio.ZendaNex.Runtime.Prefab
                 return;
             }
             m_isCreated = true;
+            // An instance copied from a template whose controllers were made already holds a copy
+            // of each; that copy is taken and bound rather than a second one added.
             foreach (var desc in m_ctrlDescList)
             {
                 var ctrl = PrefabControllerBase.AddControllerToGameObject(gameObject, desc.m_attachPath, desc.m_ctrlTypeDNName,
-                    desc.m_ctrlName, desc.m_luaModuleName);
+                    desc.m_ctrlName, desc.m_luaModuleName, dontCreate: true);
                 if (ctrl != null)
                 {
                     createdList.Add(ctrl);

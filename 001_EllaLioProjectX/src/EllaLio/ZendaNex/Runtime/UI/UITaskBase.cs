@@ -153,6 +153,12 @@ namespace EllaLio.ZendaNex.Runtime.UI
         protected virtual bool OnResume(UIIntent intent, Action<bool> onPipelineEnd)
         {
             m_currPipeLineCtx.m_isTaskResume = true;
+            // HideAllView popped the main layer at the pause; a resume that loads nothing new
+            // shows it again here.
+            if (MainLayer != null && MainLayer.State != SceneLayerBase.LayerState.InStack)
+            {
+                SceneManager.Instance.PushLayer(MainLayer);
+            }
             return StartUpdatePipeLine(
                 intent,
                 enableQueue: true,
