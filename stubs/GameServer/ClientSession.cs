@@ -76,6 +76,7 @@ namespace GameServer
                 m_nextHeartbeat = now + m_settings.HeartbeatInterval;
                 Send(new ServerHeartBeatNtf());
             }
+            SendDueAnnouncements(now);
         }
 
         /// <summary>
@@ -175,6 +176,10 @@ namespace GameServer
                 return;
             }
             if (HandleHangar(package))
+            {
+                return;
+            }
+            if (HandleSettings(package))
             {
                 return;
             }
@@ -323,6 +328,7 @@ namespace GameServer
             if (ack.Result == LoginResult.Ok)
             {
                 Send(new SpaceStationEnterNtf { SpaceStationId = character.SpaceStationId });
+                m_announcementsDue = DateTime.Now + AnnouncementDelay;
             }
         }
 
