@@ -18,7 +18,8 @@ namespace UnityHost
     ///                     an empty field
     ///   wait N            N frames pass with no input
     ///   show PATH [C.M]   prints the object's position, rotation and scale, or the value of member
-    ///                     M of its component of type C ("RawImage.uvRect"), as an inspector shows it
+    ///                     M of its component of type C ("RawImage.uvRect"), as an inspector shows it;
+    ///                     each active object at PATH (the copies of a list's template) in turn
     /// PATH is a GameObject name or the end of its path ("LoginPanel/EnterGameButton"), in double
     /// quotes when it holds spaces; a leading / anchors it at a scene root. Blank lines
     /// and lines starting with # are skipped.
@@ -87,7 +88,10 @@ namespace UnityHost
             if (go == null) return;
             if (a[0] == "show")
             {
-                Log("show " + PathOf(go) + " " + Show(go, a.Length > 2 ? a[2] : null));
+                foreach (var each in FindAllActive(a[1]))
+                {
+                    Log("show " + PathOf(each) + " " + Show(each, a.Length > 2 ? a[2] : null));
+                }
             }
             else if (a[0] == "click")
             {
@@ -142,15 +146,20 @@ namespace UnityHost
         /// <summary>The first active object whose name, or whose path's end, is <paramref name="path"/>.</summary>
         static GameObject FindActive(string path)
         {
+            foreach (var go in FindAllActive(path)) return go;
+            return null;
+        }
+
+        static IEnumerable<GameObject> FindAllActive(string path)
+        {
             var names = path.Trim('/').Split('/');
             foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>())
             {
                 var cur = t;
                 int i = names.Length - 1;
                 while (i >= 0 && cur != null && cur.name == names[i]) { cur = cur.parent; i--; }
-                if (i < 0 && (!path.StartsWith("/") || cur == null)) return t.gameObject;
+                if (i < 0 && (!path.StartsWith("/") || cur == null)) yield return t.gameObject;
             }
-            return null;
         }
 
         static string PathOf(GameObject go)

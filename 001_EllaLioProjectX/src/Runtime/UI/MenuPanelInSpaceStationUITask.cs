@@ -21,18 +21,41 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// Starts the station's menu bar in the mode (with or without the mother ship button). The
         /// station screen takes over the bar's pipeline once the bar's resources are loaded
-        /// (redirectPipLineOnAllResReady) and hands it back when the whole station is ready.
+        /// (redirectPipLineOnAllResReady) and hands it back when the whole station is ready. The
+        /// intent is a custom one: showing the bar again passes its immediate flag in it.
         /// Returns null and logs when the manager does not start it.
         /// </summary>
         public static MenuPanelInSpaceStationUITask StartByParent(string mode, Action redirectPipLineOnAllResReady)
         {
             var task = UIManager.Instance.StartUITask(
-                new UIIntent(TaskName, mode), false, false, redirectPipLineOnAllResReady) as MenuPanelInSpaceStationUITask;
+                new UIIntentCustom(TaskName, mode), false, false, redirectPipLineOnAllResReady) as MenuPanelInSpaceStationUITask;
             if (task == null)
             {
                 Debug.LogError("Start MenuPanelInSpaceStationUITask fail");
             }
             return task;
+        }
+
+        /// <summary>
+        /// Shows or hides the station's own bar, which the station screen started: the in-space
+        /// bar's form would start MenuPanelUITask, whose group stops the station's tasks. A bar
+        /// that is not running counts as hidden.
+        /// </summary>
+        public new static void StartShowOrHideMenuPanel(Action<bool> onEnd, bool isShowMenuState, bool isImmediately = false)
+        {
+            var task = UIManager.Instance.FindUITaskWithName(TaskName, true) as MenuPanelInSpaceStationUITask;
+            if (task != null && isShowMenuState)
+            {
+                task.ShowMenuPanelImpl(isImmediately, onEnd);
+            }
+            else if (task != null && task.State == ZendaNex.Runtime.TaskNs.Task.TaskState.Running)
+            {
+                task.HideMenuPanelImpl(isImmediately, onEnd);
+            }
+            else if (onEnd != null)
+            {
+                onEnd(!isShowMenuState);
+            }
         }
     }
 }
