@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime.UI;
+using GameServer;
+using ProjectX.Tests.Start;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace ProjectX.Tests.Hangar
+{
+    /// <summary>
+    /// README's hangar run: UnityHost with --input UnityHost/hangar.input, frame by frame, from the
+    /// login screen through the station's menu and mother ship screen into the hangar.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class HangarInputTests : IDisposable
+    {
+        private readonly GameServerHost m_server;
+        private readonly List<string> m_serverLog = new List<string>();
+
+        public HangarInputTests()
+        {
+            EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
+            m_server = new GameServerHost(new ServerSettings(), line => { lock (m_serverLog) { m_serverLog.Add(line); } });
+            m_server.Start();
+        }
+
+        public void Dispose()
+        {
+            EllaLio.ZendaNex.Runtime.TaskNs.TaskManager.Instance.StopAllTasks();
+            EngineLoop.Broadcast("OnApplicationQuit");
+            m_server.Stop();
+        }
+
+        [Fact]
+        public void TheHangarInputOpensTheHangarWithTheStarterShipAndItsProperties()
+        {
+            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
+            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "hangar.input")))
+            {
+                dir = dir.Parent;
+            }
+            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "hangar.input"));
+            var launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(typeof(ProjectXGameLauncher));
+
+            UITaskBase hangar = null;
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.Elapsed.TotalSeconds < 120 && !(input.Done && hangar != null && !hangar.IsAnyPipeLineRuning()))
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                // At UnityHost's pace (60 frames a second): the station's timed popups close in
+                // game time, and the input's waits count frames.
+                System.Threading.Thread.Sleep(16);
+                hangar = UIManager.Instance?.FindUITaskWithName(ShipHangarUITask.TaskName);
+            }
+
+            Assert.True(input.Done, input.Pending);
+            Assert.IsType<ShipHangarUITask>(hangar);
+            Assert.Equal(EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running, hangar.State);
+            // The list holds the starter ship (ConfigDataSpaceShipInfo 100101), selected: its
+            // info panel shows the name from the ship's row.
+            var shipName = EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
+                EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(100101).NameStrKey);
+            var root = "SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/";
+            Assert.Equal(shipName, GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText").GetComponent<Text>().text);
+            var listItems = GameObject.Find(root + "ShipListPanel").GetComponentsInChildren<HangarShipListItemUIController>();
+            Assert.Contains(listItems, item => item.GetComponentInChildren<Text>() != null && item.gameObject.activeInHierarchy);
+            lock (m_serverLog)
+            {
+                // The station's prepare reloaded the current ship's ammo.
+                Assert.Contains(m_serverLog, line => line.Contains("AutoReloadAmmoReq hangar 0 -> 0"));
+            }
+        }
+    }
+}
