@@ -36,7 +36,7 @@ namespace ProjectX.Tests.Hangar
         }
 
         [Fact]
-        public void TheHangarInputOpensTheHangarWithTheStarterShipAndItsProperties()
+        public void TheHangarInputOpensTheHangarWithTheStarterShipListedAndSelected()
         {
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "hangar.input")))
