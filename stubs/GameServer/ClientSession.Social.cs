@@ -83,7 +83,9 @@ namespace GameServer
         {
             if (character.MailVersion == 0)
             {
-                // Sent a second apart, the first the newest.
+                // Sent a second apart, the first the newest; the mailbox starts at a version no
+                // other character used, as the other sections do.
+                character.MailVersion = PlayerCharacter.NewFirstVersion();
                 var sendTime = DateTime.Now;
                 foreach (var mail in WelcomeMails)
                 {

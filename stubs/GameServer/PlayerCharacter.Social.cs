@@ -12,7 +12,7 @@ namespace GameServer
         // The mailbox, one slot a mail by stored index (a deleted mail keeps its slot), sent as
         // one mail data section page; the version moves on with each change.
         public readonly List<ProStoredMailInfo> Mails = new List<ProStoredMailInfo>();
-        public int MailVersion = NewFirstVersion();
+        public int MailVersion;
 
         public void AddMail(ProMailInfo mail)
         {
