@@ -12,7 +12,9 @@ namespace UnityHost
     /// event system would. One action a line, done in order, each once its object is in the scene,
     /// active (and, for a control, interactable); at most one action a frame:
     ///   click PATH        a pointer press and click on the object (down, up, click through
-    ///                     ExecuteEvents, to the nearest handler up the hierarchy)
+    ///                     ExecuteEvents, to the nearest handler up the hierarchy); an object of
+    ///                     a 3D scene (a collider, no handler of its own) is tapped where its
+    ///                     scene's camera shows it, and the tap goes to that camera's handlers
     ///   text PATH [TEXT]  the user types TEXT into the object's InputField (focus, the text with its
     ///                     onValueChanged, then the end of the edit with its onEndEdit); no TEXT types
     ///                     an empty field
@@ -103,6 +105,19 @@ namespace UnityHost
         static void Click(GameObject go)
         {
             var eventData = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
+            var collider = go.GetComponent<Collider>();
+            if (collider != null && ExecuteEvents.GetEventHandler<IPointerClickHandler>(go) == null)
+            {
+                // The scene's camera: the nearest one under the object's ancestors.
+                for (var t = go.transform.parent; t != null; t = t.parent)
+                {
+                    var camera = t.GetComponentInChildren<Camera>();
+                    if (camera == null) continue;
+                    eventData.position = camera.WorldToScreenPoint(collider.bounds.center);
+                    go = camera.gameObject;
+                    break;
+                }
+            }
             var pressed = ExecuteEvents.ExecuteHierarchy(go, eventData, ExecuteEvents.pointerDownHandler);
             if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(pressed ?? go);
             ExecuteEvents.ExecuteHierarchy(go, eventData, ExecuteEvents.pointerUpHandler);

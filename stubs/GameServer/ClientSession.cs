@@ -71,6 +71,7 @@ namespace GameServer
                     m_log(string.Format("{0}: message {1} failed: {2}", m_name, package.MsgId, e));
                 }
             }
+            TickFlight(now);
             if (!IsClosed && m_account != null && now >= m_nextHeartbeat)
             {
                 m_nextHeartbeat = now + m_settings.HeartbeatInterval;
@@ -155,6 +156,9 @@ namespace GameServer
                     return;
                 case LibClientProtoProvider.MsgId_ResetCharactorInfoReq:
                     OnResetCharactorInfoReq((ResetCharactorInfoReq)package.Msg);
+                    return;
+                case LibClientProtoProvider.MsgId_SpaceStationLeaveForCelestialReq:
+                    OnSpaceStationLeaveForCelestialReq((SpaceStationLeaveForCelestialReq)package.Msg, now);
                     return;
                 case LibClientProtoProvider.MsgId_StationDynamicNpcTalkerStateReq:
                     // The stand-in places no dynamic NPC talker in any station.

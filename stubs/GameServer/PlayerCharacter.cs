@@ -121,6 +121,7 @@ namespace GameServer
                 BasedSpaceStationId = SpaceStationId,
                 SolarSystemId = SolarSystemId,
                 IsInSpace = IsInSpace,
+                ShipInstanceId = CurrShipInstanceId,
                 Version = SpaceBasicVersion,
             };
         }

@@ -942,6 +942,10 @@ namespace EllaLio.ProjectX.PlayerContext
                         this.OnSpaceEnterNtf((SpaceEnterNtf) msg);
                         break;
 
+                    case 0x489:
+                        this.OnSpaceSelfEnterNtf((SpaceSelfEnterNtf) msg);
+                        break;
+
                     case 0x488:
                         this.OnSpaceObjectSyncNtfRecv((SpaceObjectSyncNtf) msg);
                         break;

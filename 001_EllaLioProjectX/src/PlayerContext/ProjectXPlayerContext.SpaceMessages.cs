@@ -2,6 +2,7 @@ using System;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;
 using UnityEngine;
 
@@ -30,6 +31,9 @@ namespace EllaLio.ProjectX.PlayerContext
         /// </summary>
         public event Action<int> EventOnSelfSpaceShipTeleportFailed;
 
+        // The last SpaceEnterNtf: the in-space values of the ship that SpaceSelfEnterNtf places.
+        private SpaceEnterNtf m_spaceEnterNtf;
+
         /// <summary>
         /// The ship is in space: the character takes the solar system and the ship, and a ship
         /// that comes out of a station leaves the station context behind.
@@ -37,6 +41,7 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnSpaceEnterNtf(SpaceEnterNtf ntf)
         {
             bool isLeaveStation = !m_lbCharacter.IsInSpace();
+            m_spaceEnterNtf = ntf;
             Debug.Log(string.Format("OnSpaceEnterNtf SolarSystemId:{0} ShipInstanceId:{1} isLeaveStation:{2}", ntf.SolarySystemId, ntf.ShipInstanceId, isLeaveStation));
             if (isLeaveStation)
             {
@@ -48,6 +53,41 @@ namespace EllaLio.ProjectX.PlayerContext
             m_lbCharacter.UpdateSolarSystemId(ntf.SolarySystemId);
             m_lbCharacter.UpdateCurrShipInstanceId(ntf.ShipInstanceId);
             EventOnSpaceEnterNtf?.Invoke(isLeaveStation);
+        }
+
+        /// <summary>
+        /// The player's own ship appears in space: the client's copy of the solar system the
+        /// SpaceEnterNtf named is built at the server's time, and the ship in it from its hangar
+        /// data and that message's values, moving as the server's snapshot says.
+        /// </summary>
+        public void OnSpaceSelfEnterNtf(SpaceSelfEnterNtf ntf)
+        {
+            Debug.Log(string.Format("OnSpaceSelfEnterNtf ObjectId:{0} SolarSystemTime:{1}", ntf.ObjectId, ntf.SolarSystemTime));
+            ClearSolarSystemContext();
+            m_clientSolarSystem = CreateSolarSystem(CurrSolarSystemInfo, ntf.SolarSystemTime);
+            if (m_clientSolarSystem == null)
+            {
+                Debug.LogError(string.Format("OnSpaceSelfEnterNtf: solar system {0} can not be built", CurrSolarSystemId));
+                return;
+            }
+            var dc = new InSpaceSelfShipDataContainerDefault();
+            dc.Initialize(GetLBShipHangars().GetPlayerShipDCByInstanceId(m_spaceEnterNtf.ShipInstanceId), m_spaceEnterNtf);
+            var captain = new LBInSpaceShipPlayerCaptain(m_dsPlayerPropertiesBasic.m_propertiesBasicInfo, 0, 0, this,
+                GetLBCharacterPVP().GetReadOnlyPlayerPVPInfo(), GetLBCharacterFaction().GetFactionCreditMap(), 0, 0,
+                null, null);
+            m_selfShip = CreateSelfSpaceShip(dc, ntf.ObjectId, ntf.ShipSnapshot.Basic.Location, ntf.ShipSnapshot.Basic.Rotation, captain, this);
+            if (m_selfShip == null)
+            {
+                Debug.LogError(string.Format("OnSpaceSelfEnterNtf: ship {0} can not be built", m_spaceEnterNtf.ShipInstanceId));
+                return;
+            }
+            m_selfShip.OnServerSyncMoveState(CommonLogicUtil.Convert2SimSpaceShipStateSnapshot(ntf.ShipSnapshot), ntf.SolarSystemTime);
+            var diplomacy = GetLBDiplomacy() as LogicBlockDiplomacyClient;
+            if (diplomacy != null)
+            {
+                diplomacy.RegEventOnTargetEnterIFF(m_selfShip);
+                diplomacy.RegEventOnNeutralTargetChangeToEnemy(m_selfShip);
+            }
         }
 
         /// <summary>

@@ -5,5 +5,13 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class SpaceSelfEnterNtf
     {
+        [ProtoMember(1)]
+        public uint ObjectId { get; set; }
+
+        [ProtoMember(2)]
+        public uint SolarSystemTime { get; set; }
+
+        [ProtoMember(3)]
+        public ProShipMoveStateSnapshot ShipSnapshot { get; set; }
     }
 }

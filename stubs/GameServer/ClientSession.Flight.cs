@@ -1,0 +1,114 @@
+// Stand-in for the game server: a character's flight in space (leaving a station).
+using System;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+using EllaLio.ProjectX.SimSolarSystemNs;
+
+namespace GameServer
+{
+    /// <summary>
+    ///   SpaceStationLeaveForCelestialReq -> SpaceStationLeaveForCelestialAck; on success the
+    ///       ship is put out of the station into the solar system's simulation, and the client
+    ///       gets SpaceEnterNtf (the ship's values), SpaceObjectSyncNtf (the stations and gates
+    ///       it sees) and SpaceSelfEnterNtf (its object and move state)
+    /// </summary>
+    public partial class ClientSession
+    {
+        private FlightGalaxy m_flightGalaxy;
+
+        private FlightGalaxy Flight
+        {
+            get
+            {
+                if (m_flightGalaxy == null)
+                {
+                    m_flightGalaxy = m_store.GetFlightGalaxy(DateTime.Now, m_log);
+                }
+                return m_flightGalaxy;
+            }
+        }
+
+        private void TickFlight(DateTime now)
+        {
+            if (m_flightGalaxy == null)
+            {
+                return;
+            }
+            try
+            {
+                m_flightGalaxy.Tick(now);
+            }
+            catch (Exception e)
+            {
+                m_log(string.Format("{0}: flight tick failed: {1}", m_name, e));
+            }
+        }
+
+        private void OnSpaceStationLeaveForCelestialReq(SpaceStationLeaveForCelestialReq req, DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ship = character != null ? character.FindShip(req.ShipInstanceId) : null;
+            var system = character != null ? Flight.GetSolarSystem(character.SolarSystemId) : null;
+            var ack = new SpaceStationLeaveForCelestialAck();
+            uint stationObjId = 0;
+            if (ship == null)
+            {
+                ack.Result = ErrorCode.ErrCodeHangarShipInsIdWrong;
+            }
+            else if (character.IsInSpace || system == null || !system.StationObjIds.TryGetValue(character.SpaceStationId, out stationObjId))
+            {
+                ack.Result = ErrorCode.ErrCodeHangarShipStateErr;
+            }
+            SimSpaceShip simShip = null;
+            if (ack.Result == ErrorCode.OK)
+            {
+                Flight.Tick(now);
+                simShip = Flight.AddShip(system, ship.ConfigId, new ShipPoseRequest { m_type = ShipPoseRequest.ReqType.ByLeaveStation, m_objId = stationObjId },
+                    new FlightGalaxy.ShipEvents(line => m_log(string.Format("{0}: ship {1}: {2}", m_name, req.ShipInstanceId, line))));
+                if (simShip == null)
+                {
+                    ack.Result = ErrorCode.ErrCodeHangarShipStateErr;
+                }
+            }
+            m_log(string.Format("{0}: SpaceStationLeaveForCelestialReq ship {1} from station {2} -> {3}", m_name, req.ShipInstanceId, character != null ? character.SpaceStationId : 0, ack.Result));
+            Send(ack);
+            if (ack.Result != ErrorCode.OK)
+            {
+                return;
+            }
+            character.IsInSpace = true;
+            character.CurrShipInstanceId = ship.InstanceId;
+            character.SpaceShip = simShip;
+            character.SpaceBasicVersion++;
+            SendSpaceEnter(character, ship, system, now);
+        }
+
+        /// <summary>
+        /// The ship's values, what it sees and its own object, at the galaxy's time now.
+        /// </summary>
+        private void SendSpaceEnter(PlayerCharacter character, PlayerCharacter.HangarShip ship, FlightGalaxy.SolarSystem system, DateTime now)
+        {
+            var simShip = character.SpaceShip;
+            Send(new SpaceEnterNtf
+            {
+                SolarySystemId = character.SolarSystemId,
+                ShipInstanceId = ship.InstanceId,
+                Armor = simShip.GetConfInfo().ArmorMax,
+                Shield = simShip.GetConfInfo().ShieldMax,
+                Energy = simShip.GetConfInfo().EnergyMax,
+            });
+            var sync = new SpaceObjectSyncNtf();
+            sync.EnterList.AddRange(system.Celestials);
+            Send(sync);
+            var snapshot = (SimSpaceShipStateSnapshot)simShip.TakeSnapShotForViewSync();
+            Send(new SpaceSelfEnterNtf
+            {
+                ObjectId = simShip.SpaceObjId,
+                SolarSystemTime = Flight.CurrTime(now),
+                ShipSnapshot = CommonLogicUtil.Convert2ProShipMoveStateSnapshot(snapshot),
+            });
+            var location = simShip.Location;
+            m_log(string.Format("{0}: ship {1} in space in solar system {2} as object {3} at ({4:F0}, {5:F0}, {6:F0})", m_name, ship.InstanceId, character.SolarSystemId, simShip.SpaceObjId, location.x, location.y, location.z));
+        }
+    }
+}
