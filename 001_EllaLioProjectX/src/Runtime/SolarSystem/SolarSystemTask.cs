@@ -36,7 +36,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         /// These readonly collections and delegates keep the same instance for the task's lifetime;
         /// clear them instead of reassigning.
         /// </summary>
-        private readonly Dictionary<uint, SpaceShipEffectBase> m_shipObjId2InteractionEffectDict;
+        private readonly Dictionary<uint, SpaceShipEffectBase> m_shipObjId2InteractionEffectDict = new Dictionary<uint, SpaceShipEffectBase>();
         private readonly Action<SpaceObjectControllerBase> m_updateSpaceObjectStateFromLogicDataAction;
         private readonly Action<SpaceObjectControllerBase> m_updateSpaceObjectHudFromLogicDataAction;
         protected MapSceneTaskBase.LayerDesc[] m_layerDescArray;
@@ -47,15 +47,15 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         private Random m_random;
 
         // auto hide
-        private readonly Dictionary<string, int> m_diableAutoHideCountDic;
+        private readonly Dictionary<string, int> m_diableAutoHideCountDic = new Dictionary<string, int>();
         private bool m_isUIHide;
         private DateTime m_autoHideTime;
         private int m_autoHideTimeInterval;
         private const string AutoHideQuestAccept = "QuestAccept";
 
         // bullets
-        protected Dictionary<uint, BulletMissileController[]> m_missileCtrlDict;
-        protected Dictionary<uint, BulletDroneController> m_droneCtrlDict;
+        protected Dictionary<uint, BulletMissileController[]> m_missileCtrlDict = new Dictionary<uint, BulletMissileController[]>();
+        protected Dictionary<uint, BulletDroneController> m_droneCtrlDict = new Dictionary<uint, BulletDroneController>();
         protected Action<object> m_onMissileDestoryAction;
 
         // camera
@@ -97,10 +97,10 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         protected Vector3D m_currCenterGridLocation;
 
         // hud
-        private Dictionary<int, string> m_spaceStationId2NameDic;
-        private Dictionary<int, string> m_starGateId2NameDic;
-        private Dictionary<int, string> m_plantId2NameDic;
-        private Dictionary<uint, string> m_globalSceneId2NameDict;
+        private Dictionary<int, string> m_spaceStationId2NameDic = new Dictionary<int, string>();
+        private Dictionary<int, string> m_starGateId2NameDic = new Dictionary<int, string>();
+        private Dictionary<int, string> m_plantId2NameDic = new Dictionary<int, string>();
+        private Dictionary<uint, string> m_globalSceneId2NameDict = new Dictionary<uint, string>();
         private string m_solarSystemName;
         /// <summary>
         /// HUD contents are refreshed at most every 0.5 seconds.
@@ -127,12 +127,12 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         private QuestAcceptDialogUITask m_questAcceptDialogUITask;
 
         // queued sync events
-        protected List<QueueSyncEvent> m_queueSyncEventList;
+        protected List<QueueSyncEvent> m_queueSyncEventList = new List<QueueSyncEvent>();
         /// <summary>
         /// Entries are collected here and removed from m_queueSyncEventList afterwards, so that
         /// list is not modified while it is being iterated.
         /// </summary>
-        protected List<QueueSyncEvent> m_removeQueueSyncEventList;
+        protected List<QueueSyncEvent> m_removeQueueSyncEventList = new List<QueueSyncEvent>();
         protected DateTime m_queueSyncEventTickOutTime;
         /// <summary>
         /// Queued sync events are processed in 0.3 s steps rather than every frame.
@@ -140,7 +140,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         protected const float QueueSyncEventTickDelayTime = 0.3f;
 
         // scene animation
-        protected List<SceneCameraAnimationInfoNtf> m_cachedSceneCameraAnimationInfoNtfList;
+        protected List<SceneCameraAnimationInfoNtf> m_cachedSceneCameraAnimationInfoNtfList = new List<SceneCameraAnimationInfoNtf>();
         protected SpaceSceneAnimationController m_currSceneAnimation;
         protected bool m_isSceneAnimationStarted;
         protected bool m_isAnySceneAnimationWaitForPlay;
