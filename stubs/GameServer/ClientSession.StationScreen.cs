@@ -1,4 +1,5 @@
 // Stand-in for the game server: the data sections the station screen reads, sent with the player info init.
+using System.Collections.Generic;
 using EllaLio.ProjectX.Protocol;
 
 namespace GameServer
@@ -29,7 +30,7 @@ namespace GameServer
 
         /// <summary>
         /// The sections whose version the client lacks: the functions the character has open
-        /// (none shows its open animation yet).
+        /// (those open from the start come with their open animation shown).
         /// </summary>
         private void SendStationScreenDataSections(PlayerInfoInitReq req, PlayerCharacter character)
         {
@@ -37,6 +38,8 @@ namespace GameServer
             {
                 var ntf = new DSFunctionOpenStateNtf { Version = FunctionOpenStateVersion };
                 ntf.OpenState.AddRange(FunctionUnlocks.BuildOpenState(character.QuestCompletionSet));
+                // A function open from the start (no unlock quest) has no unlock to play.
+                ntf.OpenAnimation.AddRange(FunctionUnlocks.BuildOpenState(new List<ulong>()));
                 Send(ntf);
             }
         }

@@ -156,6 +156,15 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_ResetCharactorInfoReq:
                     OnResetCharactorInfoReq((ResetCharactorInfoReq)package.Msg);
                     return;
+                case LibClientProtoProvider.MsgId_QuestAcceptReq:
+                    OnQuestAcceptReq((QuestAcceptReq)package.Msg, now);
+                    return;
+                case LibClientProtoProvider.MsgId_NpcDialogQuestCommitItemReq:
+                    OnNpcDialogQuestCommitItemReq((NpcDialogQuestCommitItemReq)package.Msg);
+                    return;
+                case LibClientProtoProvider.MsgId_QuestCompleteConfirmReq:
+                    OnQuestCompleteConfirmReq((QuestCompleteConfirmReq)package.Msg);
+                    return;
                 case LibClientProtoProvider.MsgId_StationDynamicNpcTalkerStateReq:
                     // The stand-in places no dynamic NPC talker in any station.
                     Send(new StationDynamicNpcTalkerStateAck());
@@ -267,6 +276,7 @@ namespace GameServer
                 SendIfStale(held, ship.Version, () => character.BuildHangarNtf(ship));
             }
             SendUserGuideDataSection(req, character);
+            OfferQuests(character);
             SendIfStale(req.DSQuestVersion, character.QuestVersion, character.BuildQuestInfoNtf);
             SendStationScreenDataSections(req, character);
             Send(new PlayerInfoInitEndNtf());

@@ -180,6 +180,8 @@ namespace GameServer
                 Version = QuestVersion,
             };
             ntf.QuestCompletionSet.AddRange(QuestCompletionSet);
+            ntf.ProcessingList.AddRange(QuestProcessingList);
+            ntf.WaitForAcceptList.AddRange(QuestWaitForAcceptList);
             return ntf;
         }
 

@@ -27,12 +27,34 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static MenuPanelInSpaceStationUITask StartByParent(string mode, Action redirectPipLineOnAllResReady)
         {
             var task = UIManager.Instance.StartUITask(
-                new UIIntent(TaskName, mode), false, false, redirectPipLineOnAllResReady) as MenuPanelInSpaceStationUITask;
+                new UIIntentCustom(TaskName, mode), false, false, redirectPipLineOnAllResReady) as MenuPanelInSpaceStationUITask;
             if (task == null)
             {
                 Debug.LogError("Start MenuPanelInSpaceStationUITask fail");
             }
             return task;
+        }
+
+        /// <summary>
+        /// Shows or hides the station's own menu bar (the one StartByParent started), as
+        /// MenuPanelUITask.StartShowOrHideMenuPanel does for the in-space one. A bar that is not
+        /// running counts as hidden; onEnd then gets true at once.
+        /// </summary>
+        public new static void StartShowOrHideMenuPanel(Action<bool> onEnd, bool isShow, bool isImmediately = false)
+        {
+            var task = UIManager.Instance.FindUITaskWithName(TaskName, true) as MenuPanelInSpaceStationUITask;
+            if (task != null && isShow)
+            {
+                task.ShowMenuPanelImpl(isImmediately, onEnd);
+            }
+            else if (task != null && task.State == ZendaNex.Runtime.TaskNs.Task.TaskState.Running)
+            {
+                task.HideMenuPanelImpl(isImmediately, onEnd);
+            }
+            else if (onEnd != null)
+            {
+                onEnd(true);
+            }
         }
     }
 }

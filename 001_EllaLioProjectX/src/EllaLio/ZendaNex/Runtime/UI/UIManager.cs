@@ -129,10 +129,11 @@ namespace EllaLio.ZendaNex.Runtime.UI
         /// <summary>
         /// Starts the task that the intent names, resumes it if it is paused, or gives a running
         /// task the new intent. With pushIntentToStack the intent goes on the return stack and the
-        /// task of the intent below it is paused; clearIntentStack empties the stack first.
-        /// onLoadAllResCompleted, if given, takes over the task's pipeline once its resources are
-        /// loaded (the task goes on at ReturnFromRedirectPipLineOnLoadAllResCompleted). Returns the
-        /// task, or null when it can not be started.
+        /// task of the intent below it is paused (not while a task is starting); clearIntentStack
+        /// empties the stack first. onLoadAllResCompleted, if given, takes over the task's pipeline
+        /// once its resources are loaded (the task goes on at
+        /// ReturnFromRedirectPipLineOnLoadAllResCompleted). Returns the task, or null when it can
+        /// not be started.
         /// </summary>
         public UITaskBase StartUITask(UIIntent intent, bool pushIntentToStack = false, bool clearIntentStack = false,
             Action onLoadAllResCompleted = null, Action<bool> onPipeLinePushing = null)
@@ -218,7 +219,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
             if (!isContinuePreTaskState && m_uiIntentStack.Count > 0)
             {
                 var top = m_uiIntentStack[m_uiIntentStack.Count - 1];
-                if (top.TargetTaskName != intent.TargetTaskName)
+                if (top.TargetTaskName != intent.TargetTaskName && m_startingTasks.Count == 0)
                 {
                     PauseUITask(top.TargetTaskName);
                 }
@@ -555,9 +556,21 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 case Task.TaskState.Paused:
                     return task.Resume(intent, onPipelineEnd);
                 default:
-                    return task.Start(intent, onPipelineEnd);
+                    m_startingTasks.Add(task);
+                    try
+                    {
+                        return task.Start(intent, onPipelineEnd);
+                    }
+                    finally
+                    {
+                        m_startingTasks.Remove(task);
+                    }
             }
         }
+
+        // The tasks whose start is running: the panels a task starts on the stack while it starts
+        // (ActionPlanManagerUITask's tabs) pause neither it nor each other.
+        private readonly List<UITaskBase> m_startingTasks = new List<UITaskBase>();
 
         private void PushIntentToStack(UIIntent intent)
         {
@@ -568,7 +581,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 {
                     return;
                 }
-                if (top.TargetTaskName != intent.TargetTaskName)
+                if (top.TargetTaskName != intent.TargetTaskName && m_startingTasks.Count == 0)
                 {
                     PauseUITask(top.TargetTaskName);
                 }

@@ -1,0 +1,241 @@
+// Stand-in for the game server: the quest requests of one client connection.
+using System;
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Quests, from ConfigDataQuestInfo of the data the client ships:
+    ///   PlayerInfoInitReq: a character's first init offers it every quest of the config that it
+    ///       has neither completed nor in progress and whose accept level it has (the wait list
+    ///       of DSQuestInfoNtf)
+    ///   QuestAcceptReq -> QuestAcceptAck with the quest in progress; the goals the server counts
+    ///       (the level) are counted at once, and a quest whose goals are all met is followed by
+    ///       QuestCompleteWaitNtf
+    ///   NpcDialogQuestCommitItemReq -> the items the goal asks leave the character's store
+    ///       (StoreItemUpdateNtf), QuestCompleteCondParamUpdateNtf, QuestCompleteWaitNtf when all
+    ///       goals are met, NpcDialogQuestCommitItemAck; ErrCodeQuestCommitItemError without them
+    ///   QuestCompleteConfirmReq -> QuestCompleteConfirmAck with the rewards: currency and
+    ///       experience (DSPlayerLevelMiscNtf), items into the store (StoreItemUpdateNtf)
+    /// Every change moves the quest section's version on, so a later login gets it again.
+    /// </summary>
+    public partial class ClientSession
+    {
+        private Dictionary<int, ConfigDataQuestInfo> m_questConfigs;
+
+        private Dictionary<int, ConfigDataQuestInfo> QuestConfigs
+        {
+            get
+            {
+                if (m_questConfigs == null)
+                {
+                    m_questConfigs = new Dictionary<int, ConfigDataQuestInfo>();
+                    foreach (var row in ConfigDataFiles.ReadRows<ConfigDataQuestInfo>(m_settings.FindDataRoot(), "ConfigDataQuestInfo.asset", m_log))
+                    {
+                        m_questConfigs[row.ID] = row;
+                    }
+                }
+                return m_questConfigs;
+            }
+        }
+
+        private void OfferQuests(PlayerCharacter character)
+        {
+            if (character.QuestsOffered)
+            {
+                return;
+            }
+            character.QuestsOffered = true;
+            var ids = new List<int>(QuestConfigs.Keys);
+            ids.Sort();
+            foreach (var id in ids)
+            {
+                var conf = QuestConfigs[id];
+                if (!character.IsQuestCompleted(id) && !character.QuestProcessingList.Exists(q => q.QuestId == id) && character.Level >= conf.Level)
+                {
+                    // Level 0 and no solar system: the quest as its config has it.
+                    character.QuestWaitForAcceptList.Add(new ProQuestWaitForAcceptInfo { QuestId = id, QuestFactionId = conf.DefaultFactionId });
+                }
+            }
+            character.QuestVersion++;
+        }
+
+        private void OnQuestAcceptReq(QuestAcceptReq req, DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new QuestAcceptAck();
+            ConfigDataQuestInfo conf;
+            var offer = character.QuestWaitForAcceptList.Find(q => q.QuestId == req.QuestId);
+            if (!QuestConfigs.TryGetValue(req.QuestId, out conf))
+            {
+                ack.Result = ErrorCode.ErrCodeQuestUnAcceptAbleError;
+            }
+            else if (character.IsQuestCompleted(req.QuestId))
+            {
+                ack.Result = ErrorCode.ErrCodeQuestAcceptAlreadyCompleteError;
+            }
+            else if (!conf.MultiAccept && character.QuestProcessingList.Exists(q => q.QuestId == req.QuestId))
+            {
+                ack.Result = ErrorCode.ErrCodeQuestAcceptSameIdInProcessError;
+            }
+            else if (offer == null)
+            {
+                ack.Result = ErrorCode.ErrCodeQuestUnAcceptAbleError;
+            }
+            else
+            {
+                var quest = new ProQuestProcessingInfo
+                {
+                    InstanceId = ++character.LastQuestInstanceId,
+                    QuestId = req.QuestId,
+                    Level = offer.QuestLevel != 0 ? offer.QuestLevel : conf.Level,
+                    QuestFactionId = offer.QuestFactionId,
+                    SceneSolarSystemId = req.SceneSolarSystemId,
+                    AcceptTime = now.Ticks,
+                    QuestSrcType = (int)QuestSrcType.Common,
+                };
+                foreach (var cond in conf.CompleteCondList)
+                {
+                    quest.CompleteCondParamList.Add(character.CountQuestCond(cond));
+                }
+                quest.CompletedWaitConfirm = AreQuestCondsMet(conf, quest);
+                character.QuestWaitForAcceptList.Remove(offer);
+                character.QuestProcessingList.Add(quest);
+                character.QuestVersion++;
+                ack.QuestInfo = quest;
+            }
+            m_log(string.Format("{0}: QuestAcceptReq quest {1} -> {2}{3}", m_name, req.QuestId, ack.Result,
+                ack.QuestInfo != null ? string.Format(", instance {0}, goals {1}", ack.QuestInfo.InstanceId, string.Join("/", ack.QuestInfo.CompleteCondParamList)) : ""));
+            Send(ack);
+            if (ack.QuestInfo != null && ack.QuestInfo.CompletedWaitConfirm)
+            {
+                Send(new QuestCompleteWaitNtf { QuestInstanceId = ack.QuestInfo.InstanceId });
+            }
+        }
+
+        private void OnNpcDialogQuestCommitItemReq(NpcDialogQuestCommitItemReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new NpcDialogQuestCommitItemAck { QuestInstanceId = req.QuestInstanceId };
+            var quest = character.FindProcessingQuest(req.QuestInstanceId);
+            ConfigDataQuestInfo conf = null;
+            QuestCompleteCondInfo cond = null;
+            if (quest == null || !QuestConfigs.TryGetValue(quest.QuestId, out conf))
+            {
+                ack.Result = ErrorCode.ErrCodeQuestProcessingCheckError;
+            }
+            else if (req.QuestCondIndex < 0 || req.QuestCondIndex >= conf.CompleteCondList.Count)
+            {
+                ack.Result = ErrorCode.ErrCodeQuestCompleteCondIndexCheckError;
+            }
+            else if ((cond = conf.CompleteCondList[req.QuestCondIndex]).CondType != QuestCompleteCondType.QuestCompleteCondType_CommitItem)
+            {
+                ack.Result = ErrorCode.ErrCodeQuestCompleteCondTypeCheckError;
+            }
+            else if (character.GetItemCount((StoreItemType)cond.P1, cond.P2) < cond.P3)
+            {
+                ack.Result = ErrorCode.ErrCodeQuestCommitItemError;
+            }
+            m_log(string.Format("{0}: NpcDialogQuestCommitItemReq instance {1} goal {2} -> {3}", m_name, req.QuestInstanceId, req.QuestCondIndex, ack.Result));
+            if (ack.Result == 0)
+            {
+                SendItemUpdates(character.ChangeItemCount((StoreItemType)cond.P1, cond.P2, -cond.P3));
+                quest.CompleteCondParamList[req.QuestCondIndex] = cond.P3;
+                character.QuestVersion++;
+                Send(new QuestCompleteCondParamUpdateNtf { QuestInstanceId = quest.InstanceId, CondIndex = req.QuestCondIndex, Param = cond.P3 });
+                if (!quest.CompletedWaitConfirm && AreQuestCondsMet(conf, quest))
+                {
+                    quest.CompletedWaitConfirm = true;
+                    Send(new QuestCompleteWaitNtf { QuestInstanceId = quest.InstanceId });
+                }
+            }
+            Send(ack);
+        }
+
+        private void OnQuestCompleteConfirmReq(QuestCompleteConfirmReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new QuestCompleteConfirmAck { QuestInstanceId = req.QuestInstanceId };
+            var quest = character.FindProcessingQuest(req.QuestInstanceId);
+            ConfigDataQuestInfo conf = null;
+            if (quest == null || !QuestConfigs.TryGetValue(quest.QuestId, out conf))
+            {
+                ack.Result = ErrorCode.ErrCodeQuestProcessingCheckError;
+            }
+            else if (!quest.CompletedWaitConfirm)
+            {
+                ack.Result = ErrorCode.ErrCodeQuestNotWaitForComfireCheckError;
+            }
+            else
+            {
+                ack.QuestId = quest.QuestId;
+                character.QuestProcessingList.Remove(quest);
+                if ((conf.QuestFlag & (int)QuestFlag.QuestFlag_RecordComplete) != 0)
+                {
+                    character.SetQuestCompleted(quest.QuestId);
+                }
+                character.QuestVersion++;
+                foreach (var reward in conf.RewardList)
+                {
+                    var pro = new ProQuestRewardInfo { RewardType = (int)reward.RewardType };
+                    pro.RewardParamList.AddRange(new[] { reward.P1, reward.P2, reward.P3 });
+                    ack.RewardList.Add(pro);
+                }
+            }
+            m_log(string.Format("{0}: QuestCompleteConfirmReq instance {1} quest {2} -> {3}, {4} rewards", m_name, req.QuestInstanceId, ack.QuestId, ack.Result, ack.RewardList.Count));
+            if (ack.Result != 0)
+            {
+                Send(ack);
+                return;
+            }
+            // The client adds the experience and currency itself as it takes the ack; the items
+            // come with the store's notice.
+            var items = new List<ProStoreItemUpdateInfo>();
+            foreach (var reward in conf.RewardList)
+            {
+                switch (reward.RewardType)
+                {
+                    case QuestRewardType.QuestRewardType_Exp:
+                        character.ExpCurr += (uint)reward.P1;
+                        character.LevelMiscVersion++;
+                        break;
+                    case QuestRewardType.QuestRewardType_Currency:
+                        character.AddCurrency((CurrencyType)reward.P1, reward.P2);
+                        character.LevelMiscVersion++;
+                        break;
+                    case QuestRewardType.QuestRewardType_Item:
+                    case QuestRewardType.QuestRewardType_BindItem:
+                        items.AddRange(character.ChangeItemCount((StoreItemType)reward.P1, reward.P2, reward.P3));
+                        break;
+                }
+            }
+            Send(ack);
+            SendItemUpdates(items);
+        }
+
+        private void SendItemUpdates(List<ProStoreItemUpdateInfo> updates)
+        {
+            if (updates.Count > 0)
+            {
+                var ntf = new StoreItemUpdateNtf();
+                ntf.UpdateList.AddRange(updates);
+                Send(ntf);
+            }
+        }
+
+        private static bool AreQuestCondsMet(ConfigDataQuestInfo conf, ProQuestProcessingInfo quest)
+        {
+            for (var i = 0; i < conf.CompleteCondList.Count; i++)
+            {
+                if (!PlayerCharacter.IsQuestCondMet(conf.CompleteCondList[i], quest.CompleteCondParamList[i]))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+    }
+}

@@ -1,0 +1,61 @@
+// Stand-in for the game server: the quests a character is offered, has in progress and has completed.
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Protocol;
+
+namespace GameServer
+{
+    public partial class PlayerCharacter
+    {
+        // The quests offered and not taken yet, and those in progress, by instance id; instance
+        // ids count from 1 for each character. Offered once, at the character's first init.
+        public readonly List<ProQuestWaitForAcceptInfo> QuestWaitForAcceptList = new List<ProQuestWaitForAcceptInfo>();
+        public readonly List<ProQuestProcessingInfo> QuestProcessingList = new List<ProQuestProcessingInfo>();
+        public int LastQuestInstanceId;
+        public bool QuestsOffered;
+
+        public bool IsQuestCompleted(int questId)
+        {
+            return questId >= 0 && questId / 64 < QuestCompletionSet.Count && (QuestCompletionSet[questId / 64] & (1UL << (questId % 64))) != 0;
+        }
+
+        public void SetQuestCompleted(int questId)
+        {
+            while (QuestCompletionSet.Count <= questId / 64)
+            {
+                QuestCompletionSet.Add(0);
+            }
+            QuestCompletionSet[questId / 64] |= 1UL << (questId % 64);
+        }
+
+        public ProQuestProcessingInfo FindProcessingQuest(int instanceId)
+        {
+            return QuestProcessingList.Find(q => q.InstanceId == instanceId);
+        }
+
+        /// <summary>
+        /// The value the server counts for a goal of the quest: the character's level for a level
+        /// goal; 0 for the goals the client reports (an item handed in, a dialog, a kill ...).
+        /// </summary>
+        public int CountQuestCond(QuestCompleteCondInfo cond)
+        {
+            return cond.CondType == QuestCompleteCondType.QuestCompleteCondType_Level ? Level : 0;
+        }
+
+        /// <summary>
+        /// A goal is met once its count reaches its target (P1 for a level, P3 for items handed in).
+        /// </summary>
+        public static bool IsQuestCondMet(QuestCompleteCondInfo cond, int param)
+        {
+            switch (cond.CondType)
+            {
+                case QuestCompleteCondType.QuestCompleteCondType_Level:
+                    return param >= cond.P1;
+                case QuestCompleteCondType.QuestCompleteCondType_CommitItem:
+                    return param >= cond.P3;
+                default:
+                    return param > 0;
+            }
+        }
+    }
+}

@@ -1,0 +1,194 @@
+using System;
+using System.Diagnostics;
+using System.Reflection;
+using System.Threading;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
+using EllaLio.ZendaNex.Runtime.Resource;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using GameServer;
+using Xunit;
+
+namespace ProjectX.Tests.Quests
+{
+    /// <summary>
+    /// The quest list's jobs through the screens' own net tasks and helpers, against the stand-in
+    /// server: a new character is offered the config's quests, takes one from the list
+    /// (QuestUtilHelper.SendQuestAcceptNetReq, as the list's Contact button does), a quest whose
+    /// goal the server counts completes when the station confirms it
+    /// (QuestUtilHelper.ConfirmProcessingWaitConfirmQuests) and its rewards enter the stores, and
+    /// items are handed in (QuestCommitItemDialogNetTask) only when the store holds them.
+    /// </summary>
+    [Collection("GameManager")]
+    public class QuestTests : IDisposable
+    {
+        private const int SupplyRun = 28001;     // hand in two Repair Parts (400101)
+        private const int Orientation = 28002;   // reach level 1: three Repair Parts, 300 bind money
+        private const int RepairParts = 400101;
+
+        private static readonly FieldInfo GameManagerInstance = typeof(GameManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
+
+        private readonly GameServerHost m_server;
+        private readonly GameManager m_previousGameManager;
+        private readonly ProjectXGameManager m_gameManager;
+        private readonly ProjectXPlayerContext m_ctx;
+
+        public QuestTests()
+        {
+            m_server = new GameServerHost(new ServerSettings { TcpPort = 0, HttpPort = 0 }, null);
+            m_server.Start();
+            m_previousGameManager = GameManager.Instance;
+            GameManagerInstance.SetValue(null, null);
+            m_gameManager = GameManager.CreateAndInitGameManager<ProjectXGameManager>();
+            var indexing = ResourceManager.Instance.StartAssetBundleManifestLoading(ok => Assert.True(ok));
+            while (indexing.MoveNext())
+            {
+            }
+            bool? loaded = null;
+            Assert.True(m_gameManager.StartLoadConfigData(ret => loaded = ret, null));
+            for (var i = 0; loaded == null && i < 100000; i++)
+            {
+                ResourceManager.Instance.Tick();
+            }
+            Assert.True(loaded);
+            m_ctx = (ProjectXPlayerContext)m_gameManager.PlayerContext;
+            EnterWithNewCharacter();
+        }
+
+        public void Dispose()
+        {
+            TaskManager.Instance.StopAllTasks();
+            m_ctx.CloseGameServerConnection();
+            m_server.Stop();
+            GameManagerInstance.SetValue(null, m_previousGameManager);
+        }
+
+        [Fact]
+        public void TheListOffersTheQuestsAndTakesOne()
+        {
+            var lbQuest = m_ctx.GetLBQuest();
+            var offered = lbQuest.GetQuestWaitForAcceptList().ConvertAll(q => q.m_questId);
+            Assert.Contains(SupplyRun, offered);
+            Assert.Contains(Orientation, offered);
+
+            Assert.Equal(0, Accept(SupplyRun));
+            var quest = lbQuest.GetFirstProcessingQuestByConfigId(SupplyRun);
+            Assert.NotNull(quest);
+            Assert.False(quest.IsCompleteWaitConfirm());
+            Assert.False(lbQuest.IsQuestInWaitForAcceptList(SupplyRun));
+            // Taken once: the server refuses it again, and a quest it never offered.
+            Assert.Equal(ErrorCode.ErrCodeQuestAcceptSameIdInProcessError, AcceptById(SupplyRun));
+            Assert.Equal(ErrorCode.ErrCodeQuestUnAcceptAbleError, AcceptById(28999));
+        }
+
+        [Fact]
+        public void ACountedGoalCompletesAndItsRewardsEnterTheStores()
+        {
+            var lbQuest = m_ctx.GetLBQuest();
+            var moneyBefore = m_ctx.GetLBCharacter().GetBindMoney();
+            Assert.Equal(0, Accept(Orientation));
+            var quest = lbQuest.GetFirstProcessingQuestByConfigId(Orientation);
+            Tick(() => quest.IsCompleteWaitConfirm());
+
+            // The station's prepare confirms the quests whose goals are met.
+            int? confirmed = null;
+            m_ctx.EventOnQuestCompleteConfirmAck += (result, questId, rewards, noNotice) => confirmed = result;
+            QuestUtilHelper.ConfirmProcessingWaitConfirmQuests();
+            Tick(() => confirmed != null && m_ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, RepairParts) == 3);
+            Assert.Equal(0, confirmed);
+            Assert.Null(lbQuest.GetProcessingQuestByInstanceId(quest.GetInstanceId()));
+            Assert.Equal(moneyBefore + 300, m_ctx.GetLBCharacter().GetBindMoney());
+        }
+
+        [Fact]
+        public void ItemsAreHandedInOnlyWhenTheStoreHoldsThem()
+        {
+            Assert.Equal(0, Accept(SupplyRun));
+            var supply = m_ctx.GetLBQuest().GetFirstProcessingQuestByConfigId(SupplyRun);
+            // Nothing in the store yet: the server refuses the hand-in, and an unmet quest can not
+            // be confirmed.
+            Assert.Equal(ErrorCode.ErrCodeQuestCommitItemError, HandIn(supply.GetInstanceId()));
+            var confirm = new QuestCompleteComfirmReqTask(supply.GetInstanceId());
+            Run(confirm);
+            Assert.False(supply.IsCompleteWaitConfirm());
+
+            // The orientation's reward brings three Repair Parts; two are handed in.
+            Assert.Equal(0, Accept(Orientation));
+            Tick(() => m_ctx.GetLBQuest().GetFirstProcessingQuestByConfigId(Orientation).IsCompleteWaitConfirm());
+            QuestUtilHelper.ConfirmProcessingWaitConfirmQuests();
+            Tick(() => m_ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, RepairParts) == 3);
+            Assert.Equal(0, HandIn(supply.GetInstanceId()));
+            Tick(() => supply.IsCompleteWaitConfirm());
+            Assert.Equal(1, m_ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, RepairParts));
+        }
+
+        private int Accept(int questId)
+        {
+            var offer = m_ctx.GetLBQuest().GetQuestWaitForAcceptList().Find(q => q.m_questId == questId);
+            return offer != null ? Send(new UnAcceptedQuestUIInfo(offer)) : Send(new UnAcceptedQuestUIInfo(questId, m_ctx.GetLBQuest().GetQuestConfigData(questId), 1));
+        }
+
+        private int AcceptById(int questId)
+        {
+            var task = new QuestAcceptReqNetTask(questId, 0, 0, 1);
+            Run(task);
+            return task.AcceptQuestResult;
+        }
+
+        // The list's accept (QuestUtilHelper.SendQuestAcceptNetReq), its result.
+        private int Send(UnAcceptedQuestUIInfo info)
+        {
+            int? result = null;
+            QuestUtilHelper.SendQuestAcceptNetReq(info, (int res, int instanceId) => result = res);
+            Tick(() => result != null);
+            return result.Value;
+        }
+
+        private int HandIn(int questInstanceId)
+        {
+            var task = new QuestCommitItemDialogNetTask(questInstanceId, 0);
+            Run(task);
+            return task.ItemCommitResult;
+        }
+
+        // The login, character creation and world enter of the login screens' net tasks.
+        private void EnterWithNewCharacter()
+        {
+            int? authResult = null;
+            m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
+            Assert.True(m_ctx.StartGameAuthLogin("127.0.0.1", m_server.TcpPort, PlayerContextBase.CreateFakeAuthToken("questor", "pw"), "en", 0, 0));
+            Tick(() => authResult != null);
+            Run(new PlayerInfoInitReqNetTask(true));
+            Run(new CreateCharactorReqNetTask("Vera Quill", GrandFaction.GrandFaction_ECD, ProfessionType.ProfessionType_Engineer, 1, GenderType.GenderType_Female));
+            m_ctx.InitDataSections();
+            Run(new PlayerInfoInitReqNetTask(false));
+            Run(new WorldEnterReqNetTask(false));
+        }
+
+        private void Run(NetWorkTransactionTask task)
+        {
+            var stopped = false;
+            task.EventOnStop += t => stopped = true;
+            Assert.True(task.Start());
+            Tick(() => stopped);
+            Assert.False(task.IsNetworkError);
+        }
+
+        private void Tick(Func<bool> done)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(clock.ElapsedMilliseconds < 10000, "the server did not answer");
+                UnityEngine.EngineLoop.RunFrame();
+                m_gameManager.Tick();
+                Thread.Sleep(5);
+            }
+        }
+    }
+}
