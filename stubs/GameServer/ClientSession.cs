@@ -170,6 +170,15 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_SpaceStationLeaveForCelestialReq:
                     OnSpaceStationLeaveForCelestialReq((SpaceStationLeaveForCelestialReq)package.Msg, now);
                     return;
+                case LibClientProtoProvider.MsgId_QuestAcceptReq:
+                    OnQuestAcceptReq((QuestAcceptReq)package.Msg, now);
+                    return;
+                case LibClientProtoProvider.MsgId_NpcDialogQuestCommitItemReq:
+                    OnNpcDialogQuestCommitItemReq((NpcDialogQuestCommitItemReq)package.Msg);
+                    return;
+                case LibClientProtoProvider.MsgId_QuestCompleteConfirmReq:
+                    OnQuestCompleteConfirmReq((QuestCompleteConfirmReq)package.Msg);
+                    return;
                 case LibClientProtoProvider.MsgId_StationDynamicNpcTalkerStateReq:
                     // The stand-in places no dynamic NPC talker in any station.
                     Send(new StationDynamicNpcTalkerStateAck());
@@ -294,6 +303,7 @@ namespace GameServer
                 SendIfStale(held, ship.Version, () => character.BuildHangarNtf(ship));
             }
             SendUserGuideDataSection(req, character);
+            OfferQuests(character);
             SendIfStale(req.DSQuestVersion, character.QuestVersion, character.BuildQuestInfoNtf);
             SendStationScreenDataSections(req, character);
             SendIfStale(req.DSChipSlotVersion, character.ChipSlotVersion, character.BuildChipNtf);
