@@ -158,8 +158,9 @@ namespace GameServer
             {
                 foreach (var item in mail.MailInfo.AttchmentList)
                 {
-                    var slot = character.AddToItemStore(item);
-                    ack.StoreItemUpdateList.Add(new ProStoreItemUpdateInfo { Item = slot, ChangeValue = item.Count });
+                    var updates = character.ChangeItemCount((StoreItemType)item.ItemType, item.ConfigId, (int)item.Count);
+                    ack.StoreItemUpdateList.AddRange(updates);
+                    var slot = updates[0].Item;
                     m_log(string.Format("{0}: item {1} x{2} into the item store (slot {3}, now {4})", m_name, item.ConfigId, item.Count, slot.Index, slot.ItemInfo.Count));
                 }
                 mail.MailInfo.AttchmentList.Clear();

@@ -143,7 +143,7 @@ namespace ProjectX.Tests.SceneTools
             RawImage uv = null;
             float maxScale = 0f, maxY = 0f;
             var rects = new List<Rect>();
-            Run("Scenes/Effects.prefab", "effects.input", () =>
+            Action onFrame = () =>
             {
                 glow = glow ?? m_scene.transform.Find("EffectGroup/Glow");
                 ring = ring ?? m_scene.transform.Find("EffectGroup/Ring");
@@ -154,7 +154,15 @@ namespace ProjectX.Tests.SceneTools
                 {
                     rects.Add(uv.uvRect);
                 }
-            });
+            };
+            Run("Scenes/Effects.prefab", "effects.input", onFrame);
+            // The sheet steps by the clock: its frames after the input's end are watched to its stop.
+            for (int frame = 0; frame < 600 && uv.gameObject.activeSelf; frame++)
+            {
+                EngineLoop.RunFrame();
+                onFrame();
+                System.Threading.Thread.Sleep(16);
+            }
 
             // The group's tweens ran to their ends and back.
             Assert.Equal(2f, maxScale, 3);
@@ -164,11 +172,6 @@ namespace ProjectX.Tests.SceneTools
             // Frames 1 to 4 of the 2x2 sheet, top row first.
             Assert.Equal(new List<Rect> { new Rect(0f, 0.5f, 0.5f, 0.5f), new Rect(0.5f, 0.5f, 0.5f, 0.5f), new Rect(0f, 0f, 0.5f, 0.5f), new Rect(0.5f, 0f, 0.5f, 0.5f) }, rects);
             // After its last frame the effect turns itself off; the one without a RawImage did at its start.
-            for (int frame = 0; frame < 60 && uv.gameObject.activeSelf; frame++)
-            {
-                EngineLoop.RunFrame();
-                System.Threading.Thread.Sleep(16);
-            }
             Assert.False(uv.gameObject.activeSelf);
             Assert.False(m_scene.transform.Find("UVEffectWithoutImage").gameObject.activeSelf);
             Assert.Equal(new List<string> { "EffectRectUVController::Start Get RawImage Fail: UVEffectWithoutImage" }, m_errors);
