@@ -13,12 +13,16 @@ namespace UnityHost
     /// active (and, for a control, interactable); at most one action a frame:
     ///   click PATH        a pointer press and click on the object (down, up, click through
     ///                     ExecuteEvents, to the nearest handler up the hierarchy)
+    ///   click PATH TARGET the same, the pointer at the screen point where the camera under PATH
+    ///                     sees the centre of TARGET's collider: a tap on a 3D object of a scene
+    ///                     whose PATH takes the screen's taps
     ///   text PATH [TEXT]  the user types TEXT into the object's InputField (focus, the text with its
     ///                     onValueChanged, then the end of the edit with its onEndEdit); no TEXT types
     ///                     an empty field
     ///   wait N            N frames pass with no input
     /// PATH is a GameObject name or the end of its path ("LoginPanel/EnterGameButton"), in double
-    /// quotes when it holds spaces; a leading / anchors it at a scene root. Blank lines
+    /// quotes when it holds spaces; a leading / anchors it at a scene root; a trailing #N takes the
+    /// Nth of the active objects it names (the rows a list copies from one template). Blank lines
     /// and lines starting with # are skipped.
     /// </summary>
     public sealed class InputScript
@@ -49,7 +53,7 @@ namespace UnityHost
                         : new[] { parts[0], line.Substring(quote + 1, close - quote - 1) };
                 }
                 var verb = parts[0];
-                bool ok = verb == "click" ? parts.Length == 2
+                bool ok = verb == "click" ? parts.Length == 2 || (parts.Length == 3 && parts[2].IndexOf(' ') < 0)
                         : verb == "text" ? parts.Length >= 2
                         : verb == "wait" ? parts.Length == 2 && int.TryParse(parts[1], out _)
                         : false;
@@ -86,8 +90,17 @@ namespace UnityHost
             {
                 var selectable = go.GetComponent<Selectable>();
                 if (selectable != null && !selectable.IsInteractable()) return;
-                Log("click " + PathOf(go));
-                Click(go);
+                var position = Vector2.zero;
+                if (a.Length > 2)
+                {
+                    var target = FindActive(a[2]);
+                    var collider = target != null ? target.GetComponentInChildren<Collider>() : null;
+                    var camera = go.GetComponentInChildren<Camera>();
+                    if (collider == null || camera == null) return;
+                    position = camera.WorldToScreenPoint(collider.bounds.center);
+                }
+                Log("click " + PathOf(go) + (a.Length > 2 ? " at " + a[2] + " " + position : string.Empty));
+                Click(go, position);
             }
             else
             {
@@ -100,9 +113,9 @@ namespace UnityHost
             m_next++;
         }
 
-        static void Click(GameObject go)
+        static void Click(GameObject go, Vector2 position)
         {
-            var eventData = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
+            var eventData = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left, position = position };
             var pressed = ExecuteEvents.ExecuteHierarchy(go, eventData, ExecuteEvents.pointerDownHandler);
             if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(pressed ?? go);
             ExecuteEvents.ExecuteHierarchy(go, eventData, ExecuteEvents.pointerUpHandler);
@@ -120,13 +133,16 @@ namespace UnityHost
         /// <summary>The first active object whose name, or whose path's end, is <paramref name="path"/>.</summary>
         static GameObject FindActive(string path)
         {
+            int nth = 1, hash = path.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(path.Substring(hash + 1), out nth)) path = path.Substring(0, hash);
+            else nth = 1;
             var names = path.Trim('/').Split('/');
             foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>())
             {
                 var cur = t;
                 int i = names.Length - 1;
                 while (i >= 0 && cur != null && cur.name == names[i]) { cur = cur.parent; i--; }
-                if (i < 0 && (!path.StartsWith("/") || cur == null)) return t.gameObject;
+                if (i < 0 && (!path.StartsWith("/") || cur == null) && --nth == 0) return t.gameObject;
             }
             return null;
         }

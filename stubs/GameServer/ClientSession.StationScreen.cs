@@ -37,6 +37,7 @@ namespace GameServer
             {
                 var ntf = new DSFunctionOpenStateNtf { Version = FunctionOpenStateVersion };
                 ntf.OpenState.AddRange(FunctionUnlocks.BuildOpenState(character.QuestCompletionSet));
+                ntf.OpenAnimation.AddRange(character.BuildFunctionOpenAnimationBits());
                 Send(ntf);
             }
         }

@@ -161,6 +161,10 @@ namespace GameServer
                     Send(new StationDynamicNpcTalkerStateAck());
                     return;
             }
+            if (HandleStationRequest(package.Msg))
+            {
+                return;
+            }
             m_log(string.Format("{0}: {1} has no answer in the stand-in", m_name, package.Msg.GetType().Name));
         }
 

@@ -18,8 +18,9 @@ namespace EllaLio.ZendaNex.Runtime.Resource
     /// enums, of GameObjects and components (a path from the component's object, as AutoBind
     /// paths; a member typed UnityEngine.Object, as an asset list holds, gets the GameObject),
     /// of other assets (an asset path, "Assets/...", loaded through ResourceManager), of
-    /// lists and arrays of these (JSON arrays) and of plain classes (JSON objects, member by
-    /// member). A JSON object with a "type" is an object of that class kept in the prefab (a
+    /// lists and arrays of these (JSON arrays) and of plain classes and structs (JSON objects,
+    /// member by member: a Transform's localPosition, a collider's size). A JSON object with a
+    /// "type" is an object of that class kept in the prefab (a
     /// director's timeline, its tracks); as the engine's serializer, it sets public fields and
     /// [SerializeField] ones. Fields are set once the whole hierarchy is built, so a path may
     /// name any object in it.
@@ -231,7 +232,7 @@ namespace EllaLio.ZendaNex.Runtime.Resource
                 converted = obj;
                 return true;
             }
-            if (value.ValueKind == JsonValueKind.Object && type.IsClass && type.GetConstructor(Type.EmptyTypes) != null)
+            if (value.ValueKind == JsonValueKind.Object && (type.IsValueType || (type.IsClass && type.GetConstructor(Type.EmptyTypes) != null)))
             {
                 var obj = Activator.CreateInstance(type);
                 foreach (var member in value.EnumerateObject())

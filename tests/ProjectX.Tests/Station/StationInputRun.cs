@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using GameServer;
+using UnityEngine;
+
+namespace ProjectX.Tests.Station
+{
+    /// <summary>
+    /// README's station run, as UnityHost does it: the launcher and the player loop frame by
+    /// frame with the stand-in server on the configured ports, the user's input being
+    /// UnityHost/station.input (the login's lines first) up to the end of one job's lines
+    /// ("# Job N" starts a job's).
+    /// </summary>
+    public sealed class StationInputRun : IDisposable
+    {
+        private readonly GameServerHost m_server;
+
+        public readonly List<string> ServerLog = new List<string>();
+        public readonly List<string> Logs = new List<string>();
+        public readonly List<string> Exceptions = new List<string>();
+
+        public StationInputRun()
+        {
+            EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
+            m_server = new GameServerHost(new ServerSettings(), line => { lock (ServerLog) { ServerLog.Add(line); } });
+            m_server.Start();
+            Debug.LogWritten += OnLogWritten;
+        }
+
+        public void Dispose()
+        {
+            Debug.LogWritten -= OnLogWritten;
+            TaskManager.Instance.StopAllTasks();
+            EngineLoop.Broadcast("OnApplicationQuit");
+            m_server.Stop();
+        }
+
+        private void OnLogWritten(LogType type, string text)
+        {
+            lock (Logs)
+            {
+                Logs.Add(text);
+                if (type == LogType.Exception)
+                {
+                    Exceptions.Add(text);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Runs the input through job <paramref name="job"/>'s lines and a second more; false when
+        /// an action still waits after two minutes.
+        /// </summary>
+        public bool RunThroughJob(int job, out string pending)
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "UnityHost", "station.input")))
+            {
+                dir = dir.Parent;
+            }
+            var lines = new List<string>();
+            foreach (var line in File.ReadAllLines(Path.Combine(dir.FullName, "UnityHost", "station.input")))
+            {
+                if (line.StartsWith("# Job " + (job + 1) + ","))
+                {
+                    break;
+                }
+                lines.Add(line);
+            }
+            var file = Path.GetTempFileName();
+            File.WriteAllLines(file, lines);
+            var input = UnityHost.InputScript.Load(file);
+            File.Delete(file);
+            // A run begins as a fresh install does, with no data section kept from another run.
+            var kept = Path.Combine(Application.persistentDataPath, "ServerDataSection");
+            if (Directory.Exists(kept))
+            {
+                Directory.Delete(kept, true);
+            }
+            // A run begins with a new scene and UI manager, as a new process does: the screens and
+            // tasks an earlier start of this process left would take the input's clicks.
+            foreach (var transform in UnityEngine.Object.FindObjectsOfType<Transform>())
+            {
+                if (transform.parent == null && transform.name == "SceneRoot")
+                {
+                    UnityEngine.Object.DestroyImmediate(transform.gameObject);
+                }
+            }
+            typeof(EllaLio.ZendaNex.Runtime.Scene.SceneManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(UIManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            var launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            // 60 frames a second, as UnityHost paces them: the input's waits are counted in frames.
+            var frameTime = TimeSpan.FromSeconds(1.0 / 60);
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            int after = 60;
+            while (clock.Elapsed.TotalSeconds < 120 && (!input.Done || after-- > 0))
+            {
+                var start = clock.Elapsed;
+                input.Step();
+                EngineLoop.RunFrame();
+                var left = frameTime - (clock.Elapsed - start);
+                if (left > TimeSpan.Zero)
+                {
+                    System.Threading.Thread.Sleep(left);
+                }
+            }
+            pending = input.Pending;
+            return input.Done;
+        }
+
+        public T FindTask<T>(string name) where T : UITaskBase
+        {
+            return UIManager.Instance.FindUITaskWithName(name) as T;
+        }
+    }
+}

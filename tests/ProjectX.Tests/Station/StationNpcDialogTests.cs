@@ -1,0 +1,39 @@
+using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using ProjectX.Tests.Start;
+using Xunit;
+
+namespace ProjectX.Tests.Station
+{
+    /// <summary>
+    /// Job 1 of the station: a tap on the shop building opens the shop room's NPC list
+    /// (NpcListDialogUITask) on the quartermaster's greeting; the second NPC is chosen and the
+    /// server answers its greeting; its Goodbye returns to the station screen.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class StationNpcDialogTests
+    {
+        [Fact]
+        public void TheShopRoomListsItsTwoNpcsAndTheirGreetingsComeFromTheServer()
+        {
+            using (var run = new StationInputRun())
+            {
+                string pending;
+                Assert.True(run.RunThroughJob(1, out pending), pending);
+
+                lock (run.ServerLog)
+                {
+                    Assert.Contains(run.ServerLog, line => line.Contains("NpcDialogStartReq npc 22001 -> 0, dialog 22001, 2 options"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("NpcDialogStartReq npc 22002 -> 0, dialog 22002, 1 options"));
+                }
+                var list = run.FindTask<NpcListDialogUITask>(NpcListDialogUITask.TaskName);
+                Assert.Equal(Task.TaskState.Paused, list.State);
+                Assert.Equal(Task.TaskState.Running, run.FindTask<SpaceStationUITask>("SpaceStationUITask").State);
+                lock (run.Logs)
+                {
+                    Assert.Empty(run.Exceptions);
+                }
+            }
+        }
+    }
+}
