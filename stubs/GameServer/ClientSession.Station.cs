@@ -1,4 +1,7 @@
 // Stand-in for the game server: the station's NPC dialogs, NPC shop, item store and item use on one client connection.
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 
 namespace GameServer
@@ -6,6 +9,9 @@ namespace GameServer
     /// <summary>
     ///   NpcDialogStartReq -> NpcDialogStartAck: the NPC's greeting and its options, for an NPC of
     ///       the character's station (-1010, the client's "no NPC here", for any other)
+    ///   NpcShopBuyItemReq -> NpcShopBuyItemAck: the goods of the shop whose NPC greeted last are
+    ///       paid from the character's currencies and enter its item store (the client's codes:
+    ///       NPCShop_BuyItemArgs, NPCShop_BindMoneyNotEnough, Money_NotEnough)
     ///   FunctionOpenAnimationEndReq -> FunctionOpenAnimationEndAck: the function's open animation
     ///       is kept as shown
     /// </summary>
@@ -14,6 +20,9 @@ namespace GameServer
         public const int NpcNotInStationError = -1010;
 
         private StationConfigRows m_stationRows;
+
+        // The NPC whose shop the last greeting offered; 0 for none.
+        private int m_shopNpcId;
 
         private StationConfigRows StationRows
         {
@@ -34,6 +43,9 @@ namespace GameServer
                 case NpcDialogStartReq req:
                     OnNpcDialogStartReq(req);
                     return true;
+                case NpcShopBuyItemReq req:
+                    OnNpcShopBuyItemReq(req);
+                    return true;
                 case FunctionOpenAnimationEndReq req:
                     OnFunctionOpenAnimationEndReq(req);
                     return true;
@@ -53,9 +65,57 @@ namespace GameServer
             else
             {
                 ack.DialogInfo = StationRows.BuildHelloDialog(npc);
+                m_shopNpcId = ack.DialogInfo.OptList.Exists(opt => opt.OptType == (int)NpcDialogOptType.OpenShop) ? npc.ID : 0;
             }
             m_log(string.Format("{0}: NpcDialogStartReq npc {1} -> {2}, dialog {3}, {4} options", m_name, req.NpcId, ack.Result,
                 ack.DialogInfo != null ? ack.DialogInfo.DialogId : 0, ack.DialogInfo != null ? ack.DialogInfo.OptList.Count : 0));
+            Send(ack);
+        }
+
+        private void OnNpcShopBuyItemReq(NpcShopBuyItemReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new NpcShopBuyItemAck();
+            var shopList = m_shopNpcId != 0 ? StationRows.GetNpcShopItemList(m_shopNpcId) : null;
+            var costs = new Dictionary<CurrencyType, long>();
+            var goods = new List<KeyValuePair<ConfigDataNpcShopItemInfo, long>>();
+            foreach (var order in req.ItemList)
+            {
+                var row = StationRows.GetShopItem(order.Id);
+                if (character == null || shopList == null || row == null || !shopList.NPCShopItemList.Contains(order.Id) || order.Value <= 0
+                    || goods.Exists(g => g.Key.ID == order.Id))
+                {
+                    ack.Result = (int)ErrorCodes.NPCShop_BuyItemArgs;
+                    break;
+                }
+                long cost;
+                costs.TryGetValue(row.CurrencyType, out cost);
+                costs[row.CurrencyType] = cost + order.Value * row.Price;
+                goods.Add(new KeyValuePair<ConfigDataNpcShopItemInfo, long>(row, order.Value * row.DefaultOrderCount));
+            }
+            foreach (var cost in costs)
+            {
+                if (ack.Result == 0 && (ulong)cost.Value > character.GetCurrency(cost.Key))
+                {
+                    ack.Result = cost.Key == CurrencyType.CurrencyType_BindMoney ? (int)ErrorCodes.NPCShop_BindMoneyNotEnough : (int)ErrorCodes.Money_NotEnough;
+                }
+            }
+            if (ack.Result == 0)
+            {
+                foreach (var cost in costs)
+                {
+                    var amount = character.ChangeCurrency(cost.Key, -cost.Value);
+                    ack.CurrencyUpdateList.Add(new ProCurrencyUpdateInfo { CurrencyType = (int)cost.Key, CurrencyNum = amount, ChangeValue = -cost.Value });
+                }
+                foreach (var good in goods)
+                {
+                    var item = character.ChangeStoreItem((int)good.Key.Type, good.Key.ConfigID, false, good.Value);
+                    ack.ItemUpdateList.Add(new ProStoreItemUpdateInfo { Item = item.ToProto(), ChangeValue = (int)good.Value });
+                }
+                ack.ItemList.AddRange(req.ItemList);
+            }
+            m_log(string.Format("{0}: NpcShopBuyItemReq {1} -> {2}, bind money {3}", m_name,
+                string.Join(", ", req.ItemList.ConvertAll(order => order.Id + " x" + order.Value)), ack.Result, character != null ? character.BindMoney : 0));
             Send(ack);
         }
 

@@ -253,6 +253,7 @@ namespace GameServer
                 AddStationScreenDSVersions(ack.DSVersion);
                 ack.PlayerBasicStaticInfo = character.BuildBasicStaticInfo(now, m_settings.DisconnectTimeoutMilliseconds);
                 ack.ShipHangarsDSCount = character.Ships.Count;
+                ack.ItemStoreDSCount = character.DSItemStoreVersionCount;
             }
             Send(ack);
             m_log(string.Format("{0}: PlayerInfoInitReq -> {1}", m_name, character == null ? "create a character" : "player " + character.Name));
@@ -273,6 +274,10 @@ namespace GameServer
             SendUserGuideDataSection(req, character);
             SendIfStale(req.DSQuestVersion, character.QuestVersion, character.BuildQuestInfoNtf);
             SendStationScreenDataSections(req, character);
+            if (character.DSItemStoreVersionCount > 0)
+            {
+                SendIfStale(req.DSItemStoreVersionList.Count > 0 ? req.DSItemStoreVersionList[0] : 0, character.ItemStoreVersion, character.BuildItemStoreNtf);
+            }
             Send(new PlayerInfoInitEndNtf());
             m_playerInfoInited = true;
         }

@@ -1,6 +1,7 @@
 // Stand-in for the game server: one account's character and the data sections the client is sent.
 using System;
 using System.Collections.Generic;
+using EllaLio.ConfigData;
 using EllaLio.ProjectX.Protocol;
 
 namespace GameServer
@@ -21,6 +22,30 @@ namespace GameServer
             public int ConfigId;
             public string Name = string.Empty;
             public int Version = 1;
+        }
+
+        /// <summary>
+        /// An item in the character's item store, at its index there.
+        /// </summary>
+        public class StoreItem
+        {
+            public int Index;
+            public int ItemType;
+            public int ConfigId;
+            public long Count;
+            public bool IsBind;
+            public uint Version = 1;
+
+            public ProStoreItemInfo ToProto()
+            {
+                return new ProStoreItemInfo
+                {
+                    Index = Index,
+                    Version = Version,
+                    Deleted = Count <= 0,
+                    ItemInfo = new ProItemInfo { ItemType = ItemType, ConfigId = ConfigId, Count = (int)Count, IsBind = IsBind },
+                };
+            }
         }
 
         // The client's ship instance holds three high slots.
@@ -50,6 +75,11 @@ namespace GameServer
         public int PropertiesBasicVersion = 1;
         public int MotherShipBasicVersion = 1;
         public int QuestVersion = 1;
+        // The item store's one block (start index 0); sent once the store holds an item.
+        public int ItemStoreVersion = 1;
+
+        // The item store by index; an emptied slot stays, with no count, until an item takes it.
+        public readonly List<StoreItem> StoreItems = new List<StoreItem>();
 
         // Quests: the ids the character has completed (one bit each, 64 a word, as the client's
         // completion set reads them) and today's completed free quests. A new character has
@@ -98,7 +128,77 @@ namespace GameServer
                 DSMotherShipBasicVersion = MotherShipBasicVersion,
                 DSQuestVersion = QuestVersion,
                 DSUserGuideVersion = UserGuideVersion,
+                DSItemStoreVersionList = DSItemStoreVersionCount > 0 ? new List<int> { ItemStoreVersion } : new List<int>(),
             };
+        }
+
+        // The item store's sections: none while the store has never held an item.
+        public int DSItemStoreVersionCount
+        {
+            get { return StoreItems.Count > 0 ? 1 : 0; }
+        }
+
+        public DSItemStoreNtf BuildItemStoreNtf()
+        {
+            var info = new ProDSItemStoreInfo { StartIndex = 0, Version = ItemStoreVersion };
+            info.ItemList.AddRange(StoreItems.ConvertAll(item => item.ToProto()));
+            return new DSItemStoreNtf { DSItemStoreInfo = info };
+        }
+
+        /// <summary>
+        /// Adds count (a negative count takes) of an item to the store: to the slot that holds the
+        /// same item, else to the first empty slot, else to a new one; the changed slot.
+        /// </summary>
+        public StoreItem ChangeStoreItem(int itemType, int configId, bool isBind, long count)
+        {
+            var item = StoreItems.Find(i => i.Count > 0 && i.ItemType == itemType && i.ConfigId == configId && i.IsBind == isBind)
+                ?? StoreItems.Find(i => i.Count <= 0);
+            if (item == null)
+            {
+                item = new StoreItem { Index = StoreItems.Count };
+                StoreItems.Add(item);
+            }
+            else if (item.Count <= 0)
+            {
+                item.Count = 0;
+            }
+            item.ItemType = itemType;
+            item.ConfigId = configId;
+            item.IsBind = isBind;
+            item.Count += count;
+            item.Version++;
+            ItemStoreVersion++;
+            return item;
+        }
+
+        /// <summary>
+        /// The amount of a currency (EllaLio.ConfigData.CurrencyType) the character holds.
+        /// </summary>
+        public ulong GetCurrency(CurrencyType type)
+        {
+            switch (type)
+            {
+                case CurrencyType.CurrencyType_BindMoney: return BindMoney;
+                case CurrencyType.CurrencyType_TradeMoney: return TradeMoney;
+                case CurrencyType.CurrencyType_RealMoney: return RealMoney;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Changes a currency by change (it never goes below 0); the new amount.
+        /// </summary>
+        public ulong ChangeCurrency(CurrencyType type, long change)
+        {
+            var amount = (ulong)Math.Max(0, (long)GetCurrency(type) + change);
+            switch (type)
+            {
+                case CurrencyType.CurrencyType_BindMoney: BindMoney = amount; break;
+                case CurrencyType.CurrencyType_TradeMoney: TradeMoney = amount; break;
+                case CurrencyType.CurrencyType_RealMoney: RealMoney = amount; break;
+            }
+            LevelMiscVersion++;
+            return amount;
         }
 
         public DSPlayerLevelMiscNtf BuildLevelMiscNtf()

@@ -18,7 +18,7 @@ namespace ProjectX.Tests.Station
     /// </summary>
     public sealed class StationInputRun : IDisposable
     {
-        private readonly GameServerHost m_server;
+        public readonly GameServerHost Server;
 
         public readonly List<string> ServerLog = new List<string>();
         public readonly List<string> Logs = new List<string>();
@@ -27,8 +27,8 @@ namespace ProjectX.Tests.Station
         public StationInputRun()
         {
             EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
-            m_server = new GameServerHost(new ServerSettings(), line => { lock (ServerLog) { ServerLog.Add(line); } });
-            m_server.Start();
+            Server = new GameServerHost(new ServerSettings(), line => { lock (ServerLog) { ServerLog.Add(line); } });
+            Server.Start();
             Debug.LogWritten += OnLogWritten;
         }
 
@@ -37,7 +37,7 @@ namespace ProjectX.Tests.Station
             Debug.LogWritten -= OnLogWritten;
             TaskManager.Instance.StopAllTasks();
             EngineLoop.Broadcast("OnApplicationQuit");
-            m_server.Stop();
+            Server.Stop();
         }
 
         private void OnLogWritten(LogType type, string text)
@@ -112,6 +112,20 @@ namespace ProjectX.Tests.Station
             }
             pending = input.Pending;
             return input.Done;
+        }
+
+        /// <summary>
+        /// Runs frames until done says so, at most ten seconds; done's last answer.
+        /// </summary>
+        public bool RunFramesUntil(Func<bool> done)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (!done() && clock.Elapsed.TotalSeconds < 10)
+            {
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(1);
+            }
+            return done();
         }
 
         public T FindTask<T>(string name) where T : UITaskBase
