@@ -12,6 +12,9 @@ namespace GameServer
     ///   NpcShopBuyItemReq -> NpcShopBuyItemAck: the goods of the shop whose NPC greeted last are
     ///       paid from the character's currencies and enter its item store (the client's codes:
     ///       NPCShop_BuyItemArgs, NPCShop_BindMoneyNotEnough, Money_NotEnough)
+    ///   StoreItemBatchSaleReq -> StoreItemBatchSaleAck: item store slots sold at their items'
+    ///       sale price into the bind money, as the client prices them (ItemStore_NotExistItem,
+    ///       ItemStore_CountNotEnough, ItemStore_LoadItemConfigFailed for an item with no price row)
     ///   FunctionOpenAnimationEndReq -> FunctionOpenAnimationEndAck: the function's open animation
     ///       is kept as shown
     /// </summary>
@@ -45,6 +48,9 @@ namespace GameServer
                     return true;
                 case NpcShopBuyItemReq req:
                     OnNpcShopBuyItemReq(req);
+                    return true;
+                case StoreItemBatchSaleReq req:
+                    OnStoreItemBatchSaleReq(req);
                     return true;
                 case FunctionOpenAnimationEndReq req:
                     OnFunctionOpenAnimationEndReq(req);
@@ -116,6 +122,39 @@ namespace GameServer
             }
             m_log(string.Format("{0}: NpcShopBuyItemReq {1} -> {2}, bind money {3}", m_name,
                 string.Join(", ", req.ItemList.ConvertAll(order => order.Id + " x" + order.Value)), ack.Result, character != null ? character.BindMoney : 0));
+            Send(ack);
+        }
+
+        private void OnStoreItemBatchSaleReq(StoreItemBatchSaleReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new StoreItemBatchSaleAck();
+            long price = 0;
+            foreach (var sale in req.StoreItemIndexCountList)
+            {
+                var item = character != null ? character.StoreItems.Find(i => i.Index == sale.Id && i.Count > 0) : null;
+                var row = item != null && item.ItemType == (int)StoreItemType.StoreItemType_Normal ? StationRows.GetNormalItem(item.ConfigId) : null;
+                ack.Result = item == null ? (int)ErrorCodes.ItemStore_NotExistItem
+                    : sale.Value <= 0 || sale.Value > item.Count ? (int)ErrorCodes.ItemStore_CountNotEnough
+                    : row == null ? (int)ErrorCodes.ItemStore_LoadItemConfigFailed : 0;
+                if (ack.Result != 0)
+                {
+                    break;
+                }
+                price += row.SalePrice * sale.Value;
+            }
+            if (ack.Result == 0)
+            {
+                foreach (var sale in req.StoreItemIndexCountList)
+                {
+                    var item = character.StoreItems.Find(i => i.Index == sale.Id);
+                    character.ChangeStoreItem(item.ItemType, item.ConfigId, item.IsBind, -sale.Value);
+                }
+                character.ChangeCurrency(CurrencyType.CurrencyType_BindMoney, price);
+                ack.StoreItemIndexCountList.AddRange(req.StoreItemIndexCountList);
+            }
+            m_log(string.Format("{0}: StoreItemBatchSaleReq {1} -> {2}, bind money {3}", m_name,
+                string.Join(", ", req.StoreItemIndexCountList.ConvertAll(sale => "slot " + sale.Id + " x" + sale.Value)), ack.Result, character != null ? character.BindMoney : 0));
             Send(ack);
         }
 

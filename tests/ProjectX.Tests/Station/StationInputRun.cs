@@ -38,6 +38,25 @@ namespace ProjectX.Tests.Station
             TaskManager.Instance.StopAllTasks();
             EngineLoop.Broadcast("OnApplicationQuit");
             Server.Stop();
+            // The next start of this process begins as a new process does too.
+            ResetScreens();
+        }
+
+        /// <summary>
+        /// A new scene and UI manager, as a new process has: the screens and tasks a start of this
+        /// process left would take a later start's input.
+        /// </summary>
+        private static void ResetScreens()
+        {
+            foreach (var transform in UnityEngine.Object.FindObjectsOfType<Transform>())
+            {
+                if (transform.parent == null && transform.name == "SceneRoot")
+                {
+                    UnityEngine.Object.DestroyImmediate(transform.gameObject);
+                }
+            }
+            typeof(EllaLio.ZendaNex.Runtime.Scene.SceneManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(UIManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
         private void OnLogWritten(LogType type, string text)
@@ -82,17 +101,7 @@ namespace ProjectX.Tests.Station
             {
                 Directory.Delete(kept, true);
             }
-            // A run begins with a new scene and UI manager, as a new process does: the screens and
-            // tasks an earlier start of this process left would take the input's clicks.
-            foreach (var transform in UnityEngine.Object.FindObjectsOfType<Transform>())
-            {
-                if (transform.parent == null && transform.name == "SceneRoot")
-                {
-                    UnityEngine.Object.DestroyImmediate(transform.gameObject);
-                }
-            }
-            typeof(EllaLio.ZendaNex.Runtime.Scene.SceneManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            typeof(UIManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            ResetScreens();
             var launcher = new GameObject("ProjectXGameLauncher");
             launcher.AddComponent(typeof(ProjectXGameLauncher));
             // 60 frames a second, as UnityHost paces them: the input's waits are counted in frames.

@@ -14,7 +14,8 @@ namespace ProjectX.Tests.Station
     /// Job 2's purchase as the NPC shop sends it: the shop greets through its NPC
     /// (InStationNpcDialogStartReqNetTask, which sets up the shop's goods), then
     /// NpcShopBuyItemReqNetTask; the server takes the price from the character's bind money and
-    /// puts the goods in its item store, and refuses an order the money does not pay for.
+    /// puts the goods in its item store, and refuses an order the money does not pay for; one is
+    /// sold back from its store slot (StoreItemBatchSaleReqNetTask).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class StationNpcShopTests
@@ -46,6 +47,16 @@ namespace ProjectX.Tests.Station
                 Assert.Equal(800UL, character.BindMoney);
                 Assert.Equal(800UL, ctx.GetLBCharacter().GetCurrencyByType(CurrencyType.CurrencyType_BindMoney));
                 Assert.Equal(2, ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 400101));
+
+                // One sold back from its store slot at its sale price (10).
+                var slot = ctx.GetLBItemStore().GetMSStoreItemById(StoreItemType.StoreItemType_Normal, 400101).GetStoreItemIndex();
+                var sale = new StoreItemBatchSaleReqNetTask(new List<ProIdValueInfo> { new ProIdValueInfo { Id = slot, Value = 1 } });
+                sale.Start();
+                Assert.True(run.RunFramesUntil(() => sale.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Stopped));
+                Assert.Equal(0, sale.Result);
+                Assert.Equal(810UL, character.BindMoney);
+                Assert.Equal(810UL, ctx.GetLBCharacter().GetCurrencyByType(CurrencyType.CurrencyType_BindMoney));
+                Assert.Equal(1, ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 400101));
             }
         }
 
