@@ -23,7 +23,8 @@ namespace UnityHost
     ///                     M of its component of type C ("RawImage.uvRect"), as an inspector shows it;
     ///                     each active object at PATH (the copies of a list's template) in turn
     /// PATH is a GameObject name or the end of its path ("LoginPanel/EnterGameButton"), in double
-    /// quotes when it holds spaces; a leading / anchors it at a scene root. Blank lines
+    /// quotes when it holds spaces; a leading / anchors it at a scene root; a trailing #N takes the
+    /// Nth of the active objects it names (the rows a list copies from one template). Blank lines
     /// and lines starting with # are skipped.
     /// </summary>
     public sealed class InputScript
@@ -161,7 +162,10 @@ namespace UnityHost
         /// <summary>The first active object whose name, or whose path's end, is <paramref name="path"/>.</summary>
         static GameObject FindActive(string path)
         {
-            foreach (var go in FindAllActive(path)) return go;
+            int nth = 1, hash = path.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(path.Substring(hash + 1), out nth)) path = path.Substring(0, hash);
+            else nth = 1;
+            foreach (var go in FindAllActive(path)) if (--nth == 0) return go;
             return null;
         }
 

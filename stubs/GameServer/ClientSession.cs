@@ -196,6 +196,10 @@ namespace GameServer
             {
                 return;
             }
+            if (HandleStationRequest(package.Msg))
+            {
+                return;
+            }
             m_log(string.Format("{0}: {1} has no answer in the stand-in", m_name, package.Msg.GetType().Name));
         }
 
@@ -285,6 +289,7 @@ namespace GameServer
                 AddSocialDSVersions(character, ack);
                 ack.PlayerBasicStaticInfo = character.BuildBasicStaticInfo(now, m_settings.DisconnectTimeoutMilliseconds);
                 ack.ShipHangarsDSCount = character.Ships.Count;
+                ack.ItemStoreDSCount = character.DSItemStoreVersionCount;
             }
             Send(ack);
             m_log(string.Format("{0}: PlayerInfoInitReq -> {1}", m_name, character == null ? "create a character" : "player " + character.Name));
@@ -308,6 +313,10 @@ namespace GameServer
             SendStationScreenDataSections(req, character);
             SendIfStale(req.DSChipSlotVersion, character.ChipSlotVersion, character.BuildChipNtf);
             SendSocialDataSections(req, character);
+            if (character.DSItemStoreVersionCount > 0)
+            {
+                SendIfStale(req.DSItemStoreVersionList.Count > 0 ? req.DSItemStoreVersionList[0] : 0, character.ItemStoreVersion, character.BuildItemStoreNtf);
+            }
             Send(new PlayerInfoInitEndNtf());
             m_playerInfoInited = true;
         }
