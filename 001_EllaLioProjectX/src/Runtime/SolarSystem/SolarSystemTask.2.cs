@@ -328,6 +328,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             }
 
             RegisterPlayerCtxEvent();
+            InitAutoHideData();
 
             ret = StartSolarSystemUITask();
             // A failed UI start is only logged. The network watcher and the login hook are still

@@ -39,7 +39,13 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         private readonly Dictionary<uint, SpaceShipEffectBase> m_shipObjId2InteractionEffectDict = new Dictionary<uint, SpaceShipEffectBase>();
         private readonly Action<SpaceObjectControllerBase> m_updateSpaceObjectStateFromLogicDataAction;
         private readonly Action<SpaceObjectControllerBase> m_updateSpaceObjectHudFromLogicDataAction;
-        protected MapSceneTaskBase.LayerDesc[] m_layerDescArray;
+        // The layers by SceneLayerType: the ship layer, the celestial layer and the HUD layer.
+        protected MapSceneTaskBase.LayerDesc[] m_layerDescArray = new MapSceneTaskBase.LayerDesc[]
+        {
+            new MapSceneTaskBase.LayerDesc { m_layerName = "SolarSystemShipLayer", m_layerResPath = "Assets/GameProject/RuntimeAssets/Scenes/SolarSystem_ABS/SolarSystemShipLayer.prefab" },
+            new MapSceneTaskBase.LayerDesc { m_layerName = "SolarSystemCelestialLayer", m_layerResPath = "Assets/GameProject/RuntimeAssets/Scenes/SolarSystem_ABS/SolarSystemCelestialLayer.prefab" },
+            new MapSceneTaskBase.LayerDesc { m_layerName = "SolarSystemHUDLayer", m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InSpace_ABS/SolarSystemHUDLayer.prefab", m_isUILayer = true },
+        };
         /// <summary>
         /// Fixed task name used to register and look up this task.
         /// </summary>

@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ProjectX.Runtime.SolarSystem;
+using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using GameServer;
+using ProjectX.Tests.Start;
+using UnityEngine;
+using Object = UnityEngine.Object;
+using Xunit;
+
+namespace ProjectX.Tests.Flight
+{
+    /// <summary>
+    /// README's flight run: UnityHost with --input UnityHost/flight.input, frame by frame, from the
+    /// login screen through the station's exit and the strike screen into the solar system screen.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class FlightInputTests : IDisposable
+    {
+        private readonly GameServerHost m_server;
+        private readonly List<string> m_serverLog = new List<string>();
+
+        public FlightInputTests()
+        {
+            EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
+            m_server = new GameServerHost(new ServerSettings(), line => { lock (m_serverLog) { m_serverLog.Add(line); } });
+            m_server.Start();
+        }
+
+        public void Dispose()
+        {
+            TaskManager.Instance.StopAllTasks();
+            EngineLoop.Broadcast("OnApplicationQuit");
+            m_server.Stop();
+        }
+
+        [Fact]
+        public void TheFlightInputUndocksIntoTheSolarSystemScreen()
+        {
+            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
+            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "flight.input")))
+            {
+                dir = dir.Parent;
+            }
+            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "flight.input"));
+            var launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(typeof(ProjectXGameLauncher));
+
+            UITaskBase screen = null;
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.Elapsed.TotalSeconds < 150 && !(input.Done && screen != null && Object.FindObjectOfType<SolarSystemHUDLayerController>() != null))
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(16);
+                screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask");
+            }
+
+            Assert.True(input.Done, input.Pending);
+            Assert.IsType<SolarSystemUITask>(screen);
+            Assert.Equal(Task.TaskState.Running, screen.State);
+            // The solar system's scene layers were loaded and pushed: celestial, ship and HUD.
+            Assert.NotNull(Object.FindObjectOfType<SolarSystemCelestialLayerController>());
+            Assert.NotNull(Object.FindObjectOfType<SolarSystemShipLayerController>());
+            Assert.NotNull(Object.FindObjectOfType<SolarSystemHUDLayerController>());
+            lock (m_serverLog)
+            {
+                Assert.Contains(m_serverLog, line => line.Contains("SpaceStationLeaveForCelestialReq"));
+            }
+        }
+    }
+}
