@@ -8,6 +8,8 @@ namespace UnityEngine
         readonly Dictionary<string, object> m_values = new Dictionary<string, object>();
 
         public Material(Shader shader) { this.shader = shader; name = shader == null ? "" : shader.name; }
+        // A material kept in a prefab file, as the engine reads it from its asset.
+        Material() : this((Shader)null) { }
 
         public Material(Material source)
         {

@@ -66,6 +66,11 @@ namespace ProjectX.Tests.Flight
             Assert.NotNull(Object.FindObjectOfType<SolarSystemCelestialLayerController>());
             Assert.NotNull(Object.FindObjectOfType<SolarSystemShipLayerController>());
             Assert.NotNull(Object.FindObjectOfType<SolarSystemHUDLayerController>());
+            // The own ship carries the warp tunnel and space dust its move state updates drive.
+            var selfShip = Object.FindObjectOfType<SelfSpaceShipController>();
+            Assert.NotNull(selfShip);
+            Assert.NotNull(selfShip.transform.Find("JumpingTunnelObj").GetComponent<JumpingTunnelController>());
+            Assert.NotNull(selfShip.transform.Find("SpaceDustObj").GetComponent<SpaceDustController>());
             lock (m_serverLog)
             {
                 Assert.Contains(m_serverLog, line => line.Contains("SpaceStationLeaveForCelestialReq"));
