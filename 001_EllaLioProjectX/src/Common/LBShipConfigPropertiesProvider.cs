@@ -6,8 +6,9 @@ namespace EllaLio.ProjectX.Common
     using System.Collections.Generic;
 
     /// <summary>
-    /// Supplies the base values a ship's config row gives (shield, energy, speed, shield and energy
-    /// recovery) to the ship's properties calculator, as additive properties. The row never
+    /// Supplies the base values a ship's config row gives (shield, armor, energy, CPU, power, item
+    /// store, mass, inertia, jump steady, speed, shield and energy recovery) to the ship's properties
+    /// calculator, as additive properties. The row never
     /// changes while the ship lives, so the provider never goes dirty.
     /// </summary>
     [Serializable]
@@ -33,8 +34,18 @@ namespace EllaLio.ProjectX.Common
             {
                 return;
             }
-            m_propertiesDict[(int)PropertiesId.PropertiesId_Shield_Base] = confInfo.ShieldMax;
-            m_propertiesDict[(int)PropertiesId.PropertiesId_Energy_Max] = confInfo.EnergyMax;
+            // The base ids that PropertiesCalculater's ship formulas read first (shield 238,
+            // armor 234, energy 242, CPU 246, power 250, item store 254, mass 214, inertia 227,
+            // jump steady 222).
+            m_propertiesDict[238] = confInfo.ShieldMax;
+            m_propertiesDict[234] = confInfo.ArmorMax;
+            m_propertiesDict[242] = confInfo.EnergyMax;
+            m_propertiesDict[246] = confInfo.CPUMax;
+            m_propertiesDict[250] = confInfo.PowerMax;
+            m_propertiesDict[254] = confInfo.StoreSize;
+            m_propertiesDict[214] = confInfo.Mass;
+            m_propertiesDict[227] = confInfo.MassInertiaParam;
+            m_propertiesDict[222] = confInfo.JumpSteady;
             m_propertiesDict[(int)PropertiesId.PropertiesId_ShipSpeed_Base] = (float)confInfo.CruiseSpeedMax;
             m_propertiesDict[(int)PropertiesId.PropertiesId_ShipShieldPassiveRecovery_Base] = confInfo.ShieldGrow;
             m_propertiesDict[(int)PropertiesId.PropertiesId_ShipEnergyPassiveRecovery_Base] = confInfo.EnergyGrow;

@@ -36,7 +36,7 @@ namespace ProjectX.Tests.Hangar
         }
 
         [Fact]
-        public void TheHangarInputOpensTheHangarWithTheStarterShipListedAndSelected()
+        public void TheHangarInputOpensTheHangarWithTheStarterShipListedSelectedAndItsPropertiesShown()
         {
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "hangar.input")))
@@ -68,6 +68,12 @@ namespace ProjectX.Tests.Hangar
                 EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(100101).NameStrKey);
             var root = "SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/";
             Assert.Equal(shipName, GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText").GetComponent<Text>().text);
+            // Its properties, as the ship formulas compute them from the ship's row: CPU and
+            // power used/max, and the armor (no character gain applies to it).
+            var shipRow = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(100101);
+            Assert.Equal("0/" + shipRow.CPUMax, GameObject.Find(root + "ShipDetailInfoPanel/ShipRadarChart/CPUandPower/CPU/NumberText").GetComponent<Text>().text);
+            Assert.Equal("0/" + shipRow.PowerMax, GameObject.Find(root + "ShipDetailInfoPanel/ShipRadarChart/CPUandPower/Power/NumberText").GetComponent<Text>().text);
+            Assert.Equal(shipRow.ArmorMax.ToString(), GameObject.Find(root + "ShipDetailInfoPanel/ShipDetail/ValueTexts/ArmorValueText").GetComponent<Text>().text);
             var listItems = GameObject.Find(root + "ShipListPanel").GetComponentsInChildren<HangarShipListItemUIController>();
             Assert.Contains(listItems, item => item.GetComponentInChildren<Text>() != null && item.gameObject.activeInHierarchy);
             lock (m_serverLog)

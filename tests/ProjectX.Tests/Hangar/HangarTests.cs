@@ -81,6 +81,22 @@ namespace ProjectX.Tests.Hangar
             Assert.Equal(ErrorCode.ErrCodeAutoReloadAmmoNotValidData, refused.AckResult);
         }
 
+        [Fact]
+        public void TheShipFormulasReadTheShipRowAndTheCharacterGainsByTheirIds()
+        {
+            // ShipShield_Final reads its base (the row's ShieldMax) and the character's defence
+            // gain by number; the enum's names must stand on those numbers.
+            var ship = m_ctx.GetLBCharacter().GetCurrShip() as LBStaticPlayerShipClient;
+            var calc = ship.GetLBPropertiesCalc();
+            var row = ship.GetShipConfInfo();
+            var defenceGain = calc.CalcPropertiesById(PropertiesId.PropertiesId_CharactorDefenceGain_Final);
+            Assert.True(defenceGain > 0);
+            Assert.Equal(row.ShieldMax * (1 + defenceGain), calc.CalcPropertiesById(PropertiesId.PropertiesId_ShipShield_Final), 3);
+            Assert.Equal(row.CruiseSpeedMax * (1 + calc.CalcPropertiesById(PropertiesId.PropertiesId_CharactorDriveGain_Final)),
+                calc.CalcPropertiesById(PropertiesId.PropertiesId_ShipMaxSpeedNoBooster_Final), 3);
+            Assert.Equal(row.StoreSize, calc.CalcPropertiesById(PropertiesId.PropertiesId_ShipItemStoreSize_Final));
+        }
+
         // Auth and session login, a new character, its data sections and the world enter.
         private void LogInNewCharacter()
         {
