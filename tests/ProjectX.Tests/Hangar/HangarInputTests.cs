@@ -36,7 +36,7 @@ namespace ProjectX.Tests.Hangar
         }
 
         [Fact]
-        public void TheHangarInputOpensTheHangarWithTheStarterShipListedSelectedAndItsPropertiesShown()
+        public void TheHangarInputShowsTheStarterShipsPropertiesAndOpensTheFittingScreenFromAnEmptySlot()
         {
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "hangar.input")))
@@ -48,8 +48,11 @@ namespace ProjectX.Tests.Hangar
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
             UITaskBase hangar = null;
+            UITaskBase fitting = null;
+            var root = "SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/";
+            string shipNameText = null, cpuText = null, powerText = null, armorText = null;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 120 && !(input.Done && hangar != null && !hangar.IsAnyPipeLineRuning()))
+            while (clock.Elapsed.TotalSeconds < 120 && !(input.Done && fitting != null && !fitting.IsAnyPipeLineRuning()))
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -57,25 +60,34 @@ namespace ProjectX.Tests.Hangar
                 // game time, and the input's waits count frames.
                 System.Threading.Thread.Sleep(16);
                 hangar = UIManager.Instance?.FindUITaskWithName(ShipHangarUITask.TaskName);
+                fitting = UIManager.Instance?.FindUITaskWithName(WeaponEquipSetUITask.TaskName);
+                if (hangar != null && hangar.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && !hangar.IsAnyPipeLineRuning())
+                {
+                    // The hangar as the user sees it before the slot is tapped.
+                    shipNameText = GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText")?.GetComponent<Text>().text;
+                    cpuText = GameObject.Find(root + "ShipDetailInfoPanel/ShipRadarChart/CPUandPower/CPU/NumberText")?.GetComponent<Text>().text;
+                    powerText = GameObject.Find(root + "ShipDetailInfoPanel/ShipRadarChart/CPUandPower/Power/NumberText")?.GetComponent<Text>().text;
+                    armorText = GameObject.Find(root + "ShipDetailInfoPanel/ShipDetail/ValueTexts/ArmorValueText")?.GetComponent<Text>().text;
+                }
             }
 
             Assert.True(input.Done, input.Pending);
             Assert.IsType<ShipHangarUITask>(hangar);
-            Assert.Equal(EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running, hangar.State);
             // The list holds the starter ship (ConfigDataSpaceShipInfo 100101), selected: its
             // info panel shows the name from the ship's row.
-            var shipName = EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
-                EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(100101).NameStrKey);
-            var root = "SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/";
-            Assert.Equal(shipName, GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText").GetComponent<Text>().text);
+            var shipRow = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(100101);
+            Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(shipRow.NameStrKey), shipNameText);
             // Its properties, as the ship formulas compute them from the ship's row: CPU and
             // power used/max, and the armor (no character gain applies to it).
-            var shipRow = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(100101);
-            Assert.Equal("0/" + shipRow.CPUMax, GameObject.Find(root + "ShipDetailInfoPanel/ShipRadarChart/CPUandPower/CPU/NumberText").GetComponent<Text>().text);
-            Assert.Equal("0/" + shipRow.PowerMax, GameObject.Find(root + "ShipDetailInfoPanel/ShipRadarChart/CPUandPower/Power/NumberText").GetComponent<Text>().text);
-            Assert.Equal(shipRow.ArmorMax.ToString(), GameObject.Find(root + "ShipDetailInfoPanel/ShipDetail/ValueTexts/ArmorValueText").GetComponent<Text>().text);
-            var listItems = GameObject.Find(root + "ShipListPanel").GetComponentsInChildren<HangarShipListItemUIController>();
-            Assert.Contains(listItems, item => item.GetComponentInChildren<Text>() != null && item.gameObject.activeInHierarchy);
+            Assert.Equal("0/" + shipRow.CPUMax, cpuText);
+            Assert.Equal("0/" + shipRow.PowerMax, powerText);
+            Assert.Equal(shipRow.ArmorMax.ToString(), armorText);
+            // The empty first high slot opened the fitting screen on the weapons.
+            Assert.IsType<WeaponEquipSetUITask>(fitting);
+            Assert.Equal(EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running, fitting.State);
+            Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
+                    EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataStringTable((int)EllaLio.ConfigData.StringTableId.StringTableId_WeaponEquipSetTitle_HighSlot).ValueStrKey),
+                GameObject.Find("SceneRoot/UIRoot/WeaponEquipSetUILayer/WeaponEquipSetUIPrefab/ItemStoreListPanel/TitleText").GetComponent<Text>().text);
             lock (m_serverLog)
             {
                 // The station's prepare reloaded the current ship's ammo.

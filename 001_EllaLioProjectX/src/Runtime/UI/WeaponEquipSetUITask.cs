@@ -74,8 +74,25 @@ namespace EllaLio.ProjectX.Runtime.UI
         private IUIBackgroundManager m_backgroundManager;
         private bool m_IsGuildShipHangarStore;
         private ulong m_GuildShipHangarInstanceId;
-        private readonly LayerDesc[] m_layerDescArray;
-        private readonly UIControllerDesc[] m_uiCtrlDescArray;
+        private readonly LayerDesc[] m_layerDescArray = new LayerDesc[]
+        {
+            new LayerDesc
+            {
+                m_layerName = "WeaponEquipSetUILayer",
+                m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InMS_ABS/ShipHangar/WeaponEquipSetUIPrefab.prefab",
+                m_isUILayer = true
+            }
+        };
+        private readonly UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
+        {
+            new UIControllerDesc
+            {
+                m_attachLayerName = "WeaponEquipSetUILayer",
+                m_attachPath = "WeaponEquipSetUIPrefab",
+                m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.WeaponEquipSetUIController"),
+                m_ctrlName = "WeaponEquipSetUIController"
+            }
+        };
         private bool m_isInRepeatUserGuide;
 
         public event Action<AuctionBuyItemFilterType, int, string> EventOnReturnToPreTask;
