@@ -1,6 +1,8 @@
 // Stand-in for the game server: the settings area's requests (the GM panel's commands) and the
 // system announcements pushed to a player who enters the world.
 using System;
+using System.Collections.Generic;
+using EllaLio.ConfigData;
 using EllaLio.LibClient;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.LibClient;
@@ -35,23 +37,77 @@ namespace GameServer
 
         /// <summary>
         /// A GM command as the panel sends it: the name, then key/value pairs. GMDISCONNECT drops
-        /// this connection after the ack (the client then logs in again by its session); any
-        /// other command is refused with ArgumentError.
+        /// this connection after the ack (the client then logs in again by its session);
+        /// GMADDITEM gives an item of the item table to the item store and GMADDCURRENCY adds to a
+        /// currency (the station's money source). Any other command, or one whose values do not
+        /// name an item, a currency and a positive count, is refused with ArgumentError.
         /// </summary>
         private void OnGMClientProtocolReq(GMClientProtocolReq req)
         {
             var parts = (req.CmdParameterList ?? string.Empty).Split(new[] { ' ', ',', ':', '=' }, StringSplitOptions.RemoveEmptyEntries);
             var command = parts.Length > 0 ? parts[0].ToUpperInvariant() : string.Empty;
+            var values = new Dictionary<string, long>();
+            for (var i = 1; i + 1 < parts.Length; i += 2)
+            {
+                long value;
+                if (long.TryParse(parts[i + 1], out value))
+                {
+                    values[parts[i].ToUpperInvariant()] = value;
+                }
+            }
             var ack = new GMClientProtocolAck { Result = (int)ErrorCodes.ArgumentError };
+            var character = m_store.GetCharacter(m_account);
+            var items = new List<ProStoreItemUpdateInfo>();
+            PlayerCurrencyInfoNtf currency = null;
+            long type, id, count;
             if (command == "GMDISCONNECT" && parts.Length == 1)
             {
                 ack.Result = (int)ErrorCodes.OK;
             }
+            else if (command == "GMADDITEM" && character != null && parts.Length == 7
+                && values.TryGetValue("ITEMTYPE", out type) && values.TryGetValue("CONFIGID", out id) && values.TryGetValue("COUNT", out count)
+                && type == (long)StoreItemType.StoreItemType_Normal && NormalItemIds.Contains(id) && count > 0 && count <= int.MaxValue)
+            {
+                items.AddRange(character.ChangeItemCount(StoreItemType.StoreItemType_Normal, (int)id, (int)count));
+                ack.Result = (int)ErrorCodes.OK;
+            }
+            else if (command == "GMADDCURRENCY" && character != null && parts.Length == 5
+                && values.TryGetValue("CURRENCYTYPE", out type) && values.TryGetValue("COUNT", out count)
+                && type >= (long)CurrencyType.CurrencyType_BindMoney && type <= (long)CurrencyType.CurrencyType_RealMoney && count > 0 && count <= int.MaxValue)
+            {
+                var amount = character.ChangeCurrency((CurrencyType)type, count);
+                currency = new PlayerCurrencyInfoNtf { UpdateInfo = new ProCurrencyUpdateInfo { ChangeValue = count, CurrencyNum = amount, CurrencyType = (int)type } };
+                ack.Result = (int)ErrorCodes.OK;
+            }
             m_log(string.Format("{0}: GMClientProtocolReq \"{1}\" -> {2}", m_name, req.CmdParameterList, ack.Result));
             Send(ack);
+            SendItemUpdates(items);
+            if (currency != null)
+            {
+                Send(currency);
+            }
             if (command == "GMDISCONNECT" && ack.Result == (int)ErrorCodes.OK)
             {
                 m_connection.Disconnect();
+            }
+        }
+
+        private HashSet<long> m_normalItemIds;
+
+        // The ids of the item table's items (ConfigDataNormalItemInfo), which GMADDITEM gives.
+        private HashSet<long> NormalItemIds
+        {
+            get
+            {
+                if (m_normalItemIds == null)
+                {
+                    m_normalItemIds = new HashSet<long>();
+                    foreach (var row in ConfigDataFiles.ReadRows<ConfigDataNormalItemInfo>(m_settings.FindDataRoot(), "ConfigDataNormalItemInfo.asset", m_log))
+                    {
+                        m_normalItemIds.Add(row.ID);
+                    }
+                }
+                return m_normalItemIds;
             }
         }
 

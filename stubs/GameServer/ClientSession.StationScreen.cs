@@ -5,9 +5,6 @@ namespace GameServer
 {
     public partial class ClientSession
     {
-        // The function open state is computed again at every init, so it has one version.
-        public const int FunctionOpenStateVersion = 1;
-
         private SystemFunctionUnlocks m_functionUnlocks;
 
         private SystemFunctionUnlocks FunctionUnlocks
@@ -22,9 +19,9 @@ namespace GameServer
             }
         }
 
-        private static void AddStationScreenDSVersions(DSVersionNtf version)
+        private static void AddStationScreenDSVersions(DSVersionNtf version, PlayerCharacter character)
         {
-            version.DSFunctionOpenStateVersion = FunctionOpenStateVersion;
+            version.DSFunctionOpenStateVersion = character.FunctionOpenStateVersion;
         }
 
         /// <summary>
@@ -33,9 +30,9 @@ namespace GameServer
         /// </summary>
         private void SendStationScreenDataSections(PlayerInfoInitReq req, PlayerCharacter character)
         {
-            if (req.DSFunctionOpenStateVersion != FunctionOpenStateVersion)
+            if (req.DSFunctionOpenStateVersion != character.FunctionOpenStateVersion)
             {
-                var ntf = new DSFunctionOpenStateNtf { Version = FunctionOpenStateVersion };
+                var ntf = new DSFunctionOpenStateNtf { Version = character.FunctionOpenStateVersion };
                 ntf.OpenState.AddRange(FunctionUnlocks.BuildOpenState(character.QuestCompletionSet));
                 ntf.OpenAnimation.AddRange(FunctionUnlocks.BuildOpenAnimation(character.FunctionOpenAnimationsShown));
                 Send(ntf);
@@ -43,14 +40,15 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The client has played a function's open animation: it is kept as shown.
+        /// The client has played a function's open animation: it is kept as shown (a new version
+        /// of the section).
         /// </summary>
         private void OnFunctionOpenAnimationEndReq(FunctionOpenAnimationEndReq req)
         {
             var character = m_store.GetCharacter(m_account);
-            if (character != null)
+            if (character != null && character.FunctionOpenAnimationsShown.Add(req.FunctionType))
             {
-                character.FunctionOpenAnimationsShown.Add(req.FunctionType);
+                character.FunctionOpenStateVersion++;
             }
             m_log(string.Format("{0}: FunctionOpenAnimationEndReq function {1}", m_name, req.FunctionType));
             Send(new FunctionOpenAnimationEndAck { FunctionType = req.FunctionType });

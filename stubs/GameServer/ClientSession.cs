@@ -285,7 +285,7 @@ namespace GameServer
             };
             if (character != null)
             {
-                AddStationScreenDSVersions(ack.DSVersion);
+                AddStationScreenDSVersions(ack.DSVersion, character);
                 AddSocialDSVersions(character, ack);
                 ack.PlayerBasicStaticInfo = character.BuildBasicStaticInfo(now, m_settings.DisconnectTimeoutMilliseconds);
                 ack.ShipHangarsDSCount = character.Ships.Count;
@@ -295,6 +295,8 @@ namespace GameServer
             m_log(string.Format("{0}: PlayerInfoInitReq -> {1}", m_name, character == null ? "create a character" : "player " + character.Name));
             if (character == null || req.OnlyCheckDSVerion)
             {
+                // A relogin whose kept data is current enters the world with it.
+                m_playerInfoInited = character != null;
                 return;
             }
             SendIfStale(req.DSLevelMiscVersion, character.LevelMiscVersion, character.BuildLevelMiscNtf);

@@ -26,6 +26,8 @@ namespace GameServer
                 QuestCompletionSet.Add(0);
             }
             QuestCompletionSet[questId / 64] |= 1UL << (questId % 64);
+            // The functions a quest unlocks open with it (SystemFunctionUnlocks.BuildOpenState).
+            FunctionOpenStateVersion++;
         }
 
         public ProQuestProcessingInfo FindProcessingQuest(int instanceId)

@@ -72,7 +72,8 @@ namespace GameServer
 
         // A section's first version is one no other character or earlier server run has used:
         // the client keeps its sections by login user across servers and takes a held version
-        // that matches as up to date.
+        // that matches as up to date. The client holds a version in 16 bits (DataSection.Version),
+        // so first versions stay below 61000, a thousand apart, leaving room for a run's changes.
         private static int s_lastFirstVersion = Environment.TickCount & 0x3fffffff;
 
         public int LevelMiscVersion = NewFirstVersion();
@@ -80,10 +81,11 @@ namespace GameServer
         public int PropertiesBasicVersion = NewFirstVersion();
         public int MotherShipBasicVersion = NewFirstVersion();
         public int QuestVersion = NewFirstVersion();
+        public int FunctionOpenStateVersion = NewFirstVersion();
 
         public static int NewFirstVersion()
         {
-            return System.Threading.Interlocked.Add(ref s_lastFirstVersion, 1000);
+            return 1000 + (System.Threading.Interlocked.Add(ref s_lastFirstVersion, 1000) & 0x3fffffff) % 60000;
         }
         // The item store's one block (start index 0); sent once the store holds an item.
         public int ItemStoreVersion = NewFirstVersion();
@@ -143,6 +145,7 @@ namespace GameServer
                 DSUserGuideVersion = UserGuideVersion,
                 DSChipSlotVersion = ChipSlotVersion,
                 DSItemStoreVersionList = DSItemStoreVersionCount > 0 ? new List<int> { ItemStoreVersion } : new List<int>(),
+                DSMotherShipHangarVersionList = Ships.ConvertAll(ship => ship.Version),
             };
         }
 

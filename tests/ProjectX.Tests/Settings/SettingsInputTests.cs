@@ -15,9 +15,11 @@ namespace ProjectX.Tests.Settings
     /// <summary>
     /// README's settings run: UnityHost/settings.input from the login screen through the station
     /// menu's setting screen (two settings and the language, kept in the user setting file and
-    /// PlayerPrefs), the GM panel (a command with no text refused on the client, an unknown one
-    /// refused by the server), the log out back to the login screen and the login again; the
-    /// server's two announcements reach the client.
+    /// PlayerPrefs; the recorder toggle off on this platform), the GM panel (a command with no text
+    /// refused on the client; the server drops the connection and the client logs in again by its
+    /// session; money and an item given, an item the table does not hold refused), the action
+    /// plan's Explore tab locked until its quest and unlocked after it, the log out back to the
+    /// login screen and the login again; the server's two announcements reach the client.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class SettingsInputTests : IDisposable
@@ -25,6 +27,9 @@ namespace ProjectX.Tests.Settings
         private readonly GameServerHost m_server;
         private readonly List<string> m_serverLog = new List<string>();
         private readonly List<string> m_logs = new List<string>();
+        // What the input prints (its show lines).
+        private readonly StringWriter m_console = new StringWriter();
+        private readonly TextWriter m_consoleBefore = Console.Out;
 
         public SettingsInputTests()
         {
@@ -35,11 +40,13 @@ namespace ProjectX.Tests.Settings
             m_server = new GameServerHost(new ServerSettings(), line => { lock (m_serverLog) { m_serverLog.Add(line); } });
             m_server.Start();
             Debug.LogWritten += OnLogWritten;
+            Console.SetOut(m_console);
         }
 
         public void Dispose()
         {
             Debug.LogWritten -= OnLogWritten;
+            Console.SetOut(m_consoleBefore);
             TaskManager.Instance.StopAllTasks();
             EngineLoop.Broadcast("OnApplicationQuit");
             m_server.Stop();
@@ -80,7 +87,7 @@ namespace ProjectX.Tests.Settings
             // The frames run at about UnityHost's 60 a second: the station's timed popups and the
             // announcements (a few seconds after the world enter) take the time they take there.
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 180 && !(input.Done && Logged("OnSystemAnnouncementNtf Id:37002")))
+            while (clock.Elapsed.TotalSeconds < 420 && !(input.Done && Logged("OnSystemAnnouncementNtf Id:37002")))
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -109,15 +116,32 @@ namespace ProjectX.Tests.Settings
                 // The unknown command came back with the server's error.
                 Assert.Contains("GameManagerProtocolAck failed,errorCode = " + (int)ErrorCodes.ArgumentError, m_logs);
             }
-            // The command with no text was not sent: the typed one only.
+            // The command with no text was not sent; the disconnect, the money, the item and the
+            // item the table does not hold were.
             var gm = serverLog.FindAll(line => line.Contains("GMClientProtocolReq"));
-            Assert.Single(gm);
-            Assert.EndsWith("\"GMADDITEM ItemType 1 ConfigId 1 Count 1\" -> " + (int)ErrorCodes.ArgumentError, gm[0]);
-            // After the log out the client logged in anew and entered the world again.
-            var afterLogOut = serverLog.GetRange(serverLog.IndexOf(gm[0]), serverLog.Count - serverLog.IndexOf(gm[0]));
-            int auth = afterLogOut.FindIndex(line => line.Contains("LoginByAuthTokenReq user player -> 0"));
+            Assert.Equal(4, gm.Count);
+            Assert.EndsWith("\"GMDISCONNECT\" -> 0", gm[0]);
+            Assert.EndsWith("\"GMADDCURRENCY CurrencyType 1 Count 1000\" -> 0", gm[1]);
+            Assert.EndsWith("\"GMADDITEM ItemType 8 ConfigId 22001 Count 2\" -> 0", gm[2]);
+            Assert.EndsWith("\"GMADDITEM ItemType 8 ConfigId 1 Count 1\" -> " + (int)ErrorCodes.ArgumentError, gm[3]);
+            // Relogin: after the drop the client logged in by its session (no new auth login) and
+            // entered the world again before its next command.
+            var afterDrop = serverLog.GetRange(serverLog.IndexOf(gm[0]), serverLog.IndexOf(gm[1]) - serverLog.IndexOf(gm[0]));
+            int session = afterDrop.FindIndex(line => line.Contains("LoginBySessionTokenReq user player -> 0"));
+            Assert.True(session > 0);
+            Assert.True(afterDrop.FindIndex(session, line => line.Contains("WorldEnterReq -> 0")) > session);
+            Assert.DoesNotContain(afterDrop, line => line.Contains("LoginByAuthTokenReq"));
+            // Function unlock: the Explore tab was refused with its tip before the quest. After the
+            // log out the client logged in anew and entered the world; the station's entry
+            // confirmed the quest and the tab's unlock played after it.
+            Assert.Contains("Text.text = 探索尚未开放：完成任务“空间站熟悉”后开放。", m_console.ToString());
+            int auth = serverLog.FindIndex(serverLog.IndexOf(gm[3]), line => line.Contains("LoginByAuthTokenReq user player -> 0"));
             Assert.True(auth > 0);
-            Assert.True(afterLogOut.FindIndex(auth, line => line.Contains("WorldEnterReq -> 0")) > auth);
+            int enter = serverLog.FindIndex(auth, line => line.Contains("WorldEnterReq -> 0"));
+            Assert.True(enter > auth);
+            int confirm = serverLog.FindIndex(enter, line => line.Contains("QuestCompleteConfirmReq instance 1 quest 28002 -> 0"));
+            Assert.True(confirm > enter);
+            Assert.True(serverLog.FindIndex(confirm, line => line.Contains("FunctionOpenAnimationEndReq function 49")) > confirm);
         }
     }
 }

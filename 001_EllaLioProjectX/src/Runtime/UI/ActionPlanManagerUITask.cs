@@ -278,6 +278,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public override void InitlizeBeforeManagerStartIt()
         {
             base.InitlizeBeforeManagerStartIt();
+            InitFunctionOpenStateDisplayInfos();
         }
         
         #endregion

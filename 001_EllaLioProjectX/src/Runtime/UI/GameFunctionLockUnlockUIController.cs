@@ -73,6 +73,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                     if (prefab == null)
                     {
                         Debug.LogError(string.Format("GameFunctionLockUnlockUIController.SetLockEffectStateByName failed, effectType == {0} not valid",effectType.ToString()));
+                        // No overlay plays, so the caller's chain goes on as after a finished state.
+                        if (onEnd != null)
+                            onEnd();
                         return;
                     }
                     lockEffectObj = GameObject.Instantiate(prefab);

@@ -189,7 +189,16 @@ namespace EllaLio.ZendaNex.Runtime.PlayerContext
 
         public virtual void OnGameServerDisconnected()
         {
-            EventOnGameServerDisconnected?.Invoke();
+            var handlers = EventOnGameServerDisconnected;
+            handlers?.Invoke();
+            // The game's session dropped (the server closed the connection) with no login or
+            // relogin task holding it: log in again by the session.
+            if (m_isInited && (handlers == null || !Array.Exists(handlers.GetInvocationList(),
+                    handler => handler.Target is UI.LoginUITaskBase || handler.Target is UI.ReloginBySessionUITaskBase)))
+            {
+                Debug.Log("PlayerContextBase.OnGameServerDisconnected: the session dropped, relogin by session");
+                TaskNs.NetWorkTransactionTask.ReLoginBySession(null);
+            }
         }
 
         public virtual void OnGameServerError(int err, string excepionInfo = null)

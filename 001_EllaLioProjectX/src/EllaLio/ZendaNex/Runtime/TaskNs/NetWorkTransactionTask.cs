@@ -63,6 +63,17 @@ namespace EllaLio.ZendaNex.Runtime.TaskNs
         }
 
         /// <summary>
+        /// Raises EventReLoginBySession; onReloginSuccess runs once the session login is back.
+        /// </summary>
+        public static void ReLoginBySession(Action onReloginSuccess)
+        {
+            if (EventReLoginBySession != null)
+            {
+                EventReLoginBySession(onReloginSuccess);
+            }
+        }
+
+        /// <summary>
         /// Raises EventReturnToLoginUI.
         /// </summary>
         public static void ReturnToLoginUI(bool isDataDirty)
