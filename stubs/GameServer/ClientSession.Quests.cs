@@ -18,6 +18,8 @@ namespace GameServer
     ///   NpcDialogQuestCommitItemReq -> the items the goal asks leave the character's store
     ///       (StoreItemUpdateNtf), QuestCompleteCondParamUpdateNtf, QuestCompleteWaitNtf when all
     ///       goals are met, NpcDialogQuestCommitItemAck; ErrCodeQuestCommitItemError without them
+    ///   NpcDialogStartReq (the station's): the greeting offers the hand-in of the item goals the
+    ///       quests in progress have at that NPC
     ///   QuestCompleteConfirmReq -> QuestCompleteConfirmAck with the rewards: currency and
     ///       experience (DSPlayerLevelMiscNtf), items into the store (StoreItemUpdateNtf)
     /// Every change moves the quest section's version on, so a later login gets it again.
@@ -214,6 +216,34 @@ namespace GameServer
             }
             Send(ack);
             SendItemUpdates(items);
+        }
+
+        /// <summary>
+        /// The quest options of an NPC's greeting, before its own: each item goal not met yet of a
+        /// quest in progress that is handed in to this NPC of the character's station offers its
+        /// hand-in (P1 the quest instance, P2 the goal, P3 1 when the store holds the items).
+        /// </summary>
+        private void AddQuestDialogOptions(PlayerCharacter character, int npcId, ProNpcDialogInfo dialog)
+        {
+            var at = 0;
+            foreach (var quest in character.QuestProcessingList)
+            {
+                ConfigDataQuestInfo conf;
+                if (quest.CompletedWaitConfirm || !QuestConfigs.TryGetValue(quest.QuestId, out conf)
+                    || conf.CompleteCondNpcNDIdNpcId != npcId || conf.CompleteCondNpcNDIdSpaceStationId != character.SpaceStationId)
+                {
+                    continue;
+                }
+                for (var i = 0; i < conf.CompleteCondList.Count; i++)
+                {
+                    var cond = conf.CompleteCondList[i];
+                    if (cond.CondType == QuestCompleteCondType.QuestCompleteCondType_CommitItem && !PlayerCharacter.IsQuestCondMet(cond, quest.CompleteCondParamList[i]))
+                    {
+                        var enough = character.GetItemCount((StoreItemType)cond.P1, cond.P2) >= cond.P3;
+                        dialog.OptList.Insert(at++, new ProNpcDialogOptInfo { OptType = (int)NpcDialogOptType.QuestCondCommitItem, P1 = quest.InstanceId, P2 = i, P3 = enough ? 1 : 0 });
+                    }
+                }
+            }
         }
 
         private void SendItemUpdates(List<ProStoreItemUpdateInfo> updates)

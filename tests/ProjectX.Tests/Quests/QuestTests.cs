@@ -22,14 +22,16 @@ namespace ProjectX.Tests.Quests
     /// (QuestUtilHelper.SendQuestAcceptNetReq, as the list's Contact button does), a quest whose
     /// goal the server counts completes when the station confirms it
     /// (QuestUtilHelper.ConfirmProcessingWaitConfirmQuests) and its rewards enter the stores, and
-    /// items are handed in (QuestCommitItemDialogNetTask) only when the store holds them.
+    /// the NPC an item goal names offers its hand-in in his greeting, whose items are handed in
+    /// (QuestCommitItemDialogNetTask) only when the store holds them.
     /// </summary>
     [Collection("GameManager")]
     public class QuestTests : IDisposable
     {
-        private const int SupplyRun = 28001;     // hand in two Repair Parts (400101)
+        private const int SupplyRun = 28001;     // hand two Repair Parts (400101) in to Roka
         private const int Orientation = 28002;   // reach level 1: three Repair Parts, 300 bind money
         private const int RepairParts = 400101;
+        private const int Roka = 22002;          // the Supply Run's items are handed in to him
 
         private static readonly FieldInfo GameManagerInstance = typeof(GameManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
 
@@ -106,25 +108,39 @@ namespace ProjectX.Tests.Quests
         }
 
         [Fact]
-        public void ItemsAreHandedInOnlyWhenTheStoreHoldsThem()
+        public void RokaOffersTheHandInAndTakesTheItemsOnlyWhenTheStoreHoldsThem()
         {
             Assert.Equal(0, Accept(SupplyRun));
             var supply = m_ctx.GetLBQuest().GetFirstProcessingQuestByConfigId(SupplyRun);
-            // Nothing in the store yet: the server refuses the hand-in, and an unmet quest can not
+            // Nothing in the store yet: Roka's greeting offers the hand-in as not enough (its
+            // dialog then offers no hand-in), the server refuses one, and an unmet quest can not
             // be confirmed.
+            Assert.Equal(0, HandInOption(supply.GetInstanceId()).P3);
             Assert.Equal(ErrorCode.ErrCodeQuestCommitItemError, HandIn(supply.GetInstanceId()));
             var confirm = new QuestCompleteComfirmReqTask(supply.GetInstanceId());
             Run(confirm);
             Assert.False(supply.IsCompleteWaitConfirm());
 
-            // The orientation's reward brings three Repair Parts; two are handed in.
+            // The orientation's reward brings three Repair Parts; two are handed in, and the met
+            // goal is offered no more.
             Assert.Equal(0, Accept(Orientation));
             Tick(() => m_ctx.GetLBQuest().GetFirstProcessingQuestByConfigId(Orientation).IsCompleteWaitConfirm());
             QuestUtilHelper.ConfirmProcessingWaitConfirmQuests();
             Tick(() => m_ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, RepairParts) == 3);
+            Assert.Equal(1, HandInOption(supply.GetInstanceId()).P3);
             Assert.Equal(0, HandIn(supply.GetInstanceId()));
             Tick(() => supply.IsCompleteWaitConfirm());
             Assert.Equal(1, m_ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, RepairParts));
+            Assert.Null(HandInOption(supply.GetInstanceId()));
+        }
+
+        // Roka's greeting (the station NPC list's net task): its hand-in option for the quest.
+        private NpcDialogOptInfo HandInOption(int questInstanceId)
+        {
+            var greet = new InStationNpcDialogStartReqNetTask(Roka);
+            Run(greet);
+            Assert.Equal(0, greet.StartNpcDialogReqResult);
+            return greet.DialogInfo.OptList.Find(opt => opt.OptType == NpcDialogOptType.QuestCondCommitItem && opt.P1 == questInstanceId);
         }
 
         private int Accept(int questId)
