@@ -35,8 +35,9 @@ namespace GameServer
 
         /// <summary>
         /// A GM command as the panel sends it: the name, then key/value pairs. GMDISCONNECT drops
-        /// this connection after the ack (the client then logs in again by its session); any
-        /// other command is refused with ArgumentError.
+        /// this connection after the ack (the client then logs in again by its session);
+        /// GMADDCURRENCY is the markets' (ClientSession.Markets.cs); any other command is refused
+        /// with ArgumentError.
         /// </summary>
         private void OnGMClientProtocolReq(GMClientProtocolReq req)
         {
@@ -46,6 +47,10 @@ namespace GameServer
             if (command == "GMDISCONNECT" && parts.Length == 1)
             {
                 ack.Result = (int)ErrorCodes.OK;
+            }
+            else
+            {
+                TryGMAddCurrency(parts, ack);
             }
             m_log(string.Format("{0}: GMClientProtocolReq \"{1}\" -> {2}", m_name, req.CmdParameterList, ack.Result));
             Send(ack);

@@ -126,7 +126,8 @@ namespace GameServer
 
         /// <summary>
         /// The NPC's greeting and what the player may answer: a shop NPC (one whose id names a
-        /// goods list) opens its shop; every dialog can be closed.
+        /// goods list) opens its shop, an auction or black market NPC its market; every dialog
+        /// can be closed.
         /// </summary>
         public ProNpcDialogInfo BuildHelloDialog(ConfigDataNpcTalkerInfo npc)
         {
@@ -139,6 +140,10 @@ namespace GameServer
                     P1 = npc.ID,
                     P3 = (int)NpcShopFlag.NpcShopFlag_DefaultNpcShop,
                 });
+            }
+            else if (npc.FunctionType == NpcFunctionType.NpcFunctionType_Auction || npc.FunctionType == NpcFunctionType.NpcFunctionType_BlackMarket)
+            {
+                dialog.OptList.Add(new ProNpcDialogOptInfo { OptType = (int)(npc.FunctionType == NpcFunctionType.NpcFunctionType_Auction ? NpcDialogOptType.OpenAuction : NpcDialogOptType.OpenBlackMarket) });
             }
             dialog.OptList.Add(new ProNpcDialogOptInfo { OptType = (int)NpcDialogOptType.Close });
             return dialog;

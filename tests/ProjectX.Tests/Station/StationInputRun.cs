@@ -14,7 +14,7 @@ namespace ProjectX.Tests.Station
     /// README's station run, as UnityHost does it: the launcher and the player loop frame by
     /// frame with the stand-in server on the configured ports, the user's input being
     /// UnityHost/station.input (the login's lines first) up to the end of one job's lines
-    /// ("# Job N" starts a job's).
+    /// ("# Job N" starts a job's); another area's input file in the same way.
     /// </summary>
     public sealed class StationInputRun : IDisposable
     {
@@ -24,8 +24,11 @@ namespace ProjectX.Tests.Station
         public readonly List<string> Logs = new List<string>();
         public readonly List<string> Exceptions = new List<string>();
 
-        public StationInputRun()
+        private readonly string m_inputName;
+
+        public StationInputRun(string inputName = "station.input")
         {
+            m_inputName = inputName;
             EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
             Server = new GameServerHost(new ServerSettings(), line => { lock (ServerLog) { ServerLog.Add(line); } });
             Server.Start();
@@ -78,12 +81,12 @@ namespace ProjectX.Tests.Station
         public bool RunThroughJob(int job, out string pending)
         {
             var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "UnityHost", "station.input")))
+            while (!File.Exists(Path.Combine(dir.FullName, "UnityHost", m_inputName)))
             {
                 dir = dir.Parent;
             }
             var lines = new List<string>();
-            foreach (var line in File.ReadAllLines(Path.Combine(dir.FullName, "UnityHost", "station.input")))
+            foreach (var line in File.ReadAllLines(Path.Combine(dir.FullName, "UnityHost", m_inputName)))
             {
                 if (line.StartsWith("# Job " + (job + 1) + ","))
                 {

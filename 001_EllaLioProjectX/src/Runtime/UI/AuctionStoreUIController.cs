@@ -117,6 +117,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             listObj.transform.SetParent(m_itemStoreListDummy.transform, false);
             PrefabControllerCreater.CreateAllControllers(listObj);
             m_itemStoreListUIController = listObj.GetComponent<ItemStoreListUIController>();
+            m_itemStoreListUIController.CreateItemListPool(24);
             ItemStoreListSizeDesc sizeDesc = m_itemStoreListDummy.GetComponent<ItemStoreListSizeDesc>();
             if (sizeDesc != null)
             {

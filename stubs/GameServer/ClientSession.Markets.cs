@@ -1,0 +1,359 @@
+// Stand-in for the game server: the markets' requests (the auction) on one client connection.
+using System;
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+
+namespace GameServer
+{
+    /// <summary>
+    ///   AuctionItemTypeListReq -> AuctionItemTypeListAck: each auction row of the shop item type
+    ///       with the lowest price and the count on sale (other characters' orders)
+    ///   AuctionItemInfoReq -> AuctionItemInfoAck: a row's orders by price, cheapest first
+    ///   AuctionItemOnShelveReq -> AuctionItemOnShelveAck: items leave the item store for a new
+    ///       order; the client takes the listing fee (LogicBlockAuctionBase.CalcAuctionFee) from
+    ///       its bind money, and the server does the same (the client's codes -1753 to -1758)
+    ///   PlayerAuctionItemReq -> PlayerAuctionItemAck: the character's own orders
+    ///   AuctionItemCallBackReq, AuctionItemUnShelveReq: an own order leaves the auction and what
+    ///       is left of it returns to the item store (-1759, -1752)
+    ///   AuctionItemBuyReq -> AuctionItemBuyAck: the cheapest orders of other characters, paid in
+    ///       trade money; the items enter the buyer's store (StoreItemUpdateNtf), the sellers are
+    ///       paid less the trade tax (ConfigableConst AuctionTradeTax, percent) and told
+    ///       (PlayerAuctionItemUpdateNtf, PlayerCurrencyInfoNtf) when online (-1761 to -1765)
+    ///   GM command "GMADDCURRENCY CurrencyType N Count M": M bind money (N 1) or trade money (N 2)
+    ///       for the character (PlayerCurrencyInfoNtf)
+    /// </summary>
+    public partial class ClientSession
+    {
+        private Dictionary<int, ConfigDataAuctionItemInfo> m_auctionRows;
+
+        private Dictionary<int, ConfigDataAuctionItemInfo> AuctionRows
+        {
+            get
+            {
+                if (m_auctionRows == null)
+                {
+                    m_auctionRows = new Dictionary<int, ConfigDataAuctionItemInfo>();
+                    foreach (var row in ConfigDataFiles.ReadRows<ConfigDataAuctionItemInfo>(m_settings.FindDataRoot(), "ConfigDataAuctionItemInfo.asset", m_log))
+                    {
+                        m_auctionRows[row.ID] = row;
+                    }
+                }
+                return m_auctionRows;
+            }
+        }
+
+        private bool HandleMarkets(object msg, DateTime now)
+        {
+            switch (msg)
+            {
+                case AuctionItemTypeListReq req:
+                    OnAuctionItemTypeListReq(req);
+                    return true;
+                case AuctionItemInfoReq req:
+                    OnAuctionItemInfoReq(req);
+                    return true;
+                case AuctionItemOnShelveReq req:
+                    OnAuctionItemOnShelveReq(req, now);
+                    return true;
+                case PlayerAuctionItemReq _:
+                    Send(BuildPlayerAuctionItemAck());
+                    return true;
+                case AuctionItemCallBackReq req:
+                    Send(new AuctionItemCallBackAck { AuctionItemInsId = req.AuctionItemInsId, Result = TakeBackAuctionOrder("AuctionItemCallBackReq", req.AuctionItemInsId, ErrorCode.ErrCodeAuctionCallBackInsIdNotFindError) });
+                    return true;
+                case AuctionItemUnShelveReq req:
+                    Send(new AuctionItemUnShelveAck { AuctionItemInsId = req.AuctionItemInsId, Result = TakeBackAuctionOrder("AuctionItemUnShelveReq", req.AuctionItemInsId, ErrorCode.ErrCodeAuctionUnShelveIdNotFindError) });
+                    return true;
+                case AuctionItemBuyReq req:
+                    OnAuctionItemBuyReq(req);
+                    return true;
+            }
+            return false;
+        }
+
+        private string GameUserId
+        {
+            get { return m_account != null ? m_account.GameUserId : null; }
+        }
+
+        /// <summary>
+        /// The shop item type an auction row lists under, as the client's
+        /// ClientStoreItemBaseHelper.GetNpcShopItemTypeFromItemTypeInfo gives it for the shipped
+        /// rows: a normal item of no special kind is Other.
+        /// </summary>
+        private NpcShopItemType GetAuctionShopItemType(ConfigDataAuctionItemInfo row)
+        {
+            var item = row.ItemType == StoreItemType.StoreItemType_Normal ? StationRows.GetNormalItem(row.ItemId) : null;
+            return item != null && item.NormalItemType <= NormalItemType.NormalItemType_Normal ? NpcShopItemType.NpcShopItemType_Other : NpcShopItemType.NpcShopItemType_Invalid;
+        }
+
+        private List<AccountStore.AuctionOrder> OthersOrders(int auctionItemId)
+        {
+            var me = GameUserId;
+            return m_store.ListAuctionOrders(order => order.AuctionItemId == auctionItemId && order.SellerUserId != me && order.Count > 0);
+        }
+
+        private void OnAuctionItemTypeListReq(AuctionItemTypeListReq req)
+        {
+            var ack = new AuctionItemTypeListAck();
+            foreach (var row in AuctionRows.Values)
+            {
+                if ((int)GetAuctionShopItemType(row) != req.ItemType)
+                {
+                    continue;
+                }
+                var orders = OthersOrders(row.ID);
+                var brief = new ProAuctionItemBriefInfo { AuctionItemId = row.ID, LowestPrice = orders.Count > 0 ? orders[0].Price : 0 };
+                orders.ForEach(order => brief.TotalCount += order.Count);
+                ack.ItemList.Add(brief);
+            }
+            m_log(string.Format("{0}: AuctionItemTypeListReq type {1} -> {2}, {3}", m_name, req.ItemType, ack.Result,
+                string.Join(", ", ack.ItemList.ConvertAll(item => item.AuctionItemId + " x" + item.TotalCount + " from " + item.LowestPrice))));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// The orders of a row as one entry a price, cheapest first, at most
+        /// AuctionItemOrderBriefListMaxCount of them; the total on sale.
+        /// </summary>
+        private int BuildOrderBriefs(int auctionItemId, List<ProAuctionOrderBriefInfo> briefs)
+        {
+            var max = m_store.GetConstant(ConfigableConstId.ConfigableConstId_AuctionItemOrderBriefListMaxCount);
+            var total = 0;
+            foreach (var order in OthersOrders(auctionItemId))
+            {
+                total += order.Count;
+                var last = briefs.Count > 0 ? briefs[briefs.Count - 1] : null;
+                if (last != null && last.Price == order.Price)
+                {
+                    last.Count += order.Count;
+                }
+                else if (max <= 0 || briefs.Count < max)
+                {
+                    briefs.Add(new ProAuctionOrderBriefInfo { Count = order.Count, Price = order.Price });
+                }
+            }
+            return total;
+        }
+
+        private void OnAuctionItemInfoReq(AuctionItemInfoReq req)
+        {
+            var ack = new AuctionItemInfoAck();
+            if (!AuctionRows.ContainsKey(req.AuctionItemId))
+            {
+                ack.Result = ErrorCode.ErrCodeAuctionQueryByIdNotFindOrderError;
+            }
+            else
+            {
+                ack.TotalItemCount = BuildOrderBriefs(req.AuctionItemId, ack.OrderListInfo);
+            }
+            m_log(string.Format("{0}: AuctionItemInfoReq {1} -> {2}, {3} on sale", m_name, req.AuctionItemId, ack.Result, ack.TotalItemCount));
+            Send(ack);
+        }
+
+        private void OnAuctionItemOnShelveReq(AuctionItemOnShelveReq req, DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new AuctionItemOnShelveAck { AuctionItemInsId = req.AuctionItemInsId, ItemCount = req.ItemCount, Price = req.Price, Period = req.Period };
+            ConfigDataAuctionItemInfo row;
+            AuctionRows.TryGetValue(req.AuctionItemId, out row);
+            var mine = m_store.ListAuctionOrders(order => order.SellerUserId == GameUserId);
+            var replaced = req.AuctionItemInsId != 0 ? mine.Find(order => order.InstanceId == req.AuctionItemInsId) : null;
+            var alreadyOnOrder = replaced != null ? replaced.Count : 0;
+            var fee = LogicBlockAuctionBase.CalcAuctionFee(req.Price, req.ItemCount, req.Period);
+            if (character == null || row == null)
+            {
+                ack.Result = ErrorCode.ErrCodeAuctionOnShelveIdNotFindError;
+            }
+            else if (req.AuctionItemInsId != 0 && (replaced == null || replaced.AuctionItemId != req.AuctionItemId))
+            {
+                ack.Result = ErrorCode.ErrCodeAuctionOnShelveInsIdNotFindError;
+            }
+            else if (req.Price < m_store.GetConstant(ConfigableConstId.ConfigableConstId_AuctionPriceLimitMin)
+                || req.Price > m_store.GetConstant(ConfigableConstId.ConfigableConstId_AuctionPriceLimitMax) || req.ItemCount <= 0 || req.Period <= 0)
+            {
+                ack.Result = ErrorCode.ErrCodeAuctionOnShelvePriceError;
+            }
+            else if (replaced == null && mine.Count >= m_store.GetConstant(ConfigableConstId.ConfigableConstId_PlayerAuctionItemOrderCountMax))
+            {
+                ack.Result = ErrorCode.ErrCodeAuctionOnShelveCountMaxError;
+            }
+            else if (req.ItemCount > alreadyOnOrder && character.GetItemCount(row.ItemType, row.ItemId) < req.ItemCount - alreadyOnOrder)
+            {
+                ack.Result = ErrorCode.ErrCodeAuctionOnShelveStoreItemNotEnoughError;
+            }
+            else if (character.GetCurrency(CurrencyType.CurrencyType_BindMoney) < (ulong)fee)
+            {
+                ack.Result = ErrorCode.ErrCodeAuctionOnShelveBindMoneyNotEnoughError;
+            }
+            var items = new List<ProStoreItemUpdateInfo>();
+            if (ack.Result == 0)
+            {
+                if (replaced != null)
+                {
+                    m_store.RemoveAuctionOrder(replaced);
+                }
+                items = character.ChangeItemCount(row.ItemType, row.ItemId, alreadyOnOrder - req.ItemCount);
+                character.ChangeCurrency(CurrencyType.CurrencyType_BindMoney, -fee);
+                var order = m_store.AddAuctionOrder(GameUserId, row.ID, req.ItemCount, req.Price, req.Period, now);
+                ack.NewAuctionItem = order.ToProto(row.MarketPrice);
+            }
+            m_log(string.Format("{0}: AuctionItemOnShelveReq {1} x{2} at {3} for {4} h -> {5}, order {6}, fee {7}, bind money {8}", m_name,
+                req.AuctionItemId, req.ItemCount, req.Price, req.Period, ack.Result, ack.NewAuctionItem != null ? ack.NewAuctionItem.AuctionItemInsId : 0,
+                ack.Result == 0 ? fee : 0, character != null ? character.BindMoney : 0));
+            Send(ack);
+            SendItemUpdates(items);
+        }
+
+        private PlayerAuctionItemAck BuildPlayerAuctionItemAck()
+        {
+            var ack = new PlayerAuctionItemAck();
+            foreach (var order in m_store.ListAuctionOrders(o => o.SellerUserId == GameUserId))
+            {
+                ConfigDataAuctionItemInfo row;
+                ack.AuctionItemList.Add(order.ToProto(AuctionRows.TryGetValue(order.AuctionItemId, out row) ? row.MarketPrice : 0));
+            }
+            m_log(string.Format("{0}: PlayerAuctionItemReq -> {1}, {2} orders", m_name, ack.Result, ack.AuctionItemList.Count));
+            return ack;
+        }
+
+        /// <summary>
+        /// An own order leaves the auction; what is left of it returns to the item store.
+        /// </summary>
+        private int TakeBackAuctionOrder(string request, ulong instanceId, int notFound)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var order = m_store.ListAuctionOrders(o => o.SellerUserId == GameUserId && o.InstanceId == instanceId).Find(o => true);
+            ConfigDataAuctionItemInfo row = null;
+            var result = character == null || order == null || !AuctionRows.TryGetValue(order.AuctionItemId, out row) ? notFound : 0;
+            if (result == 0)
+            {
+                m_store.RemoveAuctionOrder(order);
+                SendItemUpdates(character.ChangeItemCount(row.ItemType, row.ItemId, order.Count));
+            }
+            m_log(string.Format("{0}: {1} order {2} -> {3}", m_name, request, instanceId, result));
+            return result;
+        }
+
+        private void OnAuctionItemBuyReq(AuctionItemBuyReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new AuctionItemBuyAck();
+            ConfigDataAuctionItemInfo row;
+            AuctionRows.TryGetValue(req.AuctionItemId, out row);
+            var orders = OthersOrders(req.AuctionItemId);
+            long cost = 0;
+            var left = req.ItemCount;
+            foreach (var order in orders)
+            {
+                var count = Math.Min(left, order.Count);
+                cost += count * order.Price;
+                left -= count;
+            }
+            if (character == null || row == null)
+            {
+                ack.Result = ErrorCode.ErrCodeAuctionBuyIdNotFindError;
+            }
+            else if (orders.Count == 0)
+            {
+                ack.Result = ErrorCode.ErrCodeAuctionBuyIdNotFindOrderError;
+            }
+            else if (req.ItemCount <= 0 || left > 0)
+            {
+                ack.Result = ErrorCode.ErrCodeAuctionBuyItemCountNotEnoughError;
+            }
+            else if (cost != req.Cost)
+            {
+                ack.Result = ErrorCode.ErrCodeAuctionBuyTradeMoneyForecastError;
+            }
+            else if (character.GetCurrency(CurrencyType.CurrencyType_TradeMoney) < (ulong)cost)
+            {
+                ack.Result = ErrorCode.ErrCodeAuctionBuyTradeMoneyNotEnoughError;
+            }
+            var items = new List<ProStoreItemUpdateInfo>();
+            if (ack.Result == 0)
+            {
+                var taxPercent = m_store.GetConstant(ConfigableConstId.ConfigableConstId_AuctionTradeTax);
+                left = req.ItemCount;
+                foreach (var order in orders)
+                {
+                    var count = Math.Min(left, order.Count);
+                    if (count == 0)
+                    {
+                        break;
+                    }
+                    left -= count;
+                    order.Count -= count;
+                    if (order.Count == 0)
+                    {
+                        m_store.RemoveAuctionOrder(order);
+                    }
+                    PayAuctionSeller(order, count * order.Price * (100 - taxPercent) / 100);
+                }
+                SendCurrencyUpdate(character, CurrencyType.CurrencyType_TradeMoney, -cost);
+                items = character.ChangeItemCount(row.ItemType, row.ItemId, req.ItemCount);
+            }
+            else if (row != null)
+            {
+                ack.TotalItemCount = BuildOrderBriefs(req.AuctionItemId, ack.OrderListInfo);
+            }
+            m_log(string.Format("{0}: AuctionItemBuyReq {1} x{2} for {3} -> {4}, trade money {5}", m_name,
+                req.AuctionItemId, req.ItemCount, req.Cost, ack.Result, character != null ? character.TradeMoney : 0));
+            Send(ack);
+            SendItemUpdates(items);
+        }
+
+        /// <summary>
+        /// The seller's income, and what is left of the order, told to the seller when online.
+        /// </summary>
+        private void PayAuctionSeller(AccountStore.AuctionOrder order, long income)
+        {
+            var seller = m_store.FindCharacter(order.SellerUserId);
+            var session = m_store.FindOnlineSession(order.SellerUserId) as ClientSession;
+            if (seller == null)
+            {
+                return;
+            }
+            if (session != null)
+            {
+                session.Send(new PlayerAuctionItemUpdateNtf { AuctionItemInsId = order.InstanceId, State = (int)order.State, CurrCount = order.Count });
+                session.SendCurrencyUpdate(seller, CurrencyType.CurrencyType_TradeMoney, income);
+            }
+            else
+            {
+                seller.ChangeCurrency(CurrencyType.CurrencyType_TradeMoney, income);
+            }
+            m_log(string.Format("{0}: auction order {1} sold to {2}, {3} left, seller {4} paid {5}", m_name, order.InstanceId, GameUserId,
+                order.Count, order.SellerUserId, income));
+        }
+
+        private void SendCurrencyUpdate(PlayerCharacter character, CurrencyType type, long change)
+        {
+            var amount = character.ChangeCurrency(type, change);
+            Send(new PlayerCurrencyInfoNtf { UpdateInfo = new ProCurrencyUpdateInfo { CurrencyType = (int)type, CurrencyNum = amount, ChangeValue = change } });
+        }
+
+        /// <summary>
+        /// "GMADDCURRENCY CurrencyType N Count M": M (a negative M takes) of the character's bind or
+        /// trade money (EllaLio.ConfigData.CurrencyType N); false for another command.
+        /// </summary>
+        private bool TryGMAddCurrency(string[] parts, GMClientProtocolAck ack)
+        {
+            int type, count;
+            if (parts.Length != 5 || parts[0].ToUpperInvariant() != "GMADDCURRENCY" || parts[1] != "CurrencyType" || parts[3] != "Count"
+                || !int.TryParse(parts[2], out type) || !int.TryParse(parts[4], out count))
+            {
+                return false;
+            }
+            var character = m_store.GetCharacter(m_account);
+            if (character != null && (type == (int)CurrencyType.CurrencyType_BindMoney || type == (int)CurrencyType.CurrencyType_TradeMoney))
+            {
+                SendCurrencyUpdate(character, (CurrencyType)type, count);
+                ack.Result = (int)ErrorCodes.OK;
+            }
+            return true;
+        }
+    }
+}
