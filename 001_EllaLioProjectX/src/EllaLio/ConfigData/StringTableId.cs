@@ -70,10 +70,10 @@ namespace EllaLio.ConfigData
         StringTableId_AuctionHideZeroItem = 30,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AuctionItemOnShelveNotEnoughGoldCoins", Value = 31)]
         StringTableId_AuctionItemOnShelveNotEnoughGoldCoins = 31,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AuctionItemOnShelveSuccess", Value = 32)]
-        StringTableId_AuctionItemOnShelveSuccess = 32,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AuctionNpcPrefix", Value = 33)]
-        StringTableId_AuctionNpcPrefix = 33,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AuctionItemOnShelveSuccess", Value = 897)]
+        StringTableId_AuctionItemOnShelveSuccess = 897,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AuctionNpcPrefix", Value = 898)]
+        StringTableId_AuctionNpcPrefix = 898,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AuctionShowZeroItem", Value = 34)]
         StringTableId_AuctionShowZeroItem = 34,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_Audio2StringFailed", Value = 35)]
