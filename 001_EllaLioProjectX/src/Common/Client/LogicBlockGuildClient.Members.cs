@@ -820,6 +820,8 @@ namespace EllaLio.ProjectX.Common.Client
                 return;
             }
             m_guildDC = m_playerCtxClient.GetGuildDC();
+            // The guild's container reads the basic info the player's guild record holds.
+            m_guildDC?.UpdateGuildBasicInfo(m_guildPlayerDC.GetGuildBasicInfo());
             if (m_guild == null && m_guildDC != null)
             {
                 m_guild = new GuildClient(m_guildDC);

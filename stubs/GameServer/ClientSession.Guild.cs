@@ -1,0 +1,77 @@
+// Stand-in for the game server: the guild requests of one client connection.
+using System;
+using EllaLio.LibClient;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+
+namespace GameServer
+{
+    /// <summary>
+    ///   GuildSearch4JoinReq -> GuildSearch4JoinAck: the guilds of the language, or those whose name
+    ///       or code holds the key (at most ConfigableConst GuildSerachListMax)
+    ///   GuildCreateReq -> GuildCreateAck: a guild founded with the character as its leader
+    ///       (AccountStore.CreateGuild's checks and the client's error codes)
+    ///   GuildMainPanelInfoReq -> GuildMainPanelInfoAck: a guild's basic and runtime info
+    /// </summary>
+    public partial class ClientSession
+    {
+        private bool HandleGuild(ReceivedPackage package, DateTime now)
+        {
+            switch (package.Msg)
+            {
+                case GuildSearch4JoinReq req:
+                    OnGuildSearch4JoinReq(req);
+                    return true;
+                case GuildCreateReq req:
+                    OnGuildCreateReq(req, now);
+                    return true;
+                case GuildMainPanelInfoReq req:
+                    OnGuildMainPanelInfoReq(req);
+                    return true;
+            }
+            return false;
+        }
+
+        private void OnGuildSearch4JoinReq(GuildSearch4JoinReq req)
+        {
+            var ack = new GuildSearch4JoinAck();
+            ack.GuildList.AddRange(m_store.SearchGuilds(req.Key, req.LanguageType, req.SearchGuildName));
+            m_log(string.Format("{0}: GuildSearch4JoinReq key \"{1}\" language {2} by {3} -> {4} guilds", m_name, req.Key, req.LanguageType,
+                req.SearchGuildName ? "name" : "code", ack.GuildList.Count));
+            Send(ack);
+        }
+
+        private void OnGuildCreateReq(GuildCreateReq req, DateTime now)
+        {
+            var ack = new GuildCreateAck();
+            AccountStore.Guild guild;
+            ack.Result = m_store.CreateGuild(m_account, req, now, out guild);
+            if (ack.Result == 0)
+            {
+                ack.GuildInfo = new ProGuildInfo { BasicInfo = m_store.BuildGuildBasicInfo(guild) };
+            }
+            m_log(string.Format("{0}: GuildCreateReq \"{1}\" [{2}] language {3} policy {4} logo {5}/{6} -> {7}, guild {8}", m_name, req.Name, req.CodeName,
+                req.LanguageType, req.JoinPllicy, req.LogoInfo != null ? req.LogoInfo.LayerId : 0, req.LogoInfo != null ? req.LogoInfo.LayerColor : 0,
+                ack.Result, guild != null ? guild.Id : 0));
+            Send(ack);
+        }
+
+        private void OnGuildMainPanelInfoReq(GuildMainPanelInfoReq req)
+        {
+            var ack = new GuildMainPanelInfoAck();
+            var guild = m_store.FindGuild(req.GuildId);
+            if (guild == null)
+            {
+                ack.Result = ErrorCode.ErrCodeGuildNotExists;
+            }
+            else
+            {
+                ack.BasicInfo = m_store.BuildGuildBasicInfo(guild);
+                ack.SimpleRuntimeInfo = m_store.BuildGuildRuntimeInfo(guild);
+                ack.DynamicInfo = new ProGuildDynamicInfo();
+            }
+            m_log(string.Format("{0}: GuildMainPanelInfoReq guild {1} -> {2}", m_name, req.GuildId, ack.Result));
+            Send(ack);
+        }
+    }
+}

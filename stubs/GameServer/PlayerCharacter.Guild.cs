@@ -1,0 +1,9 @@
+// Stand-in for the game server: the guild a character belongs to.
+namespace GameServer
+{
+    public partial class PlayerCharacter
+    {
+        // The guild's id; 0 for none.
+        public uint GuildId;
+    }
+}
