@@ -25,6 +25,9 @@ namespace GameServer
             public uint Version = 1;
             // Game user ids, the leader first.
             public readonly List<string> Members = new List<string>();
+            // The players who asked to join, by game user id, with the time they asked.
+            public readonly Dictionary<string, DateTime> Applications = new Dictionary<string, DateTime>();
+            public uint ApplyListVersion = 1;
         }
 
         private readonly Dictionary<uint, Guild> m_guilds = new Dictionary<uint, Guild>();
@@ -139,6 +142,164 @@ namespace GameServer
                     }
                 }
                 return list;
+            }
+        }
+
+        /// <summary>
+        /// A player asks to join the guild: a guild that takes anyone (AutoJoin) takes the player
+        /// at once (joined), one that confirms keeps the application for its leader; 0 or the
+        /// client's error code.
+        /// </summary>
+        public int JoinGuild(Account account, uint guildId, DateTime now, out bool joined)
+        {
+            lock (m_lock)
+            {
+                joined = false;
+                var character = account.Character;
+                Guild guild;
+                if (character.GuildId != 0)
+                {
+                    return ErrorCode.ErrCodeGuildAlreadyHasGuild;
+                }
+                if (!m_guilds.TryGetValue(guildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildNotExists;
+                }
+                if (character.Level < m_constants.Get(ConfigableConstId.ConfigableConstId_GuildJoinPlayerLevel))
+                {
+                    return ErrorCode.ErrCodeGuildJoinLevelError;
+                }
+                if (guild.Members.Count >= m_constants.Get(ConfigableConstId.ConfigableConstId_GuildMemberCountMax))
+                {
+                    return ErrorCode.ErrCodeGuildMemberMax;
+                }
+                if (guild.JoinPolicy == (int)GuildJoinPolicy.AutoJoin)
+                {
+                    AddMember(guild, account.GameUserId);
+                    joined = true;
+                    return 0;
+                }
+                if (guild.Applications.ContainsKey(account.GameUserId))
+                {
+                    return ErrorCode.ErrCodeGuildAlreadyApplyJoinReq;
+                }
+                if (ListApplications(account.GameUserId).Count >= m_constants.Get(ConfigableConstId.ConfigableConstId_GuildJoinReqCountMax))
+                {
+                    return ErrorCode.ErrCodeGuildTooManyJoinApplyReq;
+                }
+                guild.Applications.Add(account.GameUserId, now);
+                guild.ApplyListVersion++;
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The guilds the player has asked to join and not yet heard from.
+        /// </summary>
+        public List<uint> ListApplications(string gameUserId)
+        {
+            lock (m_lock)
+            {
+                var list = new List<uint>();
+                foreach (var guild in m_guilds.Values)
+                {
+                    if (guild.Applications.ContainsKey(gameUserId))
+                    {
+                        list.Add(guild.Id);
+                    }
+                }
+                return list;
+            }
+        }
+
+        /// <summary>
+        /// The applications to the leader's guild, as its apply list shows them; 0 or the client's
+        /// error code.
+        /// </summary>
+        public int BuildApplyList(Account account, GuildJoinApplyListAck ack)
+        {
+            lock (m_lock)
+            {
+                Guild guild;
+                var result = FindLedGuild(account, out guild);
+                if (result != 0)
+                {
+                    return result;
+                }
+                ack.Version = guild.ApplyListVersion;
+                foreach (var application in guild.Applications)
+                {
+                    ack.ApplyList.Add(new ProGuildJoinApplyViewInfo
+                    {
+                        PlayerGameUserId = application.Key,
+                        Time = application.Value.Ticks,
+                        PlayerInfo = m_accounts[application.Key].Character.BuildSimplestInfo(),
+                    });
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The leader takes the applicant in (agree) or turns it away; the application is gone
+        /// either way. 0 or the client's error code; joined is the guild the applicant is now in.
+        /// </summary>
+        public int ConfirmApplication(Account account, string applicantUserId, bool agree, out Guild joined)
+        {
+            lock (m_lock)
+            {
+                joined = null;
+                Guild guild;
+                var result = FindLedGuild(account, out guild);
+                if (result != 0)
+                {
+                    return result;
+                }
+                if (applicantUserId == null || !guild.Applications.Remove(applicantUserId))
+                {
+                    return ErrorCode.ErrCodeGuildJoinApplyNotFound;
+                }
+                guild.ApplyListVersion++;
+                if (!agree)
+                {
+                    return 0;
+                }
+                if (m_accounts[applicantUserId].Character.GuildId != 0)
+                {
+                    return ErrorCode.ErrCodeGuildTargetAlreadyHasGuild;
+                }
+                if (guild.Members.Count >= m_constants.Get(ConfigableConstId.ConfigableConstId_GuildMemberCountMax))
+                {
+                    return ErrorCode.ErrCodeGuildMemberMax;
+                }
+                AddMember(guild, applicantUserId);
+                joined = guild;
+                return 0;
+            }
+        }
+
+        // The player's guild, which the player must lead.
+        private int FindLedGuild(Account account, out Guild guild)
+        {
+            if (!m_guilds.TryGetValue(account.Character.GuildId, out guild))
+            {
+                return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+            }
+            return guild.LeaderUserId == account.GameUserId ? 0 : ErrorCode.ErrCodeGuildPermissionDenied;
+        }
+
+        // A new member leaves every other guild's applicants.
+        private void AddMember(Guild guild, string gameUserId)
+        {
+            guild.Members.Add(gameUserId);
+            guild.Version++;
+            m_accounts[gameUserId].Character.GuildId = guild.Id;
+            foreach (var other in m_guilds.Values)
+            {
+                if (other.Applications.Remove(gameUserId))
+                {
+                    other.ApplyListVersion++;
+                }
             }
         }
 

@@ -12,6 +12,11 @@ namespace GameServer
     ///   GuildCreateReq -> GuildCreateAck: a guild founded with the character as its leader
     ///       (AccountStore.CreateGuild's checks and the client's error codes)
     ///   GuildMainPanelInfoReq -> GuildMainPanelInfoAck: a guild's basic and runtime info
+    ///   GuildJoinReq -> GuildJoinAck: an application, or at once a member of a guild anyone may
+    ///       join (then GuildJoinNtf)
+    ///   GuildJoinApplyListReq -> GuildJoinApplyListAck: the leader's applications
+    ///   GuildJoinApplyConfirmReq -> GuildJoinApplyConfirmAck: the leader takes an applicant in (the
+    ///       applicant, if online, gets GuildJoinNtf) or turns it away
     /// </summary>
     public partial class ClientSession
     {
@@ -28,6 +33,15 @@ namespace GameServer
                 case GuildMainPanelInfoReq req:
                     OnGuildMainPanelInfoReq(req);
                     return true;
+                case GuildJoinReq req:
+                    OnGuildJoinReq(req, now);
+                    return true;
+                case GuildJoinApplyListReq req:
+                    OnGuildJoinApplyListReq(req);
+                    return true;
+                case GuildJoinApplyConfirmReq req:
+                    OnGuildJoinApplyConfirmReq(req);
+                    return true;
             }
             return false;
         }
@@ -36,6 +50,7 @@ namespace GameServer
         {
             var ack = new GuildSearch4JoinAck();
             ack.GuildList.AddRange(m_store.SearchGuilds(req.Key, req.LanguageType, req.SearchGuildName));
+            ack.SelfApplyList.AddRange(m_store.ListApplications(m_account.GameUserId));
             m_log(string.Format("{0}: GuildSearch4JoinReq key \"{1}\" language {2} by {3} -> {4} guilds", m_name, req.Key, req.LanguageType,
                 req.SearchGuildName ? "name" : "code", ack.GuildList.Count));
             Send(ack);
@@ -72,6 +87,42 @@ namespace GameServer
             }
             m_log(string.Format("{0}: GuildMainPanelInfoReq guild {1} -> {2}", m_name, req.GuildId, ack.Result));
             Send(ack);
+        }
+
+        private void OnGuildJoinReq(GuildJoinReq req, DateTime now)
+        {
+            bool joined;
+            var ack = new GuildJoinAck { GuildId = req.GuildId };
+            ack.Result = m_store.JoinGuild(m_account, req.GuildId, now, out joined);
+            m_log(string.Format("{0}: GuildJoinReq guild {1} -> {2}, {3}", m_name, req.GuildId, ack.Result,
+                ack.Result != 0 ? "refused" : joined ? "joined" : "applied"));
+            Send(ack);
+            if (joined)
+            {
+                Send(new GuildJoinNtf { BasicInfo = m_store.BuildGuildBasicInfo(m_store.FindGuild(req.GuildId)) });
+            }
+        }
+
+        private void OnGuildJoinApplyListReq(GuildJoinApplyListReq req)
+        {
+            var ack = new GuildJoinApplyListAck();
+            ack.Result = m_store.BuildApplyList(m_account, ack);
+            m_log(string.Format("{0}: GuildJoinApplyListReq version {1} -> {2}, {3} applications", m_name, req.Version, ack.Result, ack.ApplyList.Count));
+            Send(ack);
+        }
+
+        private void OnGuildJoinApplyConfirmReq(GuildJoinApplyConfirmReq req)
+        {
+            AccountStore.Guild joined;
+            var ack = new GuildJoinApplyConfirmAck();
+            ack.Result = m_store.ConfirmApplication(m_account, req.PlayerGameUserId, req.Agree, out joined);
+            m_log(string.Format("{0}: GuildJoinApplyConfirmReq {1} {2} -> {3}", m_name, req.PlayerGameUserId, req.Agree ? "agreed" : "refused", ack.Result));
+            Send(ack);
+            var applicant = joined != null ? m_store.FindOnlineSession(req.PlayerGameUserId) as ClientSession : null;
+            if (applicant != null)
+            {
+                applicant.Send(new GuildJoinNtf { BasicInfo = m_store.BuildGuildBasicInfo(joined) });
+            }
         }
     }
 }

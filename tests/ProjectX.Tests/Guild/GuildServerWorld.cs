@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
 using System.Threading;
 using EllaLio.ConfigData;
+using EllaLio.LibClient;
+using EllaLio.ProjectX.LibClient;
+using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.Static;
@@ -90,6 +94,58 @@ namespace ProjectX.Tests.Guild
                 m_gameManager.Tick();
                 Thread.Sleep(5);
             }
+        }
+
+        /// <summary>
+        /// Another player on a connection of its own: logged in and its character created, in its
+        /// station.
+        /// </summary>
+        public sealed class OtherPlayer : IClientEventHandler, IDisposable
+        {
+            public readonly List<object> Messages = new List<object>();
+            private readonly NetWorkClient m_client;
+
+            public OtherPlayer(GuildServerWorld world, string user, string name)
+            {
+                m_client = new NetWorkClient(ClientFactory.CreateClient(this, null, false));
+                Assert.True(m_client.LoginByAuthToken("127.0.0.1", world.Server.TcpPort, PlayerContextBase.CreateFakeAuthToken(user, "pw"), "1.0.0", "device-2", "en", 0, 0, null));
+                Wait<int>();
+                Assert.Equal(0, Ask<CreateCharactorAck>(new CreateCharactorReq { CharactorPlayerName = name, GrandFaction = (int)GrandFaction.GrandFaction_ECD, Profession = (int)ProfessionType.ProfessionType_Engineer, Gender = (int)GenderType.GenderType_Male, AvatarId = 1 }).Result);
+            }
+
+            /// <summary>
+            /// Sends the request and waits for the first answer of type T that came after it.
+            /// </summary>
+            public T Ask<T>(object req)
+            {
+                Messages.Clear();
+                Assert.True(m_client.SendMessage(req));
+                return Wait<T>();
+            }
+
+            public T Wait<T>()
+            {
+                var clock = Stopwatch.StartNew();
+                while (!Messages.Exists(msg => msg is T))
+                {
+                    Assert.True(clock.ElapsedMilliseconds < 10000, "the server did not answer");
+                    m_client.Tick();
+                    Thread.Sleep(5);
+                }
+                return (T)Messages.Find(msg => msg is T);
+            }
+
+            public void Dispose()
+            {
+                m_client.Close();
+            }
+
+            public void OnConnected() { }
+            public void OnDisconnected() { }
+            public void OnError(int err, string excepionInfo = null) { }
+            public void OnLoginByAuthTokenAck(int result, bool needRedirect, string sessionToken) { Messages.Add(result); }
+            public void OnLoginBySessionTokenAck(int result) { }
+            public void OnMessage(object msg, int msgId) { Messages.Add(msg); }
         }
     }
 }

@@ -1,0 +1,53 @@
+using System.Linq;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+using EllaLio.ProjectX.Runtime.UI;
+using Xunit;
+
+namespace ProjectX.Tests.Guild
+{
+    /// <summary>
+    /// Job 2, search and join: a second player finds the guild by its code and applies
+    /// (GuildJoinReq, as the search list's apply button sends it); the leader's apply list
+    /// (GuildMemberApplyForListUITask's request and its confirm net task) takes it in, and the new
+    /// member hears of its guild (GuildJoinNtf).
+    /// </summary>
+    [Collection("GameManager")]
+    public class GuildJoinTests
+    {
+        [Fact]
+        public void ASecondPlayerAppliesAndTheLeaderTakesItInFromTheApplyList()
+        {
+            using (var world = new GuildServerWorld("leader", "Ada Stone"))
+            using (var recruit = new GuildServerWorld.OtherPlayer(world, "recruit", "Kai Moreno"))
+            {
+                var chinese = (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese;
+                Assert.Equal(0, world.Run(new GuildCreateReqNetworkTask("Star Wardens", "STAR", chinese, (int)GuildJoinPolicy.NeedConfirm, new ProGuildLogoInfo())).Result);
+                var lbGuild = world.Ctx.GetLBGuild();
+
+                var found = recruit.Ask<GuildSearch4JoinAck>(new GuildSearch4JoinReq { Key = "STAR", LanguageType = chinese, SearchGuildName = false });
+                var guildId = found.GuildList.Single().Guid;
+                Assert.Equal(lbGuild.GetGuildId(), guildId);
+                Assert.Equal(0, recruit.Ask<GuildJoinAck>(new GuildJoinReq { GuildId = guildId }).Result);
+                // The application shows in the search list as applied, and is not made twice.
+                Assert.Contains(guildId, recruit.Ask<GuildSearch4JoinAck>(new GuildSearch4JoinReq { Key = "STAR", LanguageType = chinese }).SelfApplyList);
+                Assert.Equal(-1802, recruit.Ask<GuildJoinAck>(new GuildJoinReq { GuildId = guildId }).Result);
+
+                bool? listed = null;
+                GuildMemberApplyForListUITask.RequestApplyForList(true, ok => listed = ok);
+                world.Tick(() => listed != null);
+                Assert.True(listed);
+                var application = lbGuild.GetApplyListInfo().applyList.Single();
+                Assert.Equal("recruit", application.m_basicInfo.m_playerGameUserId);
+                Assert.Equal("Kai Moreno", application.m_playerSimplestInfo.m_name);
+
+                Assert.Equal(0, world.Run(new GuildJoinApplyConfirmtReqNetTask("recruit", true)).Result);
+                Assert.Equal(guildId, recruit.Wait<GuildJoinNtf>().BasicInfo.GuildId);
+                Assert.Equal(2, recruit.Ask<GuildSearch4JoinAck>(new GuildSearch4JoinReq { Key = "STAR", LanguageType = chinese }).GuildList.Single().MemberCount);
+                // The application is gone: a second consent finds none.
+                Assert.Equal(-1810, world.Run(new GuildJoinApplyConfirmtReqNetTask("recruit", true)).Result);
+            }
+        }
+    }
+}
