@@ -17,6 +17,10 @@ namespace GameServer
     ///   GuildJoinApplyListReq -> GuildJoinApplyListAck: the leader's applications
     ///   GuildJoinApplyConfirmReq -> GuildJoinApplyConfirmAck: the leader takes an applicant in (the
     ///       applicant, if online, gets GuildJoinNtf) or turns it away
+    ///   a member's player info init ends with GuildSelfInfoNtf (its guild); PlayerGuildInfoInitReq
+    ///       -> PlayerGuildInfoInitAck
+    ///   GuildCompensationListReq (a member's station entry) -> GuildCompensationListAck: the stand-in
+    ///       records no ship losses, so no compensation
     /// </summary>
     public partial class ClientSession
     {
@@ -42,8 +46,30 @@ namespace GameServer
                 case GuildJoinApplyConfirmReq req:
                     OnGuildJoinApplyConfirmReq(req);
                     return true;
+                case GuildCompensationListReq req:
+                    var list = new GuildCompensationListAck();
+                    list.Result = m_store.FindGuild(m_store.GetCharacter(m_account).GuildId) != null ? 0 : ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                    m_log(string.Format("{0}: GuildCompensationListReq -> {1}, {2} compensations", m_name, list.Result, list.CompensationList.Count));
+                    Send(list);
+                    return true;
+                case PlayerGuildInfoInitReq req:
+                    var character = m_store.GetCharacter(m_account);
+                    var ack = new PlayerGuildInfoInitAck { DynamicInfo = new ProGuildDynamicInfo() };
+                    ack.Result = m_store.FindGuild(character.GuildId) != null ? 0 : ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                    m_log(string.Format("{0}: PlayerGuildInfoInitReq guild {1} -> {2}", m_name, character.GuildId, ack.Result));
+                    Send(ack);
+                    return true;
             }
             return false;
+        }
+
+        private void SendGuildSelfInfo(PlayerCharacter character)
+        {
+            var guild = m_store.FindGuild(character.GuildId);
+            if (guild != null)
+            {
+                Send(new GuildSelfInfoNtf { BasicInfo = m_store.BuildGuildBasicInfo(guild) });
+            }
         }
 
         private void OnGuildSearch4JoinReq(GuildSearch4JoinReq req)

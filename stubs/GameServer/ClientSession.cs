@@ -322,6 +322,7 @@ namespace GameServer
                 SendIfStale(req.DSItemStoreVersionList.Count > 0 ? req.DSItemStoreVersionList[0] : 0, character.ItemStoreVersion, character.BuildItemStoreNtf);
             }
             Send(new PlayerInfoInitEndNtf());
+            SendGuildSelfInfo(character);
             m_playerInfoInited = true;
         }
 

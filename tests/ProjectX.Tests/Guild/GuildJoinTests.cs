@@ -49,5 +49,31 @@ namespace ProjectX.Tests.Guild
                 Assert.Equal(-1810, world.Run(new GuildJoinApplyConfirmtReqNetTask("recruit", true)).Result);
             }
         }
+
+        [Fact]
+        public void AMemberLoggingInAgainIsToldItsGuild()
+        {
+            using (var world = new GuildServerWorld("leader", "Ada Stone"))
+            {
+                var chinese = (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese;
+                Assert.Equal(0, world.Run(new GuildCreateReqNetworkTask("Star Wardens", "STAR", chinese, (int)GuildJoinPolicy.AutoJoin, new ProGuildLogoInfo())).Result);
+                uint guildId;
+                using (var recruit = new GuildServerWorld.OtherPlayer(world, "recruit", "Kai Moreno"))
+                {
+                    // A guild anyone may join takes the player at once.
+                    guildId = recruit.Ask<GuildSearch4JoinAck>(new GuildSearch4JoinReq { LanguageType = chinese }).GuildList.Single().Guid;
+                    Assert.Equal(0, recruit.Ask<GuildJoinAck>(new GuildJoinReq { GuildId = guildId }).Result);
+                    Assert.Equal(guildId, recruit.Wait<GuildJoinNtf>().BasicInfo.GuildId);
+                }
+                using (var again = new GuildServerWorld.OtherPlayer(world, "recruit", null))
+                {
+                    again.Ask<PlayerInfoInitEndNtf>(new PlayerInfoInitReq());
+                    var self = again.Wait<GuildSelfInfoNtf>().BasicInfo;
+                    Assert.Equal(guildId, self.GuildId);
+                    Assert.Equal(2, self.MemberCount);
+                    Assert.Equal(0, again.Ask<PlayerGuildInfoInitAck>(new PlayerGuildInfoInitReq()).Result);
+                }
+            }
+        }
     }
 }

@@ -98,7 +98,7 @@ namespace ProjectX.Tests.Guild
 
         /// <summary>
         /// Another player on a connection of its own: logged in and its character created, in its
-        /// station.
+        /// station (with no name, the character it has).
         /// </summary>
         public sealed class OtherPlayer : IClientEventHandler, IDisposable
         {
@@ -109,7 +109,11 @@ namespace ProjectX.Tests.Guild
             {
                 m_client = new NetWorkClient(ClientFactory.CreateClient(this, null, false));
                 Assert.True(m_client.LoginByAuthToken("127.0.0.1", world.Server.TcpPort, PlayerContextBase.CreateFakeAuthToken(user, "pw"), "1.0.0", "device-2", "en", 0, 0, null));
-                Wait<int>();
+                Assert.Equal(0, Wait<int>());
+                if (name == null)
+                {
+                    return;
+                }
                 Assert.Equal(0, Ask<CreateCharactorAck>(new CreateCharactorReq { CharactorPlayerName = name, GrandFaction = (int)GrandFaction.GrandFaction_ECD, Profession = (int)ProfessionType.ProfessionType_Engineer, Gender = (int)GenderType.GenderType_Male, AvatarId = 1 }).Result);
             }
 
