@@ -204,6 +204,10 @@ namespace GameServer
             {
                 return;
             }
+            if (HandleGuild(package, now))
+            {
+                return;
+            }
             m_log(string.Format("{0}: {1} has no answer in the stand-in", m_name, package.Msg.GetType().Name));
         }
 
@@ -324,6 +328,7 @@ namespace GameServer
                 SendIfStale(req.DSItemStoreVersionList.Count > 0 ? req.DSItemStoreVersionList[0] : 0, character.ItemStoreVersion, character.BuildItemStoreNtf);
             }
             Send(new PlayerInfoInitEndNtf());
+            SendGuildSelfInfo(character);
             m_playerInfoInited = true;
         }
 
