@@ -1,5 +1,6 @@
 // Stand-in for the game server: the hangar's requests.
 using System.Collections.Generic;
+using EllaLio.ConfigData;
 using EllaLio.LibClient;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.LibClient;
@@ -11,6 +12,8 @@ namespace GameServer
     /// The hangar's requests, answered from the character's hangars:
     ///   AutoReloadAmmoReq (the station's prepare, for the current ship) -> AutoReloadAmmoAck with
     ///       the ammo loaded into each high slot
+    ///   HangarShipAddWeaponEquip2SlotReq -> a weapon from the item store into an empty high slot
+    ///   HangarShipRemoveWeaponEquip2SlotReq -> the high slot's weapon back into the item store
     /// </summary>
     public partial class ClientSession
     {
@@ -23,6 +26,12 @@ namespace GameServer
             {
                 case LibClientProtoProvider.MsgId_AutoReloadAmmoReq:
                     OnAutoReloadAmmoReq((AutoReloadAmmoReq)package.Msg);
+                    return true;
+                case LibClientProtoProvider.MsgId_HangarShipAddWeaponEquip2SlotReq:
+                    OnHangarShipAddWeaponEquip2SlotReq((HangarShipAddWeaponEquip2SlotReq)package.Msg);
+                    return true;
+                case LibClientProtoProvider.MsgId_HangarShipRemoveWeaponEquip2SlotReq:
+                    OnHangarShipRemoveWeaponEquip2SlotReq((HangarShipRemoveWeaponEquip2SlotReq)package.Msg);
                     return true;
             }
             return false;
@@ -50,6 +59,78 @@ namespace GameServer
             }
             m_log(string.Format("{0}: AutoReloadAmmoReq hangar {1} -> {2}, ammo added [{3}]", m_name, req.HangarShipIndex, ack.Result,
                 string.Join(",", ack.AmmoCountList)));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// Fits the store slot's weapon into the ship's empty high slot, with the client's error
+        /// codes: a slot the ship lacks or one already fitted, no such item, an item that is no
+        /// weapon (a high slot takes weapons only).
+        /// </summary>
+        private void OnHangarShipAddWeaponEquip2SlotReq(HangarShipAddWeaponEquip2SlotReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ship = character != null ? character.FindShipByIndex(req.HangarShipIndex) : null;
+            var src = character != null ? character.StoreItems.Find(i => i.Index == req.StoreIndex && i.Count > 0 && i.Flag == 0) : null;
+            var ack = new HangarShipAddWeaponEquip2SlotAck
+            {
+                HangarShipIndex = req.HangarShipIndex,
+                EquipSlotType = req.EquipSlotType,
+                EquipSlotIndex = req.EquipSlotIndex,
+                SrcStoreItemIndex = req.StoreIndex,
+                DestStoreItemIndex = -1,
+                RemoveWeaponEquipStoreItemIndex = -1,
+            };
+            if (ship == null || req.EquipSlotType != (int)ShipEquipSlotType.ShipEquipSlotType_High
+                || req.EquipSlotIndex < 0 || req.EquipSlotIndex >= PlayerCharacter.HighSlotCount || character.FittedStoreIndex(ship, req.EquipSlotIndex) >= 0)
+            {
+                ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipSlotNotAvailable;
+            }
+            else if (src == null)
+            {
+                ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipNotFoundItemFromItemStore;
+            }
+            else if (src.ItemType != (int)StoreItemType.StoreItemType_Weapon)
+            {
+                ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipSlotTypeWrong;
+            }
+            else
+            {
+                var fitted = character.FitHighSlot(ship, req.EquipSlotIndex, src);
+                ack.DestStoreItemIndex = fitted.Index;
+                ack.AddWeaponEquipCount = 1;
+            }
+            ack.ErrorCode = ack.Result;
+            m_log(string.Format("{0}: HangarShipAddWeaponEquip2SlotReq hangar {1} high slot {2} store item {3} -> {4}{5}", m_name, req.HangarShipIndex,
+                req.EquipSlotIndex, req.StoreIndex, ack.Result, ack.Result == 0 ? ", fitted as store item " + ack.DestStoreItemIndex : string.Empty));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// Takes the high slot's weapon back into the item store; an empty slot is the client's
+        /// ErrCodeShipStaticWeaponEquipGroupEmpty.
+        /// </summary>
+        private void OnHangarShipRemoveWeaponEquip2SlotReq(HangarShipRemoveWeaponEquip2SlotReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ship = character != null ? character.FindShipByIndex(req.HangarShipIndex) : null;
+            var ack = new HangarShipRemoveWeaponEquip2SlotAck
+            {
+                HangarShipIndex = req.HangarShipIndex,
+                EquipSlotType = req.EquipSlotType,
+                EquipSlotIndex = req.EquipSlotIndex,
+                RemoveWeaponEquipStoreItemIndex = -1,
+            };
+            if (ship == null || req.EquipSlotType != (int)ShipEquipSlotType.ShipEquipSlotType_High || character.FittedStoreIndex(ship, req.EquipSlotIndex) < 0)
+            {
+                ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipGroupEmpty;
+            }
+            else
+            {
+                ack.RemoveWeaponEquipStoreItemIndex = character.UnfitHighSlot(ship, req.EquipSlotIndex).Index;
+            }
+            m_log(string.Format("{0}: HangarShipRemoveWeaponEquip2SlotReq hangar {1} high slot {2} -> {3}, store item {4}", m_name, req.HangarShipIndex,
+                req.EquipSlotIndex, ack.Result, ack.RemoveWeaponEquipStoreItemIndex));
             Send(ack);
         }
     }

@@ -1,10 +1,71 @@
-// Stand-in for the game server: the character's hangar state (the current ship).
+// Stand-in for the game server: the character's hangar state (the current ship, the fitted slots).
+using System.Collections.Generic;
+
 namespace GameServer
 {
     public partial class PlayerCharacter
     {
         // The ship the character flies (DSPlayerSpaceBasicNtf.ShipInstanceId); 0 for none.
         public ulong CurrShipInstanceId;
+
+        // The item store index of the item fitted in each ship's high slots, by ship instance.
+        private readonly Dictionary<ulong, Dictionary<int, int>> m_fittedHighSlots = new Dictionary<ulong, Dictionary<int, int>>();
+
+        /// <summary>
+        /// The store index of the item fitted in the ship's high slot; -1 for an empty slot.
+        /// </summary>
+        public int FittedStoreIndex(HangarShip ship, int slotIndex)
+        {
+            Dictionary<int, int> slots;
+            int storeIndex;
+            return m_fittedHighSlots.TryGetValue(ship.InstanceId, out slots) && slots.TryGetValue(slotIndex, out storeIndex) ? storeIndex : -1;
+        }
+
+        /// <summary>
+        /// Fits one of the store slot's items into the ship's high slot: the item leaves its stack
+        /// for a slot of its own, marked as equipped on a ship (the client's SuspendItem).
+        /// </summary>
+        public StoreItem FitHighSlot(HangarShip ship, int slotIndex, StoreItem src)
+        {
+            src.Count--;
+            src.Version++;
+            var fitted = StoreItems.Find(i => i.Count <= 0);
+            if (fitted == null)
+            {
+                fitted = new StoreItem { Index = StoreItems.Count };
+                StoreItems.Add(fitted);
+            }
+            fitted.ItemType = src.ItemType;
+            fitted.ConfigId = src.ConfigId;
+            fitted.IsBind = src.IsBind;
+            fitted.Count = 1;
+            fitted.Flag = 1;
+            fitted.Version++;
+            Dictionary<int, int> slots;
+            if (!m_fittedHighSlots.TryGetValue(ship.InstanceId, out slots))
+            {
+                m_fittedHighSlots[ship.InstanceId] = slots = new Dictionary<int, int>();
+            }
+            slots[slotIndex] = fitted.Index;
+            ship.Version++;
+            ItemStoreVersion++;
+            return fitted;
+        }
+
+        /// <summary>
+        /// Takes the item out of the ship's high slot back into the store, onto its stack (the
+        /// client's ResumeItem); the store slot it went to.
+        /// </summary>
+        public StoreItem UnfitHighSlot(HangarShip ship, int slotIndex)
+        {
+            var fitted = StoreItems[FittedStoreIndex(ship, slotIndex)];
+            m_fittedHighSlots[ship.InstanceId].Remove(slotIndex);
+            fitted.Count = 0;
+            fitted.Flag = 0;
+            fitted.Version++;
+            ship.Version++;
+            return ChangeStoreItem(fitted.ItemType, fitted.ConfigId, fitted.IsBind, 1);
+        }
 
         public HangarShip FindShipByIndex(int hangarIndex)
         {

@@ -35,6 +35,8 @@ namespace GameServer
             public long Count;
             public bool IsBind;
             public uint Version = 1;
+            // ItemSuspendReason bits: EquipOnShip (1) for an item fitted in a ship's slot.
+            public uint Flag;
 
             public ProStoreItemInfo ToProto()
             {
@@ -43,6 +45,7 @@ namespace GameServer
                     Index = Index,
                     Version = Version,
                     Deleted = Count <= 0,
+                    Flag = Flag,
                     ItemInfo = new ProItemInfo { ItemType = ItemType, ConfigId = ConfigId, Count = (int)Count, IsBind = IsBind },
                 };
             }
@@ -165,7 +168,7 @@ namespace GameServer
         /// </summary>
         public StoreItem ChangeStoreItem(int itemType, int configId, bool isBind, long count)
         {
-            var item = StoreItems.Find(i => i.Count > 0 && i.ItemType == itemType && i.ConfigId == configId && i.IsBind == isBind)
+            var item = StoreItems.Find(i => i.Count > 0 && i.Flag == 0 && i.ItemType == itemType && i.ConfigId == configId && i.IsBind == isBind)
                 ?? StoreItems.Find(i => i.Count <= 0);
             if (item == null)
             {
@@ -175,6 +178,7 @@ namespace GameServer
             else if (item.Count <= 0)
             {
                 item.Count = 0;
+                item.Flag = 0;
             }
             item.ItemType = itemType;
             item.ConfigId = configId;
@@ -277,7 +281,7 @@ namespace GameServer
             };
             for (var i = 0; i < HighSlotCount; i++)
             {
-                data.HighSlotList.Add(-1);
+                data.HighSlotList.Add(FittedStoreIndex(ship, i));
             }
             return new DSMotherShipHangarNtf
             {

@@ -97,6 +97,49 @@ namespace ProjectX.Tests.Hangar
             Assert.Equal(row.StoreSize, calc.CalcPropertiesById(PropertiesId.PropertiesId_ShipItemStoreSize_Final));
         }
 
+        [Fact]
+        public void AWeaponFromTheItemStoreIsFittedIntoAnEmptyHighSlotAndTakenOffAgain()
+        {
+            // Two weapons (ConfigDataWeaponInfo 23001, shop good 23001) and a repair part
+            // (good 22001) bought at the station's quartermaster into the item store.
+            var character = m_server.Store.ListOnlineCharactersIn(m_ctx.GetLBCharacter().GetSolarSystemId(), null)[0];
+            character.BindMoney = 1000;
+            var greet = new InStationNpcDialogStartReqNetTask(22001);
+            Run(greet);
+            Assert.Equal(0, greet.StartNpcDialogReqResult);
+            var buy = new NpcShopBuyItemReqNetTask(new System.Collections.Generic.List<EllaLio.ProjectX.Protocol.ProIdValueInfo>
+            {
+                new EllaLio.ProjectX.Protocol.ProIdValueInfo { Id = 23001, Value = 2 },
+                new EllaLio.ProjectX.Protocol.ProIdValueInfo { Id = 22001, Value = 1 },
+            });
+            Run(buy);
+            Assert.Equal(0, buy.Result);
+            var store = m_ctx.GetLBItemStore();
+            var weapon = store.GetMSStoreItemById(StoreItemType.StoreItemType_Weapon, 23001);
+            var ship = m_ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0) as LBStaticPlayerShipClient;
+            var slot = ship.GetLBWeaponEquip().GetHighSlotGroup(0);
+            Assert.True(slot.IsGroupEmpty());
+
+            var fit = new HangarShipAddWeaponEquip2SlotReqNetTask(ship.GetHangarIndex(), (int)ShipEquipSlotType.ShipEquipSlotType_High, 0, weapon.GetStoreItemIndex());
+            Run(fit);
+            Assert.Equal(0, fit.m_ackResult);
+            Assert.False(slot.IsGroupEmpty());
+            Assert.Equal(23001, slot.GetItemConfId());
+            Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Weapon, 23001));
+
+            // A high slot takes weapons only: the repair part is refused with the client's code.
+            var part = new HangarShipAddWeaponEquip2SlotReqNetTask(ship.GetHangarIndex(), (int)ShipEquipSlotType.ShipEquipSlotType_High, 1,
+                store.GetMSStoreItemById(StoreItemType.StoreItemType_Normal, 400101).GetStoreItemIndex());
+            Run(part);
+            Assert.Equal(ErrorCode.ErrCodeShipStaticWeaponEquipSlotTypeWrong, part.m_ackResult);
+
+            var off = new HangarShipRemoveWeaponEquip2SlotReqNetTask(ship.GetHangarIndex(), (int)ShipEquipSlotType.ShipEquipSlotType_High, 0, 1);
+            Run(off);
+            Assert.Equal(0, off.AckResult);
+            Assert.True(slot.IsGroupEmpty());
+            Assert.Equal(2, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Weapon, 23001));
+        }
+
         // Auth and session login, a new character, its data sections and the world enter.
         private void LogInNewCharacter()
         {
