@@ -19,6 +19,8 @@ namespace GameServer
     ///       applicant, if online, gets GuildJoinNtf) or turns it away
     ///   a member's player info init ends with GuildSelfInfoNtf (its guild); PlayerGuildInfoInitReq
     ///       -> PlayerGuildInfoInitAck
+    ///   GuildActionInfoReq, GuildBattleSimpleReportInfoReq (the guild screen's prepare) -> their
+    ///       acks: the stand-in runs no guild actions or battles, so none are listed
     ///   GuildCompensationListReq (a member's station entry) -> GuildCompensationListAck: the stand-in
     ///       records no ship losses, so no compensation
     /// </summary>
@@ -46,11 +48,14 @@ namespace GameServer
                 case GuildJoinApplyConfirmReq req:
                     OnGuildJoinApplyConfirmReq(req);
                     return true;
+                case GuildActionInfoReq req:
+                    Send(new GuildActionInfoAck { Result = MemberResult("GuildActionInfoReq") });
+                    return true;
+                case GuildBattleSimpleReportInfoReq req:
+                    Send(new GuildBattleSimpleReportInfoAck { Result = MemberResult("GuildBattleSimpleReportInfoReq") });
+                    return true;
                 case GuildCompensationListReq req:
-                    var list = new GuildCompensationListAck();
-                    list.Result = m_store.FindGuild(m_store.GetCharacter(m_account).GuildId) != null ? 0 : ErrorCode.ErrCodeGuildYouHaveNoGuild;
-                    m_log(string.Format("{0}: GuildCompensationListReq -> {1}, {2} compensations", m_name, list.Result, list.CompensationList.Count));
-                    Send(list);
+                    Send(new GuildCompensationListAck { Result = MemberResult("GuildCompensationListReq") });
                     return true;
                 case PlayerGuildInfoInitReq req:
                     var character = m_store.GetCharacter(m_account);
@@ -61,6 +66,14 @@ namespace GameServer
                     return true;
             }
             return false;
+        }
+
+        // 0 for a member of a guild, else the client's "you have no guild"; the request is logged.
+        private int MemberResult(string request)
+        {
+            var result = m_store.FindGuild(m_store.GetCharacter(m_account).GuildId) != null ? 0 : ErrorCode.ErrCodeGuildYouHaveNoGuild;
+            m_log(string.Format("{0}: {1} -> {2}, none listed", m_name, request, result));
+            return result;
         }
 
         private void SendGuildSelfInfo(PlayerCharacter character)

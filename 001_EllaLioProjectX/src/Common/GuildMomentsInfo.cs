@@ -4,6 +4,7 @@ using EllaLio.ConfigData;
 
 namespace EllaLio.ProjectX.Common
 {
+    [Serializable]
     public class GuildMomentsInfo
     {
         public GuildMomentsInfo()
