@@ -21,10 +21,17 @@ namespace GameServer
     ///       trade money; the items enter the buyer's store (StoreItemUpdateNtf), the sellers are
     ///       paid less the trade tax (ConfigableConst AuctionTradeTax, percent) and told
     ///       (PlayerAuctionItemUpdateNtf, PlayerCurrencyInfoNtf) when online (-1761 to -1765)
+    ///   RechargeGiftPackageListReq -> RechargeGiftPackageListAck: the stand-in sells no gift
+    ///       packages (they are bought with real money), an empty list
+    ///   BlackMarketBuyItemReq -> BlackMarketBuyItemAck: a black market good
+    ///       (ConfigDataBlackMarketShopItemInfo) paid in its currency; bind or trade money, or
+    ///       items into the item store (NPCShop_BuyItemArgs, Money_NotEnough; a guild's money
+    ///       ErrCodeGuildNotExists: the character is in none)
     /// </summary>
     public partial class ClientSession
     {
         private Dictionary<int, ConfigDataAuctionItemInfo> m_auctionRows;
+        private Dictionary<int, ConfigDataBlackMarketShopItemInfo> m_blackMarketRows;
 
         private Dictionary<int, ConfigDataAuctionItemInfo> AuctionRows
         {
@@ -66,6 +73,13 @@ namespace GameServer
                     return true;
                 case AuctionItemBuyReq req:
                     OnAuctionItemBuyReq(req);
+                    return true;
+                case RechargeGiftPackageListReq _:
+                    m_log(m_name + ": RechargeGiftPackageListReq -> 0, no gift packages");
+                    Send(new RechargeGiftPackageListAck());
+                    return true;
+                case BlackMarketBuyItemReq req:
+                    OnBlackMarketBuyItemReq(req);
                     return true;
             }
             return false;
@@ -331,6 +345,57 @@ namespace GameServer
         {
             var amount = character.ChangeCurrency(type, change);
             Send(new PlayerCurrencyInfoNtf { UpdateInfo = new ProCurrencyUpdateInfo { CurrencyType = (int)type, CurrencyNum = amount, ChangeValue = change } });
+        }
+
+        private void OnBlackMarketBuyItemReq(BlackMarketBuyItemReq req)
+        {
+            if (m_blackMarketRows == null)
+            {
+                m_blackMarketRows = new Dictionary<int, ConfigDataBlackMarketShopItemInfo>();
+                foreach (var r in ConfigDataFiles.ReadRows<ConfigDataBlackMarketShopItemInfo>(m_settings.FindDataRoot(), "ConfigDataBlackMarketShopItemInfo.asset", m_log))
+                {
+                    m_blackMarketRows[r.ID] = r;
+                }
+            }
+            var character = m_store.GetCharacter(m_account);
+            var ack = new BlackMarketBuyItemAck();
+            ConfigDataBlackMarketShopItemInfo row;
+            m_blackMarketRows.TryGetValue(req.ShopItemId, out row);
+            var payCurrency = row == null ? CurrencyType.CurrencyType_Max
+                : row.PayType == BlackMarketShopPayType.BlackMarketShopPayType_PlayerTradeMoney ? CurrencyType.CurrencyType_TradeMoney
+                : row.PayType == BlackMarketShopPayType.BlackMarketShopPayType_PlayerRealMoney ? CurrencyType.CurrencyType_RealMoney : CurrencyType.CurrencyType_Max;
+            var cost = row != null ? (long)row.Price * req.ShopItemCount : 0;
+            if (character == null || row == null || req.ShopItemCount <= 0 || (row.ItemType != BlackMarketShopItemType.BlackMarketShopItemType_NormalItem
+                && row.ItemType != BlackMarketShopItemType.BlackMarketShopItemType_PlayerBindMoney && row.ItemType != BlackMarketShopItemType.BlackMarketShopItemType_PlayerTradeMoney))
+            {
+                ack.Result = (int)ErrorCodes.NPCShop_BuyItemArgs;
+            }
+            else if (row.PayType == BlackMarketShopPayType.BlackMarketShopPayType_GuildTradeMoney)
+            {
+                ack.Result = ErrorCode.ErrCodeGuildNotExists;
+            }
+            else if (character.GetCurrency(payCurrency) < (ulong)cost)
+            {
+                ack.Result = (int)ErrorCodes.Money_NotEnough;
+            }
+            if (ack.Result == 0)
+            {
+                var amount = character.ChangeCurrency(payCurrency, -cost);
+                ack.CurrencyUpdateInfo.Add(new ProCurrencyUpdateInfo { CurrencyType = (int)payCurrency, CurrencyNum = amount, ChangeValue = -cost });
+                var count = (long)row.DefaultOrderCount * req.ShopItemCount;
+                if (row.ItemType == BlackMarketShopItemType.BlackMarketShopItemType_NormalItem)
+                {
+                    ack.StoreItemUpdateInfo.AddRange(character.ChangeItemCount(StoreItemType.StoreItemType_Normal, row.NormalItemID, (int)count));
+                }
+                else
+                {
+                    var gain = row.ItemType == BlackMarketShopItemType.BlackMarketShopItemType_PlayerBindMoney ? CurrencyType.CurrencyType_BindMoney : CurrencyType.CurrencyType_TradeMoney;
+                    ack.CurrencyUpdateInfo.Add(new ProCurrencyUpdateInfo { CurrencyType = (int)gain, CurrencyNum = character.ChangeCurrency(gain, count), ChangeValue = count });
+                }
+            }
+            m_log(string.Format("{0}: BlackMarketBuyItemReq {1} x{2} -> {3}, bind money {4}, trade money {5}", m_name, req.ShopItemId, req.ShopItemCount,
+                ack.Result, character != null ? character.BindMoney : 0, character != null ? character.TradeMoney : 0));
+            Send(ack);
         }
     }
 }

@@ -60,6 +60,25 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public BlackMarketManagerUITask(string name) : base(typeof(BlackMarketManagerUITask).Name)
         {
+            m_layerDescArray = new LayerDesc[]
+            {
+                new LayerDesc
+                {
+                    m_layerName = "BlackMarketManagerUILayer",
+                    m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InStation_ABS/BlackMarket/BlackMarketManagerUIPrefab.prefab",
+                    m_isUILayer = true,
+                },
+            };
+            m_uiCtrlDescArray = new UIControllerDesc[]
+            {
+                new UIControllerDesc
+                {
+                    m_attachLayerName = "BlackMarketManagerUILayer",
+                    m_attachPath = "./",
+                    m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.BlackMarketManagerUIController"),
+                    m_ctrlName = "BlackMarketManagerUIController",
+                },
+            };
         }
 
         /// <summary>

@@ -1,0 +1,42 @@
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
+using Xunit;
+
+namespace ProjectX.Tests.Markets
+{
+    /// <summary>
+    /// Job 2, the black market: UnityHost/markets.input opens it from the auction's trade money
+    /// and buys two goods of the resource shop with trade money (2 repair parts, 1000 bind money);
+    /// the IR shop's good is paid in IR, which the character does not hold.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class BlackMarketTests
+    {
+        [Fact]
+        public void TwoGoodsArePaidInTradeMoneyAndAGoodPricedInIrIsRefusedWithoutIr()
+        {
+            using (var run = new StationInputRun("markets.input"))
+            {
+                string pending;
+                Assert.True(run.RunThroughJob(2, out pending), pending);
+                var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+                Assert.Contains(run.ServerLog, line => line.EndsWith("BlackMarketBuyItemReq 31002 x2 -> 0, bind money 3000, trade money 2970"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("BlackMarketBuyItemReq 31001 x1 -> 0, bind money 4000, trade money 2870"));
+                Assert.Equal(2870UL, ctx.GetLBCharacter().GetTradeMoney());
+                Assert.Equal(4000UL, ctx.GetLBCharacter().GetBindMoney());
+                Assert.Equal(4, ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 400101));
+
+                var task = new BlackMarketBuyItemReqNetTask(31003, 1);
+                task.Start();
+                Assert.True(run.RunFramesUntil(() => task.State == Task.TaskState.Stopped));
+                Assert.Equal((int)EllaLio.ProjectX.Common.ErrorCodes.Money_NotEnough, task.Result);
+                Assert.Equal(0, ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 22001));
+            }
+        }
+    }
+}
