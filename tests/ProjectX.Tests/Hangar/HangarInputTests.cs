@@ -78,9 +78,11 @@ namespace ProjectX.Tests.Hangar
             var shipRow = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(100101);
             Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(shipRow.NameStrKey), shipNameText);
             // Its properties, as the ship formulas compute them from the ship's row: CPU and
-            // power used/max, and the armor (no character gain applies to it).
-            Assert.Equal("0/" + shipRow.CPUMax, cpuText);
-            Assert.Equal("0/" + shipRow.PowerMax, powerText);
+            // power used/max (the normal attack railgun 200101 uses its share), and the armor (no
+            // character gain applies to it).
+            var railgun = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataWeaponInfo(200101);
+            Assert.Equal(railgun.CPUCost + "/" + shipRow.CPUMax, cpuText);
+            Assert.Equal(railgun.PowerCost + "/" + shipRow.PowerMax, powerText);
             Assert.Equal(shipRow.ArmorMax.ToString(), armorText);
             // The empty first high slot opened the fitting screen on the weapons.
             Assert.IsType<WeaponEquipSetUITask>(fitting);
