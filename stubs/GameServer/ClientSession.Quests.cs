@@ -22,6 +22,9 @@ namespace GameServer
     ///       quests in progress have at that NPC
     ///   QuestCompleteConfirmReq -> QuestCompleteConfirmAck with the rewards: currency and
     ///       experience (DSPlayerLevelMiscNtf), items into the store (StoreItemUpdateNtf)
+    ///   ChapterQuestCutsceneEndReq: the chapter goal quest that a confirmed quest pushed (its post
+    ///       event, announced with ChapterQuestCutsceneStartNtf) is taken (QuestAcceptAck); a
+    ///       chapter's "quest completed" goals are counted as its quests are confirmed
     /// Every change moves the quest section's version on, so a later login gets it again.
     /// </summary>
     public partial class ClientSession
@@ -56,7 +59,9 @@ namespace GameServer
             foreach (var id in ids)
             {
                 var conf = QuestConfigs[id];
-                if (!character.IsQuestCompleted(id) && !character.QuestProcessingList.Exists(q => q.QuestId == id) && character.Level >= conf.Level)
+                // A chapter's goal quest is not offered: the chapter begins with its cutscene.
+                if (conf.QuestType != QuestType.QuestType_ChapterGoal && !character.IsQuestCompleted(conf.StorageIndex)
+                    && !character.QuestProcessingList.Exists(q => q.QuestId == id) && character.Level >= conf.Level)
                 {
                     // Level 0 and no solar system: the quest as its config has it.
                     character.QuestWaitForAcceptList.Add(new ProQuestWaitForAcceptInfo { QuestId = id, QuestFactionId = conf.DefaultFactionId });
@@ -75,7 +80,7 @@ namespace GameServer
             {
                 ack.Result = ErrorCode.ErrCodeQuestUnAcceptAbleError;
             }
-            else if (character.IsQuestCompleted(req.QuestId))
+            else if (character.IsQuestCompleted(conf.StorageIndex))
             {
                 ack.Result = ErrorCode.ErrCodeQuestAcceptAlreadyCompleteError;
             }
@@ -89,25 +94,8 @@ namespace GameServer
             }
             else
             {
-                var quest = new ProQuestProcessingInfo
-                {
-                    InstanceId = ++character.LastQuestInstanceId,
-                    QuestId = req.QuestId,
-                    Level = offer.QuestLevel != 0 ? offer.QuestLevel : conf.Level,
-                    QuestFactionId = offer.QuestFactionId,
-                    SceneSolarSystemId = req.SceneSolarSystemId,
-                    AcceptTime = now.Ticks,
-                    QuestSrcType = (int)QuestSrcType.Common,
-                };
-                foreach (var cond in conf.CompleteCondList)
-                {
-                    quest.CompleteCondParamList.Add(character.CountQuestCond(cond));
-                }
-                quest.CompletedWaitConfirm = AreQuestCondsMet(conf, quest);
                 character.QuestWaitForAcceptList.Remove(offer);
-                character.QuestProcessingList.Add(quest);
-                character.QuestVersion++;
-                ack.QuestInfo = quest;
+                ack.QuestInfo = StartQuest(character, conf, offer.QuestLevel != 0 ? offer.QuestLevel : conf.Level, offer.QuestFactionId, req.SceneSolarSystemId, now);
             }
             m_log(string.Format("{0}: QuestAcceptReq quest {1} -> {2}{3}", m_name, req.QuestId, ack.Result,
                 ack.QuestInfo != null ? string.Format(", instance {0}, goals {1}", ack.QuestInfo.InstanceId, string.Join("/", ack.QuestInfo.CompleteCondParamList)) : ""));
@@ -116,6 +104,34 @@ namespace GameServer
             {
                 Send(new QuestCompleteWaitNtf { QuestInstanceId = ack.QuestInfo.InstanceId });
             }
+        }
+
+        /// <summary>
+        /// The quest in progress, its goals counted as the server counts them (met at once when
+        /// they all are).
+        /// </summary>
+        private ProQuestProcessingInfo StartQuest(PlayerCharacter character, ConfigDataQuestInfo conf, int level, int factionId, int sceneSolarSystemId, DateTime now)
+        {
+            var quest = new ProQuestProcessingInfo
+            {
+                InstanceId = ++character.LastQuestInstanceId,
+                QuestId = conf.ID,
+                Level = level,
+                QuestFactionId = factionId,
+                SceneSolarSystemId = sceneSolarSystemId,
+                AcceptTime = now.Ticks,
+                QuestSrcType = (int)QuestSrcType.Common,
+            };
+            foreach (var cond in conf.CompleteCondList)
+            {
+                ConfigDataQuestInfo goalQuest;
+                quest.CompleteCondParamList.Add(cond.CondType != QuestCompleteCondType.QuestCompleteCondType_QuestComplete ? character.CountQuestCond(cond)
+                    : QuestConfigs.TryGetValue(cond.P1, out goalQuest) && character.IsQuestCompleted(goalQuest.StorageIndex) ? 1 : 0);
+            }
+            quest.CompletedWaitConfirm = AreQuestCondsMet(conf, quest);
+            character.QuestProcessingList.Add(quest);
+            character.QuestVersion++;
+            return quest;
         }
 
         private void OnNpcDialogQuestCommitItemReq(NpcDialogQuestCommitItemReq req)
@@ -177,7 +193,7 @@ namespace GameServer
                 character.QuestProcessingList.Remove(quest);
                 if ((conf.QuestFlag & (int)QuestFlag.QuestFlag_RecordComplete) != 0)
                 {
-                    character.SetQuestCompleted(quest.QuestId);
+                    character.SetQuestCompleted(conf.StorageIndex);
                 }
                 character.QuestVersion++;
                 foreach (var reward in conf.RewardList)
@@ -216,6 +232,80 @@ namespace GameServer
             }
             Send(ack);
             SendItemUpdates(items);
+            CountQuestCompleteGoals(character, conf.ID);
+            PushPostEventQuests(character, conf);
+        }
+
+        /// <summary>
+        /// The goals "quest N completed" of the quests in progress (a chapter's story quests) that
+        /// the quest just completed meets.
+        /// </summary>
+        private void CountQuestCompleteGoals(PlayerCharacter character, int completedQuestId)
+        {
+            foreach (var quest in character.QuestProcessingList)
+            {
+                ConfigDataQuestInfo conf;
+                if (quest.CompletedWaitConfirm || !QuestConfigs.TryGetValue(quest.QuestId, out conf))
+                {
+                    continue;
+                }
+                for (var i = 0; i < conf.CompleteCondList.Count; i++)
+                {
+                    var cond = conf.CompleteCondList[i];
+                    if (cond.CondType == QuestCompleteCondType.QuestCompleteCondType_QuestComplete && cond.P1 == completedQuestId && quest.CompleteCondParamList[i] == 0)
+                    {
+                        quest.CompleteCondParamList[i] = 1;
+                        character.QuestVersion++;
+                        Send(new QuestCompleteCondParamUpdateNtf { QuestInstanceId = quest.InstanceId, CondIndex = i, Param = 1 });
+                    }
+                }
+                if (AreQuestCondsMet(conf, quest))
+                {
+                    quest.CompletedWaitConfirm = true;
+                    Send(new QuestCompleteWaitNtf { QuestInstanceId = quest.InstanceId });
+                }
+            }
+        }
+
+        /// <summary>
+        /// A completed quest's post events: a chapter goal quest it pushes begins with the
+        /// chapter's cutscene (ChapterQuestCutsceneStartNtf); the quest is taken when the client
+        /// reports the cutscene's end.
+        /// </summary>
+        private void PushPostEventQuests(PlayerCharacter character, ConfigDataQuestInfo conf)
+        {
+            foreach (var postEvent in conf.PostEventList)
+            {
+                ConfigDataQuestInfo pushed;
+                if (postEvent.PostEventType == QuestPostEventType.QuestPostEventType_PushQuest && QuestConfigs.TryGetValue(postEvent.P1, out pushed)
+                    && pushed.QuestType == QuestType.QuestType_ChapterGoal && !character.IsQuestCompleted(pushed.StorageIndex)
+                    && !character.QuestProcessingList.Exists(q => q.QuestId == pushed.ID))
+                {
+                    character.ChapterCutsceneQuestId = pushed.ID;
+                    m_log(string.Format("{0}: ChapterQuestCutsceneStartNtf quest {1}", m_name, pushed.ID));
+                    Send(new ChapterQuestCutsceneStartNtf { QuestId = pushed.ID });
+                }
+            }
+        }
+
+        private void OnChapterQuestCutsceneEndReq(DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            ConfigDataQuestInfo conf;
+            var questId = character.ChapterCutsceneQuestId;
+            character.ChapterCutsceneQuestId = 0;
+            if (questId == 0 || !QuestConfigs.TryGetValue(questId, out conf))
+            {
+                m_log(string.Format("{0}: ChapterQuestCutsceneEndReq with no chapter begun, ignored", m_name));
+                return;
+            }
+            var quest = StartQuest(character, conf, conf.Level, conf.DefaultFactionId, 0, now);
+            m_log(string.Format("{0}: ChapterQuestCutsceneEndReq -> chapter quest {1}, instance {2}, goals {3}", m_name, questId, quest.InstanceId, string.Join("/", quest.CompleteCondParamList)));
+            Send(new QuestAcceptAck { QuestInfo = quest });
+            if (quest.CompletedWaitConfirm)
+            {
+                Send(new QuestCompleteWaitNtf { QuestInstanceId = quest.InstanceId });
+            }
         }
 
         /// <summary>

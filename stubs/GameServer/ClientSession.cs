@@ -179,6 +179,9 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_QuestCompleteConfirmReq:
                     OnQuestCompleteConfirmReq((QuestCompleteConfirmReq)package.Msg);
                     return;
+                case LibClientProtoProvider.MsgId_ChapterQuestCutsceneEndReq:
+                    OnChapterQuestCutsceneEndReq(now);
+                    return;
                 case LibClientProtoProvider.MsgId_StationDynamicNpcTalkerStateReq:
                     // The stand-in places no dynamic NPC talker in any station.
                     Send(new StationDynamicNpcTalkerStateAck());

@@ -13,19 +13,29 @@ namespace GameServer
         public readonly List<ProQuestProcessingInfo> QuestProcessingList = new List<ProQuestProcessingInfo>();
         public int LastQuestInstanceId;
         public bool QuestsOffered;
+        // The chapter goal quest whose cutscene the client plays; 0 for none.
+        public int ChapterCutsceneQuestId;
 
-        public bool IsQuestCompleted(int questId)
+        /// <summary>
+        /// A completed quest is the bit of its storage index (ConfigDataQuestInfo.StorageIndex) in
+        /// the completion set, as the client reads it; a quest without one (0) is not recorded.
+        /// </summary>
+        public bool IsQuestCompleted(int storageIndex)
         {
-            return questId >= 0 && questId / 64 < QuestCompletionSet.Count && (QuestCompletionSet[questId / 64] & (1UL << (questId % 64))) != 0;
+            return storageIndex > 0 && storageIndex / 64 < QuestCompletionSet.Count && (QuestCompletionSet[storageIndex / 64] & (1UL << (storageIndex % 64))) != 0;
         }
 
-        public void SetQuestCompleted(int questId)
+        public void SetQuestCompleted(int storageIndex)
         {
-            while (QuestCompletionSet.Count <= questId / 64)
+            if (storageIndex <= 0)
+            {
+                return;
+            }
+            while (QuestCompletionSet.Count <= storageIndex / 64)
             {
                 QuestCompletionSet.Add(0);
             }
-            QuestCompletionSet[questId / 64] |= 1UL << (questId % 64);
+            QuestCompletionSet[storageIndex / 64] |= 1UL << (storageIndex % 64);
         }
 
         public ProQuestProcessingInfo FindProcessingQuest(int instanceId)

@@ -81,13 +81,16 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnQuestAcceptAck(QuestAcceptAck ack)
         {
             Debug.Log(string.Format("OnQuestAcceptAck Result:{0}", ack.Result));
-            EventOnQuestAcceptAck?.Invoke(ack.Result, AcceptQuest(ack.Result, ack.QuestInfo, ack.EnvInfo));
+            // The quest is taken whether or not anything listens (a quest the server gives).
+            var instanceId = AcceptQuest(ack.Result, ack.QuestInfo, ack.EnvInfo);
+            EventOnQuestAcceptAck?.Invoke(ack.Result, instanceId);
         }
 
         public void OnManualQuestAcceptAck(ManualQuestAcceptAck ack)
         {
             Debug.Log(string.Format("OnManualQuestAcceptAck Result:{0}", ack.Result));
-            EventOnManualQuestAcceptAck?.Invoke(ack.Result, AcceptQuest(ack.Result, ack.QuestInfo, ack.EnvInfo));
+            var instanceId = AcceptQuest(ack.Result, ack.QuestInfo, ack.EnvInfo);
+            EventOnManualQuestAcceptAck?.Invoke(ack.Result, instanceId);
         }
 
         /// <summary>

@@ -23,7 +23,8 @@ namespace ProjectX.Tests.Quests
     /// goal the server counts completes when the station confirms it
     /// (QuestUtilHelper.ConfirmProcessingWaitConfirmQuests) and its rewards enter the stores, and
     /// the NPC an item goal names offers its hand-in in his greeting, whose items are handed in
-    /// (QuestCommitItemDialogNetTask) only when the store holds them.
+    /// (QuestCommitItemDialogNetTask) only when the store holds them; the orientation's confirm
+    /// begins chapter 1, whose goal quest counts the chapter's story quests.
     /// </summary>
     [Collection("GameManager")]
     public class QuestTests : IDisposable
@@ -31,6 +32,7 @@ namespace ProjectX.Tests.Quests
         private const int SupplyRun = 28001;     // hand two Repair Parts (400101) in to Roka
         private const int Orientation = 28002;   // reach level 1: three Repair Parts, 300 bind money
         private const int RepairParts = 400101;
+        private const int ChapterOne = 28010;    // its goals: the orientation and the supply run completed
         private const int Roka = 22002;          // the Supply Run's items are handed in to him
 
         private static readonly FieldInfo GameManagerInstance = typeof(GameManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
@@ -132,6 +134,42 @@ namespace ProjectX.Tests.Quests
             Tick(() => supply.IsCompleteWaitConfirm());
             Assert.Equal(1, m_ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, RepairParts));
             Assert.Null(HandInOption(supply.GetInstanceId()));
+        }
+
+        [Fact]
+        public void TheOrientationBeginsChapterOneWhoseGoalCountsItsStoryQuests()
+        {
+            var lbQuest = m_ctx.GetLBQuest();
+            int? cutscene = null;
+            m_ctx.EventOnChapterQuestCutsceneStartNtf += questId => cutscene = questId;
+            Assert.Equal(0, Accept(Orientation));
+            Tick(() => lbQuest.GetFirstProcessingQuestByConfigId(Orientation).IsCompleteWaitConfirm());
+            QuestUtilHelper.ConfirmProcessingWaitConfirmQuests();
+            Tick(() => cutscene != null);
+            Assert.Equal(ChapterOne, cutscene);
+            Assert.Null(lbQuest.GetCurrChapterGoalQuest());
+
+            // The chapter's CG and title end (BGWatchingUITask): the chapter's goal quest is
+            // taken, its first story quest already completed.
+            m_ctx.SendChapterQuestCutsceneEndReq();
+            Tick(() => lbQuest.GetCurrChapterGoalQuest() != null);
+            var chapter = lbQuest.GetCurrChapterGoalQuest();
+            Assert.Equal(ChapterOne, chapter.GetQuestId());
+            Assert.Equal(new[] { 1, 0 }, chapter.GetCompleteCondParamList());
+            Assert.True(lbQuest.IsQuestCompleted(Orientation));
+
+            // The Supply Run handed in and confirmed: the chapter's goals are met, and the story
+            // tab's reward confirms it.
+            Assert.Equal(0, Accept(SupplyRun));
+            var supply = lbQuest.GetFirstProcessingQuestByConfigId(SupplyRun);
+            Assert.Equal(0, HandIn(supply.GetInstanceId()));
+            Tick(() => supply.IsCompleteWaitConfirm());
+            QuestUtilHelper.ConfirmProcessingWaitConfirmQuests();
+            Tick(() => chapter.IsCompleteWaitConfirm());
+            var moneyBefore = m_ctx.GetLBCharacter().GetBindMoney();
+            Run(new QuestCompleteComfirmReqTask(chapter.GetInstanceId()));
+            Assert.Null(lbQuest.GetCurrChapterGoalQuest());
+            Assert.Equal(moneyBefore + 500, m_ctx.GetLBCharacter().GetBindMoney());
         }
 
         // Roka's greeting (the station NPC list's net task): its hand-in option for the quest.

@@ -62,6 +62,8 @@ namespace EllaLio.ZendaNex.Runtime.Scene
             m_loadingLayerRoot.SetActive(false);
             var uiCameraGo = CreateChild(m_uiRoot, "UICamera");
             m_uiCamera = uiCameraGo.AddComponent<Camera>();
+            // The camera's canvas: UI positions are measured in its space (a guide's highlight).
+            new GameObject("Canvas", typeof(RectTransform), typeof(Canvas)).transform.SetParent(uiCameraGo.transform, false);
         }
 
         private static GameObject CreateChild(GameObject parent, string name)
