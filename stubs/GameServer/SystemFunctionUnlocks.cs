@@ -8,16 +8,22 @@ namespace GameServer
     /// <summary>
     /// ConfigDataSystemFuncTypeInfo.asset under the config data folder (the protobuf bytes of a
     /// List&lt;ConfigDataSystemFuncTypeInfo&gt;): a function is open once its unlock quest is
-    /// completed, or from the start when it names none. A function without a row stays closed.
+    /// completed (the bit of the quest's StorageIndex), or from the start when it names none. A
+    /// function without a row stays closed.
     /// </summary>
     public class SystemFunctionUnlocks
     {
         private readonly List<ConfigDataSystemFuncTypeInfo> m_rows = new List<ConfigDataSystemFuncTypeInfo>();
+        private readonly Dictionary<int, int> m_storageIndexOfQuest = new Dictionary<int, int>();
 
         public static SystemFunctionUnlocks Load(string dataRoot, Action<string> log)
         {
             var unlocks = new SystemFunctionUnlocks();
             unlocks.m_rows.AddRange(ConfigDataFiles.ReadRows<ConfigDataSystemFuncTypeInfo>(dataRoot, "ConfigDataSystemFuncTypeInfo.asset", log));
+            foreach (var quest in ConfigDataFiles.ReadRows<ConfigDataQuestInfo>(dataRoot, "ConfigDataQuestInfo.asset", log))
+            {
+                unlocks.m_storageIndexOfQuest[quest.ID] = quest.StorageIndex;
+            }
             return unlocks;
         }
 
@@ -30,7 +36,9 @@ namespace GameServer
             var openState = new List<ulong>();
             foreach (var row in m_rows)
             {
-                if (row.UnlockQuestId != 0 && !IsBitSet(questCompletionSet, row.UnlockQuestId))
+                int storageIndex;
+                if (row.UnlockQuestId != 0 && !(m_storageIndexOfQuest.TryGetValue(row.UnlockQuestId, out storageIndex) && storageIndex > 0
+                    && IsBitSet(questCompletionSet, storageIndex)))
                 {
                     continue;
                 }
