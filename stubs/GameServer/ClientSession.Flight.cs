@@ -9,8 +9,8 @@ namespace GameServer
     /// <summary>
     ///   SpaceStationLeaveForCelestialReq -> SpaceStationLeaveForCelestialAck; on success the
     ///       ship is put out of the station into the solar system's simulation, and the client
-    ///       gets SpaceEnterNtf (the ship's values), SpaceObjectSyncNtf (the stations and gates
-    ///       it sees) and SpaceSelfEnterNtf (its object and move state)
+    ///       gets SpaceEnterNtf (the ship's values), SpaceSelfEnterNtf (its object and move
+    ///       state) and SpaceObjectSyncNtf (the stations and gates it sees)
     /// </summary>
     public partial class ClientSession
     {
@@ -64,7 +64,7 @@ namespace GameServer
             {
                 Flight.Tick(now);
                 simShip = Flight.AddShip(system, ship.ConfigId, new ShipPoseRequest { m_type = ShipPoseRequest.ReqType.ByLeaveStation, m_objId = stationObjId },
-                    new FlightGalaxy.ShipEvents(line => m_log(string.Format("{0}: ship {1}: {2}", m_name, req.ShipInstanceId, line))));
+                    new FlightGalaxy.ShipEvents(line => m_log(string.Format("{0}: ship {1}: {2}", m_name, req.ShipInstanceId, line)), () => SendMoveStateSync(character)));
                 if (simShip == null)
                 {
                     ack.Result = ErrorCode.ErrCodeHangarShipStateErr;
@@ -84,6 +84,56 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The own ship's move command, run by the ship's simulation (which refuses what its
+        /// state does not take, as a move while jumping); the new move state goes to the client.
+        /// </summary>
+        private void OnShipMoveCmdReq(ShipMoveCmdReq req, DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var simShip = character != null && character.IsInSpace ? character.SpaceShip : null;
+            if (simShip == null || req.MoveCmd == null)
+            {
+                m_log(string.Format("{0}: ShipMoveCmdReq without a ship in space", m_name));
+                return;
+            }
+            Flight.Tick(now);
+            var cmd = new SimSpaceShip.MoveCmd
+            {
+                m_type = (SimSpaceShip.MoveCmd.CmdType)req.MoveCmd.MoveCmdType,
+                m_targetObjId = req.MoveCmd.TargetObjId,
+                m_radiusParam = req.MoveCmd.RaduisParam,
+                m_vectorParam = req.MoveCmd.VectorParam != null ? req.MoveCmd.VectorParam.Convert2MathLibVector() : Dest.Math.Vector3D.zero,
+            };
+            simShip.SetMoveCmd(cmd);
+            var taken = simShip.GetLastMoveCmd().Equals(cmd);
+            var location = simShip.Location;
+            m_log(string.Format("{0}: ShipMoveCmdReq {1} target {2} -> {3}, ship at ({4:F0}, {5:F0}, {6:F0})", m_name, cmd.m_type, cmd.m_targetObjId, taken ? "taken" : "refused", location.x, location.y, location.z));
+            if (taken)
+            {
+                SendMoveStateSync(character);
+            }
+        }
+
+        /// <summary>
+        /// The own ship's move state now, for the client's simulation of it.
+        /// </summary>
+        private void SendMoveStateSync(PlayerCharacter character)
+        {
+            var simShip = character.SpaceShip;
+            if (simShip == null)
+            {
+                return;
+            }
+            var ntf = new SpaceObjectMoveStateSyncNtf { SolarSystemTime = Flight.CurrTime(DateTime.Now) };
+            ntf.SnapshotList.Add(new ProSpaceObjectMoveStateSnapshot
+            {
+                ObjectId = simShip.SpaceObjId,
+                ShipSnapshot = CommonLogicUtil.Convert2ProShipMoveStateSnapshot((SimSpaceShipStateSnapshot)simShip.TakeSnapShotForViewSync()),
+            });
+            Send(ntf);
+        }
+
+        /// <summary>
         /// The ship's values, what it sees and its own object, at the galaxy's time now.
         /// </summary>
         private void SendSpaceEnter(PlayerCharacter character, PlayerCharacter.HangarShip ship, FlightGalaxy.SolarSystem system, DateTime now)
@@ -97,9 +147,6 @@ namespace GameServer
                 Shield = simShip.GetConfInfo().ShieldMax,
                 Energy = simShip.GetConfInfo().EnergyMax,
             });
-            var sync = new SpaceObjectSyncNtf();
-            sync.EnterList.AddRange(system.Celestials);
-            Send(sync);
             var snapshot = (SimSpaceShipStateSnapshot)simShip.TakeSnapShotForViewSync();
             Send(new SpaceSelfEnterNtf
             {
@@ -107,6 +154,10 @@ namespace GameServer
                 SolarSystemTime = Flight.CurrTime(now),
                 ShipSnapshot = CommonLogicUtil.Convert2ProShipMoveStateSnapshot(snapshot),
             });
+            // After the self enter, which builds the client's solar system that takes them.
+            var sync = new SpaceObjectSyncNtf();
+            sync.EnterList.AddRange(system.Celestials);
+            Send(sync);
             var location = simShip.Location;
             m_log(string.Format("{0}: ship {1} in space in solar system {2} as object {3} at ({4:F0}, {5:F0}, {6:F0})", m_name, ship.InstanceId, character.SolarSystemId, simShip.SpaceObjId, location.x, location.y, location.z));
         }

@@ -170,6 +170,9 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_SpaceStationLeaveForCelestialReq:
                     OnSpaceStationLeaveForCelestialReq((SpaceStationLeaveForCelestialReq)package.Msg, now);
                     return;
+                case LibClientProtoProvider.MsgId_ShipMoveCmdReq:
+                    OnShipMoveCmdReq((ShipMoveCmdReq)package.Msg, now);
+                    return;
                 case LibClientProtoProvider.MsgId_QuestAcceptReq:
                     OnQuestAcceptReq((QuestAcceptReq)package.Msg, now);
                     return;

@@ -162,20 +162,24 @@ namespace GameServer
         public class ShipEvents : ISimSpaceShipEventListener
         {
             private readonly Action<string> m_log;
+            private readonly Action m_onMoveStateChanged;
 
-            public ShipEvents(Action<string> log)
+            /// <param name="onMoveStateChanged">Called where the ship's move state turns (a jump
+            /// starts or ends, a move ends), so its owner can sync it.</param>
+            public ShipEvents(Action<string> log, Action onMoveStateChanged)
             {
                 m_log = log;
+                m_onMoveStateChanged = onMoveStateChanged;
             }
 
-            public void OnMoveCmdComplete(SimSpaceShip.MoveCmd.CmdType cmdType, SimSpaceShip.MoveCmd moveCmd) { m_log("move " + cmdType + " complete"); }
+            public void OnMoveCmdComplete(SimSpaceShip.MoveCmd.CmdType cmdType, SimSpaceShip.MoveCmd moveCmd) { m_log("move " + cmdType + " complete"); m_onMoveStateChanged(); }
             public void OnStartJumpPrepare() { m_log("jump prepare"); }
-            public void OnJumpPrepareEnd() { }
-            public void OnStartJumping(Dest.Math.Vector3D dest) { m_log("jumping to " + dest); }
-            public void OnEnterHighSpeedJumping() { }
-            public void OnLeaveHighSpeedJumping() { m_log("jump end"); }
-            public void OnArroundTargetMovementModuleStartToCloseToTarget(double radius, uint targetObjId) { }
-            public void OnArroundTargetMovementModuleStartToArroundToTarget(double radius, uint targetObjId) { }
+            public void OnJumpPrepareEnd() { m_log("jump prepare end"); }
+            public void OnStartJumping(Dest.Math.Vector3D dest) { m_log("jumping to " + dest); m_onMoveStateChanged(); }
+            public void OnEnterHighSpeedJumping() { m_log("high speed jumping"); }
+            public void OnLeaveHighSpeedJumping() { m_log("jump end"); m_onMoveStateChanged(); }
+            public void OnArroundTargetMovementModuleStartToCloseToTarget(double radius, uint targetObjId) { m_log(string.Format("closing to object {0} ({1:F0} m)", targetObjId, radius)); }
+            public void OnArroundTargetMovementModuleStartToArroundToTarget(double radius, uint targetObjId) { m_log(string.Format("around object {0} ({1:F0} m)", targetObjId, radius)); }
             public void OnHoldMoveStateEnd() { m_log("hold end"); }
         }
 

@@ -1064,6 +1064,8 @@ namespace EllaLio.ProjectX.LibClient
         /// <summary>
         /// 2093 is the highest game id. The numbering skips 2082-2091 before this final pair.
         /// </summary>
+        // The server's move states of the ships in view (ClientSpaceShip.OnServerSyncMoveState).
+        public const int MsgId_SpaceObjectMoveStateSyncNtf = 2082;
         public const int MsgId_PlayerQuestionnaireOpenAck = 2092;
         public const int MsgId_PlayerQuestionnaireOpenReq = 2093;
 

@@ -950,6 +950,10 @@ namespace EllaLio.ProjectX.PlayerContext
                         this.OnSpaceObjectSyncNtfRecv((SpaceObjectSyncNtf) msg);
                         break;
 
+                    case 0x822:
+                        this.OnSpaceObjectMoveStateSyncNtf((SpaceObjectMoveStateSyncNtf) msg);
+                        break;
+
                     case 0x551:
                         this.OnFactionCreditModifyNtf((FactionCreditModifyNtf) msg);
                         break;

@@ -129,6 +129,26 @@ namespace EllaLio.ProjectX.PlayerContext
             EventOnSpaceObjectSyncNtf?.Invoke(ntf);
         }
 
+        /// <summary>
+        /// The server's move state of ships in view: each ship's simulation takes it at the
+        /// solar system's time of the sync.
+        /// </summary>
+        public void OnSpaceObjectMoveStateSyncNtf(SpaceObjectMoveStateSyncNtf ntf)
+        {
+            if (m_clientSolarSystem == null)
+            {
+                return;
+            }
+            foreach (ProSpaceObjectMoveStateSnapshot snapshot in ntf.SnapshotList)
+            {
+                var ship = m_clientSolarSystem.GetObjectByObjId<ClientSpaceShip>(snapshot.ObjectId);
+                if (ship != null && snapshot.ShipSnapshot != null)
+                {
+                    ship.OnServerSyncMoveState(CommonLogicUtil.Convert2SimSpaceShipStateSnapshot(snapshot.ShipSnapshot), ntf.SolarSystemTime);
+                }
+            }
+        }
+
         public void OnSolarSystemTeleportPrepareNtf(SolarSystemTeleportPrepareNtf ntf)
         {
             Debug.Log(string.Format("OnSolarSystemTeleportPrepareNtf TeleportEffect:{0} TargetObjId:{1}", ntf.TeleportEffect, ntf.TargetObjId));

@@ -15,7 +15,8 @@ namespace ProjectX.Tests.Flight
 {
     /// <summary>
     /// README's flight run: UnityHost with --input UnityHost/flight.input, frame by frame, from the
-    /// login screen through the station's exit and the strike screen into the solar system screen.
+    /// login screen through the station's exit and the strike screen into the solar system screen,
+    /// then the jump to the star gate chosen in the target list.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class FlightInputTests : IDisposable
@@ -51,7 +52,7 @@ namespace ProjectX.Tests.Flight
 
             UITaskBase screen = null;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 150 && !(input.Done && screen != null && Object.FindObjectOfType<SolarSystemHUDLayerController>() != null))
+            while (clock.Elapsed.TotalSeconds < 240 && !(input.Done && screen != null && Object.FindObjectOfType<SolarSystemHUDLayerController>() != null))
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -74,6 +75,16 @@ namespace ProjectX.Tests.Flight
             lock (m_serverLog)
             {
                 Assert.Contains(m_serverLog, line => line.Contains("SpaceStationLeaveForCelestialReq"));
+                // The Jump button's order, taken by the server's simulation of the ship.
+                Assert.Contains(m_serverLog, line => line.Contains("ShipMoveCmdReq JumpToLocation") && line.Contains("taken"));
+            }
+            // The server's move state reached the client's own ship, which prepares its jump too;
+            // the second Jump was refused there and sent nothing more.
+            var selfShip2 = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext).SelfShip;
+            Assert.True(selfShip2.GetLBSpaceObject().IsInJumpPrepare() || selfShip2.GetLBSpaceObject().IsInJumping());
+            lock (m_serverLog)
+            {
+                Assert.Single(m_serverLog.FindAll(line => line.Contains("ShipMoveCmdReq")));
             }
         }
     }

@@ -50,7 +50,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         /// Fixed task name used to register and look up this task.
         /// </summary>
         public const string TaskName = "SolarSystemTask";
-        private Random m_random;
+        private Random m_random = new Random();
 
         // auto hide
         private readonly Dictionary<string, int> m_diableAutoHideCountDic = new Dictionary<string, int>();

@@ -76,6 +76,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.InitAllUIControllers();
             m_mainCtrl = m_uiCtrlArray[0] as SolarSystemUIController;
+            RegisterTargetListUIEvents();
             m_solarSystemCanvasGroup = m_mainCtrl.GetComponent<CanvasGroup>();
             m_funcStateDisplayInfo.Clear();
             InitSystemFuncStateDisplayInfo();
@@ -102,7 +103,18 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 UpdateWingShipButtonState();
                 InitTacticalEquipUIView();
+                UpdateTargetListView();
             }
+        }
+
+        /// <summary>
+        /// Panels whose function opened since they were last shown play their unlock effect once
+        /// the view is built.
+        /// </summary>
+        protected override void PostUpdateViewBeforeClearContext()
+        {
+            base.PostUpdateViewBeforeClearContext();
+            FunctionOpenStateUtil.PlayFunctionOpenEffect(this, m_funcStateDisplayInfo);
         }
 
         /// <summary>

@@ -67,9 +67,23 @@ namespace EllaLio.ProjectX.Runtime.UI
             /// </summary>
             public string LastTargetNoticeSettingToUI { get; set; }
 
+            /// <summary>
+            /// The id the solar system's UI handlers take: a station's, gate's or planet's galaxy
+            /// id, any other object's object id.
+            /// </summary>
             public uint GetObjectID()
             {
-                return SpaceObj.ObjId;
+                switch (SpaceObjType)
+                {
+                    case SpaceObjectType.SpaceObjectType_SpaceStation:
+                        return (uint)((ClientSpaceStation)SpaceObj).ConfInfo.Id;
+                    case SpaceObjectType.SpaceObjectType_StarGate:
+                        return (uint)((ClientStarGate)SpaceObj).ConfInfo.Id;
+                    case SpaceObjectType.SpaceObjectType_Planet:
+                        return (uint)((ClientPlanet)SpaceObj).ConfInfo.Id;
+                    default:
+                        return SpaceObj.ObjId;
+                }
             }
 
             /// <summary>

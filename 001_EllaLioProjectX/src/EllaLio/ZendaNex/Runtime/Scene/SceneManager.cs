@@ -55,6 +55,8 @@ namespace EllaLio.ZendaNex.Runtime.Scene
             m_sceneRoot = new GameObject("SceneRoot");
             Object.DontDestroyOnLoad(m_sceneRoot);
             m_uiRoot = CreateChild(m_sceneRoot, "UIRoot");
+            // The UI layers stand under one root canvas (GetRootCanvas).
+            m_uiRoot.AddComponent<Canvas>();
             m_3DRoot = CreateChild(m_sceneRoot, "3DSceneRoot");
             m_unusedLayerRoot = CreateChild(m_sceneRoot, "UnusedLayerRoot");
             m_unusedLayerRoot.SetActive(false);
