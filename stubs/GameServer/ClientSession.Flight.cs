@@ -64,7 +64,7 @@ namespace GameServer
             {
                 Flight.Tick(now);
                 simShip = Flight.AddShip(system, ship.ConfigId, new ShipPoseRequest { m_type = ShipPoseRequest.ReqType.ByLeaveStation, m_objId = stationObjId },
-                    new FlightGalaxy.ShipEvents(line => m_log(string.Format("{0}: ship {1}: {2}", m_name, req.ShipInstanceId, line)), () => SendMoveStateSync(character)));
+                    new FlightGalaxy.ShipEvents(line => m_log(string.Format("{0}: ship {1}: {2}", m_name, req.ShipInstanceId, line)), () => SendMoveStateSync(character), () => character.SpaceShip.ContinueJumping()));
                 if (simShip == null)
                 {
                     ack.Result = ErrorCode.ErrCodeHangarShipStateErr;

@@ -51,6 +51,11 @@ namespace GameServer
         public static FlightGalaxy Load(string dataRoot, DateTime now, Action<string> log)
         {
             var galaxy = new FlightGalaxy(now);
+            // The simulation logs through the game's common log, as the client sets it.
+            if (CommonLogHelper.LogImp == null)
+            {
+                CommonLogHelper.LogImp = new EllaLio.ProjectX.PlayerContext.ClientCommonLog();
+            }
             if (string.IsNullOrEmpty(dataRoot))
             {
                 return galaxy;
@@ -163,18 +168,22 @@ namespace GameServer
         {
             private readonly Action<string> m_log;
             private readonly Action m_onMoveStateChanged;
+            private readonly Action m_onJumpPrepareEnd;
 
             /// <param name="onMoveStateChanged">Called where the ship's move state turns (a jump
             /// starts or ends, a move ends), so its owner can sync it.</param>
-            public ShipEvents(Action<string> log, Action onMoveStateChanged)
+            /// <param name="onJumpPrepareEnd">Called once the ship is turned for its jump; the owner
+            /// lets it jump (SimSpaceShip.ContinueJumping).</param>
+            public ShipEvents(Action<string> log, Action onMoveStateChanged, Action onJumpPrepareEnd)
             {
                 m_log = log;
                 m_onMoveStateChanged = onMoveStateChanged;
+                m_onJumpPrepareEnd = onJumpPrepareEnd;
             }
 
             public void OnMoveCmdComplete(SimSpaceShip.MoveCmd.CmdType cmdType, SimSpaceShip.MoveCmd moveCmd) { m_log("move " + cmdType + " complete"); m_onMoveStateChanged(); }
             public void OnStartJumpPrepare() { m_log("jump prepare"); }
-            public void OnJumpPrepareEnd() { m_log("jump prepare end"); }
+            public void OnJumpPrepareEnd() { m_log("jump prepare end"); m_onJumpPrepareEnd(); }
             public void OnStartJumping(Dest.Math.Vector3D dest) { m_log("jumping to " + dest); m_onMoveStateChanged(); }
             public void OnEnterHighSpeedJumping() { m_log("high speed jumping"); }
             public void OnLeaveHighSpeedJumping() { m_log("jump end"); m_onMoveStateChanged(); }
