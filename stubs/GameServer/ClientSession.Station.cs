@@ -15,6 +15,10 @@ namespace GameServer
     ///   StoreItemBatchSaleReq -> StoreItemBatchSaleAck: item store slots sold at their items'
     ///       sale price into the bind money, as the client prices them (ItemStore_NotExistItem,
     ///       ItemStore_CountNotEnough, ItemStore_LoadItemConfigFailed for an item with no price row)
+    ///   StoreItemUseReq -> StoreItemUseAck: a usable box (NormalItemType_UsableBox) of an item
+    ///       store slot is opened: it leaves the store and each item its drop row (Param) shows
+    ///       enters it, once a box (ItemStore_NotExistItem, ItemStore_CountNotEnough,
+    ///       ItemStore_ItemNotCanUse, ItemStore_ItemDropBoxNotExist)
     /// </summary>
     public partial class ClientSession
     {
@@ -49,6 +53,9 @@ namespace GameServer
                     return true;
                 case StoreItemBatchSaleReq req:
                     OnStoreItemBatchSaleReq(req);
+                    return true;
+                case StoreItemUseReq req:
+                    OnStoreItemUseReq(req);
                     return true;
             }
             return false;
@@ -153,5 +160,29 @@ namespace GameServer
             Send(ack);
         }
 
+        private void OnStoreItemUseReq(StoreItemUseReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new StoreItemUseAck();
+            var item = character != null ? character.StoreItems.Find(i => i.Index == req.StoreItemIndex && i.Count > 0) : null;
+            var row = item != null && item.ItemType == (int)StoreItemType.StoreItemType_Normal ? StationRows.GetNormalItem(item.ConfigId) : null;
+            var drop = row != null && row.NormalItemType == NormalItemType.NormalItemType_UsableBox ? StationRows.GetItemDrop(row.Param) : null;
+            ack.Result = item == null ? (int)ErrorCodes.ItemStore_NotExistItem
+                : req.StoreItemCount <= 0 || req.StoreItemCount > item.Count ? (int)ErrorCodes.ItemStore_CountNotEnough
+                : row == null || row.NormalItemType != NormalItemType.NormalItemType_UsableBox ? (int)ErrorCodes.ItemStore_ItemNotCanUse
+                : drop == null ? (int)ErrorCodes.ItemStore_ItemDropBoxNotExist : 0;
+            if (ack.Result == 0)
+            {
+                var box = character.ChangeStoreItem(item.ItemType, item.ConfigId, item.IsBind, -req.StoreItemCount);
+                ack.UpdateItemList.Add(new ProStoreItemUpdateInfo { Item = box.ToProto(), ChangeValue = -req.StoreItemCount });
+                foreach (var dropItem in drop.UIShowItemList)
+                {
+                    ack.UpdateItemList.AddRange(character.ChangeItemCount(dropItem.type, dropItem.configId, req.StoreItemCount));
+                }
+            }
+            m_log(string.Format("{0}: StoreItemUseReq slot {1} x{2} -> {3}, {4} store updates", m_name, req.StoreItemIndex, req.StoreItemCount,
+                ack.Result, ack.UpdateItemList.Count));
+            Send(ack);
+        }
     }
 }

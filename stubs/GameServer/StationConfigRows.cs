@@ -12,7 +12,7 @@ namespace GameServer
     /// The rows the station's NPCs, their dialogs and shops and the item store answer from: the
     /// stations' NPC lists (GDBSolarSystemInfoList_*.asset; a global NPC's row is in
     /// ConfigDataNpcTalkerInfo), ConfigDataDialogInfo, ConfigDataNpcShopItemListInfo,
-    /// ConfigDataNpcShopItemInfo and ConfigDataNormalItemInfo.
+    /// ConfigDataNpcShopItemInfo, ConfigDataNormalItemInfo and ConfigDataItemDropInfo.
     /// </summary>
     public class StationConfigRows
     {
@@ -22,6 +22,7 @@ namespace GameServer
         private readonly Dictionary<int, ConfigDataNpcShopItemListInfo> m_shopItemLists = new Dictionary<int, ConfigDataNpcShopItemListInfo>();
         private readonly Dictionary<int, ConfigDataNpcShopItemInfo> m_shopItems = new Dictionary<int, ConfigDataNpcShopItemInfo>();
         private readonly Dictionary<int, ConfigDataNormalItemInfo> m_normalItems = new Dictionary<int, ConfigDataNormalItemInfo>();
+        private readonly Dictionary<int, ConfigDataItemDropInfo> m_itemDrops = new Dictionary<int, ConfigDataItemDropInfo>();
 
         public static StationConfigRows Load(string dataRoot, Action<string> log)
         {
@@ -63,6 +64,10 @@ namespace GameServer
             foreach (var row in ConfigDataFiles.ReadRows<ConfigDataNormalItemInfo>(dataRoot, "ConfigDataNormalItemInfo.asset", log))
             {
                 rows.m_normalItems[row.ID] = row;
+            }
+            foreach (var row in ConfigDataFiles.ReadRows<ConfigDataItemDropInfo>(dataRoot, "ConfigDataItemDropInfo.asset", log))
+            {
+                rows.m_itemDrops[row.ID] = row;
             }
             return rows;
         }
@@ -122,6 +127,12 @@ namespace GameServer
         {
             ConfigDataNormalItemInfo row;
             return m_normalItems.TryGetValue(itemId, out row) ? row : null;
+        }
+
+        public ConfigDataItemDropInfo GetItemDrop(int dropId)
+        {
+            ConfigDataItemDropInfo row;
+            return m_itemDrops.TryGetValue(dropId, out row) ? row : null;
         }
 
         /// <summary>

@@ -24,6 +24,9 @@ namespace ProjectX.Tests.Station
         public readonly List<string> Logs = new List<string>();
         public readonly List<string> Exceptions = new List<string>();
 
+        /// <summary>Called after each frame of RunThroughJob, to see what the screens show on the way.</summary>
+        public Action OnFrame;
+
         public StationInputRun()
         {
             EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
@@ -73,7 +76,7 @@ namespace ProjectX.Tests.Station
 
         /// <summary>
         /// Runs the input through job <paramref name="job"/>'s lines and a second more; false when
-        /// an action still waits after two minutes.
+        /// an action still waits after four minutes.
         /// </summary>
         public bool RunThroughJob(int job, out string pending)
         {
@@ -108,11 +111,12 @@ namespace ProjectX.Tests.Station
             var frameTime = TimeSpan.FromSeconds(1.0 / 60);
             var clock = System.Diagnostics.Stopwatch.StartNew();
             int after = 60;
-            while (clock.Elapsed.TotalSeconds < 120 && (!input.Done || after-- > 0))
+            while (clock.Elapsed.TotalSeconds < 240 && (!input.Done || after-- > 0))
             {
                 var start = clock.Elapsed;
                 input.Step();
                 EngineLoop.RunFrame();
+                OnFrame?.Invoke();
                 var left = frameTime - (clock.Elapsed - start);
                 if (left > TimeSpan.Zero)
                 {

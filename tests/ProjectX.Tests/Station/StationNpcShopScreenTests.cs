@@ -1,4 +1,8 @@
+using System.Linq;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using ProjectX.Tests.Start;
 using Xunit;
@@ -6,34 +10,54 @@ using Xunit;
 namespace ProjectX.Tests.Station
 {
     /// <summary>
-    /// Job 2 of the station as far as the screen goes: the quartermaster's "Show me your goods"
-    /// opens the shop screen (NpcShopMainUITask, NpcShopUIPrefab and its parts) on its goods; a tap
-    /// on the first good, which a new character's bind money does not pay, is refused by the
-    /// shop's own money check with its tip, and no order reaches the server.
+    /// Job 2 of the station as the input runs it: the quartermaster's "Show me your goods" opens
+    /// the shop screen (NpcShopMainUITask, NpcShopUIPrefab and its parts) on its goods; a tap on a
+    /// good that a new character's bind money does not pay is refused by the shop's own money
+    /// check with its tip, and no order reaches the server. The quest Station Orientation pays
+    /// 300 bind money (confirmed at the next station entry, after a log out and in); then two
+    /// crates and two repair parts are bought through the shop's order list and Buy button, and
+    /// one repair part is sold back from the item store sale tab.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class StationNpcShopScreenTests
     {
         [Fact]
-        public void TheShopScreenOpensFromTheDialogAndRefusesAGoodTheMoneyDoesNotPay()
+        public void TheShopRefusesWhatTheMoneyDoesNotPayThenSellsForTheQuestRewardAndBuysOneBack()
         {
             using (var run = new StationInputRun())
             {
+                // The tip of the client's code -1037 (the bind money's "not enough"), its row in
+                // ConfigDataErrorCodeTip, shows on the way.
+                var tipShown = false;
+                run.OnFrame = () => tipShown = tipShown
+                    || UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().Any(text => text.text == "绑定货币不足，买不起这么多。");
                 string pending;
                 Assert.True(run.RunThroughJob(2, out pending), pending);
 
+                Assert.True(tipShown);
                 Assert.Equal(Task.TaskState.Running, run.FindTask<NpcShopMainUITask>(NpcShopMainUITask.TaskName).State);
-                // The tip of the client's code -1037 (the bind money's "not enough"), its row in
-                // ConfigDataErrorCodeTip.
-                Assert.Contains(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>(), text => text.text == "绑定货币不足，买不起这么多。");
                 lock (run.Logs)
                 {
                     Assert.Empty(run.Exceptions);
                 }
+                string[] server;
                 lock (run.ServerLog)
                 {
-                    Assert.DoesNotContain(run.ServerLog, line => line.Contains("NpcShopBuyItemReq"));
+                    server = run.ServerLog.ToArray();
                 }
+                // The refused tap sent nothing: the only order comes after the quest's reward.
+                var confirm = System.Array.FindIndex(server, line => line.Contains("QuestCompleteConfirmReq instance 1 quest 28002 -> 0"));
+                var orders = server.Where(line => line.Contains("NpcShopBuyItemReq")).ToArray();
+                Assert.True(confirm >= 0);
+                Assert.Single(orders);
+                Assert.Contains("NpcShopBuyItemReq 22002 x2, 22001 x2 -> 0, bind money 0", orders[0]);
+                Assert.True(System.Array.IndexOf(server, orders[0]) > confirm);
+                Assert.Contains(server, line => line.Contains("StoreItemBatchSaleReq slot 0 x1 -> 0, bind money 10"));
+
+                var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+                Assert.Equal(10UL, ctx.GetLBCharacter().GetCurrencyByType(CurrencyType.CurrencyType_BindMoney));
+                Assert.Equal(4, ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 400101));
+                Assert.Equal(2, ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 22001));
             }
         }
     }

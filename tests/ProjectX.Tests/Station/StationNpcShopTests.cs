@@ -36,8 +36,8 @@ namespace ProjectX.Tests.Station
                 Assert.True(run.RunFramesUntil(() => greet.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Stopped));
                 Assert.Equal(0, greet.StartNpcDialogReqResult);
 
-                // Three crates at 400 need 1200: refused, nothing taken.
-                var tooMuch = Buy(run, 22002, 3);
+                // Twenty-one crates at 50 need 1050: refused, nothing taken.
+                var tooMuch = Buy(run, 22002, 21);
                 Assert.Equal((int)ErrorCodes.NPCShop_BindMoneyNotEnough, tooMuch.Result);
                 Assert.Equal(1000UL, character.BindMoney);
 

@@ -48,8 +48,25 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected DateTime m_addButtonLongPressStartTime;
         protected DateTime m_removeButtonLongPressStartTime;
 
-        private LayerDesc[] m_layerDescArray;
-        private UIControllerDesc[] m_uiCtrlDescArray;
+        private LayerDesc[] m_layerDescArray = new LayerDesc[]
+        {
+            new LayerDesc()
+            {
+                m_layerName = "CommonItemUseUILayer",
+                m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/Common_ABS/ItemStore/CommonItemUseUIPrefab.prefab",
+                m_isUILayer = true
+            },
+        };
+        private UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
+        {
+            new UIControllerDesc()
+            {
+                m_attachLayerName = "CommonItemUseUILayer",
+                m_attachPath = "./",
+                m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.CommonItemUseUIController"),
+                m_ctrlName = "CommonItemUseUIController"
+            },
+        };
 
         private ProjectXPlayerContext PlayerCtx
         {

@@ -37,7 +37,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private readonly LayerDesc[] m_layerDescArray = new LayerDesc[]
         {
-            new LayerDesc("GetOrUnLoadItemWindowLayer", "UI/Prefabs/ItemStore/GetOrUnLoadItemWindowUIPrefab")
+            new LayerDesc("GetOrUnLoadItemWindowLayer", "Assets/GameProject/RuntimeAssets/UI/Prefabs/Common_ABS/ItemStore/GetOrUnLoadItemWindowUIPrefab.prefab")
             {
                 m_isUILayer = true,
             }

@@ -1165,7 +1165,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private GetOrUnLoadItemWindowUITask m_getItemWindowUITask = null;
 
         //task data
-        private ItemStoreDefaultUIFilter m_itemStoreFilter;
+        private ItemStoreDefaultUIFilter m_itemStoreFilter = new ItemStoreDefaultUIFilter();
         private ItemStoreUIController m_itemStoreUICtrl;
         private ItemStoreListUIController m_itemListCtrl;
         private ItemSimpleInfoUIController m_itemInfoCtrl;

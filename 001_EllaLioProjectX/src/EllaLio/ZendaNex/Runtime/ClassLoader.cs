@@ -159,6 +159,13 @@ namespace EllaLio.ZendaNex.Runtime
                     return type;
                 }
             }
+            // A name without its namespace (a controller desc may give typeof(T).Name): the game's
+            // own type of that name.
+            if (typeFullName.IndexOf('.') < 0)
+            {
+                var gameAssembly = FindAssembly("Assembly-CSharp");
+                return gameAssembly != null ? Array.Find(gameAssembly.GetTypes(), type => type.Name == typeFullName) : null;
+            }
             return null;
         }
     }
