@@ -200,6 +200,10 @@ namespace GameServer
             {
                 return;
             }
+            if (HandleStarMapRequest(package.Msg))
+            {
+                return;
+            }
             m_log(string.Format("{0}: {1} has no answer in the stand-in", m_name, package.Msg.GetType().Name));
         }
 

@@ -24,9 +24,17 @@ namespace UnityEngine.UI
             }
         }
 
+        static Material s_defaultGraphicMaterial;
+
+        /// <summary>The material a graphic draws with when none is set, one shared by all, as the engine's.</summary>
+        public virtual Material defaultMaterial
+        {
+            get { return s_defaultGraphicMaterial ?? (s_defaultGraphicMaterial = new Material((Shader)null) { name = "Default UI Material" }); }
+        }
+
         public virtual Material material
         {
-            get { return m_Material; }
+            get { return m_Material != null ? m_Material : defaultMaterial; }
             set
             {
                 if (m_Material == value) return;

@@ -52,6 +52,15 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// The layer prefabs, kept loaded while the player is in space so the map opens at once.
         /// </summary>
+        /// <summary>
+        /// The map's one mode, which UpdateView draws in; it must be known before the first start.
+        /// </summary>
+        public override void InitlizeBeforeManagerStartIt()
+        {
+            base.InitlizeBeforeManagerStartIt();
+            RegisterModesDefine(StarMapForStarfieldMode_NormalMode);
+        }
+
         public static void CollectResPathForReserve(List<string> resList)
         {
             resList.Add(m_starMapForStarfieldLayerAssetName);

@@ -375,7 +375,8 @@ namespace EllaLio.ZendaNex.Runtime.UI
 
         /// <summary>
         /// Lets the intent's task prepare for it (PrepareForStartOrResume), tells onPrepareEnd the
-        /// result and, when the preparation succeeded, goes on with onPrepared.
+        /// result and, when the preparation succeeded, goes on with onPrepared. A task with no
+        /// preparation of its own (UITaskBase's is empty and never answers) is ready at once.
         /// </summary>
         private UITaskBase PrepareUITask(string caller, UIIntent intent, Action<bool> onPrepareEnd, Action onPrepared)
         {
@@ -388,6 +389,15 @@ namespace EllaLio.ZendaNex.Runtime.UI
             if (task == null)
             {
                 return null;
+            }
+            if (task.GetType().GetMethod("PrepareForStartOrResume").DeclaringType == typeof(UITaskBase))
+            {
+                if (onPrepareEnd != null)
+                {
+                    onPrepareEnd(true);
+                }
+                onPrepared();
+                return task;
             }
             task.PrepareForStartOrResume(intent, (ret) =>
             {
