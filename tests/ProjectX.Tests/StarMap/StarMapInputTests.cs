@@ -7,6 +7,8 @@ using EllaLio.ZendaNex.Runtime.UI;
 using GameServer;
 using ProjectX.Tests.Start;
 using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
 using Xunit;
 
 namespace ProjectX.Tests.StarMap
@@ -42,7 +44,7 @@ namespace ProjectX.Tests.StarMap
         }
 
         [Fact]
-        public void TheStarMapInputOpensTheSolarSystemAndStarfieldMapsInTurn()
+        public void TheStarMapInputOpensTheMapsAndFollowsARouteToAFarSolarSystem()
         {
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "starmap.input")))
@@ -53,36 +55,56 @@ namespace ProjectX.Tests.StarMap
             var launcher = new GameObject("ProjectXGameLauncher");
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
-            UITaskBase solarSystemMap = null;
+            var mapsSeen = new List<int>();
+            var tips = new HashSet<string>();
             UITaskBase starfieldMap = null;
-            int firstSolarSystemId = 0;
+            UITaskBase strike = null;
+            string deltaJumps = null;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 180 && !(input.Done && MapSolarSystemId(solarSystemMap) == 25002 && solarSystemMap.State == Task.TaskState.Running))
+            while (clock.Elapsed.TotalSeconds < 240 && !(input.Done && strike != null && strike.State == Task.TaskState.Running))
             {
                 input.Step();
                 EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(16);
-                solarSystemMap = UIManager.Instance?.FindUITaskWithName(StarMapForSolarSystemUITask.TaskName);
-                starfieldMap = UIManager.Instance?.FindUITaskWithName(StarMapForStarfieldUITask.TaskName) ?? starfieldMap;
-                if (firstSolarSystemId == 0)
+                var solarSystemMap = UIManager.Instance?.FindUITaskWithName(StarMapForSolarSystemUITask.TaskName);
+                if (solarSystemMap != null && solarSystemMap.State == Task.TaskState.Running && !mapsSeen.Contains(MapSolarSystemId(solarSystemMap)))
                 {
-                    firstSolarSystemId = MapSolarSystemId(solarSystemMap);
+                    mapsSeen.Add(MapSolarSystemId(solarSystemMap));
+                }
+                starfieldMap = UIManager.Instance?.FindUITaskWithName(StarMapForStarfieldUITask.TaskName) ?? starfieldMap;
+                strike = UIManager.Instance?.FindUITaskWithName("ShipStrikeUITask");
+                var popup = Object.FindObjectOfType<SSNodePopMenuUIController>();
+                if (popup != null && popup.GetSolarSystemId() == 25002)
+                {
+                    deltaJumps = popup.m_SolarJumpDisText.text;
+                }
+                foreach (var text in Object.FindObjectsOfType<Text>())
+                {
+                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    {
+                        tips.Add(text.text);
+                    }
                 }
             }
 
             Assert.True(input.Done, input.Pending);
-            // The menu's star map opened on the current solar system (Alpha, station 1's) ...
-            Assert.Equal(1001, firstSolarSystemId);
-            // ... its back button went up to the starfield map, whose point for Delta (another
+            // Job 1: the menu's star map opened on the current solar system (Alpha, station 1's);
+            // its back button went up to the starfield map, whose point for Delta (in the other
             // starfield) opened Delta's solar system map.
+            Assert.Equal(new[] { 1001, 25002 }, mapsSeen);
             Assert.IsType<StarMapForStarfieldUITask>(starfieldMap);
-            Assert.Equal(Task.TaskState.Paused, starfieldMap.State);
-            Assert.Equal(25002, MapSolarSystemId(solarSystemMap));
-            Assert.Equal(Task.TaskState.Running, solarSystemMap.State);
-            Assert.Equal(Task.TaskState.Running, UIManager.Instance.FindUITaskWithName(StarMapManagerUITask.TaskName).State);
+            // Job 2: Delta's pop-up shows the jumps of the route Dijkstra finds over the gates
+            // (Alpha-Beta-Gamma-Delta); Epsilon, which no gate reaches, and Alpha, the current
+            // solar system, were refused with their tips; Delta's jump button opened the strike
+            // screen to leave the station for it.
+            Assert.Equal("3", deltaJumps);
+            Assert.Contains("目标星系无法到达", tips);
+            Assert.Contains("你就在这个星系", tips);
+            Assert.IsType<ShipStrikeUITask>(strike);
             lock (m_serverLog)
             {
                 Assert.Contains(m_serverLog, line => line.Contains("StarMapGuildOccupyInfoReq starfield 25001 -> 0"));
+                Assert.DoesNotContain(m_serverLog, line => line.Contains("SpaceStationLeaveForCelestialReq"));
             }
         }
     }
