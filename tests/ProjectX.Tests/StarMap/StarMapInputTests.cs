@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using GameServer;
+using ProjectX.Tests.Start;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+using Xunit;
+
+namespace ProjectX.Tests.StarMap
+{
+    /// <summary>
+    /// README's star map run: UnityHost with --input UnityHost/starmap.input, frame by frame, from
+    /// the login screen through the menu's star map button into the maps.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class StarMapInputTests : IDisposable
+    {
+        private readonly GameServerHost m_server;
+        private readonly List<string> m_serverLog = new List<string>();
+
+        public StarMapInputTests()
+        {
+            EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
+            m_server = new GameServerHost(new ServerSettings(), line => { lock (m_serverLog) { m_serverLog.Add(line); } });
+            m_server.Start();
+        }
+
+        public void Dispose()
+        {
+            TaskManager.Instance.StopAllTasks();
+            EngineLoop.Broadcast("OnApplicationQuit");
+            m_server.Stop();
+        }
+
+        private static int MapSolarSystemId(UITaskBase task)
+        {
+            var intent = task == null ? null : task.CurrentIntent as UIIntentCustom;
+            return intent == null ? 0 : intent.GetStructParam<int>("SolarSystemId");
+        }
+
+        [Fact]
+        public void TheStarMapInputOpensTheMapsAndFollowsARouteToAFarSolarSystem()
+        {
+            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
+            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "starmap.input")))
+            {
+                dir = dir.Parent;
+            }
+            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "starmap.input"));
+            var launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(typeof(ProjectXGameLauncher));
+
+            var mapsSeen = new List<int>();
+            var tips = new HashSet<string>();
+            UITaskBase starfieldMap = null;
+            UITaskBase strike = null;
+            string deltaJumps = null;
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.Elapsed.TotalSeconds < 240 && !(input.Done && strike != null && strike.State == Task.TaskState.Running))
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(16);
+                var solarSystemMap = UIManager.Instance?.FindUITaskWithName(StarMapForSolarSystemUITask.TaskName);
+                if (solarSystemMap != null && solarSystemMap.State == Task.TaskState.Running && !mapsSeen.Contains(MapSolarSystemId(solarSystemMap)))
+                {
+                    mapsSeen.Add(MapSolarSystemId(solarSystemMap));
+                }
+                starfieldMap = UIManager.Instance?.FindUITaskWithName(StarMapForStarfieldUITask.TaskName) ?? starfieldMap;
+                strike = UIManager.Instance?.FindUITaskWithName("ShipStrikeUITask");
+                var popup = Object.FindObjectOfType<SSNodePopMenuUIController>();
+                if (popup != null && popup.GetSolarSystemId() == 25002)
+                {
+                    deltaJumps = popup.m_SolarJumpDisText.text;
+                }
+                foreach (var text in Object.FindObjectsOfType<Text>())
+                {
+                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    {
+                        tips.Add(text.text);
+                    }
+                }
+            }
+
+            Assert.True(input.Done, input.Pending);
+            // Job 1: the menu's star map opened on the current solar system (Alpha, station 1's);
+            // its back button went up to the starfield map, whose point for Delta (in the other
+            // starfield) opened Delta's solar system map.
+            Assert.Equal(new[] { 1001, 25002 }, mapsSeen);
+            Assert.IsType<StarMapForStarfieldUITask>(starfieldMap);
+            // Job 2: Delta's pop-up shows the jumps of the route Dijkstra finds over the gates
+            // (Alpha-Beta-Gamma-Delta); Epsilon, which no gate reaches, and Alpha, the current
+            // solar system, were refused with their tips; Delta's jump button opened the strike
+            // screen to leave the station for it.
+            Assert.Equal("3", deltaJumps);
+            Assert.Contains("目标星系无法到达", tips);
+            Assert.Contains("你就在这个星系", tips);
+            Assert.IsType<ShipStrikeUITask>(strike);
+            lock (m_serverLog)
+            {
+                Assert.Contains(m_serverLog, line => line.Contains("StarMapGuildOccupyInfoReq starfield 25001 -> 0"));
+                Assert.DoesNotContain(m_serverLog, line => line.Contains("SpaceStationLeaveForCelestialReq"));
+            }
+        }
+    }
+}
