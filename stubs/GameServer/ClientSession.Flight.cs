@@ -81,6 +81,7 @@ namespace GameServer
             character.SpaceShip = simShip;
             character.SpaceBasicVersion++;
             SendSpaceEnter(character, ship, system, now);
+            SendNpcShipsInView(system);
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace GameServer
     /// in space. Time is counted in milliseconds from the galaxy's start, in frames of
     /// FrameSize.
     /// </summary>
-    public class FlightGalaxy
+    public partial class FlightGalaxy
     {
         public const uint FrameSize = 100;
         // The client's solar systems take object ids below this too.

@@ -116,13 +116,28 @@ namespace EllaLio.ProjectX.PlayerContext
                     {
                         continue;
                     }
-                    if (CreateSpaceObject(enterInfo, syncTime) != null && EventOnSpaceObjectEnterView != null)
+                    ClientSpaceObject spaceObj = CreateSpaceObject(enterInfo, syncTime);
+                    if (spaceObj == null)
+                    {
+                        continue;
+                    }
+                    // What the server sends is what the self ship sees: its AOI takes it in.
+                    if (m_selfShip != null)
+                    {
+                        m_selfShip.OnObjectEnterView(spaceObj);
+                    }
+                    if (EventOnSpaceObjectEnterView != null)
                     {
                         EventOnSpaceObjectEnterView(enterInfo);
                     }
                 }
                 foreach (uint objId in ntf.LeaveList)
                 {
+                    ClientSpaceObject spaceObj = m_clientSolarSystem.GetObjectByObjId<ClientSpaceObject>(objId);
+                    if (m_selfShip != null && spaceObj != null)
+                    {
+                        m_selfShip.OnObjLeaveView(spaceObj);
+                    }
                     m_clientSolarSystem.RemoveObjectOnTickEnd(objId);
                 }
             }

@@ -40,6 +40,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             RegisterQuestEvent();
             RegisterRescueEvent();
             RegisterEquipVirtualBufEvent();
+            RegisterSelfShipEvent();
             m_isVisible = true;
             return base.OnStart(intent, onPipelineEnd);
         }

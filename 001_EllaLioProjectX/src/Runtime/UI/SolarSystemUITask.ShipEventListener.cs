@@ -16,6 +16,23 @@ namespace EllaLio.ProjectX.Runtime.UI
     {
         #region space object and view
 
+        /// <summary>
+        /// The self ship tells the screen what comes into and leaves its view; the targets it
+        /// already sees are listed at once.
+        /// </summary>
+        private void RegisterSelfShipEvent()
+        {
+            if (SelfShip == null)
+            {
+                return;
+            }
+            SelfShip.AddEventListener(this);
+            foreach (ILBSpaceTarget target in SelfShip.GetLBAOI().GetCurrInterestTargetList())
+            {
+                AddTargetItemUIInfo(target);
+            }
+        }
+
         public void OnRemovedFromSpace(ClientSpaceObject obj)
         {
             RemoveTargetItemUIInfo(obj.ObjId);

@@ -1,0 +1,89 @@
+// Stand-in for the game server: the NPC ships of the solar systems, in the game's own simulation.
+using System;
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+using EllaLio.ProjectX.SimSolarSystemNs;
+
+namespace GameServer
+{
+    public partial class FlightGalaxy
+    {
+        // How far from its station a solar system's NPC ships wait, one after the other.
+        public const double NpcShipDistance = 20000;
+
+        /// <summary>
+        /// An NPC ship in space: its monster row and its ship in the simulation.
+        /// </summary>
+        public class NpcShip
+        {
+            public ConfigDataNpcMonsterInfo Monster;
+            public SimSpaceShip Ship;
+        }
+
+        private readonly Dictionary<int, List<NpcShip>> m_npcShips = new Dictionary<int, List<NpcShip>>();
+
+        /// <summary>
+        /// The NPC ships of a solar system: at its first call one ship a monster row (its NPC
+        /// ship's template for level 0) is put beside the system's first station; none where
+        /// the system has no station.
+        /// </summary>
+        public List<NpcShip> GetNpcShips(SolarSystem system, CombatConfig config, Action<string> log)
+        {
+            List<NpcShip> ships;
+            if (m_npcShips.TryGetValue(system.Info.Id, out ships))
+            {
+                return ships;
+            }
+            ships = new List<NpcShip>();
+            m_npcShips[system.Info.Id] = ships;
+            if (system.Info.SpaceStations == null || system.Info.SpaceStations.Count == 0)
+            {
+                return ships;
+            }
+            var station = system.Info.SpaceStations[0];
+            foreach (var monster in config.Monsters)
+            {
+                ConfigDataSpaceShipInfo info;
+                int shipConfId = config.GetShipConfId(monster, 0);
+                if (!m_shipInfos.TryGetValue(shipConfId, out info))
+                {
+                    log(string.Format("npc monster {0}: no ship for level 0", monster.ID));
+                    continue;
+                }
+                // The NPC ships hold their place: no move of theirs is synced to the ships that see them.
+                var location = new Dest.Math.Vector3D(station.LocationX + NpcShipDistance * (ships.Count + 1), station.LocationY, station.LocationZ + NpcShipDistance);
+                var ship = new SimSpaceShip(system.NextObjId(), info, Find(m_ship3DInfos, shipConfId),
+                    new SimSpaceShipInstanceInfo(location, Dest.Math.Quaternion.identity), new ShipPoseRequest { m_type = ShipPoseRequest.ReqType.None },
+                    new ShipEvents(line => log(string.Format("npc {0}: {1}", monster.ID, line)), () => { }), system.Sim, new ShipMovementParams(info));
+                if (system.Sim.AddSpaceObject(ship))
+                {
+                    ships.Add(new NpcShip { Monster = monster, Ship = ship });
+                }
+            }
+            return ships;
+        }
+
+        /// <summary>
+        /// What a ship sees of an NPC ship: its monster, its values and its move state.
+        /// </summary>
+        public static ProSpaceObjectEnterInfo NpcShipEnterInfo(NpcShip npc)
+        {
+            return new ProSpaceObjectEnterInfo
+            {
+                ObjectId = npc.Ship.SpaceObjId,
+                SpaceObjectType = (int)SpaceObjectType.SpaceObjectType_NpcShip,
+                ShipSnapshot = CommonLogicUtil.Convert2ProShipMoveStateSnapshot((SimSpaceShipStateSnapshot)npc.Ship.TakeSnapShotForViewSync()),
+                NpcShipViewInfo = new ProNpcShipViewInfo
+                {
+                    NpcMonsterConfId = npc.Monster.ID,
+                    Armor = npc.Monster.InitArmor,
+                    Shield = npc.Monster.InitShield,
+                    Energy = npc.Monster.InitEnergy,
+                    StaticBufList = new List<int>(npc.Monster.BufIdForEveryLevel),
+                },
+            };
+        }
+    }
+}

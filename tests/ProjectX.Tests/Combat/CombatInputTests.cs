@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.ClientSolarSystemNs;
+using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using GameServer;
+using ProjectX.Tests.Start;
+using UnityEngine;
+using Object = UnityEngine.Object;
+using Xunit;
+
+namespace ProjectX.Tests.Combat
+{
+    /// <summary>
+    /// README's combat run: UnityHost with --input UnityHost/combat.input, frame by frame, from the
+    /// login screen through the undock to the target list's hostile tab and the NPC ship chosen there.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class CombatInputTests : IDisposable
+    {
+        private readonly GameServerHost m_server;
+        private readonly List<string> m_serverLog = new List<string>();
+
+        public CombatInputTests()
+        {
+            EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
+            m_server = new GameServerHost(new ServerSettings(), line => { lock (m_serverLog) { m_serverLog.Add(line); } });
+            m_server.Start();
+        }
+
+        public void Dispose()
+        {
+            TaskManager.Instance.StopAllTasks();
+            EngineLoop.Broadcast("OnApplicationQuit");
+            m_server.Stop();
+        }
+
+        [Fact]
+        public void TheCombatInputSelectsAnNpcShipOfTheTargetList()
+        {
+            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
+            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "combat.input")))
+            {
+                dir = dir.Parent;
+            }
+            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "combat.input"));
+            var launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(typeof(ProjectXGameLauncher));
+
+            SolarSystemUITask screen = null;
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.Elapsed.TotalSeconds < 240 && !(input.Done && screen != null && screen.GetCurrSelectedTargetItemUIInfo() != null))
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(16);
+                screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask") as SolarSystemUITask;
+            }
+
+            Assert.True(input.Done, input.Pending);
+            lock (m_serverLog)
+            {
+                Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("npc ship") && line.Contains("in view")).Count);
+            }
+            // The hostile tab lists the two NPC ships the server sent, and the first row's target
+            // is selected.
+            var rows = Array.FindAll(Object.FindObjectsOfType<SolarSystemTargetItemUIController>(), row => row.gameObject.activeInHierarchy);
+            Assert.Equal(2, rows.Length);
+            var target = screen.GetCurrSelectedTargetItemUIInfo();
+            Assert.Equal(SpaceObjectType.SpaceObjectType_NpcShip, target.SpaceObjType);
+            Assert.IsType<ClientNpcSpaceShip>(target.SpaceObj);
+        }
+    }
+}
