@@ -56,7 +56,7 @@ namespace GameServer
                 var location = new Dest.Math.Vector3D(station.LocationX + NpcShipDistance * (ships.Count + 1), station.LocationY, station.LocationZ + NpcShipDistance);
                 var ship = new SimSpaceShip(system.NextObjId(), info, Find(m_ship3DInfos, shipConfId),
                     new SimSpaceShipInstanceInfo(location, Dest.Math.Quaternion.identity), new ShipPoseRequest { m_type = ShipPoseRequest.ReqType.None },
-                    new ShipEvents(line => log(string.Format("npc {0}: {1}", monster.ID, line)), () => { }), system.Sim, new ShipMovementParams(info));
+                    new ShipEvents(line => log(string.Format("npc {0}: {1}", monster.ID, line)), () => { }, () => { }), system.Sim, new ShipMovementParams(info));
                 if (system.Sim.AddSpaceObject(ship))
                 {
                     ships.Add(new NpcShip { Monster = monster, Ship = ship });
