@@ -17,6 +17,8 @@ namespace ProjectX.Tests.SceneTools
     public class SceneToolsTests : IDisposable
     {
         private readonly List<string> m_errors = new List<string>();
+        // The scene runs on the test's thread; an earlier test's downloads may still log from others.
+        private readonly int m_threadId = Environment.CurrentManagedThreadId;
         private GameObject m_scene;
 
         public SceneToolsTests()
@@ -35,7 +37,7 @@ namespace ProjectX.Tests.SceneTools
 
         private void OnLogWritten(LogType type, string text)
         {
-            if (type == LogType.Error || type == LogType.Exception)
+            if ((type == LogType.Error || type == LogType.Exception) && Environment.CurrentManagedThreadId == m_threadId)
             {
                 m_errors.Add(text);
             }
