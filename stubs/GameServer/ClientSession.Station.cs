@@ -19,6 +19,11 @@ namespace GameServer
     ///       store slot is opened: it leaves the store and each item its drop row (Param) shows
     ///       enters it, once a box (ItemStore_NotExistItem, ItemStore_CountNotEnough,
     ///       ItemStore_ItemNotCanUse, ItemStore_ItemDropBoxNotExist)
+    ///   HangarShipTransformSingleItemFromMSStoreReq / ...ToMSStoreReq: items of an item store
+    ///       slot move into a hangar ship's cargo and back (the client's codes: a ship index with
+    ///       no ship ErrCodeHangarShipStateErr, a slot that is not in the store or the cargo
+    ///       ErrCodeStoreItemIndexWrong, a count of 0 ErrCodeStoreItemNumNotValid, more than the
+    ///       slot holds ErrCodeStoreItemNotEnoughNum)
     /// </summary>
     public partial class ClientSession
     {
@@ -56,6 +61,12 @@ namespace GameServer
                     return true;
                 case StoreItemUseReq req:
                     OnStoreItemUseReq(req);
+                    return true;
+                case HangarShipTransformSingleItemFromMSStoreReq req:
+                    OnHangarShipTransformSingleItemFromMSStoreReq(req);
+                    return true;
+                case HangarShipTransformSingleItemToMSStoreReq req:
+                    OnHangarShipTransformSingleItemToMSStoreReq(req);
                     return true;
             }
             return false;
@@ -183,6 +194,58 @@ namespace GameServer
             }
             m_log(string.Format("{0}: StoreItemUseReq slot {1} x{2} -> {3}, {4} store updates", m_name, req.StoreItemIndex, req.StoreItemCount,
                 ack.Result, ack.UpdateItemList.Count));
+            Send(ack);
+        }
+
+        private int CheckShipStoreMove(PlayerCharacter.HangarShip ship, PlayerCharacter.StoreItem src, int count)
+        {
+            return ship == null ? ErrorCode.ErrCodeHangarShipStateErr
+                : src == null ? ErrorCode.ErrCodeStoreItemIndexWrong
+                : count <= 0 ? ErrorCode.ErrCodeStoreItemNumNotValid
+                : count > src.Count ? ErrorCode.ErrCodeStoreItemNotEnoughNum : 0;
+        }
+
+        private void OnHangarShipTransformSingleItemFromMSStoreReq(HangarShipTransformSingleItemFromMSStoreReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ship = character != null ? character.FindShipByIndex(req.HangarShipIndex) : null;
+            var src = character != null ? character.StoreItems.Find(i => i.Index == req.StoreItemIndex && i.Count > 0 && i.Flag == 0) : null;
+            var ack = new HangarShipTransformSingleItemFromMSStoreAck
+            {
+                HangarShipIndex = req.HangarShipIndex,
+                StoreItemIndex = req.StoreItemIndex,
+                StoreItemCount = req.StoreItemCount,
+                DestStoreItemIndex = -1,
+                Result = CheckShipStoreMove(ship, src, req.StoreItemCount),
+            };
+            if (ack.Result == 0)
+            {
+                ack.DestStoreItemIndex = character.LoadShipStore(ship, src, req.StoreItemCount).Index;
+            }
+            m_log(string.Format("{0}: HangarShipTransformSingleItemFromMSStoreReq hangar {1} store item {2} x{3} -> {4}, cargo store item {5}",
+                m_name, req.HangarShipIndex, req.StoreItemIndex, req.StoreItemCount, ack.Result, ack.DestStoreItemIndex));
+            Send(ack);
+        }
+
+        private void OnHangarShipTransformSingleItemToMSStoreReq(HangarShipTransformSingleItemToMSStoreReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ship = character != null ? character.FindShipByIndex(req.HangarShipIndex) : null;
+            var src = ship != null && character.ShipStore(ship).Contains(req.StoreItemIndex) ? character.StoreItems[req.StoreItemIndex] : null;
+            var ack = new HangarShipTransformSingleItemToMSStoreAck
+            {
+                HangarShipIndex = req.HangarShipIndex,
+                StoreItemIndex = req.StoreItemIndex,
+                StoreItemCount = req.StoreItemCount,
+                DestStoreItemIndex = -1,
+                Result = CheckShipStoreMove(ship, src, req.StoreItemCount),
+            };
+            if (ack.Result == 0)
+            {
+                ack.DestStoreItemIndex = character.UnloadShipStore(ship, src, req.StoreItemCount).Index;
+            }
+            m_log(string.Format("{0}: HangarShipTransformSingleItemToMSStoreReq hangar {1} cargo store item {2} x{3} -> {4}, store item {5}",
+                m_name, req.HangarShipIndex, req.StoreItemIndex, req.StoreItemCount, ack.Result, ack.DestStoreItemIndex));
             Send(ack);
         }
     }

@@ -1,4 +1,5 @@
-// Stand-in for the game server: the character's hangar state (the current ship, the fitted slots).
+// Stand-in for the game server: the character's hangar state (the current ship, the fitted slots,
+// the ships' cargo).
 using System.Collections.Generic;
 
 namespace GameServer
@@ -65,6 +66,70 @@ namespace GameServer
             fitted.Version++;
             ship.Version++;
             return ChangeStoreItem(fitted.ItemType, fitted.ConfigId, fitted.IsBind, 1);
+        }
+
+        // The item store slots that hold each ship's cargo (flag StoreOnShip), by ship instance.
+        private readonly Dictionary<ulong, List<int>> m_shipStores = new Dictionary<ulong, List<int>>();
+
+        public List<int> ShipStore(HangarShip ship)
+        {
+            List<int> store;
+            if (!m_shipStores.TryGetValue(ship.InstanceId, out store))
+            {
+                m_shipStores[ship.InstanceId] = store = new List<int>();
+            }
+            return store;
+        }
+
+        /// <summary>
+        /// Moves count items of the store slot into the ship's cargo: onto the cargo stack of the
+        /// same item, else into a slot of their own marked as stored on the ship (the client's
+        /// SuspendItem); the cargo's slot.
+        /// </summary>
+        public StoreItem LoadShipStore(HangarShip ship, StoreItem src, int count)
+        {
+            var store = ShipStore(ship);
+            var dest = StoreItems.Find(i => store.Contains(i.Index) && i.Count > 0 && i.ItemType == src.ItemType && i.ConfigId == src.ConfigId && i.IsBind == src.IsBind)
+                ?? StoreItems.Find(i => i.Count <= 0 && i != src);
+            if (dest == null)
+            {
+                dest = new StoreItem { Index = StoreItems.Count };
+                StoreItems.Add(dest);
+            }
+            if (dest.Count <= 0)
+            {
+                dest.ItemType = src.ItemType;
+                dest.ConfigId = src.ConfigId;
+                dest.IsBind = src.IsBind;
+                dest.Count = 0;
+                dest.Flag = 2;
+                store.Add(dest.Index);
+            }
+            src.Count -= count;
+            src.Version++;
+            dest.Count += count;
+            dest.Version++;
+            ship.Version++;
+            ItemStoreVersion++;
+            return dest;
+        }
+
+        /// <summary>
+        /// Moves count items of the ship's cargo slot back onto the item store's stack (the
+        /// client's ResumeItem); the store slot they went to.
+        /// </summary>
+        public StoreItem UnloadShipStore(HangarShip ship, StoreItem src, int count)
+        {
+            var dest = ChangeStoreItem(src.ItemType, src.ConfigId, src.IsBind, count);
+            src.Count -= count;
+            src.Version++;
+            if (src.Count <= 0)
+            {
+                src.Flag = 0;
+                ShipStore(ship).Remove(src.Index);
+            }
+            ship.Version++;
+            return dest;
         }
 
         public HangarShip FindShipByIndex(int hangarIndex)

@@ -272,7 +272,7 @@ namespace GameServer
 
         /// <summary>
         /// The hangar's section: the ship docked (state 0, in the hangar), no slot fitted (-1)
-        /// and nothing in its hold.
+        /// and the item store slots of its hold.
         /// </summary>
         public DSMotherShipHangarNtf BuildHangarNtf(HangarShip ship)
         {
@@ -286,6 +286,7 @@ namespace GameServer
             {
                 data.HighSlotList.Add(FittedStoreIndex(ship, i));
             }
+            data.StoreItemList.AddRange(ShipStore(ship));
             return new DSMotherShipHangarNtf
             {
                 HangarInfo = new ProDSShipHangarInfo

@@ -1,4 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
+using EllaLio.ProjectX.Common.Client;
+using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ZendaNex.Runtime;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using ProjectX.Tests.Start;
@@ -8,20 +12,56 @@ using Xunit;
 namespace ProjectX.Tests.Station
 {
     /// <summary>
-    /// Job 3 of the station as the input runs it: after the shop, the mother ship screen's item
-    /// store panel opens the item store screen (ItemStoreUITask, ItemStoreUIPrefab with its list
-    /// and item panel) on the items the shop and the quest put in the store, one list row each.
+    /// Job 3 of the station as the input runs it: after the shop, the hangar's item store button
+    /// opens the ship's cargo beside the item store (ShipHangarItemStoreUITask): two crates move into
+    /// the cargo and back, one at a time, the server moving them between the stores; then the mother
+    /// ship screen's item store panel opens the item store screen (ItemStoreUITask, ItemStoreUIPrefab
+    /// with its list and item panel) on the items the shop and the quest put in the store, one list
+    /// row each.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class StationItemStoreTests
     {
+        private static bool InCargo(Transform transform)
+        {
+            for (; transform != null; transform = transform.parent)
+            {
+                if (transform.name == "ShipItemStoreListPanel")
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         [Fact]
         public void TheMotherShipsItemStorePanelOpensTheStoreOnItsItems()
         {
             using (var run = new StationInputRun())
             {
+                var cargoCounts = new List<string>();
+                run.OnFrame = () =>
+                {
+                    var count = Object.FindObjectsOfType<UnityEngine.UI.Text>().FirstOrDefault(t => t.name == "CountText" && t.text != "" && t.gameObject.activeInHierarchy
+                        && InCargo(t.transform));
+                    if (count != null && (cargoCounts.Count == 0 || cargoCounts[cargoCounts.Count - 1] != count.text))
+                    {
+                        cargoCounts.Add(count.text);
+                    }
+                };
                 string pending;
                 Assert.True(run.RunThroughJob(3, out pending), pending);
+
+                // The cargo showed the two crates, then one; the server moved them there and back.
+                Assert.Equal(new[] { "2", "1" }, cargoCounts);
+                lock (run.ServerLog)
+                {
+                    Assert.Single(run.ServerLog, line => line.Contains("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 1 x2 -> 0"));
+                    Assert.Equal(2, run.ServerLog.Count(line => line.Contains("HangarShipTransformSingleItemToMSStoreReq hangar 0 cargo store item 2 x1 -> 0, store item 1")));
+                }
+                var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+                var ship = (LBStaticPlayerShipClient)ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0);
+                Assert.Empty(ship.GetLBShipItemStore().GetShipStoreItemList());
 
                 Assert.Equal(Task.TaskState.Running, run.FindTask<ItemStoreUITask>(ItemStoreUITask.TaskName).State);
                 var counts = Object.FindObjectsOfType<Transform>()
