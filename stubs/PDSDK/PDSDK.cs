@@ -1,7 +1,7 @@
 // Stand-in for the PD platform SDK (sign-in, billing, share, push, web views, permissions). No
 // platform service is reached: init succeeds, sign-in finds no platform account, the store has no
-// goods, a payment answers unpaid (PayAnswer, which only a test sets otherwise), share is not
-// available; local pushes, web view requests and game events are logged.
+// goods, a payment answers unpaid (PayAnswer, which only a test sets otherwise), a share is kept
+// (Shares) and answered as shared; local pushes, web view requests and game events are logged.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -175,10 +175,15 @@ public class PDSDK
         EventOnNoticeCenterStateSuccess?.Invoke();
     }
 
+    /// <summary>The shares asked for (their JSON), in order.</summary>
+    public readonly List<string> Shares = new List<string>();
+
+    /// <summary>The share is kept here (no platform is reached) and answered as shared.</summary>
     public void doshare(string shareJson)
     {
-        Debug.Log("PDSDK.doshare: no share service here");
-        EventOnDoShareCallBack?.Invoke(false);
+        Shares.Add(shareJson);
+        Debug.Log("PDSDK.doshare " + shareJson);
+        EventOnDoShareCallBack?.Invoke(true);
     }
 
     /// <summary>The store has no goods here: the list comes back empty.</summary>

@@ -102,6 +102,10 @@ namespace ProjectX.Tests.Settings
             Assert.Equal(LogicBlockUserSettingClient.GraphicQualityLevel.High, kept.GetGraphicQualityLevel());
             Assert.Equal(EllaLio.ConfigData.LanguageType.LanguageType_English, kept.GetLanguageCodeId());
             Assert.Equal("EN", PlayerPrefs.GetString("Localization"));
+            // Recording: on this desktop player the recorder toggle cannot be tapped, so nothing
+            // started ScreenRecorderUITask.
+            Assert.Contains("OpenToggle ToggleEx.interactable = False", m_console.ToString());
+            Assert.Null(UIManager.Instance.FindUITaskWithName("ScreenRecorderUITask"));
 
             List<string> serverLog;
             lock (m_serverLog)
