@@ -218,6 +218,10 @@ namespace GameServer
             {
                 return;
             }
+            if (HandleCombat(package, now))
+            {
+                return;
+            }
             m_log(string.Format("{0}: {1} has no answer in the stand-in", m_name, package.Msg.GetType().Name));
         }
 

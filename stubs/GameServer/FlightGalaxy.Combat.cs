@@ -66,6 +66,15 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The NPC ship of this object id in the solar system; null for none.
+        /// </summary>
+        public NpcShip FindNpcShip(SolarSystem system, uint objId)
+        {
+            List<NpcShip> ships;
+            return m_npcShips.TryGetValue(system.Info.Id, out ships) ? ships.Find(npc => npc.Ship.SpaceObjId == objId) : null;
+        }
+
+        /// <summary>
         /// What a ship sees of an NPC ship: its monster, its values and its move state.
         /// </summary>
         public static ProSpaceObjectEnterInfo NpcShipEnterInfo(NpcShip npc)

@@ -1066,6 +1066,8 @@ namespace EllaLio.ProjectX.LibClient
         /// </summary>
         // The server's move states of the ships in view (ClientSpaceShip.OnServerSyncMoveState).
         public const int MsgId_SpaceObjectMoveStateSyncNtf = 2082;
+        // The server's sync events of the ships in view (ClientSpaceShip.OnServerSyncEvent).
+        public const int MsgId_SpaceObjectSyncEventNtf = 2083;
         public const int MsgId_PlayerQuestionnaireOpenAck = 2092;
         public const int MsgId_PlayerQuestionnaireOpenReq = 2093;
 

@@ -954,6 +954,10 @@ namespace EllaLio.ProjectX.PlayerContext
                         this.OnSpaceObjectMoveStateSyncNtf((SpaceObjectMoveStateSyncNtf) msg);
                         break;
 
+                    case 0x823:
+                        this.OnSpaceObjectSyncEventNtf((SpaceObjectSyncEventNtf) msg);
+                        break;
+
                     case 0x551:
                         this.OnFactionCreditModifyNtf((FactionCreditModifyNtf) msg);
                         break;

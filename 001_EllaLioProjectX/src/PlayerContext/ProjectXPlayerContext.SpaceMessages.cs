@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Common;
@@ -161,6 +162,34 @@ namespace EllaLio.ProjectX.PlayerContext
                 {
                     ship.OnServerSyncMoveState(CommonLogicUtil.Convert2SimSpaceShipStateSnapshot(snapshot.ShipSnapshot), ntf.SolarSystemTime);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The server's sync events of ships in view (hits, flags, locks, launches): each ship
+        /// takes its own at the solar system's time of the sync, then each is told the batch is done.
+        /// </summary>
+        public void OnSpaceObjectSyncEventNtf(SpaceObjectSyncEventNtf ntf)
+        {
+            if (m_clientSolarSystem == null)
+            {
+                return;
+            }
+            var ships = new List<ClientSpaceShip>();
+            foreach (ProSynEventList4ObjInfo info in ntf.SyncEventList)
+            {
+                var ship = m_clientSolarSystem.GetObjectByObjId<ClientSpaceShip>(info.ObjectId);
+                if (ship == null)
+                {
+                    continue;
+                }
+                ship.OnServerSyncEvent(ntf.SolarSystemTime, (SyncEventFlag)info.EventFlag, LogicBlockClientUtil.GetLBSyncEventOnHitInfoList(info),
+                    LogicBlockClientUtil.GetLBSyncEventList(info, ship, m_clientSolarSystem));
+                ships.Add(ship);
+            }
+            foreach (var ship in ships)
+            {
+                ship.PostServerSyncEvent();
             }
         }
 

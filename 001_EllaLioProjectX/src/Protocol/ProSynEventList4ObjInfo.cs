@@ -11,5 +11,12 @@ namespace EllaLio.ProjectX.Protocol
 
         [ProtoMember(2)]
         public List<ProLBSyncEventOnHitInfo> OnHitList { get; set; } = new List<ProLBSyncEventOnHitInfo>();
+
+        // The object the events are for, and its SyncEventFlag bits.
+        [ProtoMember(3)]
+        public uint ObjectId { get; set; }
+
+        [ProtoMember(4)]
+        public uint EventFlag { get; set; }
     }
 }

@@ -16,7 +16,8 @@ namespace ProjectX.Tests.Combat
 {
     /// <summary>
     /// README's combat run: UnityHost with --input UnityHost/combat.input, frame by frame, from the
-    /// login screen through the undock to the target list's hostile tab and the NPC ship chosen there.
+    /// login screen through the undock to the target list's hostile tab, the NPC ship chosen there
+    /// and locked by the normal attack button.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class CombatInputTests : IDisposable
@@ -39,7 +40,7 @@ namespace ProjectX.Tests.Combat
         }
 
         [Fact]
-        public void TheCombatInputSelectsAnNpcShipOfTheTargetList()
+        public void TheCombatInputLocksAnNpcShipOfTheTargetList()
         {
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "combat.input")))
@@ -51,13 +52,15 @@ namespace ProjectX.Tests.Combat
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
             SolarSystemUITask screen = null;
+            ClientSelfPlayerSpaceShip selfShip = null;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 240 && !(input.Done && screen != null && screen.GetCurrSelectedTargetItemUIInfo() != null))
+            while (clock.Elapsed.TotalSeconds < 240 && !(input.Done && selfShip != null && selfShip.GetLBFireControll().GetLockedTarget() != null))
             {
                 input.Step();
                 EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(16);
                 screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask") as SolarSystemUITask;
+                selfShip = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext)?.SelfShip;
             }
 
             Assert.True(input.Done, input.Pending);
@@ -72,6 +75,13 @@ namespace ProjectX.Tests.Combat
             var target = screen.GetCurrSelectedTargetItemUIInfo();
             Assert.Equal(SpaceObjectType.SpaceObjectType_NpcShip, target.SpaceObjType);
             Assert.IsType<ClientNpcSpaceShip>(target.SpaceObj);
+            // The normal attack button sent the lock, and the server's sync event locked the
+            // selected NPC ship in the own ship's fire control.
+            lock (m_serverLog)
+            {
+                Assert.Single(m_serverLog.FindAll(line => line.Contains("FightOperationCmdReq LockTarget " + target.SpaceObj.ObjId + " -> locked")));
+            }
+            Assert.Same(target.SpaceObj, selfShip.GetLBFireControll().GetLockedTarget());
         }
     }
 }

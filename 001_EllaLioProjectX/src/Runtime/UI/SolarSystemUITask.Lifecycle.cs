@@ -78,6 +78,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             base.InitAllUIControllers();
             m_mainCtrl = m_uiCtrlArray[0] as SolarSystemUIController;
             RegisterTargetListUIEvents();
+            AddClick(m_mainCtrl.CurrentSolarSystemWeaponEquipUICtrl.m_normalAttackButtonStateCtrl, ClickNormalAttackButton);
             m_solarSystemCanvasGroup = m_mainCtrl.GetComponent<CanvasGroup>();
             m_funcStateDisplayInfo.Clear();
             InitSystemFuncStateDisplayInfo();
