@@ -12,11 +12,22 @@ namespace GameServer
     ///   on entering space: SpaceObjectSyncNtf with the solar system's NPC ships (FlightGalaxy.GetNpcShips)
     ///   FightOperationCmdReq LockTarget -> SpaceObjectSyncEventNtf with the own ship's LockTarget
     ///       event, where the target is an NPC ship of the ship's solar system
+    ///   then, each tick, the locked target's fight (TickCombat): the own ship's normal attack fires
+    ///       a wave at it each group CD while it is in the weapon's range (the ship's NormalAttackLaunch
+    ///       and the target's hits, ShieldBroken and Dead in one SpaceObjectSyncEventNtf), and the
+    ///       NPC ship, once hit, fires back at the own ship the same way; a destroyed NPC ship
+    ///       leaves the system (SpaceObjectSyncNtf LeaveList)
     /// </summary>
     public partial class ClientSession
     {
         // The NPC ship the own ship has locked (0 for none).
         private uint m_lockedTargetObjId;
+        // The own ship in the fight, its shield and armour left and the galaxy time of its next wave.
+        private SimSpaceShip m_combatShip;
+        private float m_combatShield;
+        private float m_combatArmor;
+        private uint m_nextAttackTime;
+        private uint m_lastProcessInstanceId;
 
         private bool HandleCombat(ReceivedPackage package, DateTime now)
         {
@@ -60,9 +71,103 @@ namespace GameServer
                 return;
             }
             m_lockedTargetObjId = targetObjId;
+            if (m_combatShip != simShip)
+            {
+                m_combatShip = simShip;
+                m_combatShield = simShip.GetConfInfo().ShieldMax;
+                m_combatArmor = simShip.GetConfInfo().ArmorMax;
+            }
             var events = new ProSynEventList4ObjInfo { ObjectId = simShip.SpaceObjId };
             events.EventList.Add(new ProLBSyncEvent { Type = (int)LBSyncEventType.LockTarget, TargetObjId = targetObjId });
             SendSyncEvents(events);
+        }
+
+        private void TickCombat(DateTime now)
+        {
+            if (m_lockedTargetObjId == 0 || m_flightGalaxy == null)
+            {
+                return;
+            }
+            var character = m_store.GetCharacter(m_account);
+            var system = character != null && character.IsInSpace && character.SpaceShip == m_combatShip ? Flight.GetSolarSystem(character.SolarSystemId) : null;
+            var npc = system != null ? Flight.FindNpcShip(system, m_lockedTargetObjId) : null;
+            if (npc == null)
+            {
+                m_lockedTargetObjId = 0;
+                return;
+            }
+            var time = Flight.CurrTime(now);
+            var config = m_store.GetCombatConfig(m_log);
+            if (time >= m_nextAttackTime && Fire(config, m_combatShip, npc.Ship, time, ref m_nextAttackTime, ref npc.Shield, ref npc.Armor, "npc ship " + npc.Ship.SpaceObjId))
+            {
+                if (npc.Armor <= 0)
+                {
+                    Flight.RemoveNpcShip(system, npc);
+                    m_lockedTargetObjId = 0;
+                    var leave = new SpaceObjectSyncNtf();
+                    leave.LeaveList.Add(npc.Ship.SpaceObjId);
+                    Send(leave);
+                    m_log(string.Format("{0}: npc ship {1} (monster {2}) destroyed", m_name, npc.Ship.SpaceObjId, npc.Monster.ID));
+                    return;
+                }
+                // The NPC ship fires back from the wave after its first hit.
+                if (npc.NextAttackTime == 0)
+                {
+                    npc.NextAttackTime = m_nextAttackTime;
+                }
+            }
+            if (npc.NextAttackTime != 0 && time >= npc.NextAttackTime && m_combatArmor > 0)
+            {
+                Fire(config, npc.Ship, m_combatShip, time, ref npc.NextAttackTime, ref m_combatShield, ref m_combatArmor, "own ship");
+            }
+        }
+
+        /// <summary>
+        /// One normal attack wave of the shooter at the target where the target is in its range:
+        /// the units hit the shield, or the armour once the shield is gone (as the client's ships
+        /// take hits); the shooter's launch, the target's hits and its ShieldBroken and Dead flags
+        /// go to the client. False where nothing is fired.
+        /// </summary>
+        private bool Fire(CombatConfig config, SimSpaceShip shooter, SimSpaceShip target, uint time, ref uint nextAttackTime, ref float shield, ref float armor, string targetName)
+        {
+            var wave = config.GetNormalAttackWave(shooter.GetConfInfo());
+            var distance = (target.Location - shooter.Location).magnitude;
+            if (wave == null || distance > wave.FireRange)
+            {
+                if (wave != null && nextAttackTime <= time)
+                {
+                    m_log(string.Format("{0}: normal attack of object {1} at {2}: out of range ({3:F0} m > {4:F0} m)", m_name, shooter.SpaceObjId, targetName, distance, wave.FireRange));
+                }
+                nextAttackTime = time + (wave != null ? wave.GroupCD : 1000);
+                return false;
+            }
+            nextAttackTime = time + wave.GroupCD;
+            var process = new ProSpaceProcessBulletGunLaunch { StartTime = time, InstanceId = ++m_lastProcessInstanceId, CostEnergy = (int)wave.Weapon.LaunchCostEnergy };
+            var launch = new ProSynEventList4ObjInfo { ObjectId = shooter.SpaceObjId };
+            launch.EventList.Add(new ProLBSyncEvent { Type = (int)LBSyncEventType.NormalAttackLaunch, TargetObjId = target.SpaceObjId, BulletGunLaunchProcess = process, GroupCDEndTime = nextAttackTime });
+            var hits = new ProSynEventList4ObjInfo { ObjectId = target.SpaceObjId };
+            var shieldBefore = shield;
+            for (var i = 0; i < wave.UnitCount; i++)
+            {
+                var unit = new LBProcessSingleUnitLaunchInfo { Index = (ushort)i };
+                unit.SetHit(true);
+                process.BulletList.Add(new ProLBProcessSingleUnitLaunchInfo { UnitIndex = unit.Index, Flag = unit.Flag });
+                var onShield = shield > 0;
+                if (onShield)
+                {
+                    shield = Math.Max(0, shield - wave.UnitDamage);
+                }
+                else
+                {
+                    armor = Math.Max(0, armor - wave.UnitDamage);
+                }
+                hits.OnHitList.Add(new ProLBSyncEventOnHitInfo { SrcObjId = shooter.SpaceObjId, Damage = wave.UnitDamage, Flag = (int)(SyncEventOnHitFlag.isHit | (onShield ? SyncEventOnHitFlag.isOnShield : SyncEventOnHitFlag.isOnArmor)) });
+            }
+            hits.EventFlag = (uint)((shieldBefore > 0 && shield <= 0 ? SyncEventFlag.ShieldBroken : SyncEventFlag.None) | (armor <= 0 ? SyncEventFlag.Dead : SyncEventFlag.None));
+            m_log(string.Format("{0}: normal attack of object {1} at {2} ({3:F0} m): {4} x {5:F0} damage, shield {6:F0}, armor {7:F0}{8}", m_name, shooter.SpaceObjId, targetName, distance,
+                wave.UnitCount, wave.UnitDamage, shield, armor, hits.EventFlag != 0 ? ", " + (SyncEventFlag)hits.EventFlag : ""));
+            SendSyncEvents(launch, hits);
+            return true;
         }
 
         private void SendSyncEvents(params ProSynEventList4ObjInfo[] events)

@@ -72,6 +72,7 @@ namespace GameServer
                 }
             }
             TickFlight(now);
+            TickCombat(now);
             if (!IsClosed && m_account != null && now >= m_nextHeartbeat)
             {
                 m_nextHeartbeat = now + m_settings.HeartbeatInterval;

@@ -14,6 +14,8 @@ namespace GameServer
         public readonly List<ConfigDataNpcMonsterInfo> Monsters;
         private readonly Dictionary<int, ConfigDataNpcShipInfo> m_npcShips = new Dictionary<int, ConfigDataNpcShipInfo>();
         private readonly Dictionary<int, ConfigDataNpcShipTemplateInfo> m_templates = new Dictionary<int, ConfigDataNpcShipTemplateInfo>();
+        private readonly Dictionary<int, ConfigDataWeaponInfo> m_weapons = new Dictionary<int, ConfigDataWeaponInfo>();
+        private readonly Dictionary<int, ConfigDataAmmoInfo> m_ammos = new Dictionary<int, ConfigDataAmmoInfo>();
 
         public CombatConfig(string dataRoot, Action<string> log)
         {
@@ -26,6 +28,47 @@ namespace GameServer
             {
                 m_templates[row.ID] = row;
             }
+            foreach (var row in ConfigDataFiles.ReadRows<ConfigDataWeaponInfo>(dataRoot, "ConfigDataWeaponInfo.asset", log))
+            {
+                m_weapons[row.ID] = row;
+            }
+            foreach (var row in ConfigDataFiles.ReadRows<ConfigDataAmmoInfo>(dataRoot, "ConfigDataAmmoInfo.asset", log))
+            {
+                m_ammos[row.ID] = row;
+            }
+        }
+
+        /// <summary>
+        /// One wave of a ship's normal attack, from its weapon and default ammo rows with the
+        /// game's formulas (no skills, buffs or penalties): the damage of each unit, the units, the
+        /// fire range and the time to the next wave. Null where the ship has no normal attack.
+        /// </summary>
+        public class NormalAttackWave
+        {
+            public ConfigDataWeaponInfo Weapon;
+            public float UnitDamage;
+            public int UnitCount;
+            public double FireRange;
+            public uint GroupCD;
+        }
+
+        public NormalAttackWave GetNormalAttackWave(ConfigDataSpaceShipInfo ship)
+        {
+            ConfigDataWeaponInfo weapon;
+            ConfigDataAmmoInfo ammo;
+            if (ship == null || !m_weapons.TryGetValue(ship.NormalAttackWeaponConfId, out weapon) || !m_ammos.TryGetValue(weapon.DefaultAmmoId, out ammo))
+            {
+                return null;
+            }
+            var source = Formula.CalcSourceDamageFinal(Formula.CalcSourceDamageBaseValue(weapon.PropertyDamageBasic, 0, ammo.DamageMulti), 0, 0, 0, 0, 0, 0, 1, 1, 0);
+            return new NormalAttackWave
+            {
+                Weapon = weapon,
+                UnitDamage = Formula.CalcReceivedDamageFinalWithTarget(source, 0, 0, 1),
+                UnitCount = (int)Math.Max(1, weapon.UnitCount * weapon.TurretCount),
+                FireRange = weapon.FireRangeMax * ammo.FireRangeMaxMulti,
+                GroupCD = (uint)Formula.CalcWeaponCD4NextGroup(weapon.CD4NextWaveGroup, 0, 0, 0, 0, 1, 1),
+            };
         }
 
         /// <summary>

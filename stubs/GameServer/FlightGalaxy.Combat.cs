@@ -10,16 +10,23 @@ namespace GameServer
 {
     public partial class FlightGalaxy
     {
-        // How far from its station a solar system's NPC ships wait, one after the other.
+        // Where a solar system's NPC ships wait: the first this far beside its station, in the
+        // normal attack's range of a ship leaving it, the others this far apart beyond.
+        public const double NpcShipNearDistance = 7000;
         public const double NpcShipDistance = 20000;
 
         /// <summary>
-        /// An NPC ship in space: its monster row and its ship in the simulation.
+        /// An NPC ship in space: its monster row, its ship in the simulation and its shield and
+        /// armour left.
         /// </summary>
         public class NpcShip
         {
             public ConfigDataNpcMonsterInfo Monster;
             public SimSpaceShip Ship;
+            public float Shield;
+            public float Armor;
+            // The galaxy time of its next normal attack wave.
+            public uint NextAttackTime;
         }
 
         private readonly Dictionary<int, List<NpcShip>> m_npcShips = new Dictionary<int, List<NpcShip>>();
@@ -53,13 +60,14 @@ namespace GameServer
                     continue;
                 }
                 // The NPC ships hold their place: no move of theirs is synced to the ships that see them.
-                var location = new Dest.Math.Vector3D(station.LocationX + NpcShipDistance * (ships.Count + 1), station.LocationY, station.LocationZ + NpcShipDistance);
+                var location = ships.Count == 0 ? new Dest.Math.Vector3D(station.LocationX, station.LocationY, station.LocationZ + NpcShipNearDistance)
+                    : new Dest.Math.Vector3D(station.LocationX + NpcShipDistance * ships.Count, station.LocationY, station.LocationZ + NpcShipDistance);
                 var ship = new SimSpaceShip(system.NextObjId(), info, Find(m_ship3DInfos, shipConfId),
                     new SimSpaceShipInstanceInfo(location, Dest.Math.Quaternion.identity), new ShipPoseRequest { m_type = ShipPoseRequest.ReqType.None },
                     new ShipEvents(line => log(string.Format("npc {0}: {1}", monster.ID, line)), () => { }, () => { }), system.Sim, new ShipMovementParams(info));
                 if (system.Sim.AddSpaceObject(ship))
                 {
-                    ships.Add(new NpcShip { Monster = monster, Ship = ship });
+                    ships.Add(new NpcShip { Monster = monster, Ship = ship, Shield = monster.InitShield, Armor = monster.InitArmor });
                 }
             }
             return ships;
@@ -75,6 +83,15 @@ namespace GameServer
         }
 
         /// <summary>
+        /// A destroyed NPC ship leaves the solar system.
+        /// </summary>
+        public void RemoveNpcShip(SolarSystem system, NpcShip npc)
+        {
+            m_npcShips[system.Info.Id].Remove(npc);
+            system.Sim.RemoveSpaceObject(npc.Ship);
+        }
+
+        /// <summary>
         /// What a ship sees of an NPC ship: its monster, its values and its move state.
         /// </summary>
         public static ProSpaceObjectEnterInfo NpcShipEnterInfo(NpcShip npc)
@@ -87,8 +104,8 @@ namespace GameServer
                 NpcShipViewInfo = new ProNpcShipViewInfo
                 {
                     NpcMonsterConfId = npc.Monster.ID,
-                    Armor = npc.Monster.InitArmor,
-                    Shield = npc.Monster.InitShield,
+                    Armor = npc.Armor,
+                    Shield = npc.Shield,
                     Energy = npc.Monster.InitEnergy,
                     StaticBufList = new List<int>(npc.Monster.BufIdForEveryLevel),
                 },

@@ -17,7 +17,7 @@ namespace ProjectX.Tests.Combat
     /// <summary>
     /// README's combat run: UnityHost with --input UnityHost/combat.input, frame by frame, from the
     /// login screen through the undock to the target list's hostile tab, the NPC ship chosen there
-    /// and locked by the normal attack button.
+    /// and locked by the normal attack button, and the fight that destroys it.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class CombatInputTests : IDisposable
@@ -40,7 +40,7 @@ namespace ProjectX.Tests.Combat
         }
 
         [Fact]
-        public void TheCombatInputLocksAnNpcShipOfTheTargetList()
+        public void TheCombatInputLocksAnNpcShipAndDestroysItInAFight()
         {
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "combat.input")))
@@ -53,14 +53,24 @@ namespace ProjectX.Tests.Combat
 
             SolarSystemUITask screen = null;
             ClientSelfPlayerSpaceShip selfShip = null;
+            SolarSystemUITask.TargetItemUIInfo target = null;
+            ClientSpaceShip locked = null;
+            float lockedShield = 0, lockedArmor = 0;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 240 && !(input.Done && selfShip != null && selfShip.GetLBFireControll().GetLockedTarget() != null))
+            while (clock.Elapsed.TotalSeconds < 240 && !(input.Done && locked != null && locked.IsDead()))
             {
                 input.Step();
                 EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(16);
                 screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask") as SolarSystemUITask;
+                target = screen?.GetCurrSelectedTargetItemUIInfo() ?? target;
                 selfShip = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext)?.SelfShip;
+                locked = locked ?? selfShip?.GetLBFireControll().GetLockedTarget() as ClientSpaceShip;
+                if (locked != null && !locked.IsDead())
+                {
+                    lockedShield = locked.GetLBBasicCtx().GetCurrShield();
+                    lockedArmor = locked.GetLBBasicCtx().GetCurrArmor();
+                }
             }
 
             Assert.True(input.Done, input.Pending);
@@ -68,11 +78,7 @@ namespace ProjectX.Tests.Combat
             {
                 Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("npc ship") && line.Contains("in view")).Count);
             }
-            // The hostile tab lists the two NPC ships the server sent, and the first row's target
-            // is selected.
-            var rows = Array.FindAll(Object.FindObjectsOfType<SolarSystemTargetItemUIController>(), row => row.gameObject.activeInHierarchy);
-            Assert.Equal(2, rows.Length);
-            var target = screen.GetCurrSelectedTargetItemUIInfo();
+            // The first row of the hostile tab's two NPC ships was selected.
             Assert.Equal(SpaceObjectType.SpaceObjectType_NpcShip, target.SpaceObjType);
             Assert.IsType<ClientNpcSpaceShip>(target.SpaceObj);
             // The normal attack button sent the lock, and the server's sync event locked the
@@ -81,7 +87,17 @@ namespace ProjectX.Tests.Combat
             {
                 Assert.Single(m_serverLog.FindAll(line => line.Contains("FightOperationCmdReq LockTarget " + target.SpaceObj.ObjId + " -> locked")));
             }
-            Assert.Same(target.SpaceObj, selfShip.GetLBFireControll().GetLockedTarget());
+            Assert.Same(target.SpaceObj, locked);
+            // The fight: the normal attack's hits took the NPC ship's shield and then its armour
+            // (150 a wave) until the server's sync event destroyed it; it fired back at the own ship.
+            Assert.True(locked.IsDead());
+            Assert.Equal(0, lockedShield);
+            Assert.Equal(150, lockedArmor);
+            Assert.True(selfShip.GetLBBasicCtx().GetCurrShield() < selfShip.GetLBBasicCtx().GetShieldMax());
+            lock (m_serverLog)
+            {
+                Assert.Single(m_serverLog.FindAll(line => line.Contains("npc ship " + locked.ObjId + " (monster 24001) destroyed")));
+            }
         }
     }
 }
