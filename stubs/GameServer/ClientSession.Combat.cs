@@ -16,7 +16,9 @@ namespace GameServer
     ///       a wave at it each group CD while it is in the weapon's range (the ship's NormalAttackLaunch
     ///       and the target's hits, ShieldBroken and Dead in one SpaceObjectSyncEventNtf), and the
     ///       NPC ship, once hit, fires back at the own ship the same way; a destroyed NPC ship
-    ///       leaves the system (SpaceObjectSyncNtf LeaveList)
+    ///       leaves the system (SpaceObjectSyncNtf LeaveList); a destroyed own ship leaves the
+    ///       system too, and after RebirthDelay the character is reborn in the station it left
+    ///       (SpaceStationEnterNtf)
     /// </summary>
     public partial class ClientSession
     {
@@ -28,6 +30,9 @@ namespace GameServer
         private float m_combatArmor;
         private uint m_nextAttackTime;
         private uint m_lastProcessInstanceId;
+        // When a character whose ship was destroyed is reborn in its station (DateTime.MinValue for none).
+        private DateTime m_rebirthTime = DateTime.MinValue;
+        private static readonly TimeSpan RebirthDelay = TimeSpan.FromSeconds(2);
 
         private bool HandleCombat(ReceivedPackage package, DateTime now)
         {
@@ -84,6 +89,13 @@ namespace GameServer
 
         private void TickCombat(DateTime now)
         {
+            if (m_rebirthTime != DateTime.MinValue && now >= m_rebirthTime)
+            {
+                m_rebirthTime = DateTime.MinValue;
+                var reborn = m_store.GetCharacter(m_account);
+                m_log(string.Format("{0}: reborn in station {1}", m_name, reborn.SpaceStationId));
+                Send(new SpaceStationEnterNtf { SpaceStationId = reborn.SpaceStationId });
+            }
             if (m_lockedTargetObjId == 0 || m_flightGalaxy == null)
             {
                 return;
@@ -119,6 +131,19 @@ namespace GameServer
             if (npc.NextAttackTime != 0 && time >= npc.NextAttackTime && m_combatArmor > 0)
             {
                 Fire(config, npc.Ship, m_combatShip, time, ref npc.NextAttackTime, ref m_combatShield, ref m_combatArmor, "own ship");
+                if (m_combatArmor <= 0)
+                {
+                    // The own ship is destroyed: it leaves the system, the fight ends and the
+                    // character waits for its rebirth out of space.
+                    m_log(string.Format("{0}: own ship {1} destroyed by npc ship {2}", m_name, m_combatShip.SpaceObjId, npc.Ship.SpaceObjId));
+                    Flight.RemoveShip(system, m_combatShip);
+                    npc.NextAttackTime = 0;
+                    m_lockedTargetObjId = 0;
+                    m_combatShip = null;
+                    character.IsInSpace = false;
+                    character.SpaceShip = null;
+                    m_rebirthTime = now + RebirthDelay;
+                }
             }
         }
 

@@ -10,10 +10,10 @@ namespace GameServer
 {
     public partial class FlightGalaxy
     {
-        // Where a solar system's NPC ships wait: the first this far beside its station, in the
-        // normal attack's range of a ship leaving it, the others this far apart beyond.
+        // Where a solar system's NPC ships wait: on the way of a ship leaving its station, the
+        // first this far from it, the others this far apart beyond.
         public const double NpcShipNearDistance = 7000;
-        public const double NpcShipDistance = 20000;
+        public const double NpcShipDistance = 9000;
 
         /// <summary>
         /// An NPC ship in space: its monster row, its ship in the simulation and its shield and
@@ -60,8 +60,7 @@ namespace GameServer
                     continue;
                 }
                 // The NPC ships hold their place: no move of theirs is synced to the ships that see them.
-                var location = ships.Count == 0 ? new Dest.Math.Vector3D(station.LocationX, station.LocationY, station.LocationZ + NpcShipNearDistance)
-                    : new Dest.Math.Vector3D(station.LocationX + NpcShipDistance * ships.Count, station.LocationY, station.LocationZ + NpcShipDistance);
+                var location = new Dest.Math.Vector3D(station.LocationX, station.LocationY, station.LocationZ + NpcShipNearDistance + NpcShipDistance * ships.Count);
                 var ship = new SimSpaceShip(system.NextObjId(), info, Find(m_ship3DInfos, shipConfId),
                     new SimSpaceShipInstanceInfo(location, Dest.Math.Quaternion.identity), new ShipPoseRequest { m_type = ShipPoseRequest.ReqType.None },
                     new ShipEvents(line => log(string.Format("npc {0}: {1}", monster.ID, line)), () => { }, () => { }), system.Sim, new ShipMovementParams(info));

@@ -55,7 +55,7 @@ namespace ProjectX.Tests.Combat
             ClientSelfPlayerSpaceShip selfShip = null;
             SolarSystemUITask.TargetItemUIInfo target = null;
             ClientSpaceShip locked = null;
-            float lockedShield = 0, lockedArmor = 0;
+            float lockedShield = 0, lockedArmor = 0, selfShield = 0;
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < 240 && !(input.Done && locked != null && locked.IsDead()))
             {
@@ -63,13 +63,17 @@ namespace ProjectX.Tests.Combat
                 EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(16);
                 screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask") as SolarSystemUITask;
-                target = screen?.GetCurrSelectedTargetItemUIInfo() ?? target;
-                selfShip = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext)?.SelfShip;
-                locked = locked ?? selfShip?.GetLBFireControll().GetLockedTarget() as ClientSpaceShip;
+                selfShip = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext)?.SelfShip ?? selfShip;
+                if (locked == null)
+                {
+                    target = screen?.GetCurrSelectedTargetItemUIInfo() ?? target;
+                    locked = selfShip?.GetLBFireControll().GetLockedTarget() as ClientSpaceShip;
+                }
                 if (locked != null && !locked.IsDead())
                 {
                     lockedShield = locked.GetLBBasicCtx().GetCurrShield();
                     lockedArmor = locked.GetLBBasicCtx().GetCurrArmor();
+                    selfShield = selfShip.GetLBBasicCtx().GetCurrShield();
                 }
             }
 
@@ -93,7 +97,7 @@ namespace ProjectX.Tests.Combat
             Assert.True(locked.IsDead());
             Assert.Equal(0, lockedShield);
             Assert.Equal(150, lockedArmor);
-            Assert.True(selfShip.GetLBBasicCtx().GetCurrShield() < selfShip.GetLBBasicCtx().GetShieldMax());
+            Assert.True(selfShield < selfShip.GetLBBasicCtx().GetShieldMax());
             lock (m_serverLog)
             {
                 Assert.Single(m_serverLog.FindAll(line => line.Contains("npc ship " + locked.ObjId + " (monster 24001) destroyed")));
