@@ -72,6 +72,7 @@ namespace GameServer
                 }
             }
             TickFlight(now);
+            TickCombat(now);
             if (!IsClosed && m_account != null && now >= m_nextHeartbeat)
             {
                 m_nextHeartbeat = now + m_settings.HeartbeatInterval;
@@ -215,6 +216,10 @@ namespace GameServer
                 return;
             }
             if (HandleStarMapRequest(package.Msg))
+            {
+                return;
+            }
+            if (HandleCombat(package, now))
             {
                 return;
             }

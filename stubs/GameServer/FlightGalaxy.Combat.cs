@@ -10,16 +10,23 @@ namespace GameServer
 {
     public partial class FlightGalaxy
     {
-        // How far from its station a solar system's NPC ships wait, one after the other.
-        public const double NpcShipDistance = 20000;
+        // Where a solar system's NPC ships wait: on the way of a ship leaving its station, the
+        // first this far from it, the others this far apart beyond.
+        public const double NpcShipNearDistance = 7000;
+        public const double NpcShipDistance = 9000;
 
         /// <summary>
-        /// An NPC ship in space: its monster row and its ship in the simulation.
+        /// An NPC ship in space: its monster row, its ship in the simulation and its shield and
+        /// armour left.
         /// </summary>
         public class NpcShip
         {
             public ConfigDataNpcMonsterInfo Monster;
             public SimSpaceShip Ship;
+            public float Shield;
+            public float Armor;
+            // The galaxy time of its next normal attack wave.
+            public uint NextAttackTime;
         }
 
         private readonly Dictionary<int, List<NpcShip>> m_npcShips = new Dictionary<int, List<NpcShip>>();
@@ -53,16 +60,34 @@ namespace GameServer
                     continue;
                 }
                 // The NPC ships hold their place: no move of theirs is synced to the ships that see them.
-                var location = new Dest.Math.Vector3D(station.LocationX + NpcShipDistance * (ships.Count + 1), station.LocationY, station.LocationZ + NpcShipDistance);
+                var location = new Dest.Math.Vector3D(station.LocationX, station.LocationY, station.LocationZ + NpcShipNearDistance + NpcShipDistance * ships.Count);
                 var ship = new SimSpaceShip(system.NextObjId(), info, Find(m_ship3DInfos, shipConfId),
                     new SimSpaceShipInstanceInfo(location, Dest.Math.Quaternion.identity), new ShipPoseRequest { m_type = ShipPoseRequest.ReqType.None },
                     new ShipEvents(line => log(string.Format("npc {0}: {1}", monster.ID, line)), () => { }, () => { }), system.Sim, new ShipMovementParams(info));
                 if (system.Sim.AddSpaceObject(ship))
                 {
-                    ships.Add(new NpcShip { Monster = monster, Ship = ship });
+                    ships.Add(new NpcShip { Monster = monster, Ship = ship, Shield = monster.InitShield, Armor = monster.InitArmor });
                 }
             }
             return ships;
+        }
+
+        /// <summary>
+        /// The NPC ship of this object id in the solar system; null for none.
+        /// </summary>
+        public NpcShip FindNpcShip(SolarSystem system, uint objId)
+        {
+            List<NpcShip> ships;
+            return m_npcShips.TryGetValue(system.Info.Id, out ships) ? ships.Find(npc => npc.Ship.SpaceObjId == objId) : null;
+        }
+
+        /// <summary>
+        /// A destroyed NPC ship leaves the solar system.
+        /// </summary>
+        public void RemoveNpcShip(SolarSystem system, NpcShip npc)
+        {
+            m_npcShips[system.Info.Id].Remove(npc);
+            system.Sim.RemoveSpaceObject(npc.Ship);
         }
 
         /// <summary>
@@ -78,8 +103,8 @@ namespace GameServer
                 NpcShipViewInfo = new ProNpcShipViewInfo
                 {
                     NpcMonsterConfId = npc.Monster.ID,
-                    Armor = npc.Monster.InitArmor,
-                    Shield = npc.Monster.InitShield,
+                    Armor = npc.Armor,
+                    Shield = npc.Shield,
                     Energy = npc.Monster.InitEnergy,
                     StaticBufList = new List<int>(npc.Monster.BufIdForEveryLevel),
                 },

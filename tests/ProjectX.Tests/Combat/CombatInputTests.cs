@@ -16,7 +16,8 @@ namespace ProjectX.Tests.Combat
 {
     /// <summary>
     /// README's combat run: UnityHost with --input UnityHost/combat.input, frame by frame, from the
-    /// login screen through the undock to the target list's hostile tab and the NPC ship chosen there.
+    /// login screen through the undock to the target list's hostile tab, the NPC ship chosen there
+    /// and locked by the normal attack button, and the fight that destroys it.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class CombatInputTests : IDisposable
@@ -39,7 +40,7 @@ namespace ProjectX.Tests.Combat
         }
 
         [Fact]
-        public void TheCombatInputSelectsAnNpcShipOfTheTargetList()
+        public void TheCombatInputLocksAnNpcShipAndDestroysItInAFight()
         {
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "combat.input")))
@@ -51,13 +52,29 @@ namespace ProjectX.Tests.Combat
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
             SolarSystemUITask screen = null;
+            ClientSelfPlayerSpaceShip selfShip = null;
+            SolarSystemUITask.TargetItemUIInfo target = null;
+            ClientSpaceShip locked = null;
+            float lockedShield = 0, lockedArmor = 0, selfShield = 0;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 240 && !(input.Done && screen != null && screen.GetCurrSelectedTargetItemUIInfo() != null))
+            while (clock.Elapsed.TotalSeconds < 240 && !(input.Done && locked != null && locked.IsDead()))
             {
                 input.Step();
                 EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(16);
                 screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask") as SolarSystemUITask;
+                selfShip = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext)?.SelfShip ?? selfShip;
+                if (locked == null)
+                {
+                    target = screen?.GetCurrSelectedTargetItemUIInfo() ?? target;
+                    locked = selfShip?.GetLBFireControll().GetLockedTarget() as ClientSpaceShip;
+                }
+                if (locked != null && !locked.IsDead())
+                {
+                    lockedShield = locked.GetLBBasicCtx().GetCurrShield();
+                    lockedArmor = locked.GetLBBasicCtx().GetCurrArmor();
+                    selfShield = selfShip.GetLBBasicCtx().GetCurrShield();
+                }
             }
 
             Assert.True(input.Done, input.Pending);
@@ -65,13 +82,26 @@ namespace ProjectX.Tests.Combat
             {
                 Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("npc ship") && line.Contains("in view")).Count);
             }
-            // The hostile tab lists the two NPC ships the server sent, and the first row's target
-            // is selected.
-            var rows = Array.FindAll(Object.FindObjectsOfType<SolarSystemTargetItemUIController>(), row => row.gameObject.activeInHierarchy);
-            Assert.Equal(2, rows.Length);
-            var target = screen.GetCurrSelectedTargetItemUIInfo();
+            // The first row of the hostile tab's two NPC ships was selected.
             Assert.Equal(SpaceObjectType.SpaceObjectType_NpcShip, target.SpaceObjType);
             Assert.IsType<ClientNpcSpaceShip>(target.SpaceObj);
+            // The normal attack button sent the lock, and the server's sync event locked the
+            // selected NPC ship in the own ship's fire control.
+            lock (m_serverLog)
+            {
+                Assert.Single(m_serverLog.FindAll(line => line.Contains("FightOperationCmdReq LockTarget " + target.SpaceObj.ObjId + " -> locked")));
+            }
+            Assert.Same(target.SpaceObj, locked);
+            // The fight: the normal attack's hits took the NPC ship's shield and then its armour
+            // (150 a wave) until the server's sync event destroyed it; it fired back at the own ship.
+            Assert.True(locked.IsDead());
+            Assert.Equal(0, lockedShield);
+            Assert.Equal(150, lockedArmor);
+            Assert.True(selfShield < selfShip.GetLBBasicCtx().GetShieldMax());
+            lock (m_serverLog)
+            {
+                Assert.Single(m_serverLog.FindAll(line => line.Contains("npc ship " + locked.ObjId + " (monster 24001) destroyed")));
+            }
         }
     }
 }
