@@ -202,7 +202,7 @@ namespace GameServer
             {
                 return;
             }
-            if (HandleStationRequest(package.Msg))
+            if (HandleCaptains(package.Msg) || HandleStationRequest(package.Msg))
             {
                 return;
             }
@@ -333,6 +333,7 @@ namespace GameServer
             SendStationScreenDataSections(req, character);
             SendIfStale(req.DSChipSlotVersion, character.ChipSlotVersion, character.BuildChipNtf);
             SendSocialDataSections(req, character);
+            SendHiredCaptains(req, character);
             if (character.DSItemStoreVersionCount > 0)
             {
                 SendIfStale(req.DSItemStoreVersionList.Count > 0 ? req.DSItemStoreVersionList[0] : 0, character.ItemStoreVersion, character.BuildItemStoreNtf);

@@ -149,6 +149,7 @@ namespace GameServer
                 DSChipSlotVersion = ChipSlotVersion,
                 DSItemStoreVersionList = DSItemStoreVersionCount > 0 ? new List<int> { ItemStoreVersion } : new List<int>(),
                 DSMotherShipHangarVersionList = Ships.ConvertAll(ship => ship.Version),
+                DSHiredCaptainVersionList = HiredCaptains.ConvertAll(captain => (uint)captain.Version),
             };
         }
 

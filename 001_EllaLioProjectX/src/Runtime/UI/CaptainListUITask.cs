@@ -618,8 +618,25 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public static string ParamKey_SelectedCaptain = "SelectedCaptain";
 
-        LayerDesc[] m_layerDescArray;
-        UIControllerDesc[] m_uiCtrlDescArray;
+        LayerDesc[] m_layerDescArray = new LayerDesc[]
+        {
+            new LayerDesc()
+            {
+                m_layerName = "CaptainListUILayer",
+                m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InMS_ABS/Captain/CaptainListUIPrefab.prefab",
+                m_isUILayer = true
+            },
+        };
+        UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
+        {
+            new UIControllerDesc()
+            {
+                m_attachLayerName = "CaptainListUILayer",
+                m_attachPath = "./",
+                m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.CaptainListUIController"),
+                m_ctrlName = "CaptainListUIController"
+            },
+        };
 
         List<LBStaticHiredCaptain> m_captainInfoCacheList = new List<LBStaticHiredCaptain>();
         CaptainSortType m_currCaptainSortType = CaptainSortType.CaptainQuality;

@@ -67,8 +67,38 @@ namespace EllaLio.ProjectX.Runtime.UI
         // need wait sever respond
         private int m_changedWingManIndex;
 
-        private LayerDesc[] m_layerDescArray;
-        private UIControllerDesc[] m_uiCtrlDescArray;
+        private LayerDesc[] m_layerDescArray = new LayerDesc[]
+        {
+            new LayerDesc()
+            {
+                m_layerName = "CaptainUILayer",
+                m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InMS_ABS/Captain/CaptainUIPrefab.prefab",
+                m_isUILayer = true
+            },
+            new LayerDesc()
+            {
+                m_layerName = "CaptainConfirmPanelUILayer",
+                m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InMS_ABS/Captain/CaptainConfirmPanelUIPrefab.prefab",
+                m_isUILayer = true
+            },
+        };
+        private UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
+        {
+            new UIControllerDesc()
+            {
+                m_attachLayerName = "CaptainUILayer",
+                m_attachPath = "./",
+                m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.CaptainUIController"),
+                m_ctrlName = "CaptainUIController"
+            },
+            new UIControllerDesc()
+            {
+                m_attachLayerName = "CaptainConfirmPanelUILayer",
+                m_attachPath = "./",
+                m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.CaptainConfirmPanelUIController"),
+                m_ctrlName = "CaptainConfirmPanelUIController"
+            },
+        };
 
         private const string LockLayerName = "CaptainFunctionLockLayer";
         private const string SetWingManName = "SetWingMan";

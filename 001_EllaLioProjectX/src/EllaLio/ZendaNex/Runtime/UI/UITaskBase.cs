@@ -57,8 +57,10 @@ namespace EllaLio.ZendaNex.Runtime.UI
         // 在启动管线之前进行一些初始化操作
         public virtual void InitlizeBeforeManagerStartIt()
         {
+            // A task that only starts others (a manager with no layer of its own) gives none.
             if (LayerDescArray == null)
             {
+                m_layerArray = new SceneLayerBase[0];
                 return;
             }
             for (int i = 0; i < LayerDescArray.Length; ++i)
@@ -570,7 +572,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
             if (MainLayer == null)
             {
                 var layerDescArray = new List<LayerDesc>();
-                foreach (var layerDesc in LayerDescArray)
+                foreach (var layerDesc in LayerDescArray ?? new LayerDesc[0])
                 {
                     if (!layerDesc.m_isLazyLoad)
                     {

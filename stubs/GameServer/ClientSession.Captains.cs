@@ -1,0 +1,107 @@
+// Stand-in for the game server: hiring captains with a recruit permit on one client connection.
+using System;
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+
+namespace GameServer
+{
+    /// <summary>
+    ///   StoreItemUseReq of a recruit permit (NormalItemType_HiredCaptainAdd) -> a HiredCaptinAddAck
+    ///       for each captain hired (one a permit), then StoreItemUseAck with the permits taken:
+    ///       a captain of a growth row's profession and sub rank, with an avatar, faction, gender
+    ///       and names from the talker and name pools, on the first ship of its growth line.
+    ///       The client's limit of 100 captains is kept (-1320).
+    ///   PlayerInfoInitReq: DSHiredCaptainManagmentNtf with the captains whose section the client
+    ///       holds no current version of.
+    /// </summary>
+    public partial class ClientSession
+    {
+        public const int HiredCaptainMax = 100;
+        public const int HiredCaptainCountMaxError = -1320;
+
+        private readonly Random m_captainRandom = new Random();
+        private List<ConfigDataNpcCaptainGrowthInfo> m_captainGrowthRows;
+
+        private bool HandleCaptains(object msg)
+        {
+            var req = msg as StoreItemUseReq;
+            var character = req != null ? m_store.GetCharacter(m_account) : null;
+            var item = character != null ? character.StoreItems.Find(i => i.Index == req.StoreItemIndex && i.Count > 0) : null;
+            var row = item != null && item.ItemType == (int)StoreItemType.StoreItemType_Normal ? StationRows.GetNormalItem(item.ConfigId) : null;
+            if (row == null || row.NormalItemType != NormalItemType.NormalItemType_HiredCaptainAdd)
+            {
+                return false;
+            }
+            var ack = new StoreItemUseAck();
+            ack.Result = req.StoreItemCount <= 0 || req.StoreItemCount > item.Count ? (int)ErrorCodes.ItemStore_CountNotEnough
+                : character.HiredCaptains.Count + req.StoreItemCount > HiredCaptainMax ? HiredCaptainCountMaxError : 0;
+            if (ack.Result == 0)
+            {
+                for (var i = 0; i < req.StoreItemCount; i++)
+                {
+                    var captain = HireCaptain(character);
+                    Send(new HiredCaptinAddAck { CaptainInfo = CommonLogicUtil.Convert2ProHiredCaptainInfo(captain.Info) });
+                    m_log(string.Format("{0}: hired captain {1} ({2}, {3}, talker {4})", m_name, captain.Info.m_staticInfo.m_instanceId,
+                        captain.Info.m_staticInfo.m_profession, captain.Info.m_staticInfo.m_subRank, captain.Info.m_staticInfo.m_resId));
+                }
+                var permit = character.ChangeStoreItem(item.ItemType, item.ConfigId, item.IsBind, -req.StoreItemCount);
+                ack.UpdateItemList.Add(new ProStoreItemUpdateInfo { Item = permit.ToProto(), ChangeValue = -req.StoreItemCount });
+            }
+            m_log(string.Format("{0}: StoreItemUseReq recruit permit x{1} -> {2}, {3} captains", m_name, req.StoreItemCount, ack.Result, character.HiredCaptains.Count));
+            Send(ack);
+            return true;
+        }
+
+        private PlayerCharacter.HiredCaptain HireCaptain(PlayerCharacter character)
+        {
+            var dataRoot = m_settings.FindDataRoot();
+            if (m_captainGrowthRows == null)
+            {
+                m_captainGrowthRows = ConfigDataFiles.ReadRows<ConfigDataNpcCaptainGrowthInfo>(dataRoot, "ConfigDataNpcCaptainGrowthInfo.asset", m_log);
+            }
+            var growth = m_captainGrowthRows[m_captainRandom.Next(m_captainGrowthRows.Count)];
+            var talkers = ConfigDataFiles.ReadRows<ConfigDataNpcTalkerResInfo>(dataRoot, "ConfigDataNpcTalkerResInfo.asset", m_log);
+            var talker = talkers[m_captainRandom.Next(talkers.Count)];
+            var faction = talker.RaceList.Count > 0 ? talker.RaceList[0] : GrandFaction.GrandFaction_NEF;
+            var firstNames = ConfigDataFiles.ReadRows<ConfigDataNpcFirstNamePool>(dataRoot, "ConfigDataNpcFirstNamePool.asset", m_log)
+                .FindAll(name => name.GrandFaction == faction && name.Gender == talker.Gender);
+            var lastNames = ConfigDataFiles.ReadRows<ConfigDataNpcLastNamePool>(dataRoot, "ConfigDataNpcLastNamePool.asset", m_log)
+                .FindAll(name => name.GrandFaction == faction);
+            var shipLine = ConfigDataFiles.ReadRows<ConfigDataNpcCaptainShipGrowthLineInfo>(dataRoot, "ConfigDataNpcCaptainShipGrowthLineInfo.asset", m_log)[0];
+            var info = new NpcCaptainInfo();
+            info.m_staticInfo = new NpcCaptainStaticInfo
+            {
+                m_instanceId = ++character.LastCaptainInstanceId,
+                m_resId = talker.ID,
+                m_firstNameId = firstNames.Count > 0 ? firstNames[m_captainRandom.Next(firstNames.Count)].ID : 0,
+                m_lastNameId = lastNames.Count > 0 ? lastNames[m_captainRandom.Next(lastNames.Count)].ID : 0,
+                m_profession = growth.Profession,
+                m_subRank = growth.SubRank,
+                m_grandFaction = faction,
+                m_gender = talker.Gender,
+                m_age = 25 + m_captainRandom.Next(20),
+                m_birthDay = new DateTime(100 + m_captainRandom.Next(50), 1 + m_captainRandom.Next(12), 1 + m_captainRandom.Next(28)),
+                m_constellation = (ConstellationType)(1 + m_captainRandom.Next(12)),
+                m_personality = (NpcPersonalityType)(1 + m_captainRandom.Next(4)),
+                m_shipGrowthLineId = shipLine.ID,
+            };
+            info.m_dynamicInfo.m_state = NpcCaptainState.Idle;
+            info.m_dynamicInfo.m_currShipId = shipLine.ShipList[0];
+            info.m_dynamicInfo.m_availableShipList.Add(new NpcCaptainShipInfo { m_npcCaptainShipId = shipLine.ShipList[0] });
+            var captain = new PlayerCharacter.HiredCaptain { Info = info };
+            character.HiredCaptains.Add(captain);
+            return captain;
+        }
+
+        private void SendHiredCaptains(PlayerInfoInitReq req, PlayerCharacter character)
+        {
+            var ntf = character.BuildHiredCaptainNtf(req.DSHiredCaptainVersionList);
+            if (ntf != null)
+            {
+                Send(ntf);
+            }
+        }
+    }
+}
