@@ -1,6 +1,7 @@
 // Stand-in for the game server: hiring captains with a recruit permit on one client connection.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
@@ -13,6 +14,10 @@ namespace GameServer
     ///       a captain of a growth row's profession and sub rank, with an avatar, faction, gender
     ///       and names from the talker and name pools, on the first ship of its growth line.
     ///       The client's limit of 100 captains is kept (-1320).
+    ///   HiredCaptainAddExpByItemReq -> HiredCaptainAddExpByItemAck: memoir books
+    ///       (NormalItemType_HiredCaptainExpAdd) leave the item store and their exp (Param each)
+    ///       raises the captain's level by the level rows, as the client's own AddExp counts it
+    ///       (ItemNotEnough without the books, -1327 for no such captain or one at its top level)
     ///   PlayerInfoInitReq: DSHiredCaptainManagmentNtf with the captains whose section the client
     ///       holds no current version of.
     /// </summary>
@@ -20,12 +25,18 @@ namespace GameServer
     {
         public const int HiredCaptainMax = 100;
         public const int HiredCaptainCountMaxError = -1320;
+        public const int HiredCaptainCannotAddExpError = -1327;
 
         private readonly Random m_captainRandom = new Random();
         private List<ConfigDataNpcCaptainGrowthInfo> m_captainGrowthRows;
 
         private bool HandleCaptains(object msg)
         {
+            if (msg is HiredCaptainAddExpByItemReq expReq)
+            {
+                OnHiredCaptainAddExpByItemReq(expReq);
+                return true;
+            }
             var req = msg as StoreItemUseReq;
             var character = req != null ? m_store.GetCharacter(m_account) : null;
             var item = character != null ? character.StoreItems.Find(i => i.Index == req.StoreItemIndex && i.Count > 0) : null;
@@ -93,6 +104,61 @@ namespace GameServer
             var captain = new PlayerCharacter.HiredCaptain { Info = info };
             character.HiredCaptains.Add(captain);
             return captain;
+        }
+
+        private void OnHiredCaptainAddExpByItemReq(HiredCaptainAddExpByItemReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var captain = character != null ? character.HiredCaptains.Find(c => c.Info.m_staticInfo.m_instanceId == req.CaptainInstanceId) : null;
+            var book = StationRows.GetNormalItem(req.ItemId);
+            var held = character != null ? character.StoreItems.Find(i => i.ItemType == (int)StoreItemType.StoreItemType_Normal && i.ConfigId == req.ItemId && i.Count > 0) : null;
+            var levels = ConfigDataFiles.ReadRows<ConfigDataNpcCaptainLevelInfo>(m_settings.FindDataRoot(), "ConfigDataNpcCaptainLevelInfo.asset", m_log)
+                .ToDictionary(row => row.ID);
+            var ack = new HiredCaptainAddExpByItemAck { CaptainInstanceId = req.CaptainInstanceId, ItemId = req.ItemId, ItemCount = req.ItemCount };
+            ConfigDataNpcCaptainLevelInfo levelRow = null;
+            ack.Result = book == null || book.NormalItemType != NormalItemType.NormalItemType_HiredCaptainExpAdd || req.ItemCount <= 0 || held == null || held.Count < req.ItemCount ? (int)ErrorCodes.ItemNotEnough
+                : captain == null || !levels.TryGetValue(captain.Info.m_dynamicInfo.m_level, out levelRow) || levelRow.LevelUpExp == 0 ? HiredCaptainCannotAddExpError : 0;
+            if (ack.Result == 0)
+            {
+                // The client takes the books from its own store when the ack arrives.
+                character.ChangeStoreItem(held.ItemType, held.ConfigId, held.IsBind, -req.ItemCount);
+                ack.ExpAdd = book.Param * req.ItemCount;
+                AddCaptainExp(captain, ack.ExpAdd, character.Level, levels);
+            }
+            m_log(string.Format("{0}: HiredCaptainAddExpByItemReq captain {1} item {2} x{3} -> {4}, level {5} exp {6}", m_name, req.CaptainInstanceId, req.ItemId, req.ItemCount,
+                ack.Result, captain != null ? captain.Info.m_dynamicInfo.m_level : 0, captain != null ? captain.Info.m_dynamicInfo.m_exp : 0));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// The client's LBStaticHiredCaptain.AddExp: each level's LevelUpExp is spent in turn while
+        /// the player's level allows the next; at the top level (LevelUpExp 0 or no next row) the
+        /// rest is dropped.
+        /// </summary>
+        private static void AddCaptainExp(PlayerCharacter.HiredCaptain captain, int addExp, int playerLevel, Dictionary<int, ConfigDataNpcCaptainLevelInfo> levels)
+        {
+            var info = captain.Info.m_dynamicInfo;
+            var level = info.m_level;
+            var row = levels[level];
+            long residue = addExp + info.m_exp;
+            while (residue >= row.LevelUpExp)
+            {
+                residue -= row.LevelUpExp;
+                if (row.NeedPlayerLevel > playerLevel)
+                {
+                    residue = row.LevelUpExp - 1;
+                    break;
+                }
+                level++;
+                if (!levels.TryGetValue(level, out row) || row.LevelUpExp == 0 || !levels.ContainsKey(level + 1))
+                {
+                    residue = 0;
+                    break;
+                }
+            }
+            info.m_level = level;
+            info.m_exp = residue;
+            captain.Version++;
         }
 
         private void SendHiredCaptains(PlayerInfoInitReq req, PlayerCharacter character)

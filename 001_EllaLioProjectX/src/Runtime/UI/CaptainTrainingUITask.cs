@@ -49,7 +49,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         LayerDesc[] m_layerDescArray = new LayerDesc[]
         {
-            new LayerDesc("MainLayer", 0),
+            new LayerDesc("MainLayer", 0) { m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InMS_ABS/Captain/CaptainTrainingUIPrefab.prefab", m_isUILayer = true },
         };
 
         UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]

@@ -1345,10 +1345,14 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 m_attachLayerIndex = layerIndex;
             }
 
+            /// <summary>
+            /// A controller on layerName whose type is named by ctrlName alone.
+            /// </summary>
             public UIControllerDesc(string layerName, string ctrlName)
             {
                 m_attachLayerName = layerName;
                 m_ctrlName = ctrlName;
+                m_ctrlTypeDNName = new TypeDNName(ctrlName);
             }
 
             /// <summary>
