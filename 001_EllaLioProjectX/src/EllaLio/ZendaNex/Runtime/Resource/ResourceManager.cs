@@ -319,6 +319,12 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             {
                 var assetPath = Path.GetRelativePath(root, file).Replace('\\', '/');
                 m_assetFileIndex[assetPath.ToLowerInvariant()] = file;
+                // Some tasks name their prefabs as resource paths, without the extension.
+                var resourcePath = Path.ChangeExtension(assetPath, null).ToLowerInvariant();
+                if (!m_assetFileIndex.ContainsKey(resourcePath))
+                {
+                    m_assetFileIndex[resourcePath] = file;
+                }
             }
         }
 

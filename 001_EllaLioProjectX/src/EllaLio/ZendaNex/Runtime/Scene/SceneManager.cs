@@ -95,9 +95,9 @@ namespace EllaLio.ZendaNex.Runtime.Scene
                 onEnd(null);
                 return;
             }
-            if (string.IsNullOrEmpty(layerName) || m_layerDict.ContainsKey(layerName))
+            if (string.IsNullOrEmpty(layerName))
             {
-                Debug.LogError(string.Format("SceneManager.CreateLayer fail: layer name {0} is empty or in use", layerName));
+                Debug.LogError(string.Format("SceneManager.CreateLayer fail: layer name {0} is empty", layerName));
                 onEnd(null);
                 return;
             }
@@ -106,7 +106,22 @@ namespace EllaLio.ZendaNex.Runtime.Scene
             layer.SetName(layerName);
             layer.SetReserve(isReserve);
             layer.State = SceneLayerBase.LayerState.Loading;
-            m_layerDict.Add(layerName, layer);
+            // Tasks may name their layers alike (several call theirs MainLayer); a path finds the
+            // first of a name that is alive.
+            if (!m_layerDict.ContainsKey(layerName))
+            {
+                m_layerDict.Add(layerName, layer);
+            }
+            if (string.IsNullOrEmpty(resPath))
+            {
+                // A layer with no prefab: an empty root of its own.
+                var empty = new GameObject(layerName, typeof(RectTransform));
+                layer.AttachGameObject(empty);
+                layerGo.transform.SetParent(m_unusedLayerRoot.transform, false);
+                layer.State = SceneLayerBase.LayerState.Unused;
+                onEnd(layer);
+                return;
+            }
 
             ResourceManager.Instance.StartLoadAssetCorutine(resPath, (lpath, lasset) =>
             {
@@ -120,7 +135,11 @@ namespace EllaLio.ZendaNex.Runtime.Scene
                 if (prefab == null)
                 {
                     Debug.LogError(string.Format("SceneManager.CreateLayer fail: can not load {0} for layer {1}", resPath, layerName));
-                    m_layerDict.Remove(layerName);
+                    SceneLayerBase registered;
+                    if (m_layerDict.TryGetValue(layerName, out registered) && registered == layer)
+                    {
+                        m_layerDict.Remove(layerName);
+                    }
                     layer.State = SceneLayerBase.LayerState.None;
                     Object.Destroy(layerGo);
                     onEnd(null);

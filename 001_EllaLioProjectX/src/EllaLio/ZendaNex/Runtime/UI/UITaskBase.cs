@@ -161,6 +161,10 @@ namespace EllaLio.ZendaNex.Runtime.UI
             {
                 SceneManager.Instance.PushLayer(MainLayer);
             }
+            if (m_layerArray != null)
+            {
+                PushLayersWithoutPrefab();
+            }
             return StartUpdatePipeLine(
                 intent,
                 enableQueue: true,
@@ -393,6 +397,15 @@ namespace EllaLio.ZendaNex.Runtime.UI
                     var layerName = layerDesc.m_layerName;
                     var layerResPath = layerDesc.m_layerResPath;
                     var isUILayer = layerDesc.m_isUILayer;
+                    // A layer that names no prefab is a UI layer showing the prefab of the
+                    // controller that hangs on it, or nothing when none names one.
+                    if (string.IsNullOrEmpty(layerResPath))
+                    {
+                        isUILayer = true;
+                        var ctrlDesc = UICtrlDescArray == null ? null : Array.Find(UICtrlDescArray,
+                            desc => GetAttachLayerName(desc) == layerName && !string.IsNullOrEmpty(desc.m_prefabResPath));
+                        layerResPath = ctrlDesc != null ? ctrlDesc.m_prefabResPath : null;
+                    }
                     var layerIndex = layerDesc.m_index;
                     // A layer that names a UI layer type of its own is made as that type.
                     var uiLayerType = GetUILayerType(layerDesc);
@@ -690,6 +703,20 @@ namespace EllaLio.ZendaNex.Runtime.UI
             if (MainLayer.State != SceneLayerBase.LayerState.InStack)
             {
                 SceneManager.Instance.PushLayer(MainLayer);
+            }
+            PushLayersWithoutPrefab();
+        }
+
+        // The layers that name no prefab of their own are shown with the main layer.
+        private void PushLayersWithoutPrefab()
+        {
+            for (int i = 1; i < m_layerArray.Length; ++i)
+            {
+                var layer = m_layerArray[i];
+                if (layer != null && string.IsNullOrEmpty(LayerDescArray[i].m_layerResPath) && layer.State != SceneLayerBase.LayerState.InStack)
+                {
+                    SceneManager.Instance.PushLayer(layer);
+                }
             }
         }
 
