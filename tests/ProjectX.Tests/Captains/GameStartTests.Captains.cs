@@ -13,10 +13,11 @@ namespace ProjectX.Tests.Start
     public partial class GameStartTests
     {
         [Fact]
-        public void TheCaptainsInputOpensTheCrewDormitoryAndANewCharacterWithNoCaptainIsRefused()
+        public void TheCaptainsInputHiresTwoCaptainsWithPermitsListsThemAndTrainsOne()
         {
             // README's run: UnityHost with --input UnityHost/captains.input (login.input's lines,
-            // the menu's mother ship screen, its crew dormitory panel).
+            // the crew dormitory refused, two permits and two memoir books from the GM panel, the
+            // permits used in the item store, the dormitory's captains and the training).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "captains.input")))
             {
@@ -27,7 +28,7 @@ namespace ProjectX.Tests.Start
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 120 && !input.Done)
+            while (clock.Elapsed.TotalSeconds < 300 && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -37,22 +38,29 @@ namespace ProjectX.Tests.Start
             }
 
             Assert.True(input.Done, input.Pending);
-            // The station screen's check (no hired captain) keeps the captains' screen shut and
-            // shows its tip: the string table's row for StringTableId_NoCptAddable.
-            Assert.Null(UIManager.Instance.FindUITaskWithName("CaptainManagerUITask"));
+            // Before the hire the station screen's check (no hired captain) keeps the captains'
+            // screen shut and shows its tip: the string table's row for StringTableId_NoCptAddable.
             var loader = (ClientConfigDataLoader)GameManager.Instance.ConfigDataLoader;
             var expected = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(
                 loader.GetConfigDataStringTable(StringTableId.StringTableId_NoCptAddable).ValueStrKey);
             Assert.False(string.IsNullOrEmpty(expected));
             var shown = Array.ConvertAll(UnityEngine.Object.FindObjectsOfType<Text>(), text => text.transform.parent.name + ": " + text.text);
             Assert.Contains("TipWindowTextItem(Clone): " + expected, shown);
+            // Two permits hire two captains, each shown by the new captain screen; the list holds
+            // both, and two blue memoir books (60 exp each) take the first to level 2 with 20 exp.
+            var captains = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBHiredCaptainManagement().GetCaptainList();
+            Assert.Equal(2, captains.Count);
+            Assert.Equal(2, captains[0].GetLevel());
+            Assert.Equal(20, captains[0].GetExp());
+            Assert.NotNull(UIManager.Instance.FindUITaskWithName("CaptainManagerUITask"));
             lock (m_logs)
             {
-                Assert.Contains("OnCrewDormitoryButtonClick", m_logs);
+                Assert.Equal(2, m_logs.FindAll(line => line == "OnLoadAllResCompleted task=NewCaptainGetUITask(NewCaptainGetUITask)").Count);
             }
             lock (m_serverLog)
             {
-                Assert.DoesNotContain(m_serverLog, line => line.Contains("Captain"));
+                Assert.Contains(m_serverLog, line => line.Contains("StoreItemUseReq recruit permit x2 -> 0, 2 captains"));
+                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainAddExpByItemReq captain 1 item 27002 x1 -> 0, level 2 exp 20"));
             }
         }
     }
