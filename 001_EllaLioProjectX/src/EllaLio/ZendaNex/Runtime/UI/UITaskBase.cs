@@ -57,8 +57,10 @@ namespace EllaLio.ZendaNex.Runtime.UI
         // 在启动管线之前进行一些初始化操作
         public virtual void InitlizeBeforeManagerStartIt()
         {
+            // A task that only starts others (a manager with no layer of its own) gives none.
             if (LayerDescArray == null)
             {
+                m_layerArray = new SceneLayerBase[0];
                 return;
             }
             for (int i = 0; i < LayerDescArray.Length; ++i)
@@ -158,6 +160,10 @@ namespace EllaLio.ZendaNex.Runtime.UI
             if (MainLayer != null && MainLayer.State != SceneLayerBase.LayerState.InStack)
             {
                 SceneManager.Instance.PushLayer(MainLayer);
+            }
+            if (m_layerArray != null)
+            {
+                PushLayersWithoutPrefab();
             }
             return StartUpdatePipeLine(
                 intent,
@@ -391,6 +397,15 @@ namespace EllaLio.ZendaNex.Runtime.UI
                     var layerName = layerDesc.m_layerName;
                     var layerResPath = layerDesc.m_layerResPath;
                     var isUILayer = layerDesc.m_isUILayer;
+                    // A layer that names no prefab is a UI layer showing the prefab of the
+                    // controller that hangs on it, or nothing when none names one.
+                    if (string.IsNullOrEmpty(layerResPath))
+                    {
+                        isUILayer = true;
+                        var ctrlDesc = UICtrlDescArray == null ? null : Array.Find(UICtrlDescArray,
+                            desc => GetAttachLayerName(desc) == layerName && !string.IsNullOrEmpty(desc.m_prefabResPath));
+                        layerResPath = ctrlDesc != null ? ctrlDesc.m_prefabResPath : null;
+                    }
                     var layerIndex = layerDesc.m_index;
                     // A layer that names a UI layer type of its own is made as that type.
                     var uiLayerType = GetUILayerType(layerDesc);
@@ -570,7 +585,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
             if (MainLayer == null)
             {
                 var layerDescArray = new List<LayerDesc>();
-                foreach (var layerDesc in LayerDescArray)
+                foreach (var layerDesc in LayerDescArray ?? new LayerDesc[0])
                 {
                     if (!layerDesc.m_isLazyLoad)
                     {
@@ -688,6 +703,20 @@ namespace EllaLio.ZendaNex.Runtime.UI
             if (MainLayer.State != SceneLayerBase.LayerState.InStack)
             {
                 SceneManager.Instance.PushLayer(MainLayer);
+            }
+            PushLayersWithoutPrefab();
+        }
+
+        // The layers that name no prefab of their own are shown with the main layer.
+        private void PushLayersWithoutPrefab()
+        {
+            for (int i = 1; i < m_layerArray.Length; ++i)
+            {
+                var layer = m_layerArray[i];
+                if (layer != null && string.IsNullOrEmpty(LayerDescArray[i].m_layerResPath) && layer.State != SceneLayerBase.LayerState.InStack)
+                {
+                    SceneManager.Instance.PushLayer(layer);
+                }
             }
         }
 
@@ -1343,10 +1372,14 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 m_attachLayerIndex = layerIndex;
             }
 
+            /// <summary>
+            /// A controller on layerName whose type is named by ctrlName alone.
+            /// </summary>
             public UIControllerDesc(string layerName, string ctrlName)
             {
                 m_attachLayerName = layerName;
                 m_ctrlName = ctrlName;
+                m_ctrlTypeDNName = new TypeDNName(ctrlName);
             }
 
             /// <summary>
