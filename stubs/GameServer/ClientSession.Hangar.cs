@@ -13,7 +13,9 @@ namespace GameServer
     ///   AutoReloadAmmoReq (the station's prepare, for the current ship) -> AutoReloadAmmoAck with
     ///       the ammo loaded into each high slot
     ///   HangarShipAddWeaponEquip2SlotReq -> a weapon from the item store into an empty high slot
-    ///   HangarShipRemoveWeaponEquip2SlotReq -> the high slot's weapon back into the item store
+    ///   HangarShipRemoveWeaponEquip2SlotReq -> the high slot's weapon (and its ammo) back into the
+    ///       item store
+    ///   HangarShipReloadAmmoReq -> ammo from the item store into a fitted weapon, up to its clip
     /// </summary>
     public partial class ClientSession
     {
@@ -32,6 +34,9 @@ namespace GameServer
                     return true;
                 case LibClientProtoProvider.MsgId_HangarShipRemoveWeaponEquip2SlotReq:
                     OnHangarShipRemoveWeaponEquip2SlotReq((HangarShipRemoveWeaponEquip2SlotReq)package.Msg);
+                    return true;
+                case LibClientProtoProvider.MsgId_HangarShipReloadAmmoReq:
+                    OnHangarShipReloadAmmoReq((HangarShipReloadAmmoReq)package.Msg);
                     return true;
             }
             return false;
@@ -127,11 +132,60 @@ namespace GameServer
             }
             else
             {
+                ack.RemoveAmmoInfo = character.UnloadSlotAmmo(ship, req.EquipSlotIndex);
                 ack.RemoveWeaponEquipStoreItemIndex = character.UnfitHighSlot(ship, req.EquipSlotIndex).Index;
             }
             m_log(string.Format("{0}: HangarShipRemoveWeaponEquip2SlotReq hangar {1} high slot {2} -> {3}, store item {4}", m_name, req.HangarShipIndex,
                 req.EquipSlotIndex, ack.Result, ack.RemoveWeaponEquipStoreItemIndex));
             Send(ack);
+        }
+
+        /// <summary>
+        /// Loads the store slot's ammo into the weapon fitted in the ship's high slot, up to the
+        /// weapon's clip (ConfigDataWeaponInfo.AmmoClipSize), with the client's error codes: an
+        /// empty slot, no such item, ammo the weapon does not take (not in AvailableAmmoType), a
+        /// full clip.
+        /// </summary>
+        private void OnHangarShipReloadAmmoReq(HangarShipReloadAmmoReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ship = character != null ? character.FindShipByIndex(req.HangarShipIndex) : null;
+            var fittedIndex = ship != null && req.EquipSlotIndex >= 0 && req.EquipSlotIndex < PlayerCharacter.HighSlotCount ? character.FittedStoreIndex(ship, req.EquipSlotIndex) : -1;
+            var weapon = fittedIndex >= 0 ? FindRow<ConfigDataWeaponInfo>("ConfigDataWeaponInfo.asset", character.StoreItems[fittedIndex].ConfigId, r => r.ID) : null;
+            var src = character != null ? character.StoreItems.Find(i => i.Index == req.StoreIndex && i.Count > 0 && i.Flag == 0) : null;
+            var loaded = ship != null ? character.SlotAmmo(ship, req.EquipSlotIndex) : null;
+            var ack = new HangarShipReloadAmmoAck { HangarShipIndex = req.HangarShipIndex, EquipSlotIndex = req.EquipSlotIndex, StoreIndex = req.StoreIndex };
+            if (weapon == null)
+            {
+                ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipGroupEmpty;
+            }
+            else if (src == null)
+            {
+                ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipNotFoundItemFromItemStore;
+            }
+            else if (src.ItemType != (int)StoreItemType.StoreItemType_NormalAmmo || !weapon.AvailableAmmoType.Contains(src.ConfigId))
+            {
+                ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipAmmoNotSupport;
+            }
+            else if (loaded != null && loaded.ConfigId == src.ConfigId && loaded.Count >= weapon.AmmoClipSize)
+            {
+                ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipAmmoNotEnoughClip;
+            }
+            else
+            {
+                ProAmmoStoreItemInfo removed;
+                ack.AmmoCount = character.ReloadSlotAmmo(ship, req.EquipSlotIndex, src, weapon.AmmoClipSize, out removed);
+                ack.RemoveAmmoInfo = removed;
+            }
+            m_log(string.Format("{0}: HangarShipReloadAmmoReq hangar {1} high slot {2} store item {3} -> {4}, ammo loaded {5}", m_name, req.HangarShipIndex,
+                req.EquipSlotIndex, req.StoreIndex, ack.Result, ack.AmmoCount));
+            Send(ack);
+        }
+
+        // A row of a shipped config table by its id; null when the table has none.
+        private T FindRow<T>(string table, int id, System.Func<T, int> rowId) where T : class
+        {
+            return ConfigDataFiles.ReadRows<T>(m_settings.FindDataRoot(), table, m_log).Find(r => rowId(r) == id);
         }
     }
 }

@@ -2,6 +2,7 @@
 // system announcements pushed to a player who enters the world.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.LibClient;
 using EllaLio.ProjectX.Common;
@@ -38,7 +39,7 @@ namespace GameServer
         /// <summary>
         /// A GM command as the panel sends it: the name, then key/value pairs. GMDISCONNECT drops
         /// this connection after the ack (the client then logs in again by its session);
-        /// GMADDITEM gives an item of the item table to the item store and GMADDCURRENCY adds to a
+        /// GMADDITEM gives an item of the item, weapon, equipment or ammo tables to the item store and GMADDCURRENCY adds to a
         /// currency (the station's money source). Any other command, or one whose values do not
         /// name an item, a currency and a positive count, is refused with ArgumentError.
         /// </summary>
@@ -66,9 +67,9 @@ namespace GameServer
             }
             else if (command == "GMADDITEM" && character != null && parts.Length == 7
                 && values.TryGetValue("ITEMTYPE", out type) && values.TryGetValue("CONFIGID", out id) && values.TryGetValue("COUNT", out count)
-                && type == (long)StoreItemType.StoreItemType_Normal && NormalItemIds.Contains(id) && count > 0 && count <= int.MaxValue)
+                && ItemIds(type).Contains(id) && count > 0 && count <= int.MaxValue)
             {
-                items.AddRange(character.ChangeItemCount(StoreItemType.StoreItemType_Normal, (int)id, (int)count));
+                items.AddRange(character.ChangeItemCount((StoreItemType)type, (int)id, (int)count));
                 ack.Result = (int)ErrorCodes.OK;
             }
             else if (command == "GMADDCURRENCY" && character != null && parts.Length == 5
@@ -92,23 +93,37 @@ namespace GameServer
             }
         }
 
-        private HashSet<long> m_normalItemIds;
+        private readonly Dictionary<long, HashSet<long>> m_itemIds = new Dictionary<long, HashSet<long>>();
 
-        // The ids of the item table's items (ConfigDataNormalItemInfo), which GMADDITEM gives.
-        private HashSet<long> NormalItemIds
+        // The ids GMADDITEM gives of an item type: the rows of its table (items, weapons,
+        // equipment, ammo); none for another type.
+        private HashSet<long> ItemIds(long type)
         {
-            get
+            HashSet<long> ids;
+            if (!m_itemIds.TryGetValue(type, out ids))
             {
-                if (m_normalItemIds == null)
+                var root = m_settings.FindDataRoot();
+                switch ((StoreItemType)type)
                 {
-                    m_normalItemIds = new HashSet<long>();
-                    foreach (var row in ConfigDataFiles.ReadRows<ConfigDataNormalItemInfo>(m_settings.FindDataRoot(), "ConfigDataNormalItemInfo.asset", m_log))
-                    {
-                        m_normalItemIds.Add(row.ID);
-                    }
+                    case StoreItemType.StoreItemType_Normal:
+                        ids = new HashSet<long>(ConfigDataFiles.ReadRows<ConfigDataNormalItemInfo>(root, "ConfigDataNormalItemInfo.asset", m_log).Select(r => (long)r.ID));
+                        break;
+                    case StoreItemType.StoreItemType_Weapon:
+                        ids = new HashSet<long>(ConfigDataFiles.ReadRows<ConfigDataWeaponInfo>(root, "ConfigDataWeaponInfo.asset", m_log).Select(r => (long)r.ID));
+                        break;
+                    case StoreItemType.StoreItemType_Equip:
+                        ids = new HashSet<long>(ConfigDataFiles.ReadRows<ConfigDataShipEquipInfo>(root, "ConfigDataShipEquipInfo.asset", m_log).Select(r => (long)r.ID));
+                        break;
+                    case StoreItemType.StoreItemType_NormalAmmo:
+                        ids = new HashSet<long>(ConfigDataFiles.ReadRows<ConfigDataAmmoInfo>(root, "ConfigDataAmmoInfo.asset", m_log).Select(r => (long)r.ID));
+                        break;
+                    default:
+                        ids = new HashSet<long>();
+                        break;
                 }
-                return m_normalItemIds;
+                m_itemIds[type] = ids;
             }
+            return ids;
         }
 
         // The announcements go out this long after a world enter, once the client's screens that

@@ -1,5 +1,6 @@
 // Stand-in for the game server: the character's hangar state (the current ship, the fitted slots).
 using System.Collections.Generic;
+using EllaLio.ProjectX.Protocol;
 
 namespace GameServer
 {
@@ -65,6 +66,66 @@ namespace GameServer
             fitted.Version++;
             ship.Version++;
             return ChangeStoreItem(fitted.ItemType, fitted.ConfigId, fitted.IsBind, 1);
+        }
+
+        // The ammo loaded in each ship's high slots, by ship instance and slot.
+        private readonly Dictionary<ulong, Dictionary<int, ProAmmoStoreItemInfo>> m_slotAmmo = new Dictionary<ulong, Dictionary<int, ProAmmoStoreItemInfo>>();
+
+        /// <summary>
+        /// The ammo loaded in the ship's high slot; null for none.
+        /// </summary>
+        public ProAmmoStoreItemInfo SlotAmmo(HangarShip ship, int slotIndex)
+        {
+            Dictionary<int, ProAmmoStoreItemInfo> slots;
+            ProAmmoStoreItemInfo ammo;
+            return m_slotAmmo.TryGetValue(ship.InstanceId, out slots) && slots.TryGetValue(slotIndex, out ammo) ? ammo : null;
+        }
+
+        /// <summary>
+        /// Loads up to clipSize rounds of the store slot's ammo into the ship's high slot. Ammo of
+        /// another kind already loaded goes back into the store first (returned in removed); the
+        /// count loaded leaves the store slot, as the client takes it from its own store.
+        /// </summary>
+        public int ReloadSlotAmmo(HangarShip ship, int slotIndex, StoreItem src, int clipSize, out ProAmmoStoreItemInfo removed)
+        {
+            var loaded = SlotAmmo(ship, slotIndex);
+            removed = loaded != null && loaded.ConfigId != src.ConfigId ? UnloadSlotAmmo(ship, slotIndex) : null;
+            if (removed != null)
+            {
+                loaded = null;
+            }
+            var count = (int)System.Math.Min(src.Count, clipSize - (loaded != null ? loaded.Count : 0));
+            if (loaded == null)
+            {
+                Dictionary<int, ProAmmoStoreItemInfo> slots;
+                if (!m_slotAmmo.TryGetValue(ship.InstanceId, out slots))
+                {
+                    m_slotAmmo[ship.InstanceId] = slots = new Dictionary<int, ProAmmoStoreItemInfo>();
+                }
+                slots[slotIndex] = loaded = new ProAmmoStoreItemInfo { ConfigId = src.ConfigId, ItemType = src.ItemType };
+            }
+            loaded.Count += count;
+            src.Count -= count;
+            src.Version++;
+            ship.Version++;
+            ItemStoreVersion++;
+            return count;
+        }
+
+        /// <summary>
+        /// Takes the ammo loaded in the ship's high slot back into the store, onto its stack; what
+        /// was unloaded, at the store slot it went to, or null when the slot held none.
+        /// </summary>
+        public ProAmmoStoreItemInfo UnloadSlotAmmo(HangarShip ship, int slotIndex)
+        {
+            var loaded = SlotAmmo(ship, slotIndex);
+            if (loaded == null)
+            {
+                return null;
+            }
+            m_slotAmmo[ship.InstanceId].Remove(slotIndex);
+            loaded.Index = ChangeStoreItem(loaded.ItemType, loaded.ConfigId, false, loaded.Count).Index;
+            return loaded;
         }
 
         public HangarShip FindShipByIndex(int hangarIndex)

@@ -35,8 +35,16 @@ namespace ProjectX.Tests.Hangar
             m_server.Stop();
         }
 
+        private bool ServerLogHas(string text)
+        {
+            lock (m_serverLog)
+            {
+                return m_serverLog.Exists(line => line.Contains(text));
+            }
+        }
+
         [Fact]
-        public void TheHangarInputShowsTheStarterShipsPropertiesAndOpensTheFittingScreenFromAnEmptySlot()
+        public void TheHangarInputShowsTheStarterShipsPropertiesAndFitsAndUnfitsAWeaponThroughTheFittingScreens()
         {
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "hangar.input")))
@@ -50,9 +58,9 @@ namespace ProjectX.Tests.Hangar
             UITaskBase hangar = null;
             UITaskBase fitting = null;
             var root = "SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/";
-            string shipNameText = null, cpuText = null, powerText = null, armorText = null;
+            string shipNameText = null, cpuText = null, powerText = null, armorText = null, fittingTitle = null;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 120 && !(input.Done && fitting != null && !fitting.IsAnyPipeLineRuning()))
+            while (clock.Elapsed.TotalSeconds < 150 && !(input.Done && ServerLogHas("HangarShipRemoveWeaponEquip2SlotReq")))
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -60,8 +68,12 @@ namespace ProjectX.Tests.Hangar
                 // game time, and the input's waits count frames.
                 System.Threading.Thread.Sleep(16);
                 hangar = UIManager.Instance?.FindUITaskWithName(ShipHangarUITask.TaskName);
-                fitting = UIManager.Instance?.FindUITaskWithName(WeaponEquipSetUITask.TaskName);
-                if (hangar != null && hangar.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && !hangar.IsAnyPipeLineRuning())
+                fitting = fitting ?? UIManager.Instance?.FindUITaskWithName(WeaponEquipSetUITask.TaskName);
+                if (fittingTitle == null && fitting != null && fitting.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && !fitting.IsAnyPipeLineRuning())
+                {
+                    fittingTitle = GameObject.Find("SceneRoot/UIRoot/WeaponEquipSetUILayer/WeaponEquipSetUIPrefab/ItemStoreListPanel/TitleText").GetComponent<Text>().text;
+                }
+                if (fitting == null && hangar != null && hangar.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && !hangar.IsAnyPipeLineRuning())
                 {
                     // The hangar as the user sees it before the slot is tapped.
                     shipNameText = GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText")?.GetComponent<Text>().text;
@@ -86,14 +98,17 @@ namespace ProjectX.Tests.Hangar
             Assert.Equal(shipRow.ArmorMax.ToString(), armorText);
             // The empty first high slot opened the fitting screen on the weapons.
             Assert.IsType<WeaponEquipSetUITask>(fitting);
-            Assert.Equal(EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running, fitting.State);
             Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
                     EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataStringTable((int)EllaLio.ConfigData.StringTableId.StringTableId_WeaponEquipSetTitle_HighSlot).ValueStrKey),
-                GameObject.Find("SceneRoot/UIRoot/WeaponEquipSetUILayer/WeaponEquipSetUIPrefab/ItemStoreListPanel/TitleText").GetComponent<Text>().text);
+                fittingTitle);
             lock (m_serverLog)
             {
                 // The station's prepare reloaded the current ship's ammo.
                 Assert.Contains(m_serverLog, line => line.Contains("AutoReloadAmmoReq hangar 0 -> 0"));
+                // Its Confirm fitted the GM panel's weapon into the slot, and the fitted weapon's
+                // Unload took it off again.
+                Assert.Contains(m_serverLog, line => line.Contains("HangarShipAddWeaponEquip2SlotReq hangar 0 high slot 0 store item 0 -> 0, fitted"));
+                Assert.Contains(m_serverLog, line => line.Contains("HangarShipRemoveWeaponEquip2SlotReq hangar 0 high slot 0 -> 0"));
             }
         }
     }

@@ -140,6 +140,25 @@ namespace ProjectX.Tests.Hangar
             Assert.Equal(2, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Weapon, 23001));
         }
 
+        [Fact]
+        public void TheFittingPreviewTakesAWeaponInAHighSlotOnlyAsTheClientChecks()
+        {
+            // The fitting screen previews a chosen item on a copy of the ship
+            // (WeaponEquipSetUITask.SetItemToFakeShipSlotGroup); a weapon put into a slot that
+            // does not take it (a low slot) is refused there and the slot stays empty.
+            var ship = m_ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0) as LBStaticPlayerShipClient;
+            var fake = ship.CreateFakeStaticShip();
+            var setup = (fake as ILBStaticPlayerShip).GetLBWeaponEquipSetup() as LogicBlockShipCompFakeWeaponEquipSetupClient4PlayerShip;
+            var low = fake.GetLBWeaponEquip().GetLowSlotGroup(0);
+            Assert.False(setup.SetItem2SlotGroup(low, StoreItemType.StoreItemType_Weapon, 23001));
+            Assert.True(low.IsGroupEmpty());
+            var high = fake.GetLBWeaponEquip().GetHighSlotGroup(0);
+            Assert.True(setup.SetItem2SlotGroup(high, StoreItemType.StoreItemType_Weapon, 23001));
+            Assert.Equal(23001, high.GetItemConfId());
+            // The real ship is untouched by the preview.
+            Assert.True(ship.GetLBWeaponEquip().GetHighSlotGroup(0).IsGroupEmpty());
+        }
+
         // Auth and session login, a new character, its data sections and the world enter.
         private void LogInNewCharacter()
         {

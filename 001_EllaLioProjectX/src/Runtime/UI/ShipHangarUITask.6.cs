@@ -198,7 +198,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Removal needs a player ship for its hangar index. The request removes from the
             // current edit type and slot, and always passes 1 as its last argument.
             var selectedShip = m_shipHangarShipInfoCacheList[m_currSelectShipListIndex] as LBStaticPlayerShipClient;
-            var netTask = new HangarShipRemoveWeaponEquip2SlotReqNetTask(selectedShip.GetHangarIndex(), (int)m_currSlotEditType, m_currSelectSlotIndex, 1);
+            var netTask = new HangarShipRemoveWeaponEquip2SlotReqNetTask(selectedShip.GetHangarIndex(), (int)GetEditSlotGroup(m_currSlotEditType, m_currSelectSlotIndex).GetSlotType(), m_currSelectSlotIndex, 1);
             netTask.EventOnStop += (task) =>
             {
                 var t = task as HangarShipRemoveWeaponEquip2SlotReqNetTask;
