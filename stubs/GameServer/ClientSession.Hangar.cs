@@ -104,6 +104,16 @@ namespace GameServer
                 var fitted = character.FitHighSlot(ship, req.EquipSlotIndex, src);
                 ack.DestStoreItemIndex = fitted.Index;
                 ack.AddWeaponEquipCount = 1;
+                // A fitted weapon takes its ammo from the store at once, its default ammo first,
+                // as the client's own fitting does (it loads the same rounds from its store).
+                var weapon = FindRow<ConfigDataWeaponInfo>("ConfigDataWeaponInfo.asset", fitted.ConfigId, r => r.ID);
+                var ammo = weapon == null ? null : character.StoreItems.Find(i => i.Count > 0 && i.Flag == 0 && i.ItemType == (int)StoreItemType.StoreItemType_NormalAmmo && i.ConfigId == weapon.DefaultAmmoId)
+                    ?? character.StoreItems.Find(i => i.Count > 0 && i.Flag == 0 && i.ItemType == (int)StoreItemType.StoreItemType_NormalAmmo && weapon.AvailableAmmoType.Contains(i.ConfigId));
+                if (ammo != null)
+                {
+                    ProAmmoStoreItemInfo removed;
+                    character.ReloadSlotAmmo(ship, req.EquipSlotIndex, ammo, weapon.AmmoClipSize, out removed);
+                }
             }
             ack.ErrorCode = ack.Result;
             m_log(string.Format("{0}: HangarShipAddWeaponEquip2SlotReq hangar {1} high slot {2} store item {3} -> {4}{5}", m_name, req.HangarShipIndex,

@@ -159,6 +159,42 @@ namespace ProjectX.Tests.Hangar
             Assert.True(ship.GetLBWeaponEquip().GetHighSlotGroup(0).IsGroupEmpty());
         }
 
+        [Fact]
+        public void AFittedWeaponLoadsItsAmmoFromTheItemStoreUpToItsClip()
+        {
+            // The GM panel's command gives a weapon and 15 rounds of its ammo (ConfigDataAmmoInfo
+            // 300101, in the weapon's AvailableAmmoType; its clip holds 10).
+            Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 1 ConfigId 23001 Count 1"));
+            Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 3 ConfigId 300101 Count 15"));
+            var store = m_ctx.GetLBItemStore();
+            Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101) == 15);
+            var ship = m_ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0) as LBStaticPlayerShipClient;
+            var ammo = store.GetMSStoreItemById(StoreItemType.StoreItemType_NormalAmmo, 300101);
+
+            // No weapon in the slot yet: nothing to load.
+            var empty = new HangarShipReloadAmmoReqNetTask(0, 0, ammo.GetStoreItemIndex());
+            Run(empty);
+            Assert.Equal(ErrorCode.ErrCodeShipStaticWeaponEquipGroupEmpty, empty.AckResult);
+
+            Run(new HangarShipAddWeaponEquip2SlotReqNetTask(0, (int)ShipEquipSlotType.ShipEquipSlotType_High, 0,
+                store.GetMSStoreItemById(StoreItemType.StoreItemType_Weapon, 23001).GetStoreItemIndex()));
+            // The fitting loads a clip (10) of the store's ammo, client and server alike; the clip
+            // is full, so a reload takes no more.
+            var slot = ship.GetLBWeaponEquip().GetHighSlotGroup(0);
+            Assert.Equal(300101, slot.GetAmmoConfId());
+            Assert.Equal(10, slot.GetAmmoCount());
+            Assert.Equal(5, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101));
+            var full = new HangarShipReloadAmmoReqNetTask(0, 0, ammo.GetStoreItemIndex());
+            Run(full);
+            Assert.Equal(ErrorCode.ErrCodeShipStaticWeaponEquipAmmoNotEnoughClip, full.AckResult);
+
+            // Taken off, the weapon's rounds go back into the store with it.
+            var off = new HangarShipRemoveWeaponEquip2SlotReqNetTask(0, (int)ShipEquipSlotType.ShipEquipSlotType_High, 0, 1);
+            Run(off);
+            Assert.Equal(0, off.AckResult);
+            Assert.Equal(15, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101));
+        }
+
         // Auth and session login, a new character, its data sections and the world enter.
         private void LogInNewCharacter()
         {
