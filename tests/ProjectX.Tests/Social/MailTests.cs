@@ -4,9 +4,10 @@ using Xunit;
 namespace ProjectX.Tests.Social
 {
     /// <summary>
-    /// The mail screen as social.input drives it: the two mails a new character finds are listed,
-    /// one is read, deleting it while it holds its attachment is refused by the client, its
-    /// attachment moves into the item store, and then it is deleted.
+    /// The mail screen as social.input opens it from the station menu's mail button: the two
+    /// mails a new character finds are listed, one is read, deleting it while it holds its
+    /// attachment is refused by the client, its attachment moves into the item store, and then it
+    /// is deleted.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class MailTests
@@ -16,7 +17,7 @@ namespace ProjectX.Tests.Social
         [Fact]
         public void AMailIsReadItsAttachmentTakenIntoTheItemStoreAndItIsDeleted()
         {
-            Assert.True(m_run.MailInputDone, m_run.MailPending);
+            Assert.True(m_run.InputDone, m_run.Pending);
             Assert.Equal(2, m_run.MailCount);
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("MailSetReadedReq mail 0 -> 0"));
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("item 400101 x5 into the item store (slot 0, now 5)"));

@@ -29,25 +29,6 @@ namespace ProjectX.Tests.Social
         public readonly List<string> ServerLog = new List<string>();
         public readonly List<string> ClientLog = new List<string>();
         public readonly Dictionary<ChatChannel, List<string>> ChatTexts = new Dictionary<ChatChannel, List<string>>();
-        // The mail screen: the first mail is opened, deleting it with its attachment is refused,
-        // the attachment is taken, and the mail deleted with the message box's confirm.
-        private static readonly string[] MailInput =
-        {
-            "wait 60",
-            "click \"3DSceneLayer/3DSceneLayer/MailListPanel/Scroll View/Viewport/Content/MailItem\"",
-            "wait 30",
-            "click 3DSceneLayer/3DSceneLayer/MailDetailPanel/ButtonGroup/DeleteButton",
-            "wait 30",
-            "click 3DSceneLayer/3DSceneLayer/MailDetailPanel/ButtonGroup/GetButton",
-            "wait 30",
-            "click 3DSceneLayer/3DSceneLayer/MailDetailPanel/ButtonGroup/DeleteButton",
-            "wait 30",
-            "click MsgBoxUILayer/MsgBoxUIPrefab/Buttons/ConfirmButton",
-            "wait 60",
-        };
-
-        public readonly bool MailInputDone;
-        public readonly string MailPending;
         public readonly int MailCount;
         public readonly int MailsLeft;
         public readonly bool InputDone;
@@ -78,7 +59,7 @@ namespace ProjectX.Tests.Social
                 var launcher = new GameObject("ProjectXGameLauncher");
                 launcher.AddComponent(typeof(ProjectXGameLauncher));
                 var clock = System.Diagnostics.Stopwatch.StartNew();
-                while (clock.Elapsed.TotalSeconds < 120 && !input.Done)
+                while (clock.Elapsed.TotalSeconds < 180 && !input.Done)
                 {
                     input.Step();
                     EngineLoop.RunFrame();
@@ -86,22 +67,6 @@ namespace ProjectX.Tests.Social
                 }
                 InputDone = input.Done;
                 Pending = input.Pending;
-                // The station's menu, where the mail button is, does not open here (README): the
-                // mail screen is started as that button starts it, and driven by the user's input.
-                EllaLio.ProjectX.Runtime.UI.MailUITask.StartTask(new EllaLio.ZendaNex.Runtime.UI.UIIntent("SpaceStationUITask"), EllaLio.ProjectX.Runtime.UI.MailUITask.Mode.View);
-                var mailInput = System.IO.Path.GetTempFileName();
-                System.IO.File.WriteAllLines(mailInput, MailInput);
-                input = UnityHost.InputScript.Load(mailInput);
-                System.IO.File.Delete(mailInput);
-                clock.Restart();
-                while (clock.Elapsed.TotalSeconds < 60 && !input.Done)
-                {
-                    input.Step();
-                    EngineLoop.RunFrame();
-                    System.Threading.Thread.Sleep(1);
-                }
-                MailInputDone = input.Done;
-                MailPending = input.Pending;
                 var ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 var mails = (ctx.GetLBMail() as LogicBlockMailClient).GetMailList();
                 MailCount = mails.Count;
