@@ -1,6 +1,7 @@
-// Stand-in for the game server: the players the social messages (chat, mail, team, relations) reach.
+// Stand-in for the game server: the players the social messages (chat, mail, team, relations) reach, and the ranking lists.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GameServer
 {
@@ -47,6 +48,17 @@ namespace GameServer
             {
                 Account account;
                 return gameUserId != null && m_accounts.TryGetValue(gameUserId, out account) ? account.OnlineSession : null;
+            }
+        }
+
+        /// <summary>
+        /// The characters that have entered the world, in the order they came.
+        /// </summary>
+        public List<PlayerCharacter> ListCharacters()
+        {
+            lock (m_lock)
+            {
+                return m_accounts.Values.Where(a => a.Character != null && a.Character.HasEnteredWorld).Select(a => a.Character).ToList();
             }
         }
     }

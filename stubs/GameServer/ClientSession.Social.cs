@@ -1,5 +1,7 @@
 // Stand-in for the game server: the social messages (chat, mail, team, player info, ranking, relations).
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.LibClient;
 using EllaLio.ProjectX.Common;
@@ -24,6 +26,11 @@ namespace GameServer
     ///       (none left: the client's -1206)
     ///   MailRemoveReq -> MailRemoveAck, with the game's own checks (LBStoredMail.CheckRemove:
     ///       a mail that still holds its attachment -1203)
+    /// Ranking: RankingListInfoQueryReq -> RankingListInfoQueryAck: the server's characters in a
+    ///   player list by their score, the best first (the evaluate score is the character level
+    ///   row's CharacterScore; the stand-in keeps no kill records, so the kill lists score 0),
+    ///   the first QueryTopNum of them, and the asker's own score and rank; no guild or alliance
+    ///   lists. A type out of range is refused with the client's -1723.
     /// </summary>
     public partial class ClientSession
     {
@@ -74,6 +81,9 @@ namespace GameServer
                     return true;
                 case LibClientProtoProvider.MsgId_MailRemoveReq:
                     OnMailRemoveReq((MailRemoveReq)package.Msg, DateTime.Now);
+                    return true;
+                case LibClientProtoProvider.MsgId_RankingListInfoQueryReq:
+                    OnRankingListInfoQueryReq((RankingListInfoQueryReq)package.Msg);
                     return true;
             }
             return false;
@@ -240,6 +250,64 @@ namespace GameServer
                 session.Send(buildNtf(info, content));
             }
             m_log(string.Format("{0}: Chat {1} sent to {2} players", m_name, channel, receivers.Count));
+        }
+
+        private Dictionary<int, int> m_levelScores;
+
+        private int GetRankingScore(RankingListType type, PlayerCharacter character)
+        {
+            if (type != RankingListType.CharacterEvaluateScore)
+            {
+                return 0;
+            }
+            if (m_levelScores == null)
+            {
+                m_levelScores = new Dictionary<int, int>();
+                foreach (var row in ConfigDataFiles.ReadRows<ConfigDataCharLevelInfo>(m_settings.FindDataRoot(), "ConfigDataCharLevelInfo.asset", m_log))
+                {
+                    m_levelScores[row.ID] = row.CharacterScore;
+                }
+            }
+            int score;
+            return m_levelScores.TryGetValue(character.Level, out score) ? score : 0;
+        }
+
+        private void OnRankingListInfoQueryReq(RankingListInfoQueryReq req)
+        {
+            var type = (RankingListType)req.RankingListType;
+            var ack = new RankingListInfoQueryAck { RankingListType = req.RankingListType, QueryTopNum = req.QueryTopNum, CurrRank = int.MaxValue };
+            var me = m_store.GetCharacter(m_account);
+            if (me == null || type < RankingListType.KillRecordCount || type >= RankingListType.Max)
+            {
+                ack.Result = ErrorCode.ErrCodeRankingListQueryUnknown;
+            }
+            else if (type < RankingListType.GuildEvaluateScore)
+            {
+                // The best first; equal scores by level, then in the order the characters came.
+                var ranked = m_store.ListCharacters().Select(c => Tuple.Create(c, GetRankingScore(type, c)))
+                    .OrderByDescending(t => t.Item2).ThenByDescending(t => t.Item1.Level).ToList();
+                for (int i = 0; i < ranked.Count; i++)
+                {
+                    var character = ranked[i].Item1;
+                    if (character == me)
+                    {
+                        ack.Score = ranked[i].Item2;
+                        ack.CurrRank = i + 1;
+                    }
+                    if (i < req.QueryTopNum)
+                    {
+                        ack.PlayerList.Add(new ProRankingPlayerInfo
+                        {
+                            GameUserId = character.GameUserId, AvatarId = character.AvatarId, Profession = character.Profession,
+                            Level = character.Level, PlayerName = character.Name, GuildId = character.GuildId,
+                            GuildCodeName = character.GuildId != 0 ? m_store.FindGuild(character.GuildId).Code : null, UpdateTime = DateTime.Now.Ticks, Score = ranked[i].Item2,
+                        });
+                    }
+                }
+            }
+            m_log(string.Format("{0}: RankingListInfoQueryReq {1} top {2} -> {3}, [{4}], own rank {5}", m_name, type, req.QueryTopNum, ack.Result,
+                string.Join(", ", ack.PlayerList.Select(p => p.PlayerName + " " + p.Score)), ack.CurrRank == int.MaxValue ? "none" : ack.CurrRank.ToString()));
+            Send(ack);
         }
     }
 }

@@ -31,6 +31,8 @@ namespace ProjectX.Tests.Social
         public readonly Dictionary<ChatChannel, List<string>> ChatTexts = new Dictionary<ChatChannel, List<string>>();
         public readonly int MailCount;
         public readonly int MailsLeft;
+        // The players of the evaluate score list the ranking screen showed.
+        public readonly List<string> RankedNames = new List<string>();
         public readonly bool InputDone;
         public readonly string Pending;
 
@@ -71,6 +73,10 @@ namespace ProjectX.Tests.Social
                 var mails = (ctx.GetLBMail() as LogicBlockMailClient).GetMailList();
                 MailCount = mails.Count;
                 MailsLeft = mails.FindAll(mail => !mail.IsDeleted()).Count;
+                foreach (var target in ctx.GetLBRankingList().GetRankingListInfoByType(RankingListType.CharacterEvaluateScore).m_targetList)
+                {
+                    RankedNames.Add(((RankingPlayerBasicInfo)target.m_target).m_playerName);
+                }
                 var chat = ctx.GetLBChat() as LogicBlockChatClient;
                 foreach (var channel in new[] { ChatChannel.Local, ChatChannel.SolarSystem })
                 {
