@@ -52,13 +52,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The characters that have entered the world, in the order they came.
+        /// The characters, in the order they were made.
         /// </summary>
         public List<PlayerCharacter> ListCharacters()
         {
             lock (m_lock)
             {
-                return m_accounts.Values.Where(a => a.Character != null && a.Character.HasEnteredWorld).Select(a => a.Character).ToList();
+                return m_accounts.Values.Where(a => a.Character != null).Select(a => a.Character).ToList();
             }
         }
     }

@@ -31,6 +31,9 @@ namespace GameServer
     ///   row's CharacterScore; the stand-in keeps no kill records, so the kill lists score 0),
     ///   the first QueryTopNum of them, and the asker's own score and rank; no guild or alliance
     ///   lists. A type out of range is refused with the client's -1723.
+    /// Player info: CharactorObserveReq -> CharactorObserverAck: the other character's name,
+    ///   avatar, profession, level, guild, evaluate score and base properties, logged in or not
+    ///   (the server keeps them); an unknown user -1272.
     /// </summary>
     public partial class ClientSession
     {
@@ -81,6 +84,9 @@ namespace GameServer
                     return true;
                 case LibClientProtoProvider.MsgId_MailRemoveReq:
                     OnMailRemoveReq((MailRemoveReq)package.Msg, DateTime.Now);
+                    return true;
+                case LibClientProtoProvider.MsgId_CharactorObserveReq:
+                    OnCharactorObserveReq((CharactorObserveReq)package.Msg);
                     return true;
                 case LibClientProtoProvider.MsgId_RankingListInfoQueryReq:
                     OnRankingListInfoQueryReq((RankingListInfoQueryReq)package.Msg);
@@ -307,6 +313,43 @@ namespace GameServer
             }
             m_log(string.Format("{0}: RankingListInfoQueryReq {1} top {2} -> {3}, [{4}], own rank {5}", m_name, type, req.QueryTopNum, ack.Result,
                 string.Join(", ", ack.PlayerList.Select(p => p.PlayerName + " " + p.Score)), ack.CurrRank == int.MaxValue ? "none" : ack.CurrRank.ToString()));
+            Send(ack);
+        }
+
+        private void OnCharactorObserveReq(CharactorObserveReq req)
+        {
+            var dest = m_store.FindCharacter(req.DestGameUserId);
+            var ack = new CharactorObserverAck { DestGameUserId = req.DestGameUserId };
+            if (dest == null)
+            {
+                ack.Result = ErrorCode.ErrCodeCharacterObserverDestGameUserIdError;
+            }
+            else
+            {
+                ack.CharacterName = dest.Name;
+                ack.AvatarId = dest.AvatarId;
+                ack.Profession = dest.Profession;
+                ack.CharacterLevel = dest.Level;
+                ack.CharacterEvaluateScore = GetRankingScore(RankingListType.CharacterEvaluateScore, dest);
+                ack.GuildId = dest.GuildId;
+                var guild = dest.GuildId != 0 ? m_store.FindGuild(dest.GuildId) : null;
+                if (guild != null)
+                {
+                    ack.GuildCodeName = guild.Code;
+                    ack.GuildName = guild.Name;
+                }
+                float value;
+                ack.PropertiesCharactorAttack = ack.PropertiesTotalCharactorAttack = dest.BasicProperties.TryGetValue(PropertiesId.PropertiesId_CharactorAttack_Base, out value) ? value : 0;
+                ack.PropertiesCharactorDefence = ack.PropertiesTotalCharactorDefence = dest.BasicProperties.TryGetValue(PropertiesId.PropertiesId_CharactorDefence_Base, out value) ? value : 0;
+                ack.PropertiesCharactorElectron = ack.PropertiesTotalCharactorElectron = dest.BasicProperties.TryGetValue(PropertiesId.PropertiesId_CharactorElectron_Base, out value) ? value : 0;
+                ack.PropertiesCharactorDrive = ack.PropertiesTotalCharactorDrive = dest.BasicProperties.TryGetValue(PropertiesId.PropertiesId_CharactorDrive_Base, out value) ? value : 0;
+                if (dest.CurrChipSchemeIndex < dest.ChipSchemes.Count)
+                {
+                    ack.ChipSlotList.AddRange(dest.ChipSchemes[dest.CurrChipSchemeIndex].ChipSlotList);
+                }
+            }
+            m_log(string.Format("{0}: CharactorObserveReq {1} -> {2}{3}", m_name, dest != null ? dest.Name : req.DestGameUserId, ack.Result,
+                ack.Result == 0 ? string.Format(", level {0}, attack {1}", ack.CharacterLevel, ack.PropertiesCharactorAttack) : ""));
             Send(ack);
         }
     }

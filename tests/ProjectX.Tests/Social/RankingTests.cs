@@ -5,7 +5,8 @@ namespace ProjectX.Tests.Social
 {
     /// <summary>
     /// The ranking screen as social.input opens it from the station's ranking building: the four
-    /// personal lists' first places, then the evaluate score list with the server's character.
+    /// personal lists' first places, then the evaluate score list with the server's two
+    /// characters; the other player's row opens that player's info (job 4).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class RankingTests
@@ -13,12 +14,15 @@ namespace ProjectX.Tests.Social
         private readonly SocialInputRun m_run = SocialInputRun.Run;
 
         [Fact]
-        public void TheRankingBuildingShowsTheFirstPlacesAndTheEvaluateScoreList()
+        public void TheRankingBuildingShowsTheEvaluateScoreListAndAnotherPlayersRowOpensTheirInfo()
         {
             Assert.True(m_run.InputDone, m_run.Pending);
-            Assert.Equal(4, m_run.ServerLog.FindAll(line => line.Contains("RankingListInfoQueryReq") && line.Contains(" top 1 -> 0")).Count);
-            Assert.Contains(m_run.ServerLog, line => line.EndsWith("RankingListInfoQueryReq CharacterEvaluateScore top 100 -> 0, [Nova Reyes 0], own rank 1"));
-            Assert.Equal(new[] { "Nova Reyes" }, m_run.RankedNames);
+            Assert.Equal(4, m_run.ServerLog.FindAll(line => line.Contains("RankingListInfoQueryReq") && line.Contains(" top 1 -> 0, [Kai Morrow 0], own rank 2")).Count);
+            Assert.Contains(m_run.ServerLog, line => line.EndsWith("RankingListInfoQueryReq CharacterEvaluateScore top 100 -> 0, [Kai Morrow 0, Nova Reyes 0], own rank 2"));
+            Assert.Equal(new[] { "Kai Morrow", "Nova Reyes" }, m_run.RankedNames);
+            Assert.Contains(m_run.ServerLog, line => line.EndsWith("CharactorObserveReq Kai Morrow -> 0, level 1, attack 5"));
+            Assert.Contains("OnCharactorObserverAck Result:0", m_run.ClientLog);
+            Assert.Contains("OnLoadAllResCompleted task=CharacterInfoUITask(CharacterInfoUITask)", m_run.ClientLog);
         }
     }
 }

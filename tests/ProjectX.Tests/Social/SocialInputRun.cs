@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
@@ -48,6 +49,12 @@ namespace ProjectX.Tests.Social
             }
             var server = new GameServerHost(new ServerSettings(), line => { lock (ServerLog) { ServerLog.Add(line); } });
             server.Start();
+            // Another player on the server, as social-second.input makes one (the ranking's first
+            // row, whose info the input opens).
+            AccountStore.Account second;
+            server.Store.CheckAuthToken("pilot:pw", out second);
+            server.Store.CreateCharacter(second, new EllaLio.ProjectX.Protocol.CreateCharactorReq { CharactorPlayerName = "Kai Morrow", GrandFaction = 1,
+                Profession = (int)ProfessionType.ProfessionType_Engineer, Gender = (int)GenderType.GenderType_Male }, DateTime.Now);
             Action<LogType, string> onLog = (type, text) => { lock (ClientLog) { ClientLog.Add(text); } };
             Debug.LogWritten += onLog;
             try
