@@ -239,8 +239,9 @@ namespace GameServer
         {
             var me = m_store.GetCharacter(m_account);
             var result = me == null || info == null || content == null ? ErrorCode.ErrCodeChatNotWisperPlayerError : check != null ? check(me) : 0;
-            m_log(string.Format("{0}: Chat {1} ({2}) \"{3}\" -> {4}", m_name, channel, (ChatContentType)(info != null ? info.ChatContentType : 0),
-                content != null ? content.Text : null, result));
+            var type = (ChatContentType)(info != null ? info.ChatContentType : 0);
+            m_log(string.Format("{0}: Chat {1} ({2}) \"{3}\" -> {4}", m_name, channel, type,
+                content == null ? null : type == ChatContentType.Item ? string.Format("item {0} {1}", (StoreItemType)content.ItemType, content.ConfigId) : content.Text, result));
             Send(buildAck(result));
             if (result != 0)
             {

@@ -6,7 +6,9 @@ namespace ProjectX.Tests.Social
 {
     /// <summary>
     /// The chat screen as social.input drives it: a message in the local and in the solar system
-    /// channel reaches the server and comes back in its broadcast; the empty one is not sent.
+    /// channel reaches the server and comes back in its broadcast; the empty one is not sent. The
+    /// item store's share sends the repair parts' link in the local channel once a channel is
+    /// ticked (the Issue before it sends nothing).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class ChatTests
@@ -19,8 +21,10 @@ namespace ProjectX.Tests.Social
             Assert.True(m_run.InputDone, m_run.Pending);
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("Chat local (Text) \"Hello station\" -> 0"));
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("Chat solar system (Text) \"Hello solar system\" -> 0"));
-            Assert.Equal(2, m_run.ServerLog.FindAll(line => line.Contains(": Chat ") && line.Contains(" -> ")).Count);
-            Assert.Equal(new[] { "Hello station" }, m_run.ChatTexts[ChatChannel.Local]);
+            Assert.Contains(m_run.ServerLog, line => line.EndsWith("Chat local (Item) \"item StoreItemType_Normal 400101\" -> 0"));
+            Assert.Equal(3, m_run.ServerLog.FindAll(line => line.Contains(": Chat ") && line.Contains(" -> ")).Count);
+            // The link came back in the broadcast after the text (no text of its own).
+            Assert.Equal(new[] { "Hello station", null }, m_run.ChatTexts[ChatChannel.Local]);
             Assert.Equal(new[] { "Hello solar system" }, m_run.ChatTexts[ChatChannel.SolarSystem]);
         }
     }
