@@ -80,9 +80,10 @@ namespace ProjectX.Tests.Social
                 var mails = (ctx.GetLBMail() as LogicBlockMailClient).GetMailList();
                 MailCount = mails.Count;
                 MailsLeft = mails.FindAll(mail => !mail.IsDeleted()).Count;
-                foreach (var target in ctx.GetLBRankingList().GetRankingListInfoByType(RankingListType.CharacterEvaluateScore).m_targetList)
+                var ranking = ctx.GetLBRankingList().GetRankingListInfoByType(RankingListType.CharacterEvaluateScore);
+                if (ranking != null)
                 {
-                    RankedNames.Add(((RankingPlayerBasicInfo)target.m_target).m_playerName);
+                    RankedNames.AddRange(ranking.m_targetList.ConvertAll(target => ((RankingPlayerBasicInfo)target.m_target).m_playerName));
                 }
                 var chat = ctx.GetLBChat() as LogicBlockChatClient;
                 foreach (var channel in new[] { ChatChannel.Local, ChatChannel.SolarSystem })
