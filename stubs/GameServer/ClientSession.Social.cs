@@ -1,5 +1,7 @@
 // Stand-in for the game server: the social messages (chat, mail, team, player info, ranking, relations).
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.LibClient;
 using EllaLio.ProjectX.Common;
@@ -24,6 +26,14 @@ namespace GameServer
     ///       (none left: the client's -1206)
     ///   MailRemoveReq -> MailRemoveAck, with the game's own checks (LBStoredMail.CheckRemove:
     ///       a mail that still holds its attachment -1203)
+    /// Ranking: RankingListInfoQueryReq -> RankingListInfoQueryAck: the server's characters in a
+    ///   player list by their score, the best first (the evaluate score is the character level
+    ///   row's CharacterScore; the stand-in keeps no kill records, so the kill lists score 0),
+    ///   the first QueryTopNum of them, and the asker's own score and rank; no guild or alliance
+    ///   lists. A type out of range is refused with the client's -1723.
+    /// Player info: CharactorObserveReq -> CharactorObserverAck: the other character's name,
+    ///   avatar, profession, level, guild, evaluate score and base properties, logged in or not
+    ///   (the server keeps them); an unknown user -1272.
     /// </summary>
     public partial class ClientSession
     {
@@ -74,6 +84,12 @@ namespace GameServer
                     return true;
                 case LibClientProtoProvider.MsgId_MailRemoveReq:
                     OnMailRemoveReq((MailRemoveReq)package.Msg, DateTime.Now);
+                    return true;
+                case LibClientProtoProvider.MsgId_CharactorObserveReq:
+                    OnCharactorObserveReq((CharactorObserveReq)package.Msg);
+                    return true;
+                case LibClientProtoProvider.MsgId_RankingListInfoQueryReq:
+                    OnRankingListInfoQueryReq((RankingListInfoQueryReq)package.Msg);
                     return true;
             }
             return false;
@@ -223,8 +239,9 @@ namespace GameServer
         {
             var me = m_store.GetCharacter(m_account);
             var result = me == null || info == null || content == null ? ErrorCode.ErrCodeChatNotWisperPlayerError : check != null ? check(me) : 0;
-            m_log(string.Format("{0}: Chat {1} ({2}) \"{3}\" -> {4}", m_name, channel, (ChatContentType)(info != null ? info.ChatContentType : 0),
-                content != null ? content.Text : null, result));
+            var type = (ChatContentType)(info != null ? info.ChatContentType : 0);
+            m_log(string.Format("{0}: Chat {1} ({2}) \"{3}\" -> {4}", m_name, channel, type,
+                content == null ? null : type == ChatContentType.Item ? string.Format("item {0} {1}", (StoreItemType)content.ItemType, content.ConfigId) : content.Text, result));
             Send(buildAck(result));
             if (result != 0)
             {
@@ -240,6 +257,101 @@ namespace GameServer
                 session.Send(buildNtf(info, content));
             }
             m_log(string.Format("{0}: Chat {1} sent to {2} players", m_name, channel, receivers.Count));
+        }
+
+        private Dictionary<int, int> m_levelScores;
+
+        private int GetRankingScore(RankingListType type, PlayerCharacter character)
+        {
+            if (type != RankingListType.CharacterEvaluateScore)
+            {
+                return 0;
+            }
+            if (m_levelScores == null)
+            {
+                m_levelScores = new Dictionary<int, int>();
+                foreach (var row in ConfigDataFiles.ReadRows<ConfigDataCharLevelInfo>(m_settings.FindDataRoot(), "ConfigDataCharLevelInfo.asset", m_log))
+                {
+                    m_levelScores[row.ID] = row.CharacterScore;
+                }
+            }
+            int score;
+            return m_levelScores.TryGetValue(character.Level, out score) ? score : 0;
+        }
+
+        private void OnRankingListInfoQueryReq(RankingListInfoQueryReq req)
+        {
+            var type = (RankingListType)req.RankingListType;
+            var ack = new RankingListInfoQueryAck { RankingListType = req.RankingListType, QueryTopNum = req.QueryTopNum, CurrRank = int.MaxValue };
+            var me = m_store.GetCharacter(m_account);
+            if (me == null || type < RankingListType.KillRecordCount || type >= RankingListType.Max)
+            {
+                ack.Result = ErrorCode.ErrCodeRankingListQueryUnknown;
+            }
+            else if (type < RankingListType.GuildEvaluateScore)
+            {
+                // The best first; equal scores by level, then in the order the characters came.
+                var ranked = m_store.ListCharacters().Select(c => Tuple.Create(c, GetRankingScore(type, c)))
+                    .OrderByDescending(t => t.Item2).ThenByDescending(t => t.Item1.Level).ToList();
+                for (int i = 0; i < ranked.Count; i++)
+                {
+                    var character = ranked[i].Item1;
+                    if (character == me)
+                    {
+                        ack.Score = ranked[i].Item2;
+                        ack.CurrRank = i + 1;
+                    }
+                    if (i < req.QueryTopNum)
+                    {
+                        ack.PlayerList.Add(new ProRankingPlayerInfo
+                        {
+                            GameUserId = character.GameUserId, AvatarId = character.AvatarId, Profession = character.Profession,
+                            Level = character.Level, PlayerName = character.Name, GuildId = character.GuildId,
+                            GuildCodeName = character.GuildId != 0 ? m_store.FindGuild(character.GuildId).Code : null, UpdateTime = DateTime.Now.Ticks, Score = ranked[i].Item2,
+                        });
+                    }
+                }
+            }
+            m_log(string.Format("{0}: RankingListInfoQueryReq {1} top {2} -> {3}, [{4}], own rank {5}", m_name, type, req.QueryTopNum, ack.Result,
+                string.Join(", ", ack.PlayerList.Select(p => p.PlayerName + " " + p.Score)), ack.CurrRank == int.MaxValue ? "none" : ack.CurrRank.ToString()));
+            Send(ack);
+        }
+
+        private void OnCharactorObserveReq(CharactorObserveReq req)
+        {
+            var dest = m_store.FindCharacter(req.DestGameUserId);
+            var ack = new CharactorObserverAck { DestGameUserId = req.DestGameUserId };
+            if (dest == null)
+            {
+                ack.Result = ErrorCode.ErrCodeCharacterObserverDestGameUserIdError;
+            }
+            else
+            {
+                ack.CharacterName = dest.Name;
+                ack.AvatarId = dest.AvatarId;
+                ack.Profession = dest.Profession;
+                ack.CharacterLevel = dest.Level;
+                ack.CharacterEvaluateScore = GetRankingScore(RankingListType.CharacterEvaluateScore, dest);
+                ack.GuildId = dest.GuildId;
+                var guild = dest.GuildId != 0 ? m_store.FindGuild(dest.GuildId) : null;
+                if (guild != null)
+                {
+                    ack.GuildCodeName = guild.Code;
+                    ack.GuildName = guild.Name;
+                }
+                float value;
+                ack.PropertiesCharactorAttack = ack.PropertiesTotalCharactorAttack = dest.BasicProperties.TryGetValue(PropertiesId.PropertiesId_CharactorAttack_Base, out value) ? value : 0;
+                ack.PropertiesCharactorDefence = ack.PropertiesTotalCharactorDefence = dest.BasicProperties.TryGetValue(PropertiesId.PropertiesId_CharactorDefence_Base, out value) ? value : 0;
+                ack.PropertiesCharactorElectron = ack.PropertiesTotalCharactorElectron = dest.BasicProperties.TryGetValue(PropertiesId.PropertiesId_CharactorElectron_Base, out value) ? value : 0;
+                ack.PropertiesCharactorDrive = ack.PropertiesTotalCharactorDrive = dest.BasicProperties.TryGetValue(PropertiesId.PropertiesId_CharactorDrive_Base, out value) ? value : 0;
+                if (dest.CurrChipSchemeIndex < dest.ChipSchemes.Count)
+                {
+                    ack.ChipSlotList.AddRange(dest.ChipSchemes[dest.CurrChipSchemeIndex].ChipSlotList);
+                }
+            }
+            m_log(string.Format("{0}: CharactorObserveReq {1} -> {2}{3}", m_name, dest != null ? dest.Name : req.DestGameUserId, ack.Result,
+                ack.Result == 0 ? string.Format(", level {0}, attack {1}", ack.CharacterLevel, ack.PropertiesCharactorAttack) : ""));
+            Send(ack);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
@@ -29,27 +30,10 @@ namespace ProjectX.Tests.Social
         public readonly List<string> ServerLog = new List<string>();
         public readonly List<string> ClientLog = new List<string>();
         public readonly Dictionary<ChatChannel, List<string>> ChatTexts = new Dictionary<ChatChannel, List<string>>();
-        // The mail screen: the first mail is opened, deleting it with its attachment is refused,
-        // the attachment is taken, and the mail deleted with the message box's confirm.
-        private static readonly string[] MailInput =
-        {
-            "wait 60",
-            "click \"3DSceneLayer/3DSceneLayer/MailListPanel/Scroll View/Viewport/Content/MailItem\"",
-            "wait 30",
-            "click 3DSceneLayer/3DSceneLayer/MailDetailPanel/ButtonGroup/DeleteButton",
-            "wait 30",
-            "click 3DSceneLayer/3DSceneLayer/MailDetailPanel/ButtonGroup/GetButton",
-            "wait 30",
-            "click 3DSceneLayer/3DSceneLayer/MailDetailPanel/ButtonGroup/DeleteButton",
-            "wait 30",
-            "click MsgBoxUILayer/MsgBoxUIPrefab/Buttons/ConfirmButton",
-            "wait 60",
-        };
-
-        public readonly bool MailInputDone;
-        public readonly string MailPending;
         public readonly int MailCount;
         public readonly int MailsLeft;
+        // The players of the evaluate score list the ranking screen showed.
+        public readonly List<string> RankedNames = new List<string>();
         public readonly bool InputDone;
         public readonly string Pending;
 
@@ -65,6 +49,12 @@ namespace ProjectX.Tests.Social
             }
             var server = new GameServerHost(new ServerSettings(), line => { lock (ServerLog) { ServerLog.Add(line); } });
             server.Start();
+            // Another player on the server, as social-second.input makes one (the ranking's first
+            // row, whose info the input opens).
+            AccountStore.Account second;
+            server.Store.CheckAuthToken("pilot:pw", out second);
+            server.Store.CreateCharacter(second, new EllaLio.ProjectX.Protocol.CreateCharactorReq { CharactorPlayerName = "Kai Morrow", GrandFaction = 1,
+                Profession = (int)ProfessionType.ProfessionType_Engineer, Gender = (int)GenderType.GenderType_Male }, DateTime.Now);
             Action<LogType, string> onLog = (type, text) => { lock (ClientLog) { ClientLog.Add(text); } };
             Debug.LogWritten += onLog;
             try
@@ -78,7 +68,7 @@ namespace ProjectX.Tests.Social
                 var launcher = new GameObject("ProjectXGameLauncher");
                 launcher.AddComponent(typeof(ProjectXGameLauncher));
                 var clock = System.Diagnostics.Stopwatch.StartNew();
-                while (clock.Elapsed.TotalSeconds < 120 && !input.Done)
+                while (clock.Elapsed.TotalSeconds < 180 && !input.Done)
                 {
                     input.Step();
                     EngineLoop.RunFrame();
@@ -86,26 +76,15 @@ namespace ProjectX.Tests.Social
                 }
                 InputDone = input.Done;
                 Pending = input.Pending;
-                // The station's menu, where the mail button is, does not open here (README): the
-                // mail screen is started as that button starts it, and driven by the user's input.
-                EllaLio.ProjectX.Runtime.UI.MailUITask.StartTask(new EllaLio.ZendaNex.Runtime.UI.UIIntent("SpaceStationUITask"), EllaLio.ProjectX.Runtime.UI.MailUITask.Mode.View);
-                var mailInput = System.IO.Path.GetTempFileName();
-                System.IO.File.WriteAllLines(mailInput, MailInput);
-                input = UnityHost.InputScript.Load(mailInput);
-                System.IO.File.Delete(mailInput);
-                clock.Restart();
-                while (clock.Elapsed.TotalSeconds < 60 && !input.Done)
-                {
-                    input.Step();
-                    EngineLoop.RunFrame();
-                    System.Threading.Thread.Sleep(1);
-                }
-                MailInputDone = input.Done;
-                MailPending = input.Pending;
                 var ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 var mails = (ctx.GetLBMail() as LogicBlockMailClient).GetMailList();
                 MailCount = mails.Count;
                 MailsLeft = mails.FindAll(mail => !mail.IsDeleted()).Count;
+                var ranking = ctx.GetLBRankingList().GetRankingListInfoByType(RankingListType.CharacterEvaluateScore);
+                if (ranking != null)
+                {
+                    RankedNames.AddRange(ranking.m_targetList.ConvertAll(target => ((RankingPlayerBasicInfo)target.m_target).m_playerName));
+                }
                 var chat = ctx.GetLBChat() as LogicBlockChatClient;
                 foreach (var channel in new[] { ChatChannel.Local, ChatChannel.SolarSystem })
                 {
