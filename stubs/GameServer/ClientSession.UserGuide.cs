@@ -27,6 +27,7 @@ namespace GameServer
                 return;
             }
             character.UserGuideLastStepId = ntf.StepId;
+            m_log(string.Format("{0}: UserGuideStepCompletedNtf step {1} noted", m_name, ntf.StepId));
         }
 
         private void OnUserGuideSaveGroup4CompletedReq(UserGuideSaveGroup4CompletedReq req)

@@ -24,7 +24,8 @@ namespace ProjectX.Tests.Quests
     /// (QuestUtilHelper.ConfirmProcessingWaitConfirmQuests) and its rewards enter the stores, and
     /// the NPC an item goal names offers its hand-in in his greeting, whose items are handed in
     /// (QuestCommitItemDialogNetTask) only when the store holds them; the orientation's confirm
-    /// begins chapter 1, whose goal quest counts the chapter's story quests.
+    /// begins chapter 1, whose goal quest counts the chapter's story quests; with chapter 1 done
+    /// the station's user guide group is offered until its save point ends and the server keeps it.
     /// </summary>
     [Collection("GameManager")]
     public class QuestTests : IDisposable
@@ -34,6 +35,8 @@ namespace ProjectX.Tests.Quests
         private const int RepairParts = 400101;
         private const int ChapterOne = 28010;    // its goals: the orientation and the supply run completed
         private const int Roka = 22002;          // the Supply Run's items are handed in to him
+        private const int GuideGroup = 28001;    // Station_Activity after chapter 1: steps 28001, 28002
+        private const int GuideSavePoint = 28002;
 
         private static readonly FieldInfo GameManagerInstance = typeof(GameManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
 
@@ -170,6 +173,49 @@ namespace ProjectX.Tests.Quests
             Run(new QuestCompleteComfirmReqTask(chapter.GetInstanceId()));
             Assert.Null(lbQuest.GetCurrChapterGoalQuest());
             Assert.Equal(moneyBefore + 500, m_ctx.GetLBCharacter().GetBindMoney());
+        }
+
+        [Fact]
+        public void AfterChapterOneTheStationGuideIsOfferedUntilTheServerKeepsItsGroup()
+        {
+            var enterStation = UserGuideTriggerPoint.UserGuideTriggerPoint_EnterStation;
+            Assert.False(UserGuideUITask.IsAnyUserGuideStepCanStart(null, enterStation));
+            CompleteChapterOne();
+            Assert.True(UserGuideUITask.IsAnyUserGuideStepCanStart(null, enterStation));
+
+            // The group's save point ends (the step end's and the skip's save): the step is sent,
+            // the group kept by the server, and the station offers the guide no more.
+            int? kept = null;
+            m_ctx.EventOnUserGuideSaveGroup4CompletedAck += groupId => kept = groupId;
+            UserGuideUITask.SkipStep(GuideSavePoint);
+            Tick(() => kept != null);
+            Assert.Equal(GuideGroup, kept);
+            Assert.True(m_ctx.GetLBUserGuide().IsStepGroupAlreadyCompleted(GuideGroup));
+            Assert.False(UserGuideUITask.IsAnyUserGuideStepCanStart(null, enterStation));
+        }
+
+        // Chapter 1 as the story plays it: the orientation confirmed, its cutscene ended, the
+        // Supply Run handed in and confirmed, the chapter's reward confirmed.
+        private void CompleteChapterOne()
+        {
+            var lbQuest = m_ctx.GetLBQuest();
+            int? cutscene = null;
+            m_ctx.EventOnChapterQuestCutsceneStartNtf += questId => cutscene = questId;
+            Accept(Orientation);
+            Tick(() => lbQuest.GetFirstProcessingQuestByConfigId(Orientation).IsCompleteWaitConfirm());
+            QuestUtilHelper.ConfirmProcessingWaitConfirmQuests();
+            Tick(() => cutscene != null);
+            m_ctx.SendChapterQuestCutsceneEndReq();
+            Tick(() => lbQuest.GetCurrChapterGoalQuest() != null);
+            var chapter = lbQuest.GetCurrChapterGoalQuest();
+            Accept(SupplyRun);
+            var supply = lbQuest.GetFirstProcessingQuestByConfigId(SupplyRun);
+            HandIn(supply.GetInstanceId());
+            Tick(() => supply.IsCompleteWaitConfirm());
+            QuestUtilHelper.ConfirmProcessingWaitConfirmQuests();
+            Tick(() => chapter.IsCompleteWaitConfirm());
+            Run(new QuestCompleteComfirmReqTask(chapter.GetInstanceId()));
+            Assert.True(lbQuest.IsQuestCompleted(ChapterOne));
         }
 
         // Roka's greeting (the station NPC list's net task): its hand-in option for the quest.
