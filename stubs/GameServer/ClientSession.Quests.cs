@@ -59,8 +59,9 @@ namespace GameServer
             foreach (var id in ids)
             {
                 var conf = QuestConfigs[id];
-                // A chapter's goal quest is not offered: the chapter begins with its cutscene.
-                if (conf.QuestType != QuestType.QuestType_ChapterGoal && !character.IsQuestCompleted(conf.StorageIndex)
+                // A chapter's goal quest is not offered: the chapter begins with its cutscene; nor
+                // a branch story's quest, which its story's Open button starts.
+                if (conf.QuestType != QuestType.QuestType_ChapterGoal && conf.QuestType != QuestType.QuestType_BranchStory && !character.IsQuestCompleted(conf.StorageIndex)
                     && !character.QuestProcessingList.Exists(q => q.QuestId == id) && character.Level >= conf.Level)
                 {
                     // Level 0 and no solar system: the quest as its config has it.
@@ -99,6 +100,51 @@ namespace GameServer
             }
             m_log(string.Format("{0}: QuestAcceptReq quest {1} -> {2}{3}", m_name, req.QuestId, ack.Result,
                 ack.QuestInfo != null ? string.Format(", instance {0}, goals {1}", ack.QuestInfo.InstanceId, string.Join("/", ack.QuestInfo.CompleteCondParamList)) : ""));
+            Send(ack);
+            if (ack.QuestInfo != null && ack.QuestInfo.CompletedWaitConfirm)
+            {
+                Send(new QuestCompleteWaitNtf { QuestInstanceId = ack.QuestInfo.InstanceId });
+            }
+        }
+
+        /// <summary>
+        /// A branch story's Open button: its first quest not completed is taken, answered with
+        /// the quest's accept ack (the client's BranchStoryStartReqNetTask waits for it).
+        /// </summary>
+        private void OnBranchStoryQuestListStartReq(BranchStoryQuestListStartReq req, DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new QuestAcceptAck();
+            var story = ConfigDataFiles.ReadRows<ConfigDataBranchStoryQuestListInfo>(m_settings.FindDataRoot(), "ConfigDataBranchStoryQuestListInfo.asset", m_log)
+                .Find(row => row.ID == req.BranchStoryId);
+            ConfigDataQuestInfo conf = null;
+            foreach (var id in story != null ? story.QuestList : new List<int>())
+            {
+                ConfigDataQuestInfo quest;
+                if (QuestConfigs.TryGetValue(id, out quest) && !character.IsQuestCompleted(quest.StorageIndex))
+                {
+                    conf = quest;
+                    break;
+                }
+            }
+            if (story == null || story.QuestList.Count == 0)
+            {
+                ack.Result = (int)ErrorCodes.BranchQuestListIdError;
+            }
+            else if (conf == null)
+            {
+                ack.Result = ErrorCode.ErrCodeQuestAcceptAlreadyCompleteError;
+            }
+            else if (character.QuestProcessingList.Exists(q => q.QuestId == conf.ID))
+            {
+                ack.Result = ErrorCode.ErrCodeQuestAcceptSameIdInProcessError;
+            }
+            else
+            {
+                ack.QuestInfo = StartQuest(character, conf, conf.Level, conf.DefaultFactionId, 0, now);
+            }
+            m_log(string.Format("{0}: BranchStoryQuestListStartReq story {1} -> {2}{3}", m_name, req.BranchStoryId, ack.Result,
+                ack.QuestInfo != null ? string.Format(", quest {0}, instance {1}", ack.QuestInfo.QuestId, ack.QuestInfo.InstanceId) : ""));
             Send(ack);
             if (ack.QuestInfo != null && ack.QuestInfo.CompletedWaitConfirm)
             {

@@ -182,6 +182,9 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_QuestCompleteConfirmReq:
                     OnQuestCompleteConfirmReq((QuestCompleteConfirmReq)package.Msg);
                     return;
+                case LibClientProtoProvider.MsgId_BranchStoryQuestListStartReq:
+                    OnBranchStoryQuestListStartReq((BranchStoryQuestListStartReq)package.Msg, now);
+                    return;
                 case LibClientProtoProvider.MsgId_ChapterQuestCutsceneEndReq:
                     OnChapterQuestCutsceneEndReq(now);
                     return;

@@ -37,6 +37,8 @@ namespace ProjectX.Tests.Quests
         private const int Roka = 22002;          // the Supply Run's items are handed in to him
         private const int GuideGroup = 28001;    // Station_Activity after chapter 1: steps 28001, 28002
         private const int GuideSavePoint = 28002;
+        private const int OldOutpost = 28001;    // branch story: its quest 28021
+        private const int LostConvoy = 28002;    // branch story shown from level 10
 
         private static readonly FieldInfo GameManagerInstance = typeof(GameManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
 
@@ -192,6 +194,26 @@ namespace ProjectX.Tests.Quests
             Assert.Equal(GuideGroup, kept);
             Assert.True(m_ctx.GetLBUserGuide().IsStepGroupAlreadyCompleted(GuideGroup));
             Assert.False(UserGuideUITask.IsAnyUserGuideStepCanStart(null, enterStation));
+        }
+
+        [Fact]
+        public void ABranchStoryOpensItsFirstQuestOnlyWhenItIsVisible()
+        {
+            var lbBranch = m_ctx.GetLBBranchStory();
+            int errCode;
+            Assert.False(m_ctx.GetLBQuest().IsQuestInWaitForAcceptList(28021));
+            Assert.Null(lbBranch.GetBranchStoryCurrentQuestId(OldOutpost, out errCode));
+
+            // Its Open button's net task: the story's first quest is taken.
+            var open = new BranchStoryStartReqNetTask(OldOutpost);
+            Run(open);
+            Assert.Equal(0, open.Result);
+            Assert.Equal(28021, lbBranch.GetBranchStoryCurrentQuestId(OldOutpost, out errCode));
+
+            // The Lost Convoy asks for level 10: the client refuses its Open.
+            ConfigDataBranchStoryQuestListInfo story;
+            Assert.False(lbBranch.CheckBranchStoryQuestListStartable(LostConvoy, out story, out errCode));
+            Assert.Equal((int)ErrorCodes.BranchQuestNotVisible, errCode);
         }
 
         // Chapter 1 as the story plays it: the orientation confirmed, its cutscene ended, the
