@@ -21,6 +21,11 @@ namespace GameServer
         /// </summary>
         private void InitCharacterProperties(PlayerCharacter character)
         {
+            character.InitCharacterProperties(GetProfession(character.Profession), m_constants.Get(ConfigableConstId.ConfigableConstId_PropertiesAutoAddPlayerLevel));
+        }
+
+        private ConfigDataCharProfessionInfo GetProfession(int professionId)
+        {
             if (m_professions == null)
             {
                 m_professions = new Dictionary<int, ConfigDataCharProfessionInfo>();
@@ -30,8 +35,69 @@ namespace GameServer
                 }
             }
             ConfigDataCharProfessionInfo profession;
-            m_professions.TryGetValue(character.Profession, out profession);
-            character.InitCharacterProperties(profession, m_constants.Get(ConfigableConstId.ConfigableConstId_PropertiesAutoAddPlayerLevel));
+            m_professions.TryGetValue(professionId, out profession);
+            return profession;
+        }
+
+        // ConfigDataCharLevelInfo by level, read from the data folder on first use.
+        private Dictionary<int, ConfigDataCharLevelInfo> m_levels;
+
+        /// <summary>
+        /// Experience the character gains, as the client's LogicBlockCharacterBase.OnAddExp adds
+        /// it when PlayerExpAddNtf tells it: level by level while it reaches the level's LevelUpExp
+        /// and a next level is in the config; a level gained gives the profession's points as
+        /// LogicBlockCharacterBasicPropertiesBase.OnLevelUp does (below the auto-add level its
+        /// AutoAddProperties, from it on LeveUpPropertiesFree4Add free points). Returns the
+        /// experience taken: 0 at the top level, where nothing is added.
+        /// </summary>
+        public uint AddExp(Account account, uint exp)
+        {
+            lock (m_lock)
+            {
+                var character = account.Character;
+                if (m_levels == null)
+                {
+                    m_levels = new Dictionary<int, ConfigDataCharLevelInfo>();
+                    foreach (var row in ConfigDataFiles.ReadRows<ConfigDataCharLevelInfo>(m_settings.FindDataRoot(), "ConfigDataCharLevelInfo.asset", line => { }))
+                    {
+                        m_levels[row.ID] = row;
+                    }
+                }
+                ConfigDataCharLevelInfo level;
+                if (character == null || exp == 0 || !m_levels.TryGetValue(character.Level, out level) || level.LevelUpExp == 0 || !m_levels.ContainsKey(character.Level + 1))
+                {
+                    return 0;
+                }
+                var profession = GetProfession(character.Profession);
+                var autoAddLevel = m_constants.Get(ConfigableConstId.ConfigableConstId_PropertiesAutoAddPlayerLevel);
+                long levelExp = character.ExpCurr + exp;
+                while (levelExp >= level.LevelUpExp)
+                {
+                    levelExp -= level.LevelUpExp;
+                    character.Level++;
+                    if (profession != null && character.Level < autoAddLevel)
+                    {
+                        foreach (var item in profession.AutoAddProperties)
+                        {
+                            var id = PlayerCharacter.BasicPropertiesId(item.ProtertyId);
+                            character.BasicProperties[id] = character.GetBasicPropertiesById(id) + item.Point;
+                        }
+                    }
+                    else if (profession != null)
+                    {
+                        character.FreeBasicProperties += profession.LeveUpPropertiesFree4Add;
+                    }
+                    if (!m_levels.TryGetValue(character.Level, out level) || level.LevelUpExp == 0 || !m_levels.ContainsKey(character.Level + 1))
+                    {
+                        levelExp = 0;
+                        break;
+                    }
+                }
+                character.ExpCurr = (uint)levelExp;
+                character.LevelMiscVersion++;
+                character.PropertiesBasicVersion++;
+                return exp;
+            }
         }
 
         /// <summary>

@@ -39,8 +39,10 @@ namespace GameServer
         /// A GM command as the panel sends it: the name, then key/value pairs. GMDISCONNECT drops
         /// this connection after the ack (the client then logs in again by its session);
         /// GMADDITEM gives an item of the item table to the item store and GMADDCURRENCY adds to a
-        /// currency (the station's money source). Any other command, or one whose values do not
-        /// name an item, a currency and a positive count, is refused with ArgumentError.
+        /// currency (the station's money source); GMADDEXP gives experience (the character's level
+        /// rises with it, AccountStore.AddExp) and tells the client (PlayerExpAddNtf). Any other
+        /// command, or one whose values do not name an item, a currency and a positive count, is
+        /// refused with ArgumentError.
         /// </summary>
         private void OnGMClientProtocolReq(GMClientProtocolReq req)
         {
@@ -59,6 +61,7 @@ namespace GameServer
             var character = m_store.GetCharacter(m_account);
             var items = new List<ProStoreItemUpdateInfo>();
             PlayerCurrencyInfoNtf currency = null;
+            uint expAdded = 0;
             long type, id, count;
             if (command == "GMDISCONNECT" && parts.Length == 1)
             {
@@ -79,12 +82,23 @@ namespace GameServer
                 currency = new PlayerCurrencyInfoNtf { UpdateInfo = new ProCurrencyUpdateInfo { ChangeValue = count, CurrencyNum = amount, CurrencyType = (int)type } };
                 ack.Result = (int)ErrorCodes.OK;
             }
+            else if (command == "GMADDEXP" && character != null && parts.Length == 3
+                && values.TryGetValue("EXP", out count) && count > 0 && count <= int.MaxValue)
+            {
+                expAdded = m_store.AddExp(m_account, (uint)count);
+                ack.Result = (int)ErrorCodes.OK;
+            }
             m_log(string.Format("{0}: GMClientProtocolReq \"{1}\" -> {2}", m_name, req.CmdParameterList, ack.Result));
             Send(ack);
             SendItemUpdates(items);
             if (currency != null)
             {
                 Send(currency);
+            }
+            if (expAdded > 0)
+            {
+                m_log(string.Format("{0}: experience +{1}, level {2}", m_name, expAdded, character.Level));
+                Send(new PlayerExpAddNtf { ExpAdd = expAdded, IgnoreDailyExpLimit = true });
             }
             if (command == "GMDISCONNECT" && ack.Result == (int)ErrorCodes.OK)
             {

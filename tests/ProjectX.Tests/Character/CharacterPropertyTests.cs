@@ -66,20 +66,7 @@ namespace ProjectX.Tests.Character
         [Fact]
         public void FreePointsAreSpentOnTwoPropertiesAndMoreThanAreFreeOrAClearWithoutItsItemIsRefused()
         {
-            int? authResult = null;
-            m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
-            Assert.True(m_ctx.StartGameAuthLogin("127.0.0.1", m_server.TcpPort, PlayerContextBase.CreateFakeAuthToken("pilot", "pw"), "en", 0, 0));
-            Tick(() => authResult != null);
-            int? sessionResult = null;
-            m_ctx.EventOnLoginBySessionTokenAck += result => sessionResult = result;
-            Assert.True(m_ctx.StartGameSessionLogin());
-            Tick(() => sessionResult != null);
-            Run(new PlayerInfoInitReqNetTask(true));
-            var create = new CreateCharactorReqNetTask("Ada Vance", GrandFaction.GrandFaction_ECD, ProfessionType.ProfessionType_Engineer, 1, GenderType.GenderType_Female);
-            Run(create);
-            Assert.Equal(0, create.CreateCharactorResult);
-            m_ctx.InitDataSections();
-            Run(new PlayerInfoInitReqNetTask(false));
+            LogInANewCharacter();
 
             // The profession's start values and, at level 1 (the auto-add level of the config),
             // LeveUpPropertiesFree4Add free points.
@@ -111,6 +98,53 @@ namespace ProjectX.Tests.Character
             m_ctx.InitDataSections();
             Run(new PlayerInfoInitReqNetTask(false));
             Assert.Equal(7f, m_ctx.GetLBCharacterBasicProperties().GetBasicPropertiesByCategory(PropertyCategory.PropertyCategory_Attack));
+        }
+
+        /// <summary>
+        /// CommanderLevelUpTipsUITask's source: the GM panel's experience (GMADDEXP) raises the
+        /// level on the server and, through PlayerExpAddNtf, on the client (the level-up balance
+        /// event BGWatchingUITask turns into the tips), with each level's free points; at the top
+        /// level of the config the rest is dropped.
+        /// </summary>
+        [Fact]
+        public void ExperienceRaisesTheLevelOnBothSidesWithItsFreePointsUpToTheTopLevel()
+        {
+            LogInANewCharacter();
+            var character = m_ctx.GetLBCharacter();
+            var balances = new List<string>();
+            character.EventOnLevelUpBalance += (pre, curr) => balances.Add(pre + "->" + curr);
+            Assert.True(m_ctx.SendGMReq("GMADDEXP Exp 1500"));
+            Tick(() => balances.Count == 1);
+            Assert.Equal("1->2", balances[0]);
+            Assert.Equal(500u, character.GetCurrLevelExp());
+            Assert.Equal(6, m_ctx.GetLBCharacterBasicProperties().GetFreeBasicProperties());
+            // Level 3 has no level after it: the rest of 5000 is dropped.
+            Assert.True(m_ctx.SendGMReq("GMADDEXP Exp 5000"));
+            Tick(() => balances.Count == 2);
+            Assert.Equal("2->3", balances[1]);
+            m_ctx.InitDataSections();
+            Run(new PlayerInfoInitReqNetTask(false));
+            Assert.Equal(3, m_ctx.GetLBCharacter().GetLevel());
+            Assert.Equal(0u, m_ctx.GetLBCharacter().GetCurrLevelExp());
+            Assert.Equal(9, m_ctx.GetLBCharacterBasicProperties().GetFreeBasicProperties());
+        }
+
+        private void LogInANewCharacter()
+        {
+            int? authResult = null;
+            m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
+            Assert.True(m_ctx.StartGameAuthLogin("127.0.0.1", m_server.TcpPort, PlayerContextBase.CreateFakeAuthToken("pilot", "pw"), "en", 0, 0));
+            Tick(() => authResult != null);
+            int? sessionResult = null;
+            m_ctx.EventOnLoginBySessionTokenAck += result => sessionResult = result;
+            Assert.True(m_ctx.StartGameSessionLogin());
+            Tick(() => sessionResult != null);
+            Run(new PlayerInfoInitReqNetTask(true));
+            var create = new CreateCharactorReqNetTask("Ada Vance", GrandFaction.GrandFaction_ECD, ProfessionType.ProfessionType_Engineer, 1, GenderType.GenderType_Female);
+            Run(create);
+            Assert.Equal(0, create.CreateCharactorResult);
+            m_ctx.InitDataSections();
+            Run(new PlayerInfoInitReqNetTask(false));
         }
 
         private void Run(NetWorkTransactionTask task)

@@ -22,6 +22,25 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public CommanderLevelUpTipsUITask(string name) : base(typeof(CommanderLevelUpTipsUITask).Name)
         {
+            m_layerDescArray = new LayerDesc[]
+            {
+                new LayerDesc
+                {
+                    m_layerName = "CommanderLevelUpTipsUILayer",
+                    m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/Commander_ABS/CommanderLevelUpTipsUIPrefab.prefab",
+                    m_isUILayer = true,
+                },
+            };
+            m_uiCtrlDescArray = new UIControllerDesc[]
+            {
+                new UIControllerDesc
+                {
+                    m_attachLayerName = "CommanderLevelUpTipsUILayer",
+                    m_attachPath = "./",
+                    m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.CommanderLevelUpTipsUIController"),
+                    m_ctrlName = "CommanderLevelUpTipsUIController",
+                },
+            };
         }
 
         public static void ShowCommanderLevelUpTips(int preLevel, int currLevel)
