@@ -101,6 +101,83 @@ namespace GameServer
         }
 
         /// <summary>
+        /// Learns a level of a passive skill by the client's rules (LogicBlockCharacterSkillBase.
+        /// CheckLearnSkill, in its order: the skill -165, the level -166, the player's level -167,
+        /// the bind money -194, a level held already -164, the skills it depends on -169, the
+        /// techs -196 (the stand-in keeps none), the base property -170), then pays its bind money
+        /// as the client's LearnSkill does. Returns 0 or the error code, nothing changed.
+        /// </summary>
+        public int LearnSkill(Account account, int skillId, int level)
+        {
+            lock (m_lock)
+            {
+                var character = account.Character;
+                if (m_skills == null)
+                {
+                    m_skills = new Dictionary<int, ConfigDataPassiveSkillInfo>();
+                    m_skillLevels = new Dictionary<int, ConfigDataPassiveSkillLevelInfo>();
+                    foreach (var row in ConfigDataFiles.ReadRows<ConfigDataPassiveSkillInfo>(m_settings.FindDataRoot(), "ConfigDataPassiveSkillInfo.asset", line => { }))
+                    {
+                        m_skills[row.ID] = row;
+                    }
+                    foreach (var row in ConfigDataFiles.ReadRows<ConfigDataPassiveSkillLevelInfo>(m_settings.FindDataRoot(), "ConfigDataPassiveSkillLevelInfo.asset", line => { }))
+                    {
+                        m_skillLevels[row.ID] = row;
+                    }
+                }
+                ConfigDataPassiveSkillInfo skill;
+                ConfigDataPassiveSkillLevelInfo levelInfo = null;
+                int held;
+                if (character == null || !m_skills.TryGetValue(skillId, out skill))
+                {
+                    return -165;
+                }
+                if (level <= 0 || level > skill.LevelInfoIdList.Count || !m_skillLevels.TryGetValue(skill.LevelInfoIdList[level - 1], out levelInfo))
+                {
+                    return -166;
+                }
+                if (levelInfo.PlayerLevelRequire > character.Level)
+                {
+                    return -167;
+                }
+                var licence = (skill.Flag & (int)SkillFlag.IsDrivingLicense) != 0;
+                if (!licence && levelInfo.BindMoneyCost > 0 && (ulong)levelInfo.BindMoneyCost > character.BindMoney)
+                {
+                    return -194;
+                }
+                if (character.PassiveSkills.TryGetValue(skillId, out held) && held >= level)
+                {
+                    return -164;
+                }
+                foreach (var depend in levelInfo.DependPassiveSkillList)
+                {
+                    if (!character.PassiveSkills.TryGetValue(depend.Id, out held) || held < depend.Level)
+                    {
+                        return -169;
+                    }
+                }
+                if (levelInfo.DependTechList.Count > 0)
+                {
+                    return -196;
+                }
+                if (character.GetBasicPropertiesById(PlayerCharacter.BasicPropertiesId(levelInfo.DependPropertiesBasicId)) < levelInfo.DependPropertiesBasicValue)
+                {
+                    return -170;
+                }
+                character.PassiveSkills[skillId] = level;
+                character.SkillVersion++;
+                if (levelInfo.BindMoneyCost != 0)
+                {
+                    character.ChangeCurrency(CurrencyType.CurrencyType_BindMoney, -levelInfo.BindMoneyCost);
+                }
+                return 0;
+            }
+        }
+
+        private Dictionary<int, ConfigDataPassiveSkillInfo> m_skills;
+        private Dictionary<int, ConfigDataPassiveSkillLevelInfo> m_skillLevels;
+
+        /// <summary>
         /// Spends the character's free points on its base properties as CharBasicPropertiesAddReq
         /// asks, by the client's own rules (LogicBlockCharacterBasicPropertiesBase): 0, or its error
         /// code and nothing spent.

@@ -60,6 +60,19 @@ namespace GameServer
             Send(ack);
         }
 
+        /// <summary>
+        /// CharSkillLearnReq -> CharSkillLearnAck: the skill's level learnt and its bind money
+        /// paid (AccountStore.LearnSkill), or the client's error code and nothing changed.
+        /// </summary>
+        private void OnCharSkillLearnReq(CharSkillLearnReq req)
+        {
+            var ack = new CharSkillLearnAck { Result = m_store.LearnSkill(m_account, req.SkillId, req.Level), SkillId = req.SkillId, Level = req.Level };
+            var character = m_store.GetCharacter(m_account);
+            m_log(string.Format("{0}: CharSkillLearnReq skill {1} level {2} -> {3}, bind money {4}",
+                m_name, req.SkillId, req.Level, ack.Result, character != null ? character.BindMoney : 0));
+            Send(ack);
+        }
+
         private void OnCharBasicPropertiesClearReq()
         {
             var ack = new CharBasicPropertiesClearAck { Result = m_store.ClearBasicProperties(m_account) };

@@ -164,6 +164,9 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_CharBasicPropertiesClearReq:
                     OnCharBasicPropertiesClearReq();
                     return;
+                case LibClientProtoProvider.MsgId_CharSkillLearnReq:
+                    OnCharSkillLearnReq((CharSkillLearnReq)package.Msg);
+                    return;
                 case LibClientProtoProvider.MsgId_FunctionOpenAnimationEndReq:
                     OnFunctionOpenAnimationEndReq((FunctionOpenAnimationEndReq)package.Msg);
                     return;
@@ -332,6 +335,7 @@ namespace GameServer
             SendIfStale(req.DSQuestVersion, character.QuestVersion, character.BuildQuestInfoNtf);
             SendStationScreenDataSections(req, character);
             SendIfStale(req.DSChipSlotVersion, character.ChipSlotVersion, character.BuildChipNtf);
+            SendIfStale(req.DSSkillVersion, character.SkillVersion, character.BuildSkillNtf);
             SendSocialDataSections(req, character);
             if (character.DSItemStoreVersionCount > 0)
             {

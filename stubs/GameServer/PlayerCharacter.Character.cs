@@ -15,6 +15,10 @@ namespace GameServer
         // The four base properties, by the PropertiesId the client's logic block reads.
         public readonly Dictionary<PropertiesId, float> BasicProperties = new Dictionary<PropertiesId, float>();
 
+        // The passive skills learnt (skill id -> level) and their section's version.
+        public readonly Dictionary<int, int> PassiveSkills = new Dictionary<int, int>();
+        public int SkillVersion = NewFirstVersion();
+
         public int ChipSlotVersion = NewFirstVersion();
         public int CurrChipSchemeIndex;
         public readonly List<ProCharChipSchemeInfo> ChipSchemes = new List<ProCharChipSchemeInfo>();
@@ -70,6 +74,16 @@ namespace GameServer
                 default:
                     return PropertiesId.PropertiesId_CharactorDrive_Base;
             }
+        }
+
+        public DSPlayerSkillNtf BuildSkillNtf()
+        {
+            var ntf = new DSPlayerSkillNtf { Version = SkillVersion };
+            foreach (var skill in PassiveSkills)
+            {
+                ntf.PassiveSkillList.Add(new ProIdLevelInfo { Id = skill.Key, Level = skill.Value });
+            }
+            return ntf;
         }
 
         public DSPlayerChipNtf BuildChipNtf()

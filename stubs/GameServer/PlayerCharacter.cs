@@ -147,6 +147,7 @@ namespace GameServer
                 DSQuestVersion = QuestVersion,
                 DSUserGuideVersion = UserGuideVersion,
                 DSChipSlotVersion = ChipSlotVersion,
+                DSSkillVersion = SkillVersion,
                 DSItemStoreVersionList = DSItemStoreVersionCount > 0 ? new List<int> { ItemStoreVersion } : new List<int>(),
                 DSMotherShipHangarVersionList = Ships.ConvertAll(ship => ship.Version),
             };

@@ -22,7 +22,7 @@ namespace ProjectX.Tests.Character
     /// its net task and the player context against the stand-in server: a new character holds the
     /// free points of its level, more than are free is refused with the client's code and nothing
     /// is spent, points within them move into the properties on both sides, and a clear without
-    /// its item is refused.
+    /// its item is refused; then the character's level up and skills the same way.
     /// </summary>
     [Collection("GameManager")]
     public class CharacterPropertyTests : IDisposable
@@ -127,6 +127,34 @@ namespace ProjectX.Tests.Character
             Assert.Equal(3, m_ctx.GetLBCharacter().GetLevel());
             Assert.Equal(0u, m_ctx.GetLBCharacter().GetCurrLevelExp());
             Assert.Equal(9, m_ctx.GetLBCharacterBasicProperties().GetFreeBasicProperties());
+        }
+
+        /// <summary>
+        /// CharacterSkillDetailInfoUITask's learn: CharSkillLearnReq by the client's rules on the
+        /// server (a skill whose required skill is not learnt -169, a level whose bind money the
+        /// character lacks -194) and, once taken, on the client's skill block; the server keeps
+        /// the levels for the next init.
+        /// </summary>
+        [Fact]
+        public void SkillsAreLearntWhenTheirRequiredSkillAndBindMoneyAreThere()
+        {
+            LogInANewCharacter();
+            var rapidFire = new CharSkillLearnReqNetTask(26002, 1);
+            Run(rapidFire);
+            Assert.Equal(-169, rapidFire.m_result);
+            var gunnery = new CharSkillLearnReqNetTask(26001, 1);
+            Run(gunnery);
+            Assert.Equal(0, gunnery.m_result);
+            Assert.Equal(1, m_ctx.GetLBCharacterSkill().GetPassiveSkill(26001).GetLevel());
+            var gunnery2 = new CharSkillLearnReqNetTask(26001, 2);
+            Run(gunnery2);
+            Assert.Equal(-194, gunnery2.m_result);
+            rapidFire = new CharSkillLearnReqNetTask(26002, 1);
+            Run(rapidFire);
+            Assert.Equal(0, rapidFire.m_result);
+            m_ctx.InitDataSections();
+            Run(new PlayerInfoInitReqNetTask(false));
+            Assert.Equal(2, m_ctx.GetLBCharacterSkill().GetPassiveSkillList().Count);
         }
 
         private void LogInANewCharacter()
