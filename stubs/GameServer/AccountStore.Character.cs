@@ -174,6 +174,54 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// Unlocks the first locked chip scheme by the client's rule (LogicBlockCharacterChipBase.
+        /// CheckChipUnLock): the second scheme costs ConfigableConst 195 trade money, a later one
+        /// 196; without it -198, none left to unlock int.MinValue. The money is paid, as the
+        /// client's ChipSchemeUnlock pays the ack's NeedTradeMoney.
+        /// </summary>
+        public int UnlockChipScheme(Account account, out int needTradeMoney)
+        {
+            lock (m_lock)
+            {
+                needTradeMoney = 0;
+                var character = account.Character;
+                var scheme = character != null ? character.ChipSchemes.Find(s => !s.UnLock) : null;
+                if (scheme == null)
+                {
+                    return int.MinValue;
+                }
+                needTradeMoney = m_constants.Get(scheme.Index != 1 ? ConfigableConstId.ConfigableConstId_ChipSchemeUnlockTradeMoneyCost3 : ConfigableConstId.ConfigableConstId_ChipSchemeUnlockTradeMoneyCost2);
+                if (character.TradeMoney < (ulong)needTradeMoney)
+                {
+                    return -198;
+                }
+                character.ChangeCurrency(CurrencyType.CurrencyType_TradeMoney, -needTradeMoney);
+                scheme.UnLock = true;
+                character.ChipSlotVersion++;
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// Makes an unlocked scheme other than the current one current (the client's
+        /// CheckSchemeSwitch); otherwise int.MinValue, as the client's check answers.
+        /// </summary>
+        public int SwitchChipScheme(Account account, int index)
+        {
+            lock (m_lock)
+            {
+                var character = account.Character;
+                if (character == null || index < 0 || index >= character.ChipSchemes.Count || index == character.CurrChipSchemeIndex || !character.ChipSchemes[index].UnLock)
+                {
+                    return int.MinValue;
+                }
+                character.CurrChipSchemeIndex = index;
+                character.ChipSlotVersion++;
+                return 0;
+            }
+        }
+
         private Dictionary<int, ConfigDataPassiveSkillInfo> m_skills;
         private Dictionary<int, ConfigDataPassiveSkillLevelInfo> m_skillLevels;
 

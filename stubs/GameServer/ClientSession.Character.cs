@@ -73,6 +73,32 @@ namespace GameServer
             Send(ack);
         }
 
+        /// <summary>
+        /// CharChipSchemeUnlockReq -> CharChipSchemeUnlockAck: the first locked chip scheme
+        /// unlocked for its trade money (AccountStore.UnlockChipScheme), or the client's code.
+        /// </summary>
+        private void OnCharChipSchemeUnlockReq()
+        {
+            int needTradeMoney;
+            var ack = new CharChipSchemeUnlockAck { Result = m_store.UnlockChipScheme(m_account, out needTradeMoney) };
+            ack.NeedTradeMoney = needTradeMoney;
+            var character = m_store.GetCharacter(m_account);
+            m_log(string.Format("{0}: CharChipSchemeUnlockReq -> {1}, trade money {2} paid, {3} left",
+                m_name, ack.Result, needTradeMoney, character != null ? character.TradeMoney : 0));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// CharChipSchemeSwithReq -> CharChipSchemeSwithAck: an unlocked scheme other than the
+        /// current one becomes current (AccountStore.SwitchChipScheme), or the client's code.
+        /// </summary>
+        private void OnCharChipSchemeSwithReq(CharChipSchemeSwithReq req)
+        {
+            var ack = new CharChipSchemeSwithAck { Result = m_store.SwitchChipScheme(m_account, req.SchemeIndex), SchemeIndex = req.SchemeIndex };
+            m_log(string.Format("{0}: CharChipSchemeSwithReq scheme {1} -> {2}", m_name, req.SchemeIndex, ack.Result));
+            Send(ack);
+        }
+
         private void OnCharBasicPropertiesClearReq()
         {
             var ack = new CharBasicPropertiesClearAck { Result = m_store.ClearBasicProperties(m_account) };

@@ -167,6 +167,12 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_CharSkillLearnReq:
                     OnCharSkillLearnReq((CharSkillLearnReq)package.Msg);
                     return;
+                case LibClientProtoProvider.MsgId_CharChipSchemeUnlockReq:
+                    OnCharChipSchemeUnlockReq();
+                    return;
+                case LibClientProtoProvider.MsgId_CharChipSchemeSwithReq:
+                    OnCharChipSchemeSwithReq((CharChipSchemeSwithReq)package.Msg);
+                    return;
                 case LibClientProtoProvider.MsgId_FunctionOpenAnimationEndReq:
                     OnFunctionOpenAnimationEndReq((FunctionOpenAnimationEndReq)package.Msg);
                     return;

@@ -22,7 +22,7 @@ namespace ProjectX.Tests.Character
     /// its net task and the player context against the stand-in server: a new character holds the
     /// free points of its level, more than are free is refused with the client's code and nothing
     /// is spent, points within them move into the properties on both sides, and a clear without
-    /// its item is refused; then the character's level up and skills the same way.
+    /// its item is refused; then the character's level up, skills and chip schemes the same way.
     /// </summary>
     [Collection("GameManager")]
     public class CharacterPropertyTests : IDisposable
@@ -155,6 +155,33 @@ namespace ProjectX.Tests.Character
             m_ctx.InitDataSections();
             Run(new PlayerInfoInitReqNetTask(false));
             Assert.Equal(2, m_ctx.GetLBCharacterSkill().GetPassiveSkillList().Count);
+        }
+
+        /// <summary>
+        /// The character window's chip schemes (CharacterChipSwitchOrUnlockSchemeConfirmUITask's
+        /// confirms): an unlock without its trade money is refused (-198), with it the money is
+        /// paid on both sides; a locked scheme is not switched to, an unlocked one is.
+        /// </summary>
+        [Fact]
+        public void AChipSchemeIsUnlockedForItsTradeMoneyAndThenSwitchedTo()
+        {
+            LogInANewCharacter();
+            var unlock = new CharChipSchemeUnlockReqNetTask();
+            Run(unlock);
+            Assert.Equal(-198, unlock.m_result);
+            Assert.True(m_ctx.SendGMReq("GMADDCURRENCY CurrencyType 2 Count 1000"));
+            Tick(() => m_ctx.GetLBCharacter().GetTradeMoney() == 1000);
+            unlock = new CharChipSchemeUnlockReqNetTask();
+            Run(unlock);
+            Assert.Equal(0, unlock.m_result);
+            Assert.Equal(500ul, m_ctx.GetLBCharacter().GetTradeMoney());
+            var toLocked = new CharChipSchemeSwithReqNetTask(2);
+            Run(toLocked);
+            Assert.NotEqual(0, toLocked.m_result);
+            var toUnlocked = new CharChipSchemeSwithReqNetTask(1);
+            Run(toUnlocked);
+            Assert.Equal(0, toUnlocked.m_result);
+            Assert.Equal(1, ((EllaLio.ProjectX.Common.Client.LogicBlockCharacterChipClient)m_ctx.GetLBCharacterChip()).GetCurrSchemeIndex());
         }
 
         private void LogInANewCharacter()
