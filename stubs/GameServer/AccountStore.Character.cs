@@ -222,6 +222,112 @@ namespace GameServer
             }
         }
 
+        // The chips of ConfigDataCharChipInfo by id, read from the data folder on first use.
+        private Dictionary<int, ConfigDataCharChipInfo> m_chips;
+
+        public bool IsChip(int configId)
+        {
+            lock (m_lock)
+            {
+                if (m_chips == null)
+                {
+                    m_chips = new Dictionary<int, ConfigDataCharChipInfo>();
+                    foreach (var row in ConfigDataFiles.ReadRows<ConfigDataCharChipInfo>(m_settings.FindDataRoot(), "ConfigDataCharChipInfo.asset", line => { }))
+                    {
+                        m_chips[row.ID] = row;
+                    }
+                }
+                return m_chips.ContainsKey(configId);
+            }
+        }
+
+        /// <summary>
+        /// Puts the chip of an item store slot into a chip slot of the current scheme by the
+        /// client's rule (LogicBlockCharacterChipBase.CheckChipSet: the slot -172, its row -175,
+        /// its level -176, the store slot -173, a chip in it -174): one chip leaves the store and a
+        /// chip the slot held goes back into it (returned gets its update).
+        /// </summary>
+        public int SetChip(Account account, int slotIndex, int itemStoreIndex, List<ProStoreItemUpdateInfo> returned, out ProCharChipSlotInfo slot)
+        {
+            lock (m_lock)
+            {
+                slot = null;
+                var character = account.Character;
+                if (character == null || slotIndex < 0 || slotIndex >= PlayerCharacter.ChipSlotCount)
+                {
+                    return -172;
+                }
+                LoadChipSlots();
+                ConfigDataCharChipSlotInfo slotConf;
+                if (!m_chipSlots.TryGetValue(slotIndex + 1, out slotConf))
+                {
+                    return -175;
+                }
+                if (slotConf.DependLevel > character.Level)
+                {
+                    return -176;
+                }
+                var item = character.StoreItems.Find(i => i.Index == itemStoreIndex);
+                if (item == null)
+                {
+                    return -173;
+                }
+                if (item.ItemType != (int)StoreItemType.StoreItemType_Chip || item.Count <= 0 || item.Flag != 0 || !IsChip(item.ConfigId))
+                {
+                    return -174;
+                }
+                slot = character.ChipSchemes[character.CurrChipSchemeIndex].ChipSlotList[slotIndex];
+                if (slot.ChipId != 0)
+                {
+                    returned.AddRange(character.ChangeItemCount(StoreItemType.StoreItemType_Chip, slot.ChipId, 1));
+                }
+                item.Count--;
+                item.Version++;
+                character.ItemStoreVersion++;
+                slot.ChipId = item.ConfigId;
+                slot.RandomBuf = 0;
+                character.ChipSlotVersion++;
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// Takes the chip of a chip slot of the current scheme back into the item store (the
+        /// client's CheckChipUnSet: an empty or unknown slot -172).
+        /// </summary>
+        public int UnSetChip(Account account, int slotIndex, List<ProStoreItemUpdateInfo> returned)
+        {
+            lock (m_lock)
+            {
+                var character = account.Character;
+                if (character == null || slotIndex < 0 || slotIndex >= PlayerCharacter.ChipSlotCount
+                    || character.ChipSchemes[character.CurrChipSchemeIndex].ChipSlotList[slotIndex].ChipId == 0)
+                {
+                    return -172;
+                }
+                var slot = character.ChipSchemes[character.CurrChipSchemeIndex].ChipSlotList[slotIndex];
+                returned.AddRange(character.ChangeItemCount(StoreItemType.StoreItemType_Chip, slot.ChipId, 1));
+                slot.ChipId = 0;
+                slot.RandomBuf = 0;
+                character.ChipSlotVersion++;
+                return 0;
+            }
+        }
+
+        private Dictionary<int, ConfigDataCharChipSlotInfo> m_chipSlots;
+
+        private void LoadChipSlots()
+        {
+            if (m_chipSlots == null)
+            {
+                m_chipSlots = new Dictionary<int, ConfigDataCharChipSlotInfo>();
+                foreach (var row in ConfigDataFiles.ReadRows<ConfigDataCharChipSlotInfo>(m_settings.FindDataRoot(), "ConfigDataCharChipSlotInfo.asset", line => { }))
+                {
+                    m_chipSlots[row.ID] = row;
+                }
+            }
+        }
+
         private Dictionary<int, ConfigDataPassiveSkillInfo> m_skills;
         private Dictionary<int, ConfigDataPassiveSkillLevelInfo> m_skillLevels;
 

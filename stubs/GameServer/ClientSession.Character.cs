@@ -1,4 +1,5 @@
 // Stand-in for the game server: the character screens' requests on one client connection.
+using System.Collections.Generic;
 using EllaLio.ProjectX.Protocol;
 
 namespace GameServer
@@ -97,6 +98,36 @@ namespace GameServer
             var ack = new CharChipSchemeSwithAck { Result = m_store.SwitchChipScheme(m_account, req.SchemeIndex), SchemeIndex = req.SchemeIndex };
             m_log(string.Format("{0}: CharChipSchemeSwithReq scheme {1} -> {2}", m_name, req.SchemeIndex, ack.Result));
             Send(ack);
+        }
+
+        /// <summary>
+        /// CharChipSetReq -> CharChipSetAck: the chip of an item store slot goes into the chip slot
+        /// (AccountStore.SetChip); a chip it replaces goes back to the store, which the client
+        /// learns from StoreItemUpdateNtf (it takes the set chip out of its store itself).
+        /// </summary>
+        private void OnCharChipSetReq(CharChipSetReq req)
+        {
+            var returned = new List<ProStoreItemUpdateInfo>();
+            ProCharChipSlotInfo slot;
+            var ack = new CharChipSetAck { Result = m_store.SetChip(m_account, req.SlotIndex, req.ItemStoreIndex, returned, out slot), SlotIndex = req.SlotIndex, ItemStoreIndex = req.ItemStoreIndex };
+            ack.ChipSlotInfo = slot;
+            m_log(string.Format("{0}: CharChipSetReq store slot {1} into chip slot {2} -> {3}, chip {4}",
+                m_name, req.ItemStoreIndex, req.SlotIndex, ack.Result, slot != null ? slot.ChipId : 0));
+            Send(ack);
+            SendItemUpdates(returned);
+        }
+
+        /// <summary>
+        /// CharChipUnSetReq -> CharChipUnSetAck: the slot's chip back into the item store
+        /// (StoreItemUpdateNtf), or the client's code.
+        /// </summary>
+        private void OnCharChipUnSetReq(CharChipUnSetReq req)
+        {
+            var returned = new List<ProStoreItemUpdateInfo>();
+            var ack = new CharChipUnSetAck { Result = m_store.UnSetChip(m_account, req.SlotIndex, returned), SlotIndex = req.SlotIndex };
+            m_log(string.Format("{0}: CharChipUnSetReq chip slot {1} -> {2}", m_name, req.SlotIndex, ack.Result));
+            Send(ack);
+            SendItemUpdates(returned);
         }
 
         private void OnCharBasicPropertiesClearReq()

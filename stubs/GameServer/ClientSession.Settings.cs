@@ -38,7 +38,7 @@ namespace GameServer
         /// <summary>
         /// A GM command as the panel sends it: the name, then key/value pairs. GMDISCONNECT drops
         /// this connection after the ack (the client then logs in again by its session);
-        /// GMADDITEM gives an item of the item table to the item store and GMADDCURRENCY adds to a
+        /// GMADDITEM gives an item of the item table (or a chip) to the item store and GMADDCURRENCY adds to a
         /// currency (the station's money source); GMADDEXP gives experience (the character's level
         /// rises with it, AccountStore.AddExp) and tells the client (PlayerExpAddNtf). Any other
         /// command, or one whose values do not name an item, a currency and a positive count, is
@@ -69,9 +69,10 @@ namespace GameServer
             }
             else if (command == "GMADDITEM" && character != null && parts.Length == 7
                 && values.TryGetValue("ITEMTYPE", out type) && values.TryGetValue("CONFIGID", out id) && values.TryGetValue("COUNT", out count)
-                && type == (long)StoreItemType.StoreItemType_Normal && NormalItemIds.Contains(id) && count > 0 && count <= int.MaxValue)
+                && (type == (long)StoreItemType.StoreItemType_Normal && NormalItemIds.Contains(id) || type == (long)StoreItemType.StoreItemType_Chip && m_store.IsChip((int)id))
+                && count > 0 && count <= int.MaxValue)
             {
-                items.AddRange(character.ChangeItemCount(StoreItemType.StoreItemType_Normal, (int)id, (int)count));
+                items.AddRange(character.ChangeItemCount((StoreItemType)type, (int)id, (int)count));
                 ack.Result = (int)ErrorCodes.OK;
             }
             else if (command == "GMADDCURRENCY" && character != null && parts.Length == 5

@@ -167,6 +167,12 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_CharSkillLearnReq:
                     OnCharSkillLearnReq((CharSkillLearnReq)package.Msg);
                     return;
+                case LibClientProtoProvider.MsgId_CharChipSetReq:
+                    OnCharChipSetReq((CharChipSetReq)package.Msg);
+                    return;
+                case LibClientProtoProvider.MsgId_CharChipUnSetReq:
+                    OnCharChipUnSetReq((CharChipUnSetReq)package.Msg);
+                    return;
                 case LibClientProtoProvider.MsgId_CharChipSchemeUnlockReq:
                     OnCharChipSchemeUnlockReq();
                     return;
