@@ -22,7 +22,7 @@ namespace ProjectX.Tests.Character
     /// its net task and the player context against the stand-in server: a new character holds the
     /// free points of its level, more than are free is refused with the client's code and nothing
     /// is spent, points within them move into the properties on both sides, and a clear without
-    /// its item is refused; then the character's level up, skills and chip schemes the same way.
+    /// its item is refused; then the character's level up, skills, chip schemes and chips the same way.
     /// </summary>
     [Collection("GameManager")]
     public class CharacterPropertyTests : IDisposable
@@ -182,6 +182,34 @@ namespace ProjectX.Tests.Character
             Run(toUnlocked);
             Assert.Equal(0, toUnlocked.m_result);
             Assert.Equal(1, ((EllaLio.ProjectX.Common.Client.LogicBlockCharacterChipClient)m_ctx.GetLBCharacterChip()).GetCurrSchemeIndex());
+        }
+
+        /// <summary>
+        /// CharacterChipSetUITask's equip and the slot panel's discharge: a chip from the item
+        /// store goes into a slot of the character's level (a slot of a higher level is refused,
+        /// -176) and leaves the store; taken out, it is back in the store.
+        /// </summary>
+        [Fact]
+        public void AChipGoesFromTheStoreIntoAnOpenSlotAndBack()
+        {
+            LogInANewCharacter();
+            var store = m_ctx.GetLBItemStore();
+            Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 6 ConfigId 26001 Count 1"));
+            Tick(() => store.GetItemByIndex(0) != null && store.GetItemByIndex(0).GetItemCount() == 1);
+            var locked = new CharChipSetReqNetTask(0, 4);
+            Run(locked);
+            Assert.Equal(-176, locked.m_result);
+            var set = new CharChipSetReqNetTask(0, 0);
+            Run(set);
+            Assert.Equal(0, set.m_result);
+            var chips = m_ctx.GetLBCharacterChip();
+            Assert.Equal(26001, chips.GetSlotByIndex(0).GetChip().GetChipId());
+            Assert.True(store.GetItemByIndex(0) == null || store.GetItemByIndex(0).GetItemCount() == 0);
+            var unset = new CharChipUnSetReqNetTask(0);
+            Run(unset);
+            Assert.Equal(0, unset.m_result);
+            Assert.Null(chips.GetSlotByIndex(0).GetChip());
+            Tick(() => store.GetItemByIndex(0) != null && store.GetItemByIndex(0).GetItemCount() == 1);
         }
 
         private void LogInANewCharacter()
