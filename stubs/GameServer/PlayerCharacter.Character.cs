@@ -1,4 +1,4 @@
-// Stand-in for the game server: the character screen's state of one character (base properties, free points, chip schemes).
+// Stand-in for the game server: the character screen's state of one character (base properties, free points, passive skills, chip schemes).
 using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
