@@ -1,4 +1,5 @@
 // Stand-in for the game server: the character screens' requests on one client connection.
+using System.Collections.Generic;
 using EllaLio.ProjectX.Protocol;
 
 namespace GameServer
@@ -58,6 +59,75 @@ namespace GameServer
                 m_name, string.Join(",", req.PropertiesIdList), string.Join(",", req.CountList), ack.Result,
                 character != null ? character.FreeBasicProperties : 0));
             Send(ack);
+        }
+
+        /// <summary>
+        /// CharSkillLearnReq -> CharSkillLearnAck: the skill's level learnt and its bind money
+        /// paid (AccountStore.LearnSkill), or the client's error code and nothing changed.
+        /// </summary>
+        private void OnCharSkillLearnReq(CharSkillLearnReq req)
+        {
+            var ack = new CharSkillLearnAck { Result = m_store.LearnSkill(m_account, req.SkillId, req.Level), SkillId = req.SkillId, Level = req.Level };
+            var character = m_store.GetCharacter(m_account);
+            m_log(string.Format("{0}: CharSkillLearnReq skill {1} level {2} -> {3}, bind money {4}",
+                m_name, req.SkillId, req.Level, ack.Result, character != null ? character.BindMoney : 0));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// CharChipSchemeUnlockReq -> CharChipSchemeUnlockAck: the first locked chip scheme
+        /// unlocked for its trade money (AccountStore.UnlockChipScheme), or the client's code.
+        /// </summary>
+        private void OnCharChipSchemeUnlockReq()
+        {
+            int needTradeMoney;
+            var ack = new CharChipSchemeUnlockAck { Result = m_store.UnlockChipScheme(m_account, out needTradeMoney) };
+            ack.NeedTradeMoney = needTradeMoney;
+            var character = m_store.GetCharacter(m_account);
+            m_log(string.Format("{0}: CharChipSchemeUnlockReq -> {1}, trade money {2} paid, {3} left",
+                m_name, ack.Result, needTradeMoney, character != null ? character.TradeMoney : 0));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// CharChipSchemeSwithReq -> CharChipSchemeSwithAck: an unlocked scheme other than the
+        /// current one becomes current (AccountStore.SwitchChipScheme), or the client's code.
+        /// </summary>
+        private void OnCharChipSchemeSwithReq(CharChipSchemeSwithReq req)
+        {
+            var ack = new CharChipSchemeSwithAck { Result = m_store.SwitchChipScheme(m_account, req.SchemeIndex), SchemeIndex = req.SchemeIndex };
+            m_log(string.Format("{0}: CharChipSchemeSwithReq scheme {1} -> {2}", m_name, req.SchemeIndex, ack.Result));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// CharChipSetReq -> CharChipSetAck: the chip of an item store slot goes into the chip slot
+        /// (AccountStore.SetChip); a chip it replaces goes back to the store, which the client
+        /// learns from StoreItemUpdateNtf (it takes the set chip out of its store itself).
+        /// </summary>
+        private void OnCharChipSetReq(CharChipSetReq req)
+        {
+            var returned = new List<ProStoreItemUpdateInfo>();
+            ProCharChipSlotInfo slot;
+            var ack = new CharChipSetAck { Result = m_store.SetChip(m_account, req.SlotIndex, req.ItemStoreIndex, returned, out slot), SlotIndex = req.SlotIndex, ItemStoreIndex = req.ItemStoreIndex };
+            ack.ChipSlotInfo = slot;
+            m_log(string.Format("{0}: CharChipSetReq store slot {1} into chip slot {2} -> {3}, chip {4}",
+                m_name, req.ItemStoreIndex, req.SlotIndex, ack.Result, slot != null ? slot.ChipId : 0));
+            Send(ack);
+            SendItemUpdates(returned);
+        }
+
+        /// <summary>
+        /// CharChipUnSetReq -> CharChipUnSetAck: the slot's chip back into the item store
+        /// (StoreItemUpdateNtf), or the client's code.
+        /// </summary>
+        private void OnCharChipUnSetReq(CharChipUnSetReq req)
+        {
+            var returned = new List<ProStoreItemUpdateInfo>();
+            var ack = new CharChipUnSetAck { Result = m_store.UnSetChip(m_account, req.SlotIndex, returned), SlotIndex = req.SlotIndex };
+            m_log(string.Format("{0}: CharChipUnSetReq chip slot {1} -> {2}", m_name, req.SlotIndex, ack.Result));
+            Send(ack);
+            SendItemUpdates(returned);
         }
 
         private void OnCharBasicPropertiesClearReq()

@@ -165,6 +165,21 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_CharBasicPropertiesClearReq:
                     OnCharBasicPropertiesClearReq();
                     return;
+                case LibClientProtoProvider.MsgId_CharSkillLearnReq:
+                    OnCharSkillLearnReq((CharSkillLearnReq)package.Msg);
+                    return;
+                case LibClientProtoProvider.MsgId_CharChipSetReq:
+                    OnCharChipSetReq((CharChipSetReq)package.Msg);
+                    return;
+                case LibClientProtoProvider.MsgId_CharChipUnSetReq:
+                    OnCharChipUnSetReq((CharChipUnSetReq)package.Msg);
+                    return;
+                case LibClientProtoProvider.MsgId_CharChipSchemeUnlockReq:
+                    OnCharChipSchemeUnlockReq();
+                    return;
+                case LibClientProtoProvider.MsgId_CharChipSchemeSwithReq:
+                    OnCharChipSchemeSwithReq((CharChipSchemeSwithReq)package.Msg);
+                    return;
                 case LibClientProtoProvider.MsgId_FunctionOpenAnimationEndReq:
                     OnFunctionOpenAnimationEndReq((FunctionOpenAnimationEndReq)package.Msg);
                     return;
@@ -340,6 +355,7 @@ namespace GameServer
             SendIfStale(req.DSQuestVersion, character.QuestVersion, character.BuildQuestInfoNtf);
             SendStationScreenDataSections(req, character);
             SendIfStale(req.DSChipSlotVersion, character.ChipSlotVersion, character.BuildChipNtf);
+            SendIfStale(req.DSSkillVersion, character.SkillVersion, character.BuildSkillNtf);
             SendSocialDataSections(req, character);
             SendHiredCaptains(req, character);
             if (character.DSItemStoreVersionCount > 0)

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the character screen's state of one character (base properties, free points, chip schemes).
+// Stand-in for the game server: the character screen's state of one character (base properties, free points, passive skills, chip schemes).
 using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
@@ -14,6 +14,10 @@ namespace GameServer
 
         // The four base properties, by the PropertiesId the client's logic block reads.
         public readonly Dictionary<PropertiesId, float> BasicProperties = new Dictionary<PropertiesId, float>();
+
+        // The passive skills learnt (skill id -> level) and their section's version.
+        public readonly Dictionary<int, int> PassiveSkills = new Dictionary<int, int>();
+        public int SkillVersion = NewFirstVersion();
 
         public int ChipSlotVersion = NewFirstVersion();
         public int CurrChipSchemeIndex;
@@ -70,6 +74,16 @@ namespace GameServer
                 default:
                     return PropertiesId.PropertiesId_CharactorDrive_Base;
             }
+        }
+
+        public DSPlayerSkillNtf BuildSkillNtf()
+        {
+            var ntf = new DSPlayerSkillNtf { Version = SkillVersion };
+            foreach (var skill in PassiveSkills)
+            {
+                ntf.PassiveSkillList.Add(new ProIdLevelInfo { Id = skill.Key, Level = skill.Value });
+            }
+            return ntf;
         }
 
         public DSPlayerChipNtf BuildChipNtf()

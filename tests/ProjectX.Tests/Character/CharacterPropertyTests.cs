@@ -22,7 +22,7 @@ namespace ProjectX.Tests.Character
     /// its net task and the player context against the stand-in server: a new character holds the
     /// free points of its level, more than are free is refused with the client's code and nothing
     /// is spent, points within them move into the properties on both sides, and a clear without
-    /// its item is refused.
+    /// its item is refused; then the character's level up, skills, chip schemes and chips the same way.
     /// </summary>
     [Collection("GameManager")]
     public class CharacterPropertyTests : IDisposable
@@ -66,20 +66,7 @@ namespace ProjectX.Tests.Character
         [Fact]
         public void FreePointsAreSpentOnTwoPropertiesAndMoreThanAreFreeOrAClearWithoutItsItemIsRefused()
         {
-            int? authResult = null;
-            m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
-            Assert.True(m_ctx.StartGameAuthLogin("127.0.0.1", m_server.TcpPort, PlayerContextBase.CreateFakeAuthToken("pilot", "pw"), "en", 0, 0));
-            Tick(() => authResult != null);
-            int? sessionResult = null;
-            m_ctx.EventOnLoginBySessionTokenAck += result => sessionResult = result;
-            Assert.True(m_ctx.StartGameSessionLogin());
-            Tick(() => sessionResult != null);
-            Run(new PlayerInfoInitReqNetTask(true));
-            var create = new CreateCharactorReqNetTask("Ada Vance", GrandFaction.GrandFaction_ECD, ProfessionType.ProfessionType_Engineer, 1, GenderType.GenderType_Female);
-            Run(create);
-            Assert.Equal(0, create.CreateCharactorResult);
-            m_ctx.InitDataSections();
-            Run(new PlayerInfoInitReqNetTask(false));
+            LogInANewCharacter();
 
             // The profession's start values and, at level 1 (the auto-add level of the config),
             // LeveUpPropertiesFree4Add free points.
@@ -111,6 +98,136 @@ namespace ProjectX.Tests.Character
             m_ctx.InitDataSections();
             Run(new PlayerInfoInitReqNetTask(false));
             Assert.Equal(7f, m_ctx.GetLBCharacterBasicProperties().GetBasicPropertiesByCategory(PropertyCategory.PropertyCategory_Attack));
+        }
+
+        /// <summary>
+        /// CommanderLevelUpTipsUITask's source: the GM panel's experience (GMADDEXP) raises the
+        /// level on the server and, through PlayerExpAddNtf, on the client (the level-up balance
+        /// event BGWatchingUITask turns into the tips), with each level's free points; at the top
+        /// level of the config the rest is dropped.
+        /// </summary>
+        [Fact]
+        public void ExperienceRaisesTheLevelOnBothSidesWithItsFreePointsUpToTheTopLevel()
+        {
+            LogInANewCharacter();
+            var character = m_ctx.GetLBCharacter();
+            var balances = new List<string>();
+            character.EventOnLevelUpBalance += (pre, curr) => balances.Add(pre + "->" + curr);
+            Assert.True(m_ctx.SendGMReq("GMADDEXP Exp 1500"));
+            Tick(() => balances.Count == 1);
+            Assert.Equal("1->2", balances[0]);
+            Assert.Equal(500u, character.GetCurrLevelExp());
+            Assert.Equal(6, m_ctx.GetLBCharacterBasicProperties().GetFreeBasicProperties());
+            // Level 3 has no level after it: the rest of 5000 is dropped.
+            Assert.True(m_ctx.SendGMReq("GMADDEXP Exp 5000"));
+            Tick(() => balances.Count == 2);
+            Assert.Equal("2->3", balances[1]);
+            m_ctx.InitDataSections();
+            Run(new PlayerInfoInitReqNetTask(false));
+            Assert.Equal(3, m_ctx.GetLBCharacter().GetLevel());
+            Assert.Equal(0u, m_ctx.GetLBCharacter().GetCurrLevelExp());
+            Assert.Equal(9, m_ctx.GetLBCharacterBasicProperties().GetFreeBasicProperties());
+        }
+
+        /// <summary>
+        /// CharacterSkillDetailInfoUITask's learn: CharSkillLearnReq by the client's rules on the
+        /// server (a skill whose required skill is not learnt -169, a level whose bind money the
+        /// character lacks -194) and, once taken, on the client's skill block; the server keeps
+        /// the levels for the next init.
+        /// </summary>
+        [Fact]
+        public void SkillsAreLearntWhenTheirRequiredSkillAndBindMoneyAreThere()
+        {
+            LogInANewCharacter();
+            var rapidFire = new CharSkillLearnReqNetTask(26002, 1);
+            Run(rapidFire);
+            Assert.Equal(-169, rapidFire.m_result);
+            var gunnery = new CharSkillLearnReqNetTask(26001, 1);
+            Run(gunnery);
+            Assert.Equal(0, gunnery.m_result);
+            Assert.Equal(1, m_ctx.GetLBCharacterSkill().GetPassiveSkill(26001).GetLevel());
+            var gunnery2 = new CharSkillLearnReqNetTask(26001, 2);
+            Run(gunnery2);
+            Assert.Equal(-194, gunnery2.m_result);
+            rapidFire = new CharSkillLearnReqNetTask(26002, 1);
+            Run(rapidFire);
+            Assert.Equal(0, rapidFire.m_result);
+            m_ctx.InitDataSections();
+            Run(new PlayerInfoInitReqNetTask(false));
+            Assert.Equal(2, m_ctx.GetLBCharacterSkill().GetPassiveSkillList().Count);
+        }
+
+        /// <summary>
+        /// The character window's chip schemes (CharacterChipSwitchOrUnlockSchemeConfirmUITask's
+        /// confirms): an unlock without its trade money is refused (-198), with it the money is
+        /// paid on both sides; a locked scheme is not switched to, an unlocked one is.
+        /// </summary>
+        [Fact]
+        public void AChipSchemeIsUnlockedForItsTradeMoneyAndThenSwitchedTo()
+        {
+            LogInANewCharacter();
+            var unlock = new CharChipSchemeUnlockReqNetTask();
+            Run(unlock);
+            Assert.Equal(-198, unlock.m_result);
+            Assert.True(m_ctx.SendGMReq("GMADDCURRENCY CurrencyType 2 Count 1000"));
+            Tick(() => m_ctx.GetLBCharacter().GetTradeMoney() == 1000);
+            unlock = new CharChipSchemeUnlockReqNetTask();
+            Run(unlock);
+            Assert.Equal(0, unlock.m_result);
+            Assert.Equal(500ul, m_ctx.GetLBCharacter().GetTradeMoney());
+            var toLocked = new CharChipSchemeSwithReqNetTask(2);
+            Run(toLocked);
+            Assert.NotEqual(0, toLocked.m_result);
+            var toUnlocked = new CharChipSchemeSwithReqNetTask(1);
+            Run(toUnlocked);
+            Assert.Equal(0, toUnlocked.m_result);
+            Assert.Equal(1, ((EllaLio.ProjectX.Common.Client.LogicBlockCharacterChipClient)m_ctx.GetLBCharacterChip()).GetCurrSchemeIndex());
+        }
+
+        /// <summary>
+        /// CharacterChipSetUITask's equip and the slot panel's discharge: a chip from the item
+        /// store goes into a slot of the character's level (a slot of a higher level is refused,
+        /// -176) and leaves the store; taken out, it is back in the store.
+        /// </summary>
+        [Fact]
+        public void AChipGoesFromTheStoreIntoAnOpenSlotAndBack()
+        {
+            LogInANewCharacter();
+            var store = m_ctx.GetLBItemStore();
+            Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 6 ConfigId 26001 Count 1"));
+            Tick(() => store.GetItemByIndex(0) != null && store.GetItemByIndex(0).GetItemCount() == 1);
+            var locked = new CharChipSetReqNetTask(0, 4);
+            Run(locked);
+            Assert.Equal(-176, locked.m_result);
+            var set = new CharChipSetReqNetTask(0, 0);
+            Run(set);
+            Assert.Equal(0, set.m_result);
+            var chips = m_ctx.GetLBCharacterChip();
+            Assert.Equal(26001, chips.GetSlotByIndex(0).GetChip().GetChipId());
+            Assert.True(store.GetItemByIndex(0) == null || store.GetItemByIndex(0).GetItemCount() == 0);
+            var unset = new CharChipUnSetReqNetTask(0);
+            Run(unset);
+            Assert.Equal(0, unset.m_result);
+            Assert.Null(chips.GetSlotByIndex(0).GetChip());
+            Tick(() => store.GetItemByIndex(0) != null && store.GetItemByIndex(0).GetItemCount() == 1);
+        }
+
+        private void LogInANewCharacter()
+        {
+            int? authResult = null;
+            m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
+            Assert.True(m_ctx.StartGameAuthLogin("127.0.0.1", m_server.TcpPort, PlayerContextBase.CreateFakeAuthToken("pilot", "pw"), "en", 0, 0));
+            Tick(() => authResult != null);
+            int? sessionResult = null;
+            m_ctx.EventOnLoginBySessionTokenAck += result => sessionResult = result;
+            Assert.True(m_ctx.StartGameSessionLogin());
+            Tick(() => sessionResult != null);
+            Run(new PlayerInfoInitReqNetTask(true));
+            var create = new CreateCharactorReqNetTask("Ada Vance", GrandFaction.GrandFaction_ECD, ProfessionType.ProfessionType_Engineer, 1, GenderType.GenderType_Female);
+            Run(create);
+            Assert.Equal(0, create.CreateCharactorResult);
+            m_ctx.InitDataSections();
+            Run(new PlayerInfoInitReqNetTask(false));
         }
 
         private void Run(NetWorkTransactionTask task)
