@@ -80,6 +80,41 @@ namespace GameServer
             }
         }
 
+        private readonly Dictionary<long, long> m_tradePrices = new Dictionary<long, long>();
+        private uint m_tradePriceVersion = 1;
+
+        /// <summary>
+        /// What a trade NPC pays for one of a good: the good's sale price until the NPC has bought
+        /// some; each one it buys lowers its price by one, down to half the sale price.
+        /// </summary>
+        public long GetTradePrice(int npcId, int itemId, long salePrice)
+        {
+            lock (m_lock)
+            {
+                long price;
+                return m_tradePrices.TryGetValue(((long)npcId << 32) | (uint)itemId, out price) ? price : salePrice;
+            }
+        }
+
+        public uint TradePriceVersion
+        {
+            get { lock (m_lock) { return m_tradePriceVersion; } }
+        }
+
+        /// <summary>
+        /// The NPC buys count of the good at its price; what it paid.
+        /// </summary>
+        public long SellToTradeNpc(int npcId, int itemId, long salePrice, long count)
+        {
+            lock (m_lock)
+            {
+                var price = GetTradePrice(npcId, itemId, salePrice);
+                m_tradePrices[((long)npcId << 32) | (uint)itemId] = Math.Max(salePrice / 2, price - count);
+                m_tradePriceVersion++;
+                return price * count;
+            }
+        }
+
         public void RemoveAuctionOrder(AuctionOrder order)
         {
             lock (m_lock)

@@ -23,6 +23,13 @@ namespace GameServer
     ///       (PlayerAuctionItemUpdateNtf, PlayerCurrencyInfoNtf) when online (-1761 to -1765)
     ///   RechargeGiftPackageListReq -> RechargeGiftPackageListAck: the stand-in sells no gift
     ///       packages (they are bought with real money), an empty list
+    ///   TradeListInfoReq -> TradeListInfoAck: the trade NPCs of the galaxy's stations that buy a
+    ///       good (ConfigDataTradeSaleNpcShopInfo, legal or not) and the price each pays
+    ///       (AccountStore.GetTradePrice, server-wide)
+    ///   TradeNpcShopInfoReq -> TradeNpcShopInfoAck: what the station's trade NPC pays for each good
+    ///   TradeNpcShopSaleItemsReq -> TradeNpcShopSaleItemsAck: goods of the item store sold to it
+    ///       for trade money at the prices of the version the client shows
+    ///       (ErrorTradeNpcShopDataVerNotMatch, FailedToTradeNpcShopSale, ItemStore_CountNotEnough)
     ///   BlackMarketBuyItemReq -> BlackMarketBuyItemAck: a black market good
     ///       (ConfigDataBlackMarketShopItemInfo) paid in its currency; bind or trade money, or
     ///       items into the item store (NPCShop_BuyItemArgs, Money_NotEnough; a guild's money
@@ -77,6 +84,15 @@ namespace GameServer
                 case RechargeGiftPackageListReq _:
                     m_log(m_name + ": RechargeGiftPackageListReq -> 0, no gift packages");
                     Send(new RechargeGiftPackageListAck());
+                    return true;
+                case TradeListInfoReq req:
+                    OnTradeListInfoReq(req, now);
+                    return true;
+                case TradeNpcShopInfoReq req:
+                    OnTradeNpcShopInfoReq(req, now);
+                    return true;
+                case TradeNpcShopSaleItemsReq req:
+                    OnTradeNpcShopSaleItemsReq(req, now);
                     return true;
                 case BlackMarketBuyItemReq req:
                     OnBlackMarketBuyItemReq(req);
@@ -395,6 +411,137 @@ namespace GameServer
             }
             m_log(string.Format("{0}: BlackMarketBuyItemReq {1} x{2} -> {3}, bind money {4}, trade money {5}", m_name, req.ShopItemId, req.ShopItemCount,
                 ack.Result, character != null ? character.BindMoney : 0, character != null ? character.TradeMoney : 0));
+            Send(ack);
+        }
+    
+        private List<ProNpcDNId> m_tradeSaleNpcs;
+        private Dictionary<int, ConfigDataTradeSaleNpcShopInfo> m_tradeSaleRows;
+        private List<ConfigDataTradeItemInfo> m_tradeItemRows;
+
+        /// <summary>
+        /// The trade NPCs that buy goods, where the galaxy's stations list them.
+        /// </summary>
+        private List<ProNpcDNId> TradeSaleNpcs
+        {
+            get
+            {
+                if (m_tradeSaleNpcs == null)
+                {
+                    var root = m_settings.FindDataRoot();
+                    m_tradeSaleRows = new Dictionary<int, ConfigDataTradeSaleNpcShopInfo>();
+                    foreach (var row in ConfigDataFiles.ReadRows<ConfigDataTradeSaleNpcShopInfo>(root, "ConfigDataTradeSaleNpcShopInfo.asset", m_log))
+                    {
+                        m_tradeSaleRows[row.ID] = row;
+                    }
+                    m_tradeItemRows = ConfigDataFiles.ReadRows<ConfigDataTradeItemInfo>(root, "ConfigDataTradeItemInfo.asset", m_log);
+                    m_tradeSaleNpcs = new List<ProNpcDNId>();
+                    var folder = System.IO.Path.Combine(root ?? "", GalaxyStartLocations.ConfigDataFolder);
+                    foreach (var file in System.IO.Directory.Exists(folder) ? System.IO.Directory.GetFiles(folder, "GDBSolarSystemInfoList_*.asset") : new string[0])
+                    {
+                        foreach (var system in ConfigDataFiles.ReadFile<GDBSolarSystemInfo>(file, "galaxy", m_log))
+                        {
+                            foreach (var station in system.SpaceStations)
+                            {
+                                foreach (var npc in station.NpcList.FindAll(n => n.IsGlobalNpc && m_tradeSaleRows.ContainsKey(n.ID)))
+                                {
+                                    m_tradeSaleNpcs.Add(new ProNpcDNId { NpcId = npc.ID, SolarSystemId = system.Id, SpaceStationId = station.Id });
+                                }
+                            }
+                        }
+                    }
+                }
+                return m_tradeSaleNpcs;
+            }
+        }
+
+        /// <summary>
+        /// The goods a trade NPC buys: the trade goods of its kind (legal or not).
+        /// </summary>
+        private List<ConfigDataNormalItemInfo> GoodsBoughtBy(int npcId)
+        {
+            var goods = new List<ConfigDataNormalItemInfo>();
+            ConfigDataTradeSaleNpcShopInfo sale;
+            if (TradeSaleNpcs != null && m_tradeSaleRows.TryGetValue(npcId, out sale))
+            {
+                foreach (var tradeItem in m_tradeItemRows)
+                {
+                    var item = StationRows.GetNormalItem(tradeItem.ID);
+                    if (item != null && (item.NormalItemType == NormalItemType.NormalItemType_TradeIllegalGood) != sale.IsLegal)
+                    {
+                        goods.Add(item);
+                    }
+                }
+            }
+            return goods;
+        }
+
+        private void OnTradeListInfoReq(TradeListInfoReq req, DateTime now)
+        {
+            var ack = new TradeListInfoAck { IsLegal = req.IsLegal, TradeItemId = req.TradeItemId, DataVersion = m_store.TradePriceVersion, NextRefreshTime = now.AddMinutes(10).Ticks };
+            foreach (var npc in TradeSaleNpcs)
+            {
+                var item = GoodsBoughtBy(npc.NpcId).Find(good => req.IsLegal ? good.ID == req.TradeItemId : true);
+                if (item != null)
+                {
+                    var price = m_store.GetTradePrice(npc.NpcId, item.ID, item.SalePrice);
+                    ack.TradeListItemInfos.Add(new ProTradeListItemInfo { TradeItemId = item.ID, TradeNpcDNId = npc, CurrPrice = price, OldPrice = price });
+                }
+            }
+            m_log(string.Format("{0}: TradeListInfoReq item {1} legal {2} -> {3}, {4}", m_name, req.TradeItemId, req.IsLegal, ack.Result,
+                string.Join(", ", ack.TradeListItemInfos.ConvertAll(info => "npc " + info.TradeNpcDNId.NpcId + " at station " + info.TradeNpcDNId.SpaceStationId + " pays " + info.CurrPrice))));
+            Send(ack);
+        }
+
+        private void OnTradeNpcShopInfoReq(TradeNpcShopInfoReq req, DateTime now)
+        {
+            var ack = new TradeNpcShopInfoAck { DataVersion = m_store.TradePriceVersion, NextRefreshTime = now.AddMinutes(10).Ticks };
+            var npcId = req.TradeNpcDNId != null ? req.TradeNpcDNId.NpcId : 0;
+            foreach (var item in GoodsBoughtBy(npcId))
+            {
+                ack.TradeNpcShopItemInfos.Add(new ProTradeNpcShopItemInfo { TradeItemId = item.ID, Price = m_store.GetTradePrice(npcId, item.ID, item.SalePrice) });
+            }
+            m_log(string.Format("{0}: TradeNpcShopInfoReq npc {1} -> {2}, {3}", m_name, npcId, ack.Result,
+                string.Join(", ", ack.TradeNpcShopItemInfos.ConvertAll(info => info.TradeItemId + " at " + info.Price))));
+            Send(ack);
+        }
+
+        private void OnTradeNpcShopSaleItemsReq(TradeNpcShopSaleItemsReq req, DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new TradeNpcShopSaleItemsAck();
+            var npcId = req.TradeNpcDNId != null ? req.TradeNpcDNId.NpcId : 0;
+            var goods = GoodsBoughtBy(npcId);
+            var sales = new List<ProIdValueInfo>(req.StoreTradeItemInfos);
+            sales.AddRange(req.ShipStoreTradeItemInfos);
+            foreach (var sale in sales)
+            {
+                ack.Result = req.DataVersion != m_store.TradePriceVersion ? (int)ErrorCodes.ErrorTradeNpcShopDataVerNotMatch
+                    : character == null || !goods.Exists(good => good.ID == sale.Id) ? (int)ErrorCodes.FailedToTradeNpcShopSale
+                    : sale.Value <= 0 || sale.Value > character.GetItemCount(StoreItemType.StoreItemType_Normal, sale.Id) ? (int)ErrorCodes.ItemStore_CountNotEnough : 0;
+                if (ack.Result != 0)
+                {
+                    break;
+                }
+            }
+            long paid = 0;
+            if (ack.Result == 0)
+            {
+                foreach (var sale in sales)
+                {
+                    ack.StoreItemUpdateInfos.AddRange(character.ChangeItemCount(StoreItemType.StoreItemType_Normal, sale.Id, -(int)sale.Value));
+                    paid += m_store.SellToTradeNpc(npcId, sale.Id, goods.Find(good => good.ID == sale.Id).SalePrice, sale.Value);
+                }
+                ack.CurrencyUpdateInfo.Add(new ProCurrencyUpdateInfo { CurrencyType = (int)CurrencyType.CurrencyType_TradeSellItem,
+                    CurrencyNum = character.ChangeCurrency(CurrencyType.CurrencyType_TradeSellItem, paid), ChangeValue = paid });
+            }
+            ack.DataVersion = m_store.TradePriceVersion;
+            ack.NextRefreshTime = now.AddMinutes(10).Ticks;
+            foreach (var item in goods)
+            {
+                ack.TradeNpcShopItemInfos.Add(new ProTradeNpcShopItemInfo { TradeItemId = item.ID, Price = m_store.GetTradePrice(npcId, item.ID, item.SalePrice) });
+            }
+            m_log(string.Format("{0}: TradeNpcShopSaleItemsReq npc {1} {2} -> {3}, paid {4}, trade money {5}", m_name, npcId,
+                string.Join(", ", sales.ConvertAll(sale => sale.Id + " x" + sale.Value)), ack.Result, paid, character != null ? character.TradeMoney : 0));
             Send(ack);
         }
     }

@@ -156,6 +156,10 @@ namespace GameServer
             {
                 dialog.OptList.Add(new ProNpcDialogOptInfo { OptType = (int)(npc.FunctionType == NpcFunctionType.NpcFunctionType_Auction ? NpcDialogOptType.OpenAuction : NpcDialogOptType.OpenBlackMarket) });
             }
+            else if (npc.ScriptType == NpcTalkerScriptType.NpcTalkerScriptType_TradeSaleNpcShop)
+            {
+                dialog.OptList.Add(new ProNpcDialogOptInfo { OptType = (int)NpcDialogOptType.OpenTradeLegalNpcShop, P1 = npc.ID });
+            }
             dialog.OptList.Add(new ProNpcDialogOptInfo { OptType = (int)NpcDialogOptType.Close });
             return dialog;
         }

@@ -529,12 +529,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private readonly LayerDesc[] m_layerDescArray = new LayerDesc[]
         {
-            new LayerDesc() {m_layerName = "TradeEntryPanelUILayer" },
+            new LayerDesc() {m_layerName = "TradeEntryPanelUILayer", m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InStation_ABS/Trade/TradeEntryPanelUIPrefab.prefab", m_isUILayer = true },
         };
 
         private readonly UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
         {
-            new UIControllerDesc() {m_prefabPath = "UI/QuickOpen/TradeEntryPanel", m_layerName = "TradeEntryPanelUILayer"},
+            new UIControllerDesc() {m_prefabPath = "UI/QuickOpen/TradeEntryPanel", m_layerName = "TradeEntryPanelUILayer", m_attachPath = "./", m_ctrlName = "TradeEntryPanelUIController", m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.TradeEntryPanelUIController")},
         };
     }
 }

@@ -180,6 +180,33 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public TradeUITask(string name) : base(typeof(TradeUITask).Name)
         {
+            const string layerName = "TradeUILayer";
+            m_layerDescArray = new LayerDesc[]
+            {
+                new LayerDesc
+                {
+                    m_layerName = layerName,
+                    m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InStation_ABS/Trade/TradeUIPrefab.prefab",
+                    m_isUILayer = true,
+                },
+            };
+            m_uiCtrlDescArray = new UIControllerDesc[]
+            {
+                new UIControllerDesc
+                {
+                    m_attachLayerName = layerName,
+                    m_attachPath = "./",
+                    m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.TradeUIController"),
+                    m_ctrlName = "TradeUIController",
+                },
+                new UIControllerDesc
+                {
+                    m_attachLayerName = layerName,
+                    m_attachPath = "./TradePanel/LeftToggleGroup/Viewport/Content",
+                    m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.TradeItemMenuTreeRootUIController"),
+                    m_ctrlName = "TradeItemMenuTreeRootUIController",
+                },
+            };
 
         }
         /// <summary>
