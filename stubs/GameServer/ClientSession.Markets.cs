@@ -475,6 +475,16 @@ namespace GameServer
             return goods;
         }
 
+        /// <summary>
+        /// Trade goods are bound when picked (their rows' IsBindOnPick), and the client sells them
+        /// from that stack.
+        /// </summary>
+        private static long TradeGoodsHeld(PlayerCharacter character, int itemId)
+        {
+            var item = character.StoreItems.Find(i => i.ItemType == (int)StoreItemType.StoreItemType_Normal && i.ConfigId == itemId && i.IsBind && i.Count > 0);
+            return item != null ? item.Count : 0;
+        }
+
         private void OnTradeListInfoReq(TradeListInfoReq req, DateTime now)
         {
             var ack = new TradeListInfoAck { IsLegal = req.IsLegal, TradeItemId = req.TradeItemId, DataVersion = m_store.TradePriceVersion, NextRefreshTime = now.AddMinutes(10).Ticks };
@@ -517,7 +527,7 @@ namespace GameServer
             {
                 ack.Result = req.DataVersion != m_store.TradePriceVersion ? (int)ErrorCodes.ErrorTradeNpcShopDataVerNotMatch
                     : character == null || !goods.Exists(good => good.ID == sale.Id) ? (int)ErrorCodes.FailedToTradeNpcShopSale
-                    : sale.Value <= 0 || sale.Value > character.GetItemCount(StoreItemType.StoreItemType_Normal, sale.Id) ? (int)ErrorCodes.ItemStore_CountNotEnough : 0;
+                    : sale.Value <= 0 || sale.Value > TradeGoodsHeld(character, sale.Id) ? (int)ErrorCodes.ItemStore_CountNotEnough : 0;
                 if (ack.Result != 0)
                 {
                     break;
@@ -528,7 +538,8 @@ namespace GameServer
             {
                 foreach (var sale in sales)
                 {
-                    ack.StoreItemUpdateInfos.AddRange(character.ChangeItemCount(StoreItemType.StoreItemType_Normal, sale.Id, -(int)sale.Value));
+                    var item = character.ChangeStoreItem((int)StoreItemType.StoreItemType_Normal, sale.Id, true, -sale.Value);
+                    ack.StoreItemUpdateInfos.Add(new ProStoreItemUpdateInfo { Item = item.ToProto(), ChangeValue = -(int)sale.Value });
                     paid += m_store.SellToTradeNpc(npcId, sale.Id, goods.Find(good => good.ID == sale.Id).SalePrice, sale.Value);
                 }
                 ack.CurrencyUpdateInfo.Add(new ProCurrencyUpdateInfo { CurrencyType = (int)CurrencyType.CurrencyType_TradeSellItem,

@@ -118,7 +118,8 @@ namespace GameServer
                 }
                 foreach (var good in goods)
                 {
-                    var item = character.ChangeStoreItem((int)good.Key.Type, good.Key.ConfigID, false, good.Value);
+                    var normal = good.Key.Type == StoreItemType.StoreItemType_Normal ? StationRows.GetNormalItem(good.Key.ConfigID) : null;
+                    var item = character.ChangeStoreItem((int)good.Key.Type, good.Key.ConfigID, normal != null && normal.IsBindOnPick, good.Value);
                     ack.ItemUpdateList.Add(new ProStoreItemUpdateInfo { Item = item.ToProto(), ChangeValue = (int)good.Value });
                 }
                 ack.ItemList.AddRange(req.ItemList);
