@@ -1,5 +1,6 @@
-// Stand-in for the game server: a character's flight in space (leaving a station).
+// Stand-in for the game server: a character's flight in space (leaving a station, moving, star gates, docking).
 using System;
+using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.SimSolarSystemNs;
@@ -11,6 +12,11 @@ namespace GameServer
     ///       ship is put out of the station into the solar system's simulation, and the client
     ///       gets SpaceEnterNtf (the ship's values), SpaceSelfEnterNtf (its object and move
     ///       state) and SpaceObjectSyncNtf (the stations and gates it sees)
+    ///   ShipMoveCmdReq -> the ship's simulation takes or refuses it; SpaceObjectMoveStateSyncNtf
+    ///   ShipNavigationCmdReq -> ShipNavigationCmdAck; the ship jumps to the star gate or station,
+    ///       then the gate's teleport (SolarSystemTeleportPrepareNtf, and on the client's
+    ///       SolarSystemTeleportPrepareConfirmReq SolarSystemTeleportStartNtf and the space enter
+    ///       of the next solar system) or the dock (SpaceStationEnterNtf)
     /// </summary>
     public partial class ClientSession
     {
@@ -37,6 +43,19 @@ namespace GameServer
             try
             {
                 m_flightGalaxy.Tick(now);
+                var character = m_account != null ? m_store.GetCharacter(m_account) : null;
+                var nav = character != null ? character.Navigation : null;
+                if (nav != null && nav.State == PlayerCharacter.SpaceNavigation.Step.JumpEnded)
+                {
+                    // Out of the jump the ship flies on into the gate or station.
+                    nav.State = PlayerCharacter.SpaceNavigation.Step.Approaching;
+                    character.SpaceShip.SetMoveCmd(ApproachCmd(nav));
+                    SendMoveStateSync(character);
+                }
+                else if (nav != null && nav.State == PlayerCharacter.SpaceNavigation.Step.AtTarget)
+                {
+                    OnNavigationArrived(character);
+                }
             }
             catch (Exception e)
             {
@@ -63,8 +82,7 @@ namespace GameServer
             if (ack.Result == ErrorCode.OK)
             {
                 Flight.Tick(now);
-                simShip = Flight.AddShip(system, ship.ConfigId, new ShipPoseRequest { m_type = ShipPoseRequest.ReqType.ByLeaveStation, m_objId = stationObjId },
-                    new FlightGalaxy.ShipEvents(line => m_log(string.Format("{0}: ship {1}: {2}", m_name, req.ShipInstanceId, line)), () => SendMoveStateSync(character), () => character.SpaceShip.ContinueJumping()));
+                simShip = Flight.AddShip(system, ship.ConfigId, new ShipPoseRequest { m_type = ShipPoseRequest.ReqType.ByLeaveStation, m_objId = stationObjId }, NewShipEvents(character, ship.InstanceId));
                 if (simShip == null)
                 {
                     ack.Result = ErrorCode.ErrCodeHangarShipStateErr;
@@ -79,6 +97,7 @@ namespace GameServer
             character.IsInSpace = true;
             character.CurrShipInstanceId = ship.InstanceId;
             character.SpaceShip = simShip;
+            character.Navigation = null;
             character.SpaceBasicVersion++;
             SendSpaceEnter(character, ship, system, now);
             SendNpcShipsInView(system);
@@ -111,8 +130,155 @@ namespace GameServer
             m_log(string.Format("{0}: ShipMoveCmdReq {1} target {2} -> {3}, ship at ({4:F0}, {5:F0}, {6:F0})", m_name, cmd.m_type, cmd.m_targetObjId, taken ? "taken" : "refused", location.x, location.y, location.z));
             if (taken)
             {
+                character.Navigation = null;
+                if (cmd.m_type == SimSpaceShip.MoveCmd.CmdType.MoveToUseStarGate || cmd.m_type == SimSpaceShip.MoveCmd.CmdType.MoveToEnterStation)
+                {
+                    var gate = Flight.GetSolarSystem(character.SolarSystemId).Info.StarGates.Find(g => g.Id == cmd.m_targetObjId);
+                    character.Navigation = new PlayerCharacter.SpaceNavigation
+                    {
+                        IsStation = gate == null,
+                        DestId = (int)cmd.m_targetObjId,
+                        DestSolarSystemId = gate != null ? gate.DestSolarSystemId : character.SolarSystemId,
+                        State = PlayerCharacter.SpaceNavigation.Step.Approaching,
+                    };
+                }
                 SendMoveStateSync(character);
             }
+        }
+
+        private FlightGalaxy.ShipEvents NewShipEvents(PlayerCharacter character, ulong shipInstanceId)
+        {
+            return new FlightGalaxy.ShipEvents(line => m_log(string.Format("{0}: ship {1}: {2}", m_name, shipInstanceId, line)), () => SendMoveStateSync(character), () => character.SpaceShip.ContinueJumping(),
+                cmdType =>
+                {
+                    var nav = character.Navigation;
+                    if (nav != null && cmdType == SimSpaceShip.MoveCmd.CmdType.JumpToLocation && nav.State == PlayerCharacter.SpaceNavigation.Step.Jumping)
+                    {
+                        nav.State = PlayerCharacter.SpaceNavigation.Step.JumpEnded;
+                    }
+                    else if (nav != null && cmdType == ApproachCmd(nav).m_type && nav.State == PlayerCharacter.SpaceNavigation.Step.Approaching)
+                    {
+                        nav.State = PlayerCharacter.SpaceNavigation.Step.AtTarget;
+                    }
+                });
+        }
+
+        /// <summary>
+        /// The ship's navigation to a star gate into the next solar system (DestType SolarSystem)
+        /// or to a station of this one (EnterSpaceStation): it jumps to the gate's or station's
+        /// distance around it (as the client jumps to them), then flies on into it
+        /// (MoveToUseStarGate, MoveToEnterStation); OnNavigationArrived goes on from there.
+        /// </summary>
+        private void OnShipNavigationCmdReq(ShipNavigationCmdReq req, DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var simShip = character != null && character.IsInSpace ? character.SpaceShip : null;
+            var system = simShip != null ? Flight.GetSolarSystem(character.SolarSystemId) : null;
+            var ack = new ShipNavigationCmdAck();
+            var nav = new PlayerCharacter.SpaceNavigation { DestSolarSystemId = req.DestSolarSystemId, DestId = req.DestId };
+            Dest.Math.Vector3D jumpDest = Dest.Math.Vector3D.zero;
+            uint stationObjId;
+            if (system == null)
+            {
+                ack.Result = ErrorCode.ErrCodeNpcInteractionNotInSpaceError;
+            }
+            else if (req.DestType == (int)NavigationNodeType.EnterSpaceStation && req.DestSolarSystemId == character.SolarSystemId && system.StationObjIds.TryGetValue(req.DestId, out stationObjId))
+            {
+                nav.IsStation = true;
+                var station = system.Sim.GetObjectById<SimSpaceStation>(stationObjId);
+                jumpDest = station.CalcJumpDestLocation(simShip.Location, station.TemplateConfInfo);
+            }
+            else if (req.DestType == (int)NavigationNodeType.SolarSystem && req.DestSolarSystemId != character.SolarSystemId
+                && system.Info.StarGates.Exists(g => g.DestSolarSystemId == req.DestSolarSystemId) && Flight.GetSolarSystem(req.DestSolarSystemId) != null)
+            {
+                nav.DestId = system.Info.StarGates.Find(g => g.DestSolarSystemId == req.DestSolarSystemId).Id;
+                var gate = system.Sim.GetObjectById<SimStarGate>(system.StarGateObjIds[nav.DestId]);
+                jumpDest = gate.CalcJumpDestLocation(simShip.Location, gate.TemplateInfo);
+            }
+            else
+            {
+                ack.Result = ErrorCode.ErrCodeShipNavigationCheckDestSolarSystemCannotAchive;
+            }
+            if (ack.Result == ErrorCode.OK)
+            {
+                Flight.Tick(now);
+                var cmd = new SimSpaceShip.MoveCmd { m_type = SimSpaceShip.MoveCmd.CmdType.JumpToLocation, m_vectorParam = jumpDest };
+                simShip.SetMoveCmd(cmd);
+                if (!simShip.GetLastMoveCmd().Equals(cmd))
+                {
+                    ack.Result = ErrorCode.ErrCodeShipMoveErrorInJumping;
+                }
+            }
+            m_log(string.Format("{0}: ShipNavigationCmdReq {1} solar system {2} id {3} -> {4}", m_name, (NavigationNodeType)req.DestType, req.DestSolarSystemId, nav.DestId, ack.Result));
+            Send(ack);
+            if (ack.Result == ErrorCode.OK)
+            {
+                character.Navigation = nav;
+                SendMoveStateSync(character);
+            }
+        }
+
+        private static SimSpaceShip.MoveCmd ApproachCmd(PlayerCharacter.SpaceNavigation nav)
+        {
+            return new SimSpaceShip.MoveCmd
+            {
+                m_type = nav.IsStation ? SimSpaceShip.MoveCmd.CmdType.MoveToEnterStation : SimSpaceShip.MoveCmd.CmdType.MoveToUseStarGate,
+                m_targetObjId = (uint)nav.DestId,
+            };
+        }
+
+        /// <summary>
+        /// The ship is at its navigation's target: at a star gate the teleport is prepared (the
+        /// client confirms it), at a station the ship leaves space and docks.
+        /// </summary>
+        private void OnNavigationArrived(PlayerCharacter character)
+        {
+            var nav = character.Navigation;
+            var system = Flight.GetSolarSystem(character.SolarSystemId);
+            if (!nav.IsStation)
+            {
+                // The teleport waits for the client's confirm.
+                nav.State = PlayerCharacter.SpaceNavigation.Step.TeleportPrepared;
+                m_log(string.Format("{0}: ship at star gate {1}: teleport prepare", m_name, nav.DestId));
+                Send(new SolarSystemTeleportPrepareNtf { TeleportEffect = (int)TeleportEffect.StarGateDefault, TargetObjId = system.StarGateObjIds[nav.DestId] });
+                return;
+            }
+            Flight.RemoveShip(system, character.SpaceShip);
+            character.SpaceShip = null;
+            character.Navigation = null;
+            character.IsInSpace = false;
+            character.SpaceStationId = nav.DestId;
+            character.SpaceBasicVersion++;
+            m_log(string.Format("{0}: ship {1} docked at station {2} in solar system {3}", m_name, character.CurrShipInstanceId, nav.DestId, character.SolarSystemId));
+            Send(new SpaceStationEnterNtf { SpaceStationId = nav.DestId });
+        }
+
+        /// <summary>
+        /// The client's teleport screen has faded in: the ship goes through the star gate into
+        /// the next solar system, out of the gate there that leads back.
+        /// </summary>
+        private void OnSolarSystemTeleportPrepareConfirmReq(DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var nav = character != null ? character.Navigation : null;
+            var from = nav != null && nav.State == PlayerCharacter.SpaceNavigation.Step.TeleportPrepared ? Flight.GetSolarSystem(character.SolarSystemId) : null;
+            var to = from != null ? Flight.GetSolarSystem(nav.DestSolarSystemId) : null;
+            var backGate = to != null ? to.Info.StarGates.Find(g => g.DestSolarSystemId == from.Info.Id) : null;
+            if (backGate == null)
+            {
+                m_log(string.Format("{0}: SolarSystemTeleportPrepareConfirmReq without a star gate to go through", m_name));
+                return;
+            }
+            Send(new SolarSystemTeleportStartNtf { ReturnMotherShip = false });
+            Flight.Tick(now);
+            Flight.RemoveShip(from, character.SpaceShip);
+            var ship = character.FindShip(character.CurrShipInstanceId);
+            character.SpaceShip = Flight.AddShip(to, ship.ConfigId, new ShipPoseRequest { m_type = ShipPoseRequest.ReqType.ByStarGate, m_objId = to.StarGateObjIds[backGate.Id] }, NewShipEvents(character, ship.InstanceId));
+            character.Navigation = null;
+            character.SolarSystemId = to.Info.Id;
+            m_log(string.Format("{0}: SolarSystemTeleportPrepareConfirmReq: through the star gate from solar system {1} to {2}", m_name, from.Info.Id, to.Info.Id));
+            SendSpaceEnter(character, ship, to, now);
+            SendNpcShipsInView(to);
         }
 
         /// <summary>

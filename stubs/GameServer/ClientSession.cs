@@ -173,6 +173,12 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_ShipMoveCmdReq:
                     OnShipMoveCmdReq((ShipMoveCmdReq)package.Msg, now);
                     return;
+                case LibClientProtoProvider.MsgId_ShipNavigationCmdReq:
+                    OnShipNavigationCmdReq((ShipNavigationCmdReq)package.Msg, now);
+                    return;
+                case LibClientProtoProvider.MsgId_SolarSystemTeleportPrepareConfirmReq:
+                    OnSolarSystemTeleportPrepareConfirmReq(now);
+                    return;
                 case LibClientProtoProvider.MsgId_QuestAcceptReq:
                     OnQuestAcceptReq((QuestAcceptReq)package.Msg, now);
                     return;

@@ -82,14 +82,14 @@ namespace GameServer
                     foreach (var station in info.SpaceStations ?? new List<GDBSpaceStationInfo>())
                     {
                         var objId = system.NextObjId();
-                        system.Sim.AddSpaceObject(new SimSpaceStation(objId, station, Find(station3D, station.ResId), Find(stationRes, station.ResId)));
+                        system.Sim.AddSpaceStation(station.Id, new SimSpaceStation(objId, station, Find(station3D, station.ResId), Find(stationRes, station.ResId)));
                         system.StationObjIds[station.Id] = objId;
                         system.Celestials.Add(new ProSpaceObjectEnterInfo { ObjectId = objId, GDBSolarSystemObjectId = station.Id, SpaceObjectType = (int)SpaceObjectType.SpaceObjectType_SpaceStation });
                     }
                     foreach (var gate in info.StarGates ?? new List<GDBStargateInfo>())
                     {
                         var objId = system.NextObjId();
-                        system.Sim.AddSpaceObject(new SimStarGate(objId, gate, Find(gate3D, gate.ConfTempleteId), Find(gateTemplates, gate.ConfTempleteId)));
+                        system.Sim.AddStarGate(gate.Id, new SimStarGate(objId, gate, Find(gate3D, gate.ConfTempleteId), Find(gateTemplates, gate.ConfTempleteId)));
                         system.StarGateObjIds[gate.Id] = objId;
                         system.Celestials.Add(new ProSpaceObjectEnterInfo { ObjectId = objId, GDBSolarSystemObjectId = gate.Id, SpaceObjectType = (int)SpaceObjectType.SpaceObjectType_StarGate });
                     }
@@ -169,19 +169,23 @@ namespace GameServer
             private readonly Action<string> m_log;
             private readonly Action m_onMoveStateChanged;
             private readonly Action m_onJumpPrepareEnd;
+            private readonly Action<SimSpaceShip.MoveCmd.CmdType> m_onMoveCmdComplete;
 
             /// <param name="onMoveStateChanged">Called where the ship's move state turns (a jump
             /// starts or ends, a move ends), so its owner can sync it.</param>
             /// <param name="onJumpPrepareEnd">Called once the ship is turned for its jump; the owner
             /// lets it jump (SimSpaceShip.ContinueJumping).</param>
-            public ShipEvents(Action<string> log, Action onMoveStateChanged, Action onJumpPrepareEnd)
+            /// <param name="onMoveCmdComplete">Called with the command that has ended (a jump at its
+            /// destination), where a navigation goes on from there.</param>
+            public ShipEvents(Action<string> log, Action onMoveStateChanged, Action onJumpPrepareEnd, Action<SimSpaceShip.MoveCmd.CmdType> onMoveCmdComplete = null)
             {
                 m_log = log;
                 m_onMoveStateChanged = onMoveStateChanged;
                 m_onJumpPrepareEnd = onJumpPrepareEnd;
+                m_onMoveCmdComplete = onMoveCmdComplete;
             }
 
-            public void OnMoveCmdComplete(SimSpaceShip.MoveCmd.CmdType cmdType, SimSpaceShip.MoveCmd moveCmd) { m_log("move " + cmdType + " complete"); m_onMoveStateChanged(); }
+            public void OnMoveCmdComplete(SimSpaceShip.MoveCmd.CmdType cmdType, SimSpaceShip.MoveCmd moveCmd) { m_log("move " + cmdType + " complete"); m_onMoveStateChanged(); m_onMoveCmdComplete?.Invoke(cmdType); }
             public void OnStartJumpPrepare() { m_log("jump prepare"); }
             public void OnJumpPrepareEnd() { m_log("jump prepare end"); m_onJumpPrepareEnd(); }
             public void OnStartJumping(Dest.Math.Vector3D dest) { m_log("jumping to " + dest); m_onMoveStateChanged(); }

@@ -24,7 +24,8 @@ namespace GameServer
         public int ServerRealmId = 1;
         public int ServerSiteId = 1;
         public TimeSpan SessionTokenLifetime = TimeSpan.FromDays(7);
-        public TimeSpan HeartbeatInterval = TimeSpan.FromSeconds(30);
+        // Well inside the client's 30 s in space without one (BGWatchingUITask.GetServerHeartTimeOutTime).
+        public TimeSpan HeartbeatInterval = TimeSpan.FromSeconds(10);
         // Sent in the player's static info: how long a ship stays in space after a disconnect.
         public long DisconnectTimeoutMilliseconds = 60000;
         // The client's own name check (CharacterUITask) allows 100 characters.

@@ -16,7 +16,8 @@ namespace ProjectX.Tests.Flight
     /// <summary>
     /// README's flight run: UnityHost with --input UnityHost/flight.input, frame by frame, from the
     /// login screen through the station's exit and the strike screen into the solar system screen,
-    /// then the jump to the star gate chosen in the target list.
+    /// then the jump to the star gate chosen in the target list, through the gate into Beta and
+    /// the dock at Beta's station.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class FlightInputTests : IDisposable
@@ -39,7 +40,7 @@ namespace ProjectX.Tests.Flight
         }
 
         [Fact]
-        public void TheFlightInputUndocksIntoTheSolarSystemScreen()
+        public void TheFlightInputUndocksJumpsThroughTheStarGateAndDocksInBeta()
         {
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "flight.input")))
@@ -50,42 +51,61 @@ namespace ProjectX.Tests.Flight
             var launcher = new GameObject("ProjectXGameLauncher");
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
-            UITaskBase screen = null;
+            // Job 1 is checked where the solar system screen first stands; the run goes on to the dock.
+            bool undocked = false, preparedOnClient = false, docked = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 240 && !(input.Done && screen != null && Object.FindObjectOfType<SolarSystemHUDLayerController>() != null))
+            while (clock.Elapsed.TotalSeconds < 420 && !(input.Done && docked))
             {
                 input.Step();
                 EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(16);
-                screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask");
+                var screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask");
+                if (!undocked && screen != null && screen.State == Task.TaskState.Running && Object.FindObjectOfType<SolarSystemHUDLayerController>() != null)
+                {
+                    undocked = true;
+                    // The solar system's scene layers were loaded and pushed: celestial, ship and HUD.
+                    Assert.NotNull(Object.FindObjectOfType<SolarSystemCelestialLayerController>());
+                    Assert.NotNull(Object.FindObjectOfType<SolarSystemShipLayerController>());
+                    // The own ship carries the warp tunnel and space dust its move state updates drive.
+                    var selfShip = Object.FindObjectOfType<SelfSpaceShipController>();
+                    Assert.NotNull(selfShip);
+                    Assert.NotNull(selfShip.transform.Find("JumpingTunnelObj").GetComponent<JumpingTunnelController>());
+                    Assert.NotNull(selfShip.transform.Find("SpaceDustObj").GetComponent<SpaceDustController>());
+                }
+                var ctx = EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext as EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext;
+                // The server's move state reached the client's own ship, which prepares the jump too.
+                preparedOnClient |= ctx != null && ctx.SelfShip != null && ctx.SelfShip.GetLBSpaceObject().IsInJumpPrepare();
+                lock (m_serverLog)
+                {
+                    docked = m_serverLog.Exists(line => line.Contains("docked at station")) && !ctx.GetLBCharacter().IsInSpace();
+                }
             }
 
             Assert.True(input.Done, input.Pending);
-            Assert.IsType<SolarSystemUITask>(screen);
-            Assert.Equal(Task.TaskState.Running, screen.State);
-            // The solar system's scene layers were loaded and pushed: celestial, ship and HUD.
-            Assert.NotNull(Object.FindObjectOfType<SolarSystemCelestialLayerController>());
-            Assert.NotNull(Object.FindObjectOfType<SolarSystemShipLayerController>());
-            Assert.NotNull(Object.FindObjectOfType<SolarSystemHUDLayerController>());
-            // The own ship carries the warp tunnel and space dust its move state updates drive.
-            var selfShip = Object.FindObjectOfType<SelfSpaceShipController>();
-            Assert.NotNull(selfShip);
-            Assert.NotNull(selfShip.transform.Find("JumpingTunnelObj").GetComponent<JumpingTunnelController>());
-            Assert.NotNull(selfShip.transform.Find("SpaceDustObj").GetComponent<SpaceDustController>());
+            Assert.True(undocked);
+            Assert.True(preparedOnClient);
             lock (m_serverLog)
             {
                 Assert.Contains(m_serverLog, line => line.Contains("SpaceStationLeaveForCelestialReq"));
-                // The Jump button's order, taken by the server's simulation of the ship.
+                // Move: the Jump button's order, taken by the server's simulation, ends at the gate.
                 Assert.Contains(m_serverLog, line => line.Contains("ShipMoveCmdReq JumpToLocation") && line.Contains("taken"));
+                Assert.Contains(m_serverLog, line => line.Contains("move JumpToLocation complete"));
+                // Mistakes: the second Jump while the jump was prepared and the Teleport while the
+                // ship jumped were refused by the client: one jump order, and the next request is
+                // the gate's.
+                var requests = m_serverLog.FindAll(line => line.Contains("ShipMoveCmdReq") || line.Contains("ShipNavigationCmdReq"));
+                Assert.Equal(3, requests.Count);
+                // Star gate: the ship went into the gate (flown in from within 10 km, else navigated
+                // there: a jump, then in) and came out in Beta.
+                Assert.True(requests[1].Contains("ShipMoveCmdReq MoveToUseStarGate target 10015 -> taken") || requests[1].Contains("ShipNavigationCmdReq SolarSystem solar system 1002 id 10015 -> 0"), requests[1]);
+                Assert.Contains(m_serverLog, line => line.Contains("through the star gate from solar system 1001 to 1002"));
+                // Dock: navigated to Beta's station and docked there.
+                Assert.Contains("ShipNavigationCmdReq EnterSpaceStation solar system 1002 id 21001 -> 0", requests[2]);
+                Assert.Contains(m_serverLog, line => line.Contains("docked at station 21001 in solar system 1002"));
             }
-            // The server's move state reached the client's own ship, which prepares its jump too;
-            // the second Jump was refused there and sent nothing more.
-            var selfShip2 = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext).SelfShip;
-            Assert.True(selfShip2.GetLBSpaceObject().IsInJumpPrepare() || selfShip2.GetLBSpaceObject().IsInJumping());
-            lock (m_serverLog)
-            {
-                Assert.Single(m_serverLog.FindAll(line => line.Contains("ShipMoveCmdReq")));
-            }
+            // The client has left space for Beta's station.
+            var playerCtx = (EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;
+            Assert.Equal(21001, playerCtx.GetLBCharacter().GetSpaceStationId());
         }
     }
 }

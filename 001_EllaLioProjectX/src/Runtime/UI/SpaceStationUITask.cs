@@ -156,8 +156,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public static void ResetSpaceStationUIToNormalState(Action<bool> onResetEnd = null)
         {
-	        // Sibling tasks tagged as station-base are paused before the restart, so they do not
-	        // stay drawn over the reset screen.
+	        // The tasks outside the station's base set are paused before the restart, so they do
+	        // not stay drawn over the reset screen.
 	        UIManager.Instance.PauseUITaskByTag("SpaceStationBaseUITaskTag");
             UITaskBase spaceStationUITask = UIManager.Instance.FindUITaskWithName(TaskName);
             if (spaceStationUITask != null)

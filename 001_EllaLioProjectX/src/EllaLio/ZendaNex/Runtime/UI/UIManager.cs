@@ -82,7 +82,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
         }
 
         /// <summary>
-        /// Gives a registered task a tag, so PauseUITaskByTag reaches it.
+        /// Gives a registered task a tag, so PauseUITaskByTag keeps it running.
         /// </summary>
         public void RegisterUITaskTag(string taskName, string tag)
         {
@@ -479,9 +479,14 @@ namespace EllaLio.ZendaNex.Runtime.UI
             }
         }
 
+        /// <summary>
+        /// Pauses the running tasks that do not carry the tag: a screen's reset to its normal
+        /// state keeps its base set (the tasks tagged for it, as BGWatchingUITask, whose tick
+        /// the teleport and the quest completion go on with) and pauses the rest.
+        /// </summary>
         public void PauseUITaskByTag(string tag)
         {
-            foreach (var task in GetTasksWhere((reg) => reg.m_tagList.Contains(tag)))
+            foreach (var task in GetTasksWhere((reg) => !reg.m_tagList.Contains(tag)))
             {
                 if (task.State == Task.TaskState.Running)
                 {
