@@ -17,7 +17,7 @@ namespace ProjectX.Tests.Station
     /// the cargo and back, one at a time, the server moving them between the stores; then the mother
     /// ship screen's item store panel opens the item store screen (ItemStoreUITask, ItemStoreUIPrefab
     /// with its list and item panel) on the items the shop and the quest put in the store, one list
-    /// row each.
+    /// row each; the railgun bought from the shop opens its detail screen (ItemDetailInfoUITask).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class StationItemStoreTests
@@ -40,8 +40,12 @@ namespace ProjectX.Tests.Station
             using (var run = new StationInputRun())
             {
                 var cargoCounts = new List<string>();
+                string detailName = null;
                 run.OnFrame = () =>
                 {
+                    var name = Object.FindObjectsOfType<UnityEngine.UI.Text>().FirstOrDefault(t => t.name == "ItemName" && t.gameObject.activeInHierarchy
+                        && t.transform.parent.name == "ItemTitleRoot");
+                    detailName = name != null ? name.text : detailName;
                     var count = Object.FindObjectsOfType<UnityEngine.UI.Text>().FirstOrDefault(t => t.name == "CountText" && t.text != "" && t.gameObject.activeInHierarchy
                         && InCargo(t.transform));
                     if (count != null && (cargoCounts.Count == 0 || cargoCounts[cargoCounts.Count - 1] != count.text))
@@ -63,6 +67,8 @@ namespace ProjectX.Tests.Station
                 var ship = (LBStaticPlayerShipClient)ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0);
                 Assert.Empty(ship.GetLBShipItemStore().GetShipStoreItemList());
 
+                // The weapon bought from the shop opened its detail screen (ItemDetailInfoUITask), whose Close returned to the store.
+                Assert.Equal("轨道炮", detailName);
                 Assert.Equal(Task.TaskState.Running, run.FindTask<ItemStoreUITask>(ItemStoreUITask.TaskName).State);
                 var counts = Object.FindObjectsOfType<Transform>()
                     .Where(t => t.name == "CountText" && t.parent.name == "CommonItemIconUIPrefab(Clone)"
