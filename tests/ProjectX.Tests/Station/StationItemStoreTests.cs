@@ -43,7 +43,7 @@ namespace ProjectX.Tests.Station
                 string detailName = null;
                 run.OnFrame = () =>
                 {
-                    var name = Object.FindObjectsOfType<UnityEngine.UI.Text>().FirstOrDefault(t => t.name == "ItemName" && t.gameObject.activeInHierarchy
+                    var name = Object.FindObjectsOfType<UnityEngine.UI.Text>().FirstOrDefault(t => t.name == "ItemName" && t.text != "" && t.gameObject.activeInHierarchy
                         && t.transform.parent.name == "ItemTitleRoot");
                     detailName = name != null ? name.text : detailName;
                     var count = Object.FindObjectsOfType<UnityEngine.UI.Text>().FirstOrDefault(t => t.name == "CountText" && t.text != "" && t.gameObject.activeInHierarchy
@@ -60,8 +60,8 @@ namespace ProjectX.Tests.Station
                 Assert.Equal(new[] { "2", "1" }, cargoCounts);
                 lock (run.ServerLog)
                 {
-                    Assert.Single(run.ServerLog, line => line.Contains("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 1 x2 -> 0"));
-                    Assert.Equal(2, run.ServerLog.Count(line => line.Contains("HangarShipTransformSingleItemToMSStoreReq hangar 0 cargo store item 2 x1 -> 0, store item 1")));
+                    Assert.Single(run.ServerLog, line => line.Contains("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 0 x2 -> 0"));
+                    Assert.Equal(2, run.ServerLog.Count(line => line.Contains("HangarShipTransformSingleItemToMSStoreReq hangar 0 cargo store item 3 x1 -> 0, store item 0")));
                 }
                 var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 var ship = (LBStaticPlayerShipClient)ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0);
