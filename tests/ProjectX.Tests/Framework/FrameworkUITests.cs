@@ -8,7 +8,9 @@ using Xunit;
 
 namespace ProjectX.Tests.Framework
 {
-    // One class, so the tests that share UIManager.Instance do not run at the same time.
+    // One class, so the tests that share UIManager.Instance do not run at the same time; in the
+    // GameManager collection, whose tests put a new UI manager in place.
+    [Xunit.Collection("GameManager")]
     public class FrameworkUITests
     {
         [Fact]

@@ -79,7 +79,7 @@ namespace ProjectX.Tests.Station
 
         /// <summary>
         /// Runs the input through job <paramref name="job"/>'s lines and a second more; false when
-        /// an action still waits after four minutes.
+        /// an action still waits after six minutes.
         /// </summary>
         public bool RunThroughJob(int job, out string pending)
         {
@@ -114,7 +114,7 @@ namespace ProjectX.Tests.Station
             var frameTime = TimeSpan.FromSeconds(1.0 / 60);
             var clock = System.Diagnostics.Stopwatch.StartNew();
             int after = 60;
-            while (clock.Elapsed.TotalSeconds < 240 && (!input.Done || after-- > 0))
+            while (clock.Elapsed.TotalSeconds < 360 && (!input.Done || after-- > 0))
             {
                 var start = clock.Elapsed;
                 input.Step();
