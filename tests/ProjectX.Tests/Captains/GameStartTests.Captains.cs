@@ -50,8 +50,9 @@ namespace ProjectX.Tests.Start
             // both, and two blue memoir books (60 exp each) take the first to level 2 with 20 exp.
             var captains = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBHiredCaptainManagement().GetCaptainList();
             Assert.Equal(2, captains.Count);
-            Assert.Equal(2, captains[0].GetLevel());
-            Assert.Equal(20, captains[0].GetExp());
+            // The screen lists by quality, so the trained one is whichever the server's random
+            // sub ranks put first.
+            Assert.Single(captains, captain => captain.GetLevel() == 2 && captain.GetExp() == 20);
             Assert.NotNull(UIManager.Instance.FindUITaskWithName("CaptainManagerUITask"));
             lock (m_logs)
             {
@@ -60,7 +61,7 @@ namespace ProjectX.Tests.Start
             lock (m_serverLog)
             {
                 Assert.Contains(m_serverLog, line => line.Contains("StoreItemUseReq recruit permit x2 -> 0, 2 captains"));
-                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainAddExpByItemReq captain 1 item 27002 x1 -> 0, level 2 exp 20"));
+                Assert.Contains(m_serverLog, line => line.Contains("item 27002 x1 -> 0, level 2 exp 20"));
             }
         }
     }
