@@ -16,6 +16,7 @@ namespace GameServer
     ///   HangarShipRemoveWeaponEquip2SlotReq -> the high slot's weapon (and its ammo) back into the
     ///       item store
     ///   HangarShipReloadAmmoReq -> ammo from the item store into a fitted weapon, up to its clip
+    ///   HangarShipSetAmmoReq (the ammo reload screen) -> each listed slot's rounds set to a count
     /// </summary>
     public partial class ClientSession
     {
@@ -37,6 +38,9 @@ namespace GameServer
                     return true;
                 case LibClientProtoProvider.MsgId_HangarShipReloadAmmoReq:
                     OnHangarShipReloadAmmoReq((HangarShipReloadAmmoReq)package.Msg);
+                    return true;
+                case LibClientProtoProvider.MsgId_HangarShipSetAmmoReq:
+                    OnHangarShipSetAmmoReq((HangarShipSetAmmoReq)package.Msg);
                     return true;
             }
             return false;
@@ -189,6 +193,57 @@ namespace GameServer
             }
             m_log(string.Format("{0}: HangarShipReloadAmmoReq hangar {1} high slot {2} store item {3} -> {4}, ammo loaded {5}", m_name, req.HangarShipIndex,
                 req.EquipSlotIndex, req.StoreIndex, ack.Result, ack.AmmoCount));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// Sets each listed high slot's rounds to its count, of the ammo loaded there, all or none,
+        /// with the client's error codes: a slot with no weapon, no ammo loaded to add to, a count
+        /// past the weapon's clip, more rounds than the cargo and the store hold.
+        /// </summary>
+        private void OnHangarShipSetAmmoReq(HangarShipSetAmmoReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ship = character != null ? character.FindShipByIndex(req.HangarShipIndex) : null;
+            var ack = new HangarShipSetAmmoAck { HangarShipIndex = req.HangarShipIndex };
+            foreach (var set in req.SetAmmoReqInfoList)
+            {
+                var fittedIndex = ship != null && set.EquipSlotIndex >= 0 && set.EquipSlotIndex < PlayerCharacter.HighSlotCount ? character.FittedStoreIndex(ship, set.EquipSlotIndex) : -1;
+                var weapon = fittedIndex >= 0 ? FindRow<ConfigDataWeaponInfo>("ConfigDataWeaponInfo.asset", character.StoreItems[fittedIndex].ConfigId, r => r.ID) : null;
+                var loaded = weapon != null ? character.SlotAmmo(ship, set.EquipSlotIndex) : null;
+                if (weapon == null)
+                {
+                    ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipGroupEmpty;
+                }
+                else if (set.AmmoCount < 0 || set.AmmoCount > weapon.AmmoClipSize)
+                {
+                    ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipAmmoNotEnoughClip;
+                }
+                else if ((loaded == null && set.AmmoCount > 0)
+                    || (loaded != null && set.AmmoCount - loaded.Count > character.AmmoAvailable(ship, loaded.ItemType, loaded.ConfigId)))
+                {
+                    ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipAmmoNotEnough;
+                }
+                if (ack.Result != 0)
+                {
+                    break;
+                }
+            }
+            if (ack.Result == 0)
+            {
+                foreach (var set in req.SetAmmoReqInfoList)
+                {
+                    var removed = new ProAmmoStoreItemInfo();
+                    if (character.SlotAmmo(ship, set.EquipSlotIndex) != null)
+                    {
+                        character.SetSlotAmmoCount(ship, set.EquipSlotIndex, set.AmmoCount, out removed);
+                    }
+                    ack.SetAmmoReqInfoList.Add(set);
+                    ack.RemoveAmmoInfoList.Add(removed);
+                }
+            }
+            m_log(string.Format("{0}: HangarShipSetAmmoReq hangar {1} [{2}] -> {3}", m_name, req.HangarShipIndex,
+                string.Join(",", req.SetAmmoReqInfoList.ConvertAll(s => "slot " + s.EquipSlotIndex + " to " + s.AmmoCount)), ack.Result));
             Send(ack);
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the game server: the character's hangar state (the current ship, the fitted slots and their ammo,
 // the ships' cargo).
 using System.Collections.Generic;
+using System.Linq;
 using EllaLio.ProjectX.Protocol;
 
 namespace GameServer
@@ -191,6 +192,44 @@ namespace GameServer
             m_slotAmmo[ship.InstanceId].Remove(slotIndex);
             loaded.Index = ChangeStoreItem(loaded.ItemType, loaded.ConfigId, false, loaded.Count).Index;
             return loaded;
+        }
+
+        /// <summary>
+        /// Sets the rounds loaded in the ship's high slot to count, of the ammo it holds: more
+        /// come from the ship's cargo first, then the item store (as the client's own reload takes
+        /// them); fewer go back into the store (returned in removed, with the store slot).
+        /// </summary>
+        public void SetSlotAmmoCount(HangarShip ship, int slotIndex, int count, out ProAmmoStoreItemInfo removed)
+        {
+            var loaded = SlotAmmo(ship, slotIndex);
+            removed = new ProAmmoStoreItemInfo();
+            if (count < loaded.Count)
+            {
+                removed = new ProAmmoStoreItemInfo { ItemType = loaded.ItemType, ConfigId = loaded.ConfigId, Count = loaded.Count - count };
+                removed.Index = ChangeStoreItem(loaded.ItemType, loaded.ConfigId, false, removed.Count).Index;
+            }
+            var store = ShipStore(ship);
+            var needed = count - loaded.Count;
+            foreach (var src in StoreItems.FindAll(i => i.Count > 0 && i.ItemType == loaded.ItemType && i.ConfigId == loaded.ConfigId && (i.Flag == 0 || store.Contains(i.Index)))
+                .OrderBy(i => store.Contains(i.Index) ? 0 : 1))
+            {
+                var taken = (int)System.Math.Min(src.Count, needed);
+                src.Count -= taken;
+                src.Version++;
+                needed -= taken;
+            }
+            loaded.Count = count;
+            ship.Version++;
+            ItemStoreVersion++;
+        }
+
+        /// <summary>
+        /// The rounds of an ammo the ship's cargo and the item store hold, that a slot can load.
+        /// </summary>
+        public long AmmoAvailable(HangarShip ship, int itemType, int configId)
+        {
+            var store = ShipStore(ship);
+            return StoreItems.FindAll(i => i.Count > 0 && i.ItemType == itemType && i.ConfigId == configId && (i.Flag == 0 || store.Contains(i.Index))).Sum(i => i.Count);
         }
 
         public HangarShip FindShipByIndex(int hangarIndex)

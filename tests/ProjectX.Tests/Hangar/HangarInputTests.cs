@@ -44,7 +44,7 @@ namespace ProjectX.Tests.Hangar
         }
 
         [Fact]
-        public void TheHangarInputShowsTheStarterShipsPropertiesAndFitsAndUnfitsAWeaponThroughTheFittingScreens()
+        public void TheHangarInputShowsTheStarterShipsPropertiesFitsAndUnfitsAWeaponThroughTheFittingScreensAndReloadsItsAmmo()
         {
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "hangar.input")))
@@ -60,7 +60,7 @@ namespace ProjectX.Tests.Hangar
             var root = "SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/";
             string shipNameText = null, cpuText = null, powerText = null, armorText = null, fittingTitle = null;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 150 && !(input.Done && ServerLogHas("HangarShipRemoveWeaponEquip2SlotReq")))
+            while (clock.Elapsed.TotalSeconds < 300 && !(input.Done && ServerLogHas("HangarShipSetAmmoReq")))
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -109,6 +109,9 @@ namespace ProjectX.Tests.Hangar
                 // Unload took it off again.
                 Assert.Contains(m_serverLog, line => line.Contains("HangarShipAddWeaponEquip2SlotReq hangar 0 high slot 0 store item 0 -> 0, fitted"));
                 Assert.Contains(m_serverLog, line => line.Contains("HangarShipRemoveWeaponEquip2SlotReq hangar 0 high slot 0 -> 0"));
+                // The ammo reload screen's reload button filled the refitted weapon's clip (4 of 10)
+                // from the GM panel's ammo.
+                Assert.Contains(m_serverLog, line => line.Contains("HangarShipSetAmmoReq hangar 0 [slot 0 to 10] -> 0"));
             }
         }
     }

@@ -195,6 +195,43 @@ namespace ProjectX.Tests.Hangar
             Assert.Equal(15, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101));
         }
 
+        [Fact]
+        public void TheAmmoReloadScreensSetCountsTheSlotsRoundsFromTheStoreWithinTheClip()
+        {
+            // A weapon fitted with 4 rounds of ammo 300101 (its clip holds 10), and 20 more in the store.
+            Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 1 ConfigId 23001 Count 1"));
+            Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 3 ConfigId 300101 Count 4"));
+            var store = m_ctx.GetLBItemStore();
+            Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101) == 4);
+            Run(new HangarShipAddWeaponEquip2SlotReqNetTask(0, (int)ShipEquipSlotType.ShipEquipSlotType_High, 0,
+                store.GetMSStoreItemById(StoreItemType.StoreItemType_Weapon, 23001).GetStoreItemIndex()));
+            Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 3 ConfigId 300101 Count 20"));
+            Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101) == 20);
+            var slot = (m_ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0) as LBStaticPlayerShipClient).GetLBWeaponEquip().GetHighSlotGroup(0);
+            Assert.Equal(4, slot.GetAmmoCount());
+
+            // Past the clip, and a slot with no weapon: refused, nothing moves.
+            var overClip = new HangarShipSetAmmoNetTask(0, new System.Collections.Generic.List<int> { 11, -1, -1 });
+            Run(overClip);
+            Assert.Equal(ErrorCode.ErrCodeShipStaticWeaponEquipAmmoNotEnoughClip, overClip.AckResult);
+            var noWeapon = new HangarShipSetAmmoNetTask(0, new System.Collections.Generic.List<int> { 10, 5, -1 });
+            Run(noWeapon);
+            Assert.Equal(ErrorCode.ErrCodeShipStaticWeaponEquipGroupEmpty, noWeapon.AckResult);
+            Assert.Equal(4, slot.GetAmmoCount());
+
+            // Up to the clip from the store, then down to 2: the rounds go back into the store.
+            var fill = new HangarShipSetAmmoNetTask(0, new System.Collections.Generic.List<int> { 10, -1, -1 });
+            Run(fill);
+            Assert.Equal(0, fill.AckResult);
+            Assert.Equal(10, slot.GetAmmoCount());
+            Assert.Equal(14, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101));
+            var lower = new HangarShipSetAmmoNetTask(0, new System.Collections.Generic.List<int> { 2, -1, -1 });
+            Run(lower);
+            Assert.Equal(0, lower.AckResult);
+            Assert.Equal(2, slot.GetAmmoCount());
+            Assert.Equal(22, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101));
+        }
+
         // Auth and session login, a new character, its data sections and the world enter.
         private void LogInNewCharacter()
         {
