@@ -17,7 +17,9 @@ namespace GameServer
     ///   HiredCaptainAddExpByItemReq -> HiredCaptainAddExpByItemAck: memoir books
     ///       (NormalItemType_HiredCaptainExpAdd) leave the item store and their exp (Param each)
     ///       raises the captain's level by the level rows, as the client's own AddExp counts it
-    ///       (ItemNotEnough without the books, -1327 for no such captain or one at its top level)
+    ///       (ItemNotEnough without the books, -1327 for no such captain or one at its top level);
+    ///       a captain that levels up is first told by HiredCaptainLevelUpNtf (its level and its
+    ///       addition feats), which the client reads against the level it still holds.
     ///   PlayerInfoInitReq: DSHiredCaptainManagmentNtf with the captains whose section the client
     ///       holds no current version of.
     /// </summary>
@@ -123,7 +125,15 @@ namespace GameServer
                 // The client takes the books from its own store when the ack arrives.
                 character.ChangeStoreItem(held.ItemType, held.ConfigId, held.IsBind, -req.ItemCount);
                 ack.ExpAdd = book.Param * req.ItemCount;
+                var preLevel = captain.Info.m_dynamicInfo.m_level;
                 AddCaptainExp(captain, ack.ExpAdd, character.Level, levels);
+                if (captain.Info.m_dynamicInfo.m_level > preLevel)
+                {
+                    var ntf = new HiredCaptainLevelUpNtf { CaptainInstanceId = req.CaptainInstanceId, Level = captain.Info.m_dynamicInfo.m_level };
+                    ntf.AdditionFeats.AddRange(captain.Info.m_dynamicInfo.m_additionFeats.Select(CommonLogicUtil.Convert2ProIdLevelInfo));
+                    m_log(string.Format("{0}: HiredCaptainLevelUpNtf captain {1} level {2} -> {3}", m_name, req.CaptainInstanceId, preLevel, ntf.Level));
+                    Send(ntf);
+                }
             }
             m_log(string.Format("{0}: HiredCaptainAddExpByItemReq captain {1} item {2} x{3} -> {4}, level {5} exp {6}", m_name, req.CaptainInstanceId, req.ItemId, req.ItemCount,
                 ack.Result, captain != null ? captain.Info.m_dynamicInfo.m_level : 0, captain != null ? captain.Info.m_dynamicInfo.m_exp : 0));

@@ -57,11 +57,14 @@ namespace ProjectX.Tests.Start
             lock (m_logs)
             {
                 Assert.Equal(2, m_logs.FindAll(line => line == "OnLoadAllResCompleted task=NewCaptainGetUITask(NewCaptainGetUITask)").Count);
+                // The second book's level-up is reported once (HiredCaptainLevelUpNtf before the ack).
+                Assert.Single(m_logs, line => line == "OnLoadAllResCompleted task=CaptainLevelUpReportUITask(CaptainLevelUpReportUITask)");
             }
             lock (m_serverLog)
             {
                 Assert.Contains(m_serverLog, line => line.Contains("StoreItemUseReq recruit permit x2 -> 0, 2 captains"));
                 Assert.Contains(m_serverLog, line => line.Contains("item 27002 x1 -> 0, level 2 exp 20"));
+                Assert.Contains(m_serverLog, line => line.Contains("level 1 -> 2"));
             }
         }
     }

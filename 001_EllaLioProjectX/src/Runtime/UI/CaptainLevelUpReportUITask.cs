@@ -274,6 +274,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             new UITaskBase.UIControllerDesc
             {
                 m_layerName = "Normal",
+                m_ctrlTypeDNName = new TypeDNName("CaptainLevelUpReportUIController"),
+                m_prefabResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InMS_ABS/Captain/CaptainLevelUpReportUIPrefab.prefab",
                 m_sumControllers=1,
                 m_loadedMaxControllers=1
             }
