@@ -20,6 +20,11 @@ namespace GameServer
     ///       (ItemNotEnough without the books, -1327 for no such captain or one at its top level);
     ///       a captain that levels up is first told by HiredCaptainLevelUpNtf (its level and its
     ///       addition feats), which the client reads against the level it still holds.
+    ///   HiredCaptainRetireReq -> HiredCaptainRetireAck: the client's CheckCaptainRetire codes
+    ///       (-1327 no such captain, -1328 fewer charms than asked, -1329 a kept feat the captain
+    ///       lacks); the captain leaves and its exp, as the client's CalcRetireExp counts it (the
+    ///       sub rank's RetireExp, doubled at its probability, and the captain's total exp), comes
+    ///       back as memoir books, the largest first.
     ///   PlayerInfoInitReq: DSHiredCaptainManagmentNtf with the captains whose section the client
     ///       holds no current version of.
     /// </summary>
@@ -28,6 +33,8 @@ namespace GameServer
         public const int HiredCaptainMax = 100;
         public const int HiredCaptainCountMaxError = -1320;
         public const int HiredCaptainCannotAddExpError = -1327;
+        public const int HiredCaptainRetireItemNotEnoughError = -1328;
+        public const int HiredCaptainRetireFeatsIdError = -1329;
 
         private readonly Random m_captainRandom = new Random();
         private List<ConfigDataNpcCaptainGrowthInfo> m_captainGrowthRows;
@@ -37,6 +44,11 @@ namespace GameServer
             if (msg is HiredCaptainAddExpByItemReq expReq)
             {
                 OnHiredCaptainAddExpByItemReq(expReq);
+                return true;
+            }
+            if (msg is HiredCaptainRetireReq retireReq)
+            {
+                OnHiredCaptainRetireReq(retireReq);
                 return true;
             }
             var req = msg as StoreItemUseReq;
@@ -137,6 +149,50 @@ namespace GameServer
             }
             m_log(string.Format("{0}: HiredCaptainAddExpByItemReq captain {1} item {2} x{3} -> {4}, level {5} exp {6}", m_name, req.CaptainInstanceId, req.ItemId, req.ItemCount,
                 ack.Result, captain != null ? captain.Info.m_dynamicInfo.m_level : 0, captain != null ? captain.Info.m_dynamicInfo.m_exp : 0));
+            Send(ack);
+        }
+
+        private void OnHiredCaptainRetireReq(HiredCaptainRetireReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var captain = character != null ? character.HiredCaptains.Find(c => c.Info.m_staticInfo.m_instanceId == req.CaptainInstanceId) : null;
+            var dataRoot = m_settings.FindDataRoot();
+            var constants = ConfigConstants.Load(dataRoot, m_log);
+            var charmId = constants.Get(ConfigableConstId.COMMON_INFO_STAR_NPCSHIP_RETIREITEMID);
+            var charms = character != null ? character.StoreItems.Find(i => i.ItemType == (int)StoreItemType.StoreItemType_Normal && i.ConfigId == charmId && i.Count > 0) : null;
+            var ack = new HiredCaptainRetireAck { CaptainInstanceId = req.CaptainInstanceId };
+            ack.Result = captain == null ? HiredCaptainCannotAddExpError
+                : req.UseExtraItemCount < 0 || req.UseExtraItemCount > (charms != null ? charms.Count : 0) ? HiredCaptainRetireItemNotEnoughError
+                : req.SelectedFeatsId != 0 && !captain.Info.m_dynamicInfo.m_additionFeats.Exists(f => f.ID == req.SelectedFeatsId) ? HiredCaptainRetireFeatsIdError : 0;
+            if (ack.Result == 0)
+            {
+                if (req.UseExtraItemCount > 0)
+                {
+                    var used = character.ChangeStoreItem(charms.ItemType, charms.ConfigId, charms.IsBind, -req.UseExtraItemCount);
+                    ack.UpdateItemList.Add(new ProStoreItemUpdateInfo { Item = used.ToProto(), ChangeValue = -req.UseExtraItemCount });
+                }
+                var subRank = ConfigDataFiles.ReadRows<ConfigDataHiredCaptainSubRankInfo>(dataRoot, "ConfigDataHiredCaptainSubRankInfo.asset", m_log)
+                    .Find(row => row.ID == (int)captain.Info.m_staticInfo.m_subRank);
+                var level = ConfigDataFiles.ReadRows<ConfigDataNpcCaptainLevelInfo>(dataRoot, "ConfigDataNpcCaptainLevelInfo.asset", m_log)
+                    .Find(row => row.ID == captain.Info.m_dynamicInfo.m_level);
+                long exp = subRank == null ? 0 : subRank.RetireExp * (subRank.RetireExpDoubleProbability >= m_captainRandom.NextDouble() ? 2 : 1)
+                    + (level != null ? level.LevelTotalExp : 0) + captain.Info.m_dynamicInfo.m_exp;
+                var books = new[] { ConfigableConstId.ConfigableConstId_CaptainExpAddItemHighId, ConfigableConstId.ConfigableConstId_CaptainExpAddItemMediumId, ConfigableConstId.ConfigableConstId_CaptainExpAddItemLowId }
+                    .Select(id => StationRows.GetNormalItem(constants.Get(id))).Where(row => row != null && row.Param > 0);
+                foreach (var book in books)
+                {
+                    var count = exp / book.Param;
+                    if (count > 0)
+                    {
+                        exp -= count * book.Param;
+                        var added = character.ChangeStoreItem((int)StoreItemType.StoreItemType_Normal, book.ID, false, count);
+                        ack.UpdateItemList.Add(new ProStoreItemUpdateInfo { Item = added.ToProto(), ChangeValue = (int)count });
+                    }
+                }
+                character.HiredCaptains.Remove(captain);
+            }
+            m_log(string.Format("{0}: HiredCaptainRetireReq captain {1} -> {2}, {3}, {4} captains", m_name, req.CaptainInstanceId, ack.Result,
+                string.Join(", ", ack.UpdateItemList.Select(u => "item " + u.Item.ItemInfo.ConfigId + " " + u.ChangeValue.ToString("+0;-0"))), character != null ? character.HiredCaptains.Count : 0));
             Send(ack);
         }
 

@@ -46,25 +46,27 @@ namespace ProjectX.Tests.Start
             Assert.False(string.IsNullOrEmpty(expected));
             var shown = Array.ConvertAll(UnityEngine.Object.FindObjectsOfType<Text>(), text => text.transform.parent.name + ": " + text.text);
             Assert.Contains("TipWindowTextItem(Clone): " + expected, shown);
-            // Two permits hire two captains, each shown by the new captain screen; the list holds
-            // both, and two blue memoir books (60 exp each) take the first to level 2 with 20 exp.
+            // Two permits hire two captains, each shown by the new captain screen; two blue memoir
+            // books (60 exp each) take the first the list shows (by the server's random sub ranks)
+            // to level 2 with 20 exp, and that one is retired: the other stays, untrained.
             var captains = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBHiredCaptainManagement().GetCaptainList();
-            Assert.Equal(2, captains.Count);
-            // The screen lists by quality, so the trained one is whichever the server's random
-            // sub ranks put first.
-            Assert.Single(captains, captain => captain.GetLevel() == 2 && captain.GetExp() == 20);
+            Assert.Single(captains, captain => captain.GetLevel() == 1 && captain.GetExp() == 0);
             Assert.NotNull(UIManager.Instance.FindUITaskWithName("CaptainManagerUITask"));
             lock (m_logs)
             {
                 Assert.Equal(2, m_logs.FindAll(line => line == "OnLoadAllResCompleted task=NewCaptainGetUITask(NewCaptainGetUITask)").Count);
                 // The second book's level-up is reported once (HiredCaptainLevelUpNtf before the ack).
                 Assert.Single(m_logs, line => line == "OnLoadAllResCompleted task=CaptainLevelUpReportUITask(CaptainLevelUpReportUITask)");
+                Assert.Single(m_logs, line => line == "OnLoadAllResCompleted task=CaptainRetireReportUITask(CaptainRetireReportUITask)");
             }
             lock (m_serverLog)
             {
                 Assert.Contains(m_serverLog, line => line.Contains("StoreItemUseReq recruit permit x2 -> 0, 2 captains"));
                 Assert.Contains(m_serverLog, line => line.Contains("item 27002 x1 -> 0, level 2 exp 20"));
                 Assert.Contains(m_serverLog, line => line.Contains("level 1 -> 2"));
+                // Its 120 exp and the sub rank's 50 or 80 (100 or 160 when doubled) come back as one
+                // purple book (150) and blue ones (60) for the rest.
+                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainRetireReq captain") && line.Contains("-> 0, item 27003 +1") && line.EndsWith("1 captains"));
             }
         }
     }

@@ -30,7 +30,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private ItemSimpleInfoUITask m_itemSimpleInfoUITask;
         private LayerDesc[] m_layerDescArray = new LayerDesc[]
         {
-            new LayerDesc("FullScreenLayer", "FullScreenLayer")
+            new LayerDesc("FullScreenLayer")
         };
 
         private UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
@@ -39,7 +39,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         "CaptainRetireReportUIController",
                         "FullScreenLayer",
                         "Assets/GameProject/GameData/Datas/UI/CaptainRetireReportUI/CaptainRetireReportUIPrefab.prefab",
-                        0)
+                        0) { m_ctrlTypeName = "CaptainRetireReportUIController" }
         };
 
         public CaptainRetireReportUITask(string name)

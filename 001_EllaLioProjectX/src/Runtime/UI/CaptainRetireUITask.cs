@@ -26,8 +26,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         private int m_selEmptyFeatBookCount;
         private int m_emptyFeatBookCountInItemStore;
         private double m_remainRate;
-        private UITaskBase.LayerDesc[] m_layerDescArray;
-        private UITaskBase.UIControllerDesc[] m_uiCtrlDescArray;
+        private UITaskBase.LayerDesc[] m_layerDescArray = { new UITaskBase.LayerDesc("CaptainRetireUILayer") };
+        private UITaskBase.UIControllerDesc[] m_uiCtrlDescArray = { new UITaskBase.UIControllerDesc("CaptainRetireUILayer", "CaptainRetireUIController")
+            { m_prefabResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InMS_ABS/Captain/CaptainRetireUIPrefab.prefab" } };
 
         public event EllaLio.ProjectX.Common.Action<ILBStoreItemClient, Vector3, string, ItemSimpleInfoUITask.PositionType, bool> EventOnShowItemSimpleInfo;
 
