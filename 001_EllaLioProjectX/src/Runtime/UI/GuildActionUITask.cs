@@ -37,6 +37,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public GuildActionUITask(string name) : base(typeof(GuildActionUITask).Name)
         {
+            m_layerDescArray = new LayerDesc[] { new LayerDesc("GuildActionUILayer", "Assets/GameProject/RuntimeAssets/UI/Prefabs/Guild_ABS/Action/GuildActionUIPrefab.prefab") { m_isUILayer = true } };
+            m_uiCtrlDescArray = new UIControllerDesc[] { new UIControllerDesc("GuildActionUILayer", "GuildActionUIController") { m_attachPath = "./" } };
         }
 
         public static void StartTaskWithPrepare(string mode, UIIntent parentIntent, int solarSystemId, Action beforeChangToStarMap = null, Action<bool> onPipelineEnd = null, IUIBackgroundManager backgroundManager = null)

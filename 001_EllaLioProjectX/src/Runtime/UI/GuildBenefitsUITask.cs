@@ -1069,12 +1069,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private readonly LayerDesc[] m_layerDescArray = new LayerDesc[]
         {
-            new LayerDesc { m_layerName = "Layer", m_layerAssetPath = "UI/Layers/GameLayer.prefab", m_SortingOrder = 0},
+            new LayerDesc { m_layerName = "GuildBenefitsUILayer", m_layerAssetPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/Guild_ABS/Benefits/GuildBenefitsUIPrefab.prefab", m_isUILayer = true },
         };
 
         private readonly UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
         {
-            new UIControllerDesc { m_layerDescIndex = 0, m_UIControllerName = "GuildBenefitsUIController", m_isAsynLoadView = false },
+            new UIControllerDesc("GuildBenefitsUILayer", "GuildBenefitsUIController") { m_attachPath = "./", m_isAsynLoadView = false },
         };
 
         /// <summary>

@@ -15,6 +15,8 @@ namespace EllaLio.ProjectX.Runtime.UI
     {
         public GuildManagerUITask(string name) : base(typeof(GuildManagerUITask).Name)
         {
+            m_layerDescArray = new LayerDesc[] { new LayerDesc("GuildManagerUILayer", "Assets/GameProject/RuntimeAssets/UI/Prefabs/Guild_ABS/GuildManagerUIPrefab.prefab") { m_isUILayer = true } };
+            m_uiCtrlDescArray = new UIControllerDesc[] { new UIControllerDesc("GuildManagerUILayer", "GuildManagerUIController") { m_attachPath = "./" } };
         }
         private ProjectXPlayerContext PlayerCtx
         {
