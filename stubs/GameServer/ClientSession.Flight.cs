@@ -12,7 +12,8 @@ namespace GameServer
     ///       ship is put out of the station into the solar system's simulation, and the client
     ///       gets SpaceEnterNtf (the ship's values), SpaceSelfEnterNtf (its object and move
     ///       state) and SpaceObjectSyncNtf (the stations and gates it sees)
-    ///   ShipMoveCmdReq -> the ship's simulation takes or refuses it; SpaceObjectMoveStateSyncNtf
+    ///   ShipMoveCmdReq -> the ship's simulation takes or refuses it; SpaceObjectMoveStateSyncNtf,
+    ///       and where a jump starts SpaceObjectSyncEventNtf (the own ship's StartJumping event)
     ///   ShipNavigationCmdReq -> ShipNavigationCmdAck; the ship jumps to the star gate or station,
     ///       then the gate's teleport (SolarSystemTeleportPrepareNtf, and on the client's
     ///       SolarSystemTeleportPrepareConfirmReq SolarSystemTeleportStartNtf and the space enter
@@ -148,7 +149,7 @@ namespace GameServer
 
         private FlightGalaxy.ShipEvents NewShipEvents(PlayerCharacter character, ulong shipInstanceId)
         {
-            return new FlightGalaxy.ShipEvents(line => m_log(string.Format("{0}: ship {1}: {2}", m_name, shipInstanceId, line)), () => SendMoveStateSync(character), () => character.SpaceShip.ContinueJumping(),
+            return new FlightGalaxy.ShipEvents(line => m_log(string.Format("{0}: ship {1}: {2}", m_name, shipInstanceId, line)), () => SendMoveStateSync(character), () => StartJumping(character),
                 cmdType =>
                 {
                     var nav = character.Navigation;
@@ -161,6 +162,18 @@ namespace GameServer
                         nav.State = PlayerCharacter.SpaceNavigation.Step.AtTarget;
                     }
                 });
+        }
+
+        /// <summary>
+        /// The ship is turned for its jump: the client's own ship, which waits in its jump
+        /// preparation, is told to jump (the StartJumping sync event), then the server's jumps.
+        /// </summary>
+        private void StartJumping(PlayerCharacter character)
+        {
+            var events = new ProSynEventList4ObjInfo { ObjectId = character.SpaceShip.SpaceObjId };
+            events.EventList.Add(new ProLBSyncEvent { Type = (int)LBSyncEventType.StartJumping, StartJumpingEvent = new ProLBSyncEventStartJumping { IsJumpingDisturbed = false } });
+            SendSyncEvents(events);
+            character.SpaceShip.ContinueJumping();
         }
 
         /// <summary>

@@ -211,8 +211,8 @@ namespace GameServer
             public double GetInertiaParam() { return m_info.MassInertiaParam; }
             public double GetMaxCruiseSpeed() { return m_info.CruiseSpeedMax; }
             public double GetDefaultMaxCruiseSpeed() { return m_info.CruiseSpeedMax; }
-            public double GetJumpAccelerationParam() { return m_info.JumpSteady; }
-            public double GetJumpMaxSpeed() { return m_info.CruiseSpeedMax * 1000; }
+            public double GetJumpAccelerationParam() { return m_info.JumpAccelerateParam; }
+            public double GetJumpMaxSpeed() { return m_info.JumpMaxSpeed; }
             public bool IsShipMoveDisabled() { return false; }
         }
     }

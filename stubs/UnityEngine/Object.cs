@@ -40,13 +40,15 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) { return IsAlive(o); }
 
-        public static void Destroy(Object obj) { DestroyImmediate(obj); }
+        /// <summary>Destroys the object at the end of the current frame (after LateUpdate): until
+        /// then it stays usable; afterwards it compares == null.</summary>
+        public static void Destroy(Object obj) { Destroy(obj, 0f); }
 
-        /// <summary>Destroys the object once t seconds of game time have passed (on the player loop).</summary>
+        /// <summary>Destroys the object at the end of the frame once t seconds of game time have
+        /// passed (on the player loop).</summary>
         public static void Destroy(Object obj, float t)
         {
-            if (t <= 0f) DestroyImmediate(obj);
-            else EngineLoop.DestroyLater(obj, Time.time + t);
+            if (IsAlive(obj)) EngineLoop.DestroyLater(obj, Time.time + Math.Max(t, 0f));
         }
 
         /// <summary>The engine's old name for Destroy.</summary>

@@ -7,8 +7,8 @@ namespace EllaLio.ProjectX.Common
 
     /// <summary>
     /// Supplies the base values a ship's config row gives (shield, armor, energy, CPU, power, item
-    /// store, mass, inertia, jump steady, speed, shield and energy recovery) to the ship's properties
-    /// calculator, as additive properties. The row never
+    /// store, mass, inertia, jump steady, jump acceleration and max speed, speed, shield and energy
+    /// recovery) to the ship's properties calculator, as additive properties. The row never
     /// changes while the ship lives, so the provider never goes dirty.
     /// </summary>
     [Serializable]
@@ -36,7 +36,7 @@ namespace EllaLio.ProjectX.Common
             }
             // The base ids that PropertiesCalculater's ship formulas read first (shield 238,
             // armor 234, energy 242, CPU 246, power 250, item store 254, mass 214, inertia 227,
-            // jump steady 222).
+            // jump steady 222, jump max speed 230).
             m_propertiesDict[238] = confInfo.ShieldMax;
             m_propertiesDict[234] = confInfo.ArmorMax;
             m_propertiesDict[242] = confInfo.EnergyMax;
@@ -46,6 +46,8 @@ namespace EllaLio.ProjectX.Common
             m_propertiesDict[214] = confInfo.Mass;
             m_propertiesDict[227] = confInfo.MassInertiaParam;
             m_propertiesDict[222] = confInfo.JumpSteady;
+            m_propertiesDict[230] = confInfo.JumpMaxSpeed;
+            m_propertiesDict[(int)PropertiesId.PropertiesId_ShipJumpAccelerateParam_Base] = confInfo.JumpAccelerateParam;
             m_propertiesDict[(int)PropertiesId.PropertiesId_ShipSpeed_Base] = (float)confInfo.CruiseSpeedMax;
             m_propertiesDict[(int)PropertiesId.PropertiesId_ShipShieldPassiveRecovery_Base] = confInfo.ShieldGrow;
             m_propertiesDict[(int)PropertiesId.PropertiesId_ShipEnergyPassiveRecovery_Base] = confInfo.EnergyGrow;

@@ -17,7 +17,7 @@ namespace ProjectX.Tests.Flight
     /// README's flight run: UnityHost with --input UnityHost/flight.input, frame by frame, from the
     /// login screen through the station's exit and the strike screen into the solar system screen,
     /// then the jump to the star gate chosen in the target list, through the gate into Beta and
-    /// the dock at Beta's station.
+    /// the dock at Beta's station, whose station screen comes back.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class FlightInputTests : IDisposable
@@ -52,7 +52,7 @@ namespace ProjectX.Tests.Flight
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
             // Job 1 is checked where the solar system screen first stands; the run goes on to the dock.
-            bool undocked = false, preparedOnClient = false, docked = false;
+            bool undocked = false, preparedOnClient = false, jumpedOnClient = false, docked = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < 420 && !(input.Done && docked))
             {
@@ -75,6 +75,8 @@ namespace ProjectX.Tests.Flight
                 var ctx = EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext as EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext;
                 // The server's move state reached the client's own ship, which prepares the jump too.
                 preparedOnClient |= ctx != null && ctx.SelfShip != null && ctx.SelfShip.GetLBSpaceObject().IsInJumpPrepare();
+                // The server's jump start (the StartJumping sync event) took it on into the jump.
+                jumpedOnClient |= ctx != null && ctx.SelfShip != null && ctx.SelfShip.IsInJumping();
                 lock (m_serverLog)
                 {
                     docked = m_serverLog.Exists(line => line.Contains("docked at station")) && !ctx.GetLBCharacter().IsInSpace();
@@ -84,6 +86,7 @@ namespace ProjectX.Tests.Flight
             Assert.True(input.Done, input.Pending);
             Assert.True(undocked);
             Assert.True(preparedOnClient);
+            Assert.True(jumpedOnClient);
             lock (m_serverLog)
             {
                 Assert.Contains(m_serverLog, line => line.Contains("SpaceStationLeaveForCelestialReq"));
@@ -103,9 +106,11 @@ namespace ProjectX.Tests.Flight
                 Assert.Contains("ShipNavigationCmdReq EnterSpaceStation solar system 1002 id 21001 -> 0", requests[2]);
                 Assert.Contains(m_serverLog, line => line.Contains("docked at station 21001 in solar system 1002"));
             }
-            // The client has left space for Beta's station.
+            // The client has left space for Beta's station, and the station screen stands again
+            // (the input's last line showed its arrival info).
             var playerCtx = (EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;
             Assert.Equal(21001, playerCtx.GetLBCharacter().GetSpaceStationId());
+            Assert.Equal(Task.TaskState.Running, UIManager.Instance.FindUITaskWithName("SpaceStationUITask").State);
         }
     }
 }

@@ -384,5 +384,23 @@ namespace EllaLio.ConfigData
             get { return _SpecialBufIdList; }
             set { _SpecialBufIdList = value; }
         }
+
+        // The jump's base values (the properties calculator's ship jump acceleration and max
+        // speed), which the ship's simulation jumps with.
+        private float _JumpAccelerateParam;
+        [ProtoBuf.ProtoMemberAttribute(48, Name = @"JumpAccelerateParam", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+        public float JumpAccelerateParam
+        {
+            get { return _JumpAccelerateParam; }
+            set { _JumpAccelerateParam = value; }
+        }
+
+        private float _JumpMaxSpeed;
+        [ProtoBuf.ProtoMemberAttribute(49, Name = @"JumpMaxSpeed", DataFormat = ProtoBuf.DataFormat.FixedSize)]
+        public float JumpMaxSpeed
+        {
+            get { return _JumpMaxSpeed; }
+            set { _JumpMaxSpeed = value; }
+        }
     }
 }
