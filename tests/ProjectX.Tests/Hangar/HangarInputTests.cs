@@ -44,7 +44,7 @@ namespace ProjectX.Tests.Hangar
         }
 
         [Fact]
-        public void TheHangarInputShowsTheStarterShipsPropertiesFitsAndUnfitsAWeaponThroughTheFittingScreensAndReloadsItsAmmo()
+        public void TheHangarInputShowsTheStarterShipsPropertiesFitsAndUnfitsAWeaponThroughTheFittingScreensReloadsItsAmmoAndLoadsTheCargo()
         {
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "hangar.input")))
@@ -60,7 +60,7 @@ namespace ProjectX.Tests.Hangar
             var root = "SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/";
             string shipNameText = null, cpuText = null, powerText = null, armorText = null, fittingTitle = null;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 300 && !(input.Done && ServerLogHas("HangarShipSetAmmoReq")))
+            while (clock.Elapsed.TotalSeconds < 300 && !(input.Done && ServerLogHas("HangarShipTransformSingleItemFromMSStoreReq")))
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -112,6 +112,8 @@ namespace ProjectX.Tests.Hangar
                 // The ammo reload screen's reload button filled the refitted weapon's clip (4 of 10)
                 // from the GM panel's ammo.
                 Assert.Contains(m_serverLog, line => line.Contains("HangarShipSetAmmoReq hangar 0 [slot 0 to 10] -> 0"));
+                // The hangar's item store put two of the rounds left (store slot 1) into the ship's cargo.
+                Assert.Contains(m_serverLog, line => line.Contains("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 1 x2 -> 0"));
             }
         }
     }
