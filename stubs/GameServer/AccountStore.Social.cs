@@ -7,6 +7,19 @@ namespace GameServer
 {
     public partial class AccountStore
     {
+        private uint m_lastTeamInstanceId;
+
+        /// <summary>
+        /// A team instance id no team of this server's run had.
+        /// </summary>
+        public uint NewTeamInstanceId()
+        {
+            lock (m_lock)
+            {
+                return ++m_lastTeamInstanceId;
+            }
+        }
+
         /// <summary>
         /// The connections of the logged-in players in the world whose character matches.
         /// </summary>

@@ -34,6 +34,15 @@ namespace GameServer
     /// Player info: CharactorObserveReq -> CharactorObserverAck: the other character's name,
     ///   avatar, profession, level, guild, evaluate score and base properties, logged in or not
     ///   (the server keeps them); an unknown user -1272.
+    /// Team (the members as the server keeps them; TeamInfoReq is in ClientSession.cs):
+    ///   TeamCreateReq -> TeamInfoNtf with the player alone, TeamCreateAck (in a team -1250)
+    ///   TeamInviteReq -> TeamInviteNtf to the invited player, TeamInviteAck (no team -1252, a
+    ///       full team -1253, no such online player -1254, already in a team -1255, in this team
+    ///       -1261, oneself -1262, invited by the same player less than TeamInviteCoolDown ago -1257)
+    ///   TeamInviteConfirmReq (the invited player takes the invitation) -> TeamMemberAddNtf to the
+    ///       members, TeamInfoNtf to the new one, TeamInviteConfirmAck (no invitation or the team is
+    ///       gone -1252, full -1253, already in a team -1255)
+    ///   TeamLeaveReq -> TeamLeaveAck (no team -1256), TeamMemberLeaveNtf to the members left
     /// </summary>
     public partial class ClientSession
     {
@@ -90,6 +99,18 @@ namespace GameServer
                     return true;
                 case LibClientProtoProvider.MsgId_RankingListInfoQueryReq:
                     OnRankingListInfoQueryReq((RankingListInfoQueryReq)package.Msg);
+                    return true;
+                case LibClientProtoProvider.MsgId_TeamCreateReq:
+                    OnTeamCreateReq();
+                    return true;
+                case LibClientProtoProvider.MsgId_TeamInviteReq:
+                    OnTeamInviteReq((TeamInviteReq)package.Msg, DateTime.Now);
+                    return true;
+                case LibClientProtoProvider.MsgId_TeamInviteConfirmReq:
+                    OnTeamInviteConfirmReq();
+                    return true;
+                case LibClientProtoProvider.MsgId_TeamLeaveReq:
+                    OnTeamLeaveReq();
                     return true;
             }
             return false;
@@ -351,6 +372,141 @@ namespace GameServer
             }
             m_log(string.Format("{0}: CharactorObserveReq {1} -> {2}{3}", m_name, dest != null ? dest.Name : req.DestGameUserId, ack.Result,
                 ack.Result == 0 ? string.Format(", level {0}, attack {1}", ack.CharacterLevel, ack.PropertiesCharactorAttack) : ""));
+            Send(ack);
+        }
+
+        // Three members at most (the client's own check, LogicBlockTeamClient); an invitation
+        // holds back the inviter's next one to the same player for half a minute.
+        private const int TeamMemberMax = 3;
+        private static readonly TimeSpan TeamInviteCoolDown = TimeSpan.FromSeconds(30);
+
+        private TeamInfoNtf BuildTeamInfoNtf(uint teamInstanceId)
+        {
+            var ntf = new TeamInfoNtf { TeamInstanceId = teamInstanceId };
+            ntf.Members.AddRange(m_store.ListTeamMembers(teamInstanceId).Select(member => member.BuildTeamMemberInfo()));
+            return ntf;
+        }
+
+        // The message to the team's members but the one given, those logged in.
+        private void SendToTeam(uint teamInstanceId, PlayerCharacter except, object msg)
+        {
+            foreach (ClientSession session in m_store.ListOnlineSessions(other => other != except && other.TeamInstanceId == teamInstanceId))
+            {
+                session.Send(msg);
+            }
+        }
+
+        private void OnTeamCreateReq()
+        {
+            var me = m_store.GetCharacter(m_account);
+            var ack = new TeamCreateAck();
+            if (me == null || me.TeamInstanceId != 0)
+            {
+                ack.Result = ErrorCode.ErrCodeTeamCreateTeamAlreadyHasTeamError;
+            }
+            else
+            {
+                me.TeamInstanceId = m_store.NewTeamInstanceId();
+                Send(BuildTeamInfoNtf(me.TeamInstanceId));
+            }
+            m_log(string.Format("{0}: TeamCreateReq -> {1}, team {2}", m_name, ack.Result, me != null ? me.TeamInstanceId : 0));
+            Send(ack);
+        }
+
+        private void OnTeamInviteReq(TeamInviteReq req, DateTime now)
+        {
+            var me = m_store.GetCharacter(m_account);
+            var dest = m_store.FindCharacter(req.DestGameUserId);
+            var destSession = m_store.FindOnlineSession(req.DestGameUserId) as ClientSession;
+            var ack = new TeamInviteAck { InviteGameUserId = req.DestGameUserId, InviteUserName = dest != null ? dest.Name : req.DestPlayerName };
+            if (me == null || me.TeamInstanceId == 0)
+            {
+                ack.Result = ErrorCode.ErrCodeTeamAddMemberTeamInstanceIdError;
+            }
+            else if (dest == me)
+            {
+                ack.Result = ErrorCode.ErrCodeTeamSendTeamInviteToSelfError;
+            }
+            else if (dest == null || destSession == null || !dest.HasEnteredWorld)
+            {
+                ack.Result = ErrorCode.ErrCodeTeamAddMemberDestGameUserIdError;
+            }
+            else if (dest.TeamInstanceId == me.TeamInstanceId)
+            {
+                ack.Result = ErrorCode.ErrCodeTeamAddMemberDestGameUserHasInYourTeam;
+            }
+            else if (dest.TeamInstanceId != 0)
+            {
+                ack.Result = ErrorCode.ErrCodeTeamAddMemberDestGameUserHasTeamError;
+            }
+            else if (m_store.ListTeamMembers(me.TeamInstanceId).Count >= TeamMemberMax)
+            {
+                ack.Result = ErrorCode.ErrCodeTeamAddMemberCountMaxError;
+            }
+            else if (dest.PendingTeamInviterId == me.GameUserId && now - dest.PendingTeamInviteTime < TeamInviteCoolDown)
+            {
+                ack.Result = ErrorCode.ErrCodeTeamInviteSendCDError;
+            }
+            else
+            {
+                dest.PendingTeamInstanceId = me.TeamInstanceId;
+                dest.PendingTeamInviterId = me.GameUserId;
+                dest.PendingTeamInviteTime = now;
+                destSession.Send(new TeamInviteNtf { InvitePlayerName = me.Name });
+            }
+            m_log(string.Format("{0}: TeamInviteReq {1} -> {2}", m_name, ack.InviteUserName, ack.Result));
+            Send(ack);
+        }
+
+        private void OnTeamInviteConfirmReq()
+        {
+            var me = m_store.GetCharacter(m_account);
+            var ack = new TeamInviteConfirmAck();
+            var teamInstanceId = me != null ? me.PendingTeamInstanceId : 0;
+            var members = teamInstanceId != 0 ? m_store.ListTeamMembers(teamInstanceId) : new List<PlayerCharacter>();
+            if (me != null && me.TeamInstanceId != 0)
+            {
+                ack.Result = ErrorCode.ErrCodeTeamAddMemberDestGameUserHasTeamError;
+            }
+            else if (members.Count == 0)
+            {
+                ack.Result = ErrorCode.ErrCodeTeamAddMemberTeamInstanceIdError;
+            }
+            else if (members.Count >= TeamMemberMax)
+            {
+                ack.Result = ErrorCode.ErrCodeTeamAddMemberCountMaxError;
+            }
+            else
+            {
+                me.TeamInstanceId = teamInstanceId;
+                SendToTeam(teamInstanceId, me, new TeamMemberAddNtf { Member = me.BuildTeamMemberInfo() });
+                Send(BuildTeamInfoNtf(teamInstanceId));
+            }
+            if (me != null)
+            {
+                me.PendingTeamInstanceId = 0;
+            }
+            m_log(string.Format("{0}: TeamInviteConfirmReq team {1} -> {2}, members [{3}]", m_name, teamInstanceId, ack.Result,
+                string.Join(", ", m_store.ListTeamMembers(teamInstanceId).Select(member => member.Name))));
+            Send(ack);
+        }
+
+        private void OnTeamLeaveReq()
+        {
+            var me = m_store.GetCharacter(m_account);
+            var ack = new TeamLeaveAck();
+            var teamInstanceId = me != null ? me.TeamInstanceId : 0;
+            if (teamInstanceId == 0)
+            {
+                ack.Result = ErrorCode.ErrCodeTeamLeaveError;
+            }
+            else
+            {
+                me.TeamInstanceId = 0;
+                SendToTeam(teamInstanceId, me, new TeamMemberLeaveNtf { LeaveMemberGameUserId = me.GameUserId });
+            }
+            m_log(string.Format("{0}: TeamLeaveReq team {1} -> {2}, members left [{3}]", m_name, teamInstanceId, ack.Result,
+                string.Join(", ", teamInstanceId != 0 ? m_store.ListTeamMembers(teamInstanceId).Select(member => member.Name) : new string[0])));
             Send(ack);
         }
     }

@@ -14,6 +14,12 @@ namespace GameServer
         public readonly List<ProStoredMailInfo> Mails = new List<ProStoredMailInfo>();
         public int MailVersion;
 
+        // The last team invitation this character got and has not answered: the team, who sent
+        // it and when (the same inviter waits TeamInviteCoolDown before inviting it again).
+        public uint PendingTeamInstanceId;
+        public string PendingTeamInviterId;
+        public DateTime PendingTeamInviteTime;
+
         public void AddMail(ProMailInfo mail)
         {
             // Instance ids are unique in the mailbox.

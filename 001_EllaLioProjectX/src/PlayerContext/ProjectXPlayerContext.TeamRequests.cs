@@ -27,6 +27,12 @@ namespace EllaLio.ProjectX.PlayerContext
             return SendRequest(req, "SendTeamInviteReq");
         }
 
+        // 接受收到的组队邀请, 结果由 EventOnTeamInviteConfirmAck 返回
+        public bool SendTeamInviteConfirmReq()
+        {
+            return SendRequest(new TeamInviteConfirmReq(), "SendTeamInviteConfirmReq");
+        }
+
         // 发送离开队伍请求
         public bool SendTeamLeaveReq()
         {

@@ -25,9 +25,10 @@ namespace ProjectX.Tests.Social
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("Chat local (Item) \"item StoreItemType_Normal 400101\" -> 0"));
             Assert.Contains("ChatUITask::OnSoundButtonDown", m_run.ClientLog);
             Assert.DoesNotContain(m_run.ServerLog, line => line.Contains("(Voice)"));
-            Assert.Equal(3, m_run.ServerLog.FindAll(line => line.Contains(": Chat ") && line.Contains(" -> ")).Count);
-            // The link came back in the broadcast after the text (no text of its own).
-            Assert.Equal(new[] { "Hello station", null }, m_run.ChatTexts[ChatChannel.Local]);
+            // The other player's answer (SocialInputRun's second player) is the fourth.
+            Assert.Equal(4, m_run.ServerLog.FindAll(line => line.Contains(": Chat ") && line.Contains(" -> ")).Count);
+            // The link came back in the broadcast after the texts (no text of its own).
+            Assert.Equal(new[] { "Hello station", "Hello Nova", null }, m_run.ChatTexts[ChatChannel.Local]);
             Assert.Equal(new[] { "Hello solar system" }, m_run.ChatTexts[ChatChannel.SolarSystem]);
         }
     }

@@ -6,6 +6,8 @@ using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Static;
 using EllaLio.ZendaNex.Runtime;
+using EllaLio.ProjectX.Protocol;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
 using GameServer;
 using UnityEngine;
 
@@ -49,12 +51,10 @@ namespace ProjectX.Tests.Social
             }
             var server = new GameServerHost(new ServerSettings(), line => { lock (ServerLog) { ServerLog.Add(line); } });
             server.Start();
-            // Another player on the server, as social-second.input makes one (the ranking's first
-            // row, whose info the input opens).
-            AccountStore.Account second;
-            server.Store.CheckAuthToken("pilot:pw", out second);
-            server.Store.CreateCharacter(second, new EllaLio.ProjectX.Protocol.CreateCharactorReq { CharactorPlayerName = "Kai Morrow", GrandFaction = 1,
-                Profession = (int)ProfessionType.ProfessionType_Engineer, Gender = (int)GenderType.GenderType_Male }, DateTime.Now);
+            // Another player in the same station, logged in as social-second.input leaves it (the
+            // ranking's first row, whose info the input opens): it answers this player's first local
+            // message and takes its team invitation.
+            var second = new SecondPlayer(server.TcpPort);
             Action<LogType, string> onLog = (type, text) => { lock (ClientLog) { ClientLog.Add(text); } };
             Debug.LogWritten += onLog;
             try
@@ -72,6 +72,7 @@ namespace ProjectX.Tests.Social
                 {
                     input.Step();
                     EngineLoop.RunFrame();
+                    second.Tick();
                     System.Threading.Thread.Sleep(1);
                 }
                 InputDone = input.Done;
@@ -96,7 +97,79 @@ namespace ProjectX.Tests.Social
                 Debug.LogWritten -= onLog;
                 EllaLio.ZendaNex.Runtime.TaskNs.TaskManager.Instance.StopAllTasks();
                 EngineLoop.Broadcast("OnApplicationQuit");
+                second.Close();
                 server.Stop();
+            }
+        }
+
+        /// <summary>
+        /// The second player as social-second.input plays it, through the client's network layer:
+        /// it makes its character (Kai Morrow) and enters the world; the first local message it
+        /// hears gets its "Hello Nova", a team invitation its confirm.
+        /// </summary>
+        private sealed class SecondPlayer : EllaLio.ProjectX.LibClient.IClientEventHandler
+        {
+            private readonly NetWorkClient m_client;
+            private readonly List<object> m_messages = new List<object>();
+            private bool m_answered;
+
+            public SecondPlayer(int port)
+            {
+                m_client = new NetWorkClient(EllaLio.ProjectX.LibClient.ClientFactory.CreateClient(this, null, false));
+                m_client.LoginByAuthToken("127.0.0.1", port, PlayerContextBase.CreateFakeAuthToken("pilot", "pw"), "1.0.0", "device-2", "en", 0, 0, null);
+                Wait<int>();
+                Ask<CreateCharactorAck>(new CreateCharactorReq { CharactorPlayerName = "Kai Morrow", GrandFaction = 3, AvatarId = 1,
+                    Profession = (int)ProfessionType.ProfessionType_Engineer, Gender = (int)GenderType.GenderType_Male });
+                Ask<PlayerInfoInitEndNtf>(new PlayerInfoInitReq());
+                Ask<WorldEnterAck>(new WorldEnterReq());
+            }
+
+            private T Ask<T>(object req)
+            {
+                m_client.SendMessage(req);
+                return Wait<T>();
+            }
+
+            private T Wait<T>()
+            {
+                var clock = System.Diagnostics.Stopwatch.StartNew();
+                while (!m_messages.Exists(msg => msg is T) && clock.ElapsedMilliseconds < 10000)
+                {
+                    Tick();
+                    System.Threading.Thread.Sleep(5);
+                }
+                return (T)m_messages.Find(msg => msg is T);
+            }
+
+            public void Tick()
+            {
+                m_client.Tick();
+            }
+
+            public void Close()
+            {
+                m_client.Close();
+            }
+
+            public void OnConnected() { }
+            public void OnDisconnected() { }
+            public void OnError(int err, string excepionInfo = null) { }
+            public void OnLoginByAuthTokenAck(int result, bool needRedirect, string sessionToken) { m_messages.Add(result); }
+            public void OnLoginBySessionTokenAck(int result) { }
+
+            public void OnMessage(object msg, int msgId)
+            {
+                m_messages.Add(msg);
+                if (msg is ChatInLocalNtf && !m_answered)
+                {
+                    m_answered = true;
+                    m_client.SendMessage(new ChatInLocalReq { ChatInfo = new ProChatInfo { ChatContentType = (int)ChatContentType.Text },
+                        ChatContent = new ProChatCententInfo { Text = "Hello Nova" } });
+                }
+                if (msg is TeamInviteNtf)
+                {
+                    m_client.SendMessage(new TeamInviteConfirmReq());
+                }
             }
         }
     }
