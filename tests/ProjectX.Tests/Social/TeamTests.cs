@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Common.Client;
 using ProjectX.Tests.Start;
 using Xunit;
 
@@ -27,6 +30,23 @@ namespace ProjectX.Tests.Social
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("TeamLeaveReq team 1 -> 0, members left [Kai Morrow]"));
             Assert.Contains("OnTeamInfoNtf TeamInstanceId:1 members:1", m_run.ClientLog);
             Assert.Contains("OnLoadAllResCompleted task=TeamMainUITask(TeamMainUITask)", m_run.ClientLog);
+        }
+
+        [Fact]
+        public void TheClientSendsNoInvitationToAMemberOrIntoAFullTeam()
+        {
+            var team = new LogicBlockTeamClient();
+            var members = new List<TeamMemberInfo> { new TeamMemberInfo { m_playerGameUserId = "player" }, new TeamMemberInfo { m_playerGameUserId = "pilot" } };
+            team.OnTeamInfoNtf(1, members);
+            int errCode;
+            Assert.False(team.CheckCondForSendTeamInvite("pilot", out errCode));
+            Assert.Equal((int)ErrorCodes.ErrTeamMemberAlready, errCode);
+            team.OnTeamMemberAddNtf(new TeamMemberInfo { m_playerGameUserId = "third" });
+            Assert.False(team.CheckCondForSendTeamInvite("fourth", out errCode));
+            Assert.Equal((int)ErrorCodes.TeamMembersNum, errCode);
+            // One left: the fourth player may be invited again.
+            team.OnTeamMemberLeaveNtf("third");
+            Assert.True(team.CheckCondForSendTeamInvite("fourth", out errCode));
         }
     }
 }
