@@ -353,6 +353,41 @@ namespace GameServer
             }
         }
 
+        // The guild's members as its member screen lists them: the leader holds the leader's job.
+        public List<ProGuildMemberInfo> BuildMemberList(Guild guild)
+        {
+            lock (m_lock)
+            {
+                var list = new List<ProGuildMemberInfo>();
+                foreach (var member in guild.Members)
+                {
+                    var account = m_accounts[member];
+                    var character = account.Character;
+                    var info = new ProGuildMemberInfo
+                    {
+                        GameUserId = member,
+                        BasicSeq = guild.Version,
+                        RuntimeSeq = guild.Version,
+                        Name = character.Name,
+                        Level = character.Level,
+                        Profession = character.Profession,
+                        AvatarId = character.AvatarId,
+                        LocateSolarSystem = character.SolarSystemId,
+                        CurrSolarSystemId = character.SolarSystemId,
+                        IsInSpace = character.IsInSpace,
+                        IsOnline = account.OnlineSession != null,
+                        DynamicInfo = new ProGuildMemberDynamicInfo { Seq = guild.Version },
+                    };
+                    if (member == guild.LeaderUserId)
+                    {
+                        info.Jobs.Add((int)GuildJobType.GuildJobType_Leader);
+                    }
+                    list.Add(info);
+                }
+                return list;
+            }
+        }
+
         private static ProGuildLogoInfo BuildLogo(Guild guild)
         {
             return new ProGuildLogoInfo { LayerId = guild.LogoLayerId, LayerColor = guild.LogoLayerColor };

@@ -21,6 +21,8 @@ namespace GameServer
     ///       -> PlayerGuildInfoInitAck
     ///   GuildActionInfoReq, GuildBattleSimpleReportInfoReq (the guild screen's prepare) -> their
     ///       acks: the stand-in runs no guild actions or battles, so none are listed
+    ///   GuildMemberListInfoReq -> GuildMemberListInfoAck: the guild's members (the leader's job);
+    ///   GuildStaffingLogListReq -> GuildStaffingLogListAck: no job changes yet
     ///   GuildCompensationListReq (a member's station entry) -> GuildCompensationListAck: the stand-in
     ///       records no ship losses, so no compensation
     /// </summary>
@@ -57,6 +59,13 @@ namespace GameServer
                 case GuildCompensationListReq req:
                     Send(new GuildCompensationListAck { Result = MemberResult("GuildCompensationListReq") });
                     return true;
+                case GuildMemberListInfoReq req:
+                    OnGuildMemberListInfoReq();
+                    return true;
+                case GuildStaffingLogListReq req:
+                    // The stand-in gives no jobs yet, so a guild's staffing log holds no change.
+                    Send(new GuildStaffingLogListAck { Result = MemberResult("GuildStaffingLogListReq"), Version = 1 });
+                    return true;
                 case PlayerGuildInfoInitReq req:
                     var character = m_store.GetCharacter(m_account);
                     var ack = new PlayerGuildInfoInitAck { DynamicInfo = new ProGuildDynamicInfo() };
@@ -74,6 +83,19 @@ namespace GameServer
             var result = m_store.FindGuild(m_store.GetCharacter(m_account).GuildId) != null ? 0 : ErrorCode.ErrCodeGuildYouHaveNoGuild;
             m_log(string.Format("{0}: {1} -> {2}, none listed", m_name, request, result));
             return result;
+        }
+
+        private void OnGuildMemberListInfoReq()
+        {
+            var guild = m_store.FindGuild(m_store.GetCharacter(m_account).GuildId);
+            var ack = new GuildMemberListInfoAck { Result = guild != null ? 0 : ErrorCode.ErrCodeGuildYouHaveNoGuild };
+            if (guild != null)
+            {
+                ack.MemberList = m_store.BuildMemberList(guild);
+                ack.BasicVersion = ack.DynamicVersion = ack.RuntimeVersion = guild.Version;
+            }
+            m_log(string.Format("{0}: GuildMemberListInfoReq -> {1}, {2} members", m_name, ack.Result, ack.MemberList.Count));
+            Send(ack);
         }
 
         private void SendGuildSelfInfo(PlayerCharacter character)

@@ -10,11 +10,11 @@ namespace ProjectX.Tests.Start
     public partial class GameStartTests
     {
         [Fact]
-        public void TheGuildInputFoundsAGuildAndItsScreenShowsIt()
+        public void TheGuildInputFoundsAGuildAndItsScreensShowItAndItsMembers()
         {
             // README's run: UnityHost with --input UnityHost/guild.input (login.input's lines, the
             // menu's guild button, the emblem, the empty name refused, the founding, the guild's
-            // screen on its info tab).
+            // screen on its info tab, its Member button and the member list).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "guild.input")))
             {
@@ -37,13 +37,19 @@ namespace ProjectX.Tests.Start
             {
                 Assert.Contains(m_serverLog, line => line.Contains("GuildCreateReq \"Star Wardens\" [STAR]") && line.Contains("-> 0, guild"));
                 Assert.Contains(m_serverLog, line => line.Contains("GuildMainPanelInfoReq guild") && line.EndsWith("-> 0"));
+                Assert.Contains(m_serverLog, line => line.EndsWith("GuildMemberListInfoReq -> 0, 1 members"));
             }
             // The founding opens the guild's screen (the manager and its five tabs) on the info
             // tab, which shows the founded guild from the server's main panel answer.
             Assert.NotNull(UIManager.Instance.FindUITaskWithName("GuildManagerUITask"));
-            var shown = Array.ConvertAll(UnityEngine.Object.FindObjectsOfType<Text>(), text => text.transform.parent.name + "/" + text.name + ": " + text.text);
+            // The info tab is paused under the member screen, so its texts are read inactive too.
+            var shown = Array.ConvertAll(GameObject.Find("SceneRoot").GetComponentsInChildren<Text>(true), text => text.transform.parent.name + "/" + text.name + ": " + text.text);
             Assert.Contains("Details/NameText: [STAR]Star Wardens", shown);
             Assert.Contains("MemberCountText/ValueText: 1/50", shown);
+            // The member screen lists the founder, who leads the guild and is online.
+            Assert.NotNull(UIManager.Instance.FindUITaskWithName("GuildMemberUITask"));
+            Assert.Contains("GuildMemberItemUIPrefab/Name: Nova Reyes", shown);
+            Assert.Contains("GuildMemberItemUIPrefab/State: 在线", shown);
         }
     }
 }
