@@ -25,6 +25,11 @@ namespace GameServer
     ///       lacks); the captain leaves and its exp, as the client's CalcRetireExp counts it (the
     ///       sub rank's RetireExp, doubled at its probability, and the captain's total exp), comes
     ///       back as memoir books, the largest first.
+    ///   HiredCaptainUnlockShipReq / HiredCaptainRepairShipReq / HiredCaptainSetCurrShipReq -> their
+    ///       acks, by the client's CheckUnlockShip, CheckRepairShip and CheckSetCurrShip codes: a
+    ///       ship of the captain's growth line is unlocked at its AvailableLevel for the ship
+    ///       comp row's parts (the missing ones paid at their bind money price, as the client
+    ///       takes them), repaired for its repair parts, and a ship unlocked and whole is driven.
     ///   PlayerInfoInitReq: DSHiredCaptainManagmentNtf with the captains whose section the client
     ///       holds no current version of.
     /// </summary>
@@ -49,6 +54,27 @@ namespace GameServer
             if (msg is HiredCaptainRetireReq retireReq)
             {
                 OnHiredCaptainRetireReq(retireReq);
+                return true;
+            }
+            if (msg is HiredCaptainUnlockShipReq unlockReq)
+            {
+                var unlockAck = new HiredCaptainUnlockShipAck { CaptainInstanceId = unlockReq.CaptainInstanceId, CaptainShipId = unlockReq.CaptainShipId };
+                unlockAck.Result = OnCaptainShipReq("HiredCaptainUnlockShipReq", unlockReq.CaptainInstanceId, unlockReq.CaptainShipId, true);
+                Send(unlockAck);
+                return true;
+            }
+            if (msg is HiredCaptainRepairShipReq repairReq)
+            {
+                var repairAck = new HiredCaptainRepairShipAck { CaptainInstanceId = repairReq.CaptainInstanceId, CaptainShipId = repairReq.CaptainShipId };
+                repairAck.Result = OnCaptainShipReq("HiredCaptainRepairShipReq", repairReq.CaptainInstanceId, repairReq.CaptainShipId, false);
+                Send(repairAck);
+                return true;
+            }
+            if (msg is HiredCaptainSetCurrShipReq setShipReq)
+            {
+                var setShipAck = new HiredCaptainSetCurrShipAck { CaptainInstanceId = setShipReq.CaptainInstanceId, CaptainShipId = setShipReq.CaptainShipId };
+                setShipAck.Result = OnCaptainShipReq("HiredCaptainSetCurrShipReq", setShipReq.CaptainInstanceId, setShipReq.CaptainShipId, null);
+                Send(setShipAck);
                 return true;
             }
             var req = msg as StoreItemUseReq;
@@ -150,6 +176,86 @@ namespace GameServer
             m_log(string.Format("{0}: HiredCaptainAddExpByItemReq captain {1} item {2} x{3} -> {4}, level {5} exp {6}", m_name, req.CaptainInstanceId, req.ItemId, req.ItemCount,
                 ack.Result, captain != null ? captain.Info.m_dynamicInfo.m_level : 0, captain != null ? captain.Info.m_dynamicInfo.m_exp : 0));
             Send(ack);
+        }
+
+        /// <summary>
+        /// unlock true: unlock the ship; false: repair it; null: make it the captain's ship. The
+        /// result code, after the change is made.
+        /// </summary>
+        private int OnCaptainShipReq(string reqName, ulong captainInstanceId, int shipId, bool? unlock)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var captain = character != null ? character.HiredCaptains.Find(c => c.Info.m_staticInfo.m_instanceId == captainInstanceId) : null;
+            var dataRoot = m_settings.FindDataRoot();
+            var line = captain == null ? null : ConfigDataFiles.ReadRows<ConfigDataNpcCaptainShipGrowthLineInfo>(dataRoot, "ConfigDataNpcCaptainShipGrowthLineInfo.asset", m_log)
+                .Find(row => row.ID == captain.Info.m_staticInfo.m_shipGrowthLineId);
+            var shipRow = line == null || !line.ShipList.Contains(shipId) ? null
+                : ConfigDataFiles.ReadRows<ConfigDataNpcCaptainShipInfo>(dataRoot, "ConfigDataNpcCaptainShipInfo.asset", m_log).Find(row => row.ID == shipId);
+            var owned = captain == null ? null : captain.Info.m_dynamicInfo.m_availableShipList.Find(ship => ship.m_npcCaptainShipId == shipId);
+            var comps = shipRow == null ? null : ConfigDataFiles.ReadRows<ConfigDataNpcCaptainShipCompInfo>(dataRoot, "ConfigDataNpcCaptainShipCompInfo.asset", m_log)
+                .Find(row => row.ID == shipRow.ShipCompInfoId);
+            int result;
+            if (unlock == null)
+            {
+                result = shipRow == null ? -1300 : captain.Info.m_dynamicInfo.m_currShipId == shipId ? -1302 : owned == null ? -1303 : owned.m_needRepair ? -1304 : 0;
+                if (result == 0)
+                {
+                    captain.Info.m_dynamicInfo.m_currShipId = shipId;
+                }
+            }
+            else
+            {
+                var unlocking = unlock.Value;
+                result = unlocking
+                    ? (shipRow == null ? -1306 : captain.Info.m_dynamicInfo.m_level < shipRow.AvailableLevel ? -1307 : owned != null ? -1308 : 0)
+                    : (shipRow == null ? -1312 : owned == null ? -1313 : !owned.m_needRepair ? -1314 : 0);
+                var parts = comps == null ? new List<ShipCompListConfInfo>() : unlocking ? comps.ShipCompList4Unlock : comps.ShipCompList4Repaire;
+                ulong price = 0;
+                foreach (var part in parts)
+                {
+                    var row = StationRows.GetNormalItem(part.shipCompId);
+                    var missing = Math.Max(0, part.Num - character.StoreItems.FindAll(i => i.ItemType == (int)StoreItemType.StoreItemType_Normal && i.ConfigId == part.shipCompId).Sum(i => i.Count));
+                    price += (ulong)(missing * (row != null ? row.BindMoneyBuyPrice : 0));
+                    if (result == 0 && missing > 0 && (row == null || row.BindMoneyBuyPrice == 0))
+                    {
+                        result = unlocking ? -1310 : -1315;
+                    }
+                }
+                if (result == 0 && (comps == null || price > character.BindMoney))
+                {
+                    result = unlocking ? -1310 : -1315;
+                }
+                if (result == 0)
+                {
+                    foreach (var part in parts)
+                    {
+                        var left = (long)part.Num;
+                        foreach (var held in character.StoreItems.FindAll(i => i.ItemType == (int)StoreItemType.StoreItemType_Normal && i.ConfigId == part.shipCompId && i.Count > 0))
+                        {
+                            var take = Math.Min(left, held.Count);
+                            character.ChangeStoreItem(held.ItemType, held.ConfigId, held.IsBind, -take);
+                            left -= take;
+                        }
+                    }
+                    character.BindMoney -= price;
+                    if (unlocking)
+                    {
+                        captain.Info.m_dynamicInfo.m_availableShipList.Add(new NpcCaptainShipInfo { m_npcCaptainShipId = shipId });
+                    }
+                    else
+                    {
+                        owned.m_needRepair = false;
+                    }
+                }
+            }
+            if (result == 0)
+            {
+                captain.Version++;
+            }
+            m_log(string.Format("{0}: {1} captain {2} ship {3} -> {4}, ships {5}, driving {6}", m_name, reqName, captainInstanceId, shipId, result,
+                captain != null ? string.Join(",", captain.Info.m_dynamicInfo.m_availableShipList.Select(ship => ship.m_npcCaptainShipId)) : "-",
+                captain != null ? captain.Info.m_dynamicInfo.m_currShipId : 0));
+            return result;
         }
 
         private void OnHiredCaptainRetireReq(HiredCaptainRetireReq req)

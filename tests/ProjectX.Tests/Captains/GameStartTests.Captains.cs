@@ -28,7 +28,7 @@ namespace ProjectX.Tests.Start
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 300 && !input.Done)
+            while (clock.Elapsed.TotalSeconds < 400 && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -64,6 +64,10 @@ namespace ProjectX.Tests.Start
                 Assert.Contains(m_serverLog, line => line.Contains("StoreItemUseReq recruit permit x2 -> 0, 2 captains"));
                 Assert.Contains(m_serverLog, line => line.Contains("item 27002 x1 -> 0, level 2 exp 20"));
                 Assert.Contains(m_serverLog, line => line.Contains("level 1 -> 2"));
+                // Job 3: the second ship of the growth line, unlocked by the two modules, is then
+                // the one the captain drives.
+                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainUnlockShipReq captain") && line.Contains("ship 27002 -> 0, ships 27001,27002, driving 27001"));
+                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainSetCurrShipReq captain") && line.Contains("ship 27002 -> 0, ships 27001,27002, driving 27002"));
                 // Its 120 exp and the sub rank's 50 or 80 (100 or 160 when doubled) come back as one
                 // purple book (150) and blue ones (60) for the rest.
                 Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainRetireReq captain") && line.Contains("-> 0, item 27003 +1") && line.EndsWith("1 captains"));

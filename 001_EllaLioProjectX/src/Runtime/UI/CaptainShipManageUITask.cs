@@ -46,9 +46,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private UIIntent m_captainManagerIntent;
 
-        private LayerDesc[] m_layerDescArray;
+        private LayerDesc[] m_layerDescArray = { new LayerDesc("CaptainShipManageUILayer") };
 
-        private UIControllerDesc[] m_uiCtrlDescArray;
+        private UIControllerDesc[] m_uiCtrlDescArray = { new UIControllerDesc("CaptainShipManageUILayer", "CaptainShipManageUIController")
+            { m_prefabResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InMS_ABS/Captain/CaptainShipManageUIPrefab.prefab" } };
 
         private bool m_isUnLockShipRepeatGuide;     // 解锁飞船是否重复引导
         public const string ParamKey_UnLockShipRepeatGuide = "UnLockShipRepeatGuide";   // 重复引导，解锁飞船参数

@@ -63,8 +63,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         private CaptainShipUnlockAndRepairUIController m_mainCtrl;
         private CaptainShipUnLockAndRepairItemBuyPanelUIController m_itemBuyPanelUICtrl;
 
-        private LayerDesc[] m_layerDescArray;
-        private UIControllerDesc[] m_uiCtrlDescArray;
+        private LayerDesc[] m_layerDescArray = { new LayerDesc("CaptainShipUnlockAndRepairUILayer"), new LayerDesc("CaptainShipUnLockAndRepairItemBuyPanelUILayer") { m_isLazyLoad = true } };
+        private UIControllerDesc[] m_uiCtrlDescArray = {
+            new UIControllerDesc("CaptainShipUnlockAndRepairUILayer", "CaptainShipUnlockAndRepairUIController") { m_prefabResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InMS_ABS/Captain/CaptainShipUnlockAndRepairUIPrefab.prefab" },
+            new UIControllerDesc("CaptainShipUnLockAndRepairItemBuyPanelUILayer", "CaptainShipUnLockAndRepairItemBuyPanelUIController") { m_prefabResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InMS_ABS/Captain/CaptainShipUnLockAndRepairItemBuyPanelUIPrefab.prefab" } };
 
         #endregion
 

@@ -584,7 +584,8 @@ namespace EllaLio.ZendaNex.Runtime.UI
         }
 
         // The tasks whose start is running: the panels a task starts on the stack while it starts
-        // (ActionPlanManagerUITask's tabs) pause neither it nor each other.
+        // (ActionPlanManagerUITask's tabs) pause neither it nor each other. Nor is a task paused
+        // by a panel it starts while its pipeline runs (CaptainShipManageUITask's unlock panel).
         private readonly List<UITaskBase> m_startingTasks = new List<UITaskBase>();
 
         private void PushIntentToStack(UIIntent intent)
@@ -596,7 +597,8 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 {
                     return;
                 }
-                if (top.TargetTaskName != intent.TargetTaskName && m_startingTasks.Count == 0)
+                var topTask = FindUITaskWithName(top.TargetTaskName);
+                if (top.TargetTaskName != intent.TargetTaskName && m_startingTasks.Count == 0 && (topTask == null || !topTask.IsAnyPipeLineRuning()))
                 {
                     PauseUITask(top.TargetTaskName);
                 }
