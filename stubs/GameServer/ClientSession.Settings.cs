@@ -111,7 +111,7 @@ namespace GameServer
         private readonly Dictionary<long, HashSet<long>> m_itemIds = new Dictionary<long, HashSet<long>>();
 
         // The ids GMADDITEM gives of an item type: the rows of its table (items, weapons,
-        // equipment, ammo); none for another type.
+        // equipment, ammo, blueprints); none for another type.
         private HashSet<long> ItemIds(long type)
         {
             HashSet<long> ids;
@@ -131,6 +131,9 @@ namespace GameServer
                         break;
                     case StoreItemType.StoreItemType_NormalAmmo:
                         ids = new HashSet<long>(ConfigDataFiles.ReadRows<ConfigDataAmmoInfo>(root, "ConfigDataAmmoInfo.asset", m_log).Select(r => (long)r.ID));
+                        break;
+                    case StoreItemType.StoreItemType_ProduceBlueprint:
+                        ids = new HashSet<long>(ConfigDataFiles.ReadRows<ConfigDataProduceBlueprintInfo>(root, "ConfigDataProduceBlueprintInfo.asset", m_log).Select(r => (long)r.ID));
                         break;
                     default:
                         ids = new HashSet<long>();

@@ -247,6 +247,10 @@ namespace GameServer
             {
                 return;
             }
+            if (HandleProduction(package.Msg, now))
+            {
+                return;
+            }
             m_log(string.Format("{0}: {1} has no answer in the stand-in", m_name, package.Msg.GetType().Name));
         }
 
@@ -364,6 +368,7 @@ namespace GameServer
             SendIfStale(req.DSSkillVersion, character.SkillVersion, character.BuildSkillNtf);
             SendSocialDataSections(req, character);
             SendHiredCaptains(req, character);
+            SendProduction(req, character);
             if (character.DSItemStoreVersionCount > 0)
             {
                 SendIfStale(req.DSItemStoreVersionList.Count > 0 ? req.DSItemStoreVersionList[0] : 0, character.ItemStoreVersion, character.BuildItemStoreNtf);

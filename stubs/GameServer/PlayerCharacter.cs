@@ -148,6 +148,7 @@ namespace GameServer
                 DSUserGuideVersion = UserGuideVersion,
                 DSChipSlotVersion = ChipSlotVersion,
                 DSSkillVersion = SkillVersion,
+                DSProduceVersion = ProduceVersion,
                 DSItemStoreVersionList = DSItemStoreVersionCount > 0 ? new List<int> { ItemStoreVersion } : new List<int>(),
                 DSMotherShipHangarVersionList = Ships.ConvertAll(ship => ship.Version),
                 DSHiredCaptainVersionList = HiredCaptains.ConvertAll(captain => (uint)captain.Version),

@@ -1,0 +1,56 @@
+using System;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime;
+using UnityEngine;
+using Xunit;
+
+namespace ProjectX.Tests.Start
+{
+    public partial class GameStartTests
+    {
+        [Fact]
+        public void TheProductionInputRefusesAStartWithoutOreThenProducesTheRailgunIntoTheItemStore()
+        {
+            // README's run: UnityHost with --input UnityHost/production.input (login.input's lines,
+            // two blueprints from the GM panel, the railgun blueprint chosen in ProduceUITask's
+            // blueprint store, Start refused without its ore, the ore and money given, Start, the
+            // line's 20 seconds, Get).
+            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
+            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "production.input")))
+            {
+                dir = dir.Parent;
+            }
+            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "production.input"));
+            var launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(typeof(ProjectXGameLauncher));
+
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.Elapsed.TotalSeconds < 360 && !input.Done)
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                // Frames of a 60 a second run: the line's end and the screens' tweens run on real
+                // time, and the input's waits count frames.
+                System.Threading.Thread.Sleep(16);
+            }
+
+            Assert.True(input.Done, input.Pending);
+            lock (m_serverLog)
+            {
+                // The start without ore was refused by the client (CheckStartProductionLine ->
+                // -1425): the one start the server saw is the one after the GM panel's ore.
+                Assert.Single(m_serverLog, line => line.Contains("ProductionLineStartReq"));
+                Assert.Contains(m_serverLog, line => line.Contains("ProductionLineStartReq blueprint 30001 x1 line 0 -> 0, ends in 20 s"));
+                Assert.Contains(m_serverLog, line => line.Contains("ProductionLineCompleteConfirmReq line 0 -> 0, item 200101 x1 into the item store"));
+            }
+            var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+            var store = playerCtx.GetLBItemStore();
+            Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Weapon, 200101));
+            Assert.Equal(0, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 31011));
+            Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_ProduceBlueprint, 30002));
+            Assert.True(playerCtx.GetLBProduce().GetProductionLineByIndex(0).IsIdle());
+        }
+    }
+}
