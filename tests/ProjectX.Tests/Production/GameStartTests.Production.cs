@@ -3,6 +3,7 @@ using EllaLio.ConfigData;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Static;
 using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine;
 using Xunit;
 
@@ -16,7 +17,7 @@ namespace ProjectX.Tests.Start
             // README's run: UnityHost with --input UnityHost/production.input (login.input's lines,
             // two blueprints from the GM panel, the railgun blueprint chosen in ProduceUITask's
             // blueprint store, Start refused without its ore, the ore and money given, Start, the
-            // line's 20 seconds, Get).
+            // line's 20 seconds, Get; then the crack panel).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "production.input")))
             {
@@ -51,6 +52,8 @@ namespace ProjectX.Tests.Start
             Assert.Equal(0, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 31011));
             Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_ProduceBlueprint, 30002));
             Assert.True(playerCtx.GetLBProduce().GetProductionLineByIndex(0).IsIdle());
+            // Job 3 as far as its screen: the crack panel opened the crack screen.
+            Assert.NotNull(UIManager.Instance.FindUITaskWithName("CrackManagerUITask"));
         }
     }
 }
