@@ -24,7 +24,8 @@ namespace GameServer
     ///       experience (DSPlayerLevelMiscNtf), items into the store (StoreItemUpdateNtf)
     ///   ChapterQuestCutsceneEndReq: the chapter goal quest that a confirmed quest pushed (its post
     ///       event, announced with ChapterQuestCutsceneStartNtf) is taken (QuestAcceptAck); a
-    ///       chapter's "quest completed" goals are counted as its quests are confirmed
+    ///       chapter's "quest completed" goals are counted as its quests are confirmed; another
+    ///       quest a confirmed quest pushes is offered then (QuestWaitForAcceptListAddNtf)
     /// Every change moves the quest section's version on, so a later login gets it again.
     /// </summary>
     public partial class ClientSession
@@ -56,12 +57,24 @@ namespace GameServer
             character.QuestsOffered = true;
             var ids = new List<int>(QuestConfigs.Keys);
             ids.Sort();
+            var pushedIds = new HashSet<int>();
+            foreach (var quest in QuestConfigs.Values)
+            {
+                foreach (var postEvent in quest.PostEventList)
+                {
+                    if (postEvent.PostEventType == QuestPostEventType.QuestPostEventType_PushQuest)
+                    {
+                        pushedIds.Add(postEvent.P1);
+                    }
+                }
+            }
             foreach (var id in ids)
             {
                 var conf = QuestConfigs[id];
                 // A chapter's goal quest is not offered: the chapter begins with its cutscene; nor
-                // a branch story's quest, which its story's Open button starts.
-                if (conf.QuestType != QuestType.QuestType_ChapterGoal && conf.QuestType != QuestType.QuestType_BranchStory && !character.IsQuestCompleted(conf.StorageIndex)
+                // a branch story's quest, which its story's Open button starts; nor a quest that
+                // another quest pushes when it is completed.
+                if (conf.QuestType != QuestType.QuestType_ChapterGoal && conf.QuestType != QuestType.QuestType_BranchStory && !pushedIds.Contains(id) && !character.IsQuestCompleted(conf.StorageIndex)
                     && !character.QuestProcessingList.Exists(q => q.QuestId == id) && character.Level >= conf.Level)
                 {
                     // Level 0 and no solar system: the quest as its config has it.
@@ -316,20 +329,31 @@ namespace GameServer
         /// <summary>
         /// A completed quest's post events: a chapter goal quest it pushes begins with the
         /// chapter's cutscene (ChapterQuestCutsceneStartNtf); the quest is taken when the client
-        /// reports the cutscene's end.
+        /// reports the cutscene's end. Another quest it pushes is offered (the wait list,
+        /// QuestWaitForAcceptListAddNtf).
         /// </summary>
         private void PushPostEventQuests(PlayerCharacter character, ConfigDataQuestInfo conf)
         {
             foreach (var postEvent in conf.PostEventList)
             {
                 ConfigDataQuestInfo pushed;
-                if (postEvent.PostEventType == QuestPostEventType.QuestPostEventType_PushQuest && QuestConfigs.TryGetValue(postEvent.P1, out pushed)
-                    && pushed.QuestType == QuestType.QuestType_ChapterGoal && !character.IsQuestCompleted(pushed.StorageIndex)
-                    && !character.QuestProcessingList.Exists(q => q.QuestId == pushed.ID))
+                if (postEvent.PostEventType != QuestPostEventType.QuestPostEventType_PushQuest || !QuestConfigs.TryGetValue(postEvent.P1, out pushed)
+                    || character.IsQuestCompleted(pushed.StorageIndex) || character.QuestProcessingList.Exists(q => q.QuestId == pushed.ID))
+                {
+                    continue;
+                }
+                if (pushed.QuestType == QuestType.QuestType_ChapterGoal)
                 {
                     character.ChapterCutsceneQuestId = pushed.ID;
                     m_log(string.Format("{0}: ChapterQuestCutsceneStartNtf quest {1}", m_name, pushed.ID));
                     Send(new ChapterQuestCutsceneStartNtf { QuestId = pushed.ID });
+                }
+                else if (!character.QuestWaitForAcceptList.Exists(q => q.QuestId == pushed.ID))
+                {
+                    character.QuestWaitForAcceptList.Add(new ProQuestWaitForAcceptInfo { QuestId = pushed.ID, QuestFactionId = pushed.DefaultFactionId });
+                    character.QuestVersion++;
+                    m_log(string.Format("{0}: QuestWaitForAcceptListAddNtf quest {1}", m_name, pushed.ID));
+                    Send(new QuestWaitForAcceptListAddNtf { QuestId = pushed.ID });
                 }
             }
         }

@@ -39,6 +39,7 @@ namespace ProjectX.Tests.Quests
         private const int GuideSavePoint = 28002;
         private const int OldOutpost = 28001;    // branch story: its quest 28021
         private const int LostConvoy = 28002;    // branch story shown from level 10
+        private const int PatrolOrders = 28030;  // auto-accepted, pushed by the Supply Run
 
         private static readonly FieldInfo GameManagerInstance = typeof(GameManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
 
@@ -175,6 +176,25 @@ namespace ProjectX.Tests.Quests
             Run(new QuestCompleteComfirmReqTask(chapter.GetInstanceId()));
             Assert.Null(lbQuest.GetCurrChapterGoalQuest());
             Assert.Equal(moneyBefore + 500, m_ctx.GetLBCharacter().GetBindMoney());
+        }
+
+        /// <summary>
+        /// QuestBackgroundUITask's offer: Patrol Orders, which the Supply Run pushes, is not
+        /// offered to a new character; the Supply Run's confirm puts it in the wait list, where it
+        /// is the auto-accept quest the background task's accept dialog takes.
+        /// </summary>
+        [Fact]
+        public void TheSupplyRunsConfirmOffersPatrolOrdersWhichTheBackgroundDialogTakes()
+        {
+            var lbQuest = (EllaLio.ProjectX.Common.Client.LogicBlockQuestClient)m_ctx.GetLBQuest();
+            Assert.False(lbQuest.IsQuestInWaitForAcceptList(PatrolOrders));
+            Assert.Null(lbQuest.GetFirstWaitingAutoAcceptQuest());
+            CompleteChapterOne();
+            var offer = lbQuest.GetFirstWaitingAutoAcceptQuest();
+            Assert.Equal(PatrolOrders, offer.m_questId);
+            Assert.Equal(0, Send(new UnAcceptedQuestUIInfo(offer)));
+            Assert.NotNull(lbQuest.GetFirstProcessingQuestByConfigId(PatrolOrders));
+            Assert.Null(lbQuest.GetFirstWaitingAutoAcceptQuest());
         }
 
         [Fact]
