@@ -1,6 +1,8 @@
 // Stand-in for the game server: the character screens' requests on one client connection.
+using System;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Protocol;
+using EllaLio.ProjectX.SimSolarSystemNs;
 
 namespace GameServer
 {
@@ -136,5 +138,39 @@ namespace GameServer
             m_log(string.Format("{0}: CharBasicPropertiesClearReq -> {1}", m_name, ack.Result));
             Send(ack);
         }
-}
+
+        /// <summary>
+        /// A ship destroyed in the character's fight: the kill record of the NPC ship its ship
+        /// destroyed (the character the winner), or of its own ship that an NPC ship destroyed (the
+        /// character the loser; the record names the lost hangar ship); kept in the kill records
+        /// section and sent (KillRecordInfoNtf).
+        /// </summary>
+        private void AddKillRecord(PlayerCharacter character, SimSpaceShip ownShip, FlightGalaxy.NpcShip npc, bool ownShipLost, DateTime now)
+        {
+            var own = new ProKillRecordOpponentInfo
+            {
+                PlayerGameUserId = character.GameUserId,
+                PlayerName = character.Name,
+                Level = character.Level,
+                PlayerAvatarId = character.AvatarId,
+                Profession = character.Profession,
+                ShipId = ownShip.GetConfInfo().ID,
+            };
+            var opponent = new ProKillRecordOpponentInfo { ShipId = npc.Ship.GetConfInfo().ID };
+            var record = new ProKillRecordInfo
+            {
+                InstanceId = (ulong)character.KillRecords.Count + 1,
+                WinnerInfo = ownShipLost ? opponent : own,
+                LosserInfo = ownShipLost ? own : opponent,
+                LostShipInstanceId = ownShipLost ? character.CurrShipInstanceId : 0,
+                SolarSystemId = character.SolarSystemId,
+                Time = now.Ticks,
+            };
+            character.KillRecords.Add(record);
+            character.KillRecordVersion++;
+            m_log(string.Format("{0}: KillRecordInfoNtf record {1}: ship {2} of {3} destroyed by ship {4} of {5}", m_name, record.InstanceId,
+                record.LosserInfo.ShipId, ownShipLost ? character.Name : "npc monster " + npc.Monster.ID, record.WinnerInfo.ShipId, ownShipLost ? "npc monster " + npc.Monster.ID : character.Name));
+            Send(new KillRecordInfoNtf { KillRecordInfo = record });
+        }
+    }
 }

@@ -120,6 +120,7 @@ namespace GameServer
                     leave.LeaveList.Add(npc.Ship.SpaceObjId);
                     Send(leave);
                     m_log(string.Format("{0}: npc ship {1} (monster {2}) destroyed", m_name, npc.Ship.SpaceObjId, npc.Monster.ID));
+                    AddKillRecord(character, m_combatShip, npc, false, now);
                     return;
                 }
                 // The NPC ship fires back from the wave after its first hit.
@@ -136,6 +137,7 @@ namespace GameServer
                     // The own ship is destroyed: it leaves the system, the fight ends and the
                     // character waits for its rebirth out of space.
                     m_log(string.Format("{0}: own ship {1} destroyed by npc ship {2}", m_name, m_combatShip.SpaceObjId, npc.Ship.SpaceObjId));
+                    AddKillRecord(character, m_combatShip, npc, true, now);
                     Flight.RemoveShip(system, m_combatShip);
                     npc.NextAttackTime = 0;
                     m_lockedTargetObjId = 0;

@@ -337,6 +337,7 @@ namespace GameServer
                 ack.PlayerBasicStaticInfo = character.BuildBasicStaticInfo(now, m_settings.DisconnectTimeoutMilliseconds);
                 ack.ShipHangarsDSCount = character.Ships.Count;
                 ack.ItemStoreDSCount = character.DSItemStoreVersionCount;
+                ack.KillRecordDSCount = character.DSKillRecordCount;
             }
             Send(ack);
             m_log(string.Format("{0}: PlayerInfoInitReq -> {1}", m_name, character == null ? "create a character" : "player " + character.Name));
@@ -367,6 +368,10 @@ namespace GameServer
             if (character.DSItemStoreVersionCount > 0)
             {
                 SendIfStale(req.DSItemStoreVersionList.Count > 0 ? req.DSItemStoreVersionList[0] : 0, character.ItemStoreVersion, character.BuildItemStoreNtf);
+            }
+            if (character.DSKillRecordCount > 0)
+            {
+                SendIfStale(req.DSKillRecordVersionList.Count > 0 ? req.DSKillRecordVersionList[0] : 0, character.KillRecordVersion, character.BuildKillRecordNtf);
             }
             Send(new PlayerInfoInitEndNtf());
             SendGuildSelfInfo(character);

@@ -20,6 +20,11 @@ namespace GameServer
         public int SkillVersion = NewFirstVersion();
 
         public int ChipSlotVersion = NewFirstVersion();
+
+        // The kill records of the ships the character's fights destroyed, its own among them, and
+        // their section's version.
+        public readonly List<ProKillRecordInfo> KillRecords = new List<ProKillRecordInfo>();
+        public int KillRecordVersion = NewFirstVersion();
         public int CurrChipSchemeIndex;
         public readonly List<ProCharChipSchemeInfo> ChipSchemes = new List<ProCharChipSchemeInfo>();
 
@@ -112,6 +117,19 @@ namespace GameServer
         public void UpdateBasicPropertiesById(PropertiesId propertiesId, float value)
         {
             BasicProperties[propertiesId] = value;
+        }
+
+        // The kill records' sections: none while the character has no record.
+        public int DSKillRecordCount
+        {
+            get { return KillRecords.Count > 0 ? 1 : 0; }
+        }
+
+        public DSKillRecordInfoNtf BuildKillRecordNtf()
+        {
+            var info = new ProDSKillRecordInfo { StartIndex = 0, Version = KillRecordVersion };
+            info.KillRecordList.AddRange(KillRecords);
+            return new DSKillRecordInfoNtf { DSKillRecordInfo = info };
         }
     }
 }

@@ -149,6 +149,7 @@ namespace GameServer
                 DSChipSlotVersion = ChipSlotVersion,
                 DSSkillVersion = SkillVersion,
                 DSItemStoreVersionList = DSItemStoreVersionCount > 0 ? new List<int> { ItemStoreVersion } : new List<int>(),
+                DSKillRecordVersionList = DSKillRecordCount > 0 ? new List<uint> { (uint)KillRecordVersion } : new List<uint>(),
                 DSMotherShipHangarVersionList = Ships.ConvertAll(ship => ship.Version),
                 DSHiredCaptainVersionList = HiredCaptains.ConvertAll(captain => (uint)captain.Version),
             };
