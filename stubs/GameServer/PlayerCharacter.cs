@@ -150,6 +150,7 @@ namespace GameServer
                 DSSkillVersion = SkillVersion,
                 DSProduceVersion = ProduceVersion,
                 DSItemStoreVersionList = DSItemStoreVersionCount > 0 ? new List<int> { ItemStoreVersion } : new List<int>(),
+                DSKillRecordVersionList = DSKillRecordCount > 0 ? new List<uint> { (uint)KillRecordVersion } : new List<uint>(),
                 DSMotherShipHangarVersionList = Ships.ConvertAll(ship => ship.Version),
                 DSHiredCaptainVersionList = HiredCaptains.ConvertAll(captain => (uint)captain.Version),
             };
