@@ -18,6 +18,8 @@ namespace GameServer
     ///       then the gate's teleport (SolarSystemTeleportPrepareNtf, and on the client's
     ///       SolarSystemTeleportPrepareConfirmReq SolarSystemTeleportStartNtf and the space enter
     ///       of the next solar system) or the dock (SpaceStationEnterNtf)
+    ///   the space enter also sends the solar system's global scenes (GlobalSceneSyncNtf): a
+    ///       wormhole gate scene for each of the galaxy's wormhole gates of the system
     /// </summary>
     public partial class ClientSession
     {
@@ -338,6 +340,16 @@ namespace GameServer
             var sync = new SpaceObjectSyncNtf();
             sync.EnterList.AddRange(system.Celestials);
             Send(sync);
+            if (system.GlobalScenes.Count > 0)
+            {
+                var scenes = new GlobalSceneSyncNtf();
+                scenes.GlobalSceneList.AddRange(system.GlobalScenes);
+                Send(scenes);
+                foreach (var scene in system.GlobalScenes)
+                {
+                    m_log(string.Format("{0}: global scene {1} (scene {2}) in solar system {3}: wormhole gate to {4}, star group {5}", m_name, scene.SceneInstanceId, scene.SceneId, system.Info.Id, string.Join(",", scene.WormholeDestSolarSystemIdList), scene.WormholeStarGroupId));
+                }
+            }
             var location = simShip.Location;
             m_log(string.Format("{0}: ship {1} in space in solar system {2} as object {3} at ({4:F0}, {5:F0}, {6:F0})", m_name, ship.InstanceId, character.SolarSystemId, simShip.SpaceObjId, location.x, location.y, location.z));
         }

@@ -20,6 +20,7 @@ namespace GameServer
         public const uint FrameSize = 100;
         // The client's solar systems take object ids below this too.
         public const int MaxObjCount = 1048576;
+        public const double WormholeGateSceneDistance = 30000;
 
         public class SolarSystem
         {
@@ -30,6 +31,8 @@ namespace GameServer
             public readonly Dictionary<int, uint> StarGateObjIds = new Dictionary<int, uint>();
             // What a ship in the system sees of its stations and gates.
             public readonly List<ProSpaceObjectEnterInfo> Celestials = new List<ProSpaceObjectEnterInfo>();
+            // The global scenes in it: a wormhole gate scene for each of its wormhole gates.
+            public readonly List<ProGlobalSceneInfo> GlobalScenes = new List<ProGlobalSceneInfo>();
             private uint m_lastObjId;
 
             public uint NextObjId()
@@ -72,6 +75,8 @@ namespace GameServer
             {
                 galaxy.m_ship3DInfos[row.ID] = row;
             }
+            var wormholeGateScene = ConfigDataFiles.ReadRows<ConfigDataSceneInfo>(dataRoot, "ConfigDataSceneInfo.asset", log).Find(r => r.SceneType == SceneType.SceneType_WormholeGate);
+            var starGroups = ConfigDataFiles.ReadRows<ConfigDataWormholeStarGroupInfo>(dataRoot, "ConfigDataWormholeStarGroupInfo.asset", log);
             var folder = Path.Combine(dataRoot, GalaxyStartLocations.ConfigDataFolder);
             foreach (var file in Directory.GetFiles(folder, "GDBSolarSystemInfoList_*.asset"))
             {
@@ -92,6 +97,21 @@ namespace GameServer
                         system.Sim.AddStarGate(gate.Id, new SimStarGate(objId, gate, Find(gate3D, gate.ConfTempleteId), Find(gateTemplates, gate.ConfTempleteId)));
                         system.StarGateObjIds[gate.Id] = objId;
                         system.Celestials.Add(new ProSpaceObjectEnterInfo { ObjectId = objId, GDBSolarSystemObjectId = gate.Id, SpaceObjectType = (int)SpaceObjectType.SpaceObjectType_StarGate });
+                    }
+                    foreach (var wormhole in wormholeGateScene != null && info.SpaceStations != null && info.SpaceStations.Count > 0 ? info.WormholeGates : new List<GDBWormholeGateInfo>())
+                    {
+                        // The gate's scene lies beyond the first station, on the side away from the NPC ships.
+                        var station = info.SpaceStations[0];
+                        var objId = system.NextObjId();
+                        var scene = new ProGlobalSceneInfo
+                        {
+                            ObjId = objId, SceneId = wormholeGateScene.ID, SceneInstanceId = objId, HasWormholeGate = true,
+                            Location = new ProVectorDouble { X = station.LocationX, Y = station.LocationY, Z = station.LocationZ - WormholeGateSceneDistance * (system.GlobalScenes.Count + 1) },
+                        };
+                        var group = starGroups.Find(g => g.EntrySolarSystemIdListForFrigate.Contains(wormhole.DestSolarSystemId));
+                        scene.WormholeStarGroupId = group != null ? group.ID : 0;
+                        scene.WormholeDestSolarSystemIdList.Add(wormhole.DestSolarSystemId);
+                        system.GlobalScenes.Add(scene);
                     }
                     galaxy.m_systems[info.Id] = system;
                 }

@@ -85,6 +85,24 @@ namespace ProjectX.Tests.Flight
             Assert.InRange(distance, 1000, 10000);
         }
 
+        [Fact]
+        public void TheSolarSystemsWormholeGateSceneReachesTheClientOnTheUndock()
+        {
+            EnterStation();
+            Assert.Equal(0, Leave(1).m_leaveStationForCelestialAckResult);
+            var solarSystemInfo = m_ctx.GetLBSolarSystemInfo();
+            Tick(() => solarSystemInfo.GetGlobalSceneListInOrder().Count > 0);
+            // Alpha's wormhole gate (the galaxy's WormholeGates) as a global scene of type
+            // WormholeGate, with the star group whose entries hold the gate's destination; the
+            // client keeps wormhole scenes always visible.
+            var scene = Assert.Single(solarSystemInfo.GetGlobalSceneListInOrder());
+            Assert.Equal(SceneType.SceneType_WormholeGate, ConfigDataHelper.ConfigDataLoader.GetConfigDataSceneInfo(scene.m_sceneId).SceneType);
+            var gate = ConfigDataHelper.GDBDataLoader.GetWormholeGateBetweenSolarSystem(m_ctx.CurrSolarSystemId, Assert.Single(scene.m_wormholeGateInfo.Value.m_destSolarSystemIdList));
+            Assert.NotNull(gate);
+            Assert.Contains(gate.DestSolarSystemId, ConfigDataHelper.ConfigDataLoader.GetConfigDataWormholeStarGroupInfo(scene.m_wormholeGateInfo.Value.m_wormholeStarGroupId).EntrySolarSystemIdListForFrigate);
+            Assert.Equal(scene.m_sceneInstanceId, Assert.Single(solarSystemInfo.GetAlwaysVisibleGlobalSceneListInOrder()).m_sceneInstanceId);
+        }
+
         private HangarShipLeaveStationForCelestialNetTask Leave(ulong shipInstanceId)
         {
             var task = new HangarShipLeaveStationForCelestialNetTask(shipInstanceId, (int)NavigationNodeType.SolarSystem, 0, m_ctx.CurrSolarSystemId, 0, 0);
