@@ -18,6 +18,8 @@ namespace GameServer
     ///       then the gate's teleport (SolarSystemTeleportPrepareNtf, and on the client's
     ///       SolarSystemTeleportPrepareConfirmReq SolarSystemTeleportStartNtf and the space enter
     ///       of the next solar system) or the dock (SpaceStationEnterNtf)
+    ///   StarFieldWormholeGateInfoReq -> StarFieldWormholeGateInfoAck: the starfield's solar
+    ///       systems with a wormhole gate, each with the star group the gate leads into
     ///   the space enter also sends the solar system's global scenes (GlobalSceneSyncNtf): a
     ///       wormhole gate scene for each of the galaxy's wormhole gates of the system
     /// </summary>
@@ -295,6 +297,27 @@ namespace GameServer
             SendSpaceEnter(character, ship, to, now);
             SendNpcShipsInView(to);
         }
+
+        /// <summary>
+        /// The wormhole gates of a starfield's solar systems (the galaxy's WormholeGates), as the
+        /// star map asks for them: the system's id and the star group its gate leads into. The
+        /// gates do not change, so their data version stays the first.
+        /// </summary>
+        private void OnStarFieldWormholeGateInfoReq(StarFieldWormholeGateInfoReq req)
+        {
+            var ack = new StarFieldWormholeGateInfoAck { StarFieldId = req.StarFieldId, DataVersion = WormholeGateDataVersion };
+            foreach (var system in req.NeedWormholeInfo ? Flight.SolarSystems : new FlightGalaxy.SolarSystem[0])
+            {
+                if (system.StarfieldId == req.StarFieldId && system.Info.WormholeGates.Count > 0)
+                {
+                    ack.WormholeGateInfo.Add(new ProIdLevelInfo { Id = system.Info.Id, Level = Flight.WormholeStarGroupId(system.Info.WormholeGates[0]) });
+                }
+            }
+            m_log(string.Format("{0}: StarFieldWormholeGateInfoReq starfield {1}: {2} wormhole gates", m_name, req.StarFieldId, ack.WormholeGateInfo.Count));
+            Send(ack);
+        }
+
+        private const uint WormholeGateDataVersion = 1;
 
         /// <summary>
         /// The own ship's move state now, for the client's simulation of it.

@@ -195,6 +195,9 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_SolarSystemTeleportPrepareConfirmReq:
                     OnSolarSystemTeleportPrepareConfirmReq(now);
                     return;
+                case LibClientProtoProvider.MsgId_StarFieldWormholeGateInfoReq:
+                    OnStarFieldWormholeGateInfoReq((StarFieldWormholeGateInfoReq)package.Msg);
+                    return;
                 case LibClientProtoProvider.MsgId_QuestAcceptReq:
                     OnQuestAcceptReq((QuestAcceptReq)package.Msg, now);
                     return;

@@ -25,6 +25,8 @@ namespace GameServer
         public class SolarSystem
         {
             public GDBSolarSystemInfo Info;
+            // The starfield whose galaxy file holds it.
+            public int StarfieldId;
             public SimSolarSystem Sim;
             // The station's and star gate's object ids by their galaxy ids.
             public readonly Dictionary<int, uint> StationObjIds = new Dictionary<int, uint>();
@@ -44,6 +46,7 @@ namespace GameServer
         private readonly Dictionary<int, SolarSystem> m_systems = new Dictionary<int, SolarSystem>();
         private readonly Dictionary<int, ConfigDataSpaceShipInfo> m_shipInfos = new Dictionary<int, ConfigDataSpaceShipInfo>();
         private readonly Dictionary<int, ConfigDataSpaceShip3DInfo> m_ship3DInfos = new Dictionary<int, ConfigDataSpaceShip3DInfo>();
+        private List<ConfigDataWormholeStarGroupInfo> m_wormholeStarGroups = new List<ConfigDataWormholeStarGroupInfo>();
         private readonly DateTime m_start;
 
         private FlightGalaxy(DateTime start)
@@ -76,13 +79,14 @@ namespace GameServer
                 galaxy.m_ship3DInfos[row.ID] = row;
             }
             var wormholeGateScene = ConfigDataFiles.ReadRows<ConfigDataSceneInfo>(dataRoot, "ConfigDataSceneInfo.asset", log).Find(r => r.SceneType == SceneType.SceneType_WormholeGate);
-            var starGroups = ConfigDataFiles.ReadRows<ConfigDataWormholeStarGroupInfo>(dataRoot, "ConfigDataWormholeStarGroupInfo.asset", log);
+            galaxy.m_wormholeStarGroups = ConfigDataFiles.ReadRows<ConfigDataWormholeStarGroupInfo>(dataRoot, "ConfigDataWormholeStarGroupInfo.asset", log);
             var folder = Path.Combine(dataRoot, GalaxyStartLocations.ConfigDataFolder);
             foreach (var file in Directory.GetFiles(folder, "GDBSolarSystemInfoList_*.asset"))
             {
                 foreach (var info in ConfigDataFiles.ReadFile<GDBSolarSystemInfo>(file, "galaxy", log))
                 {
-                    var system = new SolarSystem { Info = info, Sim = new SimSolarSystem() };
+                    // The galaxy's files are GDBSolarSystemInfoList_<starfield id>.
+                    var system = new SolarSystem { Info = info, Sim = new SimSolarSystem(), StarfieldId = int.Parse(Path.GetFileNameWithoutExtension(file).Substring("GDBSolarSystemInfoList_".Length)) };
                     system.Sim.Initlize(info, MaxObjCount, FrameSize, 0, false);
                     foreach (var station in info.SpaceStations ?? new List<GDBSpaceStationInfo>())
                     {
@@ -108,8 +112,7 @@ namespace GameServer
                             ObjId = objId, SceneId = wormholeGateScene.ID, SceneInstanceId = objId, HasWormholeGate = true,
                             Location = new ProVectorDouble { X = station.LocationX, Y = station.LocationY, Z = station.LocationZ - WormholeGateSceneDistance * (system.GlobalScenes.Count + 1) },
                         };
-                        var group = starGroups.Find(g => g.EntrySolarSystemIdListForFrigate.Contains(wormhole.DestSolarSystemId));
-                        scene.WormholeStarGroupId = group != null ? group.ID : 0;
+                        scene.WormholeStarGroupId = galaxy.WormholeStarGroupId(wormhole);
                         scene.WormholeDestSolarSystemIdList.Add(wormhole.DestSolarSystemId);
                         system.GlobalScenes.Add(scene);
                     }
@@ -117,6 +120,20 @@ namespace GameServer
                 }
             }
             return galaxy;
+        }
+
+        /// <summary>
+        /// The star group a wormhole gate leads into: the one whose entries hold its destination; 0 for none.
+        /// </summary>
+        public int WormholeStarGroupId(GDBWormholeGateInfo gate)
+        {
+            var group = m_wormholeStarGroups.Find(g => g.EntrySolarSystemIdListForFrigate.Contains(gate.DestSolarSystemId));
+            return group != null ? group.ID : 0;
+        }
+
+        public IEnumerable<SolarSystem> SolarSystems
+        {
+            get { return m_systems.Values; }
         }
 
         public SolarSystem GetSolarSystem(int solarSystemId)

@@ -103,6 +103,23 @@ namespace ProjectX.Tests.Flight
             Assert.Equal(scene.m_sceneInstanceId, Assert.Single(solarSystemInfo.GetAlwaysVisibleGlobalSceneListInOrder()).m_sceneInstanceId);
         }
 
+        [Fact]
+        public void TheStarMapsWormholeRequestGivesEachSystemsGateItsStarGroup()
+        {
+            EnterStation();
+            // The starfield map's wormhole brush asks for both starfields' gates.
+            Run(new StarFieldWormholeGateInfoMultiReqNetTask(new System.Collections.Generic.HashSet<int> { 1, 25001 }, true, true, false));
+            var wormholes = m_ctx.GetLBWormhole();
+            ConfigDataWormholeStarGroupInfo group;
+            Assert.True(wormholes.TryGetWormholeStargroupInfo(1, 1001, out group));
+            Assert.Equal(21001, group.ID);
+            Assert.True(wormholes.TryGetWormholeStargroupInfo(1, 1002, out group));
+            Assert.Equal(21002, group.ID);
+            // Far Reach's systems have no wormhole gate.
+            Assert.NotEqual(0u, wormholes.GetWormholeInfoDataVersion(25001));
+            Assert.False(wormholes.TryGetWormholeStargroupInfo(25001, 25001, out group));
+        }
+
         private HangarShipLeaveStationForCelestialNetTask Leave(ulong shipInstanceId)
         {
             var task = new HangarShipLeaveStationForCelestialNetTask(shipInstanceId, (int)NavigationNodeType.SolarSystem, 0, m_ctx.CurrSolarSystemId, 0, 0);
