@@ -18,6 +18,10 @@ namespace GameServer
     ///       then the gate's teleport (SolarSystemTeleportPrepareNtf, and on the client's
     ///       SolarSystemTeleportPrepareConfirmReq SolarSystemTeleportStartNtf and the space enter
     ///       of the next solar system) or the dock (SpaceStationEnterNtf)
+    ///   StarFieldWormholeGateInfoReq -> StarFieldWormholeGateInfoAck: the starfield's solar
+    ///       systems with a wormhole gate, each with the star group the gate leads into
+    ///   the space enter also sends the solar system's global scenes (GlobalSceneSyncNtf): a
+    ///       wormhole gate scene for each of the galaxy's wormhole gates of the system
     /// </summary>
     public partial class ClientSession
     {
@@ -295,6 +299,27 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The wormhole gates of a starfield's solar systems (the galaxy's WormholeGates), as the
+        /// star map asks for them: the system's id and the star group its gate leads into. The
+        /// gates do not change, so their data version stays the first.
+        /// </summary>
+        private void OnStarFieldWormholeGateInfoReq(StarFieldWormholeGateInfoReq req)
+        {
+            var ack = new StarFieldWormholeGateInfoAck { StarFieldId = req.StarFieldId, DataVersion = WormholeGateDataVersion };
+            foreach (var system in req.NeedWormholeInfo ? Flight.SolarSystems : new FlightGalaxy.SolarSystem[0])
+            {
+                if (system.StarfieldId == req.StarFieldId && system.Info.WormholeGates.Count > 0)
+                {
+                    ack.WormholeGateInfo.Add(new ProIdLevelInfo { Id = system.Info.Id, Level = Flight.WormholeStarGroupId(system.Info.WormholeGates[0]) });
+                }
+            }
+            m_log(string.Format("{0}: StarFieldWormholeGateInfoReq starfield {1}: {2} wormhole gates", m_name, req.StarFieldId, ack.WormholeGateInfo.Count));
+            Send(ack);
+        }
+
+        private const uint WormholeGateDataVersion = 1;
+
+        /// <summary>
         /// The own ship's move state now, for the client's simulation of it.
         /// </summary>
         private void SendMoveStateSync(PlayerCharacter character)
@@ -338,6 +363,16 @@ namespace GameServer
             var sync = new SpaceObjectSyncNtf();
             sync.EnterList.AddRange(system.Celestials);
             Send(sync);
+            if (system.GlobalScenes.Count > 0)
+            {
+                var scenes = new GlobalSceneSyncNtf();
+                scenes.GlobalSceneList.AddRange(system.GlobalScenes);
+                Send(scenes);
+                foreach (var scene in system.GlobalScenes)
+                {
+                    m_log(string.Format("{0}: global scene {1} (scene {2}) in solar system {3}: wormhole gate to {4}, star group {5}", m_name, scene.SceneInstanceId, scene.SceneId, system.Info.Id, string.Join(",", scene.WormholeDestSolarSystemIdList), scene.WormholeStarGroupId));
+                }
+            }
             var location = simShip.Location;
             m_log(string.Format("{0}: ship {1} in space in solar system {2} as object {3} at ({4:F0}, {5:F0}, {6:F0})", m_name, ship.InstanceId, character.SolarSystemId, simShip.SpaceObjId, location.x, location.y, location.z));
         }

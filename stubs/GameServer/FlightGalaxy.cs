@@ -20,16 +20,21 @@ namespace GameServer
         public const uint FrameSize = 100;
         // The client's solar systems take object ids below this too.
         public const int MaxObjCount = 1048576;
+        public const double WormholeGateSceneDistance = 30000;
 
         public class SolarSystem
         {
             public GDBSolarSystemInfo Info;
+            // The starfield whose galaxy file holds it.
+            public int StarfieldId;
             public SimSolarSystem Sim;
             // The station's and star gate's object ids by their galaxy ids.
             public readonly Dictionary<int, uint> StationObjIds = new Dictionary<int, uint>();
             public readonly Dictionary<int, uint> StarGateObjIds = new Dictionary<int, uint>();
             // What a ship in the system sees of its stations and gates.
             public readonly List<ProSpaceObjectEnterInfo> Celestials = new List<ProSpaceObjectEnterInfo>();
+            // The global scenes in it: a wormhole gate scene for each of its wormhole gates.
+            public readonly List<ProGlobalSceneInfo> GlobalScenes = new List<ProGlobalSceneInfo>();
             private uint m_lastObjId;
 
             public uint NextObjId()
@@ -41,6 +46,7 @@ namespace GameServer
         private readonly Dictionary<int, SolarSystem> m_systems = new Dictionary<int, SolarSystem>();
         private readonly Dictionary<int, ConfigDataSpaceShipInfo> m_shipInfos = new Dictionary<int, ConfigDataSpaceShipInfo>();
         private readonly Dictionary<int, ConfigDataSpaceShip3DInfo> m_ship3DInfos = new Dictionary<int, ConfigDataSpaceShip3DInfo>();
+        private List<ConfigDataWormholeStarGroupInfo> m_wormholeStarGroups = new List<ConfigDataWormholeStarGroupInfo>();
         private readonly DateTime m_start;
 
         private FlightGalaxy(DateTime start)
@@ -72,12 +78,15 @@ namespace GameServer
             {
                 galaxy.m_ship3DInfos[row.ID] = row;
             }
+            var wormholeGateScene = ConfigDataFiles.ReadRows<ConfigDataSceneInfo>(dataRoot, "ConfigDataSceneInfo.asset", log).Find(r => r.SceneType == SceneType.SceneType_WormholeGate);
+            galaxy.m_wormholeStarGroups = ConfigDataFiles.ReadRows<ConfigDataWormholeStarGroupInfo>(dataRoot, "ConfigDataWormholeStarGroupInfo.asset", log);
             var folder = Path.Combine(dataRoot, GalaxyStartLocations.ConfigDataFolder);
             foreach (var file in Directory.GetFiles(folder, "GDBSolarSystemInfoList_*.asset"))
             {
                 foreach (var info in ConfigDataFiles.ReadFile<GDBSolarSystemInfo>(file, "galaxy", log))
                 {
-                    var system = new SolarSystem { Info = info, Sim = new SimSolarSystem() };
+                    // The galaxy's files are GDBSolarSystemInfoList_<starfield id>.
+                    var system = new SolarSystem { Info = info, Sim = new SimSolarSystem(), StarfieldId = int.Parse(Path.GetFileNameWithoutExtension(file).Substring("GDBSolarSystemInfoList_".Length)) };
                     system.Sim.Initlize(info, MaxObjCount, FrameSize, 0, false);
                     foreach (var station in info.SpaceStations ?? new List<GDBSpaceStationInfo>())
                     {
@@ -93,10 +102,38 @@ namespace GameServer
                         system.StarGateObjIds[gate.Id] = objId;
                         system.Celestials.Add(new ProSpaceObjectEnterInfo { ObjectId = objId, GDBSolarSystemObjectId = gate.Id, SpaceObjectType = (int)SpaceObjectType.SpaceObjectType_StarGate });
                     }
+                    foreach (var wormhole in wormholeGateScene != null && info.SpaceStations != null && info.SpaceStations.Count > 0 ? info.WormholeGates : new List<GDBWormholeGateInfo>())
+                    {
+                        // The gate's scene lies beyond the first station, on the side away from the NPC ships.
+                        var station = info.SpaceStations[0];
+                        var objId = system.NextObjId();
+                        var scene = new ProGlobalSceneInfo
+                        {
+                            ObjId = objId, SceneId = wormholeGateScene.ID, SceneInstanceId = objId, HasWormholeGate = true,
+                            Location = new ProVectorDouble { X = station.LocationX, Y = station.LocationY, Z = station.LocationZ - WormholeGateSceneDistance * (system.GlobalScenes.Count + 1) },
+                        };
+                        scene.WormholeStarGroupId = galaxy.WormholeStarGroupId(wormhole);
+                        scene.WormholeDestSolarSystemIdList.Add(wormhole.DestSolarSystemId);
+                        system.GlobalScenes.Add(scene);
+                    }
                     galaxy.m_systems[info.Id] = system;
                 }
             }
             return galaxy;
+        }
+
+        /// <summary>
+        /// The star group a wormhole gate leads into: the one whose entries hold its destination; 0 for none.
+        /// </summary>
+        public int WormholeStarGroupId(GDBWormholeGateInfo gate)
+        {
+            var group = m_wormholeStarGroups.Find(g => g.EntrySolarSystemIdListForFrigate.Contains(gate.DestSolarSystemId));
+            return group != null ? group.ID : 0;
+        }
+
+        public IEnumerable<SolarSystem> SolarSystems
+        {
+            get { return m_systems.Values; }
         }
 
         public SolarSystem GetSolarSystem(int solarSystemId)
