@@ -17,7 +17,8 @@ namespace ProjectX.Tests.Combat
     /// <summary>
     /// README's combat run: UnityHost with --input UnityHost/combat.input, frame by frame, from the
     /// login screen through the undock to the target list's hostile tab, the NPC ship chosen there
-    /// and locked by the normal attack button, and the fight that destroys it.
+    /// and locked by the normal attack button, and the fight that destroys it; then the second
+    /// NPC ship destroys the own ship and the rebirth window takes the character into the station.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class CombatInputTests : IDisposable
@@ -40,7 +41,7 @@ namespace ProjectX.Tests.Combat
         }
 
         [Fact]
-        public void TheCombatInputLocksAnNpcShipAndDestroysItInAFight()
+        public void TheCombatInputDestroysAnNpcShipThenLosesItsShipAndIsRebornInTheStation()
         {
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "combat.input")))
@@ -56,8 +57,10 @@ namespace ProjectX.Tests.Combat
             SolarSystemUITask.TargetItemUIInfo target = null;
             ClientSpaceShip locked = null;
             float lockedShield = 0, lockedArmor = 0, selfShield = 0;
+            RebirthUITask rebirth = null;
+            UITaskBase station = null;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 240 && !(input.Done && locked != null && locked.IsDead()))
+            while (clock.Elapsed.TotalSeconds < 300 && !(input.Done && locked != null && locked.IsDead() && station != null))
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -68,6 +71,14 @@ namespace ProjectX.Tests.Combat
                 {
                     target = screen?.GetCurrSelectedTargetItemUIInfo() ?? target;
                     locked = selfShip?.GetLBFireControll().GetLockedTarget() as ClientSpaceShip;
+                }
+                if (rebirth == null && UIManager.Instance?.FindUITaskWithName("RebirthUITask") is RebirthUITask shown && shown.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running)
+                {
+                    rebirth = shown;
+                }
+                if (rebirth != null && rebirth.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Stopped)
+                {
+                    station = UIManager.Instance.FindUITaskWithName("SpaceStationUITask", true);
                 }
                 if (locked != null && !locked.IsDead())
                 {
@@ -102,6 +113,17 @@ namespace ProjectX.Tests.Combat
             {
                 Assert.Single(m_serverLog.FindAll(line => line.Contains("npc ship " + locked.ObjId + " (monster 24001) destroyed")));
             }
+            // Death and rebirth: the second NPC ship destroyed the own ship; the solar system,
+            // its self ship dead, answered the server's station entry with the rebirth window,
+            // whose Resurgence button started the station screen.
+            Assert.True(selfShip.IsDead());
+            lock (m_serverLog)
+            {
+                Assert.Single(m_serverLog.FindAll(line => line.Contains("own ship " + selfShip.ObjId + " destroyed by npc ship")));
+                Assert.Single(m_serverLog.FindAll(line => line.Contains("reborn in station 1")));
+            }
+            Assert.NotNull(rebirth);
+            Assert.NotNull(station);
         }
     }
 }

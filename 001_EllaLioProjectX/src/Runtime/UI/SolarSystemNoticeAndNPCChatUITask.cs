@@ -62,6 +62,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         public SolarSystemNoticeAndNPCChatUITask(string name)
             : base(typeof(SolarSystemNoticeAndNPCChatUITask).Name)
         {
+            this.m_layerDescArray = new UITaskBase.LayerDesc[] {
+                new UITaskBase.LayerDesc { m_layerName = "SolarSystemNoticeUILayer", m_layerResPath = SolarSystemPlayerNoticUIPrefabAssetPath, m_isUILayer = true },
+                new UITaskBase.LayerDesc { m_layerName = "NPCChatUILayer", m_layerResPath = NPCChatPanelUIPrefabAssetPath, m_isUILayer = true } };
+            this.m_uiCtrlDescArray = new UITaskBase.UIControllerDesc[] {
+                new UITaskBase.UIControllerDesc { m_attachLayerName = "SolarSystemNoticeUILayer", m_attachPath = "./", m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.SolarSystemNoticeUIController"), m_ctrlName = "SolarSystemNoticeUIController" },
+                new UITaskBase.UIControllerDesc { m_attachLayerName = "NPCChatUILayer", m_attachPath = "./", m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.NPCChatUIController"), m_ctrlName = "NPCChatUIController" } };
             // The show actions are cached as delegates so the queued UI items can run them from
             // m_cbOnEnd after the player context may have changed.
             this.m_showReturnStationTipAction = this.ShowReturnStationTipWindowImp;

@@ -42,7 +42,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             RegisterEquipVirtualBufEvent();
             RegisterSelfShipEvent();
             m_isVisible = true;
-            return base.OnStart(intent, onPipelineEnd);
+            bool res = base.OnStart(intent, onPipelineEnd);
+            // The notice and NPC chat panel runs beside this screen for as long as it does.
+            m_noticeUITask = UIManager.Instance.StartUITask(new UIIntent(SolarSystemNoticeAndNPCChatUITask.TaskName)) as SolarSystemNoticeAndNPCChatUITask;
+            return res;
         }
 
         /// <summary>
@@ -70,6 +73,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             UnRegisterRescueEvent();
             UnRegisterEquipVirtualBufEvent();
             StopRepeatableUserGuide();
+            if (m_noticeUITask != null)
+            {
+                m_noticeUITask.Stop();
+            }
             base.OnStop();
         }
 
