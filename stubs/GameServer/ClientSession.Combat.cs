@@ -1,5 +1,6 @@
 // Stand-in for the game server: combat in space (the NPC ships a ship sees, the fight commands).
 using System;
+using EllaLio.ConfigData;
 using EllaLio.LibClient;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.LibClient;
@@ -18,7 +19,10 @@ namespace GameServer
     ///       NPC ship, once hit, fires back at the own ship the same way; a destroyed NPC ship
     ///       leaves the system (SpaceObjectSyncNtf LeaveList); a destroyed own ship leaves the
     ///       system too, and after RebirthDelay the character is reborn in the station it left
-    ///       (SpaceStationEnterNtf)
+    ///       (SpaceStationEnterNtf); a destroyed NPC ship drops a box of its monster's drop row
+    ///       (SpaceObjectSyncNtf EnterList, its DropBoxViewInfo), which the own ship picks up:
+    ///       DropBoxPickStart, and after the pick time DropBoxPickEnd with the items put into the
+    ///       ship's cargo, and the box leaves
     /// </summary>
     public partial class ClientSession
     {
@@ -33,6 +37,12 @@ namespace GameServer
         // When a character whose ship was destroyed is reborn in its station (DateTime.MinValue for none).
         private DateTime m_rebirthTime = DateTime.MinValue;
         private static readonly TimeSpan RebirthDelay = TimeSpan.FromSeconds(2);
+        // The drop box the own ship picks up, its items and the galaxy time the pick ends (0 before it starts).
+        private uint m_dropBoxObjId;
+        private ConfigDataItemDropInfo m_dropBoxItems;
+        private uint m_dropBoxPickEndTime;
+        // LogicBlockShipCompPickDropBoxBase.CalcPickTime: a pick takes 2 s.
+        private const uint DropBoxPickTime = 2000;
 
         private bool HandleCombat(ReceivedPackage package, DateTime now)
         {
@@ -96,6 +106,10 @@ namespace GameServer
                 m_log(string.Format("{0}: reborn in station {1}", m_name, reborn.SpaceStationId));
                 Send(new SpaceStationEnterNtf { SpaceStationId = reborn.SpaceStationId });
             }
+            if (m_dropBoxObjId != 0)
+            {
+                TickDropBoxPick(now);
+            }
             if (m_lockedTargetObjId == 0 || m_flightGalaxy == null)
             {
                 return;
@@ -118,8 +132,9 @@ namespace GameServer
                     m_lockedTargetObjId = 0;
                     var leave = new SpaceObjectSyncNtf();
                     leave.LeaveList.Add(npc.Ship.SpaceObjId);
-                    Send(leave);
                     m_log(string.Format("{0}: npc ship {1} (monster {2}) destroyed", m_name, npc.Ship.SpaceObjId, npc.Monster.ID));
+                    DropBox(system, npc, config, leave);
+                    Send(leave);
                     return;
                 }
                 // The NPC ship fires back from the wave after its first hit.
@@ -193,6 +208,81 @@ namespace GameServer
                 wave.UnitCount, wave.UnitDamage, shield, armor, hits.EventFlag != 0 ? ", " + (SyncEventFlag)hits.EventFlag : ""));
             SendSyncEvents(launch, hits);
             return true;
+        }
+
+        /// <summary>
+        /// The destroyed NPC ship's box, where its monster's drop row holds items: it enters the
+        /// view where the ship was, with the items it holds for this player.
+        /// </summary>
+        private void DropBox(FlightGalaxy.SolarSystem system, FlightGalaxy.NpcShip npc, CombatConfig config, SpaceObjectSyncNtf sync)
+        {
+            var dropId = config.GetLevelDropId(npc.Monster, 0);
+            var drop = dropId != 0 ? StationRows.GetItemDrop(dropId) : null;
+            if (drop == null || drop.UIShowItemList.Count == 0 || m_dropBoxObjId != 0)
+            {
+                return;
+            }
+            m_dropBoxObjId = system.NextObjId();
+            m_dropBoxItems = drop;
+            m_dropBoxPickEndTime = 0;
+            var location = npc.Ship.Location;
+            var view = new ProDropBoxViewInfo
+            {
+                SrcTargetName = npc.Monster.NameStrKey,
+                SrcNpcMonsterConfId = npc.Monster.ID,
+                Location = new ProVectorDouble { X = location.x, Y = location.y, Z = location.z },
+                Rotation = new ProVectorDouble(),
+            };
+            foreach (var item in drop.UIShowItemList)
+            {
+                view.DropItemList.Add(new ProSimpleItemInfoWithCount { ItemType = (int)item.type, ConfigId = item.configId, IsBind = item.itemIsBind != 0, Count = 1 });
+            }
+            sync.EnterList.Add(new ProSpaceObjectEnterInfo { ObjectId = m_dropBoxObjId, SpaceObjectType = (int)SpaceObjectType.SpaceObjectType_DropBox, DropBoxViewInfo = view });
+            m_log(string.Format("{0}: drop box {1} of npc ship {2} (drop {3}): {4}", m_name, m_dropBoxObjId, npc.Ship.SpaceObjId, dropId,
+                string.Join(", ", drop.UIShowItemList.ConvertAll(item => item.type + " " + item.configId))));
+        }
+
+        /// <summary>
+        /// The own ship picks the box up: the pick starts at once, and when its time is over the
+        /// items go into the ship's cargo and the box leaves the view.
+        /// </summary>
+        private void TickDropBoxPick(DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ship = character != null && character.IsInSpace ? character.FindShip(character.CurrShipInstanceId) : null;
+            if (ship == null || m_combatShip == null)
+            {
+                m_dropBoxObjId = 0;
+                return;
+            }
+            var time = Flight.CurrTime(now);
+            var pick = new ProSynEventList4ObjInfo { ObjectId = m_combatShip.SpaceObjId };
+            if (m_dropBoxPickEndTime == 0)
+            {
+                m_dropBoxPickEndTime = time + DropBoxPickTime;
+                pick.EventList.Add(new ProLBSyncEvent { Type = (int)LBSyncEventType.DropBoxPickStart, TargetObjId = m_dropBoxObjId, DropBoxPickEndTime = m_dropBoxPickEndTime });
+                m_log(string.Format("{0}: own ship {1} picks drop box {2}", m_name, m_combatShip.SpaceObjId, m_dropBoxObjId));
+                SendSyncEvents(pick);
+                return;
+            }
+            if (time < m_dropBoxPickEndTime)
+            {
+                return;
+            }
+            var end = new ProLBSyncEvent { Type = (int)LBSyncEventType.DropBoxPickEnd, TargetObjId = m_dropBoxObjId };
+            foreach (var item in m_dropBoxItems.UIShowItemList)
+            {
+                var src = new PlayerCharacter.StoreItem { ItemType = (int)item.type, ConfigId = item.configId, IsBind = item.itemIsBind != 0, Count = 1 };
+                var cargo = character.LoadShipStore(ship, src, 1);
+                end.DropBoxPickItems.Add(new ProShipStoreItemInfo { StoreIndex = cargo.Index, ItemInfo = new ProItemInfo { ItemType = src.ItemType, ConfigId = src.ConfigId, Count = 1, IsBind = src.IsBind } });
+            }
+            pick.EventList.Add(end);
+            SendSyncEvents(pick);
+            var leave = new SpaceObjectSyncNtf();
+            leave.LeaveList.Add(m_dropBoxObjId);
+            Send(leave);
+            m_log(string.Format("{0}: drop box {1} picked: {2} items into the ship's cargo", m_name, m_dropBoxObjId, end.DropBoxPickItems.Count));
+            m_dropBoxObjId = 0;
         }
 
         private void SendSyncEvents(params ProSynEventList4ObjInfo[] events)

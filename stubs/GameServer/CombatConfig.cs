@@ -36,6 +36,40 @@ namespace GameServer
             {
                 m_ammos[row.ID] = row;
             }
+            foreach (var row in ConfigDataFiles.ReadRows<ConfigDataNpcMonsterLevelDropListInfo>(dataRoot, "ConfigDataNpcMonsterLevelDropListInfo.asset", log))
+            {
+                m_levelDropLists[row.ID] = row;
+            }
+            foreach (var row in ConfigDataFiles.ReadRows<ConfigDataNpcMonsterLevelDropInfo>(dataRoot, "ConfigDataNpcMonsterLevelDropInfo.asset", log))
+            {
+                m_levelDrops[row.ID] = row;
+            }
+        }
+
+        private readonly Dictionary<int, ConfigDataNpcMonsterLevelDropListInfo> m_levelDropLists = new Dictionary<int, ConfigDataNpcMonsterLevelDropListInfo>();
+        private readonly Dictionary<int, ConfigDataNpcMonsterLevelDropInfo> m_levelDrops = new Dictionary<int, ConfigDataNpcMonsterLevelDropInfo>();
+
+        /// <summary>
+        /// The drop row of a monster at a level, as the game's NpcShipDataContainer picks it: the
+        /// row of the monster's level drop list whose levels hold the level (0 for none). The
+        /// stand-in drops the items of the ItemDropInfo row of the same id.
+        /// </summary>
+        public int GetLevelDropId(ConfigDataNpcMonsterInfo monster, int level)
+        {
+            ConfigDataNpcMonsterLevelDropListInfo list;
+            if (!m_levelDropLists.TryGetValue(monster.MonsterLevelDropInfoId, out list))
+            {
+                return 0;
+            }
+            foreach (var id in list.LevelDropInfoList)
+            {
+                ConfigDataNpcMonsterLevelDropInfo row;
+                if (m_levelDrops.TryGetValue(id, out row) && level >= row.StartLevel && level <= row.EndLevel)
+                {
+                    return id;
+                }
+            }
+            return 0;
         }
 
         /// <summary>

@@ -59,6 +59,7 @@ namespace ProjectX.Tests.Combat
             float lockedShield = 0, lockedArmor = 0, selfShield = 0;
             RebirthUITask rebirth = null;
             UITaskBase station = null;
+            bool lootInCargo = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < 300 && !(input.Done && locked != null && locked.IsDead() && station != null))
             {
@@ -80,6 +81,7 @@ namespace ProjectX.Tests.Combat
                 {
                     station = UIManager.Instance.FindUITaskWithName("SpaceStationUITask", true);
                 }
+                lootInCargo |= selfShip != null && !selfShip.IsDead() && selfShip.GetLBShipItemStore().GetShipStoreItemByConfigId(StoreItemType.StoreItemType_Normal, 31011) != null;
                 if (locked != null && !locked.IsDead())
                 {
                     lockedShield = locked.GetLBBasicCtx().GetCurrShield();
@@ -113,6 +115,13 @@ namespace ProjectX.Tests.Combat
             {
                 Assert.Single(m_serverLog.FindAll(line => line.Contains("npc ship " + locked.ObjId + " (monster 24001) destroyed")));
             }
+            // Loot: the destroyed NPC ship's box (its monster's drop row 24001) was picked up, and its
+            // Refined Ore came into the ship's cargo.
+            lock (m_serverLog)
+            {
+                Assert.Single(m_serverLog.FindAll(line => line.Contains("drop box") && line.Contains("picked: 2 items into the ship's cargo")));
+            }
+            Assert.True(lootInCargo);
             // Death and rebirth: the second NPC ship destroyed the own ship; the solar system,
             // its self ship dead, answered the server's station entry with the rebirth window,
             // whose Resurgence button started the station screen.
