@@ -57,6 +57,7 @@ namespace GameServer
                 {
                     OnNavigationArrived(character);
                 }
+                TickRoute(character);
             }
             catch (Exception e)
             {
@@ -78,6 +79,13 @@ namespace GameServer
             else if (character.IsInSpace || system == null || !system.StationObjIds.TryGetValue(character.SpaceStationId, out stationObjId))
             {
                 ack.Result = ErrorCode.ErrCodeHangarShipStateErr;
+            }
+            // A far solar system (the star map's route) is refused where no star gate leads there.
+            var route = ack.Result == ErrorCode.OK && req.DestType == (int)NavigationNodeType.SolarSystem && req.DestSolarSystemId != character.SolarSystemId
+                ? FindRoute(character.SolarSystemId, req.DestSolarSystemId) : null;
+            if (ack.Result == ErrorCode.OK && req.DestType == (int)NavigationNodeType.SolarSystem && req.DestSolarSystemId != character.SolarSystemId && route == null)
+            {
+                ack.Result = ErrorCode.ErrCodeShipNavigationCheckDestSolarSystemCannotAchive;
             }
             SimSpaceShip simShip = null;
             if (ack.Result == ErrorCode.OK)
@@ -102,6 +110,7 @@ namespace GameServer
             character.SpaceBasicVersion++;
             SendSpaceEnter(character, ship, system, now);
             SendNpcShipsInView(system);
+            StartRoute(character, route);
         }
 
         /// <summary>

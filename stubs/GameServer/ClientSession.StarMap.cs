@@ -1,5 +1,10 @@
-// Stand-in for the game server: the star map's requests on one client connection.
+// Stand-in for the game server: the star map's requests on one client connection, and the routes its strikes follow.
+using System.Collections.Generic;
+using System.Linq;
+using EllaLio.PathFinding;
+using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
+using EllaLio.ProjectX.SimSolarSystemNs;
 
 namespace GameServer
 {
@@ -8,6 +13,10 @@ namespace GameServer
     ///       starfield. No guild of the stand-in holds a solar system, so the static part (the
     ///       guilds and alliances and what they occupy) and the dynamic part (battles) are empty;
     ///       each goes only to a client whose version of it differs from the server's.
+    ///   SpaceStationLeaveForCelestialReq for a far solar system (DestType SolarSystem): the
+    ///       route over the star gates (the game's Dijkstra), NavigationInfoNtf, and the ship's
+    ///       auto navigation: in each solar system of the route, once its hold out of the
+    ///       station or gate ends, the ship jumps to the gate to the next one and goes through.
     /// </summary>
     public partial class ClientSession
     {
@@ -44,6 +53,93 @@ namespace GameServer
             m_log(string.Format("{0}: StarMapGuildOccupyInfoReq starfield {1} -> {2}, {3} occupied solar systems", m_name, req.StarFieldId, ack.Result,
                 ack.StaticInfo != null ? ack.StaticInfo.GuildOccupyInfoList.Count : 0));
             Send(ack);
+        }
+
+        /// <summary>
+        /// The solar systems from one to the other over the star gates, both ends included, as
+        /// the game's Dijkstra finds them (one jump a gate); null where no gate leads there.
+        /// </summary>
+        private List<int> FindRoute(int fromSolarSystemId, int toSolarSystemId)
+        {
+            var nodes = new Dictionary<int, DJNode>();
+            var open = new Queue<int>();
+            open.Enqueue(fromSolarSystemId);
+            while (open.Count > 0)
+            {
+                var id = open.Dequeue();
+                if (nodes.ContainsKey(id))
+                {
+                    continue;
+                }
+                var node = new DJNode(id);
+                nodes.Add(id, node);
+                var system = Flight.GetSolarSystem(id);
+                foreach (var gate in system != null && system.Info.StarGates != null ? system.Info.StarGates : new List<GDBStargateInfo>())
+                {
+                    node.AddLink(new DJLink(id, gate.DestSolarSystemId, 1));
+                    open.Enqueue(gate.DestSolarSystemId);
+                }
+            }
+            DJNode dest;
+            if (!nodes.TryGetValue(toSolarSystemId, out dest) || Flight.GetSolarSystem(toSolarSystemId) == null)
+            {
+                return null;
+            }
+            var dijkstra = new Dijkstra();
+            dijkstra.Initialize(nodes.Values.ToList());
+            var path = dijkstra.FindPath(nodes[fromSolarSystemId], dest, null);
+            return path != null && path.Count > 1 ? path.Select(n => n.m_id).ToList() : null;
+        }
+
+        /// <summary>
+        /// The ship has left its station for the route's first solar system: the client learns
+        /// the route's ends, and the ship navigates once its hold ends (TickRoute).
+        /// </summary>
+        private void StartRoute(PlayerCharacter character, List<int> route)
+        {
+            character.Route = route;
+            character.RouteLegSolarSystemId = 0;
+            if (route == null)
+            {
+                return;
+            }
+            m_log(string.Format("{0}: route {1}", m_name, string.Join(" -> ", route)));
+            Send(new NavigationInfoNtf { StartSolarSystemId = route[0], EndSolarSystemId = route[route.Count - 1] });
+        }
+
+        /// <summary>
+        /// In each solar system of the route, once the ship's hold out of the station or gate
+        /// ends, it jumps to the star gate to the route's next solar system (then flies in and
+        /// goes through, as a navigation to a gate does); in the last one the route ends.
+        /// </summary>
+        private void TickRoute(PlayerCharacter character)
+        {
+            var route = character != null && character.IsInSpace ? character.Route : null;
+            var simShip = route != null ? character.SpaceShip : null;
+            if (simShip == null || character.Navigation != null || character.RouteLegSolarSystemId == character.SolarSystemId || simShip.IsHoldMoveState())
+            {
+                return;
+            }
+            var at = route.IndexOf(character.SolarSystemId);
+            if (at < 0 || at == route.Count - 1)
+            {
+                m_log(string.Format("{0}: route ends in solar system {1}", m_name, character.SolarSystemId));
+                character.Route = null;
+                return;
+            }
+            var system = Flight.GetSolarSystem(character.SolarSystemId);
+            var gateInfo = system.Info.StarGates.Find(g => g.DestSolarSystemId == route[at + 1]);
+            var gate = system.Sim.GetObjectById<SimStarGate>(system.StarGateObjIds[gateInfo.Id]);
+            var cmd = new SimSpaceShip.MoveCmd { m_type = SimSpaceShip.MoveCmd.CmdType.JumpToLocation, m_vectorParam = gate.CalcJumpDestLocation(simShip.Location, gate.TemplateInfo) };
+            simShip.SetMoveCmd(cmd);
+            var taken = simShip.GetLastMoveCmd().Equals(cmd);
+            m_log(string.Format("{0}: route: to star gate {1} of solar system {2} toward {3} -> {4}", m_name, gateInfo.Id, character.SolarSystemId, route[at + 1], taken ? "taken" : "refused"));
+            character.RouteLegSolarSystemId = character.SolarSystemId;
+            if (taken)
+            {
+                character.Navigation = new PlayerCharacter.SpaceNavigation { DestSolarSystemId = route[at + 1], DestId = gateInfo.Id, State = PlayerCharacter.SpaceNavigation.Step.Jumping };
+                SendMoveStateSync(character);
+            }
         }
     }
 }

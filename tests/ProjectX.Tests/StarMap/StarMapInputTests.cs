@@ -61,7 +61,7 @@ namespace ProjectX.Tests.StarMap
             UITaskBase strike = null;
             string deltaJumps = null;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 240 && !(input.Done && strike != null && strike.State == Task.TaskState.Running))
+            while (clock.Elapsed.TotalSeconds < 480 && !ServerLogged("route ends in solar system 25002"))
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -72,7 +72,7 @@ namespace ProjectX.Tests.StarMap
                     mapsSeen.Add(MapSolarSystemId(solarSystemMap));
                 }
                 starfieldMap = UIManager.Instance?.FindUITaskWithName(StarMapForStarfieldUITask.TaskName) ?? starfieldMap;
-                strike = UIManager.Instance?.FindUITaskWithName("ShipStrikeUITask");
+                strike = UIManager.Instance?.FindUITaskWithName("ShipStrikeUITask") ?? strike;
                 var popup = Object.FindObjectOfType<SSNodePopMenuUIController>();
                 if (popup != null && popup.GetSolarSystemId() == 25002)
                 {
@@ -87,7 +87,6 @@ namespace ProjectX.Tests.StarMap
                 }
             }
 
-            Assert.True(input.Done, input.Pending);
             // Job 1: the menu's star map opened on the current solar system (Alpha, station 1's);
             // its back button went up to the starfield map, whose point for Delta (in the other
             // starfield) opened Delta's solar system map.
@@ -96,7 +95,8 @@ namespace ProjectX.Tests.StarMap
             // Job 2: Delta's pop-up shows the jumps of the route Dijkstra finds over the gates
             // (Alpha-Beta-Gamma-Delta); Epsilon, which no gate reaches, and Alpha, the current
             // solar system, were refused with their tips; Delta's jump button opened the strike
-            // screen to leave the station for it.
+            // screen; its Strike left the station for Delta, and the server's auto navigation took
+            // the ship along the route, gate after gate, into Delta.
             Assert.Equal("3", deltaJumps);
             Assert.Contains("目标星系无法到达", tips);
             Assert.Contains("你就在这个星系", tips);
@@ -104,7 +104,18 @@ namespace ProjectX.Tests.StarMap
             lock (m_serverLog)
             {
                 Assert.Contains(m_serverLog, line => line.Contains("StarMapGuildOccupyInfoReq starfield 25001 -> 0"));
-                Assert.DoesNotContain(m_serverLog, line => line.Contains("SpaceStationLeaveForCelestialReq"));
+                Assert.Contains(m_serverLog, line => line.Contains("route 1001 -> 1002 -> 25001 -> 25002"));
+                Assert.Contains(m_serverLog, line => line.Contains("through the star gate from solar system 1001 to 1002"));
+                Assert.Contains(m_serverLog, line => line.Contains("through the star gate from solar system 1002 to 25001"));
+                Assert.Contains(m_serverLog, line => line.Contains("through the star gate from solar system 25001 to 25002"));
+            }
+        }
+
+        private bool ServerLogged(string text)
+        {
+            lock (m_serverLog)
+            {
+                return m_serverLog.Exists(line => line.Contains(text));
             }
         }
     }
