@@ -205,6 +205,17 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// A ship instance id that no ship of this server has.
+        /// </summary>
+        public ulong NewShipInstanceId()
+        {
+            lock (m_lock)
+            {
+                return ++m_lastShipInstanceId;
+            }
+        }
+
         public PlayerCharacter GetCharacter(Account account)
         {
             lock (m_lock)

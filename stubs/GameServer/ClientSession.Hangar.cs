@@ -1,5 +1,6 @@
 // Stand-in for the game server: the hangar's requests.
 using System.Collections.Generic;
+using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.LibClient;
 using EllaLio.ProjectX.Common;
@@ -41,6 +42,9 @@ namespace GameServer
                     return true;
                 case LibClientProtoProvider.MsgId_HangarShipSetAmmoReq:
                     OnHangarShipSetAmmoReq((HangarShipSetAmmoReq)package.Msg);
+                    return true;
+                case LibClientProtoProvider.MsgId_HangarUnpackShipReq:
+                    OnHangarUnpackShipReq((HangarUnpackShipReq)package.Msg);
                     return true;
             }
             return false;
@@ -248,6 +252,54 @@ namespace GameServer
         }
 
         // A row of a shipped config table by its id; null when the table has none.
+        /// <summary>
+        /// Unpacks the store's ship item into the hangar, refused as the client's
+        /// CheckUnpackShipFromItemStore refuses: a hangar not unlocked at the character's level
+        /// (ConfigDataHangerUnlockInfo), all hangars full, the hangar taken, no such item, an item
+        /// that is no ship, one that is not in the store itself.
+        /// </summary>
+        private void OnHangarUnpackShipReq(HangarUnpackShipReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var unlocked = character == null ? 0 : ConfigDataFiles.ReadRows<ConfigDataHangerUnlockInfo>(m_settings.FindDataRoot(), "ConfigDataHangerUnlockInfo.asset", m_log)
+                .Count(r => r.DependLevel <= character.Level);
+            var item = character != null ? character.StoreItems.Find(i => i.Count > 0 && i.InstanceId == req.ShipPackedItemInsId) : null;
+            var ack = new HangarUnpackShipAck { HangarIndex = req.HangarIndex, ShipPackedItemInsId = req.ShipPackedItemInsId, UnpackedItemIndex = -1 };
+            if (req.HangarIndex < 0 || req.HangarIndex >= unlocked)
+            {
+                ack.Result = ErrorCode.ErrCodeHangarIndexWrong;
+            }
+            else if (character.Ships.Count >= unlocked)
+            {
+                ack.Result = ErrorCode.ErrCodeHangarNotEnoughSlot;
+            }
+            else if (character.FindShipByIndex(req.HangarIndex) != null)
+            {
+                ack.Result = ErrorCode.ErrCodeHangarSlotNotEmpty;
+            }
+            else if (item == null)
+            {
+                ack.Result = ErrorCode.ErrCodeHangarShipInsIdWrong;
+            }
+            else if (item.ItemType != (int)StoreItemType.StoreItemType_Ship)
+            {
+                ack.Result = ErrorCode.ErrCodeHangarItemTypeWrong;
+            }
+            else if (item.Flag != 0)
+            {
+                ack.Result = ErrorCode.ErrCodeHangarShipStateErr;
+            }
+            else
+            {
+                var ship = character.UnpackShip(item, req.HangarIndex, m_store.NewShipInstanceId());
+                ack.UnpackedItemIndex = ship.StoreIndex;
+                ack.ShipUnpackedItemInsId = character.StoreItems[ship.StoreIndex].InstanceId;
+            }
+            m_log(string.Format("{0}: HangarUnpackShipReq hangar {1} ship item {2} -> {3}{4}", m_name, req.HangarIndex, req.ShipPackedItemInsId, ack.Result,
+                ack.Result == 0 ? ", ship " + character.FindShipByIndex(req.HangarIndex).ConfigId + " from store item " + ack.UnpackedItemIndex : string.Empty));
+            Send(ack);
+        }
+
         private T FindRow<T>(string table, int id, System.Func<T, int> rowId) where T : class
         {
             return ConfigDataFiles.ReadRows<T>(m_settings.FindDataRoot(), table, m_log).Find(r => rowId(r) == id);

@@ -232,6 +232,38 @@ namespace GameServer
             return StoreItems.FindAll(i => i.Count > 0 && i.ItemType == itemType && i.ConfigId == configId && (i.Flag == 0 || store.Contains(i.Index))).Sum(i => i.Count);
         }
 
+        // The last instance id given to a ship item of the store.
+        public ulong LastItemInstanceId;
+
+        /// <summary>
+        /// Unpacks one of the store slot's ship items into the empty hangar: the item leaves its
+        /// stack for a slot of its own marked as unpacked (the client's SuspendItem), which the
+        /// new ship keeps as its store item.
+        /// </summary>
+        public HangarShip UnpackShip(StoreItem packed, int hangarIndex, ulong shipInstanceId)
+        {
+            packed.Count--;
+            packed.Version++;
+            var unpacked = StoreItems.Find(i => i.Count <= 0 && i != packed);
+            if (unpacked == null)
+            {
+                unpacked = new StoreItem { Index = StoreItems.Count };
+                StoreItems.Add(unpacked);
+            }
+            unpacked.ItemType = packed.ItemType;
+            unpacked.ConfigId = packed.ConfigId;
+            unpacked.IsBind = packed.IsBind;
+            unpacked.Count = 1;
+            unpacked.Flag = 4;
+            unpacked.InstanceId = ++LastItemInstanceId;
+            unpacked.Version++;
+            ItemStoreVersion++;
+            var ship = new HangarShip { Index = hangarIndex, InstanceId = shipInstanceId, ConfigId = packed.ConfigId, StoreIndex = unpacked.Index };
+            Ships.Add(ship);
+            Ships.Sort((a, b) => a.Index - b.Index);
+            return ship;
+        }
+
         public HangarShip FindShipByIndex(int hangarIndex)
         {
             foreach (var ship in Ships)

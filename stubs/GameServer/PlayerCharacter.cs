@@ -22,6 +22,8 @@ namespace GameServer
             public int ConfigId;
             public string Name = string.Empty;
             public int Version = NewFirstVersion();
+            // The item store slot of the unpacked ship item it came from; -1 for the starter ship.
+            public int StoreIndex = -1;
         }
 
         /// <summary>
@@ -37,6 +39,8 @@ namespace GameServer
             public uint Version = 1;
             // ItemSuspendReason bits: EquipOnShip (1) for an item fitted in a ship's slot.
             public uint Flag;
+            // A ship item's own id (the hangar unpacks it by this id); 0 for other items.
+            public ulong InstanceId;
 
             public ProStoreItemInfo ToProto()
             {
@@ -46,7 +50,7 @@ namespace GameServer
                     Version = Version,
                     Deleted = Count <= 0,
                     Flag = Flag,
-                    ItemInfo = new ProItemInfo { ItemType = ItemType, ConfigId = ConfigId, Count = (int)Count, IsBind = IsBind },
+                    ItemInfo = new ProItemInfo { ItemType = ItemType, ConfigId = ConfigId, Count = (int)Count, IsBind = IsBind, InstanceId = InstanceId },
                 };
             }
         }
@@ -189,6 +193,10 @@ namespace GameServer
             item.ConfigId = configId;
             item.IsBind = isBind;
             item.Count += count;
+            if (itemType == (int)StoreItemType.StoreItemType_Ship && item.InstanceId == 0)
+            {
+                item.InstanceId = ++LastItemInstanceId;
+            }
             item.Version++;
             ItemStoreVersion++;
             return item;
@@ -273,8 +281,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The hangar's section: the ship docked (state 0, in the hangar), no slot fitted (-1)
-        /// and the item store slots of its hold.
+        /// The hangar's section: the ship docked (state 0, in the hangar), its store item, its
+        /// fitted slots (-1 for none) and the item store slots of its hold.
         /// </summary>
         public DSMotherShipHangarNtf BuildHangarNtf(HangarShip ship)
         {
@@ -294,7 +302,7 @@ namespace GameServer
                 HangarInfo = new ProDSShipHangarInfo
                 {
                     Index = ship.Index,
-                    StoreIndex = -1,
+                    StoreIndex = ship.StoreIndex,
                     Version = ship.Version,
                     ShipInfo = data,
                 },

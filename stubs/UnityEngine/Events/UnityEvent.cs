@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: UnityEvent, a list of listeners that Invoke calls in the order
 // they were added (what a click, a value change or a submit does in the engine), after the
 // persistent calls that a scene or prefab sets (m_PersistentCalls: a method of the target by name,
-// with no argument or one object argument).
+// with no argument, one object argument or one bool argument).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -37,9 +37,9 @@ namespace UnityEngine.Events
     }
 
     /// <summary>
-    /// A call that a scene sets on an event: the method of the target (a component, or the first
-    /// component of a GameObject that has the method) with the argument, if the method takes one
-    /// (a component parameter gets the argument's component of that type).
+    /// A call that a scene sets on an event: the method of the target (a component, or a GameObject
+    /// or its first component that has the method) with the argument, if the method takes one
+    /// (a component parameter gets the argument's component of that type, a bool one boolArgument).
     /// </summary>
     [Serializable]
     public class PersistentCall
@@ -47,18 +47,20 @@ namespace UnityEngine.Events
         public Object target;
         public string methodName;
         public Object argument;
+        public bool boolArgument;
 
         internal void Invoke()
         {
             var go = target as GameObject;
-            var targets = go != null ? (object[])go.GetComponents<Component>() : new object[] { target };
+            var targets = new List<object> { target };
+            if (go != null) targets.AddRange(go.GetComponents<Component>());
             foreach (var t in targets)
             {
                 foreach (var method in t.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
                 {
                     var ps = method.GetParameters();
                     if (method.Name != methodName || ps.Length > 1) continue;
-                    object arg = argument;
+                    object arg = ps.Length == 1 && ps[0].ParameterType == typeof(bool) ? (object)boolArgument : argument;
                     if (ps.Length == 1 && typeof(Component).IsAssignableFrom(ps[0].ParameterType) && argument is GameObject)
                         arg = ((GameObject)argument).GetComponent(ps[0].ParameterType);
                     method.Invoke(t, ps.Length == 0 ? null : new[] { arg });

@@ -232,6 +232,34 @@ namespace ProjectX.Tests.Hangar
             Assert.Equal(22, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101));
         }
 
+        [Fact]
+        public void AShipItemIsUnpackedIntoAnEmptyHangarOnly()
+        {
+            // The GM panel's command gives a ship item (ConfigDataSpaceShipInfo 23001).
+            Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 0 ConfigId 23001 Count 1"));
+            var store = m_ctx.GetLBItemStore();
+            Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Ship, 23001) == 1);
+            var hangars = m_ctx.GetLBShipHangars() as LogicBlockShipHangarsClient;
+            var shipItem = store.GetMSStoreItemById(StoreItemType.StoreItemType_Ship, 23001);
+            Assert.Equal(1, hangars.GetFirstEmptyShipHangarIndex());
+
+            // The starter ship's hangar is taken.
+            var taken = new HangarUnpackShipReqNetTask(0, shipItem.GetInstanceId());
+            Run(taken);
+            Assert.Equal(ErrorCode.ErrCodeHangarSlotNotEmpty, taken.Result);
+
+            var unpack = new HangarUnpackShipReqNetTask(1, shipItem.GetInstanceId());
+            Run(unpack);
+            Assert.Equal(0, unpack.Result);
+            var ship = hangars.GetLBStaticPlayerShipByHangarIndex(1);
+            Assert.Equal(23001, ship.GetShipConfInfo().ID);
+            Assert.Equal(0, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Ship, 23001));
+            // Both hangars hold a ship now.
+            var full = new HangarUnpackShipReqNetTask(1, shipItem.GetInstanceId());
+            Run(full);
+            Assert.Equal(ErrorCode.ErrCodeHangarNotEnoughSlot, full.Result);
+        }
+
         // Auth and session login, a new character, its data sections and the world enter.
         private void LogInNewCharacter()
         {

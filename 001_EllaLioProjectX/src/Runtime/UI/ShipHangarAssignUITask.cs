@@ -1103,6 +1103,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private LayerDesc[] m_layerDescArray =
         {
+            new LayerDesc { m_layerName = "ShipHangarAssignUILayer", m_isUILayer = true,
+                m_layerResPath = AssetPathUtility.GetUITaskResPath("DataVisualUI/ShipHangarAssign/ShipHangarAssignUIPrefab") },
         };
 
         private UIControllerDesc[] m_uiCtrlDescArray =
