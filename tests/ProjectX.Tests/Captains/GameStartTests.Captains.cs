@@ -28,10 +28,19 @@ namespace ProjectX.Tests.Start
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
             var clock = System.Diagnostics.Stopwatch.StartNew();
+            // The tips shown on the way (each tip item hides when its fade ends).
+            var tips = new System.Collections.Generic.HashSet<string>();
             while (clock.Elapsed.TotalSeconds < 400 && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();
+                foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
+                {
+                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    {
+                        tips.Add(text.text);
+                    }
+                }
                 // Frames of a 60 a second run: the screens' tweens run on real time, and the
                 // input's waits count frames.
                 System.Threading.Thread.Sleep(16);
@@ -44,8 +53,7 @@ namespace ProjectX.Tests.Start
             var expected = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(
                 loader.GetConfigDataStringTable(StringTableId.StringTableId_NoCptAddable).ValueStrKey);
             Assert.False(string.IsNullOrEmpty(expected));
-            var shown = Array.ConvertAll(UnityEngine.Object.FindObjectsOfType<Text>(), text => text.transform.parent.name + ": " + text.text);
-            Assert.Contains("TipWindowTextItem(Clone): " + expected, shown);
+            Assert.Contains(expected, tips);
             // Two permits hire two captains, each shown by the new captain screen; two blue memoir
             // books (60 exp each) take the first the list shows (by the server's random sub ranks)
             // to level 2 with 20 exp, and that one is retired: the other stays, untrained.
