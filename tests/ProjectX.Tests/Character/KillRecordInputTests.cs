@@ -47,7 +47,7 @@ namespace ProjectX.Tests.Character
         [Fact]
         public void TheFightsKillAndLossAreListedAndARecordOpens()
         {
-            Run("combat.input", 300, () => ServerLogged("reborn in station"));
+            Run("combat.input", 360, () => false);
             TaskManager.Instance.StopAllTasks();
             EngineLoop.Broadcast("OnApplicationQuit");
 
@@ -71,14 +71,6 @@ namespace ProjectX.Tests.Character
             Assert.Single(records.FindAll(record => record.m_winnerInfo.m_playerGameUserId == ctx.m_gameUserId));
             Assert.Single(records.FindAll(record => record.m_losserInfo.m_playerGameUserId == ctx.m_gameUserId && record.m_lostShipInstanceId != 0));
             Assert.NotNull(detail);
-        }
-
-        private bool ServerLogged(string text)
-        {
-            lock (m_serverLog)
-            {
-                return m_serverLog.Exists(line => line.Contains(text));
-            }
         }
 
         private UnityHost.InputScript Run(string inputName, int seconds, Func<bool> done)

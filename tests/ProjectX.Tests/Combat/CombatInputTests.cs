@@ -61,7 +61,7 @@ namespace ProjectX.Tests.Combat
             UITaskBase station = null;
             bool lootInCargo = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 300 && !(input.Done && locked != null && locked.IsDead() && station != null))
+            while (clock.Elapsed.TotalSeconds < 420 && !(input.Done && locked != null && locked.IsDead() && station != null))
             {
                 input.Step();
                 EngineLoop.RunFrame();

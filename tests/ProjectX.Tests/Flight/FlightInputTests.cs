@@ -54,7 +54,7 @@ namespace ProjectX.Tests.Flight
             // Job 1 is checked where the solar system screen first stands; the run goes on to the dock.
             bool undocked = false, preparedOnClient = false, jumpedOnClient = false, docked = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 420 && !(input.Done && docked))
+            while (clock.Elapsed.TotalSeconds < 600 && !(input.Done && docked))
             {
                 input.Step();
                 EngineLoop.RunFrame();

@@ -115,7 +115,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public static void CloseAllModalTask()
         {
-            UIManager.Instance.PauseUITaskByTag(ProjectXUITaskRegister.ModalUITaskTag);
+            foreach (var taskName in ModalUITaskNames)
+            {
+                UIManager.Instance.PauseUITask(taskName);
+            }
         }
 
         /// <summary>
