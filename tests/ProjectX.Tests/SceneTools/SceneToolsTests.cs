@@ -176,7 +176,8 @@ namespace ProjectX.Tests.SceneTools
             // After its last frame the effect turns itself off; the one without a RawImage did at its start.
             Assert.False(uv.gameObject.activeSelf);
             Assert.False(m_scene.transform.Find("UVEffectWithoutImage").gameObject.activeSelf);
-            Assert.Equal(new List<string> { "EffectRectUVController::Start Get RawImage Fail: UVEffectWithoutImage" }, m_errors);
+            // (A download left running by an earlier game start may log its own failures here.)
+            Assert.Equal(new List<string> { "EffectRectUVController::Start Get RawImage Fail: UVEffectWithoutImage" }, m_errors.FindAll(error => error.Contains("Effect")));
         }
     }
 }
