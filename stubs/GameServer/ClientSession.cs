@@ -254,6 +254,10 @@ namespace GameServer
             {
                 return;
             }
+            if (HandleSignals(package.Msg))
+            {
+                return;
+            }
             m_log(string.Format("{0}: {1} has no answer in the stand-in", m_name, package.Msg.GetType().Name));
         }
 
@@ -373,6 +377,7 @@ namespace GameServer
             SendSocialDataSections(req, character);
             SendHiredCaptains(req, character);
             SendProduction(req, character);
+            SendFactionInfo(req, character);
             if (character.DSItemStoreVersionCount > 0)
             {
                 SendIfStale(req.DSItemStoreVersionList.Count > 0 ? req.DSItemStoreVersionList[0] : 0, character.ItemStoreVersion, character.BuildItemStoreNtf);

@@ -153,6 +153,7 @@ namespace GameServer
                 DSChipSlotVersion = ChipSlotVersion,
                 DSSkillVersion = SkillVersion,
                 DSProduceVersion = ProduceVersion,
+                DSFactionVersion = FactionVersion,
                 DSItemStoreVersionList = DSItemStoreVersionCount > 0 ? new List<int> { ItemStoreVersion } : new List<int>(),
                 DSKillRecordVersionList = DSKillRecordCount > 0 ? new List<uint> { (uint)KillRecordVersion } : new List<uint>(),
                 DSMotherShipHangarVersionList = Ships.ConvertAll(ship => ship.Version),

@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace ProjectX.Tests.Start
+{
+    public partial class GameStartTests
+    {
+        [Fact]
+        public void TheMissionsInputShowsTheFactionCreditRefusesTheEarlyWeeklyRewardAndSignsAContract()
+        {
+            // README's run: UnityHost with --input UnityHost/missions.input (login.input's lines,
+            // the action plan's Faction tab, the weekly reward box's Get refused, the ECD detail,
+            // its contract signed).
+            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
+            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "missions.input")))
+            {
+                dir = dir.Parent;
+            }
+            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "missions.input"));
+            var launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(typeof(ProjectXGameLauncher));
+
+            var tips = new HashSet<string>();
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.Elapsed.TotalSeconds < 100 && !input.Done)
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                foreach (var text in Object.FindObjectsOfType<Text>())
+                {
+                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    {
+                        tips.Add(text.text);
+                    }
+                }
+                System.Threading.Thread.Sleep(16);
+            }
+
+            Assert.True(input.Done, input.Pending);
+            // The weekly reward before its five quests: the client's tip, and no request.
+            Assert.Contains("The requirement for this reward is not met yet.", tips);
+            Assert.Contains("Contract signed: Associate Contract.", tips);
+            lock (m_serverLog)
+            {
+                Assert.DoesNotContain(m_serverLog, line => line.Contains("FactionCreditQuestWeeklyRewardReq"));
+                Assert.Contains(m_serverLog, line => line.Contains("DSFactionInfoNtf credit 11:800"));
+                Assert.Contains(m_serverLog, line => line.Contains("FactionCreditLevelRewardReq reward 1 faction 11 -> 0, credit 900"));
+            }
+            var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+            Assert.Equal(900f, playerCtx.GetLBCharacterFaction().GetCreditByFactionId(11));
+            Assert.True(playerCtx.GetCharacterFactionDC().GetFactionCreditLevelRewardInfo(11)[1].m_bRewardGet);
+        }
+    }
+}
