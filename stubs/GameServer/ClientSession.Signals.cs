@@ -12,6 +12,9 @@ namespace GameServer
     ///   PlayerInfoInitReq: DSFactionInfoNtf with the character's credit with each faction
     ///       (ConfigDataFactionInfo: a faction's FactionCredit2PlayerDefault until it changes)
     ///       when the client's DSFactionVersion is old, and the level rewards signed.
+    ///   PlayerInfoInitReq: DSPlayerActivityNtf with the action plan's activities (the valid rows
+    ///       of ConfigDataActivityInfo, by their ActivityType; available when the function it
+    ///       belongs to, RelatedSystemFuncType, is open for the character) at each full init.
     ///   FactionCreditLevelRewardReq -> FactionCreditLevelRewardAck: a contract of the faction
     ///       detail (ConfigDataFactionCreditLevelRewardInfo) is signed with a grand faction
     ///       (-2254 for another), a known row (-2251), not signed before (-2253) and with the
@@ -90,6 +93,24 @@ namespace GameServer
             m_log(string.Format("{0}: FactionCreditLevelRewardReq reward {1} faction {2} -> {3}, credit {4}", m_name, req.Id, factionId, ack.Result,
                 character.FactionCredits.TryGetValue(factionId, out credit) ? credit : 0));
             Send(ack);
+        }
+
+        private void SendActivityInfo(PlayerCharacter character)
+        {
+            // Sent at every full init: the client keeps the activity list only in memory
+            // (ProjectXPlayerContext.m_activityList, filled by this section alone), not in the
+            // section it caches.
+            var ntf = new DSPlayerActivityNtf { Version = character.ActivityVersion };
+            var open = FunctionUnlocks.BuildOpenState(character.QuestCompletionSet);
+            foreach (var row in SignalsRows<ConfigDataActivityInfo>("ConfigDataActivityInfo.asset"))
+            {
+                int func = (int)row.RelatedSystemFuncType;
+                bool funcOpen = func == 0 || (func / 64 < open.Count && (open[func / 64] & (1UL << (func % 64))) != 0);
+                ntf.ActivityList.Add(new ProActivityInfo { Type = (int)row.ActivityType, Available = row.IsValid && funcOpen });
+            }
+            Send(ntf);
+            m_log(string.Format("{0}: DSPlayerActivityNtf activities {1}", m_name,
+                string.Join(", ", ntf.ActivityList.Select(a => (ActivityType)a.Type + (a.Available ? "" : " (not open)")))));
         }
 
         private void SendFactionInfo(PlayerInfoInitReq req, PlayerCharacter character)

@@ -378,6 +378,7 @@ namespace GameServer
             SendHiredCaptains(req, character);
             SendProduction(req, character);
             SendFactionInfo(req, character);
+            SendActivityInfo(character);
             if (character.DSItemStoreVersionCount > 0)
             {
                 SendIfStale(req.DSItemStoreVersionList.Count > 0 ? req.DSItemStoreVersionList[0] : 0, character.ItemStoreVersion, character.BuildItemStoreNtf);

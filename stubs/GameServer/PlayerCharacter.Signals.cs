@@ -1,4 +1,4 @@
-// Stand-in for the game server: one character's faction credit.
+// Stand-in for the game server: one character's faction credit and action plan activities.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -9,6 +9,7 @@ namespace GameServer
         // from the factions' defaults the first time the section is sent.
         public readonly Dictionary<int, float> FactionCredits = new Dictionary<int, float>();
         public int FactionVersion = NewFirstVersion();
+        public int ActivityVersion = NewFirstVersion();
         // The level rewards (contracts) signed with each faction: faction id -> reward ids.
         public readonly Dictionary<int, HashSet<int>> FactionLevelRewardsGot = new Dictionary<int, HashSet<int>>();
     }

@@ -154,6 +154,7 @@ namespace GameServer
                 DSSkillVersion = SkillVersion,
                 DSProduceVersion = ProduceVersion,
                 DSFactionVersion = FactionVersion,
+                DSActivityVersion = ActivityVersion,
                 DSItemStoreVersionList = DSItemStoreVersionCount > 0 ? new List<int> { ItemStoreVersion } : new List<int>(),
                 DSKillRecordVersionList = DSKillRecordCount > 0 ? new List<uint> { (uint)KillRecordVersion } : new List<uint>(),
                 DSMotherShipHangarVersionList = Ships.ConvertAll(ship => ship.Version),

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.Static;
 using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,11 +15,12 @@ namespace ProjectX.Tests.Start
     public partial class GameStartTests
     {
         [Fact]
-        public void TheMissionsInputShowsTheFactionCreditRefusesTheEarlyWeeklyRewardAndSignsAContract()
+        public void TheMissionsInputStartsTheFactionActivityFromTheActionPlanThenShowsTheCreditAndSignsAContract()
         {
-            // README's run: UnityHost with --input UnityHost/missions.input (login.input's lines,
-            // the action plan's Faction tab, the weekly reward box's Get refused, the ECD detail,
-            // its contract signed).
+            // README's run: UnityHost with --input UnityHost/missions.input (login.input's lines;
+            // job 5: Station Orientation taken and confirmed at the next login, the Explore tab's
+            // activities, Space Signals' Go refused, Faction Contracts' Go; job 1: the Faction
+            // tab, the weekly reward box's Get refused, the ECD detail, its contract signed).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "missions.input")))
             {
@@ -29,7 +32,7 @@ namespace ProjectX.Tests.Start
 
             var tips = new HashSet<string>();
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 100 && !input.Done)
+            while (clock.Elapsed.TotalSeconds < 240 && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -44,11 +47,17 @@ namespace ProjectX.Tests.Start
             }
 
             Assert.True(input.Done, input.Pending);
+            // Job 5: the activity whose function is not open is refused by the client; Faction
+            // Contracts' Go switched the action plan to its Faction tab.
+            Assert.Contains("This activity has not started yet.", tips);
+            var actionPlan = (ActionPlanManagerUITask)UIManager.Instance.FindUITaskWithName("ActionPlanManagerUITask", true);
+            Assert.Equal(ActionPlanTabType.FactionCredit, actionPlan.m_currTabType);
             // The weekly reward before its five quests: the client's tip, and no request.
             Assert.Contains("The requirement for this reward is not met yet.", tips);
             Assert.Contains("Contract signed: Associate Contract.", tips);
             lock (m_serverLog)
             {
+                Assert.Contains(m_serverLog, line => line.Contains("DSPlayerActivityNtf activities ActivityType_FactionQuest, ActivityType_PlayerTrade, ActivityType_SpaceSignal (not open)"));
                 Assert.DoesNotContain(m_serverLog, line => line.Contains("FactionCreditQuestWeeklyRewardReq"));
                 Assert.Contains(m_serverLog, line => line.Contains("DSFactionInfoNtf credit 11:800"));
                 Assert.Contains(m_serverLog, line => line.Contains("FactionCreditLevelRewardReq reward 1 faction 11 -> 0, credit 900"));
