@@ -100,7 +100,7 @@ namespace GameServer
                 Weapon = weapon,
                 UnitDamage = Formula.CalcReceivedDamageFinalWithTarget(source, 0, 0, 1),
                 UnitCount = (int)Math.Max(1, weapon.UnitCount * weapon.TurretCount),
-                FireRange = weapon.FireRangeMax * ammo.FireRangeMaxMulti,
+                FireRange = Formula.CalcMaxFireRangeFinal(weapon.FireRangeMax, ammo.FireRangeMaxMulti, 0, 0, 0, 0, 1, 1),
                 GroupCD = (uint)Formula.CalcWeaponCD4NextGroup(weapon.CD4NextWaveGroup, 0, 0, 0, 0, 1, 1),
             };
         }

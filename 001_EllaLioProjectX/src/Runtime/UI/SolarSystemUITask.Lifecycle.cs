@@ -86,6 +86,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_mainCtrl = m_uiCtrlArray[0] as SolarSystemUIController;
             RegisterTargetListUIEvents();
             AddClick(m_mainCtrl.CurrentSolarSystemWeaponEquipUICtrl.m_normalAttackButtonStateCtrl, ClickNormalAttackButton);
+            foreach (var highSlotCtrl in m_mainCtrl.CurrentSolarSystemWeaponEquipUICtrl.HighSlotUICtrlList)
+            {
+                highSlotCtrl.EventOnWeaponButtonClick += OnHighSlotWeaponEquipButtonClick;
+            }
             m_solarSystemCanvasGroup = m_mainCtrl.GetComponent<CanvasGroup>();
             m_funcStateDisplayInfo.Clear();
             InitSystemFuncStateDisplayInfo();
@@ -112,6 +116,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 UpdateWingShipButtonState();
                 InitTacticalEquipUIView();
+                InitHighSlotWeaponEquipUIView();
                 UpdateTargetListView();
             }
         }
