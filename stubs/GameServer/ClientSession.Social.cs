@@ -262,7 +262,9 @@ namespace GameServer
             var result = me == null || info == null || content == null ? ErrorCode.ErrCodeChatNotWisperPlayerError : check != null ? check(me) : 0;
             var type = (ChatContentType)(info != null ? info.ChatContentType : 0);
             m_log(string.Format("{0}: Chat {1} ({2}) \"{3}\" -> {4}", m_name, channel, type,
-                content == null ? null : type == ChatContentType.Item ? string.Format("item {0} {1}", (StoreItemType)content.ItemType, content.ConfigId) : content.Text, result));
+                content == null ? null : type == ChatContentType.Item ? string.Format("item {0} {1}", (StoreItemType)content.ItemType, content.ConfigId)
+                    : type == ChatContentType.Location ? string.Format("solar system {0} at ({1}, {2}, {3})", content.SolarSystemId, content.LocationX, content.LocationY, content.LocationZ)
+                    : content.Text, result));
             Send(buildAck(result));
             if (result != 0)
             {
