@@ -43,6 +43,10 @@ namespace GameServer
     ///       members, TeamInfoNtf to the new one, TeamInviteConfirmAck (no invitation or the team is
     ///       gone -1252, full -1253, already in a team -1255)
     ///   TeamLeaveReq -> TeamLeaveAck (no team -1256), TeamMemberLeaveNtf to the members left
+    /// Relations: PlayerSearchReq -> PlayerSearchAck with the character of that name (none: no
+    ///   info); PlayerSimpleInfoGetReq / GuildSimpleInfoGetReq -> the characters and guilds the
+    ///   server keeps of the ids asked (no alliances: AllianceSimpleInfoGetAck is empty);
+    ///   PlayerDiplomacyUpdateReq -> PlayerDiplomacyUpdateAck with the change and the version
     /// </summary>
     public partial class ClientSession
     {
@@ -111,6 +115,33 @@ namespace GameServer
                     return true;
                 case LibClientProtoProvider.MsgId_TeamLeaveReq:
                     OnTeamLeaveReq();
+                    return true;
+                case LibClientProtoProvider.MsgId_PlayerSimpleInfoGetReq:
+                    var players = (PlayerSimpleInfoGetReq)package.Msg;
+                    var playerAck = new PlayerSimpleInfoGetAck();
+                    playerAck.PlayerInfoList.AddRange(players.GameUserIdList.Select(id => m_store.FindCharacter(id)).Where(c => c != null).Select(c => c.BuildSimplestInfo()));
+                    m_log(string.Format("{0}: PlayerSimpleInfoGetReq {1} players -> 0, {2} found", m_name, players.GameUserIdList.Count, playerAck.PlayerInfoList.Count));
+                    Send(playerAck);
+                    return true;
+                case LibClientProtoProvider.MsgId_GuildSimpleInfoGetReq:
+                    var guilds = (GuildSimpleInfoGetReq)package.Msg;
+                    var guildAck = new GuildSimpleInfoGetAck();
+                    guildAck.GuildSimpleInfoList.AddRange(guilds.GuildIdList.Select(id => m_store.FindGuild(id)).Where(g => g != null)
+                        .Select(g => new ProGuildSimplestInfo { Guid = g.Id, Name = g.Name, CodeName = g.Code, LanguageType = g.LanguageType, GuildJoinPolicy = g.JoinPolicy }));
+                    Send(guildAck);
+                    return true;
+                case LibClientProtoProvider.MsgId_AllianceSimpleInfoGetReq:
+                    // The stand-in keeps no alliances.
+                    Send(new AllianceSimpleInfoGetAck());
+                    return true;
+                case LibClientProtoProvider.MsgId_PlayerSearchReq:
+                    var search = (PlayerSearchReq)package.Msg;
+                    var found = m_store.ListCharacters().Find(c => c.Name == search.Name);
+                    m_log(string.Format("{0}: PlayerSearchReq \"{1}\" -> {2}", m_name, search.Name, found != null ? found.Name : "none"));
+                    Send(new PlayerSearchAck { Info = found != null ? found.BuildSimplestInfo() : null });
+                    return true;
+                case LibClientProtoProvider.MsgId_PlayerDiplomacyUpdateReq:
+                    OnPlayerDiplomacyUpdateReq((PlayerDiplomacyUpdateReq)package.Msg);
                     return true;
             }
             return false;
@@ -510,6 +541,49 @@ namespace GameServer
             m_log(string.Format("{0}: TeamLeaveReq team {1} -> {2}, members left [{3}]", m_name, teamInstanceId, ack.Result,
                 string.Join(", ", teamInstanceId != 0 ? m_store.ListTeamMembers(teamInstanceId).Select(member => member.Name) : new string[0])));
             Send(ack);
+        }
+
+        /// <summary>
+        /// A personal relation with another player: FriendAdd and EnemyAdd move the player into the
+        /// list (out of the other one), FriendRemove and EnemyRemove take it out; oneself -1853, a
+        /// player already in the list -1850 / -1851, no such player -1853.
+        /// </summary>
+        private void OnPlayerDiplomacyUpdateReq(PlayerDiplomacyUpdateReq req)
+        {
+            var me = m_store.GetCharacter(m_account);
+            var other = m_store.FindCharacter(req.PlayerGameUserId);
+            var opt = (DeplomacyOptType)req.OptType;
+            int result = 0;
+            if (me == null || other == null || other == me)
+            {
+                result = ErrorCode.ErrCodePlayerDiplomacyUpdateSelfPlayerError;
+            }
+            else if (opt == DeplomacyOptType.FriendAdd && me.FriendPlayers.Contains(other.GameUserId))
+            {
+                result = ErrorCode.ErrCodePlayerDiplomacyUpdateAleardyInFriendlyListError;
+            }
+            else if (opt == DeplomacyOptType.EnemyAdd && me.EnemyPlayers.Contains(other.GameUserId))
+            {
+                result = ErrorCode.ErrCodePlayerDiplomacyUpdateAleardyInEnemyListError;
+            }
+            else
+            {
+                me.FriendPlayers.Remove(other.GameUserId);
+                me.EnemyPlayers.Remove(other.GameUserId);
+                if (opt == DeplomacyOptType.FriendAdd)
+                {
+                    me.FriendPlayers.Add(other.GameUserId);
+                }
+                if (opt == DeplomacyOptType.EnemyAdd)
+                {
+                    me.EnemyPlayers.Add(other.GameUserId);
+                }
+                me.DiplomacyVersion++;
+            }
+            m_log(string.Format("{0}: PlayerDiplomacyUpdateReq {1} {2} -> {3}, friends {4}, enemies {5}", m_name, opt, other != null ? other.Name : req.PlayerGameUserId, result,
+                me != null ? me.FriendPlayers.Count : 0, me != null ? me.EnemyPlayers.Count : 0));
+            Send(new PlayerDiplomacyUpdateAck { Result = result, OptType = req.OptType, PlayerGameUserId = req.PlayerGameUserId, GuildId = req.GuildId,
+                AllienceId = req.AllienceId, Version = me != null ? me.DiplomacyVersion : 0 });
         }
     }
 }

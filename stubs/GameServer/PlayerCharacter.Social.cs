@@ -20,6 +20,12 @@ namespace GameServer
         public string PendingTeamInviterId;
         public DateTime PendingTeamInviteTime;
 
+        // The personal relations: the game user ids of the friends and enemies, and the version
+        // that moves on with each change.
+        public readonly List<string> FriendPlayers = new List<string>();
+        public readonly List<string> EnemyPlayers = new List<string>();
+        public int DiplomacyVersion;
+
         public void AddMail(ProMailInfo mail)
         {
             // Instance ids are unique in the mailbox.

@@ -107,7 +107,7 @@ namespace ProjectX.Tests.Social
         /// it makes its character (Kai Morrow) and enters the world; the first local message it
         /// hears gets its "Hello Nova", a team invitation its confirm.
         /// </summary>
-        private sealed class SecondPlayer : EllaLio.ProjectX.LibClient.IClientEventHandler
+        internal sealed class SecondPlayer : EllaLio.ProjectX.LibClient.IClientEventHandler
         {
             private readonly NetWorkClient m_client;
             private readonly List<object> m_messages = new List<object>();
