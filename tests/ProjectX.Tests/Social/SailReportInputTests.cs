@@ -59,7 +59,7 @@ namespace ProjectX.Tests.Social
             var reportShown = false;
             var eventNames = new HashSet<string>();
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 300 && !input.Done)
+            while (clock.Elapsed.TotalSeconds < 200 && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();
