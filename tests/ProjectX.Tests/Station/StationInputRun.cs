@@ -52,7 +52,7 @@ namespace ProjectX.Tests.Station
         /// A new scene and UI manager, as a new process has: the screens and tasks a start of this
         /// process left would take a later start's input.
         /// </summary>
-        private static void ResetScreens()
+        internal static void ResetScreens()
         {
             foreach (var transform in UnityEngine.Object.FindObjectsOfType<Transform>())
             {

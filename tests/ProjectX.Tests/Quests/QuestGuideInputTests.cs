@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using GameServer;
+using ProjectX.Tests.Start;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+using Xunit;
+
+namespace ProjectX.Tests.Quests
+{
+    /// <summary>
+    /// README's user guide run (job 5): quests.input, quests.handin.input and quests.story.input
+    /// complete chapter 1 on one server, and on the same server quests.guide.input's station starts
+    /// the guide group, whose two steps are tapped through, then opens the branch stories; frame by
+    /// frame from the start.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class QuestGuideInputTests : IDisposable
+    {
+        private readonly GameServerHost m_server;
+        private readonly List<string> m_serverLog = new List<string>();
+
+        public QuestGuideInputTests()
+        {
+            EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
+            var cache = System.IO.Path.Combine(Application.persistentDataPath, "ServerDataSection");
+            if (System.IO.Directory.Exists(cache))
+            {
+                System.IO.Directory.Delete(cache, true);
+            }
+            m_server = new GameServerHost(new ServerSettings(), line => { lock (m_serverLog) { m_serverLog.Add(line); } });
+            m_server.Start();
+        }
+
+        public void Dispose()
+        {
+            TaskManager.Instance.StopAllTasks();
+            EngineLoop.Broadcast("OnApplicationQuit");
+            m_server.Stop();
+        }
+
+        [Fact]
+        public void AfterChapterOneTheGuideInputTapsThroughTheStationGuideAndTheServerKeepsItsGroup()
+        {
+            // Each run takes about 70 s here (the guide's 85 s).
+            foreach (var chapterOne in new[] { "quests.input", "quests.handin.input", "quests.story.input" })
+            {
+                var before = Run(chapterOne, 200, null);
+                Assert.True(before.Done, chapterOne + " " + before.Pending);
+            }
+            var tips = new HashSet<string>();
+            var input = Run("quests.guide.input", 220, () =>
+            {
+                foreach (var text in Object.FindObjectsOfType<Text>())
+                {
+                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    {
+                        tips.Add(text.text);
+                    }
+                }
+            });
+
+            Assert.True(input.Done, input.Pending);
+            lock (m_serverLog)
+            {
+                // Both steps were noted and the group's save point kept the group.
+                Assert.Contains(m_serverLog, line => line.Contains("UserGuideStepCompletedNtf step 28001 noted"));
+                Assert.Contains(m_serverLog, line => line.Contains("UserGuideStepCompletedNtf step 28002 noted"));
+                Assert.Contains(m_serverLog, line => line.Contains("UserGuideSaveGroup4CompletedReq group 28001 step 28002 -> 0"));
+                // The Old Outpost opened; the Lost Convoy's Open was refused by the client.
+                Assert.Single(m_serverLog, line => line.Contains("BranchStoryQuestListStartReq"));
+                Assert.Contains(m_serverLog, line => line.Contains("BranchStoryQuestListStartReq story 28001 -> 0"));
+            }
+            Assert.Contains("这段支线故事尚未开放。", tips);
+        }
+
+        private UnityHost.InputScript Run(string inputName, int seconds, Action onFrame)
+        {
+            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
+            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", inputName)))
+            {
+                dir = dir.Parent;
+            }
+            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", inputName));
+            // Each input is a new run of UnityHost: it begins with no scene or screens of an earlier start.
+            Station.StationInputRun.ResetScreens();
+            var launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            // The input's last lines wait on their screens: a second more after its end.
+            var after = 60;
+            while (clock.Elapsed.TotalSeconds < seconds && (!input.Done || after-- > 0))
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                onFrame?.Invoke();
+                System.Threading.Thread.Sleep(16);
+            }
+            // The game quits before the next input starts.
+            TaskManager.Instance.StopAllTasks();
+            EngineLoop.Broadcast("OnApplicationQuit");
+            Object.Destroy(launcher);
+            return input;
+        }
+    }
+}
