@@ -95,7 +95,7 @@ namespace GameServer
                 SendItemUpdates(updates);
                 return true;
             }
-            return false;
+            return HandleProductionTech(character, msg, now);
         }
 
         private void OnProductionLineStartReq(PlayerCharacter character, ProductionLineStartReq req, DateTime now)

@@ -73,6 +73,7 @@ namespace GameServer
             }
             TickFlight(now);
             TickCombat(now);
+            TickProductionTech(now);
             if (!IsClosed && m_account != null && now >= m_nextHeartbeat)
             {
                 m_nextHeartbeat = now + m_settings.HeartbeatInterval;

@@ -684,7 +684,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected UITaskBase.LayerDesc[] m_layerDescArray = new UITaskBase.LayerDesc[] 
         {
-            new UITaskBase.LayerDesc{ m_layerName = "CommonLayer", m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/UIPrefabs/UILayer/QuanPingCommonLayerUIPrefab.prefab"}
+            new UITaskBase.LayerDesc{ m_layerName = "CommonLayer", m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/UIPrefabs/UILayer/QuanPingCommonLayerUIPrefab.prefab", m_isUILayer = true }
         };
 
         protected UITaskBase.UIControllerDesc[] m_uiCtrlDescArray = new UITaskBase.UIControllerDesc[]
@@ -695,6 +695,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_subViewName = "MainView", 
                 m_assetPath = "Assets/GameProject/RuntimeAssets/UI/UIPrefabs/UISubView/" + typeof(TechUpgradeInfoUIController).Name + ".prefab", 
                 m_name = "TechUpgradeInfoUIController", 
+                m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.TechUpgradeInfoUIController"),
             },
         };
 

@@ -93,8 +93,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         private Dictionary<int, int> m_techType2TotalTechLevelCountDict = new Dictionary<int, int>();
         private bool m_isUpdatingView;
 
-        private LayerDesc[] m_layerDescArray;
-        private UIControllerDesc[] m_uiCtrlDescArray;
+        private LayerDesc[] m_layerDescArray = { new LayerDesc("TechUpgradeManageUILayer", "Assets/GameProject/RuntimeAssets/UI/Prefabs/InMS_ABS/Tech/TechUpgradeManageUIPrefab.prefab") { m_isUILayer = true } };
+        private UIControllerDesc[] m_uiCtrlDescArray = {
+            new UIControllerDesc("TechUpgradeManageUILayer", "TechUpgradeManageUIController") { m_attachPath = "./" },
+            new UIControllerDesc("TechUpgradeManageUILayer", "TechUpgradeSimpleInfoUIController") { m_attachPath = "./SimpleInfoPanel" } };
 
         public const string Mode_Normal = "NormalMode";
         public const string Mode_SimpleInfo = "SimpleInfoMode";

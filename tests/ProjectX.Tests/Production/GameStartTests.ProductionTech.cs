@@ -1,0 +1,51 @@
+using System;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime;
+using UnityEngine;
+using Xunit;
+
+namespace ProjectX.Tests.Start
+{
+    public partial class GameStartTests
+    {
+        [Fact]
+        public void TheProductionTechInputRefusesAnUpgradeWithoutMoneyThenUpgradesHullPlating()
+        {
+            // README's run: UnityHost with --input UnityHost/production-tech.input (login.input's
+            // lines, the tech panel's Ship techs, Hull Plating's upgrade refused without its 100
+            // bind money, the money from the GM panel, the upgrade and its 20 seconds).
+            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
+            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "production-tech.input")))
+            {
+                dir = dir.Parent;
+            }
+            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "production-tech.input"));
+            var launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(typeof(ProjectXGameLauncher));
+
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.Elapsed.TotalSeconds < 300 && !input.Done)
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(16);
+            }
+
+            Assert.True(input.Done, input.Pending);
+            lock (m_serverLog)
+            {
+                // The upgrade without money was refused by the client (CheckTechUpgradeStart ->
+                // -1426): the one start the server saw is the one after the GM panel's money.
+                Assert.Single(m_serverLog, line => line.Contains("TechUpgradeStartReq"));
+                Assert.Contains(m_serverLog, line => line.Contains("TechUpgradeStartReq tech 30001 level 1 -> 0, ends in 20 s"));
+                Assert.Contains(m_serverLog, line => line.Contains("tech 30001 reaches level 1"));
+            }
+            var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+            Assert.Equal(1, playerCtx.GetLBTech().GetTechById(30001).GetLevel());
+            Assert.Null(playerCtx.GetLBTech().GetUpgradeInfo(30001));
+            Assert.Equal(0UL, playerCtx.GetLBCharacter().GetBindMoney());
+        }
+    }
+}
