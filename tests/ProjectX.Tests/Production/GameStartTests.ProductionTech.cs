@@ -15,7 +15,8 @@ namespace ProjectX.Tests.Start
         {
             // README's run: UnityHost with --input UnityHost/production-tech.input (login.input's
             // lines, the tech panel's Ship techs, Hull Plating's upgrade refused without its 100
-            // bind money, the money from the GM panel, the upgrade and its 20 seconds).
+            // bind money, the money from the GM panel, the upgrade and its 20 seconds; level 2 sped up
+            // with an item and cancelled).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "production-tech.input")))
             {
@@ -26,7 +27,7 @@ namespace ProjectX.Tests.Start
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 300 && !input.Done)
+            while (clock.Elapsed.TotalSeconds < 360 && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -37,15 +38,21 @@ namespace ProjectX.Tests.Start
             lock (m_serverLog)
             {
                 // The upgrade without money was refused by the client (CheckTechUpgradeStart ->
-                // -1426): the one start the server saw is the one after the GM panel's money.
-                Assert.Single(m_serverLog, line => line.Contains("TechUpgradeStartReq"));
+                // -1426): the server saw level 1 started once, after the GM panel's money.
+                Assert.Single(m_serverLog, line => line.Contains("TechUpgradeStartReq tech 30001 level 1"));
                 Assert.Contains(m_serverLog, line => line.Contains("TechUpgradeStartReq tech 30001 level 1 -> 0, ends in 20 s"));
                 Assert.Contains(m_serverLog, line => line.Contains("tech 30001 reaches level 1"));
+                Assert.Contains(m_serverLog, line => line.Contains("TechUpgradeStartReq tech 30001 level 2 -> 0, ends in 600 s"));
+                Assert.Contains(m_serverLog, line => line.Contains("TechUpgradeSpeedUpReq tech 30001 item 30002 x1 -> 0"));
+                Assert.Contains(m_serverLog, line => line.Contains("TechUpgradeCancelReq tech 30001 -> 0"));
             }
+            // Level 2 was cancelled: the tech stays at level 1, the item is used and half of
+            // level 2's 200 bind money came back.
             var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
             Assert.Equal(1, playerCtx.GetLBTech().GetTechById(30001).GetLevel());
             Assert.Null(playerCtx.GetLBTech().GetUpgradeInfo(30001));
-            Assert.Equal(0UL, playerCtx.GetLBCharacter().GetBindMoney());
+            Assert.Equal(100UL, playerCtx.GetLBCharacter().GetBindMoney());
+            Assert.Equal(0, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 30002));
         }
     }
 }
