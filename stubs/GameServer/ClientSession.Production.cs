@@ -85,7 +85,7 @@ namespace GameServer
                         }
                         else if (cost.CostType == CostType.CostType_Currency)
                         {
-                            character.ChangeCurrency((CurrencyType)cost.P1, cost.P2);
+                            SendCurrencyUpdate(character, (CurrencyType)cost.P1, cost.P2);
                         }
                     }
                     ClearProductionLine(character, line);
