@@ -85,7 +85,7 @@ namespace GameServer
                         }
                         else if (cost.CostType == CostType.CostType_Currency)
                         {
-                            character.ChangeCurrency((CurrencyType)cost.P1, cost.P2);
+                            SendCurrencyUpdate(character, (CurrencyType)cost.P1, cost.P2);
                         }
                     }
                     ClearProductionLine(character, line);
@@ -95,7 +95,7 @@ namespace GameServer
                 SendItemUpdates(updates);
                 return true;
             }
-            return false;
+            return HandleProductionTech(character, msg, now);
         }
 
         private void OnProductionLineStartReq(PlayerCharacter character, ProductionLineStartReq req, DateTime now)
