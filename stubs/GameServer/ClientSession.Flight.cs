@@ -21,7 +21,13 @@ namespace GameServer
     ///   StarFieldWormholeGateInfoReq -> StarFieldWormholeGateInfoAck: the starfield's solar
     ///       systems with a wormhole gate, each with the star group the gate leads into
     ///   the space enter also sends the solar system's global scenes (GlobalSceneSyncNtf): a
-    ///       wormhole gate scene for each of the galaxy's wormhole gates of the system
+    ///       wormhole gate scene for each of the galaxy's wormhole gates of the system, and the
+    ///       teleport interaction of each gate's keeper (an NPC ship there)
+    ///   NpcShipInteractionReq -> PlayerSceneEnterLeaveNtf (the gate's scene) and
+    ///       NpcInteractionTeleportConfirmInfoNtf (a gate keeper in range),
+    ///       else the StopNpcInteraction sync event with the error code
+    ///   NpcInteractionTeleportConfirmReq -> the scene's leave, SolarSystemTeleportStartNtf and the space enter of
+    ///       the wormhole gate's destination
     /// </summary>
     public partial class ClientSession
     {
@@ -114,6 +120,7 @@ namespace GameServer
             character.SpaceBasicVersion++;
             SendSpaceEnter(character, ship, system, now);
             SendNpcShipsInView(system);
+            SendWormholeGateKeeperInteractions(system);
             StartRoute(character, route);
         }
 
@@ -305,6 +312,7 @@ namespace GameServer
             m_log(string.Format("{0}: SolarSystemTeleportPrepareConfirmReq: through the star gate from solar system {1} to {2}", m_name, from.Info.Id, to.Info.Id));
             SendSpaceEnter(character, ship, to, now);
             SendNpcShipsInView(to);
+            SendWormholeGateKeeperInteractions(to);
         }
 
         /// <summary>
@@ -327,6 +335,101 @@ namespace GameServer
         }
 
         private const uint WormholeGateDataVersion = 1;
+
+        // How near a ship must be to a wormhole gate's keeper to use the gate (metres between their hulls).
+        public const uint WormholeGateInteractionRange = 100;
+        // The keeper whose teleport the own ship was offered and has not confirmed yet.
+        private uint m_wormholeGateKeeperObjId;
+
+        /// <summary>
+        /// The wormhole gate keepers of the system offer their teleport (the SetNpcInteraction
+        /// sync event), so the client shows their investigate button.
+        /// </summary>
+        private void SendWormholeGateKeeperInteractions(FlightGalaxy.SolarSystem system)
+        {
+            foreach (var npc in Flight.GetNpcShips(system, m_store.GetCombatConfig(m_log), m_log).FindAll(n => n.WormholeGateScene != null))
+            {
+                var events = new ProSynEventList4ObjInfo { ObjectId = npc.Ship.SpaceObjId };
+                events.EventList.Add(new ProLBSyncEvent
+                {
+                    Type = (int)LBSyncEventType.SetNpcInteraction,
+                    InteractionInfo = new ProLBSyncEventInteractionInfo { InteractionType = (int)SceneInteractionType.Teleport, Range = WormholeGateInteractionRange },
+                });
+                SendSyncEvents(events);
+            }
+        }
+
+        /// <summary>
+        /// The own ship investigates an NPC ship: a wormhole gate's keeper within its range offers
+        /// the gate's teleport (NpcInteractionTeleportConfirmInfoNtf with the star group the gate
+        /// leads into); otherwise the interaction stops at once with the client's error code.
+        /// </summary>
+        private void OnNpcShipInteractionReq(NpcShipInteractionReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var simShip = character != null && character.IsInSpace ? character.SpaceShip : null;
+            var npc = simShip != null ? Flight.FindNpcShip(Flight.GetSolarSystem(character.SolarSystemId), req.NpcObjId) : null;
+            // The game's interaction range rule: the distance between the ships' hulls.
+            var distance = npc != null ? simShip.DistanceTo(npc.Ship, true) : 0;
+            var result = npc == null || npc.WormholeGateScene == null ? ErrorCodes.TargetNotCanInteract
+                : distance > WormholeGateInteractionRange ? ErrorCodes.InteractionFailBecauseOfDistance : ErrorCodes.OK;
+            m_log(string.Format("{0}: NpcShipInteractionReq npc ship {1} at {2:F0} m -> {3}", m_name, req.NpcObjId, distance, result));
+            if (simShip == null)
+            {
+                return;
+            }
+            if (result != ErrorCodes.OK)
+            {
+                var events = new ProSynEventList4ObjInfo { ObjectId = simShip.SpaceObjId };
+                events.EventList.Add(new ProLBSyncEvent
+                {
+                    Type = (int)LBSyncEventType.StopNpcInteraction,
+                    TargetObjId = req.NpcObjId,
+                    InteractionEnd = new ProLBSyncEventInteractionEnd { StopReason = (int)result, CurrShield = simShip.GetConfInfo().ShieldMax, CurrArmor = simShip.GetConfInfo().ArmorMax, CurrEnergy = simShip.GetConfInfo().EnergyMax },
+                });
+                SendSyncEvents(events);
+                return;
+            }
+            // Beside its keeper the ship is in the gate's scene.
+            m_wormholeGateKeeperObjId = req.NpcObjId;
+            Send(new PlayerSceneEnterLeaveNtf { IsEnter = true, SceneInstanceId = npc.WormholeGateScene.SceneInstanceId, SceneId = npc.WormholeGateScene.SceneId, SolarSystemId = character.SolarSystemId });
+            Send(new NpcInteractionTeleportConfirmInfoNtf
+            {
+                NpcObjId = req.NpcObjId,
+                TeleportConfirmInfoType = (int)TeleportConfirmInfoType.WormholeGate,
+                WormholeStarGroupId = npc.WormholeGateScene.WormholeStarGroupId,
+            });
+        }
+
+        /// <summary>
+        /// The client confirms the wormhole gate's teleport: the ship leaves the system and comes
+        /// out in the gate's destination, at its first star gate (a wormhole's system has no station).
+        /// </summary>
+        private void OnNpcInteractionTeleportConfirmReq(NpcInteractionTeleportConfirmReq req, DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var from = character != null && character.IsInSpace && character.SpaceShip != null ? Flight.GetSolarSystem(character.SolarSystemId) : null;
+            var npc = from != null && req.InteractionNpcId == m_wormholeGateKeeperObjId ? Flight.FindNpcShip(from, req.InteractionNpcId) : null;
+            var to = npc != null && npc.WormholeGateScene != null ? Flight.GetSolarSystem(npc.WormholeGateScene.WormholeDestSolarSystemIdList[0]) : null;
+            if (to == null || to.Info.StarGates.Count == 0)
+            {
+                m_log(string.Format("{0}: NpcInteractionTeleportConfirmReq npc ship {1} without a teleport offered", m_name, req.InteractionNpcId));
+                return;
+            }
+            m_wormholeGateKeeperObjId = 0;
+            Send(new PlayerSceneEnterLeaveNtf { IsEnter = false, SceneInstanceId = npc.WormholeGateScene.SceneInstanceId, SceneId = npc.WormholeGateScene.SceneId, SolarSystemId = from.Info.Id });
+            Send(new SolarSystemTeleportStartNtf { ReturnMotherShip = false });
+            Flight.Tick(now);
+            Flight.RemoveShip(from, character.SpaceShip);
+            var ship = character.FindShip(character.CurrShipInstanceId);
+            character.SpaceShip = Flight.AddShip(to, ship.ConfigId, new ShipPoseRequest { m_type = ShipPoseRequest.ReqType.ByStarGate, m_objId = to.StarGateObjIds[to.Info.StarGates[0].Id] }, NewShipEvents(character, ship.InstanceId));
+            character.Navigation = null;
+            character.SolarSystemId = to.Info.Id;
+            m_log(string.Format("{0}: NpcInteractionTeleportConfirmReq: through the wormhole gate from solar system {1} to {2}", m_name, from.Info.Id, to.Info.Id));
+            SendSpaceEnter(character, ship, to, now);
+            SendNpcShipsInView(to);
+            SendWormholeGateKeeperInteractions(to);
+        }
 
         /// <summary>
         /// The own ship's move state now, for the client's simulation of it.

@@ -195,6 +195,12 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_SolarSystemTeleportPrepareConfirmReq:
                     OnSolarSystemTeleportPrepareConfirmReq(now);
                     return;
+                case LibClientProtoProvider.MsgId_NpcShipInteractionReq:
+                    OnNpcShipInteractionReq((NpcShipInteractionReq)package.Msg);
+                    return;
+                case LibClientProtoProvider.MsgId_NpcInteractionTeleportConfirmReq:
+                    OnNpcInteractionTeleportConfirmReq((NpcInteractionTeleportConfirmReq)package.Msg, now);
+                    return;
                 case LibClientProtoProvider.MsgId_StarFieldWormholeGateInfoReq:
                     OnStarFieldWormholeGateInfoReq((StarFieldWormholeGateInfoReq)package.Msg);
                     return;

@@ -27,6 +27,8 @@ namespace GameServer
             public float Armor;
             // The galaxy time of its next normal attack wave.
             public uint NextAttackTime;
+            // The wormhole gate scene it keeps (its teleport interaction); null for a fighting ship.
+            public ProGlobalSceneInfo WormholeGateScene;
         }
 
         private readonly Dictionary<int, List<NpcShip>> m_npcShips = new Dictionary<int, List<NpcShip>>();
@@ -50,26 +52,35 @@ namespace GameServer
                 return ships;
             }
             var station = system.Info.SpaceStations[0];
-            foreach (var monster in config.Monsters)
+            // The building rows (a wormhole gate's keeper) stand in their scenes, not beside the station.
+            foreach (var monster in config.Monsters.FindAll(m => m.NpcShipFunctionType != NpcShipFunctionType.NpcShipFunctionType_FakeBuilding))
             {
-                ConfigDataSpaceShipInfo info;
-                int shipConfId = config.GetShipConfId(monster, 0);
-                if (!m_shipInfos.TryGetValue(shipConfId, out info))
-                {
-                    log(string.Format("npc monster {0}: no ship for level 0", monster.ID));
-                    continue;
-                }
                 // The NPC ships hold their place: no move of theirs is synced to the ships that see them.
-                var location = new Dest.Math.Vector3D(station.LocationX, station.LocationY, station.LocationZ + NpcShipNearDistance + NpcShipDistance * ships.Count);
-                var ship = new SimSpaceShip(system.NextObjId(), info, Find(m_ship3DInfos, shipConfId),
-                    new SimSpaceShipInstanceInfo(location, Dest.Math.Quaternion.identity), new ShipPoseRequest { m_type = ShipPoseRequest.ReqType.None },
-                    new ShipEvents(line => log(string.Format("npc {0}: {1}", monster.ID, line)), () => { }, () => { }), system.Sim, new ShipMovementParams(info));
-                if (system.Sim.AddSpaceObject(ship))
-                {
-                    ships.Add(new NpcShip { Monster = monster, Ship = ship, Shield = monster.InitShield, Armor = monster.InitArmor });
-                }
+                AddNpcShip(system, config, monster, new Dest.Math.Vector3D(station.LocationX, station.LocationY, station.LocationZ + NpcShipNearDistance + NpcShipDistance * ships.Count), ships, log);
             }
+            AddWormholeGateKeepers(system, config, ships, log);
             return ships;
+        }
+
+        private NpcShip AddNpcShip(SolarSystem system, CombatConfig config, ConfigDataNpcMonsterInfo monster, Dest.Math.Vector3D location, List<NpcShip> ships, Action<string> log)
+        {
+            ConfigDataSpaceShipInfo info;
+            int shipConfId = config.GetShipConfId(monster, 0);
+            if (!m_shipInfos.TryGetValue(shipConfId, out info))
+            {
+                log(string.Format("npc monster {0}: no ship for level 0", monster.ID));
+                return null;
+            }
+            var ship = new SimSpaceShip(system.NextObjId(), info, Find(m_ship3DInfos, shipConfId),
+                new SimSpaceShipInstanceInfo(location, Dest.Math.Quaternion.identity), new ShipPoseRequest { m_type = ShipPoseRequest.ReqType.None },
+                new ShipEvents(line => log(string.Format("npc {0}: {1}", monster.ID, line)), () => { }, () => { }), system.Sim, new ShipMovementParams(info));
+            if (!system.Sim.AddSpaceObject(ship))
+            {
+                return null;
+            }
+            var npc = new NpcShip { Monster = monster, Ship = ship, Shield = monster.InitShield, Armor = monster.InitArmor };
+            ships.Add(npc);
+            return npc;
         }
 
         /// <summary>

@@ -123,6 +123,24 @@ namespace GameServer
         }
 
         /// <summary>
+        /// A keeper at each wormhole gate scene of the system: an NPC ship of the first building
+        /// monster row (NpcShipFunctionType FakeBuilding) at the scene's place, whose teleport
+        /// interaction leads through the gate.
+        /// </summary>
+        private void AddWormholeGateKeepers(SolarSystem system, CombatConfig config, List<NpcShip> ships, Action<string> log)
+        {
+            var keeper = config.Monsters.Find(m => m.NpcShipFunctionType == NpcShipFunctionType.NpcShipFunctionType_FakeBuilding);
+            foreach (var scene in keeper != null ? system.GlobalScenes.FindAll(g => g.HasWormholeGate) : new List<ProGlobalSceneInfo>())
+            {
+                var npc = AddNpcShip(system, config, keeper, new Dest.Math.Vector3D(scene.Location.X, scene.Location.Y, scene.Location.Z), ships, log);
+                if (npc != null)
+                {
+                    npc.WormholeGateScene = scene;
+                }
+            }
+        }
+
+        /// <summary>
         /// The star group a wormhole gate leads into: the one whose entries hold its destination; 0 for none.
         /// </summary>
         public int WormholeStarGroupId(GDBWormholeGateInfo gate)

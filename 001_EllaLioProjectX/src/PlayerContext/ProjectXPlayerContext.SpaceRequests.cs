@@ -54,6 +54,14 @@ namespace EllaLio.ProjectX.PlayerContext
         }
 
         /// <summary>
+        /// The player starts the interaction an NPC ship in space offers (investigate, teleport).
+        /// </summary>
+        public bool SendNpcShipInteractionReq(uint npcObjId)
+        {
+            return SendRequest(new NpcShipInteractionReq { NpcObjId = npcObjId }, "SendNpcShipInteractionReq");
+        }
+
+        /// <summary>
         /// The player agrees to the teleport the interaction NPC offers.
         /// </summary>
         public bool SendNpcInteractionTeleportConfirmReq(uint interactionNpcId)

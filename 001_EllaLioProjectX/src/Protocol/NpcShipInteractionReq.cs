@@ -5,5 +5,7 @@ namespace EllaLio.ProjectX.Protocol
     [ProtoContract]
     public class NpcShipInteractionReq
     {
+        [ProtoMember(1)]
+        public uint NpcObjId { get; set; }
     }
 }

@@ -31,6 +31,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             panel.LeaveFromTargetButton.onClick.AddListener(() => RaiseForSelectedTarget(EventOnMoveAwayFromTarget));
             panel.AroundToTargetButton.onClick.AddListener(() => RaiseForSelectedTarget(EventOnAroundTarget));
             panel.JumpToTargetButton.onClick.AddListener(() => RaiseForSelectedTarget(EventOnJumpTarget));
+            panel.InverstigateTargetButton.onClick.AddListener(OnInverstigateTargetButtonClick);
             panel.TeleportButton.onClick.AddListener(() =>
             {
                 var gate = m_currentSelectTarget == null ? null : m_currentSelectTarget.SpaceObj as ClientStarGate;
@@ -47,6 +48,28 @@ namespace EllaLio.ProjectX.Runtime.UI
                     EventOnEnterStation(station.ConfInfo);
                 }
             });
+        }
+
+        /// <summary>
+        /// The selected NPC ship's interaction (its investigate button shows for investigate,
+        /// teleport and jump interactions): the own ship's interaction maker checks it (range,
+        /// an interaction already running) and refuses with its tip, else the server starts it.
+        /// </summary>
+        private void OnInverstigateTargetButtonClick()
+        {
+            if (m_currentSelectTarget == null || SelfShip == null)
+            {
+                return;
+            }
+            var npcObjId = m_currentSelectTarget.GetObjectID();
+            int errCode;
+            if (!SelfShip.GetLBInteractionMaker().CheckCondForInteractionStart(npcObjId, out errCode))
+            {
+                // The maker's codes are the negated ErrorCodes the tips are kept under.
+                TipWindowUITask.ShowTipWindowWithErrorCode(-errCode);
+                return;
+            }
+            PlayerCtx.SendNpcShipInteractionReq(npcObjId);
         }
 
         private static void AddClick(Component tab, UnityEngine.Events.UnityAction onClick)

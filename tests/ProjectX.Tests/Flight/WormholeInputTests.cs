@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using GameServer;
+using ProjectX.Tests.Start;
+using UnityEngine;
+using Xunit;
+
+namespace ProjectX.Tests.Flight
+{
+    /// <summary>
+    /// README's wormhole run: UnityHost with --input UnityHost/flight-wormhole.input, frame by
+    /// frame, from the login screen through the undock to Alpha's wormhole gate keeper (a jump),
+    /// its investigate button, the teleport confirm box and the ship's arrival in Gamma.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class WormholeInputTests : IDisposable
+    {
+        private readonly GameServerHost m_server;
+        private readonly List<string> m_serverLog = new List<string>();
+
+        public WormholeInputTests()
+        {
+            EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
+            m_server = new GameServerHost(new ServerSettings(), line => { lock (m_serverLog) { m_serverLog.Add(line); } });
+            m_server.Start();
+        }
+
+        public void Dispose()
+        {
+            TaskManager.Instance.StopAllTasks();
+            EngineLoop.Broadcast("OnApplicationQuit");
+            m_server.Stop();
+        }
+
+        [Fact]
+        public void TheWormholeGateKeepersTeleportTakesTheShipIntoTheGatesDestination()
+        {
+            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
+            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "flight-wormhole.input")))
+            {
+                dir = dir.Parent;
+            }
+            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "flight-wormhole.input"));
+            var launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(typeof(ProjectXGameLauncher));
+
+            bool confirmBoxShown = false, arrived = false;
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.Elapsed.TotalSeconds < LimitSeconds && !(input.Done && arrived))
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(16);
+                var box = UIManager.Instance?.FindUITaskWithName(WormholeTeleportConfirmInfoUITask.TaskName);
+                confirmBoxShown |= box != null && box.State == Task.TaskState.Running;
+                var ctx = EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext as EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext;
+                var screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask");
+                arrived = ctx != null && ctx.CurrSolarSystemId == 25001 && screen != null && screen.State == Task.TaskState.Running;
+            }
+
+            Assert.True(input.Done, input.Pending);
+            Assert.True(confirmBoxShown);
+            Assert.True(arrived);
+            lock (m_serverLog)
+            {
+                // Mistake: out of the jump the ship was beyond the keeper's range and the server
+                // refused with the client's code; after the approach the teleport was offered.
+                var interactions = m_serverLog.FindAll(line => line.Contains("NpcShipInteractionReq"));
+                Assert.Equal(2, interactions.Count);
+                Assert.EndsWith("-> InteractionFailBecauseOfDistance", interactions[0]);
+                Assert.EndsWith("-> NoError", interactions[1]);
+                Assert.Contains(m_serverLog, line => line.Contains("through the wormhole gate from solar system 1001 to 25001"));
+            }
+        }
+
+        private const double LimitSeconds = 600;
+    }
+}
