@@ -336,8 +336,9 @@ namespace GameServer
 
         private const uint WormholeGateDataVersion = 1;
 
-        // How near a ship must be to a wormhole gate's keeper to use the gate (metres between their hulls).
-        public const uint WormholeGateInteractionRange = 100;
+        // How near a ship must be to a wormhole gate's keeper to use the gate (metres between their
+        // hulls): the range within which the client offers the keeper's investigate button.
+        public const uint WormholeGateInteractionRange = 10000;
         // The keeper whose teleport the own ship was offered and has not confirmed yet.
         private uint m_wormholeGateKeeperObjId;
 

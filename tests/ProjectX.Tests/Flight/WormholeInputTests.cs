@@ -59,24 +59,26 @@ namespace ProjectX.Tests.Flight
                 confirmBoxShown |= box != null && box.State == Task.TaskState.Running;
                 var ctx = EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext as EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext;
                 var screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask");
-                arrived = ctx != null && ctx.CurrSolarSystemId == 25001 && screen != null && screen.State == Task.TaskState.Running;
+                arrived = screen != null && screen.State == Task.TaskState.Running && ctx != null && ctx.SelfShip != null && ctx.CurrSolarSystemId == 25001;
             }
 
-            Assert.True(input.Done, input.Pending);
+            string flightLog;
+            lock (m_serverLog)
+            {
+                flightLog = string.Join("\n", m_serverLog.FindAll(line => line.Contains("Req") || line.Contains("complete")));
+            }
+            Assert.True(input.Done, input.Pending + "\n" + flightLog);
             Assert.True(confirmBoxShown);
             Assert.True(arrived);
             lock (m_serverLog)
             {
-                // Mistake: out of the jump the ship was beyond the keeper's range and the server
-                // refused with the client's code; after the approach the teleport was offered.
-                var interactions = m_serverLog.FindAll(line => line.Contains("NpcShipInteractionReq"));
-                Assert.Equal(2, interactions.Count);
-                Assert.EndsWith("-> InteractionFailBecauseOfDistance", interactions[0]);
-                Assert.EndsWith("-> NoError", interactions[1]);
+                // The keeper's teleport was offered within its range, and confirmed.
+                Assert.EndsWith("-> NoError", Assert.Single(m_serverLog.FindAll(line => line.Contains("NpcShipInteractionReq"))));
                 Assert.Contains(m_serverLog, line => line.Contains("through the wormhole gate from solar system 1001 to 25001"));
             }
         }
 
-        private const double LimitSeconds = 600;
+        // About 2.5 times the run's 2 minutes.
+        private const double LimitSeconds = 300;
     }
 }
