@@ -28,7 +28,47 @@ namespace GameServer
             // The players who asked to join, by game user id, with the time they asked.
             public readonly Dictionary<string, DateTime> Applications = new Dictionary<string, DateTime>();
             public uint ApplyListVersion = 1;
+            public string Announcement = string.Empty;
+            public string Manifesto = string.Empty;
+            // The message board, oldest first.
+            public readonly List<ProGuildMessageInfo> Messages = new List<ProGuildMessageInfo>();
+            public int MessageVersion = 1;
+            // The members' jobs but the leader's (the leader's job is LeaderUserId's).
+            public readonly Dictionary<string, List<GuildJobType>> Jobs = new Dictionary<string, List<GuildJobType>>();
+            // The guild's moments and its staffing log, oldest first.
+            public readonly List<ProGuildMomentsInfo> Moments = new List<ProGuildMomentsInfo>();
+            public uint LastMomentSeqId;
+            public readonly List<ProGuildStaffingLogInfo> StaffingLog = new List<ProGuildStaffingLogInfo>();
+            public uint StaffingLogVersion = 1;
         }
+
+        // Moments: the admin type (ConfigDataGuildMomentsTypeInfo 1) and its predefined texts
+        // (ConfigDataPredefineGuildMomentsInfo), shown in the summary for a week.
+        private const int MomentFounded = 33001;
+        private const int MomentJoined = 33002;
+        private const int MomentAnnouncement = 33003;
+        private const int MomentLeft = 33004;
+        // Staffing log texts (ConfigDataSystemMessage): appoint, fire, join confirmed, leave, kick, auto join.
+        private const int LogAppoint = 33001;
+        private const int LogFire = 33002;
+        private const int LogJoinConfirm = 33003;
+        private const int LogLeave = 33004;
+        private const int LogKick = 33005;
+        private const int LogAutoJoin = 33006;
+        // The permission that appoints each job; the stand-in makes no leader handover.
+        private static readonly Dictionary<GuildJobType, GuildPermission> AppointPermissions = new Dictionary<GuildJobType, GuildPermission>
+        {
+            { GuildJobType.GuildJobType_Manager, GuildPermission.GuildPermission_AppointManager },
+            { GuildJobType.GuildJobType_HROfficer, GuildPermission.GuildPermission_AppointHROfficer },
+            { GuildJobType.GuildJobType_SupportOfficer, GuildPermission.GuildPermission_AppointSupportOfficer },
+            { GuildJobType.GuildJobType_DiplomatOfficer, GuildPermission.GuildPermission_AppointDiplomatOfficer },
+            { GuildJobType.GuildJobType_FleetOfficer, GuildPermission.GuildPermission_AppointFleetOfficer },
+        };
+
+        // The messages a board page holds (the stand-in's page size; the config gives none).
+        private const int GuildMessagePageSize = 20;
+        private ulong m_lastGuildMessageId;
+        private Dictionary<int, ConfigDataGuildJobInfo> m_guildJobs;
 
         private readonly Dictionary<uint, Guild> m_guilds = new Dictionary<uint, Guild>();
         private uint m_lastGuildId;
@@ -106,6 +146,7 @@ namespace GameServer
                 };
                 guild.Members.Add(account.GameUserId);
                 m_guilds.Add(guild.Id, guild);
+                AddMoment(guild, MomentFounded, now, character.Name);
                 character.GuildId = guild.Id;
                 return 0;
             }
@@ -175,7 +216,7 @@ namespace GameServer
                 }
                 if (guild.JoinPolicy == (int)GuildJoinPolicy.AutoJoin)
                 {
-                    AddMember(guild, account.GameUserId);
+                    AddMember(guild, account.GameUserId, now, null);
                     joined = true;
                     return 0;
                 }
@@ -244,7 +285,7 @@ namespace GameServer
         /// The leader takes the applicant in (agree) or turns it away; the application is gone
         /// either way. 0 or the client's error code; joined is the guild the applicant is now in.
         /// </summary>
-        public int ConfirmApplication(Account account, string applicantUserId, bool agree, out Guild joined)
+        public int ConfirmApplication(Account account, string applicantUserId, bool agree, DateTime now, out Guild joined)
         {
             lock (m_lock)
             {
@@ -272,7 +313,7 @@ namespace GameServer
                 {
                     return ErrorCode.ErrCodeGuildMemberMax;
                 }
-                AddMember(guild, applicantUserId);
+                AddMember(guild, applicantUserId, now, account.Character.Name);
                 joined = guild;
                 return 0;
             }
@@ -288,12 +329,23 @@ namespace GameServer
             return guild.LeaderUserId == account.GameUserId ? 0 : ErrorCode.ErrCodeGuildPermissionDenied;
         }
 
-        // A new member leaves every other guild's applicants.
-        private void AddMember(Guild guild, string gameUserId)
+        // A new member leaves every other guild's applicants; the moments and the staffing log tell
+        // of it (with the name of the member who took it in, if any).
+        private void AddMember(Guild guild, string gameUserId, DateTime now, string approverName)
         {
             guild.Members.Add(gameUserId);
             guild.Version++;
+            var name = m_accounts[gameUserId].Character.Name;
             m_accounts[gameUserId].Character.GuildId = guild.Id;
+            AddMoment(guild, MomentJoined, now, name);
+            if (approverName != null)
+            {
+                AddStaffingLog(guild, GuildStaffingLogType.MemberJoinConfirm, LogJoinConfirm, now, approverName, name);
+            }
+            else
+            {
+                AddStaffingLog(guild, GuildStaffingLogType.MemberAutoAdd, LogAutoJoin, now, name);
+            }
             foreach (var other in m_guilds.Values)
             {
                 if (other.Applications.Remove(gameUserId))
@@ -301,6 +353,315 @@ namespace GameServer
                     other.ApplyListVersion++;
                 }
             }
+        }
+
+        /// <summary>
+        /// The member's jobs in its guild: the leader holds the leader's job.
+        /// </summary>
+        public List<GuildJobType> MemberJobs(Guild guild, string gameUserId)
+        {
+            var jobs = new List<GuildJobType>();
+            if (gameUserId == guild.LeaderUserId)
+            {
+                jobs.Add(GuildJobType.GuildJobType_Leader);
+            }
+            List<GuildJobType> others;
+            if (guild.Jobs.TryGetValue(gameUserId, out others))
+            {
+                jobs.AddRange(others);
+            }
+            return jobs;
+        }
+
+        // Whether one of the member's jobs grants the permission (ConfigDataGuildJobInfo's list).
+        private bool HasGuildPermission(Guild guild, string gameUserId, GuildPermission permission)
+        {
+            if (m_guildJobs == null)
+            {
+                m_guildJobs = new Dictionary<int, ConfigDataGuildJobInfo>();
+                foreach (var row in ConfigDataFiles.ReadRows<ConfigDataGuildJobInfo>(m_settings.FindDataRoot(), "ConfigDataGuildJobInfo.asset", line => { }))
+                {
+                    m_guildJobs[row.ID] = row;
+                }
+            }
+            foreach (var job in MemberJobs(guild, gameUserId))
+            {
+                ConfigDataGuildJobInfo info;
+                if (m_guildJobs.TryGetValue((int)job, out info) && info.PermissionList.Contains(permission))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// A member changes the guild's language, join policy, manifesto or announcement: the
+        /// announcement and manifesto need that permission, the language and policy the basic
+        /// info's. 0 or the client's error code; guild is the changed guild.
+        /// </summary>
+        public int ChangeGuildBasicInfo(Account account, GuildChangeBasicInfoReq req, DateTime now, out Guild guild)
+        {
+            lock (m_lock)
+            {
+                if (!m_guilds.TryGetValue(account.Character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                var texts = (req.Announcement ?? string.Empty) != guild.Announcement || (req.Manifesto ?? string.Empty) != guild.Manifesto;
+                var basic = req.LanguageType != guild.LanguageType || req.JoinPllicy != guild.JoinPolicy;
+                if ((texts && !HasGuildPermission(guild, account.GameUserId, GuildPermission.GuildPermission_ChangeAnnouncementManifesto))
+                    || (basic && !HasGuildPermission(guild, account.GameUserId, GuildPermission.GuildPermission_ChangeGuildBasicInfo)))
+                {
+                    return ErrorCode.ErrCodeGuildPermissionDenied;
+                }
+                if (req.LanguageType <= (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Invalid
+                    || req.LanguageType >= (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Max)
+                {
+                    return ErrorCode.ErrCodeGuildCreateLanguageTypeError;
+                }
+                if (req.JoinPllicy != (int)GuildJoinPolicy.AutoJoin && req.JoinPllicy != (int)GuildJoinPolicy.NeedConfirm)
+                {
+                    return ErrorCode.ErrCodeGuildCreateJoinPllicyError;
+                }
+                if ((req.Announcement ?? string.Empty) != guild.Announcement)
+                {
+                    AddMoment(guild, MomentAnnouncement, now, account.Character.Name);
+                }
+                guild.Announcement = req.Announcement ?? string.Empty;
+                guild.Manifesto = req.Manifesto ?? string.Empty;
+                guild.LanguageType = req.LanguageType;
+                guild.JoinPolicy = req.JoinPllicy;
+                guild.Version++;
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// A page of the guild's message board, newest first: from the newest, or (cacheLastTime,
+        /// the oldest the client holds) the ones before it. 0 or the client's error code.
+        /// </summary>
+        public int GetGuildMessages(uint guildId, long cacheLastTime, GuildMessageGetAck ack)
+        {
+            lock (m_lock)
+            {
+                Guild guild;
+                if (!m_guilds.TryGetValue(guildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildNotExists;
+                }
+                ack.Version = guild.MessageVersion;
+                ack.EarliestGuildMessageTime = guild.Messages.Count > 0 ? guild.Messages[0].Time : 0;
+                for (var i = guild.Messages.Count - 1; i >= 0 && ack.MessageList.Count < GuildMessagePageSize; i--)
+                {
+                    if (cacheLastTime == 0 || guild.Messages[i].Time < cacheLastTime)
+                    {
+                        ack.MessageList.Add(guild.Messages[i]);
+                    }
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// A player writes on a guild's board (its own or another's); members sign with their
+        /// guild. 0 or the client's error code.
+        /// </summary>
+        public int WriteGuildMessage(Account account, uint guildId, string content, DateTime now)
+        {
+            lock (m_lock)
+            {
+                Guild guild;
+                if (!m_guilds.TryGetValue(guildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildNotExists;
+                }
+                if (string.IsNullOrEmpty(content))
+                {
+                    return ErrorCode.ErrCodeGuildTextContentInvalid;
+                }
+                var character = account.Character;
+                var message = new ProGuildMessageInfo
+                {
+                    InstanceId = ++m_lastGuildMessageId,
+                    PlayerUserId = account.GameUserId,
+                    PlayerName = character.Name,
+                    PlayerGuildId = character.GuildId,
+                    Content = content,
+                    Time = now.Ticks,
+                    PlayerSimpleInfo = character.BuildSimplestInfo(),
+                };
+                Guild own;
+                if (m_guilds.TryGetValue(character.GuildId, out own))
+                {
+                    message.PlayerGuildInfo = new ProGuildSimplestInfo { Guid = own.Id, Name = own.Name, CodeName = own.Code, LogoInfo = BuildLogo(own) };
+                }
+                guild.Messages.Add(message);
+                guild.MessageVersion++;
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// A member with the job's appoint permission gives another member the job (appoint) or
+        /// takes it away; a member holds at most three jobs. 0 or the client's error code.
+        /// </summary>
+        public int UpdateMemberJob(Account account, string targetUserId, GuildJobType job, bool appoint, DateTime now, out Guild guild)
+        {
+            lock (m_lock)
+            {
+                if (!m_guilds.TryGetValue(account.Character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                if (targetUserId == null || !guild.Members.Contains(targetUserId))
+                {
+                    return ErrorCode.ErrCodeGuildTargetMemberNotFound;
+                }
+                GuildPermission permission;
+                if (!AppointPermissions.TryGetValue(job, out permission) || !HasGuildPermission(guild, account.GameUserId, permission))
+                {
+                    return ErrorCode.ErrCodeGuildPermissionDenied;
+                }
+                List<GuildJobType> jobs;
+                if (!guild.Jobs.TryGetValue(targetUserId, out jobs))
+                {
+                    guild.Jobs[targetUserId] = jobs = new List<GuildJobType>();
+                }
+                if (jobs.Contains(job) == appoint)
+                {
+                    return ErrorCode.ErrCodeGuildRepetitiveJobAppointError;
+                }
+                if (appoint && MemberJobs(guild, targetUserId).Count >= 3)
+                {
+                    return ErrorCode.ErrCodeGuildMemberJobCountMaxError;
+                }
+                if (appoint)
+                {
+                    jobs.Add(job);
+                }
+                else
+                {
+                    jobs.Remove(job);
+                }
+                guild.Version++;
+                AddStaffingLog(guild, appoint ? GuildStaffingLogType.JobAppoint : GuildStaffingLogType.JobFire, appoint ? LogAppoint : LogFire, now,
+                    account.Character.Name, m_accounts[targetUserId].Character.Name, ((int)job).ToString());
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// A member leaves its guild (the leader may not, nor anyone out in space), or one with
+        /// the remove permission sends a member without jobs out (kicker). 0 or the client's code.
+        /// </summary>
+        public int RemoveMember(Account account, string memberUserId, DateTime now, out Guild guild)
+        {
+            lock (m_lock)
+            {
+                if (!m_guilds.TryGetValue(account.Character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                var self = memberUserId == account.GameUserId;
+                if (self && memberUserId == guild.LeaderUserId)
+                {
+                    return ErrorCode.ErrCodeGuildLeaderCannotLeaveGuild;
+                }
+                if (self && account.Character.IsInSpace)
+                {
+                    return ErrorCode.ErrCodeGuildLeaveNotInSpaceStation;
+                }
+                if (!self)
+                {
+                    if (!HasGuildPermission(guild, account.GameUserId, GuildPermission.GuildPermission_RemoveMember))
+                    {
+                        return ErrorCode.ErrCodeGuildPermissionDenied;
+                    }
+                    if (memberUserId == null || !guild.Members.Contains(memberUserId))
+                    {
+                        return ErrorCode.ErrCodeGuildTargetMemberNotFound;
+                    }
+                    if (MemberJobs(guild, memberUserId).Count > 0)
+                    {
+                        return ErrorCode.ErrCodeGuildRemoveMemberHasJobs;
+                    }
+                }
+                var member = m_accounts[memberUserId].Character;
+                guild.Members.Remove(memberUserId);
+                guild.Jobs.Remove(memberUserId);
+                guild.Version++;
+                member.GuildId = 0;
+                AddMoment(guild, MomentLeft, now, member.Name);
+                if (self)
+                {
+                    AddStaffingLog(guild, GuildStaffingLogType.MemberLeave, LogLeave, now, member.Name);
+                }
+                else
+                {
+                    AddStaffingLog(guild, GuildStaffingLogType.MemberKick, LogKick, now, account.Character.Name, member.Name);
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The guild's moments after latestSeqId, newest first.
+        /// </summary>
+        public List<ProGuildMomentsInfo> ListMoments(Guild guild, uint latestSeqId)
+        {
+            lock (m_lock)
+            {
+                var list = guild.Moments.FindAll(moment => moment.SeqId > latestSeqId);
+                list.Reverse();
+                return list;
+            }
+        }
+
+        /// <summary>
+        /// The staffing log, newest first: from the newest, or those before cacheLastTime.
+        /// </summary>
+        public void ListStaffingLog(Guild guild, long cacheLastTime, GuildStaffingLogListAck ack)
+        {
+            lock (m_lock)
+            {
+                ack.Version = guild.StaffingLogVersion;
+                ack.EarliestLogTime = guild.StaffingLog.Count > 0 ? guild.StaffingLog[0].Time : 0;
+                for (var i = guild.StaffingLog.Count - 1; i >= 0; i--)
+                {
+                    if (cacheLastTime == 0 || guild.StaffingLog[i].Time < cacheLastTime)
+                    {
+                        ack.LogList.Add(guild.StaffingLog[i]);
+                    }
+                }
+            }
+        }
+
+        private static void AddMoment(Guild guild, int subTypeId, DateTime now, string name)
+        {
+            var moment = new ProGuildMomentsInfo
+            {
+                SeqId = ++guild.LastMomentSeqId,
+                TypeId = (int)GuildMomentsType.GuildMomentsType_Admin,
+                SubTypeId = subTypeId,
+                CreateTime = now.Ticks,
+                ExpireTime = now.AddDays(7).Ticks,
+                IsShowInSummary = true,
+            };
+            moment.BriefFormatStrParamList.Add(new ProFormatStringParamInfo { Index = 0, P1 = name });
+            moment.ContentFormatStrParamList.Add(new ProFormatStringParamInfo { Index = 0, P1 = name });
+            guild.Moments.Add(moment);
+        }
+
+        private static void AddStaffingLog(Guild guild, GuildStaffingLogType type, int template, DateTime now, params string[] values)
+        {
+            var log = new ProGuildStaffingLogInfo { Type = (int)type, StringTemplateId = template, Time = now.Ticks };
+            for (var i = 0; i < values.Length; i++)
+            {
+                log.FormatStrParamList.Add(new ProFormatStringParamInfo { Index = i, P1 = values[i] });
+            }
+            guild.StaffingLog.Add(log);
+            guild.StaffingLogVersion++;
         }
 
         public Guild FindGuild(uint guildId)
@@ -327,8 +688,8 @@ namespace GameServer
                     GuildLeader = guild.LeaderUserId,
                     BaseSolarSystem = guild.BaseSolarSystem,
                     BaseStation = guild.BaseStation,
-                    Manifesto = string.Empty,
-                    Announcement = string.Empty,
+                    Manifesto = guild.Manifesto,
+                    Announcement = guild.Announcement,
                     WalletAnnouncement = string.Empty,
                     Version = guild.Version,
                     MemberCount = guild.Members.Count,
@@ -378,9 +739,9 @@ namespace GameServer
                         IsOnline = account.OnlineSession != null,
                         DynamicInfo = new ProGuildMemberDynamicInfo { Seq = guild.Version },
                     };
-                    if (member == guild.LeaderUserId)
+                    foreach (var job in MemberJobs(guild, member))
                     {
-                        info.Jobs.Add((int)GuildJobType.GuildJobType_Leader);
+                        info.Jobs.Add((int)job);
                     }
                     list.Add(info);
                 }

@@ -1,5 +1,6 @@
 // Stand-in for the game server: the guild requests of one client connection.
 using System;
+using EllaLio.ConfigData;
 using EllaLio.LibClient;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
@@ -17,12 +18,26 @@ namespace GameServer
     ///   GuildJoinApplyListReq -> GuildJoinApplyListAck: the leader's applications
     ///   GuildJoinApplyConfirmReq -> GuildJoinApplyConfirmAck: the leader takes an applicant in (the
     ///       applicant, if online, gets GuildJoinNtf) or turns it away
-    ///   a member's player info init ends with GuildSelfInfoNtf (its guild); PlayerGuildInfoInitReq
+    ///   a member's player info init ends with GuildSelfInfoNtf (its guild) and GuildMemberJobUpdateNtf
+    ///       (its own jobs, as after its founding); PlayerGuildInfoInitReq
     ///       -> PlayerGuildInfoInitAck
     ///   GuildActionInfoReq, GuildBattleSimpleReportInfoReq (the guild screen's prepare) -> their
     ///       acks: the stand-in runs no guild actions or battles, so none are listed
-    ///   GuildMemberListInfoReq -> GuildMemberListInfoAck: the guild's members (the leader's job);
-    ///   GuildStaffingLogListReq -> GuildStaffingLogListAck: no job changes yet
+    ///   GuildMemberListInfoReq -> GuildMemberListInfoAck: the guild's members and their jobs;
+    ///   GuildStaffingLogListReq -> GuildStaffingLogListAck: its joins, leaves and job changes
+    ///   GuildMemberJobUpdateReq -> GuildMemberJobUpdateAck (and GuildMemberJobUpdateNtf, its jobs, to
+    ///       the member): a job given or taken by the appoint permissions
+    ///   GuildLeaveReq -> GuildLeaveAck: the member leaves; GuildMemberRemoveReq ->
+    ///       GuildMemberRemoveAck: a member sent out (it gets GuildLeaveNtf)
+    ///   GuildMomentsLatestListReq -> GuildMomentsLatestListAck: the guild's moments (its founding,
+    ///       joins, leaves, announcements) after the client's newest
+    ///   GuildChangeBasicInfoReq -> GuildChangeBasicInfoAck (and GuildChangeBasicInfoNtf to the other
+    ///       members online): the announcement, manifesto, language and join policy, by the jobs'
+    ///       permissions
+    ///   GuildMessageGetReq -> GuildMessageGetAck: a page of a guild's message board, newest first;
+    ///   GuildMessageWriteReq -> GuildMessageWriteAck: a message written on it
+    ///   GuildAllianceInviteListReq (the leader's info tab, on each showing) -> GuildAllianceInviteListAck:
+    ///       the stand-in keeps no alliances, so no guild is invited to one
     ///   GuildCompensationListReq (a member's station entry) -> GuildCompensationListAck: the stand-in
     ///       records no ship losses, so no compensation
     /// </summary>
@@ -30,6 +45,7 @@ namespace GameServer
     {
         private bool HandleGuild(ReceivedPackage package, DateTime now)
         {
+            AccountStore.Guild guild;
             switch (package.Msg)
             {
                 case GuildSearch4JoinReq req:
@@ -48,13 +64,16 @@ namespace GameServer
                     OnGuildJoinApplyListReq(req);
                     return true;
                 case GuildJoinApplyConfirmReq req:
-                    OnGuildJoinApplyConfirmReq(req);
+                    OnGuildJoinApplyConfirmReq(req, now);
                     return true;
                 case GuildActionInfoReq req:
                     Send(new GuildActionInfoAck { Result = MemberResult("GuildActionInfoReq") });
                     return true;
                 case GuildBattleSimpleReportInfoReq req:
                     Send(new GuildBattleSimpleReportInfoAck { Result = MemberResult("GuildBattleSimpleReportInfoReq") });
+                    return true;
+                case GuildAllianceInviteListReq req:
+                    Send(new GuildAllianceInviteListAck { Result = MemberResult("GuildAllianceInviteListReq") });
                     return true;
                 case GuildCompensationListReq req:
                     Send(new GuildCompensationListAck { Result = MemberResult("GuildCompensationListReq") });
@@ -63,8 +82,54 @@ namespace GameServer
                     OnGuildMemberListInfoReq();
                     return true;
                 case GuildStaffingLogListReq req:
-                    // The stand-in gives no jobs yet, so a guild's staffing log holds no change.
-                    Send(new GuildStaffingLogListAck { Result = MemberResult("GuildStaffingLogListReq"), Version = 1 });
+                    var logs = new GuildStaffingLogListAck { Result = MemberGuild(out guild) };
+                    if (guild != null)
+                    {
+                        m_store.ListStaffingLog(guild, req.CacheLastLogTime, logs);
+                    }
+                    m_log(string.Format("{0}: GuildStaffingLogListReq -> {1}, {2} entries", m_name, logs.Result, logs.LogList.Count));
+                    Send(logs);
+                    return true;
+                case GuildMomentsLatestListReq req:
+                    var moments = new GuildMomentsLatestListAck { Result = MemberGuild(out guild) };
+                    if (guild != null)
+                    {
+                        moments.GuildMomentsInfoList.AddRange(m_store.ListMoments(guild, req.LatestSeqId));
+                    }
+                    m_log(string.Format("{0}: GuildMomentsLatestListReq after {1} -> {2}, {3} moments", m_name, req.LatestSeqId, moments.Result, moments.GuildMomentsInfoList.Count));
+                    Send(moments);
+                    return true;
+                case GuildMemberJobUpdateReq req:
+                    OnGuildMemberJobUpdateReq(req, now);
+                    return true;
+                case GuildLeaveReq req:
+                    var left = new GuildLeaveAck { Result = m_store.RemoveMember(m_account, m_account.GameUserId, now, out guild) };
+                    m_log(string.Format("{0}: GuildLeaveReq -> {1}", m_name, left.Result));
+                    Send(left);
+                    return true;
+                case GuildMemberRemoveReq req:
+                    var removed = new GuildMemberRemoveAck { PlayerGameUserId = req.PlayerGameUserId, Result = m_store.RemoveMember(m_account, req.PlayerGameUserId, now, out guild) };
+                    m_log(string.Format("{0}: GuildMemberRemoveReq {1} -> {2}", m_name, req.PlayerGameUserId, removed.Result));
+                    Send(removed);
+                    var kicked = removed.Result == 0 ? m_store.FindOnlineSession(req.PlayerGameUserId) as ClientSession : null;
+                    if (kicked != null)
+                    {
+                        kicked.Send(new GuildLeaveNtf());
+                    }
+                    return true;
+                case GuildChangeBasicInfoReq req:
+                    OnGuildChangeBasicInfoReq(req, now);
+                    return true;
+                case GuildMessageGetReq req:
+                    var messages = new GuildMessageGetAck { GuildId = req.GuildId };
+                    messages.Result = m_store.GetGuildMessages(req.GuildId, req.CacheLastMessageTime, messages);
+                    m_log(string.Format("{0}: GuildMessageGetReq guild {1} -> {2}, {3} messages", m_name, req.GuildId, messages.Result, messages.MessageList.Count));
+                    Send(messages);
+                    return true;
+                case GuildMessageWriteReq req:
+                    var written = new GuildMessageWriteAck { Result = m_store.WriteGuildMessage(m_account, req.GuildId, req.Content, now) };
+                    m_log(string.Format("{0}: GuildMessageWriteReq guild {1} \"{2}\" -> {3}", m_name, req.GuildId, req.Content, written.Result));
+                    Send(written);
                     return true;
                 case PlayerGuildInfoInitReq req:
                     var character = m_store.GetCharacter(m_account);
@@ -75,6 +140,26 @@ namespace GameServer
                     return true;
             }
             return false;
+        }
+
+        // 0 and the player's guild, or the client's "you have no guild".
+        private int MemberGuild(out AccountStore.Guild guild)
+        {
+            guild = m_store.FindGuild(m_store.GetCharacter(m_account).GuildId);
+            return guild != null ? 0 : ErrorCode.ErrCodeGuildYouHaveNoGuild;
+        }
+
+        private void OnGuildMemberJobUpdateReq(GuildMemberJobUpdateReq req, DateTime now)
+        {
+            AccountStore.Guild guild;
+            var ack = new GuildMemberJobUpdateAck { PlayerGameUserId = req.PlayerGameUserId, Jobs = req.Jobs, IsAppoint = req.IsAppoint };
+            ack.Result = m_store.UpdateMemberJob(m_account, req.PlayerGameUserId, (GuildJobType)req.Jobs, req.IsAppoint, now, out guild);
+            m_log(string.Format("{0}: GuildMemberJobUpdateReq {1} job {2} {3} -> {4}", m_name, req.PlayerGameUserId, req.Jobs, req.IsAppoint ? "appointed" : "fired", ack.Result));
+            Send(ack);
+            if (ack.Result == 0)
+            {
+                SendGuildSelfJobs(guild, req.PlayerGameUserId);
+            }
         }
 
         // 0 for a member of a guild, else the client's "you have no guild"; the request is logged.
@@ -98,12 +183,55 @@ namespace GameServer
             Send(ack);
         }
 
+        private void OnGuildChangeBasicInfoReq(GuildChangeBasicInfoReq req, DateTime now)
+        {
+            AccountStore.Guild guild;
+            var ack = new GuildChangeBasicInfoAck { Result = m_store.ChangeGuildBasicInfo(m_account, req, now, out guild) };
+            if (ack.Result == 0)
+            {
+                ack.Announcement = guild.Announcement;
+                ack.Manifesto = guild.Manifesto;
+                ack.LanguageType = guild.LanguageType;
+                ack.JoinPllicy = guild.JoinPolicy;
+            }
+            m_log(string.Format("{0}: GuildChangeBasicInfoReq announcement \"{1}\" language {2} policy {3} -> {4}", m_name, req.Announcement, req.LanguageType, req.JoinPllicy, ack.Result));
+            Send(ack);
+            if (ack.Result == 0)
+            {
+                var ntf = new GuildChangeBasicInfoNtf { Announcement = ack.Announcement, Manifesto = ack.Manifesto, LanguageType = ack.LanguageType, JoinPllicy = ack.JoinPllicy };
+                foreach (var member in guild.Members)
+                {
+                    var session = member != m_account.GameUserId ? m_store.FindOnlineSession(member) as ClientSession : null;
+                    if (session != null)
+                    {
+                        session.Send(ntf);
+                    }
+                }
+            }
+        }
+
         private void SendGuildSelfInfo(PlayerCharacter character)
         {
             var guild = m_store.FindGuild(character.GuildId);
             if (guild != null)
             {
                 Send(new GuildSelfInfoNtf { BasicInfo = m_store.BuildGuildBasicInfo(guild) });
+                SendGuildSelfJobs(guild, m_account.GameUserId);
+            }
+        }
+
+        // The member's own jobs, which the client keeps for its permission checks.
+        private void SendGuildSelfJobs(AccountStore.Guild guild, string gameUserId)
+        {
+            var session = gameUserId == m_account.GameUserId ? this : m_store.FindOnlineSession(gameUserId) as ClientSession;
+            if (session != null)
+            {
+                var ntf = new GuildMemberJobUpdateNtf();
+                foreach (var job in m_store.MemberJobs(guild, gameUserId))
+                {
+                    ntf.Jobs.Add((int)job);
+                }
+                session.Send(ntf);
             }
         }
 
@@ -130,6 +258,10 @@ namespace GameServer
                 req.LanguageType, req.JoinPllicy, req.LogoInfo != null ? req.LogoInfo.LayerId : 0, req.LogoInfo != null ? req.LogoInfo.LayerColor : 0,
                 ack.Result, guild != null ? guild.Id : 0));
             Send(ack);
+            if (ack.Result == 0)
+            {
+                SendGuildSelfJobs(guild, m_account.GameUserId);
+            }
         }
 
         private void OnGuildMainPanelInfoReq(GuildMainPanelInfoReq req)
@@ -145,6 +277,11 @@ namespace GameServer
                 ack.BasicInfo = m_store.BuildGuildBasicInfo(guild);
                 ack.SimpleRuntimeInfo = m_store.BuildGuildRuntimeInfo(guild);
                 ack.DynamicInfo = new ProGuildDynamicInfo();
+                // The summary: the newest moments (the info tab shows three).
+                var moments = m_store.ListMoments(guild, 0);
+                ack.GuildMomentsBriefInfoList.AddRange(moments.GetRange(0, Math.Min(3, moments.Count)));
+                ack.MomentsBriefInfoVersion = (int)guild.LastMomentSeqId;
+                ack.GuildMessageBoardInfoVersion = guild.MessageVersion;
             }
             m_log(string.Format("{0}: GuildMainPanelInfoReq guild {1} -> {2}", m_name, req.GuildId, ack.Result));
             Send(ack);
@@ -172,11 +309,11 @@ namespace GameServer
             Send(ack);
         }
 
-        private void OnGuildJoinApplyConfirmReq(GuildJoinApplyConfirmReq req)
+        private void OnGuildJoinApplyConfirmReq(GuildJoinApplyConfirmReq req, DateTime now)
         {
             AccountStore.Guild joined;
             var ack = new GuildJoinApplyConfirmAck();
-            ack.Result = m_store.ConfirmApplication(m_account, req.PlayerGameUserId, req.Agree, out joined);
+            ack.Result = m_store.ConfirmApplication(m_account, req.PlayerGameUserId, req.Agree, now, out joined);
             m_log(string.Format("{0}: GuildJoinApplyConfirmReq {1} {2} -> {3}", m_name, req.PlayerGameUserId, req.Agree ? "agreed" : "refused", ack.Result));
             Send(ack);
             var applicant = joined != null ? m_store.FindOnlineSession(req.PlayerGameUserId) as ClientSession : null;

@@ -14,7 +14,8 @@ namespace ProjectX.Tests.Start
         {
             // README's run: UnityHost with --input UnityHost/guild.input (login.input's lines, the
             // menu's guild button, the emblem, the empty name refused, the founding, the guild's
-            // screen on its info tab, its Member button and the member list).
+            // screen on its info tab, the announcement, the message board with its empty message
+            // refused, the moments, the member list, and the leader's refused leave).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "guild.input")))
             {
@@ -24,12 +25,20 @@ namespace ProjectX.Tests.Start
             var launcher = new GameObject("ProjectXGameLauncher");
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
+            var tips = new System.Collections.Generic.HashSet<string>();
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 300 && !input.Done)
+            while (clock.Elapsed.TotalSeconds < 200 && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(16);
+                foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
+                {
+                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    {
+                        tips.Add(text.text);
+                    }
+                }
             }
 
             Assert.True(input.Done, input.Pending);
@@ -38,7 +47,17 @@ namespace ProjectX.Tests.Start
                 Assert.Contains(m_serverLog, line => line.Contains("GuildCreateReq \"Star Wardens\" [STAR]") && line.Contains("-> 0, guild"));
                 Assert.Contains(m_serverLog, line => line.Contains("GuildMainPanelInfoReq guild") && line.EndsWith("-> 0"));
                 Assert.Contains(m_serverLog, line => line.EndsWith("GuildMemberListInfoReq -> 0, 1 members"));
+                // Job 3: the announcement, the one message sent (the empty one was not) and the
+                // moments of the founding and the announcement.
+                Assert.Contains(m_serverLog, line => line.Contains("GuildChangeBasicInfoReq announcement \"Muster at Alpha at 20:00\"") && line.EndsWith("-> 0"));
+                Assert.Single(m_serverLog, line => line.Contains("GuildMessageWriteReq"));
+                Assert.Contains(m_serverLog, line => line.EndsWith("GuildMomentsLatestListReq after 0 -> 0, 2 moments"));
+                // Job 4: the leader may not leave.
+                Assert.Contains(m_serverLog, line => line.EndsWith("GuildLeaveReq -> -1830"));
             }
+            Assert.Contains("军团公告已修改", tips);
+            Assert.Contains("留言内容不能为空", tips);
+            Assert.Contains("军团长不能退出军团", tips);
             // The founding opens the guild's screen (the manager and its five tabs) on the info
             // tab, which shows the founded guild from the server's main panel answer.
             Assert.NotNull(UIManager.Instance.FindUITaskWithName("GuildManagerUITask"));
@@ -46,6 +65,8 @@ namespace ProjectX.Tests.Start
             var shown = Array.ConvertAll(GameObject.Find("SceneRoot").GetComponentsInChildren<Text>(true), text => text.transform.parent.name + "/" + text.name + ": " + text.text);
             Assert.Contains("Details/NameText: [STAR]Star Wardens", shown);
             Assert.Contains("MemberCountText/ValueText: 1/50", shown);
+            Assert.Contains("Viewport/DescText: Muster at Alpha at 20:00", shown);
+            Assert.Contains("MessageImage/LeaveWordText: Welcome aboard, wardens", shown);
             // The member screen lists the founder, who leads the guild and is online.
             Assert.NotNull(UIManager.Instance.FindUITaskWithName("GuildMemberUITask"));
             Assert.Contains("GuildMemberItemUIPrefab/Name: Nova Reyes", shown);

@@ -921,8 +921,11 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             return GameManager.Instance.PlayerContext as ProjectXPlayerContext;
         }
-        private readonly UITaskBase.LayerDesc[] m_layerDescArray = null;
-        private readonly UITaskBase.UIControllerDesc[] m_uiCtrlDescArray = null;
+        private readonly UITaskBase.LayerDesc[] m_layerDescArray = { new UITaskBase.LayerDesc { m_layerName = "GuildInfoEditorUILayer", m_layerResPath = m_resPath, m_isUILayer = true } };
+        private readonly UITaskBase.UIControllerDesc[] m_uiCtrlDescArray = { new UITaskBase.UIControllerDesc { m_attachLayerName = "GuildInfoEditorUILayer", m_attachPath = "GuildInfoEditorUIPrefab",
+            m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GuildInfoEditorController"), m_ctrlName = "GuildInfoEditorController" },
+            new UITaskBase.UIControllerDesc { m_attachLayerName = "GuildInfoEditorUILayer", m_attachPath = "GuildInfoEditorUIPrefab/TipGroup/RegionGroup/Dropdown",
+            m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GuildRegionController"), m_ctrlName = "GuildRegionController" } };
         public DateTime m_dismissEndTime = DateTime.MinValue;
         private GuildInfoEditorController m_controller;
         private GuildClient m_playerGuild = null;

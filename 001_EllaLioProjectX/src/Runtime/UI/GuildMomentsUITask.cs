@@ -20,8 +20,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         public const string ParamKeyResumeStationBgWhenResume = "ParamKeyResumeStationBgWhenResume";
         private const int ThresholdNumberOnGetOldMessageEachTime = 10;
         private GuildMomentsUIController m_guildMomentsUICtrl;
-        private readonly LayerDesc[] m_layerDescArray;
-        private readonly UIControllerDesc[] m_uiCtrlDescArray;
+        private readonly LayerDesc[] m_layerDescArray = { new LayerDesc { m_layerName = "GuildMomentsUILayer", m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/Guild_ABS/Moments/GuildMomentsUIPrefab.prefab", m_isUILayer = true } };
+        private readonly UIControllerDesc[] m_uiCtrlDescArray = { new UIControllerDesc { m_attachLayerName = "GuildMomentsUILayer", m_attachPath = "GuildMomentsUIPrefab",
+            m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GuildMomentsUIController"), m_ctrlName = "GuildMomentsUIController" } };
 
         public GuildMomentsUITask(string name) : base(typeof(GuildMomentsUITask).Name)
         {

@@ -559,6 +559,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
             {
                 m_uiTaskDict.Remove(task.Name);
                 m_uiIntentStack.RemoveAll((intent) => intent.TargetTaskName == task.Name);
+                m_panelOwners.Remove(task.Name);
             }
         }
 
@@ -571,6 +572,10 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 case Task.TaskState.Paused:
                     return task.Resume(intent, onPipelineEnd);
                 default:
+                    if (m_startingTasks.Count > 0)
+                    {
+                        m_panelOwners[task.Name] = m_startingTasks[m_startingTasks.Count - 1].Name;
+                    }
                     m_startingTasks.Add(task);
                     try
                     {
@@ -588,6 +593,10 @@ namespace EllaLio.ZendaNex.Runtime.UI
         // by a panel it starts while its pipeline runs (CaptainShipManageUITask's unlock panel).
         private readonly List<UITaskBase> m_startingTasks = new List<UITaskBase>();
 
+        // The panels started by a task while it started, to that task: such a panel shown again
+        // later on the stack (GuildMemberUITask's tabs) does not pause its owner either.
+        private readonly Dictionary<string, string> m_panelOwners = new Dictionary<string, string>();
+
         private void PushIntentToStack(UIIntent intent)
         {
             if (m_uiIntentStack.Count > 0)
@@ -598,7 +607,9 @@ namespace EllaLio.ZendaNex.Runtime.UI
                     return;
                 }
                 var topTask = FindUITaskWithName(top.TargetTaskName);
-                if (top.TargetTaskName != intent.TargetTaskName && m_startingTasks.Count == 0 && (topTask == null || !topTask.IsAnyPipeLineRuning()))
+                string owner;
+                var isOwnPanel = m_panelOwners.TryGetValue(intent.TargetTaskName, out owner) && owner == top.TargetTaskName;
+                if (top.TargetTaskName != intent.TargetTaskName && m_startingTasks.Count == 0 && !isOwnPanel && (topTask == null || !topTask.IsAnyPipeLineRuning()))
                 {
                     PauseUITask(top.TargetTaskName);
                 }
