@@ -44,11 +44,7 @@ namespace ProjectX.Tests.Character
             m_server.Stop();
         }
 
-        // combat.input's second fight rests on the frame pace: its waits count frames while the ship
-        // flies on in real time. After another start in this process (FlightInputTests) the frames
-        // take ~40 ms, the ship passes NPC ship 6 before its lock (locked at 8477 m, then out of
-        // range), no loss is recorded and line 32 waits for it.
-        [Fact(Skip = "fails at character.killrecords.input line 32 when it runs after FlightInputTests in one process; passes alone")]
+        [Fact]
         public void TheFightsKillAndLossAreListedAndARecordOpens()
         {
             Run("combat.input", 360, () => false);
