@@ -111,6 +111,7 @@ namespace GameServer
             {
                 var fitted = character.FitHighSlot(ship, req.EquipSlotIndex, src);
                 ack.DestStoreItemIndex = fitted.Index;
+                ack.DestStoreItemInstanceId = fitted.InstanceId;
                 ack.AddWeaponEquipCount = 1;
                 // A fitted weapon takes its ammo from the store at once, its default ammo first,
                 // as the client's own fitting does (it loads the same rounds from its store).
@@ -151,7 +152,9 @@ namespace GameServer
             else
             {
                 ack.RemoveAmmoInfo = character.UnloadSlotAmmo(ship, req.EquipSlotIndex);
-                ack.RemoveWeaponEquipStoreItemIndex = character.UnfitHighSlot(ship, req.EquipSlotIndex).Index;
+                var unfitted = character.UnfitHighSlot(ship, req.EquipSlotIndex);
+                ack.RemoveWeaponEquipStoreItemIndex = unfitted.Index;
+                ack.RemoveWeaponEquipStoreItemInstanceId = unfitted.InstanceId;
             }
             m_log(string.Format("{0}: HangarShipRemoveWeaponEquip2SlotReq hangar {1} high slot {2} -> {3}, store item {4}", m_name, req.HangarShipIndex,
                 req.EquipSlotIndex, ack.Result, ack.RemoveWeaponEquipStoreItemIndex));

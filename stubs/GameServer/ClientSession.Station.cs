@@ -221,7 +221,9 @@ namespace GameServer
             };
             if (ack.Result == 0)
             {
-                ack.DestStoreItemIndex = character.LoadShipStore(ship, src, req.StoreItemCount).Index;
+                var cargo = character.LoadShipStore(ship, src, req.StoreItemCount);
+                ack.DestStoreItemIndex = cargo.Index;
+                ack.DestStoreItemInstanceId = cargo.InstanceId;
             }
             m_log(string.Format("{0}: HangarShipTransformSingleItemFromMSStoreReq hangar {1} store item {2} x{3} -> {4}, cargo store item {5}",
                 m_name, req.HangarShipIndex, req.StoreItemIndex, req.StoreItemCount, ack.Result, ack.DestStoreItemIndex));

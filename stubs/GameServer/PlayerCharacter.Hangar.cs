@@ -43,6 +43,7 @@ namespace GameServer
             fitted.IsBind = src.IsBind;
             fitted.Count = 1;
             fitted.Flag = 1;
+            fitted.InstanceId = ++LastItemInstanceId;
             fitted.Version++;
             Dictionary<int, int> slots;
             if (!m_fittedHighSlots.TryGetValue(ship.InstanceId, out slots))
@@ -105,6 +106,7 @@ namespace GameServer
                 dest.IsBind = src.IsBind;
                 dest.Count = 0;
                 dest.Flag = 2;
+                dest.InstanceId = ++LastItemInstanceId;
                 store.Add(dest.Index);
             }
             src.Count -= count;

@@ -191,14 +191,16 @@ namespace GameServer
                 item.Count = 0;
                 item.Flag = 0;
             }
+            // A slot filled anew holds a new item: the server's instance id (the client's own ids
+            // are only for what it adds alone, and would meet the server's).
+            if (item.Count <= 0)
+            {
+                item.InstanceId = ++LastItemInstanceId;
+            }
             item.ItemType = itemType;
             item.ConfigId = configId;
             item.IsBind = isBind;
             item.Count += count;
-            if (itemType == (int)StoreItemType.StoreItemType_Ship && item.InstanceId == 0)
-            {
-                item.InstanceId = ++LastItemInstanceId;
-            }
             item.Version++;
             ItemStoreVersion++;
             return item;

@@ -44,7 +44,7 @@ namespace ProjectX.Tests.Hangar
         }
 
         [Fact]
-        public void TheHangarInputShowsTheStarterShipsPropertiesFitsAndUnfitsAWeaponThroughTheFittingScreensReloadsItsAmmoAndLoadsTheCargo()
+        public void TheHangarInputShowsTheStarterShipsPropertiesFitsAndUnfitsAWeaponThroughTheFittingScreensReloadsItsAmmoLoadsTheCargoAndUnpacksASecondShip()
         {
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "hangar.input")))
@@ -59,8 +59,10 @@ namespace ProjectX.Tests.Hangar
             UITaskBase fitting = null;
             var root = "SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/";
             string shipNameText = null, cpuText = null, powerText = null, armorText = null, fittingTitle = null;
+            var tips = new HashSet<string>();
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 300 && !(input.Done && ServerLogHas("HangarShipTransformSingleItemFromMSStoreReq")))
+            // The input takes about 115 s here (2.5 times that on a slower machine).
+            while (clock.Elapsed.TotalSeconds < 300 && !(input.Done && ServerLogHas("HangarUnpackShipReq")))
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -69,6 +71,13 @@ namespace ProjectX.Tests.Hangar
                 System.Threading.Thread.Sleep(16);
                 hangar = UIManager.Instance?.FindUITaskWithName(ShipHangarUITask.TaskName);
                 fitting = fitting ?? UIManager.Instance?.FindUITaskWithName(WeaponEquipSetUITask.TaskName);
+                foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
+                {
+                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    {
+                        tips.Add(text.text);
+                    }
+                }
                 if (fittingTitle == null && fitting != null && fitting.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && !fitting.IsAnyPipeLineRuning())
                 {
                     fittingTitle = GameObject.Find("SceneRoot/UIRoot/WeaponEquipSetUILayer/WeaponEquipSetUIPrefab/ItemStoreListPanel/TitleText").GetComponent<Text>().text;
@@ -114,7 +123,20 @@ namespace ProjectX.Tests.Hangar
                 Assert.Contains(m_serverLog, line => line.Contains("HangarShipSetAmmoReq hangar 0 [slot 0 to 10] -> 0"));
                 // The hangar's item store put two of the rounds left (store slot 1) into the ship's cargo.
                 Assert.Contains(m_serverLog, line => line.Contains("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 1 x2 -> 0"));
+                // The assign screen's Choose unpacked the GM panel's ship item into the second
+                // hangar, and nothing was sent for the Choose before a ship was chosen.
+                Assert.Single(m_serverLog, line => line.Contains("HangarUnpackShipReq"));
+                Assert.Contains(m_serverLog, line => line.Contains("HangarUnpackShipReq hangar 1 ship item") && line.Contains("-> 0, ship 23001"));
             }
+            // That Choose was refused with the client's tip (ErrCodeStoreItemNotSelectItem).
+            var loader = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader as EllaLio.ConfigData.ClientConfigDataLoader;
+            Assert.Contains(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
+                loader.GetConfigDataErrorCodeTip(EllaLio.ProjectX.Common.ErrorCode.ErrCodeStoreItemNotSelectItem).ValueStrKey), tips);
+            // The hangar shows the unpacked ship (its name from ship 23001's row), after the
+            // client's own unpack (LogicBlockShipHangarsClient.UnpackShipFromItemStore) found it.
+            var newShipRow = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(23001);
+            Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(newShipRow.NameStrKey),
+                GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText").GetComponent<Text>().text);
         }
     }
 }
