@@ -44,7 +44,7 @@ namespace ProjectX.Tests.Hangar
         }
 
         [Fact]
-        public void TheHangarInputShowsTheStarterShipsPropertiesFitsAndUnfitsAWeaponThroughTheFittingScreensReloadsItsAmmoLoadsTheCargoAndUnpacksASecondShip()
+        public void TheHangarInputShowsTheStarterShipsPropertiesFitsAndUnfitsAWeaponThroughTheFittingScreensReloadsItsAmmoLoadsTheCargoUnpacksASecondShipAndShowsItsRepairer()
         {
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "hangar.input")))
@@ -137,6 +137,13 @@ namespace ProjectX.Tests.Hangar
             var newShipRow = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(23001);
             Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(newShipRow.NameStrKey),
                 GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText").GetComponent<Text>().text);
+            // Its Repair button showed the ship's default repairer (the row's
+            // DefaultRepairerEquipConfId): the equipment's name and launch energy.
+            var repairer = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataShipEquipInfo(newShipRow.DefaultRepairerEquipConfId);
+            Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(repairer.NameStrKey),
+                GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/NameText").GetComponent<Text>().text);
+            Assert.Equal(repairer.LaunchEnergyCost.ToString(),
+                GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/InfoGroup/Start/StartENText/ValueText").GetComponent<Text>().text);
         }
     }
 }
