@@ -9,7 +9,8 @@ namespace GameServer
     /// <summary>
     /// What the stand-in listens on and the few rules it keeps. Usage:
     ///   GameServer [tcpPort] [httpPort] [--data DIR]
-    /// tcpPort defaults to 9100, httpPort to 9101; a port of 0 takes a free one. DIR is the
+    /// tcpPort defaults to 9100, httpPort to 9101 (PROJECTX_TCP_PORT / PROJECTX_HTTP_PORT when set,
+    /// as a CI test lane sets them); a port of 0 takes a free one. DIR is the
     /// StreamingAssets folder the client ships (the galaxy data gives the start station).
     /// </summary>
     public class ServerSettings
@@ -17,8 +18,8 @@ namespace GameServer
         public const int DefaultTcpPort = 9100;
         public const int DefaultHttpPort = 9101;
 
-        public int TcpPort = DefaultTcpPort;
-        public int HttpPort = DefaultHttpPort;
+        public int TcpPort = PortFromEnvironment("PROJECTX_TCP_PORT", DefaultTcpPort);
+        public int HttpPort = PortFromEnvironment("PROJECTX_HTTP_PORT", DefaultHttpPort);
         // Null: look for 001_EllaLioProjectX/StreamingAssets or UnityPlayer/Data/StreamingAssets above the program.
         public string DataRoot;
         public int ServerRealmId = 1;
@@ -94,6 +95,12 @@ namespace GameServer
                 dir = dir.Parent;
             }
             return null;
+        }
+
+        private static int PortFromEnvironment(string name, int port)
+        {
+            var value = Environment.GetEnvironmentVariable(name);
+            return string.IsNullOrEmpty(value) ? port : int.Parse(value, CultureInfo.InvariantCulture);
         }
 
         private static string NextArg(string[] args, ref int i)
