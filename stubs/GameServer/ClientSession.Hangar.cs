@@ -18,6 +18,8 @@ namespace GameServer
     ///       item store
     ///   HangarShipReloadAmmoReq -> ammo from the item store into a fitted weapon, up to its clip
     ///   HangarShipSetAmmoReq (the ammo reload screen) -> each listed slot's rounds set to a count
+    ///   ShipCustomTemplateAdd/Update/RemoveReq -> the character's templates (a fitting saved by name)
+    ///   ShipCustomTemplateApplyReq -> the ship's fitting taken off and the template's fitted from the store
     /// </summary>
     public partial class ClientSession
     {
@@ -45,6 +47,18 @@ namespace GameServer
                     return true;
                 case LibClientProtoProvider.MsgId_HangarUnpackShipReq:
                     OnHangarUnpackShipReq((HangarUnpackShipReq)package.Msg);
+                    return true;
+                case LibClientProtoProvider.MsgId_ShipCustomTemplateAddReq:
+                    OnShipCustomTemplateAddReq((ShipCustomTemplateAddReq)package.Msg);
+                    return true;
+                case LibClientProtoProvider.MsgId_ShipCustomTemplateUpdateReq:
+                    OnShipCustomTemplateUpdateReq((ShipCustomTemplateUpdateReq)package.Msg);
+                    return true;
+                case LibClientProtoProvider.MsgId_ShipCustomTemplateRemoveReq:
+                    OnShipCustomTemplateRemoveReq((ShipCustomTemplateRemoveReq)package.Msg);
+                    return true;
+                case LibClientProtoProvider.MsgId_ShipCustomTemplateApplyReq:
+                    OnShipCustomTemplateApplyReq((ShipCustomTemplateApplyReq)package.Msg);
                     return true;
             }
             return false;
@@ -301,6 +315,197 @@ namespace GameServer
             m_log(string.Format("{0}: HangarUnpackShipReq hangar {1} ship item {2} -> {3}{4}", m_name, req.HangarIndex, req.ShipPackedItemInsId, ack.Result,
                 ack.Result == 0 ? ", ship " + character.FindShipByIndex(req.HangarIndex).ConfigId + " from store item " + ack.UnpackedItemIndex : string.Empty));
             Send(ack);
+        }
+
+        // The client's limits of a template (LogicBlockShipCustomTemplateBase): 100 templates, a
+        // name of 50 UTF-16 bytes.
+        private const int ShipCustomTemplateCountMax = 100;
+        private const int ShipCustomTemplateNameLenMax = 50;
+
+        private static bool IsShipCustomTemplateNameValid(string name)
+        {
+            return !string.IsNullOrEmpty(name) && System.Text.Encoding.Unicode.GetByteCount(name) <= ShipCustomTemplateNameLenMax;
+        }
+
+        /// <summary>
+        /// Keeps the fitting as a template of the character, at the first free index as the client
+        /// numbers it, with the client's codes: a predefined template, the count at its limit, a
+        /// ship with no row, a bad name.
+        /// </summary>
+        private void OnShipCustomTemplateAddReq(ShipCustomTemplateAddReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var info = req.TemplateInfo;
+            var ack = new ShipCustomTemplateAddAck();
+            if (character == null || info == null || !info.CanBeDelete)
+            {
+                ack.Result = ErrorCode.ErrCodeShipCustomTemplateAddPreDefineTemplateError;
+            }
+            else if (character.ShipTemplates.Count >= ShipCustomTemplateCountMax)
+            {
+                ack.Result = ErrorCode.ErrCodeShipCustomTemplateAddMaxCountError;
+            }
+            else if (FindRow<ConfigDataSpaceShipInfo>("ConfigDataSpaceShipInfo.asset", info.ShipConfId, r => r.ID) == null)
+            {
+                ack.Result = ErrorCode.ErrCodeShipCustomTemplateShipConfigIdError;
+            }
+            else if (!IsShipCustomTemplateNameValid(info.Name))
+            {
+                ack.Result = ErrorCode.ErrCodeShipCustomTemplateNameLenError;
+            }
+            else
+            {
+                ack.TemplateInfo = character.AddShipTemplate(info);
+            }
+            m_log(string.Format("{0}: ShipCustomTemplateAddReq \"{1}\" ship {2} -> {3}{4}", m_name, info != null ? info.Name : null, info != null ? info.ShipConfId : 0,
+                ack.Result, ack.Result == 0 ? ", template " + ack.TemplateInfo.Index : string.Empty));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// Renames a template, with the client's codes: no such template, a bad name.
+        /// </summary>
+        private void OnShipCustomTemplateUpdateReq(ShipCustomTemplateUpdateReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var template = character != null ? character.ShipTemplates.Find(t => t.Index == req.Index) : null;
+            var ack = new ShipCustomTemplateUpdateAck { Index = req.Index, Name = req.Name };
+            if (template == null)
+            {
+                ack.Result = ErrorCode.ErrCodeShipCustomTemplateIndexError;
+            }
+            else if (!IsShipCustomTemplateNameValid(req.Name))
+            {
+                ack.Result = ErrorCode.ErrCodeShipCustomTemplateNameLenError;
+            }
+            else
+            {
+                template.Name = req.Name;
+            }
+            m_log(string.Format("{0}: ShipCustomTemplateUpdateReq template {1} \"{2}\" -> {3}", m_name, req.Index, req.Name, ack.Result));
+            Send(ack);
+        }
+
+        private void OnShipCustomTemplateRemoveReq(ShipCustomTemplateRemoveReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var template = character != null ? character.ShipTemplates.Find(t => t.Index == req.TemplateIndex) : null;
+            var ack = new ShipCustomTemplateRemoveAck { TemplateIndex = req.TemplateIndex };
+            if (template == null)
+            {
+                ack.Result = ErrorCode.ErrCodeShipCustomTemplateIndexError;
+            }
+            else
+            {
+                character.ShipTemplates.Remove(template);
+            }
+            m_log(string.Format("{0}: ShipCustomTemplateRemoveReq template {1} -> {2}", m_name, req.TemplateIndex, ack.Result));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// Fits the ship as the template (one of the character's, or a predefined row for the
+        /// ship) says, as the client's CheckShipCustomTemplateApply and ShipCustomTemplateApply do:
+        /// every fitted weapon and its ammo go back into the store (in slot order), then each of
+        /// the template's weapons comes from the store into its high slot with a clip of its ammo.
+        /// Refusals: no ship in a hangar (-1512), no template for the ship's type (-1508), the
+        /// ship fitted so already (-1513), an item the store lacks (-1514: the stand-in sells none).
+        /// </summary>
+        private void OnShipCustomTemplateApplyReq(ShipCustomTemplateApplyReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ship = character != null ? character.Ships.Find(s => s.InstanceId == req.ShipInstanceId) : null;
+            var template = ship == null ? null : req.IsPredefineTemplate ? FindPreCustomTemplate(req.TemplateIndex) : character.ShipTemplates.Find(t => t.Index == req.TemplateIndex);
+            var ack = new ShipCustomTemplateApplyAck { IsPredefineTemplate = req.IsPredefineTemplate, TemplateIndex = req.TemplateIndex, ShipInstanceId = req.ShipInstanceId };
+            var weapons = template == null ? new List<int>() : Enumerable.Range(0, PlayerCharacter.HighSlotCount)
+                .Select(i => i < template.HighSlot.Count && template.HighSlot[i] != null ? template.HighSlot[i].ItemId : 0).ToList();
+            if (ship == null)
+            {
+                ack.Result = ErrorCode.ErrCodeShipCustomTemplateApplyShipInstanceIdError;
+            }
+            else if (template == null || template.ShipConfId != ship.ConfigId)
+            {
+                ack.Result = ErrorCode.ErrCodeShipCustomTemplateIndexError;
+            }
+            else if (weapons.Select((id, i) => FittedConfigId(character, ship, i) == id).All(same => same))
+            {
+                ack.Result = ErrorCode.ErrCodeShipCustomTemplateApplySameWithTemplateError;
+            }
+            else if (template.MiddleSlot.Any(id => id != 0) || template.LowSlot.Any(id => id != 0)
+                || weapons.Where(id => id != 0).GroupBy(id => id).Any(g => g.Count() > WeaponsHeld(character, ship, g.Key)))
+            {
+                ack.Result = ErrorCode.ErrCodeShipCustomTemplateApplyBindMoneyError;
+            }
+            else
+            {
+                for (var i = 0; i < PlayerCharacter.HighSlotCount; i++)
+                {
+                    var fittedIndex = character.FittedStoreIndex(ship, i);
+                    if (fittedIndex < 0)
+                    {
+                        continue;
+                    }
+                    ack.RemovedAmmoInfoList.Add(character.UnloadSlotAmmo(ship, i) ?? new ProAmmoStoreItemInfo());
+                    var unfitted = character.UnfitHighSlot(ship, i);
+                    ack.RemovedShipEquips.Add(new ProStoreItemTransformInfo { FromIndex = fittedIndex, ToIndex = unfitted.Index, ToInstanceId = unfitted.InstanceId });
+                }
+                for (var i = 0; i < PlayerCharacter.HighSlotCount; i++)
+                {
+                    if (weapons[i] == 0)
+                    {
+                        continue;
+                    }
+                    var src = character.StoreItems.Find(s => s.Count > 0 && s.Flag == 0 && s.ItemType == (int)StoreItemType.StoreItemType_Weapon && s.ConfigId == weapons[i]);
+                    var fitted = character.FitHighSlot(ship, i, src);
+                    ack.Item2SlotGroupList.Add(new ProStoreItemTransformInfo { FromIndex = src.Index, ToIndex = fitted.Index, ToInstanceId = fitted.InstanceId });
+                    var weapon = FindRow<ConfigDataWeaponInfo>("ConfigDataWeaponInfo.asset", weapons[i], r => r.ID);
+                    var ammoId = template.HighSlot[i].AmmoItemId;
+                    var ammo = weapon == null ? null : character.StoreItems.Find(s => s.Count > 0 && s.Flag == 0 && s.ItemType == (int)StoreItemType.StoreItemType_NormalAmmo
+                        && (ammoId != 0 ? s.ConfigId == ammoId : s.ConfigId == weapon.DefaultAmmoId || weapon.AvailableAmmoType.Contains(s.ConfigId)));
+                    if (ammo != null)
+                    {
+                        ProAmmoStoreItemInfo removed;
+                        character.ReloadSlotAmmo(ship, i, ammo, weapon.AmmoClipSize, out removed);
+                    }
+                }
+            }
+            ack.CurrencyUpdateInfo = new ProCurrencyUpdateInfo { CurrencyType = (int)CurrencyType.CurrencyType_BindMoney, CurrencyNum = character != null ? character.BindMoney : 0 };
+            m_log(string.Format("{0}: ShipCustomTemplateApplyReq {1} template {2} ship {3} -> {4}{5}", m_name, req.IsPredefineTemplate ? "predefined" : "own", req.TemplateIndex,
+                req.ShipInstanceId, ack.Result, ack.Result == 0 ? ", high slots [" + string.Join(",", weapons) + "]" : string.Empty));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// The weapon fitted in the ship's high slot (its config id); 0 for an empty slot.
+        /// </summary>
+        private static int FittedConfigId(PlayerCharacter character, PlayerCharacter.HangarShip ship, int slotIndex)
+        {
+            var index = character.FittedStoreIndex(ship, slotIndex);
+            return index >= 0 ? character.StoreItems[index].ConfigId : 0;
+        }
+
+        /// <summary>
+        /// The weapons of a config the store holds and the ship wears, that a template can fit.
+        /// </summary>
+        private static long WeaponsHeld(PlayerCharacter character, PlayerCharacter.HangarShip ship, int configId)
+        {
+            return character.StoreItems.Where(s => s.Count > 0 && s.Flag == 0 && s.ItemType == (int)StoreItemType.StoreItemType_Weapon && s.ConfigId == configId).Sum(s => s.Count)
+                + Enumerable.Range(0, PlayerCharacter.HighSlotCount).Count(i => FittedConfigId(character, ship, i) == configId);
+        }
+
+        /// <summary>
+        /// A predefined template row (ConfigDataShipPreCustomTemplateInfo) as a template.
+        /// </summary>
+        private ProShipCustomTemplateInfo FindPreCustomTemplate(int id)
+        {
+            var row = FindRow<ConfigDataShipPreCustomTemplateInfo>("ConfigDataShipPreCustomTemplateInfo.asset", id, r => r.ID);
+            if (row == null)
+            {
+                return null;
+            }
+            var info = new ProShipCustomTemplateInfo { Index = row.ID, ShipConfId = row.ShipConfId, MiddleSlot = row.MiddleSlotInfo, LowSlot = row.LowSlot };
+            info.HighSlot.AddRange(row.HighSlotInfo.Select(h => new ProShipTemplateHighSlotInfo { ItemType = (int)h.ItemType, ItemId = h.ItemId, AmmoItemType = (int)h.AmmoItemType, AmmoItemId = h.AmmoItemId }));
+            return info;
         }
 
         private T FindRow<T>(string table, int id, System.Func<T, int> rowId) where T : class

@@ -11,6 +11,28 @@ namespace GameServer
         // The ship the character flies (DSPlayerSpaceBasicNtf.ShipInstanceId); 0 for none.
         public ulong CurrShipInstanceId;
 
+        // The character's ship templates (fittings saved by name), ordered by index.
+        public readonly List<ProShipCustomTemplateInfo> ShipTemplates = new List<ProShipCustomTemplateInfo>();
+
+        /// <summary>
+        /// Keeps a copy of the template at the first index free, as the client numbers the
+        /// templates it adds (indexes 0, 1, 3 take 2).
+        /// </summary>
+        public ProShipCustomTemplateInfo AddShipTemplate(ProShipCustomTemplateInfo info)
+        {
+            var index = 0;
+            while (index < ShipTemplates.Count && ShipTemplates[index].Index == index)
+            {
+                index++;
+            }
+            var template = new ProShipCustomTemplateInfo { Index = index, Name = info.Name, ShipConfId = info.ShipConfId, CanBeDelete = true };
+            template.HighSlot.AddRange(info.HighSlot);
+            template.MiddleSlot.AddRange(info.MiddleSlot);
+            template.LowSlot.AddRange(info.LowSlot);
+            ShipTemplates.Insert(index, template);
+            return template;
+        }
+
         // The item store index of the item fitted in each ship's high slots, by ship instance.
         private readonly Dictionary<ulong, Dictionary<int, int>> m_fittedHighSlots = new Dictionary<ulong, Dictionary<int, int>>();
 

@@ -82,8 +82,14 @@ namespace EllaLio.ProjectX.Runtime.UI
         const string Normal = "Normal";
         const string Choose = "Choose";
 
-        private readonly LayerDesc[] m_layerDescArray;
-        private readonly UIControllerDesc[] m_uiCtrlDescArray;
+        private readonly LayerDesc[] m_layerDescArray = { new LayerDesc("ShipCustomTemplateUILayer", "Assets/GameProject/RuntimeAssets/UI/Prefabs/InMS_ABS/ShipHangar/ShipCustomTemplateUIPrefab.prefab") { m_isUILayer = true } };
+        private readonly UIControllerDesc[] m_uiCtrlDescArray = {
+            new UIControllerDesc("ShipCustomTemplateUILayer", "ShipCustomTemplateUIController") { m_attachPath = "./", m_createCtrlInstanceWithPrefab = true },
+            new UIControllerDesc("ShipCustomTemplateUILayer", "ShipTemplateMenuTreeRootUIController") { m_attachPath = "./MenuGroup/SelfMenuTree" },
+            new UIControllerDesc("ShipCustomTemplateUILayer", "ShipTemplateMenuTreeRootUIController") { m_attachPath = "./MenuGroup/GuildMenuTree" },
+            new UIControllerDesc("ShipCustomTemplateUILayer", "ShipTemplateAllSlotGroupUIController") { m_attachPath = "./SlotGroupPanel" },
+            new UIControllerDesc("ShipCustomTemplateUILayer", "ShipTemplateInfoBuyLackItemPanelUIController") { m_attachPath = "./BuyLackItemPanel" },
+            new UIControllerDesc("ShipCustomTemplateUILayer", "ShipCustomTemplatePopupWndUIController") { m_attachPath = "./" } };
 
         public ShipCustomTemplateUITask(string name)
             : base(name)
