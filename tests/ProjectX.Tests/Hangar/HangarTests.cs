@@ -196,6 +196,40 @@ namespace ProjectX.Tests.Hangar
         }
 
         [Fact]
+        public void AShipTemplateIsAppliedWithTheStoresWeaponsOnlyAndNotToAShipFittedSoAlready()
+        {
+            // The predefined template 23001 (ConfigDataShipPreCustomTemplateInfo) fits railguns
+            // into the starter ship's first two high slots; the store holds one.
+            Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 1 ConfigId 23001 Count 1"));
+            var store = m_ctx.GetLBItemStore();
+            Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Weapon, 23001) == 1);
+            var ship = m_ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0) as LBStaticPlayerShipClient;
+            var shipInstanceId = ship.GetShipDataContainer().GetInstanceId();
+            var lacking = new ShipCustomTemplateApplyReqNetTask(true, 23001, shipInstanceId);
+            Run(lacking);
+            Assert.Equal(ErrorCode.ErrCodeShipCustomTemplateApplyBindMoneyError, lacking.Result);
+            Assert.True(ship.GetLBWeaponEquip().GetHighSlotGroup(0).IsGroupEmpty());
+
+            // With a second railgun both slots are fitted from the store.
+            Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 1 ConfigId 23001 Count 1"));
+            Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Weapon, 23001) == 2);
+            var apply = new ShipCustomTemplateApplyReqNetTask(true, 23001, shipInstanceId);
+            Run(apply);
+            Assert.Equal(0, apply.Result);
+            Assert.Equal(23001, ship.GetLBWeaponEquip().GetHighSlotGroup(0).GetItemConfId());
+            Assert.Equal(23001, ship.GetLBWeaponEquip().GetHighSlotGroup(1).GetItemConfId());
+            Assert.Equal(0, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Weapon, 23001));
+
+            // The ship wears the template already; a template the character has not saved is none.
+            var again = new ShipCustomTemplateApplyReqNetTask(true, 23001, shipInstanceId);
+            Run(again);
+            Assert.Equal(ErrorCode.ErrCodeShipCustomTemplateApplySameWithTemplateError, again.Result);
+            var unsaved = new ShipCustomTemplateRemoveReqNetTask(0);
+            Run(unsaved);
+            Assert.Equal(ErrorCode.ErrCodeShipCustomTemplateIndexError, unsaved.Result);
+        }
+
+        [Fact]
         public void TheAmmoReloadScreensSetCountsTheSlotsRoundsFromTheStoreWithinTheClip()
         {
             // A weapon fitted with 4 rounds of ammo 300101 (its clip holds 10), and 20 more in the store.
