@@ -381,6 +381,7 @@ namespace GameServer
             else
             {
                 template.Name = req.Name;
+                character.ShipTemplateVersion++;
             }
             m_log(string.Format("{0}: ShipCustomTemplateUpdateReq template {1} \"{2}\" -> {3}", m_name, req.Index, req.Name, ack.Result));
             Send(ack);
@@ -398,6 +399,7 @@ namespace GameServer
             else
             {
                 character.ShipTemplates.Remove(template);
+                character.ShipTemplateVersion++;
             }
             m_log(string.Format("{0}: ShipCustomTemplateRemoveReq template {1} -> {2}", m_name, req.TemplateIndex, ack.Result));
             Send(ack);

@@ -381,6 +381,7 @@ namespace GameServer
             SendStationScreenDataSections(req, character);
             SendIfStale(req.DSChipSlotVersion, character.ChipSlotVersion, character.BuildChipNtf);
             SendIfStale(req.DSSkillVersion, character.SkillVersion, character.BuildSkillNtf);
+            SendIfStale(req.DSShipCustomTemplateVersion, character.ShipTemplateVersion, character.BuildShipTemplateNtf);
             SendSocialDataSections(req, character);
             SendHiredCaptains(req, character);
             SendProduction(req, character);

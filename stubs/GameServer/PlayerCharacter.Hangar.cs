@@ -11,8 +11,17 @@ namespace GameServer
         // The ship the character flies (DSPlayerSpaceBasicNtf.ShipInstanceId); 0 for none.
         public ulong CurrShipInstanceId;
 
-        // The character's ship templates (fittings saved by name), ordered by index.
+        // The character's ship templates (fittings saved by name), ordered by index, and their
+        // data section's version (DSShipCustomTemplateNtf), raised by each change.
         public readonly List<ProShipCustomTemplateInfo> ShipTemplates = new List<ProShipCustomTemplateInfo>();
+        public int ShipTemplateVersion = NewFirstVersion();
+
+        public DSShipCustomTemplateNtf BuildShipTemplateNtf()
+        {
+            var ntf = new DSShipCustomTemplateNtf { Version = ShipTemplateVersion };
+            ntf.TemplateList.AddRange(ShipTemplates);
+            return ntf;
+        }
 
         /// <summary>
         /// Keeps a copy of the template at the first index free, as the client numbers the
@@ -30,6 +39,7 @@ namespace GameServer
             template.MiddleSlot.AddRange(info.MiddleSlot);
             template.LowSlot.AddRange(info.LowSlot);
             ShipTemplates.Insert(index, template);
+            ShipTemplateVersion++;
             return template;
         }
 

@@ -155,6 +155,7 @@ namespace GameServer
                 DSProduceVersion = ProduceVersion,
                 DSFactionVersion = FactionVersion,
                 DSActivityVersion = ActivityVersion,
+                DSShipCustomTemplateVersion = ShipTemplateVersion,
                 DSItemStoreVersionList = DSItemStoreVersionCount > 0 ? new List<int> { ItemStoreVersion } : new List<int>(),
                 DSKillRecordVersionList = DSKillRecordCount > 0 ? new List<uint> { (uint)KillRecordVersion } : new List<uint>(),
                 DSMotherShipHangarVersionList = Ships.ConvertAll(ship => ship.Version),
