@@ -40,6 +40,9 @@ namespace GameServer
             public uint LastMomentSeqId;
             public readonly List<ProGuildStaffingLogInfo> StaffingLog = new List<ProGuildStaffingLogInfo>();
             public uint StaffingLogVersion = 1;
+            // The wallet's trade money and its log (donations and spending), oldest first.
+            public ulong TradeMoney;
+            public readonly List<ProGuildCurrencyLogInfo> CurrencyLog = new List<ProGuildCurrencyLogInfo>();
         }
 
         // Moments: the admin type (ConfigDataGuildMomentsTypeInfo 1) and its predefined texts
@@ -67,6 +70,8 @@ namespace GameServer
 
         // The messages a board page holds (the stand-in's page size; the config gives none).
         private const int GuildMessagePageSize = 20;
+        // The wallet log entries a page holds (the stand-in's page size).
+        private const int GuildCurrencyLogPageSize = 20;
         private ulong m_lastGuildMessageId;
         private Dictionary<int, ConfigDataGuildJobInfo> m_guildJobs;
 
@@ -602,6 +607,105 @@ namespace GameServer
                     AddStaffingLog(guild, GuildStaffingLogType.MemberKick, LogKick, now, account.Character.Name, member.Name);
                 }
                 return 0;
+            }
+        }
+
+        /// <summary>
+        /// A member gives trade money to the guild's wallet: more than 0, no more than it holds and
+        /// within the config's daily sum (ConfigableConst 205). 0 or the client's error code.
+        /// </summary>
+        public int DonateTradeMoney(Account account, int amount, DateTime now, out Guild guild)
+        {
+            lock (m_lock)
+            {
+                var character = account.Character;
+                if (!m_guilds.TryGetValue(character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                if (amount <= 0)
+                {
+                    return ErrorCode.ErrCodeGuildTradeMoneyDonateTooSmallOrBig;
+                }
+                if (character.GetCurrency(CurrencyType.CurrencyType_TradeMoney) < (ulong)amount)
+                {
+                    return ErrorCode.ErrCodeGuildDonateNotEnoughMoneyError;
+                }
+                if (DonatedSince(guild, account.GameUserId, now.Date) + amount > m_constants.Get(ConfigableConstId.ConfigableConstId_GuildDonateTradeMoneySumLimitOneDay))
+                {
+                    return ErrorCode.ErrCodeGuildTradeMoneyDonateExceedLimitError;
+                }
+                character.ChangeCurrency(CurrencyType.CurrencyType_TradeMoney, -amount);
+                guild.TradeMoney += (ulong)amount;
+                guild.CurrencyLog.Add(new ProGuildCurrencyLogInfo
+                {
+                    Type = (int)GuildCurrencyLogType.GuildCurrencyLogType_TradeMoneyDonateIncome,
+                    Time = now.Ticks,
+                    GameUserId = account.GameUserId,
+                    OperatorName = character.Name,
+                    ChangeCount = amount,
+                    CurrBalance = guild.TradeMoney,
+                });
+                return 0;
+            }
+        }
+
+        // What the member gave since the time (the start of today or of the week).
+        private static long DonatedSince(Guild guild, string gameUserId, DateTime since)
+        {
+            long sum = 0;
+            foreach (var log in guild.CurrencyLog)
+            {
+                if (log.Type == (int)GuildCurrencyLogType.GuildCurrencyLogType_TradeMoneyDonateIncome && log.GameUserId == gameUserId && log.Time >= since.Ticks)
+                {
+                    sum += log.ChangeCount;
+                }
+            }
+            return sum;
+        }
+
+        /// <summary>
+        /// The wallet screen: the week's donors, most first, the member's own gifts today and this
+        /// week (from Monday), and the newest log entries.
+        /// </summary>
+        public void BuildWalletInfo(Guild guild, string gameUserId, DateTime now, GuildWalletInfoAck ack)
+        {
+            lock (m_lock)
+            {
+                var weekStart = now.Date.AddDays(-(((int)now.DayOfWeek + 6) % 7));
+                foreach (var member in guild.Members)
+                {
+                    var week = DonatedSince(guild, member, weekStart);
+                    if (week > 0)
+                    {
+                        ack.DonateRankingList.Add(new ProGuildDonateRankingItemInfo { DonateCountCurrWeek = week, Player = m_accounts[member].Character.BuildSimplestInfo() });
+                    }
+                }
+                ack.DonateRankingList.Sort((a, b) => b.DonateCountCurrWeek.CompareTo(a.DonateCountCurrWeek));
+                ack.DonateTradeMoneyToday = DonatedSince(guild, gameUserId, now.Date);
+                ack.DonateTradeMoneyWeek = DonatedSince(guild, gameUserId, weekStart);
+                ack.WalletAnnouncement = string.Empty;
+                for (var i = guild.CurrencyLog.Count - 1; i >= 0 && ack.CurrencyLogInfo.Count < GuildCurrencyLogPageSize; i--)
+                {
+                    ack.CurrencyLogInfo.Add(guild.CurrencyLog[i]);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A page (1-based) of the wallet's log, newest first, of the types whose bits the filter
+        /// sets; a page past the last gives the last.
+        /// </summary>
+        public void ListCurrencyLog(Guild guild, int startIndex, int filterFlag, GuildCurrencyLogInfoAck ack)
+        {
+            lock (m_lock)
+            {
+                var logs = guild.CurrencyLog.FindAll(log => (filterFlag & (1 << log.Type)) != 0);
+                logs.Reverse();
+                ack.TotalPages = Math.Max(1, (logs.Count + GuildCurrencyLogPageSize - 1) / GuildCurrencyLogPageSize);
+                ack.StartIndex = Math.Min(Math.Max(1, startIndex), ack.TotalPages);
+                ack.CurrencyLogInfoList.AddRange(logs.GetRange((ack.StartIndex - 1) * GuildCurrencyLogPageSize,
+                    Math.Min(GuildCurrencyLogPageSize, logs.Count - (ack.StartIndex - 1) * GuildCurrencyLogPageSize)));
             }
         }
 

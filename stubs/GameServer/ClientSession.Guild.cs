@@ -38,6 +38,11 @@ namespace GameServer
     ///   GuildMessageWriteReq -> GuildMessageWriteAck: a message written on it
     ///   GuildAllianceInviteListReq (the leader's info tab, on each showing) -> GuildAllianceInviteListAck:
     ///       the stand-in keeps no alliances, so no guild is invited to one
+    ///   GuildDonateTradeMoneyReq -> GuildDonateTradeMoneyAck: trade money leaves the member for the
+    ///       guild's wallet (AccountStore.DonateTradeMoney's checks); GuildCurrencyInfoReq ->
+    ///       GuildCurrencyInfoAck: the wallet's balance; GuildWalletInfoReq -> GuildWalletInfoAck: the
+    ///       week's donors, the member's gifts and the newest log; GuildCurrencyLogInfoReq ->
+    ///       GuildCurrencyLogInfoAck: a page of the log
     ///   GuildCompensationListReq (a member's station entry) -> GuildCompensationListAck: the stand-in
     ///       records no ship losses, so no compensation
     /// </summary>
@@ -130,6 +135,39 @@ namespace GameServer
                     var written = new GuildMessageWriteAck { Result = m_store.WriteGuildMessage(m_account, req.GuildId, req.Content, now) };
                     m_log(string.Format("{0}: GuildMessageWriteReq guild {1} \"{2}\" -> {3}", m_name, req.GuildId, req.Content, written.Result));
                     Send(written);
+                    return true;
+                case GuildDonateTradeMoneyReq req:
+                    var donated = new GuildDonateTradeMoneyAck { DonateTradeMoney = req.DonateTradeMoney };
+                    donated.Result = m_store.DonateTradeMoney(m_account, req.DonateTradeMoney, now, out guild);
+                    m_log(string.Format("{0}: GuildDonateTradeMoneyReq {1} -> {2}, wallet {3}", m_name, req.DonateTradeMoney, donated.Result, guild != null ? guild.TradeMoney : 0));
+                    Send(donated);
+                    return true;
+                case GuildCurrencyInfoReq req:
+                    var currency = new GuildCurrencyInfoAck { Result = MemberGuild(out guild), CurrencyInfo = new ProGuildCurrencyInfo() };
+                    if (guild != null)
+                    {
+                        currency.CurrencyInfo.TradeMoney = guild.TradeMoney;
+                    }
+                    m_log(string.Format("{0}: GuildCurrencyInfoReq -> {1}, trade money {2}", m_name, currency.Result, currency.CurrencyInfo.TradeMoney));
+                    Send(currency);
+                    return true;
+                case GuildWalletInfoReq req:
+                    var wallet = new GuildWalletInfoAck { Result = MemberGuild(out guild) };
+                    if (guild != null)
+                    {
+                        m_store.BuildWalletInfo(guild, m_account.GameUserId, now, wallet);
+                    }
+                    m_log(string.Format("{0}: GuildWalletInfoReq -> {1}, {2} donors, today {3}", m_name, wallet.Result, wallet.DonateRankingList.Count, wallet.DonateTradeMoneyToday));
+                    Send(wallet);
+                    return true;
+                case GuildCurrencyLogInfoReq req:
+                    var currencyLog = new GuildCurrencyLogInfoAck { Result = MemberGuild(out guild) };
+                    if (guild != null)
+                    {
+                        m_store.ListCurrencyLog(guild, req.StartIndex, req.FilterFlag, currencyLog);
+                    }
+                    m_log(string.Format("{0}: GuildCurrencyLogInfoReq page {1} filter {2} -> {3}, {4} entries", m_name, req.StartIndex, req.FilterFlag, currencyLog.Result, currencyLog.CurrencyLogInfoList.Count));
+                    Send(currencyLog);
                     return true;
                 case PlayerGuildInfoInitReq req:
                     var character = m_store.GetCharacter(m_account);
