@@ -1,6 +1,7 @@
 // Stand-in for the game server: the guilds, server-wide, kept in memory for the server's run.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
@@ -43,6 +44,9 @@ namespace GameServer
             // The wallet's trade money and its log (donations and spending), oldest first.
             public ulong TradeMoney;
             public readonly List<ProGuildCurrencyLogInfo> CurrencyLog = new List<ProGuildCurrencyLogInfo>();
+            // The members' ship losses the guild is asked to make good, oldest first.
+            public readonly List<ProLossCompensation> Compensations = new List<ProLossCompensation>();
+            public int CompensationListVersion = 1;
         }
 
         // Moments: the admin type (ConfigDataGuildMomentsTypeInfo 1) and its predefined texts
@@ -75,6 +79,7 @@ namespace GameServer
         private ulong m_lastGuildMessageId;
         private Dictionary<int, ConfigDataGuildJobInfo> m_guildJobs;
 
+        private ulong m_lastCompensationId;
         private readonly Dictionary<uint, Guild> m_guilds = new Dictionary<uint, Guild>();
         private uint m_lastGuildId;
 
@@ -706,6 +711,120 @@ namespace GameServer
                 ack.StartIndex = Math.Min(Math.Max(1, startIndex), ack.TotalPages);
                 ack.CurrencyLogInfoList.AddRange(logs.GetRange((ack.StartIndex - 1) * GuildCurrencyLogPageSize,
                     Math.Min(GuildCurrencyLogPageSize, logs.Count - (ack.StartIndex - 1) * GuildCurrencyLogPageSize)));
+            }
+        }
+
+        /// <summary>
+        /// A member asks its guild to make good a ship it lost (its kill record, once): the lost
+        /// ship and the record's lost items wait for compensation. 0 or the client's error code.
+        /// </summary>
+        public int CreateCompensation(Account account, ulong killRecordId, DateTime now, out ProLossCompensation compensation)
+        {
+            lock (m_lock)
+            {
+                compensation = null;
+                var character = account.Character;
+                Guild guild;
+                if (!m_guilds.TryGetValue(character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                var record = character.KillRecords.Find(r => r.InstanceId == killRecordId);
+                if (record == null || record.LostShipInstanceId == 0)
+                {
+                    return ErrorCode.ErrCodeGuildLossCompensationInvalidKillRecord;
+                }
+                if (record.LosserInfo == null || record.LosserInfo.PlayerGameUserId != account.GameUserId)
+                {
+                    return ErrorCode.ErrCodeGuildLossCompensationInvalidUser;
+                }
+                if (record.CompensationStatus != (int)CompensationStatus.NotStart)
+                {
+                    return ErrorCode.ErrCodeGuildLossCompensationDuplicateError;
+                }
+                compensation = new ProLossCompensation
+                {
+                    InstanceId = ++m_lastCompensationId,
+                    CompensationStatus = (int)CompensationStatus.Ongoing,
+                    CompensationCreateTime = now.Ticks,
+                    KillSolarSystemId = record.SolarSystemId,
+                    KillTime = record.Time,
+                    LoserInfo = record.LosserInfo,
+                    WinnerInfo = record.WinnerInfo,
+                    PlayerUserId = account.GameUserId,
+                    PlayerUserName = character.Name,
+                    PlayerMotherShipSolarSystemId = character.SolarSystemId,
+                };
+                var ship = new ProLostItemInfo { IsShipStoreItem = true, Item = new ProSimpleItemInfoWithCount { ItemType = (int)StoreItemType.StoreItemType_Ship, ConfigId = record.LosserInfo.ShipId, Count = 1 } };
+                foreach (var item in new[] { ship }.Concat(record.LostItemList))
+                {
+                    compensation.LostItemList.Add(new ProLostItem { Item = item, CompensationStatus = (int)ItemCompensationStatus.WaitForCompensation });
+                }
+                record.CompensationStatus = (int)CompensationStatus.Ongoing;
+                character.KillRecordVersion++;
+                guild.Compensations.Add(compensation);
+                guild.CompensationListVersion++;
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The guild's compensations, or one of them (instanceId not 0); 0 or the client's code.
+        /// </summary>
+        public int FindCompensations(Account account, ulong instanceId, List<ProLossCompensation> found, out int version)
+        {
+            lock (m_lock)
+            {
+                version = 0;
+                Guild guild;
+                if (!m_guilds.TryGetValue(account.Character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                version = guild.CompensationListVersion;
+                found.AddRange(guild.Compensations.FindAll(c => instanceId == 0 || c.InstanceId == instanceId));
+                return instanceId != 0 && found.Count == 0 ? ErrorCode.ErrCodeGuildLossCompensationNotExists : 0;
+            }
+        }
+
+        /// <summary>
+        /// The guild's supplies manager refuses an ongoing compensation: it closes, and the kill
+        /// record with it. 0 or the client's error code.
+        /// </summary>
+        public int CloseCompensation(Account account, ulong instanceId, DateTime now)
+        {
+            lock (m_lock)
+            {
+                Guild guild;
+                if (!m_guilds.TryGetValue(account.Character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                if (!HasGuildPermission(guild, account.GameUserId, GuildPermission.GuildPermission_GuildSuppliesManager))
+                {
+                    return ErrorCode.ErrCodeGuildPermissionDenied;
+                }
+                var compensation = guild.Compensations.Find(c => c.InstanceId == instanceId);
+                if (compensation == null)
+                {
+                    return ErrorCode.ErrCodeGuildLossCompensationNotExists;
+                }
+                if (compensation.CompensationStatus != (int)CompensationStatus.Ongoing)
+                {
+                    return ErrorCode.ErrCodeGuildLossCompensationStatusNotCorrect;
+                }
+                compensation.CompensationStatus = (int)CompensationStatus.Closed;
+                compensation.CompensationCloseReason = (int)CompensationCloseReason.ClosedByGuild;
+                compensation.CompensationCloseTime = now.Ticks;
+                var owner = m_accounts[compensation.PlayerUserId].Character;
+                var record = owner.KillRecords.Find(r => r.LostShipInstanceId != 0 && r.Time == compensation.KillTime);
+                if (record != null)
+                {
+                    record.CompensationStatus = (int)CompensationStatus.Closed;
+                    owner.KillRecordVersion++;
+                }
+                guild.CompensationListVersion++;
+                return 0;
             }
         }
 

@@ -1,5 +1,6 @@
 // Stand-in for the game server: the guild requests of one client connection.
 using System;
+using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.LibClient;
 using EllaLio.ProjectX.Common;
@@ -43,8 +44,11 @@ namespace GameServer
     ///       GuildCurrencyInfoAck: the wallet's balance; GuildWalletInfoReq -> GuildWalletInfoAck: the
     ///       week's donors, the member's gifts and the newest log; GuildCurrencyLogInfoReq ->
     ///       GuildCurrencyLogInfoAck: a page of the log
-    ///   GuildCompensationListReq (a member's station entry) -> GuildCompensationListAck: the stand-in
-    ///       records no ship losses, so no compensation
+    ///   GuildCompensationCreateReq -> GuildCompensationCreateAck: a member's lost ship (its kill
+    ///       record) for the guild to make good; GuildCompensationListReq (also at a member's station
+    ///       entry) -> GuildCompensationListAck, GuildCompensationReq -> GuildCompensationAck: the
+    ///       guild's compensations, or one; GuildCompensationCloseReq -> GuildCompensationCloseAck:
+    ///       the supplies manager refuses one
     /// </summary>
     public partial class ClientSession
     {
@@ -81,7 +85,32 @@ namespace GameServer
                     Send(new GuildAllianceInviteListAck { Result = MemberResult("GuildAllianceInviteListReq") });
                     return true;
                 case GuildCompensationListReq req:
-                    Send(new GuildCompensationListAck { Result = MemberResult("GuildCompensationListReq") });
+                    var compensations = new GuildCompensationListAck();
+                    int compensationVersion;
+                    compensations.Result = m_store.FindCompensations(m_account, 0, compensations.CompensationList, out compensationVersion);
+                    compensations.ListVersion = compensationVersion;
+                    m_log(string.Format("{0}: GuildCompensationListReq -> {1}, {2} compensations", m_name, compensations.Result, compensations.CompensationList.Count));
+                    Send(compensations);
+                    return true;
+                case GuildCompensationReq req:
+                    var one = new List<ProLossCompensation>();
+                    var compensationAck = new GuildCompensationAck { Result = m_store.FindCompensations(m_account, req.InstanceId, one, out compensationVersion) };
+                    compensationAck.LossCompensation = one.Count > 0 ? one[0] : null;
+                    m_log(string.Format("{0}: GuildCompensationReq {1} -> {2}", m_name, req.InstanceId, compensationAck.Result));
+                    Send(compensationAck);
+                    return true;
+                case GuildCompensationCreateReq req:
+                    ProLossCompensation created;
+                    var createAck = new GuildCompensationCreateAck { InstanceId = req.InstanceId, Result = m_store.CreateCompensation(m_account, req.InstanceId, now, out created) };
+                    createAck.Compensation = created;
+                    m_log(string.Format("{0}: GuildCompensationCreateReq kill record {1} -> {2}, {3} lost items", m_name, req.InstanceId, createAck.Result, created != null ? created.LostItemList.Count : 0));
+                    Send(createAck);
+                    return true;
+                case GuildCompensationCloseReq req:
+                    var closeAck = new GuildCompensationCloseAck { InstanceId = req.InstanceId, Result = m_store.CloseCompensation(m_account, req.InstanceId, now) };
+                    closeAck.CloseReason = closeAck.Result == 0 ? (int)CompensationCloseReason.ClosedByGuild : 0;
+                    m_log(string.Format("{0}: GuildCompensationCloseReq {1} -> {2}", m_name, req.InstanceId, closeAck.Result));
+                    Send(closeAck);
                     return true;
                 case GuildMemberListInfoReq req:
                     OnGuildMemberListInfoReq();
