@@ -571,6 +571,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_layerName = "GuildWalletLogLayer",
                 m_resPath = $"AssetBundles/Prefabs/UI/GuildWallet/GuildWalletLogLayer.prefab",
+                m_isUILayer = true,
             },
         };
 
@@ -581,6 +582,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             new UIControllerDesc()
             {
                 m_ctrlName = "GuildWalletLogUIController",
+                m_attachPath = "./",
+                m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GuildWalletLogUIController"),
                 m_layerDesc = new LayerDesc()
                 {
                     m_layerName = "GuildWalletLogLayer",
@@ -590,6 +593,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             new UIControllerDesc()
             {
                 m_ctrlName = "GuildWalletDealGroupUIController",
+                m_attachPath = "./",
+                m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GuildWalletDealGroupUIController"),
                 m_layerDesc = new LayerDesc()
                 {
                     m_layerName = "GuildWalletLogLayer",
