@@ -1,6 +1,7 @@
 // Stand-in for the game server: the guilds, server-wide, kept in memory for the server's run.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
@@ -40,6 +41,12 @@ namespace GameServer
             public uint LastMomentSeqId;
             public readonly List<ProGuildStaffingLogInfo> StaffingLog = new List<ProGuildStaffingLogInfo>();
             public uint StaffingLogVersion = 1;
+            // The wallet's trade money and its log (donations and spending), oldest first.
+            public ulong TradeMoney;
+            public readonly List<ProGuildCurrencyLogInfo> CurrencyLog = new List<ProGuildCurrencyLogInfo>();
+            // The members' ship losses the guild is asked to make good, oldest first.
+            public readonly List<ProLossCompensation> Compensations = new List<ProLossCompensation>();
+            public int CompensationListVersion = 1;
         }
 
         // Moments: the admin type (ConfigDataGuildMomentsTypeInfo 1) and its predefined texts
@@ -67,9 +74,12 @@ namespace GameServer
 
         // The messages a board page holds (the stand-in's page size; the config gives none).
         private const int GuildMessagePageSize = 20;
+        // The wallet log entries a page holds (the stand-in's page size).
+        private const int GuildCurrencyLogPageSize = 20;
         private ulong m_lastGuildMessageId;
         private Dictionary<int, ConfigDataGuildJobInfo> m_guildJobs;
 
+        private ulong m_lastCompensationId;
         private readonly Dictionary<uint, Guild> m_guilds = new Dictionary<uint, Guild>();
         private uint m_lastGuildId;
 
@@ -601,6 +611,219 @@ namespace GameServer
                 {
                     AddStaffingLog(guild, GuildStaffingLogType.MemberKick, LogKick, now, account.Character.Name, member.Name);
                 }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// A member gives trade money to the guild's wallet: more than 0, no more than it holds and
+        /// within the config's daily sum (ConfigableConst 205). 0 or the client's error code.
+        /// </summary>
+        public int DonateTradeMoney(Account account, int amount, DateTime now, out Guild guild)
+        {
+            lock (m_lock)
+            {
+                var character = account.Character;
+                if (!m_guilds.TryGetValue(character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                if (amount <= 0)
+                {
+                    return ErrorCode.ErrCodeGuildTradeMoneyDonateTooSmallOrBig;
+                }
+                if (character.GetCurrency(CurrencyType.CurrencyType_TradeMoney) < (ulong)amount)
+                {
+                    return ErrorCode.ErrCodeGuildDonateNotEnoughMoneyError;
+                }
+                if (DonatedSince(guild, account.GameUserId, now.Date) + amount > m_constants.Get(ConfigableConstId.ConfigableConstId_GuildDonateTradeMoneySumLimitOneDay))
+                {
+                    return ErrorCode.ErrCodeGuildTradeMoneyDonateExceedLimitError;
+                }
+                character.ChangeCurrency(CurrencyType.CurrencyType_TradeMoney, -amount);
+                guild.TradeMoney += (ulong)amount;
+                guild.CurrencyLog.Add(new ProGuildCurrencyLogInfo
+                {
+                    Type = (int)GuildCurrencyLogType.GuildCurrencyLogType_TradeMoneyDonateIncome,
+                    Time = now.Ticks,
+                    GameUserId = account.GameUserId,
+                    OperatorName = character.Name,
+                    ChangeCount = amount,
+                    CurrBalance = guild.TradeMoney,
+                });
+                return 0;
+            }
+        }
+
+        // What the member gave since the time (the start of today or of the week).
+        private static long DonatedSince(Guild guild, string gameUserId, DateTime since)
+        {
+            long sum = 0;
+            foreach (var log in guild.CurrencyLog)
+            {
+                if (log.Type == (int)GuildCurrencyLogType.GuildCurrencyLogType_TradeMoneyDonateIncome && log.GameUserId == gameUserId && log.Time >= since.Ticks)
+                {
+                    sum += log.ChangeCount;
+                }
+            }
+            return sum;
+        }
+
+        /// <summary>
+        /// The wallet screen: the week's donors, most first, the member's own gifts today and this
+        /// week (from Monday), and the newest log entries.
+        /// </summary>
+        public void BuildWalletInfo(Guild guild, string gameUserId, DateTime now, GuildWalletInfoAck ack)
+        {
+            lock (m_lock)
+            {
+                var weekStart = now.Date.AddDays(-(((int)now.DayOfWeek + 6) % 7));
+                foreach (var member in guild.Members)
+                {
+                    var week = DonatedSince(guild, member, weekStart);
+                    if (week > 0)
+                    {
+                        ack.DonateRankingList.Add(new ProGuildDonateRankingItemInfo { DonateCountCurrWeek = week, Player = m_accounts[member].Character.BuildSimplestInfo() });
+                    }
+                }
+                ack.DonateRankingList.Sort((a, b) => b.DonateCountCurrWeek.CompareTo(a.DonateCountCurrWeek));
+                ack.DonateTradeMoneyToday = DonatedSince(guild, gameUserId, now.Date);
+                ack.DonateTradeMoneyWeek = DonatedSince(guild, gameUserId, weekStart);
+                ack.WalletAnnouncement = string.Empty;
+                for (var i = guild.CurrencyLog.Count - 1; i >= 0 && ack.CurrencyLogInfo.Count < GuildCurrencyLogPageSize; i--)
+                {
+                    ack.CurrencyLogInfo.Add(guild.CurrencyLog[i]);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A page (1-based) of the wallet's log, newest first, of the types whose bits the filter
+        /// sets; a page past the last gives the last.
+        /// </summary>
+        public void ListCurrencyLog(Guild guild, int startIndex, int filterFlag, GuildCurrencyLogInfoAck ack)
+        {
+            lock (m_lock)
+            {
+                var logs = guild.CurrencyLog.FindAll(log => (filterFlag & (1 << log.Type)) != 0);
+                logs.Reverse();
+                ack.TotalPages = Math.Max(1, (logs.Count + GuildCurrencyLogPageSize - 1) / GuildCurrencyLogPageSize);
+                ack.StartIndex = Math.Min(Math.Max(1, startIndex), ack.TotalPages);
+                ack.CurrencyLogInfoList.AddRange(logs.GetRange((ack.StartIndex - 1) * GuildCurrencyLogPageSize,
+                    Math.Min(GuildCurrencyLogPageSize, logs.Count - (ack.StartIndex - 1) * GuildCurrencyLogPageSize)));
+            }
+        }
+
+        /// <summary>
+        /// A member asks its guild to make good a ship it lost (its kill record, once): the lost
+        /// ship and the record's lost items wait for compensation. 0 or the client's error code.
+        /// </summary>
+        public int CreateCompensation(Account account, ulong killRecordId, DateTime now, out ProLossCompensation compensation)
+        {
+            lock (m_lock)
+            {
+                compensation = null;
+                var character = account.Character;
+                Guild guild;
+                if (!m_guilds.TryGetValue(character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                var record = character.KillRecords.Find(r => r.InstanceId == killRecordId);
+                if (record == null || record.LostShipInstanceId == 0)
+                {
+                    return ErrorCode.ErrCodeGuildLossCompensationInvalidKillRecord;
+                }
+                if (record.LosserInfo == null || record.LosserInfo.PlayerGameUserId != account.GameUserId)
+                {
+                    return ErrorCode.ErrCodeGuildLossCompensationInvalidUser;
+                }
+                if (record.CompensationStatus != (int)CompensationStatus.NotStart)
+                {
+                    return ErrorCode.ErrCodeGuildLossCompensationDuplicateError;
+                }
+                compensation = new ProLossCompensation
+                {
+                    InstanceId = ++m_lastCompensationId,
+                    CompensationStatus = (int)CompensationStatus.Ongoing,
+                    CompensationCreateTime = now.Ticks,
+                    KillSolarSystemId = record.SolarSystemId,
+                    KillTime = record.Time,
+                    LoserInfo = record.LosserInfo,
+                    WinnerInfo = record.WinnerInfo,
+                    PlayerUserId = account.GameUserId,
+                    PlayerUserName = character.Name,
+                    PlayerMotherShipSolarSystemId = character.SolarSystemId,
+                };
+                var ship = new ProLostItemInfo { IsShipStoreItem = true, Item = new ProSimpleItemInfoWithCount { ItemType = (int)StoreItemType.StoreItemType_Ship, ConfigId = record.LosserInfo.ShipId, Count = 1 } };
+                foreach (var item in new[] { ship }.Concat(record.LostItemList))
+                {
+                    compensation.LostItemList.Add(new ProLostItem { Item = item, CompensationStatus = (int)ItemCompensationStatus.WaitForCompensation });
+                }
+                record.CompensationStatus = (int)CompensationStatus.Ongoing;
+                character.KillRecordVersion++;
+                guild.Compensations.Add(compensation);
+                guild.CompensationListVersion++;
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The guild's compensations, or one of them (instanceId not 0); 0 or the client's code.
+        /// </summary>
+        public int FindCompensations(Account account, ulong instanceId, List<ProLossCompensation> found, out int version)
+        {
+            lock (m_lock)
+            {
+                version = 0;
+                Guild guild;
+                if (!m_guilds.TryGetValue(account.Character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                version = guild.CompensationListVersion;
+                found.AddRange(guild.Compensations.FindAll(c => instanceId == 0 || c.InstanceId == instanceId));
+                return instanceId != 0 && found.Count == 0 ? ErrorCode.ErrCodeGuildLossCompensationNotExists : 0;
+            }
+        }
+
+        /// <summary>
+        /// The guild's supplies manager refuses an ongoing compensation: it closes, and the kill
+        /// record with it. 0 or the client's error code.
+        /// </summary>
+        public int CloseCompensation(Account account, ulong instanceId, DateTime now)
+        {
+            lock (m_lock)
+            {
+                Guild guild;
+                if (!m_guilds.TryGetValue(account.Character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                if (!HasGuildPermission(guild, account.GameUserId, GuildPermission.GuildPermission_GuildSuppliesManager))
+                {
+                    return ErrorCode.ErrCodeGuildPermissionDenied;
+                }
+                var compensation = guild.Compensations.Find(c => c.InstanceId == instanceId);
+                if (compensation == null)
+                {
+                    return ErrorCode.ErrCodeGuildLossCompensationNotExists;
+                }
+                if (compensation.CompensationStatus != (int)CompensationStatus.Ongoing)
+                {
+                    return ErrorCode.ErrCodeGuildLossCompensationStatusNotCorrect;
+                }
+                compensation.CompensationStatus = (int)CompensationStatus.Closed;
+                compensation.CompensationCloseReason = (int)CompensationCloseReason.ClosedByGuild;
+                compensation.CompensationCloseTime = now.Ticks;
+                var owner = m_accounts[compensation.PlayerUserId].Character;
+                var record = owner.KillRecords.Find(r => r.LostShipInstanceId != 0 && r.Time == compensation.KillTime);
+                if (record != null)
+                {
+                    record.CompensationStatus = (int)CompensationStatus.Closed;
+                    owner.KillRecordVersion++;
+                }
+                guild.CompensationListVersion++;
                 return 0;
             }
         }

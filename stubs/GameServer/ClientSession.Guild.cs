@@ -1,5 +1,6 @@
 // Stand-in for the game server: the guild requests of one client connection.
 using System;
+using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.LibClient;
 using EllaLio.ProjectX.Common;
@@ -38,8 +39,16 @@ namespace GameServer
     ///   GuildMessageWriteReq -> GuildMessageWriteAck: a message written on it
     ///   GuildAllianceInviteListReq (the leader's info tab, on each showing) -> GuildAllianceInviteListAck:
     ///       the stand-in keeps no alliances, so no guild is invited to one
-    ///   GuildCompensationListReq (a member's station entry) -> GuildCompensationListAck: the stand-in
-    ///       records no ship losses, so no compensation
+    ///   GuildDonateTradeMoneyReq -> GuildDonateTradeMoneyAck: trade money leaves the member for the
+    ///       guild's wallet (AccountStore.DonateTradeMoney's checks); GuildCurrencyInfoReq ->
+    ///       GuildCurrencyInfoAck: the wallet's balance; GuildWalletInfoReq -> GuildWalletInfoAck: the
+    ///       week's donors, the member's gifts and the newest log; GuildCurrencyLogInfoReq ->
+    ///       GuildCurrencyLogInfoAck: a page of the log
+    ///   GuildCompensationCreateReq -> GuildCompensationCreateAck: a member's lost ship (its kill
+    ///       record) for the guild to make good; GuildCompensationListReq (also at a member's station
+    ///       entry) -> GuildCompensationListAck, GuildCompensationReq -> GuildCompensationAck: the
+    ///       guild's compensations, or one; GuildCompensationCloseReq -> GuildCompensationCloseAck:
+    ///       the supplies manager refuses one
     /// </summary>
     public partial class ClientSession
     {
@@ -76,7 +85,32 @@ namespace GameServer
                     Send(new GuildAllianceInviteListAck { Result = MemberResult("GuildAllianceInviteListReq") });
                     return true;
                 case GuildCompensationListReq req:
-                    Send(new GuildCompensationListAck { Result = MemberResult("GuildCompensationListReq") });
+                    var compensations = new GuildCompensationListAck();
+                    int compensationVersion;
+                    compensations.Result = m_store.FindCompensations(m_account, 0, compensations.CompensationList, out compensationVersion);
+                    compensations.ListVersion = compensationVersion;
+                    m_log(string.Format("{0}: GuildCompensationListReq -> {1}, {2} compensations", m_name, compensations.Result, compensations.CompensationList.Count));
+                    Send(compensations);
+                    return true;
+                case GuildCompensationReq req:
+                    var one = new List<ProLossCompensation>();
+                    var compensationAck = new GuildCompensationAck { Result = m_store.FindCompensations(m_account, req.InstanceId, one, out compensationVersion) };
+                    compensationAck.LossCompensation = one.Count > 0 ? one[0] : null;
+                    m_log(string.Format("{0}: GuildCompensationReq {1} -> {2}", m_name, req.InstanceId, compensationAck.Result));
+                    Send(compensationAck);
+                    return true;
+                case GuildCompensationCreateReq req:
+                    ProLossCompensation created;
+                    var createAck = new GuildCompensationCreateAck { InstanceId = req.InstanceId, Result = m_store.CreateCompensation(m_account, req.InstanceId, now, out created) };
+                    createAck.Compensation = created;
+                    m_log(string.Format("{0}: GuildCompensationCreateReq kill record {1} -> {2}, {3} lost items", m_name, req.InstanceId, createAck.Result, created != null ? created.LostItemList.Count : 0));
+                    Send(createAck);
+                    return true;
+                case GuildCompensationCloseReq req:
+                    var closeAck = new GuildCompensationCloseAck { InstanceId = req.InstanceId, Result = m_store.CloseCompensation(m_account, req.InstanceId, now) };
+                    closeAck.CloseReason = closeAck.Result == 0 ? (int)CompensationCloseReason.ClosedByGuild : 0;
+                    m_log(string.Format("{0}: GuildCompensationCloseReq {1} -> {2}", m_name, req.InstanceId, closeAck.Result));
+                    Send(closeAck);
                     return true;
                 case GuildMemberListInfoReq req:
                     OnGuildMemberListInfoReq();
@@ -130,6 +164,39 @@ namespace GameServer
                     var written = new GuildMessageWriteAck { Result = m_store.WriteGuildMessage(m_account, req.GuildId, req.Content, now) };
                     m_log(string.Format("{0}: GuildMessageWriteReq guild {1} \"{2}\" -> {3}", m_name, req.GuildId, req.Content, written.Result));
                     Send(written);
+                    return true;
+                case GuildDonateTradeMoneyReq req:
+                    var donated = new GuildDonateTradeMoneyAck { DonateTradeMoney = req.DonateTradeMoney };
+                    donated.Result = m_store.DonateTradeMoney(m_account, req.DonateTradeMoney, now, out guild);
+                    m_log(string.Format("{0}: GuildDonateTradeMoneyReq {1} -> {2}, wallet {3}", m_name, req.DonateTradeMoney, donated.Result, guild != null ? guild.TradeMoney : 0));
+                    Send(donated);
+                    return true;
+                case GuildCurrencyInfoReq req:
+                    var currency = new GuildCurrencyInfoAck { Result = MemberGuild(out guild), CurrencyInfo = new ProGuildCurrencyInfo() };
+                    if (guild != null)
+                    {
+                        currency.CurrencyInfo.TradeMoney = guild.TradeMoney;
+                    }
+                    m_log(string.Format("{0}: GuildCurrencyInfoReq -> {1}, trade money {2}", m_name, currency.Result, currency.CurrencyInfo.TradeMoney));
+                    Send(currency);
+                    return true;
+                case GuildWalletInfoReq req:
+                    var wallet = new GuildWalletInfoAck { Result = MemberGuild(out guild) };
+                    if (guild != null)
+                    {
+                        m_store.BuildWalletInfo(guild, m_account.GameUserId, now, wallet);
+                    }
+                    m_log(string.Format("{0}: GuildWalletInfoReq -> {1}, {2} donors, today {3}", m_name, wallet.Result, wallet.DonateRankingList.Count, wallet.DonateTradeMoneyToday));
+                    Send(wallet);
+                    return true;
+                case GuildCurrencyLogInfoReq req:
+                    var currencyLog = new GuildCurrencyLogInfoAck { Result = MemberGuild(out guild) };
+                    if (guild != null)
+                    {
+                        m_store.ListCurrencyLog(guild, req.StartIndex, req.FilterFlag, currencyLog);
+                    }
+                    m_log(string.Format("{0}: GuildCurrencyLogInfoReq page {1} filter {2} -> {3}, {4} entries", m_name, req.StartIndex, req.FilterFlag, currencyLog.Result, currencyLog.CurrencyLogInfoList.Count));
+                    Send(currencyLog);
                     return true;
                 case PlayerGuildInfoInitReq req:
                     var character = m_store.GetCharacter(m_account);
