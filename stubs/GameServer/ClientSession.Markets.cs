@@ -544,6 +544,7 @@ namespace GameServer
                 }
                 ack.CurrencyUpdateInfo.Add(new ProCurrencyUpdateInfo { CurrencyType = (int)CurrencyType.CurrencyType_TradeSellItem,
                     CurrencyNum = character.ChangeCurrency(CurrencyType.CurrencyType_TradeSellItem, paid), ChangeValue = paid });
+                OnActivityPlayed(character, ActivityType.ActivityType_PlayerTrade);
             }
             ack.DataVersion = m_store.TradePriceVersion;
             ack.NextRefreshTime = now.AddMinutes(10).Ticks;

@@ -108,6 +108,7 @@ namespace GameServer
                 bool funcOpen = func == 0 || (func / 64 < open.Count && (open[func / 64] & (1UL << (func % 64))) != 0);
                 ntf.ActivityList.Add(new ProActivityInfo { Type = (int)row.ActivityType, Available = row.IsValid && funcOpen });
             }
+            FillPlayerActivityInfo(character, ntf);
             Send(ntf);
             m_log(string.Format("{0}: DSPlayerActivityNtf activities {1}", m_name,
                 string.Join(", ", ntf.ActivityList.Select(a => (ActivityType)a.Type + (a.Available ? "" : " (not open)")))));

@@ -261,7 +261,7 @@ namespace GameServer
             {
                 return;
             }
-            if (HandleSignals(package.Msg))
+            if (HandleSignals(package.Msg) || HandleActivities(package.Msg))
             {
                 return;
             }
