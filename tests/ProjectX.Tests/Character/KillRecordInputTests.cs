@@ -44,10 +44,9 @@ namespace ProjectX.Tests.Character
             m_server.Stop();
         }
 
-        // After other starts in the same process (the full suite) the combat run's first part does not
-        // end within its 360 s and no loss is recorded (line 32 waits for it); alone it passes. The
-        // cause is not found yet.
-        [Fact(Skip = "in the full suite its combat run does not end within 360 s (line 32 then waits for the loss); passes alone")]
+        // CI runs it in a process of its own (.ci/lanes.py): after other starts in the same process
+        // the frames are slower and the combat run's first part did not end within its 360 s.
+        [Fact]
         public void TheFightsKillAndLossAreListedAndARecordOpens()
         {
             Run("combat.input", 360, () => false);

@@ -29,8 +29,9 @@ namespace ProjectX.Tests.Guild
                 var guildId = world.Ctx.GetLBGuild().GetGuildId();
                 Assert.Equal(0, recruit.Ask<GuildJoinAck>(new GuildJoinReq { GuildId = guildId }).Result);
                 Assert.Equal(0, pilot.Ask<GuildJoinAck>(new GuildJoinReq { GuildId = guildId }).Result);
-                // The founding told the leader its job, which the client's permission checks read.
-                Assert.True(world.Ctx.GetLBGuild().CheckGuildPermission(GuildPermission.GuildPermission_AppointHROfficer));
+                // The founding told the leader its job (a notice after the answer), which the
+                // client's permission checks read.
+                world.Tick(() => world.Ctx.GetLBGuild().CheckGuildPermission(GuildPermission.GuildPermission_AppointHROfficer));
 
                 var hr = GuildJobType.GuildJobType_HROfficer;
                 recruit.Messages.Clear();
