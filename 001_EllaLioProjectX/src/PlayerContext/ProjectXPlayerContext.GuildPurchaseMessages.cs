@@ -1,4 +1,5 @@
 using System;
+using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using UnityEngine;
 
@@ -23,6 +24,10 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnGuildPurchaseOrderCreateAck(GuildPurchaseOrderCreateAck ack)
         {
             Debug.Log(string.Format("OnGuildPurchaseOrderCreateAck result {0}", ack.Result));
+            if (ack.Result == 0 && ack.OrderInfo != null)
+            {
+                m_lbGuild.GuildPurchaseOrderCreate(CommonLogicUtil.Convert2GuildPurchaseOrderInfo(ack.OrderInfo));
+            }
             EventGuildPurchaseOrderCreateAck?.Invoke(ack.Result);
         }
 

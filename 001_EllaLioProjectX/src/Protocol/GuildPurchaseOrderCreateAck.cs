@@ -7,5 +7,8 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public int Result { get; set; }
+
+        [ProtoMember(2)]
+        public ProGuildPurchaseOrderInfo OrderInfo { get; set; }
     }
 }

@@ -28,7 +28,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         const string Show = "Show";
         const string Close = "Close";
         private readonly LayerDesc[] m_layerDescArray = new LayerDesc[1] {
-            new LayerDesc{ m_layerName = UILayerNames.KttXTaskLayer }
+            new LayerDesc{ m_layerName = UILayerNames.KttXTaskLayer,
+                m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/Guild_ABS/Purchase/GuildPurchaseUIPrefab.prefab", m_isUILayer = true }
         };
         protected override LayerDesc[] LayerDescArray
         {
@@ -39,7 +40,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         private readonly UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[1] {
-            new UIControllerDesc{ m_layerName = UILayerNames.KttXTaskLayer }
+            new UIControllerDesc{ m_layerName = UILayerNames.KttXTaskLayer, m_attachPath = "./", m_ctrlName = "GuildPurchaseUIController",
+                m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GuildPurchaseUIController") }
         };
         protected override UIControllerDesc[] UICtrlDescArray
         {

@@ -1,0 +1,83 @@
+// Stand-in for the game server: the guild purchase requests of one client connection.
+using System;
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+
+namespace GameServer
+{
+    /// <summary>
+    ///   GuildPurchaseOrderListReq -> GuildPurchaseOrderListAck: the guild's open orders (an order
+    ///       the client holds at the same version is named without its body)
+    ///   GuildPurchaseOrderCreateReq -> GuildPurchaseOrderCreateAck: an order placed
+    ///       (AccountStore.CreateGuildPurchaseOrder's checks and the client's error codes)
+    ///   GuildPurchaseAuctionIdAndPriceListReq -> GuildPurchaseAuctionIdAndPriceListAck: the price
+    ///       of each row the guild may buy: the auction's cheapest sale, else the row's market price
+    ///   GuildItemStoreInfoReq -> GuildItemStoreInfoAck: the stand-in keeps no items in a guild's
+    ///       store, so none are sent
+    /// </summary>
+    public partial class ClientSession
+    {
+        private bool HandleGuildPurchase(object msg, DateTime now)
+        {
+            switch (msg)
+            {
+                case GuildPurchaseOrderListReq req:
+                    OnGuildPurchaseOrderListReq(req);
+                    return true;
+                case GuildPurchaseOrderCreateReq req:
+                    OnGuildPurchaseOrderCreateReq(req, now);
+                    return true;
+                case GuildPurchaseAuctionIdAndPriceListReq _:
+                    OnGuildPurchaseAuctionIdAndPriceListReq();
+                    return true;
+                case GuildItemStoreInfoReq _:
+                    Send(new GuildItemStoreInfoAck { Result = MemberResult("GuildItemStoreInfoReq") });
+                    return true;
+            }
+            return false;
+        }
+
+        private void OnGuildPurchaseOrderListReq(GuildPurchaseOrderListReq req)
+        {
+            var ack = new GuildPurchaseOrderListAck { Result = MemberGuild(out _) };
+            foreach (var order in m_store.ListGuildPurchaseOrders(m_account))
+            {
+                var known = req.Info.Exists(info => info.OrderInstanceID == order.InstanceId && info.Version == order.Version);
+                ack.OrderList.Add(new ProGuildPurchaseOrderListItemInfo { OrderInstanceId = order.InstanceId, OrderInfo = known ? null : order });
+            }
+            m_log(string.Format("{0}: GuildPurchaseOrderListReq -> {1}, {2} orders", m_name, ack.Result, ack.OrderList.Count));
+            Send(ack);
+        }
+
+        private void OnGuildPurchaseOrderCreateReq(GuildPurchaseOrderCreateReq req, DateTime now)
+        {
+            ConfigDataAuctionItemInfo row;
+            AuctionRows.TryGetValue(req.AuctionItemId, out row);
+            var ack = new GuildPurchaseOrderCreateAck();
+            ProGuildPurchaseOrderInfo order;
+            ack.Result = m_store.CreateGuildPurchaseOrder(m_account, row, req.ItemCount, now, out order);
+            ack.OrderInfo = order;
+            m_log(string.Format("{0}: GuildPurchaseOrderCreateReq {1} x{2} -> {3}{4}", m_name, req.AuctionItemId, req.ItemCount, ack.Result,
+                order != null ? ", order " + order.InstanceId : string.Empty));
+            Send(ack);
+        }
+
+        private void OnGuildPurchaseAuctionIdAndPriceListReq()
+        {
+            var ack = new GuildPurchaseAuctionIdAndPriceListAck { Result = MemberGuild(out _) };
+            foreach (var row in AuctionRows.Values)
+            {
+                if (row.IsGuildPurchase)
+                {
+                    var onSale = m_store.ListAuctionOrders(order => order.AuctionItemId == row.ID && order.Count > 0);
+                    ack.AuctionIdAndPriceList.Add(new ProIdValueInfo { Id = row.ID, Value = onSale.Count > 0 ? onSale[0].Price : row.MarketPrice });
+                }
+            }
+            m_log(string.Format("{0}: GuildPurchaseAuctionIdAndPriceListReq -> {1}, {2}", m_name, ack.Result,
+                string.Join(", ", ack.AuctionIdAndPriceList.ConvertAll(p => p.Id + " at " + p.Value))));
+            Send(ack);
+        }
+    }
+}
