@@ -900,7 +900,7 @@ namespace GameServer
         {
             lock (m_lock)
             {
-                return new ProGuildBasicInfo
+                var info = new ProGuildBasicInfo
                 {
                     GuildId = guild.Id,
                     Name = guild.Name,
@@ -918,6 +918,8 @@ namespace GameServer
                     MemberCount = guild.Members.Count,
                     CreateTime = guild.CreateTime.Ticks,
                 };
+                FillReinforcementTime(guild, info);
+                return info;
             }
         }
 

@@ -37,7 +37,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         public GuidMiningAndWarBoxUITask(string name)
             : base(typeof(GuidMiningAndWarBoxUITask).Name)
         {
-
+            m_layerDescArray = new LayerDesc[] { new LayerDesc("MiningAndWarBoxUILayer", "Assets/GameProject/RuntimeAssets/UI/Prefabs/Guild_ABS/MiningAndWarBoxUIPrefab.prefab") { m_isUILayer = true } };
+            m_uiCtrlDescArray = new UIControllerDesc[] { new UIControllerDesc("MiningAndWarBoxUILayer", "GuildMiningAndWarBoxUIController") { m_attachPath = "./" } };
         }
 
 
