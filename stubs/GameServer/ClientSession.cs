@@ -245,7 +245,7 @@ namespace GameServer
             {
                 return;
             }
-            if (HandleGuild(package, now) || HandleGuildMining(package.Msg, now))
+            if (HandleGuild(package, now) || HandleGuildMining(package.Msg, now) || HandleGuildFleet(package.Msg))
             {
                 return;
             }
