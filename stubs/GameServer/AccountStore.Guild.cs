@@ -10,7 +10,7 @@ namespace GameServer
 {
     public partial class AccountStore
     {
-        public class Guild
+        public partial class Guild
         {
             public uint Id;
             public string Name;

@@ -49,6 +49,8 @@ namespace GameServer
     ///       entry) -> GuildCompensationListAck, GuildCompensationReq -> GuildCompensationAck: the
     ///       guild's compensations, or one; GuildCompensationCloseReq -> GuildCompensationCloseAck:
     ///       the supplies manager refuses one
+    ///   GuildItemStoreInfoReq, GuildCompensationConfirmReq, GuildCompensationDonateReq: the guild
+    ///       store and the compensations made good (ClientSession.GuildStore.cs)
     /// </summary>
     public partial class ClientSession
     {
@@ -111,6 +113,15 @@ namespace GameServer
                     closeAck.CloseReason = closeAck.Result == 0 ? (int)CompensationCloseReason.ClosedByGuild : 0;
                     m_log(string.Format("{0}: GuildCompensationCloseReq {1} -> {2}", m_name, req.InstanceId, closeAck.Result));
                     Send(closeAck);
+                    return true;
+                case GuildItemStoreInfoReq req:
+                    OnGuildItemStoreInfoReq(req);
+                    return true;
+                case GuildCompensationConfirmReq req:
+                    OnGuildCompensationConfirmReq(req, now);
+                    return true;
+                case GuildCompensationDonateReq req:
+                    OnGuildCompensationDonateReq(req, now);
                     return true;
                 case GuildMemberListInfoReq req:
                     OnGuildMemberListInfoReq();
