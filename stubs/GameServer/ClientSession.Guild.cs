@@ -49,6 +49,8 @@ namespace GameServer
     ///       entry) -> GuildCompensationListAck, GuildCompensationReq -> GuildCompensationAck: the
     ///       guild's compensations, or one; GuildCompensationCloseReq -> GuildCompensationCloseAck:
     ///       the supplies manager refuses one
+    ///   GuildBenefitsListReq -> GuildBenefitsListAck: the guild's benefits (AccountStore.GuildBenefits.cs);
+    ///       GuildBenefitsReceiveReq -> GuildBenefitsReceiveAck: one taken, its items into the store
     ///   GuildItemStoreInfoReq, GuildCompensationConfirmReq, GuildCompensationDonateReq: the guild
     ///       store and the compensations made good (ClientSession.GuildStore.cs)
     /// </summary>
@@ -113,6 +115,20 @@ namespace GameServer
                     closeAck.CloseReason = closeAck.Result == 0 ? (int)CompensationCloseReason.ClosedByGuild : 0;
                     m_log(string.Format("{0}: GuildCompensationCloseReq {1} -> {2}", m_name, req.InstanceId, closeAck.Result));
                     Send(closeAck);
+                    return true;
+                case GuildBenefitsListReq req:
+                    var benefitsList = new GuildBenefitsListAck();
+                    benefitsList.Result = m_store.ListGuildBenefits(m_account, benefitsList);
+                    m_log(string.Format("{0}: GuildBenefitsListReq -> {1}, {2} benefits", m_name, benefitsList.Result, benefitsList.CommonBenefitsList.Count));
+                    Send(benefitsList);
+                    return true;
+                case GuildBenefitsReceiveReq req:
+                    var benefitsItems = new List<ProStoreItemUpdateInfo>();
+                    var received = new GuildBenefitsReceiveAck { BenefitsInstanceId = req.BenefitsInstanceId, BenefitsType = (int)GuildBenefitsType.GuildBenefitsType_Common };
+                    received.Result = m_store.ReceiveGuildBenefits(m_account, req.BenefitsInstanceId, now, benefitsItems);
+                    received.StoreItemUpdateList.AddRange(benefitsItems);
+                    m_log(string.Format("{0}: GuildBenefitsReceiveReq {1} -> {2}, {3} items", m_name, req.BenefitsInstanceId, received.Result, benefitsItems.Count));
+                    Send(received);
                     return true;
                 case GuildItemStoreInfoReq req:
                     OnGuildItemStoreInfoReq(req);
