@@ -14,8 +14,6 @@ namespace GameServer
     ///       (AccountStore.CreateGuildPurchaseOrder's checks and the client's error codes)
     ///   GuildPurchaseAuctionIdAndPriceListReq -> GuildPurchaseAuctionIdAndPriceListAck: the price
     ///       of each row the guild may buy: the auction's cheapest sale, else the row's market price
-    ///   GuildItemStoreInfoReq -> GuildItemStoreInfoAck: the stand-in keeps no items in a guild's
-    ///       store, so none are sent
     /// </summary>
     public partial class ClientSession
     {
@@ -31,9 +29,6 @@ namespace GameServer
                     return true;
                 case GuildPurchaseAuctionIdAndPriceListReq _:
                     OnGuildPurchaseAuctionIdAndPriceListReq();
-                    return true;
-                case GuildItemStoreInfoReq _:
-                    Send(new GuildItemStoreInfoAck { Result = MemberResult("GuildItemStoreInfoReq") });
                     return true;
             }
             return false;
