@@ -34,6 +34,8 @@ namespace GameServer
         private float m_combatArmor;
         private uint m_nextAttackTime;
         private uint m_lastProcessInstanceId;
+        // The galaxy time each high slot group's CD ends, by group index.
+        private readonly System.Collections.Generic.Dictionary<int, uint> m_nextWeaponGroupTimes = new System.Collections.Generic.Dictionary<int, uint>();
         // When a character whose ship was destroyed is reborn in its station (DateTime.MinValue for none).
         private DateTime m_rebirthTime = DateTime.MinValue;
         private static readonly TimeSpan RebirthDelay = TimeSpan.FromSeconds(2);
@@ -64,6 +66,9 @@ namespace GameServer
             {
                 case ProFightOperationType.ProFightOperationType_LockTarget:
                     OnLockTarget(system, simShip, req.TargetObjId);
+                    break;
+                case ProFightOperationType.ProFightOperationType_WeaponUse:
+                    OnWeaponUse(character, system, simShip, req.GroupIndex, req.TargetObjId, now);
                     break;
                 default:
                     m_log(string.Format("{0}: FightOperationCmdReq {1} has no answer in the stand-in", m_name, (ProFightOperationType)req.OperationType));
@@ -97,6 +102,48 @@ namespace GameServer
             SendSyncEvents(events);
         }
 
+        /// <summary>
+        /// The own ship fires the weapon of its high slot group at an NPC ship: one wave of the
+        /// weapon and the ammo in its clip, as the normal attack's, where the group's CD is over,
+        /// the clip holds the wave's rounds and the target is within the weapon's range; else the
+        /// client's code is logged and nothing is fired. The rounds leave the clip.
+        /// </summary>
+        private void OnWeaponUse(PlayerCharacter character, FlightGalaxy.SolarSystem system, SimSpaceShip simShip, int groupIndex, uint targetObjId, DateTime now)
+        {
+            var ship = character.FindShip(character.CurrShipInstanceId);
+            var storeIndex = ship != null ? character.FittedStoreIndex(ship, groupIndex) : -1;
+            var ammo = storeIndex >= 0 ? character.SlotAmmo(ship, groupIndex) : null;
+            var npc = Flight.FindNpcShip(system, targetObjId);
+            var config = m_store.GetCombatConfig(m_log);
+            var wave = storeIndex >= 0 ? config.GetWeaponWave(character.StoreItems[storeIndex].ConfigId, ammo != null ? ammo.ConfigId : 0) : null;
+            var time = Flight.CurrTime(now);
+            uint nextTime;
+            m_nextWeaponGroupTimes.TryGetValue(groupIndex, out nextTime);
+            var result = storeIndex < 0 ? ErrorCode.ErrCodeShipStaticWeaponEquipGroupEmpty
+                : npc == null ? ErrorCode.ErrCodeTargetNotFound
+                : ammo == null || wave == null || ammo.Count < wave.UnitCount ? ErrorCode.ErrCodeWeaponLaunchNotEnoughAmmo
+                : time < nextTime ? ErrorCode.ErrCodeWeaponEquipLaunchOnGroupCD
+                : (npc.Ship.Location - simShip.Location).magnitude > wave.FireRange ? ErrorCode.ErrCodeWeaponEquipLaunchTargetIsOutOfFireRange : 0;
+            m_log(string.Format("{0}: FightOperationCmdReq WeaponUse high slot group {1} at {2} -> {3}", m_name, groupIndex, targetObjId, result));
+            if (result != 0)
+            {
+                return;
+            }
+            if (m_combatShip != simShip)
+            {
+                m_combatShip = simShip;
+                m_combatShield = simShip.GetConfInfo().ShieldMax;
+                m_combatArmor = simShip.GetConfInfo().ArmorMax;
+            }
+            ammo.Count -= wave.UnitCount;
+            Fire(wave, LBSyncEventType.RailgunLaunch, groupIndex, simShip, npc.Ship, time, ref nextTime, ref npc.Shield, ref npc.Armor, "npc ship " + npc.Ship.SpaceObjId);
+            m_nextWeaponGroupTimes[groupIndex] = nextTime;
+            if (npc.Armor <= 0)
+            {
+                DestroyNpcShip(character, system, npc, config, now);
+            }
+        }
+
         private void TickCombat(DateTime now)
         {
             if (m_rebirthTime != DateTime.MinValue && now >= m_rebirthTime)
@@ -124,18 +171,11 @@ namespace GameServer
             }
             var time = Flight.CurrTime(now);
             var config = m_store.GetCombatConfig(m_log);
-            if (time >= m_nextAttackTime && Fire(config, m_combatShip, npc.Ship, time, ref m_nextAttackTime, ref npc.Shield, ref npc.Armor, "npc ship " + npc.Ship.SpaceObjId))
+            if (time >= m_nextAttackTime && Fire(config.GetNormalAttackWave(m_combatShip.GetConfInfo()), LBSyncEventType.NormalAttackLaunch, 0, m_combatShip, npc.Ship, time, ref m_nextAttackTime, ref npc.Shield, ref npc.Armor, "npc ship " + npc.Ship.SpaceObjId))
             {
                 if (npc.Armor <= 0)
                 {
-                    Flight.RemoveNpcShip(system, npc);
-                    m_lockedTargetObjId = 0;
-                    var leave = new SpaceObjectSyncNtf();
-                    leave.LeaveList.Add(npc.Ship.SpaceObjId);
-                    m_log(string.Format("{0}: npc ship {1} (monster {2}) destroyed", m_name, npc.Ship.SpaceObjId, npc.Monster.ID));
-                    AddKillRecord(character, m_combatShip, npc, false, now);
-                    DropBox(system, npc, config, leave);
-                    Send(leave);
+                    DestroyNpcShip(character, system, npc, config, now);
                     return;
                 }
                 // The NPC ship fires back from the wave after its first hit.
@@ -146,7 +186,7 @@ namespace GameServer
             }
             if (npc.NextAttackTime != 0 && time >= npc.NextAttackTime && m_combatArmor > 0)
             {
-                Fire(config, npc.Ship, m_combatShip, time, ref npc.NextAttackTime, ref m_combatShield, ref m_combatArmor, "own ship");
+                Fire(config.GetNormalAttackWave(npc.Ship.GetConfInfo()), LBSyncEventType.NormalAttackLaunch, 0, npc.Ship, m_combatShip, time, ref npc.NextAttackTime, ref m_combatShield, ref m_combatArmor, "own ship");
                 if (m_combatArmor <= 0)
                 {
                     // The own ship is destroyed: it leaves the system, the fight ends and the
@@ -165,14 +205,32 @@ namespace GameServer
         }
 
         /// <summary>
-        /// One normal attack wave of the shooter at the target where the target is in its range:
+        /// A destroyed NPC ship leaves the system and drops its box; the fight at it ends.
+        /// </summary>
+        private void DestroyNpcShip(PlayerCharacter character, FlightGalaxy.SolarSystem system, FlightGalaxy.NpcShip npc, CombatConfig config, DateTime now)
+        {
+            Flight.RemoveNpcShip(system, npc);
+            if (m_lockedTargetObjId == npc.Ship.SpaceObjId)
+            {
+                m_lockedTargetObjId = 0;
+            }
+            var leave = new SpaceObjectSyncNtf();
+            leave.LeaveList.Add(npc.Ship.SpaceObjId);
+            m_log(string.Format("{0}: npc ship {1} (monster {2}) destroyed", m_name, npc.Ship.SpaceObjId, npc.Monster.ID));
+            AddKillRecord(character, m_combatShip, npc, false, now);
+            DropBox(system, npc, config, leave);
+            Send(leave);
+        }
+
+        /// <summary>
+        /// One wave of the shooter's weapon (its normal attack, or a high slot group's launch) at
+        /// the target where the target is in its range:
         /// the units hit the shield, or the armour once the shield is gone (as the client's ships
         /// take hits); the shooter's launch, the target's hits and its ShieldBroken and Dead flags
         /// go to the client. False where nothing is fired.
         /// </summary>
-        private bool Fire(CombatConfig config, SimSpaceShip shooter, SimSpaceShip target, uint time, ref uint nextAttackTime, ref float shield, ref float armor, string targetName)
+        private bool Fire(CombatConfig.NormalAttackWave wave, LBSyncEventType launchType, int groupIndex, SimSpaceShip shooter, SimSpaceShip target, uint time, ref uint nextAttackTime, ref float shield, ref float armor, string targetName)
         {
-            var wave = config.GetNormalAttackWave(shooter.GetConfInfo());
             var distance = (target.Location - shooter.Location).magnitude;
             if (wave == null || distance > wave.FireRange)
             {
@@ -186,7 +244,7 @@ namespace GameServer
             nextAttackTime = time + wave.GroupCD;
             var process = new ProSpaceProcessBulletGunLaunch { StartTime = time, InstanceId = ++m_lastProcessInstanceId, CostEnergy = (int)wave.Weapon.LaunchCostEnergy };
             var launch = new ProSynEventList4ObjInfo { ObjectId = shooter.SpaceObjId };
-            launch.EventList.Add(new ProLBSyncEvent { Type = (int)LBSyncEventType.NormalAttackLaunch, TargetObjId = target.SpaceObjId, BulletGunLaunchProcess = process, GroupCDEndTime = nextAttackTime });
+            launch.EventList.Add(new ProLBSyncEvent { Type = (int)launchType, WeaponGroupIndex = groupIndex, TargetObjId = target.SpaceObjId, BulletGunLaunchProcess = process, GroupCDEndTime = nextAttackTime });
             var hits = new ProSynEventList4ObjInfo { ObjectId = target.SpaceObjId };
             var shieldBefore = shield;
             for (var i = 0; i < wave.UnitCount; i++)
@@ -206,7 +264,8 @@ namespace GameServer
                 hits.OnHitList.Add(new ProLBSyncEventOnHitInfo { SrcObjId = shooter.SpaceObjId, Damage = wave.UnitDamage, Flag = (int)(SyncEventOnHitFlag.isHit | (onShield ? SyncEventOnHitFlag.isOnShield : SyncEventOnHitFlag.isOnArmor)) });
             }
             hits.EventFlag = (uint)((shieldBefore > 0 && shield <= 0 ? SyncEventFlag.ShieldBroken : SyncEventFlag.None) | (armor <= 0 ? SyncEventFlag.Dead : SyncEventFlag.None));
-            m_log(string.Format("{0}: normal attack of object {1} at {2} ({3:F0} m): {4} x {5:F0} damage, shield {6:F0}, armor {7:F0}{8}", m_name, shooter.SpaceObjId, targetName, distance,
+            m_log(string.Format("{0}: {1} of object {2} at {3} ({4:F0} m): {5} x {6:F0} damage, shield {7:F0}, armor {8:F0}{9}", m_name,
+                launchType == LBSyncEventType.NormalAttackLaunch ? "normal attack" : launchType + " of high slot group " + groupIndex, shooter.SpaceObjId, targetName, distance,
                 wave.UnitCount, wave.UnitDamage, shield, armor, hits.EventFlag != 0 ? ", " + (SyncEventFlag)hits.EventFlag : ""));
             SendSyncEvents(launch, hits);
             return true;

@@ -89,8 +89,19 @@ namespace GameServer
         public NormalAttackWave GetNormalAttackWave(ConfigDataSpaceShipInfo ship)
         {
             ConfigDataWeaponInfo weapon;
+            return ship != null && m_weapons.TryGetValue(ship.NormalAttackWeaponConfId, out weapon) ? GetWeaponWave(weapon.ID, weapon.DefaultAmmoId) : null;
+        }
+
+        /// <summary>
+        /// One wave of a weapon row with an ammo row loaded (a high slot's weapon and its clip's
+        /// ammo), with the same formulas; the group CD is never below one second, as the game's
+        /// LBWeaponGroupBase.CalcGroupCD keeps it. Null for a missing row.
+        /// </summary>
+        public NormalAttackWave GetWeaponWave(int weaponConfId, int ammoConfId)
+        {
+            ConfigDataWeaponInfo weapon;
             ConfigDataAmmoInfo ammo;
-            if (ship == null || !m_weapons.TryGetValue(ship.NormalAttackWeaponConfId, out weapon) || !m_ammos.TryGetValue(weapon.DefaultAmmoId, out ammo))
+            if (!m_weapons.TryGetValue(weaponConfId, out weapon) || !m_ammos.TryGetValue(ammoConfId, out ammo))
             {
                 return null;
             }
@@ -101,7 +112,7 @@ namespace GameServer
                 UnitDamage = Formula.CalcReceivedDamageFinalWithTarget(source, 0, 0, 1),
                 UnitCount = (int)Math.Max(1, weapon.UnitCount * weapon.TurretCount),
                 FireRange = Formula.CalcMaxFireRangeFinal(weapon.FireRangeMax, ammo.FireRangeMaxMulti, 0, 0, 0, 0, 1, 1),
-                GroupCD = (uint)Formula.CalcWeaponCD4NextGroup(weapon.CD4NextWaveGroup, 0, 0, 0, 0, 1, 1),
+                GroupCD = Math.Max(1000, (uint)Formula.CalcWeaponCD4NextGroup(weapon.CD4NextWaveGroup, 0, 0, 0, 0, 1, 1)),
             };
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.Static;
 using EllaLio.ZendaNex.Runtime.TaskNs;
@@ -18,7 +19,8 @@ namespace ProjectX.Tests.Combat
     /// <summary>
     /// README's high-slot weapon run: UnityHost with --input UnityHost/combat.weapons.input, frame
     /// by frame, from the login screen through the GM panel's weapon, its fitting in the hangar and
-    /// the undock to the weapon panel's high slot, tapped at an NPC ship beyond its range.
+    /// the undock to the weapon panel's high slot, tapped at an NPC ship beyond its range, then
+    /// fired at it from close by.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class CombatWeaponsInputTests : IDisposable
@@ -41,7 +43,7 @@ namespace ProjectX.Tests.Combat
         }
 
         [Fact]
-        public void TheHighSlotWeaponIsRefusedAtATargetOutOfItsRange()
+        public void TheHighSlotWeaponIsRefusedAtATargetOutOfItsRangeAndFiresAtItFromCloseBy()
         {
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "combat.weapons.input")))
@@ -53,9 +55,12 @@ namespace ProjectX.Tests.Combat
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
             SolarSystemUITask.WeaponEquipGroupItemUIInfo highSlot = null;
+            ClientSpaceShip target = null;
+            float targetShield = -1;
+            int firstAmmo = -1, lastAmmo = -1;
             var tips = new HashSet<string>();
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 160 && !input.Done)
+            while (clock.Elapsed.TotalSeconds < 300 && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -68,8 +73,12 @@ namespace ProjectX.Tests.Combat
                         if (slot.gameObject.name == "HighSlot0" && slot.GetWeaponEquipInfo() != null)
                         {
                             highSlot = slot.GetWeaponEquipInfo();
+                            lastAmmo = highSlot.GetWeaponGroup().GetAmmoCount();
+                            firstAmmo = firstAmmo < 0 ? lastAmmo : firstAmmo;
                         }
                     }
+                    target = ((SolarSystemUITask)screen).GetCurrSelectedTargetItemUIInfo()?.SpaceObj as ClientSpaceShip ?? target;
+                    targetShield = target != null ? target.GetLBBasicCtx().GetCurrShield() : targetShield;
                 }
                 foreach (var text in Object.FindObjectsOfType<Text>())
                 {
@@ -87,15 +96,21 @@ namespace ProjectX.Tests.Combat
             Assert.True(highSlot.IsWeaponGroup());
             Assert.Equal(23001, highSlot.GetWeaponGroup().GetConfInfo().ID);
             // The far NPC ship was refused by the client's launch check with the out-of-range tip,
-            // and no fight command went to the server.
+            // and that tap sent nothing: the server saw only the two taps from close by.
             var loader = (ClientConfigDataLoader)EllaLio.ZendaNex.Runtime.GameManager.Instance.ConfigDataLoader;
             var outOfRange = EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
                 loader.GetConfigDataErrorCodeTip(ErrorCode.ErrCodeWeaponEquipLaunchTargetIsOutOfFireRange).ValueStrKey);
             Assert.Contains(outOfRange, tips);
             lock (m_serverLog)
             {
-                Assert.DoesNotContain(m_serverLog, line => line.Contains("FightOperationCmdReq"));
+                Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("FightOperationCmdReq")).Count);
+                Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("FightOperationCmdReq WeaponUse high slot group 0 at " + target.ObjId + " -> 0")).Count);
             }
+            // Each launch took a round from the clip the hangar filled (10 of ammo 300101), and its
+            // 300 damage reached the client's NPC ship: its 600 shield fell to 0.
+            Assert.Equal(10, firstAmmo);
+            Assert.Equal(8, lastAmmo);
+            Assert.Equal(0, targetShield);
         }
     }
 }
