@@ -59,7 +59,7 @@ namespace ProjectX.Tests.Combat
             float lockedShield = 0, lockedArmor = 0, selfShield = 0;
             RebirthUITask rebirth = null;
             UITaskBase station = null;
-            bool lootInCargo = false;
+            bool lootInCargo = false, buffsShown = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < 420 && !(input.Done && locked != null && locked.IsDead() && station != null))
             {
@@ -71,6 +71,8 @@ namespace ProjectX.Tests.Combat
                 if (locked == null)
                 {
                     target = screen?.GetCurrSelectedTargetItemUIInfo() ?? target;
+                    buffsShown |= target != null && target.IsExistBufForShipTarget(ShipFightBufType.ShipFightBufType_Attack, true)
+                        && target.IsExistBufForShipTarget(ShipFightBufType.ShipFightBufType_Defense, true) && !target.IsExistBufForShipTarget(ShipFightBufType.ShipFightBufType_Electric, true);
                     locked = selfShip?.GetLBFireControll().GetLockedTarget() as ClientSpaceShip;
                 }
                 if (rebirth == null && UIManager.Instance?.FindUITaskWithName("RebirthUITask") is RebirthUITask shown && shown.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running)
@@ -99,6 +101,9 @@ namespace ProjectX.Tests.Combat
             // The first row of the hostile tab's two NPC ships was selected.
             Assert.Equal(SpaceObjectType.SpaceObjectType_NpcShip, target.SpaceObjType);
             Assert.IsType<ClientNpcSpaceShip>(target.SpaceObj);
+            // Its monster row's static bufs (24001 attack, 24002 defence) came with it into view and
+            // are the selected target panel's buffs.
+            Assert.True(buffsShown);
             // The normal attack button sent the lock, and the server's sync event locked the
             // selected NPC ship in the own ship's fire control.
             lock (m_serverLog)
