@@ -168,7 +168,8 @@ namespace EllaLio.ProjectX.Runtime.UI
           m_attachLayerName = "StarMapForGuildUILayer",
           m_attachPath = "./",
           m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.StarMapForGuildUIController"),
-          m_ctrlName = "StarMapForGuildUIController"
+          m_ctrlName = "StarMapForGuildUIController",
+          m_createCtrlInstanceWithPrefab = true
         },
         new UITaskBase.UIControllerDesc()
         {

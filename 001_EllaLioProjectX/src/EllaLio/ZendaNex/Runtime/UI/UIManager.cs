@@ -609,7 +609,10 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 var topTask = FindUITaskWithName(top.TargetTaskName);
                 string owner;
                 var isOwnPanel = m_panelOwners.TryGetValue(intent.TargetTaskName, out owner) && owner == top.TargetTaskName;
-                if (top.TargetTaskName != intent.TargetTaskName && m_startingTasks.Count == 0 && !isOwnPanel && (topTask == null || !topTask.IsAnyPipeLineRuning()))
+                // Nor is a task handed to the new one in its intent, under its name (the star map
+                // manager takes over the map it is given).
+                var isHandedOver = topTask != null && intent is UIIntentCustom && ((UIIntentCustom)intent).GetClassParam<UITaskBase>(top.TargetTaskName) == topTask;
+                if (top.TargetTaskName != intent.TargetTaskName && m_startingTasks.Count == 0 && !isOwnPanel && !isHandedOver && (topTask == null || !topTask.IsAnyPipeLineRuning()))
                 {
                     PauseUITask(top.TargetTaskName);
                 }
