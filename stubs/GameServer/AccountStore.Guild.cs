@@ -917,6 +917,9 @@ namespace GameServer
                     Version = guild.Version,
                     MemberCount = guild.Members.Count,
                     CreateTime = guild.CreateTime.Ticks,
+                    AllianceId = GuildAlliance(guild.Id) != null ? GuildAlliance(guild.Id).Id : 0,
+                    AllianceName = GuildAlliance(guild.Id) != null ? GuildAlliance(guild.Id).Name : null,
+                    AllianceLogo = GuildAlliance(guild.Id) != null ? GuildAlliance(guild.Id).Logo : null,
                 };
             }
         }

@@ -37,8 +37,6 @@ namespace GameServer
     ///       permissions
     ///   GuildMessageGetReq -> GuildMessageGetAck: a page of a guild's message board, newest first;
     ///   GuildMessageWriteReq -> GuildMessageWriteAck: a message written on it
-    ///   GuildAllianceInviteListReq (the leader's info tab, on each showing) -> GuildAllianceInviteListAck:
-    ///       the stand-in keeps no alliances, so no guild is invited to one
     ///   GuildDonateTradeMoneyReq -> GuildDonateTradeMoneyAck: trade money leaves the member for the
     ///       guild's wallet (AccountStore.DonateTradeMoney's checks); GuildCurrencyInfoReq ->
     ///       GuildCurrencyInfoAck: the wallet's balance; GuildWalletInfoReq -> GuildWalletInfoAck: the
@@ -80,9 +78,6 @@ namespace GameServer
                     return true;
                 case GuildBattleSimpleReportInfoReq req:
                     Send(new GuildBattleSimpleReportInfoAck { Result = MemberResult("GuildBattleSimpleReportInfoReq") });
-                    return true;
-                case GuildAllianceInviteListReq req:
-                    Send(new GuildAllianceInviteListAck { Result = MemberResult("GuildAllianceInviteListReq") });
                     return true;
                 case GuildCompensationListReq req:
                     var compensations = new GuildCompensationListAck();

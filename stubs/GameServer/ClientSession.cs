@@ -245,7 +245,7 @@ namespace GameServer
             {
                 return;
             }
-            if (HandleGuild(package, now))
+            if (HandleAlliance(package.Msg, now) || HandleGuild(package, now))
             {
                 return;
             }

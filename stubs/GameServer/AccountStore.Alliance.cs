@@ -1,0 +1,399 @@
+// Stand-in for the game server: the alliances of guilds, server-wide, kept in memory for the server's run.
+using System;
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+
+namespace GameServer
+{
+    public partial class AccountStore
+    {
+        public class Alliance
+        {
+            public uint Id;
+            public string Name;
+            public int LanguageType;
+            public ProAllianceLogoInfo Logo;
+            public uint LeaderGuildId;
+            public uint CreateGuildId;
+            public string CreateUserId;
+            public DateTime CreateTime;
+            public string Announcement = string.Empty;
+            // The member guilds' ids, the leader's first, with the time each joined.
+            public readonly List<uint> Members = new List<uint>();
+            public readonly Dictionary<uint, DateTime> JoinTimes = new Dictionary<uint, DateTime>();
+            public readonly List<AllianceInvite> Invites = new List<AllianceInvite>();
+        }
+
+        public class AllianceInvite
+        {
+            public ulong InstanceId;
+            public uint GuildId;
+            public string InviterUserId;
+            public DateTime CreateTime;
+            public DateTime ExpireTime;
+        }
+
+        private readonly Dictionary<uint, Alliance> m_alliances = new Dictionary<uint, Alliance>();
+        // Each guild's alliance, and the time a guild last left one (the rejoin wait).
+        private readonly Dictionary<uint, uint> m_guildAlliances = new Dictionary<uint, uint>();
+        private readonly Dictionary<uint, DateTime> m_allianceLeaveTimes = new Dictionary<uint, DateTime>();
+        private uint m_lastAllianceId;
+        private ulong m_lastAllianceInviteId;
+
+        public Alliance FindAlliance(uint allianceId)
+        {
+            lock (m_lock)
+            {
+                Alliance alliance;
+                return m_alliances.TryGetValue(allianceId, out alliance) ? alliance : null;
+            }
+        }
+
+        public Alliance GuildAlliance(uint guildId)
+        {
+            lock (m_lock)
+            {
+                uint allianceId;
+                return m_guildAlliances.TryGetValue(guildId, out allianceId) ? FindAlliance(allianceId) : null;
+            }
+        }
+
+        // The guild of the account's character when its leader asks; else the client's error code.
+        private int LeaderGuild(Account account, out Guild guild)
+        {
+            guild = FindGuild(account.Character.GuildId);
+            if (guild == null)
+            {
+                return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+            }
+            return guild.LeaderUserId == account.GameUserId ? 0 : ErrorCode.ErrCodeAllianceYouAreNotGuildLeader;
+        }
+
+        /// <summary>
+        /// Founds an alliance with the leader's guild as its leader guild, by the client's name rule
+        /// (GuildBase.NameRegex, no leading space); the guild's wallet pays ConfigableConst 256.
+        /// </summary>
+        public int CreateAlliance(Account account, AllianceCreateReq req, DateTime now, out Alliance alliance, out int cost)
+        {
+            lock (m_lock)
+            {
+                alliance = null;
+                cost = m_constants.Get(ConfigableConstId.ConfigableConstId_AllianceCreateGuildTradeMoneyCost);
+                Guild guild;
+                var result = LeaderGuild(account, out guild);
+                if (result != 0)
+                {
+                    return result == ErrorCode.ErrCodeAllianceYouAreNotGuildLeader ? ErrorCode.ErrCodeAllianceOnlyLeaderCanCreateAlliance : result;
+                }
+                if (m_guildAlliances.ContainsKey(guild.Id))
+                {
+                    return ErrorCode.ErrCodeAllianceYouAreInAllianceAlready;
+                }
+                if (account.Character.IsInSpace)
+                {
+                    return ErrorCode.ErrCodeAllianceMustInSpaceStation;
+                }
+                if (string.IsNullOrEmpty(req.AllianceName) || req.AllianceName[0] == ' ' || !GuildBase.NameRegex.IsMatch(req.AllianceName))
+                {
+                    return ErrorCode.ErrCodeAllianceNameInvalid;
+                }
+                foreach (var other in m_alliances.Values)
+                {
+                    if (string.Equals(other.Name, req.AllianceName, StringComparison.OrdinalIgnoreCase))
+                    {
+                        return ErrorCode.ErrCodeAllianceNameDuplicate;
+                    }
+                }
+                if (guild.TradeMoney < (ulong)cost)
+                {
+                    return ErrorCode.ErrCodeAllianceGuildTradeMoneyNotEnough;
+                }
+                guild.TradeMoney -= (ulong)cost;
+                alliance = new Alliance
+                {
+                    Id = ++m_lastAllianceId,
+                    Name = req.AllianceName,
+                    LanguageType = req.LanguageType,
+                    Logo = req.LogoInfo ?? new ProAllianceLogoInfo(),
+                    LeaderGuildId = guild.Id,
+                    CreateGuildId = guild.Id,
+                    CreateUserId = account.GameUserId,
+                    CreateTime = now,
+                };
+                m_alliances.Add(alliance.Id, alliance);
+                AddAllianceMember(alliance, guild.Id, now);
+                return 0;
+            }
+        }
+
+        private void AddAllianceMember(Alliance alliance, uint guildId, DateTime now)
+        {
+            alliance.Members.Add(guildId);
+            alliance.JoinTimes[guildId] = now;
+            m_guildAlliances[guildId] = alliance.Id;
+            alliance.Invites.RemoveAll(invite => invite.GuildId == guildId);
+        }
+
+        /// <summary>
+        /// The leader guild's leader invites a guild with no alliance, once while an invite waits;
+        /// the invite lasts ConfigableConst 265 hours.
+        /// </summary>
+        public int InviteToAlliance(Account account, uint guildId, DateTime now, out Alliance alliance, out AllianceInvite invite)
+        {
+            lock (m_lock)
+            {
+                invite = null;
+                Guild guild;
+                var result = LeaderGuild(account, out guild);
+                alliance = guild != null ? GuildAlliance(guild.Id) : null;
+                if (result != 0)
+                {
+                    return result;
+                }
+                if (alliance == null)
+                {
+                    return ErrorCode.ErrCodeAllianceYouAreNotInAlliance;
+                }
+                if (alliance.LeaderGuildId != guild.Id)
+                {
+                    return ErrorCode.ErrCodeAllianceNotLeaderInLeaderGuild;
+                }
+                if (FindGuild(guildId) == null)
+                {
+                    return ErrorCode.ErrCodeAllianceMemberGuildNotExist;
+                }
+                if (m_guildAlliances.ContainsKey(guildId))
+                {
+                    return ErrorCode.ErrCodeAllianceInviteeGuildAlreadyInAlliance;
+                }
+                if (alliance.Invites.Exists(i => i.GuildId == guildId && i.ExpireTime > now))
+                {
+                    return ErrorCode.ErrCodeAllianceGuildAlreadyInvited;
+                }
+                invite = new AllianceInvite
+                {
+                    InstanceId = ++m_lastAllianceInviteId,
+                    GuildId = guildId,
+                    InviterUserId = account.GameUserId,
+                    CreateTime = now,
+                    ExpireTime = now.AddHours(m_constants.Get(ConfigableConstId.ConfigableConstId_AllianceInviteExpireTimeHours)),
+                };
+                alliance.Invites.Add(invite);
+                return 0;
+            }
+        }
+
+        // The unexpired invites to the guild, from every alliance.
+        public List<ProGuildAllianceInviteInfo> ListGuildAllianceInvites(uint guildId, DateTime now)
+        {
+            lock (m_lock)
+            {
+                var list = new List<ProGuildAllianceInviteInfo>();
+                foreach (var alliance in m_alliances.Values)
+                {
+                    foreach (var invite in alliance.Invites)
+                    {
+                        if (invite.GuildId == guildId && invite.ExpireTime > now)
+                        {
+                            list.Add(BuildGuildAllianceInvite(alliance, invite));
+                        }
+                    }
+                }
+                return list;
+            }
+        }
+
+        /// <summary>
+        /// The invited guild's leader answers an unexpired invite: accepted, the guild joins the
+        /// alliance (after the rejoin wait of ConfigableConst 259 hours since it last left one);
+        /// refused, the invite is gone.
+        /// </summary>
+        public int AnswerAllianceInvite(Account account, uint allianceId, ulong instanceId, bool accept, DateTime now, out Alliance alliance)
+        {
+            lock (m_lock)
+            {
+                Guild guild;
+                var result = LeaderGuild(account, out guild);
+                alliance = FindAlliance(allianceId);
+                if (result != 0)
+                {
+                    return result;
+                }
+                if (alliance == null)
+                {
+                    return ErrorCode.ErrCodeAllianceNotExist;
+                }
+                var invite = alliance.Invites.Find(i => i.InstanceId == instanceId && i.GuildId == guild.Id && i.ExpireTime > now);
+                if (invite == null)
+                {
+                    return ErrorCode.ErrCodeAllianceNotExist;
+                }
+                if (!accept)
+                {
+                    alliance.Invites.Remove(invite);
+                    return 0;
+                }
+                if (m_guildAlliances.ContainsKey(guild.Id))
+                {
+                    return ErrorCode.ErrCodeAllianceYouAreInAllianceAlready;
+                }
+                DateTime left;
+                if (m_allianceLeaveTimes.TryGetValue(guild.Id, out left) &&
+                    left.AddHours(m_constants.Get(ConfigableConstId.ConfigableConstId_AllianceRejoinCDHours)) > now)
+                {
+                    return ErrorCode.ErrCodeAllianceInRejoinCDPeriod;
+                }
+                AddAllianceMember(alliance, guild.Id, now);
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The guild's leader takes it out of its alliance; the leader guild may not leave.
+        /// </summary>
+        public int LeaveAlliance(Account account, DateTime now, out Alliance alliance)
+        {
+            lock (m_lock)
+            {
+                Guild guild;
+                var result = LeaderGuild(account, out guild);
+                alliance = guild != null ? GuildAlliance(guild.Id) : null;
+                if (result != 0)
+                {
+                    return result;
+                }
+                if (alliance == null)
+                {
+                    return ErrorCode.ErrCodeAllianceYouAreNotInAlliance;
+                }
+                if (alliance.LeaderGuildId == guild.Id)
+                {
+                    return ErrorCode.ErrCodeAllianceLeaderCanNotLeaveAlliance;
+                }
+                alliance.Members.Remove(guild.Id);
+                alliance.JoinTimes.Remove(guild.Id);
+                m_guildAlliances.Remove(guild.Id);
+                m_allianceLeaveTimes[guild.Id] = now;
+                return 0;
+            }
+        }
+
+        // The online members of the guilds, for the alliance's notices.
+        public List<ClientSession> OnlineGuildMembers(IEnumerable<uint> guildIds)
+        {
+            lock (m_lock)
+            {
+                var sessions = new List<ClientSession>();
+                foreach (var guildId in guildIds)
+                {
+                    var guild = FindGuild(guildId);
+                    if (guild == null)
+                    {
+                        continue;
+                    }
+                    foreach (var member in guild.Members)
+                    {
+                        var session = m_accounts[member].OnlineSession as ClientSession;
+                        if (session != null)
+                        {
+                            sessions.Add(session);
+                        }
+                    }
+                }
+                return sessions;
+            }
+        }
+
+        public ProAllianceBasicInfo BuildAllianceBasicInfo(Alliance alliance)
+        {
+            lock (m_lock)
+            {
+                var leader = FindGuild(alliance.LeaderGuildId);
+                var creator = FindGuild(alliance.CreateGuildId);
+                int users = 0;
+                foreach (var guildId in alliance.Members)
+                {
+                    users += FindGuild(guildId).Members.Count;
+                }
+                return new ProAllianceBasicInfo
+                {
+                    AllianceId = alliance.Id,
+                    Name = alliance.Name,
+                    Announcement = alliance.Announcement,
+                    LanguageType = alliance.LanguageType,
+                    Logo = alliance.Logo,
+                    CreateGameUserId = alliance.CreateUserId,
+                    CreateGameUserName = m_accounts[alliance.CreateUserId].Character.Name,
+                    CreateGuildId = alliance.CreateGuildId,
+                    CreateGuildName = creator != null ? creator.Name : string.Empty,
+                    CreateGuildCode = creator != null ? creator.Code : string.Empty,
+                    CreateTime = alliance.CreateTime.Ticks,
+                    LeaderGuildId = alliance.LeaderGuildId,
+                    LeaderGuildName = leader.Name,
+                    LeaderGuildCode = leader.Code,
+                    TotalGuildCount = alliance.Members.Count,
+                    TotalGameUserCount = users,
+                };
+            }
+        }
+
+        public ProAllianceInfo BuildAllianceInfo(Alliance alliance, DateTime now)
+        {
+            lock (m_lock)
+            {
+                var info = new ProAllianceInfo { AllianceId = alliance.Id, BasicInfo = BuildAllianceBasicInfo(alliance) };
+                foreach (var guildId in alliance.Members)
+                {
+                    var guild = FindGuild(guildId);
+                    info.MemberList.Add(new ProAllianceMemberInfo
+                    {
+                        AllianceId = alliance.Id,
+                        GuildId = guildId,
+                        JoinTime = alliance.JoinTimes[guildId].Ticks,
+                        GuildInfo = new ProGuildSimplestInfo
+                        {
+                            Guid = guild.Id, Name = guild.Name, CodeName = guild.Code, LogoInfo = BuildLogo(guild), MemberCount = guild.Members.Count,
+                            LanguageType = guild.LanguageType, GuildJoinPolicy = guild.JoinPolicy, AllianceId = alliance.Id, AllianceName = alliance.Name,
+                            BaseSolaySystem = guild.BaseSolarSystem, LeaderGameUserName = m_accounts[guild.LeaderUserId].Character.Name,
+                        },
+                    });
+                }
+                foreach (var invite in alliance.Invites)
+                {
+                    if (invite.ExpireTime > now)
+                    {
+                        info.InviteList.Add(BuildAllianceInvite(alliance, invite));
+                    }
+                }
+                return info;
+            }
+        }
+
+        public ProAllianceInviteInfo BuildAllianceInvite(Alliance alliance, AllianceInvite invite)
+        {
+            return new ProAllianceInviteInfo
+            {
+                AllianceId = alliance.Id, InstanceId = invite.InstanceId, InviteeGuildId = invite.GuildId,
+                CreateTime = invite.CreateTime.Ticks, ExpireTime = invite.ExpireTime.Ticks,
+            };
+        }
+
+        public ProGuildAllianceInviteInfo BuildGuildAllianceInvite(Alliance alliance, AllianceInvite invite)
+        {
+            lock (m_lock)
+            {
+                var inviter = FindGuild(alliance.LeaderGuildId);
+                return new ProGuildAllianceInviteInfo
+                {
+                    AllianceId = alliance.Id, AllianceName = alliance.Name, AllianceLanguageType = alliance.LanguageType, AllianceLogo = alliance.Logo,
+                    AllianceMemberGuildCount = alliance.Members.Count, InstanceId = invite.InstanceId, InviteeGuildId = invite.GuildId,
+                    CreateTime = invite.CreateTime.Ticks, ExpireTime = invite.ExpireTime.Ticks,
+                    InviterGameUserId = invite.InviterUserId, InviterGameUserName = m_accounts[invite.InviterUserId].Character.Name,
+                    InviterGuildId = inviter.Id, InviterGuildName = inviter.Name, InviterGuildCode = inviter.Code,
+                };
+            }
+        }
+    }
+}
