@@ -306,6 +306,53 @@ namespace GameServer
             }
         }
 
+        public ProGuildSimplestInfo BuildGuildSimplest(Guild guild)
+        {
+            lock (m_lock)
+            {
+                var alliance = GuildAlliance(guild.Id);
+                return new ProGuildSimplestInfo
+                {
+                    Guid = guild.Id, Name = guild.Name, CodeName = guild.Code, LogoInfo = BuildLogo(guild), MemberCount = guild.Members.Count,
+                    LanguageType = guild.LanguageType, GuildJoinPolicy = guild.JoinPolicy, AllianceId = alliance != null ? alliance.Id : 0,
+                    AllianceName = alliance != null ? alliance.Name : null, BaseSolaySystem = guild.BaseSolarSystem,
+                    LeaderGameUserName = m_accounts[guild.LeaderUserId].Character.Name,
+                };
+            }
+        }
+
+        // The guild's friends (or enemies): guilds, alliances and players.
+        public void BuildGuildDiplomacy(Guild guild, bool friends, GuildDiplomacyDetailInfoAck ack)
+        {
+            lock (m_lock)
+            {
+                var relations = Relations(guild.Id);
+                ack.Version = relations.Version;
+                foreach (var entry in relations.Entries)
+                {
+                    if ((entry.Value == DeplomacyOptType.FriendAdd) != friends)
+                    {
+                        continue;
+                    }
+                    var id = entry.Key.Substring(1);
+                    switch (entry.Key[0])
+                    {
+                        case 'g': ack.GuildInfo.Add(BuildGuildSimplest(FindGuild(uint.Parse(id)))); break;
+                        case 'a': ack.AllianceInfo.Add(BuildAllianceBasicInfo(FindAlliance(uint.Parse(id)))); break;
+                        default: ack.PlayerInfo.Add(m_accounts[id].Character.BuildSimplestInfo()); break;
+                    }
+                }
+            }
+        }
+
+        public ProPlayerSimplestInfo BuildPlayerSimplest(string gameUserId)
+        {
+            lock (m_lock)
+            {
+                return m_accounts[gameUserId].Character.BuildSimplestInfo();
+            }
+        }
+
         public ProAllianceBasicInfo BuildAllianceBasicInfo(Alliance alliance)
         {
             lock (m_lock)
@@ -352,12 +399,7 @@ namespace GameServer
                         AllianceId = alliance.Id,
                         GuildId = guildId,
                         JoinTime = alliance.JoinTimes[guildId].Ticks,
-                        GuildInfo = new ProGuildSimplestInfo
-                        {
-                            Guid = guild.Id, Name = guild.Name, CodeName = guild.Code, LogoInfo = BuildLogo(guild), MemberCount = guild.Members.Count,
-                            LanguageType = guild.LanguageType, GuildJoinPolicy = guild.JoinPolicy, AllianceId = alliance.Id, AllianceName = alliance.Name,
-                            BaseSolaySystem = guild.BaseSolarSystem, LeaderGameUserName = m_accounts[guild.LeaderUserId].Character.Name,
-                        },
+                        GuildInfo = BuildGuildSimplest(guild),
                     });
                 }
                 foreach (var invite in alliance.Invites)
@@ -393,6 +435,89 @@ namespace GameServer
                     InviterGameUserId = invite.InviterUserId, InviterGameUserName = m_accounts[invite.InviterUserId].Character.Name,
                     InviterGuildId = inviter.Id, InviterGuildName = inviter.Name, InviterGuildCode = inviter.Code,
                 };
+            }
+        }
+
+        // A guild's friends and enemies: guilds and alliances by id, players by game user id.
+        public class GuildRelations
+        {
+            public readonly Dictionary<string, DeplomacyOptType> Entries = new Dictionary<string, DeplomacyOptType>();
+            public int Version = 1;
+        }
+
+        private readonly Dictionary<uint, GuildRelations> m_guildRelations = new Dictionary<uint, GuildRelations>();
+
+        public GuildRelations Relations(uint guildId)
+        {
+            lock (m_lock)
+            {
+                GuildRelations relations;
+                if (!m_guildRelations.TryGetValue(guildId, out relations))
+                {
+                    relations = m_guildRelations[guildId] = new GuildRelations();
+                }
+                return relations;
+            }
+        }
+
+        /// <summary>
+        /// A member with the diplomacy permission sets a guild, an alliance or a player as the
+        /// guild's friend or enemy, or clears it: one target, not its own guild or alliance, not
+        /// listed twice.
+        /// </summary>
+        public int UpdateGuildDiplomacy(Account account, GuildDiplomacyUpdateReq req, out Guild guild)
+        {
+            lock (m_lock)
+            {
+                guild = FindGuild(account.Character.GuildId);
+                if (guild == null)
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                if (!HasGuildPermission(guild, account.GameUserId, GuildPermission.GuildPermission_DiplomacyUpdate))
+                {
+                    return ErrorCode.ErrCodeGuildPermissionDenied;
+                }
+                var targets = (req.GuildId != 0 ? 1 : 0) + (req.AllienceId != 0 ? 1 : 0) + (string.IsNullOrEmpty(req.PlayerGameUserId) ? 0 : 1);
+                var opt = (DeplomacyOptType)req.OptType;
+                if (targets != 1 || opt == DeplomacyOptType.Invalid || opt > DeplomacyOptType.EnemyRemove
+                    || (req.GuildId != 0 && FindGuild(req.GuildId) == null) || (req.AllienceId != 0 && FindAlliance(req.AllienceId) == null)
+                    || (targets == 1 && req.GuildId == 0 && req.AllienceId == 0 && !m_accounts.ContainsKey(req.PlayerGameUserId)))
+                {
+                    return ErrorCode.ErrCodeGuildDiplomacyUpdateInputError;
+                }
+                var own = GuildAlliance(guild.Id);
+                if (req.GuildId == guild.Id || (own != null && req.AllienceId == own.Id))
+                {
+                    return ErrorCode.ErrCodeGuildDiplomacyUpdateAddSameGuildError;
+                }
+                if (!string.IsNullOrEmpty(req.PlayerGameUserId) && m_accounts[req.PlayerGameUserId].Character.GuildId == guild.Id)
+                {
+                    return ErrorCode.ErrCodeGuildDiplomacyUpdateAleardyInGuildError;
+                }
+                var key = req.GuildId != 0 ? "g" + req.GuildId : req.AllienceId != 0 ? "a" + req.AllienceId : "p" + req.PlayerGameUserId;
+                var relations = Relations(guild.Id);
+                DeplomacyOptType current;
+                var listed = relations.Entries.TryGetValue(key, out current);
+                if (opt == DeplomacyOptType.FriendAdd || opt == DeplomacyOptType.EnemyAdd)
+                {
+                    if (listed && current == opt)
+                    {
+                        return ErrorCode.ErrCodeGuildDiplomacyUpdateAleardyInListError;
+                    }
+                    relations.Entries[key] = opt;
+                }
+                else
+                {
+                    var added = opt == DeplomacyOptType.FriendRemove ? DeplomacyOptType.FriendAdd : DeplomacyOptType.EnemyAdd;
+                    if (!listed || current != added)
+                    {
+                        return ErrorCode.ErrCodeGuildDiplomacyUpdateInputError;
+                    }
+                    relations.Entries.Remove(key);
+                }
+                relations.Version++;
+                return 0;
             }
         }
     }

@@ -17,6 +17,9 @@ namespace GameServer
     ///   AllianceInviteAcceptReq, AllianceInviteRemoveReq -> their acks: the invited guild's leader
     ///       joins or refuses
     ///   AllianceMemberLeaveReq -> AllianceMemberLeaveAck: a member guild leaves
+    ///   GuildDiplomacyUpdateReq -> GuildDiplomacyUpdateAck (and GuildDiplomacyUpdateNtf to the guild's
+    ///       online members): a guild, alliance or player set as friend or enemy, or cleared;
+    ///   GuildDiplomacyDetailInfoReq -> GuildDiplomacyDetailInfoAck: the guild's friends or enemies
     ///   the other online members of a guild that founds, joins or leaves an alliance get
     ///       GuildAllianceInfoChangeNtf (alliance 0: none)
     /// </summary>
@@ -109,6 +112,36 @@ namespace GameServer
                     m_log(string.Format("{0}: AllianceMemberLeaveReq alliance {1} -> {2}", m_name, req.AllianceId, left.Result));
                     Send(left);
                     NotifyGuildAlliance(left.Result, null);
+                    return true;
+                case GuildDiplomacyUpdateReq req:
+                    AccountStore.Guild own;
+                    var updated = new GuildDiplomacyUpdateAck { Result = m_store.UpdateGuildDiplomacy(m_account, req, out own) };
+                    m_log(string.Format("{0}: GuildDiplomacyUpdateReq {1} guild {2} alliance {3} player {4} -> {5}", m_name, (DeplomacyOptType)req.OptType, req.GuildId,
+                        req.AllienceId, req.PlayerGameUserId, updated.Result));
+                    Send(updated);
+                    if (updated.Result == 0)
+                    {
+                        var ntf = new GuildDiplomacyUpdateNtf { OptType = (uint)req.OptType, GuildId = req.GuildId, AllienceId = req.AllienceId, PlayerGameUserId = req.PlayerGameUserId };
+                        ntf.GuildInfo = req.GuildId != 0 ? m_store.BuildGuildSimplest(m_store.FindGuild(req.GuildId)) : null;
+                        ntf.AllianceInfo = req.AllienceId != 0 ? m_store.BuildAllianceBasicInfo(m_store.FindAlliance(req.AllienceId)) : null;
+                        ntf.PlayerInfo = !string.IsNullOrEmpty(req.PlayerGameUserId) ? m_store.BuildPlayerSimplest(req.PlayerGameUserId) : null;
+                        foreach (var session in m_store.OnlineGuildMembers(new[] { own.Id }))
+                        {
+                            session.Send(ntf);
+                        }
+                    }
+                    return true;
+                case GuildDiplomacyDetailInfoReq req:
+                    var detail = new GuildDiplomacyDetailInfoAck { FriendlyList = req.FriendlyList, EnemyList = req.EnemyList };
+                    var mine = m_store.FindGuild(m_store.GetCharacter(m_account).GuildId);
+                    detail.Result = mine != null ? 0 : ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                    if (mine != null)
+                    {
+                        m_store.BuildGuildDiplomacy(mine, req.FriendlyList, detail);
+                    }
+                    m_log(string.Format("{0}: GuildDiplomacyDetailInfoReq {1} -> {2}, {3} guilds, {4} alliances, {5} players", m_name, req.FriendlyList ? "friends" : "enemies",
+                        detail.Result, detail.GuildInfo.Count, detail.AllianceInfo.Count, detail.PlayerInfo.Count));
+                    Send(detail);
                     return true;
             }
             return false;
