@@ -245,7 +245,7 @@ namespace GameServer
             {
                 return;
             }
-            if (HandleGuild(package, now) || HandleGuildPurchase(package.Msg, now) || HandleGuildMining(package.Msg, now) || HandleGuildFleet(package.Msg))
+            if (HandleAlliance(package.Msg, now) || HandleGuild(package, now) || HandleGuildPurchase(package.Msg, now) || HandleGuildMining(package.Msg, now) || HandleGuildFleet(package.Msg))
             {
                 return;
             }
