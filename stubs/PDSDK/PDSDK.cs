@@ -1,5 +1,5 @@
 // Stand-in for the PD platform SDK (sign-in, billing, share, push, web views, permissions). No
-// platform service is reached: init succeeds, sign-in finds no platform account, the store has no
+// platform service is reached: init succeeds, sign-in signs in the desktop's local account, the store has no
 // goods, a payment answers unpaid (PayAnswer, which only a test sets otherwise), a share is kept
 // (Shares) and answered as shared; local pushes, web view requests and game events are logged.
 using System;
@@ -70,12 +70,18 @@ public class PDSDK
         Raise(m_eventInitCallback, true);
     }
 
+    /// <summary>
+    /// Signs in the desktop's local account (the system user): the result is the sign-in data (the
+    /// account, which the login agent takes as the platform user id), opcode, channel and custom params.
+    /// </summary>
     public void Login(string appName)
     {
-        Debug.Log("PDSDK.Login " + appName + ": no platform account here");
+        var account = Environment.UserName;
+        Debug.Log("PDSDK.Login " + appName + ": local account " + account);
         m_LoginResult.Clear();
-        IsLogin = false;
-        Raise(m_eventLoginCallback, false);
+        m_LoginResult.AddRange(new[] { account, "login", m_channelId, string.Empty });
+        IsLogin = true;
+        Raise(m_eventLoginCallback, true);
     }
 
     public void Logout(string appName)
