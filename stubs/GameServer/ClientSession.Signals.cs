@@ -21,6 +21,17 @@ namespace GameServer
     ///       credit the row needs (-2255); its Credit is added to the faction's credit (up to
     ///       ConfigableConst 287), as the
     ///       client adds it on the ack (LogicBlockFactionCreditQuestClient.OnGetFactionCreditLevelReward).
+    ///   PlayerInfoInitReq: DSSignalInfoNtf with the character's delegate signals, found once a
+    ///       day in its solar system: a fight signal for each row of ConfigDataSignalInfo that
+    ///       names what its monsters drop (MonsterDropInfo), its params the row's Exp and no
+    ///       monster or team (LBSignalDelegateFight reads them so).
+    ///   DelegateMissionStartReq -> DelegateMissionStartAck: the client's codes of
+    ///       LogicBlockSignalBase.CheckDelegateMissionStart and LogicBlockDelegateMissionBase's
+    ///       count; the mission ends after LBDelegateMission's time for a fight signal with no
+    ///       monster, the least (ConfigableConst 84); the signal leaves the list (SignalRemoveNtf).
+    ///   At its end, DelegateMissionStateNtf Complete with the signal's MonsterDropInfo as rewards.
+    ///   DelegateMissionBalanceReq -> DelegateMissionBalanceAck: a finished mission (-901, -909)
+    ///       pays its currencies (PlayerCurrencyInfoNtf), frees its captains and joins the record.
     /// </summary>
     public partial class ClientSession
     {
@@ -47,6 +58,16 @@ namespace GameServer
             if (msg is FactionCreditLevelRewardReq levelReward)
             {
                 OnFactionCreditLevelRewardReq(character, levelReward);
+                return true;
+            }
+            if (msg is DelegateMissionStartReq start)
+            {
+                OnDelegateMissionStartReq(character, start);
+                return true;
+            }
+            if (msg is DelegateMissionBalanceReq balance)
+            {
+                OnDelegateMissionBalanceReq(character, balance);
                 return true;
             }
             return false;
@@ -137,6 +158,183 @@ namespace GameServer
             Send(ntf);
             m_log(string.Format("{0}: DSFactionInfoNtf credit {1}", m_name,
                 string.Join(", ", character.FactionCredits.Select(pair => pair.Key + ":" + pair.Value))));
+        }
+
+        private int SignalsConst(int id, int otherwise)
+        {
+            var row = SignalsRows<ConfigDataConfigableConst>("ConfigDataConfigableConst.asset").Find(c => c.ID == id);
+            return row != null ? row.Value : otherwise;
+        }
+
+        private void SendSignalInfo(PlayerInfoInitReq req, PlayerCharacter character, DateTime now)
+        {
+            if (character.DelegateSignals.Count == 0 && now.Date > character.DelegateSignalsFoundTime.Date)
+            {
+                character.DelegateSignalsFoundTime = now;
+                foreach (var row in SignalsRows<ConfigDataSignalInfo>("ConfigDataSignalInfo.asset"))
+                {
+                    if (row.MonsterDropInfo == null || row.MonsterDropInfo.Count == 0)
+                    {
+                        continue;
+                    }
+                    character.DelegateSignals.Add(new ProSignalInfo
+                    {
+                        ConfId = row.ID,
+                        Type = (int)SignalType.SignalType_DelegateFight,
+                        InstanceId = ++character.LastSignalInstanceId,
+                        SolarSystemId = character.SolarSystemId,
+                        ExpiryTime = (row.ExpiryTime != 0 ? now.AddSeconds(row.ExpiryTime) : now.Date.AddDays(1)).Ticks,
+                        Location = new ProVectorDouble(),
+                        ParamList = new List<int> { row.Exp, 0, 0 },
+                    });
+                }
+                character.SignalVersion++;
+            }
+            if (req.DSSignalVersion == character.SignalVersion)
+            {
+                return;
+            }
+            var ntf = new DSSignalInfoNtf { Version = character.SignalVersion };
+            ntf.DelegateSignalList.AddRange(character.DelegateSignals);
+            Send(ntf);
+            m_log(string.Format("{0}: DSSignalInfoNtf delegate signals {1}", m_name,
+                string.Join(", ", character.DelegateSignals.Select(signal => signal.InstanceId + ":" + signal.ConfId))));
+        }
+
+        private void OnDelegateMissionStartReq(PlayerCharacter character, DelegateMissionStartReq req)
+        {
+            var ack = new DelegateMissionStartAck();
+            var captains = new List<PlayerCharacter.HiredCaptain>();
+            foreach (var id in req.CaptainInstanceIdList.Where(id => id != 0))
+            {
+                var captain = character.HiredCaptains.Find(c => c.Info.GetInstanceId() == id);
+                if (captain == null)
+                {
+                    ack.Result = -901;
+                    break;
+                }
+                captains.Add(captain);
+            }
+            var signal = character.DelegateSignals.Find(s => s.InstanceId == req.SignalInstanceId);
+            var row = signal == null ? null : SignalsRows<ConfigDataSignalInfo>("ConfigDataSignalInfo.asset").Find(r => r.ID == signal.ConfId);
+            var now = DateTime.Now;
+            if (ack.Result != 0 || captains.Count == 0 || signal == null || row == null)
+            {
+                ack.Result = -901;
+            }
+            else if (now.Ticks >= signal.ExpiryTime)
+            {
+                ack.Result = -911;
+            }
+            else if (captains.Any(c => c.Info.IsInDelegateMission()))
+            {
+                ack.Result = -905;
+            }
+            else if (captains.Count > Math.Min(SignalsConst(125, 0), 5) || (row.ShipCountLimit != 0 && captains.Count > row.ShipCountLimit))
+            {
+                ack.Result = -902;
+            }
+            else if (character.DelegateMissions.Count >= Math.Min(SignalsConst(87, 0), SignalsConst(88, 0)))
+            {
+                ack.Result = -900;
+            }
+            else
+            {
+                // LBDelegateMission.CalcCompleteTime for a fight signal: each monster's fight time
+                // and each team's repair time, none here, and never less than ConfigableConst 84.
+                int seconds = SignalsConst(84, 0);
+                var mission = new ProDelegateMissionInfo
+                {
+                    SouceSignal = signal,
+                    StartTime = now.Ticks,
+                    CompleteTime = now.AddSeconds(seconds).Ticks,
+                    State = (int)DelegateMissionState.Working,
+                };
+                foreach (var captain in captains)
+                {
+                    captain.Info.m_dynamicInfo.m_state |= NpcCaptainState.InDelegateMission;
+                    mission.HiredCaptainList.Add(CommonLogicUtil.Convert2ProHiredCaptainInfo(captain.Info));
+                }
+                character.DelegateMissions.Add(mission);
+                character.DelegateSignals.Remove(signal);
+                character.SignalVersion++;
+                ack.MissionInfo = mission;
+            }
+            m_log(string.Format("{0}: DelegateMissionStartReq signal {1} captains {2} -> {3}{4}", m_name, req.SignalInstanceId,
+                string.Join(",", req.CaptainInstanceIdList), ack.Result, ack.MissionInfo != null ? ", ends in " + SignalsConst(84, 0) + " s" : ""));
+            Send(ack);
+            if (ack.MissionInfo != null)
+            {
+                Send(new SignalRemoveNtf { SignalInstanceId = req.SignalInstanceId });
+            }
+        }
+
+        private void TickDelegateMissions(DateTime now)
+        {
+            var character = m_account == null || !m_playerInfoInited ? null : m_store.GetCharacter(m_account);
+            if (character == null)
+            {
+                return;
+            }
+            foreach (var mission in character.DelegateMissions)
+            {
+                if (mission.State != (int)DelegateMissionState.Working || now.Ticks < mission.CompleteTime)
+                {
+                    continue;
+                }
+                mission.State = (int)DelegateMissionState.Complete;
+                var row = SignalsRows<ConfigDataSignalInfo>("ConfigDataSignalInfo.asset").Find(r => r.ID == mission.SouceSignal.ConfId);
+                if (row != null && row.MonsterDropInfo != null)
+                {
+                    mission.CompleteRewardList.AddRange(row.MonsterDropInfo.Select(drop => new ProItemInfo
+                    {
+                        ItemType = (int)drop.Type, ConfigId = drop.Id, Count = drop.Count, IsBind = drop.IsBind,
+                    }));
+                }
+                var ntf = new DelegateMissionStateNtf { SignalInstanceId = mission.SouceSignal.InstanceId, State = mission.State };
+                ntf.CompleteRewardList.AddRange(mission.CompleteRewardList);
+                Send(ntf);
+                m_log(string.Format("{0}: DelegateMissionStateNtf signal {1} -> Complete, rewards {2}", m_name, ntf.SignalInstanceId,
+                    string.Join(", ", ntf.CompleteRewardList.Select(item => (StoreItemType)item.ItemType + " " + item.ConfigId + " x" + item.Count))));
+            }
+        }
+
+        private void OnDelegateMissionBalanceReq(PlayerCharacter character, DelegateMissionBalanceReq req)
+        {
+            var ack = new DelegateMissionBalanceAck { SignalInstanceId = req.MissionInstanceId };
+            var mission = character.DelegateMissions.Find(m => m.SouceSignal.InstanceId == req.MissionInstanceId);
+            if (mission == null)
+            {
+                ack.Result = -901;
+            }
+            else if (mission.State != (int)DelegateMissionState.Complete && mission.State != (int)DelegateMissionState.Cancel
+                && mission.State != (int)DelegateMissionState.CancelByPlayer)
+            {
+                ack.Result = -909;
+            }
+            m_log(string.Format("{0}: DelegateMissionBalanceReq signal {1} -> {2}", m_name, req.MissionInstanceId, ack.Result));
+            if (ack.Result != 0)
+            {
+                Send(ack);
+                return;
+            }
+            foreach (var item in mission.CompleteRewardList.Concat(mission.ProcessRewardList))
+            {
+                if (item.ItemType == (int)StoreItemType.StoreItemType_Currency)
+                {
+                    SendCurrencyUpdate(character, (CurrencyType)item.ConfigId, item.Count);
+                }
+                else
+                {
+                    character.ChangeStoreItem(item.ItemType, item.ConfigId, item.IsBind, item.Count);
+                }
+            }
+            foreach (var captain in character.HiredCaptains.Where(c => mission.HiredCaptainList.Any(h => h.StaticInfo.InstanceId == c.Info.GetInstanceId())))
+            {
+                captain.Info.m_dynamicInfo.m_state &= ~NpcCaptainState.InDelegateMission;
+            }
+            character.DelegateMissions.Remove(mission);
+            Send(ack);
         }
     }
 }

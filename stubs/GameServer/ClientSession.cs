@@ -74,6 +74,7 @@ namespace GameServer
             TickFlight(now);
             TickCombat(now);
             TickProductionTech(now);
+            TickDelegateMissions(now);
             if (!IsClosed && m_account != null && now >= m_nextHeartbeat)
             {
                 m_nextHeartbeat = now + m_settings.HeartbeatInterval;
@@ -386,6 +387,7 @@ namespace GameServer
             SendHiredCaptains(req, character);
             SendProduction(req, character);
             SendFactionInfo(req, character);
+            SendSignalInfo(req, character, now);
             SendActivityInfo(character);
             if (character.DSItemStoreVersionCount > 0)
             {

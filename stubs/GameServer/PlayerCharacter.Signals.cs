@@ -1,5 +1,7 @@
-// Stand-in for the game server: one character's faction credit and action plan activities.
+// Stand-in for the game server: one character's faction credit, action plan activities, delegate signals and missions.
+using System;
 using System.Collections.Generic;
+using EllaLio.ProjectX.Protocol;
 
 namespace GameServer
 {
@@ -12,5 +14,14 @@ namespace GameServer
         public int ActivityVersion = NewFirstVersion();
         // The level rewards (contracts) signed with each faction: faction id -> reward ids.
         public readonly Dictionary<int, HashSet<int>> FactionLevelRewardsGot = new Dictionary<int, HashSet<int>>();
+
+        // The delegate signals found for the character (its signal data section), and the
+        // missions its captains fly on them, keyed by the signal's instance id. A mission stays
+        // until its rewards are taken; then it joins the record.
+        public readonly List<ProSignalInfo> DelegateSignals = new List<ProSignalInfo>();
+        public int SignalVersion = NewFirstVersion();
+        public ulong LastSignalInstanceId;
+        public DateTime DelegateSignalsFoundTime;
+        public readonly List<ProDelegateMissionInfo> DelegateMissions = new List<ProDelegateMissionInfo>();
     }
 }

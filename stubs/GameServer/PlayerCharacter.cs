@@ -154,6 +154,7 @@ namespace GameServer
                 DSSkillVersion = SkillVersion,
                 DSProduceVersion = ProduceVersion,
                 DSFactionVersion = FactionVersion,
+                DSSignalVersion = SignalVersion,
                 DSActivityVersion = ActivityVersion,
                 DSShipCustomTemplateVersion = ShipTemplateVersion,
                 DSItemStoreVersionList = DSItemStoreVersionCount > 0 ? new List<int> { ItemStoreVersion } : new List<int>(),

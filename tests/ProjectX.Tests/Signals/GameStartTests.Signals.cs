@@ -66,5 +66,39 @@ namespace ProjectX.Tests.Start
             Assert.Equal(900f, playerCtx.GetLBCharacterFaction().GetCreditByFactionId(11));
             Assert.True(playerCtx.GetCharacterFactionDC().GetFactionCreditLevelRewardInfo(11)[1].m_bRewardGet);
         }
+
+        [Fact]
+        public void TheSignalsInputOpensTheMotherShipsDelegateSignalTabOnTheSignalsTheServerFound()
+        {
+            // README's run: UnityHost with --input UnityHost/signals.input (login.input's lines; a
+            // captain hired with a recruit permit; job 2: the mother ship's delegate panel opens the
+            // star map on its delegate signal tab, which lists the server's signals).
+            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
+            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "signals.input")))
+            {
+                dir = dir.Parent;
+            }
+            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "signals.input"));
+            var launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(typeof(ProjectXGameLauncher));
+
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.Elapsed.TotalSeconds < 180 && !input.Done)
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(16);
+            }
+
+            Assert.True(input.Done, input.Pending);
+            lock (m_serverLog)
+            {
+                Assert.Contains(m_serverLog, line => line.Contains("DSSignalInfoNtf delegate signals 1:29001, 2:29002"));
+            }
+            var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+            Assert.Equal(2, playerCtx.GetLBSignal().GetDelegateSignalList().Count);
+            var starMap = (StarMapForSolarSystemUITask)UIManager.Instance.FindUITaskWithName("StarMapForSolarSystemUITask", true);
+            Assert.True(starMap.IsTabListOpen("DelegateSignalTab"));
+        }
     }
 }

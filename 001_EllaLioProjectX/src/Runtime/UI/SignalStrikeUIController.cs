@@ -131,7 +131,6 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_captainItemList[i].SetSelectionState(captain.GetCurrShip().m_needRepair, isSelected);
             }
             ShipCountText.text = string.Format("{0}/{1}", selectedCount, shipCountLimit);
-            ConfirmButton.interactable = selectedCount > 0;
         }
 
         public UIProcess CreateMainUIProcess(bool isShow, bool immediateComplete, bool allowToRefreshSameState, UIProcess.ProcessExecMode mode)

@@ -77,6 +77,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             new EllaLio.ZendaNex.Runtime.UI.UITaskBase.UIControllerDesc
             {
                 m_ctrlName = "SignalStrikeUIController",
+                m_ctrlTypeName = "SignalStrikeUIController",
                 m_layerName = "SignalStrike_MainUI",
                 m_subPath = "SignalStrikeUI/SignalStrikeUIPrefab.prefab",
                 m_isPooled = false
@@ -84,6 +85,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             new EllaLio.ZendaNex.Runtime.UI.UITaskBase.UIControllerDesc
             {
                 m_ctrlName = "AllowInShipUIController",
+                m_ctrlTypeName = "AllowInShipGroupUIController",
                 m_layerName = "SignalStrike_DialogUI",
                 m_subPath = "SignalStrikeUI/AllowInShipUIPrefab.prefab",
                 m_isPooled = false

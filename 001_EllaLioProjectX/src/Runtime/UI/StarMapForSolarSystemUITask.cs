@@ -187,6 +187,16 @@ namespace EllaLio.ProjectX.Runtime.UI
             });
         }
 
+        protected override bool IsNeedUpdateDataCache()
+        {
+            return true;
+        }
+
+        protected override bool IsNeedLoadDynamicRes()
+        {
+            return m_currPipeLineCtx.m_isInitPipeLine || m_currPipeLineCtx.m_isTaskResume;
+        }
+
         /// <summary>
         /// The intents and the fade-in are read once: they are cleared on the intent so a resume
         /// does not replay them.
@@ -228,6 +238,14 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (!string.IsNullOrEmpty(m_currSolarSystemSkyBoxResPath))
             {
                 resList.Add(CommonLogicUtil.GetOtherArtResFullPath("Assets/GameProject/RuntimeAssets/", m_currSolarSystemSkyBoxResPath));
+            }
+            // The delegate signal list's rows take their icons from the loaded resources.
+            foreach (LBSignalDelegateBase signal in PlayerContext.GetLBSignal().GetDelegateSignalList())
+            {
+                if (signal.GetConfInfo() != null)
+                {
+                    resList.Add(CommonLogicUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/FunUIImages/Scanner/", signal.GetConfInfo().IconResPath));
+                }
             }
             return resList;
         }
