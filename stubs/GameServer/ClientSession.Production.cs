@@ -236,6 +236,7 @@ namespace GameServer
                 ntf.ProductionLineList.AddRange(character.ProductionLines.Select(CommonLogicUtil.Convert2ProProductionLineInfo));
                 Send(ntf);
             }
+            SendProductionCrack(req, character);
         }
     }
 }

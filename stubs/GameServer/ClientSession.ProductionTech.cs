@@ -83,7 +83,7 @@ namespace GameServer
                 Send(ack);
                 return true;
             }
-            return false;
+            return HandleProductionCrack(character, msg, now);
         }
 
         private void OnTechUpgradeStartReq(PlayerCharacter character, TechUpgradeStartReq req, DateTime now)

@@ -39,7 +39,7 @@ namespace GameServer
         /// <summary>
         /// A GM command as the panel sends it: the name, then key/value pairs. GMDISCONNECT drops
         /// this connection after the ack (the client then logs in again by its session);
-        /// GMADDITEM gives an item of the item, weapon, equipment, ammo or ship tables (or a chip) to the
+        /// GMADDITEM gives an item of the item, weapon, equipment, ammo, crack box or ship tables (or a chip) to the
         /// item store and GMADDCURRENCY adds to a currency (the station's money source); GMADDEXP
         /// gives experience (the character's level rises with it, AccountStore.AddExp) and tells the
         /// client (PlayerExpAddNtf). Any other command, or one whose values do not name an item, a
@@ -111,7 +111,7 @@ namespace GameServer
         private readonly Dictionary<long, HashSet<long>> m_itemIds = new Dictionary<long, HashSet<long>>();
 
         // The ids GMADDITEM gives of an item type: the rows of its table (items, weapons,
-        // equipment, ammo, blueprints, ships); none for another type.
+        // equipment, ammo, blueprints, crack boxes, ships); none for another type.
         private HashSet<long> ItemIds(long type)
         {
             HashSet<long> ids;
@@ -134,6 +134,9 @@ namespace GameServer
                         break;
                     case StoreItemType.StoreItemType_ProduceBlueprint:
                         ids = new HashSet<long>(ConfigDataFiles.ReadRows<ConfigDataProduceBlueprintInfo>(root, "ConfigDataProduceBlueprintInfo.asset", m_log).Select(r => (long)r.ID));
+                        break;
+                    case StoreItemType.StoreItemType_CrackBox:
+                        ids = new HashSet<long>(ConfigDataFiles.ReadRows<ConfigDataCrackBoxInfo>(root, "ConfigDataCrackBoxInfo.asset", m_log).Select(r => (long)r.ID));
                         break;
                     case StoreItemType.StoreItemType_Ship:
                         ids = new HashSet<long>(ConfigDataFiles.ReadRows<ConfigDataSpaceShipInfo>(root, "ConfigDataSpaceShipInfo.asset", m_log).Select(r => (long)r.ID));

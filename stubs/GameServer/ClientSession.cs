@@ -74,6 +74,7 @@ namespace GameServer
             TickFlight(now);
             TickCombat(now);
             TickProductionTech(now);
+            TickProductionCrack(now);
             if (!IsClosed && m_account != null && now >= m_nextHeartbeat)
             {
                 m_nextHeartbeat = now + m_settings.HeartbeatInterval;

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the player loop. The host calls RunFrame once a frame: new
 // behaviours get Start (a coroutine when Start returns IEnumerator), then every active behaviour
-// gets Update, the playing directors move on, coroutines step, then LateUpdate; last the objects
+// gets Update, the playing directors and animators move on, coroutines step, then LateUpdate; last the objects
 // whose delayed Destroy is due go and the UI graphics marked dirty rebuild.
 using System;
 using System.Collections;
@@ -80,6 +80,7 @@ namespace UnityEngine
             foreach (var b in s_behaviours.ToArray())
                 if (b.m_started && b.isActiveAndEnabled) SendMessage(b, "Update");
             Playables.PlayableDirector.UpdateAll();
+            Animator.UpdateAll();
             foreach (var b in s_behaviours.ToArray())
             {
                 if (!b.isActiveAndEnabled) continue;

@@ -29,10 +29,16 @@ namespace EllaLio.ProjectX.PlayerContext
             }
 
             /// <summary>
-            /// The crack section message carries its version alone.
+            /// The slots, the queue with its times (ticks) and the cracked boxes, as the server
+            /// keeps them.
             /// </summary>
             public void InitPlayerCrackInfo(DSPlayerCrackInfoNtf msg)
             {
+                m_crackSlotInfo.m_availableSlotCount = msg.AvailableSlotCount;
+                m_crackSlotInfo.m_inQueueItemIndexList = new List<int>(msg.InQueueItemIndexList);
+                m_crackSlotInfo.m_startTime = new DateTime(msg.StartTime);
+                m_crackSlotInfo.m_endTime = new DateTime(msg.EndTime);
+                m_crackedBoxList = new List<int>(msg.CrackedBoxList);
                 SetVersion((ushort)msg.Version);
             }
 

@@ -6,6 +6,14 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length { get; set; }
+        public AnimationEvent[] events { get; set; }
+    }
+
+    /// <summary>A function of the animated object's scripts that the clip calls at its time.</summary>
+    public class AnimationEvent
+    {
+        public string functionName { get; set; }
+        public float time { get; set; }
     }
 
     public class Animation : Behaviour

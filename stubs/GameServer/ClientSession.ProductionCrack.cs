@@ -1,0 +1,138 @@
+// Stand-in for the game server: the character's crack boxes (the mother ship's crack panel).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+
+namespace GameServer
+{
+    /// <summary>
+    ///   CrackQueueAddBoxReq -> CrackQueueAddBoxAck: by the client's own check
+    ///       (LogicBlockCrackBase.CheckCrackQueueAddBox, its order and codes): a crack box in the
+    ///       item store at the index, else -1533; the queue and the cracked boxes filling the
+    ///       slots -1534. One box leaves its stack for a slot of its own marked Cracking (the
+    ///       client's SuspendItem) and joins the queue; the first box of an empty queue cracks
+    ///       from now for its CrackTimeCost.
+    ///   At the head box's end time it is cracked (CrackCompleteNtf) and the next box starts then.
+    ///   CrackedBoxGetRewardReq -> CrackedBoxGetRewardAck: a cracked box (else -1539) leaves the
+    ///       store and gives one of each item of its ConfigDataItemDropInfo row (the row of the
+    ///       box's id), the ack's updates.
+    ///   PlayerInfoInitReq: DSPlayerCrackInfoNtf with the slots when the client's version is old.
+    /// </summary>
+    public partial class ClientSession
+    {
+        public const int CrackBoxError = -1533;
+        public const int CrackQueueFullError = -1534;
+        public const int CrackedBoxError = -1539;
+
+        private bool HandleProductionCrack(PlayerCharacter character, object msg, DateTime now)
+        {
+            if (msg is CrackQueueAddBoxReq add)
+            {
+                var crack = character.Crack;
+                var item = character.StoreItems.Find(i => i.Index == add.StoreItemIndex && i.Count > 0 && i.Flag == 0);
+                var box = item != null && item.ItemType == (int)StoreItemType.StoreItemType_CrackBox ? CrackBoxRow(item.ConfigId) : null;
+                var ack = new CrackQueueAddBoxAck { StoreItemIndex = add.StoreItemIndex };
+                if (box == null)
+                {
+                    ack.Result = CrackBoxError;
+                }
+                else if (crack.m_availableSlotCount <= crack.m_inQueueItemIndexList.Count + character.CrackedBoxes.Count)
+                {
+                    ack.Result = CrackQueueFullError;
+                }
+                else
+                {
+                    var suspended = character.SuspendItem(item, (uint)ItemSuspendReason.Cracking);
+                    if (crack.m_inQueueItemIndexList.Count == 0)
+                    {
+                        crack.m_startTime = now;
+                        crack.m_endTime = now.AddSeconds(box.CrackTimeCost);
+                    }
+                    crack.m_inQueueItemIndexList.Add(suspended.Index);
+                    character.CrackVersion++;
+                    ack.SuspendBoxItemIndex = suspended.Index;
+                    ack.SuspendBoxItemInstanceId = suspended.InstanceId;
+                }
+                m_log(string.Format("{0}: CrackQueueAddBoxReq item {1} -> {2}{3}", m_name, add.StoreItemIndex, ack.Result,
+                    ack.Result != 0 ? "" : crack.m_inQueueItemIndexList.Count == 1
+                    ? string.Format(", box {0} at {1} cracks in {2:0} s", item.ConfigId, ack.SuspendBoxItemIndex, (crack.m_endTime - now).TotalSeconds)
+                    : string.Format(", box {0} at {1} waits in the queue at place {2}", item.ConfigId, ack.SuspendBoxItemIndex, crack.m_inQueueItemIndexList.Count)));
+                Send(ack);
+                return true;
+            }
+            if (msg is CrackedBoxGetRewardReq reward)
+            {
+                var ack = new CrackedBoxGetRewardAck { BoxItemIndex = reward.BoxItemIndex };
+                var item = character.CrackedBoxes.Contains(reward.BoxItemIndex) ? character.StoreItems.Find(i => i.Index == reward.BoxItemIndex && i.Count > 0) : null;
+                if (item == null)
+                {
+                    ack.Result = CrackedBoxError;
+                }
+                else
+                {
+                    character.CrackedBoxes.Remove(reward.BoxItemIndex);
+                    character.CrackVersion++;
+                    item.Count = 0;
+                    item.Flag = 0;
+                    item.Version++;
+                    var drop = ProductionRows<ConfigDataItemDropInfo>("ConfigDataItemDropInfo.asset").Find(r => r.ID == item.ConfigId);
+                    foreach (var entry in drop != null ? drop.UIShowItemList : new List<ItemDropInfoUIShowItemList>())
+                    {
+                        ack.ItemUpdateList.AddRange(character.ChangeItemCount(entry.type, entry.configId, 1));
+                    }
+                }
+                m_log(string.Format("{0}: CrackedBoxGetRewardReq box {1} -> {2}{3}", m_name, reward.BoxItemIndex, ack.Result,
+                    ack.Result == 0 ? ", " + string.Join(", ", ack.ItemUpdateList.Select(u => string.Format("item {0} x{1}", u.Item.ItemInfo.ConfigId, u.ChangeValue))) + " into the item store" : ""));
+                Send(ack);
+                return true;
+            }
+            return false;
+        }
+
+        private void TickProductionCrack(DateTime now)
+        {
+            var character = m_account == null || IsClosed ? null : m_store.GetCharacter(m_account);
+            var crack = character == null ? null : character.Crack;
+            if (crack == null || crack.m_inQueueItemIndexList.Count == 0 || crack.m_endTime > now)
+            {
+                return;
+            }
+            var boxIndex = crack.m_inQueueItemIndexList[0];
+            crack.m_inQueueItemIndexList.RemoveAt(0);
+            character.CrackedBoxes.Add(boxIndex);
+            // The next box cracks from this one's end (LogicBlockCrackBase.CrackCompleteImpl).
+            var next = crack.m_inQueueItemIndexList.Count > 0 ? character.StoreItems.Find(i => i.Index == crack.m_inQueueItemIndexList[0]) : null;
+            crack.m_startTime = next != null ? crack.m_endTime : DateTime.MaxValue;
+            crack.m_endTime = next != null ? crack.m_endTime.AddSeconds(CrackBoxRow(next.ConfigId).CrackTimeCost) : DateTime.MaxValue;
+            character.CrackVersion++;
+            m_log(string.Format("{0}: crack box at {1} is cracked", m_name, boxIndex));
+            Send(new CrackCompleteNtf { BoxItemIndex = boxIndex });
+        }
+
+        private ConfigDataCrackBoxInfo CrackBoxRow(int id)
+        {
+            return ProductionRows<ConfigDataCrackBoxInfo>("ConfigDataCrackBoxInfo.asset").Find(r => r.ID == id);
+        }
+
+        private void SendProductionCrack(PlayerInfoInitReq req, PlayerCharacter character)
+        {
+            if (req.DSCrackVersion != character.CrackVersion)
+            {
+                var crack = character.Crack;
+                var ntf = new DSPlayerCrackInfoNtf
+                {
+                    Version = character.CrackVersion,
+                    AvailableSlotCount = crack.m_availableSlotCount,
+                    StartTime = crack.m_startTime.Ticks,
+                    EndTime = crack.m_endTime.Ticks,
+                };
+                ntf.InQueueItemIndexList.AddRange(crack.m_inQueueItemIndexList);
+                ntf.CrackedBoxList.AddRange(character.CrackedBoxes);
+                Send(ntf);
+            }
+        }
+    }
+}
