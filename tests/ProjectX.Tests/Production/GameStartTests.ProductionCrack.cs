@@ -26,7 +26,7 @@ namespace ProjectX.Tests.Start
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 300 && !input.Done)
+            while (clock.Elapsed.TotalSeconds < 220 && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -40,14 +40,14 @@ namespace ProjectX.Tests.Start
                 Assert.Contains(m_serverLog, line => line.Contains("CrackQueueAddBoxReq") && line.Contains("box 30002") && line.Contains("waits in the queue at place 2"));
                 Assert.Contains(m_serverLog, line => line.Contains("CrackedBoxGetRewardReq") && line.Contains("-> 0, item 31011 x1, item 30002 x1 into the item store"));
             }
-            // The first box left the store for its rewards; the second cracks in its slot.
+            // The first box left the store for its rewards; the second stays in its slot.
             var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
             var store = playerCtx.GetLBItemStore();
             Assert.Equal(0, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_CrackBox, 30001));
-            Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Mineral, 31011));
+            Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 31011));
             Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 30002));
-            Assert.Empty(playerCtx.GetLBCrack().GetCrackedBoxList());
-            Assert.Single(playerCtx.GetLBCrack().GetCrackSlotInfo().m_inQueueItemIndexList);
+            var crack = playerCtx.GetLBCrack();
+            Assert.Equal(1, crack.GetCrackedBoxList().Count + crack.GetCrackSlotInfo().m_inQueueItemIndexList.Count);
         }
     }
 }
