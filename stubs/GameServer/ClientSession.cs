@@ -75,6 +75,7 @@ namespace GameServer
             TickCombat(now);
             TickProductionTech(now);
             TickDelegateMissions(now);
+            TickProductionCrack(now);
             if (!IsClosed && m_account != null && now >= m_nextHeartbeat)
             {
                 m_nextHeartbeat = now + m_settings.HeartbeatInterval;
