@@ -826,6 +826,12 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 m_guild = new GuildClient(m_guildDC);
             }
+            // No message carries the player's fleet when the guild is bound: the fleet DS starts
+            // empty, and the fleet's join and detail acks fill it.
+            if (!IsGuildFleetDSInitialized())
+            {
+                InitGuildFleetDS(0, 0, 0, null, null);
+            }
         }
 
         /// <summary>

@@ -12,12 +12,13 @@ namespace EllaLio.ProjectX.Runtime.UI
     {
         /// <summary>
         /// A guild fleet's new name: not empty, no sensitive word and no illegal character (the
-        /// server checks its length). A bad name shows its tip and gives false.
+        /// server checks its length: CheckIllegal holds the length bit, so no limit is given here).
+        /// A bad name shows its tip and gives false.
         /// </summary>
         public static bool CheckGuildFleetNameValid(string fleetName)
         {
             string validName;
-            var result = InputStringValidCheckHelper.CheckInputStringValid(fleetName, 0,
+            var result = InputStringValidCheckHelper.CheckInputStringValid(fleetName, int.MaxValue,
                 InputStringCheckFlag.CheckSensitiveWord | InputStringCheckFlag.CheckIllegal, out validName,
                 InputType.InputType_GuildFleetName);
             if (result == InputStringCheckResult.Ok)

@@ -70,6 +70,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             base.OnBindFiledsCompleted();
             m_createFleetItemButton.onClick.AddListener(OnCreateFleetItemClick);
             m_popupBackGroundButton.onClick.AddListener(ClosePopupWindow);
+            m_createFleetCtrl.BindFields();
             m_createFleetCtrl.SetButtonClickListener("m_confirmButton", OnCreateFleetConfirmClick);
             m_createFleetCtrl.SetButtonClickListener("m_cancelButton", OnCreateFleetCancelClick);
         }
