@@ -52,8 +52,11 @@ namespace ProjectX.Tests.Quests
                 Assert.True(before.Done, chapterOne + " " + before.Pending);
             }
             var tips = new HashSet<string>();
+            var described = false;
             var input = Run("quests.guide.input", 220, () =>
             {
+                // The Explore tab's help shows its description over a copy of the tab's toggle.
+                described |= GameObject.Find("ExploreToggle(Clone)") is GameObject copy && copy.transform.parent.name == "CustomRoot";
                 foreach (var text in Object.FindObjectsOfType<Text>())
                 {
                     if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
@@ -75,6 +78,7 @@ namespace ProjectX.Tests.Quests
                 Assert.Contains(m_serverLog, line => line.Contains("BranchStoryQuestListStartReq story 28001 -> 0"));
             }
             Assert.Contains("这段支线故事尚未开放。", tips);
+            Assert.True(described);
         }
 
         private UnityHost.InputScript Run(string inputName, int seconds, Action onFrame)
