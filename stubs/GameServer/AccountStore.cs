@@ -37,7 +37,6 @@ namespace GameServer
         private readonly ServerSettings m_settings;
         private readonly GalaxyStartLocations m_galaxy;
         private readonly ConfigConstants m_constants;
-        private ulong m_lastShipInstanceId;
         private readonly Dictionary<string, Account> m_accounts = new Dictionary<string, Account>(StringComparer.Ordinal);
         // Auth tokens the login agent handed out, to the account they log in.
         private readonly Dictionary<string, string> m_agentTokens = new Dictionary<string, string>(StringComparer.Ordinal);
@@ -205,17 +204,6 @@ namespace GameServer
             }
         }
 
-        /// <summary>
-        /// A ship instance id that no ship of this server has.
-        /// </summary>
-        public ulong NewShipInstanceId()
-        {
-            lock (m_lock)
-            {
-                return ++m_lastShipInstanceId;
-            }
-        }
-
         public PlayerCharacter GetCharacter(Account account)
         {
             lock (m_lock)
@@ -318,10 +306,10 @@ namespace GameServer
                     account.Character.Ships.Add(new PlayerCharacter.HangarShip
                     {
                         Index = 0,
-                        InstanceId = ++m_lastShipInstanceId,
+                        InstanceId = ++account.Character.LastItemInstanceId,
                         ConfigId = initShipConfigId,
                     });
-                    account.Character.CurrShipInstanceId = m_lastShipInstanceId;
+                    account.Character.CurrShipInstanceId = account.Character.LastItemInstanceId;
                 }
                 InitCharacterProperties(account.Character);
                 m_characterNames.Add(req.CharactorPlayerName);

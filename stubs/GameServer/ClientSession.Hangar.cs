@@ -308,7 +308,7 @@ namespace GameServer
             }
             else
             {
-                var ship = character.UnpackShip(item, req.HangarIndex, m_store.NewShipInstanceId());
+                var ship = character.UnpackShip(item, req.HangarIndex);
                 ack.UnpackedItemIndex = ship.StoreIndex;
                 ack.ShipUnpackedItemInsId = character.StoreItems[ship.StoreIndex].InstanceId;
             }

@@ -24,6 +24,9 @@ namespace GameServer
     ///       no ship ErrCodeHangarShipStateErr, a slot that is not in the store or the cargo
     ///       ErrCodeStoreItemIndexWrong, a count of 0 ErrCodeStoreItemNumNotValid, more than the
     ///       slot holds ErrCodeStoreItemNotEnoughNum)
+    ///   HangarShipTransformItemToForStationEnterReq -> its ack: on the entry from space the current
+    ///       ship's whole cargo moves into the item store, a transform info a cargo slot (a ship
+    ///       index with no ship ErrCodeHangarShipStateErr)
     /// </summary>
     public partial class ClientSession
     {
@@ -67,6 +70,9 @@ namespace GameServer
                     return true;
                 case HangarShipTransformSingleItemToMSStoreReq req:
                     OnHangarShipTransformSingleItemToMSStoreReq(req);
+                    return true;
+                case HangarShipTransformItemToForStationEnterReq req:
+                    OnHangarShipTransformItemToForStationEnterReq(req);
                     return true;
             }
             return false;
@@ -249,6 +255,29 @@ namespace GameServer
             }
             m_log(string.Format("{0}: HangarShipTransformSingleItemToMSStoreReq hangar {1} cargo store item {2} x{3} -> {4}, store item {5}",
                 m_name, req.HangarShipIndex, req.StoreItemIndex, req.StoreItemCount, ack.Result, ack.DestStoreItemIndex));
+            Send(ack);
+        }
+
+        private void OnHangarShipTransformItemToForStationEnterReq(HangarShipTransformItemToForStationEnterReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ship = character != null ? character.FindShipByIndex(req.HangarShipIndex) : null;
+            var ack = new HangarShipTransformItemToForStationEnterAck
+            {
+                HangarShipIndex = req.HangarShipIndex,
+                Result = ship == null ? ErrorCode.ErrCodeHangarShipStateErr : 0,
+            };
+            if (ship != null)
+            {
+                foreach (var index in character.ShipStore(ship).ToArray())
+                {
+                    var src = character.StoreItems[index];
+                    var dest = character.UnloadShipStore(ship, src, (int)src.Count);
+                    ack.ItemTransformInfo.Add(new ProStoreItemTransformInfo { FromIndex = index, ToIndex = dest.Index, ToInstanceId = dest.InstanceId });
+                }
+            }
+            m_log(string.Format("{0}: HangarShipTransformItemToForStationEnterReq hangar {1} -> {2}, {3} cargo slots unloaded",
+                m_name, req.HangarShipIndex, ack.Result, ack.ItemTransformInfo.Count));
             Send(ack);
         }
     }

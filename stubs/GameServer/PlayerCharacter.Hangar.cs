@@ -266,15 +266,15 @@ namespace GameServer
             return StoreItems.FindAll(i => i.Count > 0 && i.ItemType == itemType && i.ConfigId == configId && (i.Flag == 0 || store.Contains(i.Index))).Sum(i => i.Count);
         }
 
-        // The last instance id given to a ship item of the store.
+        // The last instance id given to an item of the store (the starter ship takes the first).
         public ulong LastItemInstanceId;
 
         /// <summary>
         /// Unpacks one of the store slot's ship items into the empty hangar: the item leaves its
         /// stack for a slot of its own marked as unpacked (the client's SuspendItem), which the
-        /// new ship keeps as its store item.
+        /// new ship keeps as its store item and whose instance id it takes, as the client does.
         /// </summary>
-        public HangarShip UnpackShip(StoreItem packed, int hangarIndex, ulong shipInstanceId)
+        public HangarShip UnpackShip(StoreItem packed, int hangarIndex)
         {
             packed.Count--;
             packed.Version++;
@@ -292,7 +292,7 @@ namespace GameServer
             unpacked.InstanceId = ++LastItemInstanceId;
             unpacked.Version++;
             ItemStoreVersion++;
-            var ship = new HangarShip { Index = hangarIndex, InstanceId = shipInstanceId, ConfigId = packed.ConfigId, StoreIndex = unpacked.Index };
+            var ship = new HangarShip { Index = hangarIndex, InstanceId = unpacked.InstanceId, ConfigId = packed.ConfigId, StoreIndex = unpacked.Index };
             Ships.Add(ship);
             Ships.Sort((a, b) => a.Index - b.Index);
             return ship;

@@ -4,14 +4,16 @@ using EllaLio.ProjectX.Static;
 using GameServer;
 using ProjectX.Tests.Start;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace ProjectX.Tests.Hangar
 {
     /// <summary>
     /// README's current ship run (job 2): UnityHost with --input UnityHost/hangar-current.input, frame
-    /// by frame: a second ship unpacked in the hangar strikes out from the strike screen's list and
-    /// docks again, and the station's prepare reloads that ship.
+    /// by frame: a second ship unpacked in the hangar takes cargo, strikes out from the strike
+    /// screen's list and docks again; the station's prepare unloads its cargo and reloads it.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class HangarCurrentShipInputTests : IDisposable
@@ -53,25 +55,36 @@ namespace ProjectX.Tests.Hangar
             var launcher = new GameObject("ProjectXGameLauncher");
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
+            var tips = new HashSet<string>();
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            // The input takes about 90 s here (2.5 times that on a slower machine).
-            while (clock.Elapsed.TotalSeconds < 230 && !(input.Done && ServerLogHas("AutoReloadAmmoReq hangar 1")))
+            // The input takes about 100 s here (2.5 times that on a slower machine).
+            while (clock.Elapsed.TotalSeconds < 250 && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(16);
+                foreach (var text in Object.FindObjectsOfType<Text>())
+                {
+                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    {
+                        tips.Add(text.text);
+                    }
+                }
             }
 
             Assert.True(input.Done, input.Pending);
             lock (m_serverLog)
             {
-                // The starter ship (instance 1) was reloaded at the login; the unpacked one (instance 2,
-                // hangar 1) left and came back as the current ship.
+                // The starter ship was reloaded at the login; the unpacked one (hangar 1, the instance
+                // of its unpacked store item, as the client numbers it) left and came back as the
+                // current ship, with its cargo.
                 Assert.Contains(m_serverLog, line => line.Contains("AutoReloadAmmoReq hangar 0 -> 0"));
-                Assert.Contains(m_serverLog, line => line.Contains("SpaceStationLeaveForCelestialReq ship 2 from station 1 -> 0"));
-                Assert.Contains(m_serverLog, line => line.Contains("ship 2 docked at station 1"));
+                Assert.Contains(m_serverLog, line => line.Contains("SpaceStationLeaveForCelestialReq ship 4 from station 1 -> 0"));
+                Assert.Contains(m_serverLog, line => line.Contains("ship 4 docked at station 1"));
+                Assert.Contains(m_serverLog, line => line.Contains("HangarShipTransformItemToForStationEnterReq hangar 1 -> 0, 1 cargo slots unloaded"));
                 Assert.Contains(m_serverLog, line => line.Contains("AutoReloadAmmoReq hangar 1 -> 0"));
             }
+            Assert.Contains("卸载成功", tips);
         }
     }
 }
