@@ -95,8 +95,9 @@ namespace ProjectX.Tests.Combat
             Assert.True(input.Done, input.Pending);
             lock (m_serverLog)
             {
-                // The two fighting NPC ships (the wormhole gate's keeper, a building row, is in view too).
-                Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("npc ship") && line.Contains("in view") && !line.Contains("(monster 21001)")).Count);
+                // The two fighting NPC ships (the wormhole gate's keeper, a building row, and the
+                // police ship of the crime run are in view too).
+                Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("npc ship") && line.Contains("in view") && !line.Contains("(monster 21001)") && !line.Contains("(monster 24003)")).Count);
             }
             // The first row of the hostile tab's two NPC ships was selected.
             Assert.Equal(SpaceObjectType.SpaceObjectType_NpcShip, target.SpaceObjType);

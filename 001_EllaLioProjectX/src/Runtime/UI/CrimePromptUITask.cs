@@ -157,8 +157,25 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
-        private LayerDesc[] m_layerDescArray;
-        private UIControllerDesc[] m_uiCtrlDescArray;
+        private LayerDesc[] m_layerDescArray = new LayerDesc[]
+        {
+            new LayerDesc()
+            {
+                m_layerName = "CrimePromptUILayer",
+                m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InSpace_ABS/CrimePromptUIPrefab.prefab",
+                m_isUILayer = true
+            },
+        };
+        private UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
+        {
+            new UIControllerDesc()
+            {
+                m_attachLayerName = "CrimePromptUILayer",
+                m_attachPath = "./",
+                m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.CrimePromptUIController"),
+                m_ctrlName = "CrimePromptUIController"
+            },
+        };
 
         protected override LayerDesc[] LayerDescArray
         {
