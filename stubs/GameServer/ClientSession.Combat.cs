@@ -13,6 +13,8 @@ namespace GameServer
     ///   on entering space: SpaceObjectSyncNtf with the solar system's NPC ships (FlightGalaxy.GetNpcShips)
     ///   FightOperationCmdReq LockTarget -> SpaceObjectSyncEventNtf with the own ship's LockTarget
     ///       event, where the target is an NPC ship of the ship's solar system
+    ///   FightOperationCmdReq EquipUse -> SpaceObjectSyncEventNtf with the own ship's
+    ///       EquipAttachBufLaunch and AttachBuf events, for a self buff equipment of a middle slot
     ///   then, each tick, the locked target's fight (TickCombat): the own ship's normal attack fires
     ///       a wave at it each group CD while it is in the weapon's range (the ship's NormalAttackLaunch
     ///       and the target's hits, ShieldBroken and Dead in one SpaceObjectSyncEventNtf), and the
@@ -36,6 +38,8 @@ namespace GameServer
         private uint m_lastProcessInstanceId;
         // The galaxy time each high slot group's CD ends, by group index.
         private readonly System.Collections.Generic.Dictionary<int, uint> m_nextWeaponGroupTimes = new System.Collections.Generic.Dictionary<int, uint>();
+        // The galaxy time each middle slot group's CD ends, by group index.
+        private readonly System.Collections.Generic.Dictionary<int, uint> m_nextEquipGroupTimes = new System.Collections.Generic.Dictionary<int, uint>();
         // When a character whose ship was destroyed is reborn in its station (DateTime.MinValue for none).
         private DateTime m_rebirthTime = DateTime.MinValue;
         private static readonly TimeSpan RebirthDelay = TimeSpan.FromSeconds(2);
@@ -69,6 +73,9 @@ namespace GameServer
                     break;
                 case ProFightOperationType.ProFightOperationType_WeaponUse:
                     OnWeaponUse(character, system, simShip, req.GroupIndex, req.TargetObjId, now);
+                    break;
+                case ProFightOperationType.ProFightOperationType_EquipUse:
+                    OnEquipUse(character, simShip, (ShipEquipSlotType)req.SlotType, req.GroupIndex, now);
                     break;
                 default:
                     m_log(string.Format("{0}: FightOperationCmdReq {1} has no answer in the stand-in", m_name, (ProFightOperationType)req.OperationType));
@@ -142,6 +149,51 @@ namespace GameServer
             {
                 DestroyNpcShip(character, system, npc, config, now);
             }
+        }
+
+        /// <summary>
+        /// The own ship uses the equipment of its middle slot group: a self buff equipment
+        /// (EquipFunctionType_AttachBuf2Self) attaches its SelfBufIdList to the ship for each buf's
+        /// LifeTime, where the group's CD (its LaunchCD, at least one second as the game's
+        /// LBEquipGroupBase.CalcGroupCD keeps it) is over; the client gets the group's
+        /// EquipAttachBufLaunch and the ship's AttachBuf events. Else the client's code is logged.
+        /// </summary>
+        private void OnEquipUse(PlayerCharacter character, SimSpaceShip simShip, ShipEquipSlotType slotType, int groupIndex, DateTime now)
+        {
+            var ship = character.FindShip(character.CurrShipInstanceId);
+            var storeIndex = ship != null && slotType == ShipEquipSlotType.ShipEquipSlotType_Middle ? character.FittedStoreIndex(ship, groupIndex, slotType) : -1;
+            var config = m_store.GetCombatConfig(m_log);
+            ConfigDataShipEquipInfo equip = null;
+            if (storeIndex >= 0)
+            {
+                config.Equips.TryGetValue(character.StoreItems[storeIndex].ConfigId, out equip);
+            }
+            var time = Flight.CurrTime(now);
+            uint nextTime;
+            m_nextEquipGroupTimes.TryGetValue(groupIndex, out nextTime);
+            var result = equip == null ? ErrorCode.ErrCodeShipStaticWeaponEquipGroupEmpty
+                : equip.FunctionType != EquipFunctionType.EquipFunctionType_AttachBuf2Self ? ErrorCode.ErrCodeShipStaticWeaponEquipSlotTypeWrong
+                : time < nextTime ? ErrorCode.ErrCodeWeaponEquipLaunchOnGroupCD : 0;
+            m_log(string.Format("{0}: FightOperationCmdReq EquipUse {1} slot group {2} -> {3}", m_name, slotType, groupIndex, result));
+            if (result != 0)
+            {
+                return;
+            }
+            nextTime = time + Math.Max(1000, (uint)equip.LaunchCD);
+            m_nextEquipGroupTimes[groupIndex] = nextTime;
+            var process = new ProSpaceProcessEquipAttachBufLaunch { StartTime = time, InstanceId = ++m_lastProcessInstanceId, CostEnergy = (int)equip.LaunchEnergyCost };
+            process.BufList.AddRange(equip.SelfBufIdList);
+            process.AttachBufTargetObjIdList.Add(simShip.SpaceObjId);
+            var events = new ProSynEventList4ObjInfo { ObjectId = simShip.SpaceObjId };
+            events.EventList.Add(new ProLBSyncEvent { Type = (int)LBSyncEventType.EquipAttachBufLaunch, EquipSlotType = (int)slotType, WeaponGroupIndex = groupIndex, TargetObjId = simShip.SpaceObjId, GroupCDEndTime = nextTime, EquipAttachBufLaunch = process });
+            foreach (var bufId in equip.SelfBufIdList)
+            {
+                ConfigDataBufInfo buf;
+                var lifeTime = config.Bufs.TryGetValue(bufId, out buf) ? buf.LifeTime : 0;
+                events.EventList.Add(new ProLBSyncEvent { Type = (int)LBSyncEventType.AttachBuf, AttachBuf = new ProLBSyncEventAttachBuf { BufInfo = new ProBufInfo { ConfigId = bufId, InstanceId = ++m_lastProcessInstanceId, LifeEndTime = time + lifeTime, SrcTargetId = simShip.SpaceObjId } } });
+                m_log(string.Format("{0}: equipment {1} of middle slot group {2} attaches buf {3} to own ship {4} for {5} ms", m_name, equip.ID, groupIndex, bufId, simShip.SpaceObjId, lifeTime));
+            }
+            SendSyncEvents(events);
         }
 
         private void TickCombat(DateTime now)

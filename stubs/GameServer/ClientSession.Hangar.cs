@@ -90,9 +90,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Fits the store slot's weapon into the ship's empty high slot, with the client's error
-        /// codes: a slot the ship lacks or one already fitted, no such item, an item that is no
-        /// weapon (a high slot takes weapons only).
+        /// Fits the store slot's weapon into the ship's empty high slot (or its equipment into an
+        /// empty middle slot), with the client's error codes: a slot the ship lacks or one already
+        /// fitted, no such item, an item that is no weapon (a high slot takes weapons only) or no
+        /// equipment (a middle slot).
         /// </summary>
         private void OnHangarShipAddWeaponEquip2SlotReq(HangarShipAddWeaponEquip2SlotReq req)
         {
@@ -108,8 +109,11 @@ namespace GameServer
                 DestStoreItemIndex = -1,
                 RemoveWeaponEquipStoreItemIndex = -1,
             };
-            if (ship == null || req.EquipSlotType != (int)ShipEquipSlotType.ShipEquipSlotType_High
-                || req.EquipSlotIndex < 0 || req.EquipSlotIndex >= PlayerCharacter.HighSlotCount || character.FittedStoreIndex(ship, req.EquipSlotIndex) >= 0)
+            var slotType = (ShipEquipSlotType)req.EquipSlotType;
+            var middle = slotType == ShipEquipSlotType.ShipEquipSlotType_Middle;
+            if (ship == null || slotType != ShipEquipSlotType.ShipEquipSlotType_High && !middle
+                || req.EquipSlotIndex < 0 || req.EquipSlotIndex >= (middle ? PlayerCharacter.MiddleSlotCount : PlayerCharacter.HighSlotCount)
+                || character.FittedStoreIndex(ship, req.EquipSlotIndex, slotType) >= 0)
             {
                 ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipSlotNotAvailable;
             }
@@ -117,19 +121,19 @@ namespace GameServer
             {
                 ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipNotFoundItemFromItemStore;
             }
-            else if (src.ItemType != (int)StoreItemType.StoreItemType_Weapon)
+            else if (src.ItemType != (int)(middle ? StoreItemType.StoreItemType_Equip : StoreItemType.StoreItemType_Weapon))
             {
                 ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipSlotTypeWrong;
             }
             else
             {
-                var fitted = character.FitHighSlot(ship, req.EquipSlotIndex, src);
+                var fitted = character.FitHighSlot(ship, req.EquipSlotIndex, src, slotType);
                 ack.DestStoreItemIndex = fitted.Index;
                 ack.DestStoreItemInstanceId = fitted.InstanceId;
                 ack.AddWeaponEquipCount = 1;
                 // A fitted weapon takes its ammo from the store at once, its default ammo first,
                 // as the client's own fitting does (it loads the same rounds from its store).
-                var weapon = FindRow<ConfigDataWeaponInfo>("ConfigDataWeaponInfo.asset", fitted.ConfigId, r => r.ID);
+                var weapon = middle ? null : FindRow<ConfigDataWeaponInfo>("ConfigDataWeaponInfo.asset", fitted.ConfigId, r => r.ID);
                 var ammo = weapon == null ? null : character.StoreItems.Find(i => i.Count > 0 && i.Flag == 0 && i.ItemType == (int)StoreItemType.StoreItemType_NormalAmmo && i.ConfigId == weapon.DefaultAmmoId)
                     ?? character.StoreItems.Find(i => i.Count > 0 && i.Flag == 0 && i.ItemType == (int)StoreItemType.StoreItemType_NormalAmmo && weapon.AvailableAmmoType.Contains(i.ConfigId));
                 if (ammo != null)
@@ -139,8 +143,8 @@ namespace GameServer
                 }
             }
             ack.ErrorCode = ack.Result;
-            m_log(string.Format("{0}: HangarShipAddWeaponEquip2SlotReq hangar {1} high slot {2} store item {3} -> {4}{5}", m_name, req.HangarShipIndex,
-                req.EquipSlotIndex, req.StoreIndex, ack.Result, ack.Result == 0 ? ", fitted as store item " + ack.DestStoreItemIndex : string.Empty));
+            m_log(string.Format("{0}: HangarShipAddWeaponEquip2SlotReq hangar {1} {2} slot {3} store item {4} -> {5}{6}", m_name, req.HangarShipIndex,
+                middle ? "middle" : "high", req.EquipSlotIndex, req.StoreIndex, ack.Result, ack.Result == 0 ? ", fitted as store item " + ack.DestStoreItemIndex : string.Empty));
             Send(ack);
         }
 

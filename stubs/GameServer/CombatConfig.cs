@@ -16,6 +16,8 @@ namespace GameServer
         private readonly Dictionary<int, ConfigDataNpcShipTemplateInfo> m_templates = new Dictionary<int, ConfigDataNpcShipTemplateInfo>();
         private readonly Dictionary<int, ConfigDataWeaponInfo> m_weapons = new Dictionary<int, ConfigDataWeaponInfo>();
         private readonly Dictionary<int, ConfigDataAmmoInfo> m_ammos = new Dictionary<int, ConfigDataAmmoInfo>();
+        public readonly Dictionary<int, ConfigDataShipEquipInfo> Equips = new Dictionary<int, ConfigDataShipEquipInfo>();
+        public readonly Dictionary<int, ConfigDataBufInfo> Bufs = new Dictionary<int, ConfigDataBufInfo>();
 
         public CombatConfig(string dataRoot, Action<string> log)
         {
@@ -35,6 +37,14 @@ namespace GameServer
             foreach (var row in ConfigDataFiles.ReadRows<ConfigDataAmmoInfo>(dataRoot, "ConfigDataAmmoInfo.asset", log))
             {
                 m_ammos[row.ID] = row;
+            }
+            foreach (var row in ConfigDataFiles.ReadRows<ConfigDataShipEquipInfo>(dataRoot, "ConfigDataShipEquipInfo.asset", log))
+            {
+                Equips[row.ID] = row;
+            }
+            foreach (var row in ConfigDataFiles.ReadRows<ConfigDataBufInfo>(dataRoot, "ConfigDataBufInfo.asset", log))
+            {
+                Bufs[row.ID] = row;
             }
             foreach (var row in ConfigDataFiles.ReadRows<ConfigDataNpcMonsterLevelDropListInfo>(dataRoot, "ConfigDataNpcMonsterLevelDropListInfo.asset", log))
             {

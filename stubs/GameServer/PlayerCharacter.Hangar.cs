@@ -2,6 +2,7 @@
 // the ships' cargo).
 using System.Collections.Generic;
 using System.Linq;
+using EllaLio.ConfigData;
 using EllaLio.ProjectX.Protocol;
 
 namespace GameServer
@@ -43,24 +44,30 @@ namespace GameServer
             return template;
         }
 
-        // The item store index of the item fitted in each ship's high slots, by ship instance.
+        // The item store index of the item fitted in each ship's high (and middle) slots, by ship instance.
         private readonly Dictionary<ulong, Dictionary<int, int>> m_fittedHighSlots = new Dictionary<ulong, Dictionary<int, int>>();
+        private readonly Dictionary<ulong, Dictionary<int, int>> m_fittedMiddleSlots = new Dictionary<ulong, Dictionary<int, int>>();
 
         /// <summary>
-        /// The store index of the item fitted in the ship's high slot; -1 for an empty slot.
+        /// The store index of the item fitted in the ship's high slot (or middle slot); -1 for an empty slot.
         /// </summary>
-        public int FittedStoreIndex(HangarShip ship, int slotIndex)
+        public int FittedStoreIndex(HangarShip ship, int slotIndex, ShipEquipSlotType slotType = ShipEquipSlotType.ShipEquipSlotType_High)
         {
             Dictionary<int, int> slots;
             int storeIndex;
-            return m_fittedHighSlots.TryGetValue(ship.InstanceId, out slots) && slots.TryGetValue(slotIndex, out storeIndex) ? storeIndex : -1;
+            return FittedSlots(slotType).TryGetValue(ship.InstanceId, out slots) && slots.TryGetValue(slotIndex, out storeIndex) ? storeIndex : -1;
+        }
+
+        private Dictionary<ulong, Dictionary<int, int>> FittedSlots(ShipEquipSlotType slotType)
+        {
+            return slotType == ShipEquipSlotType.ShipEquipSlotType_Middle ? m_fittedMiddleSlots : m_fittedHighSlots;
         }
 
         /// <summary>
-        /// Fits one of the store slot's items into the ship's high slot: the item leaves its stack
-        /// for a slot of its own, marked as equipped on a ship (the client's SuspendItem).
+        /// Fits one of the store slot's items into the ship's high slot (or middle slot): the item
+        /// leaves its stack for a slot of its own, marked as equipped on a ship (the client's SuspendItem).
         /// </summary>
-        public StoreItem FitHighSlot(HangarShip ship, int slotIndex, StoreItem src)
+        public StoreItem FitHighSlot(HangarShip ship, int slotIndex, StoreItem src, ShipEquipSlotType slotType = ShipEquipSlotType.ShipEquipSlotType_High)
         {
             src.Count--;
             src.Version++;
@@ -78,9 +85,9 @@ namespace GameServer
             fitted.InstanceId = ++LastItemInstanceId;
             fitted.Version++;
             Dictionary<int, int> slots;
-            if (!m_fittedHighSlots.TryGetValue(ship.InstanceId, out slots))
+            if (!FittedSlots(slotType).TryGetValue(ship.InstanceId, out slots))
             {
-                m_fittedHighSlots[ship.InstanceId] = slots = new Dictionary<int, int>();
+                FittedSlots(slotType)[ship.InstanceId] = slots = new Dictionary<int, int>();
             }
             slots[slotIndex] = fitted.Index;
             ship.Version++;

@@ -55,8 +55,9 @@ namespace GameServer
             }
         }
 
-        // The client's ship instance holds three high slots.
+        // The client's ship instance holds three high slots and two middle slots.
         public const int HighSlotCount = 3;
+        public const int MiddleSlotCount = 2;
 
         public string GameUserId;
         public string PlatformAuthId;
@@ -303,6 +304,10 @@ namespace GameServer
             for (var i = 0; i < HighSlotCount; i++)
             {
                 data.HighSlotList.Add(FittedStoreIndex(ship, i));
+            }
+            for (var i = 0; i < MiddleSlotCount; i++)
+            {
+                data.MiddleSlotList.Add(FittedStoreIndex(ship, i, ShipEquipSlotType.ShipEquipSlotType_Middle));
             }
             data.StoreItemList.AddRange(ShipStore(ship));
             return new DSMotherShipHangarNtf

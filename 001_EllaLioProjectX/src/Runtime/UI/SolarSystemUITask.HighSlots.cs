@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ZendaNex.Runtime.UI;
@@ -31,7 +32,24 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
-        /// A tap on a high-slot button goes to the solar system's weapon and equipment launch.
+        /// The equipment buttons show the self ship's middle slots, then its low slots, in slot
+        /// order: the launchable equipment fitted in each (empty where none).
+        /// </summary>
+        private void InitEquipSlotWeaponEquipUIView()
+        {
+            var slots = new List<LBStaticWeaponEquipSlotGroup>(LBWeaponEquip.GetStaticMiddleSlotGroupList());
+            slots.AddRange(LBWeaponEquip.GetStaticLowSlotGroupList());
+            var equipSlotUICtrlList = m_mainCtrl.CurrentSolarSystemWeaponEquipUICtrl.EquipSlotUICtrlList;
+            for (int i = 0; i < equipSlotUICtrlList.Count; i++)
+            {
+                LBStaticWeaponEquipSlotGroup staticGroup = i < slots.Count ? slots[i] : null;
+                LBInSpaceWeaponEquipGroupBase inSpaceGroup = staticGroup != null ? LBWeaponEquip.GetEquipGroupByIndex(staticGroup.GetSlotType(), staticGroup.GetGroupIndex()) : null;
+                equipSlotUICtrlList[i].InitWeaponEquipUIInfo(new WeaponEquipGroupItemUIInfo(staticGroup, inSpaceGroup, SelfShip.GetSpaceCtx()), m_dynamicResCacheDict);
+            }
+        }
+
+        /// <summary>
+        /// A tap on a high-slot or equipment button goes to the solar system's weapon and equipment launch.
         /// </summary>
         private void OnHighSlotWeaponEquipButtonClick(UIControllerBase ctrl)
         {

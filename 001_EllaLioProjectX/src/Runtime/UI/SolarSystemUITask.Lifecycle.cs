@@ -90,6 +90,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 highSlotCtrl.EventOnWeaponButtonClick += OnHighSlotWeaponEquipButtonClick;
             }
+            foreach (var equipSlotCtrl in m_mainCtrl.CurrentSolarSystemWeaponEquipUICtrl.EquipSlotUICtrlList)
+            {
+                equipSlotCtrl.EventOnWeaponButtonClick += OnHighSlotWeaponEquipButtonClick;
+            }
             m_solarSystemCanvasGroup = m_mainCtrl.GetComponent<CanvasGroup>();
             m_funcStateDisplayInfo.Clear();
             InitSystemFuncStateDisplayInfo();
@@ -117,6 +121,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 UpdateWingShipButtonState();
                 InitTacticalEquipUIView();
                 InitHighSlotWeaponEquipUIView();
+                InitEquipSlotWeaponEquipUIView();
                 UpdateTargetListView();
             }
         }
@@ -154,8 +159,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
-        /// Once every TargetDistanceUpdateIntervalMs the selected target's panel is drawn again
-        /// and every row may rewrite its distance.
+        /// Once every TargetDistanceUpdateIntervalMs the selected target's panel and the self
+        /// ship's buff icons (which the equipment's buffs for that target may change) are drawn
+        /// again, and every row may rewrite its distance.
         /// </summary>
         private void TickForSelectedTargetInfo()
         {
@@ -179,6 +185,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void UpdateSelectedTargetUI()
         {
             m_mainCtrl.CurrentSolarSystemSelectedTargetUICtrl.UpdateCurrentSelectedTargetUI(m_currentSelectTarget, m_dynamicResCacheDict);
+            m_mainCtrl.CurrentSolarSystemSelfShipUICtrl.UpdateCurrentSelectedShipBuffUIInfo(SelfShip, m_currentSelectTarget != null ? m_currentSelectTarget.ShipInfo : null);
         }
 
         public void UpdateCharacterInfo()

@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using GameServer;
+using ProjectX.Tests.Start;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+using Xunit;
+
+namespace ProjectX.Tests.Combat
+{
+    /// <summary>
+    /// README's equipment run: UnityHost with --input UnityHost/combat.equip.input, frame by frame,
+    /// from the login screen through the GM panel's equipment, its fitting into a middle slot in
+    /// the hangar and the undock to the weapon panel's equipment button, whose use attaches the
+    /// equipment's buf to the own ship; a second tap within its CD is refused.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class CombatEquipInputTests : IDisposable
+    {
+        private readonly GameServerHost m_server;
+        private readonly List<string> m_serverLog = new List<string>();
+
+        public CombatEquipInputTests()
+        {
+            EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
+            m_server = new GameServerHost(new ServerSettings(), line => { lock (m_serverLog) { m_serverLog.Add(line); } });
+            m_server.Start();
+        }
+
+        public void Dispose()
+        {
+            TaskManager.Instance.StopAllTasks();
+            EngineLoop.Broadcast("OnApplicationQuit");
+            m_server.Stop();
+        }
+
+        [Fact]
+        public void TheMiddleSlotEquipmentAttachesItsBufToTheOwnShipAndIsRefusedOnItsCD()
+        {
+            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
+            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "combat.equip.input")))
+            {
+                dir = dir.Parent;
+            }
+            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "combat.equip.input"));
+            var launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(typeof(ProjectXGameLauncher));
+
+            SolarSystemUITask.WeaponEquipGroupItemUIInfo equipSlot = null;
+            bool buffHiddenBeforeUse = false, bufAttached = false, buffShown = false;
+            var tips = new HashSet<string>();
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.Elapsed.TotalSeconds < 150 && !input.Done)
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(16);
+                var screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask");
+                if (screen != null && screen.State == Task.TaskState.Running)
+                {
+                    var self = (EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext).SelfShip;
+                    bool defenseBuffShown = false, defenseBuffHidden = false;
+                    foreach (var buffPanel in Object.FindObjectsOfType<SolarSystemSelfShipBuffInfoUIController>())
+                    {
+                        defenseBuffShown |= buffPanel.DefenseBuffObj != null && buffPanel.DefenseBuffObj.activeInHierarchy;
+                        defenseBuffHidden |= buffPanel.gameObject.activeInHierarchy && buffPanel.DefenseBuffObj != null && !buffPanel.DefenseBuffObj.activeSelf;
+                    }
+                    bool used;
+                    lock (m_serverLog)
+                    {
+                        used = m_serverLog.Exists(line => line.Contains("FightOperationCmdReq EquipUse"));
+                    }
+                    buffHiddenBeforeUse |= !used && defenseBuffHidden;
+                    bufAttached |= self != null && self.GetLBBufContainer().GetFirstBufByBufConfId(24003) != null;
+                    buffShown |= used && defenseBuffShown;
+                    foreach (var slot in Object.FindObjectsOfType<SolarSystemWeaponEquipItemUIController>())
+                    {
+                        if (slot.gameObject.name == "EquipSlot0" && slot.GetWeaponEquipInfo() != null && slot.GetWeaponEquipInfo().IsEquipGroup())
+                        {
+                            equipSlot = slot.GetWeaponEquipInfo();
+                        }
+                    }
+                }
+                foreach (var text in Object.FindObjectsOfType<Text>())
+                {
+                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    {
+                        tips.Add(text.text);
+                    }
+                }
+            }
+
+            Assert.True(input.Done, input.Pending);
+            // The hangar fitted the GM's equipment into the first middle slot, and in space the
+            // first equipment button holds its group.
+            lock (m_serverLog)
+            {
+                Assert.Single(m_serverLog.FindAll(line => line.Contains("HangarShipAddWeaponEquip2SlotReq hangar 0 middle slot 0") && line.Contains("-> 0")));
+            }
+            Assert.NotNull(equipSlot);
+            Assert.Equal(24001, equipSlot.GetEquipGroup().GetConfInfo().ID);
+            // The first tap sent the use once; the server attached the equipment's buf, which the
+            // own ship took and its buff panel showed (a defence buff), where none showed before.
+            lock (m_serverLog)
+            {
+                Assert.Single(m_serverLog.FindAll(line => line.Contains("FightOperationCmdReq EquipUse")));
+                Assert.Single(m_serverLog.FindAll(line => line.Contains("FightOperationCmdReq EquipUse ShipEquipSlotType_Middle slot group 0 -> 0")));
+                Assert.Single(m_serverLog.FindAll(line => line.Contains("attaches buf 24003 to own ship")));
+            }
+            Assert.True(buffHiddenBeforeUse);
+            Assert.True(bufAttached);
+            Assert.True(buffShown);
+            // The second tap, within the group's CD, was refused by the client's launch check
+            // with its tip, and sent nothing (the one use above).
+            var loader = (EllaLio.ConfigData.ClientConfigDataLoader)EllaLio.ZendaNex.Runtime.GameManager.Instance.ConfigDataLoader;
+            var onCD = EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
+                loader.GetConfigDataErrorCodeTip(ErrorCode.ErrCodeWeaponEquipLaunchOnGroupCD).ValueStrKey);
+            Assert.Contains(onCD, tips);
+        }
+    }
+}
