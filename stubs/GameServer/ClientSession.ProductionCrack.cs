@@ -89,7 +89,7 @@ namespace GameServer
                 Send(ack);
                 return true;
             }
-            return false;
+            return HandleProductionDevelopment(character, msg);
         }
 
         private void TickProductionCrack(DateTime now)

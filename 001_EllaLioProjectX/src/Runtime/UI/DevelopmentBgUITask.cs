@@ -47,8 +47,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         private string m_previewIconPath;
         private FakeLBStoreItem m_resultItemInfo;
         private DevelopmentBgUIController m_developmentBgUIController;
-        private readonly LayerDesc[] m_layerDescArray;
-        private readonly UIControllerDesc[] m_uiCtrlDescArray;
+        private readonly LayerDesc[] m_layerDescArray = { new LayerDesc { m_layerName = "DevelopmentBgUILayer", m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/Development_ABS/DevelopmentBgUIPrefab.prefab", m_isUILayer = false } };
+        private readonly UIControllerDesc[] m_uiCtrlDescArray = { new UIControllerDesc { m_attachLayerName = "DevelopmentBgUILayer", m_attachPath = "./", m_ctrlTypeDNName = new EllaLio.ZendaNex.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.DevelopmentBgUIController"), m_ctrlName = "DevelopmentBgUIController" } };
 
         public DevelopmentBgUITask(string name)
             : base(typeof(DevelopmentBgUITask).Name)

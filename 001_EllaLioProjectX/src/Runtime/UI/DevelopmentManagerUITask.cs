@@ -546,8 +546,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         #region UIComponet
 
-        private readonly LayerDesc[] m_layerDescArray;
-        private readonly UIControllerDesc[] m_uiCtrlDescArray;
+        private readonly LayerDesc[] m_layerDescArray = { new LayerDesc { m_layerName = "DevelopmentManagerUILayer", m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/Development_ABS/DevelopmentManagerUIPrefab.prefab", m_isUILayer = true } };
+        private readonly UIControllerDesc[] m_uiCtrlDescArray = { new UIControllerDesc { m_attachLayerName = "DevelopmentManagerUILayer", m_attachPath = "./", m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.DevelopmentManagerUIController"), m_ctrlName = "DevelopmentManagerUIController" } };
 
         private bool m_initSelectionPanelSuccess;
         private bool m_initTransformationPanelSuccess;

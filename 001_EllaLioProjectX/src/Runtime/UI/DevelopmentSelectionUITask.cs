@@ -659,7 +659,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private readonly ConfigDataDevelopmentNodeDescInfo[] m_nodeInfos = new ConfigDataDevelopmentNodeDescInfo[3];
         private DevelopmentSelectionUIController m_developmentSelectionUIController;
-        private readonly UITaskBase.LayerDesc[] m_layerDescArray;
-        private readonly UITaskBase.UIControllerDesc[] m_uiCtrlDescArray;
+        private readonly UITaskBase.LayerDesc[] m_layerDescArray = { new UITaskBase.LayerDesc { m_layerName = "DevelopmentSelectionUILayer", m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/Development_ABS/DevelopmentSelectionUIPrefab.prefab", m_isUILayer = true } };
+        private readonly UITaskBase.UIControllerDesc[] m_uiCtrlDescArray = { new UITaskBase.UIControllerDesc { m_attachLayerName = "DevelopmentSelectionUILayer", m_attachPath = "./", m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.DevelopmentSelectionUIController"), m_ctrlName = "DevelopmentSelectionUIController" } };
     }
 }

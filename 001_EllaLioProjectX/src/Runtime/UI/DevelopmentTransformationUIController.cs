@@ -68,6 +68,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override void OnBindFiledsCompleted()
         {
             base.OnBindFiledsCompleted();
+            // The templates' controllers, which every line and icon copied from them holds.
+            PrefabControllerCreater.CreateAllControllers(gameObject);
             m_itemLineTemplate.SetActive(false);
             m_itemIconTemplate.SetActive(false);
             m_previewHintCloseButton.onClick.AddListener(() => ShowPreviewHintPanel(false, null));

@@ -319,6 +319,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             string desc = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(m_projectInfo.DescStrKey);
             m_mainCtrl.UpdateProjectInfo(name, desc, GetCurrencyCostString());
             RefreshView();
+            // A resumed panel was hidden when it was left (its Back, or the manager's).
+            if (m_currPipeLineCtx.m_isTaskResume)
+            {
+                PlayUIProcess(m_mainCtrl.CreatePanelProcess(true, false), true, null, false);
+            }
         }
 
         private void RefreshView()

@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace ProjectX.Tests.Start
+{
+    public partial class GameStartTests
+    {
+        [Fact]
+        public void TheProductionDevelopmentInputRefusesALaunchWithoutMoneyThenTransformsTwoBlueprintsIntoAMkIIBlueprint()
+        {
+            // README's run: UnityHost with --input UnityHost/production-development.input (login.input's
+            // lines, two Mk I blueprints from the GM panel, the rework refused for its money, then
+            // the refit launched with the GM panel's 100 bind money).
+            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
+            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "production-development.input")))
+            {
+                dir = dir.Parent;
+            }
+            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "production-development.input"));
+            var launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(typeof(ProjectXGameLauncher));
+
+            var tips = new HashSet<string>();
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.Elapsed.TotalSeconds < 150 && !input.Done)
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(16);
+                foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
+                {
+                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    {
+                        tips.Add(text.text);
+                    }
+                }
+            }
+
+            Assert.True(input.Done, input.Pending);
+            // The rework was refused by the client (CheckForDevelopmentProjectStart: the money):
+            // only the refit reached the server.
+            Assert.Contains("Not enough money for this.", tips);
+            lock (m_serverLog)
+            {
+                Assert.Single(m_serverLog, line => line.Contains("DevelopmentProjectStartReq"));
+                Assert.Contains(m_serverLog, line => line.Contains("DevelopmentProjectStartReq project 30001 items [30003 x2] -> 0, blueprint 30004 x1 into the item store"));
+            }
+            var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+            var store = playerCtx.GetLBItemStore();
+            Assert.Equal(0, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_ProduceBlueprint, 30003));
+            Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_ProduceBlueprint, 30004));
+            Assert.Equal(0UL, playerCtx.GetLBCharacter().GetBindMoney());
+        }
+    }
+}
