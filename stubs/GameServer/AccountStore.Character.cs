@@ -105,9 +105,10 @@ namespace GameServer
         /// CheckLearnSkill, in its order: the skill -165, the level -166, the player's level -167,
         /// the bind money -194, a level held already -164, the skills it depends on -169, the
         /// techs -196 (the stand-in keeps none), the base property -170), then pays its bind money
-        /// as the client's LearnSkill does. Returns 0 or the error code, nothing changed.
+        /// as the client's LearnSkill does (with learn false only the checks). Returns 0 or the
+        /// error code, nothing changed.
         /// </summary>
-        public int LearnSkill(Account account, int skillId, int level)
+        public int LearnSkill(Account account, int skillId, int level, bool learn = true)
         {
             lock (m_lock)
             {
@@ -163,6 +164,10 @@ namespace GameServer
                 if (character.GetBasicPropertiesById(PlayerCharacter.BasicPropertiesId(levelInfo.DependPropertiesBasicId)) < levelInfo.DependPropertiesBasicValue)
                 {
                     return -170;
+                }
+                if (!learn)
+                {
+                    return 0;
                 }
                 character.PassiveSkills[skillId] = level;
                 character.SkillVersion++;

@@ -1,6 +1,8 @@
 // Stand-in for the game server: the character screens' requests on one client connection.
 using System;
 using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.SimSolarSystemNs;
 
@@ -74,6 +76,66 @@ namespace GameServer
             m_log(string.Format("{0}: CharSkillLearnReq skill {1} level {2} -> {3}, bind money {4}",
                 m_name, req.SkillId, req.Level, ack.Result, character != null ? character.BindMoney : 0));
             Send(ack);
+        }
+
+        /// <summary>
+        /// DrivingAssessmentStartReq -> DrivingAssessmentStartAck, by the client's
+        /// LogicBlockDrivingLicenseBase.CheckDrivingAssessmentStart: the level learnable
+        /// (AccountStore.LearnSkill's checks and codes, nothing learnt), a licence skill (10001),
+        /// a level of its exam quests (10002) and of the licence (10003); then the level's exam
+        /// quest is taken and comes with the ack, which the client's exam strikes for.
+        /// </summary>
+        private void OnDrivingAssessmentStartReq(DrivingAssessmentStartReq req, DateTime now)
+        {
+            var ack = new DrivingAssessmentStartAck { Result = m_store.LearnSkill(m_account, req.SkillId, req.Level, false), SkillId = req.SkillId, Level = req.Level };
+            var character = m_store.GetCharacter(m_account);
+            var skill = ConfigDataFiles.ReadRows<ConfigDataPassiveSkillInfo>(m_settings.FindDataRoot(), "ConfigDataPassiveSkillInfo.asset", m_log).Find(r => r.ID == req.SkillId);
+            var levelInfo = ack.Result != 0 ? null : ConfigDataFiles.ReadRows<ConfigDataPassiveSkillLevelInfo>(m_settings.FindDataRoot(), "ConfigDataPassiveSkillLevelInfo.asset", m_log)
+                .Find(r => r.ID == skill.LevelInfoIdList[req.Level - 1]);
+            var licence = levelInfo == null ? null : ConfigDataFiles.ReadRows<ConfigDataDrivingLicenseInfo>(m_settings.FindDataRoot(), "ConfigDataDrivingLicenseInfo.asset", m_log)
+                .Find(r => r.ID == levelInfo.BufId);
+            ConfigDataQuestInfo quest = null;
+            if (ack.Result == 0 && (skill.Flag & (int)SkillFlag.IsDrivingLicense) == 0)
+            {
+                ack.Result = (int)CommonErrCodeEnum.DrivingLicenseSkillTypeIsIncorect;
+            }
+            else if (ack.Result == 0 && skill.DrivingLicenseQuestIdList.Count < req.Level)
+            {
+                ack.Result = (int)CommonErrCodeEnum.DrivingLicenseLevelMaxErr;
+            }
+            else if (ack.Result == 0 && (licence == null || licence.MaxLevel < req.Level))
+            {
+                ack.Result = (int)CommonErrCodeEnum.DrivingLicenseLevelOutofRange;
+            }
+            else if (ack.Result == 0 && QuestConfigs.TryGetValue(skill.DrivingLicenseQuestIdList[req.Level - 1], out quest))
+            {
+                ack.QuestInfo = StartQuest(character, quest, quest.Level, quest.DefaultFactionId, quest.QuestSceneSolarSystemId, now);
+                character.DrivingExams[ack.QuestInfo.InstanceId] = new KeyValuePair<int, int>(req.SkillId, req.Level);
+            }
+            m_log(string.Format("{0}: DrivingAssessmentStartReq skill {1} level {2} -> {3}{4}", m_name, req.SkillId, req.Level, ack.Result,
+                ack.QuestInfo != null ? string.Format(", exam quest {0}, instance {1}", ack.QuestInfo.QuestId, ack.QuestInfo.InstanceId) : ""));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// A driving licence's exam quest completed: its licence skill reaches the exam's level
+        /// (AccountStore.LearnSkill), which DrivingLicenseUpgradeNtf tells the client.
+        /// </summary>
+        private void PassDrivingLicenseExam(PlayerCharacter character, int questInstanceId)
+        {
+            KeyValuePair<int, int> exam;
+            if (!character.DrivingExams.TryGetValue(questInstanceId, out exam))
+            {
+                return;
+            }
+            character.DrivingExams.Remove(questInstanceId);
+            var result = m_store.LearnSkill(m_account, exam.Key, exam.Value);
+            m_log(string.Format("{0}: driving licence skill {1} exam passed -> {2}{3}", m_name, exam.Key, result,
+                result == 0 ? string.Format(", level {0}", exam.Value) : ""));
+            if (result == 0)
+            {
+                Send(new DrivingLicenseUpgradeNtf { SkillId = exam.Key, Level = exam.Value });
+            }
         }
 
         /// <summary>

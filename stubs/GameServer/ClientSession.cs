@@ -171,6 +171,9 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_CharSkillLearnReq:
                     OnCharSkillLearnReq((CharSkillLearnReq)package.Msg);
                     return;
+                case LibClientProtoProvider.MsgId_DrivingAssessmentStartReq:
+                    OnDrivingAssessmentStartReq((DrivingAssessmentStartReq)package.Msg, now);
+                    return;
                 case LibClientProtoProvider.MsgId_CharChipSetReq:
                     OnCharChipSetReq((CharChipSetReq)package.Msg);
                     return;

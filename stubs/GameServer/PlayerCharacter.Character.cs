@@ -17,6 +17,8 @@ namespace GameServer
 
         // The passive skills learnt (skill id -> level) and their section's version.
         public readonly Dictionary<int, int> PassiveSkills = new Dictionary<int, int>();
+        // The driving licence exams taken, by their quest instance: the licence skill and level.
+        public readonly Dictionary<int, KeyValuePair<int, int>> DrivingExams = new Dictionary<int, KeyValuePair<int, int>>();
         public int SkillVersion = NewFirstVersion();
 
         public int ChipSlotVersion = NewFirstVersion();
