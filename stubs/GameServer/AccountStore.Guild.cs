@@ -977,7 +977,7 @@ namespace GameServer
             }
         }
 
-        private static ProGuildLogoInfo BuildLogo(Guild guild)
+        public static ProGuildLogoInfo BuildLogo(Guild guild)
         {
             return new ProGuildLogoInfo { LayerId = guild.LogoLayerId, LayerColor = guild.LogoLayerColor };
         }

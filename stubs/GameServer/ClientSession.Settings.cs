@@ -42,7 +42,9 @@ namespace GameServer
         /// GMADDITEM gives an item of the item, weapon, equipment, ammo, crack box or ship tables (or a chip) to the
         /// item store and GMADDCURRENCY adds to a currency (the station's money source); GMADDEXP
         /// gives experience (the character's level rises with it, AccountStore.AddExp) and tells the
-        /// client (PlayerExpAddNtf). Any other command, or one whose values do not name an item, a
+        /// client (PlayerExpAddNtf). GMGUILDOCCUPY gives the player's guild a solar system no guild
+        /// holds (the stand-in runs no sovereignty battle, whose win would). GMGUILDADDITEM puts an item into the
+        /// player's guild's store (its productions and purchase orders, which would, are not run). Any other command, or one whose values do not name an item, a
         /// currency and a positive count, is refused with ArgumentError.
         /// </summary>
         private void OnGMClientProtocolReq(GMClientProtocolReq req)
@@ -89,6 +91,18 @@ namespace GameServer
             {
                 expAdded = m_store.AddExp(m_account, (uint)count);
                 ack.Result = (int)ErrorCodes.OK;
+            }
+            else if (command == "GMGUILDADDITEM" && character != null && parts.Length == 7 && m_store.FindGuild(character.GuildId) != null
+                && values.TryGetValue("ITEMTYPE", out type) && values.TryGetValue("CONFIGID", out id) && values.TryGetValue("COUNT", out count)
+                && ItemIds(type).Contains(id) && count > 0 && count <= int.MaxValue)
+            {
+                m_store.ChangeGuildStoreItem(m_store.FindGuild(character.GuildId), (StoreItemType)type, (int)id, (int)count);
+                ack.Result = (int)ErrorCodes.OK;
+            }
+            else if (command == "GMGUILDOCCUPY" && character != null && parts.Length == 3
+                && values.TryGetValue("SOLARSYSTEMID", out id) && Flight.GetSolarSystem((int)id) != null)
+            {
+                ack.Result = m_store.OccupySolarSystem(m_account, (int)id);
             }
             m_log(string.Format("{0}: GMClientProtocolReq \"{1}\" -> {2}", m_name, req.CmdParameterList, ack.Result));
             Send(ack);

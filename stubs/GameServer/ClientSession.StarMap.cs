@@ -13,12 +13,8 @@ namespace GameServer
     ///       starfield. No guild of the stand-in holds a solar system, so the static part (the
     ///       guilds and alliances and what they occupy) and the dynamic part (battles) are empty;
     ///       each goes only to a client whose version of it differs from the server's.
-    ///   The guild star map's requests, by the same occupancy (no guild holds a solar system):
-    ///       GuildOccupiedSolarSystemInfoReq -> GuildOccupiedSolarSystemInfoAck, the member's guild's
-    ///       solar systems (none; the client's "you have no guild" for a player without one);
-    ///       GuildSolarSystemBasicInfoReq, GuildSolarSystemBuildingInfoReq, GuildSolarSystemBattleInfoReq
-    ///       -> their acks: one solar system's occupier (none), its guild buildings and battles (none);
-    ///       SolarSystemLostReportListGetReq -> SolarSystemLostReportListGetAck: the solar systems the
+    ///   The guild star map's requests (the guilds' solar systems and buildings are answered in
+    ///       ClientSession.GuildBuilding.cs): SolarSystemLostReportListGetReq -> SolarSystemLostReportListGetAck: the solar systems the
     ///       guild lost (none).
     ///   SpaceStationLeaveForCelestialReq for a far solar system (DestType SolarSystem): the
     ///       route over the star gates (the game's Dijkstra), NavigationInfoNtf, and the ship's
@@ -36,27 +32,6 @@ namespace GameServer
             {
                 case StarMapGuildOccupyInfoReq req:
                     OnStarMapGuildOccupyInfoReq(req);
-                    return true;
-                case GuildOccupiedSolarSystemInfoReq req:
-                    AccountStore.Guild guild;
-                    var occupied = new GuildOccupiedSolarSystemInfoAck { Result = MemberGuild(out guild) };
-                    m_log(string.Format("{0}: GuildOccupiedSolarSystemInfoReq -> {1}, {2} occupied solar systems", m_name, occupied.Result, occupied.BasicInfoAckList.Count));
-                    Send(occupied);
-                    return true;
-                case GuildSolarSystemBasicInfoReq req:
-                    var basic = new GuildSolarSystemBasicInfoAck { SolarSystemId = req.SolarSystemId, HasStaticData = req.NeedStaticData, CurrDynamicDataVersion = StarMapGuildOccupyDynamicVersion };
-                    m_log(string.Format("{0}: GuildSolarSystemBasicInfoReq solar system {1} -> {2}, occupied by guild {3}", m_name, req.SolarSystemId, basic.Result, basic.OccupiedGuildId));
-                    Send(basic);
-                    return true;
-                case GuildSolarSystemBuildingInfoReq req:
-                    var buildings = new GuildSolarSystemBuildingInfoAck { SolarSystemId = req.SolarSystemId, BuildingDataVersion = StarMapGuildOccupyStaticVersion };
-                    m_log(string.Format("{0}: GuildSolarSystemBuildingInfoReq solar system {1} -> {2}, {3} buildings", m_name, req.SolarSystemId, buildings.Result, buildings.BuildingList.Count));
-                    Send(buildings);
-                    return true;
-                case GuildSolarSystemBattleInfoReq req:
-                    var battles = new GuildSolarSystemBattleInfoAck { SolarSystemId = req.SolarSystemId };
-                    m_log(string.Format("{0}: GuildSolarSystemBattleInfoReq solar system {1} -> {2}, {3} battles", m_name, req.SolarSystemId, battles.Result, battles.GuildBattleInfoList.Count));
-                    Send(battles);
                     return true;
                 case SolarSystemLostReportListGetReq req:
                     var lost = new SolarSystemLostReportListGetAck();

@@ -251,7 +251,7 @@ namespace GameServer
             {
                 return;
             }
-            if (HandleStarMapRequest(package.Msg))
+            if (HandleGuildBuilding(package.Msg, now) || HandleStarMapRequest(package.Msg))
             {
                 return;
             }

@@ -1,0 +1,228 @@
+// Stand-in for the game server: the solar systems guilds hold (sovereignty) and the guild buildings
+// deployed in them, kept for the server's run.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+
+namespace GameServer
+{
+    public partial class AccountStore
+    {
+        public class GuildSolarSystem
+        {
+            public int SolarSystemId;
+            public uint GuildId;
+            public int FlourishValue;
+            public ushort DynamicVersion = 1;
+            public ushort BuildingVersion = 1;
+            public readonly List<ProGuildBuildingInfo> Buildings = new List<ProGuildBuildingInfo>();
+        }
+
+        // By solar system id: one holder a system.
+        private readonly Dictionary<int, GuildSolarSystem> m_guildSolarSystems = new Dictionary<int, GuildSolarSystem>();
+        private ulong m_lastGuildBuildingId;
+        private Dictionary<int, ConfigDataGuildBuildingInfo> m_guildBuildingRows;
+        private Dictionary<int, ConfigDataGuildBuildingLevelDetailInfo> m_guildBuildingLevelRows;
+
+        /// <summary>
+        /// The member's guild takes sovereignty of a solar system no guild holds (the GM panel's
+        /// GMGUILDOCCUPY: the stand-in runs no sovereignty battle, whose win hands a system over);
+        /// 0 or the client's error code.
+        /// </summary>
+        public int OccupySolarSystem(Account account, int solarSystemId)
+        {
+            lock (m_lock)
+            {
+                Guild guild;
+                if (!m_guilds.TryGetValue(account.Character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                if (m_guildSolarSystems.ContainsKey(solarSystemId))
+                {
+                    return ErrorCode.ErrCodeGuildSovereignWarSolarSystemBattleStatusError;
+                }
+                m_guildSolarSystems[solarSystemId] = new GuildSolarSystem { SolarSystemId = solarSystemId, GuildId = guild.Id };
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The solar system's holder, null when no guild holds it; its buildings' deploys and
+        /// recycles that ended by now have taken effect.
+        /// </summary>
+        public GuildSolarSystem FindGuildSolarSystem(int solarSystemId, DateTime now)
+        {
+            lock (m_lock)
+            {
+                GuildSolarSystem system;
+                if (!m_guildSolarSystems.TryGetValue(solarSystemId, out system))
+                {
+                    return null;
+                }
+                UpdateBuildings(system, now);
+                return system;
+            }
+        }
+
+        public List<GuildSolarSystem> GuildSolarSystems(uint guildId, DateTime now)
+        {
+            lock (m_lock)
+            {
+                var list = m_guildSolarSystems.Values.Where(s => s.GuildId == guildId).ToList();
+                list.ForEach(s => UpdateBuildings(s, now));
+                return list;
+            }
+        }
+
+        // A deploy or upgrade that has ended leaves the building normal; a recycle that has ended
+        // removes it.
+        private static void UpdateBuildings(GuildSolarSystem system, DateTime now)
+        {
+            var changed = system.Buildings.RemoveAll(b => b.Status == (int)GuildBuildingStatus.Recycling && b.CurrStatusEndTime <= now.Ticks) > 0;
+            foreach (var building in system.Buildings.Where(b => b.Status == (int)GuildBuildingStatus.Deploying && b.CurrStatusEndTime <= now.Ticks))
+            {
+                building.Status = (int)GuildBuildingStatus.Normal;
+                building.CurrStatusStartTime = building.CurrStatusEndTime;
+                building.CurrStatusEndTime = 0;
+                changed = true;
+            }
+            if (changed)
+            {
+                system.BuildingVersion++;
+            }
+        }
+
+        // The level row of a building type (level from 1), null past its top level.
+        private ConfigDataGuildBuildingLevelDetailInfo GuildBuildingLevel(GuildBuildingType type, int level)
+        {
+            if (m_guildBuildingRows == null)
+            {
+                var root = m_settings.FindDataRoot();
+                m_guildBuildingRows = ConfigDataFiles.ReadRows<ConfigDataGuildBuildingInfo>(root, "ConfigDataGuildBuildingInfo.asset", line => { }).ToDictionary(r => r.ID);
+                m_guildBuildingLevelRows = ConfigDataFiles.ReadRows<ConfigDataGuildBuildingLevelDetailInfo>(root, "ConfigDataGuildBuildingLevelDetailInfo.asset", line => { }).ToDictionary(r => r.ID);
+            }
+            ConfigDataGuildBuildingInfo row;
+            ConfigDataGuildBuildingLevelDetailInfo levelRow = null;
+            return level >= 1 && m_guildBuildingRows.TryGetValue((int)type, out row) && level <= row.LevelDetailInfoList.Count
+                && m_guildBuildingLevelRows.TryGetValue(row.LevelDetailInfoList[level - 1], out levelRow) ? levelRow : null;
+        }
+
+        /// <summary>
+        /// A member with the building admin permission deploys a building of a type in a solar
+        /// system its guild holds (level 1), or upgrades the one standing there (normal, out of
+        /// battle): the next level's buildings required, its flourish level (1 for the stand-in's
+        /// systems) and its deploy item, which leaves the guild store; the building then deploys
+        /// for the level's deploy time. 0 or the client's error code.
+        /// </summary>
+        public int DeployGuildBuilding(Account account, int solarSystemId, GuildBuildingType type, DateTime now, out ProGuildBuildingInfo building)
+        {
+            lock (m_lock)
+            {
+                building = null;
+                Guild guild;
+                if (!m_guilds.TryGetValue(account.Character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                if (!HasGuildPermission(guild, account.GameUserId, GuildPermission.GuildPermission_GuildBuildingAdmin))
+                {
+                    return ErrorCode.ErrCodeGuildPermissionDenied;
+                }
+                var system = FindGuildSolarSystem(solarSystemId, now);
+                if (system == null || system.GuildId != guild.Id)
+                {
+                    return ErrorCode.ErrCodeGuildBuildingOperationSolarSystemNotFindError;
+                }
+                var standing = system.Buildings.Find(b => b.Type == (int)type);
+                if (standing != null && standing.Status != (int)GuildBuildingStatus.Normal)
+                {
+                    return ErrorCode.ErrCodeGuildBuildingUpgradeNotInNormalStatus;
+                }
+                var level = standing != null ? standing.Level + 1 : 1;
+                var levelRow = GuildBuildingLevel(type, level);
+                if (levelRow == null)
+                {
+                    return ErrorCode.ErrCodeGuildBuildingUpgradeLevelMax;
+                }
+                if (levelRow.SolarSystemFlourishLevel > 1)
+                {
+                    return ErrorCode.ErrCodeGuildBuildingUpgradeFlourishValueError;
+                }
+                foreach (var required in levelRow.BuildingRequire)
+                {
+                    var other = system.Buildings.Find(b => b.Type == required.Id);
+                    if (other == null || other.Level < required.Level)
+                    {
+                        return ErrorCode.ErrCodeGuildBuildingUpgradeBuildingRequiredError;
+                    }
+                }
+                if (levelRow.DeployItemId != 0)
+                {
+                    if (GuildStoreCount(guild, new ProSimpleItemInfoWithCount { ItemType = (int)StoreItemType.StoreItemType_Normal, ConfigId = levelRow.DeployItemId }) < 1)
+                    {
+                        return ErrorCode.ErrCodeGuildBuildingUpgradeDeployItemRequiredError;
+                    }
+                    ChangeGuildStoreItem(guild, StoreItemType.StoreItemType_Normal, levelRow.DeployItemId, -1);
+                }
+                building = standing ?? new ProGuildBuildingInfo { Type = (int)type, SolarSystemId = solarSystemId, InstanceId = ++m_lastGuildBuildingId };
+                building.Level = level;
+                building.Status = (int)GuildBuildingStatus.Deploying;
+                building.CurrStatusStartTime = now.Ticks;
+                building.CurrStatusEndTime = now.AddSeconds(levelRow.DeployTime).Ticks;
+                if (standing == null)
+                {
+                    system.Buildings.Add(building);
+                }
+                system.BuildingVersion++;
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// A member with the building admin permission recycles a normal building of its guild's
+        /// solar system: it comes down for its level's recycle time and its recycle items enter
+        /// the guild store, one each. 0 or the client's error code.
+        /// </summary>
+        public int RecycleGuildBuilding(Account account, int solarSystemId, GuildBuildingType type, DateTime now, out ProGuildBuildingInfo building)
+        {
+            lock (m_lock)
+            {
+                building = null;
+                Guild guild;
+                if (!m_guilds.TryGetValue(account.Character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                if (!HasGuildPermission(guild, account.GameUserId, GuildPermission.GuildPermission_GuildBuildingAdmin))
+                {
+                    return ErrorCode.ErrCodeGuildPermissionDenied;
+                }
+                var system = FindGuildSolarSystem(solarSystemId, now);
+                if (system == null || system.GuildId != guild.Id)
+                {
+                    return ErrorCode.ErrCodeGuildBuildingOperationSolarSystemNotFindError;
+                }
+                building = system.Buildings.Find(b => b.Type == (int)type);
+                if (building == null || building.Status != (int)GuildBuildingStatus.Normal)
+                {
+                    building = null;
+                    return ErrorCode.ErrCodeGuildBuildingRecycleStatusError;
+                }
+                var levelRow = GuildBuildingLevel(type, building.Level);
+                building.Status = (int)GuildBuildingStatus.Recycling;
+                building.CurrStatusStartTime = now.Ticks;
+                building.CurrStatusEndTime = now.AddSeconds(levelRow != null ? levelRow.RecycleTime : 0).Ticks;
+                foreach (var item in levelRow != null ? levelRow.RecycleItem : new List<GuildBuildingLevelDetailInfoRecycleItem>())
+                {
+                    ChangeGuildStoreItem(guild, StoreItemType.StoreItemType_Normal, item.itemId, 1);
+                }
+                system.BuildingVersion++;
+                return 0;
+            }
+        }
+    }
+}

@@ -1,0 +1,101 @@
+// Stand-in for the game server: the guilds' solar systems (sovereignty) and their buildings on one
+// client connection.
+using System;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Protocol;
+
+namespace GameServer
+{
+    /// <summary>
+    ///   GuildOccupiedSolarSystemInfoReq -> GuildOccupiedSolarSystemInfoAck: the member's guild's
+    ///       solar systems with their basic info, buildings and battles (none: the stand-in runs no
+    ///       battle); the client's "you have no guild" for a player without one.
+    ///   GuildSolarSystemBasicInfoReq, GuildSolarSystemBuildingInfoReq, GuildSolarSystemBattleInfoReq
+    ///       -> their acks: one solar system's holder, its guild buildings, its battles (none).
+    ///   GuildBuildingDeployUpgradeReq -> GuildBuildingDeployUpgradeAck: a building deployed or
+    ///       upgraded (AccountStore.DeployGuildBuilding); GuildBuildingRecycleReq ->
+    ///       GuildBuildingRecycleAck: one recycled.
+    /// </summary>
+    public partial class ClientSession
+    {
+        private bool HandleGuildBuilding(object msg, DateTime now)
+        {
+            switch (msg)
+            {
+                case GuildOccupiedSolarSystemInfoReq req:
+                    AccountStore.Guild guild;
+                    var occupied = new GuildOccupiedSolarSystemInfoAck { Result = MemberGuild(out guild) };
+                    foreach (var system in guild != null ? m_store.GuildSolarSystems(guild.Id, now) : new System.Collections.Generic.List<AccountStore.GuildSolarSystem>())
+                    {
+                        occupied.BasicInfoAckList.Add(GuildSolarSystemBasicInfo(system.SolarSystemId, true, now));
+                        occupied.BuildingInfoAckList.Add(GuildSolarSystemBuildingInfo(system.SolarSystemId, now));
+                        occupied.BattleInfoAckList.Add(new GuildSolarSystemBattleInfoAck { SolarSystemId = system.SolarSystemId });
+                    }
+                    m_log(string.Format("{0}: GuildOccupiedSolarSystemInfoReq -> {1}, {2} occupied solar systems", m_name, occupied.Result, occupied.BasicInfoAckList.Count));
+                    Send(occupied);
+                    return true;
+                case GuildSolarSystemBasicInfoReq req:
+                    var basic = GuildSolarSystemBasicInfo(req.SolarSystemId, req.NeedStaticData, now);
+                    m_log(string.Format("{0}: GuildSolarSystemBasicInfoReq solar system {1} -> {2}, occupied by guild {3}", m_name, req.SolarSystemId, basic.Result, basic.OccupiedGuildId));
+                    Send(basic);
+                    return true;
+                case GuildSolarSystemBuildingInfoReq req:
+                    var buildings = GuildSolarSystemBuildingInfo(req.SolarSystemId, now);
+                    m_log(string.Format("{0}: GuildSolarSystemBuildingInfoReq solar system {1} -> {2}, {3} buildings", m_name, req.SolarSystemId, buildings.Result, buildings.BuildingList.Count));
+                    Send(buildings);
+                    return true;
+                case GuildSolarSystemBattleInfoReq req:
+                    var battles = new GuildSolarSystemBattleInfoAck { SolarSystemId = req.SolarSystemId };
+                    m_log(string.Format("{0}: GuildSolarSystemBattleInfoReq solar system {1} -> {2}, {3} battles", m_name, req.SolarSystemId, battles.Result, battles.GuildBattleInfoList.Count));
+                    Send(battles);
+                    return true;
+                case GuildBuildingDeployUpgradeReq req:
+                    ProGuildBuildingInfo deployed;
+                    var deploy = new GuildBuildingDeployUpgradeAck { Result = m_store.DeployGuildBuilding(m_account, req.SolarSystemId, (GuildBuildingType)req.BuildingType, now, out deployed), Building = deployed };
+                    m_log(string.Format("{0}: GuildBuildingDeployUpgradeReq solar system {1} building {2} -> {3}{4}", m_name, req.SolarSystemId, req.BuildingType, deploy.Result,
+                        deployed != null ? string.Format(", level {0} deploying until {1:HH:mm:ss}", deployed.Level, new DateTime(deployed.CurrStatusEndTime)) : string.Empty));
+                    Send(deploy);
+                    return true;
+                case GuildBuildingRecycleReq req:
+                    ProGuildBuildingInfo recycled;
+                    var recycle = new GuildBuildingRecycleAck { Result = m_store.RecycleGuildBuilding(m_account, req.SolarSystemId, (GuildBuildingType)req.BuildingType, now, out recycled), Building = recycled };
+                    m_log(string.Format("{0}: GuildBuildingRecycleReq solar system {1} building {2} -> {3}", m_name, req.SolarSystemId, req.BuildingType, recycle.Result));
+                    Send(recycle);
+                    return true;
+            }
+            return false;
+        }
+
+        // One solar system's holder (with its static part when asked for) and flourish.
+        private GuildSolarSystemBasicInfoAck GuildSolarSystemBasicInfo(int solarSystemId, bool withStaticData, DateTime now)
+        {
+            var system = m_store.FindGuildSolarSystem(solarSystemId, now);
+            var holder = system != null ? m_store.FindGuild(system.GuildId) : null;
+            var ack = new GuildSolarSystemBasicInfoAck { SolarSystemId = solarSystemId, HasStaticData = withStaticData, CurrDynamicDataVersion = system != null ? system.DynamicVersion : (ushort)StarMapGuildOccupyDynamicVersion };
+            if (system != null)
+            {
+                ack.FlourishValue = system.FlourishValue;
+            }
+            if (withStaticData && holder != null)
+            {
+                ack.OccupiedGuildId = holder.Id;
+                ack.OccupiedGuildName = holder.Name;
+                ack.OccupiedGuildCodeName = holder.Code;
+                ack.OccupiedGuildManifesto = holder.Manifesto;
+                ack.OccupiedGuildLogoInfo = AccountStore.BuildLogo(holder);
+            }
+            return ack;
+        }
+
+        private GuildSolarSystemBuildingInfoAck GuildSolarSystemBuildingInfo(int solarSystemId, DateTime now)
+        {
+            var system = m_store.FindGuildSolarSystem(solarSystemId, now);
+            var ack = new GuildSolarSystemBuildingInfoAck { SolarSystemId = solarSystemId, BuildingDataVersion = system != null ? system.BuildingVersion : (ushort)StarMapGuildOccupyStaticVersion };
+            if (system != null)
+            {
+                ack.BuildingList.AddRange(system.Buildings);
+            }
+            return ack;
+        }
+    }
+}
