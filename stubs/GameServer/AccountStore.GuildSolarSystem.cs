@@ -78,13 +78,14 @@ namespace GameServer
             }
         }
 
-        // A deploy or upgrade that has ended leaves the building normal; a recycle that has ended
-        // removes it.
+        // A deploy or upgrade that has ended leaves the building normal at its next level (it keeps
+        // its level, 0 for a new one, while it deploys); a recycle that has ended removes it.
         private static void UpdateBuildings(GuildSolarSystem system, DateTime now)
         {
             var changed = system.Buildings.RemoveAll(b => b.Status == (int)GuildBuildingStatus.Recycling && b.CurrStatusEndTime <= now.Ticks) > 0;
             foreach (var building in system.Buildings.Where(b => b.Status == (int)GuildBuildingStatus.Deploying && b.CurrStatusEndTime <= now.Ticks))
             {
+                building.Level++;
                 building.Status = (int)GuildBuildingStatus.Normal;
                 building.CurrStatusStartTime = building.CurrStatusEndTime;
                 building.CurrStatusEndTime = 0;
@@ -169,7 +170,6 @@ namespace GameServer
                     ChangeGuildStoreItem(guild, StoreItemType.StoreItemType_Normal, levelRow.DeployItemId, -1);
                 }
                 building = standing ?? new ProGuildBuildingInfo { Type = (int)type, SolarSystemId = solarSystemId, InstanceId = ++m_lastGuildBuildingId };
-                building.Level = level;
                 building.Status = (int)GuildBuildingStatus.Deploying;
                 building.CurrStatusStartTime = now.Ticks;
                 building.CurrStatusEndTime = now.AddSeconds(levelRow.DeployTime).Ticks;

@@ -53,7 +53,7 @@ namespace GameServer
                     ProGuildBuildingInfo deployed;
                     var deploy = new GuildBuildingDeployUpgradeAck { Result = m_store.DeployGuildBuilding(m_account, req.SolarSystemId, (GuildBuildingType)req.BuildingType, now, out deployed), Building = deployed };
                     m_log(string.Format("{0}: GuildBuildingDeployUpgradeReq solar system {1} building {2} -> {3}{4}", m_name, req.SolarSystemId, req.BuildingType, deploy.Result,
-                        deployed != null ? string.Format(", level {0} deploying until {1:HH:mm:ss}", deployed.Level, new DateTime(deployed.CurrStatusEndTime)) : string.Empty));
+                        deployed != null ? string.Format(", deploying to level {0} until {1:HH:mm:ss}", deployed.Level + 1, new DateTime(deployed.CurrStatusEndTime)) : string.Empty));
                     Send(deploy);
                     return true;
                 case GuildBuildingRecycleReq req:

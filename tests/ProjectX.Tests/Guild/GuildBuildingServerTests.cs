@@ -53,10 +53,11 @@ namespace ProjectX.Tests.Guild
                 Assert.Equal(0, world.Run(new GuildSolarSystemInfoReqNetTask(Alpha, 0, 0, true)).m_result);
                 var hq = lb.GetGuildSolarSystemInfo(Alpha).GetGuildBuildingByType(GuildBuildingType.GuildBuildingType_GuildHQ, false);
                 Assert.Equal(GuildBuildingStatus.Deploying, hq.m_status);
-                Assert.Equal(1, hq.m_level);
+                Assert.Equal(0, hq.m_level);
 
                 // The deploy ends at its time (5 s): the headquarters is normal and upgraded.
                 WaitFor(world, GuildBuildingStatus.Normal);
+                Assert.Equal(1, lb.GetGuildSolarSystemInfo(Alpha).GetGuildBuildingByType(GuildBuildingType.GuildBuildingType_GuildHQ, false).m_level);
                 Assert.Equal(0, world.Run(new GuildBuildingDeployUpgradeReqNetTask(Alpha, HQ)).m_result);
                 WaitFor(world, GuildBuildingStatus.Normal);
                 Assert.Equal(2, lb.GetGuildSolarSystemInfo(Alpha).GetGuildBuildingByType(GuildBuildingType.GuildBuildingType_GuildHQ, false).m_level);

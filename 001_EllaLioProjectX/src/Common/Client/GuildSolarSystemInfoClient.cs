@@ -34,6 +34,7 @@ namespace EllaLio.ProjectX.Common.Client
         public DateTime m_battleInfoLastUpdateTime = DateTime.MinValue;
         public List<ProGuildBattleClientSyncInfo> m_battleInfos;
 
+        [Serializable]
         public class OccupyGuildInfo
         {
             public uint m_guildId;

@@ -296,17 +296,17 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override UITaskBase.UIControllerDesc[] UICtrlDescArray { get { return m_uiCtrlDescArray; } }
 
         private readonly UITaskBase.LayerDesc[] m_layerDescArray = new UITaskBase.LayerDesc[]{
+            new UITaskBase.LayerDesc("GuildBuildingDeployUILayer", "Assets/GameProject/RuntimeAssets/UI/Prefabs/Guild_ABS/StarMap/GuildBuildingDeployUIPrefab.prefab") { m_isUILayer = true },
         };
         /// <summary>
-        /// One controller with layer index -1, so AutomationInitUIControllers takes it from slot 0.
+        /// One controller on the task's layer, so AutomationInitUIControllers takes it from slot 0.
         /// </summary>
         private readonly UITaskBase.UIControllerDesc[] m_uiCtrlDescArray = new UITaskBase.UIControllerDesc[]{
             new UITaskBase.UIControllerDesc {
                 m_ctrlName = "GuildBuildingDeployUIController",
                 m_ctrlType = "EllaLio.ProjectX.Runtime.UI.GuildBuildingDeployUIController",
-                m_layerDescArrayIndex = -1,
-                m_uiPrefabResPath = "Assets/Resources_moved/ui/prefabs/guild/buildupdetailwindow.prefab",
-                m_isLoadFromResourceManager = false,
+                m_layerDescArrayIndex = 0,
+                m_attachPath = "./",
             },
 
         };

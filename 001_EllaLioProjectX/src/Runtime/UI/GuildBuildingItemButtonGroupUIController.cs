@@ -106,9 +106,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                     this.GuildBuildingItemButtonGroupStateCtrl.SetToUIStateExtra(isSameGuild ? "GuildBuildingForMember" : "GuildBuildingForVisitor", false, true, (object)null);
                     break;
             }
-            // Normal buildings above level zero and Recycling buildings lock both buttons;
-            // Deploying buildings, and Normal ones at level zero, keep them available.
-            if (!canOperate || buildingInfo.m_status == GuildBuildingStatus.Normal && buildingInfo.m_level != 0 || buildingInfo.m_status == GuildBuildingStatus.Recycling)
+            // Only a normal building may be upgraded or recycled (the dialogs' own checks ask the
+            // same); deploying and recycling ones lock both buttons.
+            if (!canOperate || buildingInfo.m_status != GuildBuildingStatus.Normal || buildingInfo.m_status == GuildBuildingStatus.Recycling)
             {
                 this.UpgradeButton.interactable = false;
                 this.RecycleButton.interactable = false;

@@ -36,6 +36,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             m_layerName = "MainLayer",
             m_assetName = "GuildBuildingRecycleUIPrefab",
+            m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/Guild_ABS/StarMap/GuildBuildingRecycleUIPrefab.prefab",
+            m_isUILayer = true,
             m_canScaleRenderTexture = true,
         }
         };
@@ -46,6 +48,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             m_layerName = "MainLayer",
             m_controllerName = "GuildBuildingRecycleUIController",
+            m_ctrlTypeDNName = new TypeDNName("GuildBuildingRecycleUIController"),
+            m_attachPath = "./",
             m_isLayoutRoot = true,
         }
         };

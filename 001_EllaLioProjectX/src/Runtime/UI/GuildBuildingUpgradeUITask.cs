@@ -331,17 +331,16 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         readonly LayerDesc[] m_layerDescArray = new[]
         {
-            new LayerDesc() { m_layerName = "CommonBackground"},
-            new LayerDesc() { m_layerName = "OthersElements"}
+            new LayerDesc() { m_layerName = "OthersElements", m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/Guild_ABS/StarMap/GuildBuildingUpgradeUIPrefab.prefab", m_isUILayer = true }
         };
 
         /// <summary>
-        /// Layer index 1 places the controller in the OthersElements layer of m_layerDescArray.
+        /// Layer index 0 places the controller in the OthersElements layer of m_layerDescArray.
         /// </summary>
         readonly UIControllerDesc[] m_uiCtrlDescArray = new[]
         {
             //use AutomationInitUIControllers instead,to avoid seeking wrong controller source!
-            new UIControllerDesc{ m_ctrlName = "GuildBuildingUpgradeUIController", m_layerIndex = 1 }
+            new UIControllerDesc{ m_ctrlName = "GuildBuildingUpgradeUIController", m_layerIndex = 0, m_attachPath = "./", m_ctrlTypeDNName = new TypeDNName("GuildBuildingUpgradeUIController") }
         };
     }
 }

@@ -171,6 +171,21 @@ namespace EllaLio.ZendaNex.Runtime.UI
         }
 
         /// <summary>
+        /// Whether a parameter is a callback of a running UI task (a dialog that reports back to it).
+        /// </summary>
+        public bool HasUITaskCallback()
+        {
+            foreach (var value in m_params.Values)
+            {
+                if (value is Delegate callback && callback.Target is UITaskBase task && task.State == TaskNs.Task.TaskState.Running)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
         /// Returns null both when the key is missing and when the stored value is not a T.
         /// </summary>
         public T GetClassParam<T>(string key) where T : class

@@ -612,6 +612,9 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 // Nor is a task handed to the new one in its intent, under its name (the star map
                 // manager takes over the map it is given).
                 var isHandedOver = topTask != null && intent is UIIntentCustom && ((UIIntentCustom)intent).GetClassParam<UITaskBase>(top.TargetTaskName) == topTask;
+                // Nor by a dialog that reports back to a task through a callback in its intent (the
+                // guild star map's building deploy, upgrade and recycle dialogs).
+                isHandedOver |= topTask != null && intent is UIIntentCustom && ((UIIntentCustom)intent).HasUITaskCallback();
                 if (top.TargetTaskName != intent.TargetTaskName && m_startingTasks.Count == 0 && !isOwnPanel && !isHandedOver && (topTask == null || !topTask.IsAnyPipeLineRuning()))
                 {
                     PauseUITask(top.TargetTaskName);
