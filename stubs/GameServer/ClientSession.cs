@@ -254,7 +254,7 @@ namespace GameServer
             {
                 return;
             }
-            if (HandleStarMapRequest(package.Msg))
+            if (HandleGuildBuilding(package.Msg, now) || HandleStarMapRequest(package.Msg))
             {
                 return;
             }
