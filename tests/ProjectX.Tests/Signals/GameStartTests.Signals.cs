@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.Static;
@@ -68,11 +69,13 @@ namespace ProjectX.Tests.Start
         }
 
         [Fact]
-        public void TheSignalsInputOpensTheMotherShipsDelegateSignalTabOnTheSignalsTheServerFound()
+        public void TheSignalsInputSendsACaptainOnADelegateSignalThenTakesTheRewardsAndListsTheMissionInTheRecord()
         {
             // README's run: UnityHost with --input UnityHost/signals.input (login.input's lines; a
             // captain hired with a recruit permit; job 2: the mother ship's delegate panel opens the
-            // star map on its delegate signal tab, which lists the server's signals).
+            // star map's delegate signal tab, a signal's detail, its strike screen, Confirm with no
+            // captain refused, the captain sent; at its end the fleet detail's Confirm takes the
+            // rewards and the record lists the mission).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "signals.input")))
             {
@@ -82,23 +85,41 @@ namespace ProjectX.Tests.Start
             var launcher = new GameObject("ProjectXGameLauncher");
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
+            var tips = new HashSet<string>();
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 180 && !input.Done)
+            while (clock.Elapsed.TotalSeconds < 270 && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();
+                foreach (var text in Object.FindObjectsOfType<Text>())
+                {
+                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    {
+                        tips.Add(text.text);
+                    }
+                }
                 System.Threading.Thread.Sleep(16);
             }
 
             Assert.True(input.Done, input.Pending);
+            // The fleet with no captain is refused by the strike screen: its tip, no request.
+            Assert.Contains("Choose at least one captain for the fleet.", tips);
             lock (m_serverLog)
             {
                 Assert.Contains(m_serverLog, line => line.Contains("DSSignalInfoNtf delegate signals 1:29001, 2:29002"));
+                Assert.Single(m_serverLog, line => line.Contains("DelegateMissionStartReq"));
+                Assert.Contains(m_serverLog, line => line.Contains("DelegateMissionStartReq signal") && line.EndsWith("captains 1 -> 0, ends in 20 s"));
+                Assert.Contains(m_serverLog, line => line.Contains("DelegateMissionStateNtf signal") && line.Contains("-> Complete, rewards StoreItemType_Currency"));
+                Assert.Contains(m_serverLog, line => line.Contains("DelegateMissionBalanceReq signal") && line.EndsWith("-> 0"));
             }
             var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-            Assert.Equal(2, playerCtx.GetLBSignal().GetDelegateSignalList().Count);
-            var starMap = (StarMapForSolarSystemUITask)UIManager.Instance.FindUITaskWithName("StarMapForSolarSystemUITask", true);
-            Assert.True(starMap.IsTabListOpen("DelegateSignalTab"));
+            // The signal sent leaves the list, the mission ends and joins the record.
+            var signalLeft = Assert.Single(playerCtx.GetLBSignal().GetDelegateSignalList());
+            Assert.Empty(playerCtx.GetLBDelegateMission().GetMissionList());
+            var record = Assert.Single(playerCtx.GetLBDelegateMission().GetHistoryDelegateMissionList());
+            Assert.Equal(DelegateMissionState.Complete, record.m_state);
+            Assert.Equal(29001 + 29002 - signalLeft.GetConfInfo().ID, record.m_sourceSignal.m_configId);
+            Assert.NotNull(UIManager.Instance.FindUITaskWithName("DelegateQuestSimpleInfoListUITask", true));
         }
     }
 }

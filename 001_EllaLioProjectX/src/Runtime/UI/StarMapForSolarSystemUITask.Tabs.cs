@@ -30,6 +30,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_mainCtrl.EventOnDelegateSignalTabClick += OnDelegateSignalTabClick;
             m_mainCtrl.EventOnPvpSignalTabClick += OnPvpSignalTabClick;
             m_mainCtrl.EventOnManualScanProbeButtonClick += OnManualScanProbeButtonClick;
+            PopupMenuCtrl.EventOnMenuItemIconButtonClick += OnMenuItemIconButtonClick;
             PopupMenuCtrl.EventOnQuestAssignButtonClick += OnQuestAssignButtonClick;
             PopupMenuCtrl.EventOnDelegateSignalAssignButtonClick += OnDelegateSignalAssignButtonClick;
             PopupMenuCtrl.EventOnPVPSignalAssignButtonClick += OnPVPSignalAssignButtonClick;
@@ -51,6 +52,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_mainCtrl.EventOnDelegateSignalTabClick -= OnDelegateSignalTabClick;
             m_mainCtrl.EventOnPvpSignalTabClick -= OnPvpSignalTabClick;
             m_mainCtrl.EventOnManualScanProbeButtonClick -= OnManualScanProbeButtonClick;
+            PopupMenuCtrl.EventOnMenuItemIconButtonClick -= OnMenuItemIconButtonClick;
             PopupMenuCtrl.EventOnQuestAssignButtonClick -= OnQuestAssignButtonClick;
             PopupMenuCtrl.EventOnDelegateSignalAssignButtonClick -= OnDelegateSignalAssignButtonClick;
             PopupMenuCtrl.EventOnPVPSignalAssignButtonClick -= OnPVPSignalAssignButtonClick;
@@ -200,6 +202,20 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return groupInfo;
             }
             return null;
+        }
+
+        /// <summary>
+        /// A tap on a listed item opens its details (and closes the ones open before); a delegate
+        /// signal fills its targets and rewards as they open.
+        /// </summary>
+        private void OnMenuItemIconButtonClick(MenuItemUIControllerBase itemCtrl)
+        {
+            var delegateSignalItem = itemCtrl as DelegateSignalMenuItemUIController;
+            if (delegateSignalItem != null && !delegateSignalItem.IsDetailInfoVisible())
+            {
+                delegateSignalItem.SetDelegateSignalItemInfo();
+            }
+            ClickMenuItem(itemCtrl, null);
         }
 
         private void OnQuestAssignButtonClick(ulong questInstanceId)

@@ -32,11 +32,18 @@ namespace EllaLio.ZendaNex.Runtime.UI
             var actionList = m_pendingActionList;
             m_pendingActionList = m_runningActionList;
             m_runningActionList = actionList;
-            foreach (var action in actionList)
+            try
             {
-                action();
+                foreach (var action in actionList)
+                {
+                    action();
+                }
             }
-            actionList.Clear();
+            finally
+            {
+                // An action that throws is not run again on a later tick.
+                actionList.Clear();
+            }
         }
 
         public void Clear()
