@@ -29,9 +29,12 @@ namespace GameServer
     ///       LogicBlockSignalBase.CheckDelegateMissionStart and LogicBlockDelegateMissionBase's
     ///       count; the mission ends after LBDelegateMission's time for a fight signal with no
     ///       monster, the least (ConfigableConst 84); the signal leaves the list (SignalRemoveNtf).
-    ///   At its end, DelegateMissionStateNtf Complete with the signal's MonsterDropInfo as rewards.
+    ///   At its end, DelegateMissionStateNtf Complete with the signal's MonsterDropInfo as the fleet's
+    ///       process rewards.
     ///   DelegateMissionBalanceReq -> DelegateMissionBalanceAck: a finished mission (-901, -909)
     ///       pays its currencies (PlayerCurrencyInfoNtf), frees its captains and joins the record.
+    ///   PlayerInfoInitReq: DSDelegateMissionInfoNtf with the missions and the record when the
+    ///       client's DSDelegateMissionVersion is old.
     /// </summary>
     public partial class ClientSession
     {
@@ -201,6 +204,19 @@ namespace GameServer
                 string.Join(", ", character.DelegateSignals.Select(signal => signal.InstanceId + ":" + signal.ConfId))));
         }
 
+        private void SendDelegateMissionInfo(PlayerInfoInitReq req, PlayerCharacter character)
+        {
+            if (req.DSDelegateMissionVersion == character.DelegateMissionVersion)
+            {
+                return;
+            }
+            var ntf = new DSDelegateMissionInfoNtf { Version = character.DelegateMissionVersion };
+            ntf.MissionList.AddRange(character.DelegateMissions);
+            ntf.HistoryMissionList.AddRange(character.DelegateMissionHistory);
+            Send(ntf);
+            m_log(string.Format("{0}: DSDelegateMissionInfoNtf missions {1}, record {2}", m_name, ntf.MissionList.Count, ntf.HistoryMissionList.Count));
+        }
+
         private void OnDelegateMissionStartReq(PlayerCharacter character, DelegateMissionStartReq req)
         {
             var ack = new DelegateMissionStartAck();
@@ -258,6 +274,7 @@ namespace GameServer
                 character.DelegateMissions.Add(mission);
                 character.DelegateSignals.Remove(signal);
                 character.SignalVersion++;
+                character.DelegateMissionVersion++;
                 ack.MissionInfo = mission;
             }
             m_log(string.Format("{0}: DelegateMissionStartReq signal {1} captains {2} -> {3}{4}", m_name, req.SignalInstanceId,
@@ -283,19 +300,23 @@ namespace GameServer
                     continue;
                 }
                 mission.State = (int)DelegateMissionState.Complete;
+                character.DelegateMissionVersion++;
                 var row = SignalsRows<ConfigDataSignalInfo>("ConfigDataSignalInfo.asset").Find(r => r.ID == mission.SouceSignal.ConfId);
+                // What the fleet takes from the signal's monsters is the mission's process reward
+                // (the fleet detail's fleet rewards; the record counts these).
                 if (row != null && row.MonsterDropInfo != null)
                 {
-                    mission.CompleteRewardList.AddRange(row.MonsterDropInfo.Select(drop => new ProItemInfo
+                    mission.ProcessRewardList.AddRange(row.MonsterDropInfo.Select(drop => new ProItemInfo
                     {
                         ItemType = (int)drop.Type, ConfigId = drop.Id, Count = drop.Count, IsBind = drop.IsBind,
                     }));
                 }
                 var ntf = new DelegateMissionStateNtf { SignalInstanceId = mission.SouceSignal.InstanceId, State = mission.State };
                 ntf.CompleteRewardList.AddRange(mission.CompleteRewardList);
+                ntf.ProcessRewardList.AddRange(mission.ProcessRewardList);
                 Send(ntf);
                 m_log(string.Format("{0}: DelegateMissionStateNtf signal {1} -> Complete, rewards {2}", m_name, ntf.SignalInstanceId,
-                    string.Join(", ", ntf.CompleteRewardList.Select(item => (StoreItemType)item.ItemType + " " + item.ConfigId + " x" + item.Count))));
+                    string.Join(", ", ntf.ProcessRewardList.Select(item => (StoreItemType)item.ItemType + " " + item.ConfigId + " x" + item.Count))));
             }
         }
 
@@ -334,6 +355,8 @@ namespace GameServer
                 captain.Info.m_dynamicInfo.m_state &= ~NpcCaptainState.InDelegateMission;
             }
             character.DelegateMissions.Remove(mission);
+            character.DelegateMissionHistory.Add(mission);
+            character.DelegateMissionVersion++;
             Send(ack);
         }
     }

@@ -389,6 +389,7 @@ namespace GameServer
             SendProduction(req, character);
             SendFactionInfo(req, character);
             SendSignalInfo(req, character, now);
+            SendDelegateMissionInfo(req, character);
             SendActivityInfo(character);
             if (character.DSItemStoreVersionCount > 0)
             {

@@ -23,5 +23,7 @@ namespace GameServer
         public ulong LastSignalInstanceId;
         public DateTime DelegateSignalsFoundTime;
         public readonly List<ProDelegateMissionInfo> DelegateMissions = new List<ProDelegateMissionInfo>();
+        public readonly List<ProDelegateMissionInfo> DelegateMissionHistory = new List<ProDelegateMissionInfo>();
+        public int DelegateMissionVersion = NewFirstVersion();
     }
 }

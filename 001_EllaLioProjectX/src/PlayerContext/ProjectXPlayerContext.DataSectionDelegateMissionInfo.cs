@@ -24,10 +24,14 @@ namespace EllaLio.ProjectX.PlayerContext
             }
 
             /// <summary>
-            /// The delegate mission section message carries its version alone.
+            /// The section message replaces the missions and the history kept before.
             /// </summary>
             public void InitDelegateMission(DSDelegateMissionInfoNtf msg)
             {
+                m_missionList.Clear();
+                m_missionList.AddRange(msg.MissionList.ConvertAll(CommonLogicUtil.Convert2DelegateMissionInfo));
+                m_historyMissionList.Clear();
+                m_historyMissionList.AddRange(msg.HistoryMissionList.ConvertAll(CommonLogicUtil.Convert2DelegateMissionInfo));
                 SetVersion((ushort)msg.Version);
             }
 
