@@ -392,6 +392,7 @@ namespace GameServer
             SendProduction(req, character);
             SendFactionInfo(req, character);
             SendSignalInfo(req, character, now);
+            SendDelegateMissionInfo(req, character);
             SendActivityInfo(character);
             if (character.DSItemStoreVersionCount > 0)
             {
