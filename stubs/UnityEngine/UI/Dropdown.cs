@@ -1,5 +1,7 @@
 // Stand-in for the Unity engine: Dropdown, a list of options and the index chosen; choosing another
-// one invokes onValueChanged, and the caption shows the chosen option's text.
+// one invokes onValueChanged, and the caption shows the chosen option's text. Shown, it lists its
+// options as the engine does: "Dropdown List" (a ScrollRect) whose Viewport/Content holds the
+// inactive item template and a toggle "Item N: text" an option; a tap on one chooses it.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -73,9 +75,38 @@ namespace UnityEngine.UI
             RefreshShownValue();
         }
 
-        public void Show() { if (IsActive() && IsInteractable()) IsExpanded = true; }
+        GameObject m_List;
 
-        public void Hide() { IsExpanded = false; }
+        public void Show()
+        {
+            if (!IsActive() || !IsInteractable() || m_List != null) return;
+            IsExpanded = true;
+            m_List = NewChild("Dropdown List", transform);
+            var content = NewChild("Content", NewChild("Viewport", m_List.transform).transform);
+            m_List.AddComponent<ScrollRect>().content = (RectTransform)content.transform;
+            NewChild("Item", content.transform).SetActive(false);
+            for (int i = 0; i < m_Options.Count; i++)
+            {
+                int index = i;
+                var item = NewChild("Item " + i + ": " + m_Options[i].text, content.transform).AddComponent<Toggle>();
+                item.isOn = i == m_Value;
+                item.onValueChanged.AddListener(on => { Hide(); Set(index); });
+            }
+        }
+
+        public void Hide()
+        {
+            IsExpanded = false;
+            if (m_List != null) Destroy(m_List);
+            m_List = null;
+        }
+
+        static GameObject NewChild(string name, Transform parent)
+        {
+            var go = new GameObject(name, typeof(RectTransform));
+            go.transform.SetParent(parent, false);
+            return go;
+        }
 
         public virtual void OnPointerClick(PointerEventData eventData) { Show(); }
     }

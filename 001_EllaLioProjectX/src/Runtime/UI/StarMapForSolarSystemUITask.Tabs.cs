@@ -41,6 +41,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             PopupMenuCtrl.EventOnBaseDeployButtonClick += OnBaseDeployButtonClick;
             PopupMenuCtrl.EventOnJumpToSpaceSignalButtonClick += OnJumpToSpaceSignalButtonClick;
             PopupMenuCtrl.EventOnRescueStrikeButtonClick += OnRescueStrikeButtonClick;
+            PopupMenuCtrl.EventOnMenuItemIconButtonClick += OnMenuItemIconButtonClick;
         }
 
         private void UnregisterTabEvents()
@@ -62,6 +63,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             PopupMenuCtrl.EventOnBaseDeployButtonClick -= OnBaseDeployButtonClick;
             PopupMenuCtrl.EventOnJumpToSpaceSignalButtonClick -= OnJumpToSpaceSignalButtonClick;
             PopupMenuCtrl.EventOnRescueStrikeButtonClick -= OnRescueStrikeButtonClick;
+            PopupMenuCtrl.EventOnMenuItemIconButtonClick -= OnMenuItemIconButtonClick;
         }
 
         /// <summary>
@@ -200,6 +202,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return groupInfo;
             }
             return null;
+        }
+
+        /// <summary>
+        /// A row tapped opens its details (its jump and other buttons) and closes the open one's.
+        /// </summary>
+        private void OnMenuItemIconButtonClick(MenuItemUIControllerBase itemCtrl)
+        {
+            PopupMenuCtrl.SwitchDetailInfoVisibleState(itemCtrl);
         }
 
         private void OnQuestAssignButtonClick(ulong questInstanceId)

@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using GameServer;
+using ProjectX.Tests.Start;
+using UnityEngine;
+using Xunit;
+
+namespace ProjectX.Tests.Flight
+{
+    /// <summary>
+    /// README's wormhole grade hint run: UnityHost with --input UnityHost/flight-wormhole-grade.input,
+    /// frame by frame, from the login screen through the star map's wormhole brush to Beta's
+    /// wormhole row, whose Jump asks the level-1 character first (WormholeGradeHintBoxUITask, Beta's
+    /// star group recommends level 2) and, continued, opens the strike screen.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class WormholeGradeHintInputTests : IDisposable
+    {
+        private readonly GameServerHost m_server;
+        private readonly List<string> m_serverLog = new List<string>();
+
+        public WormholeGradeHintInputTests()
+        {
+            EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
+            m_server = new GameServerHost(new ServerSettings(), line => { lock (m_serverLog) { m_serverLog.Add(line); } });
+            m_server.Start();
+        }
+
+        public void Dispose()
+        {
+            TaskManager.Instance.StopAllTasks();
+            EngineLoop.Broadcast("OnApplicationQuit");
+            m_server.Stop();
+        }
+
+        [Fact]
+        public void TheWormholeRowsJumpBelowTheRecommendedLevelAsksFirstAndContinuedOpensTheStrikeScreen()
+        {
+            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
+            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "flight-wormhole-grade.input")))
+            {
+                dir = dir.Parent;
+            }
+            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "flight-wormhole-grade.input"));
+            var launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(typeof(ProjectXGameLauncher));
+
+            var hintTexts = new HashSet<string>();
+            bool strikeScreen = false;
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.Elapsed.TotalSeconds < LimitSeconds && !(input.Done && strikeScreen))
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(16);
+                var hint = UIManager.Instance?.FindUITaskWithName(WormholeGradeHintBoxUITask.TaskName);
+                if (hint != null && hint.State == Task.TaskState.Running)
+                {
+                    var text = GameObject.Find("SceneRoot/UIRoot/WormholeGradeHintBoxUILayer/WormholeGradeHintBoxUIPrefab/TextGroup/Text2");
+                    hintTexts.Add(text != null ? text.GetComponent<UnityEngine.UI.Text>().text : null);
+                }
+                var strike = UIManager.Instance?.FindUITaskWithName("ShipStrikeUITask");
+                strikeScreen = strike != null && strike.State == Task.TaskState.Running;
+            }
+
+            string log;
+            lock (m_serverLog)
+            {
+                log = string.Join("\n", m_serverLog.FindAll(line => line.Contains("Req")));
+            }
+            Assert.True(input.Done, input.Pending + "\n" + log);
+            // The brush's request gave Alpha's and Beta's gates their star groups; the hint names
+            // Beta's recommended level; neither the hint's Return nor its Continue sent a leave.
+            Assert.Contains("StarFieldWormholeGateInfoReq starfield 1: 2 wormhole gates", log);
+            Assert.Equal(new[] { "推荐等级：2" }, hintTexts);
+            Assert.True(strikeScreen);
+            Assert.DoesNotContain("SpaceStationLeaveForCelestialReq", log);
+        }
+
+        // About 2.5 times the run's 50 s.
+        private const double LimitSeconds = 125;
+    }
+}
