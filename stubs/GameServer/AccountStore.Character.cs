@@ -446,6 +446,8 @@ namespace GameServer
                     {
                         character.SolarSystemId = start.SolarSystemId;
                         character.SpaceStationId = start.SpaceStationId;
+                        character.BaseSolarSystemId = start.SolarSystemId;
+                        character.BaseStationId = start.SpaceStationId;
                         character.SpaceBasicVersion++;
                         character.MotherShipBasicVersion++;
                     }

@@ -309,6 +309,8 @@ namespace GameServer
                     CreateTime = now,
                     SolarSystemId = start.SolarSystemId,
                     SpaceStationId = start.SpaceStationId,
+                    BaseSolarSystemId = start.SolarSystemId,
+                    BaseStationId = start.SpaceStationId,
                 };
                 // The first ship, in the first hangar, as the config's player init ship says (none
                 // when the config names none).

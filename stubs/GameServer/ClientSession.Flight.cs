@@ -18,6 +18,9 @@ namespace GameServer
     ///       then the gate's teleport (SolarSystemTeleportPrepareNtf, and on the client's
     ///       SolarSystemTeleportPrepareConfirmReq SolarSystemTeleportStartNtf and the space enter
     ///       of the next solar system) or the dock (SpaceStationEnterNtf)
+    ///   SpaceStationLeaveForCelestialReq for a station of another solar system (a strike back to
+    ///       the base): the star map's route there, then at its end the jump to the station and
+    ///       the dock; a dock sends the ship's hangar data (with its pilot away from the base)
     ///   StarFieldWormholeGateInfoReq -> StarFieldWormholeGateInfoAck: the starfield's solar
     ///       systems with a wormhole gate, each with the star group the gate leads into
     ///   the space enter also sends the solar system's global scenes (GlobalSceneSyncNtf): a
@@ -90,10 +93,12 @@ namespace GameServer
             {
                 ack.Result = ErrorCode.ErrCodeHangarShipStateErr;
             }
-            // A far solar system (the star map's route) is refused where no star gate leads there.
-            var route = ack.Result == ErrorCode.OK && req.DestType == (int)NavigationNodeType.SolarSystem && req.DestSolarSystemId != character.SolarSystemId
-                ? FindRoute(character.SolarSystemId, req.DestSolarSystemId) : null;
-            if (ack.Result == ErrorCode.OK && req.DestType == (int)NavigationNodeType.SolarSystem && req.DestSolarSystemId != character.SolarSystemId && route == null)
+            // A far solar system or a station of one (the star map's route, a strike back to the
+            // base) is refused where no star gate leads there.
+            var far = ack.Result == ErrorCode.OK && (req.DestType == (int)NavigationNodeType.SolarSystem || req.DestType == (int)NavigationNodeType.EnterSpaceStation)
+                && req.DestSolarSystemId != character.SolarSystemId;
+            var route = far ? FindRoute(character.SolarSystemId, req.DestSolarSystemId) : null;
+            if (far && route == null)
             {
                 ack.Result = ErrorCode.ErrCodeShipNavigationCheckDestSolarSystemCannotAchive;
             }
@@ -122,6 +127,7 @@ namespace GameServer
             SendNpcShipsInView(system);
             SendWormholeGateKeeperInteractions(system);
             StartRoute(character, route);
+            character.RouteDestStationId = route != null && req.DestType == (int)NavigationNodeType.EnterSpaceStation ? req.DestId : 0;
         }
 
         /// <summary>
@@ -251,6 +257,33 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// A route to a station of another solar system ends in that solar system: the ship
+        /// jumps to the station and docks there, as ShipNavigationCmdReq's navigation does.
+        /// </summary>
+        private void NavigateToRouteDestStation(PlayerCharacter character)
+        {
+            var stationId = character.RouteDestStationId;
+            character.RouteDestStationId = 0;
+            var system = Flight.GetSolarSystem(character.SolarSystemId);
+            uint stationObjId;
+            if (stationId == 0 || !system.StationObjIds.TryGetValue(stationId, out stationObjId))
+            {
+                return;
+            }
+            var simShip = character.SpaceShip;
+            var station = system.Sim.GetObjectById<SimSpaceStation>(stationObjId);
+            var cmd = new SimSpaceShip.MoveCmd { m_type = SimSpaceShip.MoveCmd.CmdType.JumpToLocation, m_vectorParam = station.CalcJumpDestLocation(simShip.Location, station.TemplateConfInfo) };
+            simShip.SetMoveCmd(cmd);
+            var taken = simShip.GetLastMoveCmd().Equals(cmd);
+            m_log(string.Format("{0}: route: to station {1} of solar system {2} -> {3}", m_name, stationId, character.SolarSystemId, taken ? "taken" : "refused"));
+            if (taken)
+            {
+                character.Navigation = new PlayerCharacter.SpaceNavigation { IsStation = true, DestId = stationId, DestSolarSystemId = character.SolarSystemId, State = PlayerCharacter.SpaceNavigation.Step.Jumping };
+                SendMoveStateSync(character);
+            }
+        }
+
         private static SimSpaceShip.MoveCmd ApproachCmd(PlayerCharacter.SpaceNavigation nav)
         {
             return new SimSpaceShip.MoveCmd
@@ -284,6 +317,36 @@ namespace GameServer
             character.SpaceBasicVersion++;
             m_log(string.Format("{0}: ship {1} docked at station {2} in solar system {3}", m_name, character.CurrShipInstanceId, nav.DestId, character.SolarSystemId));
             Send(new SpaceStationEnterNtf { SpaceStationId = nav.DestId });
+            // The ship is with its pilot at this station, or back in its hangar at the base.
+            var ship = character.FindShip(character.CurrShipInstanceId);
+            ship.Version++;
+            Send(character.BuildHangarNtf(ship));
+        }
+
+        /// <summary>
+        /// A ship back at the base unloads its cargo into the mother ship's item store, each
+        /// cargo item whole, as the station screen asks on the entry.
+        /// </summary>
+        private void OnHangarShipTransformItemToForStationEnterReq(HangarShipTransformItemToForStationEnterReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ship = character != null ? character.FindShipByIndex(req.HangarShipIndex) : null;
+            var ack = new HangarShipTransformItemToForStationEnterAck { HangarShipIndex = req.HangarShipIndex };
+            if (ship == null || character.IsInSpace || character.SpaceStationId != character.BaseStationId)
+            {
+                ack.Result = ErrorCode.ErrCodeHangarShipStateErr;
+            }
+            else
+            {
+                foreach (var index in character.ShipStore(ship).ToArray())
+                {
+                    var src = character.StoreItems[index];
+                    var dest = character.UnloadShipStore(ship, src, (int)src.Count);
+                    ack.ItemTransformInfo.Add(new ProStoreItemTransformInfo { FromIndex = index, ToIndex = dest.Index, ToInstanceId = dest.InstanceId });
+                }
+            }
+            m_log(string.Format("{0}: HangarShipTransformItemToForStationEnterReq hangar {1} -> {2}, {3} cargo items to the store", m_name, req.HangarShipIndex, ack.Result, ack.ItemTransformInfo.Count));
+            Send(ack);
         }
 
         /// <summary>

@@ -158,6 +158,7 @@ namespace GameServer
             {
                 m_log(string.Format("{0}: route ends in solar system {1}", m_name, character.SolarSystemId));
                 character.Route = null;
+                NavigateToRouteDestStation(character);
                 return;
             }
             var system = Flight.GetSolarSystem(character.SolarSystemId);

@@ -207,6 +207,9 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_StarFieldWormholeGateInfoReq:
                     OnStarFieldWormholeGateInfoReq((StarFieldWormholeGateInfoReq)package.Msg);
                     return;
+                case LibClientProtoProvider.MsgId_HangarShipTransformItemToForStationEnterReq:
+                    OnHangarShipTransformItemToForStationEnterReq((HangarShipTransformItemToForStationEnterReq)package.Msg);
+                    return;
                 case LibClientProtoProvider.MsgId_QuestAcceptReq:
                     OnQuestAcceptReq((QuestAcceptReq)package.Msg, now);
                     return;

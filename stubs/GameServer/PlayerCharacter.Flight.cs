@@ -11,6 +11,12 @@ namespace GameServer
         // station to dock at (ShipNavigationCmdReq, or the move to use the gate or enter the
         // station).
         public SpaceNavigation Navigation;
+        // The mother ship's base, where the hangars are; a ship docked at another station stays
+        // with its pilot there.
+        public int BaseSolarSystemId;
+        public int BaseStationId;
+        // The station a route ends at (a strike to a station of another solar system); 0 for none.
+        public int RouteDestStationId;
 
         public class SpaceNavigation
         {
@@ -21,6 +27,20 @@ namespace GameServer
             // The gate's or station's galaxy id.
             public int DestId;
             public Step State;
+        }
+
+        /// <summary>
+        /// The current ship is in space with its pilot, or docked with him away from the base;
+        /// every other ship is in its hangar.
+        /// </summary>
+        public EllaLio.ProjectX.Common.ShipState ShipStateOf(HangarShip ship)
+        {
+            if (ship.InstanceId != CurrShipInstanceId)
+            {
+                return EllaLio.ProjectX.Common.ShipState.InHangar;
+            }
+            return IsInSpace ? EllaLio.ProjectX.Common.ShipState.InSpaceWithPlayer
+                : SpaceStationId != BaseStationId ? EllaLio.ProjectX.Common.ShipState.InStationWithPlayer : EllaLio.ProjectX.Common.ShipState.InHangar;
         }
 
         public HangarShip FindShip(ulong instanceId)

@@ -282,8 +282,8 @@ namespace GameServer
         {
             return new DSMotherShipBasicNtf
             {
-                BasedSpaceStationId = SpaceStationId,
-                SolarSystemId = SolarSystemId,
+                BasedSpaceStationId = BaseStationId,
+                SolarSystemId = BaseSolarSystemId,
                 Version = MotherShipBasicVersion,
             };
         }
@@ -299,6 +299,7 @@ namespace GameServer
                 InstanceId = ship.InstanceId,
                 ShipConfigId = ship.ConfigId,
                 ShipName = ship.Name,
+                State = (int)ShipStateOf(ship),
             };
             for (var i = 0; i < HighSlotCount; i++)
             {

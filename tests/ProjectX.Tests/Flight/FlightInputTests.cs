@@ -17,7 +17,8 @@ namespace ProjectX.Tests.Flight
     /// README's flight run: UnityHost with --input UnityHost/flight.input, frame by frame, from the
     /// login screen through the station's exit and the strike screen into the solar system screen,
     /// then the jump to the star gate chosen in the target list, through the gate into Beta and
-    /// the dock at Beta's station, whose station screen comes back.
+    /// the dock at Beta's station, whose station screen comes back; there the hangar's return box
+    /// (MsgBoxForEnterStationUITask) takes the ship back to the base, Alpha's station.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class FlightInputTests : IDisposable
@@ -52,9 +53,10 @@ namespace ProjectX.Tests.Flight
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
             // Job 1 is checked where the solar system screen first stands; the run goes on to the dock.
-            bool undocked = false, preparedOnClient = false, jumpedOnClient = false, docked = false;
+            bool undocked = false, preparedOnClient = false, jumpedOnClient = false, docked = false, returnBox = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 600 && !(input.Done && docked))
+            // About 2.5 times the run's 8 minutes.
+            while (clock.Elapsed.TotalSeconds < 1200 && !(input.Done && docked))
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -73,13 +75,15 @@ namespace ProjectX.Tests.Flight
                     Assert.NotNull(selfShip.transform.Find("SpaceDustObj").GetComponent<SpaceDustController>());
                 }
                 var ctx = EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext as EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext;
+                var box = UIManager.Instance?.FindUITaskWithName(MsgBoxForEnterStationUITask.TaskName);
+                returnBox |= box != null && box.State == Task.TaskState.Running;
                 // The server's move state reached the client's own ship, which prepares the jump too.
                 preparedOnClient |= ctx != null && ctx.SelfShip != null && ctx.SelfShip.GetLBSpaceObject().IsInJumpPrepare();
                 // The server's jump start (the StartJumping sync event) took it on into the jump.
                 jumpedOnClient |= ctx != null && ctx.SelfShip != null && ctx.SelfShip.IsInJumping();
                 lock (m_serverLog)
                 {
-                    docked = m_serverLog.Exists(line => line.Contains("docked at station")) && !ctx.GetLBCharacter().IsInSpace();
+                    docked = m_serverLog.Exists(line => line.Contains("docked at station 1 in solar system 1001")) && !ctx.GetLBCharacter().IsInSpace();
                 }
             }
 
@@ -105,11 +109,21 @@ namespace ProjectX.Tests.Flight
                 // Dock: navigated to Beta's station and docked there.
                 Assert.Contains("ShipNavigationCmdReq EnterSpaceStation solar system 1002 id 21001 -> 0", requests[2]);
                 Assert.Contains(m_serverLog, line => line.Contains("docked at station 21001 in solar system 1002"));
+                // Back to the base: away from it the hangar's template button opened the return
+                // box, whose Confirm left Beta's station for Alpha's, over the star gate, and
+                // docked there.
+                Assert.Contains(m_serverLog, line => line.Contains("SpaceStationLeaveForCelestialReq ship 1 from station 21001 -> 0"));
+                Assert.Contains(m_serverLog, line => line.Contains("route 1002 -> 1001"));
+                Assert.Contains(m_serverLog, line => line.Contains("route: to station 1 of solar system 1001 -> taken"));
+                // At the base the ship's cargo went into the mother ship's store.
+                Assert.Contains(m_serverLog, line => line.Contains("HangarShipTransformItemToForStationEnterReq hangar 0 -> 0"));
             }
-            // The client has left space for Beta's station, and the station screen stands again
-            // (the input's last line showed its arrival info).
+            Assert.True(returnBox);
+            // The client has left space for the base's station, and the station screen stands
+            // again (the input's last line showed its arrival info).
             var playerCtx = (EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;
-            Assert.Equal(21001, playerCtx.GetLBCharacter().GetSpaceStationId());
+            Assert.Equal(1, playerCtx.GetLBCharacter().GetSpaceStationId());
+            Assert.True(playerCtx.GetLBCharacter().IsStayWithMotherShip());
             Assert.Equal(Task.TaskState.Running, UIManager.Instance.FindUITaskWithName("SpaceStationUITask").State);
         }
     }

@@ -21,9 +21,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         [AutoBind("./Detail/ReturnBaseForFuncTip", AutoBindAttribute.InitState.NotInit, false)]
         public UnityEngine.GameObject m_returnBaseForFuncTip;
         [AutoBind("./Detail/CancelButton", AutoBindAttribute.InitState.NotInit, false)]
-        public ButtonEx m_cancelButton;
+        public ButtonEx CancelButton;
         [AutoBind("./Detail/ConfirmButton", AutoBindAttribute.InitState.NotInit, false)]
-        public ButtonEx m_confirmButton;
+        public ButtonEx ConfirmButton;
 
         /// <summary>
         /// In base mode the label shows the solar system name and the station id is not used;
