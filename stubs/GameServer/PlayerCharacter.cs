@@ -283,8 +283,8 @@ namespace GameServer
         {
             return new DSMotherShipBasicNtf
             {
-                BasedSpaceStationId = SpaceStationId,
-                SolarSystemId = SolarSystemId,
+                BasedSpaceStationId = BaseStationId,
+                SolarSystemId = BaseSolarSystemId,
                 Version = MotherShipBasicVersion,
             };
         }
@@ -300,6 +300,7 @@ namespace GameServer
                 InstanceId = ship.InstanceId,
                 ShipConfigId = ship.ConfigId,
                 ShipName = ship.Name,
+                State = (int)ShipStateOf(ship),
             };
             for (var i = 0; i < HighSlotCount; i++)
             {

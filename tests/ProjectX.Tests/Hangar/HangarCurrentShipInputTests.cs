@@ -81,7 +81,7 @@ namespace ProjectX.Tests.Hangar
                 Assert.Contains(m_serverLog, line => line.Contains("AutoReloadAmmoReq hangar 0 -> 0"));
                 Assert.Contains(m_serverLog, line => line.Contains("SpaceStationLeaveForCelestialReq ship 4 from station 1 -> 0"));
                 Assert.Contains(m_serverLog, line => line.Contains("ship 4 docked at station 1"));
-                Assert.Contains(m_serverLog, line => line.Contains("HangarShipTransformItemToForStationEnterReq hangar 1 -> 0, 1 cargo slots unloaded"));
+                Assert.Contains(m_serverLog, line => line.Contains("HangarShipTransformItemToForStationEnterReq hangar 1 -> 0, 1 cargo items to the store"));
                 Assert.Contains(m_serverLog, line => line.Contains("AutoReloadAmmoReq hangar 1 -> 0"));
             }
             Assert.Contains("卸载成功", tips);
