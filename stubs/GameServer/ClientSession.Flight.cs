@@ -94,9 +94,10 @@ namespace GameServer
                 ack.Result = ErrorCode.ErrCodeHangarShipStateErr;
             }
             // A far solar system or a station of one (the star map's route, a strike back to the
-            // base) is refused where no star gate leads there.
+            // base) is refused where no star gate leads there; a strike naming no solar system (0,
+            // a driving exam's) undocks here.
             var far = ack.Result == ErrorCode.OK && (req.DestType == (int)NavigationNodeType.SolarSystem || req.DestType == (int)NavigationNodeType.EnterSpaceStation)
-                && req.DestSolarSystemId != character.SolarSystemId;
+                && req.DestSolarSystemId != 0 && req.DestSolarSystemId != character.SolarSystemId;
             var route = far ? FindRoute(character.SolarSystemId, req.DestSolarSystemId) : null;
             if (far && route == null)
             {

@@ -156,6 +156,7 @@ namespace GameServer
                 DSProduceVersion = ProduceVersion,
                 DSFactionVersion = FactionVersion,
                 DSSignalVersion = SignalVersion,
+                DSDelegateMissionVersion = DelegateMissionVersion,
                 DSActivityVersion = ActivityVersion,
                 DSShipCustomTemplateVersion = ShipTemplateVersion,
                 DSItemStoreVersionList = DSItemStoreVersionCount > 0 ? new List<int> { ItemStoreVersion } : new List<int>(),
