@@ -1,9 +1,6 @@
-using System;
 using System.Collections.Generic;
-using EllaLio.ProjectX.Static;
-using GameServer;
 using ProjectX.Tests.Start;
-using UnityEngine;
+using ProjectX.Tests.Station;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -16,75 +13,40 @@ namespace ProjectX.Tests.Hangar
     /// screen's list and docks again; the station's prepare unloads its cargo and reloads it.
     /// </summary>
     [Collection(GameStartTests.Name)]
-    public class HangarCurrentShipInputTests : IDisposable
+    public class HangarCurrentShipInputTests
     {
-        private readonly GameServerHost m_server;
-        private readonly List<string> m_serverLog = new List<string>();
-
-        public HangarCurrentShipInputTests()
-        {
-            EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
-            m_server = new GameServerHost(new ServerSettings(), line => { lock (m_serverLog) { m_serverLog.Add(line); } });
-            m_server.Start();
-        }
-
-        public void Dispose()
-        {
-            EllaLio.ZendaNex.Runtime.TaskNs.TaskManager.Instance.StopAllTasks();
-            EngineLoop.Broadcast("OnApplicationQuit");
-            m_server.Stop();
-        }
-
-        private bool ServerLogHas(string text)
-        {
-            lock (m_serverLog)
-            {
-                return m_serverLog.Exists(line => line.Contains(text));
-            }
-        }
-
         [Fact]
         public void TheSecondShipStrikesOutFromTheStrikeListAndIsReloadedAsTheCurrentShipAfterTheDock()
         {
-            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
-            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "hangar-current.input")))
+            using (var run = new StationInputRun("hangar-current.input"))
             {
-                dir = dir.Parent;
-            }
-            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "hangar-current.input"));
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
-
-            var tips = new HashSet<string>();
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            // The input takes about 100 s here (2.5 times that on a slower machine).
-            while (clock.Elapsed.TotalSeconds < 250 && !input.Done)
-            {
-                input.Step();
-                EngineLoop.RunFrame();
-                System.Threading.Thread.Sleep(16);
-                foreach (var text in Object.FindObjectsOfType<Text>())
+                var tips = new HashSet<string>();
+                run.OnFrame = () =>
                 {
-                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    foreach (var text in Object.FindObjectsOfType<Text>())
                     {
-                        tips.Add(text.text);
+                        if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                        {
+                            tips.Add(text.text);
+                        }
                     }
+                };
+                // The input has no job marks: the whole of it (about 110 s here).
+                string pending;
+                Assert.True(run.RunThroughJob(99, out pending), pending);
+                lock (run.ServerLog)
+                {
+                    // The starter ship was reloaded at the login; the unpacked one (hangar 1, the instance
+                    // of its unpacked store item, as the client numbers it) left and came back as the
+                    // current ship, with its cargo.
+                    Assert.Contains(run.ServerLog, line => line.Contains("AutoReloadAmmoReq hangar 0 -> 0"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("SpaceStationLeaveForCelestialReq ship 4 from station 1 -> 0"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("ship 4 docked at station 1"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipTransformItemToForStationEnterReq hangar 1 -> 0, 1 cargo items to the store"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("AutoReloadAmmoReq hangar 1 -> 0"));
                 }
+                Assert.Contains("卸载成功", tips);
             }
-
-            Assert.True(input.Done, input.Pending);
-            lock (m_serverLog)
-            {
-                // The starter ship was reloaded at the login; the unpacked one (hangar 1, the instance
-                // of its unpacked store item, as the client numbers it) left and came back as the
-                // current ship, with its cargo.
-                Assert.Contains(m_serverLog, line => line.Contains("AutoReloadAmmoReq hangar 0 -> 0"));
-                Assert.Contains(m_serverLog, line => line.Contains("SpaceStationLeaveForCelestialReq ship 4 from station 1 -> 0"));
-                Assert.Contains(m_serverLog, line => line.Contains("ship 4 docked at station 1"));
-                Assert.Contains(m_serverLog, line => line.Contains("HangarShipTransformItemToForStationEnterReq hangar 1 -> 0, 1 cargo items to the store"));
-                Assert.Contains(m_serverLog, line => line.Contains("AutoReloadAmmoReq hangar 1 -> 0"));
-            }
-            Assert.Contains("卸载成功", tips);
         }
     }
 }
