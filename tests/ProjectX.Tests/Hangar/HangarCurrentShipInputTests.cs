@@ -1,9 +1,6 @@
-using System.Collections.Generic;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
-using UnityEngine.UI;
 using Xunit;
-using Object = UnityEngine.Object;
 
 namespace ProjectX.Tests.Hangar
 {
@@ -20,17 +17,7 @@ namespace ProjectX.Tests.Hangar
         {
             using (var run = new StationInputRun("hangar-current.input"))
             {
-                var tips = new HashSet<string>();
-                run.OnFrame = () =>
-                {
-                    foreach (var text in Object.FindObjectsOfType<Text>())
-                    {
-                        if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
-                        {
-                            tips.Add(text.text);
-                        }
-                    }
-                };
+                var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 // The input has no job marks: the whole of it (about 110 s here).
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);

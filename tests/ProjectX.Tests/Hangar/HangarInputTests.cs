@@ -1,10 +1,8 @@
-using System;
-using System.Collections.Generic;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.Static;
 using EllaLio.ZendaNex.Runtime.UI;
-using GameServer;
 using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -16,134 +14,90 @@ namespace ProjectX.Tests.Hangar
     /// login screen through the station's menu and mother ship screen into the hangar.
     /// </summary>
     [Collection(GameStartTests.Name)]
-    public class HangarInputTests : IDisposable
+    public class HangarInputTests
     {
-        private readonly GameServerHost m_server;
-        private readonly List<string> m_serverLog = new List<string>();
-
-        public HangarInputTests()
-        {
-            EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
-            m_server = new GameServerHost(new ServerSettings(), line => { lock (m_serverLog) { m_serverLog.Add(line); } });
-            m_server.Start();
-        }
-
-        public void Dispose()
-        {
-            EllaLio.ZendaNex.Runtime.TaskNs.TaskManager.Instance.StopAllTasks();
-            EngineLoop.Broadcast("OnApplicationQuit");
-            m_server.Stop();
-        }
-
-        private bool ServerLogHas(string text)
-        {
-            lock (m_serverLog)
-            {
-                return m_serverLog.Exists(line => line.Contains(text));
-            }
-        }
-
         [Fact]
         public void TheHangarInputShowsTheStarterShipsPropertiesFitsAndUnfitsAWeaponThroughTheFittingScreensReloadsItsAmmoLoadsTheCargoUnpacksASecondShipAndShowsItsRepairer()
         {
-            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
-            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "hangar.input")))
+            using (var run = new StationInputRun("hangar.input"))
             {
-                dir = dir.Parent;
-            }
-            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "hangar.input"));
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
-
-            UITaskBase hangar = null;
-            UITaskBase fitting = null;
-            var root = "SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/";
-            string shipNameText = null, cpuText = null, powerText = null, armorText = null, fittingTitle = null;
-            var tips = new HashSet<string>();
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            // The input takes about 115 s here (2.5 times that on a slower machine).
-            while (clock.Elapsed.TotalSeconds < 300 && !(input.Done && ServerLogHas("HangarUnpackShipReq")))
-            {
-                input.Step();
-                EngineLoop.RunFrame();
-                // At UnityHost's pace (60 frames a second): the station's timed popups close in
-                // game time, and the input's waits count frames.
-                System.Threading.Thread.Sleep(16);
-                hangar = UIManager.Instance?.FindUITaskWithName(ShipHangarUITask.TaskName);
-                fitting = fitting ?? UIManager.Instance?.FindUITaskWithName(WeaponEquipSetUITask.TaskName);
-                foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
+                UITaskBase hangar = null;
+                UITaskBase fitting = null;
+                var root = "SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/";
+                string shipNameText = null, cpuText = null, powerText = null, armorText = null, fittingTitle = null;
+                var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                run.OnFrame += () =>
                 {
-                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    hangar = UIManager.Instance?.FindUITaskWithName(ShipHangarUITask.TaskName);
+                    fitting = fitting ?? UIManager.Instance?.FindUITaskWithName(WeaponEquipSetUITask.TaskName);
+                    if (fittingTitle == null && fitting != null && fitting.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && !fitting.IsAnyPipeLineRuning())
                     {
-                        tips.Add(text.text);
+                        fittingTitle = GameObject.Find("SceneRoot/UIRoot/WeaponEquipSetUILayer/WeaponEquipSetUIPrefab/ItemStoreListPanel/TitleText").GetComponent<Text>().text;
                     }
-                }
-                if (fittingTitle == null && fitting != null && fitting.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && !fitting.IsAnyPipeLineRuning())
+                    if (fitting == null && hangar != null && hangar.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && !hangar.IsAnyPipeLineRuning())
+                    {
+                        // The hangar as the user sees it before the slot is tapped.
+                        shipNameText = GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText")?.GetComponent<Text>().text;
+                        cpuText = GameObject.Find(root + "ShipDetailInfoPanel/ShipRadarChart/CPUandPower/CPU/NumberText")?.GetComponent<Text>().text;
+                        powerText = GameObject.Find(root + "ShipDetailInfoPanel/ShipRadarChart/CPUandPower/Power/NumberText")?.GetComponent<Text>().text;
+                        armorText = GameObject.Find(root + "ShipDetailInfoPanel/ShipDetail/ValueTexts/ArmorValueText")?.GetComponent<Text>().text;
+                    }
+                };
+                // The input takes about 115 s here.
+                string pending;
+                Assert.True(run.RunThroughJob(99, out pending), pending);
+                Assert.IsType<ShipHangarUITask>(hangar);
+                // The list holds the starter ship (ConfigDataSpaceShipInfo 100101), selected: its
+                // info panel shows the name from the ship's row.
+                var shipRow = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(100101);
+                Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(shipRow.NameStrKey), shipNameText);
+                // Its properties, as the ship formulas compute them from the ship's row: CPU and
+                // power used/max (the normal attack railgun 200101 uses its share), and the armor (no
+                // character gain applies to it).
+                var railgun = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataWeaponInfo(200101);
+                Assert.Equal(railgun.CPUCost + "/" + shipRow.CPUMax, cpuText);
+                Assert.Equal(railgun.PowerCost + "/" + shipRow.PowerMax, powerText);
+                Assert.Equal(shipRow.ArmorMax.ToString(), armorText);
+                // The empty first high slot opened the fitting screen on the weapons.
+                Assert.IsType<WeaponEquipSetUITask>(fitting);
+                Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
+                        EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataStringTable((int)EllaLio.ConfigData.StringTableId.StringTableId_WeaponEquipSetTitle_HighSlot).ValueStrKey),
+                    fittingTitle);
+                lock (run.ServerLog)
                 {
-                    fittingTitle = GameObject.Find("SceneRoot/UIRoot/WeaponEquipSetUILayer/WeaponEquipSetUIPrefab/ItemStoreListPanel/TitleText").GetComponent<Text>().text;
+                    // The station's prepare reloaded the current ship's ammo.
+                    Assert.Contains(run.ServerLog, line => line.Contains("AutoReloadAmmoReq hangar 0 -> 0"));
+                    // Its Confirm fitted the GM panel's weapon into the slot, and the fitted weapon's
+                    // Unload took it off again.
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipAddWeaponEquip2SlotReq hangar 0 high slot 0 store item 0 -> 0, fitted"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipRemoveWeaponEquip2SlotReq hangar 0 high slot 0 -> 0"));
+                    // The ammo reload screen's reload button filled the refitted weapon's clip (4 of 10)
+                    // from the GM panel's ammo.
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipSetAmmoReq hangar 0 [slot 0 to 10] -> 0"));
+                    // The hangar's item store put two of the rounds left (store slot 1) into the ship's cargo.
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 1 x2 -> 0"));
+                    // The assign screen's Choose unpacked the GM panel's ship item into the second
+                    // hangar, and nothing was sent for the Choose before a ship was chosen.
+                    Assert.Single(run.ServerLog, line => line.Contains("HangarUnpackShipReq"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarUnpackShipReq hangar 1 ship item") && line.Contains("-> 0, ship 23001"));
                 }
-                if (fitting == null && hangar != null && hangar.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && !hangar.IsAnyPipeLineRuning())
-                {
-                    // The hangar as the user sees it before the slot is tapped.
-                    shipNameText = GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText")?.GetComponent<Text>().text;
-                    cpuText = GameObject.Find(root + "ShipDetailInfoPanel/ShipRadarChart/CPUandPower/CPU/NumberText")?.GetComponent<Text>().text;
-                    powerText = GameObject.Find(root + "ShipDetailInfoPanel/ShipRadarChart/CPUandPower/Power/NumberText")?.GetComponent<Text>().text;
-                    armorText = GameObject.Find(root + "ShipDetailInfoPanel/ShipDetail/ValueTexts/ArmorValueText")?.GetComponent<Text>().text;
-                }
+                // That Choose was refused with the client's tip (ErrCodeStoreItemNotSelectItem).
+                var loader = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader as EllaLio.ConfigData.ClientConfigDataLoader;
+                Assert.Contains(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
+                    loader.GetConfigDataErrorCodeTip(EllaLio.ProjectX.Common.ErrorCode.ErrCodeStoreItemNotSelectItem).ValueStrKey), tips);
+                // The hangar shows the unpacked ship (its name from ship 23001's row), after the
+                // client's own unpack (LogicBlockShipHangarsClient.UnpackShipFromItemStore) found it.
+                var newShipRow = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(23001);
+                Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(newShipRow.NameStrKey),
+                    GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText").GetComponent<Text>().text);
+                // Its Repair button showed the ship's default repairer (the row's
+                // DefaultRepairerEquipConfId): the equipment's name and launch energy.
+                var repairer = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataShipEquipInfo(newShipRow.DefaultRepairerEquipConfId);
+                Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(repairer.NameStrKey),
+                    GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/NameText").GetComponent<Text>().text);
+                Assert.Equal(repairer.LaunchEnergyCost.ToString(),
+                    GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/InfoGroup/Start/StartENText/ValueText").GetComponent<Text>().text);
             }
-
-            Assert.True(input.Done, input.Pending);
-            Assert.IsType<ShipHangarUITask>(hangar);
-            // The list holds the starter ship (ConfigDataSpaceShipInfo 100101), selected: its
-            // info panel shows the name from the ship's row.
-            var shipRow = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(100101);
-            Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(shipRow.NameStrKey), shipNameText);
-            // Its properties, as the ship formulas compute them from the ship's row: CPU and
-            // power used/max (the normal attack railgun 200101 uses its share), and the armor (no
-            // character gain applies to it).
-            var railgun = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataWeaponInfo(200101);
-            Assert.Equal(railgun.CPUCost + "/" + shipRow.CPUMax, cpuText);
-            Assert.Equal(railgun.PowerCost + "/" + shipRow.PowerMax, powerText);
-            Assert.Equal(shipRow.ArmorMax.ToString(), armorText);
-            // The empty first high slot opened the fitting screen on the weapons.
-            Assert.IsType<WeaponEquipSetUITask>(fitting);
-            Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
-                    EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataStringTable((int)EllaLio.ConfigData.StringTableId.StringTableId_WeaponEquipSetTitle_HighSlot).ValueStrKey),
-                fittingTitle);
-            lock (m_serverLog)
-            {
-                // The station's prepare reloaded the current ship's ammo.
-                Assert.Contains(m_serverLog, line => line.Contains("AutoReloadAmmoReq hangar 0 -> 0"));
-                // Its Confirm fitted the GM panel's weapon into the slot, and the fitted weapon's
-                // Unload took it off again.
-                Assert.Contains(m_serverLog, line => line.Contains("HangarShipAddWeaponEquip2SlotReq hangar 0 high slot 0 store item 0 -> 0, fitted"));
-                Assert.Contains(m_serverLog, line => line.Contains("HangarShipRemoveWeaponEquip2SlotReq hangar 0 high slot 0 -> 0"));
-                // The ammo reload screen's reload button filled the refitted weapon's clip (4 of 10)
-                // from the GM panel's ammo.
-                Assert.Contains(m_serverLog, line => line.Contains("HangarShipSetAmmoReq hangar 0 [slot 0 to 10] -> 0"));
-                // The hangar's item store put two of the rounds left (store slot 1) into the ship's cargo.
-                Assert.Contains(m_serverLog, line => line.Contains("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 1 x2 -> 0"));
-                // The assign screen's Choose unpacked the GM panel's ship item into the second
-                // hangar, and nothing was sent for the Choose before a ship was chosen.
-                Assert.Single(m_serverLog, line => line.Contains("HangarUnpackShipReq"));
-                Assert.Contains(m_serverLog, line => line.Contains("HangarUnpackShipReq hangar 1 ship item") && line.Contains("-> 0, ship 23001"));
-            }
-            // That Choose was refused with the client's tip (ErrCodeStoreItemNotSelectItem).
-            var loader = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader as EllaLio.ConfigData.ClientConfigDataLoader;
-            Assert.Contains(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
-                loader.GetConfigDataErrorCodeTip(EllaLio.ProjectX.Common.ErrorCode.ErrCodeStoreItemNotSelectItem).ValueStrKey), tips);
-            // The hangar shows the unpacked ship (its name from ship 23001's row), after the
-            // client's own unpack (LogicBlockShipHangarsClient.UnpackShipFromItemStore) found it.
-            var newShipRow = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(23001);
-            Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(newShipRow.NameStrKey),
-                GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText").GetComponent<Text>().text);
-            // Its Repair button showed the ship's default repairer (the row's
-            // DefaultRepairerEquipConfId): the equipment's name and launch energy.
-            var repairer = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataShipEquipInfo(newShipRow.DefaultRepairerEquipConfId);
-            Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(repairer.NameStrKey),
-                GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/NameText").GetComponent<Text>().text);
-            Assert.Equal(repairer.LaunchEnergyCost.ToString(),
-                GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/InfoGroup/Start/StartENText/ValueText").GetComponent<Text>().text);
         }
     }
 }

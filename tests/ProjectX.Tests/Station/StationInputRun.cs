@@ -144,6 +144,26 @@ namespace ProjectX.Tests.Station
             return done();
         }
 
+        /// <summary>
+        /// The texts shown under items named <paramref name="parentName"/> (tips, prompts), gathered
+        /// on every frame of RunThroughJob from now on: a tip hides a few seconds after it shows.
+        /// </summary>
+        public HashSet<string> CollectTexts(string parentName)
+        {
+            var texts = new HashSet<string>();
+            OnFrame += () =>
+            {
+                foreach (var text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
+                {
+                    if (text.transform.parent != null && text.transform.parent.name == parentName)
+                    {
+                        texts.Add(text.text);
+                    }
+                }
+            };
+            return texts;
+        }
+
         public T FindTask<T>(string name) where T : UITaskBase
         {
             return UIManager.Instance.FindUITaskWithName(name) as T;
