@@ -1,7 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.Reflection;
-using System.Threading;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -9,10 +6,9 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.Static;
 using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.PlayerContext;
-using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using GameServer;
+using ProjectX.Tests.Guild;
 using Xunit;
 
 namespace ProjectX.Tests.Hangar
@@ -24,41 +20,21 @@ namespace ProjectX.Tests.Hangar
     [Collection("GameManager")]
     public class HangarTests : IDisposable
     {
-        private static readonly FieldInfo GameManagerInstance = typeof(GameManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
-
+        private readonly GuildServerWorld m_world;
         private readonly GameServerHost m_server;
-        private readonly GameManager m_previousGameManager;
-        private readonly ProjectXGameManager m_gameManager;
         private readonly ProjectXPlayerContext m_ctx;
 
         public HangarTests()
         {
-            m_server = new GameServerHost(new ServerSettings { TcpPort = 0, HttpPort = 0 }, null);
-            m_server.Start();
-            m_previousGameManager = GameManager.Instance;
-            GameManagerInstance.SetValue(null, null);
-            m_gameManager = GameManager.CreateAndInitGameManager<ProjectXGameManager>();
-            var indexing = ResourceManager.Instance.StartAssetBundleManifestLoading(ok => Assert.True(ok));
-            while (indexing.MoveNext())
-            {
-            }
-            bool? loaded = null;
-            Assert.True(m_gameManager.StartLoadConfigData(ret => loaded = ret, null));
-            for (var i = 0; loaded == null && i < 100000; i++)
-            {
-                ResourceManager.Instance.Tick();
-            }
-            Assert.True(loaded);
-            m_ctx = m_gameManager.PlayerContext as ProjectXPlayerContext;
-            LogInNewCharacter();
+            // A new character logged in and docked, as the login screens' net tasks leave it.
+            m_world = new GuildServerWorld("pilot", "Ada Dock");
+            m_server = m_world.Server;
+            m_ctx = m_world.Ctx;
         }
 
         public void Dispose()
         {
-            TaskManager.Instance.StopAllTasks();
-            m_ctx.CloseGameServerConnection();
-            m_server.Stop();
-            GameManagerInstance.SetValue(null, m_previousGameManager);
+            m_world.Dispose();
         }
 
         [Fact]
@@ -70,14 +46,14 @@ namespace ProjectX.Tests.Hangar
             Assert.NotNull(ship);
             Assert.Equal(0, ship.GetHangarIndex());
             var reload = new AutoReloadAmmoReqNetTask(ship.GetHangarIndex(), false);
-            Run(reload);
+            m_world.Run(reload);
             Assert.Equal(0, reload.AckResult);
             // One count a high slot; nothing is fitted, so nothing is loaded.
             Assert.Equal(new[] { 0, 0, 0 }, reload.m_ammoAddList);
 
             // A hangar that holds no ship is refused with the client's code.
             var refused = new AutoReloadAmmoReqNetTask(5, false);
-            Run(refused);
+            m_world.Run(refused);
             Assert.Equal(ErrorCode.ErrCodeAutoReloadAmmoNotValidData, refused.AckResult);
         }
 
@@ -105,14 +81,14 @@ namespace ProjectX.Tests.Hangar
             var character = m_server.Store.ListOnlineCharactersIn(m_ctx.GetLBCharacter().GetSolarSystemId(), null)[0];
             character.BindMoney = 1000;
             var greet = new InStationNpcDialogStartReqNetTask(22001);
-            Run(greet);
+            m_world.Run(greet);
             Assert.Equal(0, greet.StartNpcDialogReqResult);
             var buy = new NpcShopBuyItemReqNetTask(new System.Collections.Generic.List<EllaLio.ProjectX.Protocol.ProIdValueInfo>
             {
                 new EllaLio.ProjectX.Protocol.ProIdValueInfo { Id = 23001, Value = 2 },
                 new EllaLio.ProjectX.Protocol.ProIdValueInfo { Id = 22001, Value = 1 },
             });
-            Run(buy);
+            m_world.Run(buy);
             Assert.Equal(0, buy.Result);
             var store = m_ctx.GetLBItemStore();
             var weapon = store.GetMSStoreItemById(StoreItemType.StoreItemType_Weapon, 23001);
@@ -121,7 +97,7 @@ namespace ProjectX.Tests.Hangar
             Assert.True(slot.IsGroupEmpty());
 
             var fit = new HangarShipAddWeaponEquip2SlotReqNetTask(ship.GetHangarIndex(), (int)ShipEquipSlotType.ShipEquipSlotType_High, 0, weapon.GetStoreItemIndex());
-            Run(fit);
+            m_world.Run(fit);
             Assert.Equal(0, fit.m_ackResult);
             Assert.False(slot.IsGroupEmpty());
             Assert.Equal(23001, slot.GetItemConfId());
@@ -130,11 +106,11 @@ namespace ProjectX.Tests.Hangar
             // A high slot takes weapons only: the repair part is refused with the client's code.
             var part = new HangarShipAddWeaponEquip2SlotReqNetTask(ship.GetHangarIndex(), (int)ShipEquipSlotType.ShipEquipSlotType_High, 1,
                 store.GetMSStoreItemById(StoreItemType.StoreItemType_Normal, 400101).GetStoreItemIndex());
-            Run(part);
+            m_world.Run(part);
             Assert.Equal(ErrorCode.ErrCodeShipStaticWeaponEquipSlotTypeWrong, part.m_ackResult);
 
             var off = new HangarShipRemoveWeaponEquip2SlotReqNetTask(ship.GetHangarIndex(), (int)ShipEquipSlotType.ShipEquipSlotType_High, 0, 1);
-            Run(off);
+            m_world.Run(off);
             Assert.Equal(0, off.AckResult);
             Assert.True(slot.IsGroupEmpty());
             Assert.Equal(2, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Weapon, 23001));
@@ -167,16 +143,16 @@ namespace ProjectX.Tests.Hangar
             Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 1 ConfigId 23001 Count 1"));
             Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 3 ConfigId 300101 Count 15"));
             var store = m_ctx.GetLBItemStore();
-            Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101) == 15);
+            m_world.Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101) == 15);
             var ship = m_ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0) as LBStaticPlayerShipClient;
             var ammo = store.GetMSStoreItemById(StoreItemType.StoreItemType_NormalAmmo, 300101);
 
             // No weapon in the slot yet: nothing to load.
             var empty = new HangarShipReloadAmmoReqNetTask(0, 0, ammo.GetStoreItemIndex());
-            Run(empty);
+            m_world.Run(empty);
             Assert.Equal(ErrorCode.ErrCodeShipStaticWeaponEquipGroupEmpty, empty.AckResult);
 
-            Run(new HangarShipAddWeaponEquip2SlotReqNetTask(0, (int)ShipEquipSlotType.ShipEquipSlotType_High, 0,
+            m_world.Run(new HangarShipAddWeaponEquip2SlotReqNetTask(0, (int)ShipEquipSlotType.ShipEquipSlotType_High, 0,
                 store.GetMSStoreItemById(StoreItemType.StoreItemType_Weapon, 23001).GetStoreItemIndex()));
             // The fitting loads a clip (10) of the store's ammo, client and server alike; the clip
             // is full, so a reload takes no more.
@@ -185,12 +161,12 @@ namespace ProjectX.Tests.Hangar
             Assert.Equal(10, slot.GetAmmoCount());
             Assert.Equal(5, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101));
             var full = new HangarShipReloadAmmoReqNetTask(0, 0, ammo.GetStoreItemIndex());
-            Run(full);
+            m_world.Run(full);
             Assert.Equal(ErrorCode.ErrCodeShipStaticWeaponEquipAmmoNotEnoughClip, full.AckResult);
 
             // Taken off, the weapon's rounds go back into the store with it.
             var off = new HangarShipRemoveWeaponEquip2SlotReqNetTask(0, (int)ShipEquipSlotType.ShipEquipSlotType_High, 0, 1);
-            Run(off);
+            m_world.Run(off);
             Assert.Equal(0, off.AckResult);
             Assert.Equal(15, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101));
         }
@@ -202,19 +178,19 @@ namespace ProjectX.Tests.Hangar
             // into the starter ship's first two high slots; the store holds one.
             Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 1 ConfigId 23001 Count 1"));
             var store = m_ctx.GetLBItemStore();
-            Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Weapon, 23001) == 1);
+            m_world.Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Weapon, 23001) == 1);
             var ship = m_ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0) as LBStaticPlayerShipClient;
             var shipInstanceId = ship.GetShipDataContainer().GetInstanceId();
             var lacking = new ShipCustomTemplateApplyReqNetTask(true, 23001, shipInstanceId);
-            Run(lacking);
+            m_world.Run(lacking);
             Assert.Equal(ErrorCode.ErrCodeShipCustomTemplateApplyBindMoneyError, lacking.Result);
             Assert.True(ship.GetLBWeaponEquip().GetHighSlotGroup(0).IsGroupEmpty());
 
             // With a second railgun both slots are fitted from the store.
             Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 1 ConfigId 23001 Count 1"));
-            Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Weapon, 23001) == 2);
+            m_world.Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Weapon, 23001) == 2);
             var apply = new ShipCustomTemplateApplyReqNetTask(true, 23001, shipInstanceId);
-            Run(apply);
+            m_world.Run(apply);
             Assert.Equal(0, apply.Result);
             Assert.Equal(23001, ship.GetLBWeaponEquip().GetHighSlotGroup(0).GetItemConfId());
             Assert.Equal(23001, ship.GetLBWeaponEquip().GetHighSlotGroup(1).GetItemConfId());
@@ -222,10 +198,10 @@ namespace ProjectX.Tests.Hangar
 
             // The ship wears the template already; a template the character has not saved is none.
             var again = new ShipCustomTemplateApplyReqNetTask(true, 23001, shipInstanceId);
-            Run(again);
+            m_world.Run(again);
             Assert.Equal(ErrorCode.ErrCodeShipCustomTemplateApplySameWithTemplateError, again.Result);
             var unsaved = new ShipCustomTemplateRemoveReqNetTask(0);
-            Run(unsaved);
+            m_world.Run(unsaved);
             Assert.Equal(ErrorCode.ErrCodeShipCustomTemplateIndexError, unsaved.Result);
         }
 
@@ -236,31 +212,31 @@ namespace ProjectX.Tests.Hangar
             Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 1 ConfigId 23001 Count 1"));
             Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 3 ConfigId 300101 Count 4"));
             var store = m_ctx.GetLBItemStore();
-            Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101) == 4);
-            Run(new HangarShipAddWeaponEquip2SlotReqNetTask(0, (int)ShipEquipSlotType.ShipEquipSlotType_High, 0,
+            m_world.Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101) == 4);
+            m_world.Run(new HangarShipAddWeaponEquip2SlotReqNetTask(0, (int)ShipEquipSlotType.ShipEquipSlotType_High, 0,
                 store.GetMSStoreItemById(StoreItemType.StoreItemType_Weapon, 23001).GetStoreItemIndex()));
             Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 3 ConfigId 300101 Count 20"));
-            Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101) == 20);
+            m_world.Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101) == 20);
             var slot = (m_ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0) as LBStaticPlayerShipClient).GetLBWeaponEquip().GetHighSlotGroup(0);
             Assert.Equal(4, slot.GetAmmoCount());
 
             // Past the clip, and a slot with no weapon: refused, nothing moves.
             var overClip = new HangarShipSetAmmoNetTask(0, new System.Collections.Generic.List<int> { 11, -1, -1 });
-            Run(overClip);
+            m_world.Run(overClip);
             Assert.Equal(ErrorCode.ErrCodeShipStaticWeaponEquipAmmoNotEnoughClip, overClip.AckResult);
             var noWeapon = new HangarShipSetAmmoNetTask(0, new System.Collections.Generic.List<int> { 10, 5, -1 });
-            Run(noWeapon);
+            m_world.Run(noWeapon);
             Assert.Equal(ErrorCode.ErrCodeShipStaticWeaponEquipGroupEmpty, noWeapon.AckResult);
             Assert.Equal(4, slot.GetAmmoCount());
 
             // Up to the clip from the store, then down to 2: the rounds go back into the store.
             var fill = new HangarShipSetAmmoNetTask(0, new System.Collections.Generic.List<int> { 10, -1, -1 });
-            Run(fill);
+            m_world.Run(fill);
             Assert.Equal(0, fill.AckResult);
             Assert.Equal(10, slot.GetAmmoCount());
             Assert.Equal(14, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101));
             var lower = new HangarShipSetAmmoNetTask(0, new System.Collections.Generic.List<int> { 2, -1, -1 });
-            Run(lower);
+            m_world.Run(lower);
             Assert.Equal(0, lower.AckResult);
             Assert.Equal(2, slot.GetAmmoCount());
             Assert.Equal(22, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101));
@@ -272,69 +248,26 @@ namespace ProjectX.Tests.Hangar
             // The GM panel's command gives a ship item (ConfigDataSpaceShipInfo 23001).
             Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 0 ConfigId 23001 Count 1"));
             var store = m_ctx.GetLBItemStore();
-            Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Ship, 23001) == 1);
+            m_world.Tick(() => store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Ship, 23001) == 1);
             var hangars = m_ctx.GetLBShipHangars() as LogicBlockShipHangarsClient;
             var shipItem = store.GetMSStoreItemById(StoreItemType.StoreItemType_Ship, 23001);
             Assert.Equal(1, hangars.GetFirstEmptyShipHangarIndex());
 
             // The starter ship's hangar is taken.
             var taken = new HangarUnpackShipReqNetTask(0, shipItem.GetInstanceId());
-            Run(taken);
+            m_world.Run(taken);
             Assert.Equal(ErrorCode.ErrCodeHangarSlotNotEmpty, taken.Result);
 
             var unpack = new HangarUnpackShipReqNetTask(1, shipItem.GetInstanceId());
-            Run(unpack);
+            m_world.Run(unpack);
             Assert.Equal(0, unpack.Result);
             var ship = hangars.GetLBStaticPlayerShipByHangarIndex(1);
             Assert.Equal(23001, ship.GetShipConfInfo().ID);
             Assert.Equal(0, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Ship, 23001));
             // Both hangars hold a ship now.
             var full = new HangarUnpackShipReqNetTask(1, shipItem.GetInstanceId());
-            Run(full);
+            m_world.Run(full);
             Assert.Equal(ErrorCode.ErrCodeHangarNotEnoughSlot, full.Result);
-        }
-
-        // Auth and session login, a new character, its data sections and the world enter.
-        private void LogInNewCharacter()
-        {
-            int? authResult = null;
-            m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
-            Assert.True(m_ctx.StartGameAuthLogin("127.0.0.1", m_server.TcpPort, PlayerContextBase.CreateFakeAuthToken("pilot", "pw"), "en", 0, 0));
-            Tick(() => authResult != null);
-            int? sessionResult = null;
-            m_ctx.EventOnLoginBySessionTokenAck += result => sessionResult = result;
-            Assert.True(m_ctx.StartGameSessionLogin());
-            Tick(() => sessionResult != null);
-            Run(new PlayerInfoInitReqNetTask(true));
-            var create = new CreateCharactorReqNetTask("Ada Dock", GrandFaction.GrandFaction_ECD, ProfessionType.ProfessionType_Engineer, 1, GenderType.GenderType_Female);
-            Run(create);
-            Assert.Equal(0, create.CreateCharactorResult);
-            m_ctx.InitDataSections();
-            Run(new PlayerInfoInitReqNetTask(false));
-            var enter = new WorldEnterReqNetTask(false);
-            Run(enter);
-            Assert.Equal(0, enter.m_result);
-        }
-
-        private void Run(NetWorkTransactionTask task)
-        {
-            var stopped = false;
-            task.EventOnStop += t => stopped = true;
-            Assert.True(task.Start());
-            Tick(() => stopped);
-            Assert.False(task.IsNetworkError);
-        }
-
-        private void Tick(Func<bool> done)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(clock.ElapsedMilliseconds < 10000, "the server did not answer");
-                UnityEngine.EngineLoop.RunFrame();
-                m_gameManager.Tick();
-                Thread.Sleep(5);
-            }
         }
     }
 }
