@@ -106,9 +106,15 @@ namespace ProjectX.Tests.Guild
             private readonly NetWorkClient m_client;
 
             public OtherPlayer(GuildServerWorld world, string user, string name)
+                : this(world.Server.TcpPort, user, name)
+            {
+            }
+
+            /// <summary>A player beside a full start's client, on that run's server.</summary>
+            public OtherPlayer(int tcpPort, string user, string name)
             {
                 m_client = new NetWorkClient(ClientFactory.CreateClient(this, null, false));
-                Assert.True(m_client.LoginByAuthToken("127.0.0.1", world.Server.TcpPort, PlayerContextBase.CreateFakeAuthToken(user, "pw"), "1.0.0", "device-2", "en", 0, 0, null));
+                Assert.True(m_client.LoginByAuthToken("127.0.0.1", tcpPort, PlayerContextBase.CreateFakeAuthToken(user, "pw"), "1.0.0", "device-2", "en", 0, 0, null));
                 Assert.Equal(0, Wait<int>());
                 if (name == null)
                 {

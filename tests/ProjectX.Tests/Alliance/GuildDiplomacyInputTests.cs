@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Protocol;
+using ProjectX.Tests.Guild;
+using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
+using Xunit;
+
+namespace ProjectX.Tests.Alliance
+{
+    /// <summary>
+    /// README's guild diplomacy run: UnityHost with --input UnityHost/alliance-diplomacy.input,
+    /// frame by frame from the start, beside the leader of Iron Vanguard on the same server: the
+    /// guild's diplomacy screen finds IRON, sets it as enemy and clears it; its guild screen's
+    /// relation panel sets it as friend and clears it.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class GuildDiplomacyInputTests
+    {
+        [Fact]
+        public void TheDiplomacyScreensSetAGuildAsEnemyAndFriendAndClearIt()
+        {
+            using (var run = new StationInputRun("alliance-diplomacy.input"))
+            using (var ally = new GuildServerWorld.OtherPlayer(run.Server.TcpPort, "ally", "Iris Vance"))
+            {
+                Assert.Equal(0, ally.Ask<GuildCreateAck>(new GuildCreateReq { Name = "Iron Vanguard", CodeName = "IRON",
+                    LanguageType = (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese, LogoInfo = new ProGuildLogoInfo() }).Result);
+                var tips = new HashSet<string>();
+                run.OnFrame = () =>
+                {
+                    foreach (var text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
+                    {
+                        if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                        {
+                            tips.Add(text.text);
+                        }
+                    }
+                };
+                string pending;
+                Assert.True(run.RunThroughJob(99, out pending), pending);
+
+                Assert.Contains("已将其设为军团敌对", tips);
+                Assert.Contains("已将其设为军团友好", tips);
+                lock (run.ServerLog)
+                {
+                    // The empty search sent nothing: IRON was searched twice, by the user.
+                    Assert.Equal(2, run.ServerLog.FindAll(line => line.Contains("GuildSearchReq")).Count);
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildDiplomacyDetailInfoReq enemies -> 0, 1 guilds, 0 alliances, 0 players"));
+                    foreach (var opt in new[] { "EnemyAdd", "EnemyRemove", "FriendAdd", "FriendRemove" })
+                    {
+                        Assert.Contains(run.ServerLog, line => line.Contains("GuildDiplomacyUpdateReq " + opt + " guild 1 ") && line.EndsWith("-> 0"));
+                    }
+                }
+            }
+        }
+    }
+}
