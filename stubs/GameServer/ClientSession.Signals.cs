@@ -33,6 +33,11 @@ namespace GameServer
     ///       process rewards.
     ///   DelegateMissionBalanceReq -> DelegateMissionBalanceAck: a finished mission (-901, -909)
     ///       pays its currencies (PlayerCurrencyInfoNtf), frees its captains and joins the record.
+    ///   PlayerInfoInitReq and SignalDelegateScanReq: the section and the ack carry the delegate
+    ///       scan probes left (ConfigableConst 78 at most; one comes back each ConfigableConst 81
+    ///       seconds, as LBScanProbe recharges them). A scan uses one (ScanProbeUpdateNtf) and finds
+    ///       the signals again as the login does; with none left it is refused (-802), and away from
+    ///       the mother ship's station (-803), LogicBlockSignalBase.CheckScanDelegateSignal's codes.
     ///   PlayerInfoInitReq: DSDelegateMissionInfoNtf with the missions and the record when the
     ///       client's DSDelegateMissionVersion is old.
     /// </summary>
@@ -66,6 +71,11 @@ namespace GameServer
             if (msg is DelegateMissionStartReq start)
             {
                 OnDelegateMissionStartReq(character, start);
+                return true;
+            }
+            if (msg is SignalDelegateScanReq)
+            {
+                OnSignalDelegateScanReq(character);
                 return true;
             }
             if (msg is DelegateMissionBalanceReq balance)
@@ -173,25 +183,7 @@ namespace GameServer
         {
             if (character.DelegateSignals.Count == 0 && now.Date > character.DelegateSignalsFoundTime.Date)
             {
-                character.DelegateSignalsFoundTime = now;
-                foreach (var row in SignalsRows<ConfigDataSignalInfo>("ConfigDataSignalInfo.asset"))
-                {
-                    if (row.MonsterDropInfo == null || row.MonsterDropInfo.Count == 0)
-                    {
-                        continue;
-                    }
-                    character.DelegateSignals.Add(new ProSignalInfo
-                    {
-                        ConfId = row.ID,
-                        Type = (int)SignalType.SignalType_DelegateFight,
-                        InstanceId = ++character.LastSignalInstanceId,
-                        SolarSystemId = character.SolarSystemId,
-                        ExpiryTime = (row.ExpiryTime != 0 ? now.AddSeconds(row.ExpiryTime) : now.Date.AddDays(1)).Ticks,
-                        Location = new ProVectorDouble(),
-                        ParamList = new List<int> { row.Exp, 0, 0 },
-                    });
-                }
-                character.SignalVersion++;
+                FindDelegateSignals(character, now);
             }
             if (req.DSSignalVersion == character.SignalVersion)
             {
@@ -199,9 +191,96 @@ namespace GameServer
             }
             var ntf = new DSSignalInfoNtf { Version = character.SignalVersion };
             ntf.DelegateSignalList.AddRange(character.DelegateSignals);
+            RechargeDelegateScanProbe(character, now);
+            ntf.ScanProbeList.Add(new ProScanProbeInfo
+            {
+                ScanProbeType = (int)ScanProbeType.DelegateScanProbe,
+                CurrCount = character.DelegateScanProbeCount,
+                CDStartTime = character.DelegateScanProbeCDStartTime.Ticks,
+            });
             Send(ntf);
             m_log(string.Format("{0}: DSSignalInfoNtf delegate signals {1}", m_name,
                 string.Join(", ", character.DelegateSignals.Select(signal => signal.InstanceId + ":" + signal.ConfId))));
+        }
+
+        /// <summary>
+        /// The character's delegate signals, found again in its solar system: a fight signal for
+        /// each row of ConfigDataSignalInfo that names what its monsters drop.
+        /// </summary>
+        private void FindDelegateSignals(PlayerCharacter character, DateTime now)
+        {
+            character.DelegateSignalsFoundTime = now;
+            foreach (var row in SignalsRows<ConfigDataSignalInfo>("ConfigDataSignalInfo.asset"))
+            {
+                if (row.MonsterDropInfo == null || row.MonsterDropInfo.Count == 0)
+                {
+                    continue;
+                }
+                character.DelegateSignals.Add(new ProSignalInfo
+                {
+                    ConfId = row.ID,
+                    Type = (int)SignalType.SignalType_DelegateFight,
+                    InstanceId = ++character.LastSignalInstanceId,
+                    SolarSystemId = character.SolarSystemId,
+                    ExpiryTime = (row.ExpiryTime != 0 ? now.AddSeconds(row.ExpiryTime) : now.Date.AddDays(1)).Ticks,
+                    Location = new ProVectorDouble(),
+                    ParamList = new List<int> { row.Exp, 0, 0 },
+                });
+            }
+            character.SignalVersion++;
+        }
+
+        /// <summary>
+        /// The probes that came back since the recharge began, one each ConfigableConst 81 seconds
+        /// up to ConfigableConst 78 (a new character starts full).
+        /// </summary>
+        private void RechargeDelegateScanProbe(PlayerCharacter character, DateTime now)
+        {
+            int max = SignalsConst(78, 0);
+            int seconds = Math.Max(SignalsConst(81, 0), 1);
+            if (character.DelegateScanProbeCount < 0)
+            {
+                character.DelegateScanProbeCount = max;
+            }
+            while (character.DelegateScanProbeCount < max && character.DelegateScanProbeCDStartTime.AddSeconds(seconds) < now)
+            {
+                character.DelegateScanProbeCount++;
+                character.DelegateScanProbeCDStartTime = character.DelegateScanProbeCount >= max
+                    ? DateTime.MinValue : character.DelegateScanProbeCDStartTime.AddSeconds(seconds);
+            }
+        }
+
+        private void OnSignalDelegateScanReq(PlayerCharacter character)
+        {
+            var now = DateTime.Now;
+            var ack = new SignalDelegateScanAck();
+            RechargeDelegateScanProbe(character, now);
+            if (character.IsInSpace)
+            {
+                ack.Result = -803;
+            }
+            else if (character.DelegateScanProbeCount <= 0)
+            {
+                ack.Result = -802;
+            }
+            else
+            {
+                if (character.DelegateScanProbeCount >= SignalsConst(78, 0))
+                {
+                    character.DelegateScanProbeCDStartTime = now;
+                }
+                character.DelegateScanProbeCount--;
+                character.DelegateSignals.Clear();
+                FindDelegateSignals(character, now);
+                ack.SignalList.AddRange(character.DelegateSignals);
+            }
+            m_log(string.Format("{0}: SignalDelegateScanReq -> {1}, signals {2}, probes left {3}", m_name, ack.Result,
+                string.Join(", ", ack.SignalList.Select(signal => signal.InstanceId + ":" + signal.ConfId)), character.DelegateScanProbeCount));
+            if (ack.Result == 0)
+            {
+                Send(new ScanProbeUpdateNtf { ProbeType = (int)ScanProbeType.DelegateScanProbe, UseTime = now.Ticks });
+            }
+            Send(ack);
         }
 
         private void SendDelegateMissionInfo(PlayerInfoInitReq req, PlayerCharacter character)

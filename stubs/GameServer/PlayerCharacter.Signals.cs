@@ -22,6 +22,10 @@ namespace GameServer
         public int SignalVersion = NewFirstVersion();
         public ulong LastSignalInstanceId;
         public DateTime DelegateSignalsFoundTime;
+        // The delegate scan probes left (-1 before the first count) and when the one being
+        // recharged began (MinValue while full), as the client's LBScanProbe keeps them.
+        public int DelegateScanProbeCount = -1;
+        public DateTime DelegateScanProbeCDStartTime = DateTime.MinValue;
         public readonly List<ProDelegateMissionInfo> DelegateMissions = new List<ProDelegateMissionInfo>();
         public readonly List<ProDelegateMissionInfo> DelegateMissionHistory = new List<ProDelegateMissionInfo>();
         public int DelegateMissionVersion = NewFirstVersion();

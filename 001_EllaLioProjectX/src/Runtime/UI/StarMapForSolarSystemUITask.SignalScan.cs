@@ -1,4 +1,6 @@
 using System;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Common.Client;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 
 namespace EllaLio.ProjectX.Runtime.UI
@@ -6,7 +8,8 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// <summary>
     /// The manual signal scan of the solar system star map: the scan probe button asks the
     /// server to scan, the 3D scene plays its scanning animation meanwhile, and the quest signal
-    /// list shows what was found.
+    /// list shows what was found; the delegate scan probe's (PVE) scan fills the delegate signal
+    /// list the same way.
     /// </summary>
     public partial class StarMapForSolarSystemUITask
     {
@@ -59,6 +62,50 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
             };
             scanTask.Start();
+        }
+
+        private void OnPVEScanProbeButtonClick()
+        {
+            if (!IsUIInputEnable || m_isInScanAnim)
+            {
+                return;
+            }
+            m_isInScanAnim = true;
+            m_threeDStarMapCtrl.PlayScanningAnimator();
+            DelegateSignalScanReqNetTask scanTask = new DelegateSignalScanReqNetTask();
+            scanTask.EventOnStop += (Task task) =>
+            {
+                m_isInScanAnim = false;
+                m_threeDStarMapCtrl.StopScanningAnimator();
+                if (scanTask.IsNetworkError)
+                {
+                    return;
+                }
+                if (scanTask.m_signalScanResult != 0)
+                {
+                    TipWindowUITask.ShowTipWindowWithErrorCode(scanTask.m_signalScanResult);
+                }
+                else if (State == TaskState.Running)
+                {
+                    UpdatePVEScanProbeView();
+                    OpenTabList(StarMapForSolarSystemRightPopupMenuUIController.TABMODE_DELEGATESIGNAL, null);
+                }
+            };
+            scanTask.Start();
+        }
+
+        /// <summary>
+        /// The probe buttons start hidden: the delegate scan probe's shows the probes left, as the
+        /// starfield map's does, once the character has the probe.
+        /// </summary>
+        private void UpdatePVEScanProbeView()
+        {
+            LBScanProbe probe = ((LogicBlockSignalClient)PlayerContext.GetLBSignal()).DelegateScanProbe;
+            m_mainCtrl.m_commonButtonGroupCtrl.m_pveScanProbeButton.gameObject.SetActive(probe != null);
+            if (probe != null)
+            {
+                m_mainCtrl.m_commonButtonGroupCtrl.SetPVEScanProbeInfo(probe.GetCurrentCount(), 0, 0);
+            }
         }
     }
 }

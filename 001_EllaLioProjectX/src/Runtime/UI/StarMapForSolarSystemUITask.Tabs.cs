@@ -30,6 +30,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_mainCtrl.EventOnDelegateSignalTabClick += OnDelegateSignalTabClick;
             m_mainCtrl.EventOnPvpSignalTabClick += OnPvpSignalTabClick;
             m_mainCtrl.EventOnManualScanProbeButtonClick += OnManualScanProbeButtonClick;
+            m_mainCtrl.EventOnPVEScanProbeButtonClick += OnPVEScanProbeButtonClick;
             PopupMenuCtrl.EventOnMenuItemIconButtonClick += OnMenuItemIconButtonClick;
             PopupMenuCtrl.EventOnQuestAssignButtonClick += OnQuestAssignButtonClick;
             PopupMenuCtrl.EventOnDelegateSignalAssignButtonClick += OnDelegateSignalAssignButtonClick;
@@ -52,6 +53,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_mainCtrl.EventOnDelegateSignalTabClick -= OnDelegateSignalTabClick;
             m_mainCtrl.EventOnPvpSignalTabClick -= OnPvpSignalTabClick;
             m_mainCtrl.EventOnManualScanProbeButtonClick -= OnManualScanProbeButtonClick;
+            m_mainCtrl.EventOnPVEScanProbeButtonClick -= OnPVEScanProbeButtonClick;
             PopupMenuCtrl.EventOnMenuItemIconButtonClick -= OnMenuItemIconButtonClick;
             PopupMenuCtrl.EventOnQuestAssignButtonClick -= OnQuestAssignButtonClick;
             PopupMenuCtrl.EventOnDelegateSignalAssignButtonClick -= OnDelegateSignalAssignButtonClick;

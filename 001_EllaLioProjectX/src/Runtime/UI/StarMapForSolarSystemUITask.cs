@@ -298,6 +298,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_cameraOffset = cameraOffset;
             m_cameraRotation = cameraRotation;
             m_threeDStarMapCtrl.Initialize(m_solarSystemInfo, cameraOffset, cameraRotation, skyBoxRes as Material);
+            UpdatePVEScanProbeView();
             if (m_fadeInTimeLength > 0.01f)
             {
                 m_fadeInTimeLength = 0f;
