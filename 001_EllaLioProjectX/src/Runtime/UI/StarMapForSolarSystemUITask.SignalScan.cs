@@ -70,6 +70,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return;
             }
+            StartDelegateSignalScan(null);
+        }
+
+        /// <summary>
+        /// onEnd gets whether the delegate scan went through (result 0); a refused scan shows its
+        /// error.
+        /// </summary>
+        private void StartDelegateSignalScan(Action<bool> onEnd)
+        {
             m_isInScanAnim = true;
             m_threeDStarMapCtrl.PlayScanningAnimator();
             DelegateSignalScanReqNetTask scanTask = new DelegateSignalScanReqNetTask();
@@ -77,18 +86,19 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_isInScanAnim = false;
                 m_threeDStarMapCtrl.StopScanningAnimator();
-                if (scanTask.IsNetworkError)
-                {
-                    return;
-                }
-                if (scanTask.m_signalScanResult != 0)
+                bool isSuccess = !scanTask.IsNetworkError && scanTask.m_signalScanResult == 0;
+                if (!scanTask.IsNetworkError && scanTask.m_signalScanResult != 0)
                 {
                     TipWindowUITask.ShowTipWindowWithErrorCode(scanTask.m_signalScanResult);
                 }
-                else if (State == TaskState.Running)
+                if (isSuccess && State == TaskState.Running)
                 {
                     UpdatePVEScanProbeView();
                     OpenTabList(StarMapForSolarSystemRightPopupMenuUIController.TABMODE_DELEGATESIGNAL, null);
+                }
+                if (onEnd != null)
+                {
+                    onEnd(isSuccess);
                 }
             };
             scanTask.Start();

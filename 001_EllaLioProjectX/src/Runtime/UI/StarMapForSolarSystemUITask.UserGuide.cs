@@ -26,9 +26,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             });
         }
 
+        /// <summary>
+        /// The delegate scan probe's button: the guides' scan step (it waits for the scan's
+        /// animation and needs a probe left), which lists the signals found.
+        /// </summary>
         public void ClickDelegateSignalButton(Action<bool> onEnd)
         {
-            OpenTabList(StarMapForSolarSystemRightPopupMenuUIController.TABMODE_DELEGATESIGNAL, onEnd);
+            StartDelegateSignalScan(onEnd);
         }
 
         /// <summary>
