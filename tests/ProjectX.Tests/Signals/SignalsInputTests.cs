@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
+using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace ProjectX.Tests.Signals
+{
+    /// <summary>
+    /// README's signals and missions runs (issue 29): UnityHost with --input UnityHost/missions.input
+    /// and UnityHost/signals.input, frame by frame, each on a new server.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class SignalsInputTests
+    {
+        [Fact]
+        public void TheMissionsInputStartsTheFactionActivityFromTheActionPlanThenShowsTheCreditAndSignsAContract()
+        {
+            // README's run: UnityHost with --input UnityHost/missions.input (login.input's lines;
+            // job 5: Station Orientation taken and confirmed at the next login, the Explore tab's
+            // activities, Space Signals' Go refused, Faction Contracts' Go; job 1: the Faction
+            // tab, the weekly reward box's Get refused, the ECD detail, its contract signed).
+            using (var run = new StationInputRun("missions.input"))
+            {
+                var tips = new HashSet<string>();
+                run.OnFrame = () =>
+                {
+                    foreach (var text in Object.FindObjectsOfType<Text>())
+                    {
+                        if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                        {
+                            tips.Add(text.text);
+                        }
+                    }
+                };
+                string pending;
+                Assert.True(run.RunThroughJob(99, out pending), pending);
+                // Job 5: the activity whose function is not open is refused by the client; Faction
+                // Contracts' Go switched the action plan to its Faction tab.
+                Assert.Contains("This activity has not started yet.", tips);
+                var actionPlan = (ActionPlanManagerUITask)UIManager.Instance.FindUITaskWithName("ActionPlanManagerUITask", true);
+                Assert.Equal(ActionPlanTabType.FactionCredit, actionPlan.m_currTabType);
+                // The weekly reward before its five quests: the client's tip, and no request.
+                Assert.Contains("The requirement for this reward is not met yet.", tips);
+                Assert.Contains("Contract signed: Associate Contract.", tips);
+                lock (run.ServerLog)
+                {
+                    Assert.Contains(run.ServerLog, line => line.Contains("DSPlayerActivityNtf activities ActivityType_FactionQuest, ActivityType_PlayerTrade, ActivityType_SpaceSignal (not open)"));
+                    Assert.DoesNotContain(run.ServerLog, line => line.Contains("FactionCreditQuestWeeklyRewardReq"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("DSFactionInfoNtf credit 11:800"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("FactionCreditLevelRewardReq reward 1 faction 11 -> 0, credit 900"));
+                }
+                var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+                Assert.Equal(900f, playerCtx.GetLBCharacterFaction().GetCreditByFactionId(11));
+                Assert.True(playerCtx.GetCharacterFactionDC().GetFactionCreditLevelRewardInfo(11)[1].m_bRewardGet);
+            }
+        }
+
+        [Fact]
+        public void TheSignalsInputSendsACaptainOnADelegateSignalThenTakesTheRewardsAndListsTheMissionInTheRecord()
+        {
+            // README's run: UnityHost with --input UnityHost/signals.input (login.input's lines; a
+            // captain hired with a recruit permit; job 2: the mother ship's delegate panel opens the
+            // star map's delegate signal tab, a signal's detail, its strike screen, Confirm with no
+            // captain refused, the captain sent; at its end the fleet detail's Confirm takes the
+            // rewards and the record lists the mission).
+            using (var run = new StationInputRun("signals.input"))
+            {
+                var tips = new HashSet<string>();
+                run.OnFrame = () =>
+                {
+                    foreach (var text in Object.FindObjectsOfType<Text>())
+                    {
+                        if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                        {
+                            tips.Add(text.text);
+                        }
+                    }
+                };
+                string pending;
+                Assert.True(run.RunThroughJob(99, out pending), pending);
+                // The fleet with no captain is refused by the strike screen: its tip, no request.
+                Assert.Contains("Choose at least one captain for the fleet.", tips);
+                lock (run.ServerLog)
+                {
+                    Assert.Contains(run.ServerLog, line => line.Contains("DSSignalInfoNtf delegate signals 1:29001, 2:29002"));
+                    Assert.Single(run.ServerLog, line => line.Contains("DelegateMissionStartReq"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("DelegateMissionStartReq signal") && line.EndsWith("captains 1 -> 0, ends in 20 s"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("DelegateMissionStateNtf signal") && line.Contains("-> Complete, rewards StoreItemType_Currency"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("DelegateMissionBalanceReq signal") && line.EndsWith("-> 0"));
+                }
+                var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+                // The signal sent leaves the list, the mission ends and joins the record.
+                var signalLeft = Assert.Single(playerCtx.GetLBSignal().GetDelegateSignalList());
+                Assert.Empty(playerCtx.GetLBDelegateMission().GetMissionList());
+                var record = Assert.Single(playerCtx.GetLBDelegateMission().GetHistoryDelegateMissionList());
+                Assert.Equal(DelegateMissionState.Complete, record.m_state);
+                Assert.Equal(29001 + 29002 - signalLeft.GetConfInfo().ID, record.m_sourceSignal.m_configId);
+                Assert.NotNull(UIManager.Instance.FindUITaskWithName("DelegateQuestSimpleInfoListUITask", true));
+            }
+        }
+    }
+}
