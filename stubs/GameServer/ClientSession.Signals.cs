@@ -255,7 +255,7 @@ namespace GameServer
             var now = DateTime.Now;
             var ack = new SignalDelegateScanAck();
             RechargeDelegateScanProbe(character, now);
-            if (character.IsInSpace)
+            if (character.IsInSpace || character.SpaceStationId != character.BaseStationId)
             {
                 ack.Result = -803;
             }
