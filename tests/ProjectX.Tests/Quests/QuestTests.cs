@@ -1,17 +1,10 @@
 using System;
-using System.Diagnostics;
-using System.Reflection;
-using System.Threading;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.Static;
-using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.PlayerContext;
-using EllaLio.ZendaNex.Runtime.Resource;
-using EllaLio.ZendaNex.Runtime.TaskNs;
-using GameServer;
+using ProjectX.Tests.Guild;
 using Xunit;
 
 namespace ProjectX.Tests.Quests
@@ -41,41 +34,19 @@ namespace ProjectX.Tests.Quests
         private const int LostConvoy = 28002;    // branch story shown from level 10
         private const int PatrolOrders = 28030;  // auto-accepted, pushed by the Supply Run
 
-        private static readonly FieldInfo GameManagerInstance = typeof(GameManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
-
-        private readonly GameServerHost m_server;
-        private readonly GameManager m_previousGameManager;
-        private readonly ProjectXGameManager m_gameManager;
+        private readonly GuildServerWorld m_world;
         private readonly ProjectXPlayerContext m_ctx;
 
         public QuestTests()
         {
-            m_server = new GameServerHost(new ServerSettings { TcpPort = 0, HttpPort = 0 }, null);
-            m_server.Start();
-            m_previousGameManager = GameManager.Instance;
-            GameManagerInstance.SetValue(null, null);
-            m_gameManager = GameManager.CreateAndInitGameManager<ProjectXGameManager>();
-            var indexing = ResourceManager.Instance.StartAssetBundleManifestLoading(ok => Assert.True(ok));
-            while (indexing.MoveNext())
-            {
-            }
-            bool? loaded = null;
-            Assert.True(m_gameManager.StartLoadConfigData(ret => loaded = ret, null));
-            for (var i = 0; loaded == null && i < 100000; i++)
-            {
-                ResourceManager.Instance.Tick();
-            }
-            Assert.True(loaded);
-            m_ctx = (ProjectXPlayerContext)m_gameManager.PlayerContext;
-            EnterWithNewCharacter();
+            // A new character logged in and in its station, as the login screens' net tasks leave it.
+            m_world = new GuildServerWorld("questor", "Vera Quill");
+            m_ctx = m_world.Ctx;
         }
 
         public void Dispose()
         {
-            TaskManager.Instance.StopAllTasks();
-            m_ctx.CloseGameServerConnection();
-            m_server.Stop();
-            GameManagerInstance.SetValue(null, m_previousGameManager);
+            m_world.Dispose();
         }
 
         [Fact]
@@ -103,13 +74,13 @@ namespace ProjectX.Tests.Quests
             var moneyBefore = m_ctx.GetLBCharacter().GetBindMoney();
             Assert.Equal(0, Accept(Orientation));
             var quest = lbQuest.GetFirstProcessingQuestByConfigId(Orientation);
-            Tick(() => quest.IsCompleteWaitConfirm());
+            m_world.Tick(() => quest.IsCompleteWaitConfirm());
 
             // The station's prepare confirms the quests whose goals are met.
             int? confirmed = null;
             m_ctx.EventOnQuestCompleteConfirmAck += (result, questId, rewards, noNotice) => confirmed = result;
             QuestUtilHelper.ConfirmProcessingWaitConfirmQuests();
-            Tick(() => confirmed != null && m_ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, RepairParts) == 3);
+            m_world.Tick(() => confirmed != null && m_ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, RepairParts) == 3);
             Assert.Equal(0, confirmed);
             Assert.Null(lbQuest.GetProcessingQuestByInstanceId(quest.GetInstanceId()));
             Assert.Equal(moneyBefore + 300, m_ctx.GetLBCharacter().GetBindMoney());
@@ -126,18 +97,18 @@ namespace ProjectX.Tests.Quests
             Assert.Equal(0, HandInOption(supply.GetInstanceId()).P3);
             Assert.Equal(ErrorCode.ErrCodeQuestCommitItemError, HandIn(supply.GetInstanceId()));
             var confirm = new QuestCompleteComfirmReqTask(supply.GetInstanceId());
-            Run(confirm);
+            m_world.Run(confirm);
             Assert.False(supply.IsCompleteWaitConfirm());
 
             // The orientation's reward brings three Repair Parts; two are handed in, and the met
             // goal is offered no more.
             Assert.Equal(0, Accept(Orientation));
-            Tick(() => m_ctx.GetLBQuest().GetFirstProcessingQuestByConfigId(Orientation).IsCompleteWaitConfirm());
+            m_world.Tick(() => m_ctx.GetLBQuest().GetFirstProcessingQuestByConfigId(Orientation).IsCompleteWaitConfirm());
             QuestUtilHelper.ConfirmProcessingWaitConfirmQuests();
-            Tick(() => m_ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, RepairParts) == 3);
+            m_world.Tick(() => m_ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, RepairParts) == 3);
             Assert.Equal(1, HandInOption(supply.GetInstanceId()).P3);
             Assert.Equal(0, HandIn(supply.GetInstanceId()));
-            Tick(() => supply.IsCompleteWaitConfirm());
+            m_world.Tick(() => supply.IsCompleteWaitConfirm());
             Assert.Equal(1, m_ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, RepairParts));
             Assert.Null(HandInOption(supply.GetInstanceId()));
         }
@@ -149,16 +120,16 @@ namespace ProjectX.Tests.Quests
             int? cutscene = null;
             m_ctx.EventOnChapterQuestCutsceneStartNtf += questId => cutscene = questId;
             Assert.Equal(0, Accept(Orientation));
-            Tick(() => lbQuest.GetFirstProcessingQuestByConfigId(Orientation).IsCompleteWaitConfirm());
+            m_world.Tick(() => lbQuest.GetFirstProcessingQuestByConfigId(Orientation).IsCompleteWaitConfirm());
             QuestUtilHelper.ConfirmProcessingWaitConfirmQuests();
-            Tick(() => cutscene != null);
+            m_world.Tick(() => cutscene != null);
             Assert.Equal(ChapterOne, cutscene);
             Assert.Null(lbQuest.GetCurrChapterGoalQuest());
 
             // The chapter's CG and title end (BGWatchingUITask): the chapter's goal quest is
             // taken, its first story quest already completed.
             m_ctx.SendChapterQuestCutsceneEndReq();
-            Tick(() => lbQuest.GetCurrChapterGoalQuest() != null);
+            m_world.Tick(() => lbQuest.GetCurrChapterGoalQuest() != null);
             var chapter = lbQuest.GetCurrChapterGoalQuest();
             Assert.Equal(ChapterOne, chapter.GetQuestId());
             Assert.Equal(new[] { 1, 0 }, chapter.GetCompleteCondParamList());
@@ -169,11 +140,11 @@ namespace ProjectX.Tests.Quests
             Assert.Equal(0, Accept(SupplyRun));
             var supply = lbQuest.GetFirstProcessingQuestByConfigId(SupplyRun);
             Assert.Equal(0, HandIn(supply.GetInstanceId()));
-            Tick(() => supply.IsCompleteWaitConfirm());
+            m_world.Tick(() => supply.IsCompleteWaitConfirm());
             QuestUtilHelper.ConfirmProcessingWaitConfirmQuests();
-            Tick(() => chapter.IsCompleteWaitConfirm());
+            m_world.Tick(() => chapter.IsCompleteWaitConfirm());
             var moneyBefore = m_ctx.GetLBCharacter().GetBindMoney();
-            Run(new QuestCompleteComfirmReqTask(chapter.GetInstanceId()));
+            m_world.Run(new QuestCompleteComfirmReqTask(chapter.GetInstanceId()));
             Assert.Null(lbQuest.GetCurrChapterGoalQuest());
             Assert.Equal(moneyBefore + 500, m_ctx.GetLBCharacter().GetBindMoney());
         }
@@ -210,7 +181,7 @@ namespace ProjectX.Tests.Quests
             int? kept = null;
             m_ctx.EventOnUserGuideSaveGroup4CompletedAck += groupId => kept = groupId;
             UserGuideUITask.SkipStep(GuideSavePoint);
-            Tick(() => kept != null);
+            m_world.Tick(() => kept != null);
             Assert.Equal(GuideGroup, kept);
             Assert.True(m_ctx.GetLBUserGuide().IsStepGroupAlreadyCompleted(GuideGroup));
             Assert.False(UserGuideUITask.IsAnyUserGuideStepCanStart(null, enterStation));
@@ -226,7 +197,7 @@ namespace ProjectX.Tests.Quests
 
             // Its Open button's net task: the story's first quest is taken.
             var open = new BranchStoryStartReqNetTask(OldOutpost);
-            Run(open);
+            m_world.Run(open);
             Assert.Equal(0, open.Result);
             Assert.Equal(28021, lbBranch.GetBranchStoryCurrentQuestId(OldOutpost, out errCode));
 
@@ -244,19 +215,19 @@ namespace ProjectX.Tests.Quests
             int? cutscene = null;
             m_ctx.EventOnChapterQuestCutsceneStartNtf += questId => cutscene = questId;
             Accept(Orientation);
-            Tick(() => lbQuest.GetFirstProcessingQuestByConfigId(Orientation).IsCompleteWaitConfirm());
+            m_world.Tick(() => lbQuest.GetFirstProcessingQuestByConfigId(Orientation).IsCompleteWaitConfirm());
             QuestUtilHelper.ConfirmProcessingWaitConfirmQuests();
-            Tick(() => cutscene != null);
+            m_world.Tick(() => cutscene != null);
             m_ctx.SendChapterQuestCutsceneEndReq();
-            Tick(() => lbQuest.GetCurrChapterGoalQuest() != null);
+            m_world.Tick(() => lbQuest.GetCurrChapterGoalQuest() != null);
             var chapter = lbQuest.GetCurrChapterGoalQuest();
             Accept(SupplyRun);
             var supply = lbQuest.GetFirstProcessingQuestByConfigId(SupplyRun);
             HandIn(supply.GetInstanceId());
-            Tick(() => supply.IsCompleteWaitConfirm());
+            m_world.Tick(() => supply.IsCompleteWaitConfirm());
             QuestUtilHelper.ConfirmProcessingWaitConfirmQuests();
-            Tick(() => chapter.IsCompleteWaitConfirm());
-            Run(new QuestCompleteComfirmReqTask(chapter.GetInstanceId()));
+            m_world.Tick(() => chapter.IsCompleteWaitConfirm());
+            m_world.Run(new QuestCompleteComfirmReqTask(chapter.GetInstanceId()));
             Assert.True(lbQuest.IsQuestCompleted(ChapterOne));
         }
 
@@ -264,7 +235,7 @@ namespace ProjectX.Tests.Quests
         private NpcDialogOptInfo HandInOption(int questInstanceId)
         {
             var greet = new InStationNpcDialogStartReqNetTask(Roka);
-            Run(greet);
+            m_world.Run(greet);
             Assert.Equal(0, greet.StartNpcDialogReqResult);
             return greet.DialogInfo.OptList.Find(opt => opt.OptType == NpcDialogOptType.QuestCondCommitItem && opt.P1 == questInstanceId);
         }
@@ -278,7 +249,7 @@ namespace ProjectX.Tests.Quests
         private int AcceptById(int questId)
         {
             var task = new QuestAcceptReqNetTask(questId, 0, 0, 1);
-            Run(task);
+            m_world.Run(task);
             return task.AcceptQuestResult;
         }
 
@@ -287,50 +258,15 @@ namespace ProjectX.Tests.Quests
         {
             int? result = null;
             QuestUtilHelper.SendQuestAcceptNetReq(info, (int res, int instanceId) => result = res);
-            Tick(() => result != null);
+            m_world.Tick(() => result != null);
             return result.Value;
         }
 
         private int HandIn(int questInstanceId)
         {
             var task = new QuestCommitItemDialogNetTask(questInstanceId, 0);
-            Run(task);
+            m_world.Run(task);
             return task.ItemCommitResult;
-        }
-
-        // The login, character creation and world enter of the login screens' net tasks.
-        private void EnterWithNewCharacter()
-        {
-            int? authResult = null;
-            m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
-            Assert.True(m_ctx.StartGameAuthLogin("127.0.0.1", m_server.TcpPort, PlayerContextBase.CreateFakeAuthToken("questor", "pw"), "en", 0, 0));
-            Tick(() => authResult != null);
-            Run(new PlayerInfoInitReqNetTask(true));
-            Run(new CreateCharactorReqNetTask("Vera Quill", GrandFaction.GrandFaction_ECD, ProfessionType.ProfessionType_Engineer, 1, GenderType.GenderType_Female));
-            m_ctx.InitDataSections();
-            Run(new PlayerInfoInitReqNetTask(false));
-            Run(new WorldEnterReqNetTask(false));
-        }
-
-        private void Run(NetWorkTransactionTask task)
-        {
-            var stopped = false;
-            task.EventOnStop += t => stopped = true;
-            Assert.True(task.Start());
-            Tick(() => stopped);
-            Assert.False(task.IsNetworkError);
-        }
-
-        private void Tick(Func<bool> done)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(clock.ElapsedMilliseconds < 10000, "the server did not answer");
-                UnityEngine.EngineLoop.RunFrame();
-                m_gameManager.Tick();
-                Thread.Sleep(5);
-            }
         }
     }
 }
