@@ -1,4 +1,5 @@
 // Stand-in for the game server: activities, vitality rewards, gift packages, month card and recharge (issue 36).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using EllaLio.ConfigData;
@@ -16,6 +17,15 @@ namespace GameServer
     ///       ConfigDataVitalityRewardInfo (-1550 for no such place) not taken yet and reached by
     ///       the vitality (-1551 otherwise); its item enters the item store, or its currency
     ///       (ConfigId as CurrencyType) is added.
+    ///   RechargeGiftPackageListReq -> RechargeGiftPackageListAck: the gift packages of
+    ///       ConfigDataGiftPackageInfo with what the character bought of each in the current cycle
+    ///       (one each per day, week or for good, as the row's BuyCountLimitType says).
+    ///   RechargeGiftPackageBuyReq -> RechargeGiftPackageBuyAck: a new order, to be paid on the
+    ///       platform (-3050 no such package, -3055 its limit is used up); Cancel removes an order
+    ///       not paid (-3056).
+    ///   A paid order (AccountStore.OnRechargeOrderPaid, the billing platform's notice) is
+    ///       delivered on the next tick: RechargeGiftPackageDeliverNtf with the package's currency
+    ///       and items; RechargeOrderAcknowledgeReq then closes the delivered order (-3056).
     /// </summary>
     public partial class ClientSession
     {
@@ -26,12 +36,121 @@ namespace GameServer
             {
                 return false;
             }
-            if (msg is ActivityVitalityGetRewardReq vitalityReward)
+            switch (msg)
             {
-                OnActivityVitalityGetRewardReq(character, vitalityReward);
-                return true;
+                case ActivityVitalityGetRewardReq vitalityReward:
+                    OnActivityVitalityGetRewardReq(character, vitalityReward);
+                    return true;
+                case RechargeGiftPackageListReq _:
+                    Send(BuildGiftPackageList(character, DateTime.Now));
+                    return true;
+                case RechargeGiftPackageBuyReq buy:
+                    OnRechargeGiftPackageBuyReq(character, buy, DateTime.Now);
+                    return true;
+                case RechargeGiftPackageBuyCancelReq cancel:
+                    var cancelled = character.RechargeOrders.RemoveAll(o => o.OrderInstanceId == cancel.OrderInstanceId && o.OrderStatus == (int)RechargeOrderInfoStatus.Ongoing) > 0;
+                    m_log(string.Format("{0}: RechargeGiftPackageBuyCancelReq order {1} -> {2}", m_name, cancel.OrderInstanceId, cancelled ? 0 : ErrorCode.ErrCodeRechargeOrderNotExist));
+                    Send(new RechargeGiftPackageBuyCancelAck { OrderInstanceId = cancel.OrderInstanceId, Result = cancelled ? 0 : ErrorCode.ErrCodeRechargeOrderNotExist });
+                    return true;
+                case RechargeOrderAcknowledgeReq acknowledge:
+                    var closed = character.RechargeOrders.RemoveAll(o => o.OrderInstanceId == acknowledge.OrderInstanceId && o.OrderStatus == (int)RechargeOrderInfoStatus.Unacknowledged) > 0;
+                    m_log(string.Format("{0}: RechargeOrderAcknowledgeReq order {1} -> {2}", m_name, acknowledge.OrderInstanceId, closed ? 0 : ErrorCode.ErrCodeRechargeOrderNotExist));
+                    Send(new RechargeOrderAcknowledgeAck { OrderInstanceId = acknowledge.OrderInstanceId, Result = closed ? 0 : ErrorCode.ErrCodeRechargeOrderNotExist });
+                    return true;
             }
             return false;
+        }
+
+        /// <summary>What the character bought of a package in the cycle now in (a new cycle starts at 0).</summary>
+        private int GiftPackageBoughtNow(PlayerCharacter character, ConfigDataGiftPackageInfo row, DateTime now)
+        {
+            DateTime end;
+            if (!character.GiftPackageCycleEnds.TryGetValue(row.ID, out end) || now >= end)
+            {
+                character.GiftPackageCycleEnds[row.ID] = row.BuyCountLimitType == GiftPackageBuyCountLimitType.GiftPackageBuyCountLimitType_Daily ? PlayerCharacter.NextDailyRefreshTime(now)
+                    : row.BuyCountLimitType == GiftPackageBuyCountLimitType.GiftPackageBuyCountLimitType_Weekly ? PlayerCharacter.NextWeeklyRefreshTime(now) : DateTime.MaxValue;
+                character.GiftPackageBuyCounts[row.ID] = 0;
+            }
+            return character.GiftPackageBuyCounts[row.ID];
+        }
+
+        private RechargeGiftPackageListAck BuildGiftPackageList(PlayerCharacter character, DateTime now)
+        {
+            var ack = new RechargeGiftPackageListAck { Version = character.GiftPackageVersion };
+            foreach (var row in SignalsRows<ConfigDataGiftPackageInfo>("ConfigDataGiftPackageInfo.asset"))
+            {
+                var bought = GiftPackageBoughtNow(character, row, now);
+                var cycleEnd = character.GiftPackageCycleEnds[row.ID];
+                ack.GiftPackageList.Add(new ProRechargeGiftPackage { Id = row.ID, Category = (int)row.Category, BuyCountLimitType = (int)row.BuyCountLimitType,
+                    CurrCycleBuyCount = bought, CurrCycleBuyCountLimit = 1, IsTriggered = true, NextRefreshTime = cycleEnd == DateTime.MaxValue ? 0 : cycleEnd.Ticks });
+            }
+            m_log(string.Format("{0}: RechargeGiftPackageListReq -> 0, version {1}, {2}", m_name, ack.Version,
+                string.Join(", ", ack.GiftPackageList.Select(p => p.Id + " bought " + p.CurrCycleBuyCount + "/" + p.CurrCycleBuyCountLimit))));
+            return ack;
+        }
+
+        private void OnRechargeGiftPackageBuyReq(PlayerCharacter character, RechargeGiftPackageBuyReq req, DateTime now)
+        {
+            var ack = new RechargeGiftPackageBuyAck();
+            var row = SignalsRows<ConfigDataGiftPackageInfo>("ConfigDataGiftPackageInfo.asset").Find(r => r.ID == req.GiftPackageId);
+            if (row == null)
+            {
+                ack.Result = ErrorCode.ErrCodeRechargeNotExist;
+            }
+            else if (GiftPackageBoughtNow(character, row, now) >= 1)
+            {
+                ack.Result = ErrorCode.ErrCodeRechargeBuyLimitReached;
+            }
+            else
+            {
+                ack.Order = new ProRechargeOrder { OrderInstanceId = m_store.NewRechargeOrderId(), GoodsType = (int)RechargeGoodsType.GiftPackage, GoodsId = row.ID,
+                    OrderCreateTime = now.Ticks, OrderStatus = (int)RechargeOrderInfoStatus.Ongoing };
+                character.RechargeOrders.Add(ack.Order);
+            }
+            m_log(string.Format("{0}: RechargeGiftPackageBuyReq {1} -> {2}{3}", m_name, req.GiftPackageId, ack.Result, ack.Order != null ? ", order " + ack.Order.OrderInstanceId + " waits for its payment" : ""));
+            Send(ack);
+        }
+
+        /// <summary>Delivers the character's orders that the billing platform reported paid.</summary>
+        private void TickRechargeOrders(DateTime now)
+        {
+            var character = m_account != null ? m_store.GetCharacter(m_account) : null;
+            if (character == null)
+            {
+                return;
+            }
+            foreach (var order in character.RechargeOrders)
+            {
+                if (order.OrderStatus == (int)RechargeOrderInfoStatus.Ongoing && m_store.TakeRechargePayment(order.OrderInstanceId))
+                {
+                    DeliverGiftPackage(character, order, now);
+                }
+            }
+        }
+
+        private void DeliverGiftPackage(PlayerCharacter character, ProRechargeOrder order, DateTime now)
+        {
+            var row = SignalsRows<ConfigDataGiftPackageInfo>("ConfigDataGiftPackageInfo.asset").Find(r => r.ID == order.GoodsId);
+            var ntf = new RechargeGiftPackageDeliverNtf { GiftPackageId = order.GoodsId, Order = order };
+            character.GiftPackageBuyCounts[row.ID] = GiftPackageBoughtNow(character, row, now) + 1;
+            character.GiftPackageVersion++;
+            foreach (var reward in row.GiftPackageContent)
+            {
+                if (reward.RewardType == QuestRewardType.QuestRewardType_Currency)
+                {
+                    ntf.CurrencyUpdateList.Add(new ProCurrencyUpdateInfo { CurrencyType = reward.P1, ChangeValue = reward.P2,
+                        CurrencyNum = character.ChangeCurrency((CurrencyType)reward.P1, reward.P2) });
+                }
+                else if (reward.RewardType == QuestRewardType.QuestRewardType_Item || reward.RewardType == QuestRewardType.QuestRewardType_BindItem)
+                {
+                    ntf.ItemUpdateList.AddRange(character.ChangeItemCount((StoreItemType)reward.P1, reward.P2, reward.P3));
+                }
+            }
+            order.OrderPaymentTime = order.OrderDeliverTime = now.Ticks;
+            order.OrderStatus = (int)RechargeOrderInfoStatus.Unacknowledged;
+            m_log(string.Format("{0}: order {1} paid, gift package {2} delivered ({3})", m_name, order.OrderInstanceId, row.ID,
+                string.Join(", ", row.GiftPackageContent.Select(r => r.RewardType == QuestRewardType.QuestRewardType_Currency ? "currency " + r.P1 + " x" + r.P2 : r.P2 + " x" + r.P3))));
+            Send(ntf);
         }
 
         private void FillPlayerActivityInfo(PlayerCharacter character, DSPlayerActivityNtf ntf)

@@ -21,8 +21,6 @@ namespace GameServer
     ///       trade money; the items enter the buyer's store (StoreItemUpdateNtf), the sellers are
     ///       paid less the trade tax (ConfigableConst AuctionTradeTax, percent) and told
     ///       (PlayerAuctionItemUpdateNtf, PlayerCurrencyInfoNtf) when online (-1761 to -1765)
-    ///   RechargeGiftPackageListReq -> RechargeGiftPackageListAck: the stand-in sells no gift
-    ///       packages (they are bought with real money), an empty list
     ///   TradeListInfoReq -> TradeListInfoAck: the trade NPCs of the galaxy's stations that buy a
     ///       good (ConfigDataTradeSaleNpcShopInfo, legal or not) and the price each pays
     ///       (AccountStore.GetTradePrice, server-wide)
@@ -80,10 +78,6 @@ namespace GameServer
                     return true;
                 case AuctionItemBuyReq req:
                     OnAuctionItemBuyReq(req);
-                    return true;
-                case RechargeGiftPackageListReq _:
-                    m_log(m_name + ": RechargeGiftPackageListReq -> 0, no gift packages");
-                    Send(new RechargeGiftPackageListAck());
                     return true;
                 case TradeListInfoReq req:
                     OnTradeListInfoReq(req, now);

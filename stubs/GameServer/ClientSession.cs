@@ -76,6 +76,7 @@ namespace GameServer
             TickProductionTech(now);
             TickDelegateMissions(now);
             TickProductionCrack(now);
+            TickRechargeOrders(now);
             if (!IsClosed && m_account != null && now >= m_nextHeartbeat)
             {
                 m_nextHeartbeat = now + m_settings.HeartbeatInterval;

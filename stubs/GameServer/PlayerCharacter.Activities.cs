@@ -1,5 +1,7 @@
-// Stand-in for the game server: one character's daily activities (how often each was played), its vitality and the vitality rewards taken.
+// Stand-in for the game server: one character's daily activities (how often each was played), its vitality and the vitality rewards taken; its gift packages bought and its recharge orders.
+using System;
 using System.Collections.Generic;
+using EllaLio.ProjectX.Protocol;
 
 namespace GameServer
 {
@@ -10,5 +12,12 @@ namespace GameServer
         public int Vitality;
         // The indexes (places in ConfigDataVitalityRewardInfo) of the vitality rewards taken.
         public readonly List<int> VitalityRewardsGot = new List<int>();
+
+        // Gift package id -> bought in the cycle that ends at GiftPackageCycleEnds[id].
+        public readonly Dictionary<int, int> GiftPackageBuyCounts = new Dictionary<int, int>();
+        public readonly Dictionary<int, DateTime> GiftPackageCycleEnds = new Dictionary<int, DateTime>();
+        public int GiftPackageVersion = 1;
+        // Orders made and not yet acknowledged by the client after their delivery.
+        public readonly List<ProRechargeOrder> RechargeOrders = new List<ProRechargeOrder>();
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the PD platform SDK (sign-in, billing, share, push, web views, permissions). No
-// platform service is reached: init succeeds, sign-in signs in the desktop's local account, the store has no
-// goods, a payment answers unpaid (PayAnswer, which only a test sets otherwise), a share is kept
+// platform service is reached: init succeeds, sign-in signs in the desktop's local account, the store lists
+// the goods registered for the game (StoreGoods.json beside this file), a payment answers unpaid (PayAnswer, which only a test sets otherwise), a share is kept
 // (Shares) and answered as shared; local pushes, web view requests and game events are logged.
 using System;
 using System.Collections.Generic;
@@ -192,11 +192,15 @@ public class PDSDK
         EventOnDoShareCallBack?.Invoke(true);
     }
 
-    /// <summary>The store has no goods here: the list comes back empty.</summary>
+    /// <summary>
+    /// The goods registered for the game in the platform's store (StoreGoods.json: goods ids
+    /// "type_configId", register ids, names and prices), as the store sends its product list.
+    /// </summary>
     public void GetProductsList()
     {
-        goodlistjson = new JsonData();
-        goodlistjson.SetJsonType(JsonType.Array);
+        var path = System.IO.Path.Combine(AppContext.BaseDirectory, "StoreGoods.json");
+        goodlistjson = JsonMapper.ToObject(System.IO.File.ReadAllText(path));
+        Debug.Log("PDSDK.GetProductsList: " + goodlistjson.Count + " goods");
         Raise(m_eventOnGetProductsList, true);
     }
 

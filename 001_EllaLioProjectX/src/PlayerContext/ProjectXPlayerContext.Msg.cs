@@ -47,6 +47,10 @@ namespace EllaLio.ProjectX.PlayerContext
                         this.OnRechargeGiftPackageBuyCancelAck(msg as RechargeGiftPackageBuyCancelAck);
                         break;
 
+                    case 0x7f3:
+                        this.OnRechargeOrderAcknowledgeAck(msg as RechargeOrderAcknowledgeAck);
+                        break;
+
                     case 0x7d6:
                         this.OnRechargeMonthlyCardBuyAck(msg as RechargeMonthlyCardBuyAck);
                         break;

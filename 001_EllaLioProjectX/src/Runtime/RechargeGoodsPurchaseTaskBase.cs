@@ -12,7 +12,7 @@ namespace EllaLio.ProjectX.Runtime
 {
     public abstract class RechargeGoodsPurchaseTaskBase : Task
     {
-        protected TinyCorutineHelper m_corutineHelper;
+        protected TinyCorutineHelper m_corutineHelper = new TinyCorutineHelper();
         protected RechargeGoodsInfo m_goodsInfo;
         protected int m_count;
         protected bool m_isPromoting;
