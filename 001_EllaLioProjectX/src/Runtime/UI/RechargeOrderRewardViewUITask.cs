@@ -451,14 +451,22 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         readonly LayerDesc[] m_layerDescArray = new LayerDesc[]
 {
+            new LayerDesc
+            {
+                m_layerName = "RechargeOrderRewardViewUIPrefab",
+                m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InStation_ABS/BlackMarket/RechargeOrderRewardViewUIPrefab.prefab",
+                m_isUILayer = true
+            },
         };
 
         readonly UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
         {
             new UIControllerDesc
             {
-                UIControllerType = typeof(RechargeOrderRewardViewUIController),
-                ParentTransformPath = string.Empty,
+                m_attachLayerName = "RechargeOrderRewardViewUIPrefab",
+                m_attachPath = "./",
+                m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.RechargeOrderRewardViewUIController"),
+                m_ctrlName = "RechargeOrderRewardViewUIController"
             },
         };
     }
