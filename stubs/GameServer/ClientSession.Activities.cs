@@ -20,6 +20,8 @@ namespace GameServer
     ///   RechargeGiftPackageListReq -> RechargeGiftPackageListAck: the gift packages of
     ///       ConfigDataGiftPackageInfo with what the character bought of each in the current cycle
     ///       (one each per day, week or for good, as the row's BuyCountLimitType says).
+    ///   RechargeItemListReq -> RechargeItemListAck: the recharge goods of ConfigDataRechargeItemInfo
+    ///       (none bought yet: this stand-in delivers no recharge item).
     ///   RechargeGiftPackageBuyReq -> RechargeGiftPackageBuyAck: a new order, to be paid on the
     ///       platform (-3050 no such package, -3055 its limit is used up); Cancel removes an order
     ///       not paid (-3056).
@@ -43,6 +45,12 @@ namespace GameServer
                     return true;
                 case RechargeGiftPackageListReq _:
                     Send(BuildGiftPackageList(character, DateTime.Now));
+                    return true;
+                case RechargeItemListReq _:
+                    var items = new RechargeItemListAck { Version = 1 };
+                    items.RechargeItemList.AddRange(SignalsRows<ConfigDataRechargeItemInfo>("ConfigDataRechargeItemInfo.asset").Select(r => new ProRechargeItem { Id = r.ID }));
+                    m_log(string.Format("{0}: RechargeItemListReq -> 0, {1}", m_name, string.Join(", ", items.RechargeItemList.Select(i => i.Id + " for " + SignalsRows<ConfigDataRechargeItemInfo>("ConfigDataRechargeItemInfo.asset").Find(r => r.ID == i.Id).CurrencyCount + " IR"))));
+                    Send(items);
                     return true;
                 case RechargeGiftPackageBuyReq buy:
                     OnRechargeGiftPackageBuyReq(character, buy, DateTime.Now);

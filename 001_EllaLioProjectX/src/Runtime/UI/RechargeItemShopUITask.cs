@@ -51,7 +51,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         readonly UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
         {
-            new UIControllerDesc(){  UIAssetPath =  "UI/Prefabs/FunctionUIPrefabs/BlackMarket/BlackmarketRechargeDiamondPanel" , 
+            new UIControllerDesc(){  UIAssetPath =  "Assets/GameProject/RuntimeAssets/UI/Prefabs/FunctionUIPrefabs/BlackMarket/BlackmarketRechargeDiamondPanel.prefab" , 
             LayerName = CommonUIDefs.MainLayerName , ControllerTypeName = "RechargeItemShopUIController" },
       };
 
