@@ -20,6 +20,10 @@ namespace GameServer
     ///       off its end; the items leave the store (the client removes the same).
     ///   TechUpgradeCancelReq -> TechUpgradeCancelAck: a running upgrade (else -1431) stops;
     ///       ConfigableConst 57 percent of its costs go back (the item and currency updates).
+    ///   TechUpgradeSpeedUpByRealMoneyReq -> TechUpgradeSpeedUpByRealMoneyAck: by the client's
+    ///       CheckTechUpgradeSpeedUpByRealMoney: a running upgrade (else -1428), the time left's
+    ///       price (ConfigableConst 58 seconds a unit, rounded up) in real money (else -1430);
+    ///       the money goes and the upgrade ends now (the next tick's TechUpgradeNtf).
     ///   Each tick: an upgrade past its end time gives the tech its level (TechUpgradeNtf).
     /// </summary>
     public partial class ClientSession
@@ -80,6 +84,29 @@ namespace GameServer
                     character.TechUpgrade = null;
                 }
                 m_log(string.Format("{0}: TechUpgradeCancelReq tech {1} -> {2}", m_name, cancel.TechId, ack.Result));
+                Send(ack);
+                return true;
+            }
+            if (msg is TechUpgradeSpeedUpByRealMoneyReq byMoney)
+            {
+                var upgrade = character.TechUpgrade;
+                var ack = new TechUpgradeSpeedUpByRealMoneyAck { TechId = byMoney.TechId };
+                if (upgrade == null || upgrade.m_id != byMoney.TechId || upgrade.m_endTime < now)
+                {
+                    ack.Result = -1428;
+                }
+                else
+                {
+                    var secondsAUnit = ConfigConstants.Load(m_settings.FindDataRoot(), m_log).Get(ConfigableConstId.ConfigableConstId_TechUpgradeTimeExchangeRate2RealMoney);
+                    ack.RealMoneyCost = (int)Math.Ceiling((upgrade.m_endTime - now).TotalSeconds / secondsAUnit);
+                    ack.Result = character.GetCurrency(CurrencyType.CurrencyType_RealMoney) < (ulong)ack.RealMoneyCost ? -1430 : 0;
+                }
+                if (ack.Result == 0)
+                {
+                    character.ChangeCurrency(CurrencyType.CurrencyType_RealMoney, -ack.RealMoneyCost);
+                    upgrade.m_endTime = now;
+                }
+                m_log(string.Format("{0}: TechUpgradeSpeedUpByRealMoneyReq tech {1} -> {2}, real money {3}", m_name, byMoney.TechId, ack.Result, ack.RealMoneyCost));
                 Send(ack);
                 return true;
             }
@@ -155,8 +182,8 @@ namespace GameServer
                 };
                 ack.UpgradingTech = CommonLogicUtil.Convert2ProTechUpgradeInfo(character.TechUpgrade);
             }
-            m_log(string.Format("{0}: TechUpgradeStartReq tech {1} level {2} -> {3}{4}", m_name, req.TechId, req.UpgradeLevel, ack.Result,
-                ack.Result == 0 ? string.Format(", ends in {0} s", levelRow.TimeCost) : ""));
+            m_log(string.Format("{0}: TechUpgradeStartReq tech {1} level {2}{5} -> {3}{4}", m_name, req.TechId, req.UpgradeLevel, ack.Result,
+                ack.Result == 0 ? string.Format(", ends in {0} s", levelRow.TimeCost) : "", req.CaptainInstanceId != 0 ? " captain " + req.CaptainInstanceId : ""));
             Send(ack);
         }
 

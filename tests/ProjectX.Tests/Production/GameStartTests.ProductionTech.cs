@@ -16,7 +16,8 @@ namespace ProjectX.Tests.Start
             // README's run: UnityHost with --input UnityHost/production-tech.input (login.input's
             // lines, the tech panel's Ship techs, Hull Plating's upgrade refused without its 100
             // bind money, the money from the GM panel, the upgrade and its 20 seconds; level 2 sped up
-            // with an item and cancelled).
+            // with an item, refused its real-money speed-up without real money and cancelled; then
+            // level 2 again, finished with the GM panel's real money).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "production-tech.input")))
             {
@@ -27,7 +28,7 @@ namespace ProjectX.Tests.Start
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 360 && !input.Done)
+            while (clock.Elapsed.TotalSeconds < 480 && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -45,13 +46,20 @@ namespace ProjectX.Tests.Start
                 Assert.Contains(m_serverLog, line => line.Contains("TechUpgradeStartReq tech 30001 level 2 -> 0, ends in 600 s"));
                 Assert.Contains(m_serverLog, line => line.Contains("TechUpgradeSpeedUpReq tech 30001 item 30002 x1 -> 0"));
                 Assert.Contains(m_serverLog, line => line.Contains("TechUpgradeCancelReq tech 30001 -> 0"));
+                // The real-money speed-up without real money was refused by the client
+                // (CheckTechUpgradeSpeedUpByRealMoney -> -1430); the one the server saw paid the
+                // 600 seconds left at ConfigableConst 58's 60 seconds a unit.
+                Assert.Single(m_serverLog, line => line.Contains("TechUpgradeSpeedUpByRealMoneyReq"));
+                Assert.Contains(m_serverLog, line => line.Contains("TechUpgradeSpeedUpByRealMoneyReq tech 30001 -> 0, real money 10"));
+                Assert.Contains(m_serverLog, line => line.Contains("tech 30001 reaches level 2"));
             }
-            // Level 2 was cancelled: the tech stays at level 1, the item is used and half of
-            // level 2's 200 bind money came back.
+            // Level 2 was cancelled (the item used, half of its 200 bind money back), then started
+            // again with the GM panel's 100 and finished for 10 of the 1000 real money.
             var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-            Assert.Equal(1, playerCtx.GetLBTech().GetTechById(30001).GetLevel());
+            Assert.Equal(2, playerCtx.GetLBTech().GetTechById(30001).GetLevel());
             Assert.Null(playerCtx.GetLBTech().GetUpgradeInfo(30001));
-            Assert.Equal(100UL, playerCtx.GetLBCharacter().GetBindMoney());
+            Assert.Equal(0UL, playerCtx.GetLBCharacter().GetBindMoney());
+            Assert.Equal(990UL, playerCtx.GetLBCharacter().GetRealMoney());
             Assert.Equal(0, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 30002));
         }
     }

@@ -21,9 +21,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         private Action m_onConfirmAction;
 
         private TechUpgradeSpeedUpWithRealMoneyUIController m_mainCtrl;
-        private LayerDesc[] m_layerDescArray;
+        private LayerDesc[] m_layerDescArray = { new LayerDesc("TechUpgradeSpeedUpWithRealMoneyUILayer", "Assets/GameProject/RuntimeAssets/UI/Prefabs/InMS_ABS/Tech/TechUpgradeSpeedUpWithRealMoneyUIPrefab.prefab") { m_isUILayer = true } };
 
-        private UIControllerDesc[] m_uiCtrlDescArray;
+        private UIControllerDesc[] m_uiCtrlDescArray = { new UIControllerDesc("TechUpgradeSpeedUpWithRealMoneyUILayer", "TechUpgradeSpeedUpWithRealMoneyUIController") { m_attachPath = "./" } };
 
         public TechUpgradeSpeedUpWithRealMoneyUITask(string name) : base(typeof(TechUpgradeSpeedUpWithRealMoneyUITask).Name)
         {
