@@ -51,8 +51,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private List<Turple<LBNpcCaptainFeats, bool, bool>> m_captainFeatList = new List<Turple<LBNpcCaptainFeats, bool, bool>>();
 
-        private LayerDesc[] m_layerDescArray;
-        private UIControllerDesc[] m_uiCtrlDescArray;
+        private LayerDesc[] m_layerDescArray = { new LayerDesc("TechUpgradeChooseCaptainUILayer", "Assets/GameProject/RuntimeAssets/UI/Prefabs/InMS_ABS/Tech/TechUpgradeChooseCaptainUIPrefab.prefab") { m_isUILayer = true } };
+        private UIControllerDesc[] m_uiCtrlDescArray = { new UIControllerDesc("TechUpgradeChooseCaptainUILayer", "TechUpgradeChooseCaptainUIController") { m_attachPath = "./" } };
 
         protected override LayerDesc[] LayerDescArray
         {

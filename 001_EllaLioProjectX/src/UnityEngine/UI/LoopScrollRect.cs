@@ -236,6 +236,9 @@ namespace UnityEngine.UI
             if (!m_Inertia || Mathf.Abs(speed) < 1f)
             {
                 m_velocity = Vector2.zero;
+                // A list whose totalCount was set without a refill gets the cells of the items in
+                // view here, as the library's own layout pass gives them.
+                UpdateCells(false);
                 return;
             }
             float dt = Time.unscaledDeltaTime;
