@@ -1,8 +1,11 @@
 using System.Linq;
+using EllaLio.ConfigData;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ZendaNex.Runtime;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace ProjectX.Tests.Production
@@ -10,33 +13,49 @@ namespace ProjectX.Tests.Production
     /// <summary>
     /// README's captain run of production's job 2: UnityHost with --input
     /// UnityHost/production-captain.input: two captains hired with the GM panel's permits, then
-    /// Hull Plating's upgrade screen, its captain chosen in TechUpgradeChooseCaptainUITask.
+    /// Hull Plating's upgrade screen, its captain chosen in TechUpgradeChooseCaptainUITask; then
+    /// Reinforced Frames' prerequisite button opens TechUpgradeSpeedUpUITask on the running upgrade.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class TechCaptainInputTests
     {
         [Fact]
-        public void TheChosenCaptainWorksOnTheTechUpgradeItStarts()
+        public void TheChosenCaptainWorksOnTheUpgradeAndTheSpeedUpScreenEndsIt()
         {
             using (var run = new StationInputRun("production-captain.input"))
             {
-                // The input has no job marks: the whole of it (about 50 s here).
+                // The chosen captain as the upgrade screen shows it once the list's Confirm
+                // returned there.
+                string shownCaptain = null;
+                run.OnFrame = () =>
+                {
+                    var name = GameObject.Find("SceneRoot/UIRoot/CommonLayer/QuanPingCommonLayerUIPrefab/UpgradePanel/UpgradePreparePanel/CaptainPanel/DeleteCaptainPanel/Name");
+                    var text = name == null ? null : name.GetComponent<Text>().text;
+                    if (!string.IsNullOrEmpty(text))
+                    {
+                        shownCaptain = text;
+                    }
+                };
+                // The input has no job marks: the whole of it (about 60 s here).
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 var captains = playerCtx.GetLBHiredCaptainManagement().GetCaptainList();
                 Assert.Equal(2, captains.Count);
-                // The captain of the list's second row is the one the upgrade took: the server
-                // saw it in the start, and the client marks it working on the tech.
-                var upgrade = playerCtx.GetLBTech().GetUpgradeInfo(30001);
-                Assert.NotNull(upgrade);
-                Assert.NotEqual(0UL, upgrade.m_workingCaptain);
-                var working = captains.Single(c => c.IsInStationWorkingOnTech());
-                Assert.Equal(upgrade.m_workingCaptain, working.GetInstanceId());
+                var chosen = captains.Single(c => c.GetName() == shownCaptain);
                 lock (run.ServerLog)
                 {
-                    Assert.Contains(run.ServerLog, line => line.Contains("TechUpgradeStartReq tech 30001 level 1 captain " + working.GetInstanceId() + " -> 0"));
+                    // The upgrade started with the chosen captain; the speed-up screen's item
+                    // took more than the time left, so the server gave the level at once.
+                    Assert.Contains(run.ServerLog, line => line.Contains("TechUpgradeStartReq tech 30001 level 1 captain " + chosen.GetInstanceId() + " -> 0, ends in 20 s"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("TechUpgradeSpeedUpReq tech 30001 item 30003 x1 -> 0"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("tech 30001 reaches level 1"));
                 }
+                // The ended upgrade let its captain go, and the item was used.
+                Assert.Equal(1, playerCtx.GetLBTech().GetTechById(30001).GetLevel());
+                Assert.Null(playerCtx.GetLBTech().GetUpgradeInfo(30001));
+                Assert.DoesNotContain(captains, c => c.IsInStationWorking());
+                Assert.Equal(0, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 30003));
             }
         }
     }
