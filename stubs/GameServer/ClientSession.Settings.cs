@@ -42,7 +42,7 @@ namespace GameServer
         /// GMADDITEM gives an item of the item, weapon, equipment, ammo, crack box or ship tables (or a chip) to the
         /// item store and GMADDCURRENCY adds to a currency (the station's money source); GMADDEXP
         /// gives experience (the character's level rises with it, AccountStore.AddExp) and tells the
-        /// client (PlayerExpAddNtf). GMGUILDOCCUPY gives the player's guild a solar system no guild
+        /// client (PlayerExpAddNtf). GMCAPTAINSHIPLOST marks a hired captain's current ship as needing repair. GMGUILDOCCUPY gives the player's guild a solar system no guild
         /// holds (the stand-in runs no sovereignty battle, whose win would). GMGUILDADDITEM puts an item into the
         /// player's guild's store (its productions and purchase orders, which would, are not run). Any other command, or one whose values do not name an item, a
         /// currency and a positive count, is refused with ArgumentError.
@@ -84,6 +84,16 @@ namespace GameServer
             {
                 var amount = character.ChangeCurrency((CurrencyType)type, count);
                 currency = new PlayerCurrencyInfoNtf { UpdateInfo = new ProCurrencyUpdateInfo { ChangeValue = count, CurrencyNum = amount, CurrencyType = (int)type } };
+                ack.Result = (int)ErrorCodes.OK;
+            }
+            else if (command == "GMCAPTAINSHIPLOST" && character != null && parts.Length == 3 && values.TryGetValue("CAPTAINID", out id)
+                && character.HiredCaptains.Exists(c => c.Info.m_staticInfo.m_instanceId == (ulong)id))
+            {
+                // The captain's ship is lost as a lost wingman's or delegate fleet's is (the stand-in
+                // fights neither): it needs repair, told at the next login (the captain's section).
+                var captain = character.HiredCaptains.Find(c => c.Info.m_staticInfo.m_instanceId == (ulong)id);
+                captain.Info.m_dynamicInfo.m_availableShipList.Find(s => s.m_npcCaptainShipId == captain.Info.m_dynamicInfo.m_currShipId).m_needRepair = true;
+                captain.Version++;
                 ack.Result = (int)ErrorCodes.OK;
             }
             else if (command == "GMADDEXP" && character != null && parts.Length == 3

@@ -1,0 +1,39 @@
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ZendaNex.Runtime;
+using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
+using Xunit;
+
+namespace ProjectX.Tests.Captains
+{
+    /// <summary>
+    /// README's repair run of the captains' job 3: UnityHost with --input
+    /// UnityHost/captains-repair.input: a hired captain's ship lost (the GM panel's
+    /// GMCAPTAINSHIPLOST), the login after it, and CaptainShipUnlockAndRepairUITask's Repair.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class CaptainShipRepairInputTests
+    {
+        [Fact]
+        public void TheLostShipIsToldAtTheNextLoginAndRepairedWithOneModule()
+        {
+            using (var run = new StationInputRun("captains-repair.input"))
+            {
+                // The input has no job marks: the whole of it (about 60 s here).
+                string pending;
+                Assert.True(run.RunThroughJob(99, out pending), pending);
+                lock (run.ServerLog)
+                {
+                    Assert.Contains(run.ServerLog, line => line.Contains("GMClientProtocolReq \"GMCAPTAINSHIPLOST CaptainId 1\" -> 0"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("HiredCaptainRepairShipReq captain 1 ship 27001 -> 0"));
+                }
+                // The ship flies again and its repair took one of the two modules.
+                var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+                var captain = playerCtx.GetLBHiredCaptainManagement().GetCaptainByInstanceId(1);
+                Assert.False(captain.GetCurrShip().m_needRepair);
+                Assert.Equal(1, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 27006));
+            }
+        }
+    }
+}
