@@ -350,14 +350,30 @@ namespace GameServer
                     m_log(string.Format("{0}: ChapterQuestCutsceneStartNtf quest {1}", m_name, pushed.ID));
                     Send(new ChapterQuestCutsceneStartNtf { QuestId = pushed.ID });
                 }
-                else if (!character.QuestWaitForAcceptList.Exists(q => q.QuestId == pushed.ID))
+                else
                 {
-                    character.QuestWaitForAcceptList.Add(new ProQuestWaitForAcceptInfo { QuestId = pushed.ID, QuestFactionId = pushed.DefaultFactionId });
-                    character.QuestVersion++;
-                    m_log(string.Format("{0}: QuestWaitForAcceptListAddNtf quest {1}", m_name, pushed.ID));
-                    Send(new QuestWaitForAcceptListAddNtf { QuestId = pushed.ID });
+                    OfferQuest(character, pushed);
                 }
             }
+        }
+
+        /// <summary>
+        /// Offers a quest (the wait list, QuestWaitForAcceptListAddNtf) that the character has not
+        /// completed, has not in progress and is not offered yet; false otherwise. A pushed quest
+        /// and the GM's GMADDQUEST come here.
+        /// </summary>
+        private bool OfferQuest(PlayerCharacter character, ConfigDataQuestInfo conf)
+        {
+            if (character.IsQuestCompleted(conf.StorageIndex) || character.QuestProcessingList.Exists(q => q.QuestId == conf.ID)
+                || character.QuestWaitForAcceptList.Exists(q => q.QuestId == conf.ID))
+            {
+                return false;
+            }
+            character.QuestWaitForAcceptList.Add(new ProQuestWaitForAcceptInfo { QuestId = conf.ID, QuestFactionId = conf.DefaultFactionId });
+            character.QuestVersion++;
+            m_log(string.Format("{0}: QuestWaitForAcceptListAddNtf quest {1}", m_name, conf.ID));
+            Send(new QuestWaitForAcceptListAddNtf { QuestId = conf.ID });
+            return true;
         }
 
         private void OnChapterQuestCutsceneEndReq(DateTime now)

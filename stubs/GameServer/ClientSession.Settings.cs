@@ -43,7 +43,8 @@ namespace GameServer
         /// item store and GMADDCURRENCY adds to a currency (the station's money source); GMADDEXP
         /// gives experience (the character's level rises with it, AccountStore.AddExp) and tells the
         /// client (PlayerExpAddNtf). GMGUILDOCCUPY gives the player's guild a solar system no guild
-        /// holds (the stand-in runs no sovereignty battle, whose win would). GMGUILDADDITEM puts an item into the
+        /// holds (the stand-in runs no sovereignty battle, whose win would). GMADDQUEST offers a quest
+        /// of the quest table that the character neither has nor has done (OfferQuest). GMGUILDADDITEM puts an item into the
         /// player's guild's store (its productions and purchase orders, which would, are not run). Any other command, or one whose values do not name an item, a
         /// currency and a positive count, is refused with ArgumentError.
         /// </summary>
@@ -103,6 +104,11 @@ namespace GameServer
                 && values.TryGetValue("SOLARSYSTEMID", out id) && Flight.GetSolarSystem((int)id) != null)
             {
                 ack.Result = m_store.OccupySolarSystem(m_account, (int)id);
+            }
+            else if (command == "GMADDQUEST" && character != null && parts.Length == 3
+                && values.TryGetValue("QUESTID", out id) && QuestConfigs.ContainsKey((int)id) && OfferQuest(character, QuestConfigs[(int)id]))
+            {
+                ack.Result = (int)ErrorCodes.OK;
             }
             m_log(string.Format("{0}: GMClientProtocolReq \"{1}\" -> {2}", m_name, req.CmdParameterList, ack.Result));
             Send(ack);
