@@ -69,7 +69,7 @@ namespace GameServer
             switch ((ProFightOperationType)req.OperationType)
             {
                 case ProFightOperationType.ProFightOperationType_LockTarget:
-                    OnLockTarget(system, simShip, req.TargetObjId);
+                    OnLockTarget(character, system, simShip, req.TargetObjId, now);
                     break;
                 case ProFightOperationType.ProFightOperationType_WeaponUse:
                     OnWeaponUse(character, system, simShip, req.GroupIndex, req.TargetObjId, now);
@@ -86,9 +86,11 @@ namespace GameServer
 
         /// <summary>
         /// The own ship locks an NPC ship of its solar system: the client's fire control takes the
-        /// lock from the ship's LockTarget sync event. Another target is not locked.
+        /// lock from the ship's LockTarget sync event. Another target is not locked. A police ship
+        /// that is not fighting the own ship is an illegal target (the game's
+        /// LogicBlockShipCompPVPBase.Islegal4AttackNpc): the lock makes the character a criminal.
         /// </summary>
-        private void OnLockTarget(FlightGalaxy.SolarSystem system, SimSpaceShip simShip, uint targetObjId)
+        private void OnLockTarget(PlayerCharacter character, FlightGalaxy.SolarSystem system, SimSpaceShip simShip, uint targetObjId, DateTime now)
         {
             var npc = Flight.FindNpcShip(system, targetObjId);
             m_log(string.Format("{0}: FightOperationCmdReq LockTarget {1} -> {2}", m_name, targetObjId,
@@ -106,7 +108,28 @@ namespace GameServer
             }
             var events = new ProSynEventList4ObjInfo { ObjectId = simShip.SpaceObjId };
             events.EventList.Add(new ProLBSyncEvent { Type = (int)LBSyncEventType.LockTarget, TargetObjId = targetObjId });
+            if (CommonLogicUtil.IsPoliceNpcShipType(npc.Monster) && npc.NextAttackTime == 0)
+            {
+                ResetJustCrime(character, events, now);
+            }
             SendSyncEvents(events);
+        }
+
+        /// <summary>
+        /// The game's LogicBlockShipCompPVPBase.ResetJustCrime: the character is a criminal until
+        /// JustCrimeCountDown seconds from now (an end already later stays). The own ship takes it
+        /// from its ResetJustCrime sync event, the character's PVP info from PlayerPVPInfoUpdateNtf.
+        /// </summary>
+        private void ResetJustCrime(PlayerCharacter character, ProSynEventList4ObjInfo events, DateTime now)
+        {
+            var endTime = now.AddSeconds(m_store.GetConstant(ConfigableConstId.ConfigableConstId_JustCrimeCountDown));
+            if (endTime > character.JustCrimeEndTime)
+            {
+                character.JustCrimeEndTime = endTime;
+            }
+            m_log(string.Format("{0}: illegal attack, {1} is a criminal until {2:HH:mm:ss}", m_name, character.Name, character.JustCrimeEndTime));
+            events.EventList.Add(new ProLBSyncEvent { Type = (int)LBSyncEventType.ResetJustCrime, PVPFlagEndTime = character.JustCrimeEndTime.Ticks });
+            Send(new PlayerPVPInfoUpdateNtf { IsJustCrime = true, JustCrimeEndTime = character.JustCrimeEndTime.Ticks });
         }
 
         /// <summary>

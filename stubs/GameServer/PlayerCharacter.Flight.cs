@@ -17,6 +17,8 @@ namespace GameServer
         public int BaseStationId;
         // The station a route ends at (a strike to a station of another solar system); 0 for none.
         public int RouteDestStationId;
+        // Until when the character is a criminal after an illegal attack (ResetJustCrime).
+        public System.DateTime JustCrimeEndTime;
 
         public class SpaceNavigation
         {

@@ -1,73 +1,51 @@
 using System;
-using System.Collections.Generic;
 using EllaLio.ProjectX.ClientSolarSystemNs;
+using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ProjectX.Static;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
-using GameServer;
 using ProjectX.Tests.Start;
-using UnityEngine;
+using ProjectX.Tests.Station;
 using Xunit;
 
 namespace ProjectX.Tests.Combat
 {
     /// <summary>
-    /// README's crime run: UnityHost with --input UnityHost/combat.crime.input, frame by frame,
-    /// from the login screen through the undock to the police ship, whose normal attack asks first
-    /// (CrimePromptUITask): Cancel sends nothing, Confirm sends the lock.
+    /// README's crime run: combat.crime.input from the login screen through the undock to the
+    /// police ship, whose normal attack asks first (CrimePromptUITask): Cancel sends nothing,
+    /// Confirm sends the lock, and the illegal attack makes the character a criminal, which the
+    /// self info panel's crime flag shows.
     /// </summary>
     [Collection(GameStartTests.Name)]
-    public class CombatCrimeInputTests : IDisposable
+    public class CombatCrimeInputTests
     {
-        private readonly GameServerHost m_server;
-        private readonly List<string> m_serverLog = new List<string>();
-
-        public CombatCrimeInputTests()
-        {
-            EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
-            m_server = new GameServerHost(new ServerSettings(), line => { lock (m_serverLog) { m_serverLog.Add(line); } });
-            m_server.Start();
-        }
-
-        public void Dispose()
-        {
-            TaskManager.Instance.StopAllTasks();
-            EngineLoop.Broadcast("OnApplicationQuit");
-            m_server.Stop();
-        }
-
         [Fact]
-        public void AttackingThePoliceShipAsksFirstAndSendsTheLockOnlyOnConfirm()
+        public void AttackingThePoliceShipAsksFirstAndOnConfirmLocksItAndMakesTheCharacterACriminal()
         {
-            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
-            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "combat.crime.input")))
-            {
-                dir = dir.Parent;
-            }
-            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "combat.crime.input"));
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
-
+            using var run = new StationInputRun("combat.crime.input");
             ClientSpaceShip target = null;
             bool? targetLegal = null;
+            bool criminalBeforeLock = false;
             int promptsShown = 0, sentWhilePrompted = 0;
             var prompted = false;
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 110 && !input.Done)
+            ProjectXPlayerContext ctx = null;
+            run.OnFrame = () =>
             {
-                input.Step();
-                EngineLoop.RunFrame();
-                System.Threading.Thread.Sleep(16);
+                ctx = EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext as ProjectXPlayerContext;
                 var screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask") as SolarSystemUITask;
-                if (screen != null && screen.State == Task.TaskState.Running)
+                int sent;
+                lock (run.ServerLog)
+                {
+                    sent = run.ServerLog.FindAll(line => line.Contains("FightOperationCmdReq")).Count;
+                }
+                if (screen != null && screen.State == Task.TaskState.Running && ctx.SelfShip != null)
                 {
                     target = screen.GetCurrSelectedTargetItemUIInfo()?.SpaceObj as ClientSpaceShip ?? target;
-                    var self = (EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext).SelfShip;
-                    if (target != null && self != null && targetLegal == null)
+                    if (target != null && targetLegal == null)
                     {
-                        targetLegal = self.GetLBPVP().Islegal4AttackTarget(target);
+                        targetLegal = ctx.SelfShip.GetLBPVP().Islegal4AttackTarget(target);
                     }
+                    criminalBeforeLock |= sent == 0 && ctx.SelfShip.GetLBPVP().IsCriminal();
                 }
                 var prompt = UIManager.Instance?.FindUITaskWithName("CrimePromptUITask");
                 var showing = prompt != null && prompt.State == Task.TaskState.Running;
@@ -78,14 +56,11 @@ namespace ProjectX.Tests.Combat
                 prompted = showing;
                 if (showing)
                 {
-                    lock (m_serverLog)
-                    {
-                        sentWhilePrompted = Math.Max(sentWhilePrompted, m_serverLog.FindAll(line => line.Contains("FightOperationCmdReq")).Count);
-                    }
+                    sentWhilePrompted = Math.Max(sentWhilePrompted, sent);
                 }
-            }
+            };
+            Assert.True(run.RunThroughJob(99, out var pending), pending);
 
-            Assert.True(input.Done, input.Pending);
             // The selected target is the police ship (monster 24003, Swat), which the rules protect.
             Assert.NotNull(target);
             Assert.True(target.IsNpcPolice());
@@ -94,11 +69,20 @@ namespace ProjectX.Tests.Combat
             // (the first one was cancelled), and the confirm sent the one lock.
             Assert.Equal(2, promptsShown);
             Assert.Equal(0, sentWhilePrompted);
-            lock (m_serverLog)
+            lock (run.ServerLog)
             {
-                Assert.Single(m_serverLog.FindAll(line => line.Contains("FightOperationCmdReq")));
-                Assert.Single(m_serverLog.FindAll(line => line.Contains("FightOperationCmdReq LockTarget " + target.ObjId + " -> locked npc ship (monster 24003)")));
+                Assert.Single(run.ServerLog.FindAll(line => line.Contains("FightOperationCmdReq")));
+                Assert.Single(run.ServerLog.FindAll(line => line.Contains("FightOperationCmdReq LockTarget " + target.ObjId + " -> locked npc ship (monster 24003)")));
+                Assert.Single(run.ServerLog.FindAll(line => line.Contains("illegal attack, Nova Reyes is a criminal until")));
             }
+            // The lock made the character a criminal (none before it), on the own ship (its
+            // ResetJustCrime sync event) and in the character's PVP info (PlayerPVPInfoUpdateNtf);
+            // the input's last line waited for the self info panel's JustCrime flag.
+            Assert.False(criminalBeforeLock);
+            Assert.True(ctx.SelfShip.GetLBPVP().IsJustCriminal());
+            Assert.Equal(UICrimeStateDefine.JustCrime, SolarSystemUIHelper.GetCrimeStateName(ctx.SelfShip));
+            Assert.True(ctx.GetLBCharacterPVP().IsJustCrime());
+            Assert.Contains(run.Logs, line => line.Contains("OnPlayerPVPInfoUpdateNtf CriminalLevel:0 IsJustCrime:True"));
         }
     }
 }

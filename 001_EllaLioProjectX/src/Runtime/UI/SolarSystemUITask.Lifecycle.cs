@@ -160,8 +160,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         /// <summary>
         /// Once every TargetDistanceUpdateIntervalMs the selected target's panel and the self
-        /// ship's buff icons (which the equipment's buffs for that target may change) are drawn
-        /// again, and every row may rewrite its distance.
+        /// ship's buff icons (which the equipment's buffs for that target may change) and crime
+        /// flag are drawn again, and every row may rewrite its distance.
         /// </summary>
         private void TickForSelectedTargetInfo()
         {
@@ -186,6 +186,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             m_mainCtrl.CurrentSolarSystemSelectedTargetUICtrl.UpdateCurrentSelectedTargetUI(m_currentSelectTarget, m_dynamicResCacheDict);
             m_mainCtrl.CurrentSolarSystemSelfShipUICtrl.UpdateCurrentSelectedShipBuffUIInfo(SelfShip, m_currentSelectTarget != null ? m_currentSelectTarget.ShipInfo : null);
+            m_mainCtrl.CurrentSolarSystemSelfShipUICtrl.SetCrimeState(SolarSystemUIHelper.GetCrimeStateName(SelfShip));
         }
 
         public void UpdateCharacterInfo()
