@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using System.Linq;
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
+using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace ProjectX.Tests.Character
+{
+    /// <summary>
+    /// README's character run: character.input from the login screen through the menu's character
+    /// window (its info and the player's id), the property points, the skills, the level up's
+    /// tips and the chip schemes and chips, each screen through its own buttons.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class CharacterInputTests
+    {
+        private static readonly string[] Screens =
+        {
+            "CharacterInfoUITask", "PlayerIDUITask", "CharacterPropertyAddUITask", "CharacterClearPropertyPointsUITask",
+            "CharacterSkillUITask", "CharacterSkillDetailInfoUITask", "CommanderLevelUpTipsUITask",
+            "CharacterChipSwitchOrUnlockSchemeConfirmUITask", "CharacterChipSetUITask",
+        };
+
+        [Fact]
+        public void TheCharacterScreensSpendPointsLearnSkillsShowTheLevelUpAndSetAChip()
+        {
+            using var run = new StationInputRun("character.input");
+            var shown = new HashSet<string>();
+            string levelBefore = null, levelAfter = null;
+            run.OnFrame = () =>
+            {
+                foreach (var name in Screens)
+                {
+                    var task = UIManager.Instance?.FindUITaskWithName(name);
+                    if (task != null && task.State == Task.TaskState.Running)
+                    {
+                        shown.Add(name);
+                    }
+                }
+                foreach (var text in Object.FindObjectsOfType<Text>())
+                {
+                    var group = text.transform.parent;
+                    if (text.name == "NumberText" && text.text != "" && group != null && group.parent != null && group.parent.name == "LevelGroup")
+                    {
+                        levelBefore = group.name == "PreGroup" ? text.text : levelBefore;
+                        levelAfter = group.name == "AftGroup" ? text.text : levelAfter;
+                    }
+                }
+            };
+            Assert.True(run.RunThroughJob(99, out var pending), pending);
+
+            Assert.Equal(Screens, Screens.Where(shown.Contains));
+            lock (run.ServerLog)
+            {
+                // Three points of the three free ones (the fourth was refused by the client), and
+                // the clear without its item refused by the server.
+                Assert.Contains(run.ServerLog, line => line.EndsWith("CharBasicPropertiesAddReq ids [142,143] counts [2,1] -> 0, free points 0"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("CharBasicPropertiesClearReq -> -163"));
+                // Gunnery, then Rapid Fire which needs it; Gunnery's level 2 (no bind money) was
+                // refused by the client and never sent.
+                Assert.Equal(2, run.ServerLog.FindAll(line => line.Contains("CharSkillLearnReq")).Count);
+                Assert.Contains(run.ServerLog, line => line.EndsWith("CharSkillLearnReq skill 26002 level 1 -> 0, bind money 0"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("experience +1500, level 2"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("CharChipSchemeUnlockReq -> 0, trade money 500 paid, 500 left"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("CharChipSchemeSwithReq scheme 1 -> 0"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("CharChipSetReq store slot 0 into chip slot 0 -> 0, chip 26001"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("CharChipUnSetReq chip slot 0 -> 0"));
+            }
+            Assert.Equal("1", levelBefore);
+            Assert.Equal("2", levelAfter);
+        }
+    }
+}
