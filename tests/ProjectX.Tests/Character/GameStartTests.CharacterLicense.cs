@@ -54,6 +54,8 @@ namespace ProjectX.Tests.Start
             }
             var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
             Assert.Equal(1, playerCtx.GetLBDrivingLicense().GetDrivingLicense(26010).GetLevel());
+            // The exam quest's reward, shown on the check screen, came with the pass: 200 bind money.
+            Assert.Equal(200UL, playerCtx.GetLBCharacter().GetBindMoney());
         }
     }
 }
