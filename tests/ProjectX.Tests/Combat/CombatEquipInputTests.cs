@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ProjectX.Static;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
-using GameServer;
 using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
@@ -15,52 +14,23 @@ using Xunit;
 namespace ProjectX.Tests.Combat
 {
     /// <summary>
-    /// README's equipment run: UnityHost with --input UnityHost/combat.equip.input, frame by frame,
-    /// from the login screen through the GM panel's equipment, its fitting into a middle slot in
-    /// the hangar and the undock to the weapon panel's equipment button, whose use attaches the
-    /// equipment's buf to the own ship; a second tap within its CD is refused.
+    /// README's equipment run: combat.equip.input (StationInputRun) from the login screen through
+    /// the GM panel's equipment, its fitting into a middle slot in the hangar and the undock to the
+    /// weapon panel's equipment button, whose use attaches the equipment's buf to the own ship; a
+    /// second tap within its CD is refused.
     /// </summary>
     [Collection(GameStartTests.Name)]
-    public class CombatEquipInputTests : IDisposable
+    public class CombatEquipInputTests
     {
-        private readonly GameServerHost m_server;
-        private readonly List<string> m_serverLog = new List<string>();
-
-        public CombatEquipInputTests()
-        {
-            EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
-            m_server = new GameServerHost(new ServerSettings(), line => { lock (m_serverLog) { m_serverLog.Add(line); } });
-            m_server.Start();
-        }
-
-        public void Dispose()
-        {
-            TaskManager.Instance.StopAllTasks();
-            EngineLoop.Broadcast("OnApplicationQuit");
-            m_server.Stop();
-        }
-
         [Fact]
         public void TheMiddleSlotEquipmentAttachesItsBufToTheOwnShipAndIsRefusedOnItsCD()
         {
-            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
-            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "combat.equip.input")))
-            {
-                dir = dir.Parent;
-            }
-            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "combat.equip.input"));
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
-
+            using var run = new StationInputRun("combat.equip.input");
             SolarSystemUITask.WeaponEquipGroupItemUIInfo equipSlot = null;
             bool buffHiddenBeforeUse = false, bufAttached = false, buffShown = false;
             var tips = new HashSet<string>();
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 150 && !input.Done)
+            run.OnFrame = () =>
             {
-                input.Step();
-                EngineLoop.RunFrame();
-                System.Threading.Thread.Sleep(16);
                 var screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask");
                 if (screen != null && screen.State == Task.TaskState.Running)
                 {
@@ -72,9 +42,9 @@ namespace ProjectX.Tests.Combat
                         defenseBuffHidden |= buffPanel.gameObject.activeInHierarchy && buffPanel.DefenseBuffObj != null && !buffPanel.DefenseBuffObj.activeSelf;
                     }
                     bool used;
-                    lock (m_serverLog)
+                    lock (run.ServerLog)
                     {
-                        used = m_serverLog.Exists(line => line.Contains("FightOperationCmdReq EquipUse"));
+                        used = run.ServerLog.Exists(line => line.Contains("FightOperationCmdReq EquipUse"));
                     }
                     buffHiddenBeforeUse |= !used && defenseBuffHidden;
                     bufAttached |= self != null && self.GetLBBufContainer().GetFirstBufByBufConfId(24003) != null;
@@ -94,24 +64,23 @@ namespace ProjectX.Tests.Combat
                         tips.Add(text.text);
                     }
                 }
-            }
-
-            Assert.True(input.Done, input.Pending);
+            };
+            Assert.True(run.RunThroughJob(99, out var pending), pending);
             // The hangar fitted the GM's equipment into the first middle slot, and in space the
             // first equipment button holds its group.
-            lock (m_serverLog)
+            lock (run.ServerLog)
             {
-                Assert.Single(m_serverLog.FindAll(line => line.Contains("HangarShipAddWeaponEquip2SlotReq hangar 0 middle slot 0") && line.Contains("-> 0")));
+                Assert.Single(run.ServerLog.FindAll(line => line.Contains("HangarShipAddWeaponEquip2SlotReq hangar 0 middle slot 0") && line.Contains("-> 0")));
             }
             Assert.NotNull(equipSlot);
             Assert.Equal(24001, equipSlot.GetEquipGroup().GetConfInfo().ID);
             // The first tap sent the use once; the server attached the equipment's buf, which the
             // own ship took and its buff panel showed (a defence buff), where none showed before.
-            lock (m_serverLog)
+            lock (run.ServerLog)
             {
-                Assert.Single(m_serverLog.FindAll(line => line.Contains("FightOperationCmdReq EquipUse")));
-                Assert.Single(m_serverLog.FindAll(line => line.Contains("FightOperationCmdReq EquipUse ShipEquipSlotType_Middle slot group 0 -> 0")));
-                Assert.Single(m_serverLog.FindAll(line => line.Contains("attaches buf 24003 to own ship")));
+                Assert.Single(run.ServerLog.FindAll(line => line.Contains("FightOperationCmdReq EquipUse")));
+                Assert.Single(run.ServerLog.FindAll(line => line.Contains("FightOperationCmdReq EquipUse ShipEquipSlotType_Middle slot group 0 -> 0")));
+                Assert.Single(run.ServerLog.FindAll(line => line.Contains("attaches buf 24003 to own ship")));
             }
             Assert.True(buffHiddenBeforeUse);
             Assert.True(bufAttached);
