@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ZendaNex.Runtime;
+using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
+using UnityEngine.UI;
+using Xunit;
+
+namespace ProjectX.Tests.Character
+{
+    /// <summary>
+    /// README's licence run: character.license.input (StationInputRun) from the login screen to the
+    /// character window's licence button, NEF's licences, the destroyer's check refused, the
+    /// frigate's exam started, struck for and passed.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class CharacterLicenseInputTests
+    {
+        [Fact]
+        public void TheCharacterLicenseInputRefusesTheLockedDestroyerThenPassesTheFrigateExam()
+        {
+            using var run = new StationInputRun("character.license.input");
+            var tips = new HashSet<string>();
+            run.OnFrame = () =>
+            {
+                foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
+                {
+                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    {
+                        tips.Add(text.text);
+                    }
+                }
+            };
+            Assert.True(run.RunThroughJob(99, out var pending), pending);
+
+            // The destroyer's check was refused by the client (its licence needs the frigate's
+            // first level): only the frigate's exam reached the server.
+            Assert.Contains("Get Frigate Licence I first.", tips);
+            lock (run.ServerLog)
+            {
+                Assert.Single(run.ServerLog, line => line.Contains("DrivingAssessmentStartReq"));
+                Assert.Contains(run.ServerLog, line => line.Contains("DrivingAssessmentStartReq skill 26010 level 1 -> 0, exam quest 26010"));
+                Assert.Contains(run.ServerLog, line => line.Contains("driving licence skill 26010 exam passed -> 0, level 1"));
+            }
+            var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+            Assert.Equal(1, playerCtx.GetLBDrivingLicense().GetDrivingLicense(26010).GetLevel());
+            // The exam quest's reward, shown on the check screen, came with the pass: 200 bind money.
+            Assert.Equal(200UL, playerCtx.GetLBCharacter().GetBindMoney());
+        }
+    }
+}
