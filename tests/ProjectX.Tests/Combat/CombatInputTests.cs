@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Runtime.UI;
-using EllaLio.ProjectX.Static;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
-using GameServer;
 using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using Xunit;
@@ -15,43 +14,18 @@ using Xunit;
 namespace ProjectX.Tests.Combat
 {
     /// <summary>
-    /// README's combat run: UnityHost with --input UnityHost/combat.input, frame by frame, from the
-    /// login screen through the undock to the target list's hostile tab, the NPC ship chosen there
-    /// and locked by the normal attack button, and the fight that destroys it; then the second
-    /// NPC ship destroys the own ship and the rebirth window takes the character into the station.
+    /// README's combat run: combat.input (StationInputRun) from the login screen through the undock
+    /// to the target list's hostile tab, the NPC ship chosen there and locked by the normal attack
+    /// button, and the fight that destroys it; then the second NPC ship destroys the own ship and
+    /// the rebirth window takes the character into the station.
     /// </summary>
     [Collection(GameStartTests.Name)]
-    public class CombatInputTests : IDisposable
+    public class CombatInputTests
     {
-        private readonly GameServerHost m_server;
-        private readonly List<string> m_serverLog = new List<string>();
-
-        public CombatInputTests()
-        {
-            EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
-            m_server = new GameServerHost(new ServerSettings(), line => { lock (m_serverLog) { m_serverLog.Add(line); } });
-            m_server.Start();
-        }
-
-        public void Dispose()
-        {
-            TaskManager.Instance.StopAllTasks();
-            EngineLoop.Broadcast("OnApplicationQuit");
-            m_server.Stop();
-        }
-
         [Fact]
         public void TheCombatInputDestroysAnNpcShipThenLosesItsShipAndIsRebornInTheStation()
         {
-            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
-            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "combat.input")))
-            {
-                dir = dir.Parent;
-            }
-            var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "combat.input"));
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
-
+            using var run = new StationInputRun("combat.input");
             SolarSystemUITask screen = null;
             ClientSelfPlayerSpaceShip selfShip = null;
             SolarSystemUITask.TargetItemUIInfo target = null;
@@ -60,12 +34,8 @@ namespace ProjectX.Tests.Combat
             RebirthUITask rebirth = null;
             UITaskBase station = null;
             bool lootInCargo = false, buffsShown = false;
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 420 && !(input.Done && locked != null && locked.IsDead() && station != null))
+            run.OnFrame = () =>
             {
-                input.Step();
-                EngineLoop.RunFrame();
-                System.Threading.Thread.Sleep(16);
                 screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask") as SolarSystemUITask;
                 selfShip = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext)?.SelfShip ?? selfShip;
                 if (locked == null)
@@ -90,14 +60,13 @@ namespace ProjectX.Tests.Combat
                     lockedArmor = locked.GetLBBasicCtx().GetCurrArmor();
                     selfShield = selfShip.GetLBBasicCtx().GetCurrShield();
                 }
-            }
-
-            Assert.True(input.Done, input.Pending);
-            lock (m_serverLog)
+            };
+            Assert.True(run.RunThroughJob(99, out var pending), pending);
+            lock (run.ServerLog)
             {
                 // The two fighting NPC ships (the wormhole gate's keeper, a building row, and the
                 // police ship of the crime run are in view too).
-                Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("npc ship") && line.Contains("in view") && !line.Contains("(monster 21001)") && !line.Contains("(monster 24003)")).Count);
+                Assert.Equal(2, run.ServerLog.FindAll(line => line.Contains("npc ship") && line.Contains("in view") && !line.Contains("(monster 21001)") && !line.Contains("(monster 24003)")).Count);
             }
             // The first row of the hostile tab's two NPC ships was selected.
             Assert.Equal(SpaceObjectType.SpaceObjectType_NpcShip, target.SpaceObjType);
@@ -107,9 +76,9 @@ namespace ProjectX.Tests.Combat
             Assert.True(buffsShown);
             // The normal attack button sent the lock, and the server's sync event locked the
             // selected NPC ship in the own ship's fire control.
-            lock (m_serverLog)
+            lock (run.ServerLog)
             {
-                Assert.Single(m_serverLog.FindAll(line => line.Contains("FightOperationCmdReq LockTarget " + target.SpaceObj.ObjId + " -> locked")));
+                Assert.Single(run.ServerLog.FindAll(line => line.Contains("FightOperationCmdReq LockTarget " + target.SpaceObj.ObjId + " -> locked")));
             }
             Assert.Same(target.SpaceObj, locked);
             // The fight: the normal attack's hits took the NPC ship's shield and then its armour
@@ -118,25 +87,25 @@ namespace ProjectX.Tests.Combat
             Assert.Equal(0, lockedShield);
             Assert.Equal(150, lockedArmor);
             Assert.True(selfShield < selfShip.GetLBBasicCtx().GetShieldMax());
-            lock (m_serverLog)
+            lock (run.ServerLog)
             {
-                Assert.Single(m_serverLog.FindAll(line => line.Contains("npc ship " + locked.ObjId + " (monster 24001) destroyed")));
+                Assert.Single(run.ServerLog.FindAll(line => line.Contains("npc ship " + locked.ObjId + " (monster 24001) destroyed")));
             }
             // Loot: the destroyed NPC ship's box (its monster's drop row 24001) was picked up, and its
             // Refined Ore came into the ship's cargo.
-            lock (m_serverLog)
+            lock (run.ServerLog)
             {
-                Assert.Single(m_serverLog.FindAll(line => line.Contains("drop box") && line.Contains("picked: 2 items into the ship's cargo")));
+                Assert.Single(run.ServerLog.FindAll(line => line.Contains("drop box") && line.Contains("picked: 2 items into the ship's cargo")));
             }
             Assert.True(lootInCargo);
             // Death and rebirth: the second NPC ship destroyed the own ship; the solar system,
             // its self ship dead, answered the server's station entry with the rebirth window,
             // whose Resurgence button started the station screen.
             Assert.True(selfShip.IsDead());
-            lock (m_serverLog)
+            lock (run.ServerLog)
             {
-                Assert.Single(m_serverLog.FindAll(line => line.Contains("own ship " + selfShip.ObjId + " destroyed by npc ship")));
-                Assert.Single(m_serverLog.FindAll(line => line.Contains("reborn in station 1")));
+                Assert.Single(run.ServerLog.FindAll(line => line.Contains("own ship " + selfShip.ObjId + " destroyed by npc ship")));
+                Assert.Single(run.ServerLog.FindAll(line => line.Contains("reborn in station 1")));
             }
             Assert.NotNull(rebirth);
             Assert.NotNull(station);
