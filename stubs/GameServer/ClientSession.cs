@@ -257,7 +257,7 @@ namespace GameServer
             {
                 return;
             }
-            if (HandleGuildBuilding(package.Msg, now) || HandleStarMapRequest(package.Msg))
+            if (HandleGuildBuilding(package.Msg, now) || HandleGuildProduction(package.Msg, now) || HandleGuildFlagShip(package.Msg, now) || HandleStarMapRequest(package.Msg))
             {
                 return;
             }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 using UnityEngine;
 
@@ -10,9 +12,37 @@ namespace EllaLio.ProjectX.PlayerContext
     /// </summary>
     public partial class ProjectXPlayerContext
     {
+        /// <summary>
+        /// The server's lines replace those held when its version differs from the client's.
+        /// </summary>
         public void OnGetGuildProductionInfoAck(GetGuildProductionInfoAck ack)
         {
             Debug.Log(string.Format("OnGetGuildProductionInfoAck result {0} version {1} lines {2}", ack.Result, ack.DataVersion, ack.ProductionLineList.Count));
+            if (ack.Result == 0 && !m_lbGuild.CheckGuildProductionDataVersion(ack.DataVersion))
+            {
+                var lines = new List<GuildProductionLineInfo>();
+                foreach (var line in ack.ProductionLineList)
+                {
+                    var info = new GuildProductionLineInfo
+                    {
+                        m_productionLineId = line.LineId,
+                        m_productionTempleteId = line.TempleteId,
+                        m_productionCount = line.ProduceCount,
+                        m_solarSystemId = line.SolarSystemId,
+                        m_factoryInstanceId = line.FactoryInstanceId,
+                        m_lineLevel = line.LineLevel,
+                        m_startTime = new DateTime(line.StartTime),
+                        m_endTime = new DateTime(line.EndTime),
+                        m_speedUpReduceTime = line.SpeedUpReduceTime,
+                        m_costList = line.CostList.ConvertAll(CommonLogicUtil.Convert2CostInfo),
+                        m_tradeMoneyCost = line.TradeMoneyCost,
+                        m_reportId = line.ReportId,
+                    };
+                    lines.Add(info);
+                }
+                m_lbGuild.RefreshProductionLineList(lines);
+                m_lbGuild.SetGuldProductionDataVersion(ack.DataVersion);
+            }
             EventOnGetGuildProductionInfoAck?.Invoke(ack.Result);
         }
 
