@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Threading;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
@@ -63,13 +62,8 @@ namespace ProjectX.Tests.Guild
                 Assert.Equal(0, world.Run(new GuildProductionLineSpeedUpByGuildTradeMoneyReqNetTask(line, 0)).Result);
                 Assert.Equal(3600, started.m_speedUpReduceTime);
                 Assert.Equal(300UL, guild.TradeMoney);
-                var clock = Stopwatch.StartNew();
-                while (!started.IsProduceCompleted(world.Ctx.GetCurrServerTime()))
-                {
-                    Assert.True(clock.ElapsedMilliseconds < 15000, "the line kept producing");
-                    Thread.Sleep(500);
-                }
-                Thread.Sleep(500);
+                world.Tick(() => started.IsProduceCompleted(System.DateTime.Now.AddSeconds(5)));
+                world.Tick(() => started.IsProduceCompleted(System.DateTime.Now.AddSeconds(-1)));
                 Assert.Equal(0, world.Run(new GuildProductionLineCompleteComfirmReqNetTask(line)).Result);
                 Assert.True(lb.GetGuildProductionLineById(line).IsIdle());
                 Assert.Equal(0, world.Run(new GuildItemStoreInfoReqNetTask(true)).m_result);
