@@ -25,17 +25,7 @@ namespace ProjectX.Tests.Alliance
             {
                 Assert.Equal(0, ally.Ask<GuildCreateAck>(new GuildCreateReq { Name = "Iron Vanguard", CodeName = "IRON",
                     LanguageType = (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese, LogoInfo = new ProGuildLogoInfo() }).Result);
-                var tips = new HashSet<string>();
-                run.OnFrame = () =>
-                {
-                    foreach (var text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
-                    {
-                        if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
-                        {
-                            tips.Add(text.text);
-                        }
-                    }
-                };
+                var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
 

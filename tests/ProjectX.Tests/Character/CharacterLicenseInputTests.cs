@@ -3,7 +3,6 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ZendaNex.Runtime;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
-using UnityEngine.UI;
 using Xunit;
 
 namespace ProjectX.Tests.Character
@@ -20,17 +19,7 @@ namespace ProjectX.Tests.Character
         public void TheCharacterLicenseInputRefusesTheLockedDestroyerThenPassesTheFrigateExam()
         {
             using var run = new StationInputRun("character.license.input");
-            var tips = new HashSet<string>();
-            run.OnFrame = () =>
-            {
-                foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
-                {
-                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
-                    {
-                        tips.Add(text.text);
-                    }
-                }
-            };
+            var tips = run.CollectTexts("TipWindowTextItem(Clone)");
             Assert.True(run.RunThroughJob(99, out var pending), pending);
 
             // The destroyer's check was refused by the client (its licence needs the frigate's

@@ -5,9 +5,7 @@ using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ZendaNex.Runtime;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
-using UnityEngine.UI;
 using Xunit;
-using Object = UnityEngine.Object;
 
 namespace ProjectX.Tests.Signals
 {
@@ -24,17 +22,7 @@ namespace ProjectX.Tests.Signals
         {
             using (var run = new StationInputRun("signals.scan.input"))
             {
-                var tips = new HashSet<string>();
-                run.OnFrame = () =>
-                {
-                    foreach (var text in Object.FindObjectsOfType<Text>())
-                    {
-                        if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
-                        {
-                            tips.Add(text.text);
-                        }
-                    }
-                };
+                var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 // The whole input (about 40 s here).
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);

@@ -6,9 +6,7 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.UI;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
-using UnityEngine.UI;
 using Xunit;
-using Object = UnityEngine.Object;
 
 namespace ProjectX.Tests.Signals
 {
@@ -28,17 +26,7 @@ namespace ProjectX.Tests.Signals
             // tab, the weekly reward box's Get refused, the ECD detail, its contract signed).
             using (var run = new StationInputRun("missions.input"))
             {
-                var tips = new HashSet<string>();
-                run.OnFrame = () =>
-                {
-                    foreach (var text in Object.FindObjectsOfType<Text>())
-                    {
-                        if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
-                        {
-                            tips.Add(text.text);
-                        }
-                    }
-                };
+                var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 // Job 5: the activity whose function is not open is refused by the client; Faction
@@ -72,17 +60,7 @@ namespace ProjectX.Tests.Signals
             // rewards and the record lists the mission).
             using (var run = new StationInputRun("signals.input"))
             {
-                var tips = new HashSet<string>();
-                run.OnFrame = () =>
-                {
-                    foreach (var text in Object.FindObjectsOfType<Text>())
-                    {
-                        if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
-                        {
-                            tips.Add(text.text);
-                        }
-                    }
-                };
+                var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 // The fleet with no captain is refused by the strike screen: its tip, no request.

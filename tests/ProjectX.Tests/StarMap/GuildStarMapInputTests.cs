@@ -6,7 +6,6 @@ using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
 using UnityEngine;
 using UnityEngine.UI;
-using Object = UnityEngine.Object;
 using Xunit;
 
 namespace ProjectX.Tests.StarMap
@@ -24,17 +23,7 @@ namespace ProjectX.Tests.StarMap
         {
             using (var run = new StationInputRun("starmap-guild.input"))
             {
-                var tips = new HashSet<string>();
-                run.OnFrame = () =>
-                {
-                    foreach (var text in Object.FindObjectsOfType<Text>())
-                    {
-                        if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
-                        {
-                            tips.Add(text.text);
-                        }
-                    }
-                };
+                var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
 
