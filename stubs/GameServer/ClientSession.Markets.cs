@@ -475,8 +475,19 @@ namespace GameServer
         /// </summary>
         private static long TradeGoodsHeld(PlayerCharacter character, int itemId)
         {
-            var item = character.StoreItems.Find(i => i.ItemType == (int)StoreItemType.StoreItemType_Normal && i.ConfigId == itemId && i.IsBind && i.Count > 0);
+            var item = character.StoreItems.Find(i => i.ItemType == (int)StoreItemType.StoreItemType_Normal && i.ConfigId == itemId && i.IsBind && i.Count > 0 && i.Flag == 0);
             return item != null ? item.Count : 0;
+        }
+
+        /// <summary>
+        /// Away from the mother ship the client sells from the current ship's cargo: its bound
+        /// stack of the good there, or null.
+        /// </summary>
+        private static PlayerCharacter.StoreItem TradeGoodsInCargo(PlayerCharacter character, int itemId)
+        {
+            var ship = character.FindShip(character.CurrShipInstanceId);
+            var cargo = ship != null ? character.ShipStore(ship) : new List<int>();
+            return character.StoreItems.Find(i => cargo.Contains(i.Index) && i.ItemType == (int)StoreItemType.StoreItemType_Normal && i.ConfigId == itemId && i.IsBind && i.Count > 0);
         }
 
         private void OnTradeListInfoReq(TradeListInfoReq req, DateTime now)
@@ -519,9 +530,10 @@ namespace GameServer
             sales.AddRange(req.ShipStoreTradeItemInfos);
             foreach (var sale in sales)
             {
+                var cargo = req.ShipStoreTradeItemInfos.Contains(sale) && character != null ? TradeGoodsInCargo(character, sale.Id) : null;
                 ack.Result = req.DataVersion != m_store.TradePriceVersion ? (int)ErrorCodes.ErrorTradeNpcShopDataVerNotMatch
                     : character == null || !goods.Exists(good => good.ID == sale.Id) ? (int)ErrorCodes.FailedToTradeNpcShopSale
-                    : sale.Value <= 0 || sale.Value > TradeGoodsHeld(character, sale.Id) ? (int)ErrorCodes.ItemStore_CountNotEnough : 0;
+                    : sale.Value <= 0 || sale.Value > (req.ShipStoreTradeItemInfos.Contains(sale) ? (cargo != null ? cargo.Count : 0) : TradeGoodsHeld(character, sale.Id)) ? (int)ErrorCodes.ItemStore_CountNotEnough : 0;
                 if (ack.Result != 0)
                 {
                     break;
@@ -532,8 +544,24 @@ namespace GameServer
             {
                 foreach (var sale in sales)
                 {
-                    var item = character.ChangeStoreItem((int)StoreItemType.StoreItemType_Normal, sale.Id, true, -sale.Value);
-                    ack.StoreItemUpdateInfos.Add(new ProStoreItemUpdateInfo { Item = item.ToProto(), ChangeValue = -(int)sale.Value });
+                    var cargo = req.ShipStoreTradeItemInfos.Contains(sale) ? TradeGoodsInCargo(character, sale.Id) : null;
+                    if (cargo != null)
+                    {
+                        cargo.Count -= sale.Value;
+                        cargo.Version++;
+                        if (cargo.Count <= 0)
+                        {
+                            cargo.Flag = 0;
+                            character.ShipStore(character.FindShip(character.CurrShipInstanceId)).Remove(cargo.Index);
+                        }
+                        ack.ShipStoreItemUpdateInfos.Add(new ProShipStoreItemUpdateInfo { BindItemChangeValue = -(int)sale.Value, ShipBindItem = new ProShipStoreItemInfo { StoreIndex = cargo.Index,
+                            ItemInfo = new ProItemInfo { ItemType = cargo.ItemType, ConfigId = cargo.ConfigId, Count = (int)Math.Max(cargo.Count, 0), IsBind = true } } });
+                    }
+                    else
+                    {
+                        var item = character.ChangeStoreItem((int)StoreItemType.StoreItemType_Normal, sale.Id, true, -sale.Value);
+                        ack.StoreItemUpdateInfos.Add(new ProStoreItemUpdateInfo { Item = item.ToProto(), ChangeValue = -(int)sale.Value });
+                    }
                     paid += m_store.SellToTradeNpc(npcId, sale.Id, goods.Find(good => good.ID == sale.Id).SalePrice, sale.Value);
                 }
                 ack.CurrencyUpdateInfo.Add(new ProCurrencyUpdateInfo { CurrencyType = (int)CurrencyType.CurrencyType_TradeSellItem,

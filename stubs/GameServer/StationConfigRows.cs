@@ -136,14 +136,19 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The NPC's greeting and what the player may answer: a shop NPC (one whose id names a
-        /// goods list) opens its shop, an auction or black market NPC its market; every dialog
-        /// can be closed.
+        /// The NPC's greeting and what the player may answer: a trade buyer (its talker's script
+        /// is the trade sale shop, as the client finds it) opens its trade shop, a shop NPC (one
+        /// whose id names a goods list) its shop, an auction or black market NPC its market; every
+        /// dialog can be closed.
         /// </summary>
         public ProNpcDialogInfo BuildHelloDialog(ConfigDataNpcTalkerInfo npc)
         {
             var dialog = new ProNpcDialogInfo { DialogId = npc.HelloDialogId };
-            if (GetNpcShopItemList(npc.ID) != null)
+            if (npc.ScriptType == NpcTalkerScriptType.NpcTalkerScriptType_TradeSaleNpcShop)
+            {
+                dialog.OptList.Add(new ProNpcDialogOptInfo { OptType = (int)NpcDialogOptType.OpenTradeLegalNpcShop, P1 = npc.ID });
+            }
+            else if (GetNpcShopItemList(npc.ID) != null)
             {
                 dialog.OptList.Add(new ProNpcDialogOptInfo
                 {
@@ -155,10 +160,6 @@ namespace GameServer
             else if (npc.FunctionType == NpcFunctionType.NpcFunctionType_Auction || npc.FunctionType == NpcFunctionType.NpcFunctionType_BlackMarket)
             {
                 dialog.OptList.Add(new ProNpcDialogOptInfo { OptType = (int)(npc.FunctionType == NpcFunctionType.NpcFunctionType_Auction ? NpcDialogOptType.OpenAuction : NpcDialogOptType.OpenBlackMarket) });
-            }
-            else if (npc.ScriptType == NpcTalkerScriptType.NpcTalkerScriptType_TradeSaleNpcShop)
-            {
-                dialog.OptList.Add(new ProNpcDialogOptInfo { OptType = (int)NpcDialogOptType.OpenTradeLegalNpcShop, P1 = npc.ID });
             }
             dialog.OptList.Add(new ProNpcDialogOptInfo { OptType = (int)NpcDialogOptType.Close });
             return dialog;

@@ -27,7 +27,7 @@ namespace ProjectX.Tests.Markets
                 Assert.True(run.RunThroughJob(3, out pending), pending);
                 var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 Assert.Contains(run.ServerLog, line => line.EndsWith("NpcShopBuyItemReq 31011 x2 -> 0, bind money 4000"));
-                Assert.Contains(run.ServerLog, line => line.EndsWith("TradeListInfoReq item 31011 legal True -> 0, npc 31012 at station 1 pays 45"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("TradeListInfoReq item 31011 legal True -> 0, npc 31012 at station 1 pays 45, npc 31013 at station 21001 pays 45"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("TradeNpcShopSaleItemsReq npc 31012 31011 x2 -> 0, paid 90, trade money 2900"));
                 Assert.Equal(2900UL, ctx.GetLBCharacter().GetTradeMoney());
                 Assert.Equal(0, ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 31011));
@@ -37,7 +37,29 @@ namespace ProjectX.Tests.Markets
                 Assert.True(run.RunFramesUntil(() => list.State == Task.TaskState.Stopped));
                 Assert.Equal(0, list.Result);
                 var buyers = ((LogicBlockTradeClient)ctx.GetLBTrade()).GetTradeLegalListItemInfosByItemId(31011);
-                Assert.Equal(43, Assert.Single(buyers).m_currPrice);
+                Assert.Equal(43, buyers.Find(buyer => buyer.m_tradeNpcDNId.NpcId == 31012).m_currPrice);
+                Assert.Equal(45, buyers.Find(buyer => buyer.m_tradeNpcDNId.NpcId == 31013).m_currPrice);
+            }
+        }
+
+        /// <summary>
+        /// UnityHost/markets-trade2.input: 2 Refined Ore bought at Alpha's station go into the ship's
+        /// cargo, the ship flies through the star gate and docks at Beta's station 21001, whose
+        /// commodity buyer takes them from the cargo at the price the server keeps for him.
+        /// </summary>
+        [Fact]
+        public void OreBoughtInAlphaIsSoldFromTheCargoToBetasBuyer()
+        {
+            using (var run = new StationInputRun("markets-trade2.input"))
+            {
+                string pending;
+                Assert.True(run.RunThroughJob(99, out pending), pending);
+                var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+                Assert.Contains(run.ServerLog, line => line.EndsWith("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 0 x2 -> 0, cargo store item 1"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("ship 1 docked at station 21001 in solar system 1002"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("TradeNpcShopSaleItemsReq npc 31013 31011 x2 -> 0, paid 90, trade money 3030"));
+                Assert.Equal(3030UL, ctx.GetLBCharacter().GetTradeMoney());
+                Assert.Equal(21001, ctx.GetLBCharacter().GetSpaceStationId());
             }
         }
     }
