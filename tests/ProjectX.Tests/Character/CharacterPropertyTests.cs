@@ -1,19 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Reflection;
-using System.Threading;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.Static;
-using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.UI;
-using EllaLio.ZendaNex.Runtime.PlayerContext;
-using EllaLio.ZendaNex.Runtime.Resource;
-using EllaLio.ZendaNex.Runtime.TaskNs;
-using GameServer;
+using ProjectX.Tests.Guild;
 using Xunit;
 
 namespace ProjectX.Tests.Character
@@ -28,52 +20,15 @@ namespace ProjectX.Tests.Character
     [Collection("GameManager")]
     public class CharacterPropertyTests : IDisposable
     {
-        private static readonly FieldInfo GameManagerInstance = typeof(GameManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
+        private readonly GuildServerWorld m_world = new GuildServerWorld("pilot", "Ada Vance");
 
-        private readonly GameServerHost m_server;
-        private readonly GameManager m_previousGameManager;
-        private readonly ProjectXGameManager m_gameManager;
-        private readonly ProjectXPlayerContext m_ctx;
+        private ProjectXPlayerContext m_ctx => m_world.Ctx;
 
-        public CharacterPropertyTests()
-        {
-            m_server = new GameServerHost(new ServerSettings { TcpPort = 0, HttpPort = 0 }, null);
-            m_server.Start();
-            m_previousGameManager = GameManager.Instance;
-            GameManagerInstance.SetValue(null, null);
-            // The tasks and UI manager an earlier start in this process left (its tip window among
-            // them) would take this player's tips, which has no screens: none, as in a process
-            // of its own.
-            TaskManager.Instance.StopAllTasks();
-            typeof(UIManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            m_gameManager = GameManager.CreateAndInitGameManager<ProjectXGameManager>();
-            var indexing = ResourceManager.Instance.StartAssetBundleManifestLoading(ok => Assert.True(ok));
-            while (indexing.MoveNext())
-            {
-            }
-            bool? loaded = null;
-            Assert.True(m_gameManager.StartLoadConfigData(ret => loaded = ret, null));
-            for (var i = 0; loaded == null && i < 100000; i++)
-            {
-                ResourceManager.Instance.Tick();
-            }
-            Assert.True(loaded);
-            m_ctx = (ProjectXPlayerContext)m_gameManager.PlayerContext;
-        }
-
-        public void Dispose()
-        {
-            TaskManager.Instance.StopAllTasks();
-            m_ctx.CloseGameServerConnection();
-            m_server.Stop();
-            GameManagerInstance.SetValue(null, m_previousGameManager);
-        }
+        public void Dispose() => m_world.Dispose();
 
         [Fact]
         public void FreePointsAreSpentOnTwoPropertiesAndMoreThanAreFreeOrAClearWithoutItsItemIsRefused()
         {
-            LogInANewCharacter();
-
             // The profession's start values and, at level 1 (the auto-add level of the config),
             // LeveUpPropertiesFree4Add free points.
             var properties = m_ctx.GetLBCharacterBasicProperties();
@@ -82,14 +37,14 @@ namespace ProjectX.Tests.Character
 
             // Four points with three free: the server answers the client's code and spends none.
             var tooMany = new CharBasicPropertiesAddReqNetTask(new List<int> { (int)BasicPropertyId.BasicPropertyId_Attack }, new List<int> { 4 });
-            Run(tooMany);
+            m_world.Run(tooMany);
             Assert.Equal(-160, tooMany.m_result);
             Assert.Equal(3, properties.GetFreeBasicProperties());
 
             // Two on weapons, one on defence: taken, and the client's logic block spends them.
             var add = new CharBasicPropertiesAddReqNetTask(
                 new List<int> { (int)BasicPropertyId.BasicPropertyId_Attack, (int)BasicPropertyId.BasicPropertyId_Defense }, new List<int> { 2, 1 });
-            Run(add);
+            m_world.Run(add);
             Assert.Equal(0, add.m_result);
             Assert.Equal(0, properties.GetFreeBasicProperties());
             Assert.Equal(7f, properties.GetBasicPropertiesByCategory(PropertyCategory.PropertyCategory_Attack));
@@ -97,12 +52,12 @@ namespace ProjectX.Tests.Character
             // CharacterClearPropertyPointsUITask: the clear uses up a reset item, which the character
             // does not hold; refused with the client's code, nothing given back.
             var clear = new CharBasicPropertiesClearReqNetTask();
-            Run(clear);
+            m_world.Run(clear);
             Assert.Equal(ErrorCode.ErrCodePlayerBasicPropertyClearItemError, clear.m_result);
             Assert.Equal(0, properties.GetFreeBasicProperties());
             // The server keeps them: the next init sends the section as it now stands.
             m_ctx.InitDataSections();
-            Run(new PlayerInfoInitReqNetTask(false));
+            m_world.Run(new PlayerInfoInitReqNetTask(false));
             Assert.Equal(7f, m_ctx.GetLBCharacterBasicProperties().GetBasicPropertiesByCategory(PropertyCategory.PropertyCategory_Attack));
         }
 
@@ -115,21 +70,20 @@ namespace ProjectX.Tests.Character
         [Fact]
         public void ExperienceRaisesTheLevelOnBothSidesWithItsFreePointsUpToTheTopLevel()
         {
-            LogInANewCharacter();
             var character = m_ctx.GetLBCharacter();
             var balances = new List<string>();
             character.EventOnLevelUpBalance += (pre, curr) => balances.Add(pre + "->" + curr);
             Assert.True(m_ctx.SendGMReq("GMADDEXP Exp 1500"));
-            Tick(() => balances.Count == 1);
+            m_world.Tick(() => balances.Count == 1);
             Assert.Equal("1->2", balances[0]);
             Assert.Equal(500u, character.GetCurrLevelExp());
             Assert.Equal(6, m_ctx.GetLBCharacterBasicProperties().GetFreeBasicProperties());
             // Level 3 has no level after it: the rest of 5000 is dropped.
             Assert.True(m_ctx.SendGMReq("GMADDEXP Exp 5000"));
-            Tick(() => balances.Count == 2);
+            m_world.Tick(() => balances.Count == 2);
             Assert.Equal("2->3", balances[1]);
             m_ctx.InitDataSections();
-            Run(new PlayerInfoInitReqNetTask(false));
+            m_world.Run(new PlayerInfoInitReqNetTask(false));
             Assert.Equal(3, m_ctx.GetLBCharacter().GetLevel());
             Assert.Equal(0u, m_ctx.GetLBCharacter().GetCurrLevelExp());
             Assert.Equal(9, m_ctx.GetLBCharacterBasicProperties().GetFreeBasicProperties());
@@ -144,22 +98,21 @@ namespace ProjectX.Tests.Character
         [Fact]
         public void SkillsAreLearntWhenTheirRequiredSkillAndBindMoneyAreThere()
         {
-            LogInANewCharacter();
             var rapidFire = new CharSkillLearnReqNetTask(26002, 1);
-            Run(rapidFire);
+            m_world.Run(rapidFire);
             Assert.Equal(-169, rapidFire.m_result);
             var gunnery = new CharSkillLearnReqNetTask(26001, 1);
-            Run(gunnery);
+            m_world.Run(gunnery);
             Assert.Equal(0, gunnery.m_result);
             Assert.Equal(1, m_ctx.GetLBCharacterSkill().GetPassiveSkill(26001).GetLevel());
             var gunnery2 = new CharSkillLearnReqNetTask(26001, 2);
-            Run(gunnery2);
+            m_world.Run(gunnery2);
             Assert.Equal(-194, gunnery2.m_result);
             rapidFire = new CharSkillLearnReqNetTask(26002, 1);
-            Run(rapidFire);
+            m_world.Run(rapidFire);
             Assert.Equal(0, rapidFire.m_result);
             m_ctx.InitDataSections();
-            Run(new PlayerInfoInitReqNetTask(false));
+            m_world.Run(new PlayerInfoInitReqNetTask(false));
             Assert.Equal(2, m_ctx.GetLBCharacterSkill().GetPassiveSkillList().Count);
         }
 
@@ -171,21 +124,20 @@ namespace ProjectX.Tests.Character
         [Fact]
         public void AChipSchemeIsUnlockedForItsTradeMoneyAndThenSwitchedTo()
         {
-            LogInANewCharacter();
             var unlock = new CharChipSchemeUnlockReqNetTask();
-            Run(unlock);
+            m_world.Run(unlock);
             Assert.Equal(-198, unlock.m_result);
             Assert.True(m_ctx.SendGMReq("GMADDCURRENCY CurrencyType 2 Count 1000"));
-            Tick(() => m_ctx.GetLBCharacter().GetTradeMoney() == 1000);
+            m_world.Tick(() => m_ctx.GetLBCharacter().GetTradeMoney() == 1000);
             unlock = new CharChipSchemeUnlockReqNetTask();
-            Run(unlock);
+            m_world.Run(unlock);
             Assert.Equal(0, unlock.m_result);
             Assert.Equal(500ul, m_ctx.GetLBCharacter().GetTradeMoney());
             var toLocked = new CharChipSchemeSwithReqNetTask(2);
-            Run(toLocked);
+            m_world.Run(toLocked);
             Assert.NotEqual(0, toLocked.m_result);
             var toUnlocked = new CharChipSchemeSwithReqNetTask(1);
-            Run(toUnlocked);
+            m_world.Run(toUnlocked);
             Assert.Equal(0, toUnlocked.m_result);
             Assert.Equal(1, ((EllaLio.ProjectX.Common.Client.LogicBlockCharacterChipClient)m_ctx.GetLBCharacterChip()).GetCurrSchemeIndex());
         }
@@ -198,63 +150,23 @@ namespace ProjectX.Tests.Character
         [Fact]
         public void AChipGoesFromTheStoreIntoAnOpenSlotAndBack()
         {
-            LogInANewCharacter();
             var store = m_ctx.GetLBItemStore();
             Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 6 ConfigId 26001 Count 1"));
-            Tick(() => store.GetItemByIndex(0) != null && store.GetItemByIndex(0).GetItemCount() == 1);
+            m_world.Tick(() => store.GetItemByIndex(0) != null && store.GetItemByIndex(0).GetItemCount() == 1);
             var locked = new CharChipSetReqNetTask(0, 4);
-            Run(locked);
+            m_world.Run(locked);
             Assert.Equal(-176, locked.m_result);
             var set = new CharChipSetReqNetTask(0, 0);
-            Run(set);
+            m_world.Run(set);
             Assert.Equal(0, set.m_result);
             var chips = m_ctx.GetLBCharacterChip();
             Assert.Equal(26001, chips.GetSlotByIndex(0).GetChip().GetChipId());
             Assert.True(store.GetItemByIndex(0) == null || store.GetItemByIndex(0).GetItemCount() == 0);
             var unset = new CharChipUnSetReqNetTask(0);
-            Run(unset);
+            m_world.Run(unset);
             Assert.Equal(0, unset.m_result);
             Assert.Null(chips.GetSlotByIndex(0).GetChip());
-            Tick(() => store.GetItemByIndex(0) != null && store.GetItemByIndex(0).GetItemCount() == 1);
-        }
-
-        private void LogInANewCharacter()
-        {
-            int? authResult = null;
-            m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
-            Assert.True(m_ctx.StartGameAuthLogin("127.0.0.1", m_server.TcpPort, PlayerContextBase.CreateFakeAuthToken("pilot", "pw"), "en", 0, 0));
-            Tick(() => authResult != null);
-            int? sessionResult = null;
-            m_ctx.EventOnLoginBySessionTokenAck += result => sessionResult = result;
-            Assert.True(m_ctx.StartGameSessionLogin());
-            Tick(() => sessionResult != null);
-            Run(new PlayerInfoInitReqNetTask(true));
-            var create = new CreateCharactorReqNetTask("Ada Vance", GrandFaction.GrandFaction_ECD, ProfessionType.ProfessionType_Engineer, 1, GenderType.GenderType_Female);
-            Run(create);
-            Assert.Equal(0, create.CreateCharactorResult);
-            m_ctx.InitDataSections();
-            Run(new PlayerInfoInitReqNetTask(false));
-        }
-
-        private void Run(NetWorkTransactionTask task)
-        {
-            var stopped = false;
-            task.EventOnStop += t => stopped = true;
-            Assert.True(task.Start());
-            Tick(() => stopped);
-            Assert.False(task.IsNetworkError);
-        }
-
-        private void Tick(Func<bool> done)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(clock.ElapsedMilliseconds < 10000, "the server did not answer");
-                UnityEngine.EngineLoop.RunFrame();
-                m_gameManager.Tick();
-                Thread.Sleep(5);
-            }
+            m_world.Tick(() => store.GetItemByIndex(0) != null && store.GetItemByIndex(0).GetItemCount() == 1);
         }
     }
 }

@@ -1,18 +1,11 @@
 using System;
-using System.Diagnostics;
-using System.Reflection;
-using System.Threading;
 using Dest.Math;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.Static;
-using EllaLio.ZendaNex.Runtime;
-using EllaLio.ZendaNex.Runtime.PlayerContext;
-using EllaLio.ZendaNex.Runtime.Resource;
-using EllaLio.ZendaNex.Runtime.TaskNs;
-using GameServer;
+using ProjectX.Tests.Guild;
 using Xunit;
 
 namespace ProjectX.Tests.Flight
@@ -25,46 +18,15 @@ namespace ProjectX.Tests.Flight
     [Collection("GameManager")]
     public class UndockTests : IDisposable
     {
-        private static readonly FieldInfo GameManagerInstance = typeof(GameManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
+        private readonly GuildServerWorld m_world = new GuildServerWorld("pilot", "Ada Lovelace");
 
-        private readonly GameServerHost m_server;
-        private readonly GameManager m_previousGameManager;
-        private readonly ProjectXGameManager m_gameManager;
-        private readonly ProjectXPlayerContext m_ctx;
+        private ProjectXPlayerContext m_ctx => m_world.Ctx;
 
-        public UndockTests()
-        {
-            m_server = new GameServerHost(new ServerSettings { TcpPort = 0, HttpPort = 0 }, null);
-            m_server.Start();
-            m_previousGameManager = GameManager.Instance;
-            GameManagerInstance.SetValue(null, null);
-            m_gameManager = GameManager.CreateAndInitGameManager<ProjectXGameManager>();
-            var indexing = ResourceManager.Instance.StartAssetBundleManifestLoading(ok => Assert.True(ok));
-            while (indexing.MoveNext())
-            {
-            }
-            bool? loaded = null;
-            Assert.True(m_gameManager.StartLoadConfigData(ret => loaded = ret, null));
-            for (var i = 0; loaded == null && i < 100000; i++)
-            {
-                ResourceManager.Instance.Tick();
-            }
-            Assert.True(loaded);
-            m_ctx = (ProjectXPlayerContext)m_gameManager.PlayerContext;
-        }
-
-        public void Dispose()
-        {
-            TaskManager.Instance.StopAllTasks();
-            m_ctx.CloseGameServerConnection();
-            m_server.Stop();
-            GameManagerInstance.SetValue(null, m_previousGameManager);
-        }
+        public void Dispose() => m_world.Dispose();
 
         [Fact]
         public void TheHangarShipLeavesTheStationIntoTheSolarSystemBesideTheStation()
         {
-            EnterStation();
             var stationId = m_ctx.GetLBCharacter().GetSpaceStationId();
             var station = m_ctx.CurrSolarSystemInfo.SpaceStations.Find(s => s.Id == stationId);
 
@@ -77,7 +39,7 @@ namespace ProjectX.Tests.Flight
             Assert.Equal(0, leave.m_leaveStationForCelestialAckResult);
             Assert.True(m_ctx.GetLBCharacter().IsInSpace());
             Assert.Equal(1ul, m_ctx.GetLBCharacter().GetCurrShipInstanceId());
-            Tick(() => m_ctx.SelfShip != null);
+            m_world.Tick(() => m_ctx.SelfShip != null);
             // The client's solar system and its own ship in it, put out of the station by the
             // server's simulation (the station's leave area, a few km from its centre).
             Assert.Equal(m_ctx.CurrSolarSystemId, m_ctx.CurrClientSolarSystem.ConfInfo.Id);
@@ -88,10 +50,9 @@ namespace ProjectX.Tests.Flight
         [Fact]
         public void TheSolarSystemsWormholeGateSceneReachesTheClientOnTheUndock()
         {
-            EnterStation();
             Assert.Equal(0, Leave(1).m_leaveStationForCelestialAckResult);
             var solarSystemInfo = m_ctx.GetLBSolarSystemInfo();
-            Tick(() => solarSystemInfo.GetGlobalSceneListInOrder().Count > 0);
+            m_world.Tick(() => solarSystemInfo.GetGlobalSceneListInOrder().Count > 0);
             // Alpha's wormhole gate (the galaxy's WormholeGates) as a global scene of type
             // WormholeGate, with the star group whose entries hold the gate's destination; the
             // client keeps wormhole scenes always visible.
@@ -106,9 +67,8 @@ namespace ProjectX.Tests.Flight
         [Fact]
         public void TheStarMapsWormholeRequestGivesEachSystemsGateItsStarGroup()
         {
-            EnterStation();
             // The starfield map's wormhole brush asks for both starfields' gates.
-            Run(new StarFieldWormholeGateInfoMultiReqNetTask(new System.Collections.Generic.HashSet<int> { 1, 25001 }, true, true, false));
+            m_world.Run(new StarFieldWormholeGateInfoMultiReqNetTask(new System.Collections.Generic.HashSet<int> { 1, 25001 }, true, true, false));
             var wormholes = m_ctx.GetLBWormhole();
             ConfigDataWormholeStarGroupInfo group;
             Assert.True(wormholes.TryGetWormholeStargroupInfo(1, 1001, out group));
@@ -122,50 +82,7 @@ namespace ProjectX.Tests.Flight
 
         private HangarShipLeaveStationForCelestialNetTask Leave(ulong shipInstanceId)
         {
-            var task = new HangarShipLeaveStationForCelestialNetTask(shipInstanceId, (int)NavigationNodeType.SolarSystem, 0, m_ctx.CurrSolarSystemId, 0, 0);
-            Run(task);
-            return task;
-        }
-
-        // The login, character creation and world enter of the login screens' net tasks.
-        private void EnterStation()
-        {
-            int? authResult = null;
-            m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
-            Assert.True(m_ctx.StartGameAuthLogin("127.0.0.1", m_server.TcpPort, PlayerContextBase.CreateFakeAuthToken("pilot", "pw"), "en", 0, 0));
-            Tick(() => authResult != null);
-            int? sessionResult = null;
-            m_ctx.EventOnLoginBySessionTokenAck += result => sessionResult = result;
-            Assert.True(m_ctx.StartGameSessionLogin());
-            Tick(() => sessionResult != null);
-            Run(new PlayerInfoInitReqNetTask(true));
-            Run(new CreateCharactorReqNetTask("Ada Lovelace", GrandFaction.GrandFaction_ECD, ProfessionType.ProfessionType_Engineer, 1, GenderType.GenderType_Female));
-            m_ctx.InitDataSections();
-            Run(new PlayerInfoInitReqNetTask(false));
-            var enter = new WorldEnterReqNetTask(false);
-            Run(enter);
-            Assert.Equal(WorldEnterReqNetTask.WorldEnterReqResultState.SpaceStationEnter, enter.ResultState);
-        }
-
-        private void Run(NetWorkTransactionTask task)
-        {
-            var stopped = false;
-            task.EventOnStop += t => stopped = true;
-            Assert.True(task.Start());
-            Tick(() => stopped);
-            Assert.False(task.IsNetworkError);
-        }
-
-        private void Tick(Func<bool> done)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(clock.ElapsedMilliseconds < 10000, "the server did not answer");
-                UnityEngine.EngineLoop.RunFrame();
-                m_gameManager.Tick();
-                Thread.Sleep(5);
-            }
+            return m_world.Run(new HangarShipLeaveStationForCelestialNetTask(shipInstanceId, (int)NavigationNodeType.SolarSystem, 0, m_ctx.CurrSolarSystemId, 0, 0));
         }
     }
 }

@@ -14,6 +14,7 @@ using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ZendaNex.Runtime.TaskNs;
+using EllaLio.ZendaNex.Runtime.UI;
 using GameServer;
 using Xunit;
 
@@ -39,6 +40,11 @@ namespace ProjectX.Tests.Guild
             Server.Start();
             m_previousGameManager = GameManager.Instance;
             GameManagerInstance.SetValue(null, null);
+            // The tasks and UI manager an earlier start in this process left (its tip window among
+            // them) would take this player's tips, which has no screens: none, as in a process
+            // of its own.
+            TaskManager.Instance.StopAllTasks();
+            typeof(UIManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             m_gameManager = GameManager.CreateAndInitGameManager<ProjectXGameManager>();
             var indexing = ResourceManager.Instance.StartAssetBundleManifestLoading(ok => Assert.True(ok));
             while (indexing.MoveNext())
