@@ -29,8 +29,16 @@ namespace ProjectX.Tests.Combat
             int promptsShown = 0, sentWhilePrompted = 0;
             var prompted = false;
             ProjectXPlayerContext ctx = null;
+            string flagDetailTitle = null, flagDetailTime = null;
             run.OnFrame = () =>
             {
+                var flagDetail = UIManager.Instance?.FindUITaskWithName(SolarSystemTargetPvpFlagDetailInfoUITask.TaskName);
+                if (flagDetail != null && flagDetail.State == Task.TaskState.Running)
+                {
+                    var panel = UnityEngine.Object.FindObjectOfType<SolarSystemTargetPvpFlagDetailInfoUIController>();
+                    flagDetailTitle = panel.CrimeStateTitleText.text;
+                    flagDetailTime = panel.CrimeStateOutTimeText.text;
+                }
                 ctx = EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext as ProjectXPlayerContext;
                 var screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask") as SolarSystemUITask;
                 int sent;
@@ -83,6 +91,10 @@ namespace ProjectX.Tests.Combat
             Assert.Equal(UICrimeStateDefine.JustCrime, SolarSystemUIHelper.GetCrimeStateName(ctx.SelfShip));
             Assert.True(ctx.GetLBCharacterPVP().IsJustCrime());
             Assert.Contains(run.Logs, line => line.Contains("OnPlayerPVPInfoUpdateNtf CriminalLevel:0 IsJustCrime:True"));
+            // The self info panel's crime flag opened its detail: the JustCrime title and the
+            // countdown to the crime's end (ConfigableConst 99, 300 s, less the seconds since).
+            Assert.Equal(StringFormatUtil.GetStringInStringTableWithId(EllaLio.ConfigData.StringTableId.StringTableId_CrimeState_JustCrimeTitle), flagDetailTitle);
+            Assert.Matches("^4:[0-5][0-9]$", flagDetailTime);
         }
     }
 }

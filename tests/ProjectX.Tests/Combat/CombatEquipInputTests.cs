@@ -29,8 +29,16 @@ namespace ProjectX.Tests.Combat
             SolarSystemUITask.WeaponEquipGroupItemUIInfo equipSlot = null;
             bool buffHiddenBeforeUse = false, bufAttached = false, buffShown = false;
             var tips = new HashSet<string>();
+            var buffDetailRows = new HashSet<string>();
             run.OnFrame = () =>
             {
+                foreach (var row in Object.FindObjectsOfType<SolarSystemShipBuffDetailInfoItemUIController>())
+                {
+                    if (row.transform.parent.name == "Content")
+                    {
+                        buffDetailRows.Add(row.m_buffName.text + ": " + row.m_buffDetailText.text);
+                    }
+                }
                 var screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask");
                 if (screen != null && screen.State == Task.TaskState.Running)
                 {
@@ -91,6 +99,9 @@ namespace ProjectX.Tests.Combat
             var onCD = EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
                 loader.GetConfigDataErrorCodeTip(ErrorCode.ErrCodeWeaponEquipLaunchOnGroupCD).ValueStrKey);
             Assert.Contains(onCD, tips);
+            // The self info panel's buff icons opened the own ship's buff detail: the one buf.
+            var bufName = EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(loader.GetConfigDataBufInfo(24003).NameStrKey);
+            Assert.Equal(new HashSet<string> { bufName + ": 护盾动能抗性+20%" }, buffDetailRows);
         }
     }
 }

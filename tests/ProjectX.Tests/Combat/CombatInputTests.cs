@@ -34,7 +34,19 @@ namespace ProjectX.Tests.Combat
             RebirthUITask rebirth = null;
             UITaskBase station = null;
             bool lootInCargo = false, buffsShown = false;
-            run.OnFrame = () =>
+            var buffDetailRows = new HashSet<string>();
+            var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+            run.OnFrame += () =>
+            {
+                foreach (var row in Object.FindObjectsOfType<SolarSystemShipBuffDetailInfoItemUIController>())
+                {
+                    if (row.transform.parent.name == "Content")
+                    {
+                        buffDetailRows.Add(row.m_buffName.text + ": " + row.m_buffDetailText.text);
+                    }
+                }
+            };
+            run.OnFrame += () =>
             {
                 screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask") as SolarSystemUITask;
                 selfShip = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext)?.SelfShip ?? selfShip;
@@ -74,6 +86,14 @@ namespace ProjectX.Tests.Combat
             // Its monster row's static bufs (24001 attack, 24002 defence) came with it into view and
             // are the selected target panel's buffs.
             Assert.True(buffsShown);
+            // A tap on them opened its buff detail: a row for each buf, its name and effect.
+            var strings = EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager;
+            var loader = (ClientConfigDataLoader)EllaLio.ZendaNex.Runtime.GameManager.Instance.ConfigDataLoader;
+            Assert.Equal(new HashSet<string>
+            {
+                strings.GetStringInDefaultStringTable(loader.GetConfigDataBufInfo(24001).NameStrKey) + ": 全部伤害+10%",
+                strings.GetStringInDefaultStringTable(loader.GetConfigDataBufInfo(24002).NameStrKey) + ": 装甲动能抗性+10%",
+            }, buffDetailRows);
             // The normal attack button sent the lock, and the server's sync event locked the
             // selected NPC ship in the own ship's fire control.
             lock (run.ServerLog)
@@ -98,6 +118,8 @@ namespace ProjectX.Tests.Combat
                 Assert.Single(run.ServerLog.FindAll(line => line.Contains("drop box") && line.Contains("picked: 2 items into the ship's cargo")));
             }
             Assert.True(lootInCargo);
+            Assert.Contains(string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PickDropBoxItemSuccess),
+                SolarSystemUIHelper.GetDropBoxItemDescStr(StoreItemType.StoreItemType_Normal, 31011, 1)), tips);
             // Death and rebirth: the second NPC ship destroyed the own ship; the solar system,
             // its self ship dead, answered the server's station entry with the rebirth window,
             // whose Resurgence button started the station screen.

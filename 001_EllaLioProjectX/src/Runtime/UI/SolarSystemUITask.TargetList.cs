@@ -32,6 +32,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             panel.AroundToTargetButton.onClick.AddListener(() => RaiseForSelectedTarget(EventOnAroundTarget));
             panel.JumpToTargetButton.onClick.AddListener(() => RaiseForSelectedTarget(EventOnJumpTarget));
             panel.InverstigateTargetButton.onClick.AddListener(OnInverstigateTargetButtonClick);
+            // The buff and PVP flag details of the selected ship and of the own ship, placed at
+            // their panels' dummies.
+            var self = m_mainCtrl.CurrentSolarSystemSelfShipUICtrl;
+            panel.BuffInfoButton.onClick.AddListener(() => StartShipDetailUITask(SolarSytemTargetBuffDetailInfoUITask.TaskName, SolarSytemTargetBuffDetailInfoUITask.SolarSystemTargetBuffDetailInfoUITaskModeNormal, m_currentSelectTarget == null ? null : m_currentSelectTarget.ShipInfo, panel.m_shipBuffDetailInfoTrans));
+            panel.PVPFlagInfoButton.onClick.AddListener(() => StartShipDetailUITask(SolarSystemTargetPvpFlagDetailInfoUITask.TaskName, SolarSystemTargetPvpFlagDetailInfoUITask.SolarSystemTargetPvpFlagDetailInfoTarget, m_currentSelectTarget == null ? null : m_currentSelectTarget.ShipInfo, panel.PVPFlagInfoPanelDummy));
+            self.BuffInfoCtrl.BuffInfoButton.onClick.AddListener(() => StartShipDetailUITask(SolarSytemTargetBuffDetailInfoUITask.TaskName, SolarSytemTargetBuffDetailInfoUITask.SolarSystemTargetBuffDetailInfoUITaskModeNormal, SelfShip, self.m_shipBuffDetailInfoTrans));
+            self.m_selfPVPFlagButton.onClick.AddListener(() => StartShipDetailUITask(SolarSystemTargetPvpFlagDetailInfoUITask.TaskName, SolarSystemTargetPvpFlagDetailInfoUITask.SolarSystemTargetPvpFlagDetailInfoSelf, SelfShip, self.SelfPVPFlagInfoPanelDummy));
             panel.TeleportButton.onClick.AddListener(() =>
             {
                 var gate = m_currentSelectTarget == null ? null : m_currentSelectTarget.SpaceObj as ClientStarGate;
@@ -79,6 +86,22 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 button.onClick.AddListener(onClick);
             }
+        }
+
+        /// <summary>
+        /// The ship's buff or PVP flag detail task, with the ship and the screen position its
+        /// intent reads (both tasks name them "TargetShip" and "Position").
+        /// </summary>
+        private static void StartShipDetailUITask(string taskName, string mode, ClientSpaceShip ship, Transform dummy)
+        {
+            if (ship == null)
+            {
+                return;
+            }
+            var intent = new UIIntentCustom(taskName, mode);
+            intent.SetParam(SolarSytemTargetBuffDetailInfoUITask.UITaskModeParamTargetShip, ship);
+            intent.SetParam(SolarSytemTargetBuffDetailInfoUITask.UITaskModeParamPosition, dummy.position);
+            UIManager.Instance.StartUITask(intent);
         }
 
         private void RaiseForSelectedTarget(Action<SpaceObjectType, uint> uiEvent)
