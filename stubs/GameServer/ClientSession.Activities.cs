@@ -19,15 +19,25 @@ namespace GameServer
     ///       (ConfigId as CurrencyType) is added.
     ///   RechargeGiftPackageListReq -> RechargeGiftPackageListAck: the gift packages of
     ///       ConfigDataGiftPackageInfo with what the character bought of each in the current cycle
-    ///       (one each per day, week or for good, as the row's BuyCountLimitType says).
-    ///   RechargeItemListReq -> RechargeItemListAck: the recharge goods of ConfigDataRechargeItemInfo
-    ///       (none bought yet: this stand-in delivers no recharge item).
+    ///       (one each per day, week or for good, as the row's BuyCountLimitType says); one for good is
+    ///       on offer until the weekly refresh after its first listing (its ExpireTime).
+    ///   RechargeItemListReq -> RechargeItemListAck: the recharge goods of ConfigDataRechargeItemInfo,
+    ///       each with whether the character bought it before (the version grows with each first purchase).
+    ///   RechargeItemBuyReq -> RechargeItemBuyAck: a new order for a recharge good (-3050 no such
+    ///       good), paid on the platform; RechargeItemBuyCancelReq removes an order not paid (-3056).
     ///   RechargeGiftPackageBuyReq -> RechargeGiftPackageBuyAck: a new order, to be paid on the
-    ///       platform (-3050 no such package, -3055 its limit is used up); Cancel removes an order
+    ///       platform (-3050 no such package, -3055 its limit is used up, -3051 its offer ended); Cancel removes an order
     ///       not paid (-3056).
+    ///   RechargeMonthlyCardListReq -> RechargeMonthlyCardListAck: the cards of ConfigDataMonthlyCardInfo,
+    ///       each with its end (0 if never bought) and whether today's reward was taken.
+    ///   RechargeMonthlyCardBuyReq -> RechargeMonthlyCardBuyAck: an order (-3050 no such card);
+    ///       Cancel removes an order not paid (-3056).
+    ///   RechargeMonthlyCardDailyRewardReceiveReq -> its ack: the card's DailyRewardContent once a day
+    ///       while it runs (-3053 not bought or ended, -3054 taken today).
     ///   A paid order (AccountStore.OnRechargeOrderPaid, the billing platform's notice) is
     ///       delivered on the next tick: RechargeGiftPackageDeliverNtf with the package's currency
-    ///       and items; RechargeOrderAcknowledgeReq then closes the delivered order (-3056).
+    ///       and items, RechargeItemDeliverNtf with the good's IR and its bonus, RechargeMonthlyCardDeliverNtf
+    ///       with the card 30 days longer and its OnceRewardContent; RechargeOrderAcknowledgeReq then closes the delivered order (-3056).
     /// </summary>
     public partial class ClientSession
     {
@@ -47,13 +57,35 @@ namespace GameServer
                     Send(BuildGiftPackageList(character, DateTime.Now));
                     return true;
                 case RechargeItemListReq _:
-                    var items = new RechargeItemListAck { Version = 1 };
-                    items.RechargeItemList.AddRange(SignalsRows<ConfigDataRechargeItemInfo>("ConfigDataRechargeItemInfo.asset").Select(r => new ProRechargeItem { Id = r.ID }));
+                    var items = new RechargeItemListAck { Version = 1 + character.RechargeItemsBought.Count };
+                    items.RechargeItemList.AddRange(SignalsRows<ConfigDataRechargeItemInfo>("ConfigDataRechargeItemInfo.asset").Select(r => new ProRechargeItem { Id = r.ID, IsBoughtBefore = character.RechargeItemsBought.Contains(r.ID) }));
                     m_log(string.Format("{0}: RechargeItemListReq -> 0, {1}", m_name, string.Join(", ", items.RechargeItemList.Select(i => i.Id + " for " + SignalsRows<ConfigDataRechargeItemInfo>("ConfigDataRechargeItemInfo.asset").Find(r => r.ID == i.Id).CurrencyCount + " IR"))));
                     Send(items);
                     return true;
                 case RechargeGiftPackageBuyReq buy:
                     OnRechargeGiftPackageBuyReq(character, buy, DateTime.Now);
+                    return true;
+                case RechargeItemBuyReq itemBuy:
+                    OnRechargeItemBuyReq(character, itemBuy, DateTime.Now);
+                    return true;
+                case RechargeItemBuyCancelReq itemCancel:
+                    var itemCancelled = character.RechargeOrders.RemoveAll(o => o.OrderInstanceId == itemCancel.OrderInstanceId && o.OrderStatus == (int)RechargeOrderInfoStatus.Ongoing) > 0;
+                    m_log(string.Format("{0}: RechargeItemBuyCancelReq order {1} -> {2}", m_name, itemCancel.OrderInstanceId, itemCancelled ? 0 : ErrorCode.ErrCodeRechargeOrderNotExist));
+                    Send(new RechargeItemBuyCancelAck { OrderInstanceId = itemCancel.OrderInstanceId, Result = itemCancelled ? 0 : ErrorCode.ErrCodeRechargeOrderNotExist });
+                    return true;
+                case RechargeMonthlyCardListReq _:
+                    Send(BuildMonthlyCardList(character));
+                    return true;
+                case RechargeMonthlyCardBuyReq cardBuy:
+                    OnRechargeMonthlyCardBuyReq(character, cardBuy, DateTime.Now);
+                    return true;
+                case RechargeMonthlyCardBuyCancelReq cardCancel:
+                    var cardCancelled = character.RechargeOrders.RemoveAll(o => o.OrderInstanceId == cardCancel.OrderInstanceId && o.OrderStatus == (int)RechargeOrderInfoStatus.Ongoing) > 0;
+                    m_log(string.Format("{0}: RechargeMonthlyCardBuyCancelReq order {1} -> {2}", m_name, cardCancel.OrderInstanceId, cardCancelled ? 0 : ErrorCode.ErrCodeRechargeOrderNotExist));
+                    Send(new RechargeMonthlyCardBuyCancelAck { OrderInstanceId = cardCancel.OrderInstanceId, Result = cardCancelled ? 0 : ErrorCode.ErrCodeRechargeOrderNotExist });
+                    return true;
+                case RechargeMonthlyCardDailyRewardReceiveReq dailyReward:
+                    OnRechargeMonthlyCardDailyRewardReceiveReq(character, dailyReward, DateTime.Now);
                     return true;
                 case RechargeGiftPackageBuyCancelReq cancel:
                     var cancelled = character.RechargeOrders.RemoveAll(o => o.OrderInstanceId == cancel.OrderInstanceId && o.OrderStatus == (int)RechargeOrderInfoStatus.Ongoing) > 0;
@@ -82,6 +114,20 @@ namespace GameServer
             return character.GiftPackageBuyCounts[row.ID];
         }
 
+        /// <summary>
+        /// A package sold once for good (a special offer) is on offer from its first listing until
+        /// the weekly refresh after it; then it stays off the shelf.
+        /// </summary>
+        private static DateTime GiftPackageOfferEnd(PlayerCharacter character, ConfigDataGiftPackageInfo row, DateTime now)
+        {
+            DateTime end;
+            if (!character.GiftPackageOfferEnds.TryGetValue(row.ID, out end))
+            {
+                end = character.GiftPackageOfferEnds[row.ID] = PlayerCharacter.NextWeeklyRefreshTime(now);
+            }
+            return end;
+        }
+
         private RechargeGiftPackageListAck BuildGiftPackageList(PlayerCharacter character, DateTime now)
         {
             var ack = new RechargeGiftPackageListAck { Version = character.GiftPackageVersion };
@@ -90,7 +136,8 @@ namespace GameServer
                 var bought = GiftPackageBoughtNow(character, row, now);
                 var cycleEnd = character.GiftPackageCycleEnds[row.ID];
                 ack.GiftPackageList.Add(new ProRechargeGiftPackage { Id = row.ID, Category = (int)row.Category, BuyCountLimitType = (int)row.BuyCountLimitType,
-                    CurrCycleBuyCount = bought, CurrCycleBuyCountLimit = 1, IsTriggered = true, NextRefreshTime = cycleEnd == DateTime.MaxValue ? 0 : cycleEnd.Ticks });
+                    CurrCycleBuyCount = bought, CurrCycleBuyCountLimit = 1, IsTriggered = true, NextRefreshTime = cycleEnd == DateTime.MaxValue ? 0 : cycleEnd.Ticks,
+                    ExpireTime = row.BuyCountLimitType == GiftPackageBuyCountLimitType.GiftPackageBuyCountLimitType_Permanent ? GiftPackageOfferEnd(character, row, now).Ticks : 0 });
             }
             m_log(string.Format("{0}: RechargeGiftPackageListReq -> 0, version {1}, {2}", m_name, ack.Version,
                 string.Join(", ", ack.GiftPackageList.Select(p => p.Id + " bought " + p.CurrCycleBuyCount + "/" + p.CurrCycleBuyCountLimit))));
@@ -108,6 +155,10 @@ namespace GameServer
             else if (GiftPackageBoughtNow(character, row, now) >= 1)
             {
                 ack.Result = ErrorCode.ErrCodeRechargeBuyLimitReached;
+            }
+            else if (row.BuyCountLimitType == GiftPackageBuyCountLimitType.GiftPackageBuyCountLimitType_Permanent && GiftPackageOfferEnd(character, row, now) <= now)
+            {
+                ack.Result = ErrorCode.ErrCodeRechargeNotAbleToBuy;
             }
             else
             {
@@ -131,9 +182,156 @@ namespace GameServer
             {
                 if (order.OrderStatus == (int)RechargeOrderInfoStatus.Ongoing && m_store.TakeRechargePayment(order.OrderInstanceId))
                 {
-                    DeliverGiftPackage(character, order, now);
+                    if (order.GoodsType == (int)RechargeGoodsType.Item)
+                    {
+                        DeliverRechargeItem(character, order, now);
+                    }
+                    else if (order.GoodsType == (int)RechargeGoodsType.MonthlyCard)
+                    {
+                        DeliverMonthlyCard(character, order, now);
+                    }
+                    else
+                    {
+                        DeliverGiftPackage(character, order, now);
+                    }
                 }
             }
+        }
+
+        private void OnRechargeItemBuyReq(PlayerCharacter character, RechargeItemBuyReq req, DateTime now)
+        {
+            var ack = new RechargeItemBuyAck();
+            var row = SignalsRows<ConfigDataRechargeItemInfo>("ConfigDataRechargeItemInfo.asset").Find(r => r.ID == req.ItemId);
+            if (row == null)
+            {
+                ack.Result = ErrorCode.ErrCodeRechargeNotExist;
+            }
+            else
+            {
+                ack.Order = new ProRechargeOrder { OrderInstanceId = m_store.NewRechargeOrderId(), GoodsType = (int)RechargeGoodsType.Item, GoodsId = row.ID,
+                    OrderCreateTime = now.Ticks, OrderStatus = (int)RechargeOrderInfoStatus.Ongoing };
+                character.RechargeOrders.Add(ack.Order);
+            }
+            m_log(string.Format("{0}: RechargeItemBuyReq {1} -> {2}{3}", m_name, req.ItemId, ack.Result, ack.Order != null ? ", order " + ack.Order.OrderInstanceId + " waits for its payment" : ""));
+            Send(ack);
+        }
+
+        /// <summary>A paid recharge good: its IR, with the first-time bonus at the first purchase and the normal bonus after.</summary>
+        private void DeliverRechargeItem(PlayerCharacter character, ProRechargeOrder order, DateTime now)
+        {
+            var row = SignalsRows<ConfigDataRechargeItemInfo>("ConfigDataRechargeItemInfo.asset").Find(r => r.ID == order.GoodsId);
+            var first = character.RechargeItemsBought.Add(row.ID);
+            var count = row.CurrencyCount + (first ? row.FirstTimeBonus : row.NormalBonus);
+            var ntf = new RechargeItemDeliverNtf { ItemId = row.ID, IsFirstTimeBuy = first, Order = order };
+            ntf.CurrencyUpdateList.Add(new ProCurrencyUpdateInfo { CurrencyType = (int)CurrencyType.CurrencyType_RealMoney, ChangeValue = count,
+                CurrencyNum = character.ChangeCurrency(CurrencyType.CurrencyType_RealMoney, count) });
+            order.OrderPaymentTime = order.OrderDeliverTime = now.Ticks;
+            order.OrderStatus = (int)RechargeOrderInfoStatus.Unacknowledged;
+            m_log(string.Format("{0}: order {1} paid, recharge item {2} delivered ({3} IR{4})", m_name, order.OrderInstanceId, row.ID, count, first ? ", first purchase" : ""));
+            Send(ntf);
+        }
+
+        private ProRechargeMonthlyCard BuildMonthlyCard(PlayerCharacter character, int id, DateTime now)
+        {
+            DateTime expire, rewardDay;
+            character.MonthlyCardExpireTimes.TryGetValue(id, out expire);
+            return new ProRechargeMonthlyCard { Id = id, ExpireTime = expire.Ticks,
+                IsDailyRewardReceived = character.MonthlyCardDailyRewardDays.TryGetValue(id, out rewardDay) && PlayerCharacter.NextDailyRefreshTime(rewardDay) > now };
+        }
+
+        private RechargeMonthlyCardListAck BuildMonthlyCardList(PlayerCharacter character)
+        {
+            var ack = new RechargeMonthlyCardListAck { Version = character.MonthlyCardVersion };
+            foreach (var row in SignalsRows<ConfigDataMonthlyCardInfo>("ConfigDataMonthlyCardInfo.asset"))
+            {
+                ack.RechargeMonthlyCardList.Add(BuildMonthlyCard(character, row.ID, DateTime.Now));
+            }
+            m_log(string.Format("{0}: RechargeMonthlyCardListReq -> 0, version {1}, {2}", m_name, ack.Version,
+                string.Join(", ", ack.RechargeMonthlyCardList.Select(c => c.Id + (c.ExpireTime > DateTime.Now.Ticks ? " until " + new DateTime(c.ExpireTime).ToString("yyyy-MM-dd") : " not bought")))));
+            return ack;
+        }
+
+        private void OnRechargeMonthlyCardBuyReq(PlayerCharacter character, RechargeMonthlyCardBuyReq req, DateTime now)
+        {
+            var ack = new RechargeMonthlyCardBuyAck();
+            var row = SignalsRows<ConfigDataMonthlyCardInfo>("ConfigDataMonthlyCardInfo.asset").Find(r => r.ID == req.MonthlyCardId);
+            if (row == null)
+            {
+                ack.Result = ErrorCode.ErrCodeRechargeNotExist;
+            }
+            else
+            {
+                ack.Order = new ProRechargeOrder { OrderInstanceId = m_store.NewRechargeOrderId(), GoodsType = (int)RechargeGoodsType.MonthlyCard, GoodsId = row.ID,
+                    OrderCreateTime = now.Ticks, OrderStatus = (int)RechargeOrderInfoStatus.Ongoing };
+                character.RechargeOrders.Add(ack.Order);
+            }
+            m_log(string.Format("{0}: RechargeMonthlyCardBuyReq {1} -> {2}{3}", m_name, req.MonthlyCardId, ack.Result, ack.Order != null ? ", order " + ack.Order.OrderInstanceId + " waits for its payment" : ""));
+            Send(ack);
+        }
+
+        /// <summary>A paid month card: 30 days more (from now, or from its end while it runs) and its once reward.</summary>
+        private void DeliverMonthlyCard(PlayerCharacter character, ProRechargeOrder order, DateTime now)
+        {
+            var row = SignalsRows<ConfigDataMonthlyCardInfo>("ConfigDataMonthlyCardInfo.asset").Find(r => r.ID == order.GoodsId);
+            DateTime expire;
+            character.MonthlyCardExpireTimes.TryGetValue(row.ID, out expire);
+            character.MonthlyCardExpireTimes[row.ID] = (expire > now ? expire : now).AddDays(30);
+            character.MonthlyCardVersion++;
+            var ntf = new RechargeMonthlyCardDeliverNtf { Order = order, MonthlyCard = BuildMonthlyCard(character, row.ID, now) };
+            GiveRewards(character, row.OnceRewardContent, ntf.CurrencyUpdateList, ntf.ItemUpdateList);
+            order.OrderPaymentTime = order.OrderDeliverTime = now.Ticks;
+            order.OrderStatus = (int)RechargeOrderInfoStatus.Unacknowledged;
+            m_log(string.Format("{0}: order {1} paid, month card {2} delivered until {3:yyyy-MM-dd} ({4})", m_name, order.OrderInstanceId, row.ID,
+                character.MonthlyCardExpireTimes[row.ID], DescribeRewards(row.OnceRewardContent)));
+            Send(ntf);
+        }
+
+        private void OnRechargeMonthlyCardDailyRewardReceiveReq(PlayerCharacter character, RechargeMonthlyCardDailyRewardReceiveReq req, DateTime now)
+        {
+            var ack = new RechargeMonthlyCardDailyRewardReceiveAck { MonthlyCardId = req.MonthlyCardId };
+            var row = SignalsRows<ConfigDataMonthlyCardInfo>("ConfigDataMonthlyCardInfo.asset").Find(r => r.ID == req.MonthlyCardId);
+            var card = row != null ? BuildMonthlyCard(character, row.ID, now) : null;
+            if (row == null)
+            {
+                ack.Result = ErrorCode.ErrCodeRechargeNotExist;
+            }
+            else if (card.ExpireTime <= now.Ticks)
+            {
+                ack.Result = ErrorCode.ErrCodeRechargeNotBought;
+            }
+            else if (card.IsDailyRewardReceived)
+            {
+                ack.Result = ErrorCode.ErrCodeRechargeMonthlyCardDailyRewardAlreadyReceived;
+            }
+            else
+            {
+                character.MonthlyCardDailyRewardDays[row.ID] = now;
+                character.MonthlyCardVersion++;
+                GiveRewards(character, row.DailyRewardContent, ack.CurrencyUpdateList, ack.ItemUpdateList);
+            }
+            m_log(string.Format("{0}: RechargeMonthlyCardDailyRewardReceiveReq {1} -> {2}{3}", m_name, req.MonthlyCardId, ack.Result,
+                ack.Result == 0 ? " (" + DescribeRewards(row.DailyRewardContent) + ")" : ""));
+            Send(ack);
+        }
+
+        private static void GiveRewards(PlayerCharacter character, List<QuestRewardInfo> rewards, List<ProCurrencyUpdateInfo> currencies, List<ProStoreItemUpdateInfo> items)
+        {
+            foreach (var reward in rewards)
+            {
+                if (reward.RewardType == QuestRewardType.QuestRewardType_Currency)
+                {
+                    currencies.Add(new ProCurrencyUpdateInfo { CurrencyType = reward.P1, ChangeValue = reward.P2, CurrencyNum = character.ChangeCurrency((CurrencyType)reward.P1, reward.P2) });
+                }
+                else if (reward.RewardType == QuestRewardType.QuestRewardType_Item || reward.RewardType == QuestRewardType.QuestRewardType_BindItem)
+                {
+                    items.AddRange(character.ChangeItemCount((StoreItemType)reward.P1, reward.P2, reward.P3));
+                }
+            }
+        }
+
+        private static string DescribeRewards(List<QuestRewardInfo> rewards)
+        {
+            return string.Join(", ", rewards.Select(r => r.RewardType == QuestRewardType.QuestRewardType_Currency ? "currency " + r.P1 + " x" + r.P2 : r.P2 + " x" + r.P3));
         }
 
         private void DeliverGiftPackage(PlayerCharacter character, ProRechargeOrder order, DateTime now)

@@ -16,7 +16,15 @@ namespace GameServer
         // Gift package id -> bought in the cycle that ends at GiftPackageCycleEnds[id].
         public readonly Dictionary<int, int> GiftPackageBuyCounts = new Dictionary<int, int>();
         public readonly Dictionary<int, DateTime> GiftPackageCycleEnds = new Dictionary<int, DateTime>();
+        // Gift package id (one sold for good) -> the end of its offer.
+        public readonly Dictionary<int, DateTime> GiftPackageOfferEnds = new Dictionary<int, DateTime>();
         public int GiftPackageVersion = 1;
+        // The recharge goods bought once (the first purchase takes the row's FirstTimeBonus).
+        public readonly HashSet<int> RechargeItemsBought = new HashSet<int>();
+        // Month card id -> its end, and the time its daily reward was last taken (again after the next daily refresh).
+        public readonly Dictionary<int, DateTime> MonthlyCardExpireTimes = new Dictionary<int, DateTime>();
+        public readonly Dictionary<int, DateTime> MonthlyCardDailyRewardDays = new Dictionary<int, DateTime>();
+        public int MonthlyCardVersion = 1;
         // Orders made and not yet acknowledged by the client after their delivery.
         public readonly List<ProRechargeOrder> RechargeOrders = new List<ProRechargeOrder>();
     }

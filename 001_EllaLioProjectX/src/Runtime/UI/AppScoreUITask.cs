@@ -214,7 +214,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private readonly LayerDesc[] m_layerDescArray = new LayerDesc[]
         {
-             new LayerDesc("AppScorePanelLayer", (int)UILayer.Tips, (int)(UILayer.HUD | UILayer.Tips)),
+             new LayerDesc("AppScorePanelLayer", (int)UILayer.Tips, (int)(UILayer.HUD | UILayer.Tips)) { m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InStation_ABS/AppScore/AppScorePanelUIPrefab.prefab" },
         };
 
         protected override UIControllerDesc[] UICtrlDescArray
@@ -227,7 +227,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private readonly UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
         {
-            new UIControllerDesc("AppScorePanel",  (int)UIControllerCategory.Popup | (int)UIControllerCategory.Panel),
+            new UIControllerDesc("AppScorePanel",  (int)UIControllerCategory.Popup | (int)UIControllerCategory.Panel) { m_attachLayerName = "AppScorePanelLayer", m_attachPath = "./", m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.AppScoreUIController") },
         };
     }
 }

@@ -32,8 +32,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         private bool? m_isPrepare4MonthCardSuccess;
         private ItemSimpleInfoUITask m_itemSimpleInfoUITask;
         private MonthCardSubscriptionTask m_subscriptionUITask;
-        private readonly UITaskBase.LayerDesc[] m_layerDescArray;
-        private readonly UITaskBase.UIControllerDesc[] m_uiCtrlDescArray;
+        private readonly UITaskBase.LayerDesc[] m_layerDescArray = new UITaskBase.LayerDesc[] {
+            new UITaskBase.LayerDesc { m_layerName = "MonthCardUIPrefab", m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/InStation_ABS/BlackMarket/MonthCard/MonthCardUIPrefab.prefab", m_isUILayer = true } };
+        private readonly UITaskBase.UIControllerDesc[] m_uiCtrlDescArray = new UITaskBase.UIControllerDesc[] {
+            new UITaskBase.UIControllerDesc { m_attachLayerName = "MonthCardUIPrefab", m_attachPath = "./", m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.MonthCardUIController"), m_ctrlName = "MonthCardUIController" } };
 
         private enum PipeLineStateMaskType
         {
@@ -59,7 +61,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             UIIntentCustom intent = new UIIntentCustom(typeof(MonthCardUITask).Name, null);
             intent.SetParam(ParamKeyIsHide, true);
             intent.SetParam(ParamKeyIsPlayAniImmedite, true);
-            UIManager.Instance.StartUITaskWithPrepare(intent, onPrepareEnd, true, onPipelineEnd, onResLoadEnd);
+            UIManager.Instance.StartUITaskWithPrepare(intent, onPrepareEnd, false, onPipelineEnd, onResLoadEnd);
         }
 
         public override void PrepareForStartOrResume(UIIntent intent, Action<bool> onPrepareEnd)

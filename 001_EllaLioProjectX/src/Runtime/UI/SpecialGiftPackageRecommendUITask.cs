@@ -363,7 +363,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         readonly UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
         {
-            new UIControllerDesc("ShopUIController", "Assets/GameProject/GameAssets/UI/FunctionUI/RechargeGiftPackage/Specials/RecommendSpecialGiftPackagesUIPrefab.prefab", "Base"),
+            new UIControllerDesc("ShopUIController", "Assets/GameProject/GameAssets/UI/FunctionUI/RechargeGiftPackage/Specials/RecommendSpecialGiftPackagesUIPrefab.prefab", "Base") { m_attachPath = "./", m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.SpecialGiftPackageRecommendUIController") },
         };
 
         protected override LayerDesc[] LayerDescArray

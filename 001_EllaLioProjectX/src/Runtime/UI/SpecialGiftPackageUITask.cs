@@ -40,10 +40,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         readonly LayerDesc[] m_layerDescArray = new LayerDesc[1] {
-            new LayerDesc("Main", "UI/Prefabs/BlackMarket/GiftPackageUILayer"),
+            new LayerDesc { m_layerName = "GiftPackageUILayer", m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/BlackMarket/GiftPackageUILayer.prefab", m_isUILayer = true },
         };
         readonly UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[1] {
-            new UIControllerDesc("Main", 0, 0, "UI/Prefabs/BlackMarket/GiftPackageUIController")
+            new UIControllerDesc { m_attachLayerName = "GiftPackageUILayer", m_attachPath = "./", m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.SpecialGiftPackageUIController"), m_ctrlName = "GiftPackageUIController" }
         };
 
         public SpecialGiftPackageUITask(string name)
