@@ -83,7 +83,13 @@ namespace ProjectX.Tests.Station
         /// </summary>
         public bool RunThroughJob(int job, out string pending, string inputName = null)
         {
-            // Another input on the same server: a second start of the client, as a second UnityHost run.
+            // Another input on the same server: a second start of the client, as a second UnityHost
+            // run; the first start's client quits first.
+            if (inputName != null)
+            {
+                TaskManager.Instance.StopAllTasks();
+                EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
+            }
             inputName = inputName ?? m_inputName;
             var dir = new DirectoryInfo(AppContext.BaseDirectory);
             while (!File.Exists(Path.Combine(dir.FullName, "UnityHost", inputName)))
