@@ -520,5 +520,141 @@ namespace GameServer
                 return 0;
             }
         }
+
+        /// <summary>
+        /// A sovereignty battle: a guild's declaration on a solar system another guild holds.
+        /// </summary>
+        public class SovereignBattle
+        {
+            public ulong InstanceId;
+            public int SolarSystemId;
+            public uint AttackerGuildId;
+            public uint DefenderGuildId;
+            public DateTime StartTime;
+        }
+
+        // By solar system id: one battle a system.
+        private readonly Dictionary<int, SovereignBattle> m_sovereignBattles = new Dictionary<int, SovereignBattle>();
+        private ulong m_lastGuildBattleId;
+
+        /// <summary>
+        /// Whether the member's guild may declare a sovereignty battle on the solar system, and its
+        /// cost, by the client's sovereign war codes: a member with the declare war permission, a
+        /// system of security 0 open to player sovereignty, not in a battle, held by another guild
+        /// that is neither in its alliance nor its friend, and a wallet that pays the cost. No
+        /// first-commit table or ConfigableConst gives a declaration's cost (the client reads it
+        /// from GuildBattleDeclareCostAck alone): the stand-in's cost is 0.
+        /// </summary>
+        public int CheckSovereignBattleDeclare(Account account, GDBSolarSystemInfo system, out Guild guild, out GuildSolarSystem held, out long cost)
+        {
+            lock (m_lock)
+            {
+                cost = 0;
+                held = null;
+                guild = FindGuild(account.Character.GuildId);
+                if (guild == null)
+                {
+                    return ErrorCode.ErrCodeGuildSovereignWarDeclarationPlayerNotInGuildError;
+                }
+                if (!HasGuildPermission(guild, account.GameUserId, GuildPermission.GuildPermission_DeclareWar))
+                {
+                    return ErrorCode.ErrCodeGuildPermissionDenied;
+                }
+                if (system == null || system.EditorChannelInfo == null || System.Math.Abs(system.EditorChannelInfo.SecurityLevel) > 0.01f || !system.EditorChannelInfo.EnablePlayerSovereignty)
+                {
+                    return ErrorCode.ErrCodeGuildSovereignWarSolarSystemIdError;
+                }
+                if (m_sovereignBattles.ContainsKey(system.Id))
+                {
+                    return ErrorCode.ErrCodeGuildSovereignWarSolarSystemBattleStatusError;
+                }
+                if (!m_guildSolarSystems.TryGetValue(system.Id, out held))
+                {
+                    return ErrorCode.ErrCodeGuildSovereignWarSolarSystemHasNoOccupiedGuild;
+                }
+                if (held.GuildId == guild.Id)
+                {
+                    return ErrorCode.ErrCodeGuildSovereignWarDestGuildIsSelf;
+                }
+                var alliance = GuildAlliance(guild.Id);
+                DeplomacyOptType relation;
+                if ((alliance != null && alliance.Members.Contains(held.GuildId))
+                    || (Relations(guild.Id).Entries.TryGetValue("g" + held.GuildId, out relation) && relation == DeplomacyOptType.FriendAdd))
+                {
+                    return ErrorCode.ErrCodeGuildSovereignWarDestGuildIsFriendly;
+                }
+                return guild.TradeMoney < (ulong)cost ? ErrorCode.ErrCodeGuildSovereignWarTradeMoneyNotEnough : 0;
+            }
+        }
+
+        /// <summary>
+        /// The member's guild declares a sovereignty battle on the solar system (the checks above);
+        /// its wallet pays the cost. 0 or the client's error code.
+        /// </summary>
+        public int StartSovereignBattle(Account account, GDBSolarSystemInfo system, DateTime now, out SovereignBattle battle)
+        {
+            lock (m_lock)
+            {
+                battle = null;
+                Guild guild;
+                GuildSolarSystem held;
+                long cost;
+                var result = CheckSovereignBattleDeclare(account, system, out guild, out held, out cost);
+                if (result != 0)
+                {
+                    return result;
+                }
+                guild.TradeMoney -= (ulong)cost;
+                battle = m_sovereignBattles[system.Id] = new SovereignBattle
+                {
+                    InstanceId = ++m_lastGuildBattleId, SolarSystemId = system.Id, AttackerGuildId = guild.Id, DefenderGuildId = held.GuildId, StartTime = now,
+                };
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The solar system's battles as the client shows them. A sovereignty battle is declared for
+        /// ConfigableConst 227 seconds, prepares for 225, then its first half is fought, which the
+        /// stand-in does not run (its fights decide what follows).
+        /// </summary>
+        public List<ProGuildBattleClientSyncInfo> SolarSystemBattles(int solarSystemId, DateTime now)
+        {
+            lock (m_lock)
+            {
+                var list = new List<ProGuildBattleClientSyncInfo>();
+                SovereignBattle battle;
+                if (!m_sovereignBattles.TryGetValue(solarSystemId, out battle))
+                {
+                    return list;
+                }
+                var prepare = battle.StartTime.AddSeconds(m_constants.Get(ConfigableConstId.ConfigableConstId_GuildSovereignBattleDeclarationDuringTime));
+                var fight = prepare.AddSeconds(m_constants.Get(ConfigableConstId.ConfigableConstId_GuildSovereignBattlePrepareTime));
+                var info = new ProGuildBattleClientSyncInfo
+                {
+                    BattleType = (int)GuildBattleType.SovereignBattle, InstanceId = battle.InstanceId, StatTime = battle.StartTime.Ticks,
+                    AttackerGuild = BuildGuildSimplest(FindGuild(battle.AttackerGuildId)), DefenderGuild = BuildGuildSimplest(FindGuild(battle.DefenderGuildId)),
+                };
+                if (now < prepare)
+                {
+                    info.Status = (int)GuildBattleStatus.Declaration;
+                    info.CurrStatusStartTime = battle.StartTime.Ticks;
+                    info.CurrStatusEndTime = prepare.Ticks;
+                }
+                else if (now < fight)
+                {
+                    info.Status = (int)GuildBattleStatus.Prepare;
+                    info.CurrStatusStartTime = prepare.Ticks;
+                    info.CurrStatusEndTime = fight.Ticks;
+                }
+                else
+                {
+                    info.Status = (int)GuildBattleStatus.FirstHalf;
+                    info.CurrStatusStartTime = fight.Ticks;
+                }
+                list.Add(info);
+                return list;
+            }
+        }
     }
 }

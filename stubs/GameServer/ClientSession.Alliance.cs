@@ -20,6 +20,9 @@ namespace GameServer
     ///   GuildDiplomacyUpdateReq -> GuildDiplomacyUpdateAck (and GuildDiplomacyUpdateNtf to the guild's
     ///       online members): a guild, alliance or player set as friend or enemy, or cleared;
     ///   GuildDiplomacyDetailInfoReq -> GuildDiplomacyDetailInfoAck: the guild's friends or enemies
+    ///   GuildBattleDeclareCostReq (sovereign battle) -> GuildBattleDeclareCostAck, GuildSovereignBattleStartReq
+    ///       -> GuildSovereignBattleStartAck: a guild declares a sovereignty battle on a solar system
+    ///       another guild holds (AccountStore.CheckSovereignBattleDeclare's checks)
     ///   the other online members of a guild that founds, joins or leaves an alliance get
     ///       GuildAllianceInfoChangeNtf (alliance 0: none)
     /// </summary>
@@ -142,6 +145,25 @@ namespace GameServer
                     m_log(string.Format("{0}: GuildDiplomacyDetailInfoReq {1} -> {2}, {3} guilds, {4} alliances, {5} players", m_name, req.FriendlyList ? "friends" : "enemies",
                         detail.Result, detail.GuildInfo.Count, detail.AllianceInfo.Count, detail.PlayerInfo.Count));
                     Send(detail);
+                    return true;
+                case GuildBattleDeclareCostReq req when req.BattleType == (int)GuildBattleType.SovereignBattle:
+                    AccountStore.Guild declaring;
+                    AccountStore.GuildSolarSystem held;
+                    var system = Flight.GetSolarSystem(req.SolarSystemId);
+                    var declareCost = new GuildBattleDeclareCostAck();
+                    long battleCost;
+                    declareCost.Result = m_store.CheckSovereignBattleDeclare(m_account, system != null ? system.Info : null, out declaring, out held, out battleCost);
+                    declareCost.Cost = battleCost;
+                    m_log(string.Format("{0}: GuildBattleDeclareCostReq sovereign battle solar system {1} -> {2}, cost {3}", m_name, req.SolarSystemId, declareCost.Result, declareCost.Cost));
+                    Send(declareCost);
+                    return true;
+                case GuildSovereignBattleStartReq req:
+                    AccountStore.SovereignBattle battle;
+                    system = Flight.GetSolarSystem(req.SolarSystemId);
+                    var started = new GuildSovereignBattleStartAck { SolarSystemId = req.SolarSystemId, Result = m_store.StartSovereignBattle(m_account, system != null ? system.Info : null, now, out battle) };
+                    m_log(string.Format("{0}: GuildSovereignBattleStartReq solar system {1} -> {2}{3}", m_name, req.SolarSystemId, started.Result,
+                        battle != null ? string.Format(", battle {0}: guild {1} against guild {2}", battle.InstanceId, battle.AttackerGuildId, battle.DefenderGuildId) : string.Empty));
+                    Send(started);
                     return true;
             }
             return false;

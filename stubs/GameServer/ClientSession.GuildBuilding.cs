@@ -8,10 +8,10 @@ namespace GameServer
 {
     /// <summary>
     ///   GuildOccupiedSolarSystemInfoReq -> GuildOccupiedSolarSystemInfoAck: the member's guild's
-    ///       solar systems with their basic info, buildings and battles (none: the stand-in runs no
-    ///       battle); the client's "you have no guild" for a player without one.
+    ///       solar systems with their basic info, buildings and sovereignty battles (AccountStore.
+    ///       SolarSystemBattles); the client's "you have no guild" for a player without one.
     ///   GuildSolarSystemBasicInfoReq, GuildSolarSystemBuildingInfoReq, GuildSolarSystemBattleInfoReq
-    ///       -> their acks: one solar system's holder, its guild buildings, its battles (none).
+    ///       -> their acks: one solar system's holder, its guild buildings, its battles.
     ///   GuildBuildingDeployUpgradeReq -> GuildBuildingDeployUpgradeAck: a building deployed or
     ///       upgraded (AccountStore.DeployGuildBuilding); GuildBuildingRecycleReq ->
     ///       GuildBuildingRecycleAck: one recycled.
@@ -29,7 +29,7 @@ namespace GameServer
                     {
                         occupied.BasicInfoAckList.Add(GuildSolarSystemBasicInfo(system.SolarSystemId, true, now));
                         occupied.BuildingInfoAckList.Add(GuildSolarSystemBuildingInfo(system.SolarSystemId, now));
-                        occupied.BattleInfoAckList.Add(new GuildSolarSystemBattleInfoAck { SolarSystemId = system.SolarSystemId });
+                        occupied.BattleInfoAckList.Add(new GuildSolarSystemBattleInfoAck { SolarSystemId = system.SolarSystemId, GuildBattleInfoList = m_store.SolarSystemBattles(system.SolarSystemId, now) });
                     }
                     m_log(string.Format("{0}: GuildOccupiedSolarSystemInfoReq -> {1}, {2} occupied solar systems", m_name, occupied.Result, occupied.BasicInfoAckList.Count));
                     Send(occupied);
@@ -45,7 +45,7 @@ namespace GameServer
                     Send(buildings);
                     return true;
                 case GuildSolarSystemBattleInfoReq req:
-                    var battles = new GuildSolarSystemBattleInfoAck { SolarSystemId = req.SolarSystemId };
+                    var battles = new GuildSolarSystemBattleInfoAck { SolarSystemId = req.SolarSystemId, GuildBattleInfoList = m_store.SolarSystemBattles(req.SolarSystemId, now) };
                     m_log(string.Format("{0}: GuildSolarSystemBattleInfoReq solar system {1} -> {2}, {3} battles", m_name, req.SolarSystemId, battles.Result, battles.GuildBattleInfoList.Count));
                     Send(battles);
                     return true;

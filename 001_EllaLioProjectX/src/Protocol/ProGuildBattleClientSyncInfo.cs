@@ -3,6 +3,7 @@ using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
 {
+    [System.Serializable]
     [ProtoContract]
     public class ProGuildBattleClientSyncInfo
     {

@@ -2,6 +2,7 @@ using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
 {
+    [System.Serializable]
     [ProtoContract]
     public class ProGuildLogoInfo
     {

@@ -60,7 +60,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         public GuildSovereignBattleStartUITask(string name) 
             : base(typeof(GuildSovereignBattleStartUITask).Name)
         {
-
+            m_layerDescArray = new LayerDesc[] { new LayerDesc("GuildSovereignBattleStartUILayer", "Assets/GameProject/RuntimeAssets/UI/Prefabs/Guild_ABS/War/GuildSovereignBattleStartUIPrefab.prefab") { m_isUILayer = true } };
+            m_uiCtrlDescArray = new UIControllerDesc[] { new UIControllerDesc("GuildSovereignBattleStartUILayer", "GuildSovereignBattleStartUIController") { m_attachPath = "./" } };
         }
 
         public static void StartGuildWarUITask(UIIntent intent, int solarSystemId,System.Action closePanelCallBack = null)

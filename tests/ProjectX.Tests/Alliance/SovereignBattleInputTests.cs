@@ -1,0 +1,43 @@
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Protocol;
+using ProjectX.Tests.Guild;
+using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
+using Xunit;
+
+namespace ProjectX.Tests.Alliance
+{
+    /// <summary>
+    /// README's sovereignty battle run: UnityHost with --input UnityHost/alliance-war.input, frame
+    /// by frame from the start, after Iron Vanguard's leader has taken Epsilon with the GM command
+    /// (as alliance-war-ally.input does): Star Wardens' guild star map on Epsilon opens the
+    /// sovereignty battle screen, whose declaration is asked its cost and confirmed; the screen
+    /// then shows the battle the server sends.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class SovereignBattleInputTests
+    {
+        [Fact]
+        public void TheGuildStarMapDeclaresASovereigntyBattleOnASolarSystemAnotherGuildHolds()
+        {
+            using (var run = new StationInputRun("alliance-war.input"))
+            using (var ally = new GuildServerWorld.OtherPlayer(run.Server.TcpPort, "ally", "Iris Vance"))
+            {
+                Assert.Equal(0, ally.Ask<GuildCreateAck>(new GuildCreateReq { Name = "Iron Vanguard", CodeName = "IRON",
+                    LanguageType = (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese, LogoInfo = new ProGuildLogoInfo() }).Result);
+                Assert.Equal(0, ally.Ask<GMClientProtocolAck>(new GMClientProtocolReq { CmdParameterList = "GMGUILDOCCUPY SolarSystemId 25003" }).Result);
+                var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                string pending;
+                Assert.True(run.RunThroughJob(99, out pending), pending);
+
+                Assert.Contains("已成功发起宣战", tips);
+                lock (run.ServerLog)
+                {
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBattleDeclareCostReq sovereign battle solar system 25003 -> 0, cost 0"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSovereignBattleStartReq solar system 25003 -> 0, battle 1: guild 2 against guild 1"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSolarSystemBattleInfoReq solar system 25003 -> 0, 1 battles"));
+                }
+            }
+        }
+    }
+}
