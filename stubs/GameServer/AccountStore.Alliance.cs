@@ -614,6 +614,34 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The battles the guild fights, attacking or defending, as its war list shows them.
+        /// </summary>
+        public List<ProGuildBattleSimpleReportInfo> GuildBattleReports(uint guildId, DateTime now)
+        {
+            lock (m_lock)
+            {
+                var list = new List<ProGuildBattleSimpleReportInfo>();
+                foreach (var battle in m_sovereignBattles.Values)
+                {
+                    if (battle.AttackerGuildId != guildId && battle.DefenderGuildId != guildId)
+                    {
+                        continue;
+                    }
+                    var info = SolarSystemBattles(battle.SolarSystemId, now)[0];
+                    var attacking = battle.AttackerGuildId == guildId;
+                    list.Add(new ProGuildBattleSimpleReportInfo
+                    {
+                        GuildBattleInstanceId = battle.InstanceId, Type = info.BattleType, SolarSystemId = battle.SolarSystemId,
+                        GroupType = (int)(attacking ? GuildBattleGroupType.Attacker : GuildBattleGroupType.Defender),
+                        Status = info.Status, StartTime = info.StatTime, CurrStatusStartTime = info.CurrStatusStartTime, CurrStatusEndTime = info.CurrStatusEndTime,
+                        SelfGuildInfo = attacking ? info.AttackerGuild : info.DefenderGuild, EnemyGuildInfo = attacking ? info.DefenderGuild : info.AttackerGuild,
+                    });
+                }
+                return list;
+            }
+        }
+
+        /// <summary>
         /// The solar system's battles as the client shows them. A sovereignty battle is declared for
         /// ConfigableConst 227 seconds, prepares for 225, then its first half is fought, which the
         /// stand-in does not run (its fights decide what follows).

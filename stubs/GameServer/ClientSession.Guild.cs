@@ -23,7 +23,8 @@ namespace GameServer
     ///       (its own jobs, as after its founding); PlayerGuildInfoInitReq
     ///       -> PlayerGuildInfoInitAck
     ///   GuildActionInfoReq, GuildBattleSimpleReportInfoReq (the guild screen's prepare) -> their
-    ///       acks: the stand-in runs no guild actions or battles, so none are listed
+    ///       acks: the stand-in runs no guild actions, so none are listed; the guild's sovereignty
+    ///       battles (AccountStore.GuildBattleReports)
     ///   GuildMemberListInfoReq -> GuildMemberListInfoAck: the guild's members and their jobs;
     ///   GuildStaffingLogListReq -> GuildStaffingLogListAck: its joins, leaves and job changes
     ///   GuildMemberJobUpdateReq -> GuildMemberJobUpdateAck (and GuildMemberJobUpdateNtf, its jobs, to
@@ -81,7 +82,12 @@ namespace GameServer
                     Send(new GuildActionInfoAck { Result = MemberResult("GuildActionInfoReq") });
                     return true;
                 case GuildBattleSimpleReportInfoReq req:
-                    Send(new GuildBattleSimpleReportInfoAck { Result = MemberResult("GuildBattleSimpleReportInfoReq") });
+                    var reportGuildId = m_store.GetCharacter(m_account).GuildId;
+                    var reports = new GuildBattleSimpleReportInfoAck { Result = m_store.FindGuild(reportGuildId) != null ? 0 : ErrorCode.ErrCodeGuildYouHaveNoGuild };
+                    reports.GuildBattleSimpleReportInfoList.AddRange(m_store.GuildBattleReports(reportGuildId, now));
+                    m_log(string.Format("{0}: GuildBattleSimpleReportInfoReq -> {1}, {2} listed", m_name, reports.Result,
+                        reports.GuildBattleSimpleReportInfoList.Count == 0 ? "none" : reports.GuildBattleSimpleReportInfoList.Count.ToString()));
+                    Send(reports);
                     return true;
                 case GuildCompensationListReq req:
                     var compensations = new GuildCompensationListAck();
