@@ -23,6 +23,7 @@ namespace GameServer
     ///   GuildBattleDeclareCostReq (sovereign battle) -> GuildBattleDeclareCostAck, GuildSovereignBattleStartReq
     ///       -> GuildSovereignBattleStartAck: a guild declares a sovereignty battle on a solar system
     ///       another guild holds (AccountStore.CheckSovereignBattleDeclare's checks)
+    ///   AllianceGuildBattleSimpleReportInfoReq -> its ack: the battles of the alliance's guilds
     ///   the other online members of a guild that founds, joins or leaves an alliance get
     ///       GuildAllianceInfoChangeNtf (alliance 0: none)
     /// </summary>
@@ -156,6 +157,17 @@ namespace GameServer
                     declareCost.Cost = battleCost;
                     m_log(string.Format("{0}: GuildBattleDeclareCostReq sovereign battle solar system {1} -> {2}, cost {3}", m_name, req.SolarSystemId, declareCost.Result, declareCost.Cost));
                     Send(declareCost);
+                    return true;
+                case AllianceGuildBattleSimpleReportInfoReq req:
+                    alliance = m_store.FindAlliance(req.AllianceId);
+                    var allianceBattles = new AllianceGuildBattleSimpleReportInfoAck { Result = alliance == null ? ErrorCode.ErrCodeAllianceNotExist : 0 };
+                    foreach (var memberGuildId in alliance != null ? alliance.Members : new List<uint>())
+                    {
+                        allianceBattles.GuildBattleSimpleReportInfoList.AddRange(m_store.GuildBattleReports(memberGuildId, now));
+                    }
+                    m_log(string.Format("{0}: AllianceGuildBattleSimpleReportInfoReq alliance {1} -> {2}, {3} battles", m_name, req.AllianceId, allianceBattles.Result,
+                        allianceBattles.GuildBattleSimpleReportInfoList.Count));
+                    Send(allianceBattles);
                     return true;
                 case GuildSovereignBattleStartReq req:
                     AccountStore.SovereignBattle battle;

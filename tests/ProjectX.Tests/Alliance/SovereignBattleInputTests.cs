@@ -12,7 +12,8 @@ namespace ProjectX.Tests.Alliance
     /// by frame from the start, after Iron Vanguard's leader has taken Epsilon with the GM command
     /// (as alliance-war-ally.input does): Star Wardens' guild star map on Epsilon opens the
     /// sovereignty battle screen, whose declaration is asked its cost and confirmed; the screen
-    /// then shows the battle the server sends, and so does the guild screen's war list.
+    /// then shows the battle the server sends, and so do the guild's war list and, once the guild
+    /// founds an alliance, the alliance's battles.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class SovereignBattleInputTests
@@ -37,6 +38,7 @@ namespace ProjectX.Tests.Alliance
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSovereignBattleStartReq solar system 25003 -> 0, battle 1: guild 2 against guild 1"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSolarSystemBattleInfoReq solar system 25003 -> 0, 1 battles"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBattleSimpleReportInfoReq -> 0, 1 listed"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("AllianceGuildBattleSimpleReportInfoReq alliance 1 -> 0, 1 battles"));
                 }
             }
         }
