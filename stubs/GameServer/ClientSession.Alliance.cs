@@ -20,6 +20,10 @@ namespace GameServer
     ///   GuildDiplomacyUpdateReq -> GuildDiplomacyUpdateAck (and GuildDiplomacyUpdateNtf to the guild's
     ///       online members): a guild, alliance or player set as friend or enemy, or cleared;
     ///   GuildDiplomacyDetailInfoReq -> GuildDiplomacyDetailInfoAck: the guild's friends or enemies
+    ///   GuildBattleDeclareCostReq (sovereign battle) -> GuildBattleDeclareCostAck, GuildSovereignBattleStartReq
+    ///       -> GuildSovereignBattleStartAck: a guild declares a sovereignty battle on a solar system
+    ///       another guild holds (AccountStore.CheckSovereignBattleDeclare's checks)
+    ///   AllianceGuildBattleSimpleReportInfoReq -> its ack: the battles of the alliance's guilds
     ///   the other online members of a guild that founds, joins or leaves an alliance get
     ///       GuildAllianceInfoChangeNtf (alliance 0: none)
     /// </summary>
@@ -142,6 +146,36 @@ namespace GameServer
                     m_log(string.Format("{0}: GuildDiplomacyDetailInfoReq {1} -> {2}, {3} guilds, {4} alliances, {5} players", m_name, req.FriendlyList ? "friends" : "enemies",
                         detail.Result, detail.GuildInfo.Count, detail.AllianceInfo.Count, detail.PlayerInfo.Count));
                     Send(detail);
+                    return true;
+                case GuildBattleDeclareCostReq req when req.BattleType == (int)GuildBattleType.SovereignBattle:
+                    AccountStore.Guild declaring;
+                    AccountStore.GuildSolarSystem held;
+                    var system = Flight.GetSolarSystem(req.SolarSystemId);
+                    var declareCost = new GuildBattleDeclareCostAck();
+                    long battleCost;
+                    declareCost.Result = m_store.CheckSovereignBattleDeclare(m_account, system != null ? system.Info : null, out declaring, out held, out battleCost);
+                    declareCost.Cost = battleCost;
+                    m_log(string.Format("{0}: GuildBattleDeclareCostReq sovereign battle solar system {1} -> {2}, cost {3}", m_name, req.SolarSystemId, declareCost.Result, declareCost.Cost));
+                    Send(declareCost);
+                    return true;
+                case AllianceGuildBattleSimpleReportInfoReq req:
+                    alliance = m_store.FindAlliance(req.AllianceId);
+                    var allianceBattles = new AllianceGuildBattleSimpleReportInfoAck { Result = alliance == null ? ErrorCode.ErrCodeAllianceNotExist : 0 };
+                    foreach (var memberGuildId in alliance != null ? alliance.Members : new List<uint>())
+                    {
+                        allianceBattles.GuildBattleSimpleReportInfoList.AddRange(m_store.GuildBattleReports(memberGuildId, now));
+                    }
+                    m_log(string.Format("{0}: AllianceGuildBattleSimpleReportInfoReq alliance {1} -> {2}, {3} battles", m_name, req.AllianceId, allianceBattles.Result,
+                        allianceBattles.GuildBattleSimpleReportInfoList.Count));
+                    Send(allianceBattles);
+                    return true;
+                case GuildSovereignBattleStartReq req:
+                    AccountStore.SovereignBattle battle;
+                    system = Flight.GetSolarSystem(req.SolarSystemId);
+                    var started = new GuildSovereignBattleStartAck { SolarSystemId = req.SolarSystemId, Result = m_store.StartSovereignBattle(m_account, system != null ? system.Info : null, now, out battle) };
+                    m_log(string.Format("{0}: GuildSovereignBattleStartReq solar system {1} -> {2}{3}", m_name, req.SolarSystemId, started.Result,
+                        battle != null ? string.Format(", battle {0}: guild {1} against guild {2}", battle.InstanceId, battle.AttackerGuildId, battle.DefenderGuildId) : string.Empty));
+                    Send(started);
                     return true;
             }
             return false;
