@@ -22,7 +22,8 @@ namespace EllaLio.ZendaNex.Runtime.Resource
     /// member by member: a Vector3 { "x": 1, "y": 2, "z": 3 }). A JSON object with a "type" is an object of that class kept in the prefab (a
     /// director's timeline, its tracks); as the engine's serializer, it sets public fields and
     /// [SerializeField] ones. Fields are set once the whole hierarchy is built, so a path may
-    /// name any object in it.
+    /// name any object in it. As the engine loads an object, the root stays inactive until then:
+    /// its components wake (Awake, OnEnable) with their fields set.
     /// </summary>
     public static class PrefabFileReader
     {
@@ -41,6 +42,8 @@ namespace EllaLio.ZendaNex.Runtime.Resource
                         SetMember(pair.Key, field.Name, field.Value, pair.Key.gameObject);
                     }
                 }
+                JsonElement active;
+                root.SetActive(!doc.RootElement.TryGetProperty("active", out active) || active.ValueKind != JsonValueKind.False);
                 return root;
             }
         }
@@ -53,6 +56,10 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             if (parent != null)
             {
                 go.transform.SetParent(parent, false);
+            }
+            else
+            {
+                go.SetActive(false);
             }
             if (node.TryGetProperty("components", out value))
             {
