@@ -258,7 +258,7 @@ namespace GameServer
             {
                 return;
             }
-            if (HandleGuildBuilding(package.Msg, now) || HandleGuildProduction(package.Msg, now) || HandleGuildFlagShip(package.Msg, now) || HandleStarMapRequest(package.Msg))
+            if (HandleGuildBuilding(package.Msg, now) || HandleGuildProduction(package.Msg, now) || HandleGuildFlagShip(package.Msg, now) || HandleGuildTrade(package.Msg, now) || HandleStarMapRequest(package.Msg))
             {
                 return;
             }

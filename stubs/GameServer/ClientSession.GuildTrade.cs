@@ -1,0 +1,78 @@
+// Stand-in for the game server: the guild's trade ports and their purchase orders on one client
+// connection.
+using System;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Protocol;
+
+namespace GameServer
+{
+    /// <summary>
+    ///   GuildTradePortExtraInfoListReq -> GuildTradePortExtraInfoListAck: the guild's trade ports
+    ///       (AccountStore.GuildTradePorts) with the order standing at each, when the client's
+    ///       version is not the current one.
+    ///   GuildTradePortTradeInfoReq -> GuildTradePortTradeInfoAck: one port and its order (no
+    ///       transport plans: the stand-in runs none).
+    ///   GuildTradePurchaseOrderCreateReq, GuildTradePurchaseOrderUpdateReq -> their acks: an order
+    ///       placed at a port or edited (AccountStore.CreateGuildTradePurchaseOrder, ...Update...).
+    /// </summary>
+    public partial class ClientSession
+    {
+        private bool HandleGuildTrade(object msg, DateTime now)
+        {
+            switch (msg)
+            {
+                case GuildTradePortExtraInfoListReq req:
+                    AccountStore.Guild guild;
+                    var list = new GuildTradePortExtraInfoListAck { Result = MemberGuild(out guild) };
+                    if (guild != null)
+                    {
+                        int version;
+                        var ports = m_store.GuildTradePorts(guild.Id, now, out version);
+                        list.Version = version;
+                        if (version != req.Version)
+                        {
+                            ports.ForEach(port => list.GuildTradePortExtraInfoList.Add(TradePortExtraInfo(port, now)));
+                        }
+                    }
+                    m_log(string.Format("{0}: GuildTradePortExtraInfoListReq version {1} -> {2}, version {3}, {4} trade ports", m_name, req.Version, list.Result, list.Version, list.GuildTradePortExtraInfoList.Count));
+                    Send(list);
+                    return true;
+                case GuildTradePortTradeInfoReq req:
+                    ProGuildTradePurchaseInfo standing;
+                    var info = new GuildTradePortTradeInfoAck { Result = m_store.FindGuildTradePort(m_account, req.SolarSystemId, now, out standing) };
+                    info.GuildTradePortExtraInfo = TradePortExtraInfo(req.SolarSystemId, now);
+                    info.GuildTradePurchaseInfo = standing;
+                    m_log(string.Format("{0}: GuildTradePortTradeInfoReq solar system {1} -> {2}, {3}", m_name, req.SolarSystemId, info.Result, DescribeTradeOrder(standing)));
+                    Send(info);
+                    return true;
+                case GuildTradePurchaseOrderCreateReq req:
+                    ProGuildTradePurchaseInfo created;
+                    var create = new GuildTradePurchaseOrderCreateAck { Result = m_store.CreateGuildTradePurchaseOrder(m_account, req.SolarSystemId, (StoreItemType)req.ItemType, req.ConfigId, req.Count, req.Price, now, out created) };
+                    create.GuildTradePurchaseInfo = created;
+                    m_log(string.Format("{0}: GuildTradePurchaseOrderCreateReq solar system {1} item {2} x{3} at {4} -> {5}, {6}", m_name, req.SolarSystemId, req.ConfigId, req.Count, req.Price, create.Result, DescribeTradeOrder(created)));
+                    Send(create);
+                    return true;
+                case GuildTradePurchaseOrderUpdateReq req:
+                    ProGuildTradePurchaseInfo updated;
+                    var update = new GuildTradePurchaseOrderUpdateAck { Result = m_store.UpdateGuildTradePurchaseOrder(m_account, req.SolarSystemId, req.InstanceId, req.Version, req.Count, req.Price, now, out updated) };
+                    update.GuildTradePurchaseInfo = updated;
+                    m_log(string.Format("{0}: GuildTradePurchaseOrderUpdateReq solar system {1} order {2} x{3} at {4} -> {5}, {6}", m_name, req.SolarSystemId, req.InstanceId, req.Count, req.Price, update.Result, DescribeTradeOrder(updated)));
+                    Send(update);
+                    return true;
+            }
+            return false;
+        }
+
+        private ProGuildTradePortExtraInfo TradePortExtraInfo(int solarSystemId, DateTime now)
+        {
+            ProGuildTradePurchaseInfo order;
+            m_store.FindGuildTradePort(m_account, solarSystemId, now, out order);
+            return new ProGuildTradePortExtraInfo { SolarSystemId = solarSystemId, PurchaseInstanceId = order != null ? order.InstanceId : 0 };
+        }
+
+        private static string DescribeTradeOrder(ProGuildTradePurchaseInfo order)
+        {
+            return order != null ? string.Format("order {0}: item {1} x{2} at {3}, version {4}", order.InstanceId, order.ConfigId, order.Count, order.Price, order.Version) : "no order";
+        }
+    }
+}
