@@ -41,8 +41,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         private GuildTradeOrderEditUITask m_guildTradeOrderEditTask = null;
         private GuildTradeOrderEditUITask.GuildTradeOrderInfo m_orderInfo = null;
         private GuildTradePortInfoUIController m_guildTradePortInfoUIController;
-        private readonly LayerDesc[] m_layerDescArray;
-        private readonly UIControllerDesc[] m_uiCtrlDescArray;
+        private readonly LayerDesc[] m_layerDescArray = { new LayerDesc { m_layerName = "GuildTradePortInfoUILayer",
+            m_layerResPath = "Assets/GameProject/RuntimeAssets/UI/Prefabs/Guild_ABS/Trade/GuildTradePortInfoUIPrefab.prefab", m_isUILayer = true } };
+        private readonly UIControllerDesc[] m_uiCtrlDescArray = { new UIControllerDesc { m_layerName = "GuildTradePortInfoUILayer", m_attachPath = "./",
+            m_ctrlName = "GuildTradePortInfoUIController", m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GuildTradePortInfoUIController") } };
         private enum TradeGuildPlanUITaskUpdateMask
         {
             UpdateTradePortExtraInfoList = 0,

@@ -1,0 +1,34 @@
+using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
+using Xunit;
+
+namespace ProjectX.Tests.Guild
+{
+    /// <summary>
+    /// Job 3, trade ports: UnityHost/guild-trade.input founds a guild, is refused the trade entry's
+    /// guild trade while the guild has no trade port, deploys the headquarters and the trade port
+    /// of Alpha (held from the GM panel), and the trade screen's guild mode opens the port's info
+    /// (GuildTradePortInfoUITask) on it.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class GuildTradeTests
+    {
+        [Fact]
+        public void TheTradeScreensGuildModeShowsTheHeldSystemsTradePort()
+        {
+            using (var run = new StationInputRun("guild-trade.input"))
+            {
+                var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                var ports = run.CollectTexts("GuildTradePortListItemUIPrefab(Clone)");
+                string pending;
+                Assert.True(run.RunThroughJob(3, out pending), pending);
+                Assert.Contains("军团尚无可用的贸易港", tips);
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePortExtraInfoListReq version 0 -> 0, version 0, 0 trade ports"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePortExtraInfoListReq version 0 -> 0, version 5, 1 trade ports"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePortTradeInfoReq solar system 1001 -> 0, no order"));
+                Assert.Contains("阿尔法贸易港", ports);
+                Assert.NotNull(run.FindTask<EllaLio.ProjectX.Runtime.UI.GuildTradePortInfoUITask>("GuildTradePortInfoUITask"));
+            }
+        }
+    }
+}
