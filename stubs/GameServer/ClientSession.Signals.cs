@@ -78,6 +78,11 @@ namespace GameServer
                 OnSignalDelegateScanReq(character);
                 return true;
             }
+            if (msg is SignalManualScanReq)
+            {
+                OnSignalManualScanReq(character);
+                return true;
+            }
             if (msg is DelegateMissionBalanceReq balance)
             {
                 OnDelegateMissionBalanceReq(character, balance);
@@ -191,12 +196,20 @@ namespace GameServer
             }
             var ntf = new DSSignalInfoNtf { Version = character.SignalVersion };
             ntf.DelegateSignalList.AddRange(character.DelegateSignals);
+            ntf.ManualSignalList.AddRange(character.ManualSignals);
             RechargeDelegateScanProbe(character, now);
             ntf.ScanProbeList.Add(new ProScanProbeInfo
             {
                 ScanProbeType = (int)ScanProbeType.DelegateScanProbe,
                 CurrCount = character.DelegateScanProbeCount,
                 CDStartTime = character.DelegateScanProbeCDStartTime.Ticks,
+            });
+            RechargeScanProbe(ref character.ManualScanProbeCount, ref character.ManualScanProbeCDStartTime, 79, 82, now);
+            ntf.ScanProbeList.Add(new ProScanProbeInfo
+            {
+                ScanProbeType = (int)ScanProbeType.ManualScanProbe,
+                CurrCount = character.ManualScanProbeCount,
+                CDStartTime = character.ManualScanProbeCDStartTime.Ticks,
             });
             Send(ntf);
             m_log(string.Format("{0}: DSSignalInfoNtf delegate signals {1}", m_name,
@@ -230,24 +243,82 @@ namespace GameServer
             character.SignalVersion++;
         }
 
-        /// <summary>
-        /// The probes that came back since the recharge began, one each ConfigableConst 81 seconds
-        /// up to ConfigableConst 78 (a new character starts full).
-        /// </summary>
         private void RechargeDelegateScanProbe(PlayerCharacter character, DateTime now)
         {
-            int max = SignalsConst(78, 0);
-            int seconds = Math.Max(SignalsConst(81, 0), 1);
-            if (character.DelegateScanProbeCount < 0)
+            RechargeScanProbe(ref character.DelegateScanProbeCount, ref character.DelegateScanProbeCDStartTime, 78, 81, now);
+        }
+
+        /// <summary>
+        /// The probes of a kind that came back since its recharge began, one each ConfigableConst
+        /// cdConst seconds up to ConfigableConst maxConst (a new character starts full), as the
+        /// client's LBScanProbe recharges them.
+        /// </summary>
+        private void RechargeScanProbe(ref int count, ref DateTime cdStartTime, int maxConst, int cdConst, DateTime now)
+        {
+            int max = SignalsConst(maxConst, 0);
+            int seconds = Math.Max(SignalsConst(cdConst, 0), 1);
+            if (count < 0)
             {
-                character.DelegateScanProbeCount = max;
+                count = max;
             }
-            while (character.DelegateScanProbeCount < max && character.DelegateScanProbeCDStartTime.AddSeconds(seconds) < now)
+            while (count < max && cdStartTime.AddSeconds(seconds) < now)
             {
-                character.DelegateScanProbeCount++;
-                character.DelegateScanProbeCDStartTime = character.DelegateScanProbeCount >= max
-                    ? DateTime.MinValue : character.DelegateScanProbeCDStartTime.AddSeconds(seconds);
+                count++;
+                cdStartTime = count >= max ? DateTime.MinValue : cdStartTime.AddSeconds(seconds);
             }
+        }
+
+        /// <summary>
+        /// The manual scan: one manual scan probe is used (-804 with none left,
+        /// LogicBlockSignalBase.CheckScanManualSignal's code) and the quest signals of the
+        /// character's solar system are found: a manual quest signal for each free signal quest
+        /// (ConfigDataQuestInfo of a QuestType_FreeSignal_* type) the character does not hold.
+        /// </summary>
+        private void OnSignalManualScanReq(PlayerCharacter character)
+        {
+            var now = DateTime.Now;
+            var ack = new SignalManualScanAck();
+            RechargeScanProbe(ref character.ManualScanProbeCount, ref character.ManualScanProbeCDStartTime, 79, 82, now);
+            if (character.ManualScanProbeCount <= 0)
+            {
+                ack.Result = -804;
+            }
+            else
+            {
+                if (character.ManualScanProbeCount >= SignalsConst(79, 0))
+                {
+                    character.ManualScanProbeCDStartTime = now;
+                }
+                character.ManualScanProbeCount--;
+                character.ManualSignals.Clear();
+                foreach (var quest in SignalsRows<ConfigDataQuestInfo>("ConfigDataQuestInfo.asset"))
+                {
+                    if (!quest.QuestType.ToString().StartsWith("QuestType_FreeSignal_")
+                        || character.QuestProcessingList.Exists(processing => processing.QuestId == quest.ID))
+                    {
+                        continue;
+                    }
+                    character.ManualSignals.Add(new ProSignalInfo
+                    {
+                        ConfId = quest.ID,
+                        Type = (int)SignalType.SignalType_ManualQuest,
+                        InstanceId = ++character.LastSignalInstanceId,
+                        SolarSystemId = character.SolarSystemId,
+                        ExpiryTime = now.Date.AddDays(1).Ticks,
+                        Location = new ProVectorDouble(),
+                        ParamList = new List<int> { 0 },
+                    });
+                }
+                character.SignalVersion++;
+                ack.SignalList.AddRange(character.ManualSignals);
+            }
+            m_log(string.Format("{0}: SignalManualScanReq -> {1}, quest signals {2}, probes left {3}", m_name, ack.Result,
+                string.Join(", ", ack.SignalList.Select(signal => signal.InstanceId + ":" + signal.ConfId)), character.ManualScanProbeCount));
+            if (ack.Result == 0)
+            {
+                Send(new ScanProbeUpdateNtf { ProbeType = (int)ScanProbeType.ManualScanProbe, UseTime = now.Ticks });
+            }
+            Send(ack);
         }
 
         private void OnSignalDelegateScanReq(PlayerCharacter character)

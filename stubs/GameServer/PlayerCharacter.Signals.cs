@@ -26,6 +26,10 @@ namespace GameServer
         // recharged began (MinValue while full), as the client's LBScanProbe keeps them.
         public int DelegateScanProbeCount = -1;
         public DateTime DelegateScanProbeCDStartTime = DateTime.MinValue;
+        // The quest signals of the last manual scan, and the manual scan probes, kept the same way.
+        public readonly List<ProSignalInfo> ManualSignals = new List<ProSignalInfo>();
+        public int ManualScanProbeCount = -1;
+        public DateTime ManualScanProbeCDStartTime = DateTime.MinValue;
         public readonly List<ProDelegateMissionInfo> DelegateMissions = new List<ProDelegateMissionInfo>();
         public readonly List<ProDelegateMissionInfo> DelegateMissionHistory = new List<ProDelegateMissionInfo>();
         public int DelegateMissionVersion = NewFirstVersion();

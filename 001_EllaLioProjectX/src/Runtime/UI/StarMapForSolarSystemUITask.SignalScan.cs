@@ -54,6 +54,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 if (isSuccess && State == TaskState.Running)
                 {
+                    UpdatePVEScanProbeView();
                     OpenTabList(StarMapForSolarSystemRightPopupMenuUIController.TABMODE_QUESTSIGNAL, null);
                 }
                 if (onEnd != null)
@@ -105,8 +106,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
-        /// The probe buttons start hidden: the delegate scan probe's shows the probes left, as the
-        /// starfield map's does, once the character has the probe.
+        /// The probe buttons start hidden: the delegate and manual scan probes' show the probes left,
+        /// as the starfield map's do, once the character has the probe.
         /// </summary>
         private void UpdatePVEScanProbeView()
         {
@@ -115,6 +116,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (probe != null)
             {
                 m_mainCtrl.m_commonButtonGroupCtrl.SetPVEScanProbeInfo(probe.GetCurrentCount(), 0, 0);
+            }
+            LBScanProbe manualProbe = ((LogicBlockSignalClient)PlayerContext.GetLBSignal()).ManualScanProbe;
+            m_mainCtrl.m_commonButtonGroupCtrl.m_manualSignalScanProbeButton.gameObject.SetActive(manualProbe != null);
+            if (manualProbe != null)
+            {
+                m_mainCtrl.m_commonButtonGroupCtrl.SetManualSignalScanProbeInfo(manualProbe.GetCurrentCount(), 0, 0);
             }
         }
     }
