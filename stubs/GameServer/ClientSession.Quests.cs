@@ -179,7 +179,8 @@ namespace GameServer
                 QuestId = conf.ID,
                 Level = level,
                 QuestFactionId = factionId,
-                SceneSolarSystemId = sceneSolarSystemId,
+                // A puzzle quest recovers the star chart of its config's scene solar system.
+                SceneSolarSystemId = sceneSolarSystemId == 0 && conf.QuestType == QuestType.QuestType_ScienceExplore_PuzzleGame ? conf.QuestSceneSolarSystemId : sceneSolarSystemId,
                 AcceptTime = now.Ticks,
                 QuestSrcType = (int)QuestSrcType.Common,
             };

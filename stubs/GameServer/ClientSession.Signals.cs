@@ -38,6 +38,11 @@ namespace GameServer
     ///       seconds, as LBScanProbe recharges them). A scan uses one (ScanProbeUpdateNtf) and finds
     ///       the signals again as the login does; with none left it is refused (-802), and away from
     ///       the mother ship's station (-803), LogicBlockSignalBase.CheckScanDelegateSignal's codes.
+    ///   SignalManualScanReq -> SignalManualScanAck: a manual scan probe is used and the quest
+    ///       signals of the free signal quests are found (-804 with no probe left).
+    ///   QuestPuzzleGameCompelteReq -> QuestPuzzleGameCompelteAck: the star chart of a puzzle
+    ///       quest in progress is recovered, its PuzzleGameComplete goal met (QuestCompleteWaitNtf);
+    ///       an assist pays the bind money of one of the assist costs (ConfigableConst 158-160).
     ///   PlayerInfoInitReq: DSDelegateMissionInfoNtf with the missions and the record when the
     ///       client's DSDelegateMissionVersion is old.
     /// </summary>
@@ -81,6 +86,11 @@ namespace GameServer
             if (msg is SignalManualScanReq)
             {
                 OnSignalManualScanReq(character);
+                return true;
+            }
+            if (msg is QuestPuzzleGameCompelteReq puzzle)
+            {
+                OnQuestPuzzleGameCompelteReq(character, puzzle);
                 return true;
             }
             if (msg is DelegateMissionBalanceReq balance)
@@ -350,6 +360,50 @@ namespace GameServer
             if (ack.Result == 0)
             {
                 Send(new ScanProbeUpdateNtf { ProbeType = (int)ScanProbeType.DelegateScanProbe, UseTime = now.Ticks });
+            }
+            Send(ack);
+        }
+
+        /// <summary>
+        /// The puzzle's result: the quest in progress of the instance (-1101) is a puzzle quest
+        /// whose goal is the puzzle (-1103); the currency list is (currency type, amount), an
+        /// assist's price, which must be one of the assist costs (-1103) and held (-1141,
+        /// ErrCodeQuestPuzzleCurrencyNotEnough), and 0 when the board was solved by hand. The goal
+        /// is met; the rewards come with the quest's confirm, as its rows say.
+        /// </summary>
+        private void OnQuestPuzzleGameCompelteReq(PlayerCharacter character, QuestPuzzleGameCompelteReq req)
+        {
+            var ack = new QuestPuzzleGameCompelteAck { QuestInstanceId = req.QuestInstanceId };
+            var quest = character.FindProcessingQuest(req.QuestInstanceId);
+            ConfigDataQuestInfo conf = quest == null ? null : SignalsRows<ConfigDataQuestInfo>("ConfigDataQuestInfo.asset").Find(row => row.ID == quest.QuestId);
+            int goal = conf == null ? -1 : conf.CompleteCondList.FindIndex(cond => cond.CondType == QuestCompleteCondType.QuestCompleteCondType_PuzzleGameComplete);
+            var currency = req.CurrencyList.Count >= 2 ? (CurrencyType)req.CurrencyList[0] : CurrencyType.CurrencyType_BindMoney;
+            int price = req.CurrencyList.Count >= 2 ? req.CurrencyList[1] : 0;
+            if (conf == null || quest.CompletedWaitConfirm)
+            {
+                ack.Result = ErrorCode.ErrCodeQuestProcessingCheckError;
+            }
+            else if (conf.QuestType != QuestType.QuestType_ScienceExplore_PuzzleGame || goal < 0
+                || (price != 0 && (currency != CurrencyType.CurrencyType_BindMoney || !new[] { 158, 159, 160 }.Any(id => SignalsConst(id, -1) == price))))
+            {
+                ack.Result = ErrorCode.ErrCodeQuestCompleteCondTypeCheckError;
+            }
+            else if (character.GetCurrency(currency) < (ulong)Math.Max(price, 0))
+            {
+                ack.Result = ErrorCode.ErrCodeQuestPuzzleCurrencyNotEnough;
+            }
+            m_log(string.Format("{0}: QuestPuzzleGameCompelteReq instance {1} paid {2} -> {3}", m_name, req.QuestInstanceId, price, ack.Result));
+            if (ack.Result == 0)
+            {
+                if (price != 0)
+                {
+                    SendCurrencyUpdate(character, currency, -price);
+                }
+                quest.CompleteCondParamList[goal] = 1;
+                quest.CompletedWaitConfirm = true;
+                character.QuestVersion++;
+                Send(new QuestCompleteCondParamUpdateNtf { QuestInstanceId = quest.InstanceId, CondIndex = goal, Param = 1 });
+                Send(new QuestCompleteWaitNtf { QuestInstanceId = quest.InstanceId });
             }
             Send(ack);
         }
