@@ -15,6 +15,8 @@ namespace GameServer
         // with its pilot there.
         public int BaseSolarSystemId;
         public int BaseStationId;
+        // The base's move to another station while it charges (RedployStartReq); null for none.
+        public EllaLio.ProjectX.Common.MSRedeployInfo Redeploy;
         // The station a route ends at (a strike to a station of another solar system); 0 for none.
         public int RouteDestStationId;
         // Until when the character is a criminal after an illegal attack (ResetJustCrime).

@@ -286,6 +286,7 @@ namespace GameServer
             {
                 BasedSpaceStationId = BaseStationId,
                 SolarSystemId = BaseSolarSystemId,
+                MSRedeployInfo = EllaLio.ProjectX.Common.CommonLogicUtil.Convert2ProMSRedeployInfo(Redeploy),
                 Version = MotherShipBasicVersion,
             };
         }

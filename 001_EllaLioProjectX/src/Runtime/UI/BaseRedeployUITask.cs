@@ -946,8 +946,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         private BaseRedeployUIController m_mainCtrl;
         private BaseRedeployDialogUIController m_dialogUICtrl;
 
-        private readonly LayerDesc[] m_layerDescArray;
-        private readonly UIControllerDesc[] m_uiCtrlDescArray;
+        private readonly LayerDesc[] m_layerDescArray = {
+            new LayerDesc("BaseRedeployUILayer", "Assets/GameProject/RuntimeAssets/UI/Prefabs/StarMap_ABS/BaseRedeployUIPrefab.prefab") { m_isUILayer = true },
+            new LayerDesc("BaseRedeployDialogUILayer", "Assets/GameProject/RuntimeAssets/UI/Prefabs/StarMap_ABS/BaseRedeployDialogUIPrefab.prefab") { m_isUILayer = true } };
+        private readonly UIControllerDesc[] m_uiCtrlDescArray = {
+            new UIControllerDesc("BaseRedeployUILayer", "BaseRedeployUIController") { m_attachPath = "./" },
+            new UIControllerDesc("BaseRedeployDialogUILayer", "BaseRedeployDialogUIController") { m_attachPath = "./" } };
 
         /// <summary>
         /// This index selects the durable item in GetSpeedUpItemIdWithIndex. Clicks on that item
