@@ -18,6 +18,8 @@ namespace UnityHost
     ///   text PATH [TEXT]  the user types TEXT into the object's InputField (focus, the text with its
     ///                     onValueChanged, then the end of the edit with its onEndEdit); no TEXT types
     ///                     an empty field
+    ///   hold PATH N       a pointer press on the object, held while N frames pass, then its
+    ///                     release and click (a button held down, e.g. the chat's voice button)
     ///   wait N            N frames pass with no input
     ///   show PATH [C.M]   prints the object's position, rotation and scale, or the value of member
     ///                     M of its component of type C ("RawImage.uvRect"), as an inspector shows it;
@@ -33,6 +35,8 @@ namespace UnityHost
         readonly List<int> m_lines = new List<int>();
         int m_next;
         int m_waitFrames;
+        GameObject m_held;
+        PointerEventData m_holdEvent;
 
         public static InputScript Load(string file)
         {
@@ -58,6 +62,7 @@ namespace UnityHost
                 bool ok = verb == "click" ? parts.Length == 2
                         : verb == "text" ? parts.Length >= 2
                         : verb == "wait" ? parts.Length == 2 && int.TryParse(parts[1], out _)
+                        : verb == "hold" ? parts.Length == 3 && int.TryParse(parts[2], out _)
                         : verb == "show" ? parts.Length >= 2
                         : false;
                 if (!ok) throw new FormatException(file + ":" + n + ": not an action: " + raw);
@@ -86,6 +91,16 @@ namespace UnityHost
                 m_next++;
                 return;
             }
+            if (m_held != null)
+            {
+                if (--m_waitFrames > 0) return;
+                Log("release " + PathOf(m_held));
+                ExecuteEvents.ExecuteHierarchy(m_held, m_holdEvent, ExecuteEvents.pointerUpHandler);
+                ExecuteEvents.ExecuteHierarchy(m_held, m_holdEvent, ExecuteEvents.pointerClickHandler);
+                m_held = null;
+                m_next++;
+                return;
+            }
 
             var go = FindActive(a[1]);
             if (go == null) return;
@@ -102,6 +117,18 @@ namespace UnityHost
                 if (selectable != null && !selectable.IsInteractable()) return;
                 Log("click " + PathOf(go));
                 Click(go);
+            }
+            else if (a[0] == "hold")
+            {
+                var selectable = go.GetComponent<Selectable>();
+                if (selectable != null && !selectable.IsInteractable()) return;
+                Log("hold " + PathOf(go) + " " + a[2] + " frames");
+                m_holdEvent = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
+                var pressed = ExecuteEvents.ExecuteHierarchy(go, m_holdEvent, ExecuteEvents.pointerDownHandler);
+                if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(pressed ?? go);
+                m_held = go;
+                m_waitFrames = int.Parse(a[2]);
+                return;
             }
             else
             {

@@ -295,6 +295,7 @@ namespace GameServer
             m_log(string.Format("{0}: Chat {1} ({2}) \"{3}\" -> {4}", m_name, channel, type,
                 content == null ? null : type == ChatContentType.Item ? string.Format("item {0} {1}", (StoreItemType)content.ItemType, content.ConfigId)
                     : type == ChatContentType.Location ? string.Format("solar system {0} at ({1}, {2}, {3})", content.SolarSystemId, content.LocationX, content.LocationY, content.LocationZ)
+                    : type == ChatContentType.Voice ? string.Format("voice {0} s, {1} samples at {2} Hz in {3} bytes", content.VoiceLength, content.SampleLength, content.AudioFrequency, content.Voice != null ? content.Voice.Length : 0)
                     : content.Text, result));
             Send(buildAck(result));
             if (result != 0)

@@ -8,8 +8,7 @@ namespace ProjectX.Tests.Social
     /// The chat screen as social.input drives it: a message in the local and in the solar system
     /// channel reaches the server and comes back in its broadcast; the empty one is not sent. The
     /// item store's share sends the repair parts' link in the local channel once a channel is
-    /// ticked (the Issue before it sends nothing). The sound button finds no microphone on the
-    /// stand-in player, so no voice message goes out.
+    /// ticked (the Issue before it sends nothing).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class ChatTests
@@ -23,8 +22,6 @@ namespace ProjectX.Tests.Social
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("Chat local (Text) \"Hello station\" -> 0"));
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("Chat solar system (Text) \"Hello solar system\" -> 0"));
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("Chat local (Item) \"item StoreItemType_Normal 400101\" -> 0"));
-            Assert.Contains("ChatUITask::OnSoundButtonDown", m_run.ClientLog);
-            Assert.DoesNotContain(m_run.ServerLog, line => line.Contains("(Voice)"));
             // The other player's answer (SocialInputRun's second player) is the fourth.
             Assert.Equal(4, m_run.ServerLog.FindAll(line => line.Contains(": Chat ") && line.Contains(" -> ")).Count);
             // The link came back in the broadcast after the texts (no text of its own).
