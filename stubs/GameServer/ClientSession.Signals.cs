@@ -24,7 +24,8 @@ namespace GameServer
     ///   PlayerInfoInitReq: DSSignalInfoNtf with the character's delegate signals, found once a
     ///       day in its solar system: a fight signal for each row of ConfigDataSignalInfo that
     ///       names what its monsters drop (MonsterDropInfo), its params the row's Exp and no
-    ///       monster or team (LBSignalDelegateFight reads them so).
+    ///       monster or team (LBSignalDelegateFight reads them so); with the delegate mining
+    ///       function open, a mining signal for each row that names none (its mineral and amount).
     ///   DelegateMissionStartReq -> DelegateMissionStartAck: the client's codes of
     ///       LogicBlockSignalBase.CheckDelegateMissionStart and LogicBlockDelegateMissionBase's
     ///       count; the mission ends after LBDelegateMission's time for a fight signal with no
@@ -205,30 +206,43 @@ namespace GameServer
 
         /// <summary>
         /// The character's delegate signals, found again in its solar system: a fight signal for
-        /// each row of ConfigDataSignalInfo that names what its monsters drop.
+        /// each row of ConfigDataSignalInfo that names what its monsters drop, and, once the
+        /// character's delegate mining function is open, a mining signal for each row that names
+        /// none, of the mineral types (ConfigDataMineralTypeInfo) in turn.
         /// </summary>
         private void FindDelegateSignals(PlayerCharacter character, DateTime now)
         {
             character.DelegateSignalsFoundTime = now;
+            var open = FunctionUnlocks.BuildOpenState(character.QuestCompletionSet);
+            int mining = (int)SystemFuncType.SystemFuncType_DelegateMineral;
+            var minerals = mining / 64 < open.Count && (open[mining / 64] & (1UL << (mining % 64))) != 0
+                ? SignalsRows<ConfigDataMineralTypeInfo>("ConfigDataMineralTypeInfo.asset") : new List<ConfigDataMineralTypeInfo>();
+            int mined = 0;
             foreach (var row in SignalsRows<ConfigDataSignalInfo>("ConfigDataSignalInfo.asset"))
             {
-                if (row.MonsterDropInfo == null || row.MonsterDropInfo.Count == 0)
+                bool fight = row.MonsterDropInfo != null && row.MonsterDropInfo.Count > 0;
+                if (!fight && minerals.Count == 0)
                 {
                     continue;
                 }
                 character.DelegateSignals.Add(new ProSignalInfo
                 {
                     ConfId = row.ID,
-                    Type = (int)SignalType.SignalType_DelegateFight,
+                    Type = (int)(fight ? SignalType.SignalType_DelegateFight : SignalType.SignalType_DelegateMineral),
                     InstanceId = ++character.LastSignalInstanceId,
                     SolarSystemId = character.SolarSystemId,
                     ExpiryTime = (row.ExpiryTime != 0 ? now.AddSeconds(row.ExpiryTime) : now.Date.AddDays(1)).Ticks,
                     Location = new ProVectorDouble(),
-                    ParamList = new List<int> { row.Exp, 0, 0 },
+                    // A mining signal's mineral and amount (LBSignalDelegateMineral): the shipped
+                    // difficulty rows carry no amount, so the stand-in asks for MiningSignalAmount.
+                    ParamList = fight ? new List<int> { row.Exp, 0, 0 }
+                        : new List<int> { row.Exp, minerals[mined++ % minerals.Count].ID, MiningSignalAmount },
                 });
             }
             character.SignalVersion++;
         }
+
+        private const int MiningSignalAmount = 100;
 
         /// <summary>
         /// The probes that came back since the recharge began, one each ConfigableConst 81 seconds

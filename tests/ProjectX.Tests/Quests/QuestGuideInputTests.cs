@@ -14,8 +14,9 @@ namespace ProjectX.Tests.Quests
     /// <summary>
     /// README's user guide run (job 5): quests.input, quests.handin.input and quests.story.input
     /// complete chapter 1 on one server, and on the same server quests.guide.input's station starts
-    /// the guide group, whose two steps are tapped through, then opens the branch stories; frame by
-    /// frame from the start.
+    /// the guide group, whose two steps are tapped through, then opens the branch stories;
+    /// quests.wormhole.input and quests.mineral.input tap through the wormhole and delegate mining
+    /// guides that follow; frame by frame from the start.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class QuestGuideInputTests : IDisposable
@@ -43,7 +44,7 @@ namespace ProjectX.Tests.Quests
         }
 
         [Fact]
-        public void AfterChapterOneTheGuideInputTapsThroughTheStationGuideAndTheServerKeepsItsGroup()
+        public void AfterChapterOneTheGuideInputsTapThroughTheStationWormholeAndMiningGuidesAndTheServerKeepsTheirGroups()
         {
             // Each run takes about 70 s here (the guide's 85 s).
             foreach (var chapterOne in new[] { "quests.input", "quests.handin.input", "quests.story.input" })
@@ -79,6 +80,33 @@ namespace ProjectX.Tests.Quests
             }
             Assert.Contains("这段支线故事尚未开放。", tips);
             Assert.True(described);
+
+            // The next login's station starts the wormhole guide, whose last step's Jump opens the
+            // strike screen; the one after starts the delegate mining guide, whose scan finds the
+            // mining signals that chapter 1 opened and whose Assign opens the strike screen.
+            var struck = false;
+            var wormhole = Run("quests.wormhole.input", 220, () => struck |= GameObject.Find("ShipStrikeUIPrefab") != null);
+            Assert.True(wormhole.Done, wormhole.Pending);
+            Assert.True(struck);
+            var mining = false;
+            var mineral = Run("quests.mineral.input", 220, () =>
+            {
+                foreach (var text in Object.FindObjectsOfType<Text>())
+                {
+                    mining |= text.name == "SignalNameText" && text.text == "矿带勘采";
+                }
+            });
+            Assert.True(mineral.Done, mineral.Pending);
+            Assert.True(mining);
+            lock (m_serverLog)
+            {
+                Assert.Contains(m_serverLog, line => line.Contains("StarFieldWormholeGateInfoReq starfield 1: 2 wormhole gates"));
+                Assert.Contains(m_serverLog, line => line.Contains("UserGuideStepCompletedNtf step 28028 noted"));
+                Assert.Contains(m_serverLog, line => line.Contains("UserGuideSaveGroup4CompletedReq group 28003 step 28029 -> 0"));
+                Assert.Contains(m_serverLog, line => line.Contains("SignalDelegateScanReq -> 0") && line.Contains(":28040"));
+                Assert.Contains(m_serverLog, line => line.Contains("UserGuideStepCompletedNtf step 28034 noted"));
+                Assert.Contains(m_serverLog, line => line.Contains("UserGuideSaveGroup4CompletedReq group 28004 step 28035 -> 0"));
+            }
         }
 
         private UnityHost.InputScript Run(string inputName, int seconds, Action onFrame)

@@ -239,14 +239,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 resList.Add(CommonLogicUtil.GetOtherArtResFullPath("Assets/GameProject/RuntimeAssets/", m_currSolarSystemSkyBoxResPath));
             }
-            // The delegate signal list's rows take their icons from the loaded resources.
-            foreach (LBSignalDelegateBase signal in PlayerContext.GetLBSignal().GetDelegateSignalList())
+            // The delegate signal list's rows take their icons from the loaded resources; a scan
+            // may bring a signal of any row, and a mining signal shows its mineral's icon.
+            foreach (ConfigDataSignalInfo signalInfo in ((ClientConfigDataLoader)ConfigDataHelper.ConfigDataLoader).GetAllConfigDataSignalInfo().Values)
             {
-                if (signal.GetConfInfo() != null)
-                {
-                    resList.Add(CommonLogicUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/FunUIImages/Scanner/", signal.GetConfInfo().IconResPath));
-                }
+                resList.Add(CommonLogicUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/FunUIImages/Scanner/", signalInfo.IconResPath));
             }
+            StoreItemUIHelper.CollectMineralTypeIconResPath(resList);
             return resList;
         }
 
@@ -316,6 +315,19 @@ namespace EllaLio.ProjectX.Runtime.UI
             else if (m_currSelectedTab != null)
             {
                 RefreshTabList(m_currSelectedTab);
+            }
+        }
+
+        /// <summary>
+        /// The map's first showing (or its showing again) ends with the notice the user guide waits
+        /// for when one of its steps opens the map (OnInitShowEnd, as the starfield map's).
+        /// </summary>
+        protected override void PostUpdateViewBeforeClearContext()
+        {
+            base.PostUpdateViewBeforeClearContext();
+            if (m_currPipeLineCtx.m_isInitPipeLine || m_currPipeLineCtx.m_isTaskResume)
+            {
+                m_currPipeLineCtx.m_taskNotifyDesc = StarMapForStarfieldUITask.PipeLineCtxTaskNotifyDescInitShowEnd;
             }
         }
 

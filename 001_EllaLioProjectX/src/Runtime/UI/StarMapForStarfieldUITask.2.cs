@@ -430,6 +430,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             FunctionOpenStateUtil.PlayFunctionOpenEffect(this, this.m_functionOpenStateDisplayInfos);
             if (m_currPipeLineCtx.m_isInitPipeLine || m_currPipeLineCtx.m_isTaskResume)
             {
+                m_currPipeLineCtx.m_taskNotifyDesc = PipeLineCtxTaskNotifyDescInitShowEnd;
                 UserGuideUITask.ExecuteUserGuideTriggerPoint(this, UserGuideTriggerPoint.UserGuideTriggerPoint_EnterStarMapForStarFieldUI);
                 // The trigger for the star map manager task is fired as well, so guide steps tied
                 // to the general star map entry also run here.

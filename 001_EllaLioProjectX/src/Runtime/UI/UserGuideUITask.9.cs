@@ -152,7 +152,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_userGuideStepFuncDict["Station_WormHole_Step5"] = new UserGuideStepFuncInfo
             {
                 Prepare4Step = Prepare4Step_Station_WormHole_Step5,
-                Prepare4StepExec = Prepare4StepExec_Station_WormHole_Step5
+                Prepare4StepExec = Prepare4StepExec_Station_WormHole_Step5,
+                OnUserGuideStepEnd = OnUserGuideStepEnd_Station_WormHole_Step5
             };
             //空间站-太阳系-指向虫洞飞船
             m_userGuideStepFuncDict["Station_WormHole_Step6"] = new UserGuideStepFuncInfo

@@ -26,6 +26,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected void Prepare4StepExec_Station_WormHole_Step5(UITaskBase targetUITask, ConfigDataUserGuideStepInfo stepConfigInfo, UserGuideStepInfo stepInfo)
         {
             EnableGlobalUIInputByUserGuide(true);
+            stepInfo.isPassEventOnStepEnd = false;
 
             StarMapForStarfieldUITask starMapUITask = targetUITask as StarMapForStarfieldUITask;
             if (starMapUITask != null)
