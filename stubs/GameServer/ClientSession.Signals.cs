@@ -218,6 +218,9 @@ namespace GameServer
             var minerals = mining / 64 < open.Count && (open[mining / 64] & (1UL << (mining % 64))) != 0
                 ? SignalsRows<ConfigDataMineralTypeInfo>("ConfigDataMineralTypeInfo.asset") : new List<ConfigDataMineralTypeInfo>();
             int mined = 0;
+            // A mining signal's mineral and amount (LBSignalDelegateMineral): the shipped
+            // difficulty rows carry no amount, so the stand-in asks for this one.
+            const int miningSignalAmount = 100;
             foreach (var row in SignalsRows<ConfigDataSignalInfo>("ConfigDataSignalInfo.asset"))
             {
                 bool fight = row.MonsterDropInfo != null && row.MonsterDropInfo.Count > 0;
@@ -233,16 +236,12 @@ namespace GameServer
                     SolarSystemId = character.SolarSystemId,
                     ExpiryTime = (row.ExpiryTime != 0 ? now.AddSeconds(row.ExpiryTime) : now.Date.AddDays(1)).Ticks,
                     Location = new ProVectorDouble(),
-                    // A mining signal's mineral and amount (LBSignalDelegateMineral): the shipped
-                    // difficulty rows carry no amount, so the stand-in asks for MiningSignalAmount.
                     ParamList = fight ? new List<int> { row.Exp, 0, 0 }
-                        : new List<int> { row.Exp, minerals[mined++ % minerals.Count].ID, MiningSignalAmount },
+                        : new List<int> { row.Exp, minerals[mined++ % minerals.Count].ID, miningSignalAmount },
                 });
             }
             character.SignalVersion++;
         }
-
-        private const int MiningSignalAmount = 100;
 
         /// <summary>
         /// The probes that came back since the recharge began, one each ConfigableConst 81 seconds

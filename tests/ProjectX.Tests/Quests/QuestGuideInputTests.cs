@@ -47,11 +47,14 @@ namespace ProjectX.Tests.Quests
         public void AfterChapterOneTheGuideInputsTapThroughTheStationWormholeAndMiningGuidesAndTheServerKeepsTheirGroups()
         {
             // Each run takes about 70 s here (the guide's 85 s).
+            // The Story tab's reward button is pointed at by the repeatable guide (quests.story.input).
+            var repeatable = false;
             foreach (var chapterOne in new[] { "quests.input", "quests.handin.input", "quests.story.input" })
             {
-                var before = Run(chapterOne, 200, null);
+                var before = Run(chapterOne, 200, () => repeatable |= GameObject.Find("RepeatableUserGuideUIPrefab") != null);
                 Assert.True(before.Done, chapterOne + " " + before.Pending);
             }
+            Assert.True(repeatable);
             var tips = new HashSet<string>();
             var described = false;
             var input = Run("quests.guide.input", 220, () =>
