@@ -79,7 +79,6 @@ namespace GameServer
         private ulong m_lastGuildMessageId;
         private Dictionary<int, ConfigDataGuildJobInfo> m_guildJobs;
 
-        private ulong m_lastCompensationId;
         private readonly Dictionary<uint, Guild> m_guilds = new Dictionary<uint, Guild>();
         private uint m_lastGuildId;
 
@@ -716,7 +715,8 @@ namespace GameServer
 
         /// <summary>
         /// A member asks its guild to make good a ship it lost (its kill record, once): the lost
-        /// ship and the record's lost items wait for compensation. 0 or the client's error code.
+        /// ship and the record's lost items wait for compensation, under the record's instance id
+        /// (the client opens and updates a record's compensation by it). 0 or the client's error code.
         /// </summary>
         public int CreateCompensation(Account account, ulong killRecordId, DateTime now, out ProLossCompensation compensation)
         {
@@ -744,7 +744,7 @@ namespace GameServer
                 }
                 compensation = new ProLossCompensation
                 {
-                    InstanceId = ++m_lastCompensationId,
+                    InstanceId = record.InstanceId,
                     CompensationStatus = (int)CompensationStatus.Ongoing,
                     CompensationCreateTime = now.Ticks,
                     KillSolarSystemId = record.SolarSystemId,

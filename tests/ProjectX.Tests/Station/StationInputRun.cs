@@ -78,18 +78,19 @@ namespace ProjectX.Tests.Station
         }
 
         /// <summary>
-        /// Runs the input through job <paramref name="job"/>'s lines and a second more; false when
-        /// an action still waits after six minutes.
+        /// Runs the input (or <paramref name="inputName"/>, on the same server) through job
+        /// <paramref name="job"/>'s lines and a second more; false when an action still waits after six minutes.
         /// </summary>
-        public bool RunThroughJob(int job, out string pending)
+        public bool RunThroughJob(int job, out string pending, string inputName = null)
         {
+            inputName = inputName ?? m_inputName;
             var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "UnityHost", m_inputName)))
+            while (!File.Exists(Path.Combine(dir.FullName, "UnityHost", inputName)))
             {
                 dir = dir.Parent;
             }
             var lines = new List<string>();
-            foreach (var line in File.ReadAllLines(Path.Combine(dir.FullName, "UnityHost", m_inputName)))
+            foreach (var line in File.ReadAllLines(Path.Combine(dir.FullName, "UnityHost", inputName)))
             {
                 if (line.StartsWith("# Job " + (job + 1) + ","))
                 {

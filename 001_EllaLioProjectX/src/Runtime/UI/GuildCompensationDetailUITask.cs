@@ -729,6 +729,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         readonly LayerDesc[] m_layerDescArray = new LayerDesc[]
         {
+            new LayerDesc { m_layerName = "GuildCompensationDetailLayer", m_layerResPath = "GuildCompensation/GuildDonateDetailWindow/GuildDonateDetailWindowPrefab", m_isUILayer = true },
         };
 
         readonly UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
@@ -736,6 +737,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             new UIControllerDesc
             {
                 UIControllerName = "GuildCompensationDetailUIController",
+                m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GuildCompensationDetailUIController"),
                 UIPrefabResPath = "GuildCompensation/GuildDonateDetailWindow/GuildDonateDetailWindowPrefab",
                 IsPrefabResident = false,
             },

@@ -162,7 +162,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             base.OnBindFiledsCompleted();
             GameObject assetInContainer = this.GetAssetInContainer<GameObject>("CommonItemUIPrefab");
             GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(assetInContainer);
-            PrefabControllerCreater.CreateAllControllers(assetInContainer);
+            PrefabControllerCreater.CreateAllControllers(gameObject);
             gameObject.transform.SetParent(this.ShipItemDummy, false);
             this.m_shipItemIconCtrl = gameObject.GetComponent<CommonItemIconUIController>();
             this.m_shipItemIconCtrl.Init(true);

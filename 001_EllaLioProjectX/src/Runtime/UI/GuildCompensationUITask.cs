@@ -62,6 +62,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             new UIControllerDesc()
             {
                 m_uiControllerType = typeof(GuildCompensationUIController),
+                m_attachLayerName = LayerDefine.Main,
                 m_prefabResourcePath =
                     @"Assets/GameProject/Resources/GUI/Prefab_Dir/UI_Guild/GuildCompensation/Pnl_GuildCompensation.prefab",
                 m_parentTransPath = null,

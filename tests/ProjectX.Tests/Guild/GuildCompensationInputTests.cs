@@ -1,0 +1,45 @@
+using System;
+using EllaLio.ZendaNex.Runtime.UI;
+using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace ProjectX.Tests.Guild
+{
+    /// <summary>
+    /// README's compensation run: combat.input's fight loses the character's ship, and on the same
+    /// server guild-compensation.input founds a guild, puts a ship of that kind into its store from
+    /// the GM panel, asks for the compensation from the kill record's detail
+    /// (CharacterKillRecordDetailInfoUITask), opens it (GuildCompensationDetailUITask) and gives the
+    /// ship out of the guild store with its Compensation button.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class GuildCompensationInputTests
+    {
+        [Fact]
+        public void ALostShipsCompensationIsAskedForAndTheGuildStoreGivesTheShip()
+        {
+            using var run = new StationInputRun("combat.input");
+            Assert.True(run.RunThroughJob(99, out var pending), pending);
+            var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+            Assert.True(run.RunThroughJob(99, out pending, "guild-compensation.input"), pending);
+
+            lock (run.ServerLog)
+            {
+                Assert.Contains(run.ServerLog, line => line.Contains("GuildCompensationCreateReq kill record 2 -> 0, 1 lost items"));
+                Assert.Contains(run.ServerLog, line => line.Contains("GuildCompensationConfirmReq 2 -> 0, 1 items given"));
+                Assert.Contains(run.ServerLog, line => line.Contains("GuildCompensationListReq -> 0, 1 compensations"));
+            }
+            // The owner's own donation is refused by the client; the guild store's is given.
+            Assert.Contains("你拥有的该物品数量不足", tips);
+            Assert.Contains("军团补偿已发放", tips);
+            var list = UIManager.Instance.FindUITaskWithName("GuildCompensationUITask");
+            Assert.NotNull(list);
+            var shown = Array.ConvertAll(Object.FindObjectsOfType<Text>(), text => text.transform.parent.name + "/" + text.name + ": " + text.text);
+            Assert.Contains("GuildCompensationShipItemUIPrefab/PlayerNmaeText: Nova Reyes", shown);
+            Assert.Contains("GuildCompensationShipItemUIPrefab/CompensationProgressText: 1/1", shown);
+        }
+    }
+}
