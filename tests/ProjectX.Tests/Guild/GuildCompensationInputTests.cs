@@ -1,7 +1,9 @@
 using System;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
+using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -23,6 +25,9 @@ namespace ProjectX.Tests.Guild
         {
             using var run = new StationInputRun("combat.input");
             Assert.True(run.RunThroughJob(99, out var pending), pending);
+            // The first client's tasks stop with its scene, as its process would end.
+            TaskManager.Instance.StopAllTasks();
+            EngineLoop.Broadcast("OnApplicationQuit");
             var tips = run.CollectTexts("TipWindowTextItem(Clone)");
             Assert.True(run.RunThroughJob(99, out pending, "guild-compensation.input"), pending);
 
