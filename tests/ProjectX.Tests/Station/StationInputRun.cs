@@ -78,8 +78,8 @@ namespace ProjectX.Tests.Station
         }
 
         /// <summary>
-        /// Runs the input through job <paramref name="job"/>'s lines and a second more; false when
-        /// an action still waits after six minutes.
+        /// Runs the input (or <paramref name="inputName"/>, on the same server) through job
+        /// <paramref name="job"/>'s lines and a second more; false when an action still waits after six minutes.
         /// </summary>
         public bool RunThroughJob(int job, out string pending, string inputName = null)
         {
