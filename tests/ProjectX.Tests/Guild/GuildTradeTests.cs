@@ -8,13 +8,14 @@ namespace ProjectX.Tests.Guild
     /// Job 3, trade ports: UnityHost/guild-trade.input founds a guild, is refused the trade entry's
     /// guild trade while the guild has no trade port, deploys the headquarters and the trade port
     /// of Alpha (held from the GM panel), and the trade screen's guild mode opens the port's info
-    /// (GuildTradePortInfoUITask) on it.
+    /// (GuildTradePortInfoUITask) on it; its order editor (GuildTradeOrderEditUITask) refuses a
+    /// count of 0, places an order and edits its count and price.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildTradeTests
     {
         [Fact]
-        public void TheTradeScreensGuildModeShowsTheHeldSystemsTradePort()
+        public void TheTradeScreensGuildModeShowsTheHeldSystemsTradePortAndEditsItsOrder()
         {
             using (var run = new StationInputRun("guild-trade.input"))
             {
@@ -27,6 +28,9 @@ namespace ProjectX.Tests.Guild
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePortExtraInfoListReq version 0 -> 0, version 5, 1 trade ports"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePortTradeInfoReq solar system 1001 -> 0, no order"));
                 Assert.Contains("阿尔法贸易港", ports);
+                Assert.Contains("采购数量和价格必须大于0", tips);
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePurchaseOrderCreateReq solar system 1001 item 31011 x3 at 32 -> 0, order 1: item 31011 x3 at 32, version 1"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePurchaseOrderUpdateReq solar system 1001 order 1 x5 at 31 -> 0, order 1: item 31011 x5 at 31, version 2"));
                 Assert.NotNull(run.FindTask<EllaLio.ProjectX.Runtime.UI.GuildTradePortInfoUITask>("GuildTradePortInfoUITask"));
             }
         }

@@ -326,6 +326,14 @@ namespace EllaLio.ZendaNex.Runtime.Resource
                     m_assetFileIndex[resourcePath] = file;
                 }
             }
+            // A resource path may also leave out the "Assets/" that the asset paths begin with.
+            foreach (var key in new List<string>(m_assetFileIndex.Keys))
+            {
+                if (key.StartsWith("assets/", StringComparison.Ordinal) && !Path.HasExtension(key))
+                {
+                    m_assetFileIndex.TryAdd(key.Substring("assets/".Length), m_assetFileIndex[key]);
+                }
+            }
         }
 
         #endregion

@@ -766,8 +766,16 @@ namespace EllaLio.ZendaNex.Runtime.UI
                     {
                         creater.CreateAllControllers(true);
                     }
+                    // A controller beside its layer's layout root that names a prefab of its own
+                    // sits on an instance of that prefab under the layout root.
+                    var root = layer.LayerPrefabRoot;
+                    if (!ctrlDesc.m_isLayoutRoot && !string.IsNullOrEmpty(ctrlDesc.m_prefabResPath)
+                        && Array.Exists(UICtrlDescArray, desc => desc.m_isLayoutRoot && GetAttachLayerName(desc) == attachLayerName))
+                    {
+                        root = Object.Instantiate(ResourceManager.Instance.LoadAssetSync<GameObject>(ctrlDesc.m_prefabResPath), root.transform, false);
+                    }
                     var ctrl = PrefabControllerBase.AddControllerToGameObject(
-                        layer.LayerPrefabRoot,
+                        root,
                         ctrlDesc.m_attachPath,
                         ctrlDesc.m_ctrlTypeDNName,
                         ctrlDesc.m_ctrlName,
