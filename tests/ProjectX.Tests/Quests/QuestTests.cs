@@ -176,15 +176,16 @@ namespace ProjectX.Tests.Quests
             CompleteChapterOne();
             Assert.True(UserGuideUITask.IsAnyUserGuideStepCanStart(null, enterStation));
 
-            // The group's save point ends (the step end's and the skip's save): the step is sent,
-            // the group kept by the server, and the station offers the guide no more.
+            // The group's save point ends (the step end's and the skip's save): the step is sent
+            // and the group kept by the server. The station then offers the next guide, the
+            // wormhole guide, whose steps wait for this group.
             int? kept = null;
             m_ctx.EventOnUserGuideSaveGroup4CompletedAck += groupId => kept = groupId;
             UserGuideUITask.SkipStep(GuideSavePoint);
             m_world.Tick(() => kept != null);
             Assert.Equal(GuideGroup, kept);
             Assert.True(m_ctx.GetLBUserGuide().IsStepGroupAlreadyCompleted(GuideGroup));
-            Assert.False(UserGuideUITask.IsAnyUserGuideStepCanStart(null, enterStation));
+            Assert.True(UserGuideUITask.IsAnyUserGuideStepCanStart(null, enterStation));
         }
 
         [Fact]
