@@ -42,12 +42,13 @@ namespace ProjectX.Tests.Production
                 var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 var captains = playerCtx.GetLBHiredCaptainManagement().GetCaptainList();
                 Assert.Equal(2, captains.Count);
-                var chosen = captains.Single(c => c.GetName() == shownCaptain);
                 lock (run.ServerLog)
                 {
-                    // The upgrade started with the chosen captain; the speed-up screen's item
-                    // took more than the time left, so the server gave the level at once.
-                    Assert.Contains(run.ServerLog, line => line.Contains("TechUpgradeStartReq tech 30001 level 1 captain " + chosen.GetInstanceId() + " -> 0, ends in 20 s"));
+                    // The upgrade started with the chosen captain (the names are drawn at random,
+                    // so two may be alike); the speed-up screen's item took more than the time
+                    // left, so the server gave the level at once.
+                    Assert.Contains(captains, c => c.GetName() == shownCaptain
+                        && run.ServerLog.Exists(line => line.Contains("TechUpgradeStartReq tech 30001 level 1 captain " + c.GetInstanceId() + " -> 0, ends in 20 s")));
                     Assert.Contains(run.ServerLog, line => line.Contains("TechUpgradeSpeedUpReq tech 30001 item 30003 x1 -> 0"));
                     Assert.Contains(run.ServerLog, line => line.Contains("tech 30001 reaches level 1"));
                 }

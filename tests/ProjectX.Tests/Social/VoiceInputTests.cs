@@ -8,7 +8,7 @@ namespace ProjectX.Tests.Social
 {
     /// <summary>
     /// README's voice run: UnityHost with --input UnityHost/social-voice.input: the chat's sound
-    /// button held for two seconds records, the Speex stand-in compresses the recording, the local
+    /// button held for three seconds records, the Speex stand-in compresses the recording, the local
     /// channel's broadcast brings the voice back and its row, tapped, plays it.
     /// </summary>
     [Collection(GameStartTests.Name)]
@@ -30,7 +30,7 @@ namespace ProjectX.Tests.Social
                 {
                     voice = run.ServerLog.Find(line => line.Contains("Chat local (Voice)"));
                 }
-                // At least the two seconds held, 16000 samples a second; VoiceRecordHelper drops
+                // At least two of the three seconds held, 16000 samples a second; VoiceRecordHelper drops
                 // a recording under a second.
                 var match = Regex.Match(voice ?? "", "\"voice (\\d+) s, (\\d+) samples at 16000 Hz in (\\d+) bytes\" -> 0$");
                 Assert.True(match.Success, voice);
