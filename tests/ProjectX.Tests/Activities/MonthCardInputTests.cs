@@ -10,7 +10,6 @@ using EllaLio.ZendaNex.Runtime;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -19,14 +18,6 @@ namespace ProjectX.Tests.Activities
     [Collection(GameStartTests.Name)]
     public class MonthCardInputTests
     {
-        private static void Click(GameObject go)
-        {
-            var eventData = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
-            ExecuteEvents.ExecuteHierarchy(go, eventData, ExecuteEvents.pointerDownHandler);
-            ExecuteEvents.ExecuteHierarchy(go, eventData, ExecuteEvents.pointerUpHandler);
-            ExecuteEvents.ExecuteHierarchy(go, eventData, ExecuteEvents.pointerClickHandler);
-        }
-
         /// <summary>
         /// README's month card run (activities.monthcard.input with activities-sdk.setting.json), with
         /// the platform's payment set paid by the test: the order, reported paid to the server as the
@@ -77,7 +68,7 @@ namespace ProjectX.Tests.Activities
                     Assert.Equal(300UL, ctx.GetLBCharacter().GetRealMoney());
 
                     // The rewards' Confirm; the card now shows its daily reward button, which takes it.
-                    Click(Array.Find(UnityEngine.Object.FindObjectsOfType<Text>(), text => text.name == "DescText" && text.text == title).transform.parent.parent.Find("ConfirmButton").gameObject);
+                    GiftPackageInputTests.Click(Array.Find(UnityEngine.Object.FindObjectsOfType<Text>(), text => text.name == "DescText" && text.text == title).transform.parent.parent.Find("ConfirmButton").gameObject);
                     GameObject dailyReward = null;
                     Assert.True(run.RunFramesUntil(() =>
                     {
@@ -85,14 +76,14 @@ namespace ProjectX.Tests.Activities
                         dailyReward = item != null && item.DailyRewardButton.gameObject.activeInHierarchy ? item.DailyRewardButton.gameObject : null;
                         return dailyReward != null;
                     }));
-                    Click(dailyReward);
+                    GiftPackageInputTests.Click(dailyReward);
                     Assert.True(run.RunFramesUntil(() => cards.GetRechargeMonthlyCard(36001).m_readonlyInfo.m_isDailyRewardReceived));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("RechargeMonthlyCardDailyRewardReceiveReq 36001 -> 0 (currency 1 x100, 400101 x1)"));
                     Assert.Equal(100UL, ctx.GetLBCharacter().GetBindMoney());
                     Assert.Equal(1, ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 400101));
 
                     // Taken today: the client refuses a second time with its tip and sends nothing.
-                    Click(dailyReward);
+                    GiftPackageInputTests.Click(dailyReward);
                     var taken = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_MonthCardDailyRewardAlreadyReceive);
                     Assert.True(run.RunFramesUntil(() => { run.OnFrame(); return tips.Contains(taken); }), string.Join(", ", tips));
                     Assert.Single(run.ServerLog.FindAll(line => line.Contains("RechargeMonthlyCardDailyRewardReceiveReq")));
