@@ -1,0 +1,56 @@
+using System;
+using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace ProjectX.Tests.Guild
+{
+    /// <summary>
+    /// README's job 4 runs: guild-buildings.input (a guild founded, Alpha and two deploy modules
+    /// from the GM panel, the guild star map's headquarters deployed and upgraded, the factory
+    /// without its module refused by the client), then on the same server guild-recycle.input,
+    /// whose star map recycles the headquarters from its row's Recycle button.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class GuildBuildingInputTests
+    {
+        [Fact]
+        public void TheGuildStarMapDeploysUpgradesAndRecyclesTheHeadquartersOfAHeldSystem()
+        {
+            using var run = new StationInputRun("guild-buildings.input");
+            var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+            Assert.True(run.RunThroughJob(99, out var pending), pending);
+            lock (run.ServerLog)
+            {
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GMClientProtocolReq \"GMGUILDOCCUPY SolarSystemId 1001\" -> 0"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSolarSystemBasicInfoReq solar system 1001 -> 0, occupied by guild 1"));
+                Assert.Contains(run.ServerLog, line => line.Contains("GuildBuildingDeployUpgradeReq solar system 1001 building 1 -> 0, deploying to level 1 "));
+                Assert.Contains(run.ServerLog, line => line.Contains("GuildBuildingDeployUpgradeReq solar system 1001 building 1 -> 0, deploying to level 2 "));
+                Assert.DoesNotContain(run.ServerLog, line => line.Contains("GuildBuildingDeployUpgradeReq solar system 1001 building 3"));
+            }
+            Assert.Contains("军团仓库中没有部署所需的物品", tips);
+            Assert.Contains("BuildingInfoGroup/BuildingLevelText: 等级2", Shown());
+
+            // The recycle screen opens from the row's buttons; its Confirm recycles the headquarters,
+            // which the row shows until the recycle ends.
+            var recycleTexts = run.CollectTexts("DetailContent");
+            var rowTexts = run.CollectTexts("BuildingInfoGroup");
+            Assert.True(run.RunThroughJob(99, out pending, "guild-recycle.input"), pending);
+            Assert.Contains("军团总部  等级2", recycleTexts);
+            Assert.Contains("回收中", rowTexts);
+            lock (run.ServerLog)
+            {
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBuildingRecycleReq solar system 1001 building 1 -> 0"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSolarSystemBuildingInfoReq solar system 1001 -> 0, 0 buildings"));
+            }
+            Assert.DoesNotContain("BuildingInfoGroup/BuildingLevelText: 等级2", Shown());
+        }
+
+        private static string[] Shown()
+        {
+            return Array.ConvertAll(GameObject.Find("SceneRoot").GetComponentsInChildren<Text>(), text => text.transform.parent.name + "/" + text.name + ": " + text.text);
+        }
+    }
+}
