@@ -180,6 +180,7 @@ namespace GameServer
         /// LifeTime, where the group's CD (its LaunchCD, at least one second as the game's
         /// LBEquipGroupBase.CalcGroupCD keeps it) is over; the client gets the group's
         /// EquipAttachBufLaunch and the ship's AttachBuf events. Else the client's code is logged.
+        /// A space signal scanner's launch then scans (ClientSession.SpaceSignals.cs).
         /// </summary>
         private void OnEquipUse(PlayerCharacter character, SimSpaceShip simShip, ShipEquipSlotType slotType, int groupIndex, DateTime now)
         {
@@ -217,6 +218,7 @@ namespace GameServer
                 m_log(string.Format("{0}: equipment {1} of middle slot group {2} attaches buf {3} to own ship {4} for {5} ms", m_name, equip.ID, groupIndex, bufId, simShip.SpaceObjId, lifeTime));
             }
             SendSyncEvents(events);
+            ScanSpaceSignals(character, simShip, equip, now);
         }
 
         private void TickCombat(DateTime now)

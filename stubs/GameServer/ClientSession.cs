@@ -75,6 +75,7 @@ namespace GameServer
             TickCombat(now);
             TickProductionTech(now);
             TickDelegateMissions(now);
+            TickSpaceSignalStrike(now);
             TickProductionCrack(now);
             TickRechargeOrders(now);
             if (!IsClosed && m_account != null && now >= m_nextHeartbeat)
@@ -192,6 +193,9 @@ namespace GameServer
                     return;
                 case LibClientProtoProvider.MsgId_SpaceStationLeaveForCelestialReq:
                     OnSpaceStationLeaveForCelestialReq((SpaceStationLeaveForCelestialReq)package.Msg, now);
+                    return;
+                case LibClientProtoProvider.MsgId_SpaceStationLeaveForSpaceSignalReq:
+                    OnSpaceStationLeaveForSpaceSignalReq((SpaceStationLeaveForSpaceSignalReq)package.Msg, now);
                     return;
                 case LibClientProtoProvider.MsgId_ShipMoveCmdReq:
                     OnShipMoveCmdReq((ShipMoveCmdReq)package.Msg, now);

@@ -30,8 +30,20 @@ namespace GameServer
         public readonly List<ProSignalInfo> ManualSignals = new List<ProSignalInfo>();
         public int ManualScanProbeCount = -1;
         public DateTime ManualScanProbeCDStartTime = DateTime.MinValue;
+        // The space signals the scanners found, by solar system and signal type (solar system id
+        // * 100 + type), and the signal the ship is struck for until it enters its scene.
+        public readonly Dictionary<int, SpaceSignalResult> SpaceSignalResults = new Dictionary<int, SpaceSignalResult>();
+        public ProSignalInfo SpaceSignalStrike;
         public readonly List<ProDelegateMissionInfo> DelegateMissions = new List<ProDelegateMissionInfo>();
         public readonly List<ProDelegateMissionInfo> DelegateMissionHistory = new List<ProDelegateMissionInfo>();
         public int DelegateMissionVersion = NewFirstVersion();
+
+        public class SpaceSignalResult
+        {
+            public int SolarSystemId;
+            public EllaLio.ConfigData.SignalType Type;
+            public DateTime ExpiryTime;
+            public readonly List<ProSignalInfo> Signals = new List<ProSignalInfo>();
+        }
     }
 }

@@ -1,0 +1,170 @@
+// Stand-in for the game server: space signals, found by a scanner in space and struck (issue 29).
+using System;
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+using EllaLio.ProjectX.SimSolarSystemNs;
+
+namespace GameServer
+{
+    /// <summary>
+    ///   FightOperationCmdReq EquipUse of a scanner (an equipment whose EquipType the game's
+    ///       LogicBlockSpaceSignalBase.MapEquipTypeToSignalType maps to a space signal type), once
+    ///       launched: SpaceSignalScanNtf with the signals of that type in the ship's solar system,
+    ///       one for each ConfigDataSpaceSignalInfo row, each a step farther from the ship (params:
+    ///       none, its preciseness 100), the result valid for ConfigableConst 302 seconds; while it
+    ///       lasts a scan of the same type finds it again.
+    ///   SpaceStationLeaveForSpaceSignalReq -> SpaceStationLeaveForSpaceSignalAck: a signal the
+    ///       character found (-838) and not expired (-837), a ship of its hangars (-839), docked
+    ///       in the signal's solar system (-840); the ship leaves the station as for a celestial
+    ///       (the space enter), jumps to the signal once out of its hold and there enters the
+    ///       signal row's scene (PlayerSceneEnterLeaveNtf).
+    /// </summary>
+    public partial class ClientSession
+    {
+        private const double SpaceSignalDistanceStep = 60000;
+        private const int SpaceSignalPreciseness = 100;
+
+        private readonly Dictionary<string, object> m_spaceSignalRows = new Dictionary<string, object>();
+
+        private List<T> SpaceSignalRows<T>(string fileName)
+        {
+            object rows;
+            if (!m_spaceSignalRows.TryGetValue(fileName, out rows))
+            {
+                rows = ConfigDataFiles.ReadRows<T>(m_settings.FindDataRoot(), fileName, m_log);
+                m_spaceSignalRows[fileName] = rows;
+            }
+            return (List<T>)rows;
+        }
+
+        /// <summary>
+        /// The scanner's use: the signals of its type in the ship's solar system.
+        /// </summary>
+        private void ScanSpaceSignals(PlayerCharacter character, SimSpaceShip simShip, ConfigDataShipEquipInfo equip, DateTime now)
+        {
+            var signalType = new LogicBlockSpaceSignalBase().MapEquipTypeToSignalType(equip.Type);
+            if (signalType == SignalType.None)
+            {
+                return;
+            }
+            var key = character.SolarSystemId * 100 + (int)signalType;
+            PlayerCharacter.SpaceSignalResult result;
+            if (!character.SpaceSignalResults.TryGetValue(key, out result) || result.ExpiryTime <= now)
+            {
+                var constRow = SpaceSignalRows<ConfigDataConfigableConst>("ConfigDataConfigableConst.asset").Find(c => c.ID == (int)ConfigableConstId.ConfigableConstId_SpaceSignalCooldownTime);
+                result = new PlayerCharacter.SpaceSignalResult { SolarSystemId = character.SolarSystemId, Type = signalType, ExpiryTime = now.AddSeconds(constRow != null ? constRow.Value : 0) };
+                var rows = SpaceSignalRows<ConfigDataSpaceSignalInfo>("ConfigDataSpaceSignalInfo.asset");
+                for (int i = 0; i < rows.Count; i++)
+                {
+                    // Around the ship, a step farther and a quarter turn on for each signal.
+                    var angle = i * Math.PI / 2;
+                    var distance = (i + 1) * SpaceSignalDistanceStep;
+                    var location = simShip.Location + new Dest.Math.Vector3D(Math.Cos(angle) * distance, 0, Math.Sin(angle) * distance);
+                    var signal = new ProSignalInfo
+                    {
+                        ConfId = rows[i].ID,
+                        Type = (int)signalType,
+                        InstanceId = ++character.LastSignalInstanceId,
+                        SolarSystemId = character.SolarSystemId,
+                        ExpiryTime = result.ExpiryTime.Ticks,
+                        Location = new ProVectorDouble { X = location.x, Y = location.y, Z = location.z },
+                    };
+                    signal.ParamList.AddRange(new[] { 0, SpaceSignalPreciseness });
+                    result.Signals.Add(signal);
+                }
+                character.SpaceSignalResults[key] = result;
+            }
+            var ntf = new SpaceSignalScanNtf { SolarSystemId = result.SolarSystemId, SignalType = (int)signalType, ExpiredTime = result.ExpiryTime.Ticks };
+            ntf.SignalList.AddRange(result.Signals);
+            m_log(string.Format("{0}: equipment {1} scans solar system {2}: {3} signals {4} until {5:HH:mm:ss}", m_name, equip.ID, result.SolarSystemId, signalType,
+                string.Join(", ", result.Signals.ConvertAll(s => s.InstanceId + ":" + s.ConfId)), result.ExpiryTime));
+            Send(ntf);
+        }
+
+        private void OnSpaceStationLeaveForSpaceSignalReq(SpaceStationLeaveForSpaceSignalReq req, DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            ProSignalInfo signal = null;
+            if (character != null)
+            {
+                foreach (var result in character.SpaceSignalResults.Values)
+                {
+                    signal = signal ?? result.Signals.Find(s => s.InstanceId == req.SignalInstanceId && s.SolarSystemId == req.SolarSystemId);
+                }
+            }
+            var ship = character != null ? character.FindShip(req.ShipInstanceId) : null;
+            var system = signal != null ? Flight.GetSolarSystem(signal.SolarSystemId) : null;
+            var row = signal != null ? SpaceSignalRows<ConfigDataSpaceSignalInfo>("ConfigDataSpaceSignalInfo.asset").Find(r => r.ID == signal.ConfId) : null;
+            uint stationObjId = 0;
+            var ack = new SpaceStationLeaveForSpaceSignalAck { SignalInstanceId = req.SignalInstanceId };
+            ack.Result = signal == null ? ErrorCode.ErrCodeSpaceSignalNotFound
+                : row == null ? ErrorCode.ErrCodeSpaceSignalInfoConfNotFound
+                : new DateTime(signal.ExpiryTime) <= now ? ErrorCode.ErrCodeSpaceSignalExpired
+                : ship == null ? ErrorCode.ErrCodeSpaceStationLeaveForSpaceSignalShipInstanceIdError
+                : character.IsInSpace || character.SolarSystemId != signal.SolarSystemId || system == null || !system.StationObjIds.TryGetValue(character.SpaceStationId, out stationObjId) ? ErrorCode.ErrCodeSpaceStationLeaveForSpaceSignalShipStateError : 0;
+            SimSpaceShip simShip = null;
+            if (ack.Result == 0)
+            {
+                Flight.Tick(now);
+                simShip = Flight.AddShip(system, ship.ConfigId, new ShipPoseRequest { m_type = ShipPoseRequest.ReqType.ByLeaveStation, m_objId = stationObjId }, NewShipEvents(character, ship.InstanceId));
+                ack.Result = simShip == null ? ErrorCode.ErrCodeSpaceStationLeaveForSpaceSignalShipStateError : 0;
+            }
+            m_log(string.Format("{0}: SpaceStationLeaveForSpaceSignalReq ship {1} signal {2} in solar system {3} -> {4}", m_name, req.ShipInstanceId, req.SignalInstanceId, req.SolarSystemId, ack.Result));
+            Send(ack);
+            if (ack.Result != 0)
+            {
+                return;
+            }
+            character.IsInSpace = true;
+            character.CurrShipInstanceId = ship.InstanceId;
+            character.SpaceShip = simShip;
+            character.Navigation = null;
+            character.SpaceBasicVersion++;
+            character.SpaceSignalStrike = signal;
+            m_spaceSignalStrikeJumped = false;
+            SendSpaceEnter(character, ship, system, now);
+            SendNpcShipsInView(system);
+            SendWormholeGateKeeperInteractions(system);
+        }
+
+        private bool m_spaceSignalStrikeJumped;
+
+        /// <summary>
+        /// A ship struck for a signal jumps there once out of its hold; at the jump's end it
+        /// enters the signal's scene.
+        /// </summary>
+        private void TickSpaceSignalStrike(DateTime now)
+        {
+            var character = m_account != null && m_flightGalaxy != null ? m_store.GetCharacter(m_account) : null;
+            var signal = character != null && character.IsInSpace ? character.SpaceSignalStrike : null;
+            var simShip = signal != null ? character.SpaceShip : null;
+            if (simShip == null || simShip.IsHoldMoveState())
+            {
+                return;
+            }
+            if (!m_spaceSignalStrikeJumped)
+            {
+                var cmd = new SimSpaceShip.MoveCmd { m_type = SimSpaceShip.MoveCmd.CmdType.JumpToLocation, m_vectorParam = new Dest.Math.Vector3D(signal.Location.X, signal.Location.Y, signal.Location.Z) };
+                simShip.SetMoveCmd(cmd);
+                m_spaceSignalStrikeJumped = simShip.GetLastMoveCmd().Equals(cmd);
+                m_log(string.Format("{0}: to space signal {1} -> {2}", m_name, signal.InstanceId, m_spaceSignalStrikeJumped ? "taken" : "refused"));
+                if (m_spaceSignalStrikeJumped)
+                {
+                    SendMoveStateSync(character);
+                }
+                return;
+            }
+            if (simShip.IsJumping() || (simShip.Location - new Dest.Math.Vector3D(signal.Location.X, signal.Location.Y, signal.Location.Z)).magnitude > SpaceSignalDistanceStep / 2)
+            {
+                return;
+            }
+            character.SpaceSignalStrike = null;
+            var row = SpaceSignalRows<ConfigDataSpaceSignalInfo>("ConfigDataSpaceSignalInfo.asset").Find(r => r.ID == signal.ConfId);
+            var sceneInstanceId = Flight.GetSolarSystem(character.SolarSystemId).NextObjId();
+            m_log(string.Format("{0}: at space signal {1}: enters scene {2} (scene {3})", m_name, signal.InstanceId, sceneInstanceId, row.SceneId));
+            Send(new PlayerSceneEnterLeaveNtf { IsEnter = true, SceneInstanceId = sceneInstanceId, SceneId = row.SceneId, SolarSystemId = character.SolarSystemId, RelativeSignalId = signal.ConfId });
+        }
+    }
+}
