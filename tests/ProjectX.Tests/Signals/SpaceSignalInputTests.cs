@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
+using Object = UnityEngine.Object;
+using Xunit;
+
+namespace ProjectX.Tests.Signals
+{
+    /// <summary>
+    /// README's space signal run (issue 29, job 3): UnityHost with --input UnityHost/signals.space.input,
+    /// frame by frame: the GM's gravity scanner fitted and used in space finds the solar system's
+    /// gravity signals (a second use within its CD refused), the star map's celestial tab lists
+    /// them, and a signal's Jump strikes from the station into the signal's scene.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class SpaceSignalInputTests
+    {
+        [Fact]
+        public void TheScannerFindsTheGravitySignalsWhoseJumpStrikesFromTheStationIntoTheSignalsScene()
+        {
+            using (var run = new StationInputRun("signals.space.input"))
+            {
+                var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                var listed = new HashSet<ulong>();
+                run.OnFrame += () =>
+                {
+                    foreach (var item in Object.FindObjectsOfType<SpaceSignalMenuItemUIController>())
+                    {
+                        if (item.gameObject.activeInHierarchy && item.GetSignal() != null)
+                        {
+                            listed.Add(item.GetSignal().m_instanceId);
+                        }
+                    }
+                };
+                // The whole input (about 2 minutes here).
+                string pending;
+                Assert.True(run.RunThroughJob(99, out pending), pending);
+                lock (run.ServerLog)
+                {
+                    // One use reached the server: the scanner's launch and its scan.
+                    Assert.Single(run.ServerLog.FindAll(line => line.Contains("FightOperationCmdReq EquipUse")));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("FightOperationCmdReq EquipUse ShipEquipSlotType_Middle slot group 0 -> 0"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("equipment 29101 scans solar system 1001: SignalType_SpaceSignalGravity signals 3:29101, 4:29102 until"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("SpaceStationLeaveForSpaceSignalReq ship 1 signal ") && line.EndsWith(" in solar system 1001 -> 0"));
+                }
+                // The second use, within the scanner's CD, was refused by the client with its tip.
+                var loader = (ClientConfigDataLoader)GameManager.Instance.ConfigDataLoader;
+                Assert.Contains(GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
+                    loader.GetConfigDataErrorCodeTip(ErrorCode.ErrCodeWeaponEquipLaunchOnGroupCD).ValueStrKey), tips);
+                // The celestial tab listed both signals; the struck one's scene holds the ship.
+                Assert.Equal(new HashSet<ulong> { 3, 4 }, listed);
+                var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+                var signals = playerCtx.GetLBSpaceSignal().GetSpaceSignalListBySolarSystemId(1001);
+                Assert.Equal(new[] { 29101, 29102 }, signals.ConvertAll(signal => signal.m_configId));
+                Assert.True(playerCtx.GetLBSpaceScene().IsInScene());
+                Assert.Equal(SceneType.SceneType_SpaceSignal, playerCtx.GetLBSpaceScene().GetSpaceSceneConfInfo().SceneType);
+            }
+        }
+    }
+}
