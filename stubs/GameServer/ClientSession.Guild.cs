@@ -22,9 +22,9 @@ namespace GameServer
     ///   a member's player info init ends with GuildSelfInfoNtf (its guild) and GuildMemberJobUpdateNtf
     ///       (its own jobs, as after its founding); PlayerGuildInfoInitReq
     ///       -> PlayerGuildInfoInitAck
-    ///   GuildActionInfoReq, GuildBattleSimpleReportInfoReq (the guild screen's prepare) -> their
-    ///       acks: the stand-in runs no guild actions, so none are listed; the guild's sovereignty
-    ///       battles (AccountStore.GuildBattleReports)
+    ///   GuildBattleSimpleReportInfoReq (the guild screen's prepare) -> its ack: the guild's
+    ///       sovereignty battles (AccountStore.GuildBattleReports); its GuildActionInfoReq is
+    ///       answered in ClientSession.GuildAction.cs
     ///   GuildMemberListInfoReq -> GuildMemberListInfoAck: the guild's members and their jobs;
     ///   GuildStaffingLogListReq -> GuildStaffingLogListAck: its joins, leaves and job changes
     ///   GuildMemberJobUpdateReq -> GuildMemberJobUpdateAck (and GuildMemberJobUpdateNtf, its jobs, to
@@ -40,7 +40,7 @@ namespace GameServer
     ///   GuildMessageWriteReq -> GuildMessageWriteAck: a message written on it
     ///   GuildDonateTradeMoneyReq -> GuildDonateTradeMoneyAck: trade money leaves the member for the
     ///       guild's wallet (AccountStore.DonateTradeMoney's checks); GuildCurrencyInfoReq ->
-    ///       GuildCurrencyInfoAck: the wallet's balance; GuildWalletInfoReq -> GuildWalletInfoAck: the
+    ///       GuildCurrencyInfoAck: the wallet's balance and information points; GuildWalletInfoReq -> GuildWalletInfoAck: the
     ///       week's donors, the member's gifts and the newest log; GuildCurrencyLogInfoReq ->
     ///       GuildCurrencyLogInfoAck: a page of the log
     ///   GuildCompensationCreateReq -> GuildCompensationCreateAck: a member's lost ship (its kill
@@ -77,9 +77,6 @@ namespace GameServer
                     return true;
                 case GuildJoinApplyConfirmReq req:
                     OnGuildJoinApplyConfirmReq(req, now);
-                    return true;
-                case GuildActionInfoReq req:
-                    Send(new GuildActionInfoAck { Result = MemberResult("GuildActionInfoReq") });
                     return true;
                 case GuildBattleSimpleReportInfoReq req:
                     var reportGuildId = m_store.GetCharacter(m_account).GuildId;
@@ -204,8 +201,9 @@ namespace GameServer
                     if (guild != null)
                     {
                         currency.CurrencyInfo.TradeMoney = guild.TradeMoney;
+                        currency.CurrencyInfo.InformationPoint = guild.InformationPoint;
                     }
-                    m_log(string.Format("{0}: GuildCurrencyInfoReq -> {1}, trade money {2}", m_name, currency.Result, currency.CurrencyInfo.TradeMoney));
+                    m_log(string.Format("{0}: GuildCurrencyInfoReq -> {1}, trade money {2}, information points {3}", m_name, currency.Result, currency.CurrencyInfo.TradeMoney, currency.CurrencyInfo.InformationPoint));
                     Send(currency);
                     return true;
                 case GuildWalletInfoReq req:

@@ -45,7 +45,8 @@ namespace GameServer
         /// client (PlayerExpAddNtf). GMCAPTAINSHIPLOST marks a hired captain's current ship as needing repair. GMGUILDOCCUPY gives the player's guild a solar system no guild
         /// holds (the stand-in runs no sovereignty battle, whose win would). GMADDQUEST offers a quest
         /// of the quest table that the character neither has nor has done (OfferQuest). GMGUILDADDITEM puts an item into the
-        /// player's guild's store (its productions and purchase orders, which would, are not run). Any other command, or one whose values do not name an item, a
+        /// player's guild's store (its productions and purchase orders, which would, are not run). GMGUILDADDINFORMATIONPOINT gives the
+        /// player's guild information points (its held systems' daily income, which would, is not run). Any other command, or one whose values do not name an item, a
         /// currency and a positive count, is refused with ArgumentError.
         /// </summary>
         private void OnGMClientProtocolReq(GMClientProtocolReq req)
@@ -109,6 +110,11 @@ namespace GameServer
             {
                 m_store.ChangeGuildStoreItem(m_store.FindGuild(character.GuildId), (StoreItemType)type, (int)id, (int)count);
                 ack.Result = (int)ErrorCodes.OK;
+            }
+            else if (command == "GMGUILDADDINFORMATIONPOINT" && character != null && parts.Length == 3
+                && values.TryGetValue("COUNT", out count) && count > 0 && count <= int.MaxValue)
+            {
+                ack.Result = m_store.AddGuildInformationPoint(m_account, count);
             }
             else if (command == "GMGUILDOCCUPY" && character != null && parts.Length == 3
                 && values.TryGetValue("SOLARSYSTEMID", out id) && Flight.GetSolarSystem((int)id) != null)

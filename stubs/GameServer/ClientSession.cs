@@ -254,7 +254,8 @@ namespace GameServer
             {
                 return;
             }
-            if (HandleAlliance(package.Msg, now) || HandleGuild(package, now) || HandleGuildPurchase(package.Msg, now) || HandleGuildMining(package.Msg, now) || HandleGuildFleet(package.Msg))
+            if (HandleAlliance(package.Msg, now) || HandleGuild(package, now) || HandleGuildPurchase(package.Msg, now) || HandleGuildMining(package.Msg, now) || HandleGuildFleet(package.Msg)
+                || HandleGuildAction(package.Msg, now))
             {
                 return;
             }

@@ -576,7 +576,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // icon.
                 this.m_itemTemplateObj = UObject.Instantiate<GameObject>(itemPrefab);
                 this.m_itemTemplateObj.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
-                PrefabControllerCreater.CreateAllControllers(itemPrefab);
+                PrefabControllerCreater.CreateAllControllers(this.m_itemTemplateObj);
                 this.m_itemTemplateObj.transform.SetParent(this.m_itemTemplateRoot.transform, false);
                 GameObject issueHintPrefab = base.GetAssetInContainer<GameObject>("GuildActionIssueHintGroupPrefab");
                 GameObject issueHintObj = UObject.Instantiate<GameObject>(issueHintPrefab);

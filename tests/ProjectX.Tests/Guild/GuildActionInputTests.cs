@@ -1,0 +1,40 @@
+using System;
+using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace ProjectX.Tests.Guild
+{
+    /// <summary>
+    /// Job 7, a guild action started: UnityHost/guild-action.input founds a guild, takes Epsilon and
+    /// 200 information points from the GM panel, and the guild star map's action button opens
+    /// GuildActionUITask on Epsilon; the elite invasion (300 points) is refused by the client, the
+    /// pirate invasion (100) starts and the Underway tab shows it.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class GuildActionInputTests
+    {
+        [Fact]
+        public void AHeldSystemsActionIsRefusedWithoutItsInformationPointsAndStartedWithThem()
+        {
+            using var run = new StationInputRun("guild-action.input");
+            var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+            Assert.True(run.RunThroughJob(99, out var pending), pending);
+
+            Assert.Contains("军团情报点不足，无法发布该行动", tips);
+            lock (run.ServerLog)
+            {
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildCurrencyInfoReq -> 0, trade money 0, information points 200"));
+                Assert.DoesNotContain(run.ServerLog, line => line.Contains("GuildActionCreateReq 34802"));
+                Assert.Contains(run.ServerLog, line => line.Contains("GuildActionCreateReq 34801 solar system 25003 -> 0, action 1 until ") && line.EndsWith(", 100 information points"));
+            }
+            var shown = Array.ConvertAll(Object.FindObjectsOfType<Text>(), text => text.transform.parent.name + "/" + text.name + ": " + text.text);
+            Assert.Contains("Galaxy/NameText: 艾普西隆", shown);
+            Assert.Contains("GuildActionQuestItemPrefab(Clone)(Clone)/NameText: 海盗入侵", shown);
+            Assert.Contains("StrikeButton/Text: 立即前往", shown);
+        }
+    }
+}
