@@ -74,9 +74,10 @@ namespace GameServer
                 // A chapter's goal quest is not offered: the chapter begins with its cutscene; nor
                 // a branch story's quest, which its story's Open button starts; nor a driving
                 // licence's exam, which its check starts; nor a quest that another quest pushes
-                // when it is completed; nor a free signal quest, which a manual scan's signal offers.
+                // when it is completed; nor a free signal quest, which a manual scan's signal offers;
+                // nor a faction quest, which its contact's greeting offers.
                 if (conf.QuestType != QuestType.QuestType_ChapterGoal && conf.QuestType != QuestType.QuestType_BranchStory && conf.QuestType != QuestType.QuestType_DrivingLicense && !pushedIds.Contains(id)
-                    && !conf.QuestType.ToString().StartsWith("QuestType_FreeSignal_") && !character.IsQuestCompleted(conf.StorageIndex)
+                    && !conf.QuestType.ToString().StartsWith("QuestType_FreeSignal_") && conf.QuestType != QuestType.QuestType_Faction && !character.IsQuestCompleted(conf.StorageIndex)
                     && !character.QuestProcessingList.Exists(q => q.QuestId == id) && character.Level >= conf.Level)
                 {
                     // Level 0 and no solar system: the quest as its config has it.
@@ -292,6 +293,7 @@ namespace GameServer
                         break;
                 }
             }
+            BalanceFactionQuest(character, conf, quest);
             Send(ack);
             SendItemUpdates(items);
             CountQuestCompleteGoals(character, conf.ID);

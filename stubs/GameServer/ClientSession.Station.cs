@@ -85,6 +85,7 @@ namespace GameServer
             {
                 ack.DialogInfo = StationRows.BuildHelloDialog(npc);
                 AddQuestDialogOptions(character, npc.ID, ack.DialogInfo);
+                AddFactionQuestDialogOption(character, npc.ID, ack.DialogInfo);
                 m_shopNpcId = ack.DialogInfo.OptList.Exists(opt => opt.OptType == (int)NpcDialogOptType.OpenShop) ? npc.ID : 0;
             }
             m_log(string.Format("{0}: NpcDialogStartReq npc {1} -> {2}, dialog {3}, {4} options", m_name, req.NpcId, ack.Result,

@@ -270,7 +270,7 @@ namespace GameServer
             {
                 return;
             }
-            if (HandleSignals(package.Msg) || HandleActivities(package.Msg) || HandleFlightRedeploy(package.Msg, now))
+            if (HandleSignals(package.Msg) || HandleFactionQuests(package.Msg, now) || HandleActivities(package.Msg) || HandleFlightRedeploy(package.Msg, now))
             {
                 return;
             }

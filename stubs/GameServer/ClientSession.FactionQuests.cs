@@ -1,0 +1,196 @@
+// Stand-in for the game server: the faction quests that a faction's contacts offer (issue 29).
+using System;
+using System.Linq;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Protocol;
+
+namespace GameServer
+{
+    /// <summary>
+    /// Faction quests (ConfigDataQuestInfo rows of QuestType_Faction), offered by the contacts of
+    /// ConfigDataFactionCreditNpcInfo: a contact offers the faction quest whose accept NPC it is
+    /// (the NPC the client checks the quest against).
+    ///   NpcDialogStartReq: a contact's greeting offers its quest (FactionCreditQuestToAccept, P1
+    ///       the quest) while the character does not hold it.
+    ///   FactionCreditQuestAcceptReq -> QuestAcceptAck: the checks of
+    ///       LogicBlockFactionCreditQuestBase.CheckFactionCreditQuestAvailable, in its order (-2256
+    ///       a faction quest held, -2258 the week's quests done, -2251 no contact or level row,
+    ///       -2260 the grand faction's credit below the contact's level), -2261 for a quest that no
+    ///       contact offers; the quest is taken for the contact's faction at the contact's quest
+    ///       level (GetNpcQuestLevel).
+    ///   StarFieldSolarSystemPoolCountInfoReq -> StarFieldSolarSystemPoolCountInfoAck: no pool.
+    ///   QuestCompleteConfirmReq of a faction quest: its faction credit reward is added as the
+    ///       client adds it on the ack (LogicBlockQuestBase.BalanceQuestRewardFactionCredit), and
+    ///       the week's count of faction quests rises (DSFactionInfoNtf CreditQuestCompleteTimes).
+    /// </summary>
+    public partial class ClientSession
+    {
+        // LogicBlockQuestBase.QuestRewardFactionCreditFactor: a reward row's credit is a tenth.
+        private const float QuestRewardFactionCreditFactor = 0.1f;
+
+        private bool HandleFactionQuests(object msg, DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            if (character != null && msg is StarFieldSolarSystemPoolCountInfoReq pool)
+            {
+                // A contact's quest detail asks for the pools of the solar system its quest ends in.
+                // The stand-in keeps no solar system's quest or delegate mission pool (nor has a
+                // ConfigDataSolarSystemQuestPoolCountInfo row), so both counts are 0.
+                Send(new StarFieldSolarSystemPoolCountInfoAck { SolarSystemId = pool.SolarSystemId });
+                return true;
+            }
+            if (character == null || !(msg is FactionCreditQuestAcceptReq req))
+            {
+                return false;
+            }
+            var ack = new QuestAcceptAck();
+            ConfigDataQuestInfo conf;
+            QuestConfigs.TryGetValue(req.QuestId, out conf);
+            var contact = conf != null ? FactionContact(conf.AcceptNpcNDIdNpcId) : null;
+            ack.Result = CheckFactionQuestAccept(character, conf, contact);
+            if (ack.Result == 0)
+            {
+                var level = Math.Min(Math.Max(character.Level, contact.QuestMinLevel), contact.QuestMaxLevel);
+                ack.QuestInfo = StartQuest(character, conf, level, contact.FactionID, req.SceneSolarSysytemId, now);
+            }
+            m_log(string.Format("{0}: FactionCreditQuestAcceptReq quest {1} -> {2}{3}", m_name, req.QuestId, ack.Result,
+                ack.QuestInfo != null ? string.Format(", instance {0}, faction {1}, goals {2}", ack.QuestInfo.InstanceId, ack.QuestInfo.QuestFactionId, string.Join("/", ack.QuestInfo.CompleteCondParamList)) : ""));
+            Send(ack);
+            if (ack.QuestInfo != null && ack.QuestInfo.CompletedWaitConfirm)
+            {
+                Send(new QuestCompleteWaitNtf { QuestInstanceId = ack.QuestInfo.InstanceId });
+            }
+            return true;
+        }
+
+        private ConfigDataFactionCreditNpcInfo FactionContact(int npcId)
+        {
+            return SignalsRows<ConfigDataFactionCreditNpcInfo>("ConfigDataFactionCreditNpcInfo.asset").Find(row => row.NpcId == npcId);
+        }
+
+        private int CheckFactionQuestAccept(PlayerCharacter character, ConfigDataQuestInfo conf, ConfigDataFactionCreditNpcInfo contact)
+        {
+            if (character.QuestProcessingList.Exists(quest => QuestConfigs.TryGetValue(quest.QuestId, out var held) && held.QuestType == QuestType.QuestType_Faction))
+            {
+                return ErrorCode.ErrorCodeFactionCreditQuestProcessing;
+            }
+            var weekly = SignalsRows<ConfigDataFactionCreditQuestWeeklyRewardInfo>("ConfigDataFactionCreditQuestWeeklyRewardInfo.asset");
+            if (character.FactionQuestCompleteCount >= (weekly.Count > 0 ? weekly.Max(row => row.Progress) : 0))
+            {
+                return ErrorCode.ErrorCodeFactionCreditQuestMaxTimes;
+            }
+            if (conf == null || conf.QuestType != QuestType.QuestType_Faction)
+            {
+                return ErrorCode.ErrorCodeFactionCreditQuestIdNotMatch;
+            }
+            var level = contact != null ? SignalsRows<ConfigDataFactionCreditLevelInfo>("ConfigDataFactionCreditLevelInfo.asset").Find(row => row.ID == (int)contact.Level) : null;
+            if (level == null)
+            {
+                return ErrorCode.ErrorCodeFactionCreditConfigNotFound;
+            }
+            return FactionCredit(character, TopParentFaction(contact.FactionID)) < level.MinValue ? ErrorCode.ErrorCodeFactionCreditQuestNpcLevelNotMatch : 0;
+        }
+
+        /// <summary>
+        /// The contact's greeting offers its faction quest, before Close, unless the character holds it.
+        /// </summary>
+        private void AddFactionQuestDialogOption(PlayerCharacter character, int npcId, ProNpcDialogInfo dialog)
+        {
+            var contact = FactionContact(npcId);
+            var quest = contact != null ? QuestConfigs.Values.FirstOrDefault(conf => conf.QuestType == QuestType.QuestType_Faction && conf.AcceptNpcNDIdNpcId == npcId) : null;
+            if (quest != null && !character.QuestProcessingList.Exists(q => q.QuestId == quest.ID))
+            {
+                dialog.OptList.Insert(Math.Max(dialog.OptList.Count - 1, 0), new ProNpcDialogOptInfo { OptType = (int)NpcDialogOptType.FactionCreditQuestToAccept, P1 = quest.ID });
+            }
+        }
+
+        /// <summary>
+        /// A confirmed faction quest: its credit rewards and the week's count.
+        /// </summary>
+        private void BalanceFactionQuest(PlayerCharacter character, ConfigDataQuestInfo conf, ProQuestProcessingInfo quest)
+        {
+            foreach (var reward in conf.RewardList.Where(r => r.RewardType == QuestRewardType.QuestRewardType_FactionCredit))
+            {
+                AddQuestFactionCredit(character, conf, quest.QuestFactionId, reward.P1 * QuestRewardFactionCreditFactor);
+            }
+            if (conf.QuestType == QuestType.QuestType_Faction)
+            {
+                character.FactionQuestCompleteCount++;
+                character.FactionVersion++;
+            }
+            m_log(string.Format("{0}: quest {1} faction {2}: credit {3}, faction quests done {4}", m_name, conf.ID, quest.QuestFactionId,
+                string.Join(", ", character.FactionCredits.Where(pair => pair.Key == quest.QuestFactionId || pair.Key == TopParentFaction(quest.QuestFactionId)).Select(pair => pair.Key + ":" + pair.Value)),
+                character.FactionQuestCompleteCount));
+        }
+
+        // As LogicBlockQuestBase.BalanceQuestRewardFactionCredit: a faction quest's credit grows by
+        // the grand faction's CreditFactor; the quest's faction takes it unless its credit is
+        // static, and the factions of its relative row (ConfigDataFactionCreditModifyRelativeInfo,
+        // the quest's faction id) take their share.
+        private void AddQuestFactionCredit(PlayerCharacter character, ConfigDataQuestInfo conf, int factionId, float value)
+        {
+            var faction = SignalsRows<ConfigDataFactionInfo>("ConfigDataFactionInfo.asset").Find(row => row.ID == factionId);
+            if (faction == null)
+            {
+                return;
+            }
+            if (conf.QuestType == QuestType.QuestType_Faction)
+            {
+                var credit = (int)FactionCredit(character, TopParentFaction(factionId));
+                var factor = SignalsRows<ConfigDataFactionCreditLevelRewardInfo>("ConfigDataFactionCreditLevelRewardInfo.asset")
+                    .Where(row => credit > row.CreditNeed).Select(row => row.CreditFactor).LastOrDefault();
+                value = LogicBlockQuestBase.GetRealAddFactionCredit(value, factor);
+            }
+            if (!faction.FactionCreditStatic)
+            {
+                ModifyFactionCredit(character, factionId, value);
+            }
+            var relative = SignalsRows<ConfigDataFactionCreditModifyRelativeInfo>("ConfigDataFactionCreditModifyRelativeInfo.asset").Find(row => row.ID == factionId);
+            foreach (var share in relative != null ? relative.FactionFactorList : Enumerable.Empty<FactionCreditModifyRelativeInfoFactionFactorList>())
+            {
+                ModifyFactionCredit(character, share.factionId, value * share.factor);
+            }
+        }
+
+        // Kept within ConfigableConst 287/288, as LogicBlockCharacterFactionBase.ModifyFactionCredit keeps it.
+        private void ModifyFactionCredit(PlayerCharacter character, int factionId, float value)
+        {
+            if (Math.Abs(value) >= 0.01)
+            {
+                character.FactionCredits[factionId] = Math.Min(Math.Max(FactionCredit(character, factionId) + value, SignalsConst(288, int.MinValue)), SignalsConst(287, int.MaxValue));
+                character.FactionVersion++;
+            }
+        }
+
+        private float FactionCredit(PlayerCharacter character, int factionId)
+        {
+            float credit;
+            if (character.FactionCredits.TryGetValue(factionId, out credit))
+            {
+                return credit;
+            }
+            var faction = SignalsRows<ConfigDataFactionInfo>("ConfigDataFactionInfo.asset").Find(row => row.ID == factionId);
+            return faction != null ? faction.FactionCredit2PlayerDefault : 0;
+        }
+
+        private int TopParentFaction(int factionId)
+        {
+            var factions = SignalsRows<ConfigDataFactionInfo>("ConfigDataFactionInfo.asset");
+            for (var i = 0; i < factions.Count; i++)
+            {
+                var faction = factions.Find(row => row.ID == factionId);
+                if (faction == null)
+                {
+                    return 0;
+                }
+                if (faction.ParentFaction == 0)
+                {
+                    return factionId;
+                }
+                factionId = faction.ParentFaction;
+            }
+            return 0;
+        }
+    }
+}

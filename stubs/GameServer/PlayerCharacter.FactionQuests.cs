@@ -1,0 +1,9 @@
+// Stand-in for the game server: one character's count of faction quests (issue 29).
+namespace GameServer
+{
+    public partial class PlayerCharacter
+    {
+        // The faction quests confirmed this week (the weekly rewards' progress).
+        public int FactionQuestCompleteCount;
+    }
+}
