@@ -15,6 +15,7 @@ namespace GameServer
             // The guild's item store by slot index (a slot emptied stays, deleted).
             public readonly List<ProGuildStoreItemInfo> StoreItems = new List<ProGuildStoreItemInfo>();
             public uint StoreVersion = 1;
+            public ulong LastStoreItemInstanceId;
         }
 
         /// <summary>
@@ -55,7 +56,7 @@ namespace GameServer
                 }
                 if (slot.Deleted || slot.ItemInfo == null)
                 {
-                    slot.ItemInfo = new ProItemInfo { ItemType = (int)type, ConfigId = configId, IsBind = true };
+                    slot.ItemInfo = new ProItemInfo { ItemType = (int)type, ConfigId = configId, IsBind = true, InstanceId = ++guild.LastStoreItemInstanceId };
                 }
                 slot.ItemInfo.Count += count;
                 slot.Deleted = slot.ItemInfo.Count <= 0;

@@ -61,6 +61,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 m_dsGuildProduce = new GuildProduceDataSection();
                 m_dsGuildFleetListInfo = new GuildFleetListDataSection();
                 m_dsGuildFlagShipHangarListInfo = new DataSectionGuildFlagShipHangarListInfo();
+                // The hangar list keeps the store section its flag ships' items lie in.
+                m_dsGuildFlagShipHangarListInfo.Initialize(m_dsStore);
                 m_dsGuildDynamicInfo = new GuildDynamicInfoDataSection();
                 m_dsAllianceInviteList = new GuildAllianceInviteListDataSection();
                 m_dsGuildTrade = new GuildTradeDataSection();

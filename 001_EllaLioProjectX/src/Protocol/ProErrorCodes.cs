@@ -9,7 +9,7 @@ namespace EllaLio.ProjectX.Protocol
         ERR_Success = 0,
         ErrorSystemSuccess = 0,
         ErrSuccess = 0,
-        ERR_GuildFlagShipsBuildingLockAlreadyActived = 3,
+        ERR_GuildFlagShipsBuildingLockAlreadyActived = -3024,
         ErrTradeMoneyNotEnough = 4,
     }
 }

@@ -435,14 +435,14 @@ namespace EllaLio.ProjectX.Common.Client
                 {
                     m_dc.UpdateGuildStoreItemInfo(emptyInfo.m_index, true);
                 }
-                m_storeItemList.Add(new LBStoreItem(emptyInfo));
+                m_storeItemList.Add(new LBStoreItemClient(emptyInfo));
             }
             m_dc.UpdateGuildStoreItemInfo(index, itemInfo, false, flag);
             GuildStoreItemInfo info = m_dc.GetGuildStoreItemInfoByIndex(index);
             LBStoreItem item = GetStoreItemSlot(index);
             if (item == null)
             {
-                item = new LBStoreItem(info);
+                item = new LBStoreItemClient(info);
                 m_storeItemList.Add(item);
             }
             else

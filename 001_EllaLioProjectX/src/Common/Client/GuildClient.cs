@@ -937,7 +937,7 @@ namespace EllaLio.ProjectX.Common.Client
                 {
                     if (info != null && info.m_itemInfo != null)
                     {
-                        m_storeItemList.Add(new LBStoreItem(info));
+                        m_storeItemList.Add(new LBStoreItemClient(info));
                     }
                 }
             }

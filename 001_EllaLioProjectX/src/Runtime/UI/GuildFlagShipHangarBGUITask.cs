@@ -249,7 +249,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 UnityEngine.Object asset;
                 // A missing entry leaves the asset null, so the camera receives a null material
                 // when the skybox path was empty or failed to load.
-                this.m_dynamicResCacheDict.TryGetValue(this.m_currSolarSystemSkyBoxResPath, out asset);
+                this.m_dynamicResCacheDict.TryGetValue(this.m_currSolarSystemSkyBoxResPath ?? string.Empty, out asset);
                 this.m_mainCtrl.SetCameraSkyBox(asset as Material);
             }
         }

@@ -452,12 +452,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         readonly LayerDesc[] m_layerDescArray = new LayerDesc[]
         {
-            new LayerDesc{m_layerName = "Main", m_layerResPath = "UI/Layers/ProjectLayer", m_layer2DSortOrder = 1},
+            new LayerDesc{m_layerName = "Main", m_layer2DSortOrder = 1},
         };
 
         readonly UIControllerDesc[] m_uiCtrlDescArray = new UIControllerDesc[]
         {
-            new UIControllerDesc("MainCtrl", "Main", "UI/Prefab/Task/GuildFlagShipOptLog/GuildFlagShipOptLogUIPrefab"),
+            new UIControllerDesc("MainCtrl", "Main", "UI/Prefab/Task/GuildFlagShipOptLog/GuildFlagShipOptLogUIPrefab") { m_attachPath = "./", m_ctrlTypeDNName = new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.GuildFlagShipOptLogUIController") },
         };
     }
 }

@@ -1,0 +1,37 @@
+using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
+using Xunit;
+
+namespace ProjectX.Tests.Guild
+{
+    /// <summary>
+    /// Job 5, flag ships: UnityHost/guild-flagship.input founds a guild, deploys Alpha's headquarters
+    /// and flag ship hangar, and the guild panels' flag ship panel opens the hangar
+    /// (GuildFlagShipHangarUITask); a slot's assignment screen refuses the rank 2 flag ship for a
+    /// rank 1 slot, puts the rank 1 ship in (after the hangar's lock), the pack button takes it out
+    /// again, and the panel's log button lists both (GuildFlagShipOptLogUITask).
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class GuildFlagShipTests
+    {
+        [Fact]
+        public void TheHangarPutsAFlagShipInAndTakesItOutAndTheLogListsBoth()
+        {
+            using (var run = new StationInputRun("guild-flagship.input"))
+            {
+                var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                var logs = run.CollectTexts("ContentGroup");
+                string pending;
+                Assert.True(run.RunThroughJob(5, out pending), pending);
+                Assert.Contains("该舰位不能停放这一科技等级的旗舰", tips);
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFlagShipHangarListReq -> 0, 1 hangars, solar system 1001 level 1 with 0 ships"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFlagShipHangarLockingReq lock -> 0"));
+                Assert.Contains(run.ServerLog, line => line.Contains("GuildFlagShipHangarUnpackShipReq") && line.EndsWith("-> 0, ship 34701 from store item 0"));
+                Assert.Contains(run.ServerLog, line => line.Contains("GuildFlagShipHangarPackShipReq") && line.EndsWith("-> 0, ship 34701 packed into store item 0 (1)"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFlagShipOptLogInfoReq after 0 -> 0, 2 entries, GuildFlagShipOptLogType_PackShip 34701, GuildFlagShipOptLogType_UnpackShip 34701"));
+                Assert.Contains("Nova Reyes将星辰号放入了旗舰机库", logs);
+                Assert.Contains("Nova Reyes将星辰号打包回军团仓库", logs);
+            }
+        }
+    }
+}
