@@ -133,9 +133,22 @@ namespace GameServer
                 {
                     var character = m_accounts[member.Key].Character;
                     ack.MemberList.Add(new ProGuildFleetMemberBasicInfo { GameUserId = member.Key, Position = member.Value });
-                    ack.MemberDynamicInfoList.Add(new ProGuildFleetMemberDynamicInfo { GameUserId = member.Key, CurrShipLocation = character.SolarSystemId, IsInSpace = character.IsInSpace });
+                    var ship = character.FindShip(character.CurrShipInstanceId);
+                    ack.MemberDynamicInfoList.Add(new ProGuildFleetMemberDynamicInfo { GameUserId = member.Key, CurrShipConfigId = ship != null ? ship.ConfigId : 0, CurrShipLocation = character.SolarSystemId, IsInSpace = character.IsInSpace });
                 }
                 return 0;
+            }
+        }
+
+        /// <summary>
+        /// A member's own fleet setting: none refused (GuildFleetPersonalSetting.None), as its
+        /// update is not asked here; 0 or the client's error code.
+        /// </summary>
+        public int GetGuildFleetSetting(Account account)
+        {
+            lock (m_lock)
+            {
+                return m_guilds.ContainsKey(account.Character.GuildId) ? 0 : ErrorCode.ErrCodeGuildYouHaveNoGuild;
             }
         }
 

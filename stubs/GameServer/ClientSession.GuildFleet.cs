@@ -7,7 +7,8 @@ namespace GameServer
     ///   GuildFleetListSimpleInfoReq -> GuildFleetListSimpleInfoAck: the guild's fleets;
     ///   GuildFleetCreateReq -> GuildFleetCreateAck: a fleet created by the fleet creating permission;
     ///   GuildFleetMemberJoinReq -> GuildFleetMemberJoinAck: the member joins a fleet;
-    ///   GuildFleetDetailInfoReq -> GuildFleetDetailInfoAck: a fleet with its members
+    ///   GuildFleetDetailInfoReq -> GuildFleetDetailInfoAck: a fleet with its members;
+    ///   PlayerGuildFleetSettingReq -> PlayerGuildFleetSettingAck: the member's own fleet setting
     ///   (AccountStore.GuildFleet.cs's checks and the client's codes).
     /// </summary>
     public partial class ClientSession
@@ -45,6 +46,11 @@ namespace GameServer
                     detail.Result = m_store.BuildGuildFleetDetail(m_account, req.FleetId, detail);
                     m_log(string.Format("{0}: GuildFleetDetailInfoReq fleet {1} -> {2}, {3} members", m_name, req.FleetId, detail.Result, detail.MemberList.Count));
                     Send(detail);
+                    return true;
+                case PlayerGuildFleetSettingReq req:
+                    var setting = new PlayerGuildFleetSettingAck { Result = m_store.GetGuildFleetSetting(m_account) };
+                    m_log(string.Format("{0}: PlayerGuildFleetSettingReq -> {1}, setting {2}", m_name, setting.Result, setting.SettingFlag));
+                    Send(setting);
                     return true;
             }
             return false;

@@ -31,8 +31,16 @@ namespace ProjectX.Tests.Guild
                 Assert.Equal("First Wing", fleet.m_fleetCustomName);
                 Assert.Equal(0, fleet.m_fleetMemberCount);
 
+                // The tab holds only the list's simple info: the join and the details are asked for
+                // a fleet whose details have not come (the checks read the player in the members).
+                Assert.Equal(0, world.Run(new GuildMemberListInfoReqNetTask()).Result);
+                int err;
+                Assert.True(guild.CheckForFleetMemberJoin(fleet.m_fleetInstanceId, out err));
                 Assert.Equal(0, world.Run(new GuildFleetMemberJoinReqNetTask(fleet.m_fleetInstanceId)).Result);
                 Assert.Equal(fleet.m_fleetInstanceId, guild.GetGuildFleetId());
+                Assert.True(guild.CheckForFleetDetailInfoReq(world.Ctx.m_gameUserId, fleet.m_fleetInstanceId, out err));
+                Assert.False(guild.CheckForFleetMemberJoin(fleet.m_fleetInstanceId + 1, out err));
+                Assert.Equal(ErrorCode.ErrCodeGuildMemberAlreadyHasFleet, err);
                 Assert.Equal(ErrorCode.ErrCodeGuildMemberAlreadyHasFleet, world.Run(new GuildFleetMemberJoinReqNetTask(fleet.m_fleetInstanceId)).Result);
                 Assert.Equal(ErrorCode.ErrCodeGuildFleetNotExist, world.Run(new GuildFleetDetailInfoReqNetTask(fleet.m_fleetInstanceId + 1)).Result);
 

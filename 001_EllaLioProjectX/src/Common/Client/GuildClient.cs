@@ -1140,16 +1140,18 @@ namespace EllaLio.ProjectX.Common.Client
         }
 
         /// <summary>
-        /// A member may join a fleet by themselves only while the fleet allows it.
+        /// A member may join a fleet by themselves only while the fleet allows it. The fleet tab
+        /// holds only the fleets' simple info: a fleet whose details have not come takes members
+        /// who ask, as LogicBlockGuildClient.IsGuildFleetAllowToJoinFleetManual reads it.
         /// </summary>
         public bool CheckForFleetMemberJoin(string gameUserId, ulong fleetId, out int errCode)
         {
-            GuildFleetInfo fleet = GetFleetForMember(gameUserId, null, fleetId, out errCode);
-            if (fleet == null)
+            if (GetMember(gameUserId, out errCode) == null)
             {
                 return false;
             }
-            if (!fleet.m_allowToJoinFleetManual)
+            GuildFleetInfo fleet = m_dc.GetGuildFleetById(fleetId);
+            if (fleet != null && !fleet.m_allowToJoinFleetManual)
             {
                 errCode = ErrorCode.ErrCodeGuildFleetNotAllowToJoinManual;
                 return false;
@@ -1207,9 +1209,12 @@ namespace EllaLio.ProjectX.Common.Client
             return true;
         }
 
+        /// <summary>
+        /// The details request brings the fleet's details, so only the member is checked here.
+        /// </summary>
         public bool CheckForFleetDetailInfoReq(string gameUserId, ulong fleetId, out int errCode)
         {
-            return GetFleetForMember(gameUserId, null, fleetId, out errCode) != null;
+            return GetMember(gameUserId, out errCode) != null;
         }
 
         public bool CheckForGuildFleetSetCommanderReq(string gameUserId, ulong fleetId, string destGameUserId, out int errCode)

@@ -1,0 +1,39 @@
+using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
+using Xunit;
+
+namespace ProjectX.Tests.Guild
+{
+    /// <summary>
+    /// Job 6, fleets: UnityHost/guild-fleet.input founds a guild, creates a fleet from the guild
+    /// screen's fleet tab, the leader joins it from the list's pop-up and its details
+    /// (GuildFleetDetailsUITask) show him as its commander; his join into a second fleet is
+    /// refused by the client.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class GuildFleetInputTests
+    {
+        [Fact]
+        public void TheFleetTabCreatesAFleetTheLeaderJoinsAndItsDetailsShowHim()
+        {
+            using (var run = new StationInputRun("guild-fleet.input"))
+            {
+                var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                var members = run.CollectTexts("GuildFleetMemberInfoUIPrefab");
+                string pending;
+                Assert.True(run.RunThroughJob(99, out pending), pending);
+                lock (run.ServerLog)
+                {
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetCreateReq \"Vanguard\" -> 0, fleet 1"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetMemberJoinReq fleet 1 -> 0"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetDetailInfoReq fleet 1 -> 0, 1 members"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetCreateReq \"Rearguard\" -> 0, fleet 2"));
+                    Assert.DoesNotContain(run.ServerLog, line => line.Contains("GuildFleetMemberJoinReq fleet 2"));
+                }
+                Assert.Contains("已加入舰队Vanguard", tips);
+                Assert.Contains("Nova Reyes", members);
+                Assert.Contains("你已在一支舰队中", tips);
+            }
+        }
+    }
+}
