@@ -131,10 +131,11 @@ namespace GameServer
                 ack.MemberListVersion = fleet.MemberListVersion;
                 foreach (var member in fleet.Members)
                 {
-                    var character = m_accounts[member.Key].Character;
+                    var memberAccount = m_accounts[member.Key];
+                    var character = memberAccount.Character;
                     ack.MemberList.Add(new ProGuildFleetMemberBasicInfo { GameUserId = member.Key, Position = member.Value });
                     var ship = character.FindShip(character.CurrShipInstanceId);
-                    ack.MemberDynamicInfoList.Add(new ProGuildFleetMemberDynamicInfo { GameUserId = member.Key, CurrShipConfigId = ship != null ? ship.ConfigId : 0, CurrShipLocation = character.SolarSystemId, IsInSpace = character.IsInSpace });
+                    ack.MemberDynamicInfoList.Add(new ProGuildFleetMemberDynamicInfo { GameUserId = member.Key, CurrShipConfigId = ship != null ? ship.ConfigId : 0, CurrShipLocation = memberAccount.OnlineSession != null ? character.SolarSystemId : -1, IsInSpace = character.IsInSpace });
                 }
                 return 0;
             }

@@ -101,7 +101,9 @@ namespace EllaLio.ZendaNex.Runtime.TaskNs
                 return false;
             }
 
-            if (m_blockGlobalUIInput)
+            // A reply raised while sending (a request answered from the client's own data) has
+            // stopped the task already: nothing is left to wait for.
+            if (m_blockGlobalUIInput && State != TaskState.Stopped)
             {
                 m_isUIBlocked = true;
                 UIManager.Instance.GlobalUIInputEnable(m_uiBlockName, false);
