@@ -14,7 +14,8 @@ namespace GameServer
     ///       of DSQuestInfoNtf)
     ///   QuestAcceptReq -> QuestAcceptAck with the quest in progress; the goals the server counts
     ///       (the level) are counted at once, and a quest whose goals are all met is followed by
-    ///       QuestCompleteWaitNtf
+    ///       QuestCompleteWaitNtf; ManualQuestAcceptReq -> ManualQuestAcceptAck the same for a
+    ///       manual scan's quest signal, which is used up (SignalRemoveNtf)
     ///   NpcDialogQuestCommitItemReq -> the items the goal asks leave the character's store
     ///       (StoreItemUpdateNtf), QuestCompleteCondParamUpdateNtf, QuestCompleteWaitNtf when all
     ///       goals are met, NpcDialogQuestCommitItemAck; ErrCodeQuestCommitItemError without them
@@ -120,6 +121,60 @@ namespace GameServer
             {
                 Send(new QuestCompleteWaitNtf { QuestInstanceId = ack.QuestInfo.InstanceId });
             }
+        }
+
+        /// <summary>
+        /// A manual scan's quest signal taken in its accept dialog (ManualQuestAcceptReq names the
+        /// signal's instance): the signal's free signal quest is taken in the signal's solar system
+        /// and the signal is gone (SignalRemoveNtf, before the ack); a signal the character does not
+        /// hold is refused, as a quest it holds already.
+        /// </summary>
+        private void OnManualQuestAcceptReq(ManualQuestAcceptReq req, DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new ManualQuestAcceptAck();
+            var signal = character.ManualSignals.Find(s => s.InstanceId == req.QuestInstanceId);
+            ConfigDataQuestInfo conf = null;
+            if (signal == null || !QuestConfigs.TryGetValue(signal.ConfId, out conf))
+            {
+                ack.Result = ErrorCode.ErrCodeQuestUnAcceptAbleError;
+            }
+            else if (!conf.MultiAccept && character.QuestProcessingList.Exists(q => q.QuestId == conf.ID))
+            {
+                ack.Result = ErrorCode.ErrCodeQuestAcceptSameIdInProcessError;
+            }
+            else
+            {
+                character.ManualSignals.Remove(signal);
+                character.SignalVersion++;
+                ack.QuestInfo = StartQuest(character, conf, conf.Level, conf.DefaultFactionId, signal.SolarSystemId, now);
+                ack.QuestInfo.QuestSrcType = (int)QuestSrcType.ManualSignal;
+                Send(new SignalRemoveNtf { SignalInstanceId = signal.InstanceId });
+            }
+            m_log(string.Format("{0}: ManualQuestAcceptReq signal {1} -> {2}{3}", m_name, req.QuestInstanceId, ack.Result,
+                ack.QuestInfo != null ? string.Format(", quest {0}, instance {1}", ack.QuestInfo.QuestId, ack.QuestInfo.InstanceId) : ""));
+            Send(ack);
+            if (ack.QuestInfo != null && ack.QuestInfo.CompletedWaitConfirm)
+            {
+                Send(new QuestCompleteWaitNtf { QuestInstanceId = ack.QuestInfo.InstanceId });
+            }
+        }
+
+        /// <summary>
+        /// A solar system's quest and delegate mission pools, which a quest detail's reward bonus
+        /// reads: each starts at the init value of the system's signal difficulty (the
+        /// ConfigDataSolarSystemPoolCountInitInfo row difficulty + 1; none without a row), and the
+        /// stand-in takes nothing from them.
+        /// </summary>
+        private void OnStarFieldSolarSystemPoolCountInfoReq(StarFieldSolarSystemPoolCountInfoReq req)
+        {
+            var system = Flight.GetSolarSystem(req.SolarSystemId);
+            int difficulty = system != null && system.Info.EditorChannelInfo != null ? (int)system.Info.EditorChannelInfo.SignalDifficult : 0;
+            var init = ConfigDataFiles.ReadRows<ConfigDataSolarSystemPoolCountInitInfo>(m_settings.FindDataRoot(), "ConfigDataSolarSystemPoolCountInitInfo.asset", m_log)
+                .Find(row => row.ID == difficulty + 1);
+            int count = init != null ? init.QuestPoolCountInitValue : 0;
+            m_log(string.Format("{0}: StarFieldSolarSystemPoolCountInfoReq solar system {1} -> pools {2}", m_name, req.SolarSystemId, count));
+            Send(new StarFieldSolarSystemPoolCountInfoAck { SolarSystemId = req.SolarSystemId, QuestPoolCount = count, DelegateMissionPoolCount = count });
         }
 
         /// <summary>

@@ -217,6 +217,12 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_QuestAcceptReq:
                     OnQuestAcceptReq((QuestAcceptReq)package.Msg, now);
                     return;
+                case LibClientProtoProvider.MsgId_ManualQuestAcceptReq:
+                    OnManualQuestAcceptReq((ManualQuestAcceptReq)package.Msg, now);
+                    return;
+                case LibClientProtoProvider.MsgId_StarFieldSolarSystemPoolCountInfoReq:
+                    OnStarFieldSolarSystemPoolCountInfoReq((StarFieldSolarSystemPoolCountInfoReq)package.Msg);
+                    return;
                 case LibClientProtoProvider.MsgId_NpcDialogQuestCommitItemReq:
                     OnNpcDialogQuestCommitItemReq((NpcDialogQuestCommitItemReq)package.Msg);
                     return;

@@ -208,16 +208,44 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         /// <summary>
         /// A tap on a listed item opens its details (and closes the ones open before); a delegate
-        /// signal fills its targets and rewards as they open.
+        /// signal fills its targets and rewards as they open; a quest signal opens its quest's
+        /// accept dialog.
         /// </summary>
         private void OnMenuItemIconButtonClick(MenuItemUIControllerBase itemCtrl)
         {
+            var questSignalItem = itemCtrl as QuestSignalMenuItemUIController;
+            if (questSignalItem != null)
+            {
+                StartQuestSignalAcceptDialog(questSignalItem, null);
+                return;
+            }
             var delegateSignalItem = itemCtrl as DelegateSignalMenuItemUIController;
             if (delegateSignalItem != null && !delegateSignalItem.IsDetailInfoVisible())
             {
                 delegateSignalItem.SetDelegateSignalItemInfo();
             }
             ClickMenuItem(itemCtrl, null);
+        }
+
+        /// <summary>
+        /// A quest signal offers its quest in its NPC's accept dialog (the signal's own lines);
+        /// the map waits paused meanwhile and comes back on its quest tab, which lists a quest
+        /// taken. onEnd gets whether it was taken.
+        /// </summary>
+        private void StartQuestSignalAcceptDialog(QuestSignalMenuItemUIController signalItem, Action<bool> onEnd)
+        {
+            QuestUtilHelper.StartRandomQuestAcceptDialog(signalItem.GetQuestConfInfo().ID, Pause, (res, questInstanceId) =>
+            {
+                if (res)
+                {
+                    (m_currIntent as UIIntentCustom).SetParam(ParamKeyDefaultSelectedTab, StarMapForSolarSystemRightPopupMenuUIController.TABMODE_QUEST);
+                }
+                Resume(null);
+                if (onEnd != null)
+                {
+                    onEnd(res);
+                }
+            });
         }
 
         private void OnQuestAssignButtonClick(ulong questInstanceId)

@@ -147,13 +147,24 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
-        /// Opens the details of the first listed quest signal; onEnd gets false when none is
-        /// listed. questType narrows the search to signals of that quest type (None: any).
+        /// Opens the accept dialog of the first listed quest signal, as a tap on it does; onEnd
+        /// gets whether its quest was taken when the dialog ends (so the guide's dialog step starts
+        /// from the dialog's own trigger point), false at once when none is listed. questType
+        /// narrows the search to signals of that quest type (None: any).
         /// </summary>
         public void ClickFirstFreeQuestSignalItem(Action<bool> onEnd, QuestType questType = QuestType.QuestType_None)
         {
             int index;
-            ClickMenuItem(PopupMenuCtrl.GetFirstQuestSignalMenuItem(questType, out index), onEnd);
+            QuestSignalMenuItemUIController itemCtrl = PopupMenuCtrl.GetFirstQuestSignalMenuItem(questType, out index);
+            if (itemCtrl == null)
+            {
+                if (onEnd != null)
+                {
+                    onEnd(false);
+                }
+                return;
+            }
+            StartQuestSignalAcceptDialog(itemCtrl, onEnd);
         }
 
         /// <summary>

@@ -246,6 +246,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                 resList.Add(CommonLogicUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/FunUIImages/Scanner/", signalInfo.IconResPath));
             }
             StoreItemUIHelper.CollectMineralTypeIconResPath(resList);
+            // The quest tab's rows show their quests' icons.
+            foreach (LBProcessingQuestBase quest in PlayerContext.GetLBQuest().GetProcessingQuestList())
+            {
+                if (!string.IsNullOrEmpty(quest.GetConfInfo().IconResPath))
+                {
+                    resList.Add(CommonLogicUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/FunUIImages/", quest.GetConfInfo().IconResPath));
+                }
+            }
             return resList;
         }
 
@@ -320,7 +328,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         /// <summary>
         /// The map's first showing (or its showing again) ends with the notice the user guide waits
-        /// for when one of its steps opens the map (OnInitShowEnd, as the starfield map's).
+        /// for when one of its steps opens the map (OnInitShowEnd), and fires the map's trigger
+        /// point, as the starfield map's does.
         /// </summary>
         protected override void PostUpdateViewBeforeClearContext()
         {
@@ -328,6 +337,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (m_currPipeLineCtx.m_isInitPipeLine || m_currPipeLineCtx.m_isTaskResume)
             {
                 m_currPipeLineCtx.m_taskNotifyDesc = StarMapForStarfieldUITask.PipeLineCtxTaskNotifyDescInitShowEnd;
+                UserGuideUITask.ExecuteUserGuideTriggerPoint(this, UserGuideTriggerPoint.UserGuideTriggerPoint_EnterStarMapForSolarSytemUI);
             }
         }
 

@@ -192,6 +192,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             //总栏
             m_userGuideStepFuncDict["Station_FreeQuest_Scientist_Step1"] = new UserGuideStepFuncInfo
             {
+                Prepare4Step = Prepare4Step_Station_FreeQuest_Scientist_Step1,
                 Prepare4StepExec = Prepare4StepExec_DisablePassEvent,
                 OnUserGuideStepEnd = OnUserGuideStepEnd_ClickStationStrikeButton
             };
