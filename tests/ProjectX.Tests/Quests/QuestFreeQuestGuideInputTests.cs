@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.Reflection;
 using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.Scene;
 using EllaLio.ZendaNex.Runtime.UI;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
+using UnityEngine;
 using Xunit;
 
 namespace ProjectX.Tests.Quests
@@ -27,6 +29,8 @@ namespace ProjectX.Tests.Quests
                 // The task each step ran on: step 4 on the signal's dialog, which its own trigger
                 // point starts, step 5 on the map that comes back from it.
                 var targets = new Dictionary<int, string>();
+                // The steps whose element was found on screen by their OpAreaHierarchyPath while they ran.
+                var pointed = new HashSet<int>();
                 run.OnFrame = () =>
                 {
                     var guide = UIManager.Instance.FindUITaskWithName(UserGuideUITask.TaskName, true) as UserGuideUITask;
@@ -34,6 +38,13 @@ namespace ProjectX.Tests.Quests
                     if (step != null && step.m_targetTask != null)
                     {
                         targets[step.m_stepId] = step.m_targetTask.Name;
+                    }
+                    var config = guide?.CurrUserGuideStepConfigInfo;
+                    if (config != null && !string.IsNullOrEmpty(config.OpAreaHierarchyPath)
+                        && SceneManager.Instance.GetRectTransformFromSceneByPath(config.OpAreaHierarchyPath) is RectTransform rect
+                        && rect.gameObject.activeInHierarchy)
+                    {
+                        pointed.Add(config.ID);
                     }
                 };
                 // The run takes about 55 s here.
@@ -48,6 +59,8 @@ namespace ProjectX.Tests.Quests
                     Assert.Contains(run.ServerLog, line => line.EndsWith("ManualQuestAcceptReq signal 3 -> 0, quest 29001, instance 1"));
                     Assert.Contains(run.ServerLog, line => line.Contains("UserGuideSaveGroup4CompletedReq group 28005 step 28045 -> 0"));
                 }
+                // The strike button, the scan probe and the dialog's first option.
+                Assert.Equal(new[] { 28040, 28041, 28043 }, new SortedSet<int>(pointed));
                 Assert.Equal("QuestAcceptDialogUITask", targets[28043]);
                 Assert.Equal("StarMapForSolarSystemUITask", targets[28044]);
                 // The save point's end is the quest's strike: the strike screen opens.
