@@ -19,7 +19,6 @@ namespace GameServer
     ///       -2260 the grand faction's credit below the contact's level), -2261 for a quest that no
     ///       contact offers; the quest is taken for the contact's faction at the contact's quest
     ///       level (GetNpcQuestLevel).
-    ///   StarFieldSolarSystemPoolCountInfoReq -> StarFieldSolarSystemPoolCountInfoAck: no pool.
     ///   QuestCompleteConfirmReq of a faction quest: its faction credit reward is added as the
     ///       client adds it on the ack (LogicBlockQuestBase.BalanceQuestRewardFactionCredit), and
     ///       the week's count of faction quests rises (DSFactionInfoNtf CreditQuestCompleteTimes).
@@ -32,14 +31,6 @@ namespace GameServer
         private bool HandleFactionQuests(object msg, DateTime now)
         {
             var character = m_store.GetCharacter(m_account);
-            if (character != null && msg is StarFieldSolarSystemPoolCountInfoReq pool)
-            {
-                // A contact's quest detail asks for the pools of the solar system its quest ends in.
-                // The stand-in keeps no solar system's quest or delegate mission pool (nor has a
-                // ConfigDataSolarSystemQuestPoolCountInfo row), so both counts are 0.
-                Send(new StarFieldSolarSystemPoolCountInfoAck { SolarSystemId = pool.SolarSystemId });
-                return true;
-            }
             if (character == null || !(msg is FactionCreditQuestAcceptReq req))
             {
                 return false;
