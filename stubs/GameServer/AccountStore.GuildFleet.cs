@@ -142,13 +142,18 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A member's own fleet setting: none refused (GuildFleetPersonalSetting.None), as its
-        /// update is not asked here; 0 or the client's error code.
+        /// A member's own fleet setting, and a new one when settingFlag is given; 0 or the
+        /// client's error code.
         /// </summary>
-        public int GetGuildFleetSetting(Account account)
+        public int GuildFleetSetting(Account account, uint? settingFlag, out uint currentFlag)
         {
             lock (m_lock)
             {
+                if (settingFlag.HasValue && m_guilds.ContainsKey(account.Character.GuildId))
+                {
+                    account.Character.GuildFleetSettingFlag = settingFlag.Value;
+                }
+                currentFlag = account.Character.GuildFleetSettingFlag;
                 return m_guilds.ContainsKey(account.Character.GuildId) ? 0 : ErrorCode.ErrCodeGuildYouHaveNoGuild;
             }
         }

@@ -25,9 +25,6 @@ namespace GameServer
     /// </summary>
     public partial class ClientSession
     {
-        // LogicBlockQuestBase.QuestRewardFactionCreditFactor: a reward row's credit is a tenth.
-        private const float QuestRewardFactionCreditFactor = 0.1f;
-
         private bool HandleFactionQuests(object msg, DateTime now)
         {
             var character = m_store.GetCharacter(m_account);
@@ -103,7 +100,7 @@ namespace GameServer
         {
             foreach (var reward in conf.RewardList.Where(r => r.RewardType == QuestRewardType.QuestRewardType_FactionCredit))
             {
-                AddQuestFactionCredit(character, conf, quest.QuestFactionId, reward.P1 * QuestRewardFactionCreditFactor);
+                AddQuestFactionCredit(character, conf, quest.QuestFactionId, reward.P1 * EllaLio.ProjectX.Runtime.UI.FactionCreditUITask.QuestRewardFactionCreditFactor);
             }
             if (conf.QuestType == QuestType.QuestType_Faction)
             {

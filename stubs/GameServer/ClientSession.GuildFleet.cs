@@ -8,7 +8,8 @@ namespace GameServer
     ///   GuildFleetCreateReq -> GuildFleetCreateAck: a fleet created by the fleet creating permission;
     ///   GuildFleetMemberJoinReq -> GuildFleetMemberJoinAck: the member joins a fleet;
     ///   GuildFleetDetailInfoReq -> GuildFleetDetailInfoAck: a fleet with its members;
-    ///   PlayerGuildFleetSettingReq -> PlayerGuildFleetSettingAck: the member's own fleet setting
+    ///   PlayerGuildFleetSettingReq -> PlayerGuildFleetSettingAck: the member's own fleet setting;
+    ///   PlayerGuildFleetSettingUpdateReq -> PlayerGuildFleetSettingUpdateAck: a new one kept
     ///   (AccountStore.GuildFleet.cs's checks and the client's codes).
     /// </summary>
     public partial class ClientSession
@@ -48,9 +49,17 @@ namespace GameServer
                     Send(detail);
                     return true;
                 case PlayerGuildFleetSettingReq req:
-                    var setting = new PlayerGuildFleetSettingAck { Result = m_store.GetGuildFleetSetting(m_account) };
+                    uint settingFlag;
+                    var setting = new PlayerGuildFleetSettingAck { Result = m_store.GuildFleetSetting(m_account, null, out settingFlag) };
+                    setting.SettingFlag = settingFlag;
                     m_log(string.Format("{0}: PlayerGuildFleetSettingReq -> {1}, setting {2}", m_name, setting.Result, setting.SettingFlag));
                     Send(setting);
+                    return true;
+                case PlayerGuildFleetSettingUpdateReq req:
+                    var updated = new PlayerGuildFleetSettingUpdateAck { Result = m_store.GuildFleetSetting(m_account, req.SettingFlag, out settingFlag) };
+                    updated.SettingFlag = settingFlag;
+                    m_log(string.Format("{0}: PlayerGuildFleetSettingUpdateReq {1} -> {2}, setting {3}", m_name, req.SettingFlag, updated.Result, updated.SettingFlag));
+                    Send(updated);
                     return true;
             }
             return false;

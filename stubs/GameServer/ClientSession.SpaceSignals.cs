@@ -1,6 +1,5 @@
 // Stand-in for the game server: space signals, found by a scanner in space and struck (issue 29).
 using System;
-using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
@@ -26,19 +25,6 @@ namespace GameServer
         private const double SpaceSignalDistanceStep = 60000;
         private const int SpaceSignalPreciseness = 100;
 
-        private readonly Dictionary<string, object> m_spaceSignalRows = new Dictionary<string, object>();
-
-        private List<T> SpaceSignalRows<T>(string fileName)
-        {
-            object rows;
-            if (!m_spaceSignalRows.TryGetValue(fileName, out rows))
-            {
-                rows = ConfigDataFiles.ReadRows<T>(m_settings.FindDataRoot(), fileName, m_log);
-                m_spaceSignalRows[fileName] = rows;
-            }
-            return (List<T>)rows;
-        }
-
         /// <summary>
         /// The scanner's use: the signals of its type in the ship's solar system.
         /// </summary>
@@ -53,9 +39,9 @@ namespace GameServer
             PlayerCharacter.SpaceSignalResult result;
             if (!character.SpaceSignalResults.TryGetValue(key, out result) || result.ExpiryTime <= now)
             {
-                var constRow = SpaceSignalRows<ConfigDataConfigableConst>("ConfigDataConfigableConst.asset").Find(c => c.ID == (int)ConfigableConstId.ConfigableConstId_SpaceSignalCooldownTime);
+                var constRow = SignalsRows<ConfigDataConfigableConst>("ConfigDataConfigableConst.asset").Find(c => c.ID == (int)ConfigableConstId.ConfigableConstId_SpaceSignalCooldownTime);
                 result = new PlayerCharacter.SpaceSignalResult { SolarSystemId = character.SolarSystemId, Type = signalType, ExpiryTime = now.AddSeconds(constRow != null ? constRow.Value : 0) };
-                var rows = SpaceSignalRows<ConfigDataSpaceSignalInfo>("ConfigDataSpaceSignalInfo.asset");
+                var rows = SignalsRows<ConfigDataSpaceSignalInfo>("ConfigDataSpaceSignalInfo.asset");
                 for (int i = 0; i < rows.Count; i++)
                 {
                     // Around the ship, a step farther and a quarter turn on for each signal.
@@ -96,7 +82,7 @@ namespace GameServer
             }
             var ship = character != null ? character.FindShip(req.ShipInstanceId) : null;
             var system = signal != null ? Flight.GetSolarSystem(signal.SolarSystemId) : null;
-            var row = signal != null ? SpaceSignalRows<ConfigDataSpaceSignalInfo>("ConfigDataSpaceSignalInfo.asset").Find(r => r.ID == signal.ConfId) : null;
+            var row = signal != null ? SignalsRows<ConfigDataSpaceSignalInfo>("ConfigDataSpaceSignalInfo.asset").Find(r => r.ID == signal.ConfId) : null;
             uint stationObjId = 0;
             var ack = new SpaceStationLeaveForSpaceSignalAck { SignalInstanceId = req.SignalInstanceId };
             ack.Result = signal == null ? ErrorCode.ErrCodeSpaceSignalNotFound
@@ -161,7 +147,7 @@ namespace GameServer
                 return;
             }
             character.SpaceSignalStrike = null;
-            var row = SpaceSignalRows<ConfigDataSpaceSignalInfo>("ConfigDataSpaceSignalInfo.asset").Find(r => r.ID == signal.ConfId);
+            var row = SignalsRows<ConfigDataSpaceSignalInfo>("ConfigDataSpaceSignalInfo.asset").Find(r => r.ID == signal.ConfId);
             var sceneInstanceId = Flight.GetSolarSystem(character.SolarSystemId).NextObjId();
             m_log(string.Format("{0}: at space signal {1}: enters scene {2} (scene {3})", m_name, signal.InstanceId, sceneInstanceId, row.SceneId));
             Send(new PlayerSceneEnterLeaveNtf { IsEnter = true, SceneInstanceId = sceneInstanceId, SceneId = row.SceneId, SolarSystemId = character.SolarSystemId, RelativeSignalId = signal.ConfId });

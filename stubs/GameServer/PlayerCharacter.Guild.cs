@@ -5,5 +5,7 @@ namespace GameServer
     {
         // The guild's id; 0 for none.
         public uint GuildId;
+        // The member's own fleet setting (GuildFleetPersonalSetting flags).
+        public uint GuildFleetSettingFlag;
     }
 }

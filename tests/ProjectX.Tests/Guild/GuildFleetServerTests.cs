@@ -49,6 +49,11 @@ namespace ProjectX.Tests.Guild
                 Assert.True(member.CheckFleetPosition(FleetPosition.FleetPosition_Commander));
                 Assert.Equal(0, world.Run(new GuildFleetListSimpleInfoReqNetTask()).Result);
                 Assert.Equal("Ada Stone", guild.GetGuildFleetSimpleInfoList.Single().m_fleetCommanderName);
+
+                // The member's own setting is kept: the details' panel asks it again.
+                Assert.Equal(0, world.Run(new PlayerGuildFleetSettingUpdateReqNetTask(GuildFleetPersonalSetting.RefuseJumping)).Result);
+                Assert.Equal(0, world.Run(new OpenGuildFleetDetailInfoPanelNetTask(fleet.m_fleetInstanceId)).PlayerGuildFleetSettingResult);
+                Assert.Equal(GuildFleetPersonalSetting.RefuseJumping, guild.GetGuildFleetSetting());
             }
         }
     }
