@@ -30,7 +30,7 @@ namespace ProjectX.Tests.Start
             var clock = System.Diagnostics.Stopwatch.StartNew();
             // The tips shown on the way (each tip item hides when its fade ends).
             var tips = new System.Collections.Generic.HashSet<string>();
-            while (clock.Elapsed.TotalSeconds < 400 && !input.Done)
+            while (clock.Elapsed.TotalSeconds < FullStartCaps.Captains && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();

@@ -49,12 +49,12 @@ namespace ProjectX.Tests.Character
         [Fact]
         public void TheFightsKillAndLossAreListedAndARecordOpens()
         {
-            Run("combat.input", 360, () => false);
+            Run("combat.input", FullStartCaps.KillRecordCombat, () => false);
             TaskManager.Instance.StopAllTasks();
             EngineLoop.Broadcast("OnApplicationQuit");
 
             CharacterKillRecordDetailInfoUITask detail = null;
-            var input = Run("character.killrecords.input", 180, () =>
+            var input = Run("character.killrecords.input", FullStartCaps.KillRecords, () =>
             {
                 detail = UIManager.Instance?.FindUITaskWithName("CharacterKillRecordDetailInfoUITask") as CharacterKillRecordDetailInfoUITask ?? detail;
                 return false;

@@ -55,8 +55,7 @@ namespace ProjectX.Tests.Flight
             // Job 1 is checked where the solar system screen first stands; the run goes on to the dock.
             bool undocked = false, preparedOnClient = false, jumpedOnClient = false, docked = false, returnBox = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            // About 2.5 times the run's 8 minutes.
-            while (clock.Elapsed.TotalSeconds < 1200 && !(input.Done && docked))
+            while (clock.Elapsed.TotalSeconds < FullStartCaps.Flight && !(input.Done && docked))
             {
                 input.Step();
                 EngineLoop.RunFrame();

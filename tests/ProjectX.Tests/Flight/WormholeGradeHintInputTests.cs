@@ -52,7 +52,7 @@ namespace ProjectX.Tests.Flight
             var hintTexts = new HashSet<string>();
             bool strikeScreen = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < LimitSeconds && !(input.Done && strikeScreen))
+            while (clock.Elapsed.TotalSeconds < FullStartCaps.WormholeGradeHint && !(input.Done && strikeScreen))
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -80,8 +80,5 @@ namespace ProjectX.Tests.Flight
             Assert.True(strikeScreen);
             Assert.DoesNotContain("SpaceStationLeaveForCelestialReq", log);
         }
-
-        // About 2.5 times the run's 50 s.
-        private const double LimitSeconds = 125;
     }
 }

@@ -50,7 +50,7 @@ namespace ProjectX.Tests.Flight
 
             bool confirmBoxShown = false, arrived = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < LimitSeconds && !(input.Done && arrived))
+            while (clock.Elapsed.TotalSeconds < FullStartCaps.Wormhole && !(input.Done && arrived))
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -77,8 +77,5 @@ namespace ProjectX.Tests.Flight
                 Assert.Contains(m_serverLog, line => line.Contains("through the wormhole gate from solar system 1001 to 25001"));
             }
         }
-
-        // About 2.5 times the run's 2 minutes.
-        private const double LimitSeconds = 300;
     }
 }

@@ -27,7 +27,7 @@ namespace ProjectX.Tests.Start
 
             var tips = new System.Collections.Generic.HashSet<string>();
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 200 && !input.Done)
+            while (clock.Elapsed.TotalSeconds < FullStartCaps.Guild && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();

@@ -25,7 +25,7 @@ namespace ProjectX.Tests.Start
 
             var tips = new System.Collections.Generic.HashSet<string>();
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 180 && !input.Done)
+            while (clock.Elapsed.TotalSeconds < FullStartCaps.GuildAssets2 && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();

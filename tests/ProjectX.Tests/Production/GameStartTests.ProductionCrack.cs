@@ -26,7 +26,7 @@ namespace ProjectX.Tests.Start
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 220 && !input.Done)
+            while (clock.Elapsed.TotalSeconds < FullStartCaps.ProductionCrack && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();

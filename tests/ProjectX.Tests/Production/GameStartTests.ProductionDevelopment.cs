@@ -29,7 +29,7 @@ namespace ProjectX.Tests.Start
 
             var tips = new HashSet<string>();
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 150 && !input.Done)
+            while (clock.Elapsed.TotalSeconds < FullStartCaps.ProductionDevelopment && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();

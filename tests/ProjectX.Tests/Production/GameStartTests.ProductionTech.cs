@@ -28,7 +28,7 @@ namespace ProjectX.Tests.Start
             launcher.AddComponent(typeof(ProjectXGameLauncher));
 
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 480 && !input.Done)
+            while (clock.Elapsed.TotalSeconds < FullStartCaps.ProductionTech && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();

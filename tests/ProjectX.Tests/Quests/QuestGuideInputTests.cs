@@ -57,7 +57,7 @@ namespace ProjectX.Tests.Quests
             Assert.True(repeatable);
             var tips = new HashSet<string>();
             var described = false;
-            var input = Run("quests.guide.input", 220, () =>
+            var input = Run("quests.guide.input", FullStartCaps.QuestGuide, () =>
             {
                 // The Explore tab's help shows its description over a copy of the tab's toggle.
                 described |= GameObject.Find("ExploreToggle(Clone)") is GameObject copy && copy.transform.parent.name == "CustomRoot";
@@ -88,11 +88,11 @@ namespace ProjectX.Tests.Quests
             // strike screen; the one after starts the delegate mining guide, whose scan finds the
             // mining signals that chapter 1 opened and whose Assign opens the strike screen.
             var struck = false;
-            var wormhole = Run("quests.wormhole.input", 220, () => struck |= GameObject.Find("ShipStrikeUIPrefab") != null);
+            var wormhole = Run("quests.wormhole.input", FullStartCaps.QuestGuide, () => struck |= GameObject.Find("ShipStrikeUIPrefab") != null);
             Assert.True(wormhole.Done, wormhole.Pending);
             Assert.True(struck);
             var mining = false;
-            var mineral = Run("quests.mineral.input", 220, () =>
+            var mineral = Run("quests.mineral.input", FullStartCaps.QuestGuide, () =>
             {
                 foreach (var text in Object.FindObjectsOfType<Text>())
                 {

@@ -87,7 +87,7 @@ namespace ProjectX.Tests.Settings
             // The frames run at about UnityHost's 60 a second: the station's timed popups and the
             // announcements (a few seconds after the world enter) take the time they take there.
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 420 && !(input.Done && Logged("OnSystemAnnouncementNtf Id:37002")))
+            while (clock.Elapsed.TotalSeconds < FullStartCaps.Settings && !(input.Done && Logged("OnSystemAnnouncementNtf Id:37002")))
             {
                 input.Step();
                 EngineLoop.RunFrame();

@@ -68,7 +68,7 @@ namespace ProjectX.Tests.Social
                 var launcher = new GameObject("ProjectXGameLauncher");
                 launcher.AddComponent(typeof(ProjectXGameLauncher));
                 var clock = System.Diagnostics.Stopwatch.StartNew();
-                while (clock.Elapsed.TotalSeconds < 420 && !input.Done)
+                while (clock.Elapsed.TotalSeconds < FullStartCaps.SocialInput && !input.Done)
                 {
                     input.Step();
                     EngineLoop.RunFrame();

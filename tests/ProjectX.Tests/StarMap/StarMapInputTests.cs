@@ -61,7 +61,7 @@ namespace ProjectX.Tests.StarMap
             UITaskBase strike = null;
             string deltaJumps = null;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 480 && !ServerLogged("route ends in solar system 25002"))
+            while (clock.Elapsed.TotalSeconds < FullStartCaps.StarMap && !ServerLogged("route ends in solar system 25002"))
             {
                 input.Step();
                 EngineLoop.RunFrame();

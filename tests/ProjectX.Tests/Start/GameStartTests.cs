@@ -122,7 +122,7 @@ namespace ProjectX.Tests.Start
 
             UITaskBase station = null;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < 60 && !(station != null && station.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && !station.IsAnyPipeLineRuning()))
+            while (clock.Elapsed.TotalSeconds < FullStartCaps.Login && !(station != null && station.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && !station.IsAnyPipeLineRuning()))
             {
                 input.Step();
                 EngineLoop.RunFrame();

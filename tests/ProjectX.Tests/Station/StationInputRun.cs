@@ -79,7 +79,7 @@ namespace ProjectX.Tests.Station
 
         /// <summary>
         /// Runs the input (or <paramref name="inputName"/>, on the same server) through job
-        /// <paramref name="job"/>'s lines and a second more; false when an action still waits after six minutes.
+        /// <paramref name="job"/>'s lines and a second more; false when an action still waits at its cap (FullStartCaps.StationInput).
         /// </summary>
         public bool RunThroughJob(int job, out string pending, string inputName = null)
         {
@@ -122,7 +122,7 @@ namespace ProjectX.Tests.Station
             var frameTime = TimeSpan.FromSeconds(1.0 / 60);
             var clock = System.Diagnostics.Stopwatch.StartNew();
             int after = 60;
-            while (clock.Elapsed.TotalSeconds < 360 && (!input.Done || after-- > 0))
+            while (clock.Elapsed.TotalSeconds < FullStartCaps.StationInput && (!input.Done || after-- > 0))
             {
                 var start = clock.Elapsed;
                 input.Step();

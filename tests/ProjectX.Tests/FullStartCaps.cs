@@ -1,0 +1,38 @@
+namespace ProjectX.Tests
+{
+    /// <summary>
+    /// The wall-clock caps, in seconds, of the full-start tests' frame loops, kept in one place.
+    /// Each is about three times what its loop took in a passing CI run (four lanes side by side
+    /// on a busy machine), so that only a stuck run fails: a passing loop ends when its input is
+    /// done, and its cap does not change how long it takes.
+    /// </summary>
+    internal static class FullStartCaps
+    {
+        private const int Factor = 3;
+
+        // One input through StationInputRun.RunThroughJob: the longest of its users (TradeTests).
+        public const int StationInput = Factor * 200;
+        // SocialInputRun's social.input with its second player.
+        public const int SocialInput = Factor * 30;
+        // GameStartTests' login.input into the station.
+        public const int Login = Factor * 20;
+        public const int Activities = Factor * 110;
+        public const int Captains = Factor * 90;
+        public const int Guild = Factor * 60;
+        public const int GuildAssets2 = Factor * 45;
+        public const int Production = Factor * 95;
+        public const int ProductionCrack = Factor * 65;
+        public const int ProductionDevelopment = Factor * 50;
+        public const int ProductionTech = Factor * 130;
+        public const int Settings = Factor * 440;
+        public const int StarMap = Factor * 200;
+        public const int Flight = Factor * 360;
+        public const int Wormhole = Factor * 75;
+        public const int WormholeGradeHint = Factor * 35;
+        // Each of QuestGuideInputTests' inputs.
+        public const int QuestGuide = Factor * 100;
+        // KillRecordInputTests' combat.input and its kill record input.
+        public const int KillRecordCombat = Factor * 60;
+        public const int KillRecords = Factor * 60;
+    }
+}
