@@ -1,0 +1,94 @@
+using System.Linq;
+using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime.UI;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace ProjectX.Tests.Start
+{
+    public partial class GameStartTests
+    {
+        /// <summary>
+        /// Shows the error tip of a code from its third Update: as the game's ticks and net
+        /// handlers do, under the engine's messages.
+        /// </summary>
+        private sealed class ErrorTipOnUpdate : MonoBehaviour
+        {
+            public int Code;
+            private int m_updates;
+
+            private void Update()
+            {
+                if (++m_updates == 3)
+                {
+                    TipWindowUITask.ShowTipWindowWithErrorCode(Code);
+                }
+            }
+        }
+
+        private void RunToTheLoginScreen(System.Action onFrame = null)
+        {
+            var launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            UITaskBase login = null;
+            for (int frame = 0; frame < 1200 && !(login != null && login.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && !login.IsAnyPipeLineRuning()); frame++)
+            {
+                login = UIManager.Instance?.FindUITaskWithName("LoginUITask");
+                EngineLoop.RunFrame();
+                onFrame?.Invoke();
+                System.Threading.Thread.Sleep(1);
+            }
+        }
+
+        private static bool Shows(string text)
+        {
+            return Object.FindObjectsOfType<Text>().Any(shown => shown.gameObject.activeInHierarchy && shown.text == text);
+        }
+
+        [Fact]
+        public void TheNextStartAfterTraditionalChineseIsPickedShowsTheEntryInItAndReachesTheLogin()
+        {
+            // The language list's Use keeps the language's name for the next start.
+            PlayerPrefs.SetString("Localization", "TW");
+            try
+            {
+                // The entry screen's loading line is GameEntryLang_TW's 28.
+                bool entryInTw = false;
+                RunToTheLoginScreen(() => entryInTw |= Shows("正在載入，請稍候……"));
+                lock (m_logs)
+                {
+                    Assert.Empty(m_errors);
+                }
+                Assert.True(entryInTw);
+                // The login screen's texts come from the TW string table (ST_TW).
+                Assert.True(Shows("登錄"));
+            }
+            finally
+            {
+                PlayerPrefs.DeleteKey("Localization");
+                PlayerPrefs.Save();
+            }
+        }
+
+        [Fact]
+        public void AnErrorTipForACodeWithNoTipRowShowsTheGenericTipWithTheCode()
+        {
+            RunToTheLoginScreen();
+            // -1430 (CheckTechUpgradeSpeedUpByRealMoney) has no ErrorCodeTip row: the tip falls back
+            // to the Int32.MinValue row with the code and logs the stack it was asked from.
+            new GameObject("ErrorTip").AddComponent<ErrorTipOnUpdate>().Code = -1430;
+            for (int frame = 0; frame < 300 && !Shows("操作失败(-1430)"); frame++)
+            {
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(1);
+            }
+            Assert.True(Shows("操作失败(-1430)"));
+            lock (m_logs)
+            {
+                Assert.DoesNotContain(m_errors, line => line.Contains("NullReferenceException"));
+            }
+        }
+    }
+}
