@@ -31,6 +31,8 @@ namespace ProjectX.Tests.Signals
                 Assert.Contains("You already hold a faction quest; finish it first.", tips);
                 lock (run.ServerLog)
                 {
+                    // Leave opened the contact of the row picked: the broker, then the liaison.
+                    Assert.Contains(run.ServerLog, line => line.Contains("NpcDialogStartReq npc 29202 -> 0"));
                     Assert.Single(run.ServerLog, line => line.Contains("FactionCreditQuestAcceptReq"));
                     Assert.Contains(run.ServerLog, line => line.Contains("FactionCreditQuestAcceptReq quest 29201 -> 0, instance 1, faction 29001, goals 0"));
                     Assert.Contains(run.ServerLog, line => line.Contains("NpcDialogQuestCommitItemReq instance 1 goal 0 -> 0"));
