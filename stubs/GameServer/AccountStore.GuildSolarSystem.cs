@@ -24,6 +24,8 @@ namespace GameServer
         // By solar system id: one holder a system.
         private readonly Dictionary<int, GuildSolarSystem> m_guildSolarSystems = new Dictionary<int, GuildSolarSystem>();
         private ulong m_lastGuildBuildingId;
+        // The star map's occupancy version: it rises with each change of a holder.
+        private ushort m_guildOccupyVersion = 1;
         private Dictionary<int, ConfigDataGuildBuildingInfo> m_guildBuildingRows;
         private Dictionary<int, ConfigDataGuildBuildingLevelDetailInfo> m_guildBuildingLevelRows;
 
@@ -46,7 +48,46 @@ namespace GameServer
                     return ErrorCode.ErrCodeGuildSovereignWarSolarSystemBattleStatusError;
                 }
                 m_guildSolarSystems[solarSystemId] = new GuildSolarSystem { SolarSystemId = solarSystemId, GuildId = guild.Id };
+                m_guildOccupyVersion++;
                 return 0;
+            }
+        }
+
+        /// <summary>
+        /// The star map's occupancy of a starfield (its solar systems are those inStarfield takes):
+        /// the guilds holding its systems, their alliances, and the systems each holds; with the
+        /// version of the holders, which rises with each change.
+        /// </summary>
+        public ProStarMapGuildOccupyStaticInfo StarMapGuildOccupy(int starFieldId, Func<int, bool> inStarfield, out ushort version)
+        {
+            lock (m_lock)
+            {
+                version = m_guildOccupyVersion;
+                var info = new ProStarMapGuildOccupyStaticInfo { StarFieldId = starFieldId, Version = version };
+                foreach (var held in m_guildSolarSystems.Values.Where(s => inStarfield(s.SolarSystemId)).GroupBy(s => s.GuildId))
+                {
+                    Guild guild;
+                    if (!m_guilds.TryGetValue(held.Key, out guild))
+                    {
+                        continue;
+                    }
+                    var systems = held.Select(s => s.SolarSystemId).ToList();
+                    var alliance = GuildAlliance(guild.Id);
+                    info.GuildOccupyInfoList.Add(new ProGuildOccupySolarSystemInfo { GuildId = guild.Id, OccupySolarSystemList = systems });
+                    info.GuildInfoList.Add(new ProStarMapGuildSimpleInfo { GuildId = guild.Id, Name = guild.Name, CodeName = guild.Code, LogoInfo = BuildLogo(guild), AllianceId = alliance != null ? alliance.Id : 0 });
+                    if (alliance == null)
+                    {
+                        continue;
+                    }
+                    var allianceOccupy = info.AllianceOccupyInfoList.Find(a => a.AllianceId == alliance.Id);
+                    if (allianceOccupy == null)
+                    {
+                        info.AllianceOccupyInfoList.Add(allianceOccupy = new ProAllianceOccupySolarSystemInfo { AllianceId = alliance.Id });
+                        info.AllianceInfoList.Add(new ProStarMapAllianceSimpleInfo { AllianceId = alliance.Id, Name = alliance.Name, LogoInfo = alliance.Logo });
+                    }
+                    allianceOccupy.OccupySolarSystemList.AddRange(systems);
+                }
+                return info;
             }
         }
 

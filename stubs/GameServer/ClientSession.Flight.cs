@@ -93,12 +93,14 @@ namespace GameServer
             {
                 ack.Result = ErrorCode.ErrCodeHangarShipStateErr;
             }
-            // A far solar system or a station of one (the star map's route, a strike back to the
-            // base) is refused where no star gate leads there; a strike naming no solar system (0,
-            // a driving exam's) undocks here.
-            var far = ack.Result == ErrorCode.OK && (req.DestType == (int)NavigationNodeType.SolarSystem || req.DestType == (int)NavigationNodeType.EnterSpaceStation)
+            // A far solar system, a station or a wormhole gate of one (the star map's route, a
+            // strike back to the base, the wormhole box's strike) is refused where no star gate
+            // leads there; a strike naming no solar system (0, a driving exam's) undocks here. A
+            // strike to the wormhole gate of this solar system is a route of this one alone.
+            var wormhole = ack.Result == ErrorCode.OK && req.DestType == (int)NavigationNodeType.WormholeGate;
+            var far = ack.Result == ErrorCode.OK && (req.DestType == (int)NavigationNodeType.SolarSystem || req.DestType == (int)NavigationNodeType.EnterSpaceStation || wormhole)
                 && req.DestSolarSystemId != 0 && req.DestSolarSystemId != character.SolarSystemId;
-            var route = far ? FindRoute(character.SolarSystemId, req.DestSolarSystemId) : null;
+            var route = far ? FindRoute(character.SolarSystemId, req.DestSolarSystemId) : wormhole ? new System.Collections.Generic.List<int> { character.SolarSystemId } : null;
             if (far && route == null)
             {
                 ack.Result = ErrorCode.ErrCodeShipNavigationCheckDestSolarSystemCannotAchive;
@@ -129,6 +131,7 @@ namespace GameServer
             SendWormholeGateKeeperInteractions(system);
             StartRoute(character, route);
             character.RouteDestStationId = route != null && req.DestType == (int)NavigationNodeType.EnterSpaceStation ? req.DestId : 0;
+            character.RouteDestWormholeGate = route != null && wormhole;
         }
 
         /// <summary>
@@ -267,6 +270,11 @@ namespace GameServer
             var stationId = character.RouteDestStationId;
             character.RouteDestStationId = 0;
             var system = Flight.GetSolarSystem(character.SolarSystemId);
+            if (character.RouteDestWormholeGate)
+            {
+                JumpToRouteDestWormholeGate(character, system);
+                return;
+            }
             uint stationObjId;
             if (stationId == 0 || !system.StationObjIds.TryGetValue(stationId, out stationObjId))
             {
@@ -281,6 +289,34 @@ namespace GameServer
             if (taken)
             {
                 character.Navigation = new PlayerCharacter.SpaceNavigation { IsStation = true, DestId = stationId, DestSolarSystemId = character.SolarSystemId, State = PlayerCharacter.SpaceNavigation.Step.Jumping };
+                SendMoveStateSync(character);
+            }
+        }
+
+        /// <summary>
+        /// A route to a wormhole gate ends in the gate's solar system: the ship jumps up to the
+        /// gate's scene, within its keeper's interaction range, short of it on the side it comes from.
+        /// </summary>
+        private void JumpToRouteDestWormholeGate(PlayerCharacter character, FlightGalaxy.SolarSystem system)
+        {
+            character.RouteDestWormholeGate = false;
+            var scene = system.GlobalScenes.Find(g => g.HasWormholeGate);
+            var simShip = character.SpaceShip;
+            if (scene == null)
+            {
+                m_log(string.Format("{0}: route: solar system {1} has no wormhole gate", m_name, character.SolarSystemId));
+                return;
+            }
+            var cmd = new SimSpaceShip.MoveCmd
+            {
+                m_type = SimSpaceShip.MoveCmd.CmdType.JumpToLocation,
+                m_vectorParam = SimSolarSystem.CalcJumpTargetPos(new Dest.Math.Vector3D(scene.Location.X, scene.Location.Y, scene.Location.Z), simShip.Location, WormholeGateInteractionRange / 2),
+            };
+            simShip.SetMoveCmd(cmd);
+            var taken = simShip.GetLastMoveCmd().Equals(cmd);
+            m_log(string.Format("{0}: route: to the wormhole gate (scene {1}) of solar system {2} -> {3}", m_name, scene.SceneInstanceId, character.SolarSystemId, taken ? "taken" : "refused"));
+            if (taken)
+            {
                 SendMoveStateSync(character);
             }
         }

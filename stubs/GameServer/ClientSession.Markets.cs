@@ -101,14 +101,15 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The shop item type an auction row lists under, as the client's
-        /// ClientStoreItemBaseHelper.GetNpcShopItemTypeFromItemTypeInfo gives it for the shipped
-        /// rows: a normal item of no special kind is Other.
+        /// The shop item type an auction row lists under: the one the client's own
+        /// ClientStoreItemBaseHelper.GetNpcShopItemTypeFromItemTypeInfo files its item under (a
+        /// railgun under Weapon_Railgun, its rounds under Ammo_Railgun, a normal item of no special
+        /// kind under Other), as the auction's category toggles ask by.
         /// </summary>
         private NpcShopItemType GetAuctionShopItemType(ConfigDataAuctionItemInfo row)
         {
-            var item = row.ItemType == StoreItemType.StoreItemType_Normal ? StationRows.GetNormalItem(row.ItemId) : null;
-            return item != null && item.NormalItemType <= NormalItemType.NormalItemType_Normal ? NpcShopItemType.NpcShopItemType_Other : NpcShopItemType.NpcShopItemType_Invalid;
+            ServerConfigDataLoader.CommonLoader(m_settings.FindDataRoot());
+            return (NpcShopItemType)EllaLio.ProjectX.Common.Client.ClientStoreItemBaseHelper.GetNpcShopItemTypeFromItemTypeInfo(row.ItemType, row.ItemId);
         }
 
         private List<AccountStore.AuctionOrder> OthersOrders(int auctionItemId)

@@ -14,6 +14,8 @@ namespace GameServer
     ///       one for each ConfigDataSpaceSignalInfo row, each a step farther from the ship (params:
     ///       none, its preciseness 100), the result valid for ConfigableConst 302 seconds; while it
     ///       lasts a scan of the same type finds it again.
+    ///   PlayerInfoInitReq: DSSpaceSignalInfoNtf with the scans' results not yet expired, by
+    ///       solar system (the client keeps no version of it: it goes with every full init).
     ///   SpaceStationLeaveForSpaceSignalReq -> SpaceStationLeaveForSpaceSignalAck: a signal the
     ///       character found (-838) and not expired (-837), a ship of its hangars (-839), docked
     ///       in the signal's solar system (-840); the ship leaves the station as for a celestial
@@ -61,11 +63,38 @@ namespace GameServer
                     result.Signals.Add(signal);
                 }
                 character.SpaceSignalResults[key] = result;
+                character.SpaceSignalVersion++;
             }
             var ntf = new SpaceSignalScanNtf { SolarSystemId = result.SolarSystemId, SignalType = (int)signalType, ExpiredTime = result.ExpiryTime.Ticks };
             ntf.SignalList.AddRange(result.Signals);
             m_log(string.Format("{0}: equipment {1} scans solar system {2}: {3} signals {4} until {5:HH:mm:ss}", m_name, equip.ID, result.SolarSystemId, signalType,
                 string.Join(", ", result.Signals.ConvertAll(s => s.InstanceId + ":" + s.ConfId)), result.ExpiryTime));
+            Send(ntf);
+        }
+
+        /// <summary>
+        /// The space signal section: the results of the character's scans that have not expired.
+        /// </summary>
+        private void SendSpaceSignalInfo(PlayerCharacter character, DateTime now)
+        {
+            var ntf = new DSSpaceSignalInfoNtf { Version = character.SpaceSignalVersion };
+            foreach (var result in character.SpaceSignalResults.Values)
+            {
+                if (result.ExpiryTime <= now)
+                {
+                    continue;
+                }
+                var system = ntf.SolarSystemSpaceSignalInfoList.Find(s => s.SolarSystemId == result.SolarSystemId);
+                if (system == null)
+                {
+                    ntf.SolarSystemSpaceSignalInfoList.Add(system = new ProSolarSystemSpaceSignalInfo { SolarSystemId = result.SolarSystemId });
+                }
+                var info = new ProSpaceSignalResultInfo { SignalType = (int)result.Type, ExpiryTime = result.ExpiryTime.Ticks };
+                info.SignalInfoList.AddRange(result.Signals);
+                system.SpaceSignalResultInfoList.Add(info);
+            }
+            m_log(string.Format("{0}: DSSpaceSignalInfoNtf {1}", m_name, ntf.SolarSystemSpaceSignalInfoList.Count == 0 ? "none" : string.Join("; ", ntf.SolarSystemSpaceSignalInfoList.ConvertAll(s => string.Format("solar system {0}: {1}", s.SolarSystemId,
+                string.Join(", ", s.SpaceSignalResultInfoList.ConvertAll(r => (SignalType)r.SignalType + " " + string.Join(" ", r.SignalInfoList.ConvertAll(i => i.InstanceId + ":" + i.ConfId)))))))));
             Send(ntf);
         }
 

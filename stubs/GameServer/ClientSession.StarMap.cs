@@ -10,9 +10,10 @@ namespace GameServer
 {
     /// <summary>
     ///   StarMapGuildOccupyInfoReq -> StarMapGuildOccupyInfoAck: the guild occupancy of one
-    ///       starfield. No guild of the stand-in holds a solar system, so the static part (the
-    ///       guilds and alliances and what they occupy) and the dynamic part (battles) are empty;
-    ///       each goes only to a client whose version of it differs from the server's.
+    ///       starfield. The static part is the guilds holding its solar systems (the GM panel's
+    ///       GMGUILDOCCUPY), their alliances and what each holds; the dynamic part (battles) is
+    ///       empty, as the stand-in runs no sovereignty battles. Each goes only to a client whose
+    ///       version of it differs from the server's.
     ///   The guild star map's requests (the guilds' solar systems and buildings are answered in
     ///       ClientSession.GuildBuilding.cs): SolarSystemLostReportListGetReq -> SolarSystemLostReportListGetAck: the solar systems the
     ///       guild lost (none).
@@ -44,22 +45,24 @@ namespace GameServer
 
         private void OnStarMapGuildOccupyInfoReq(StarMapGuildOccupyInfoReq req)
         {
+            ushort staticVersion;
+            var staticInfo = m_store.StarMapGuildOccupy(req.StarFieldId, id => Flight.GetSolarSystem(id) != null && Flight.GetSolarSystem(id).StarfieldId == req.StarFieldId, out staticVersion);
             var ack = new StarMapGuildOccupyInfoAck
             {
                 StarFieldId = req.StarFieldId,
-                CurrStaticVersion = StarMapGuildOccupyStaticVersion,
+                CurrStaticVersion = staticVersion,
                 CurrDynamicVersion = StarMapGuildOccupyDynamicVersion,
             };
-            if (req.CurrStaticVersion != StarMapGuildOccupyStaticVersion)
+            if (req.CurrStaticVersion != staticVersion)
             {
-                ack.StaticInfo = new ProStarMapGuildOccupyStaticInfo { StarFieldId = req.StarFieldId, Version = StarMapGuildOccupyStaticVersion };
+                ack.StaticInfo = staticInfo;
             }
             if (req.CurrDynamicVersion != StarMapGuildOccupyDynamicVersion)
             {
                 ack.DynamicInfo = new ProStarMapGuildOccupyDynamicInfo { StarFieldId = req.StarFieldId, Version = StarMapGuildOccupyDynamicVersion };
             }
-            m_log(string.Format("{0}: StarMapGuildOccupyInfoReq starfield {1} -> {2}, {3} occupied solar systems", m_name, req.StarFieldId, ack.Result,
-                ack.StaticInfo != null ? ack.StaticInfo.GuildOccupyInfoList.Count : 0));
+            m_log(string.Format("{0}: StarMapGuildOccupyInfoReq starfield {1} -> {2}, {3} occupied solar systems{4}", m_name, req.StarFieldId, ack.Result,
+                staticInfo.GuildOccupyInfoList.Sum(g => g.OccupySolarSystemList.Count), ack.StaticInfo != null ? string.Join("", staticInfo.GuildOccupyInfoList.Select(g => string.Format(", guild {0}: {1}", g.GuildId, string.Join(" ", g.OccupySolarSystemList)))) : " (client's version)"));
             Send(ack);
         }
 
@@ -112,7 +115,10 @@ namespace GameServer
                 return;
             }
             m_log(string.Format("{0}: route {1}", m_name, string.Join(" -> ", route)));
-            Send(new NavigationInfoNtf { StartSolarSystemId = route[0], EndSolarSystemId = route[route.Count - 1] });
+            if (route.Count > 1)
+            {
+                Send(new NavigationInfoNtf { StartSolarSystemId = route[0], EndSolarSystemId = route[route.Count - 1] });
+            }
         }
 
         /// <summary>

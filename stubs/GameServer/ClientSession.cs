@@ -407,6 +407,7 @@ namespace GameServer
             SendProduction(req, character);
             SendFactionInfo(req, character);
             SendSignalInfo(req, character, now);
+            SendSpaceSignalInfo(character, now);
             SendDelegateMissionInfo(req, character);
             SendActivityInfo(character);
             if (character.DSItemStoreVersionCount > 0)

@@ -19,6 +19,8 @@ namespace GameServer
         public EllaLio.ProjectX.Common.MSRedeployInfo Redeploy;
         // The station a route ends at (a strike to a station of another solar system); 0 for none.
         public int RouteDestStationId;
+        // Whether a route ends at its last solar system's wormhole gate (a strike to the gate).
+        public bool RouteDestWormholeGate;
         // Until when the character is a criminal after an illegal attack (ResetJustCrime).
         public System.DateTime JustCrimeEndTime;
 

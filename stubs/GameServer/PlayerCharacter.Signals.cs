@@ -34,6 +34,7 @@ namespace GameServer
         // * 100 + type), and the signal the ship is struck for until it enters its scene.
         public readonly Dictionary<int, SpaceSignalResult> SpaceSignalResults = new Dictionary<int, SpaceSignalResult>();
         public ProSignalInfo SpaceSignalStrike;
+        public int SpaceSignalVersion = NewFirstVersion();
         public readonly List<ProDelegateMissionInfo> DelegateMissions = new List<ProDelegateMissionInfo>();
         public readonly List<ProDelegateMissionInfo> DelegateMissionHistory = new List<ProDelegateMissionInfo>();
         public int DelegateMissionVersion = NewFirstVersion();

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
@@ -15,9 +16,10 @@ namespace ProjectX.Tests.Markets
 {
     /// <summary>
     /// Job 1, the auction: UnityHost/markets.input puts 3 of the 5 repair parts up
-    /// (AuctionStoreUITask: one more than held is refused by the count's own limit), then the
-    /// auction's net tasks buy as that character: its own order is not sold to it, a second
-    /// character's is, for trade money, and that seller is paid less the tax.
+    /// (AuctionStoreUITask: one more than held is refused by the count's own limit) and its own
+    /// order is not sold to it; then UnityHost/markets-buyer.input, a second character, buys 2
+    /// through the screen's Other category and buy row, for trade money, and the seller is paid
+    /// less the tax.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class AuctionTests
@@ -45,26 +47,49 @@ namespace ProjectX.Tests.Markets
                 // Only its own order is on sale: nothing it can buy.
                 Assert.Equal(ErrorCode.ErrCodeAuctionBuyIdNotFindOrderError, Buy(run, 1, 20).Ack.Result);
 
-                // A second character's order of 2 at 25.
-                AccountStore.Account account;
-                var store = run.Server.Store;
-                Assert.Equal(0, store.CheckAuthToken("trader:pw", out account));
-                Assert.Equal(0, store.CreateCharacter(account, new CreateCharactorReq { CharactorPlayerName = "Ada Quill", GrandFaction = 1,
-                    Profession = (int)ProfessionType.ProfessionType_Engineer, Gender = (int)GenderType.GenderType_Female }, DateTime.Now));
-                store.AddAuctionOrder(account.GameUserId, 31001, 2, 25, 24, DateTime.Now);
+                // A second character (markets-buyer.input, the "trader" account) finds the order
+                // under the type its Other category gives the repair parts, and buys 2 through the
+                // buy row's panel; the seller is paid 40 less the 5% tax.
+                var setting = File.ReadAllText(Path.Combine(InputDir(), "markets-buyer.setting.json"));
+                var applied = false;
+                run.OnFrame = () =>
+                {
+                    if (!applied)
+                    {
+                        applied = true;
+                        Newtonsoft.Json.JsonConvert.PopulateObject(setting, GameManager.Instance.GameClientSetting);
+                    }
+                };
+                Assert.True(run.RunThroughJob(99, out pending, "markets-buyer.input"), pending);
+                lock (run.ServerLog)
+                {
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("AuctionItemTypeListReq type 90 -> 0, 31001 x3 from 20, 31002 x0 from 0"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("AuctionItemBuyReq 31001 x2 for 40 -> 0, trade money 2960"));
+                }
+                lock (run.Logs)
+                {
+                    // The category toggles changed their states (CloseAndContainSelected) as they list their types.
+                    Assert.DoesNotContain(run.Logs, line => line.Contains("ItemCategoryInfo has no state"));
+                }
+                ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+                Assert.True(run.RunFramesUntil(() => ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 400101) == 2));
+                Assert.Equal(3038UL, run.Server.Store.FindCharacter("player").TradeMoney);
 
-                // A cost the orders do not make is refused with the orders as they are.
-                var forecast = Buy(run, 2, 40);
+                // A cost the orders left do not make is refused with the orders as they are.
+                var forecast = Buy(run, 1, 10);
                 Assert.Equal(ErrorCode.ErrCodeAuctionBuyTradeMoneyForecastError, forecast.Ack.Result);
-                Assert.Equal(2, forecast.Ack.TotalItemCount);
-
-                Assert.Equal(0, Buy(run, 2, 50).Ack.Result);
-                Assert.True(run.RunFramesUntil(() => ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 400101) == 4));
-                Assert.Equal(2950UL, ctx.GetLBCharacter().GetTradeMoney());
-                // The seller is paid 50 less the 5% tax, and its order is gone.
-                Assert.Equal(47UL, account.Character.TradeMoney);
-                Assert.Empty(store.ListAuctionOrders(order => order.SellerUserId == account.GameUserId));
+                Assert.Equal(1, forecast.Ack.TotalItemCount);
             }
+        }
+
+        private static string InputDir()
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "UnityHost", "markets-buyer.setting.json")))
+            {
+                dir = dir.Parent;
+            }
+            return Path.Combine(dir.FullName, "UnityHost");
         }
 
         private static AuctionItemBuyReqNetTask Buy(StationInputRun run, int count, long cost)

@@ -15,7 +15,7 @@ namespace ProjectX.Tests.Signals
     /// README's space signal run (issue 29, job 3): UnityHost with --input UnityHost/signals.space.input,
     /// frame by frame: the GM's gravity scanner fitted and used in space finds the solar system's
     /// gravity signals (a second use within its CD refused), the star map's celestial tab lists
-    /// them, and a signal's Jump strikes from the station into the signal's scene.
+    /// them after a new login, and a signal's Jump strikes from the station into the signal's scene.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class SpaceSignalInputTests
@@ -46,6 +46,8 @@ namespace ProjectX.Tests.Signals
                     Assert.Single(run.ServerLog.FindAll(line => line.Contains("FightOperationCmdReq EquipUse")));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("FightOperationCmdReq EquipUse ShipEquipSlotType_Middle slot group 0 -> 0"));
                     Assert.Contains(run.ServerLog, line => line.Contains("equipment 29101 scans solar system 1001: SignalType_SpaceSignalGravity signals 3:29101, 4:29102 until"));
+                    // The login after the scan brought its signals back with the character's data.
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("DSSpaceSignalInfoNtf solar system 1001: SignalType_SpaceSignalGravity 3:29101 4:29102"));
                     Assert.Contains(run.ServerLog, line => line.Contains("SpaceStationLeaveForSpaceSignalReq ship 1 signal ") && line.EndsWith(" in solar system 1001 -> 0"));
                 }
                 // The second use, within the scanner's CD, was refused by the client with its tip.

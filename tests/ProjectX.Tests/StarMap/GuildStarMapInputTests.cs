@@ -13,7 +13,8 @@ namespace ProjectX.Tests.StarMap
     /// <summary>
     /// README's guild star map run: UnityHost with --input UnityHost/starmap-guild.input, frame by
     /// frame, from the login screen through a guild's founding to the mother ship's guild galaxy
-    /// panel and the guild star map.
+    /// panel and the guild star map; then, the GM panel having given the guild Epsilon, to the
+    /// starfield map, whose occupancy names Epsilon's holder.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildStarMapInputTests
@@ -24,16 +25,27 @@ namespace ProjectX.Tests.StarMap
             using (var run = new StationInputRun("starmap-guild.input"))
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                // What the guild map shows while it runs (the input closes it later).
+                var shown = new HashSet<string>();
+                run.OnFrame += () =>
+                {
+                    var running = run.FindTask<StarMapForGuildUITask>(StarMapForGuildUITask.TaskName);
+                    var layer = GameObject.Find("StarMapForGuildUILayer");
+                    if (running != null && running.State == Task.TaskState.Running && layer != null)
+                    {
+                        shown.Add("solar system " + running.SolarSystemID);
+                        foreach (var text in layer.GetComponentsInChildren<Text>())
+                        {
+                            shown.Add(text.transform.parent.name + "/" + text.name + ": " + text.text);
+                        }
+                    }
+                };
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
 
-                // The guild map runs on the guild's solar system (its office, Alpha), held by no guild,
-                // and counts no solar system of the guild's.
-                var map = run.FindTask<StarMapForGuildUITask>(StarMapForGuildUITask.TaskName);
-                Assert.NotNull(map);
-                Assert.Equal(Task.TaskState.Running, map.State);
-                Assert.Equal(1001, map.SolarSystemID);
-                var shown = Array.ConvertAll(GameObject.Find("SceneRoot").GetComponentsInChildren<Text>(true), text => text.transform.parent.name + "/" + text.name + ": " + text.text);
+                // The guild map ran on the guild's solar system (its office, Alpha), held by no guild,
+                // and counted no solar system of the guild's.
+                Assert.Contains("solar system 1001", shown);
                 Assert.Contains("SolarSystemInfoPanel/SolarSystemNameText: 阿尔法", shown);
                 Assert.Contains("SolarSystemInfoPanel/OccupyGuildNameText: ", shown);
                 Assert.Contains("SwitchSolarSystemButton/CountText: 0", shown);
@@ -49,7 +61,12 @@ namespace ProjectX.Tests.StarMap
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSolarSystemBuildingInfoReq solar system 1001 -> 0, 0 buildings"));
                     // The map asked once for Alpha's occupier; the refused taps sent nothing.
                     Assert.Single(run.ServerLog, line => line.EndsWith("GuildSolarSystemBasicInfoReq solar system 1001 -> 0, occupied by guild 0"));
+                    // The starfield map's occupancy, answered from the systems the guilds hold once
+                    // the GM panel gave the guild Epsilon.
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("StarMapGuildOccupyInfoReq starfield 25001 -> 0, 1 occupied solar systems, guild 1: 25003"));
                 }
+                // Epsilon's pop-up on the starfield map names its holder.
+                Assert.Equal("[STAR]Star Wardens", GameObject.Find("SSNodeClickPopMenu(Clone)").transform.Find("StarfieldInfoPanel/SovereignInfo/DetailText/Text").GetComponent<Text>().text);
             }
         }
     }
