@@ -1,5 +1,6 @@
 // Stand-in for the game server: a character's flight in space (leaving a station, moving, star gates, docking).
 using System;
+using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
@@ -100,7 +101,7 @@ namespace GameServer
             var wormhole = ack.Result == ErrorCode.OK && req.DestType == (int)NavigationNodeType.WormholeGate;
             var far = ack.Result == ErrorCode.OK && (req.DestType == (int)NavigationNodeType.SolarSystem || req.DestType == (int)NavigationNodeType.EnterSpaceStation || wormhole)
                 && req.DestSolarSystemId != 0 && req.DestSolarSystemId != character.SolarSystemId;
-            var route = far ? FindRoute(character.SolarSystemId, req.DestSolarSystemId) : wormhole ? new System.Collections.Generic.List<int> { character.SolarSystemId } : null;
+            var route = far ? FindRoute(character.SolarSystemId, req.DestSolarSystemId) : wormhole ? new List<int> { character.SolarSystemId } : null;
             if (far && route == null)
             {
                 ack.Result = ErrorCode.ErrCodeShipNavigationCheckDestSolarSystemCannotAchive;
