@@ -30,6 +30,8 @@ namespace ProjectX.Tests.Start
             var clock = System.Diagnostics.Stopwatch.StartNew();
             // The tips shown on the way (each tip item hides when its fade ends).
             var tips = new System.Collections.Generic.HashSet<string>();
+            // The names the captain screen showed (the list's rows pick its captain).
+            var shown = new System.Collections.Generic.HashSet<string>();
             while (clock.Elapsed.TotalSeconds < 400 && !input.Done)
             {
                 input.Step();
@@ -39,6 +41,10 @@ namespace ProjectX.Tests.Start
                     if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
                     {
                         tips.Add(text.text);
+                    }
+                    if (text.name == "CaptainNameText" && text.transform.parent != null && text.transform.parent.name == "CaptainInfo" && !string.IsNullOrEmpty(text.text))
+                    {
+                        shown.Add(text.text);
                     }
                 }
                 // Frames of a 60 a second run: the screens' tweens run on real time, and the
@@ -54,6 +60,8 @@ namespace ProjectX.Tests.Start
                 loader.GetConfigDataStringTable(StringTableId.StringTableId_NoCptAddable).ValueStrKey);
             Assert.False(string.IsNullOrEmpty(expected));
             Assert.Contains(expected, tips);
+            // The list's second row showed the other captain.
+            Assert.Equal(2, shown.Count);
             // Two permits hire two captains, each shown by the new captain screen; two blue memoir
             // books (60 exp each) take the first the list shows (by the server's random sub ranks)
             // to level 2 with 20 exp, and that one is retired: the other stays, untrained.

@@ -58,9 +58,13 @@ namespace ProjectX.Tests.Social
                     Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerDiplomacyUpdateReq FriendAdd Kai Morrow -> 0, friends 1, enemies 0")));
                     Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerSimpleInfoGetReq 1 players -> 0, 1 found")));
                     Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerDiplomacyUpdateReq FriendRemove Kai Morrow -> 0, friends 0, enemies 0")));
+                    // The search type taken back to guild code searches guilds.
+                    Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("GuildSearchReq \"FORG\" by code -> 0 guilds")));
                 }
                 Assert.Contains(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_SetPersonalDiplomacyFriend), tips);
                 Assert.Contains("Kai Morrow", friendRows);
+                // No row is left in the search list that the empty guild search cleared.
+                Assert.DoesNotContain(Object.FindObjectsOfType<Text>(), text => text.name == "NameText" && text.transform.parent?.parent?.parent?.parent?.parent?.parent?.name == "SearchGroup");
                 // The client applied both acks: the friend list is empty again.
                 var ctx = (ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;
                 Assert.Empty(((LogicBlockDiplomacyClient)ctx.GetLBDiplomacy()).GetPlayerDiplomacyFriendPlayerIdList());
