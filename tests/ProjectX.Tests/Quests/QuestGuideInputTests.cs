@@ -77,7 +77,8 @@ namespace ProjectX.Tests.Quests
                 Assert.Contains(m_serverLog, line => line.Contains("UserGuideStepCompletedNtf step 28001 noted"));
                 Assert.Contains(m_serverLog, line => line.Contains("UserGuideStepCompletedNtf step 28002 noted"));
                 Assert.Contains(m_serverLog, line => line.Contains("UserGuideSaveGroup4CompletedReq group 28001 step 28002 -> 0"));
-                // The Old Outpost opened; the Lost Convoy's Open was refused by the client.
+                // The Old Outpost, chosen again after the Lost Convoy's row (the rows are one
+                // choice), opened; the Lost Convoy's Open was refused by the client.
                 Assert.Single(m_serverLog, line => line.Contains("BranchStoryQuestListStartReq"));
                 Assert.Contains(m_serverLog, line => line.Contains("BranchStoryQuestListStartReq story 28001 -> 0"));
             }
