@@ -727,6 +727,11 @@ namespace EllaLio.ProjectX.Common.Client
                         var templete = confInfo as ConfigDataGuildProduceTempleteInfo;
                         return templete.NameStrKey;
                     }
+                case StoreItemType.StoreItemType_Currency:
+                    {
+                        var currency = confInfo as ConfigDataCurrencyInfo;
+                        return currency.NameStrKey;
+                    }
                 default:
                     break;
             }

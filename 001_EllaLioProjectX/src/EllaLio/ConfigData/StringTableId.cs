@@ -40,8 +40,8 @@ namespace EllaLio.ConfigData
         StringTableId_AlreadyShowKillRecordDetoryedShipInHangar = 15,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AmmoCannotBuyInNPCShop", Value = 16)]
         StringTableId_AmmoCannotBuyInNPCShop = 16,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AmmoNotEnoughWhenApplyShipTemplate", Value = 17)]
-        StringTableId_AmmoNotEnoughWhenApplyShipTemplate = 17,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AmmoNotEnoughWhenApplyShipTemplate", Value = 899)]
+        StringTableId_AmmoNotEnoughWhenApplyShipTemplate = 899,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AmmoType", Value = 18)]
         StringTableId_AmmoType = 18,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AntiTeleportActivateConfirm", Value = 19)]
@@ -224,8 +224,8 @@ namespace EllaLio.ConfigData
         StringTableId_CharacterChipSlotIsEmpty = 107,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterClearItemGreaterThan", Value = 108)]
         StringTableId_CharacterClearItemGreaterThan = 108,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterClearItemLessThan", Value = 109)]
-        StringTableId_CharacterClearItemLessThan = 109,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterClearItemLessThan", Value = 900)]
+        StringTableId_CharacterClearItemLessThan = 900,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterDefenseOperateSkillDescAboutBattle", Value = 110)]
         StringTableId_CharacterDefenseOperateSkillDescAboutBattle = 110,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterDefenseOperateSkillDescAboutSkill", Value = 111)]

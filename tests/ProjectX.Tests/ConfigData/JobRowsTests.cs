@@ -1,0 +1,103 @@
+using System.Collections.Generic;
+using System.IO;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Common.Client;
+using EllaLio.ProjectX.Runtime.SolarSystem;
+using EllaLio.ProjectX.Runtime.UI;
+using Xunit;
+
+namespace ProjectX.Tests.ConfigData
+{
+    /// <summary>
+    /// The shipped rows, texts and placeholders that the jobs' screens read where they were missing
+    /// or wrong (issue 51, points 6-11), read through the keys and paths the client's code forms.
+    /// </summary>
+    public class JobRowsTests
+    {
+        private static IEnumerable<StringTableManager> Languages(ClientConfigDataLoader loader)
+        {
+            foreach (var language in new[] { "CN", "EN", "TW" })
+            {
+                var strings = new StringTableManager();
+                strings.Initlize(loader, language);
+                yield return strings;
+            }
+        }
+
+        [Fact]
+        public void TheErrorCodesTheJobsMeetHaveTheirTipInEveryLanguage()
+        {
+            var loader = ShippedData.CommonLoader();
+            // Adding oneself as a friend, a character name already taken, a quest taken again.
+            foreach (var code in new[] { ErrorCode.ErrCodePlayerDiplomacyUpdateSelfPlayerError, ErrorCode.ErrCodePlayerNameExisted, ErrorCode.ErrCodeQuestAcceptSameIdInProcessError })
+            {
+                var tip = loader.GetConfigDataErrorCodeTip(code);
+                Assert.True(tip != null && tip.InternalError != "1", "no tip for " + code);
+                foreach (var strings in Languages(loader))
+                {
+                    Assert.NotEqual(tip.ValueStrKey, strings.GetStringInDefaultStringTable(tip.ValueStrKey));
+                }
+            }
+        }
+
+        [Fact]
+        public void TheScreensTextRowsHoldTheirOwnTexts()
+        {
+            var loader = ShippedData.CommonLoader();
+            foreach (var strings in Languages(loader))
+            {
+                System.Func<int, string> row = id => strings.GetStringInDefaultStringTable(loader.GetConfigDataStringTable(id).ValueStrKey);
+                // The template's ammo question is not the item store's ship filter label the
+                // first-commit filter reads as row 17 (battleship).
+                var ammoQuestion = row((int)StringTableId.StringTableId_AmmoNotEnoughWhenApplyShipTemplate);
+                Assert.NotEqual(row(17), ammoQuestion);
+                Assert.NotEqual(loader.GetConfigDataStringTable((int)StringTableId.StringTableId_AmmoNotEnoughWhenApplyShipTemplate).ValueStrKey, ammoQuestion);
+                // The speed-up screen's question takes the time left and the item's name.
+                var speedUp = string.Format(row((int)StringTableId.StringTableId_BaseRedeploy_SpeedUpRedeployWithItem), "00:00:13", "Field Patch");
+                Assert.Contains("00:00:13", speedUp);
+                Assert.Contains("Field Patch", speedUp);
+                // The NPC dialog's close option without a dialog reads row 0x6d (109): the close
+                // label; the clear screen's item text has its own row.
+                Assert.Equal(row((int)StringTableId.StringTableId_NpcDialogOptionClose), row(0x6d));
+                Assert.Contains("Repair Kit", string.Format(row((int)StringTableId.StringTableId_CharacterClearItemLessThan), "Repair Kit", 0));
+                // A currency reward names its currency.
+                var bindMoney = strings.GetStringInDefaultStringTable(ClientStoreItemBaseHelper.GetItemNameStringKey(StoreItemType.StoreItemType_Currency, (int)CurrencyType.CurrencyType_BindMoney));
+                Assert.Equal(strings.GetStringInDefaultStringTable(loader.GetConfigDataCurrencyInfo((int)CurrencyType.CurrencyType_BindMoney).NameStrKey), bindMoney);
+                Assert.NotEmpty(bindMoney);
+            }
+            // Docking from close by voices its start.
+            Assert.NotNull(loader.GetConfigDataLogicalSoundResTable((int)LogicalSoundResTableID.LogicalSoundResTableID_AudioVoice_BegionEnterSpaceStation));
+        }
+
+        [Fact]
+        public void TheArtTheJobsLoadHasItsPlaceholder()
+        {
+            var loader = ShippedData.CommonLoader();
+            var paths = new List<string>
+            {
+                ResourcePathCommonDefine.GuildTacticalPointIconResPath,
+                ResourcePathCommonDefine.GuildInfomationPointIconResPath,
+                ResourcePathCommonDefine.QuestTypeActivityIconResPath,
+                SpaceObjectUtil.ShipDefaultErrorAssetPath,
+            };
+            foreach (var gate in loader.GetAllConfigDataStarGateInfo().Values)
+            {
+                paths.Add(CommonLogicUtil.GetStarGateArtResFullPath("Assets/GameProject/RuntimeAssets/Scenes/", gate.ArtResource));
+            }
+            // The licence screen loads levels 1-5 of each ship type of a faction's tree.
+            foreach (var licence in loader.GetAllConfigDataDrivingLicenseInfo().Values)
+            {
+                for (int level = 1; level < 6; level++)
+                {
+                    paths.Add(CommonUIUtil.GetLicenseNodeIcon(licence.GrandFaction, licence.Type, level));
+                }
+            }
+            foreach (var path in paths)
+            {
+                var file = path.Split('@')[0];
+                Assert.True(File.Exists(Path.Combine(ShippedData.Root(), file)), file);
+            }
+        }
+    }
+}
