@@ -80,6 +80,7 @@ namespace ProjectX.Tests.ConfigData
                 ResourcePathCommonDefine.GuildInfomationPointIconResPath,
                 ResourcePathCommonDefine.QuestTypeActivityIconResPath,
                 SpaceObjectUtil.ShipDefaultErrorAssetPath,
+                SpaceObjectUtil.ShipLODDefaultErrorAssetPath,
             };
             foreach (var gate in loader.GetAllConfigDataStarGateInfo().Values)
             {

@@ -20,6 +20,7 @@ namespace ProjectX.Tests.Hangar
             using (var run = new StationInputRun("hangar-templates.input"))
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                var boxTexts = run.CollectTexts("TextGroup");
                 // The input takes about 72 s here.
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
@@ -30,6 +31,12 @@ namespace ProjectX.Tests.Hangar
                     EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataErrorCodeTip(-1502).ValueStrKey), tips);
                 Assert.Contains(EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetStringInStringTableWithId(
                     EllaLio.ConfigData.StringTableId.StringTableId_ShipCustomTemplateInfoApplySuccess), tips);
+                // The apply's question reads its own row, not the item store's battleship filter
+                // label (raw row 17 of ItemStoreDefaultUIFilter).
+                Assert.Contains(EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetStringInStringTableWithId(
+                    EllaLio.ConfigData.StringTableId.StringTableId_AmmoNotEnoughWhenApplyShipTemplate), boxTexts);
+                Assert.DoesNotContain(strings.GetStringInDefaultStringTable(
+                    EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataStringTable(17).ValueStrKey), boxTexts);
                 lock (run.ServerLog)
                 {
                     Assert.Single(run.ServerLog, line => line.Contains("ShipCustomTemplateAddReq"));

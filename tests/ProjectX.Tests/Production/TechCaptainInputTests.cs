@@ -36,6 +36,7 @@ namespace ProjectX.Tests.Production
                         shownCaptain = text;
                     }
                 };
+                var boxTexts = run.CollectTexts("TextGroup");
                 // The input has no job marks: the whole of it (about 60 s here).
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
@@ -51,6 +52,18 @@ namespace ProjectX.Tests.Production
                         && run.ServerLog.Exists(line => line.Contains("TechUpgradeStartReq tech 30001 level 1 captain " + c.GetInstanceId() + " -> 0, ends in 20 s")));
                     Assert.Contains(run.ServerLog, line => line.Contains("TechUpgradeSpeedUpReq tech 30001 item 30003 x1 -> 0"));
                     Assert.Contains(run.ServerLog, line => line.Contains("tech 30001 reaches level 1"));
+                }
+                // The first slot's item (30001, 60 s) asked first, with the time left and its name;
+                // Cancel sent nothing and gave the screen back to the third slot.
+                var strings = GameManager.Instance.StringTableManager;
+                var question = EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BaseRedeploy_SpeedUpRedeployWithItem);
+                var itemName = strings.GetStringInDefaultStringTable(EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataNormalItemInfo(30001).NameStrKey);
+                var pattern = "^" + System.Text.RegularExpressions.Regex.Escape(question).Replace(@"\{0}", ".+").Replace(@"\{1}", System.Text.RegularExpressions.Regex.Escape(itemName)) + "$";
+                Assert.Contains(boxTexts, text => System.Text.RegularExpressions.Regex.IsMatch(text, pattern));
+                Assert.Equal(1, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 30001));
+                lock (run.ServerLog)
+                {
+                    Assert.DoesNotContain(run.ServerLog, line => line.Contains("item 30001"));
                 }
                 // The ended upgrade let its captain go, and the item was used.
                 Assert.Equal(1, playerCtx.GetLBTech().GetTechById(30001).GetLevel());

@@ -49,12 +49,26 @@ namespace ProjectX.Tests.Quests
             // Each run takes about 70 s here (the guide's 85 s).
             // The Story tab's reward button is pointed at by the repeatable guide (quests.story.input).
             var repeatable = false;
+            // The NPC dialogs' options as shown (Old Miner Roka's greeting closes with the dialog's
+            // close label, StringTable row 0x6d).
+            var options = new HashSet<string>();
             foreach (var chapterOne in new[] { "quests.input", "quests.handin.input", "quests.story.input" })
             {
-                var before = Run(chapterOne, 200, () => repeatable |= GameObject.Find("RepeatableUserGuideUIPrefab") != null);
+                var before = Run(chapterOne, 200, () =>
+                {
+                    repeatable |= GameObject.Find("RepeatableUserGuideUIPrefab") != null;
+                    foreach (var text in Object.FindObjectsOfType<Text>())
+                    {
+                        if (text.name == "OptionText")
+                        {
+                            options.Add(text.text);
+                        }
+                    }
+                });
                 Assert.True(before.Done, chapterOne + " " + before.Pending);
             }
             Assert.True(repeatable);
+            Assert.DoesNotContain(options, option => option.Contains("{0}"));
             var tips = new HashSet<string>();
             var described = false;
             var input = Run("quests.guide.input", 220, () =>

@@ -65,6 +65,9 @@ namespace ProjectX.Tests.Signals
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 // The fleet with no captain is refused by the strike screen: its tip, no request.
                 Assert.Contains("Choose at least one captain for the fleet.", tips);
+                // The balance's tip names the reward's currency.
+                var bindMoney = EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetCurrencyTypeName(EllaLio.ConfigData.CurrencyType.CurrencyType_BindMoney);
+                Assert.Contains(tips, tip => tip.Contains(">" + bindMoney + "</color> x1200"));
                 lock (run.ServerLog)
                 {
                     Assert.Contains(run.ServerLog, line => line.Contains("DSSignalInfoNtf delegate signals 1:29001, 2:29002"));

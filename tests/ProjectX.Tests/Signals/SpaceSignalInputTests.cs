@@ -47,6 +47,12 @@ namespace ProjectX.Tests.Signals
                     Assert.Contains(run.ServerLog, line => line.EndsWith("FightOperationCmdReq EquipUse ShipEquipSlotType_Middle slot group 0 -> 0"));
                     Assert.Contains(run.ServerLog, line => line.Contains("equipment 29101 scans solar system 1001: SignalType_SpaceSignalGravity signals 3:29101, 4:29102 until"));
                     Assert.Contains(run.ServerLog, line => line.Contains("SpaceStationLeaveForSpaceSignalReq ship 1 signal ") && line.EndsWith(" in solar system 1001 -> 0"));
+                    // Enter Station from close by flew the ship in (MoveToEnterStation) and voiced it.
+                    Assert.Contains(run.ServerLog, line => line.Contains("ShipMoveCmdReq MoveToEnterStation target 1 -> taken"));
+                }
+                lock (run.Logs)
+                {
+                    Assert.DoesNotContain(run.Exceptions, e => e.Contains("PlaySpeech"));
                 }
                 // The second use, within the scanner's CD, was refused by the client with its tip.
                 var loader = (ClientConfigDataLoader)GameManager.Instance.ConfigDataLoader;

@@ -54,13 +54,17 @@ namespace ProjectX.Tests.Social
                 lock (run.ServerLog)
                 {
                     // The empty search sent nothing; the name found the other player.
-                    Assert.Equal(new[] { "PlayerSearchReq \"Kai Morrow\" -> Kai Morrow" }, run.ServerLog.FindAll(line => line.Contains("PlayerSearchReq")).ConvertAll(line => line.Substring(line.IndexOf("PlayerSearchReq"))));
+                    Assert.Equal(new[] { "PlayerSearchReq \"Kai Morrow\" -> Kai Morrow", "PlayerSearchReq \"Nova Reyes\" -> Nova Reyes" }, run.ServerLog.FindAll(line => line.Contains("PlayerSearchReq")).ConvertAll(line => line.Substring(line.IndexOf("PlayerSearchReq"))));
+                    // Oneself is refused as a friend, with the code's tip below.
+                    Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerDiplomacyUpdateReq FriendAdd Nova Reyes -> -1853, friends 0, enemies 0")));
                     Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerDiplomacyUpdateReq FriendAdd Kai Morrow -> 0, friends 1, enemies 0")));
                     Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerSimpleInfoGetReq 1 players -> 0, 1 found")));
                     Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerDiplomacyUpdateReq FriendRemove Kai Morrow -> 0, friends 0, enemies 0")));
                 }
                 Assert.Contains(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_SetPersonalDiplomacyFriend), tips);
                 Assert.Contains("Kai Morrow", friendRows);
+                Assert.Contains(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
+                    EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataErrorCodeTip(EllaLio.ProjectX.Common.ErrorCode.ErrCodePlayerDiplomacyUpdateSelfPlayerError).ValueStrKey), tips);
                 // The client applied both acks: the friend list is empty again.
                 var ctx = (ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;
                 Assert.Empty(((LogicBlockDiplomacyClient)ctx.GetLBDiplomacy()).GetPlayerDiplomacyFriendPlayerIdList());
