@@ -52,6 +52,7 @@ namespace ProjectX.Tests.Quests
             // The NPC dialogs' options as shown (Old Miner Roka's greeting closes with the dialog's
             // close label, StringTable row 0x6d).
             var options = new HashSet<string>();
+            var chapterTips = new HashSet<string>();
             foreach (var chapterOne in new[] { "quests.input", "quests.handin.input", "quests.story.input" })
             {
                 var before = Run(chapterOne, 200, () =>
@@ -63,12 +64,19 @@ namespace ProjectX.Tests.Quests
                         {
                             options.Add(text.text);
                         }
+                        if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                        {
+                            chapterTips.Add(text.text);
+                        }
                     }
                 });
                 Assert.True(before.Done, chapterOne + " " + before.Pending);
             }
             Assert.True(repeatable);
             Assert.DoesNotContain(options, option => option.Contains("{0}"));
+            // Supply Run's Contact again (quests.input) was refused by the client with its tip.
+            Assert.Contains(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
+                EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataErrorCodeTip(EllaLio.ProjectX.Common.ErrorCode.ErrCodeQuestAcceptSameIdInProcessError).ValueStrKey), chapterTips);
             var tips = new HashSet<string>();
             var described = false;
             var input = Run("quests.guide.input", 220, () =>
