@@ -55,8 +55,8 @@ namespace ProjectX.Tests.Social
                 {
                     // The empty search sent nothing; the name found the other player.
                     Assert.Equal(new[] { "PlayerSearchReq \"Kai Morrow\" -> Kai Morrow", "PlayerSearchReq \"Nova Reyes\" -> Nova Reyes" }, run.ServerLog.FindAll(line => line.Contains("PlayerSearchReq")).ConvertAll(line => line.Substring(line.IndexOf("PlayerSearchReq"))));
-                    // Oneself is refused as a friend, with the code's tip below.
-                    Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerDiplomacyUpdateReq FriendAdd Nova Reyes -> -1853, friends 0, enemies 0")));
+                    // Oneself is refused as an enemy, with the code's tip below.
+                    Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerDiplomacyUpdateReq EnemyAdd Nova Reyes -> -1853, friends 0, enemies 0")));
                     Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerDiplomacyUpdateReq FriendAdd Kai Morrow -> 0, friends 1, enemies 0")));
                     Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerSimpleInfoGetReq 1 players -> 0, 1 found")));
                     Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerDiplomacyUpdateReq FriendRemove Kai Morrow -> 0, friends 0, enemies 0")));

@@ -61,6 +61,8 @@ namespace ProjectX.Tests.Station
                 lock (run.Logs)
                 {
                     Assert.Empty(run.Exceptions);
+                    // The window loaded the icons of what came (ItemIcon_RepairParts) before showing them.
+                    Assert.DoesNotContain(run.Logs, line => line.Contains("GetSpriteFromCache") && line.Contains("is not loaded"));
                 }
             }
         }

@@ -128,6 +128,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             return true;
         }
 
+        protected override bool IsNeedLoadDynamicRes()
+        {
+            return true;
+        }
+
         /// <summary>
         /// Each update entry gives the item it changed (plain, bound or frozen) with the amount
         /// gained; each currency entry gives its currency with the amount gained. Entries that
