@@ -74,9 +74,8 @@ namespace ProjectX.Tests.Quests
             }
             Assert.True(repeatable);
             Assert.DoesNotContain(options, option => option.Contains("{0}"));
-            // Supply Run's Contact again (quests.input) was refused by the client with its tip.
-            Assert.Contains(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
-                EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataErrorCodeTip(EllaLio.ProjectX.Common.ErrorCode.ErrCodeQuestAcceptSameIdInProcessError).ValueStrKey), chapterTips);
+            // Supply Run's Contact again (quests.input) was refused by the client with -1118's tip.
+            Assert.Contains("该任务已在进行中", chapterTips);
             var tips = new HashSet<string>();
             var described = false;
             var input = Run("quests.guide.input", 220, () =>
