@@ -54,7 +54,9 @@ namespace ProjectX.Tests.Social
                 lock (run.ServerLog)
                 {
                     // The empty search sent nothing; the name found the other player.
-                    Assert.Equal(new[] { "PlayerSearchReq \"Kai Morrow\" -> Kai Morrow" }, run.ServerLog.FindAll(line => line.Contains("PlayerSearchReq")).ConvertAll(line => line.Substring(line.IndexOf("PlayerSearchReq"))));
+                    Assert.Equal(new[] { "PlayerSearchReq \"Kai Morrow\" -> Kai Morrow", "PlayerSearchReq \"Nova Reyes\" -> Nova Reyes" }, run.ServerLog.FindAll(line => line.Contains("PlayerSearchReq")).ConvertAll(line => line.Substring(line.IndexOf("PlayerSearchReq"))));
+                    // Oneself is refused as an enemy, with the code's tip below.
+                    Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerDiplomacyUpdateReq EnemyAdd Nova Reyes -> -1853, friends 0, enemies 0")));
                     Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerDiplomacyUpdateReq FriendAdd Kai Morrow -> 0, friends 1, enemies 0")));
                     Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerSimpleInfoGetReq 1 players -> 0, 1 found")));
                     Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerDiplomacyUpdateReq FriendRemove Kai Morrow -> 0, friends 0, enemies 0")));
@@ -63,6 +65,8 @@ namespace ProjectX.Tests.Social
                 }
                 Assert.Contains(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_SetPersonalDiplomacyFriend), tips);
                 Assert.Contains("Kai Morrow", friendRows);
+                Assert.Contains(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
+                    EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataErrorCodeTip(EllaLio.ProjectX.Common.ErrorCode.ErrCodePlayerDiplomacyUpdateSelfPlayerError).ValueStrKey), tips);
                 // No row is left in the search list that the empty guild search cleared.
                 Assert.DoesNotContain(Object.FindObjectsOfType<Text>(), text => text.name == "NameText" && text.transform.parent?.parent?.parent?.parent?.parent?.parent?.name == "SearchGroup");
                 // The client applied both acks: the friend list is empty again.
