@@ -86,6 +86,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_mainCtrl = m_uiCtrlArray[0] as SolarSystemUIController;
             RegisterTargetListUIEvents();
             AddClick(m_mainCtrl.CurrentSolarSystemWeaponEquipUICtrl.m_normalAttackButtonStateCtrl, ClickNormalAttackButton);
+            AddClick(m_mainCtrl.CurrentSolarSystemFunButtonsUICtrl.m_screenShootButton, () => { if (EventOnScreenShootButtonClick != null) EventOnScreenShootButtonClick(); });
+            AddClick(m_mainCtrl.CurrentSolarSystemFunButtonsUICtrl.m_shipItemStoreButtonStateCtrl, OnShipItemStoreButtonClick);
             foreach (var highSlotCtrl in m_mainCtrl.CurrentSolarSystemWeaponEquipUICtrl.HighSlotUICtrlList)
             {
                 highSlotCtrl.EventOnWeaponButtonClick += OnHighSlotWeaponEquipButtonClick;
@@ -273,6 +275,23 @@ namespace EllaLio.ProjectX.Runtime.UI
                 target = m_currentLockedTarget;
             }
             return target == null ? null : target.ShipInfo;
+        }
+
+        /// <summary>
+        /// The ship item store button: the self ship's cargo (SpaceShipItemStoreUITask) over the
+        /// hidden screen, whose Close returns here.
+        /// </summary>
+        private void OnShipItemStoreButtonClick()
+        {
+            if (SelfShip == null)
+            {
+                return;
+            }
+            FakePause();
+            var intent = new UIIntentReturnable(m_currIntent, "SpaceShipItemStoreUITask");
+            intent.SetParam(SpaceShipItemStoreUITask.ParamKey_ClientSpaceShip, SelfShip);
+            intent.SetParam(ShipHangarItemStoreUITask.ParamKey_IsRefreshAll, true);
+            UIManager.Instance.StartUITask(intent, true, false);
         }
 
         public void ShowShipItemStoreGetItemEffect()
