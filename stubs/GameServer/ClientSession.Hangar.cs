@@ -20,6 +20,7 @@ namespace GameServer
     ///   HangarShipSetAmmoReq (the ammo reload screen) -> each listed slot's rounds set to a count
     ///   ShipCustomTemplateAdd/Update/RemoveReq -> the character's templates (a fitting saved by name)
     ///   ShipCustomTemplateApplyReq -> the ship's fitting taken off and the template's fitted from the store
+    ///   InSpaceShipSingleItemRemoveReq (the cargo screen in space) -> items of the flying ship's cargo discarded
     /// </summary>
     public partial class ClientSession
     {
@@ -59,6 +60,9 @@ namespace GameServer
                     return true;
                 case LibClientProtoProvider.MsgId_ShipCustomTemplateApplyReq:
                     OnShipCustomTemplateApplyReq((ShipCustomTemplateApplyReq)package.Msg);
+                    return true;
+                case LibClientProtoProvider.MsgId_InSpaceShipSingleItemRemoveReq:
+                    OnInSpaceShipSingleItemRemoveReq((InSpaceShipSingleItemRemoveReq)package.Msg);
                     return true;
             }
             return false;
@@ -517,6 +521,43 @@ namespace GameServer
         private T FindRow<T>(string table, int id, System.Func<T, int> rowId) where T : class
         {
             return ConfigDataFiles.ReadRows<T>(m_settings.FindDataRoot(), table, m_log).Find(r => rowId(r) == id);
+        }
+
+        /// <summary>
+        /// Discards count items from the cargo of the ship in space: its cargo stack of the item
+        /// loses them (the slot is freed when none are left). Refused as the cargo moves are: no
+        /// ship in space, no such stack, a count of 0 or more than the stack holds.
+        /// </summary>
+        private void OnInSpaceShipSingleItemRemoveReq(InSpaceShipSingleItemRemoveReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ship = character != null && character.IsInSpace ? character.FindShip(character.CurrShipInstanceId) : null;
+            var src = ship == null ? null : character.StoreItems.Find(i => character.ShipStore(ship).Contains(i.Index) && i.Count > 0
+                && i.ItemType == req.StoreItemType && i.ConfigId == req.StoreItemId && i.IsBind == req.StoreItemIsBind);
+            var ack = new InSpaceShipSingleItemRemoveAck
+            {
+                StoreItemType = req.StoreItemType,
+                StoreItemId = req.StoreItemId,
+                StoreItemCount = req.StoreItemCount,
+                StoreItemIsBind = req.StoreItemIsBind,
+                StoreItemIsFreezing = req.StoreItemIsFreezing,
+                Result = CheckShipStoreMove(ship, src, req.StoreItemCount),
+            };
+            if (ack.Result == 0)
+            {
+                src.Count -= req.StoreItemCount;
+                src.Version++;
+                if (src.Count <= 0)
+                {
+                    src.Flag = 0;
+                    character.ShipStore(ship).Remove(src.Index);
+                }
+                ship.Version++;
+                character.ItemStoreVersion++;
+            }
+            m_log(string.Format("{0}: InSpaceShipSingleItemRemoveReq item {1}/{2} x{3} -> {4}, {5} left in the cargo",
+                m_name, req.StoreItemType, req.StoreItemId, req.StoreItemCount, ack.Result, src == null ? 0 : src.Count));
+            Send(ack);
         }
     }
 }
