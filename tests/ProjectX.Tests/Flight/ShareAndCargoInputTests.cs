@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ZendaNex.Runtime;
+using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
+using Xunit;
+
+namespace ProjectX.Tests.Flight
+{
+    /// <summary>
+    /// Issue 52, points 1 and 2: README's flight-share-cargo.input (with activities-sdk.setting.json)
+    /// loads two crates into the ship and undocks; in space the screenshot button's share reaches
+    /// the platform SDK and its answer shows, and the ship item store button opens the ship's cargo,
+    /// whose crates are discarded one at a time.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class ShareAndCargoInputTests
+    {
+        [Fact]
+        public void InSpaceTheScreenshotIsSharedAndTheCargoScreenDiscardsTheShipsCrates()
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "UnityHost", "activities-sdk.setting.json")))
+            {
+                dir = dir.Parent;
+            }
+            var setting = File.ReadAllText(Path.Combine(dir.FullName, "UnityHost", "activities-sdk.setting.json"));
+            int shares = PDSDK.Instance.Shares.Count;
+            try
+            {
+                using (var run = new StationInputRun("flight-share-cargo.input"))
+                {
+                    bool applied = false;
+                    run.OnFrame = () =>
+                    {
+                        if (!applied)
+                        {
+                            applied = true;
+                            Newtonsoft.Json.JsonConvert.PopulateObject(setting, GameManager.Instance.GameClientSetting);
+                        }
+                    };
+                    var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                    string pending;
+                    Assert.True(run.RunThroughJob(99, out pending), pending);
+                    Assert.Equal(shares + 1, PDSDK.Instance.Shares.Count);
+                    Assert.Contains(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DoShareSucceed), tips);
+                    lock (run.ServerLog)
+                    {
+                        Assert.Contains(run.ServerLog, line => line.EndsWith("InSpaceShipSingleItemRemoveReq item 8/22001 x1 -> 0, 1 left in the cargo"));
+                        Assert.Contains(run.ServerLog, line => line.EndsWith("InSpaceShipSingleItemRemoveReq item 8/22001 x1 -> 0, 0 left in the cargo"));
+                    }
+                    Assert.NotNull(run.FindTask<SolarSystemUITask>(SolarSystemUITask.TaskName));
+                }
+            }
+            finally
+            {
+                PDSDK.Instance.Logout(string.Empty);
+            }
+        }
+    }
+}
