@@ -49,12 +49,29 @@ namespace ProjectX.Tests.Quests
             // Each run takes about 70 s here (the guide's 85 s).
             // The Story tab's reward button is pointed at by the repeatable guide (quests.story.input).
             var repeatable = false;
+            // quests.input's accepts (quests without an accept dialog): the list shows each accepted
+            // quest's detail (issue 52).
+            var acceptedDetails = new HashSet<string>();
             foreach (var chapterOne in new[] { "quests.input", "quests.handin.input", "quests.story.input" })
             {
-                var before = Run(chapterOne, 200, () => repeatable |= GameObject.Find("RepeatableUserGuideUIPrefab") != null);
+                var before = Run(chapterOne, 200, () =>
+                {
+                    repeatable |= GameObject.Find("RepeatableUserGuideUIPrefab") != null;
+                    var name = GameObject.Find("SceneRoot/UIRoot/QuestListUILayer/QuestListUIPrefabNew/QuestDetail/QuestItem/TargetInfo/Info/TextGroup/NameText");
+                    if (name != null && name.activeInHierarchy)
+                    {
+                        acceptedDetails.Add(name.GetComponent<Text>().text);
+                    }
+                });
                 Assert.True(before.Done, chapterOne + " " + before.Pending);
             }
             Assert.True(repeatable);
+            Assert.Contains("空间站熟悉", acceptedDetails);
+            Assert.Contains("补给运输", acceptedDetails);
+            lock (m_serverLog)
+            {
+                Assert.Contains(m_serverLog, line => line.Contains("QuestAcceptReq quest 28001 -> 0"));
+            }
             var tips = new HashSet<string>();
             var described = false;
             var input = Run("quests.guide.input", 220, () =>

@@ -263,11 +263,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
-        /// Quests whose AcceptNpcDialogStart is 0 are accepted straight away with no dialog.
-        /// Otherwise the AcceptDialogDelay flag picks the order: without it, the dialog is shown
-        /// first and does the accepting; with it, the quest is accepted first and the dialog comes
-        /// after. uiActionItem.OnEnd is called on every path that completes, so the UI queue moves
-        /// on.
+        /// Quests whose AcceptNpcDialogStart is 0 are accepted straight away with no dialog, between
+        /// onStart and onAcceptAction as a dialog's accept is (the action plan's list takes the
+        /// accepted quest from onAcceptAction). Otherwise the AcceptDialogDelay flag picks the
+        /// order: without it, the dialog is shown first and does the accepting; with it, the quest
+        /// is accepted first and the dialog comes after. uiActionItem.OnEnd is called on every path
+        /// that completes, so the UI queue moves on.
         /// </summary>
         static public void StartQuestAccpetDilaog(UIManager.UIActionQueueItem uiActionItem, UnAcceptedQuestUIInfo unAcceptQuestInfo, 
             Action onStart, Action<int, int> onAcceptAction, Action onRefuseAction, Action<bool> onProcessNormalEnd = null)
@@ -275,11 +276,19 @@ namespace EllaLio.ProjectX.Runtime.UI
             var unAcceptedQuestConfInfo = unAcceptQuestInfo.ConfigInfo;
             if (unAcceptedQuestConfInfo.AcceptNpcDialogStart == 0)
             {
-                SendQuestAcceptNetReq(unAcceptQuestInfo, (bool result) =>
+                if (onStart != null)
+                {
+                    onStart();
+                }
+                SendQuestAcceptNetReq(unAcceptQuestInfo, (int rst, int questInsId) =>
                 {
                     if (onProcessNormalEnd != null)
                     {
-                        onProcessNormalEnd(result);
+                        onProcessNormalEnd(rst == 0);
+                    }
+                    if (onAcceptAction != null)
+                    {
+                        onAcceptAction(rst, questInsId);
                     }
                     if (uiActionItem != null)
                     {
