@@ -52,10 +52,12 @@ namespace ProjectX.Tests.Quests
             // The NPC dialogs' options as shown (Old Miner Roka's greeting closes with the dialog's
             // close label, StringTable row 0x6d).
             var options = new HashSet<string>();
-            var chapterTips = new HashSet<string>();
+            // quests.input's accepts (quests without an accept dialog): the list shows each accepted
+            // quest's detail (issue 52).
+            var acceptedDetails = new HashSet<string>();
             foreach (var chapterOne in new[] { "quests.input", "quests.handin.input", "quests.story.input" })
             {
-                var before = Run(chapterOne, 200, () =>
+                var before = Run(chapterOne, FullStartCaps.QuestGuide, () =>
                 {
                     repeatable |= GameObject.Find("RepeatableUserGuideUIPrefab") != null;
                     foreach (var text in Object.FindObjectsOfType<Text>())
@@ -64,18 +66,23 @@ namespace ProjectX.Tests.Quests
                         {
                             options.Add(text.text);
                         }
-                        if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
-                        {
-                            chapterTips.Add(text.text);
-                        }
+                    }
+                    var name = GameObject.Find("SceneRoot/UIRoot/QuestListUILayer/QuestListUIPrefabNew/QuestDetail/QuestItem/TargetInfo/Info/TextGroup/NameText");
+                    if (name != null && name.activeInHierarchy)
+                    {
+                        acceptedDetails.Add(name.GetComponent<Text>().text);
                     }
                 });
                 Assert.True(before.Done, chapterOne + " " + before.Pending);
             }
             Assert.True(repeatable);
             Assert.DoesNotContain(options, option => option.Contains("{0}"));
-            // Supply Run's Contact again (quests.input) was refused by the client with -1118's tip.
-            Assert.Contains("该任务已在进行中", chapterTips);
+            Assert.Contains("空间站熟悉", acceptedDetails);
+            Assert.Contains("补给运输", acceptedDetails);
+            lock (m_serverLog)
+            {
+                Assert.Contains(m_serverLog, line => line.Contains("QuestAcceptReq quest 28001 -> 0"));
+            }
             var tips = new HashSet<string>();
             var described = false;
             var input = Run("quests.guide.input", FullStartCaps.QuestGuide, () =>
