@@ -965,6 +965,7 @@ namespace GameServer
                         CurrSolarSystemId = character.SolarSystemId,
                         IsInSpace = character.IsInSpace,
                         IsOnline = account.OnlineSession != null,
+                        LastOnlineTime = (account.OnlineSession != null ? DateTime.Now : account.LastOnlineTime).Ticks,
                         DynamicInfo = new ProGuildMemberDynamicInfo { Seq = guild.Version },
                     };
                     foreach (var job in MemberJobs(guild, member))

@@ -62,6 +62,53 @@ namespace GameServer
         }
 
         /// <summary>
+        /// A member with the purchase order permission sets the count an open order still buys; 0
+        /// cancels it (cancelled). The order's version rises and its log tells of the change. 0 or
+        /// the client's error code.
+        /// </summary>
+        public int ModifyGuildPurchaseOrder(Account account, ulong instanceId, int count, DateTime now, out ProGuildPurchaseOrderInfo order, out bool cancelled)
+        {
+            order = null;
+            cancelled = false;
+            lock (m_lock)
+            {
+                var character = account.Character;
+                Guild guild;
+                if (!m_guilds.TryGetValue(character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                if (!HasGuildPermission(guild, account.GameUserId, GuildPermission.GuildPermission_GuildPurchaseOrderManage))
+                {
+                    return ErrorCode.ErrCodeGuildPermissionDenied;
+                }
+                order = GuildPurchaseOrders(guild.Id).Find(o => o.InstanceId == instanceId && o.RestItemCount > 0);
+                if (order == null)
+                {
+                    return ErrorCode.ErrCodeGuildPurchaseCannotFindOrder;
+                }
+                if (count < 0)
+                {
+                    order = null;
+                    return ErrorCode.ErrCodeGuildPurchaseNumLessZero;
+                }
+                var jobs = MemberJobs(guild, account.GameUserId);
+                order.RestItemCount = count;
+                order.Version++;
+                order.LogList.Add(new ProGuildPurchaseLogInfo
+                {
+                    Type = (int)GuildPurchaseLogType.Modify,
+                    OperatorJob = jobs.Count > 0 ? (int)jobs[0] : 0,
+                    OperatorName = character.Name,
+                    RestCount = count,
+                    Time = now.Ticks,
+                });
+                cancelled = count == 0;
+                return 0;
+            }
+        }
+
+        /// <summary>
         /// The guild's open orders (none for a player without a guild).
         /// </summary>
         public List<ProGuildPurchaseOrderInfo> ListGuildPurchaseOrders(Account account)

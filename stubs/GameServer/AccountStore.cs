@@ -25,6 +25,8 @@ namespace GameServer
             public PlayerCharacter Character;
             // The connection logged in as this account, if any.
             public object OnlineSession;
+            // When the account's last connection ended.
+            public DateTime LastOnlineTime;
         }
 
         private class SessionEntry
@@ -200,6 +202,7 @@ namespace GameServer
                 if (account.OnlineSession == session)
                 {
                     account.OnlineSession = null;
+                    account.LastOnlineTime = DateTime.Now;
                 }
             }
         }

@@ -12,6 +12,8 @@ namespace GameServer
     ///       the client holds at the same version is named without its body)
     ///   GuildPurchaseOrderCreateReq -> GuildPurchaseOrderCreateAck: an order placed
     ///       (AccountStore.CreateGuildPurchaseOrder's checks and the client's error codes)
+    ///   GuildPurchaseOrderModifyReq -> GuildPurchaseOrderModifyAck: an open order's count set
+    ///       again (0 cancels it), with the order as it now stands
     ///   GuildPurchaseAuctionIdAndPriceListReq -> GuildPurchaseAuctionIdAndPriceListAck: the price
     ///       of each row the guild may buy: the auction's cheapest sale, else the row's market price
     /// </summary>
@@ -26,6 +28,9 @@ namespace GameServer
                     return true;
                 case GuildPurchaseOrderCreateReq req:
                     OnGuildPurchaseOrderCreateReq(req, now);
+                    return true;
+                case GuildPurchaseOrderModifyReq req:
+                    OnGuildPurchaseOrderModifyReq(req, now);
                     return true;
                 case GuildPurchaseAuctionIdAndPriceListReq _:
                     OnGuildPurchaseAuctionIdAndPriceListReq();
@@ -56,6 +61,19 @@ namespace GameServer
             ack.OrderInfo = order;
             m_log(string.Format("{0}: GuildPurchaseOrderCreateReq {1} x{2} -> {3}{4}", m_name, req.AuctionItemId, req.ItemCount, ack.Result,
                 order != null ? ", order " + order.InstanceId : string.Empty));
+            Send(ack);
+        }
+
+        private void OnGuildPurchaseOrderModifyReq(GuildPurchaseOrderModifyReq req, DateTime now)
+        {
+            ProGuildPurchaseOrderInfo order;
+            bool cancelled;
+            var ack = new GuildPurchaseOrderModifyAck { OrderInstanceId = req.OrderInstanceId };
+            ack.Result = m_store.ModifyGuildPurchaseOrder(m_account, req.OrderInstanceId, req.ItemCount, now, out order, out cancelled);
+            ack.IsCancel = cancelled;
+            ack.OrderInfo = ack.Result == 0 && !cancelled ? order : null;
+            m_log(string.Format("{0}: GuildPurchaseOrderModifyReq order {1} x{2} -> {3}{4}", m_name, req.OrderInstanceId, req.ItemCount, ack.Result,
+                ack.Result != 0 ? string.Empty : cancelled ? ", cancelled" : ", " + order.RestItemCount + " to buy, version " + order.Version));
             Send(ack);
         }
 

@@ -34,6 +34,10 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnGuildPurchaseOrderModifyAck(GuildPurchaseOrderModifyAck ack)
         {
             Debug.Log(string.Format("OnGuildPurchaseOrderModifyAck result {0}", ack.Result));
+            if (ack.Result == 0)
+            {
+                m_lbGuild.GuildPurchaseOrderModify(ack.IsCancel, ack.OrderInstanceId, ack.IsCancel ? null : CommonLogicUtil.Convert2GuildPurchaseOrderInfo(ack.OrderInfo));
+            }
             EventGuildPurchaseOrderModifyAck?.Invoke(ack.Result);
         }
 

@@ -81,6 +81,10 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnGuildBattleReinforcementEndTimeSetAck(GuildBattleReinforcementEndTimeSetAck ack)
         {
             Debug.Log(string.Format("OnGuildBattleReinforcementEndTimeSetAck result {0} {1}:{2}", ack.Result, ack.EndHour, ack.EndMinuts));
+            if (ack.Result == 0)
+            {
+                m_dsGuild.UpdateGuildBattleSetting(ack.EndHour, ack.EndMinuts);
+            }
             m_eventOnGuildBattleReinforcementEndTimeSetAck?.Invoke(ack.Result);
         }
 

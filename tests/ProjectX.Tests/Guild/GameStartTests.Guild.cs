@@ -58,6 +58,7 @@ namespace ProjectX.Tests.Start
             }
             Assert.Contains("军团公告已修改", tips);
             Assert.Contains("留言内容不能为空", tips);
+            Assert.Contains("留言过于频繁，请稍后再试", tips);
             Assert.Contains("军团长不能退出军团", tips);
             // The founding opens the guild's screen (the manager and its five tabs) on the info
             // tab, which shows the founded guild from the server's main panel answer.

@@ -50,7 +50,7 @@ namespace ProjectX.Tests.Start
             Assert.Contains("采矿结算时间已设置", tips);
             Assert.Contains("一个采矿周期内仅允许重置一次", tips);
             Assert.Contains("增援结束时间已设置", tips);
-            // The refused reset leaves the box on the time in force.
+            // The War box opened again shows the reinforcement end time just set.
             var shown = Array.ConvertAll(GameObject.Find("SceneRoot").GetComponentsInChildren<Text>(true), text => text.transform.parent.name + "/" + text.name + ": " + text.text);
             Assert.Contains("HourGroup/NumberText: 1", shown);
         }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
@@ -60,6 +61,33 @@ namespace ProjectX.Tests.Guild
                 Assert.Equal(-1830, world.Run(new GuildInfoEditNetTask(GuildInfoEditNetTask.GuildInfoEditAction.Quit)).m_result);
                 world.Run(new GuildMemberListInfoReqNetTask());
                 Assert.Equal(new[] { "Ada Stone" }, ((LogicBlockGuildClient)world.Ctx.GetLBGuild()).GetMemberListInfo().m_members.Select(member => member.m_runtimeInfo.m_name));
+            }
+        }
+
+        [Fact]
+        public void AnOfflineMemberIsListedWithTheTimeHeWasLastOnline()
+        {
+            using (var world = new GuildServerWorld("leader", "Ada Stone"))
+            {
+                var chinese = (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese;
+                Assert.Equal(0, world.Run(new GuildCreateReqNetworkTask("Star Wardens", "STAR", chinese, (int)GuildJoinPolicy.AutoJoin, new ProGuildLogoInfo())).Result);
+                using (var recruit = new GuildServerWorld.OtherPlayer(world, "recruit", "Kai Moreno"))
+                {
+                    Assert.Equal(0, recruit.Ask<GuildJoinAck>(new GuildJoinReq { GuildId = world.Ctx.GetLBGuild().GetGuildId() }).Result);
+                }
+                var guild = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+                GuildMemberInfo kai = null;
+                world.Tick(() =>
+                {
+                    world.Run(new GuildMemberListInfoReqNetTask());
+                    kai = guild.GetMemberListInfo().m_members.Find(member => member.m_runtimeInfo.m_name == "Kai Moreno");
+                    return kai != null && !kai.m_runtimeInfo.m_isOnline;
+                });
+                // The member row shows the time since then in its largest unit ("3 天" and the
+                // "前" of StringTable 70 for three days).
+                var since = world.Ctx.GetCurrServerTime() - kai.m_runtimeInfo.m_lastOnlineTime;
+                Assert.InRange(since.TotalMinutes, 0, 1);
+                Assert.Equal("3 天", StringFormatUtil.GetTimeSpanMaxUnitString(TimeSpan.FromDays(3.5)));
             }
         }
     }

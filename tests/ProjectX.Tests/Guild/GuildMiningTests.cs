@@ -32,6 +32,11 @@ namespace ProjectX.Tests.Guild
 
                 Assert.Equal(ErrorCode.ErrCodeGuildMiningBalanceTimeResetCDError, world.Run(new GuildMiningBalanceTimeResetReqNetTask(3, 0)).m_result);
                 Assert.Equal(2, guild.GetGuildMiningBalanceTimeHour());
+
+                // The war box reads the reinforcement end time from the guild's basic info, which
+                // the set's ack keeps.
+                Assert.Equal(0, world.Run(new GuildBattleReinforcementEndTimeSetReqNetTask(3, 0)).m_result);
+                Assert.Equal(3, guild.GetGuildBaseInfo().m_reinforcementEndHour);
             }
         }
     }

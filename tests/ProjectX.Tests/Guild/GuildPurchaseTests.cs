@@ -12,7 +12,8 @@ namespace ProjectX.Tests.Guild
     /// <summary>
     /// Issue 34, job 2, purchase orders: the purchase screen's net tasks ask for the prices of the
     /// rows the guild may buy and place an order, which the guild's list then holds; a count of 0,
-    /// a row the guild may not buy and a second order of the same row are refused.
+    /// a row the guild may not buy and a second order of the same row are refused; the order's
+    /// count is changed and the order cancelled.
     /// </summary>
     [Collection("GameManager")]
     public class GuildPurchaseTests
@@ -47,6 +48,14 @@ namespace ProjectX.Tests.Guild
                 // The list names the order the client holds at its version; it stays listed.
                 Assert.True(Start(world, GuildPurchaseOrderListReqNetTask.StartTask));
                 Assert.Equal(new[] { Ammo }, guild.GetGuildPurchaseOrderListInfo().Select(o => o.m_auctionItemId));
+
+                // A second purchase of the row changes its order (the ack brings it); 0 cancels it.
+                Assert.True(Start(world, done => GuildPurchaseOrderModifyReqNetTask.StartTask(order.m_instanceId, 30, done)));
+                order = Assert.Single(guild.GetGuildPurchaseOrderListInfo());
+                Assert.Equal(30, order.m_restItemCount);
+                Assert.Equal(GuildPurchaseLogType.Modify, order.m_logList.Last().m_type);
+                Assert.True(Start(world, done => GuildPurchaseOrderModifyReqNetTask.StartTask(order.m_instanceId, 0, done)));
+                Assert.Empty(guild.GetGuildPurchaseOrderListInfo());
             }
         }
 
