@@ -5,6 +5,7 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using Xunit;
 
 namespace ProjectX.Tests.Guild
@@ -28,6 +29,16 @@ namespace ProjectX.Tests.Guild
                 var chinese = (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese;
                 Assert.Equal(0, world.Run(new GuildCreateReqNetworkTask("Star Wardens", "STAR", chinese, (int)GuildJoinPolicy.AutoJoin, new ProGuildLogoInfo())).Result);
                 var guild = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+                Assert.True(world.Ctx.SendGMReq("GMADDCURRENCY CurrencyType 2 Count 1000"));
+                world.Tick(() => world.Ctx.GetLBCharacter().GetTradeMoney() == 1000);
+                Assert.Equal(0, world.Run(new GuildDonateTradeMoneyReqNetTask(650)).m_result);
+
+                // The screen's prepare asks for the orders and the guild's wallet, whose money its
+                // money line shows.
+                bool? prepared = null;
+                new GuildPurchaseUITask(GuildPurchaseUITask.TaskName).PrepareForStartOrResume(new UIIntent(GuildPurchaseUITask.TaskName), ok => prepared = ok);
+                world.Tick(() => prepared.HasValue);
+                Assert.Equal(650UL, guild.GetGuildCurrency().m_tradeMoney);
 
                 // No sale on the auction: the guild buys at the row's market price.
                 Assert.True(Start(world, GuildPurchaseAuctionIdAndPriceListReqNetTask.StartTask));

@@ -74,10 +74,14 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             RequestData(() =>
             {
-                if (onPrepareEnd != null)
+                // The money line shows the guild's wallet, asked for with the orders.
+                GuildStoreUITask.SendGuildMoneyInfoReq(res =>
                 {
-                    onPrepareEnd(true);
-                }
+                    if (onPrepareEnd != null)
+                    {
+                        onPrepareEnd(true);
+                    }
+                }, true, true);
             });
         }
 
