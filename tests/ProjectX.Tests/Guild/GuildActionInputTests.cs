@@ -9,9 +9,9 @@ using Object = UnityEngine.Object;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 7, a guild action started: UnityHost/guild-action.input founds a guild, takes Epsilon and
-    /// 200 information points from the GM panel, and the guild star map's action button opens
-    /// GuildActionUITask on Epsilon; the elite invasion (300 points) is refused by the client, the
+    /// Job 7, a guild action started: UnityHost/guild-action.input founds a guild, takes Alpha, Epsilon
+    /// and 200 information points from the GM panel, the guild star map's switch list chooses
+    /// Epsilon and its action button opens GuildActionUITask there; the elite invasion (300 points) is refused by the client, the
     /// pirate invasion (100) starts and the Underway tab shows it.
     /// </summary>
     [Collection(GameStartTests.Name)]
@@ -35,6 +35,10 @@ namespace ProjectX.Tests.Guild
             Assert.Contains("Galaxy/NameText: 艾普西隆", shown);
             Assert.Contains("GuildActionQuestItemPrefab(Clone)(Clone)/NameText: 海盗入侵", shown);
             Assert.Contains("StrikeButton/Text: 立即前往", shown);
+            // The guild star map opened on Alpha; its switch list held both systems and chose Epsilon.
+            var listed = Array.ConvertAll(GameObject.Find("SceneRoot").GetComponentsInChildren<Text>(true), text => text.transform.parent.name + "/" + text.name + ": " + text.text);
+            Assert.Contains("SwitchGuildSolarSystemItemUIPrefab/SolarSystemNameText: 阿尔法", listed);
+            Assert.Contains("SwitchGuildSolarSystemItemUIPrefab/SolarSystemNameText: 艾普西隆", listed);
         }
     }
 }
