@@ -123,17 +123,18 @@ namespace MarchingBytes
         {
             GameObject go = Instantiate(info.prefab, transform, false);
             go.name = info.prefab.name;
-            go.SetActive(false);
             PoolObject po = go.GetComponent<PoolObject>();
             if (po == null)
             {
                 po = go.AddComponent<PoolObject>();
             }
             po.poolName = info.poolName;
+            // The handlers see the new object as instantiated (its children found as active ones).
             if (EventOnPoolObjectCreated != null)
             {
                 EventOnPoolObjectCreated(info.poolName, go);
             }
+            go.SetActive(false);
             return po;
         }
     }

@@ -123,5 +123,38 @@ namespace GameServer
                 return 0;
             }
         }
+
+        /// <summary>
+        /// The benefits tab's figures: the guild's and the member's gifts to the wallet (all, this
+        /// week from Monday, today) as contribution, and the week's earned information points (none:
+        /// the stand-in runs no held system's income). 0 or the client's "you have no guild".
+        /// </summary>
+        public int BuildGuildAndSelfDynamicInfo(Account account, DateTime now, GuildAndSelfDynamicInfoAck ack)
+        {
+            lock (m_lock)
+            {
+                Guild guild;
+                if (!m_guilds.TryGetValue(account.Character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                var weekStart = now.Date.AddDays(-(((int)now.DayOfWeek + 6) % 7));
+                ack.GuildDynamicInfo = new ProGuildDynamicInfo { Seq = (uint)guild.Version };
+                foreach (var member in guild.Members)
+                {
+                    ack.GuildDynamicInfo.Contribution += DonatedSince(guild, member, DateTime.MinValue);
+                    ack.GuildDynamicInfo.ContributionCurrWeek += DonatedSince(guild, member, weekStart);
+                    ack.GuildDynamicInfo.DonateTradeMoneyToday += (ulong)DonatedSince(guild, member, now.Date);
+                }
+                ack.SelfDynamicInfo = new ProGuildMemberDynamicInfo
+                {
+                    Seq = (uint)guild.Version,
+                    Contribution = DonatedSince(guild, account.GameUserId, DateTime.MinValue),
+                    ContributionCurrWeek = DonatedSince(guild, account.GameUserId, weekStart),
+                    DonateTradeMoneyToday = DonatedSince(guild, account.GameUserId, now.Date),
+                };
+                return 0;
+            }
+        }
     }
 }

@@ -50,6 +50,8 @@ namespace GameServer
     ///       the supplies manager refuses one
     ///   GuildBenefitsListReq -> GuildBenefitsListAck: the guild's benefits (AccountStore.GuildBenefits.cs);
     ///       GuildBenefitsReceiveReq -> GuildBenefitsReceiveAck: one taken, its items into the store
+    ///   GuildAndSelfDynamicInfoReq -> GuildAndSelfDynamicInfoAck: the guild's and the member's gifts
+    ///       and the week's information points (the benefits tab)
     ///   GuildItemStoreInfoReq, GuildCompensationConfirmReq, GuildCompensationDonateReq: the guild
     ///       store and the compensations made good (ClientSession.GuildStore.cs)
     /// </summary>
@@ -119,6 +121,13 @@ namespace GameServer
                     benefitsList.Result = m_store.ListGuildBenefits(m_account, benefitsList);
                     m_log(string.Format("{0}: GuildBenefitsListReq -> {1}, {2} benefits", m_name, benefitsList.Result, benefitsList.CommonBenefitsList.Count));
                     Send(benefitsList);
+                    return true;
+                case GuildAndSelfDynamicInfoReq _:
+                    var dynamicInfo = new GuildAndSelfDynamicInfoAck();
+                    dynamicInfo.Result = m_store.BuildGuildAndSelfDynamicInfo(m_account, now, dynamicInfo);
+                    m_log(string.Format("{0}: GuildAndSelfDynamicInfoReq -> {1}{2}", m_name, dynamicInfo.Result,
+                        dynamicInfo.Result == 0 ? ", contribution " + dynamicInfo.SelfDynamicInfo.Contribution + ", information points this week " + dynamicInfo.GuildDynamicInfo.InformationPointCurrWeek : string.Empty));
+                    Send(dynamicInfo);
                     return true;
                 case GuildBenefitsReceiveReq req:
                     var benefitsItems = new List<ProStoreItemUpdateInfo>();

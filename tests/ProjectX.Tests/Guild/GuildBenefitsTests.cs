@@ -1,6 +1,7 @@
 using System;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
+using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Runtime.UI;
 using Xunit;
@@ -30,6 +31,16 @@ namespace ProjectX.Tests.Guild
                 Assert.Equal(0, world.Run(new GuildBenefitsUITask.SendGuildBenefitsListReqNetWorkTask()).Result);
                 var railgun = guild.Benefits.Find(b => b.ConfigId == 33001).InstanceId;
                 Assert.NotNull(world.Ctx.GetLBGuild().GetBenefits(railgun));
+                // The tab loads each benefit item's icon from its config row (the ship's too).
+                foreach (var benefits in guild.Benefits)
+                {
+                    foreach (var item in world.Ctx.GetLBGuild().GetBenefits(benefits.InstanceId).m_itemList)
+                    {
+                        Assert.NotNull(ClientStoreItemBaseHelper.GetItemConfigData(item.m_itemType, item.m_id));
+                    }
+                }
+                // The tab's prepare asks for the guild's and the member's dynamic info.
+                Assert.Equal(0, world.Run(new GuildBenefitsUITask.SendGuildAndSelfDynamicInfoReqNetWorkTask()).Result);
 
                 var taken = world.Run(new GuildBenefitsUITask.SendGuildBenefitsReceiveReqNetWorkTask(railgun));
                 Assert.Equal(0, taken.Result);
