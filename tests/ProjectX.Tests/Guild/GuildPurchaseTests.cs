@@ -5,6 +5,7 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.Protocol;
 using EllaLio.ProjectX.Runtime.UI;
+using EllaLio.ZendaNex.Runtime.UI;
 using Xunit;
 
 namespace ProjectX.Tests.Guild
@@ -12,7 +13,8 @@ namespace ProjectX.Tests.Guild
     /// <summary>
     /// Issue 34, job 2, purchase orders: the purchase screen's net tasks ask for the prices of the
     /// rows the guild may buy and place an order, which the guild's list then holds; a count of 0,
-    /// a row the guild may not buy and a second order of the same row are refused.
+    /// a row the guild may not buy and a second order of the same row are refused; the order's
+    /// count is changed and the order cancelled.
     /// </summary>
     [Collection("GameManager")]
     public class GuildPurchaseTests
@@ -27,6 +29,16 @@ namespace ProjectX.Tests.Guild
                 var chinese = (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese;
                 Assert.Equal(0, world.Run(new GuildCreateReqNetworkTask("Star Wardens", "STAR", chinese, (int)GuildJoinPolicy.AutoJoin, new ProGuildLogoInfo())).Result);
                 var guild = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+                Assert.True(world.Ctx.SendGMReq("GMADDCURRENCY CurrencyType 2 Count 1000"));
+                world.Tick(() => world.Ctx.GetLBCharacter().GetTradeMoney() == 1000);
+                Assert.Equal(0, world.Run(new GuildDonateTradeMoneyReqNetTask(650)).m_result);
+
+                // The screen's prepare asks for the orders and the guild's wallet, whose money its
+                // money line shows.
+                bool? prepared = null;
+                new GuildPurchaseUITask(GuildPurchaseUITask.TaskName).PrepareForStartOrResume(new UIIntent(GuildPurchaseUITask.TaskName), ok => prepared = ok);
+                world.Tick(() => prepared.HasValue);
+                Assert.Equal(650UL, guild.GetGuildCurrency().m_tradeMoney);
 
                 // No sale on the auction: the guild buys at the row's market price.
                 Assert.True(Start(world, GuildPurchaseAuctionIdAndPriceListReqNetTask.StartTask));
@@ -47,6 +59,14 @@ namespace ProjectX.Tests.Guild
                 // The list names the order the client holds at its version; it stays listed.
                 Assert.True(Start(world, GuildPurchaseOrderListReqNetTask.StartTask));
                 Assert.Equal(new[] { Ammo }, guild.GetGuildPurchaseOrderListInfo().Select(o => o.m_auctionItemId));
+
+                // A second purchase of the row changes its order (the ack brings it); 0 cancels it.
+                Assert.True(Start(world, done => GuildPurchaseOrderModifyReqNetTask.StartTask(order.m_instanceId, 30, done)));
+                order = Assert.Single(guild.GetGuildPurchaseOrderListInfo());
+                Assert.Equal(30, order.m_restItemCount);
+                Assert.Equal(GuildPurchaseLogType.Modify, order.m_logList.Last().m_type);
+                Assert.True(Start(world, done => GuildPurchaseOrderModifyReqNetTask.StartTask(order.m_instanceId, 0, done)));
+                Assert.Empty(guild.GetGuildPurchaseOrderListInfo());
             }
         }
 
