@@ -113,19 +113,7 @@ namespace GameServer
             lock (m_lock)
             {
                 var character = account.Character;
-                if (m_skills == null)
-                {
-                    m_skills = new Dictionary<int, ConfigDataPassiveSkillInfo>();
-                    m_skillLevels = new Dictionary<int, ConfigDataPassiveSkillLevelInfo>();
-                    foreach (var row in ConfigDataFiles.ReadRows<ConfigDataPassiveSkillInfo>(m_settings.FindDataRoot(), "ConfigDataPassiveSkillInfo.asset", line => { }))
-                    {
-                        m_skills[row.ID] = row;
-                    }
-                    foreach (var row in ConfigDataFiles.ReadRows<ConfigDataPassiveSkillLevelInfo>(m_settings.FindDataRoot(), "ConfigDataPassiveSkillLevelInfo.asset", line => { }))
-                    {
-                        m_skillLevels[row.ID] = row;
-                    }
-                }
+                LoadSkillRows();
                 ConfigDataPassiveSkillInfo skill;
                 ConfigDataPassiveSkillLevelInfo levelInfo = null;
                 int held;
@@ -336,6 +324,24 @@ namespace GameServer
         private Dictionary<int, ConfigDataPassiveSkillInfo> m_skills;
         private Dictionary<int, ConfigDataPassiveSkillLevelInfo> m_skillLevels;
 
+        // The skill rows, read from the data folder on first use.
+        private void LoadSkillRows()
+        {
+            if (m_skills == null)
+            {
+                m_skills = new Dictionary<int, ConfigDataPassiveSkillInfo>();
+                m_skillLevels = new Dictionary<int, ConfigDataPassiveSkillLevelInfo>();
+                foreach (var row in ConfigDataFiles.ReadRows<ConfigDataPassiveSkillInfo>(m_settings.FindDataRoot(), "ConfigDataPassiveSkillInfo.asset", line => { }))
+                {
+                    m_skills[row.ID] = row;
+                }
+                foreach (var row in ConfigDataFiles.ReadRows<ConfigDataPassiveSkillLevelInfo>(m_settings.FindDataRoot(), "ConfigDataPassiveSkillLevelInfo.asset", line => { }))
+                {
+                    m_skillLevels[row.ID] = row;
+                }
+            }
+        }
+
         /// <summary>
         /// Spends the character's free points on its base properties as CharBasicPropertiesAddReq
         /// asks, by the client's own rules (LogicBlockCharacterBasicPropertiesBase): 0, or its error
@@ -361,10 +367,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// CharBasicPropertiesClearReq by the client's rule (CheckClearBasicProperties): a
-        /// character below the auto-add level is refused, and the clear uses up one item of
-        /// PropertiesClearItemConfigId. The stand-in keeps no items for a character (it has no item
-        /// store), so it holds none and the clear is refused with the client's code for that.
+        /// CharBasicPropertiesClearReq as the client's ClearBasicProperties does it: a character
+        /// below the auto-add level is refused (-199), one without an item of
+        /// PropertiesClearItemConfigId in the item store too (-163); else the item is used up, the
+        /// properties are the profession's again with the free points of the level
+        /// (ResetBasicProperties), and the passive skills but the driving licence's are forgotten
+        /// with the bind money of every learnt level back (LogicBlockCharacterSkillBase.
+        /// ClearAllPassiveSkill). The client takes the same on the ack.
         /// </summary>
         public int ClearBasicProperties(Account account)
         {
@@ -375,11 +384,43 @@ namespace GameServer
                 {
                     return ErrorCode.ErrCodeUpdatePlayerInfoError;
                 }
-                if (character.Level < m_constants.Get(ConfigableConstId.ConfigableConstId_PropertiesAutoAddPlayerLevel))
+                var autoAddLevel = m_constants.Get(ConfigableConstId.ConfigableConstId_PropertiesAutoAddPlayerLevel);
+                if (character.Level < autoAddLevel)
                 {
                     return ErrorCode.ErrCodePlayerBasicPropertyClearLevelError;
                 }
-                return ErrorCode.ErrCodePlayerBasicPropertyClearItemError;
+                var itemId = m_constants.Get(ConfigableConstId.ConfigableConstId_PropertiesClearItemConfigId);
+                if (character.GetItemCount(StoreItemType.StoreItemType_Normal, itemId) <= 0)
+                {
+                    return ErrorCode.ErrCodePlayerBasicPropertyClearItemError;
+                }
+                character.ChangeItemCount(StoreItemType.StoreItemType_Normal, itemId, -1);
+                character.ResetBasicProperties(GetProfession(character.Profession), autoAddLevel);
+                LoadSkillRows();
+                var refund = 0;
+                foreach (var skill in new List<KeyValuePair<int, int>>(character.PassiveSkills))
+                {
+                    ConfigDataPassiveSkillInfo row;
+                    if (!m_skills.TryGetValue(skill.Key, out row))
+                    {
+                        continue;
+                    }
+                    for (var i = 0; i < skill.Value && i < row.LevelInfoIdList.Count; i++)
+                    {
+                        ConfigDataPassiveSkillLevelInfo levelRow;
+                        if (m_skillLevels.TryGetValue(row.LevelInfoIdList[i], out levelRow))
+                        {
+                            refund += levelRow.BindMoneyCost;
+                        }
+                    }
+                    if ((row.Flag & (int)SkillFlag.IsDrivingLicense) == 0)
+                    {
+                        character.PassiveSkills.Remove(skill.Key);
+                    }
+                }
+                character.SkillVersion++;
+                character.ChangeCurrency(CurrencyType.CurrencyType_BindMoney, refund);
+                return 0;
             }
         }
 

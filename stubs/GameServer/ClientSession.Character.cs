@@ -197,7 +197,9 @@ namespace GameServer
         private void OnCharBasicPropertiesClearReq()
         {
             var ack = new CharBasicPropertiesClearAck { Result = m_store.ClearBasicProperties(m_account) };
-            m_log(string.Format("{0}: CharBasicPropertiesClearReq -> {1}", m_name, ack.Result));
+            var character = m_store.GetCharacter(m_account);
+            m_log(string.Format("{0}: CharBasicPropertiesClearReq -> {1}{2}", m_name, ack.Result,
+                ack.Result == 0 ? ", free points " + character.FreeBasicProperties + ", bind money " + character.BindMoney : ""));
             Send(ack);
         }
 

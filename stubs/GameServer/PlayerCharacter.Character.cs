@@ -31,13 +31,32 @@ namespace GameServer
         public readonly List<ProCharChipSchemeInfo> ChipSchemes = new List<ProCharChipSchemeInfo>();
 
         /// <summary>
-        /// A new character's properties as its profession gives them: the start values of
-        /// InitPropertiesBasic and the free points a character of its level holds (the client's
-        /// CalcAllFreeBasicPropertiesAfterClearProperties: LeveUpPropertiesFree4Add for each level
-        /// from the auto-add level on, the auto-added points of the levels below it), and its empty
-        /// chip schemes.
+        /// A new character's properties (ResetBasicProperties) and its empty chip schemes.
         /// </summary>
         public void InitCharacterProperties(ConfigDataCharProfessionInfo profession, int autoAddLevel)
+        {
+            ResetBasicProperties(profession, autoAddLevel);
+            ChipSchemes.Clear();
+            for (var i = 0; i < ChipSchemeCount; i++)
+            {
+                var scheme = new ProCharChipSchemeInfo { Index = i, UnLock = i == 0 };
+                for (var slot = 0; slot < ChipSlotCount; slot++)
+                {
+                    scheme.ChipSlotList.Add(new ProCharChipSlotInfo { Index = slot });
+                }
+                ChipSchemes.Add(scheme);
+            }
+            ChipSlotVersion++;
+        }
+
+        /// <summary>
+        /// The properties as the profession gives them, as a new character has them and the
+        /// client's ClearBasicProperties sets them: the start values of InitPropertiesBasic (0 for
+        /// the others) and the free points a character of its level holds (the client's
+        /// CalcAllFreeBasicPropertiesAfterClearProperties: LeveUpPropertiesFree4Add for each level
+        /// from the auto-add level on, the auto-added points of the levels below it).
+        /// </summary>
+        public void ResetBasicProperties(ConfigDataCharProfessionInfo profession, int autoAddLevel)
         {
             BasicProperties.Clear();
             FreeBasicProperties = 0;
@@ -55,17 +74,6 @@ namespace GameServer
                 }
             }
             PropertiesBasicVersion++;
-            ChipSchemes.Clear();
-            for (var i = 0; i < ChipSchemeCount; i++)
-            {
-                var scheme = new ProCharChipSchemeInfo { Index = i, UnLock = i == 0 };
-                for (var slot = 0; slot < ChipSlotCount; slot++)
-                {
-                    scheme.ChipSlotList.Add(new ProCharChipSlotInfo { Index = slot });
-                }
-                ChipSchemes.Add(scheme);
-            }
-            ChipSlotVersion++;
         }
 
         public static PropertiesId BasicPropertiesId(PropertyCategory category)
