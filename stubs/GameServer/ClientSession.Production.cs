@@ -15,15 +15,16 @@ namespace GameServer
     ///       the blueprint's techs -1484 (the stand-in keeps no techs), a batch over the hours of
     ///       ConfigableConst 64 -1485, then the materials and money (LogicBlockCharacterBase.
     ///       CheckCostInfo: items -1425, currency -1426). The blueprints and the costs leave the
-    ///       store (the client takes the same on the ack); the line runs the blueprint's TimeCost
-    ///       a blueprint. Costs and time are the blueprint's own (no captain or tech bonus:
-    ///       CalcProductionRealCostCount at a factor of 1).
+    ///       store (the client takes the same on the ack); the line runs its time. Costs and time
+    ///       are the client's (ProductionRealCost, ProductionTimeCost: the shared
+    ///       CalcProductionRealCostCount with the techs' properties; no captain's).
     ///   ProductionLineCompleteConfirmReq -> ProductionLineCompleteConfirmAck: a line past its
     ///       end time (else -1480) gives ProductCount a blueprint of its product to the item
     ///       store (StoreItemUpdateNtf) and is idle again.
     ///   ProductionLineCancelReq -> ProductionLineCancelAck: a producing line (else -1480) is
     ///       idle again; its blueprints and costs go back to the store.
-    ///   PlayerInfoInitReq: DSPlayerProduceNtf with the lines when the client's version is old.
+    ///   PlayerInfoInitReq: DSPlayerProduceNtf with the lines, DSPlayerTechNtf with the techs'
+    ///       levels and the running upgrade, each when the client's version is old.
     /// </summary>
     public partial class ClientSession
     {
@@ -130,18 +131,13 @@ namespace GameServer
             {
                 ack.Result = ProduceTechError;
             }
-            else if (req.BlueprintCount > 1 && blueprint.TimeCost * req.BlueprintCount > ConfigConstants.Load(m_settings.FindDataRoot(), m_log).Get((ConfigableConstId)64) * 3600)
+            else if (req.BlueprintCount > 1 && ProductionTimeCost(character, blueprint, req.BlueprintCount) > ConfigConstants.Load(m_settings.FindDataRoot(), m_log).Get((ConfigableConstId)64) * 3600)
             {
                 ack.Result = ProduceBatchTimeError;
             }
             else
             {
-                foreach (var cost in blueprint.CostList)
-                {
-                    costs.Add(cost.CostType == CostType.CostType_Item
-                        ? new CostInfo { CostType = cost.CostType, P1 = cost.P1, P2 = cost.P2, P3 = cost.P3 * req.BlueprintCount }
-                        : new CostInfo { CostType = cost.CostType, P1 = cost.P1, P2 = cost.P2 * req.BlueprintCount });
-                }
+                costs = ProductionRealCost(character, blueprint, req.BlueprintCount);
                 // CheckCostInfo's order: the first cost that is not held decides the code.
                 foreach (var cost in costs)
                 {
@@ -176,15 +172,76 @@ namespace GameServer
                 line.m_blueprintCount = req.BlueprintCount;
                 line.m_workingCaptain = req.CaptainInstanceId;
                 line.m_startTime = now;
-                line.m_endTime = now.AddSeconds(blueprint.TimeCost * req.BlueprintCount);
+                line.m_endTime = now.AddSeconds(ProductionTimeCost(character, blueprint, req.BlueprintCount));
                 line.m_costList = costs;
                 line.m_isCompleteNotified = false;
                 character.ProduceVersion++;
                 ack.LineInfo = CommonLogicUtil.Convert2ProProductionLineInfo(line);
             }
-            m_log(string.Format("{0}: ProductionLineStartReq blueprint {1} x{2} line {3} -> {4}{5}", m_name, item != null ? item.ConfigId : 0, req.BlueprintCount, req.LineIndex, ack.Result,
+            m_log(string.Format("{0}: ProductionLineStartReq blueprint {1} x{2} line {3} -> {4}{5}{6}", m_name, item != null ? item.ConfigId : 0, req.BlueprintCount, req.LineIndex, ack.Result,
+                costs.Count > 0 ? ", cost [" + string.Join(", ", costs.Select(c => c.CostType == CostType.CostType_Item ? "item " + c.P2 + " x" + c.P3 : "currency " + c.P1 + " " + c.P2)) + "]" : "",
                 ack.Result == 0 ? string.Format(", ends in {0} s", (line.m_endTime - now).TotalSeconds) : ""));
             Send(ack);
+        }
+
+        /// <summary>
+        /// The blueprint's costs for count blueprints as the client's CalcProductionRealCost gives
+        /// them (LogicBlockProduceBase.CalcProductionRealCostCount): the property of the
+        /// blueprint's captain category, at ConfigableConst 67 ten-thousandths a point, and the
+        /// production's cost multi lower each item count and currency amount. Both come from the
+        /// character's techs (TechProperty); the stand-in holds no captain's properties.
+        /// </summary>
+        private List<CostInfo> ProductionRealCost(PlayerCharacter character, ConfigDataProduceBlueprintInfo blueprint, int count)
+        {
+            var captainProperty = TechProperty(character, CommonLogicUtil.GetCharBasePropertyIdByPropertyCategory(blueprint.CaptainPropertyCategory));
+            var propertiesMulti = ConfigConstants.Load(m_settings.FindDataRoot(), m_log).Get((ConfigableConstId)67);
+            var costs = new List<CostInfo>();
+            foreach (var cost in blueprint.CostList)
+            {
+                var costMulti = TechProperty(character, LogicBlockProduceBase.GetProductionCostMultiPropertiesId(blueprint.ProductType, cost.CostType));
+                if (cost.CostType == CostType.CostType_Item)
+                {
+                    costs.Add(new CostInfo { CostType = cost.CostType, P1 = cost.P1, P2 = cost.P2,
+                        P3 = LogicBlockProduceBase.CalcProductionRealCostCount(captainProperty, propertiesMulti, (long)(cost.P3 * count), costMulti) });
+                }
+                else if (cost.CostType == CostType.CostType_Currency)
+                {
+                    costs.Add(new CostInfo { CostType = cost.CostType, P1 = cost.P1,
+                        P2 = LogicBlockProduceBase.CalcProductionRealCostCount(captainProperty, propertiesMulti, (long)(cost.P2 * count), costMulti) });
+                }
+            }
+            return costs;
+        }
+
+        /// <summary>
+        /// The seconds count blueprints take, as the client's CalcProductionTimeCost gives them.
+        /// </summary>
+        private int ProductionTimeCost(PlayerCharacter character, ConfigDataProduceBlueprintInfo blueprint, int count)
+        {
+            return LogicBlockProduceBase.CalcProductionRealCostCount(
+                TechProperty(character, CommonLogicUtil.GetCharBasePropertyIdByPropertyCategory(blueprint.CaptainPropertyCategory)),
+                ConfigConstants.Load(m_settings.FindDataRoot(), m_log).Get((ConfigableConstId)67), (long)blueprint.TimeCost * count,
+                TechProperty(character, LogicBlockProduceBase.GetProductionTimeMultiPropertiesId(blueprint.ProductType)));
+        }
+
+        /// <summary>
+        /// A property as the character's techs give it in the station (the client's
+        /// LogicBlockTechBase calculator, whose providers are the learnt techs): each tech's value
+        /// in the properties of its level's row, added up.
+        /// </summary>
+        private float TechProperty(PlayerCharacter character, PropertiesId id)
+        {
+            var value = 0f;
+            var techs = ProductionRows<ConfigDataTechInfo>("ConfigDataTechInfo.asset");
+            var levels = ProductionRows<ConfigDataTechLevelInfo>("ConfigDataTechLevelInfo.asset");
+            foreach (var learnt in character.Techs)
+            {
+                var tech = techs.Find(r => r.ID == learnt.Key);
+                var level = tech != null && learnt.Value >= 1 && learnt.Value <= tech.LevelInfoIdList.Count ? levels.Find(r => r.ID == tech.LevelInfoIdList[learnt.Value - 1]) : null;
+                var property = level != null ? level.PropertiesList.Find(p => p.Id == (int)id) : null;
+                value += property != null ? property.Value : 0f;
+            }
+            return value;
         }
 
         /// <summary>
@@ -234,6 +291,16 @@ namespace GameServer
             {
                 var ntf = new DSPlayerProduceNtf { Version = character.ProduceVersion };
                 ntf.ProductionLineList.AddRange(character.ProductionLines.Select(CommonLogicUtil.Convert2ProProductionLineInfo));
+                Send(ntf);
+            }
+            if (req.DSTechVersion != character.TechVersion)
+            {
+                var ntf = new DSPlayerTechNtf { Version = character.TechVersion };
+                ntf.TechList.AddRange(character.Techs.Select(t => new ProIdLevelInfo { Id = t.Key, Level = t.Value }));
+                if (character.TechUpgrade != null)
+                {
+                    ntf.TechUpgradeList.Add(CommonLogicUtil.Convert2ProTechUpgradeInfo(character.TechUpgrade));
+                }
                 Send(ntf);
             }
             SendProductionCrack(req, character);

@@ -53,6 +53,7 @@ namespace GameServer
                 {
                     character.ChangeItemCount(StoreItemType.StoreItemType_Normal, speedUp.SpeedUpItemId, -speedUp.SpeedUpItemCount);
                     upgrade.m_endTime = upgrade.m_endTime.AddSeconds(-item.Param * speedUp.SpeedUpItemCount);
+                    character.TechVersion++;
                     ack.UpgradingTech = CommonLogicUtil.Convert2ProTechUpgradeInfo(upgrade);
                 }
                 m_log(string.Format("{0}: TechUpgradeSpeedUpReq tech {1} item {2} x{3} -> {4}{5}", m_name, speedUp.TechId, speedUp.SpeedUpItemId, speedUp.SpeedUpItemCount, ack.Result,
@@ -82,6 +83,7 @@ namespace GameServer
                         }
                     }
                     character.TechUpgrade = null;
+                    character.TechVersion++;
                 }
                 m_log(string.Format("{0}: TechUpgradeCancelReq tech {1} -> {2}", m_name, cancel.TechId, ack.Result));
                 Send(ack);
@@ -105,6 +107,7 @@ namespace GameServer
                 {
                     character.ChangeCurrency(CurrencyType.CurrencyType_RealMoney, -ack.RealMoneyCost);
                     upgrade.m_endTime = now;
+                    character.TechVersion++;
                 }
                 m_log(string.Format("{0}: TechUpgradeSpeedUpByRealMoneyReq tech {1} -> {2}, real money {3}", m_name, byMoney.TechId, ack.Result, ack.RealMoneyCost));
                 Send(ack);
@@ -181,6 +184,7 @@ namespace GameServer
                     m_costList = levelRow.CostList.ToList(),
                 };
                 ack.UpgradingTech = CommonLogicUtil.Convert2ProTechUpgradeInfo(character.TechUpgrade);
+                character.TechVersion++;
             }
             m_log(string.Format("{0}: TechUpgradeStartReq tech {1} level {2}{5} -> {3}{4}", m_name, req.TechId, req.UpgradeLevel, ack.Result,
                 ack.Result == 0 ? string.Format(", ends in {0} s", levelRow.TimeCost) : "", req.CaptainInstanceId != 0 ? " captain " + req.CaptainInstanceId : ""));
@@ -197,6 +201,7 @@ namespace GameServer
             }
             character.TechUpgrade = null;
             character.Techs[upgrade.m_id] = upgrade.m_level;
+            character.TechVersion++;
             m_log(string.Format("{0}: tech {1} reaches level {2}", m_name, upgrade.m_id, upgrade.m_level));
             Send(new TechUpgradeNtf { TechId = upgrade.m_id, TechLevel = upgrade.m_level, NotifyByTime = true });
         }

@@ -13,6 +13,8 @@ namespace GameServer
         // The learnt techs' levels by tech id, and the one running upgrade (null when none).
         public readonly Dictionary<int, int> Techs = new Dictionary<int, int>();
         public TechUpgradeInfo TechUpgrade;
+        // The tech section's version (DSPlayerTechNtf), raised by each change of the techs or the upgrade.
+        public int TechVersion = NewFirstVersion();
         // The crack slots: four come free (LogicBlockCrackBase sells slots 4 and 5), the queue of
         // box store indexes (the head cracking from its start to its end time), the cracked boxes.
         public readonly CrackSlotInfo Crack = new CrackSlotInfo { m_availableSlotCount = 4 };

@@ -154,6 +154,7 @@ namespace GameServer
                 DSChipSlotVersion = ChipSlotVersion,
                 DSSkillVersion = SkillVersion,
                 DSProduceVersion = ProduceVersion,
+                DSTechVersion = TechVersion,
                 DSFactionVersion = FactionVersion,
                 DSSignalVersion = SignalVersion,
                 DSDelegateMissionVersion = DelegateMissionVersion,

@@ -453,7 +453,7 @@ namespace EllaLio.ProjectX.Common
             return (int)Math.Ceiling(d);
         }
 
-        private static int CalcProductionRealCostCount(
+        public static int CalcProductionRealCostCount(
             float propertiesValue,
             int propertiesMulti,
             long costCount,

@@ -23,11 +23,21 @@ namespace EllaLio.ProjectX.PlayerContext
             }
 
             /// <summary>
-            /// The tech section message carries its version alone.
+            /// The learned techs and the upgrades under way as the server holds them.
             /// </summary>
             public void InitTechInfo(DSPlayerTechNtf msg)
             {
                 SetVersion((ushort)msg.Version);
+                m_techList.Clear();
+                foreach (var info in msg.TechList)
+                {
+                    m_techList.Add(CommonLogicUtil.Convert2IdLevelInfo(info));
+                }
+                m_techUpgradeList.Clear();
+                foreach (var info in msg.TechUpgradeList)
+                {
+                    m_techUpgradeList.Add(CommonLogicUtil.Convert2TechUpgradeInfo(info));
+                }
             }
 
             public List<IdLevelInfo> GetTechList()

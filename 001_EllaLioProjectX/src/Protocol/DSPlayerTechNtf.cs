@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ProtoBuf;
 
 namespace EllaLio.ProjectX.Protocol
@@ -7,5 +8,11 @@ namespace EllaLio.ProjectX.Protocol
     {
         [ProtoMember(1)]
         public int Version { get; set; }
+
+        [ProtoMember(2)]
+        public List<ProIdLevelInfo> TechList { get; set; } = new List<ProIdLevelInfo>();
+
+        [ProtoMember(3)]
+        public List<ProTechUpgradeInfo> TechUpgradeList { get; set; } = new List<ProTechUpgradeInfo>();
     }
 }

@@ -15,8 +15,8 @@ namespace ProjectX.Tests.Start
         public void TheProductionInputRefusesAStartWithoutOreThenProducesTheRailgunIntoTheItemStore()
         {
             // README's run: UnityHost with --input UnityHost/production.input (login.input's lines,
-            // two blueprints from the GM panel, the railgun blueprint chosen in ProduceUITask's
-            // blueprint store, Start refused without its ore, the ore and money given, Start, the
+            // two blueprints and one ore from the GM panel, the railgun blueprint chosen in ProduceUITask's
+            // blueprint store, Start refused with one of its two ore, the ore and money given, Start, the
             // line's 20 seconds, Get; then the crack panel).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "production.input")))
@@ -40,10 +40,11 @@ namespace ProjectX.Tests.Start
             Assert.True(input.Done, input.Pending);
             lock (m_serverLog)
             {
-                // The start without ore was refused by the client (CheckStartProductionLine ->
-                // -1425): the one start the server saw is the one after the GM panel's ore.
+                // The start with one of the two ore was refused by the client (CheckStartProductionLine
+                // -> -1425): the one start the server saw is the one after the GM panel's second ore,
+                // at the cost the client computes (CalcProductionRealCost).
                 Assert.Single(m_serverLog, line => line.Contains("ProductionLineStartReq"));
-                Assert.Contains(m_serverLog, line => line.Contains("ProductionLineStartReq blueprint 30001 x1 line 0 -> 0, ends in 20 s"));
+                Assert.Contains(m_serverLog, line => line.Contains("ProductionLineStartReq blueprint 30001 x1 line 0 -> 0, cost [item 31011 x2, currency 1 100], ends in 20 s"));
                 Assert.Contains(m_serverLog, line => line.Contains("ProductionLineCompleteConfirmReq line 0 -> 0, item 200101 x1 into the item store"));
             }
             var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
