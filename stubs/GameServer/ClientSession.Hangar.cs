@@ -11,8 +11,8 @@ namespace GameServer
 {
     /// <summary>
     /// The hangar's requests, answered from the character's hangars:
-    ///   AutoReloadAmmoReq (the station's prepare, for the current ship) -> AutoReloadAmmoAck with
-    ///       the ammo loaded into each high slot
+    ///   AutoReloadAmmoReq (the station's prepare, for the current ship; the strike screen's row)
+    ///       -> AutoReloadAmmoAck with the rounds loaded into each high slot from the stores
     ///   HangarShipAddWeaponEquip2SlotReq -> a weapon from the item store into an empty high slot
     ///   HangarShipRemoveWeaponEquip2SlotReq -> the high slot's weapon (and its ammo) back into the
     ///       item store
@@ -65,8 +65,12 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Fills each high slot's empty ammo from the stores; a slot with no weapon takes none.
-        /// An index with no ship is the client's ErrCodeAutoReloadAmmoNotValidData.
+        /// Fills each high slot's clip with the ammo it holds, as the client's ack does it
+        /// (LogicBlockShipCompWeaponAmmoSetup4PlayerShip.AutoReloadAmmoForAllWeaponGroups): the
+        /// item store first for a ship in its hangar, then its cargo; a slot with no weapon or no
+        /// ammo takes none. The ack lists the rounds loaded a slot. (The station and the strike
+        /// screen ask without ChangeAmmoAllowable, so no other ammo is chosen.) An index with no
+        /// ship is the client's ErrCodeAutoReloadAmmoNotValidData.
         /// </summary>
         private void OnAutoReloadAmmoReq(AutoReloadAmmoReq req)
         {
@@ -79,9 +83,14 @@ namespace GameServer
             }
             else
             {
+                var fromItemStore = character.ShipStateOf(ship) == ShipState.InHangar;
                 for (var i = 0; i < PlayerCharacter.HighSlotCount; i++)
                 {
-                    ack.AmmoCountList.Add(0);
+                    var fittedIndex = character.FittedStoreIndex(ship, i);
+                    var weapon = fittedIndex >= 0 ? FindRow<ConfigDataWeaponInfo>("ConfigDataWeaponInfo.asset", character.StoreItems[fittedIndex].ConfigId, r => r.ID) : null;
+                    var loaded = weapon != null ? character.SlotAmmo(ship, i) : null;
+                    ack.AmmoCountList.Add(loaded != null && loaded.Count < weapon.AmmoClipSize
+                        ? character.AutoReloadSlotAmmo(ship, i, weapon.AmmoClipSize - loaded.Count, fromItemStore) : 0);
                 }
             }
             m_log(string.Format("{0}: AutoReloadAmmoReq hangar {1} -> {2}, ammo added [{3}]", m_name, req.HangarShipIndex, ack.Result,

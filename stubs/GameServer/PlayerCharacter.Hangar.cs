@@ -251,7 +251,7 @@ namespace GameServer
             }
             var store = ShipStore(ship);
             var needed = count - loaded.Count;
-            foreach (var src in StoreItems.FindAll(i => i.Count > 0 && i.ItemType == loaded.ItemType && i.ConfigId == loaded.ConfigId && (i.Flag == 0 || store.Contains(i.Index)))
+            foreach (var src in StoreItems.FindAll(i => needed > 0 && i.Count > 0 && i.ItemType == loaded.ItemType && i.ConfigId == loaded.ConfigId && (i.Flag == 0 || store.Contains(i.Index)))
                 .OrderBy(i => store.Contains(i.Index) ? 0 : 1))
             {
                 var taken = (int)System.Math.Min(src.Count, needed);
@@ -262,6 +262,34 @@ namespace GameServer
             loaded.Count = count;
             ship.Version++;
             ItemStoreVersion++;
+        }
+
+        /// <summary>
+        /// Tops the ammo loaded in the ship's high slot up by at most count rounds of the same
+        /// ammo, as the client's AutoReloadAmmoForAllWeaponGroups does: from the item store first
+        /// when fromItemStore (a ship in its hangar), then from the ship's cargo; the rounds loaded.
+        /// </summary>
+        public int AutoReloadSlotAmmo(HangarShip ship, int slotIndex, int count, bool fromItemStore)
+        {
+            var loaded = SlotAmmo(ship, slotIndex);
+            var store = ShipStore(ship);
+            var added = 0;
+            foreach (var src in StoreItems.FindAll(i => i.Count > 0 && i.ItemType == loaded.ItemType && i.ConfigId == loaded.ConfigId
+                    && (fromItemStore && i.Flag == 0 || store.Contains(i.Index)))
+                .OrderBy(i => store.Contains(i.Index) ? 1 : 0))
+            {
+                var taken = (int)System.Math.Min(src.Count, count - added);
+                src.Count -= taken;
+                src.Version++;
+                added += taken;
+            }
+            if (added > 0)
+            {
+                loaded.Count += added;
+                ship.Version++;
+                ItemStoreVersion++;
+            }
+            return added;
         }
 
         /// <summary>

@@ -25,12 +25,14 @@ namespace ProjectX.Tests.Hangar
                 {
                     // The starter ship was reloaded at the login; the unpacked one (hangar 1, the instance
                     // of its unpacked store item, as the client numbers it) left and came back as the
-                    // current ship, with its cargo.
+                    // current ship, with its cargo and a railgun.
                     Assert.Contains(run.ServerLog, line => line.Contains("AutoReloadAmmoReq hangar 0 -> 0"));
                     Assert.Contains(run.ServerLog, line => line.Contains("SpaceStationLeaveForCelestialReq ship 4 from station 1 -> 0"));
                     Assert.Contains(run.ServerLog, line => line.Contains("ship 4 docked at station 1"));
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipTransformItemToForStationEnterReq hangar 1 -> 0, 1 cargo items to the store"));
-                    Assert.Contains(run.ServerLog, line => line.Contains("AutoReloadAmmoReq hangar 1 -> 0"));
+                    // Its railgun held 4 of 10 rounds and the item store 20: the dock's reload loads
+                    // the 6 on the server too, as the client's ack does.
+                    Assert.Contains(run.ServerLog, line => line.Contains("AutoReloadAmmoReq hangar 1 -> 0, ammo added [6,0,0]"));
                 }
                 Assert.Contains("卸载成功", tips);
             }

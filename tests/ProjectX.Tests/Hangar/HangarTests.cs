@@ -240,6 +240,18 @@ namespace ProjectX.Tests.Hangar
             Assert.Equal(0, lower.AckResult);
             Assert.Equal(2, slot.GetAmmoCount());
             Assert.Equal(22, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101));
+
+            // The station's auto reload (docked, in its hangar): the server loads the 8 missing
+            // rounds from the item store as the client's ack does, so both hold 10 and 14 again
+            // and the screen's next fill asks nothing of the store.
+            var reload = new AutoReloadAmmoReqNetTask(0, false);
+            m_world.Run(reload);
+            Assert.Equal(new[] { 8, 0, 0 }, reload.m_ammoAddList);
+            Assert.Equal(10, slot.GetAmmoCount());
+            Assert.Equal(14, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101));
+            var character = m_server.Store.FindCharacter(m_ctx.m_gameUserId);
+            Assert.Equal(10, character.SlotAmmo(character.FindShipByIndex(0), 0).Count);
+            Assert.Equal(14, character.GetItemCount(StoreItemType.StoreItemType_NormalAmmo, 300101));
         }
 
         [Fact]
