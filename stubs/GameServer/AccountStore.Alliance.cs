@@ -1,6 +1,7 @@
 // Stand-in for the game server: the alliances of guilds, server-wide, kept in memory for the server's run.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
@@ -524,7 +525,7 @@ namespace GameServer
         /// <summary>
         /// A sovereignty battle: a guild's declaration on a solar system another guild holds.
         /// </summary>
-        public class SovereignBattle
+        public partial class SovereignBattle
         {
             public ulong InstanceId;
             public int SolarSystemId;
@@ -614,27 +615,29 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The battles the guild fights, attacking or defending, as its war list shows them.
+        /// The battles the guild fights or fought (AccountStore.WarReports.cs ends them), attacking
+        /// or defending, as its war list shows them.
         /// </summary>
         public List<ProGuildBattleSimpleReportInfo> GuildBattleReports(uint guildId, DateTime now)
         {
             lock (m_lock)
             {
                 var list = new List<ProGuildBattleSimpleReportInfo>();
-                foreach (var battle in m_sovereignBattles.Values)
+                foreach (var battle in m_sovereignBattles.Values.Concat(m_endedSovereignBattles))
                 {
                     if (battle.AttackerGuildId != guildId && battle.DefenderGuildId != guildId)
                     {
                         continue;
                     }
-                    var info = SolarSystemBattles(battle.SolarSystemId, now)[0];
+                    var info = GuildBattleReport(battle, now);
                     var attacking = battle.AttackerGuildId == guildId;
                     list.Add(new ProGuildBattleSimpleReportInfo
                     {
-                        GuildBattleInstanceId = battle.InstanceId, Type = info.BattleType, SolarSystemId = battle.SolarSystemId,
+                        GuildBattleInstanceId = battle.InstanceId, Type = info.Type, SolarSystemId = battle.SolarSystemId,
                         GroupType = (int)(attacking ? GuildBattleGroupType.Attacker : GuildBattleGroupType.Defender),
-                        Status = info.Status, StartTime = info.StatTime, CurrStatusStartTime = info.CurrStatusStartTime, CurrStatusEndTime = info.CurrStatusEndTime,
-                        SelfGuildInfo = attacking ? info.AttackerGuild : info.DefenderGuild, EnemyGuildInfo = attacking ? info.DefenderGuild : info.AttackerGuild,
+                        Status = info.Status, StartTime = info.StartTime, CurrStatusStartTime = info.CurrStatusStartTime, CurrStatusEndTime = info.CurrStatusEndTime,
+                        EndTime = info.EndTime, IsWin = info.Status == (int)GuildBattleStatus.BattleEnd && info.IsAttackerWin == attacking,
+                        SelfGuildInfo = attacking ? info.AttackerGuildInfo : info.DefenderGuildInfo, EnemyGuildInfo = attacking ? info.DefenderGuildInfo : info.AttackerGuildInfo,
                     });
                 }
                 return list;
@@ -643,8 +646,7 @@ namespace GameServer
 
         /// <summary>
         /// The solar system's battles as the client shows them. A sovereignty battle is declared for
-        /// ConfigableConst 227 seconds, prepares for 225, then its first half is fought, which the
-        /// stand-in does not run (its fights decide what follows).
+        /// ConfigableConst 227 seconds and prepares for 225; then AccountStore.WarReports.cs ends it.
         /// </summary>
         public List<ProGuildBattleClientSyncInfo> SolarSystemBattles(int solarSystemId, DateTime now)
         {

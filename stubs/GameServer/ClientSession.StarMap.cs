@@ -13,9 +13,8 @@ namespace GameServer
     ///       starfield. No guild of the stand-in holds a solar system, so the static part (the
     ///       guilds and alliances and what they occupy) and the dynamic part (battles) are empty;
     ///       each goes only to a client whose version of it differs from the server's.
-    ///   The guild star map's requests (the guilds' solar systems and buildings are answered in
-    ///       ClientSession.GuildBuilding.cs): SolarSystemLostReportListGetReq -> SolarSystemLostReportListGetAck: the solar systems the
-    ///       guild lost (none).
+    ///   The guild star map's requests are answered in ClientSession.GuildBuilding.cs (the guilds'
+    ///       solar systems and buildings) and ClientSession.WarReports.cs (the lost reports).
     ///   SpaceStationLeaveForCelestialReq for a far solar system (DestType SolarSystem): the
     ///       route over the star gates (the game's Dijkstra), NavigationInfoNtf, and the ship's
     ///       auto navigation: in each solar system of the route, once its hold out of the
@@ -32,11 +31,6 @@ namespace GameServer
             {
                 case StarMapGuildOccupyInfoReq req:
                     OnStarMapGuildOccupyInfoReq(req);
-                    return true;
-                case SolarSystemLostReportListGetReq req:
-                    var lost = new SolarSystemLostReportListGetAck();
-                    m_log(string.Format("{0}: SolarSystemLostReportListGetReq -> {1}, {2} reports", m_name, lost.Result, lost.SovereignLostReportList.Count));
-                    Send(lost);
                     return true;
             }
             return false;

@@ -59,6 +59,7 @@ namespace GameServer
         /// </summary>
         public void Tick(DateTime now)
         {
+            TickWarReports(now);
             ReceivedPackage package;
             while (!IsClosed && m_connection.TryDequeue(out package))
             {
@@ -269,7 +270,7 @@ namespace GameServer
             {
                 return;
             }
-            if (HandleGuildBuilding(package.Msg, now) || HandleGuildProduction(package.Msg, now) || HandleGuildFlagShip(package.Msg, now) || HandleGuildTrade(package.Msg, now) || HandleStarMapRequest(package.Msg))
+            if (HandleWarReports(package.Msg, now) || HandleGuildBuilding(package.Msg, now) || HandleGuildProduction(package.Msg, now) || HandleGuildFlagShip(package.Msg, now) || HandleGuildTrade(package.Msg, now) || HandleStarMapRequest(package.Msg))
             {
                 return;
             }

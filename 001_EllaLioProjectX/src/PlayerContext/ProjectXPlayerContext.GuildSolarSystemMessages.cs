@@ -108,6 +108,10 @@ namespace EllaLio.ProjectX.PlayerContext
         public void OnGuildBattleReportInfoAck(GuildBattleReportInfoAck ack)
         {
             Debug.Log(string.Format("OnGuildBattleReportInfoAck result {0}", ack.Result));
+            if (ack.Result == 0 && ack.ReportInfo != null)
+            {
+                m_lbGuild.OnGuildBattleReportInfoAck(ack);
+            }
             m_eventOnGuildBattleReportInfoAck?.Invoke(ack.Result);
         }
 

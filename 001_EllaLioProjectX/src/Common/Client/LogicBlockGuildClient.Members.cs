@@ -345,6 +345,15 @@ namespace EllaLio.ProjectX.Common.Client
         }
 
         /// <summary>
+        /// Keeps the report the server sent, in place of the one fetched before.
+        /// </summary>
+        public void OnGuildBattleReportInfoAck(GuildBattleReportInfoAck ack)
+        {
+            GuildBattleReportInfo report = CommonLogicUtil.Convert2GuildBattleReportInfo(ack.ReportInfo);
+            m_guildBattleReportInfoDict[report.m_guildBattleInstanceId] = report;
+        }
+
+        /// <summary>
         /// True when the cooldown is over; the next cooldown then starts at currTime.
         /// </summary>
         public bool CheckMiningBalanceTimeRefreashCD(DateTime currTime)
