@@ -13,7 +13,7 @@ namespace ProjectX.Tests.Alliance
     /// (as alliance-war-ally.input does): Star Wardens' guild star map on Epsilon opens the
     /// sovereignty battle screen, whose declaration is asked its cost and confirmed; the screen
     /// then shows the battle the server sends, and so do the guild's war list and, once the guild
-    /// founds an alliance, the alliance's battles.
+    /// founds an alliance, the alliance's battles, whose row opens the ended battle's report.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class SovereignBattleInputTests
@@ -28,10 +28,15 @@ namespace ProjectX.Tests.Alliance
                     LanguageType = (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese, LogoInfo = new ProGuildLogoInfo() }).Result);
                 Assert.Equal(0, ally.Ask<GMClientProtocolAck>(new GMClientProtocolReq { CmdParameterList = "GMGUILDOCCUPY SolarSystemId 25003" }).Result);
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                var reportSystem = run.CollectTexts("GalaxyGroup");
+                var reportGuilds = run.CollectTexts("RightLostItem");
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
 
                 Assert.Contains("已成功发起宣战", tips);
+                // The report the alliance's battle row opens, from the battle the server ended.
+                Assert.Contains("艾普西隆", reportSystem);
+                Assert.Contains("Star Wardens", reportGuilds);
                 lock (run.ServerLog)
                 {
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBattleDeclareCostReq sovereign battle solar system 25003 -> 0, cost 0"));
@@ -39,6 +44,8 @@ namespace ProjectX.Tests.Alliance
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSolarSystemBattleInfoReq solar system 25003 -> 0, 1 battles"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBattleSimpleReportInfoReq -> 0, 1 listed"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("AllianceGuildBattleSimpleReportInfoReq alliance 1 -> 0, 1 battles"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("sovereign battle 1 on solar system 25003 ends: guild 2 wins against guild 1, the solar system passes to guild 2"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBattleReportInfoReq battle 1 -> 0, solar system 25003, guild 2 against guild 1, status BattleEnd, 2 guilds' kills and losses"));
                 }
             }
         }
