@@ -90,6 +90,7 @@ namespace GameServer
                     system.Buildings.Clear();
                     system.DynamicVersion++;
                     system.BuildingVersion++;
+                    m_guildOccupyVersion++;
                 }
                 return ended;
             }

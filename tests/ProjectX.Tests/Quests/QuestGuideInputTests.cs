@@ -57,7 +57,7 @@ namespace ProjectX.Tests.Quests
             Assert.True(repeatable);
             var tips = new HashSet<string>();
             var described = false;
-            var input = Run("quests.guide.input", 220, () =>
+            var input = Run("quests.guide.input", FullStartCaps.QuestGuide, () =>
             {
                 // The Explore tab's help shows its description over a copy of the tab's toggle.
                 described |= GameObject.Find("ExploreToggle(Clone)") is GameObject copy && copy.transform.parent.name == "CustomRoot";
@@ -77,7 +77,8 @@ namespace ProjectX.Tests.Quests
                 Assert.Contains(m_serverLog, line => line.Contains("UserGuideStepCompletedNtf step 28001 noted"));
                 Assert.Contains(m_serverLog, line => line.Contains("UserGuideStepCompletedNtf step 28002 noted"));
                 Assert.Contains(m_serverLog, line => line.Contains("UserGuideSaveGroup4CompletedReq group 28001 step 28002 -> 0"));
-                // The Old Outpost opened; the Lost Convoy's Open was refused by the client.
+                // The Old Outpost, chosen again after the Lost Convoy's row (the rows are one
+                // choice), opened; the Lost Convoy's Open was refused by the client.
                 Assert.Single(m_serverLog, line => line.Contains("BranchStoryQuestListStartReq"));
                 Assert.Contains(m_serverLog, line => line.Contains("BranchStoryQuestListStartReq story 28001 -> 0"));
             }
@@ -88,11 +89,11 @@ namespace ProjectX.Tests.Quests
             // strike screen; the one after starts the delegate mining guide, whose scan finds the
             // mining signals that chapter 1 opened and whose Assign opens the strike screen.
             var struck = false;
-            var wormhole = Run("quests.wormhole.input", 220, () => struck |= GameObject.Find("ShipStrikeUIPrefab") != null);
+            var wormhole = Run("quests.wormhole.input", FullStartCaps.QuestGuide, () => struck |= GameObject.Find("ShipStrikeUIPrefab") != null);
             Assert.True(wormhole.Done, wormhole.Pending);
             Assert.True(struck);
             var mining = false;
-            var mineral = Run("quests.mineral.input", 220, () =>
+            var mineral = Run("quests.mineral.input", FullStartCaps.QuestGuide, () =>
             {
                 foreach (var text in Object.FindObjectsOfType<Text>())
                 {
