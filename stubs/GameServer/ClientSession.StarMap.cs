@@ -11,12 +11,11 @@ namespace GameServer
     /// <summary>
     ///   StarMapGuildOccupyInfoReq -> StarMapGuildOccupyInfoAck: the guild occupancy of one
     ///       starfield. The static part is the guilds holding its solar systems (the GM panel's
-    ///       GMGUILDOCCUPY), their alliances and what each holds; the dynamic part (battles) is
-    ///       empty, as the stand-in runs no sovereignty battles. Each goes only to a client whose
-    ///       version of it differs from the server's.
-    ///   The guild star map's requests (the guilds' solar systems and buildings are answered in
-    ///       ClientSession.GuildBuilding.cs): SolarSystemLostReportListGetReq -> SolarSystemLostReportListGetAck: the solar systems the
-    ///       guild lost (none).
+    ///       GMGUILDOCCUPY or a won sovereignty battle), their alliances and what each holds; the
+    ///       dynamic part (battles) is empty. Each goes only to a client whose version of it
+    ///       differs from the server's.
+    ///   The guild star map's requests are answered in ClientSession.GuildBuilding.cs (the guilds'
+    ///       solar systems and buildings) and ClientSession.WarReports.cs (the lost reports).
     ///   SpaceStationLeaveForCelestialReq for a far solar system (DestType SolarSystem): the
     ///       route over the star gates (the game's Dijkstra), NavigationInfoNtf, and the ship's
     ///       auto navigation: in each solar system of the route, once its hold out of the
@@ -33,11 +32,6 @@ namespace GameServer
             {
                 case StarMapGuildOccupyInfoReq req:
                     OnStarMapGuildOccupyInfoReq(req);
-                    return true;
-                case SolarSystemLostReportListGetReq req:
-                    var lost = new SolarSystemLostReportListGetAck();
-                    m_log(string.Format("{0}: SolarSystemLostReportListGetReq -> {1}, {2} reports", m_name, lost.Result, lost.SovereignLostReportList.Count));
-                    Send(lost);
                     return true;
             }
             return false;
