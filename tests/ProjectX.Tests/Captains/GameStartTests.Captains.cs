@@ -30,8 +30,10 @@ namespace ProjectX.Tests.Start
             var clock = System.Diagnostics.Stopwatch.StartNew();
             // The tips shown on the way (each tip item hides when its fade ends).
             var tips = new System.Collections.Generic.HashSet<string>();
-            // The names the captain screen showed (the list's rows pick its captain).
-            var shown = new System.Collections.Generic.HashSet<string>();
+            // The captains the captain screen showed (the list's rows pick its captain; two drawn
+            // names may be alike, so by instance id).
+            var shown = new System.Collections.Generic.HashSet<ulong>();
+            var selected = typeof(EllaLio.ProjectX.Runtime.UI.CaptainUITask).GetField("m_selCaptain", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             while (clock.Elapsed.TotalSeconds < FullStartCaps.Captains && !input.Done)
             {
                 input.Step();
@@ -42,10 +44,10 @@ namespace ProjectX.Tests.Start
                     {
                         tips.Add(text.text);
                     }
-                    if (text.name == "CaptainNameText" && text.transform.parent != null && text.transform.parent.name == "CaptainInfo" && !string.IsNullOrEmpty(text.text))
-                    {
-                        shown.Add(text.text);
-                    }
+                }
+                if (UIManager.Instance?.FindUITaskWithName("CaptainUITask") is EllaLio.ProjectX.Runtime.UI.CaptainUITask captainTask && selected.GetValue(captainTask) is LBStaticHiredCaptain captain)
+                {
+                    shown.Add(captain.GetInstanceId());
                 }
                 // Frames of a 60 a second run: the screens' tweens run on real time, and the
                 // input's waits count frames.
