@@ -986,10 +986,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_guildDonateRankingList.AddRange(reqTask.m_guildDonateRankingList);
                 m_guildDonateLogList.Clear();
                 m_guildDonateLogList.AddRange(reqTask.m_guildDonateLogList);
-                if (onEnd != null)
-                {
-                    onEnd(true);
-                }
+                // The wallet's balances are the guild's currency, which the wallet info does not carry.
+                SendGuildMoneyInfoReq(onEnd, showErrorTip, true);
             };
             netTask.Start(null, null);
         }

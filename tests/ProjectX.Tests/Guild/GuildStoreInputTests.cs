@@ -1,0 +1,41 @@
+using EllaLio.ZendaNex.Runtime.TaskNs;
+using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
+using UnityEngine;
+using Xunit;
+
+namespace ProjectX.Tests.Guild
+{
+    /// <summary>
+    /// Issue 57, points 1 and 2: guild.input founds the guild and on the same server
+    /// guild-wallet.input puts two frigates and a railgun into its store from the GM panel, donates,
+    /// and the store screen (GuildStoreUITask) shows the wallet's balance and lists the items by
+    /// category (the menu tree's item templates), one of them picked.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class GuildStoreInputTests
+    {
+        [Fact]
+        public void TheStoreListsTheGuildsItemsByCategoryAndTheWalletShowsItsBalance()
+        {
+            using var run = new StationInputRun("guild.input");
+            Assert.True(run.RunThroughJob(99, out var pending), pending);
+            TaskManager.Instance.StopAllTasks();
+            EngineLoop.Broadcast("OnApplicationQuit");
+            var balances = run.CollectTexts("TradeMoney");
+            var types = run.CollectTexts("GuildItemTypeMenuItemUIPrefab(Clone)");
+            var picked = run.CollectTexts("ItemSimpleInfoUIPrefab(Clone)");
+            Assert.True(run.RunThroughJob(99, out pending, "guild-wallet.input"), pending);
+
+            lock (run.ServerLog)
+            {
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildCurrencyInfoReq -> 0, trade money 500, information points 0"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildItemStoreInfoReq -> 0, 3 items"));
+            }
+            // The balance after the donation of 500, the frigates' item type and the picked scout.
+            Assert.Contains("500", balances);
+            Assert.Contains("护卫舰", types);
+            Assert.Contains("侦察舰", picked);
+        }
+    }
+}
