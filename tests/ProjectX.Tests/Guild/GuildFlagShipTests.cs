@@ -24,6 +24,9 @@ namespace ProjectX.Tests.Guild
                 string pending;
                 Assert.True(run.RunThroughJob(5, out pending), pending);
                 Assert.Contains("该舰位不能停放这一科技等级的旗舰", tips);
+                // The pack before the unpack's end is refused by the client (-3049, its tip row).
+                Assert.Contains("旗舰尚未完成解封，请稍后再试", tips);
+                Assert.Single(run.ServerLog, line => line.Contains("GuildFlagShipHangarPackShipReq"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFlagShipHangarListReq -> 0, 1 hangars, solar system 1001 level 1 with 0 ships"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFlagShipHangarLockingReq lock -> 0"));
                 Assert.Contains(run.ServerLog, line => line.Contains("GuildFlagShipHangarUnpackShipReq") && line.EndsWith("-> 0, ship 34701 from store item 0"));
