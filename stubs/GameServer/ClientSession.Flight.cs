@@ -1,6 +1,7 @@
 // Stand-in for the game server: a character's flight in space (leaving a station, moving, star gates, docking).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
@@ -359,6 +360,43 @@ namespace GameServer
             var ship = character.FindShip(character.CurrShipInstanceId);
             ship.Version++;
             Send(character.BuildHangarNtf(ship));
+        }
+
+        /// <summary>
+        /// A client that quit with its ship in space enters the world docked at the character's
+        /// station, as the world enter's SpaceStationEnterNtf tells it: the ship leaves the
+        /// simulation, the character its route, and the space data section and the ship's hangar
+        /// (sent at the init, still in space) go out again with the station's solar system.
+        /// </summary>
+        private void DockForWorldEnter(PlayerCharacter character)
+        {
+            if (!character.IsInSpace)
+            {
+                return;
+            }
+            var system = Flight.GetSolarSystem(character.SolarSystemId);
+            if (system != null && character.SpaceShip != null)
+            {
+                Flight.RemoveShip(system, character.SpaceShip);
+            }
+            var stationSystem = Flight.SolarSystems.FirstOrDefault(s => s.StationObjIds.ContainsKey(character.SpaceStationId));
+            character.SolarSystemId = stationSystem != null ? stationSystem.Info.Id : character.SolarSystemId;
+            character.SpaceShip = null;
+            character.Navigation = null;
+            character.Route = null;
+            character.RouteDestStationId = 0;
+            character.RouteDestWormholeGate = false;
+            character.SpaceSignalStrike = null;
+            character.IsInSpace = false;
+            character.SpaceBasicVersion++;
+            m_log(string.Format("{0}: world enter: ship {1} left in space docks at station {2} in solar system {3}", m_name, character.CurrShipInstanceId, character.SpaceStationId, character.SolarSystemId));
+            Send(character.BuildSpaceBasicNtf());
+            var ship = character.FindShip(character.CurrShipInstanceId);
+            if (ship != null)
+            {
+                ship.Version++;
+                Send(character.BuildHangarNtf(ship));
+            }
         }
 
         /// <summary>

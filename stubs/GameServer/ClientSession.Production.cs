@@ -12,7 +12,7 @@ namespace GameServer
     ///   ProductionLineStartReq -> ProductionLineStartAck: by the client's own check
     ///       (LogicBlockProduceBase.CheckStartProductionLine, its order and codes): the line idle
     ///       -1480, the blueprint at the store index -1481, its count -1482, a captain -1483,
-    ///       the blueprint's techs -1484 (the stand-in keeps no techs), a batch over the hours of
+    ///       a tech of its DependTechList below its level -1484, a batch over the hours of
     ///       ConfigableConst 64 -1485, then the materials and money (LogicBlockCharacterBase.
     ///       CheckCostInfo: items -1425, currency -1426). The blueprints and the costs leave the
     ///       store (the client takes the same on the ack); the line runs its time. Costs and time
@@ -127,7 +127,7 @@ namespace GameServer
             {
                 ack.Result = ProduceCaptainError;
             }
-            else if (blueprint.DependTechList.Count > 0)
+            else if (blueprint.DependTechList.Any(d => !character.Techs.TryGetValue(d.Id, out var level) || level < d.Level))
             {
                 ack.Result = ProduceTechError;
             }

@@ -15,6 +15,10 @@ namespace GameServer
     ///       slots -1534. One box leaves its stack for a slot of its own marked Cracking (the
     ///       client's SuspendItem) and joins the queue; the first box of an empty queue cracks
     ///       from now for its CrackTimeCost.
+    ///   CrackQueueRemoveBoxReq -> CrackQueueRemoveBoxAck: by LogicBlockCrackBase.
+    ///       CheckCrackQueueRemoveBox: a box not in the queue -1535, the box cracking at its head
+    ///       -1536. The box leaves the queue and its slot for its stack in the item store (the
+    ///       client's ResumeItem at the ack's index and instance id).
     ///   At the head box's end time it is cracked (CrackCompleteNtf) and the next box starts then.
     ///   CrackedBoxGetRewardReq -> CrackedBoxGetRewardAck: a cracked box (else -1539) leaves the
     ///       store and gives one of each item of its ConfigDataItemDropInfo row (the row of the
@@ -25,6 +29,8 @@ namespace GameServer
     {
         public const int CrackBoxError = -1533;
         public const int CrackQueueFullError = -1534;
+        public const int CrackQueueBoxError = -1535;
+        public const int CrackQueueHeadError = -1536;
         public const int CrackedBoxError = -1539;
 
         private bool HandleProductionCrack(PlayerCharacter character, object msg, DateTime now)
@@ -60,6 +66,36 @@ namespace GameServer
                     ack.Result != 0 ? "" : crack.m_inQueueItemIndexList.Count == 1
                     ? string.Format(", box {0} at {1} cracks in {2:0} s", item.ConfigId, ack.SuspendBoxItemIndex, (crack.m_endTime - now).TotalSeconds)
                     : string.Format(", box {0} at {1} waits in the queue at place {2}", item.ConfigId, ack.SuspendBoxItemIndex, crack.m_inQueueItemIndexList.Count)));
+                Send(ack);
+                return true;
+            }
+            if (msg is CrackQueueRemoveBoxReq remove)
+            {
+                var queue = character.Crack.m_inQueueItemIndexList;
+                var place = queue.IndexOf(remove.BoxItemIndex);
+                var item = character.StoreItems.Find(i => i.Index == remove.BoxItemIndex);
+                var ack = new CrackQueueRemoveBoxAck { BoxItemIndex = remove.BoxItemIndex };
+                // LogicBlockCrackBase.CheckCrackQueueRemoveBox's order: in the queue, not the box
+                // cracking at its head, then the item store's CheckResumeItem (the stand-in's store
+                // has no size limit).
+                ack.Result = place == -1 ? CrackQueueBoxError
+                    : place == 0 ? CrackQueueHeadError
+                    : item == null ? (int)ErrorCodes.ArgumentError
+                    : item.Count < 1 ? (int)ErrorCodes.ItemStore_CountNotEnough : 0;
+                if (ack.Result == 0)
+                {
+                    // The box leaves its slot for its stack in the store (the client's ResumeItem).
+                    queue.RemoveAt(place);
+                    character.CrackVersion++;
+                    item.Count = 0;
+                    item.Flag = 0;
+                    item.Version++;
+                    var resumed = character.ChangeStoreItem(item.ItemType, item.ConfigId, item.IsBind, 1);
+                    ack.ResumeBoxItemIndex = resumed.Index;
+                    ack.ResumeBoxItemInstanceId = resumed.InstanceId;
+                }
+                m_log(string.Format("{0}: CrackQueueRemoveBoxReq box {1} -> {2}{3}", m_name, remove.BoxItemIndex, ack.Result,
+                    ack.Result == 0 ? string.Format(", box {0} back into the item store at {1}, {2} in the queue", item.ConfigId, ack.ResumeBoxItemIndex, queue.Count) : ""));
                 Send(ack);
                 return true;
             }

@@ -17,6 +17,7 @@ namespace GameServer
     ///       then the data sections whose version the client lacks, then PlayerInfoInitEndNtf
     ///   CreateCharactorReq -> CreateCharactorAck
     ///   WorldEnterReq -> WorldEnterAck, then SpaceStationEnterNtf for the station the character is based at
+    ///       (a character whose client quit in space docks there first, DockForWorldEnter)
     ///   TeamInfoReq (sent once the player is in the world) -> TeamInfoNtf
     ///   SolarSystemPlayerListReq, StationDynamicNpcTalkerStateReq (what the station screen asks
     ///       before it opens) -> their acks
@@ -453,6 +454,7 @@ namespace GameServer
             Send(ack);
             if (ack.Result == LoginResult.Ok)
             {
+                DockForWorldEnter(character);
                 Send(new SpaceStationEnterNtf { SpaceStationId = character.SpaceStationId });
                 m_announcementsDue = DateTime.Now + AnnouncementDelay;
             }

@@ -5,6 +5,7 @@ using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime.PlayerContext;
 using ProjectX.Tests.Guild;
 using Xunit;
 
@@ -78,6 +79,25 @@ namespace ProjectX.Tests.Flight
             // Far Reach's systems have no wormhole gate.
             Assert.NotEqual(0u, wormholes.GetWormholeInfoDataVersion(25001));
             Assert.False(wormholes.TryGetWormholeStargroupInfo(25001, 25001, out group));
+        }
+
+        [Fact]
+        public void AClientThatQuitInSpaceEntersTheWorldDockedAndUndocksAgain()
+        {
+            Assert.Equal(0, Leave(1).m_leaveStationForCelestialAckResult);
+            m_world.Tick(() => m_ctx.SelfShip != null);
+            // The client quits with its ship in space; started again, it logs in to the same server.
+            m_ctx.CloseGameServerConnection();
+            int? authResult = null;
+            m_ctx.EventOnLoginByAuthTokenAck += (result, needRedirect, sessionToken) => authResult = result;
+            Assert.True(m_ctx.StartGameAuthLogin("127.0.0.1", m_world.Server.TcpPort, PlayerContextBase.CreateFakeAuthToken("pilot", "pw"), "en", 0, 0));
+            m_world.Tick(() => authResult != null);
+            m_world.Run(new PlayerInfoInitReqNetTask(false));
+            m_world.Run(new WorldEnterReqNetTask(false));
+            // The world enter docks it at its station, on both sides, and the ship leaves again.
+            Assert.False(m_ctx.GetLBCharacter().IsInSpace());
+            Assert.False(m_world.Server.Store.FindCharacter(m_ctx.m_gameUserId).IsInSpace);
+            Assert.Equal(0, Leave(1).m_leaveStationForCelestialAckResult);
         }
 
         private HangarShipLeaveStationForCelestialNetTask Leave(ulong shipInstanceId)
