@@ -76,6 +76,9 @@ namespace ProjectX.Tests.Start
                 // The second book's level-up is reported once (HiredCaptainLevelUpNtf before the ack).
                 Assert.Single(m_logs, line => line == "OnLoadAllResCompleted task=CaptainLevelUpReportUITask(CaptainLevelUpReportUITask)");
                 Assert.Single(m_logs, line => line == "OnLoadAllResCompleted task=CaptainRetireReportUITask(CaptainRetireReportUITask)");
+                // The captain icons and the item store list have the states their controllers set.
+                Assert.DoesNotContain(m_logs, line => line.Contains("has no state") && (line.Contains("CommonCaptainUIPrefab") || line.Contains(" LvState ") || line.Contains(" CaptainState ")
+                    || line.Contains(" DiplomacyState ") || line.Contains("ItemStoreListUIPrefab")));
             }
             lock (m_serverLog)
             {

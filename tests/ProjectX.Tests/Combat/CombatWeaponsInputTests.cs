@@ -79,6 +79,11 @@ namespace ProjectX.Tests.Combat
             Assert.Equal(10, firstAmmo);
             Assert.Equal(8, lastAmmo);
             Assert.Equal(0, targetShield);
+            lock (run.Logs)
+            {
+                // The weapon panel's slots have the states their controller sets.
+                Assert.DoesNotContain(run.Logs, line => line.Contains("has no state") && (line.Contains(" HighSlot") || line.Contains(" EquipSlot") || line.Contains(" Quality ")));
+            }
         }
     }
 }

@@ -11,7 +11,7 @@ namespace ProjectX.Tests.ConfigData
 {
     /// <summary>
     /// The shipped rows, texts and placeholders that the jobs' screens read where they were missing
-    /// or wrong (issue 51, points 6-11), read through the keys and paths the client's code forms.
+    /// or wrong (issue 51, points 6-11; issue 58, point 9), read through the keys and paths the client's code forms.
     /// </summary>
     public class JobRowsTests
     {
@@ -81,7 +81,11 @@ namespace ProjectX.Tests.ConfigData
                 ResourcePathCommonDefine.QuestTypeActivityIconResPath,
                 SpaceObjectUtil.ShipDefaultErrorAssetPath,
                 SpaceObjectUtil.ShipLODDefaultErrorAssetPath,
+                // Each space entry's tactical view (issue 58, point 9).
+                SolarSystemShipLayerController.TacticalViewLineMaterialResPath,
+                SolarSystemShipLayerController.TacticalViewMarkNumberResPath,
             };
+            paths.AddRange(SolarSystemUIHelper.GetHudResList());
             foreach (var gate in loader.GetAllConfigDataStarGateInfo().Values)
             {
                 paths.Add(CommonLogicUtil.GetStarGateArtResFullPath("Assets/GameProject/RuntimeAssets/Scenes/", gate.ArtResource));

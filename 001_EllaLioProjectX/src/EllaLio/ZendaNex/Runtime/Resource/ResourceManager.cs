@@ -15,8 +15,8 @@ namespace EllaLio.ZendaNex.Runtime.Resource
     /// assets are plain files under StreamingAssets/&lt;AssetFileRoot&gt; (updated ones under the
     /// persistent data path win): a .prefab is a JSON hierarchy (PrefabFileReader), a .asset holds
     /// raw bytes (BytesScriptableObjectMD5), a .png a Texture2D of the size its header gives
-    /// ("file.png@Name" is its sprite Name), text files become TextAssets. Loaded assets are
-    /// cached until UnloadUnusedResourceAll. The start-up steps (streaming assets, bundle data,
+    /// ("file.png@Name" is its sprite Name), a .mat a Material, text files become TextAssets.
+    /// Loaded assets are cached until UnloadUnusedResourceAll. The start-up steps (streaming assets, bundle data,
     /// pre-update, manifest) build the index of these files and fetch newer ones when the update
     /// server has them.
     /// </summary>
@@ -615,6 +615,11 @@ namespace EllaLio.ZendaNex.Runtime.Resource
                     break;
                 case ".png":
                     asset = ReadPngFile(file);
+                    break;
+                case ".mat":
+                    // A material file of this build is its name alone: a material with no shader,
+                    // as nothing renders here.
+                    asset = new Material((Shader)null);
                     break;
                 case ".asset":
                     var bytesType = typeof(BytesScripableObject).IsAssignableFrom(type) ? type : typeof(BytesScriptableObjectMD5);
