@@ -13,10 +13,10 @@ namespace ProjectX.Tests.Start
     public partial class GameStartTests
     {
         [Fact]
-        public void TheCaptainsInputHiresTwoCaptainsWithPermitsListsThemAndTrainsOne()
+        public void TheCaptainsInputHiresThreeCaptainsWithPermitsListsThemAndTrainsOne()
         {
             // README's run: UnityHost with --input UnityHost/captains.input (login.input's lines,
-            // the crew dormitory refused, two permits and two memoir books from the GM panel, the
+            // the crew dormitory refused, three permits and two memoir books from the GM panel, the
             // permits used in the item store, the dormitory's captains and the training).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "captains.input")))
@@ -62,24 +62,24 @@ namespace ProjectX.Tests.Start
                 loader.GetConfigDataStringTable(StringTableId.StringTableId_NoCptAddable).ValueStrKey);
             Assert.False(string.IsNullOrEmpty(expected));
             Assert.Contains(expected, tips);
-            // The list's second row showed the other captain.
-            Assert.Equal(2, shown.Count);
-            // Two permits hire two captains, each shown by the new captain screen; two blue memoir
-            // books (60 exp each) take the first the list shows (by the server's random sub ranks)
-            // to level 2 with 20 exp, and that one is retired: the other stays, untrained.
+            // Each of the list's three rows was picked (its viewport holds a cell for each).
+            Assert.Equal(3, shown.Count);
+            // Three permits hire three captains, each shown by the new captain screen; two blue memoir
+            // books (60 exp each) take the last one picked to level 2 with 20 exp, and that one is
+            // retired: the other two stay, untrained.
             var captains = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBHiredCaptainManagement().GetCaptainList();
-            Assert.Single(captains, captain => captain.GetLevel() == 1 && captain.GetExp() == 0);
+            Assert.Equal(2, captains.FindAll(captain => captain.GetLevel() == 1 && captain.GetExp() == 0).Count);
             Assert.NotNull(UIManager.Instance.FindUITaskWithName("CaptainManagerUITask"));
             lock (m_logs)
             {
-                Assert.Equal(2, m_logs.FindAll(line => line == "OnLoadAllResCompleted task=NewCaptainGetUITask(NewCaptainGetUITask)").Count);
+                Assert.Equal(3, m_logs.FindAll(line => line == "OnLoadAllResCompleted task=NewCaptainGetUITask(NewCaptainGetUITask)").Count);
                 // The second book's level-up is reported once (HiredCaptainLevelUpNtf before the ack).
                 Assert.Single(m_logs, line => line == "OnLoadAllResCompleted task=CaptainLevelUpReportUITask(CaptainLevelUpReportUITask)");
                 Assert.Single(m_logs, line => line == "OnLoadAllResCompleted task=CaptainRetireReportUITask(CaptainRetireReportUITask)");
             }
             lock (m_serverLog)
             {
-                Assert.Contains(m_serverLog, line => line.Contains("StoreItemUseReq recruit permit x2 -> 0, 2 captains"));
+                Assert.Contains(m_serverLog, line => line.Contains("StoreItemUseReq recruit permit x3 -> 0, 3 captains"));
                 Assert.Contains(m_serverLog, line => line.Contains("item 27002 x1 -> 0, level 2 exp 20"));
                 Assert.Contains(m_serverLog, line => line.Contains("level 1 -> 2"));
                 // Job 3: the second ship of the growth line, unlocked by the two modules, is then
@@ -88,7 +88,7 @@ namespace ProjectX.Tests.Start
                 Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainSetCurrShipReq captain") && line.Contains("ship 27002 -> 0, ships 27001,27002, driving 27002"));
                 // Its 120 exp and the sub rank's 50 or 80 (100 or 160 when doubled) come back as one
                 // purple book (150) and blue ones (60) for the rest.
-                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainRetireReq captain") && line.Contains("-> 0, item 27003 +1") && line.EndsWith("1 captains"));
+                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainRetireReq captain") && line.Contains("-> 0, item 27003 +1") && line.EndsWith("2 captains"));
             }
         }
     }

@@ -20,7 +20,22 @@ namespace ProjectX.Tests.Character
         {
             using var run = new StationInputRun("character.license.input");
             var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+            // The rank toggles T1-T3 are one choice: T3 tapped turns T1 off, and T1 tapped then
+            // brings its licences back (the input's next lines wait for them).
+            bool t3On = false, t1AndT3On = false;
+            run.OnFrame += () =>
+            {
+                var on = new HashSet<string>();
+                foreach (var toggle in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Toggle>())
+                {
+                    if (toggle.isOn) on.Add(toggle.name);
+                }
+                t3On |= on.Contains("T3Toggle");
+                t1AndT3On |= on.Contains("T1Toggle") && on.Contains("T3Toggle");
+            };
             Assert.True(run.RunThroughJob(99, out var pending), pending);
+            Assert.True(t3On);
+            Assert.False(t1AndT3On);
 
             // The destroyer's check was refused by the client (its licence needs the frigate's
             // first level): only the frigate's exam reached the server.

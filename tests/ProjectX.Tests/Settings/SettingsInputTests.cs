@@ -102,6 +102,8 @@ namespace ProjectX.Tests.Settings
             Assert.Equal(LogicBlockUserSettingClient.GraphicQualityLevel.High, kept.GetGraphicQualityLevel());
             Assert.Equal(EllaLio.ConfigData.LanguageType.LanguageType_English, kept.GetLanguageCodeId());
             Assert.Equal("EN", PlayerPrefs.GetString("Localization"));
+            // A second tap on the music's Off, already on, kept it on (each pair is a ToggleGroup).
+            Assert.Contains("MusicGroup/ToggleGroup/OffToggle ToggleEx.isOn = True", m_console.ToString());
             // Recording: on this desktop player the recorder toggle cannot be tapped, so nothing
             // started ScreenRecorderUITask.
             Assert.Contains("OpenToggle ToggleEx.interactable = False", m_console.ToString());
