@@ -9,9 +9,10 @@ using Object = UnityEngine.Object;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 7, a guild action started: UnityHost/guild-action.input founds a guild, takes Alpha, Epsilon
-    /// and 200 information points from the GM panel, the guild star map's switch list chooses
-    /// Epsilon and its action button opens GuildActionUITask there; the elite invasion (300 points) is refused by the client, the
+    /// Job 7, a guild action started: UnityHost/guild-action.input founds a guild, takes Gamma, Alpha, Epsilon,
+    /// Delta and 200 information points from the GM panel; the guild star map opens on Gamma, its switch list
+    /// ignores Gamma's own row, shows Delta (issue 57, point 4: both lacked their editor channel info) and
+    /// chooses Epsilon, whose action button opens GuildActionUITask; the elite invasion (300 points) is refused by the client, the
     /// pirate invasion (100) starts and the Underway tab shows it.
     /// </summary>
     [Collection(GameStartTests.Name)]
@@ -22,6 +23,7 @@ namespace ProjectX.Tests.Guild
         {
             using var run = new StationInputRun("guild-action.input");
             var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+            var systems = run.CollectTexts("SolarSystemInfoPanel");
             Assert.True(run.RunThroughJob(99, out var pending), pending);
 
             Assert.Contains("军团情报点不足，无法发布该行动", tips);
@@ -29,13 +31,17 @@ namespace ProjectX.Tests.Guild
             {
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildCurrencyInfoReq -> 0, trade money 0, information points 200"));
                 Assert.DoesNotContain(run.ServerLog, line => line.Contains("GuildActionCreateReq 34802"));
+                Assert.Single(run.ServerLog, line => line.Contains("GuildSolarSystemBasicInfoReq solar system 25001 -> 0"));
+                Assert.Contains(run.ServerLog, line => line.Contains("GuildSolarSystemBasicInfoReq solar system 25002 -> 0"));
                 Assert.Contains(run.ServerLog, line => line.Contains("GuildActionCreateReq 34801 solar system 25003 -> 0, action 1 until ") && line.EndsWith(", 100 information points"));
             }
             var shown = Array.ConvertAll(Object.FindObjectsOfType<Text>(), text => text.transform.parent.name + "/" + text.name + ": " + text.text);
             Assert.Contains("Galaxy/NameText: 艾普西隆", shown);
             Assert.Contains("GuildActionQuestItemPrefab(Clone)(Clone)/NameText: 海盗入侵", shown);
             Assert.Contains("StrikeButton/Text: 立即前往", shown);
-            // The guild star map opened on Alpha; its switch list held both systems and chose Epsilon.
+            Assert.Contains("伽马", systems);
+            Assert.Contains("德尔塔", systems);
+            // The guild star map opened on Gamma; its switch list held the four systems and chose Epsilon.
             var listed = Array.ConvertAll(GameObject.Find("SceneRoot").GetComponentsInChildren<Text>(true), text => text.transform.parent.name + "/" + text.name + ": " + text.text);
             Assert.Contains("SwitchGuildSolarSystemItemUIPrefab/SolarSystemNameText: 阿尔法", listed);
             Assert.Contains("SwitchGuildSolarSystemItemUIPrefab/SolarSystemNameText: 艾普西隆", listed);
