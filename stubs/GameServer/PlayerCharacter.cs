@@ -294,7 +294,8 @@ namespace GameServer
 
         /// <summary>
         /// The hangar's section: the ship docked (state 0, in the hangar), its store item, its
-        /// fitted slots (-1 for none) and the item store slots of its hold.
+        /// fitted slots (-1 for none), each high slot's clip as the server holds it (an empty
+        /// entry for none) and the item store slots of its hold.
         /// </summary>
         public DSMotherShipHangarNtf BuildHangarNtf(HangarShip ship)
         {
@@ -308,6 +309,7 @@ namespace GameServer
             for (var i = 0; i < HighSlotCount; i++)
             {
                 data.HighSlotList.Add(FittedStoreIndex(ship, i));
+                data.HighSlotAmmoList.Add(SlotAmmo(ship, i) ?? new ProAmmoStoreItemInfo());
             }
             for (var i = 0; i < MiddleSlotCount; i++)
             {
