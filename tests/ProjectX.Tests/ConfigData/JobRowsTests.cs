@@ -11,7 +11,7 @@ namespace ProjectX.Tests.ConfigData
 {
     /// <summary>
     /// The shipped rows, texts and placeholders that the jobs' screens read where they were missing
-    /// or wrong (issue 51, points 6-11), read through the keys and paths the client's code forms.
+    /// or wrong (issue 51, points 6-11; issue 58, points 1, 2, 7), read through the keys and paths the client's code forms.
     /// </summary>
     public class JobRowsTests
     {
@@ -29,8 +29,12 @@ namespace ProjectX.Tests.ConfigData
         public void TheErrorCodesTheJobsMeetHaveTheirTipInEveryLanguage()
         {
             var loader = ShippedData.CommonLoader();
-            // Adding oneself as a friend, a character name already taken, a quest taken again.
-            foreach (var code in new[] { ErrorCode.ErrCodePlayerDiplomacyUpdateSelfPlayerError, ErrorCode.ErrCodePlayerNameExisted, ErrorCode.ErrCodeQuestAcceptSameIdInProcessError })
+            // Adding oneself as a friend, a character name already taken, a quest taken again; a
+            // skill or tech before the one it depends on, the chat's cool-down, a development
+            // with too few items, an auction order that is gone.
+            foreach (var code in new[] { ErrorCode.ErrCodePlayerDiplomacyUpdateSelfPlayerError, ErrorCode.ErrCodePlayerNameExisted, ErrorCode.ErrCodeQuestAcceptSameIdInProcessError,
+                ErrorCode.ErrCodePlayerSkillLearnDependSkillListError, ErrorCode.ErrCodeTechUpgradeDependTechListError, ErrorCode.ErrCodeChatCDIsNotReadyError,
+                (int)ErrorCodes.ClientParameterError, ErrorCode.ErrCodeAuctionBuyIdNotFindError })
             {
                 var tip = loader.GetConfigDataErrorCodeTip(code);
                 Assert.True(tip != null && tip.InternalError != "1", "no tip for " + code);
@@ -61,6 +65,14 @@ namespace ProjectX.Tests.ConfigData
                 // label; the clear screen's item text has its own row.
                 Assert.Equal(row((int)StringTableId.StringTableId_NpcDialogOptionClose), row(0x6d));
                 Assert.Contains("Repair Kit", string.Format(row((int)StringTableId.StringTableId_CharacterClearItemLessThan), "Repair Kit", 0));
+                // A chat item link's colour (RRGGBBAA, ChatLinkItemUIController.StringToColor) is opaque.
+                Assert.Equal(0xff, int.Parse(row((int)StringTableId.StringTableId_ChatLinkColor), System.Globalization.NumberStyles.HexNumber) & 0xff);
+                // The recharge's unpaid and paid tips and bonus texts; the normal bonus takes the discount.
+                foreach (var id in new[] { StringTableId.StringTableId_RechargeIteBuyFailedNotifyText, StringTableId.StringTableId_RechargeItemBuySuccessNotifyText, StringTableId.StringTableId_RechargeItemFirstBonusDesc })
+                {
+                    Assert.NotEqual(loader.GetConfigDataStringTable((int)id).ValueStrKey, row((int)id));
+                }
+                Assert.Contains("15", string.Format(row((int)StringTableId.StringTableId_RechargeItemNormalBonusDesc), 15));
                 // A currency reward names its currency.
                 var bindMoney = strings.GetStringInDefaultStringTable(ClientStoreItemBaseHelper.GetItemNameStringKey(StoreItemType.StoreItemType_Currency, (int)CurrencyType.CurrencyType_BindMoney));
                 Assert.Equal(strings.GetStringInDefaultStringTable(loader.GetConfigDataCurrencyInfo((int)CurrencyType.CurrencyType_BindMoney).NameStrKey), bindMoney);

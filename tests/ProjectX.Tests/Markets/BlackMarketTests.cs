@@ -24,6 +24,9 @@ namespace ProjectX.Tests.Markets
             {
                 string pending;
                 Assert.True(run.RunThroughJob(2, out pending), pending);
+                // Its open ran without a tick exception (the resource shop's load reported before the
+                // black market's own pipeline had begun).
+                Assert.DoesNotContain(run.Logs, line => line.Contains("GameManager tick exception"));
                 var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 Assert.Contains(run.ServerLog, line => line.EndsWith("BlackMarketBuyItemReq 31002 x2 -> 0, bind money 3000, trade money 2970"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("BlackMarketBuyItemReq 31001 x1 -> 0, bind money 4000, trade money 2870"));

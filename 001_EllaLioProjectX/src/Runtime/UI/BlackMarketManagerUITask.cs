@@ -367,10 +367,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// Resource loading is complete only when the base resources and the sub-task of the
         /// current mode have both finished loading. With no mode at all, there is nothing to wait
-        /// for. An unknown non-empty mode never completes.
+        /// for. An unknown non-empty mode never completes. Before this task's own pipeline runs
+        /// (the sub-task the prepare started may report its load first), nothing is complete.
         /// </summary>
         protected override bool IsLoadAllResCompleted()
         {
+            if (!IsAnyPipeLineRuning()) return false;
             switch (m_currMode)
             {
                 case "MonthCard":
