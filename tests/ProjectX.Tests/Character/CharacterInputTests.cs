@@ -60,9 +60,10 @@ namespace ProjectX.Tests.Character
                 // the clear without its item refused by the server.
                 Assert.Contains(run.ServerLog, line => line.EndsWith("CharBasicPropertiesAddReq ids [142,143] counts [2,1] -> 0, free points 0"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("CharBasicPropertiesClearReq -> -163"));
-                // Gunnery, then Rapid Fire which needs it; Gunnery's level 2 (no bind money) was
-                // refused by the client and never sent.
-                Assert.Equal(2, run.ServerLog.FindAll(line => line.Contains("CharSkillLearnReq")).Count);
+                // Rapid Fire before Gunnery refused (-169), Gunnery, then Rapid Fire which needs it;
+                // Gunnery's level 2 (no bind money) was refused by the client and never sent.
+                Assert.Equal(3, run.ServerLog.FindAll(line => line.Contains("CharSkillLearnReq")).Count);
+                Assert.Contains(run.ServerLog, line => line.EndsWith("CharSkillLearnReq skill 26002 level 1 -> -169, bind money 0"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("CharSkillLearnReq skill 26002 level 1 -> 0, bind money 0"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("experience +1500, level 2"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("CharChipSchemeUnlockReq -> 0, trade money 500 paid, 500 left"));
