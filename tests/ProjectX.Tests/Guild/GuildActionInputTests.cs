@@ -27,6 +27,8 @@ namespace ProjectX.Tests.Guild
             Assert.True(run.RunThroughJob(99, out var pending), pending);
 
             Assert.Contains("军团情报点不足，无法发布该行动", tips);
+            // Each map open asked for the bare path while no system's template (0) had its skybox row.
+            lock (run.Logs) { Assert.DoesNotContain("ResourceManager can not find asset Assets/GameProject/RuntimeAssets/", run.Logs); }
             lock (run.ServerLog)
             {
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildCurrencyInfoReq -> 0, trade money 0, information points 200"));
