@@ -46,6 +46,8 @@ namespace ProjectX.Tests.Start
             Assert.True(input.Done, input.Pending);
             // The rework was refused by the client (CheckForDevelopmentProjectStart: the money):
             // only the refit reached the server.
+            // Launch with the slot empty: too few items (ClientParameterError 24).
+            Assert.Contains("参数错误。", tips);
             Assert.Contains("Not enough money for this.", tips);
             lock (m_serverLog)
             {

@@ -41,6 +41,8 @@ namespace ProjectX.Tests.Start
                 // The upgrade without money was refused by the client (CheckTechUpgradeStart ->
                 // -1426): the server saw level 1 started once, after the GM panel's money.
                 Assert.Single(m_serverLog, line => line.Contains("TechUpgradeStartReq tech 30001 level 1"));
+                // Reinforced Frames before Hull Plating was refused by the client (-1424).
+                Assert.DoesNotContain(m_serverLog, line => line.Contains("TechUpgradeStartReq tech 30002"));
                 Assert.Contains(m_serverLog, line => line.Contains("TechUpgradeStartReq tech 30001 level 1 -> 0, ends in 20 s"));
                 Assert.Contains(m_serverLog, line => line.Contains("tech 30001 reaches level 1"));
                 Assert.Contains(m_serverLog, line => line.Contains("TechUpgradeStartReq tech 30001 level 2 -> 0, ends in 600 s"));
