@@ -12,7 +12,9 @@ namespace ProjectX.Tests.Alliance
     /// README's guild diplomacy run: UnityHost with --input UnityHost/alliance-diplomacy.input,
     /// frame by frame from the start, beside the leader of Iron Vanguard on the same server: the
     /// guild's diplomacy screen finds IRON, sets it as enemy and clears it; its guild screen's
-    /// relation panel sets it as friend and clears it.
+    /// relation panel sets it as friend and clears it. Its own guild set as enemy before is refused
+    /// (-1835), and the row's toggles being one choice, IRON's enemy tap in the row the search
+    /// fills again still sends its request.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildDiplomacyInputTests
@@ -33,8 +35,9 @@ namespace ProjectX.Tests.Alliance
                 Assert.Contains("已将其设为军团友好", tips);
                 lock (run.ServerLog)
                 {
-                    // The empty search sent nothing: IRON was searched twice, by the user.
-                    Assert.Equal(2, run.ServerLog.FindAll(line => line.Contains("GuildSearchReq")).Count);
+                    // The empty search sent nothing: STAR once and IRON twice, by the user.
+                    Assert.Equal(3, run.ServerLog.FindAll(line => line.Contains("GuildSearchReq")).Count);
+                    Assert.Contains(run.ServerLog, line => line.Contains("GuildDiplomacyUpdateReq EnemyAdd guild 2 ") && line.EndsWith("-> -1835"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildDiplomacyDetailInfoReq enemies -> 0, 1 guilds, 0 alliances, 0 players"));
                     foreach (var opt in new[] { "EnemyAdd", "EnemyRemove", "FriendAdd", "FriendRemove" })
                     {
