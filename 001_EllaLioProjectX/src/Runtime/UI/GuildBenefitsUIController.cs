@@ -98,6 +98,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             AutoInitLocalizedString = true;
             base.OnBindFiledsCompleted();
 
+            PrefabControllerCreater.CreateAllControllers(m_informationPointItemGroup);
             foreach (var item in m_informationPointItemGroup.GetComponentsInChildren<GuildBenefitsInformationPointItemUIController>(true))
             {
                 var itemCtrl = item;
