@@ -28,6 +28,16 @@ namespace ProjectX.Tests.Guild
             {
                 Assert.Equal(0, recruit.Ask<GuildJoinAck>(new GuildJoinReq { GuildId = 1 }).Result);
             }
+            // The grid's marks: the chosen row's (its name's ChooseImage, state Choose) and the held
+            // jobs' (a cell's JobImage, state CanOperateJob or CanNotOperateJob).
+            bool chosenMarked = false;
+            int heldMarked = 0;
+            run.OnFrame += () =>
+            {
+                var marks = UnityEngine.Object.FindObjectsOfType<Transform>();
+                chosenMarked |= Array.Exists(marks, t => t.name == "ChooseImage" && t.parent.name == "MemberNameItem");
+                heldMarked = Array.FindAll(marks, t => t.name == "JobImage").Length;
+            };
             Assert.True(run.RunThroughJob(99, out pending, "guild-members.input"), pending);
 
             lock (run.ServerLog)
@@ -39,6 +49,13 @@ namespace ProjectX.Tests.Guild
             var hint = Array.Find(GameObject.Find("SceneRoot").GetComponentsInChildren<Transform>(true), t => t.name == "ChangeJobHint");
             Assert.False(hint.Find("ContentGroup").gameObject.activeSelf);
             Assert.DoesNotContain(run.Logs, line => line.Contains("ChangeJobHint has no state"));
+            foreach (var item in new[] { "MemberJobItem", "Unit", "MemberNameItem", "TitleItem", "ArrowsGroup", "MemberButton", "JurisdictionButton" })
+            {
+                Assert.DoesNotContain(run.Logs, line => line.Contains("CommonUIStateController " + item) && line.Contains(" has no state "));
+            }
+            // The leader's leader cell and the recruit's HR officer cell.
+            Assert.True(chosenMarked);
+            Assert.Equal(2, heldMarked);
         }
     }
 }
