@@ -378,6 +378,7 @@ namespace GameServer
                 ack.ShipHangarsDSCount = character.Ships.Count;
                 ack.ItemStoreDSCount = character.DSItemStoreVersionCount;
                 ack.KillRecordDSCount = character.DSKillRecordCount;
+                ack.HiredCaptainDSCount = character.HiredCaptains.Count;
             }
             Send(ack);
             m_log(string.Format("{0}: PlayerInfoInitReq -> {1}", m_name, character == null ? "create a character" : "player " + character.Name));

@@ -18,6 +18,8 @@ namespace ProjectX.Tests
         public const int Login = Factor * 20;
         public const int Activities = Factor * 110;
         public const int Captains = Factor * 90;
+        // captains-relogin.input after captains.input.
+        public const int CaptainsRelogin = Factor * 40;
         public const int Guild = Factor * 60;
         public const int GuildAssets2 = Factor * 45;
         public const int Production = Factor * 95;

@@ -93,6 +93,33 @@ namespace ProjectX.Tests.Start
                 // purple book (150) and blue ones (60) for the rest.
                 Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainRetireReq captain") && line.Contains("-> 0, item 27003 +1") && line.EndsWith("2 captains"));
             }
+
+            // A second run on the same server with the data sections kept (captains-relogin.input):
+            // its second login holds the captains current, and the login's answer counts the
+            // server's two, so the client keeps them for the crew dormitory and the strike screen.
+            EllaLio.ZendaNex.Runtime.TaskNs.TaskManager.Instance.StopAllTasks();
+            GameManager.Instance.OnApplicationQuit();
+            ProjectX.Tests.Station.StationInputRun.ResetScreens();
+            input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "captains-relogin.input"));
+            launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            clock.Restart();
+            while (clock.Elapsed.TotalSeconds < FullStartCaps.CaptainsRelogin && !input.Done)
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(16);
+            }
+            Assert.True(input.Done, input.Pending);
+            Assert.Equal(2, ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBHiredCaptainManagement().GetCaptainList().Count);
+            // The input ends on the strike screen: the list's rows that show a captain.
+            var strike = (EllaLio.ProjectX.Runtime.UI.SignalStrikeUITask)UIManager.Instance.FindUITaskWithName("SignalStrikeUITask");
+            var shownCaptains = (System.Collections.IList)typeof(EllaLio.ProjectX.Runtime.UI.SignalStrikeUITask).GetField("m_captainInfoCacheList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(strike);
+            Assert.Equal(2, shownCaptains.Count);
+            lock (m_logs)
+            {
+                Assert.DoesNotContain("OnPlayerInfoInitAck Clear m_dsHiredCaptainInfoList", m_logs);
+            }
         }
     }
 }
