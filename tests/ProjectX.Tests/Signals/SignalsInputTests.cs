@@ -51,20 +51,23 @@ namespace ProjectX.Tests.Signals
         }
 
         [Fact]
-        public void TheSignalsInputSendsACaptainOnADelegateSignalThenTakesTheRewardsAndListsTheMissionInTheRecord()
+        public void TheSignalsInputSendsThreeCaptainsOnADelegateSignalThenTakesTheRewardsAndListsTheMissionInTheRecord()
         {
-            // README's run: UnityHost with --input UnityHost/signals.input (login.input's lines; a
-            // captain hired with a recruit permit; job 2: the mother ship's delegate panel opens the
+            // README's run: UnityHost with --input UnityHost/signals.input (login.input's lines; four
+            // captains hired with recruit permits; job 2: the mother ship's delegate panel opens the
             // star map's delegate signal tab, a signal's detail, its strike screen, Confirm with no
-            // captain refused, the captain sent; at its end the fleet detail's Confirm takes the
+            // captain refused, three captains sent; at its end the fleet detail's Confirm takes the
             // rewards and the record lists the mission).
             using (var run = new StationInputRun("signals.input"))
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
-                // The fleet with no captain is refused by the strike screen: its tip, no request.
+                // The fleet with no captain is refused by the strike screen: its tip, no request;
+                // of the four captains (the list's template row and its copies) three are chosen
+                // and the fourth is refused by the fleet's limit of 3.
                 Assert.Contains("Choose at least one captain for the fleet.", tips);
+                Assert.Contains("This signal takes no more ships.", tips);
                 // The balance's tip names the reward's currency.
                 var bindMoney = EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetCurrencyTypeName(EllaLio.ConfigData.CurrencyType.CurrencyType_BindMoney);
                 Assert.Contains(tips, tip => tip.Contains(">" + bindMoney + "</color> x1200"));
@@ -72,7 +75,7 @@ namespace ProjectX.Tests.Signals
                 {
                     Assert.Contains(run.ServerLog, line => line.Contains("DSSignalInfoNtf delegate signals 1:29001, 2:29002"));
                     Assert.Single(run.ServerLog, line => line.Contains("DelegateMissionStartReq"));
-                    Assert.Contains(run.ServerLog, line => line.Contains("DelegateMissionStartReq signal") && line.EndsWith("captains 1 -> 0, ends in 20 s"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("DelegateMissionStartReq signal") && line.EndsWith("captains 1,2,3 -> 0, ends in 20 s"));
                     Assert.Contains(run.ServerLog, line => line.Contains("DelegateMissionStateNtf signal") && line.Contains("-> Complete, rewards StoreItemType_Currency"));
                     Assert.Contains(run.ServerLog, line => line.Contains("DelegateMissionBalanceReq signal") && line.EndsWith("-> 0"));
                 }

@@ -333,8 +333,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         /// <summary>
         /// The row at index of a list grown from a template: the template is row 0 and later rows
-        /// are its copies under root. The template's controllers are created once, and the copies
-        /// carry them over. onNewItem wires each new row, given its index, before it is listed.
+        /// are its copies under root. Each row's controllers are created and bound. onNewItem wires
+        /// each new row, given its index, before it is listed.
         /// </summary>
         public static T GetTemplateListItem<T>(List<T> itemList, int index, GameObject template, Transform root, Action<T, int> onNewItem = null)
             where T : Component
@@ -345,12 +345,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                 if (itemList.Count == 0)
                 {
                     itemGo = template;
-                    PrefabControllerCreater.CreateAllControllers(itemGo);
                 }
                 else
                 {
                     itemGo = Object.Instantiate(template, root, false);
                 }
+                // A copy holds copies of the template's controllers, unbound: they are taken and
+                // bound (their fields and OnBindFiledsCompleted's wiring) as the template's were.
+                PrefabControllerCreater.CreateAllControllers(itemGo);
                 var item = itemGo.GetComponent<T>();
                 if (onNewItem != null)
                 {
