@@ -10,7 +10,8 @@ namespace ProjectX.Tests.Captains
     /// <summary>
     /// README's repair run of the captains' job 3: UnityHost with --input
     /// UnityHost/captains-repair.input: a hired captain's ship lost (the GM panel's
-    /// GMCAPTAINSHIPLOST), the login after it, and CaptainShipUnlockAndRepairUITask's Repair.
+    /// GMCAPTAINSHIPLOST), the login after it, and CaptainShipUnlockAndRepairUITask's Repair; then
+    /// the second ship's Unlock with one module of two, through the buy panel's Confirm.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class CaptainShipRepairInputTests
@@ -27,12 +28,16 @@ namespace ProjectX.Tests.Captains
                 {
                     Assert.Contains(run.ServerLog, line => line.Contains("GMClientProtocolReq \"GMCAPTAINSHIPLOST CaptainId 1\" -> 0"));
                     Assert.Contains(run.ServerLog, line => line.Contains("HiredCaptainRepairShipReq captain 1 ship 27001 -> 0"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("HiredCaptainUnlockShipReq captain 1 ship 27002 -> 0, ships 27001,27002"));
                 }
-                // The ship flies again and its repair took one of the two modules.
+                Assert.DoesNotContain(run.Logs, line => line.Contains("PushLayer fail"));
+                // The ship flies again and its repair took one of the two modules; the unlock took
+                // the other and 20 bind money for the one missing.
                 var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 var captain = playerCtx.GetLBHiredCaptainManagement().GetCaptainByInstanceId(1);
                 Assert.False(captain.GetCurrShip().m_needRepair);
-                Assert.Equal(1, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 27006));
+                Assert.Equal(0, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 27006));
+                Assert.Equal(80UL, playerCtx.GetLBCharacter().GetBindMoney());
             }
         }
     }

@@ -43,22 +43,27 @@ namespace ProjectX.Tests.Markets
         }
 
         /// <summary>
-        /// UnityHost/markets-trade2.input: 2 Refined Ore bought at Alpha's station go into the ship's
-        /// cargo, the ship flies through the star gate and docks at Beta's station 21001, whose
-        /// commodity buyer takes them from the cargo at the price the server keeps for him.
+        /// UnityHost/markets-trade2.input: 2 Refined Ore bought at Alpha's station with the 60 trade
+        /// money held (a third tap is past the money left: refused with its tip, StringTable 185)
+        /// go into the ship's cargo, the ship flies through the star gate and docks at Beta's
+        /// station 21001, whose commodity buyer takes them from the cargo at the price the server
+        /// keeps for him.
         /// </summary>
         [Fact]
         public void OreBoughtInAlphaIsSoldFromTheCargoToBetasBuyer()
         {
             using (var run = new StationInputRun("markets-trade2.input"))
             {
+                var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+                Assert.Contains("交易货币不足", tips);
+                Assert.Contains(run.ServerLog, line => line.Contains("NpcShopBuyItemReq 31011 x2 -> 0"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 0 x2 -> 0, cargo store item 1"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("ship 1 docked at station 21001 in solar system 1002"));
-                Assert.Contains(run.ServerLog, line => line.EndsWith("TradeNpcShopSaleItemsReq npc 31013 31011 x2 -> 0, paid 90, trade money 3030"));
-                Assert.Equal(3030UL, ctx.GetLBCharacter().GetTradeMoney());
+                Assert.Contains(run.ServerLog, line => line.EndsWith("TradeNpcShopSaleItemsReq npc 31013 31011 x2 -> 0, paid 90, trade money 90"));
+                Assert.Equal(90UL, ctx.GetLBCharacter().GetTradeMoney());
                 Assert.Equal(21001, ctx.GetLBCharacter().GetSpaceStationId());
             }
         }

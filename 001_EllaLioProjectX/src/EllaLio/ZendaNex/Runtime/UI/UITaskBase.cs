@@ -707,13 +707,14 @@ namespace EllaLio.ZendaNex.Runtime.UI
             PushLayersWithoutPrefab();
         }
 
-        // The layers that name no prefab of their own are shown with the main layer.
+        // The layers that name no prefab of their own are shown with the main layer; a lazy-load
+        // layer is pushed by its task when it loads it.
         private void PushLayersWithoutPrefab()
         {
             for (int i = 1; i < m_layerArray.Length; ++i)
             {
                 var layer = m_layerArray[i];
-                if (layer != null && string.IsNullOrEmpty(LayerDescArray[i].m_layerResPath) && layer.State != SceneLayerBase.LayerState.InStack)
+                if (layer != null && string.IsNullOrEmpty(LayerDescArray[i].m_layerResPath) && !LayerDescArray[i].m_isLazyLoad && layer.State != SceneLayerBase.LayerState.InStack)
                 {
                     SceneManager.Instance.PushLayer(layer);
                 }
