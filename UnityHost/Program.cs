@@ -3,12 +3,14 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 namespace UnityHost
 {
     /// <summary>
-    /// The start: does the engine's part and no more. Loads Assembly-CSharp, adds the scene's
-    /// launcher component to a new GameObject and runs the player loop frame by frame.
+    /// The start: does the engine's part and no more. Loads Assembly-CSharp, opens the game's scene
+    /// (its event system, the launcher component on a new GameObject) and runs the player loop
+    /// frame by frame.
     /// --frames N stops after N frames; --input FILE delivers the user's input (see InputScript).
     /// --scene FILE opens a scene of its own in place of the launcher: a prefab file (a tool's
     /// scene, as PrefabFileReader reads it).
@@ -34,18 +36,10 @@ namespace UnityHost
             {
                 OpenScene(scene);
             }
-            else
+            else if (OpenGameScene() == null)
             {
-                var assembly = Assembly.Load("Assembly-CSharp");
-                var launcherType = assembly.GetType(LauncherTypeName);
-                if (launcherType == null)
-                {
-                    Console.Error.WriteLine(LauncherTypeName + " is not in the build yet (Assembly-CSharp has no such type).");
-                    return 1;
-                }
-
-                var launcher = new GameObject("ProjectXGameLauncher");
-                launcher.AddComponent(launcherType);
+                Console.Error.WriteLine(LauncherTypeName + " is not in the build yet (Assembly-CSharp has no such type).");
+                return 1;
             }
 
             var frameTime = TimeSpan.FromSeconds(1.0 / FramesPerSecond);
@@ -61,6 +55,29 @@ namespace UnityHost
             if (input != null && !input.Done) Console.WriteLine("UnityHost input: still waiting at " + input.Pending);
             EngineLoop.Broadcast("OnApplicationQuit");
             return 0;
+        }
+
+        /// <summary>
+        /// Opens the game's scene: its event system, which sends the pointer's input to the UI (a
+        /// scene that shows UI holds one), and the launcher on a GameObject of its own. Returns the
+        /// launcher, or null when Assembly-CSharp has no launcher type. The tests start the game
+        /// through it too.
+        /// </summary>
+        public static GameObject OpenGameScene()
+        {
+            var launcherType = Assembly.Load("Assembly-CSharp").GetType(LauncherTypeName);
+            if (launcherType == null)
+            {
+                return null;
+            }
+            // One event system a scene: a test process keeps the one an earlier start made.
+            if (EventSystem.current == null)
+            {
+                new GameObject("EventSystem", typeof(EventSystem));
+            }
+            var launcher = new GameObject("ProjectXGameLauncher");
+            launcher.AddComponent(launcherType);
+            return launcher;
         }
 
         /// <summary>

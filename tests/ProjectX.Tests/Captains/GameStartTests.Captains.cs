@@ -24,8 +24,7 @@ namespace ProjectX.Tests.Start
                 dir = dir.Parent;
             }
             var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "captains.input"));
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            UnityHost.Program.OpenGameScene();
 
             var clock = System.Diagnostics.Stopwatch.StartNew();
             // The tips shown on the way (each tip item hides when its fade ends).

@@ -83,8 +83,7 @@ namespace ProjectX.Tests.Character
                 dir = dir.Parent;
             }
             var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", inputName));
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            var launcher = UnityHost.Program.OpenGameScene();
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < seconds && !input.Done && !done())
             {

@@ -49,8 +49,7 @@ namespace ProjectX.Tests.Flight
                 dir = dir.Parent;
             }
             var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "flight.input"));
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            UnityHost.Program.OpenGameScene();
 
             // Job 1 is checked where the solar system screen first stands; the run goes on to the dock.
             bool undocked = false, preparedOnClient = false, jumpedOnClient = false, docked = false, returnBox = false;

@@ -46,8 +46,7 @@ namespace ProjectX.Tests.Flight
                 dir = dir.Parent;
             }
             var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "flight-wormhole-grade.input"));
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            UnityHost.Program.OpenGameScene();
 
             var hintTexts = new HashSet<string>();
             bool strikeScreen = false;

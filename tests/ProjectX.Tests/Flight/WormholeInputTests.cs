@@ -45,8 +45,7 @@ namespace ProjectX.Tests.Flight
                 dir = dir.Parent;
             }
             var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "flight-wormhole.input"));
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            UnityHost.Program.OpenGameScene();
 
             bool confirmBoxShown = false, arrived = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();

@@ -22,8 +22,7 @@ namespace ProjectX.Tests.Start
                 dir = dir.Parent;
             }
             var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "guild.input"));
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            UnityHost.Program.OpenGameScene();
 
             var tips = new System.Collections.Generic.HashSet<string>();
             var clock = System.Diagnostics.Stopwatch.StartNew();

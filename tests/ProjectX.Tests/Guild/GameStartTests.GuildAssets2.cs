@@ -20,8 +20,7 @@ namespace ProjectX.Tests.Start
                 dir = dir.Parent;
             }
             var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "guild-assets2.input"));
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            UnityHost.Program.OpenGameScene();
 
             var tips = new System.Collections.Generic.HashSet<string>();
             var clock = System.Diagnostics.Stopwatch.StartNew();

@@ -12,8 +12,7 @@ namespace ProjectX.Tests.Start
         [Fact]
         public void WithTheHotfixOnItsLoginUITaskOnStartRunsInPlaceOfTheGamesAndCallsIt()
         {
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            UnityHost.Program.OpenGameScene();
             // The first frame makes the game manager and reads the settings; the entry steps start
             // on the next. The hotfix goes on as "--setting UnityHost/hotfix.setting.json" puts it.
             EngineLoop.RunFrame();

@@ -151,8 +151,7 @@ namespace ProjectX.Tests.Quests
             var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", inputName));
             // Each input is a new run of UnityHost: it begins with no scene or screens of an earlier start.
             Station.StationInputRun.ResetScreens();
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            var launcher = UnityHost.Program.OpenGameScene();
             var clock = System.Diagnostics.Stopwatch.StartNew();
             // The input's last lines wait on their screens: a second more after its end.
             var after = 60;

@@ -18,8 +18,9 @@ namespace ProjectX.Tests.Settings
     /// PlayerPrefs; the recorder toggle off on this platform), the GM panel (a command with no text
     /// refused on the client; the server drops the connection and the client logs in again by its
     /// session; money and an item given, an item the table does not hold refused), the action
-    /// plan's Explore tab locked until its quest and unlocked after it, the log out back to the
-    /// login screen and the login again; the server's two announcements reach the client.
+    /// plan's Explore tab locked until its quest and unlocked after it, the log out box's Cancel
+    /// back to the setting screen, the log out back to the login screen and the login again; the
+    /// server's two announcements reach the client.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class SettingsInputTests : IDisposable
@@ -81,8 +82,7 @@ namespace ProjectX.Tests.Settings
                 dir = dir.Parent;
             }
             var input = UnityHost.InputScript.Load(Path.Combine(dir.FullName, "UnityHost", "settings.input"));
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            UnityHost.Program.OpenGameScene();
 
             // The frames run at about UnityHost's 60 a second: the station's timed popups and the
             // announcements (a few seconds after the world enter) take the time they take there.
@@ -121,6 +121,12 @@ namespace ProjectX.Tests.Settings
                 Assert.Contains("OnSystemAnnouncementNtf Id:37002", m_logs);
                 // The unknown command came back with the server's error.
                 Assert.Contains("GameManagerProtocolAck failed,errorCode = " + (int)ErrorCodes.ArgumentError, m_logs);
+                // The log out box's Cancel closed only the box: the setting screen under it was
+                // never paused and its close, the next tap, went back to the menu.
+                int cancel = m_logs.IndexOf("UITask OnPause LogOutBoxUITask");
+                int close = m_logs.IndexOf("UserSettingUITask::OnSettingUICloseButtonClick", cancel + 1);
+                Assert.True(cancel > 0 && close > cancel);
+                Assert.DoesNotContain("UITask OnPause UserSettingUITask", m_logs.GetRange(0, close));
             }
             // The command with no text was not sent; the disconnect, the money, the item and the
             // item the table does not hold were.

@@ -65,8 +65,7 @@ namespace ProjectX.Tests.Social
                     dir = dir.Parent;
                 }
                 var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "social.input"));
-                var launcher = new GameObject("ProjectXGameLauncher");
-                launcher.AddComponent(typeof(ProjectXGameLauncher));
+                UnityHost.Program.OpenGameScene();
                 var clock = System.Diagnostics.Stopwatch.StartNew();
                 while (clock.Elapsed.TotalSeconds < FullStartCaps.SocialInput && !input.Done)
                 {

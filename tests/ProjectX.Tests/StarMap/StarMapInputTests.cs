@@ -52,8 +52,7 @@ namespace ProjectX.Tests.StarMap
                 dir = dir.Parent;
             }
             var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "starmap.input"));
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            UnityHost.Program.OpenGameScene();
 
             var mapsSeen = new List<int>();
             var tips = new HashSet<string>();

@@ -30,8 +30,7 @@ namespace ProjectX.Tests.Start
 
         private void RunToTheLoginScreen(System.Action onFrame = null)
         {
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            UnityHost.Program.OpenGameScene();
             UITaskBase login = null;
             for (int frame = 0; frame < 1200 && !(login != null && login.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && !login.IsAnyPipeLineRuning()); frame++)
             {

@@ -78,8 +78,7 @@ namespace ProjectX.Tests.Start
         [Fact]
         public void EntryTaskRunsItsStepsInOrderAndStartsTheLogin()
         {
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            var launcher = UnityHost.Program.OpenGameScene();
 
             // At most 20 seconds of 60 frames a second; the frames run back to back.
             // The login screen has loaded its layers (a later start makes them again).
@@ -117,8 +116,7 @@ namespace ProjectX.Tests.Start
                 dir = dir.Parent;
             }
             var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "login.input"));
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            var launcher = UnityHost.Program.OpenGameScene();
 
             UITaskBase station = null;
             var clock = System.Diagnostics.Stopwatch.StartNew();

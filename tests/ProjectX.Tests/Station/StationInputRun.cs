@@ -116,8 +116,7 @@ namespace ProjectX.Tests.Station
                 Directory.Delete(kept, true);
             }
             ResetScreens();
-            var launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            var launcher = UnityHost.Program.OpenGameScene();
             // 60 frames a second, as UnityHost paces them: the input's waits are counted in frames.
             var frameTime = TimeSpan.FromSeconds(1.0 / 60);
             var clock = System.Diagnostics.Stopwatch.StartNew();

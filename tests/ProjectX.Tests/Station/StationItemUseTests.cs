@@ -14,7 +14,7 @@ namespace ProjectX.Tests.Station
     /// box) offer Use; with two in the stack the count picker (CommonItemUseUITask) opens, keeps
     /// its count within 1 and the stack, and its Confirm sends StoreItemUseReq for two: the
     /// server takes the crates and gives the items of their drop row, which the window of what
-    /// came (GetOrUnLoadItemWindowUITask) lists.
+    /// came (GetOrUnLoadItemWindowUITask) lists; a tap beside the tip of one of them closes it.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class StationItemUseTests
@@ -61,6 +61,9 @@ namespace ProjectX.Tests.Station
                 lock (run.Logs)
                 {
                     Assert.Empty(run.Exceptions);
+                    // The tap beside the item's tip passed on through the scene's event system (its
+                    // raycast finds nothing beneath in the stand-in, which draws nothing).
+                    Assert.Contains("[PassAllEventUIController]-事件穿透-PassEvent方法执行结束", run.Logs);
                     // The window loaded the icons of what came (ItemIcon_RepairParts) before showing them.
                     Assert.DoesNotContain(run.Logs, line => line.Contains("GetSpriteFromCache") && line.Contains("is not loaded"));
                 }

@@ -615,6 +615,10 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 // Nor by a dialog that reports back to a task through a callback in its intent (the
                 // guild star map's building deploy, upgrade and recycle dialogs).
                 isHandedOver |= topTask != null && intent is UIIntentCustom && ((UIIntentCustom)intent).HasUITaskCallback();
+                // Nor by a task of a group that conflicts with no other: an overlay that stands
+                // beside any screen (the log out box, from the setting screen or the back key,
+                // pauses only itself on Cancel; nothing would resume the screen under it).
+                isHandedOver |= IsOverlayTask(intent.TargetTaskName);
                 if (top.TargetTaskName != intent.TargetTaskName && m_startingTasks.Count == 0 && !isOwnPanel && !isHandedOver && (topTask == null || !topTask.IsAnyPipeLineRuning()))
                 {
                     PauseUITask(top.TargetTaskName);
@@ -622,6 +626,12 @@ namespace EllaLio.ZendaNex.Runtime.UI
             }
             m_uiIntentStack.Remove(intent);
             m_uiIntentStack.Add(intent);
+        }
+
+        private bool IsOverlayTask(string taskName)
+        {
+            UITaskRegItem reg;
+            return m_uiTaskRegDict.TryGetValue(taskName, out reg) && reg.m_group >= 0 && !m_groupConflictDict.ContainsKey((uint)reg.m_group);
         }
 
         private void StopConflictGroupTasks(UITaskBase task)
