@@ -21,6 +21,7 @@ namespace UnityHost
     ///   hold PATH N       a pointer press on the object, held while N frames pass, then its
     ///                     release and click (a button held down, e.g. the chat's voice button)
     ///   wait N            N frames pass with no input
+    ///   key NAME          the user presses the key (a KeyCode name: Escape, the phone's back key)
     ///   show PATH [C.M]   prints the object's position, rotation and scale, or the value of member
     ///                     M of its component of type C ("RawImage.uvRect"), as an inspector shows it;
     ///                     each active object at PATH (the copies of a list's template) in turn
@@ -62,6 +63,7 @@ namespace UnityHost
                 bool ok = verb == "click" ? parts.Length == 2
                         : verb == "text" ? parts.Length >= 2
                         : verb == "wait" ? parts.Length == 2 && int.TryParse(parts[1], out _)
+                        : verb == "key" ? parts.Length == 2 && Enum.TryParse<KeyCode>(parts[1], out _)
                         : verb == "hold" ? parts.Length == 3 && int.TryParse(parts[2], out _)
                         : verb == "show" ? parts.Length >= 2
                         : false;
@@ -88,6 +90,13 @@ namespace UnityHost
             {
                 if (m_waitFrames == 0) m_waitFrames = int.Parse(a[1]) + 1;
                 if (--m_waitFrames > 0) return;
+                m_next++;
+                return;
+            }
+            if (a[0] == "key")
+            {
+                Log("key " + a[1]);
+                Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1]));
                 m_next++;
                 return;
             }

@@ -70,6 +70,7 @@ namespace UnityEngine
         public static void RunFrame()
         {
             Time.BeginFrame();
+            Input.BeginFrame();
             foreach (var b in s_behaviours.ToArray())
             {
                 if (b.m_started || !b.isActiveAndEnabled) continue;

@@ -1,9 +1,23 @@
 // Stand-in for the Unity engine: Input. The stand-in player has no keyboard, mouse or touch screen
-// attached, so it reports no touches, keys or scrolling.
+// attached, so it reports no touches or scrolling; a key goes down only when the host presses it.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public static class Input
     {
+        static HashSet<KeyCode> s_pressed = new HashSet<KeyCode>();
+        static HashSet<KeyCode> s_down = new HashSet<KeyCode>();
+
+        /// <summary>The host's key press (the device's part): the key is down in the next frame only.</summary>
+        public static void PressKey(KeyCode key) { s_pressed.Add(key); }
+
+        internal static void BeginFrame()
+        {
+            s_down = s_pressed;
+            s_pressed = new HashSet<KeyCode>();
+        }
+
         public static int touchCount { get { return 0; } }
         public static bool touchPressureSupported { get { return false; } }
         public static bool anyKey { get { return false; } }
@@ -14,7 +28,7 @@ namespace UnityEngine
             throw new System.ArgumentException("Index out of bounds.");
         }
 
-        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return s_down.Contains(key); }
     }
 
     public struct Touch

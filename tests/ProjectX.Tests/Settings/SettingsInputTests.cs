@@ -127,6 +127,10 @@ namespace ProjectX.Tests.Settings
                 int close = m_logs.IndexOf("UserSettingUITask::OnSettingUICloseButtonClick", cancel + 1);
                 Assert.True(cancel > 0 && close > cancel);
                 Assert.DoesNotContain("UITask OnPause UserSettingUITask", m_logs.GetRange(0, close));
+                // The back key's box over the station, cancelled, left the station running too.
+                int backKeyCancel = m_logs.IndexOf("UITask OnPause LogOutBoxUITask", close);
+                Assert.True(backKeyCancel > close);
+                Assert.DoesNotContain("UITask OnPause SpaceStationUITask", m_logs.GetRange(close, backKeyCancel - close));
             }
             // The command with no text was not sent; the disconnect, the money, the item and the
             // item the table does not hold were.
