@@ -100,8 +100,7 @@ namespace ProjectX.Tests.Start
             GameManager.Instance.OnApplicationQuit();
             ProjectX.Tests.Station.StationInputRun.ResetScreens();
             input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "captains-relogin.input"));
-            launcher = new GameObject("ProjectXGameLauncher");
-            launcher.AddComponent(typeof(ProjectXGameLauncher));
+            UnityHost.Program.OpenGameScene();
             clock.Restart();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.CaptainsRelogin && !input.Done)
             {
