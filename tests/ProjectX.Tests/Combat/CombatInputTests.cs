@@ -36,6 +36,31 @@ namespace ProjectX.Tests.Combat
             bool lootInCargo = false, buffsShown = false;
             var buffDetailRows = new HashSet<string>();
             var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+            // The target list's rows (selected or not: their state) and tabs, and the hull icons.
+            var rowStates = new HashSet<string>();
+            var tabStates = new HashSet<string>();
+            string rowHull = null, panelHull = null;
+            run.OnFrame += () =>
+            {
+                foreach (var row in Object.FindObjectsOfType<SolarSystemTargetItemUIController>())
+                {
+                    if (row.CurrentItemUIInfo != null && row.CurrentItemUIInfo.SpaceObjType == SpaceObjectType.SpaceObjectType_NpcShip)
+                    {
+                        rowStates.Add(row.CurrentItemUIInfo.IsSelected + " " + row.TargetItemSelectedStateCtrl.GetCurrentUIState()?.StateName);
+                        rowHull = row.m_targetImage.sprite?.name ?? rowHull;
+                    }
+                }
+                foreach (var tab in Object.FindObjectsOfType<SolarSystemTargetListUIController>())
+                {
+                    tabStates.Add("NoFriendly " + tab.m_noFriendlyToggleStateCtrl.GetCurrentUIState()?.StateName);
+                    tabStates.Add("Friendly " + tab.m_friendlyToggleStateCtrl.GetCurrentUIState()?.StateName);
+                    tabStates.Add("BuildingsAndDropBox " + tab.m_buildingsAndDropBoxToggleStateCtrl.GetCurrentUIState()?.StateName);
+                }
+                foreach (var panel in Object.FindObjectsOfType<SolarSystemSelectedTargetUIController>())
+                {
+                    panelHull = panel.m_targetImage.sprite?.name ?? panelHull;
+                }
+            };
             run.OnFrame += () =>
             {
                 foreach (var row in Object.FindObjectsOfType<SolarSystemShipBuffDetailInfoItemUIController>())
@@ -131,6 +156,21 @@ namespace ProjectX.Tests.Combat
             }
             Assert.NotNull(rebirth);
             Assert.NotNull(station);
+            // The space HUD's target list marks the chosen row (Select, the others Unselect) and
+            // its tabs; the row and the selected target panel show the NPC hull icon the screen
+            // loads; the HUD's objects have the states their controllers set.
+            Assert.Contains("True Select", rowStates);
+            Assert.Contains("False Unselect", rowStates);
+            Assert.Contains("NoFriendly Normal", tabStates);
+            Assert.Contains("Friendly Normal", tabStates);
+            Assert.Contains("BuildingsAndDropBox Normal", tabStates);
+            Assert.Equal("Icon_UI_Battle_NpcShip_FF", rowHull);
+            Assert.Equal("Icon_UI_Battle_NpcShip_FF", panelHull);
+            lock (run.Logs)
+            {
+                Assert.DoesNotContain(run.Logs, line => line.Contains("is not loaded") && line.Contains("Icon_UI_Battle_NpcShip_"));
+                Assert.DoesNotContain(run.Logs, line => line.Contains("has no state"));
+            }
         }
     }
 }

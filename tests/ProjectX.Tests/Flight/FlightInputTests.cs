@@ -25,16 +25,27 @@ namespace ProjectX.Tests.Flight
     {
         private readonly GameServerHost m_server;
         private readonly List<string> m_serverLog = new List<string>();
+        private readonly List<string> m_logs = new List<string>();
 
         public FlightInputTests()
         {
             EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
             m_server = new GameServerHost(new ServerSettings(), line => { lock (m_serverLog) { m_serverLog.Add(line); } });
             m_server.Start();
+            Debug.LogWritten += OnLogWritten;
+        }
+
+        private void OnLogWritten(LogType type, string text)
+        {
+            lock (m_logs)
+            {
+                m_logs.Add(text);
+            }
         }
 
         public void Dispose()
         {
+            Debug.LogWritten -= OnLogWritten;
             TaskManager.Instance.StopAllTasks();
             EngineLoop.Broadcast("OnApplicationQuit");
             m_server.Stop();
@@ -118,6 +129,12 @@ namespace ProjectX.Tests.Flight
                 Assert.Contains(m_serverLog, line => line.Contains("HangarShipTransformItemToForStationEnterReq hangar 0 -> 0"));
             }
             Assert.True(returnBox);
+            // The space HUD (target list, tags, selected target panel, buttons) has the states its
+            // controllers set.
+            lock (m_logs)
+            {
+                Assert.DoesNotContain(m_logs, line => line.Contains("has no state"));
+            }
             // The client has left space for the base's station, and the station screen stands
             // again (the input's last line showed its arrival info).
             var playerCtx = (EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;

@@ -22,16 +22,27 @@ namespace ProjectX.Tests.StarMap
     {
         private readonly GameServerHost m_server;
         private readonly List<string> m_serverLog = new List<string>();
+        private readonly List<string> m_logs = new List<string>();
 
         public StarMapInputTests()
         {
             EllaLio.ZendaNex.Runtime.GameManager.Instance?.OnApplicationQuit();
             m_server = new GameServerHost(new ServerSettings(), line => { lock (m_serverLog) { m_serverLog.Add(line); } });
             m_server.Start();
+            Debug.LogWritten += OnLogWritten;
+        }
+
+        private void OnLogWritten(LogType type, string text)
+        {
+            lock (m_logs)
+            {
+                m_logs.Add(text);
+            }
         }
 
         public void Dispose()
         {
+            Debug.LogWritten -= OnLogWritten;
             TaskManager.Instance.StopAllTasks();
             EngineLoop.Broadcast("OnApplicationQuit");
             m_server.Stop();
@@ -92,6 +103,11 @@ namespace ProjectX.Tests.StarMap
             // starfield) opened Delta's solar system map.
             Assert.Equal(new[] { 1001, 25002 }, mapsSeen);
             Assert.IsType<StarMapForStarfieldUITask>(starfieldMap);
+            // The starfield map's point and line materials were found.
+            lock (m_logs)
+            {
+                Assert.DoesNotContain(m_logs, line => line.Contains("can not find asset") && line.Contains("Material_ABS/Starfield"));
+            }
             // Job 2: Delta's pop-up shows the jumps of the route Dijkstra finds over the gates
             // (Alpha-Beta-Gamma-Delta); Epsilon, which no gate reaches, and Alpha, the current
             // solar system, were refused with their tips; Delta's jump button opened the strike

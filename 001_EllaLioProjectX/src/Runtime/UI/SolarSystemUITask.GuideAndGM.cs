@@ -69,6 +69,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             m_currentSelectTarget = uiInfo;
             uiInfo.IsSelected = true;
+            UpdateTargetListRows();
             UpdateSelectedTargetUI();
             if (EventOnUISelectedTarget != null)
             {

@@ -22,6 +22,20 @@ namespace EllaLio.ProjectX.Runtime.UI
             resList.Add(SolarSystemUIPrefabAssetPath);
         }
 
+        protected override bool IsNeedLoadDynamicRes()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// The HUD's hull icons (NPC and player), which the target rows and the selected target
+        /// panel take from this task's cache.
+        /// </summary>
+        protected override List<string> CollectAllDynamicResForLoad()
+        {
+            return new List<string>(SolarSystemUIHelper.GetHudResList());
+        }
+
         protected override LayerDesc[] LayerDescArray
         {
             get { return m_layerDescArray; }

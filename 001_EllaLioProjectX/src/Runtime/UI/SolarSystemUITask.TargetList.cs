@@ -179,6 +179,18 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
 
+        /// <summary>
+        /// The rows on show draw their targets again, so the chosen row and the one left show
+        /// Select and Unselect.
+        /// </summary>
+        private void UpdateTargetListRows()
+        {
+            foreach (var itemCtrl in m_mainCtrl.CurrentSolarSystemTargetListUICtrl.m_targetListContent.GetComponentsInChildren<SolarSystemTargetItemUIController>(false))
+            {
+                itemCtrl.UpdateTargetInfoToUI(itemCtrl.CurrentItemUIInfo);
+            }
+        }
+
         private void OnTargetItemClick(UIControllerBase ctrl)
         {
             var itemCtrl = ctrl as SolarSystemTargetItemUIController;
