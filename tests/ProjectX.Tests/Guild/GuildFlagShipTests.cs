@@ -1,5 +1,8 @@
+using System;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace ProjectX.Tests.Guild
@@ -9,7 +12,8 @@ namespace ProjectX.Tests.Guild
     /// and flag ship hangar, and the guild panels' flag ship panel opens the hangar
     /// (GuildFlagShipHangarUITask); a slot's assignment screen refuses the rank 2 flag ship for a
     /// rank 1 slot, puts the rank 1 ship in (after the hangar's lock), the pack button takes it out
-    /// again, and the panel's log button lists both (GuildFlagShipOptLogUITask).
+    /// again, and the panel's log button lists both (GuildFlagShipOptLogUITask). The guild star map
+    /// lists the deployed hangar once and places it without an error.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildFlagShipTests
@@ -21,8 +25,28 @@ namespace ProjectX.Tests.Guild
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 var logs = run.CollectTexts("ContentGroup");
+                // The most hangar rows the guild star map's building list showed at once.
+                int hangarRows = 0;
+                run.OnFrame += () =>
+                {
+                    var layer = GameObject.Find("StarMapForGuildUILayer");
+                    if (layer != null)
+                    {
+                        int rows = 0;
+                        foreach (var text in layer.GetComponentsInChildren<Text>())
+                        {
+                            if (text.name == "BuildingNormalStateNameText" && text.text.Contains("旗舰机库"))
+                            {
+                                rows++;
+                            }
+                        }
+                        hangarRows = Math.Max(hangarRows, rows);
+                    }
+                };
                 string pending;
                 Assert.True(run.RunThroughJob(5, out pending), pending);
+                Assert.Equal(1, hangarRows);
+                Assert.DoesNotContain(run.Exceptions, e => e.Contains("same key"));
                 Assert.Contains("该舰位不能停放这一科技等级的旗舰", tips);
                 // The pack before the unpack's end is refused by the client (-3049, its tip row).
                 Assert.Contains("旗舰尚未完成解封，请稍后再试", tips);

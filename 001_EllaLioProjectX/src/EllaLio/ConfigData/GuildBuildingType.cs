@@ -62,6 +62,5 @@ namespace EllaLio.ConfigData
 
 		// Other names callers use for the members above.
 		None = GuildBuildingType_None,
-		FlagshipHangar = GuildBuildingType_GuildFlagShipHangar,
 	}
 }

@@ -28,10 +28,7 @@ namespace EllaLio.ConfigData
         PropertyCategory_Electron = 3,
             
         [global::ProtoBuf.ProtoEnum(Name=@"PropertyCategory_Drive", Value=4)]
-        PropertyCategory_Drive = 4,
-
-        // Other names callers use for the members above.
-        None = PropertyCategory_None,
+        PropertyCategory_Drive = 4
     }
 
     /// <summary>

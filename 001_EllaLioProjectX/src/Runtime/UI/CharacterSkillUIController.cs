@@ -84,7 +84,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // m_skillCategoryToggleList.
             foreach (PropertyCategory categoryType in Enum.GetValues(typeof(PropertyCategory)))
             {
-                if (categoryType == PropertyCategory.None)
+                if (categoryType == PropertyCategory.PropertyCategory_None)
                 {
                     continue;
                 }
@@ -251,7 +251,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             foreach (var kvPair in category2TypeDic)
             {
                 var category = kvPair.Key;
-                if (category == (int)PropertyCategory.None)
+                if (category == (int)PropertyCategory.PropertyCategory_None)
                 {
                     continue;
                 }
