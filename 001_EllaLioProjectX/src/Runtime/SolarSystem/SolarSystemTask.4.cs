@@ -370,10 +370,11 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             {
                 __Hotfix_UnRegisterShipLayerControllerEvent.__Gen_Delegate_Imp1(this);
             }
-            else
+            else if (m_shipLayerCtrl != null)
             {
                 // Both handlers are detached before Release, so the released controller keeps no
-                // callbacks into this task.
+                // callbacks into this task. A stop before the ship layer loaded (a log-out during a
+                // jump's load) has nothing to detach.
                 m_shipLayerCtrl.m_cameraInputCtrl.eventOnShipLayerDoubleClick -= OnSelfPlayerSpaceShipMoveToDirection;
                 m_shipLayerCtrl.m_shipCameraTransformCtrl.EventOnCameraShakeAnimationUpdate -= OnCameraShakeAnimationUpdate;
                 m_shipLayerCtrl.Release();

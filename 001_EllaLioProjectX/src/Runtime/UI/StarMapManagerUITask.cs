@@ -32,6 +32,11 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         protected static UIIntent m_lastActiveStarMapTaskUIIntent;
         /// <summary>
+        /// The player context of the login that recorded m_lastActiveStarMapTaskUIIntent. A return
+        /// to the login makes a new one, so the next login's map starts afresh.
+        /// </summary>
+        protected static ProjectXPlayerContext m_lastActiveStarMapPlayerCtx;
+        /// <summary>
         /// When true, an open of the starfield map without an explicit id centres on the current
         /// solar system, unless that system is a home system. It is cleared once a starfield has
         /// been opened through the manager, and OnStop sets it back to true.
@@ -682,6 +687,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected UIIntent GetLastActiveStarMapTaskUIIntent()
         {
+            if (m_lastActiveStarMapPlayerCtx != PlayerCtx)
+            {
+                return null;
+            }
             return m_lastActiveStarMapTaskUIIntent;
         }
 
@@ -703,6 +712,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // This dereferences starfieldUITask even when the field already held another task,
                 // so the argument must not be null when recordAsLastTask is true.
                 m_lastActiveStarMapTaskUIIntent = starfieldUITask.CurrentIntent;
+                m_lastActiveStarMapPlayerCtx = PlayerCtx;
             }
         }
 
@@ -717,6 +727,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The solar-system view is always recorded as last active. Callers pass the result of
             // a name lookup, so a failed lookup would throw here.
             m_lastActiveStarMapTaskUIIntent = solarSystemUITask.CurrentIntent;
+            m_lastActiveStarMapPlayerCtx = PlayerCtx;
         }
 
         protected void SetCurrStarMapForGalaxyUITask(StarMapForGalaxyUITask galaxyUITask)
@@ -728,6 +739,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
 
             m_lastActiveStarMapTaskUIIntent = galaxyUITask.CurrentIntent;
+            m_lastActiveStarMapPlayerCtx = PlayerCtx;
         }
 
         /// <summary>
