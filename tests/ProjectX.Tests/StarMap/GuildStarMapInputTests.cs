@@ -14,7 +14,8 @@ namespace ProjectX.Tests.StarMap
     /// README's guild star map run: UnityHost with --input UnityHost/starmap-guild.input, frame by
     /// frame, from the login screen through a guild's founding to the mother ship's guild galaxy
     /// panel and the guild star map; then, the GM panel having given the guild Epsilon, to the
-    /// starfield map, whose occupancy names Epsilon's holder.
+    /// starfield map, whose occupancy names Epsilon's holder; a new login's star map opens on the
+    /// solar system map again.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildStarMapInputTests
@@ -67,6 +68,10 @@ namespace ProjectX.Tests.StarMap
                 }
                 // Epsilon's pop-up on the starfield map names its holder.
                 Assert.Equal("[STAR]Star Wardens", GameObject.Find("SSNodeClickPopMenu(Clone)").transform.Find("StarfieldInfoPanel/SovereignInfo/DetailText/Text").GetComponent<Text>().text);
+
+                // A new login: the menu's star map opens the solar system map, not the starfield map
+                // the first login showed last.
+                Assert.True(run.RunThroughJob(99, out pending, "starmap-relogin.input"), pending);
             }
         }
     }
