@@ -36,8 +36,13 @@ namespace ProjectX.Tests.Combat
             bool lootInCargo = false, buffsShown = false;
             var buffDetailRows = new HashSet<string>();
             var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+            var escortTexts = new HashSet<string>();
             run.OnFrame += () =>
             {
+                foreach (var notice in Object.FindObjectsOfType<SolarSystemNoticeUIController>())
+                {
+                    escortTexts.Add(notice.WingShipDestroyText.text);
+                }
                 foreach (var row in Object.FindObjectsOfType<SolarSystemShipBuffDetailInfoItemUIController>())
                 {
                     if (row.transform.parent.name == "Content")
@@ -131,6 +136,8 @@ namespace ProjectX.Tests.Combat
             }
             Assert.NotNull(rebirth);
             Assert.NotNull(station);
+            // The space notice's escort ship texts are StringTable 423-426, the ids its code reads.
+            Assert.Contains("友舰被摧毁", escortTexts);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace ProjectX.Tests.ConfigData
 {
     /// <summary>
     /// The shipped rows, texts and placeholders that the jobs' screens read where they were missing
-    /// or wrong (issue 51, points 6-11; issue 58, points 1, 2, 7, 9), read through the keys and paths the client's code forms.
+    /// or wrong (issue 51, points 6-11; issue 58, points 1, 2, 7, 9; issue 62, points 1, 2), read through the keys and paths the client's code forms.
     /// </summary>
     public class JobRowsTests
     {
@@ -73,6 +73,18 @@ namespace ProjectX.Tests.ConfigData
                     Assert.NotEqual(loader.GetConfigDataStringTable((int)id).ValueStrKey, row((int)id));
                 }
                 Assert.Contains("15", string.Format(row((int)StringTableId.StringTableId_RechargeItemNormalBonusDesc), 15));
+                // The guild store's OE flag ship label and the guild trade's texts are not the rows
+                // the first-commit mail screen (416) and space notice (423-426) read by number.
+                var named = new[] { StringTableId.StringTableId_GuildStoreItemListUI_Flagship_OE, StringTableId.StringTableId_GuildTradeNoGuildTradePortOffline,
+                    StringTableId.StringTableId_GuildTradeOrderAmountLowerThanMin, StringTableId.StringTableId_GuildTradeOrderAmountOverThanMax, StringTableId.StringTableId_GuildTradeOrderAmountOverThanOwnMoney };
+                var numbered = new[] { 416, 423, 424, 425, 426 };
+                for (var i = 0; i < named.Length; i++)
+                {
+                    Assert.NotEqual(loader.GetConfigDataStringTable((int)named[i]).ValueStrKey, row((int)named[i]));
+                    Assert.NotEqual(row(numbered[i]), row((int)named[i]));
+                }
+                // The price range's tip is shown with no values.
+                Assert.Equal(row((int)StringTableId.StringTableId_GuildTradeOrderPriceWrongRange), string.Format(row((int)StringTableId.StringTableId_GuildTradeOrderPriceWrongRange)));
                 // A currency reward names its currency.
                 var bindMoney = strings.GetStringInDefaultStringTable(ClientStoreItemBaseHelper.GetItemNameStringKey(StoreItemType.StoreItemType_Currency, (int)CurrencyType.CurrencyType_BindMoney));
                 Assert.Equal(strings.GetStringInDefaultStringTable(loader.GetConfigDataCurrencyInfo((int)CurrencyType.CurrencyType_BindMoney).NameStrKey), bindMoney);

@@ -4,6 +4,7 @@ using EllaLio.ZendaNex.Runtime.TaskNs;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 namespace ProjectX.Tests.Guild
@@ -12,7 +13,8 @@ namespace ProjectX.Tests.Guild
     /// Issue 57, point 3: guild.input founds the guild, a second player applies, and on the same
     /// server guild-members.input takes him in; in the jobs' grid (GuildMemberJobCtrlUITask) his cell
     /// tapped before he is chosen opens nothing, his HR officer cell after the member pop-up's EditJob
-    /// opens the change's hint, whose Confirm gives the job and closes it.
+    /// opens the change's hint, whose Confirm gives the job and closes it; taken back, the staffing
+    /// log's and the moments' lists show all three of their rows (issue 62, point 3).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildMemberJobInputTests
@@ -21,6 +23,16 @@ namespace ProjectX.Tests.Guild
         public void TheJobHintOpensOnlyForTheChosenMembersCellAndClosesOnceTheJobIsGiven()
         {
             using var run = new StationInputRun("guild.input");
+            // The rows the staffing log's and the moments' lists showed when last shown.
+            int logRows = 0, momentRows = 0;
+            run.OnFrame += () =>
+            {
+                var rows = Object.FindObjectsOfType<Transform>();
+                var shown = Array.FindAll(rows, t => t.name == "GuildMemberStaffingLogItemPrefab(Clone)" && t.parent != null && t.parent.name == "Content").Length;
+                logRows = shown > 0 ? shown : logRows;
+                shown = Array.FindAll(rows, t => t.name == "GuildMomentsListItem(Clone)" && t.parent != null && t.parent.name == "Content").Length;
+                momentRows = shown > 0 ? shown : momentRows;
+            };
             Assert.True(run.RunThroughJob(99, out var pending), pending);
             TaskManager.Instance.StopAllTasks();
             EngineLoop.Broadcast("OnApplicationQuit");
@@ -32,9 +44,15 @@ namespace ProjectX.Tests.Guild
 
             lock (run.ServerLog)
             {
-                Assert.Single(run.ServerLog, line => line.Contains("GuildMemberJobUpdateReq"));
-                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildMemberJobUpdateReq recruit job 3 appointed -> 0"));
+                Assert.Equal(new[] { "GuildMemberJobUpdateReq recruit job 3 appointed -> 0", "GuildMemberJobUpdateReq recruit job 3 fired -> 0" },
+                    run.ServerLog.FindAll(line => line.Contains("GuildMemberJobUpdateReq")).ConvertAll(line => line.Substring(line.IndexOf("GuildMemberJobUpdateReq"))));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildMomentsLatestListReq after 0 -> 0, 3 moments"));
             }
+            // Each list shows every row it holds: the staffing log's three entries (the job taken
+            // back, the job, the consent) and its trailing row, the moments' three (the join, the
+            // announcement, the founding).
+            Assert.Equal(4, logRows);
+            Assert.Equal(3, momentRows);
             // The hint's content shows only in its AppointShow and RemoveShow states: closed again.
             var hint = Array.Find(GameObject.Find("SceneRoot").GetComponentsInChildren<Transform>(true), t => t.name == "ChangeJobHint");
             Assert.False(hint.Find("ContentGroup").gameObject.activeSelf);

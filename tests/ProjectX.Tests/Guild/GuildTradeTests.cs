@@ -9,7 +9,8 @@ namespace ProjectX.Tests.Guild
     /// guild trade while the guild has no trade port, deploys the headquarters and the trade port
     /// of Alpha (held from the GM panel), and the trade screen's guild mode opens the port's info
     /// (GuildTradePortInfoUITask) on it; its order editor (GuildTradeOrderEditUITask) refuses a
-    /// count of 0, places an order and edits its count and price.
+    /// count of 0, a count over the maximum and a price out of range with their tips, places an
+    /// order and edits its count and price.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildTradeTests
@@ -29,6 +30,11 @@ namespace ProjectX.Tests.Guild
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePortTradeInfoReq solar system 1001 -> 0, no order"));
                 Assert.Contains("阿尔法贸易港", ports);
                 Assert.Contains("采购数量和价格必须大于0", tips);
+                // A count over the maximum and a price out of the good's range (above, below) show
+                // their own tips; the range's text takes no values, as its callers pass none.
+                Assert.Contains("采购数量超过上限", tips);
+                Assert.Contains("采购价格超出允许范围", tips);
+                Assert.DoesNotContain(run.Exceptions, e => e.Contains("FormatException"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePurchaseOrderCreateReq solar system 1001 item 31011 x3 at 32 -> 0, order 1: item 31011 x3 at 32, version 1"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePurchaseOrderUpdateReq solar system 1001 order 1 x5 at 31 -> 0, order 1: item 31011 x5 at 31, version 2"));
                 Assert.NotNull(run.FindTask<EllaLio.ProjectX.Runtime.UI.GuildTradePortInfoUITask>("GuildTradePortInfoUITask"));

@@ -838,8 +838,8 @@ namespace EllaLio.ConfigData
         StringTableId_GuildStoreItemListUI_Flagship_ECD = 414,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildStoreItemListUI_Flagship_NEF", Value = 415)]
         StringTableId_GuildStoreItemListUI_Flagship_NEF = 415,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildStoreItemListUI_Flagship_OE", Value = 416)]
-        StringTableId_GuildStoreItemListUI_Flagship_OE = 416,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildStoreItemListUI_Flagship_OE", Value = 38400)]
+        StringTableId_GuildStoreItemListUI_Flagship_OE = 38400,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildStoreItemListUI_Flagship_RS", Value = 417)]
         StringTableId_GuildStoreItemListUI_Flagship_RS = 417,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildStoreItemListUI_Other_Fuel", Value = 418)]
@@ -852,14 +852,14 @@ namespace EllaLio.ConfigData
         StringTableId_GuildTradeEditOrderInvalidPrice = 421,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildTradeMoney", Value = 422)]
         StringTableId_GuildTradeMoney = 422,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildTradeNoGuildTradePortOffline", Value = 423)]
-        StringTableId_GuildTradeNoGuildTradePortOffline = 423,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildTradeOrderAmountLowerThanMin", Value = 424)]
-        StringTableId_GuildTradeOrderAmountLowerThanMin = 424,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildTradeOrderAmountOverThanMax", Value = 425)]
-        StringTableId_GuildTradeOrderAmountOverThanMax = 425,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildTradeOrderAmountOverThanOwnMoney", Value = 426)]
-        StringTableId_GuildTradeOrderAmountOverThanOwnMoney = 426,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildTradeNoGuildTradePortOffline", Value = 38401)]
+        StringTableId_GuildTradeNoGuildTradePortOffline = 38401,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildTradeOrderAmountLowerThanMin", Value = 38402)]
+        StringTableId_GuildTradeOrderAmountLowerThanMin = 38402,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildTradeOrderAmountOverThanMax", Value = 38403)]
+        StringTableId_GuildTradeOrderAmountOverThanMax = 38403,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildTradeOrderAmountOverThanOwnMoney", Value = 38404)]
+        StringTableId_GuildTradeOrderAmountOverThanOwnMoney = 38404,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildTradeOrderPriceLowerThanMin", Value = 427)]
         StringTableId_GuildTradeOrderPriceLowerThanMin = 427,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildTradeOrderPriceWrongRange", Value = 428)]
