@@ -61,8 +61,13 @@ namespace ProjectX.Tests.Combat
                     panelHull = panel.m_targetImage.sprite?.name ?? panelHull;
                 }
             };
+            var escortTexts = new HashSet<string>();
             run.OnFrame += () =>
             {
+                foreach (var notice in Object.FindObjectsOfType<SolarSystemNoticeUIController>())
+                {
+                    escortTexts.Add(notice.WingShipDestroyText.text);
+                }
                 foreach (var row in Object.FindObjectsOfType<SolarSystemShipBuffDetailInfoItemUIController>())
                 {
                     if (row.transform.parent.name == "Content")
@@ -171,6 +176,8 @@ namespace ProjectX.Tests.Combat
                 Assert.DoesNotContain(run.Logs, line => line.Contains("is not loaded") && line.Contains("Icon_UI_Battle_NpcShip_"));
                 Assert.DoesNotContain(run.Logs, line => line.Contains("has no state"));
             }
+            // The space notice's escort ship texts are StringTable 423-426, the ids its code reads.
+            Assert.Contains("友舰被摧毁", escortTexts);
         }
     }
 }
