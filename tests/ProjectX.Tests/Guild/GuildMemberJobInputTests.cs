@@ -48,7 +48,7 @@ namespace ProjectX.Tests.Guild
             {
                 var marks = UnityEngine.Object.FindObjectsOfType<Transform>();
                 chosenMarked |= Array.Exists(marks, t => t.name == "ChooseImage" && t.parent.name == "MemberNameItem");
-                heldMarked = Array.FindAll(marks, t => t.name == "JobImage").Length;
+                heldMarked = Math.Max(heldMarked, Array.FindAll(marks, t => t.name == "JobImage").Length);
             };
             Assert.True(run.RunThroughJob(99, out pending, "guild-members.input"), pending);
 
@@ -71,7 +71,7 @@ namespace ProjectX.Tests.Guild
             {
                 Assert.DoesNotContain(run.Logs, line => line.Contains("CommonUIStateController " + item) && line.Contains(" has no state "));
             }
-            // The leader's leader cell and the recruit's HR officer cell.
+            // At most: the leader's leader cell and the recruit's HR officer cell, before it is taken back.
             Assert.True(chosenMarked);
             Assert.Equal(2, heldMarked);
         }
