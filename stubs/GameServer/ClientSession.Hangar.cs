@@ -18,6 +18,8 @@ namespace GameServer
     ///       item store
     ///   HangarShipReloadAmmoReq -> ammo from the item store into a fitted weapon, up to its clip
     ///   HangarShipSetAmmoReq (the ammo reload screen) -> each listed slot's rounds set to a count
+    ///   HangarShipBindMoneyBuyAmmoAndRoloadReq (the reload screen's refill of all slots) -> the
+    ///       slot's clip filled with its ammo bought for bind money
     ///   ShipCustomTemplateAdd/Update/RemoveReq -> the character's templates (a fitting saved by name)
     ///   ShipCustomTemplateApplyReq -> the ship's fitting taken off and the template's fitted from the store
     ///   InSpaceShipSingleItemRemoveReq (the cargo screen in space) -> items of the flying ship's cargo discarded
@@ -45,6 +47,9 @@ namespace GameServer
                     return true;
                 case LibClientProtoProvider.MsgId_HangarShipSetAmmoReq:
                     OnHangarShipSetAmmoReq((HangarShipSetAmmoReq)package.Msg);
+                    return true;
+                case LibClientProtoProvider.MsgId_HangarShipBindMoneyBuyAmmoAndRoloadReq:
+                    OnHangarShipBindMoneyBuyAmmoAndRoloadReq((HangarShipBindMoneyBuyAmmoAndRoloadReq)package.Msg);
                     return true;
                 case LibClientProtoProvider.MsgId_HangarUnpackShipReq:
                     OnHangarUnpackShipReq((HangarUnpackShipReq)package.Msg);
@@ -282,6 +287,51 @@ namespace GameServer
             }
             m_log(string.Format("{0}: HangarShipSetAmmoReq hangar {1} [{2}] -> {3}", m_name, req.HangarShipIndex,
                 string.Join(",", req.SetAmmoReqInfoList.ConvertAll(s => "slot " + s.EquipSlotIndex + " to " + s.AmmoCount)), ack.Result));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// Fills the high slot's clip with the ammo loaded there, bought for bind money, as the
+        /// client's CheckReloadAmmoUseBindMoney prices it (T1 ammo with a bind money price, the
+        /// price times the empty rounds), with its error codes: no weapon or no ammo loaded, a full
+        /// clip, ammo not sold for bind money, not enough bind money.
+        /// </summary>
+        private void OnHangarShipBindMoneyBuyAmmoAndRoloadReq(HangarShipBindMoneyBuyAmmoAndRoloadReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ship = character != null ? character.FindShipByIndex(req.HangarShipIndex) : null;
+            var fittedIndex = ship != null && req.EquipSlotIndex >= 0 && req.EquipSlotIndex < PlayerCharacter.HighSlotCount ? character.FittedStoreIndex(ship, req.EquipSlotIndex) : -1;
+            var weapon = fittedIndex >= 0 ? FindRow<ConfigDataWeaponInfo>("ConfigDataWeaponInfo.asset", character.StoreItems[fittedIndex].ConfigId, r => r.ID) : null;
+            var loaded = weapon != null ? character.SlotAmmo(ship, req.EquipSlotIndex) : null;
+            var ammo = loaded != null && loaded.ItemType == (int)StoreItemType.StoreItemType_NormalAmmo ? FindRow<ConfigDataAmmoInfo>("ConfigDataAmmoInfo.asset", loaded.ConfigId, r => r.ID) : null;
+            var ack = new HangarShipBindMoneyBuyAmmoAndRoloadAck { HangarShipIndex = req.HangarShipIndex, EquipSlotIndex = req.EquipSlotIndex };
+            var missing = loaded != null ? weapon.AmmoClipSize - loaded.Count : 0;
+            var cost = ammo != null ? (ulong)((long)ammo.BindMoneyBuyPrice * missing) : 0;
+            if (loaded == null)
+            {
+                ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipGroupEmpty;
+            }
+            else if (missing <= 0)
+            {
+                ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipAmmoNotEnoughClip;
+            }
+            else if (ammo == null || ammo.Rank != RankType.RankType_T1 || (long)ammo.BindMoneyBuyPrice <= 0)
+            {
+                ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipAmmoNotSupport;
+            }
+            else if (cost > character.BindMoney)
+            {
+                ack.Result = ErrorCode.ErrCodeUseBindMoneyNotEnoughError;
+            }
+            else
+            {
+                character.ChangeCurrency(CurrencyType.CurrencyType_BindMoney, -(long)cost);
+                loaded.Count += missing;
+                ship.Version++;
+                ack.AmmoCount = missing;
+            }
+            m_log(string.Format("{0}: HangarShipBindMoneyBuyAmmoAndRoloadReq hangar {1} high slot {2} -> {3}, {4} rounds for {5} bind money, {6} left", m_name,
+                req.HangarShipIndex, req.EquipSlotIndex, ack.Result, ack.AmmoCount, ack.Result == 0 ? cost : 0, character != null ? character.BindMoney : 0));
             Send(ack);
         }
 

@@ -345,6 +345,7 @@ namespace GameServer
                     case QuestRewardType.QuestRewardType_Item:
                     case QuestRewardType.QuestRewardType_BindItem:
                         items.AddRange(character.ChangeItemCount((StoreItemType)reward.P1, reward.P2, reward.P3));
+                        m_log(string.Format("{0}: quest {1} gives item {2} {3} x{4}", m_name, conf.ID, (StoreItemType)reward.P1, reward.P2, reward.P3));
                         break;
                 }
             }

@@ -8,7 +8,9 @@ namespace EllaLio.ProjectX.Common
         Player,
         System,
         SystemWarn,
-        Sys,
-        ChannelLocalSys,
+        // The chat item shows the system's messages by these names: Sys the system channel's,
+        // ChannelLocalSys the notices ChatUITask adds to another channel (SystemWarn).
+        Sys = System,
+        ChannelLocalSys = SystemWarn,
     }
 }

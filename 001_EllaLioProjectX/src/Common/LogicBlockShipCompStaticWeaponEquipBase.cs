@@ -282,7 +282,7 @@ namespace EllaLio.ProjectX.Common
 		/// </summary>
 		public LBStaticWeaponEquipSlotGroup GetHighSlotGroup(int groupIndex)
 		{
-			if (groupIndex < m_highSlotGroupList.Count)
+			if (groupIndex >= 0 && groupIndex < m_highSlotGroupList.Count)
 			{
 				return m_highSlotGroupList[groupIndex];
 			}

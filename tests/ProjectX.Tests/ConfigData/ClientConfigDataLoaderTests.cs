@@ -23,7 +23,7 @@ namespace ProjectX.Tests.ConfigData
 
             Assert.Equal(ShipType.ShipType_Frigate, loader.GetConfigDataSpaceShipInfo(100101).Type);
             Assert.Equal("SpaceStation_Outpost", loader.GetConfigDataSpaceStationResInfo(1).ArtResource);
-            Assert.Equal(400101, loader.GetConfigDataQuestInfo(500101).RewardList[1].P1);
+            Assert.Equal(400101, loader.GetConfigDataQuestInfo(500101).RewardList[1].P2);
 
             // the string tables load by key range on first use
             var strings = ClassLoader.Instance.CreateInstance(

@@ -55,6 +55,18 @@ namespace ProjectX.Tests.Quests
             // quests.input's accepts (quests without an accept dialog): the list shows each accepted
             // quest's detail (issue 52).
             var acceptedDetails = new HashSet<string>();
+            // The offered quests' details (quests.input shows 首航's, issue 63.7) and the items whose
+            // config the client could not find (a reward read in another form).
+            var offeredDetails = new HashSet<string>();
+            var unknownItems = new List<string>();
+            Action<LogType, string> onLog = (type, text) =>
+            {
+                if (text.StartsWith("GetItemConfigData("))
+                {
+                    unknownItems.Add(text.Substring(0, text.IndexOf(')') + 1));
+                }
+            };
+            Debug.LogWritten += onLog;
             foreach (var chapterOne in new[] { "quests.input", "quests.handin.input", "quests.story.input" })
             {
                 var before = Run(chapterOne, FullStartCaps.QuestGuide, () =>
@@ -72,9 +84,17 @@ namespace ProjectX.Tests.Quests
                     {
                         acceptedDetails.Add(name.GetComponent<Text>().text);
                     }
+                    var offered = GameObject.Find("SceneRoot/UIRoot/QuestListUILayer/QuestListUIPrefabNew/UnacceptedQuestDetail/QuestItem/TargetInfo/Info/TextGroup/NameText");
+                    if (offered != null && offered.activeInHierarchy)
+                    {
+                        offeredDetails.Add(offered.GetComponent<Text>().text);
+                    }
                 });
                 Assert.True(before.Done, chapterOne + " " + before.Pending);
             }
+            Debug.LogWritten -= onLog;
+            Assert.Contains("首航", offeredDetails);
+            Assert.Empty(unknownItems);
             Assert.True(repeatable);
             Assert.DoesNotContain(options, option => option.Contains("{0}"));
             Assert.Contains("空间站熟悉", acceptedDetails);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
@@ -33,6 +34,7 @@ namespace ProjectX.Tests.Quests
         private const int OldOutpost = 28001;    // branch story: its quest 28021
         private const int LostConvoy = 28002;    // branch story shown from level 10
         private const int PatrolOrders = 28030;  // auto-accepted, pushed by the Supply Run
+        private const int MaidenVoyage = 500101; // no goals: three Repair Parts, 500 bind money
 
         private readonly GuildServerWorld m_world;
         private readonly ProjectXPlayerContext m_ctx;
@@ -73,17 +75,21 @@ namespace ProjectX.Tests.Quests
             var lbQuest = m_ctx.GetLBQuest();
             var moneyBefore = m_ctx.GetLBCharacter().GetBindMoney();
             Assert.Equal(0, Accept(Orientation));
+            Assert.Equal(0, Accept(MaidenVoyage));
             var quest = lbQuest.GetFirstProcessingQuestByConfigId(Orientation);
-            m_world.Tick(() => quest.IsCompleteWaitConfirm());
+            var voyage = lbQuest.GetFirstProcessingQuestByConfigId(MaidenVoyage);
+            m_world.Tick(() => quest.IsCompleteWaitConfirm() && voyage.IsCompleteWaitConfirm());
 
-            // The station's prepare confirms the quests whose goals are met.
-            int? confirmed = null;
-            m_ctx.EventOnQuestCompleteConfirmAck += (result, questId, rewards, noNotice) => confirmed = result;
+            // The station's prepare confirms the quests whose goals are met; each gives its three
+            // Repair Parts (the item reward's type, id and count).
+            var confirmed = new List<int>();
+            m_ctx.EventOnQuestCompleteConfirmAck += (result, questId, rewards, noNotice) => confirmed.Add(result);
             QuestUtilHelper.ConfirmProcessingWaitConfirmQuests();
-            m_world.Tick(() => confirmed != null && m_ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, RepairParts) == 3);
-            Assert.Equal(0, confirmed);
+            m_world.Tick(() => confirmed.Count == 2 && m_ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, RepairParts) == 6);
+            Assert.Equal(new[] { 0, 0 }, confirmed);
             Assert.Null(lbQuest.GetProcessingQuestByInstanceId(quest.GetInstanceId()));
-            Assert.Equal(moneyBefore + 300, m_ctx.GetLBCharacter().GetBindMoney());
+            Assert.Equal(6, m_ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, RepairParts));
+            Assert.Equal(moneyBefore + 800, m_ctx.GetLBCharacter().GetBindMoney());
         }
 
         [Fact]

@@ -8,7 +8,8 @@ namespace ProjectX.Tests.Social
     /// The chat screen as social.input drives it: a message in the local and in the solar system
     /// channel reaches the server and comes back in its broadcast; the empty one is not sent. The
     /// item store's share sends the repair parts' link in the local channel once a channel is
-    /// ticked (the Issue before it sends nothing).
+    /// ticked (the Issue before it sends nothing). The team tab, for a player in no team, shows its
+    /// notice (a system warning, which the chat row had no case for).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class ChatTests
@@ -27,6 +28,7 @@ namespace ProjectX.Tests.Social
             // The link came back in the broadcast after the texts (no text of its own).
             Assert.Equal(new[] { "Hello station", "Hello Nova", null }, m_run.ChatTexts[ChatChannel.Local]);
             Assert.Equal(new[] { "Hello solar system" }, m_run.ChatTexts[ChatChannel.SolarSystem]);
+            Assert.Contains("【提示】你还没有加入队伍", m_run.SystemNotices);
         }
     }
 }

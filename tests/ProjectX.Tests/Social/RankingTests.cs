@@ -18,7 +18,7 @@ namespace ProjectX.Tests.Social
         {
             Assert.True(m_run.InputDone, m_run.Pending);
             Assert.Equal(4, m_run.ServerLog.FindAll(line => line.Contains("RankingListInfoQueryReq") && line.Contains(" top 1 -> 0, [Kai Morrow 0], own rank 2")).Count);
-            Assert.Contains(m_run.ServerLog, line => line.EndsWith("RankingListInfoQueryReq CharacterEvaluateScore top 100 -> 0, [Kai Morrow 0, Nova Reyes 0], own rank 2"));
+            Assert.Contains(m_run.ServerLog, line => line.EndsWith("RankingListInfoQueryReq CharacterEvaluateScore top 100 -> 0, [Kai Morrow 100, Nova Reyes 100], own rank 2"));
             Assert.Equal(new[] { "Kai Morrow", "Nova Reyes" }, m_run.RankedNames);
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("CharactorObserveReq Kai Morrow -> 0, level 1, attack 5"));
             Assert.Contains("OnCharactorObserverAck Result:0", m_run.ClientLog);

@@ -34,6 +34,8 @@ namespace ProjectX.Tests.Social
         public readonly Dictionary<ChatChannel, List<string>> ChatTexts = new Dictionary<ChatChannel, List<string>>();
         public readonly int MailCount;
         public readonly int MailsLeft;
+        // The chat's system notices shown (the team tab's, issue 63.5).
+        public readonly HashSet<string> SystemNotices = new HashSet<string>();
         // The players of the evaluate score list the ranking screen showed.
         public readonly List<string> RankedNames = new List<string>();
         public readonly bool InputDone;
@@ -73,6 +75,13 @@ namespace ProjectX.Tests.Social
                     input.Step();
                     EngineLoop.RunFrame();
                     second.Tick();
+                    foreach (var text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
+                    {
+                        if (text.name == "SystemMassage" && !string.IsNullOrEmpty(text.text))
+                        {
+                            SystemNotices.Add(text.text);
+                        }
+                    }
                     System.Threading.Thread.Sleep(1);
                 }
                 InputDone = input.Done;

@@ -143,8 +143,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
-        /// ammoInfoList must hold at least three entries, one per slot, or the indexer throws; a
-        /// null entry or config id 0 hides that slot.
+        /// ammoInfoList holds an entry per high slot of the ship; a slot past its end (a ship with
+        /// fewer high slots), a null entry or config id 0 hides that slot.
         /// </summary>
         public void UpdateAmmoBuyPanel(ILBStaticPlayerShip staticShip,
             List<AmmoInfo> ammoInfoList, long buyPrice, Dictionary<string, UnityEngine.Object> dynamicResCacheDict)
@@ -152,7 +152,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             for (var i = 0; i < m_ammoSlotInfoList.Count; i++)
             {
                 var ammoSlot = m_ammoSlotInfoList[i];
-                var ammoInfo = ammoInfoList[i];
+                var ammoInfo = i < ammoInfoList.Count ? ammoInfoList[i] : null;
                 if (ammoInfo == null || ammoInfo.m_ammoConfigId == 0)
                 {
                     ammoSlot.m_slotRoot.SetActive(false);

@@ -70,6 +70,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         public Transform ItemSimpleInfoUIDummy;
         [AutoBind("./AmmoReloadPanel/BGImages", AutoBindAttribute.InitState.NotInit, false)]
         public ButtonEx ItemSimpleInfoBackGroundButton;
+        [AutoBind("./AmmoReloadPanel/AutoRefillAllButton", AutoBindAttribute.InitState.NotInit, false)]
+        public ButtonEx AutoRefillAllButton;
 
         protected override void OnBindFiledsCompleted()
         {
