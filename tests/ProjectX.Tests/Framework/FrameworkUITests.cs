@@ -17,8 +17,11 @@ namespace ProjectX.Tests.Framework
         public void StartUITaskRunsTheRegisteredTaskAndReturnResumesTheOneBelow()
         {
             var manager = UIManager.Instance;
-            manager.RegisterUITaskWithGroup("FwuiTestMainTask", new TypeDNName(typeof(FwuiTestUITask).FullName), 0, null);
-            manager.RegisterUITaskWithGroup("FwuiTestSubTask", new TypeDNName(typeof(FwuiTestUITask).FullName), 0, null);
+            // A screen's group, paired with another as the game's are (a task of a group paired
+            // with none stands beside any screen and pauses nothing).
+            manager.SetUITaskGroupConflict(5u, 4u);
+            manager.RegisterUITaskWithGroup("FwuiTestMainTask", new TypeDNName(typeof(FwuiTestUITask).FullName), 5, null);
+            manager.RegisterUITaskWithGroup("FwuiTestSubTask", new TypeDNName(typeof(FwuiTestUITask).FullName), 5, null);
 
             bool? pipelineEnd = null;
             var mainIntent = new UIIntent("FwuiTestMainTask");
