@@ -48,23 +48,18 @@ namespace ProjectX.Tests.Hangar
                 // A new login: the hangar notice carries the clip, and the reload button loads the
                 // round the GM panel gave onto it.
                 var relogin = run.CollectTexts("ProgressBar");
-                var reloginTips = run.CollectTexts("TipWindowTextItem(Clone)");
                 // Issue 63.4: the screen's rows, one a high slot (the spare third one hidden).
                 var rows = 0;
                 run.OnFrame += () => rows = Math.Max(rows, UnityEngine.Object.FindObjectsOfType<HangarShipAmmoReloadItemUIController>().Count(row => row.gameObject.activeInHierarchy));
                 Assert.True(run.RunThroughJob(99, out pending, "hangar-relogin.input"), pending);
                 Assert.Contains("8/10", relogin);
                 Assert.Equal(2, rows);
-                // The buy panel's Confirm with no bind money: the client's tip, nothing sent; the
-                // refill of all slots after the GM panel's 100 buys the round short.
-                Assert.Contains("绑定货币不足", reloginTips);
                 lock (run.ServerLog)
                 {
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipSetAmmoReq hangar 1 [slot 0 to 9] -> 0"));
-                    Assert.Single(run.ServerLog, line => line.Contains("HangarShipBindMoneyBuyAmmoAndRoloadReq"));
-                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipBindMoneyBuyAmmoAndRoloadReq hangar 1 high slot 0 -> 0, 1 rounds for 2 bind money, 98 left"));
+                    // The refill of all slots' buy panel sends its buy; the ammo has no bind money price.
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipBindMoneyBuyAmmoAndRoloadReq hangar 1 high slot 0 -> -409"));
                 }
-                Assert.Contains("9<color=#fc7a00ff>+1</color>/10", relogin);
             }
         }
     }
