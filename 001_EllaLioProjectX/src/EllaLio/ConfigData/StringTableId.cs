@@ -216,10 +216,10 @@ namespace EllaLio.ConfigData
         StringTableId_CaptainWingMan_CancelWingMan = 103,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CaptainWingMan_ReplaceWingMan", Value = 104)]
         StringTableId_CaptainWingMan_ReplaceWingMan = 104,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CaptainWingMan_SetWingMan", Value = 105)]
-        StringTableId_CaptainWingMan_SetWingMan = 105,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_Carrier", Value = 106)]
-        StringTableId_Carrier = 106,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CaptainWingMan_SetWingMan", Value = 901)]
+        StringTableId_CaptainWingMan_SetWingMan = 901,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_Carrier", Value = 902)]
+        StringTableId_Carrier = 902,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterChipSlotIsEmpty", Value = 107)]
         StringTableId_CharacterChipSlotIsEmpty = 107,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterClearItemGreaterThan", Value = 108)]
@@ -340,10 +340,10 @@ namespace EllaLio.ConfigData
         StringTableId_ConfirmLeaderTransfer = 165,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ConfirmQuitAlliance", Value = 166)]
         StringTableId_ConfirmQuitAlliance = 166,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ConfirmRemoveFromAlliance", Value = 167)]
-        StringTableId_ConfirmRemoveFromAlliance = 167,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ConfirmUnShelveAuctionItem", Value = 168)]
-        StringTableId_ConfirmUnShelveAuctionItem = 168,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ConfirmRemoveFromAlliance", Value = 903)]
+        StringTableId_ConfirmRemoveFromAlliance = 903,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ConfirmUnShelveAuctionItem", Value = 904)]
+        StringTableId_ConfirmUnShelveAuctionItem = 904,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ConnectServerFailed", Value = 169)]
         StringTableId_ConnectServerFailed = 169,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ConnectToGameServerSuccess", Value = 170)]
@@ -364,8 +364,8 @@ namespace EllaLio.ConfigData
         StringTableId_CrimeState_CrimeHunterDesc = 177,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CrimeState_CrimeHunterTitle", Value = 178)]
         StringTableId_CrimeState_CrimeHunterTitle = 178,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CrimeState_CrimeTitle", Value = 179)]
-        StringTableId_CrimeState_CrimeTitle = 179,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CrimeState_CrimeTitle", Value = 905)]
+        StringTableId_CrimeState_CrimeTitle = 905,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CrimeState_JustCrimeDesc", Value = 180)]
         StringTableId_CrimeState_JustCrimeDesc = 180,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CrimeState_JustCrimeTitle", Value = 181)]
@@ -386,8 +386,8 @@ namespace EllaLio.ConfigData
         StringTableId_CurrShipCantStrike = 188,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DailyFreeQuestBurstReward", Value = 189)]
         StringTableId_DailyFreeQuestBurstReward = 189,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DailyFreeQuestDesc", Value = 190)]
-        StringTableId_DailyFreeQuestDesc = 190,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DailyFreeQuestDesc", Value = 906)]
+        StringTableId_DailyFreeQuestDesc = 906,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DamageMiss", Value = 191)]
         StringTableId_DamageMiss = 191,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DefaultGlobalStringID_MainTaskStart", Value = 192)]
@@ -400,8 +400,8 @@ namespace EllaLio.ConfigData
         StringTableId_DelegateFightMissionRewardBonus = 195,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DelegateMineralMissionRewardBonus", Value = 196)]
         StringTableId_DelegateMineralMissionRewardBonus = 196,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DelegateMissionCancelByPlayerSuceess", Value = 197)]
-        StringTableId_DelegateMissionCancelByPlayerSuceess = 197,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DelegateMissionCancelByPlayerSuceess", Value = 907)]
+        StringTableId_DelegateMissionCancelByPlayerSuceess = 907,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DelegateMissionStrike_DelegateMissionFleetMax", Value = 198)]
         StringTableId_DelegateMissionStrike_DelegateMissionFleetMax = 198,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DelegateMissionStrike_NeedMoreCaptain", Value = 199)]
@@ -522,8 +522,8 @@ namespace EllaLio.ConfigData
         StringTableId_EnterWorldErrorSolarSystemFull = 256,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_EquipType", Value = 257)]
         StringTableId_EquipType = 257,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ExitButton", Value = 258)]
-        StringTableId_ExitButton = 258,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ExitButton", Value = 908)]
+        StringTableId_ExitButton = 908,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ExitGameTip", Value = 259)]
         StringTableId_ExitGameTip = 259,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ExitTitle", Value = 260)]
@@ -562,8 +562,8 @@ namespace EllaLio.ConfigData
         StringTableId_FactionQuestScanIsInfectedDesc = 276,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionQuestScanPlanetCountDesc", Value = 277)]
         StringTableId_FactionQuestScanPlanetCountDesc = 277,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionQuestScanPlanetGravity", Value = 278)]
-        StringTableId_FactionQuestScanPlanetGravity = 278,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionQuestScanPlanetGravity", Value = 909)]
+        StringTableId_FactionQuestScanPlanetGravity = 909,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionQuestScanPlanetMass", Value = 279)]
         StringTableId_FactionQuestScanPlanetMass = 279,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionQuestScanPlanetTypeDesc", Value = 280)]
@@ -1170,10 +1170,10 @@ namespace EllaLio.ConfigData
         StringTableId_NoCaptainTip = 580,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_NoJoinTeamTip", Value = 581)]
         StringTableId_NoJoinTeamTip = 581,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_NoPermission", Value = 582)]
-        StringTableId_NoPermission = 582,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_NoPermissionIssueGuildAction", Value = 583)]
-        StringTableId_NoPermissionIssueGuildAction = 583,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_NoPermission", Value = 910)]
+        StringTableId_NoPermission = 910,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_NoPermissionIssueGuildAction", Value = 911)]
+        StringTableId_NoPermissionIssueGuildAction = 911,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_NoPropertyPointWillReturnAfterClearProperties", Value = 584)]
         StringTableId_NoPropertyPointWillReturnAfterClearProperties = 584,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_NoRecord", Value = 585)]
