@@ -82,6 +82,41 @@ namespace ProjectX.Tests.Framework
         }
 
         [Fact]
+        public void AQueuedActionKeepsInputOffOnlyWhileItWaitsForItsTurn()
+        {
+            var manager = UIManager.Instance;
+            manager.ClearActionQueue();
+            // The station's app score action before its quest is done (issue 68 point 1): it can not
+            // start, so it waits for no turn and keeps no input off.
+            bool appScoreCanStart = false;
+            var appScore = new UIManager.UIActionQueueItem { m_name = "FwuiAppScore", m_blockGlobalUIInputForWaiting = true, m_cbCanStart = () => appScoreCanStart };
+            manager.RegisterUIAction(appScore);
+            manager.Tick();
+            Assert.True(manager.IsGlobalUIInputEnable());
+
+            // A quest dialog that can start waits its turn behind a running action and keeps input off.
+            var running = new UIManager.UIActionQueueItem { m_name = "FwuiRunning", m_priority = 1 };
+            manager.RegisterUIAction(running);
+            manager.Tick();
+            var quest = new UIManager.UIActionQueueItem { m_name = "FwuiQuest", m_blockGlobalUIInputForWaiting = true };
+            manager.RegisterUIAction(quest);
+            Assert.False(manager.IsGlobalUIInputEnable());
+            running.OnEnd();
+            manager.Tick();
+            Assert.True(manager.IsGlobalUIInputEnable());
+
+            // The app score, able to start while the quest dialog runs, waits its turn from the next tick.
+            appScoreCanStart = true;
+            manager.Tick();
+            Assert.False(manager.IsGlobalUIInputEnable());
+            quest.OnEnd();
+            manager.Tick();
+            Assert.True(manager.IsUIActionQueueItemExist("FwuiAppScore"));
+            Assert.True(manager.IsGlobalUIInputEnable());
+            manager.ClearActionQueue();
+        }
+
+        [Fact]
         public void EachPipelineRunUpdatesTheViewPartsMarkedForItAndARequestMidRunWaitsItsTurn()
         {
             UIManager.Instance.RegisterUITaskWithGroup("FwuiMaskTestTask", new TypeDNName(typeof(FwuiMaskTestUITask).FullName), 0, null);

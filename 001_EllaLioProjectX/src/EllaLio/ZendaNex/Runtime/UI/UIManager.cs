@@ -788,6 +788,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 {
                     OnUIActionEnd(m_currRunningUIAction);
                 }
+                UpdateUIActionWaitingBlock();
                 return;
             }
             for (int i = 0; i < m_uiActionQueue.Count; ++i)
@@ -818,11 +819,13 @@ namespace EllaLio.ZendaNex.Runtime.UI
             UpdateUIActionWaitingBlock();
         }
 
-        // Waiting actions that ask for it keep global UI input off, unless the running action
-        // lets input through while it runs.
+        // Waiting actions that ask for it keep global UI input off while they wait for their turn
+        // (one that can not start yet waits for no turn), unless the running action lets input
+        // through while it runs.
         private void UpdateUIActionWaitingBlock()
         {
-            bool block = m_uiActionQueue.Exists((item) => item.m_blockGlobalUIInputForWaiting);
+            bool block = m_uiActionQueue.Exists((item) => item.m_blockGlobalUIInputForWaiting
+                && (item.m_cbCanStart == null || item.m_cbCanStart()));
             if (block && m_currRunningUIAction != null && m_currRunningUIAction.m_ignoreBlockGlobalUIInputForWaitingInProcessing)
             {
                 block = false;
