@@ -13,8 +13,9 @@ namespace ProjectX.Tests.Flight
 {
     /// <summary>
     /// README's wormhole run: UnityHost with --input UnityHost/flight-wormhole.input, frame by
-    /// frame, from the login screen through the undock to Alpha's wormhole gate keeper (a jump),
-    /// its investigate button, the teleport confirm box and the ship's arrival in Gamma.
+    /// frame, from the login screen through the undock to Alpha's wormhole gate keeper (the normal
+    /// attack on it, a friend, heads for it with its tip, StringTable 587; then a jump), its
+    /// investigate button, the teleport confirm box and the ship's arrival in Gamma.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class WormholeInputTests : IDisposable
@@ -48,6 +49,7 @@ namespace ProjectX.Tests.Flight
             UnityHost.Program.OpenGameScene();
 
             bool confirmBoxShown = false, arrived = false;
+            var tips = new HashSet<string>();
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.Wormhole && !(input.Done && arrived))
             {
@@ -59,6 +61,13 @@ namespace ProjectX.Tests.Flight
                 var ctx = EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext as EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext;
                 var screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask");
                 arrived = screen != null && screen.State == Task.TaskState.Running && ctx != null && ctx.SelfShip != null && ctx.CurrSolarSystemId == 25001;
+                foreach (var text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
+                {
+                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    {
+                        tips.Add(text.text);
+                    }
+                }
             }
 
             string flightLog;
@@ -69,8 +78,10 @@ namespace ProjectX.Tests.Flight
             Assert.True(input.Done, input.Pending + "\n" + flightLog);
             Assert.True(confirmBoxShown);
             Assert.True(arrived);
+            Assert.Contains("该目标不可攻击", tips);
             lock (m_serverLog)
             {
+                Assert.Contains(m_serverLog, line => line.Contains("ShipMoveCmdReq MoveCloseToTarget target 8 -> taken"));
                 // The keeper's teleport was offered within its range, and confirmed.
                 Assert.EndsWith("-> NoError", Assert.Single(m_serverLog.FindAll(line => line.Contains("NpcShipInteractionReq"))));
                 Assert.Contains(m_serverLog, line => line.Contains("through the wormhole gate from solar system 1001 to 25001"));

@@ -11,7 +11,8 @@ namespace ProjectX.Tests.Guild
     /// <summary>
     /// Job 7, a guild action started: UnityHost/guild-action.input founds a guild, takes Gamma, Alpha, Epsilon,
     /// Delta and 200 information points from the GM panel; the guild star map opens on Gamma, its switch list
-    /// ignores Gamma's own row, shows Delta (issue 57, point 4: both lacked their editor channel info) and
+    /// ignores Gamma's own row, shows Delta (issue 57, point 4: both lacked their editor channel info), whose
+    /// occupy war button is refused with its tip (closed to player sovereignty; issue 66, StringTable 832), and
     /// chooses Epsilon, whose action button opens GuildActionUITask; the elite invasion (300 points) is refused by the client, the
     /// pirate invasion (100) starts and the Underway tab shows it.
     /// </summary>
@@ -27,6 +28,7 @@ namespace ProjectX.Tests.Guild
             Assert.True(run.RunThroughJob(99, out var pending), pending);
 
             Assert.Contains("军团情报点不足，无法发布该行动", tips);
+            Assert.Contains("该星系不允许占领", tips);
             // Each map open asked for the bare path while no system's template (0) had its skybox row.
             lock (run.Logs) { Assert.DoesNotContain("ResourceManager can not find asset Assets/GameProject/RuntimeAssets/", run.Logs); }
             lock (run.ServerLog)
