@@ -85,6 +85,9 @@ namespace ProjectX.Tests.Hangar
                 var loader = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader as EllaLio.ConfigData.ClientConfigDataLoader;
                 Assert.Contains(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
                     loader.GetConfigDataErrorCodeTip(EllaLio.ProjectX.Common.ErrorCode.ErrCodeStoreItemNotSelectItem).ValueStrKey), tips);
+                // The ammo reload button with no weapon fitted was refused with the hangar's tip (StringTable 167).
+                Assert.Contains(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
+                    loader.GetConfigDataStringTable(167).ValueStrKey), tips);
                 // The hangar shows the unpacked ship (its name from ship 23001's row), after the
                 // client's own unpack (LogicBlockShipHangarsClient.UnpackShipFromItemStore) found it.
                 var newShipRow = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(23001);

@@ -60,7 +60,10 @@ namespace ProjectX.Tests.Markets
                         Newtonsoft.Json.JsonConvert.PopulateObject(setting, GameManager.Instance.GameClientSetting);
                     }
                 };
+                var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 Assert.True(run.RunThroughJob(99, out pending, "markets-buyer.input"), pending);
+                // The 5 typed past the 3 on sale were refused with the client's tip (the count set to 3).
+                Assert.Contains(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_AuctionBuyCountOverThanBuyTotalItemCount), tips);
                 lock (run.ServerLog)
                 {
                     Assert.Contains(run.ServerLog, line => line.EndsWith("AuctionItemTypeListReq type 90 -> 0, 31001 x3 from 20, 31002 x0 from 0"));

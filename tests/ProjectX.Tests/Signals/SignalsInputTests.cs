@@ -56,7 +56,7 @@ namespace ProjectX.Tests.Signals
             // README's run: UnityHost with --input UnityHost/signals.input (login.input's lines; four
             // captains hired with recruit permits; job 2: the mother ship's delegate panel opens the
             // star map's delegate signal tab, a signal's detail, its strike screen, Confirm with no
-            // captain refused, three captains sent; at its end the fleet detail's Confirm takes the
+            // captain refused, three captains sent, a sent captain's Retire refused; at its end the fleet detail's Confirm takes the
             // rewards and the record lists the mission).
             using (var run = new StationInputRun("signals.input"))
             {
@@ -68,6 +68,8 @@ namespace ProjectX.Tests.Signals
                 // and the fourth is refused by the fleet's limit of 3.
                 Assert.Contains("Choose at least one captain for the fleet.", tips);
                 Assert.Contains("This signal takes no more ships.", tips);
+                // A captain on the mission is refused at Retire with the client's tip; nothing sent.
+                Assert.Contains(EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetStringInStringTableWithId(EllaLio.ConfigData.StringTableId.StringTableId_HiredCaptainRetireFail_Working), tips);
                 // The balance's tip names the reward's currency.
                 var bindMoney = EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetCurrencyTypeName(EllaLio.ConfigData.CurrencyType.CurrencyType_BindMoney);
                 Assert.Contains(tips, tip => tip.Contains(">" + bindMoney + "</color> x1200"));
@@ -75,6 +77,7 @@ namespace ProjectX.Tests.Signals
                 {
                     Assert.Contains(run.ServerLog, line => line.Contains("DSSignalInfoNtf delegate signals 1:29001, 2:29002"));
                     Assert.Single(run.ServerLog, line => line.Contains("DelegateMissionStartReq"));
+                    Assert.DoesNotContain(run.ServerLog, line => line.Contains("HiredCaptainRetireReq"));
                     Assert.Contains(run.ServerLog, line => line.Contains("DelegateMissionStartReq signal") && line.EndsWith("captains 1,2,3 -> 0, ends in 20 s"));
                     Assert.Contains(run.ServerLog, line => line.Contains("DelegateMissionStateNtf signal") && line.Contains("-> Complete, rewards StoreItemType_Currency"));
                     Assert.Contains(run.ServerLog, line => line.Contains("DelegateMissionBalanceReq signal") && line.EndsWith("-> 0"));
