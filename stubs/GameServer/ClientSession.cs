@@ -1,5 +1,6 @@
 // Stand-in for the game server: one client connection and its login flow.
 using System;
+using System.Collections.Generic;
 using System.Net.Sockets;
 using EllaLio.LibClient;
 using EllaLio.ProjectX.LibClient;
@@ -379,6 +380,13 @@ namespace GameServer
                 ack.ItemStoreDSCount = character.DSItemStoreVersionCount;
                 ack.KillRecordDSCount = character.DSKillRecordCount;
                 ack.HiredCaptainDSCount = character.HiredCaptains.Count;
+                // The client clears each list it holds more sections of than the answer counts
+                // (OnPlayerInfoInitAck): it then holds none of them, and is sent the whole list.
+                ClearHeldList("hangars", req.DSMotherShipHangarVersionList, ack.ShipHangarsDSCount);
+                ClearHeldList("item store", req.DSItemStoreVersionList, ack.ItemStoreDSCount);
+                ClearHeldList("kill records", req.DSKillRecordVersionList, ack.KillRecordDSCount);
+                ClearHeldList("captains", req.DSHiredCaptainVersionList, ack.HiredCaptainDSCount);
+                ClearHeldList("mails", req.DSMailVersionList, ack.MailDSCount);
             }
             Send(ack);
             m_log(string.Format("{0}: PlayerInfoInitReq -> {1}", m_name, character == null ? "create a character" : "player " + character.Name));
@@ -504,6 +512,19 @@ namespace GameServer
             ack.StartIndex = start;
             ack.SolarSystemPlayerCount = others.Count;
             Send(ack);
+        }
+
+        /// <summary>
+        /// The versions the client sent of a list's sections (one a section, in its order), emptied
+        /// where it holds more sections than the login's answer counts, as the client clears them.
+        /// </summary>
+        private void ClearHeldList(string listName, List<int> heldVersions, int count)
+        {
+            if (heldVersions.Count > count)
+            {
+                m_log(string.Format("{0}: PlayerInfoInitReq {1}: the client holds {2} sections, the server {3}: the whole list", m_name, listName, heldVersions.Count, count));
+                heldVersions.Clear();
+            }
         }
 
         // A data section goes out only when the version the client holds is not the server's.

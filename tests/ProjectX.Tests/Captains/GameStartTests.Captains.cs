@@ -94,8 +94,9 @@ namespace ProjectX.Tests.Start
             }
 
             // A second run on the same server with the data sections kept (captains-relogin.input):
-            // its second login holds the captains current, and the login's answer counts the
-            // server's two, so the client keeps them for the crew dormitory and the strike screen.
+            // its first login brings the two captains' sections; the later hired is retired, and the
+            // next login reads both sections from the player folder while the answer counts one, so
+            // the client clears its list and the server sends the whole list.
             EllaLio.ZendaNex.Runtime.TaskNs.TaskManager.Instance.StopAllTasks();
             GameManager.Instance.OnApplicationQuit();
             ProjectX.Tests.Station.StationInputRun.ResetScreens();
@@ -109,14 +110,20 @@ namespace ProjectX.Tests.Start
                 System.Threading.Thread.Sleep(16);
             }
             Assert.True(input.Done, input.Pending);
-            Assert.Equal(2, ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBHiredCaptainManagement().GetCaptainList().Count);
+            Assert.Equal(1, ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBHiredCaptainManagement().GetCaptainList().Count);
             // The input ends on the strike screen: the list's rows that show a captain.
             var strike = (EllaLio.ProjectX.Runtime.UI.SignalStrikeUITask)UIManager.Instance.FindUITaskWithName("SignalStrikeUITask");
             var shownCaptains = (System.Collections.IList)typeof(EllaLio.ProjectX.Runtime.UI.SignalStrikeUITask).GetField("m_captainInfoCacheList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(strike);
-            Assert.Equal(2, shownCaptains.Count);
+            Assert.Equal(1, shownCaptains.Count);
             lock (m_logs)
             {
-                Assert.DoesNotContain("OnPlayerInfoInitAck Clear m_dsHiredCaptainInfoList", m_logs);
+                // The first login kept what it held; the one after the retire cleared.
+                Assert.Single(m_logs, line => line == "OnPlayerInfoInitAck Clear m_dsHiredCaptainInfoList");
+            }
+            lock (m_serverLog)
+            {
+                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainRetireReq captain") && line.Contains("-> 0") && line.EndsWith(" 1 captains"));
+                Assert.Contains(m_serverLog, line => line.EndsWith("PlayerInfoInitReq captains: the client holds 2 sections, the server 1: the whole list"));
             }
         }
     }
