@@ -14,7 +14,8 @@ namespace ProjectX.Tests.Guild
     /// server guild-members.input takes him in; in the jobs' grid (GuildMemberJobCtrlUITask) his cell
     /// tapped before he is chosen opens nothing, his HR officer cell after the member pop-up's EditJob
     /// opens the change's hint, whose Confirm gives the job and closes it; taken back, the staffing
-    /// log's and the moments' lists show all three of their rows (issue 62, point 3).
+    /// log's and the moments' lists show all three of their rows (issue 62, point 3). Issue 67: with
+    /// a third member, the member list and the grid show three rows, and the third is sent out.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildMemberJobInputTests
@@ -23,8 +24,9 @@ namespace ProjectX.Tests.Guild
         public void TheJobHintOpensOnlyForTheChosenMembersCellAndClosesOnceTheJobIsGiven()
         {
             using var run = new StationInputRun("guild.input");
-            // The rows the staffing log's and the moments' lists showed when last shown.
-            int logRows = 0, momentRows = 0;
+            // The rows the staffing log's and the moments' lists showed when last shown; the most
+            // the member list and the jobs' grid showed at once.
+            int logRows = 0, momentRows = 0, memberRows = 0, gridRows = 0;
             run.OnFrame += () =>
             {
                 var rows = Object.FindObjectsOfType<Transform>();
@@ -32,6 +34,8 @@ namespace ProjectX.Tests.Guild
                 logRows = shown > 0 ? shown : logRows;
                 shown = Array.FindAll(rows, t => t.name == "GuildMomentsListItem(Clone)" && t.parent != null && t.parent.name == "Content").Length;
                 momentRows = shown > 0 ? shown : momentRows;
+                memberRows = Math.Max(memberRows, Array.FindAll(rows, t => t.name == "GuildMemberItemUIPrefab" && t.parent != null && t.parent.name == "Content").Length);
+                gridRows = Math.Max(gridRows, Array.FindAll(rows, t => t.name == "MemberNameItem" && t.parent != null && t.parent.name == "Content").Length);
             };
             Assert.True(run.RunThroughJob(99, out var pending), pending);
             TaskManager.Instance.StopAllTasks();
@@ -39,6 +43,10 @@ namespace ProjectX.Tests.Guild
             using (var recruit = new GuildServerWorld.OtherPlayer(run.Server.TcpPort, "recruit", "Kai Moreno"))
             {
                 Assert.Equal(0, recruit.Ask<GuildJoinAck>(new GuildJoinReq { GuildId = 1 }).Result);
+            }
+            using (var pilot = new GuildServerWorld.OtherPlayer(run.Server.TcpPort, "pilot", "Ike Hart"))
+            {
+                Assert.Equal(0, pilot.Ask<GuildJoinAck>(new GuildJoinReq { GuildId = 1 }).Result);
             }
             // The grid's marks: the chosen row's (its name's ChooseImage, state Choose) and the held
             // jobs' (a cell's JobImage, state CanOperateJob or CanNotOperateJob).
@@ -56,13 +64,17 @@ namespace ProjectX.Tests.Guild
             {
                 Assert.Equal(new[] { "GuildMemberJobUpdateReq recruit job 3 appointed -> 0", "GuildMemberJobUpdateReq recruit job 3 fired -> 0" },
                     run.ServerLog.FindAll(line => line.Contains("GuildMemberJobUpdateReq")).ConvertAll(line => line.Substring(line.IndexOf("GuildMemberJobUpdateReq"))));
-                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildMomentsLatestListReq after 0 -> 0, 3 moments"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildMemberListInfoReq -> 0, 3 members"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildMemberRemoveReq pilot -> 0"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildMomentsLatestListReq after 0 -> 0, 5 moments"));
             }
+            Assert.Equal(3, memberRows);
+            Assert.Equal(3, gridRows);
             // Each list shows every row it holds: the staffing log's three entries (the job taken
             // back, the job, the consent) and its trailing row, the moments' three (the join, the
             // announcement, the founding).
-            Assert.Equal(4, logRows);
-            Assert.Equal(3, momentRows);
+            Assert.Equal(6, logRows);
+            Assert.Equal(5, momentRows);
             // The hint's content shows only in its AppointShow and RemoveShow states: closed again.
             var hint = Array.Find(GameObject.Find("SceneRoot").GetComponentsInChildren<Transform>(true), t => t.name == "ChangeJobHint");
             Assert.False(hint.Find("ContentGroup").gameObject.activeSelf);
