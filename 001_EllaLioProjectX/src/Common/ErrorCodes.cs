@@ -3,7 +3,7 @@ namespace EllaLio.ProjectX.Common
     /// <summary>
     /// Result codes of the logic blocks and of the server's acks (an ack's Result is one of these as an int).
     /// OK (and its other name NoError) is success; UnknownError shares int.MinValue with
-    /// ErrorCode.ErrCodeUnknow, the code whose tip is the generic one. The others are numbered from 1.
+    /// ErrorCode.ErrCodeUnknow, the code whose tip is the generic one. The crack slot's two refusals are ErrorCode's -1531 and -1530; the others are numbered from 1.
     /// </summary>
     public enum ErrorCodes
     {
@@ -36,8 +36,8 @@ namespace EllaLio.ProjectX.Common
         ClientParameterError = 24,
         ClientTimeNotSync = 25,
         ConfigError = 26,
-        CrackQueueAddBox_LockedExpectEmpty = 27,
-        CrackQueueAddBox_SlotEndBeLocked = 28,
+        CrackQueueAddBox_LockedExpectEmpty = ErrorCode.ErrCodeCrackSlotExtendCurrentIndexError,
+        CrackQueueAddBox_SlotEndBeLocked = ErrorCode.ErrCodeCrackSlotExtendIndexError,
         CrackSlotExtendReq_MoneyNotEnough = 29,
         DevelopmentChipMismatch = 30,
         DevelopmentCostTypeError = 31,

@@ -16,7 +16,8 @@ namespace ProjectX.Tests.Start
             // README's run: UnityHost with --input UnityHost/production-crack.input (login.input's
             // lines, the crack boxes from the GM panel, three into the crack slots, the second
             // removed from the queue, the first cracked at its time and opened for its rewards; then
-            // four slots hold boxes and the fifth, locked, opens its unlock window).
+            // four slots hold boxes and the fifth, locked, opens its unlock window; the sixth, locked
+            // while the fifth is not bought, is refused with its tip and the fifth opens again).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "production-crack.input")))
             {
@@ -25,12 +26,20 @@ namespace ProjectX.Tests.Start
             var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "production-crack.input"));
             UnityHost.Program.OpenGameScene();
 
+            var tips = new System.Collections.Generic.HashSet<string>();
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.ProductionCrack && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(16);
+                foreach (var text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
+                {
+                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    {
+                        tips.Add(text.text);
+                    }
+                }
             }
 
             Assert.True(input.Done, input.Pending);
@@ -57,7 +66,9 @@ namespace ProjectX.Tests.Start
             Assert.Equal(0, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_CrackBox, 30002));
             Assert.Equal(4, crack.GetCrackedBoxList().Count + crack.GetCrackSlotInfo().m_inQueueItemIndexList.Count);
             // The group's six slots: the fifth and sixth, locked, show the prices of slots 4 and 5,
-            // and the fifth's tap opened the unlock window with its price.
+            // and the fifth's tap opened the unlock window with its price; the sixth's was refused
+            // (-1531, slots are bought in order) with its tip, the slot's number in it.
+            Assert.Contains("请先开启前面的栏位，才能开启第6个栏位", tips);
             var texts = GameObject.Find("SceneRoot").GetComponentsInChildren<UnityEngine.UI.Text>(true);
             var slotPrices = Array.FindAll(texts, t => t.name == "RealMoneyText" && t.transform.parent.parent.parent.name == "CrackSlotGroup");
             Assert.Equal(6, slotPrices.Length);
