@@ -83,6 +83,16 @@ namespace ProjectX.Tests.ConfigData
                     Assert.NotEqual(loader.GetConfigDataStringTable((int)named[i]).ValueStrKey, row((int)named[i]));
                     Assert.NotEqual(row(numbered[i]), row((int)named[i]));
                 }
+                // The row numbers first-commit code reads by number (the character screen's name
+                // tips, the captain feat kinds, the sail report's events, the item store's filter
+                // labels, the guild editor's tips ...) belong to no StringTableId name, and each
+                // holds a text of its own.
+                foreach (var id in new[] { 12, 15, 46, 74, 75, 90, 96, 97, 110, 113, 117, 123, 124, 166, 180, 191, 216, 219, 262, 264, 277, 282, 358, 359,
+                    365, 366, 367, 368, 369, 370, 541, 542, 543, 565, 566, 567, 568, 581, 584, 640, 641, 642, 643, 682, 683, 684, 685, 686, 687 })
+                {
+                    Assert.False(System.Enum.IsDefined(typeof(StringTableId), id), "StringTableId name at raw row " + id);
+                    Assert.NotEqual(loader.GetConfigDataStringTable(id).ValueStrKey, row(id));
+                }
                 // The price range's tip is shown with no values.
                 Assert.Equal(row((int)StringTableId.StringTableId_GuildTradeOrderPriceWrongRange), string.Format(row((int)StringTableId.StringTableId_GuildTradeOrderPriceWrongRange)));
                 // A currency reward names its currency.

@@ -33,7 +33,8 @@ namespace ProjectX.Tests.Start
                 System.Threading.Thread.Sleep(16);
                 foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
                 {
-                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    // The tips, and the editor's dismiss hint and the message box's question.
+                    if (text.transform.parent != null && (text.transform.parent.name == "TipWindowTextItem(Clone)" || text.name == "HintText" || text.transform.parent.parent?.name == "MsgBoxUIPrefab"))
                     {
                         tips.Add(text.text);
                     }
@@ -59,6 +60,10 @@ namespace ProjectX.Tests.Start
             Assert.Contains("留言内容不能为空", tips);
             Assert.Contains("留言过于频繁，请稍后再试", tips);
             Assert.Contains("军团长不能退出军团", tips);
+            // The editor's first-commit rows read by number: the dismiss time in hours (567) and
+            // the leave question (565).
+            Assert.Contains("解散后军团将在24小时后消失", tips);
+            Assert.Contains("确定退出军团吗？", tips);
             // The founding opens the guild's screen (the manager and its five tabs) on the info
             // tab, which shows the founded guild from the server's main panel answer.
             Assert.NotNull(UIManager.Instance.FindUITaskWithName("GuildManagerUITask"));

@@ -30,16 +30,16 @@ namespace EllaLio.ConfigData
         StringTableId_AllianceJoined = 10,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AllianceQuited", Value = 11)]
         StringTableId_AllianceQuited = 11,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AlreadyAbandonSalvageDetoryedShip", Value = 12)]
-        StringTableId_AlreadyAbandonSalvageDetoryedShip = 12,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AlreadyHasAlliance", Value = 13)]
-        StringTableId_AlreadyHasAlliance = 13,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AlreadyInYourAlliance", Value = 14)]
-        StringTableId_AlreadyInYourAlliance = 14,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AlreadyShowKillRecordDetoryedShipInHangar", Value = 15)]
-        StringTableId_AlreadyShowKillRecordDetoryedShipInHangar = 15,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AmmoCannotBuyInNPCShop", Value = 16)]
-        StringTableId_AmmoCannotBuyInNPCShop = 16,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AlreadyAbandonSalvageDetoryedShip", Value = 912)]
+        StringTableId_AlreadyAbandonSalvageDetoryedShip = 912,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AlreadyHasAlliance", Value = 913)]
+        StringTableId_AlreadyHasAlliance = 913,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AlreadyInYourAlliance", Value = 914)]
+        StringTableId_AlreadyInYourAlliance = 914,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AlreadyShowKillRecordDetoryedShipInHangar", Value = 915)]
+        StringTableId_AlreadyShowKillRecordDetoryedShipInHangar = 915,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AmmoCannotBuyInNPCShop", Value = 916)]
+        StringTableId_AmmoCannotBuyInNPCShop = 916,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AmmoNotEnoughWhenApplyShipTemplate", Value = 899)]
         StringTableId_AmmoNotEnoughWhenApplyShipTemplate = 899,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AmmoType", Value = 18)]
@@ -74,14 +74,14 @@ namespace EllaLio.ConfigData
         StringTableId_AuctionItemOnShelveSuccess = 897,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AuctionNpcPrefix", Value = 898)]
         StringTableId_AuctionNpcPrefix = 898,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AuctionShowZeroItem", Value = 34)]
-        StringTableId_AuctionShowZeroItem = 34,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_Audio2StringFailed", Value = 35)]
-        StringTableId_Audio2StringFailed = 35,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_Audio2StringProcessing", Value = 36)]
-        StringTableId_Audio2StringProcessing = 36,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AutoAmmoReload", Value = 37)]
-        StringTableId_AutoAmmoReload = 37,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AuctionShowZeroItem", Value = 917)]
+        StringTableId_AuctionShowZeroItem = 917,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_Audio2StringFailed", Value = 918)]
+        StringTableId_Audio2StringFailed = 918,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_Audio2StringProcessing", Value = 919)]
+        StringTableId_Audio2StringProcessing = 919,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_AutoAmmoReload", Value = 920)]
+        StringTableId_AutoAmmoReload = 920,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_BackToStationAfterLeaveWormhole", Value = 38)]
         StringTableId_BackToStationAfterLeaveWormhole = 38,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_BackToStationBeforeIssueGuildAction", Value = 39)]
@@ -98,8 +98,8 @@ namespace EllaLio.ConfigData
         StringTableId_BaseRedeploy_SpeedUpRedeployWithItem = 44,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_BaseShouldRedeployToSolarSytemCanArrived", Value = 45)]
         StringTableId_BaseShouldRedeployToSolarSytemCanArrived = 45,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_BattleCruiser", Value = 46)]
-        StringTableId_BattleCruiser = 46,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_BattleCruiser", Value = 921)]
+        StringTableId_BattleCruiser = 921,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_BattlePassAwardNone", Value = 47)]
         StringTableId_BattlePassAwardNone = 47,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_BattlePassBuyBindPacketTips", Value = 48)]
@@ -154,10 +154,10 @@ namespace EllaLio.ConfigData
         StringTableId_BlackMarket = 72,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_BlackMarket_Daily_PackageSoldOut", Value = 73)]
         StringTableId_BlackMarket_Daily_PackageSoldOut = 73,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_BlackMarket_Weekly_PackageSoldOut", Value = 74)]
-        StringTableId_BlackMarket_Weekly_PackageSoldOut = 74,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_BlackMarketHasNoVaildSpecialGiftPackage", Value = 75)]
-        StringTableId_BlackMarketHasNoVaildSpecialGiftPackage = 75,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_BlackMarket_Weekly_PackageSoldOut", Value = 922)]
+        StringTableId_BlackMarket_Weekly_PackageSoldOut = 922,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_BlackMarketHasNoVaildSpecialGiftPackage", Value = 923)]
+        StringTableId_BlackMarketHasNoVaildSpecialGiftPackage = 923,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_BuildingMaxLevelDesc", Value = 76)]
         StringTableId_BuildingMaxLevelDesc = 76,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_BuildingShieldDisturber", Value = 77)]
@@ -186,8 +186,8 @@ namespace EllaLio.ConfigData
         StringTableId_Captain_FullLevel = 88,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CaptainPropertyQueryFailInCurrUI", Value = 89)]
         StringTableId_CaptainPropertyQueryFailInCurrUI = 89,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CaptainRetireReserveFeatMaxRate", Value = 90)]
-        StringTableId_CaptainRetireReserveFeatMaxRate = 90,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CaptainRetireReserveFeatMaxRate", Value = 924)]
+        StringTableId_CaptainRetireReserveFeatMaxRate = 924,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CaptainSetCurrShipWhenShipUnlocked", Value = 91)]
         StringTableId_CaptainSetCurrShipWhenShipUnlocked = 91,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CaptainShipIsDrivingTip", Value = 92)]
@@ -198,10 +198,10 @@ namespace EllaLio.ConfigData
         StringTableId_CaptainShipManage_SetCurrentShip_CaptainInMission = 94,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CaptainShipRepairFail_ModuleNotEnough", Value = 95)]
         StringTableId_CaptainShipRepairFail_ModuleNotEnough = 95,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CaptainShipRepairSuccess", Value = 96)]
-        StringTableId_CaptainShipRepairSuccess = 96,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CaptainShipSetCurrentShipSuccess", Value = 97)]
-        StringTableId_CaptainShipSetCurrentShipSuccess = 97,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CaptainShipRepairSuccess", Value = 925)]
+        StringTableId_CaptainShipRepairSuccess = 925,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CaptainShipSetCurrentShipSuccess", Value = 926)]
+        StringTableId_CaptainShipSetCurrentShipSuccess = 926,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CaptainShipUnlockFail_CaptainLvNotEnough", Value = 98)]
         StringTableId_CaptainShipUnlockFail_CaptainLvNotEnough = 98,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CaptainShipUnlockFail_DependShipNotUnlock", Value = 99)]
@@ -226,22 +226,22 @@ namespace EllaLio.ConfigData
         StringTableId_CharacterClearItemGreaterThan = 108,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterClearItemLessThan", Value = 900)]
         StringTableId_CharacterClearItemLessThan = 900,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterDefenseOperateSkillDescAboutBattle", Value = 110)]
-        StringTableId_CharacterDefenseOperateSkillDescAboutBattle = 110,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterDefenseOperateSkillDescAboutBattle", Value = 927)]
+        StringTableId_CharacterDefenseOperateSkillDescAboutBattle = 927,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterDefenseOperateSkillDescAboutSkill", Value = 111)]
         StringTableId_CharacterDefenseOperateSkillDescAboutSkill = 111,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterDefenseOperateSkillSimpleDesc", Value = 112)]
         StringTableId_CharacterDefenseOperateSkillSimpleDesc = 112,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterElectronicWarSkillDescAboutBattle", Value = 113)]
-        StringTableId_CharacterElectronicWarSkillDescAboutBattle = 113,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterElectronicWarSkillDescAboutBattle", Value = 928)]
+        StringTableId_CharacterElectronicWarSkillDescAboutBattle = 928,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterElectronicWarSkillDescAboutSkill", Value = 114)]
         StringTableId_CharacterElectronicWarSkillDescAboutSkill = 114,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterElectronicWarSkillSimpleDesc", Value = 115)]
         StringTableId_CharacterElectronicWarSkillSimpleDesc = 115,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterShipDriveSkillDescAboutBattle", Value = 116)]
         StringTableId_CharacterShipDriveSkillDescAboutBattle = 116,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterShipDriveSkillDescAboutSkill", Value = 117)]
-        StringTableId_CharacterShipDriveSkillDescAboutSkill = 117,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterShipDriveSkillDescAboutSkill", Value = 929)]
+        StringTableId_CharacterShipDriveSkillDescAboutSkill = 929,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterShipDriveSkillSimpleDesc", Value = 118)]
         StringTableId_CharacterShipDriveSkillSimpleDesc = 118,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharacterWeaponControlSkillDescAboutBattle", Value = 119)]
@@ -252,10 +252,10 @@ namespace EllaLio.ConfigData
         StringTableId_CharacterWeaponControlSkillSimpleDesc = 121,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharactorSkillDescForAttack", Value = 122)]
         StringTableId_CharactorSkillDescForAttack = 122,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharactorSkillDescForDefense", Value = 123)]
-        StringTableId_CharactorSkillDescForDefense = 123,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharactorSkillDescForDrive", Value = 124)]
-        StringTableId_CharactorSkillDescForDrive = 124,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharactorSkillDescForDefense", Value = 930)]
+        StringTableId_CharactorSkillDescForDefense = 930,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharactorSkillDescForDrive", Value = 931)]
+        StringTableId_CharactorSkillDescForDrive = 931,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CharactorSkillDescForElectronic", Value = 125)]
         StringTableId_CharactorSkillDescForElectronic = 125,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_Chat_Alliance_Short", Value = 126)]
@@ -338,8 +338,8 @@ namespace EllaLio.ConfigData
         StringTableId_ConfirmDropItem = 164,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ConfirmLeaderTransfer", Value = 165)]
         StringTableId_ConfirmLeaderTransfer = 165,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ConfirmQuitAlliance", Value = 166)]
-        StringTableId_ConfirmQuitAlliance = 166,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ConfirmQuitAlliance", Value = 932)]
+        StringTableId_ConfirmQuitAlliance = 932,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ConfirmRemoveFromAlliance", Value = 903)]
         StringTableId_ConfirmRemoveFromAlliance = 903,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ConfirmUnShelveAuctionItem", Value = 904)]
@@ -366,8 +366,8 @@ namespace EllaLio.ConfigData
         StringTableId_CrimeState_CrimeHunterTitle = 178,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CrimeState_CrimeTitle", Value = 905)]
         StringTableId_CrimeState_CrimeTitle = 905,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CrimeState_JustCrimeDesc", Value = 180)]
-        StringTableId_CrimeState_JustCrimeDesc = 180,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CrimeState_JustCrimeDesc", Value = 933)]
+        StringTableId_CrimeState_JustCrimeDesc = 933,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CrimeState_JustCrimeTitle", Value = 181)]
         StringTableId_CrimeState_JustCrimeTitle = 181,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_CrimeState_SuspectDesc", Value = 182)]
@@ -388,8 +388,8 @@ namespace EllaLio.ConfigData
         StringTableId_DailyFreeQuestBurstReward = 189,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DailyFreeQuestDesc", Value = 906)]
         StringTableId_DailyFreeQuestDesc = 906,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DamageMiss", Value = 191)]
-        StringTableId_DamageMiss = 191,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DamageMiss", Value = 934)]
+        StringTableId_DamageMiss = 934,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DefaultGlobalStringID_MainTaskStart", Value = 192)]
         StringTableId_DefaultGlobalStringID_MainTaskStart = 192,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DefenceProperty", Value = 193)]
@@ -438,14 +438,14 @@ namespace EllaLio.ConfigData
         StringTableId_DelegateSimpleItem_Invade_LossAndNoReward = 214,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DelegateSimpleItem_Invade_RewardAndLoss", Value = 215)]
         StringTableId_DelegateSimpleItem_Invade_RewardAndLoss = 215,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DelegateSimpleItem_Invade_RewardAndNoLoss", Value = 216)]
-        StringTableId_DelegateSimpleItem_Invade_RewardAndNoLoss = 216,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DelegateSimpleItem_Invade_RewardAndNoLoss", Value = 935)]
+        StringTableId_DelegateSimpleItem_Invade_RewardAndNoLoss = 935,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DelegateSimpleItem_NoInvade", Value = 217)]
         StringTableId_DelegateSimpleItem_NoInvade = 217,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DelegateSimpleItem_NoInvade_CompleteWithReward", Value = 218)]
         StringTableId_DelegateSimpleItem_NoInvade_CompleteWithReward = 218,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DelegateSimpleItem_NoInvade_NoReward", Value = 219)]
-        StringTableId_DelegateSimpleItem_NoInvade_NoReward = 219,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DelegateSimpleItem_NoInvade_NoReward", Value = 936)]
+        StringTableId_DelegateSimpleItem_NoInvade_NoReward = 936,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DelegateSimpleItem_NoInvade_NormalReward", Value = 220)]
         StringTableId_DelegateSimpleItem_NoInvade_NormalReward = 220,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_DelegateSimplePanel_AtLeastOne", Value = 221)]
@@ -530,12 +530,12 @@ namespace EllaLio.ConfigData
         StringTableId_ExitTitle = 260,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ExpelGuild", Value = 261)]
         StringTableId_ExpelGuild = 261,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ExperienceValue", Value = 262)]
-        StringTableId_ExperienceValue = 262,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ExperienceValue", Value = 937)]
+        StringTableId_ExperienceValue = 937,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactioinCreditRewardTip", Value = 263)]
         StringTableId_FactioinCreditRewardTip = 263,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionCreditGetDealTip", Value = 264)]
-        StringTableId_FactionCreditGetDealTip = 264,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionCreditGetDealTip", Value = 938)]
+        StringTableId_FactionCreditGetDealTip = 938,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionCreditLevelCurTip", Value = 265)]
         StringTableId_FactionCreditLevelCurTip = 265,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionCreditLevelForTradePurchase", Value = 266)]
@@ -560,8 +560,8 @@ namespace EllaLio.ConfigData
         StringTableId_FactionCreditWeeklyGetSucess = 275,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionQuestScanIsInfectedDesc", Value = 276)]
         StringTableId_FactionQuestScanIsInfectedDesc = 276,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionQuestScanPlanetCountDesc", Value = 277)]
-        StringTableId_FactionQuestScanPlanetCountDesc = 277,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionQuestScanPlanetCountDesc", Value = 939)]
+        StringTableId_FactionQuestScanPlanetCountDesc = 939,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionQuestScanPlanetGravity", Value = 909)]
         StringTableId_FactionQuestScanPlanetGravity = 909,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionQuestScanPlanetMass", Value = 279)]
@@ -570,8 +570,8 @@ namespace EllaLio.ConfigData
         StringTableId_FactionQuestScanPlanetTypeDesc = 280,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionQuestStarRadiusDesc", Value = 281)]
         StringTableId_FactionQuestStarRadiusDesc = 281,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionQuestStarScanStarAgeDesc", Value = 282)]
-        StringTableId_FactionQuestStarScanStarAgeDesc = 282,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionQuestStarScanStarAgeDesc", Value = 940)]
+        StringTableId_FactionQuestStarScanStarAgeDesc = 940,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FactionShopNpcPrefix", Value = 283)]
         StringTableId_FactionShopNpcPrefix = 283,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_FeatsBookType", Value = 284)]
@@ -722,10 +722,10 @@ namespace EllaLio.ConfigData
         StringTableId_GuildFleet_SelfFleetDismissed = 356,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleet_StartFollowFormation", Value = 357)]
         StringTableId_GuildFleet_StartFollowFormation = 357,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetDefaultName", Value = 358)]
-        StringTableId_GuildFleetDefaultName = 358,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetDissolveContent", Value = 359)]
-        StringTableId_GuildFleetDissolveContent = 359,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetDefaultName", Value = 941)]
+        StringTableId_GuildFleetDefaultName = 941,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetDissolveContent", Value = 942)]
+        StringTableId_GuildFleetDissolveContent = 942,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetDissolveTitle", Value = 360)]
         StringTableId_GuildFleetDissolveTitle = 360,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetLeaveContent_Normal", Value = 361)]
@@ -736,18 +736,18 @@ namespace EllaLio.ConfigData
         StringTableId_GuildFleetLeaveTitle = 363,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetMemberJoinContent", Value = 364)]
         StringTableId_GuildFleetMemberJoinContent = 364,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetMemberJoinTitle", Value = 365)]
-        StringTableId_GuildFleetMemberJoinTitle = 365,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetMemberPositionDesc", Value = 366)]
-        StringTableId_GuildFleetMemberPositionDesc = 366,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetMemberPositionDescOnlyForSelf", Value = 367)]
-        StringTableId_GuildFleetMemberPositionDescOnlyForSelf = 367,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildGalaGetTips", Value = 368)]
-        StringTableId_GuildGalaGetTips = 368,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildIconEditorContinueToExit", Value = 369)]
-        StringTableId_GuildIconEditorContinueToExit = 369,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildInfoRecentMessageTip_NoneGuildMember", Value = 370)]
-        StringTableId_GuildInfoRecentMessageTip_NoneGuildMember = 370,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetMemberJoinTitle", Value = 943)]
+        StringTableId_GuildFleetMemberJoinTitle = 943,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetMemberPositionDesc", Value = 944)]
+        StringTableId_GuildFleetMemberPositionDesc = 944,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetMemberPositionDescOnlyForSelf", Value = 945)]
+        StringTableId_GuildFleetMemberPositionDescOnlyForSelf = 945,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildGalaGetTips", Value = 946)]
+        StringTableId_GuildGalaGetTips = 946,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildIconEditorContinueToExit", Value = 947)]
+        StringTableId_GuildIconEditorContinueToExit = 947,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildInfoRecentMessageTip_NoneGuildMember", Value = 948)]
+        StringTableId_GuildInfoRecentMessageTip_NoneGuildMember = 948,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildJoinPolicy_AutoJoin", Value = 371)]
         StringTableId_GuildJoinPolicy_AutoJoin = 371,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildJoinPolicy_NeedConfirm", Value = 372)]
@@ -1088,12 +1088,12 @@ namespace EllaLio.ConfigData
         StringTableId_MessageSendTooOften = 539,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_MiddleSlot", Value = 540)]
         StringTableId_MiddleSlot = 540,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_MineralType", Value = 541)]
-        StringTableId_MineralType = 541,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_MiningBalanceTimeSet", Value = 542)]
-        StringTableId_MiningBalanceTimeSet = 542,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_MinuteString", Value = 543)]
-        StringTableId_MinuteString = 543,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_MineralType", Value = 949)]
+        StringTableId_MineralType = 949,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_MiningBalanceTimeSet", Value = 950)]
+        StringTableId_MiningBalanceTimeSet = 950,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_MinuteString", Value = 951)]
+        StringTableId_MinuteString = 951,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_Missile", Value = 544)]
         StringTableId_Missile = 544,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_ModifiedTooOftenTryAgainLater", Value = 545)]
@@ -1136,14 +1136,14 @@ namespace EllaLio.ConfigData
         StringTableId_MultiLanguage_FourNounsConcatenation = 563,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_MultiLanguage_ThreeNounsConcatenation", Value = 564)]
         StringTableId_MultiLanguage_ThreeNounsConcatenation = 564,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_MultiLanguage_TitleAndNameConcatenation", Value = 565)]
-        StringTableId_MultiLanguage_TitleAndNameConcatenation = 565,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_MultiLanguage_TwoNounsConcatenation", Value = 566)]
-        StringTableId_MultiLanguage_TwoNounsConcatenation = 566,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_MustBeInTheSpaceStationToCreateGuild", Value = 567)]
-        StringTableId_MustBeInTheSpaceStationToCreateGuild = 567,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_MustJoinGuildBeforeIssueCompensation", Value = 568)]
-        StringTableId_MustJoinGuildBeforeIssueCompensation = 568,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_MultiLanguage_TitleAndNameConcatenation", Value = 952)]
+        StringTableId_MultiLanguage_TitleAndNameConcatenation = 952,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_MultiLanguage_TwoNounsConcatenation", Value = 953)]
+        StringTableId_MultiLanguage_TwoNounsConcatenation = 953,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_MustBeInTheSpaceStationToCreateGuild", Value = 954)]
+        StringTableId_MustBeInTheSpaceStationToCreateGuild = 954,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_MustJoinGuildBeforeIssueCompensation", Value = 955)]
+        StringTableId_MustJoinGuildBeforeIssueCompensation = 955,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_MustTransferLeaderToOther", Value = 569)]
         StringTableId_MustTransferLeaderToOther = 569,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_NavigationDestChanged", Value = 570)]
@@ -1168,14 +1168,14 @@ namespace EllaLio.ConfigData
         StringTableId_NoCaptainSetUpIsStillAttacked = 579,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_NoCaptainTip", Value = 580)]
         StringTableId_NoCaptainTip = 580,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_NoJoinTeamTip", Value = 581)]
-        StringTableId_NoJoinTeamTip = 581,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_NoJoinTeamTip", Value = 956)]
+        StringTableId_NoJoinTeamTip = 956,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_NoPermission", Value = 910)]
         StringTableId_NoPermission = 910,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_NoPermissionIssueGuildAction", Value = 911)]
         StringTableId_NoPermissionIssueGuildAction = 911,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_NoPropertyPointWillReturnAfterClearProperties", Value = 584)]
-        StringTableId_NoPropertyPointWillReturnAfterClearProperties = 584,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_NoPropertyPointWillReturnAfterClearProperties", Value = 957)]
+        StringTableId_NoPropertyPointWillReturnAfterClearProperties = 957,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_NoRecord", Value = 585)]
         StringTableId_NoRecord = 585,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_NoReportRecently", Value = 586)]
@@ -1286,14 +1286,14 @@ namespace EllaLio.ConfigData
         StringTableId_PassiveEquip = 638,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_Person", Value = 639)]
         StringTableId_Person = 639,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_PersonalTradeGuildFlagShipNotAllow", Value = 640)]
-        StringTableId_PersonalTradeGuildFlagShipNotAllow = 640,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_PickDropBoxItemFail", Value = 641)]
-        StringTableId_PickDropBoxItemFail = 641,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_PickDropBoxItemSuccess", Value = 642)]
-        StringTableId_PickDropBoxItemSuccess = 642,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_Plasma", Value = 643)]
-        StringTableId_Plasma = 643,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_PersonalTradeGuildFlagShipNotAllow", Value = 958)]
+        StringTableId_PersonalTradeGuildFlagShipNotAllow = 958,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_PickDropBoxItemFail", Value = 959)]
+        StringTableId_PickDropBoxItemFail = 959,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_PickDropBoxItemSuccess", Value = 960)]
+        StringTableId_PickDropBoxItemSuccess = 960,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_Plasma", Value = 961)]
+        StringTableId_Plasma = 961,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_PlayerCompensationSucess", Value = 644)]
         StringTableId_PlayerCompensationSucess = 644,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_PlayerDoseNotHaveGuildWarPermission", Value = 645)]
@@ -1370,18 +1370,18 @@ namespace EllaLio.ConfigData
         StringTableId_QuestTypeName_FreeSingalEngineer = 680,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_QuestTypeName_FreeSingalExplorer", Value = 681)]
         StringTableId_QuestTypeName_FreeSingalExplorer = 681,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_QuestTypeName_FreeSingalScientist", Value = 682)]
-        StringTableId_QuestTypeName_FreeSingalScientist = 682,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_QuestTypeName_FreeSingalSoldier", Value = 683)]
-        StringTableId_QuestTypeName_FreeSingalSoldier = 683,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_Railgun", Value = 684)]
-        StringTableId_Railgun = 684,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_RandomTransport", Value = 685)]
-        StringTableId_RandomTransport = 685,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_Ranking", Value = 686)]
-        StringTableId_Ranking = 686,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_RankingCharacterLevelLimit", Value = 687)]
-        StringTableId_RankingCharacterLevelLimit = 687,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_QuestTypeName_FreeSingalScientist", Value = 962)]
+        StringTableId_QuestTypeName_FreeSingalScientist = 962,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_QuestTypeName_FreeSingalSoldier", Value = 963)]
+        StringTableId_QuestTypeName_FreeSingalSoldier = 963,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_Railgun", Value = 964)]
+        StringTableId_Railgun = 964,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_RandomTransport", Value = 965)]
+        StringTableId_RandomTransport = 965,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_Ranking", Value = 966)]
+        StringTableId_Ranking = 966,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_RankingCharacterLevelLimit", Value = 967)]
+        StringTableId_RankingCharacterLevelLimit = 967,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_RechargeIteBuyFailedNotifyText", Value = 688)]
         StringTableId_RechargeIteBuyFailedNotifyText = 688,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_RechargeItemBuySuccessNotifyText", Value = 689)]
