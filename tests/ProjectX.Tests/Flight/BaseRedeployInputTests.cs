@@ -1,3 +1,4 @@
+using EllaLio.ConfigData;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ZendaNex.Runtime;
 using ProjectX.Tests.Start;
@@ -8,15 +9,17 @@ namespace ProjectX.Tests.Flight
 {
     /// <summary>
     /// README's base redeploy run: UnityHost with --input UnityHost/flight-redeploy.input: Beta's
-    /// station row in the star map opens BaseRedeployUITask's start dialog, its Confirm starts the
-    /// move, Finish Now without real money is refused by the client and, once charged, Complete
-    /// moves the base and the character to Beta's station.
+    /// station row in the star map opens BaseRedeployUITask's start dialog, whose Cancel returns to
+    /// the map (its row opens the dialog again), its Confirm starts the move, Finish Now without
+    /// real money is refused by the client, the first speed-up slot's item (21003, the one it shows)
+    /// charges the move after its box, and Complete moves the base and the character to Beta's
+    /// station.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class BaseRedeployInputTests
     {
         [Fact]
-        public void BetasStationRowMovesTheBaseThereOnceTheMoveHasChargedAndFinishNowWithoutMoneyIsRefused()
+        public void BetasStationRowMovesTheBaseThereAfterACancelAndTheFirstSlotsSpeedUpAndFinishNowWithoutMoneyIsRefused()
         {
             using (var run = new StationInputRun("flight-redeploy.input"))
             {
@@ -31,9 +34,20 @@ namespace ProjectX.Tests.Flight
                     Assert.Contains(run.ServerLog, line => line.EndsWith("RedployStartReq station 21001 of solar system 1002 -> 0, 1 jumps, charged in 20 s"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("RedeployConfirmReq -> 0, base at station 21001 of solar system 1002"));
                     Assert.DoesNotContain(run.ServerLog, line => line.Contains("RedeploySpeedUpByRealMoneyReq"));
+                    // The start dialog's Cancel sent nothing; the slot's tap used the item it shows.
+                    Assert.Single(run.ServerLog, line => line.Contains("RedployStartReq"));
+                    Assert.Single(run.ServerLog, line => line.Contains("RedeploySpeedUpReq"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("RedeploySpeedUpReq item 21003 x1 -> 0"));
+                }
+                // The map answered the tap after the Cancel: its row's button opened the dialog again.
+                lock (run.Logs)
+                {
+                    Assert.Contains(run.Logs, line => line.StartsWith("UITask OnResume BaseRedeployUITask"));
                 }
                 Assert.Contains("现金不足，无法立即完成跃迁。", tips);
                 var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+                Assert.Equal(0, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 21003));
+                Assert.Equal(1, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 21001));
                 Assert.Null(playerCtx.GetLBMotherShipBasic().GetRedeployInfo());
                 Assert.Equal(1002, playerCtx.GetLBMotherShipBasic().GetSolarSystemId());
                 Assert.Equal(21001, playerCtx.GetLBMotherShipBasic().GetSpaceStationId());

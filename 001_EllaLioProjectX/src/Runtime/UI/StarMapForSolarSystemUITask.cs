@@ -359,6 +359,16 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
+        /// The manager's refresh when the screen it laid over the map (redeploy, strike) returns:
+        /// the panel it hid shows again.
+        /// </summary>
+        public override bool OnNewIntent(UIIntent intent, Action<bool> onPipelineEnd)
+        {
+            ShowMainUI(true);
+            return base.OnNewIntent(intent, onPipelineEnd);
+        }
+
+        /// <summary>
         /// The current intent, after keeping the camera where the player left it so the same view
         /// comes back when the map is started again from this intent.
         /// </summary>

@@ -328,7 +328,8 @@ namespace EllaLio.ZendaNex.Runtime.UI
         /// <summary>
         /// Goes back to the intent on the return stack: the intents above it are taken off and
         /// their tasks paused, then the intent's task is resumed (or started) with it. An intent
-        /// that is not on the stack is pushed as the new top.
+        /// that is not on the stack is pushed as the new top. A screen opened over the panels of
+        /// the task it returns to (IsOverOwnerPanels) takes only itself off.
         /// </summary>
         public UITaskBase ReturnUITask(UIIntent intent, Action<bool> onPipelineEnd = null)
         {
@@ -345,9 +346,18 @@ namespace EllaLio.ZendaNex.Runtime.UI
             StopConflictGroupTasks(task);
 
             int index = m_uiIntentStack.LastIndexOf(intent);
+            var top = m_uiIntentStack.Count > 0 ? m_uiIntentStack[m_uiIntentStack.Count - 1] : null;
             if (index < 0)
             {
                 PushIntentToStack(intent);
+            }
+            else if (m_intentsOverOwnerPanels.Contains(top) && ((UIIntentReturnable)top).PrevTaskIntent == intent)
+            {
+                // A screen that returns to the task it was opened over: only it leaves, the
+                // task's panels under it stay as they were (the star map's map under the redeploy).
+                m_uiIntentStack.Remove(top);
+                m_intentsOverOwnerPanels.Remove(top);
+                PauseUITask(top.TargetTaskName);
             }
             else
             {
@@ -559,6 +569,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
             {
                 m_uiTaskDict.Remove(task.Name);
                 m_uiIntentStack.RemoveAll((intent) => intent.TargetTaskName == task.Name);
+                m_intentsOverOwnerPanels.RemoveWhere((intent) => intent.TargetTaskName == task.Name);
                 m_panelOwners.Remove(task.Name);
             }
         }
@@ -619,6 +630,14 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 // beside any screen (the log out box, from the setting screen or the back key,
                 // pauses only itself on Cancel; nothing would resume the screen under it).
                 isHandedOver |= IsOverlayTask(intent.TargetTaskName);
+                // Nor by a screen that a running task lower in the stack opens over its own panels
+                // and returns to (the star map manager's base redeploy over its solar system map,
+                // which it hides and refreshes when the redeploy returns).
+                if (IsOverOwnerPanels(intent, top))
+                {
+                    m_intentsOverOwnerPanels.Add(intent);
+                    isHandedOver = true;
+                }
                 if (top.TargetTaskName != intent.TargetTaskName && m_startingTasks.Count == 0 && !isOwnPanel && !isHandedOver && (topTask == null || !topTask.IsAnyPipeLineRuning()))
                 {
                     PauseUITask(top.TargetTaskName);
@@ -626,6 +645,21 @@ namespace EllaLio.ZendaNex.Runtime.UI
             }
             m_uiIntentStack.Remove(intent);
             m_uiIntentStack.Add(intent);
+        }
+
+        // The intents of screens opened by a running task over its own panels (IsOverOwnerPanels).
+        private readonly HashSet<UIIntent> m_intentsOverOwnerPanels = new HashSet<UIIntent>();
+
+        private bool IsOverOwnerPanels(UIIntent intent, UIIntent top)
+        {
+            var returnable = intent as UIIntentReturnable;
+            if (returnable == null || returnable.PrevTaskIntent == null || returnable.PrevTaskIntent == top
+                || !m_uiIntentStack.Contains(returnable.PrevTaskIntent))
+            {
+                return false;
+            }
+            var owner = FindUITaskWithName(returnable.PrevTaskIntent.TargetTaskName);
+            return owner != null && owner.State == Task.TaskState.Running;
         }
 
         private bool IsOverlayTask(string taskName)
