@@ -1145,6 +1145,8 @@ namespace EllaLio.ConfigData
 		CRACK_1MINUTEDIAMOND = ConfigableConstId_CrackTimeExchangeRate2RealMoney,
 		CRACKSLOT_UNLOCK4DIAMOND = ConfigableConstId_CrackExternSlotOneRealMoneyCost,
 		CRACKSLOT_UNLOCK5DIAMOND = ConfigableConstId_CrackExternSlotTwoRealMoneyCost,
+		// The redeploy screen's slots 1-3, the same settings as the task's tech, production and
+		// durable items below (ID_Base_Redeploy_*): a slot's tap uses the item it shows.
 		REDEPLOY_ACCEL_ITEM_1_ID = ConfigableConstId_BaseRedeploySpeedUpItem3,
 		REDEPLOY_ACCEL_ITEM_2_ID = ConfigableConstId_BaseRedeploySpeedUpItem2,
 		REDEPLOY_ACCEL_ITEM_3_ID = ConfigableConstId_BaseRedeploySpeedUpItem1,
