@@ -1145,9 +1145,11 @@ namespace EllaLio.ConfigData
 		CRACK_1MINUTEDIAMOND = ConfigableConstId_CrackTimeExchangeRate2RealMoney,
 		CRACKSLOT_UNLOCK4DIAMOND = ConfigableConstId_CrackExternSlotOneRealMoneyCost,
 		CRACKSLOT_UNLOCK5DIAMOND = ConfigableConstId_CrackExternSlotTwoRealMoneyCost,
-		REDEPLOY_ACCEL_ITEM_1_ID = ConfigableConstId_BaseRedeploySpeedUpItem1,
+		// The redeploy screen's slots 1-3, the same settings as the task's tech, production and
+		// durable items below (ID_Base_Redeploy_*): a slot's tap uses the item it shows.
+		REDEPLOY_ACCEL_ITEM_1_ID = ConfigableConstId_BaseRedeploySpeedUpItem3,
 		REDEPLOY_ACCEL_ITEM_2_ID = ConfigableConstId_BaseRedeploySpeedUpItem2,
-		REDEPLOY_ACCEL_ITEM_3_ID = ConfigableConstId_BaseRedeploySpeedUpItem3,
+		REDEPLOY_ACCEL_ITEM_3_ID = ConfigableConstId_BaseRedeploySpeedUpItem1,
 		ID_Base_Redeploy_Durable_Item_1 = ConfigableConstId_BaseRedeploySpeedUpItem1,
 		ConfigableConstId_ShipSalvageStoreItemId = ConfigableConstId_HangarShipSalvageItemId,
 		ConfigableConstId_BuyShipSalvageSalePriceInIRbyMoney = ConfigableConstId_HangarShipSalvageRealmMoneyCost,
