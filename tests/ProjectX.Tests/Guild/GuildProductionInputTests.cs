@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using EllaLio.ProjectX.Runtime.UI;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
 using Xunit;
@@ -7,19 +9,36 @@ namespace ProjectX.Tests.Guild
     /// <summary>
     /// README's job 1 runs (issue 34, issue 67 point 5): guild-production.input starts the
     /// headquarters module on the factory's first line and the mother ship's guild panels list it by
-    /// its template's name; on the same server guild-production2.input starts the building module on
-    /// the second line, which a new login (guild-assets.input's first lines) lists again.
+    /// its template's name, and again once sped up to its end (its row Complete, 1/2) before its Get;
+    /// on the same server guild-production2.input starts the building module on the second line,
+    /// which a new login (guild-assets.input's first lines) lists again, producing.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildProductionInputTests
     {
         [Fact]
-        public void TheMotherShipsGuildPanelsListAProducingLineByItsTemplatesNameAfterEachLogin()
+        public void TheMotherShipsGuildPanelsListAProducingOrFinishedLineByItsTemplatesNameAfterEachLogin()
         {
             using var run = new StationInputRun("guild-production.input");
             var rows = run.CollectTexts("ProductionList");
+            var completeRows = new HashSet<string>();
+            run.OnFrame += () =>
+            {
+                foreach (var row in UnityEngine.Object.FindObjectsOfType<MotherShipProduceLineItemUIController>())
+                {
+                    if (row.ItemStateCtrl.CheckCurrentState("Complete"))
+                    {
+                        completeRows.Add(row.NameText.text);
+                    }
+                }
+            };
             Assert.True(run.RunThroughJob(99, out var pending), pending);
             Assert.Contains("总部部署模块生产LV.1", rows);
+            Assert.Contains("总部部署模块生产LV.1", completeRows);
+            lock (run.Logs)
+            {
+                Assert.Equal("<color=red>更新军团生产1/2</color>", run.Logs.FindLast(line => line.Contains("更新军团生产")));
+            }
             lock (run.ServerLog)
             {
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildProductionLineStartReq line 1 templete 34401 x1 -> 0"));
@@ -30,6 +49,7 @@ namespace ProjectX.Tests.Guild
             Assert.True(run.RunThroughJob(99, out pending, "guild-production2.input"), pending);
             Assert.Contains("建筑部署模块生产LV.1", rows);
             Assert.DoesNotContain("总部部署模块生产LV.1", rows);
+            Assert.DoesNotContain("建筑部署模块生产LV.1", completeRows);
             lock (run.ServerLog)
             {
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildProductionLineStartReq line 2 templete 34402 x1 -> 0"));

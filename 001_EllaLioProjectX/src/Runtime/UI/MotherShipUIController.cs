@@ -1189,7 +1189,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             foreach (EllaLio.ProjectX.Common.GuildProductionLineInfo item in produceLineData)
             {
-                if (item.IsInProduce(dateTime))
+                if (item.IsProduceCompleted(dateTime))
                 {
                     completeList.Add(item);
                 }
