@@ -18,6 +18,8 @@ namespace ProjectX.Tests.Station
     /// ship screen's item store panel opens the item store screen (ItemStoreUITask, ItemStoreUIPrefab
     /// with its list and item panel) on the items the shop and the quest put in the store, one list
     /// row each; the railgun bought from the shop opens its detail screen (ItemDetailInfoUITask).
+    /// The store's type tabs are one choice: the weapon tab, tapped again after the material tab, is
+    /// the one tab on (issue 72).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class StationItemStoreTests
@@ -34,6 +36,18 @@ namespace ProjectX.Tests.Station
             return false;
         }
 
+        private static bool InItemStoreScreen(Transform transform)
+        {
+            for (; transform != null; transform = transform.parent)
+            {
+                if (transform.name == "ItemStoreListPanelDummy")
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         [Fact]
         public void TheMotherShipsItemStorePanelOpensTheStoreOnItsItems()
         {
@@ -41,8 +55,18 @@ namespace ProjectX.Tests.Station
             {
                 var cargoCounts = new List<string>();
                 string detailName = null;
+                // The item store screen's type tabs that are on, in the order they came on.
+                var tabs = new List<string>();
+                bool twoTabsOn = false;
                 run.OnFrame = () =>
                 {
+                    var on = Object.FindObjectsOfType<UnityEngine.UI.Toggle>().Where(t => t.isOn && t.transform.parent.name == "BigToggleContent"
+                        && t.gameObject.activeInHierarchy && InItemStoreScreen(t.transform)).Select(t => t.name).ToArray();
+                    twoTabsOn |= on.Length > 1;
+                    if (on.Length == 1 && (tabs.Count == 0 || tabs[tabs.Count - 1] != on[0]))
+                    {
+                        tabs.Add(on[0]);
+                    }
                     var name = Object.FindObjectsOfType<UnityEngine.UI.Text>().FirstOrDefault(t => t.name == "ItemName" && t.text != "" && t.gameObject.activeInHierarchy
                         && t.transform.parent.name == "ItemTitleRoot");
                     detailName = name != null ? name.text : detailName;
@@ -75,6 +99,10 @@ namespace ProjectX.Tests.Station
                         && t.parent.parent.name == "Content" && t.gameObject.activeInHierarchy)
                     .Select(t => t.GetComponent<UnityEngine.UI.Text>().text).OrderBy(text => text).ToArray();
                 Assert.Equal(new[] { "2", "4" }, counts);
+                // The tabs: all, weapon, material, the weapon again (on, though it was on before) and
+                // the Other tab; never two at once.
+                Assert.Equal(new[] { "AllToggle", "WeaponToggle", "MaterialToggle", "WeaponToggle", "QuestItemToggle" }, tabs);
+                Assert.False(twoTabsOn);
                 lock (run.Logs)
                 {
                     Assert.Empty(run.Exceptions);
