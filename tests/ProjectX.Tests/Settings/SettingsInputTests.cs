@@ -20,7 +20,9 @@ namespace ProjectX.Tests.Settings
     /// session; money and an item given, an item the table does not hold refused), the action
     /// plan's Explore tab locked until its quest and unlocked after it, the log out box's Cancel
     /// back to the setting screen, the log out back to the login screen and the login again; the
-    /// server's two announcements reach the client.
+    /// server's two announcements reach the client. Last the language: the setting screen's confirm
+    /// goes back to the login, in English; the login's own language list picks 简体中文 and goes
+    /// back to the login in it; its Enter Game reaches the station, whose menu answers (issue 72).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class SettingsInputTests : IDisposable
@@ -101,7 +103,8 @@ namespace ProjectX.Tests.Settings
             Assert.False(kept.GetMusicState());
             Assert.Equal(LogicBlockUserSettingClient.GraphicQualityLevel.High, kept.GetGraphicQualityLevel());
             Assert.Equal(EllaLio.ConfigData.LanguageType.LanguageType_English, kept.GetLanguageCodeId());
-            Assert.Equal("EN", PlayerPrefs.GetString("Localization"));
+            // The login screen's pick, the last, is the language of the next start.
+            Assert.Equal("CN", PlayerPrefs.GetString("Localization"));
             // A second tap on the music's Off, already on, kept it on (each pair is a ToggleGroup).
             Assert.Contains("MusicGroup/ToggleGroup/OffToggle ToggleEx.isOn = True", m_console.ToString());
             // Recording: on this desktop player the recorder toggle cannot be tapped, so nothing
@@ -158,6 +161,28 @@ namespace ProjectX.Tests.Settings
             int confirm = serverLog.FindIndex(enter, line => line.Contains("QuestCompleteConfirmReq instance 1 quest 28002 -> 0"));
             Assert.True(confirm > enter);
             Assert.True(serverLog.FindIndex(confirm, line => line.Contains("FunctionOpenAnimationEndReq function 49")) > confirm);
+            // The language: each confirm went back to the login (Return2Login, the log out's path),
+            // which showed its texts in the new language; the login's list showed the three
+            // languages; after it the client entered the world again and the menu's setting screen
+            // opened and closed.
+            var shown = m_console.ToString();
+            int english = shown.IndexOf("EnterGameButton/Text Text.text = Log in");
+            Assert.True(english > 0);
+            Assert.True(shown.IndexOf("LoginUIPrefabNEW/VersionText Text.text = Version ") > 0);
+            int list = shown.IndexOf("LanguageItem(Clone)/LanguageText Text.text = Traditional Chinese", english);
+            Assert.True(list > english);
+            Assert.True(shown.IndexOf("EnterGameButton/Text Text.text = 登录", list) > list);
+            lock (m_logs)
+            {
+                Assert.DoesNotContain(m_logs, line => line.Contains("NullReferenceException"));
+                int settingConfirm = m_logs.IndexOf("UserSettingUITask::OnLanguageGroupConfirmButtonClick");
+                int loginConfirm = m_logs.IndexOf("LoginUITask::OnLanguageGroupConfirmButtonClick");
+                Assert.True(settingConfirm > 0 && loginConfirm > settingConfirm);
+                Assert.True(m_logs.IndexOf("GameManager.Return2Login isCacheDataDirty=False", settingConfirm) > settingConfirm);
+                Assert.True(m_logs.IndexOf("GameManager.Return2Login isCacheDataDirty=False", loginConfirm) > loginConfirm);
+                Assert.True(m_logs.IndexOf("UserSettingUITask::OnSettingUICloseButtonClick", loginConfirm) > loginConfirm);
+            }
+            Assert.True(serverLog.FindIndex(enter + 1, line => line.Contains("WorldEnterReq -> 0")) > enter);
         }
     }
 }

@@ -240,7 +240,9 @@ namespace EllaLio.ZendaNex.Runtime
 
         /// <summary>
         /// Switches the language, keeps it for the next start and, when the string tables are
-        /// loaded, makes them follow.
+        /// loaded, makes them follow; then the client goes back to its login (Return2Login, as the
+        /// log out does), where the screens start again in the new language: the language screens'
+        /// confirm has stopped its screen for this re-login.
         /// </summary>
         public void SetLocalization(string localization, Action<bool> onEnd = null)
         {
@@ -259,6 +261,7 @@ namespace EllaLio.ZendaNex.Runtime
             {
                 m_stringTableManager.SetLocalization(localization);
             }
+            Return2Login();
             if (onEnd != null)
             {
                 onEnd(true);
