@@ -28,6 +28,21 @@ namespace GameServer
             }
         }
 
+        // The gift CD keys the platform issued and no one used yet (the stand-in is issued none).
+        private readonly HashSet<string> m_giftCDKeys = new HashSet<string>();
+
+        /// <summary>
+        /// A gift CD key exchanged: one the platform issued and not used yet (it is used now);
+        /// any other is not a valid key (the client's -1883).
+        /// </summary>
+        public int ExchangeGiftCDKey(string key)
+        {
+            lock (m_lock)
+            {
+                return key != null && m_giftCDKeys.Remove(key) ? 0 : EllaLio.ProjectX.Common.ErrorCode.ErrCodeExchangeGiftCDKeyCode102;
+            }
+        }
+
         /// <summary>True once for a paid order: its payment is taken for the delivery.</summary>
         public bool TakeRechargePayment(ulong orderInstanceId)
         {

@@ -21,6 +21,10 @@ namespace GameServer
             public string CreateUserId;
             public DateTime CreateTime;
             public string Announcement = string.Empty;
+            // The last changes of the region and the announcement, and the last alliance mail.
+            public DateTime RegionTime;
+            public DateTime AnnouncementTime;
+            public DateTime MailTime;
             // The member guilds' ids, the leader's first, with the time each joined.
             public readonly List<uint> Members = new List<uint>();
             public readonly Dictionary<uint, DateTime> JoinTimes = new Dictionary<uint, DateTime>();
@@ -277,6 +281,274 @@ namespace GameServer
                 alliance.JoinTimes.Remove(guild.Id);
                 m_guildAlliances.Remove(guild.Id);
                 m_allianceLeaveTimes[guild.Id] = now;
+                return 0;
+            }
+        }
+
+        // The alliance the account's guild leads, when its leader asks docked about this alliance;
+        // else the client's error code.
+        private int LeaderAlliance(Account account, uint allianceId, out Guild guild, out Alliance alliance)
+        {
+            var result = LeaderGuild(account, out guild);
+            alliance = guild != null ? GuildAlliance(guild.Id) : null;
+            if (result != 0)
+            {
+                return result;
+            }
+            if (alliance == null)
+            {
+                return ErrorCode.ErrCodeAllianceYouAreNotInAlliance;
+            }
+            if (alliance.Id != allianceId)
+            {
+                return ErrorCode.ErrCodeAllianceNotExist;
+            }
+            if (alliance.LeaderGuildId != guild.Id)
+            {
+                return ErrorCode.ErrCodeAllianceNotLeaderInLeaderGuild;
+            }
+            return account.Character.IsInSpace ? ErrorCode.ErrCodeAllianceMustInSpaceStation : 0;
+        }
+
+        // The alliances whose name holds the key, in any case (the diplomacy screen's search).
+        public List<ProAllianceBasicInfo> SearchAlliances(string key)
+        {
+            lock (m_lock)
+            {
+                return m_alliances.Values.Where(alliance => alliance.Name.IndexOf(key, StringComparison.OrdinalIgnoreCase) >= 0)
+                    .Select(BuildAllianceBasicInfo).ToList();
+            }
+        }
+
+        /// <summary>
+        /// The leader guild's leader removes a member guild; the removed guild waits the rejoin
+        /// time as one that left. The leader guild is not removed.
+        /// </summary>
+        public int RemoveAllianceMember(Account account, uint allianceId, uint guildId, DateTime now, out Alliance alliance)
+        {
+            lock (m_lock)
+            {
+                Guild guild;
+                var result = LeaderAlliance(account, allianceId, out guild, out alliance);
+                if (result != 0)
+                {
+                    return result;
+                }
+                if (guildId == guild.Id)
+                {
+                    return ErrorCode.ErrCodeAllianceLeaderCanNotLeaveAlliance;
+                }
+                if (!alliance.Members.Contains(guildId))
+                {
+                    return ErrorCode.ErrCodeAllianceMemberGuildNotExist;
+                }
+                alliance.Members.Remove(guildId);
+                alliance.JoinTimes.Remove(guildId);
+                m_guildAlliances.Remove(guildId);
+                m_allianceLeaveTimes[guildId] = now;
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The leader guild's leader hands the alliance over to another member guild.
+        /// </summary>
+        public int TransferAllianceLeader(Account account, uint allianceId, uint guildId, out Alliance alliance)
+        {
+            lock (m_lock)
+            {
+                Guild guild;
+                var result = LeaderAlliance(account, allianceId, out guild, out alliance);
+                if (result != 0)
+                {
+                    return result;
+                }
+                if (guildId == guild.Id)
+                {
+                    return ErrorCode.ErrCodeAllianceCannotTransferLeaderToSelf;
+                }
+                if (!alliance.Members.Contains(guildId))
+                {
+                    return ErrorCode.ErrCodeAllianceMemberGuildNotExist;
+                }
+                alliance.LeaderGuildId = guildId;
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The leader guild's leader dismisses the alliance: its guilds are in none, its invites gone.
+        /// </summary>
+        public int DismissAlliance(Account account, uint allianceId, out List<uint> members)
+        {
+            lock (m_lock)
+            {
+                Guild guild;
+                Alliance alliance;
+                members = new List<uint>();
+                var result = LeaderAlliance(account, allianceId, out guild, out alliance);
+                if (result != 0)
+                {
+                    return result;
+                }
+                members.AddRange(alliance.Members);
+                foreach (var guildId in members)
+                {
+                    m_guildAlliances.Remove(guildId);
+                }
+                m_alliances.Remove(alliance.Id);
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The leader guild's leader renames the alliance by the founding name rule; the guild's
+        /// wallet pays ConfigableConst 257.
+        /// </summary>
+        public int SetAllianceName(Account account, uint allianceId, string name, out Alliance alliance, out int cost)
+        {
+            lock (m_lock)
+            {
+                cost = m_constants.Get(ConfigableConstId.ConfigableConstId_AllianceNameChangeGuildTradeMoneyCost);
+                Guild guild;
+                var result = LeaderAlliance(account, allianceId, out guild, out alliance);
+                if (result != 0)
+                {
+                    return result;
+                }
+                if (string.IsNullOrEmpty(name) || name[0] == ' ' || !GuildBase.NameRegex.IsMatch(name))
+                {
+                    return ErrorCode.ErrCodeAllianceNameInvalid;
+                }
+                if (m_alliances.Values.Any(other => string.Equals(other.Name, name, StringComparison.OrdinalIgnoreCase)))
+                {
+                    return ErrorCode.ErrCodeAllianceNameDuplicate;
+                }
+                if (guild.TradeMoney < (ulong)cost)
+                {
+                    return ErrorCode.ErrCodeAllianceGuildTradeMoneyNotEnough;
+                }
+                guild.TradeMoney -= (ulong)cost;
+                alliance.Name = name;
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The leader guild's leader sets the alliance's logo; the guild's wallet pays ConfigableConst 258.
+        /// </summary>
+        public int SetAllianceLogo(Account account, AllianceLogoSetReq req, out Alliance alliance)
+        {
+            lock (m_lock)
+            {
+                var cost = m_constants.Get(ConfigableConstId.ConfigableConstId_AllianceLogoChangeGuildTradeMoneyCost);
+                Guild guild;
+                // The request names no alliance: the one of the leader's guild.
+                alliance = GuildAlliance(account.Character.GuildId);
+                var result = LeaderAlliance(account, alliance != null ? alliance.Id : 0, out guild, out alliance);
+                if (result != 0)
+                {
+                    return result;
+                }
+                if (guild.TradeMoney < (ulong)cost)
+                {
+                    return ErrorCode.ErrCodeAllianceGuildTradeMoneyNotEnough;
+                }
+                guild.TradeMoney -= (ulong)cost;
+                // Two layers in one, as the client reads them (LogoInfoExt): the background's in the high 16 bits.
+                alliance.Logo = new ProAllianceLogoInfo { LayerId = (req.BgId << 16) | (req.PaintingId & 0xFFFF), LayerColor = (req.BgColorId << 16) | (req.PaintingColorId & 0xFFFF) };
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The leader guild's leader sets the alliance's region (a GuildAllianceLanguageType)
+        /// and announcement: a changed region waits ConfigableConst 260 minutes after its last
+        /// change, a changed announcement 261.
+        /// </summary>
+        public int SetAllianceRegionAndAnnouncement(Account account, uint allianceId, int languageType, string announcement, DateTime now, out Alliance alliance)
+        {
+            lock (m_lock)
+            {
+                Guild guild;
+                var result = LeaderAlliance(account, allianceId, out guild, out alliance);
+                if (result != 0)
+                {
+                    return result;
+                }
+                announcement = announcement ?? string.Empty;
+                var regionChanged = languageType != alliance.LanguageType;
+                var announcementChanged = announcement != alliance.Announcement;
+                if (regionChanged && (languageType <= (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Invalid
+                    || languageType >= (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Max))
+                {
+                    return ErrorCode.ErrCodeAllianceRegionError;
+                }
+                if (announcementChanged && !LogicBlockMailBase.CheckStringValidation(announcement))
+                {
+                    return ErrorCode.ErrCodeAllianceAnnouncementInvalid;
+                }
+                if (regionChanged && alliance.RegionTime.AddMinutes(m_constants.Get(ConfigableConstId.ConfigableConstId_AllianceRegionChangeCDMinutes)) > now)
+                {
+                    return ErrorCode.ErrCodeAllianceRegionSetInCDPeriod;
+                }
+                if (announcementChanged && alliance.AnnouncementTime.AddMinutes(m_constants.Get(ConfigableConstId.ConfigableConstId_AllianceAnnouncementChangeCDMinutes)) > now)
+                {
+                    return ErrorCode.ErrCodeAllianceAnnouncementSetInCDPeriod;
+                }
+                if (regionChanged)
+                {
+                    alliance.LanguageType = languageType;
+                    alliance.RegionTime = now;
+                }
+                if (announcementChanged)
+                {
+                    alliance.Announcement = announcement;
+                    alliance.AnnouncementTime = now;
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// A leader or manager of a member guild mails every member of the alliance's guilds (the
+        /// client's title and content rule, LogicBlockMailBase.CheckMailSendForTitleContent), once
+        /// in ConfigableConst 309 seconds; the receivers' mails are added to their mailboxes.
+        /// </summary>
+        public int SendAllianceMail(Account account, string title, string content, DateTime now, out List<PlayerCharacter> receivers)
+        {
+            lock (m_lock)
+            {
+                receivers = new List<PlayerCharacter>();
+                var guild = FindGuild(account.Character.GuildId);
+                var alliance = guild != null ? GuildAlliance(guild.Id) : null;
+                if (alliance == null)
+                {
+                    return ErrorCode.ErrCodeAllianceYouAreNotInAlliance;
+                }
+                var jobs = MemberJobs(guild, account.GameUserId);
+                if (!jobs.Contains(GuildJobType.GuildJobType_Leader) && !jobs.Contains(GuildJobType.GuildJobType_Manager))
+                {
+                    return ErrorCode.ErrCodeAllianceYouAreNotGuildLeader;
+                }
+                int check;
+                if (!LogicBlockMailBase.CheckMailSendForTitleContent(title, content, out check))
+                {
+                    return check == ErrorCode.ErrCodeMailSendTitleError || check == ErrorCode.ErrCodeMailSendTitleToLong
+                        ? ErrorCode.ErrCodeAllianceMailTitleInvalid : ErrorCode.ErrCodeAllianceMailContentInvalid;
+                }
+                if (alliance.MailTime.AddSeconds(m_constants.Get(ConfigableConstId.ConfigableConstId_AllianceMailSendCDSeconds)) > now)
+                {
+                    return ErrorCode.ErrCodeAllianceMailSendCD;
+                }
+                alliance.MailTime = now;
+                foreach (var guildId in alliance.Members)
+                {
+                    foreach (var member in FindGuild(guildId).Members)
+                    {
+                        receivers.Add(m_accounts[member].Character);
+                    }
+                }
                 return 0;
             }
         }

@@ -2,12 +2,44 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using EllaLio.ProjectX.Protocol;
 
 namespace GameServer
 {
     public partial class AccountStore
     {
         private uint m_lastTeamInstanceId;
+
+        // The voice messages sent in the chat channels, by instance id, with their channel.
+        private readonly Dictionary<ulong, Tuple<string, ProChatContentVoice>> m_chatVoices = new Dictionary<ulong, Tuple<string, ProChatContentVoice>>();
+
+        /// <summary>
+        /// Keeps a voice message sent in the channel and gives it its instance id.
+        /// </summary>
+        public void KeepChatVoice(string channel, ProChatCententInfo content)
+        {
+            lock (m_lock)
+            {
+                content.InstanceId = (ulong)m_chatVoices.Count + 1;
+                m_chatVoices[content.InstanceId] = Tuple.Create(channel, new ProChatContentVoice
+                {
+                    InstanceId = content.InstanceId, Voice = content.Voice, VoiceLenth = content.VoiceLength,
+                    AudioFrequency = content.AudioFrequency, AudioSampleLength = content.SampleLength,
+                });
+            }
+        }
+
+        /// <summary>
+        /// The voice messages of the channel among the instance ids asked for.
+        /// </summary>
+        public List<ProChatContentVoice> FindChatVoices(string channel, IEnumerable<ulong> instanceIds)
+        {
+            lock (m_lock)
+            {
+                Tuple<string, ProChatContentVoice> voice;
+                return instanceIds.Where(id => m_chatVoices.TryGetValue(id, out voice) && voice.Item1 == channel).Select(id => m_chatVoices[id].Item2).ToList();
+            }
+        }
 
         /// <summary>
         /// A team instance id no team of this server's run had.

@@ -34,6 +34,12 @@ namespace GameServer
     ///       Cancel removes an order not paid (-3056).
     ///   RechargeMonthlyCardDailyRewardReceiveReq -> its ack: the card's DailyRewardContent once a day
     ///       while it runs (-3053 not bought or ended, -3054 taken today).
+    ///   PlayerLoginActivityOpenReq, PlayerQuestionnaireOpenReq -> their acks: the web pages open.
+    ///   BattlePassRmbUpgradeReq -> its ack: paid on the billing platform, unpaid (-3102);
+    ///       BattlePassLevelPurchaseReq: the levels' price in real money (-3102 not enough);
+    ///       the reward balances (BattlePassRewardBalanceReq, AllLevel, ChallangeQuestAcc) and the
+    ///       purchase need a period of ConfigDataBattlePassPeriodInfo that runs now (-3103) and
+    ///       the level or quests reached (-3107, -3108).
     ///   A paid order (AccountStore.OnRechargeOrderPaid, the billing platform's notice) is
     ///       delivered on the next tick: RechargeGiftPackageDeliverNtf with the package's currency
     ///       and items, RechargeItemDeliverNtf with the good's IR and its bonus, RechargeMonthlyCardDeliverNtf
@@ -92,6 +98,45 @@ namespace GameServer
                     m_log(string.Format("{0}: RechargeGiftPackageBuyCancelReq order {1} -> {2}", m_name, cancel.OrderInstanceId, cancelled ? 0 : ErrorCode.ErrCodeRechargeOrderNotExist));
                     Send(new RechargeGiftPackageBuyCancelAck { OrderInstanceId = cancel.OrderInstanceId, Result = cancelled ? 0 : ErrorCode.ErrCodeRechargeOrderNotExist });
                     return true;
+                case PlayerLoginActivityOpenReq _:
+                    // The station's activity button: the activity page opens for a player the server knows.
+                    m_log(string.Format("{0}: PlayerLoginActivityOpenReq -> 0", m_name));
+                    Send(new PlayerLoginActivityOpenAck());
+                    return true;
+                case PlayerQuestionnaireOpenReq _:
+                    m_log(string.Format("{0}: PlayerQuestionnaireOpenReq -> 0", m_name));
+                    Send(new PlayerQuestionnaireOpenAck());
+                    return true;
+                case BattlePassRmbUpgradeReq upgrade:
+                    // Paid on the billing platform, which the stand-in never confirms: unpaid.
+                    m_log(string.Format("{0}: BattlePassRmbUpgradeReq package {1} -> {2}", m_name, upgrade.IsPackage, ErrorCode.ErrCodeBattlePassRealMoneyError));
+                    Send(new BattlePassRmbUpgradeAck { IsPackage = upgrade.IsPackage, Result = ErrorCode.ErrCodeBattlePassRealMoneyError });
+                    return true;
+                case BattlePassLevelPurchaseReq purchase:
+                    var price = (ulong)Math.Max(0, purchase.BuyLevel) * (ulong)ConfigConstants.Load(m_settings.FindDataRoot(), m_log).Get(ConfigableConstId.ConfigableConstId_BattlePassLevelPurchaseConsumePrice);
+                    var purchased = new BattlePassLevelPurchaseAck { BuyLevel = purchase.BuyLevel };
+                    purchased.Result = purchase.BuyLevel <= 0 ? ErrorCode.ErrCodeBattlePassLevelPurchaseLevelError
+                        : character.RealMoney < price ? ErrorCode.ErrCodeBattlePassRealMoneyError : BattlePassCheck(0);
+                    m_log(string.Format("{0}: BattlePassLevelPurchaseReq {1} levels, price {2} -> {3}", m_name, purchase.BuyLevel, price, purchased.Result));
+                    Send(purchased);
+                    return true;
+                case BattlePassRewardBalanceReq reward:
+                    var balanced = new BattlePassRewardBalanceAck { Level = reward.Level, IsUpgradedReward = reward.IsUpgradedReward, Result = BattlePassCheck(reward.Level) };
+                    m_log(string.Format("{0}: BattlePassRewardBalanceReq level {1} upgraded {2} -> {3}", m_name, reward.Level, reward.IsUpgradedReward, balanced.Result));
+                    Send(balanced);
+                    return true;
+                case BattlePassAllLevelRewardBalanceReq _:
+                    var allBalanced = new BattlePassAllLevelRewardBalanceAck { Result = BattlePassCheck(1) };
+                    m_log(string.Format("{0}: BattlePassAllLevelRewardBalanceReq -> {1}", m_name, allBalanced.Result));
+                    Send(allBalanced);
+                    return true;
+                case BattlePassChallangeQuestAccRewardBalanceReq accReward:
+                    var accResult = BattlePassCheck(0);
+                    var accBalanced = new BattlePassChallangeQuestAccRewardBalanceAck { AccRewardIndex = accReward.AccRewardIndex,
+                        Result = accResult != 0 ? accResult : ErrorCode.ErrCodeBattlePassChallangeQuestCompleteCountError };
+                    m_log(string.Format("{0}: BattlePassChallangeQuestAccRewardBalanceReq reward {1} -> {2}", m_name, accReward.AccRewardIndex, accBalanced.Result));
+                    Send(accBalanced);
+                    return true;
                 case RechargeOrderAcknowledgeReq acknowledge:
                     var closed = character.RechargeOrders.RemoveAll(o => o.OrderInstanceId == acknowledge.OrderInstanceId && o.OrderStatus == (int)RechargeOrderInfoStatus.Unacknowledged) > 0;
                     m_log(string.Format("{0}: RechargeOrderAcknowledgeReq order {1} -> {2}", m_name, acknowledge.OrderInstanceId, closed ? 0 : ErrorCode.ErrCodeRechargeOrderNotExist));
@@ -99,6 +144,28 @@ namespace GameServer
                     return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// The battle pass's answer for a level's reward: the period of ConfigDataBattlePassPeriodInfo
+        /// that runs now (from its start date for ConfigableConst 281 days; none: -3103), and the
+        /// level reached (the stand-in's characters gain no battle pass exp, so level 0: a level
+        /// above it -3107).
+        /// </summary>
+        private int BattlePassCheck(int level)
+        {
+            var days = ConfigConstants.Load(m_settings.FindDataRoot(), m_log).Get(ConfigableConstId.ConfigableConstId_BattlePassPeriodDuration);
+            var now = DateTime.Now;
+            var running = SignalsRows<ConfigDataBattlePassPeriodInfo>("ConfigDataBattlePassPeriodInfo.asset").Any(row =>
+            {
+                var start = new DateTime(row.StartYear, Math.Max(1, row.StartMonth), Math.Max(1, row.StartDay));
+                return start <= now && now < start.AddDays(days);
+            });
+            if (!running)
+            {
+                return ErrorCode.ErrCodeBattlePassPeriodNotAvailable;
+            }
+            return level > 0 ? ErrorCode.ErrCodeBattlePassLevelError : 0;
         }
 
         /// <summary>What the character bought of a package in the cycle now in (a new cycle starts at 0).</summary>

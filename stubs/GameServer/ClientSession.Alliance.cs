@@ -1,6 +1,7 @@
 // Stand-in for the game server: the alliance requests of one client connection.
 using System;
 using System.Collections.Generic;
+using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 
@@ -24,6 +25,15 @@ namespace GameServer
     ///       -> GuildSovereignBattleStartAck: a guild declares a sovereignty battle on a solar system
     ///       another guild holds (AccountStore.CheckSovereignBattleDeclare's checks)
     ///   AllianceGuildBattleSimpleReportInfoReq -> its ack: the battles of the alliance's guilds
+    ///   AllianceSearchReq -> AllianceSearchAck: the alliances whose name holds the key
+    ///   AllianceMemberRemoveReq, AllianceLeaderTransferReq, AllianceDismissReq, AllianceNameSetReq,
+    ///       AllianceLogoSetReq, AllianceSetRegionAndAnnouncementReq -> their acks: the leader guild's
+    ///       leader, docked, removes a member guild, hands the alliance over, dismisses it, renames
+    ///       it (ConfigableConst 257), sets its logo (258), region and announcement (CD 260, 261
+    ///       minutes); the guilds concerned get GuildAllianceInfoChangeNtf
+    ///   AllianceMailSendReq -> AllianceMailSendAck: a leader or manager mails every member of the
+    ///       alliance's guilds (the client's mail rule, CD ConfigableConst 309 seconds); online
+    ///       receivers get MailNewArrivalNtf
     ///   the other online members of a guild that founds, joins or leaves an alliance get
     ///       GuildAllianceInfoChangeNtf (alliance 0: none)
     /// </summary>
@@ -169,6 +179,75 @@ namespace GameServer
                         allianceBattles.GuildBattleSimpleReportInfoList.Count));
                     Send(allianceBattles);
                     return true;
+                case AllianceSearchReq req:
+                    var searched = new AllianceSearchAck();
+                    searched.AllianceList.AddRange(string.IsNullOrEmpty(req.Key) ? new List<ProAllianceBasicInfo>() : m_store.SearchAlliances(req.Key));
+                    m_log(string.Format("{0}: AllianceSearchReq \"{1}\" -> {2} alliances", m_name, req.Key, searched.AllianceList.Count));
+                    Send(searched);
+                    return true;
+                case AllianceMemberRemoveReq req:
+                    var removed = new AllianceMemberRemoveAck { RemovedGuildId = req.GuildId, Result = m_store.RemoveAllianceMember(m_account, req.AllianceId, req.GuildId, now, out alliance) };
+                    m_log(string.Format("{0}: AllianceMemberRemoveReq alliance {1} guild {2} -> {3}", m_name, req.AllianceId, req.GuildId, removed.Result));
+                    Send(removed);
+                    if (removed.Result == 0)
+                    {
+                        NotifyAllianceGuilds(new[] { req.GuildId }, null);
+                    }
+                    return true;
+                case AllianceLeaderTransferReq req:
+                    var transferred = new AllianceLeaderTransferAck { Result = m_store.TransferAllianceLeader(m_account, req.AllianceId, req.GuildId, out alliance) };
+                    transferred.NewLeaderGuildId = transferred.Result == 0 ? req.GuildId : 0;
+                    m_log(string.Format("{0}: AllianceLeaderTransferReq alliance {1} guild {2} -> {3}", m_name, req.AllianceId, req.GuildId, transferred.Result));
+                    Send(transferred);
+                    return true;
+                case AllianceDismissReq req:
+                    List<uint> formerMembers;
+                    var dismissed = new AllianceDismissAck { Result = m_store.DismissAlliance(m_account, req.AllianceId, out formerMembers) };
+                    m_log(string.Format("{0}: AllianceDismissReq alliance {1} -> {2}, {3} guilds", m_name, req.AllianceId, dismissed.Result, formerMembers.Count));
+                    Send(dismissed);
+                    NotifyAllianceGuilds(formerMembers, null);
+                    return true;
+                case AllianceNameSetReq req:
+                    int nameCost;
+                    var renamed = new AllianceNameSetAck { Result = m_store.SetAllianceName(m_account, req.AllianceId, req.Name, out alliance, out nameCost) };
+                    renamed.Name = renamed.Result == 0 ? req.Name : null;
+                    m_log(string.Format("{0}: AllianceNameSetReq alliance {1} \"{2}\" -> {3}, cost {4}", m_name, req.AllianceId, req.Name, renamed.Result, renamed.Result == 0 ? nameCost : 0));
+                    Send(renamed);
+                    if (renamed.Result == 0)
+                    {
+                        NotifyAllianceGuilds(alliance.Members, alliance);
+                    }
+                    return true;
+                case AllianceLogoSetReq req:
+                    var logoSet = new AllianceLogoSetAck { Result = m_store.SetAllianceLogo(m_account, req, out alliance) };
+                    logoSet.Logo = logoSet.Result == 0 ? alliance.Logo : null;
+                    m_log(string.Format("{0}: AllianceLogoSetReq bg {1} painting {2} colors {3}/{4} -> {5}", m_name, req.BgId, req.PaintingId, req.BgColorId, req.PaintingColorId, logoSet.Result));
+                    Send(logoSet);
+                    if (logoSet.Result == 0)
+                    {
+                        NotifyAllianceGuilds(alliance.Members, alliance);
+                    }
+                    return true;
+                case AllianceSetRegionAndAnnouncementReq req:
+                    var regionSet = new AllianceSetRegionAndAnnouncementAck { Result = m_store.SetAllianceRegionAndAnnouncement(m_account, req.AllianceId, req.LanguageType, req.Announcement, now, out alliance) };
+                    if (regionSet.Result == 0)
+                    {
+                        regionSet.LanguageType = alliance.LanguageType;
+                        regionSet.Announcement = alliance.Announcement;
+                    }
+                    m_log(string.Format("{0}: AllianceSetRegionAndAnnouncementReq alliance {1} language {2} \"{3}\" -> {4}", m_name, req.AllianceId, req.LanguageType, req.Announcement, regionSet.Result));
+                    Send(regionSet);
+                    return true;
+                case AllianceMailSendReq req:
+                    List<PlayerCharacter> receivers;
+                    var mailed = new AllianceMailSendAck { Result = m_store.SendAllianceMail(m_account, req.Title, req.Content, now, out receivers) };
+                    m_log(string.Format("{0}: AllianceMailSendReq \"{1}\" -> {2}, {3} receivers", m_name, req.Title, mailed.Result, receivers.Count));
+                    Send(mailed);
+                    foreach (var receiver in receivers)
+                    {
+                        DeliverPlayerMail(receiver, MailType.MailType_Alliance, req.Title, req.Content, now);
+                    }
+                    return true;
                 case GuildSovereignBattleStartReq req:
                     AccountStore.SovereignBattle battle;
                     system = Flight.GetSolarSystem(req.SolarSystemId);
@@ -179,6 +258,24 @@ namespace GameServer
                     return true;
             }
             return false;
+        }
+
+        // The online members of the guilds (but this player) are told their alliance (none: null).
+        private void NotifyAllianceGuilds(IEnumerable<uint> guildIds, AccountStore.Alliance alliance)
+        {
+            var ntf = new GuildAllianceInfoChangeNtf
+            {
+                AllianceId = alliance != null ? alliance.Id : 0,
+                AllianceName = alliance != null ? alliance.Name : string.Empty,
+                AllianceLogo = alliance != null ? alliance.Logo : null,
+            };
+            foreach (var session in m_store.OnlineGuildMembers(guildIds))
+            {
+                if (session != this)
+                {
+                    session.Send(ntf);
+                }
+            }
         }
 
         // The other online members of the player's guild are told its alliance (none: null).

@@ -1,4 +1,5 @@
-// Stand-in for the game server: the settings area's requests (the GM panel's commands) and the
+// Stand-in for the game server: the settings area's requests (the GM panel's commands, the gift
+// CD key: valid only as AccountStore holds it, the user info page) and the
 // system announcements pushed to a player who enters the world.
 using System;
 using System.Collections.Generic;
@@ -29,6 +30,18 @@ namespace GameServer
         {
             switch (package.MsgId)
             {
+                case LibClientProtoProvider.MsgId_ExchangeGiftCDKeyReq:
+                    var giftKey = (ExchangeGiftCDKeyReq)package.Msg;
+                    var exchanged = new ExchangeGiftCDKeyAck { Result = m_store.ExchangeGiftCDKey(giftKey.GiftCDkey) };
+                    m_log(string.Format("{0}: ExchangeGiftCDKeyReq \"{1}\" -> {2}", m_name, giftKey.GiftCDkey, exchanged.Result));
+                    Send(exchanged);
+                    return true;
+                case LibClientProtoProvider.MsgId_PlayerUserInfoOpenReq:
+                    // The user info web page opens for a player the server knows.
+                    var userInfo = new PlayerUserInfoOpenAck { Result = m_store.GetCharacter(m_account) != null ? 0 : ErrorCode.ErrCodeCharacterObserverDestGameUserIdError };
+                    m_log(string.Format("{0}: PlayerUserInfoOpenReq -> {1}", m_name, userInfo.Result));
+                    Send(userInfo);
+                    return true;
                 case LibClientProtoProvider.MsgId_GMClientProtocolReq:
                     OnGMClientProtocolReq((GMClientProtocolReq)package.Msg);
                     return true;

@@ -19,6 +19,13 @@ namespace GameServer
     ///   ChatInTeamReq -> ChatInTeamAck (no team: the client's -1402), ChatInTeamNtf to the team
     ///   ChatInWisperReq -> ChatInWisperAck (to oneself -1405, to no online player -1406),
     ///       ChatInWisperNtf to the sender and the player
+    ///   ChatInAllianceReq -> ChatInAllianceAck (no alliance: the client's -2622), ChatInAllianceNtf
+    ///       to the members of the alliance's guilds
+    ///   ChatInStarFieldReq -> ChatInStarFieldAck (LogicBlockChatBase's rule: level 10 -1400, 30 s
+    ///       -1401, a chat item -1403, which the message takes: StoreItemUpdateNtf),
+    ///       ChatInStarFieldNtf to the star field
+    ///   A voice message is kept with an instance id; ChatVoiceContentIn{Local,SolarSystem,
+    ///       StarField}Req -> ChatVoiceContentAck with the channel's voices asked for
     /// Mail: the mailbox goes out as one mail data section page at the player info init (a new
     /// character finds two system mails in it, one with an attachment):
     ///   MailSetReadedReq -> MailSetReadedAck
@@ -26,6 +33,11 @@ namespace GameServer
     ///       (none left: the client's -1206)
     ///   MailRemoveReq -> MailRemoveAck, with the game's own checks (LBStoredMail.CheckRemove:
     ///       a mail that still holds its attachment -1203)
+    ///   MailGetAllMailReq -> MailGetAllMailAck: the listed mails read, their attachments in the
+    ///       item store
+    ///   MailSendReq -> MailSendAck (LogicBlockMailBase's title and content rule, to oneself
+    ///       -1209, an unknown player -1272): the mail enters the receiver's mailbox
+    ///       (MailNewArrivalNtf when online)
     /// Ranking: RankingListInfoQueryReq -> RankingListInfoQueryAck: the server's characters in a
     ///   player list by their score, the best first (the evaluate score is the character level
     ///   row's CharacterScore; the stand-in keeps no kill records, so the kill lists score 0),
@@ -88,6 +100,37 @@ namespace GameServer
                         result => new ChatInWisperAck { Result = result },
                         (info, content) => new ChatInWisperNtf { ChatInfo = info, ChatContent = content },
                         me => CheckWisper(me, wisper.DestGameUserId));
+                    return true;
+                case LibClientProtoProvider.MsgId_ChatInAllianceReq:
+                    var allianceChat = (ChatInAllianceReq)package.Msg;
+                    var myAlliance = m_store.GuildAlliance(m_store.GetCharacter(m_account).GuildId);
+                    OnChatReq("alliance", allianceChat.ChatInfo, allianceChat.ChatContent,
+                        (me, other) => myAlliance != null && m_store.GuildAlliance(other.GuildId) == myAlliance,
+                        result => new ChatInAllianceAck { Result = result },
+                        (info, content) => new ChatInAllianceNtf { ChatInfo = info, ChatContent = content },
+                        me => myAlliance == null ? ErrorCode.ErrCodeChatInAllianceChannalHasNoAllianceError : 0);
+                    return true;
+                case LibClientProtoProvider.MsgId_ChatInStarFieldReq:
+                    var starField = (ChatInStarFieldReq)package.Msg;
+                    OnChatReq("star field", starField.ChatInfo, starField.ChatContent, (me, other) => StarfieldOf(other) == StarfieldOf(me),
+                        result => new ChatInStarFieldAck { Result = result },
+                        (info, content) => new ChatInStarFieldNtf { ChatInfo = info, ChatContent = content },
+                        CheckStarFieldChat);
+                    return true;
+                case LibClientProtoProvider.MsgId_ChatVoiceContentInLocalReq:
+                    OnChatVoiceContentReq("local", ((ChatVoiceContentInLocalReq)package.Msg).InstanceIdList);
+                    return true;
+                case LibClientProtoProvider.MsgId_ChatVoiceContentInSolarSystemReq:
+                    OnChatVoiceContentReq("solar system", ((ChatVoiceContentInSolarSystemReq)package.Msg).InstanceIdList);
+                    return true;
+                case LibClientProtoProvider.MsgId_ChatVoiceContentInStarFieldReq:
+                    OnChatVoiceContentReq("star field", ((ChatVoiceContentInStarFieldReq)package.Msg).InstanceIdList);
+                    return true;
+                case LibClientProtoProvider.MsgId_MailSendReq:
+                    OnMailSendReq((MailSendReq)package.Msg, DateTime.Now);
+                    return true;
+                case LibClientProtoProvider.MsgId_MailGetAllMailReq:
+                    OnMailGetAllMailReq((MailGetAllMailReq)package.Msg);
                     return true;
                 case LibClientProtoProvider.MsgId_MailSetReadedReq:
                     OnMailSetReadedReq((MailSetReadedReq)package.Msg);
@@ -269,6 +312,125 @@ namespace GameServer
             Send(ack);
         }
 
+        /// <summary>
+        /// A mail to one player, by the client's title and content rule
+        /// (LogicBlockMailBase.CheckMailSendForTitleContent), not to oneself (-1209) and to a
+        /// player the server knows (-1272); the receiver finds it in the mailbox.
+        /// </summary>
+        private void OnMailSendReq(MailSendReq req, DateTime now)
+        {
+            var me = m_store.GetCharacter(m_account);
+            var receiver = m_store.FindCharacter(req.ReceiverGameUserId ?? string.Empty);
+            int result;
+            if (LogicBlockMailBase.CheckMailSendForTitleContent(req.Title, req.Content, out result))
+            {
+                result = me != null && req.ReceiverGameUserId == me.GameUserId ? ErrorCode.ErrCodeMailWriteMailSendToSelfError
+                    : receiver == null ? ErrorCode.ErrCodeCharacterObserverDestGameUserIdError : 0;
+            }
+            m_log(string.Format("{0}: MailSendReq to {1} \"{2}\" -> {3}", m_name, receiver != null ? receiver.Name : req.ReceiverGameUserId, req.Title, result));
+            Send(new MailSendAck { Result = result });
+            if (result == 0)
+            {
+                DeliverPlayerMail(receiver, MailType.MailType_Player2Player, req.Title, req.Content, now);
+            }
+        }
+
+        // A mail from this player enters the receiver's mailbox; online, the receiver gets
+        // MailNewArrivalNtf.
+        private void DeliverPlayerMail(PlayerCharacter receiver, MailType type, string title, string content, DateTime now)
+        {
+            var me = m_store.GetCharacter(m_account);
+            var guild = m_store.FindGuild(me.GuildId);
+            var mail = BuildSystemMail(now, title, content, 0, 0, 0);
+            mail.MailType = (int)type;
+            mail.SenderGameUserId = me.GameUserId;
+            mail.SenderPlayerName = me.Name;
+            mail.SenderAvatarId = me.BuildSimplestInfo().AvatarId;
+            mail.Profession = me.BuildSimplestInfo().Profession;
+            mail.SendGuildCodeName = guild != null ? guild.Code : null;
+            mail.ReciverGameUserId = receiver.GameUserId;
+            receiver.AddMail(mail);
+            var session = m_store.FindOnlineSession(receiver.GameUserId) as ClientSession;
+            if (session != null)
+            {
+                var ntf = new MailNewArrivalNtf();
+                ntf.NewMailInfo.Add(receiver.Mails[receiver.Mails.Count - 1]);
+                session.Send(ntf);
+            }
+        }
+
+        // The attachments of the mails listed enter the item store; each mail is read, and one
+        // that deletes itself is gone.
+        private void OnMailGetAllMailReq(MailGetAllMailReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new MailGetAllMailAck();
+            foreach (var index in req.StoredIndexList)
+            {
+                var mail = character.FindMail(index);
+                if (mail == null || mail.Deleted)
+                {
+                    continue;
+                }
+                if (PlayerCharacter.ToLBStoredMail(mail).HasAttachementStillInMail())
+                {
+                    foreach (var item in mail.MailInfo.AttchmentList)
+                    {
+                        ack.StoreItemUpdateList.AddRange(character.ChangeItemCount((StoreItemType)item.ItemType, item.ConfigId, (int)item.Count));
+                    }
+                    mail.MailInfo.AttchmentList.Clear();
+                }
+                mail.MailInfo.IsReaded = true;
+                mail.Deleted = mail.MailInfo.DeleteType == (int)MailDeleteType.MailDeleteType_Auto;
+                mail.Version++;
+                character.MailVersion++;
+                ack.StoredIndexList.Add(index);
+            }
+            ack.Result = ack.StoredIndexList.Count > 0 ? 0 : ErrorCode.ErrCodeMailStoredIndexError;
+            m_log(string.Format("{0}: MailGetAllMailReq mails [{1}] -> {2}, {3} item updates", m_name, string.Join(",", req.StoredIndexList), ack.Result, ack.StoreItemUpdateList.Count));
+            Send(ack);
+        }
+
+        private int StarfieldOf(PlayerCharacter character)
+        {
+            var system = Flight.GetSolarSystem(character.SolarSystemId);
+            return system != null ? system.StarfieldId : 0;
+        }
+
+        private DateTime m_starFieldChatTime = DateTime.MinValue;
+
+        // The client's star field rule (LogicBlockChatBase.CheckChatInStarFieldChannel): level 10,
+        // one message in 30 seconds, a chat item (ConfigableConst 49) in the item store, which the
+        // message takes.
+        private int CheckStarFieldChat(PlayerCharacter me)
+        {
+            var propId = ConfigConstants.Load(m_settings.FindDataRoot(), m_log).Get(ConfigableConstId.ConfigableConstId_StarFieldChatPropId);
+            if (me.Level < 10)
+            {
+                return ErrorCode.ErrCodeChatInStarFieldLevelNotEnoughError;
+            }
+            if (DateTime.Now < m_starFieldChatTime.AddSeconds(30))
+            {
+                return ErrorCode.ErrCodeChatCDIsNotReadyError;
+            }
+            if (me.GetItemCount(StoreItemType.StoreItemType_Normal, propId) == 0)
+            {
+                return ErrorCode.ErrCodeChatInStarFieldHasNoPropError;
+            }
+            m_starFieldChatTime = DateTime.Now;
+            SendItemUpdates(me.ChangeItemCount(StoreItemType.StoreItemType_Normal, propId, -1));
+            return 0;
+        }
+
+        // The channel's voice messages the server keeps among those asked for.
+        private void OnChatVoiceContentReq(string channel, List<ulong> instanceIds)
+        {
+            var ack = new ChatVoiceContentAck();
+            ack.ChatContentVoiceList.AddRange(m_store.FindChatVoices(channel, instanceIds));
+            m_log(string.Format("{0}: ChatVoiceContent {1} [{2}] -> {3} voices", m_name, channel, string.Join(",", instanceIds), ack.ChatContentVoiceList.Count));
+            Send(ack);
+        }
+
         // Local chat reaches the players docked in the same station, or in space in the same
         // solar system.
         private static bool IsNearby(PlayerCharacter me, PlayerCharacter other)
@@ -301,6 +463,10 @@ namespace GameServer
             if (result != 0)
             {
                 return;
+            }
+            if (type == ChatContentType.Voice)
+            {
+                m_store.KeepChatVoice(channel, content);
             }
             // The sender is who the server knows this connection as, whatever the request says.
             info.ChatSrcType = (int)ChatSrcType.Player;

@@ -16,7 +16,10 @@ namespace ProjectX.Tests.Alliance
     /// ally again) joins: the alliance's members' screen lists both guilds (its Viewport had no
     /// size, so its list laid out one row). Issue 67: with a third guild on the server (as
     /// alliance-third.input founds it), the guild list tab's search lists all three (its Viewport
-    /// had no size either).
+    /// had no size either). Issue 74: the third guild joins as well (through its own connection),
+    /// and the leader's run
+    /// (alliance-lead.input) sends the alliance a chat message and a mail, finds it through the
+    /// diplomacy search, removes a guild, hands the alliance over and leaves.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class AllianceInputTests
@@ -29,17 +32,17 @@ namespace ProjectX.Tests.Alliance
             {
                 dir = dir.Parent;
             }
-            var setting = File.ReadAllText(Path.Combine(dir.FullName, "UnityHost", "alliance-ally.setting.json"));
+            var allySetting = File.ReadAllText(Path.Combine(dir.FullName, "UnityHost", "alliance-ally.setting.json"));
             using (var run = new StationInputRun("alliance-ally.input"))
             {
-                // Each start of the ally's runs takes its setting; the most member and guild list rows
-                // shown at once.
-                var ally = true;
+                // Each start of another account's runs takes its setting (null: the shipped "player");
+                // the most member and guild list rows shown at once.
+                var setting = allySetting;
                 GameManager set = null;
                 int memberRows = 0, guildRows = 0;
                 run.OnFrame = () =>
                 {
-                    if (ally && GameManager.Instance != null && GameManager.Instance != set)
+                    if (setting != null && GameManager.Instance != null && GameManager.Instance != set)
                     {
                         set = GameManager.Instance;
                         Newtonsoft.Json.JsonConvert.PopulateObject(setting, set.GameClientSetting);
@@ -51,22 +54,40 @@ namespace ProjectX.Tests.Alliance
                 };
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
-                ally = false;
-                Assert.True(run.RunThroughJob(99, out pending, "alliance.input"), pending);
-                Assert.Equal(1, memberRows);
+                // Issue 74: the third guild is founded before the alliance, which invites it too; its
+                // leader joins through its own connection, as alliance-rock.input does from the screens.
                 using (var pilot = new GuildServerWorld.OtherPlayer(run.Server.TcpPort, "pilot", "Ike Hart"))
                 {
                     Assert.Equal(0, pilot.Ask<GuildCreateAck>(new GuildCreateReq { Name = "Rock Harbor", CodeName = "ROCK", LanguageType = 2, LogoInfo = new ProGuildLogoInfo() }).Result);
+                    setting = null;
+                    Assert.True(run.RunThroughJob(99, out pending, "alliance.input"), pending);
+                    Assert.Equal(1, memberRows);
+                    setting = allySetting;
+                    Assert.True(run.RunThroughJob(99, out pending, "alliance-join.input"), pending);
+                    lock (run.ServerLog)
+                    {
+                        Assert.Contains(run.ServerLog, line => line.EndsWith("AllianceInviteAcceptReq alliance 1 invite 1 -> 0"));
+                        Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSearchReq \"R\" by code -> 3 guilds"));
+                    }
+                    Assert.Equal(2, memberRows);
+                    Assert.Equal(3, guildRows);
+                    // Issue 74: [ROCK] joins too (alliance-rock.input's step); the leader's run chats and
+                    // mails to the alliance, finds it by name, removes a member guild, hands the
+                    // alliance over and leaves it.
+                    Assert.Equal(0, pilot.Ask<AllianceInviteAcceptAck>(new AllianceInviteAcceptReq { AllianceId = 1, InstanceId = 2 }).Result);
+                    setting = null;
+                    Assert.True(run.RunThroughJob(99, out pending, "alliance-lead.input"), pending);
+                    lock (run.ServerLog)
+                    {
+                        Assert.Contains(run.ServerLog, line => line.EndsWith("Chat alliance (Text) \"Hello allies\" -> 0"));
+                        Assert.Contains(run.ServerLog, line => line.EndsWith("AllianceSearchReq \"orion\" -> 1 alliances"));
+                        Assert.Contains(run.ServerLog, line => line.EndsWith("AllianceMailSendReq \"Muster\" -> 0, 3 receivers"));
+                        Assert.Contains(run.ServerLog, line => line.EndsWith("AllianceMemberRemoveReq alliance 1 guild 2 -> 0"));
+                        Assert.Contains(run.ServerLog, line => line.EndsWith("AllianceLeaderTransferReq alliance 1 guild 1 -> 0"));
+                        Assert.Contains(run.ServerLog, line => line.EndsWith("AllianceMemberLeaveReq alliance 1 -> 0"));
+                    }
+                    Assert.Equal(3, memberRows);
                 }
-                ally = true;
-                Assert.True(run.RunThroughJob(99, out pending, "alliance-join.input"), pending);
-                lock (run.ServerLog)
-                {
-                    Assert.Contains(run.ServerLog, line => line.EndsWith("AllianceInviteAcceptReq alliance 1 invite 1 -> 0"));
-                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSearchReq \"R\" by code -> 3 guilds"));
-                }
-                Assert.Equal(2, memberRows);
-                Assert.Equal(3, guildRows);
             }
         }
     }
