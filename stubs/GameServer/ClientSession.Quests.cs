@@ -27,6 +27,13 @@ namespace GameServer
     ///       event, announced with ChapterQuestCutsceneStartNtf) is taken (QuestAcceptAck); a
     ///       chapter's "quest completed" goals are counted as its quests are confirmed; another
     ///       quest a confirmed quest pushes is offered then (QuestWaitForAcceptListAddNtf)
+    ///   QuestCancelReq -> QuestCancelAck: a quest in progress whose config allows it (no
+    ///       QuestFlag_CanNotCancel; a faction quest only once the last cancel's cooldown, constant
+    ///       305, is over, which the cancel sets again) leaves the quests in progress and is offered
+    ///       again (QuestWaitForAcceptListAddNtf); ErrCodeQuestCancelAbleCheckError otherwise
+    ///   QuestRetryOnFailReq -> QuestRetryOnFailAck: a failed quest in progress is in progress
+    ///       again (ErrCodeQuestRetryNotFail for one not failed, ErrCodeQuestNotRetryableOnFail
+    ///       without QuestFlag_RetryOnFail, as LogicBlockQuestBase.IsQuestRetryableOnFail)
     /// Every change moves the quest section's version on, so a later login gets it again.
     /// </summary>
     public partial class ClientSession
@@ -434,6 +441,59 @@ namespace GameServer
             m_log(string.Format("{0}: QuestWaitForAcceptListAddNtf quest {1}", m_name, conf.ID));
             Send(new QuestWaitForAcceptListAddNtf { QuestId = conf.ID });
             return true;
+        }
+
+        private void OnQuestCancelReq(QuestCancelReq req, DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new QuestCancelAck { QuestInstanceId = req.QuestInstanceId };
+            var quest = character.FindProcessingQuest(req.QuestInstanceId);
+            ConfigDataQuestInfo conf = null;
+            if (quest == null || !QuestConfigs.TryGetValue(quest.QuestId, out conf) || (conf.QuestFlag & (int)QuestFlag.QuestFlag_CanNotCancel) != 0
+                || (conf.QuestType == QuestType.QuestType_Faction && now < character.FactionQuestNextCancelableTime))
+            {
+                ack.Result = ErrorCode.ErrCodeQuestCancelAbleCheckError;
+            }
+            else
+            {
+                ack.QuestId = quest.QuestId;
+                character.QuestProcessingList.Remove(quest);
+                character.QuestVersion++;
+                if (conf.QuestType == QuestType.QuestType_Faction)
+                {
+                    character.FactionQuestNextCancelableTime = now.AddSeconds(SignalsConst(305, 0));
+                    character.FactionVersion++;
+                }
+            }
+            m_log(string.Format("{0}: QuestCancelReq instance {1} quest {2} -> {3}", m_name, req.QuestInstanceId, quest != null ? quest.QuestId : 0, ack.Result));
+            Send(ack);
+            if (ack.Result == 0 && conf.QuestType != QuestType.QuestType_Faction)
+            {
+                OfferQuest(character, conf);
+            }
+        }
+
+        private void OnQuestRetryOnFailReq(QuestRetryOnFailReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new QuestRetryOnFailAck { QuestInstanceId = req.QuestInstanceId };
+            var quest = character.FindProcessingQuest(req.QuestInstanceId);
+            ConfigDataQuestInfo conf;
+            if (quest == null || !quest.IsFail || !QuestConfigs.TryGetValue(quest.QuestId, out conf))
+            {
+                ack.Result = ErrorCode.ErrCodeQuestRetryNotFail;
+            }
+            else if ((conf.QuestFlag & (int)QuestFlag.QuestFlag_RetryOnFail) == 0)
+            {
+                ack.Result = ErrorCode.ErrCodeQuestNotRetryableOnFail;
+            }
+            else
+            {
+                quest.IsFail = false;
+                character.QuestVersion++;
+            }
+            m_log(string.Format("{0}: QuestRetryOnFailReq instance {1} -> {2}", m_name, req.QuestInstanceId, ack.Result));
+            Send(ack);
         }
 
         private void OnChapterQuestCutsceneEndReq(DateTime now)

@@ -177,7 +177,7 @@ namespace GameServer
             {
                 return;
             }
-            var ntf = new DSFactionInfoNtf { Version = character.FactionVersion, CreditQuestCompleteTimes = character.FactionQuestCompleteCount };
+            var ntf = new DSFactionInfoNtf { Version = character.FactionVersion, CreditQuestCompleteTimes = character.FactionQuestCompleteCount, NextCancelableTime = character.FactionQuestNextCancelableTime.Ticks };
             ntf.FactionCreditList.AddRange(character.FactionCredits.Select(pair => new ProIdFloatValueInfo { Id = pair.Key, Value = (long)pair.Value }));
             ntf.FactionCreditLevelRewardInfoList.AddRange(character.FactionLevelRewardsGot.Select(pair => new ProFactionCreditLevelRewardInfo
             {

@@ -233,6 +233,12 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_NpcDialogQuestCommitItemReq:
                     OnNpcDialogQuestCommitItemReq((NpcDialogQuestCommitItemReq)package.Msg);
                     return;
+                case LibClientProtoProvider.MsgId_QuestCancelReq:
+                    OnQuestCancelReq((QuestCancelReq)package.Msg, now);
+                    return;
+                case LibClientProtoProvider.MsgId_QuestRetryOnFailReq:
+                    OnQuestRetryOnFailReq((QuestRetryOnFailReq)package.Msg);
+                    return;
                 case LibClientProtoProvider.MsgId_QuestCompleteConfirmReq:
                     OnQuestCompleteConfirmReq((QuestCompleteConfirmReq)package.Msg);
                     return;

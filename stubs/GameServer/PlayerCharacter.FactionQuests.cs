@@ -5,5 +5,7 @@ namespace GameServer
     {
         // The faction quests confirmed this week (the weekly rewards' progress).
         public int FactionQuestCompleteCount;
+        // A faction quest may be cancelled again from this time on (ConfigableConst 305 after a cancel).
+        public System.DateTime FactionQuestNextCancelableTime = System.DateTime.MinValue;
     }
 }

@@ -102,6 +102,9 @@ namespace ProjectX.Tests.Quests
             lock (m_serverLog)
             {
                 Assert.Contains(m_serverLog, line => line.Contains("QuestAcceptReq quest 28001 -> 0"));
+                // 首航, taken and given up from its detail's Abort, is offered again (issue 74).
+                Assert.Contains(m_serverLog, line => line.Contains("QuestCancelReq instance 3 quest 500101 -> 0"));
+                Assert.Contains(m_serverLog, line => line.Contains("QuestWaitForAcceptListAddNtf quest 500101"));
             }
             var tips = new HashSet<string>();
             var described = false;
