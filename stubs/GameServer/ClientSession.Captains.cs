@@ -30,8 +30,13 @@ namespace GameServer
     ///       ship of the captain's growth line is unlocked at its AvailableLevel for the ship
     ///       comp row's parts (the missing ones paid at their bind money price, as the client
     ///       takes them), repaired for its repair parts, and a ship unlocked and whole is driven.
+    ///   HiredCaptainWingManSetReq -> HiredCaptainWingManSetAck: a captain put into one of the
+    ///       three wingman slots, moved to another (the captain there swapped into its old slot) or
+    ///       taken out (DestIndex -1), by the client's CheckCaptainWingManSet codes (-1331 the slots,
+    ///       -1332 no such captain or not where it is named, -1333 on a delegate mission, -1334 its
+    ///       ship not whole).
     ///   PlayerInfoInitReq: DSHiredCaptainManagmentNtf with the captains whose section the client
-    ///       holds no current version of.
+    ///       holds no current version of, and the wingman slots.
     /// </summary>
     public partial class ClientSession
     {
@@ -75,6 +80,11 @@ namespace GameServer
                 var setShipAck = new HiredCaptainSetCurrShipAck { CaptainInstanceId = setShipReq.CaptainInstanceId, CaptainShipId = setShipReq.CaptainShipId };
                 setShipAck.Result = OnCaptainShipReq("HiredCaptainSetCurrShipReq", setShipReq.CaptainInstanceId, setShipReq.CaptainShipId, null);
                 Send(setShipAck);
+                return true;
+            }
+            if (msg is HiredCaptainWingManSetReq wingManReq)
+            {
+                OnHiredCaptainWingManSetReq(wingManReq);
                 return true;
             }
             var req = msg as StoreItemUseReq;
@@ -331,6 +341,51 @@ namespace GameServer
             info.m_level = level;
             info.m_exp = residue;
             captain.Version++;
+        }
+
+        private void OnHiredCaptainWingManSetReq(HiredCaptainWingManSetReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var wingMen = character.CaptainWingMen;
+            var ack = new HiredCaptainWingManSetAck { CaptainInstanceId = req.CaptainInstanceId, SrcIndex = req.SrcIndex, DestIndex = req.DestIndex };
+            var captain = character.HiredCaptains.Find(c => c.Info.m_staticInfo.m_instanceId == req.CaptainInstanceId);
+            var ship = captain == null ? null : captain.Info.m_dynamicInfo.m_availableShipList.Find(s => s.m_npcCaptainShipId == captain.Info.m_dynamicInfo.m_currShipId);
+            if (req.SrcIndex >= wingMen.Length || req.DestIndex >= wingMen.Length || (req.SrcIndex < 0 && req.DestIndex < 0) || req.SrcIndex == req.DestIndex)
+            {
+                ack.Result = -1331;
+            }
+            else if (captain == null)
+            {
+                ack.Result = -1332;
+            }
+            else if (captain.Info.IsInDelegateMission())
+            {
+                ack.Result = -1333;
+            }
+            else if (ship == null || ship.m_needRepair)
+            {
+                ack.Result = -1334;
+            }
+            else if (req.SrcIndex >= 0 ? wingMen[req.SrcIndex] != req.CaptainInstanceId : Array.IndexOf(wingMen, req.CaptainInstanceId) >= 0)
+            {
+                ack.Result = -1332;
+            }
+            else
+            {
+                var destCaptain = req.DestIndex >= 0 ? wingMen[req.DestIndex] : 0;
+                if (req.SrcIndex >= 0)
+                {
+                    wingMen[req.SrcIndex] = destCaptain;
+                }
+                if (req.DestIndex >= 0)
+                {
+                    wingMen[req.DestIndex] = req.CaptainInstanceId;
+                }
+                // The captain's section moves on, so that a later login gets the slots again.
+                captain.Version++;
+            }
+            m_log(string.Format("{0}: HiredCaptainWingManSetReq captain {1} slot {2} -> {3}: {4}, wingmen [{5}]", m_name, req.CaptainInstanceId, req.SrcIndex, req.DestIndex, ack.Result, string.Join(",", wingMen)));
+            Send(ack);
         }
 
         private void SendHiredCaptains(PlayerInfoInitReq req, PlayerCharacter character)

@@ -18,6 +18,8 @@ namespace GameServer
         // In the order they were hired, as the client lists its data sections.
         public readonly List<HiredCaptain> HiredCaptains = new List<HiredCaptain>();
         public ulong LastCaptainInstanceId;
+        // The captains in the three wingman slots (0 for an empty slot).
+        public readonly ulong[] CaptainWingMen = new ulong[3];
 
         /// <summary>
         /// The captains the client holds an old version of, or does not hold (heldVersions is the
@@ -34,6 +36,7 @@ namespace GameServer
                     ntf.CaptainList.Add(new ProHiredCaptainDSInfo { CaptainInfo = CommonLogicUtil.Convert2ProHiredCaptainInfo(captain.Info), Version = captain.Version });
                 }
             }
+            ntf.WingManList.AddRange(CaptainWingMen);
             return ntf.CaptainList.Count > 0 ? ntf : null;
         }
     }

@@ -90,6 +90,9 @@ namespace ProjectX.Tests.Start
                 Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainSetCurrShipReq captain") && line.Contains("ship 27002 -> 0, ships 27001,27002, driving 27002"));
                 // Its 120 exp and the sub rank's 50 or 80 (100 or 160 when doubled) come back as one
                 // purple book (150) and blue ones (60) for the rest.
+                // The captain shown is put into the first wingman slot and taken out again (issue 74).
+                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainWingManSetReq captain") && line.Contains("slot -1 -> 0: 0, wingmen [") && !line.EndsWith("[0,0,0]"));
+                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainWingManSetReq captain") && line.EndsWith("slot 0 -> -1: 0, wingmen [0,0,0]"));
                 Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainRetireReq captain") && line.Contains("-> 0, item 27003 +1") && line.EndsWith("2 captains"));
             }
 
