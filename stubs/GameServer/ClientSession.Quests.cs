@@ -19,7 +19,10 @@ namespace GameServer
     ///   NpcDialogQuestCommitItemReq -> the items the goal asks leave the character's store
     ///       (StoreItemUpdateNtf), QuestCompleteCondParamUpdateNtf, QuestCompleteWaitNtf when all
     ///       goals are met, NpcDialogQuestCommitItemAck; ErrCodeQuestCommitItemError without them
-    ///   NpcDialogStartReq (the station's): the greeting offers the hand-in of the item goals the
+    ///   NpcDialogQuestCondDialogCompleteReq -> NpcDialogQuestCondDialogCompleteAck: a talk goal
+    ///       (QuestCompleteCondType_NpcDialog) whose dialog pages the client showed is met
+    ///       (QuestCompleteCondParamUpdateNtf, QuestCompleteWaitNtf when all goals are met)
+    ///   NpcDialogStartReq (the station's): the greeting offers the talk goals and the hand-in of the item goals the
     ///       quests in progress have at that NPC
     ///   QuestCompleteConfirmReq -> QuestCompleteConfirmAck with the rewards: currency and
     ///       experience (DSPlayerLevelMiscNtf), items into the store (StoreItemUpdateNtf)
@@ -298,6 +301,39 @@ namespace GameServer
             Send(ack);
         }
 
+        private void OnNpcDialogQuestCondDialogCompleteReq(NpcDialogQuestCondDialogCompleteReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new NpcDialogQuestCondDialogCompleteAck { QuestInstanceId = req.QuestInstanceId };
+            var quest = character.FindProcessingQuest(req.QuestInstanceId);
+            ConfigDataQuestInfo conf = null;
+            if (quest == null || !QuestConfigs.TryGetValue(quest.QuestId, out conf))
+            {
+                ack.Result = ErrorCode.ErrCodeQuestProcessingCheckError;
+            }
+            else if (req.QuestCondIndex < 0 || req.QuestCondIndex >= conf.CompleteCondList.Count)
+            {
+                ack.Result = ErrorCode.ErrCodeQuestCompleteCondIndexCheckError;
+            }
+            else if (conf.CompleteCondList[req.QuestCondIndex].CondType != QuestCompleteCondType.QuestCompleteCondType_NpcDialog)
+            {
+                ack.Result = ErrorCode.ErrCodeQuestCompleteCondTypeCheckError;
+            }
+            m_log(string.Format("{0}: NpcDialogQuestCondDialogCompleteReq instance {1} goal {2} -> {3}", m_name, req.QuestInstanceId, req.QuestCondIndex, ack.Result));
+            if (ack.Result == 0)
+            {
+                quest.CompleteCondParamList[req.QuestCondIndex] = 1;
+                character.QuestVersion++;
+                Send(new QuestCompleteCondParamUpdateNtf { QuestInstanceId = quest.InstanceId, CondIndex = req.QuestCondIndex, Param = 1 });
+                if (!quest.CompletedWaitConfirm && AreQuestCondsMet(conf, quest))
+                {
+                    quest.CompletedWaitConfirm = true;
+                    Send(new QuestCompleteWaitNtf { QuestInstanceId = quest.InstanceId });
+                }
+            }
+            Send(ack);
+        }
+
         private void OnQuestCompleteConfirmReq(QuestCompleteConfirmReq req)
         {
             var character = m_store.GetCharacter(m_account);
@@ -535,6 +571,10 @@ namespace GameServer
                 for (var i = 0; i < conf.CompleteCondList.Count; i++)
                 {
                     var cond = conf.CompleteCondList[i];
+                    if (cond.CondType == QuestCompleteCondType.QuestCompleteCondType_NpcDialog && !PlayerCharacter.IsQuestCondMet(cond, quest.CompleteCondParamList[i]))
+                    {
+                        dialog.OptList.Insert(at++, new ProNpcDialogOptInfo { OptType = (int)NpcDialogOptType.QuestCondDialog, P1 = quest.InstanceId, P2 = i });
+                    }
                     if (cond.CondType == QuestCompleteCondType.QuestCompleteCondType_CommitItem && !PlayerCharacter.IsQuestCondMet(cond, quest.CompleteCondParamList[i]))
                     {
                         var enough = character.GetItemCount((StoreItemType)cond.P1, cond.P2) >= cond.P3;

@@ -32,6 +32,10 @@ namespace GameServer
     ///       monster, the least (ConfigableConst 84); the signal leaves the list (SignalRemoveNtf).
     ///   At its end, DelegateMissionStateNtf Complete with the signal's MonsterDropInfo as the fleet's
     ///       process rewards.
+    ///   DelegateMissionCancelByPlayerReq -> DelegateMissionCancelByPlayerAck: a working mission is
+    ///       recalled (LogicBlockDelegateMissionBase.CheckDelegateMissionCancelByPlayer: -901 no such
+    ///       mission, -803 away from the mother ship's station, -907 not working), CancelByPlayer
+    ///       with the rewards taken so far (none before its end).
     ///   DelegateMissionBalanceReq -> DelegateMissionBalanceAck: a finished mission (-901, -909)
     ///       pays its currencies (PlayerCurrencyInfoNtf), frees its captains and joins the record.
     ///   PlayerInfoInitReq and SignalDelegateScanReq: the section and the ack carry the delegate
@@ -97,6 +101,11 @@ namespace GameServer
             if (msg is DelegateMissionBalanceReq balance)
             {
                 OnDelegateMissionBalanceReq(character, balance);
+                return true;
+            }
+            if (msg is DelegateMissionCancelByPlayerReq cancel)
+            {
+                OnDelegateMissionCancelByPlayerReq(character, cancel);
                 return true;
             }
             return false;
@@ -535,6 +544,34 @@ namespace GameServer
                 m_log(string.Format("{0}: DelegateMissionStateNtf signal {1} -> Complete, rewards {2}", m_name, ntf.SignalInstanceId,
                     string.Join(", ", ntf.ProcessRewardList.Select(item => (StoreItemType)item.ItemType + " " + item.ConfigId + " x" + item.Count))));
             }
+        }
+
+        private void OnDelegateMissionCancelByPlayerReq(PlayerCharacter character, DelegateMissionCancelByPlayerReq req)
+        {
+            var ack = new DelegateMissionCancelByPlayerAck { SignalInstanceId = req.MissionInstanceId };
+            var mission = character.DelegateMissions.Find(m => m.SouceSignal.InstanceId == req.MissionInstanceId);
+            if (mission == null)
+            {
+                ack.Result = -901;
+            }
+            else if (character.IsInSpace || character.SpaceStationId != character.BaseStationId)
+            {
+                ack.Result = -803;
+            }
+            else if (mission.State != (int)DelegateMissionState.Working)
+            {
+                ack.Result = -907;
+            }
+            else
+            {
+                mission.State = (int)DelegateMissionState.CancelByPlayer;
+                mission.CompleteTime = DateTime.Now.Ticks;
+                character.DelegateMissionVersion++;
+                ack.CompleteRewardList.AddRange(mission.CompleteRewardList);
+                ack.ProcessRewardList.AddRange(mission.ProcessRewardList);
+            }
+            m_log(string.Format("{0}: DelegateMissionCancelByPlayerReq signal {1} -> {2}", m_name, req.MissionInstanceId, ack.Result));
+            Send(ack);
         }
 
         private void OnDelegateMissionBalanceReq(PlayerCharacter character, DelegateMissionBalanceReq req)

@@ -239,6 +239,9 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_QuestRetryOnFailReq:
                     OnQuestRetryOnFailReq((QuestRetryOnFailReq)package.Msg);
                     return;
+                case LibClientProtoProvider.MsgId_NpcDialogQuestCondDialogCompleteReq:
+                    OnNpcDialogQuestCondDialogCompleteReq((NpcDialogQuestCondDialogCompleteReq)package.Msg);
+                    return;
                 case LibClientProtoProvider.MsgId_QuestCompleteConfirmReq:
                     OnQuestCompleteConfirmReq((QuestCompleteConfirmReq)package.Msg);
                     return;

@@ -105,6 +105,8 @@ namespace ProjectX.Tests.Quests
                 // 首航, taken and given up from its detail's Abort, is offered again (issue 74).
                 Assert.Contains(m_serverLog, line => line.Contains("QuestCancelReq instance 3 quest 500101 -> 0"));
                 Assert.Contains(m_serverLog, line => line.Contains("QuestWaitForAcceptListAddNtf quest 500101"));
+                // Roka's talk goal (quests.handin.input): its two dialog pages report the talk.
+                Assert.Contains(m_serverLog, line => line.EndsWith("NpcDialogQuestCondDialogCompleteReq instance 5 goal 0 -> 0"));
             }
             var tips = new HashSet<string>();
             var described = false;
