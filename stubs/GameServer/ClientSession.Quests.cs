@@ -19,7 +19,10 @@ namespace GameServer
     ///   NpcDialogQuestCommitItemReq -> the items the goal asks leave the character's store
     ///       (StoreItemUpdateNtf), QuestCompleteCondParamUpdateNtf, QuestCompleteWaitNtf when all
     ///       goals are met, NpcDialogQuestCommitItemAck; ErrCodeQuestCommitItemError without them
-    ///   NpcDialogStartReq (the station's): the greeting offers the hand-in of the item goals the
+    ///   NpcDialogQuestCondDialogCompleteReq -> NpcDialogQuestCondDialogCompleteAck: a talk goal
+    ///       (QuestCompleteCondType_NpcDialog) whose dialog pages the client showed is met
+    ///       (QuestCompleteCondParamUpdateNtf, QuestCompleteWaitNtf when all goals are met)
+    ///   NpcDialogStartReq (the station's): the greeting offers the talk goals and the hand-in of the item goals the
     ///       quests in progress have at that NPC
     ///   QuestCompleteConfirmReq -> QuestCompleteConfirmAck with the rewards: currency and
     ///       experience (DSPlayerLevelMiscNtf), items into the store (StoreItemUpdateNtf)
@@ -27,6 +30,13 @@ namespace GameServer
     ///       event, announced with ChapterQuestCutsceneStartNtf) is taken (QuestAcceptAck); a
     ///       chapter's "quest completed" goals are counted as its quests are confirmed; another
     ///       quest a confirmed quest pushes is offered then (QuestWaitForAcceptListAddNtf)
+    ///   QuestCancelReq -> QuestCancelAck: a quest in progress whose config allows it (no
+    ///       QuestFlag_CanNotCancel; a faction quest only once the last cancel's cooldown, constant
+    ///       305, is over, which the cancel sets again) leaves the quests in progress and is offered
+    ///       again (QuestWaitForAcceptListAddNtf); ErrCodeQuestCancelAbleCheckError otherwise
+    ///   QuestRetryOnFailReq -> QuestRetryOnFailAck: a failed quest in progress is in progress
+    ///       again (ErrCodeQuestRetryNotFail for one not failed, ErrCodeQuestNotRetryableOnFail
+    ///       without QuestFlag_RetryOnFail, as LogicBlockQuestBase.IsQuestRetryableOnFail)
     /// Every change moves the quest section's version on, so a later login gets it again.
     /// </summary>
     public partial class ClientSession
@@ -291,6 +301,39 @@ namespace GameServer
             Send(ack);
         }
 
+        private void OnNpcDialogQuestCondDialogCompleteReq(NpcDialogQuestCondDialogCompleteReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new NpcDialogQuestCondDialogCompleteAck { QuestInstanceId = req.QuestInstanceId };
+            var quest = character.FindProcessingQuest(req.QuestInstanceId);
+            ConfigDataQuestInfo conf = null;
+            if (quest == null || !QuestConfigs.TryGetValue(quest.QuestId, out conf))
+            {
+                ack.Result = ErrorCode.ErrCodeQuestProcessingCheckError;
+            }
+            else if (req.QuestCondIndex < 0 || req.QuestCondIndex >= conf.CompleteCondList.Count)
+            {
+                ack.Result = ErrorCode.ErrCodeQuestCompleteCondIndexCheckError;
+            }
+            else if (conf.CompleteCondList[req.QuestCondIndex].CondType != QuestCompleteCondType.QuestCompleteCondType_NpcDialog)
+            {
+                ack.Result = ErrorCode.ErrCodeQuestCompleteCondTypeCheckError;
+            }
+            m_log(string.Format("{0}: NpcDialogQuestCondDialogCompleteReq instance {1} goal {2} -> {3}", m_name, req.QuestInstanceId, req.QuestCondIndex, ack.Result));
+            if (ack.Result == 0)
+            {
+                quest.CompleteCondParamList[req.QuestCondIndex] = 1;
+                character.QuestVersion++;
+                Send(new QuestCompleteCondParamUpdateNtf { QuestInstanceId = quest.InstanceId, CondIndex = req.QuestCondIndex, Param = 1 });
+                if (!quest.CompletedWaitConfirm && AreQuestCondsMet(conf, quest))
+                {
+                    quest.CompletedWaitConfirm = true;
+                    Send(new QuestCompleteWaitNtf { QuestInstanceId = quest.InstanceId });
+                }
+            }
+            Send(ack);
+        }
+
         private void OnQuestCompleteConfirmReq(QuestCompleteConfirmReq req)
         {
             var character = m_store.GetCharacter(m_account);
@@ -436,6 +479,59 @@ namespace GameServer
             return true;
         }
 
+        private void OnQuestCancelReq(QuestCancelReq req, DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new QuestCancelAck { QuestInstanceId = req.QuestInstanceId };
+            var quest = character.FindProcessingQuest(req.QuestInstanceId);
+            ConfigDataQuestInfo conf = null;
+            if (quest == null || !QuestConfigs.TryGetValue(quest.QuestId, out conf) || (conf.QuestFlag & (int)QuestFlag.QuestFlag_CanNotCancel) != 0
+                || (conf.QuestType == QuestType.QuestType_Faction && now < character.FactionQuestNextCancelableTime))
+            {
+                ack.Result = ErrorCode.ErrCodeQuestCancelAbleCheckError;
+            }
+            else
+            {
+                ack.QuestId = quest.QuestId;
+                character.QuestProcessingList.Remove(quest);
+                character.QuestVersion++;
+                if (conf.QuestType == QuestType.QuestType_Faction)
+                {
+                    character.FactionQuestNextCancelableTime = now.AddSeconds(SignalsConst(305, 0));
+                    character.FactionVersion++;
+                }
+            }
+            m_log(string.Format("{0}: QuestCancelReq instance {1} quest {2} -> {3}", m_name, req.QuestInstanceId, quest != null ? quest.QuestId : 0, ack.Result));
+            Send(ack);
+            if (ack.Result == 0 && conf.QuestType != QuestType.QuestType_Faction)
+            {
+                OfferQuest(character, conf);
+            }
+        }
+
+        private void OnQuestRetryOnFailReq(QuestRetryOnFailReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ack = new QuestRetryOnFailAck { QuestInstanceId = req.QuestInstanceId };
+            var quest = character.FindProcessingQuest(req.QuestInstanceId);
+            ConfigDataQuestInfo conf;
+            if (quest == null || !quest.IsFail || !QuestConfigs.TryGetValue(quest.QuestId, out conf))
+            {
+                ack.Result = ErrorCode.ErrCodeQuestRetryNotFail;
+            }
+            else if ((conf.QuestFlag & (int)QuestFlag.QuestFlag_RetryOnFail) == 0)
+            {
+                ack.Result = ErrorCode.ErrCodeQuestNotRetryableOnFail;
+            }
+            else
+            {
+                quest.IsFail = false;
+                character.QuestVersion++;
+            }
+            m_log(string.Format("{0}: QuestRetryOnFailReq instance {1} -> {2}", m_name, req.QuestInstanceId, ack.Result));
+            Send(ack);
+        }
+
         private void OnChapterQuestCutsceneEndReq(DateTime now)
         {
             var character = m_store.GetCharacter(m_account);
@@ -475,6 +571,10 @@ namespace GameServer
                 for (var i = 0; i < conf.CompleteCondList.Count; i++)
                 {
                     var cond = conf.CompleteCondList[i];
+                    if (cond.CondType == QuestCompleteCondType.QuestCompleteCondType_NpcDialog && !PlayerCharacter.IsQuestCondMet(cond, quest.CompleteCondParamList[i]))
+                    {
+                        dialog.OptList.Insert(at++, new ProNpcDialogOptInfo { OptType = (int)NpcDialogOptType.QuestCondDialog, P1 = quest.InstanceId, P2 = i });
+                    }
                     if (cond.CondType == QuestCompleteCondType.QuestCompleteCondType_CommitItem && !PlayerCharacter.IsQuestCondMet(cond, quest.CompleteCondParamList[i]))
                     {
                         var enough = character.GetItemCount((StoreItemType)cond.P1, cond.P2) >= cond.P3;
