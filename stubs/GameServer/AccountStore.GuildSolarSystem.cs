@@ -11,6 +11,13 @@ namespace GameServer
 {
     public partial class AccountStore
     {
+        public partial class Guild
+        {
+            // The anti-teleport effects by station building instance id, and their list's version.
+            public readonly Dictionary<ulong, ProGuildAntiTeleportInfo> AntiTeleportEffects = new Dictionary<ulong, ProGuildAntiTeleportInfo>();
+            public int AntiTeleportVersion = 1;
+        }
+
         public class GuildSolarSystem
         {
             public int SolarSystemId;
@@ -116,6 +123,88 @@ namespace GameServer
                 var list = m_guildSolarSystems.Values.Where(s => s.GuildId == guildId).ToList();
                 list.ForEach(s => UpdateBuildings(s, now));
                 return list;
+            }
+        }
+
+        /// <summary>
+        /// The anti-teleport effects of the guild's anti-teleport stations (one a station standing
+        /// in a solar system it holds, its effect times as activated, none before) and the list's
+        /// version; 0 or the client's code.
+        /// </summary>
+        public int ListAntiTeleportEffects(Account account, DateTime now, List<ProGuildAntiTeleportInfo> list, out int version)
+        {
+            lock (m_lock)
+            {
+                version = 0;
+                Guild guild;
+                if (!m_guilds.TryGetValue(account.Character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                foreach (var building in GuildSolarSystems(guild.Id, now).SelectMany(s => s.Buildings).Where(b => b.Type == (int)GuildBuildingType.GuildBuildingType_GuildAntiTeleportStation && b.Level >= 1))
+                {
+                    ProGuildAntiTeleportInfo effect;
+                    list.Add(guild.AntiTeleportEffects.TryGetValue(building.InstanceId, out effect) ? effect : new ProGuildAntiTeleportInfo { InstanceId = building.InstanceId, SolarSystemId = building.SolarSystemId });
+                }
+                version = guild.AntiTeleportVersion;
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// An anti-teleport station's effect starts by the activate permission (-1807): the station
+        /// (-3205) standing normal (-3203), its effect not running (-3202) nor cooling down (-3204);
+        /// it lasts its level's SolarSystemAntiTeleportEffectTimeLength seconds and cools down its
+        /// SolarSystemAntiTeleportEffectCDTime more. 0 or the client's code.
+        /// </summary>
+        public int ActivateAntiTeleportEffect(Account account, ulong buildingInstanceId, DateTime now, out ProGuildAntiTeleportInfo effect)
+        {
+            lock (m_lock)
+            {
+                effect = null;
+                Guild guild;
+                if (!m_guilds.TryGetValue(account.Character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                if (!HasGuildPermission(guild, account.GameUserId, GuildPermission.GuildPermission_AntiTeleportActivate))
+                {
+                    return ErrorCode.ErrCodeGuildPermissionDenied;
+                }
+                var building = GuildSolarSystems(guild.Id, now).SelectMany(s => s.Buildings).FirstOrDefault(b => b.InstanceId == buildingInstanceId && b.Type == (int)GuildBuildingType.GuildBuildingType_GuildAntiTeleportStation);
+                if (building == null)
+                {
+                    return ErrorCode.ErrCodeGuildAntiTeleportBuildingNotFound;
+                }
+                if (building.Status != (int)GuildBuildingStatus.Normal || building.Level < 1)
+                {
+                    return ErrorCode.ErrCodeGuildAntiTeleportBuildingStateIsNotAvailable;
+                }
+                if (guild.AntiTeleportEffects.TryGetValue(buildingInstanceId, out effect))
+                {
+                    if (now.Ticks < effect.EffectEndTime)
+                    {
+                        return ErrorCode.ErrCodeGuildAntiTeleportEffectIsAlreadyActive;
+                    }
+                    if (now.Ticks < effect.EffectCDEndTime)
+                    {
+                        return ErrorCode.ErrCodeGuildAntiTeleportEffectIsCDing;
+                    }
+                }
+                var levelRow = GuildBuildingLevel(GuildBuildingType.GuildBuildingType_GuildAntiTeleportStation, building.Level);
+                Func<GuildPropertiesId, double> property = id => levelRow != null ? levelRow.GuildLogicEffectList.Where(e => e.P1 == (int)id).Sum(e => (double)e.P2) : 0;
+                var end = now.AddSeconds(property(GuildPropertiesId.GuildPropertiesId_SolarSystemAntiTeleportEffectTimeLength));
+                effect = new ProGuildAntiTeleportInfo
+                {
+                    InstanceId = buildingInstanceId,
+                    SolarSystemId = building.SolarSystemId,
+                    EffectStartTime = now.Ticks,
+                    EffectEndTime = end.Ticks,
+                    EffectCDEndTime = end.AddSeconds(property(GuildPropertiesId.GuildPropertiesId_SolarSystemAntiTeleportEffectCDTime)).Ticks,
+                };
+                guild.AntiTeleportEffects[buildingInstanceId] = effect;
+                guild.AntiTeleportVersion++;
+                return 0;
             }
         }
 

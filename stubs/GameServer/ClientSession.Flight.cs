@@ -80,7 +80,7 @@ namespace GameServer
             }
         }
 
-        private void OnSpaceStationLeaveForCelestialReq(SpaceStationLeaveForCelestialReq req, DateTime now)
+        private void OnSpaceStationLeaveForCelestialReq(SpaceStationLeaveForCelestialReq req, DateTime now, string reqName = "SpaceStationLeaveForCelestialReq", Func<int, object> ackOf = null)
         {
             var character = m_store.GetCharacter(m_account);
             var ship = character != null ? character.FindShip(req.ShipInstanceId) : null;
@@ -117,8 +117,8 @@ namespace GameServer
                     ack.Result = ErrorCode.ErrCodeHangarShipStateErr;
                 }
             }
-            m_log(string.Format("{0}: SpaceStationLeaveForCelestialReq ship {1} from station {2} -> {3}", m_name, req.ShipInstanceId, character != null ? character.SpaceStationId : 0, ack.Result));
-            Send(ack);
+            m_log(string.Format("{0}: {4} ship {1} from station {2} -> {3}", m_name, req.ShipInstanceId, character != null ? character.SpaceStationId : 0, ack.Result, reqName));
+            Send(ackOf != null ? ackOf(ack.Result) : ack);
             if (ack.Result != ErrorCode.OK)
             {
                 return;
@@ -134,6 +134,41 @@ namespace GameServer
             StartRoute(character, route);
             character.RouteDestStationId = route != null && req.DestType == (int)NavigationNodeType.EnterSpaceStation ? req.DestId : 0;
             character.RouteDestWormholeGate = route != null && wormhole;
+        }
+
+        private bool HandleFlight(object msg, DateTime now)
+        {
+            switch (msg)
+            {
+                case SpaceStationLeaveForGuildMemberReq req:
+                    var member = m_store.FindCharacter(req.GuildMemberGameUserId);
+                    var own = m_store.GetCharacter(m_account);
+                    var found = member != null && own != null && own.GuildId != 0 && member.GuildId == own.GuildId && member != own && m_store.FindOnlineSession(req.GuildMemberGameUserId) != null;
+                    LeaveStationForMember(found, member, req.ShipInstanceId, ErrorCode.ErrCodeGuildTargetMemberNotFound, "SpaceStationLeaveForGuildMemberReq " + req.GuildMemberGameUserId, now,
+                        result => new SpaceStationLeaveForGuildMemberAck { Result = result });
+                    return true;
+                case SpaceStationLeaveForTeamMemberReq req:
+                    member = m_store.FindCharacter(req.TargetGameUserId);
+                    own = m_store.GetCharacter(m_account);
+                    found = member != null && own != null && own.TeamInstanceId != 0 && member.TeamInstanceId == own.TeamInstanceId && member != own && m_store.FindOnlineSession(req.TargetGameUserId) != null;
+                    LeaveStationForMember(found, member, req.ShipInstanceId, ErrorCode.ErrCodeTeamAddMemberDestGameUserIdError, "SpaceStationLeaveForTeamMemberReq " + req.TargetGameUserId, now,
+                        result => new SpaceStationLeaveForTeamMemberAck { Result = result });
+                    return true;
+            }
+            return false;
+        }
+
+        // A strike toward a member: to his solar system, as the star map's strike there goes.
+        private void LeaveStationForMember(bool found, PlayerCharacter member, ulong shipInstanceId, int notFound, string reqName, DateTime now, Func<int, object> ackOf)
+        {
+            if (!found)
+            {
+                m_log(string.Format("{0}: {1} ship {2} -> {3}", m_name, reqName, shipInstanceId, notFound));
+                Send(ackOf(notFound));
+                return;
+            }
+            OnSpaceStationLeaveForCelestialReq(new SpaceStationLeaveForCelestialReq { ShipInstanceId = shipInstanceId, DestType = (int)NavigationNodeType.SolarSystem, DestSolarSystemId = member.SolarSystemId },
+                now, string.Format("{0} (solar system {1})", reqName, member.SolarSystemId), ackOf);
         }
 
         /// <summary>

@@ -15,6 +15,8 @@ namespace GameServer
     ///   GuildBuildingDeployUpgradeReq -> GuildBuildingDeployUpgradeAck: a building deployed or
     ///       upgraded (AccountStore.DeployGuildBuilding); GuildBuildingRecycleReq ->
     ///       GuildBuildingRecycleAck: one recycled.
+    ///   GuildAntiTeleportEffectInfoReq, GuildAntiTeleportEffectActivateReq -> their acks: the
+    ///       guild's anti-teleport stations' effects, one started (AccountStore.ActivateAntiTeleportEffect).
     /// </summary>
     public partial class ClientSession
     {
@@ -22,6 +24,21 @@ namespace GameServer
         {
             switch (msg)
             {
+                case GuildAntiTeleportEffectInfoReq req:
+                    int version;
+                    var effects = new GuildAntiTeleportEffectInfoAck();
+                    effects.Result = m_store.ListAntiTeleportEffects(m_account, now, effects.EffectInfoList, out version);
+                    effects.Version = version;
+                    m_log(string.Format("{0}: GuildAntiTeleportEffectInfoReq version {1} -> {2}, version {3}, {4} stations", m_name, req.Version, effects.Result, effects.Version, effects.EffectInfoList.Count));
+                    Send(effects);
+                    return true;
+                case GuildAntiTeleportEffectActivateReq req:
+                    ProGuildAntiTeleportInfo effect;
+                    var activated = new GuildAntiTeleportEffectActivateAck { Result = m_store.ActivateAntiTeleportEffect(m_account, req.InstanceId, now, out effect) };
+                    m_log(string.Format("{0}: GuildAntiTeleportEffectActivateReq station {1} -> {2}{3}", m_name, req.InstanceId, activated.Result,
+                        activated.Result == 0 ? string.Format(", until {0:HH:mm:ss}, cool down until {1:HH:mm:ss}", new DateTime(effect.EffectEndTime), new DateTime(effect.EffectCDEndTime)) : string.Empty));
+                    Send(activated);
+                    return true;
                 case GuildOccupiedSolarSystemInfoReq req:
                     AccountStore.Guild guild;
                     var occupied = new GuildOccupiedSolarSystemInfoAck { Result = MemberGuild(out guild) };

@@ -18,6 +18,11 @@ namespace GameServer
     ///   GuildFlagShipHangarUnpackShipReq, GuildFlagShipHangarPackShipReq -> their acks: a packed flag
     ///       ship of the guild store into a hangar slot, and back (AccountStore.UnpackFlagShip, PackFlagShip)
     ///   GuildFlagShipOptLogInfoReq -> GuildFlagShipOptLogInfoAck: the log entries newer than the client's
+    ///   GuildFlagShipRenameReq, GuildFlagShipHangarShipSupplementFuelReq, ...CaptainRegisterReq,
+    ///       ...CaptainUnregisterReq, ...AddModuleEquip2SlotReq, ...RemoveModuleEquip2SlotReq -> their
+    ///       acks: a hangar's flag ship renamed, refuelled from the guild store's fuel packages, its
+    ///       captain registered or taken off, a module of the store put into or taken out of a
+    ///       low slot (AccountStore.RenameFlagShip ... RemoveFlagShipModule, the client's checks)
     /// </summary>
     public partial class ClientSession
     {
@@ -93,6 +98,47 @@ namespace GameServer
                     m_log(string.Format("{0}: GuildFlagShipOptLogInfoReq after {1} -> {2}, {3} entries{4}", m_name, req.LatestSeqId, logs.Result, logs.FlagShipOptLogInfo.Count,
                         string.Concat(logs.FlagShipOptLogInfo.Select(l => string.Format(", {0} {1}", (GuildFlagShipOptLogType)l.LogType, l.Content.Count > 1 ? l.Content[1].P1 : string.Empty)))));
                     Send(logs);
+                    return true;
+                case GuildFlagShipRenameReq req:
+                    var renamed = new GuildFlagShipRenameAck { InstanceId = req.InstanceId, HangarShipIndex = req.HangarShipIndex, ShipName = req.ShipName };
+                    renamed.Result = m_store.RenameFlagShip(m_account, req.InstanceId, req.HangarShipIndex, req.ShipName, now);
+                    m_log(string.Format("{0}: GuildFlagShipRenameReq hangar {1} slot {2} \"{3}\" -> {4}", m_name, req.InstanceId, req.HangarShipIndex, req.ShipName, renamed.Result));
+                    Send(renamed);
+                    return true;
+                case GuildFlagShipHangarShipSupplementFuelReq req:
+                    var fuel = new GuildFlagShipHangarShipSupplementFuelAck { InstanceId = req.InstanceId };
+                    fuel.Result = m_store.SupplementFlagShipFuel(m_account, req.InstanceId, req.HangarShipSupplementFuelInfoList, now);
+                    if (fuel.Result == 0)
+                    {
+                        fuel.HangarShipSupplementFuelInfoList.AddRange(req.HangarShipSupplementFuelInfoList);
+                    }
+                    m_log(string.Format("{0}: GuildFlagShipHangarShipSupplementFuelReq hangar {1}{2} -> {3}", m_name, req.InstanceId,
+                        string.Concat(req.HangarShipSupplementFuelInfoList.Select(f => string.Format(", slot {0} {1:+0;-0}", f.HangarShipIndex, f.SupplementCount))), fuel.Result));
+                    Send(fuel);
+                    return true;
+                case GuildFlagShipHangarShipCaptainRegisterReq req:
+                    var register = new GuildFlagShipHangarShipCaptainRegisterAck { InstanceId = req.InstanceId, HangarShipIndex = req.HangarShipIndex };
+                    register.Result = m_store.RegisterFlagShipCaptain(m_account, req.InstanceId, req.HangarShipIndex, now);
+                    m_log(string.Format("{0}: GuildFlagShipHangarShipCaptainRegisterReq hangar {1} slot {2} -> {3}", m_name, req.InstanceId, req.HangarShipIndex, register.Result));
+                    Send(register);
+                    return true;
+                case GuildFlagShipHangarShipCaptainUnregisterReq req:
+                    var unregister = new GuildFlagShipHangarShipCaptainUnregisterAck { InstanceId = req.InstanceId, HangarShipIndex = req.HangarShipIndex };
+                    unregister.Result = m_store.UnregisterFlagShipCaptain(m_account, req.InstanceId, req.HangarShipIndex, now);
+                    m_log(string.Format("{0}: GuildFlagShipHangarShipCaptainUnregisterReq hangar {1} slot {2} -> {3}", m_name, req.InstanceId, req.HangarShipIndex, unregister.Result));
+                    Send(unregister);
+                    return true;
+                case GuildFlagShipHangarShipAddModuleEquip2SlotReq req:
+                    var add = new GuildFlagShipHangarShipAddModuleEquip2SlotAck { InstanceId = req.InstanceId, HangarShipIndex = req.HangarShipIndex, EquipSlotIndex = req.EquipSlotIndex };
+                    add.Result = m_store.AddFlagShipModule(m_account, req, add, now);
+                    m_log(string.Format("{0}: GuildFlagShipHangarShipAddModuleEquip2SlotReq hangar {1} slot {2} module slot {3} store item {4} -> {5}", m_name, req.InstanceId, req.HangarShipIndex, req.EquipSlotIndex, req.SrcEquipItemIndex, add.Result));
+                    Send(add);
+                    return true;
+                case GuildFlagShipHangarShipRemoveModuleEquip2SlotReq req:
+                    var remove = new GuildFlagShipHangarShipRemoveModuleEquip2SlotAck { InstanceId = req.InstanceId, HangarShipIndex = req.HangarShipIndex, EquipSlotIndex = req.EquipSlotIndex };
+                    remove.Result = m_store.RemoveFlagShipModule(m_account, req, remove, now);
+                    m_log(string.Format("{0}: GuildFlagShipHangarShipRemoveModuleEquip2SlotReq hangar {1} slot {2} module slot {3} -> {4}", m_name, req.InstanceId, req.HangarShipIndex, req.EquipSlotIndex, remove.Result));
+                    Send(remove);
                     return true;
             }
             return false;

@@ -169,13 +169,18 @@ namespace GameServer
         /// </summary>
         private void OnStarFieldSolarSystemPoolCountInfoReq(StarFieldSolarSystemPoolCountInfoReq req)
         {
-            var system = Flight.GetSolarSystem(req.SolarSystemId);
+            int count = SolarSystemPoolCount(req.SolarSystemId);
+            m_log(string.Format("{0}: StarFieldSolarSystemPoolCountInfoReq solar system {1} -> pools {2}", m_name, req.SolarSystemId, count));
+            Send(new StarFieldSolarSystemPoolCountInfoAck { SolarSystemId = req.SolarSystemId, QuestPoolCount = count, DelegateMissionPoolCount = count });
+        }
+
+        private int SolarSystemPoolCount(int solarSystemId)
+        {
+            var system = Flight.GetSolarSystem(solarSystemId);
             int difficulty = system != null && system.Info.EditorChannelInfo != null ? (int)system.Info.EditorChannelInfo.SignalDifficult : 0;
             var init = ConfigDataFiles.ReadRows<ConfigDataSolarSystemPoolCountInitInfo>(m_settings.FindDataRoot(), "ConfigDataSolarSystemPoolCountInitInfo.asset", m_log)
                 .Find(row => row.ID == difficulty + 1);
-            int count = init != null ? init.QuestPoolCountInitValue : 0;
-            m_log(string.Format("{0}: StarFieldSolarSystemPoolCountInfoReq solar system {1} -> pools {2}", m_name, req.SolarSystemId, count));
-            Send(new StarFieldSolarSystemPoolCountInfoAck { SolarSystemId = req.SolarSystemId, QuestPoolCount = count, DelegateMissionPoolCount = count });
+            return init != null ? init.QuestPoolCountInitValue : 0;
         }
 
         /// <summary>

@@ -14,6 +14,11 @@ namespace GameServer
     ///       GMGUILDOCCUPY or a won sovereignty battle), their alliances and what each holds; the
     ///       dynamic part (battles) is empty. Each goes only to a client whose version of it
     ///       differs from the server's.
+    ///   StarFieldPoolCountInfoReq -> StarFieldPoolCountInfoAck: the quest and delegate mission
+    ///       pools of each of the starfield's solar systems (the quest pool brush), as one system's
+    ///       are answered (SolarSystemPoolCount; the stand-in takes nothing from them)
+    ///   StarFieldInfectInfoReq -> StarFieldInfectInfoAck: the starfield's infected solar systems
+    ///       (the infect progress brush): none, as the stand-in runs no infection
     ///   The guild star map's requests are answered in ClientSession.GuildBuilding.cs (the guilds'
     ///       solar systems and buildings) and ClientSession.WarReports.cs (the lost reports).
     ///   SpaceStationLeaveForCelestialReq for a far solar system (DestType SolarSystem): the
@@ -25,6 +30,8 @@ namespace GameServer
     {
         public const int StarMapGuildOccupyStaticVersion = 1;
         public const int StarMapGuildOccupyDynamicVersion = 1;
+        public const uint StarFieldPoolCountVersion = 1;
+        public const uint StarFieldInfectVersion = 1;
 
         private bool HandleStarMapRequest(object msg)
         {
@@ -32,6 +39,22 @@ namespace GameServer
             {
                 case StarMapGuildOccupyInfoReq req:
                     OnStarMapGuildOccupyInfoReq(req);
+                    return true;
+                case StarFieldPoolCountInfoReq req:
+                    var pools = new StarFieldPoolCountInfoAck { StarFieldId = req.StarFieldId, DataVersion = StarFieldPoolCountVersion };
+                    foreach (var system in Flight.SolarSystems.Where(s => s.StarfieldId == req.StarFieldId))
+                    {
+                        var count = SolarSystemPoolCount(system.Info.Id);
+                        pools.PoolCountInfoList.Add(new ProSolarSystemPoolCountInfo { SolarSystemId = system.Info.Id, QuestPoolCount = count, DelegateMissionPoolCount = count });
+                    }
+                    m_log(string.Format("{0}: StarFieldPoolCountInfoReq starfield {1} -> {2} solar systems{3}", m_name, req.StarFieldId, pools.PoolCountInfoList.Count,
+                        string.Concat(pools.PoolCountInfoList.Select(p => string.Format(", {0}: {1}", p.SolarSystemId, p.QuestPoolCount)))));
+                    Send(pools);
+                    return true;
+                case StarFieldInfectInfoReq req:
+                    var infect = new StarFieldInfectInfoAck { StarFieldId = req.StarFieldId, DataVersion = StarFieldInfectVersion };
+                    m_log(string.Format("{0}: StarFieldInfectInfoReq starfield {1} -> {2} infected solar systems", m_name, req.StarFieldId, infect.InfectInfoList.Count));
+                    Send(infect);
                     return true;
             }
             return false;

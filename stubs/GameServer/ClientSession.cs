@@ -284,7 +284,7 @@ namespace GameServer
             {
                 return;
             }
-            if (HandleSignals(package.Msg) || HandleFactionQuests(package.Msg, now) || HandleActivities(package.Msg) || HandleFlightRedeploy(package.Msg, now))
+            if (HandleSignals(package.Msg) || HandleFactionQuests(package.Msg, now) || HandleActivities(package.Msg) || HandleFlightRedeploy(package.Msg, now) || HandleFlight(package.Msg, now))
             {
                 return;
             }

@@ -74,6 +74,7 @@ namespace ProjectX.Tests.Flight
             Assert.True(input.Done, input.Pending + "\n" + log);
             // The brush's request gave Alpha's and Beta's gates their star groups; the hint names
             // Beta's recommended level; neither the hint's Return nor its Continue sent a leave.
+            Assert.Contains("StarFieldInfectInfoReq starfield 1 -> 0 infected solar systems", log);
             Assert.Contains("StarFieldWormholeGateInfoReq starfield 1: 2 wormhole gates", log);
             Assert.Equal(new[] { "推荐等级：2" }, hintTexts);
             Assert.True(strikeScreen);

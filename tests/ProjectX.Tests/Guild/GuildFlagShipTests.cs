@@ -56,6 +56,10 @@ namespace ProjectX.Tests.Guild
                 Assert.Contains(run.ServerLog, line => line.Contains("GuildFlagShipHangarUnpackShipReq") && line.EndsWith("-> 0, ship 34701 from store item 0"));
                 Assert.Contains(run.ServerLog, line => line.Contains("GuildFlagShipHangarPackShipReq") && line.EndsWith("-> 0, ship 34701 packed into store item 0 (1)"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFlagShipOptLogInfoReq after 0 -> 0, 2 entries, GuildFlagShipOptLogType_PackShip 34701, GuildFlagShipOptLogType_UnpackShip 34701"));
+                // Issue 74: the empty name is refused by the client, "Aurora" names the ship.
+                Assert.Contains("名字不能为空", tips);
+                Assert.Single(run.ServerLog, line => line.Contains("GuildFlagShipRenameReq"));
+                Assert.Contains(run.ServerLog, line => line.Contains("GuildFlagShipRenameReq") && line.EndsWith("slot 1 \"Aurora\" -> 0"));
                 Assert.Contains("Nova Reyes将星辰号放入了旗舰机库", logs);
                 Assert.Contains("Nova Reyes将星辰号打包回军团仓库", logs);
             }

@@ -29,10 +29,17 @@ namespace ProjectX.Tests.Guild
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetDetailInfoReq fleet 1 -> 0, 1 members"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetCreateReq \"Rearguard\" -> 0, fleet 2"));
                     Assert.DoesNotContain(run.ServerLog, line => line.Contains("GuildFleetMemberJoinReq fleet 2"));
+                    // Issue 74: the empty name is refused by the client; the rename and the
+                    // commander's manual join setting, off and on again, reach the server.
+                    Assert.Single(run.ServerLog, line => line.Contains("GuildFleetRenameReq"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetRenameReq fleet 2 \"Sentinel\" -> 0"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetSetAllowToJoinFleetManualReq fleet 1 False -> 0"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetSetAllowToJoinFleetManualReq fleet 1 True -> 0"));
                 }
                 Assert.Contains("已加入舰队Vanguard", tips);
                 Assert.Contains("Nova Reyes", members);
                 Assert.Contains("你已在一支舰队中", tips);
+                Assert.Contains("名字不能为空", tips);
             }
         }
     }

@@ -1190,14 +1190,19 @@ namespace EllaLio.ProjectX.Common.Client
             return GetTargetFleetMember(fleetId, destGameUserId, out errCode) != null;
         }
 
+        /// <summary>
+        /// Dismiss and rename are offered on the fleet tab, which holds only the fleets' simple
+        /// info: the fleet's details may not have come, so the member's permission is checked
+        /// here and the fleet by the server (-2105), as the details request does.
+        /// </summary>
         public bool CheckForFleetDismiss(string gameUserId, ulong fleetId, out int errCode)
         {
-            return GetFleetForMember(gameUserId, GuildPermission.GuildPermission_FleetDismiss, fleetId, out errCode) != null;
+            return GetMemberWithPermission(gameUserId, GuildPermission.GuildPermission_FleetDismiss, out errCode) != null;
         }
 
         public bool CheckForFleetRename(string gameUserId, ulong fleetId, string fleetName, out int errCode)
         {
-            if (GetFleetForMember(gameUserId, GuildPermission.GuildPermission_FleetRename, fleetId, out errCode) == null)
+            if (GetMemberWithPermission(gameUserId, GuildPermission.GuildPermission_FleetRename, out errCode) == null)
             {
                 return false;
             }
