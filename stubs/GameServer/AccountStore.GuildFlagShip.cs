@@ -380,6 +380,10 @@ namespace GameServer
         {
             lock (m_lock)
             {
+                if (fuels.Count == 0)
+                {
+                    return ErrorCode.ErrCodeGuildFlagShipHangarParamError;
+                }
                 Guild guild = null;
                 var ships = new List<ProGuildFlagShipDetailInfo>();
                 var packageId = 0;
@@ -465,13 +469,17 @@ namespace GameServer
                 ProGuildFlagShipHangarDetailInfo hangar;
                 ProGuildFlagShipDetailInfo ship;
                 var result = HangarFlagShipOf(account, hangarId, slotIndex, GuildPermission.GuildPermission_FlagShipDrive, false, now, out guild, out hangar, out ship);
-                if (result != 0 && result != ErrorCode.ErrCodeGuildFlagShipHangarNotPermission)
+                if (result == ErrorCode.ErrCodeGuildFlagShipHangarNotPermission)
+                {
+                    result = HangarFlagShipOf(account, hangarId, slotIndex, GuildPermission.GuildPermission_FlagShipManage, false, now, out guild, out hangar, out ship);
+                }
+                if (result != 0)
                 {
                     return result;
                 }
-                if (ship == null || ship.CaptainInfo == null)
+                if (ship.CaptainInfo == null)
                 {
-                    return ship == null ? result : ErrorCode.ErrCodeGuildFlagShipHangarShipHasNoCaptain;
+                    return ErrorCode.ErrCodeGuildFlagShipHangarShipHasNoCaptain;
                 }
                 var own = ship.CaptainInfo.PlayerGameUserId == account.GameUserId;
                 if (!HasGuildPermission(guild, account.GameUserId, own ? GuildPermission.GuildPermission_FlagShipDrive : GuildPermission.GuildPermission_FlagShipManage))
