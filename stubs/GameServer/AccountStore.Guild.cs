@@ -688,7 +688,7 @@ namespace GameServer
                 ack.DonateRankingList.Sort((a, b) => b.DonateCountCurrWeek.CompareTo(a.DonateCountCurrWeek));
                 ack.DonateTradeMoneyToday = DonatedSince(guild, gameUserId, now.Date);
                 ack.DonateTradeMoneyWeek = DonatedSince(guild, gameUserId, weekStart);
-                ack.WalletAnnouncement = string.Empty;
+                ack.WalletAnnouncement = guild.WalletAnnouncement;
                 for (var i = guild.CurrencyLog.Count - 1; i >= 0 && ack.CurrencyLogInfo.Count < GuildCurrencyLogPageSize; i--)
                 {
                     ack.CurrencyLogInfo.Add(guild.CurrencyLog[i]);
@@ -913,7 +913,9 @@ namespace GameServer
                     BaseStation = guild.BaseStation,
                     Manifesto = guild.Manifesto,
                     Announcement = guild.Announcement,
-                    WalletAnnouncement = string.Empty,
+                    WalletAnnouncement = guild.WalletAnnouncement,
+                    DismissEndTime = guild.DismissEndTime.Ticks,
+                    IsAutomaticCompensation = guild.IsAutomaticCompensation,
                     Version = guild.Version,
                     MemberCount = guild.Members.Count,
                     CreateTime = guild.CreateTime.Ticks,

@@ -109,6 +109,110 @@ namespace GameServer
         }
 
         /// <summary>
+        /// A member with the purchase order permission cancels open orders (each logged as set to
+        /// 0); the first cancelled one's id. 0, or the client's error code when one is not open.
+        /// </summary>
+        public int CancelGuildPurchaseOrders(Account account, List<ulong> instanceIds, DateTime now, out ulong first)
+        {
+            first = 0;
+            lock (m_lock)
+            {
+                Guild guild;
+                if (!m_guilds.TryGetValue(account.Character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                if (!HasGuildPermission(guild, account.GameUserId, GuildPermission.GuildPermission_GuildPurchaseOrderManage))
+                {
+                    return ErrorCode.ErrCodeGuildPermissionDenied;
+                }
+                var orders = GuildPurchaseOrders(guild.Id);
+                if (instanceIds.Count == 0 || !instanceIds.TrueForAll(id => orders.Exists(o => o.InstanceId == id && o.RestItemCount > 0)))
+                {
+                    return ErrorCode.ErrCodeGuildPurchaseCannotFindOrder;
+                }
+                var jobs = MemberJobs(guild, account.GameUserId);
+                foreach (var order in orders.FindAll(o => instanceIds.Contains(o.InstanceId)))
+                {
+                    order.RestItemCount = 0;
+                    order.Version++;
+                    order.LogList.Add(new ProGuildPurchaseLogInfo
+                    {
+                        Type = (int)GuildPurchaseLogType.Modify,
+                        OperatorJob = jobs.Count > 0 ? (int)jobs[0] : 0,
+                        OperatorName = account.Character.Name,
+                        RestCount = 0,
+                        Time = now.Ticks,
+                    });
+                }
+                first = instanceIds[0];
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// A member sells count of an order's item to the guild at price each: the items leave the
+        /// member's store for the guild's, the guild's wallet pays the member (its log tells of
+        /// it) and the order buys that many fewer. 0 or the client's error code.
+        /// </summary>
+        public int SellToGuildPurchaseOrder(Account account, ulong instanceId, ConfigDataAuctionItemInfo row, int count, long price, DateTime now, List<ProStoreItemUpdateInfo> updates)
+        {
+            lock (m_lock)
+            {
+                var character = account.Character;
+                Guild guild;
+                if (!m_guilds.TryGetValue(character.GuildId, out guild))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                var order = GuildPurchaseOrders(guild.Id).Find(o => o.InstanceId == instanceId && o.RestItemCount > 0);
+                if (order == null || row == null || order.AuctionItemId != row.ID)
+                {
+                    return ErrorCode.ErrCodeGuildPurchaseCannotFindOrder;
+                }
+                if (count <= 0 || count > order.RestItemCount)
+                {
+                    return ErrorCode.ErrCodeGuildPurchaseMatchCountInvalid;
+                }
+                if (character.GetItemCount(row.ItemType, row.ItemId) < count)
+                {
+                    return ErrorCode.ErrCodeGuildPurchaseMatchItemNotEnough;
+                }
+                var income = price * count;
+                if (guild.TradeMoney < (ulong)income)
+                {
+                    return ErrorCode.ErrCodeGuildPurchaseNotEnoughTradeMoney;
+                }
+                updates.AddRange(character.ChangeItemCount(row.ItemType, row.ItemId, -count));
+                ChangeGuildStoreItem(guild, row.ItemType, row.ItemId, count);
+                guild.TradeMoney -= (ulong)income;
+                guild.CurrencyLog.Add(new ProGuildCurrencyLogInfo
+                {
+                    Type = (int)GuildCurrencyLogType.GuildCurrencyLogType_TradeMoneyPurchaseOutcome,
+                    Time = now.Ticks,
+                    GameUserId = account.GameUserId,
+                    OperatorName = character.Name,
+                    ChangeCount = -income,
+                    CurrBalance = guild.TradeMoney,
+                });
+                character.ChangeCurrency(CurrencyType.CurrencyType_TradeMoney, income);
+                order.RestItemCount -= count;
+                order.AddUpCount += count;
+                order.Version++;
+                order.LogList.Add(new ProGuildPurchaseLogInfo
+                {
+                    Type = (int)GuildPurchaseLogType.Match,
+                    OperatorName = character.Name,
+                    AddUpCount = count,
+                    RestCount = order.RestItemCount,
+                    CompletedCount = order.AddUpCount,
+                    Time = now.Ticks,
+                });
+                return 0;
+            }
+        }
+
+        /// <summary>
         /// The guild's open orders (none for a player without a guild).
         /// </summary>
         public List<ProGuildPurchaseOrderInfo> ListGuildPurchaseOrders(Account account)

@@ -135,6 +135,54 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// A member with the trade permission withdraws the order standing at a port, as the client
+        /// last saw it (its version). 0 or the client's error code.
+        /// </summary>
+        public int DeleteGuildTradePurchaseOrder(Account account, int solarSystemId, ulong instanceId, ushort version, DateTime now)
+        {
+            lock (m_lock)
+            {
+                ProGuildTradePurchaseInfo order;
+                var result = CheckGuildTradePurchaseOrder(account, solarSystemId, now, out order);
+                if (result == 0 && (order == null || order.InstanceId != instanceId))
+                {
+                    result = ErrorCode.ErrorCodeGuildTradePurchaseOrderNotFound;
+                }
+                else if (result == 0 && order.Version != version)
+                {
+                    result = ErrorCode.ErrorCodeGuildTradePurchaseOrderVersionError;
+                }
+                if (result == 0)
+                {
+                    m_guildTradePurchases.Remove(solarSystemId);
+                    GuildTradeOrderChanged(account.Character.GuildId);
+                }
+                return result;
+            }
+        }
+
+        /// <summary>
+        /// The purchase orders of every guild's trade ports for one good, which the member's guild
+        /// may supply; those the client holds at the same version (known) are left out and those
+        /// it holds that stand no more are named in removed. 0 or the client's "you have no guild".
+        /// </summary>
+        public int ListGuildTradePurchaseOrders(Account account, StoreItemType itemType, int configId, List<ProUInt64IdValueInfo> known,
+            List<ProGuildTradePurchaseInfo> changed, List<ulong> removed)
+        {
+            lock (m_lock)
+            {
+                if (!m_guilds.ContainsKey(account.Character.GuildId))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                var standing = m_guildTradePurchases.Values.Where(o => o.ItemType == (int)itemType && o.ConfigId == configId).ToList();
+                changed.AddRange(standing.Where(o => !known.Exists(k => k.Id == o.InstanceId && k.Value == o.Version)));
+                removed.AddRange(known.Where(k => !standing.Exists(o => o.InstanceId == k.Id)).Select(k => k.Id));
+                return 0;
+            }
+        }
+
         // The member's guild, its trade permission and the port; the order standing there.
         private int CheckGuildTradePurchaseOrder(Account account, int solarSystemId, DateTime now, out ProGuildTradePurchaseInfo order)
         {

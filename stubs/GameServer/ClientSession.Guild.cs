@@ -54,6 +54,22 @@ namespace GameServer
     ///       and the week's information points (the benefits tab)
     ///   GuildItemStoreInfoReq, GuildCompensationConfirmReq, GuildCompensationDonateReq: the guild
     ///       store and the compensations made good (ClientSession.GuildStore.cs)
+    ///   GuildDismissStartReq -> GuildDismissStartAck: the leader's dismiss, ending after ConfigableConst
+    ///       170 (one pending: -1837); GuildDismissAbortReq -> GuildDismissAbortAck: taken back (none: -1837);
+    ///       the basic info carries the end time
+    ///   GuildChangeNameAndCodeReq -> GuildChangeNameAndCodeAck (GuildChangeNameAndCodeNtf to the other
+    ///       members online), GuildLogoSetReq -> GuildLogoSetAck (GuildLogoInfoNtf): by the basic info
+    ///       permission, for the config's real money (ConfigableConst 169, 191; short: -1827)
+    ///   GuildWalletAnnouncementSetReq, GuildCompensationSetAutoReq -> their acks: the wallet's
+    ///       announcement and automatic compensation, by the supplies manager's permission
+    ///   GuildBaseSolarSystemSetReq -> GuildBaseSolarSystemSetAck: the base moves to the member's station
+    ///   GuildMessageDeleteReq -> GuildMessageDeleteAck: a board message taken off by the board admin
+    ///   GuildMomentsOldListReq -> GuildMomentsOldListAck: the moments before the client's oldest
+    ///   GuildMailSendReq -> GuildMailSendAck: a mail into every member's mailbox (MailNewArrivalNtf
+    ///       to those online), by the mail permission
+    ///   ChatInGuildReq -> ChatInGuildAck, ChatInGuildNtf to the members online (no guild: -1407)
+    ///   GuildLeaderTransferAbortReq -> GuildLeaderTransferAbortAck: the stand-in makes no handover,
+    ///       so none is pending (-1841)
     /// </summary>
     public partial class ClientSession
     {
@@ -233,6 +249,97 @@ namespace GameServer
                     m_log(string.Format("{0}: GuildCurrencyLogInfoReq page {1} filter {2} -> {3}, {4} entries", m_name, req.StartIndex, req.FilterFlag, currencyLog.Result, currencyLog.CurrencyLogInfoList.Count));
                     Send(currencyLog);
                     return true;
+                case GuildDismissStartReq _:
+                    DateTime dismissEnd;
+                    var dismissed = new GuildDismissStartAck { Result = m_store.StartGuildDismiss(m_account, now, out dismissEnd) };
+                    dismissed.GuildDismissEndTime = dismissEnd.Ticks;
+                    m_log(string.Format("{0}: GuildDismissStartReq -> {1}{2}", m_name, dismissed.Result, dismissed.Result == 0 ? ", ends " + dismissEnd.ToString("yyyy-MM-dd HH:mm:ss") : string.Empty));
+                    Send(dismissed);
+                    return true;
+                case GuildDismissAbortReq _:
+                    var undismissed = new GuildDismissAbortAck { Result = m_store.AbortGuildDismiss(m_account) };
+                    m_log(string.Format("{0}: GuildDismissAbortReq -> {1}", m_name, undismissed.Result));
+                    Send(undismissed);
+                    return true;
+                case GuildChangeNameAndCodeReq req:
+                    var renamed = new GuildChangeNameAndCodeAck { Result = m_store.ChangeGuildNameAndCode(m_account, req.NewGuildName, req.NewGuildCode, out guild) };
+                    renamed.NewGuildName = req.NewGuildName;
+                    renamed.NewGuildCode = req.NewGuildCode;
+                    m_log(string.Format("{0}: GuildChangeNameAndCodeReq \"{1}\" [{2}] -> {3}", m_name, req.NewGuildName, req.NewGuildCode, renamed.Result));
+                    Send(renamed);
+                    if (renamed.Result == 0)
+                    {
+                        SendToOtherMembers(guild, new GuildChangeNameAndCodeNtf { NewGuildName = guild.Name, NewGuildCode = guild.Code });
+                    }
+                    return true;
+                case GuildLogoSetReq req:
+                    var logoSet = new GuildLogoSetAck { Result = m_store.SetGuildLogo(m_account, req.Logo, out guild) };
+                    logoSet.Logo = logoSet.Result == 0 ? AccountStore.BuildLogo(guild) : null;
+                    m_log(string.Format("{0}: GuildLogoSetReq logo {1}/{2} -> {3}", m_name, req.Logo != null ? req.Logo.LayerId : 0, req.Logo != null ? req.Logo.LayerColor : 0, logoSet.Result));
+                    Send(logoSet);
+                    if (logoSet.Result == 0)
+                    {
+                        SendToOtherMembers(guild, new GuildLogoInfoNtf { Logo = logoSet.Logo });
+                    }
+                    return true;
+                case GuildWalletAnnouncementSetReq req:
+                    var walletAnnouncement = new GuildWalletAnnouncementSetAck { Result = m_store.SetGuildWalletAnnouncement(m_account, req.WalletAnnouncement), Announcement = req.WalletAnnouncement };
+                    m_log(string.Format("{0}: GuildWalletAnnouncementSetReq \"{1}\" -> {2}", m_name, req.WalletAnnouncement, walletAnnouncement.Result));
+                    Send(walletAnnouncement);
+                    return true;
+                case GuildCompensationSetAutoReq req:
+                    var auto = new GuildCompensationSetAutoAck { IsAuto = req.IsAuto, Result = m_store.SetGuildAutoCompensation(m_account, req.IsAuto) };
+                    m_log(string.Format("{0}: GuildCompensationSetAutoReq {1} -> {2}", m_name, req.IsAuto ? "auto" : "manual", auto.Result));
+                    Send(auto);
+                    return true;
+                case GuildBaseSolarSystemSetReq _:
+                    var baseSet = new GuildBaseSolarSystemSetAck { Result = m_store.SetGuildBase(m_account, out guild) };
+                    m_log(string.Format("{0}: GuildBaseSolarSystemSetReq -> {1}{2}", m_name, baseSet.Result, baseSet.Result == 0 ? ", solar system " + guild.BaseSolarSystem + " station " + guild.BaseStation : string.Empty));
+                    Send(baseSet);
+                    return true;
+                case GuildMessageDeleteReq req:
+                    var messageDeleted = new GuildMessageDeleteAck { InstanceId = req.InstanceId, Result = m_store.DeleteGuildMessage(m_account, req.InstanceId) };
+                    m_log(string.Format("{0}: GuildMessageDeleteReq {1} -> {2}", m_name, req.InstanceId, messageDeleted.Result));
+                    Send(messageDeleted);
+                    return true;
+                case GuildMomentsOldListReq req:
+                    var oldMoments = new GuildMomentsOldListAck { Result = MemberGuild(out guild) };
+                    if (guild != null)
+                    {
+                        oldMoments.GuildMomentsInfoList.AddRange(m_store.ListOlderMoments(guild, req.OldestSeqId, req.Count));
+                    }
+                    m_log(string.Format("{0}: GuildMomentsOldListReq before {1} count {2} -> {3}, {4} moments", m_name, req.OldestSeqId, req.Count, oldMoments.Result, oldMoments.GuildMomentsInfoList.Count));
+                    Send(oldMoments);
+                    return true;
+                case GuildMailSendReq req:
+                    var mails = new Dictionary<string, ProStoredMailInfo>();
+                    var mailSent = new GuildMailSendAck { Result = m_store.SendGuildMail(m_account, req.Title, req.Content, now, mails) };
+                    m_log(string.Format("{0}: GuildMailSendReq \"{1}\" -> {2}, {3} members", m_name, req.Title, mailSent.Result, mails.Count));
+                    Send(mailSent);
+                    foreach (var mail in mails)
+                    {
+                        var session = mail.Key == m_account.GameUserId ? this : m_store.FindOnlineSession(mail.Key) as ClientSession;
+                        if (session != null)
+                        {
+                            var arrival = new MailNewArrivalNtf();
+                            arrival.NewMailInfo.Add(mail.Value);
+                            session.Send(arrival);
+                        }
+                    }
+                    return true;
+                case ChatInGuildReq req:
+                    var chatGuild = m_store.GetCharacter(m_account).GuildId;
+                    OnChatReq("guild", req.ChatInfo, req.ChatContent, (me, other) => other.GuildId == me.GuildId,
+                        result => new ChatInGuildAck { Result = result },
+                        (info, content) => new ChatInGuildNtf { ChatInfo = info, ChatContent = content },
+                        me => m_store.FindGuild(chatGuild) == null ? ErrorCode.ErrCodeChatInGuildChannalHasNoGuildError : 0);
+                    return true;
+                case GuildLeaderTransferAbortReq _:
+                    var transferAbort = new GuildLeaderTransferAbortAck { Result = MemberGuild(out guild) };
+                    transferAbort.Result = transferAbort.Result != 0 ? transferAbort.Result : ErrorCode.ErrCodeGuildLeaderTransferTimeError;
+                    m_log(string.Format("{0}: GuildLeaderTransferAbortReq -> {1}", m_name, transferAbort.Result));
+                    Send(transferAbort);
+                    return true;
                 case PlayerGuildInfoInitReq req:
                     var character = m_store.GetCharacter(m_account);
                     var ack = new PlayerGuildInfoInitAck { DynamicInfo = new ProGuildDynamicInfo() };
@@ -242,6 +349,19 @@ namespace GameServer
                     return true;
             }
             return false;
+        }
+
+        // A notice to the guild's other members online.
+        private void SendToOtherMembers(AccountStore.Guild guild, object ntf)
+        {
+            foreach (var member in guild.Members)
+            {
+                var session = member != m_account.GameUserId ? m_store.FindOnlineSession(member) as ClientSession : null;
+                if (session != null)
+                {
+                    session.Send(ntf);
+                }
+            }
         }
 
         // 0 and the player's guild, or the client's "you have no guild".

@@ -15,6 +15,8 @@ namespace GameServer
     ///   GuildBuildingDeployUpgradeReq -> GuildBuildingDeployUpgradeAck: a building deployed or
     ///       upgraded (AccountStore.DeployGuildBuilding); GuildBuildingRecycleReq ->
     ///       GuildBuildingRecycleAck: one recycled.
+    ///   GuildCurrStarfieldGuildBattleInfoReq -> GuildCurrStarfieldGuildBattleInfoAck: a starfield's
+    ///       solar systems in a sovereignty battle (AccountStore.StarfieldGuildBattles).
     /// </summary>
     public partial class ClientSession
     {
@@ -48,6 +50,14 @@ namespace GameServer
                     var battles = new GuildSolarSystemBattleInfoAck { SolarSystemId = req.SolarSystemId, GuildBattleInfoList = m_store.SolarSystemBattles(req.SolarSystemId, now) };
                     m_log(string.Format("{0}: GuildSolarSystemBattleInfoReq solar system {1} -> {2}, {3} battles", m_name, req.SolarSystemId, battles.Result, battles.GuildBattleInfoList.Count));
                     Send(battles);
+                    return true;
+                case GuildCurrStarfieldGuildBattleInfoReq req:
+                    uint battleVersion;
+                    var starfieldBattles = m_store.StarfieldGuildBattles(id => Flight.GetSolarSystem(id) != null && Flight.GetSolarSystem(id).StarfieldId == req.StarFieldId, out battleVersion);
+                    var starfield = new GuildCurrStarfieldGuildBattleInfoAck { StarFieldId = req.StarFieldId, DataVersion = battleVersion };
+                    starfield.BattleStatusInfoList.AddRange(starfieldBattles);
+                    m_log(string.Format("{0}: GuildCurrStarfieldGuildBattleInfoReq starfield {1} version {2} -> {3}, version {4}, {5} in battle", m_name, req.StarFieldId, req.DataVersion, starfield.Result, battleVersion, starfieldBattles.Count));
+                    Send(starfield);
                     return true;
                 case GuildBuildingDeployUpgradeReq req:
                     ProGuildBuildingInfo deployed;

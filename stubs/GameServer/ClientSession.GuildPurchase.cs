@@ -14,6 +14,9 @@ namespace GameServer
     ///       (AccountStore.CreateGuildPurchaseOrder's checks and the client's error codes)
     ///   GuildPurchaseOrderModifyReq -> GuildPurchaseOrderModifyAck: an open order's count set
     ///       again (0 cancels it), with the order as it now stands
+    ///   GuildPurchaseOrderCancelReq -> GuildPurchaseOrderCancelAck: the chosen open orders cancelled
+    ///   GuildPurchaseOrderCommitForSaleReq -> GuildPurchaseOrderCommitForSaleAck: a member's items sold
+    ///       into an order at the price list's price (StoreItemUpdateNtf, PlayerCurrencyInfoNtf)
     ///   GuildPurchaseAuctionIdAndPriceListReq -> GuildPurchaseAuctionIdAndPriceListAck: the price
     ///       of each row the guild may buy: the auction's cheapest sale, else the row's market price
     /// </summary>
@@ -31,6 +34,16 @@ namespace GameServer
                     return true;
                 case GuildPurchaseOrderModifyReq req:
                     OnGuildPurchaseOrderModifyReq(req, now);
+                    return true;
+                case GuildPurchaseOrderCancelReq req:
+                    ulong cancelled;
+                    var cancel = new GuildPurchaseOrderCancelAck { Result = m_store.CancelGuildPurchaseOrders(m_account, req.OrderInstanceId, now, out cancelled) };
+                    cancel.OrderInstanceId = cancelled;
+                    m_log(string.Format("{0}: GuildPurchaseOrderCancelReq orders [{1}] -> {2}", m_name, string.Join(",", req.OrderInstanceId), cancel.Result));
+                    Send(cancel);
+                    return true;
+                case GuildPurchaseOrderCommitForSaleReq req:
+                    OnGuildPurchaseOrderCommitForSaleReq(req, now);
                     return true;
                 case GuildPurchaseAuctionIdAndPriceListReq _:
                     OnGuildPurchaseAuctionIdAndPriceListReq();
@@ -74,6 +87,30 @@ namespace GameServer
             ack.OrderInfo = ack.Result == 0 && !cancelled ? order : null;
             m_log(string.Format("{0}: GuildPurchaseOrderModifyReq order {1} x{2} -> {3}{4}", m_name, req.OrderInstanceId, req.ItemCount, ack.Result,
                 ack.Result != 0 ? string.Empty : cancelled ? ", cancelled" : ", " + order.RestItemCount + " to buy, version " + order.Version));
+            Send(ack);
+        }
+
+        private void OnGuildPurchaseOrderCommitForSaleReq(GuildPurchaseOrderCommitForSaleReq req, DateTime now)
+        {
+            ConfigDataAuctionItemInfo row;
+            AuctionRows.TryGetValue(req.AuctionItemId, out row);
+            long price = 0;
+            if (row != null)
+            {
+                var onSale = m_store.ListAuctionOrders(order => order.AuctionItemId == row.ID && order.Count > 0);
+                price = onSale.Count > 0 ? onSale[0].Price : row.MarketPrice;
+            }
+            var updates = new List<ProStoreItemUpdateInfo>();
+            var ack = new GuildPurchaseOrderCommitForSaleAck { Result = m_store.SellToGuildPurchaseOrder(m_account, req.OrderInstanceId, row, req.ItemCount, price, now, updates) };
+            m_log(string.Format("{0}: GuildPurchaseOrderCommitForSaleReq order {1} item {2} x{3} -> {4}{5}", m_name, req.OrderInstanceId, req.AuctionItemId, req.ItemCount, ack.Result,
+                ack.Result == 0 ? ", paid " + price * req.ItemCount : string.Empty));
+            if (ack.Result == 0)
+            {
+                SendItemUpdates(updates);
+                var character = m_store.GetCharacter(m_account);
+                Send(new PlayerCurrencyInfoNtf { UpdateInfo = new ProCurrencyUpdateInfo { CurrencyType = (int)CurrencyType.CurrencyType_TradeMoney, ChangeValue = price * req.ItemCount,
+                    CurrencyNum = character.GetCurrency(CurrencyType.CurrencyType_TradeMoney) } });
+            }
             Send(ack);
         }
 

@@ -14,6 +14,13 @@ namespace GameServer
     ///       transport plans: the stand-in runs none).
     ///   GuildTradePurchaseOrderCreateReq, GuildTradePurchaseOrderUpdateReq -> their acks: an order
     ///       placed at a port or edited (AccountStore.CreateGuildTradePurchaseOrder, ...Update...).
+    ///   GuildTradePurchaseOrderDeleteReq -> GuildTradePurchaseOrderDeleteAck: the order withdrawn
+    ///       (AccountStore.DeleteGuildTradePurchaseOrder).
+    ///   GuildTradePurchaseOrderListInfoReq -> GuildTradePurchaseOrderListInfoAck: the orders standing
+    ///       for one good at every guild's ports (the trade screen's guild tab).
+    ///   GuildTradeTransportInfoListReq -> GuildTradeTransportInfoListAck: the guild's transports:
+    ///       none, as the stand-in creates none (GuildTradeTransportCreateReq stays unanswered); those
+    ///       the client holds are named for removal.
     /// </summary>
     public partial class ClientSession
     {
@@ -58,6 +65,24 @@ namespace GameServer
                     update.GuildTradePurchaseInfo = updated;
                     m_log(string.Format("{0}: GuildTradePurchaseOrderUpdateReq solar system {1} order {2} x{3} at {4} -> {5}, {6}", m_name, req.SolarSystemId, req.InstanceId, req.Count, req.Price, update.Result, DescribeTradeOrder(updated)));
                     Send(update);
+                    return true;
+                case GuildTradePurchaseOrderDeleteReq req:
+                    var delete = new GuildTradePurchaseOrderDeleteAck { SolarSystemId = req.SolarSystemId, InstanceId = req.InstanceId };
+                    delete.Result = m_store.DeleteGuildTradePurchaseOrder(m_account, req.SolarSystemId, req.InstanceId, req.Version, now);
+                    m_log(string.Format("{0}: GuildTradePurchaseOrderDeleteReq solar system {1} order {2} version {3} -> {4}", m_name, req.SolarSystemId, req.InstanceId, req.Version, delete.Result));
+                    Send(delete);
+                    return true;
+                case GuildTradePurchaseOrderListInfoReq req:
+                    var orders = new GuildTradePurchaseOrderListInfoAck { ItemType = req.ItemType, ConfigId = req.ConfigId };
+                    orders.Result = m_store.ListGuildTradePurchaseOrders(m_account, (StoreItemType)req.ItemType, req.ConfigId, req.IdVersionList, orders.GuildTradePurchaseInfoList, orders.RemoveList);
+                    m_log(string.Format("{0}: GuildTradePurchaseOrderListInfoReq item {1} -> {2}, {3} orders, {4} removed", m_name, req.ConfigId, orders.Result, orders.GuildTradePurchaseInfoList.Count, orders.RemoveList.Count));
+                    Send(orders);
+                    return true;
+                case GuildTradeTransportInfoListReq req:
+                    var transports = new GuildTradeTransportInfoListAck { Result = MemberGuild(out _) };
+                    transports.NeedRemoveTransportInstanceIdList.AddRange(req.TrasnportVersions.ConvertAll(t => t.Id));
+                    m_log(string.Format("{0}: GuildTradeTransportInfoListReq -> {1}, 0 transports", m_name, transports.Result));
+                    Send(transports);
                     return true;
             }
             return false;

@@ -15,7 +15,8 @@ namespace ProjectX.Tests.Start
             // README's run: UnityHost with --input UnityHost/guild.input (login.input's lines, the
             // menu's guild button, the emblem, the empty name refused, the founding, the guild's
             // screen on its info tab, the announcement, the message board with its empty message
-            // refused, the moments, the member list, and the leader's refused leave).
+            // refused, the moments, the member list, the leader's refused leave; issue 74: the
+            // dismiss and its abort, the new name and logo, a guild mail and the guild's chat).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "guild.input")))
             {
@@ -25,6 +26,10 @@ namespace ProjectX.Tests.Start
             UnityHost.Program.OpenGameScene();
 
             var tips = new System.Collections.Generic.HashSet<string>();
+            // The texts the screens showed, and whether the guild's and the member screen's tasks
+            // ran (the input closes the guild's screens at its end for the chat).
+            var shown = new System.Collections.Generic.HashSet<string>();
+            bool managerRan = false, memberRan = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.Guild && !input.Done)
             {
@@ -38,7 +43,13 @@ namespace ProjectX.Tests.Start
                     {
                         tips.Add(text.text);
                     }
+                    if (text.transform.parent != null && Time.frameCount % 10 == 0)
+                    {
+                        shown.Add(text.transform.parent.name + "/" + text.name + ": " + text.text);
+                    }
                 }
+                managerRan |= UIManager.Instance.FindUITaskWithName("GuildManagerUITask") != null;
+                memberRan |= UIManager.Instance.FindUITaskWithName("GuildMemberUITask") != null;
             }
 
             Assert.True(input.Done, input.Pending);
@@ -55,7 +66,23 @@ namespace ProjectX.Tests.Start
                 Assert.Contains(m_serverLog, line => line.Contains("GuildMomentsLatestListReq after") && line.Contains("-> 0,"));
                 // Job 4: the leader may not leave.
                 Assert.Contains(m_serverLog, line => line.EndsWith("GuildLeaveReq -> -1830"));
+                // Issue 74: the dismiss started and taken back, the new name and logo (the
+                // unchanged name was not sent), the guild mail and a line in the guild's chat.
+                Assert.Contains(m_serverLog, line => line.Contains("GuildDismissStartReq -> 0, ends"));
+                Assert.Contains(m_serverLog, line => line.EndsWith("GuildDismissAbortReq -> 0"));
+                Assert.Single(m_serverLog, line => line.Contains("GuildChangeNameAndCodeReq"));
+                Assert.Contains(m_serverLog, line => line.EndsWith("GuildChangeNameAndCodeReq \"Star Keepers\" [KEEP] -> 0"));
+                Assert.Contains(m_serverLog, line => line.Contains("GuildLogoSetReq logo") && line.EndsWith("-> 0"));
+                Assert.Single(m_serverLog, line => line.Contains("GuildMailSendReq"));
+                Assert.Contains(m_serverLog, line => line.EndsWith("GuildMailSendReq \"Muster\" -> 0, 1 members"));
+                Assert.Contains(m_serverLog, line => line.EndsWith("Chat guild (Text) \"Keepers, muster at Alpha\" -> 0"));
             }
+            Assert.Contains("军团名称和简称没有变化", tips);
+            Assert.Contains("军团名称已修改", tips);
+            Assert.Contains("标题和内容不能为空", tips);
+            Assert.Contains("邮件已发送", tips);
+            Assert.Contains("Details/NameText: [KEEP]Star Keepers", shown);
+            Assert.Contains("ChatBGImage/ChatText: Keepers, muster at Alpha", shown);
             Assert.Contains("军团公告已修改", tips);
             Assert.Contains("留言内容不能为空", tips);
             Assert.Contains("留言过于频繁，请稍后再试", tips);
@@ -66,15 +93,13 @@ namespace ProjectX.Tests.Start
             Assert.Contains("确定退出军团吗？", tips);
             // The founding opens the guild's screen (the manager and its five tabs) on the info
             // tab, which shows the founded guild from the server's main panel answer.
-            Assert.NotNull(UIManager.Instance.FindUITaskWithName("GuildManagerUITask"));
-            // The info tab is paused under the member screen, so its texts are read inactive too.
-            var shown = Array.ConvertAll(GameObject.Find("SceneRoot").GetComponentsInChildren<Text>(true), text => text.transform.parent.name + "/" + text.name + ": " + text.text);
+            Assert.True(managerRan);
             Assert.Contains("Details/NameText: [STAR]Star Wardens", shown);
             Assert.Contains("MemberCountText/ValueText: 1/50", shown);
             Assert.Contains("Viewport/DescText: Muster at Alpha at 20:00", shown);
             Assert.Contains("MessageImage/LeaveWordText: Welcome aboard, wardens", shown);
             // The member screen lists the founder, who leads the guild and is online.
-            Assert.NotNull(UIManager.Instance.FindUITaskWithName("GuildMemberUITask"));
+            Assert.True(memberRan);
             Assert.Contains("GuildMemberItemUIPrefab/Name: Nova Reyes", shown);
             Assert.Contains("GuildMemberItemUIPrefab/State: 在线", shown);
         }
