@@ -66,12 +66,14 @@ namespace ProjectX.Tests.Start
                 Assert.Contains(m_serverLog, line => line.Contains("GuildMomentsLatestListReq after") && line.Contains("-> 0,"));
                 // Job 4: the leader may not leave.
                 Assert.Contains(m_serverLog, line => line.EndsWith("GuildLeaveReq -> -1830"));
-                // Issue 74: the dismiss started and taken back, the new name and logo (the
-                // unchanged name was not sent), the guild mail and a line in the guild's chat.
+                // Issue 74: the dismiss started and taken back, the new name and the old one
+                // again and the logo (the unchanged name was not sent), the guild mail and a
+                // line in the guild's chat.
                 Assert.Contains(m_serverLog, line => line.Contains("GuildDismissStartReq -> 0, ends"));
                 Assert.Contains(m_serverLog, line => line.EndsWith("GuildDismissAbortReq -> 0"));
-                Assert.Single(m_serverLog, line => line.Contains("GuildChangeNameAndCodeReq"));
+                Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("GuildChangeNameAndCodeReq")).Count);
                 Assert.Contains(m_serverLog, line => line.EndsWith("GuildChangeNameAndCodeReq \"Star Keepers\" [KEEP] -> 0"));
+                Assert.Contains(m_serverLog, line => line.EndsWith("GuildChangeNameAndCodeReq \"Star Wardens\" [STAR] -> 0"));
                 Assert.Contains(m_serverLog, line => line.Contains("GuildLogoSetReq logo") && line.EndsWith("-> 0"));
                 Assert.Single(m_serverLog, line => line.Contains("GuildMailSendReq"));
                 Assert.Contains(m_serverLog, line => line.EndsWith("GuildMailSendReq \"Muster\" -> 0, 1 members"));
