@@ -19,7 +19,7 @@ namespace GameServer
     ///   GuildTradePurchaseOrderListInfoReq -> GuildTradePurchaseOrderListInfoAck: the orders standing
     ///       for one good at every guild's ports (the trade screen's guild tab).
     ///   GuildTradeTransportInfoListReq -> GuildTradeTransportInfoListAck: the guild's transports:
-    ///       none, as the stand-in creates none (GuildTradeTransportCreateReq stays unanswered); those
+    ///       none, as the stand-in creates none (the transport create request is not answered); those
     ///       the client holds are named for removal.
     /// </summary>
     public partial class ClientSession
