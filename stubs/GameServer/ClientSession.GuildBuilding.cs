@@ -17,6 +17,8 @@ namespace GameServer
     ///       GuildBuildingRecycleAck: one recycled.
     ///   GuildAntiTeleportEffectInfoReq, GuildAntiTeleportEffectActivateReq -> their acks: the
     ///       guild's anti-teleport stations' effects, one started (AccountStore.ActivateAntiTeleportEffect).
+    ///   GuildCurrStarfieldGuildBattleInfoReq -> GuildCurrStarfieldGuildBattleInfoAck: a starfield's
+    ///       solar systems in a sovereignty battle (AccountStore.StarfieldGuildBattles).
     /// </summary>
     public partial class ClientSession
     {
@@ -65,6 +67,14 @@ namespace GameServer
                     var battles = new GuildSolarSystemBattleInfoAck { SolarSystemId = req.SolarSystemId, GuildBattleInfoList = m_store.SolarSystemBattles(req.SolarSystemId, now) };
                     m_log(string.Format("{0}: GuildSolarSystemBattleInfoReq solar system {1} -> {2}, {3} battles", m_name, req.SolarSystemId, battles.Result, battles.GuildBattleInfoList.Count));
                     Send(battles);
+                    return true;
+                case GuildCurrStarfieldGuildBattleInfoReq req:
+                    uint battleVersion;
+                    var starfieldBattles = m_store.StarfieldGuildBattles(id => Flight.GetSolarSystem(id) != null && Flight.GetSolarSystem(id).StarfieldId == req.StarFieldId, out battleVersion);
+                    var starfield = new GuildCurrStarfieldGuildBattleInfoAck { StarFieldId = req.StarFieldId, DataVersion = battleVersion };
+                    starfield.BattleStatusInfoList.AddRange(starfieldBattles);
+                    m_log(string.Format("{0}: GuildCurrStarfieldGuildBattleInfoReq starfield {1} version {2} -> {3}, version {4}, {5} in battle", m_name, req.StarFieldId, req.DataVersion, starfield.Result, battleVersion, starfieldBattles.Count));
+                    Send(starfield);
                     return true;
                 case GuildBuildingDeployUpgradeReq req:
                     ProGuildBuildingInfo deployed;
