@@ -23,7 +23,17 @@ namespace GameServer
     ///   CrackedBoxGetRewardReq -> CrackedBoxGetRewardAck: a cracked box (else -1539) leaves the
     ///       store and gives one of each item of its ConfigDataItemDropInfo row (the row of the
     ///       box's id), the ack's updates.
+    ///   CrackSlotExtendReq -> CrackSlotExtendAck: by LogicBlockCrackBase.CheckCrackSlotExtend: an
+    ///       index past the slots to buy (4 and 5) -1530, not the next slot -1531, its price
+    ///       (CalcCrackSlotExtendRealmMoneyCost) in real money -1532. The price goes and the slot
+    ///       is added (the client takes the same on the ack).
+    ///   CrackSpeedUpByRealMoneyReq -> CrackSpeedUpByRealMoneyAck: by LogicBlockCrackBase.
+    ///       CheckCrackSpeedUpByRealMoney: a box in the queue -1537, its price (the head's slot
+    ///       time, another box's crack time, CalcRealMoneyCostByCrackingTime) in real money -1538.
+    ///       The price goes and the box is cracked now (CrackCompleteNtf before the ack: the client
+    ///       asks for its rewards on the ack); a head box's successor cracks from now.
     ///   PlayerInfoInitReq: DSPlayerCrackInfoNtf with the slots when the client's version is old.
+    ///   A box cracks (CrackCompleteNtf) only once the client holds its data.
     /// </summary>
     public partial class ClientSession
     {
@@ -32,6 +42,8 @@ namespace GameServer
         public const int CrackQueueBoxError = -1535;
         public const int CrackQueueHeadError = -1536;
         public const int CrackedBoxError = -1539;
+        public const int CrackSpeedUpBoxError = -1537;
+        public const int CrackSpeedUpRealMoneyError = -1538;
 
         private bool HandleProductionCrack(PlayerCharacter character, object msg, DateTime now)
         {
@@ -125,17 +137,98 @@ namespace GameServer
                 Send(ack);
                 return true;
             }
+            if (msg is CrackSlotExtendReq extend)
+            {
+                var crack = character.Crack;
+                var ack = new CrackSlotExtendAck { ExtendIndex = extend.ExtendIndex };
+                ServerConfigDataLoader.CommonLoader(m_settings.FindDataRoot());
+                if (extend.ExtendIndex < 4 || extend.ExtendIndex >= 6)
+                {
+                    ack.Result = ErrorCode.ErrCodeCrackSlotExtendIndexError;
+                }
+                else if (crack.m_availableSlotCount != extend.ExtendIndex)
+                {
+                    ack.Result = ErrorCode.ErrCodeCrackSlotExtendCurrentIndexError;
+                }
+                else
+                {
+                    ack.RealMoneyCost = new LogicBlockCrackBase().CalcCrackSlotExtendRealmMoneyCost(extend.ExtendIndex);
+                    ack.Result = character.GetCurrency(CurrencyType.CurrencyType_RealMoney) < (ulong)ack.RealMoneyCost ? ErrorCode.ErrCodeCrackSlotExtendRealMoneyNotEnough : 0;
+                }
+                if (ack.Result == 0)
+                {
+                    character.ChangeCurrency(CurrencyType.CurrencyType_RealMoney, -ack.RealMoneyCost);
+                    crack.m_availableSlotCount++;
+                    character.CrackVersion++;
+                }
+                m_log(string.Format("{0}: CrackSlotExtendReq extendIndex {1} -> {2}, real money {3}{4}", m_name, extend.ExtendIndex, ack.Result, ack.RealMoneyCost,
+                    ack.Result == 0 ? string.Format(", {0} slots", crack.m_availableSlotCount) : ""));
+                Send(ack);
+                return true;
+            }
+            if (msg is CrackSpeedUpByRealMoneyReq speedUp)
+            {
+                var crack = character.Crack;
+                var place = crack.m_inQueueItemIndexList.IndexOf(speedUp.BoxItemIndex);
+                var item = place == -1 ? null : character.StoreItems.Find(i => i.Index == speedUp.BoxItemIndex && i.ItemType == (int)StoreItemType.StoreItemType_CrackBox);
+                var ack = new CrackSpeedUpByRealMoneyAck();
+                if (item == null)
+                {
+                    ack.Result = CrackSpeedUpBoxError;
+                }
+                else
+                {
+                    ServerConfigDataLoader.CommonLoader(m_settings.FindDataRoot());
+                    ack.RealMoneyCost = new LogicBlockCrackBase().CalcRealMoneyCostByCrackingTime(place == 0
+                        ? (crack.m_endTime - crack.m_startTime).TotalSeconds : CrackBoxRow(item.ConfigId).CrackTimeCost);
+                    ack.Result = character.GetCurrency(CurrencyType.CurrencyType_RealMoney) < (ulong)ack.RealMoneyCost ? CrackSpeedUpRealMoneyError : 0;
+                }
+                m_log(string.Format("{0}: CrackSpeedUpByRealMoneyReq box {1} -> {2}, real money {3}", m_name, speedUp.BoxItemIndex, ack.Result, ack.RealMoneyCost));
+                if (ack.Result == 0)
+                {
+                    character.ChangeCurrency(CurrencyType.CurrencyType_RealMoney, -ack.RealMoneyCost);
+                    if (place == 0)
+                    {
+                        // The head box ends now and the next cracks from now (the client's
+                        // CrackCompleteNtf starts it from its time).
+                        crack.m_endTime = now;
+                        CrackHeadBox(character);
+                    }
+                    else
+                    {
+                        // A box behind the head leaves the queue; the head's time runs on.
+                        crack.m_inQueueItemIndexList.RemoveAt(place);
+                        character.CrackedBoxes.Add(speedUp.BoxItemIndex);
+                        character.CrackVersion++;
+                        m_log(string.Format("{0}: crack box at {1} is cracked", m_name, speedUp.BoxItemIndex));
+                        Send(new CrackCompleteNtf { BoxItemIndex = speedUp.BoxItemIndex });
+                    }
+                }
+                Send(ack);
+                return true;
+            }
             return HandleProductionDevelopment(character, msg);
         }
 
         private void TickProductionCrack(DateTime now)
         {
-            var character = m_account == null || IsClosed ? null : m_store.GetCharacter(m_account);
+            // A box cracked while the client was away is told once the client holds its data (the
+            // player info init), as the other notices wait.
+            var character = m_account == null || IsClosed || !m_playerInfoInited ? null : m_store.GetCharacter(m_account);
             var crack = character == null ? null : character.Crack;
             if (crack == null || crack.m_inQueueItemIndexList.Count == 0 || crack.m_endTime > now)
             {
                 return;
             }
+            CrackHeadBox(character);
+        }
+
+        /// <summary>
+        /// The head box is cracked at its end time (CrackCompleteNtf) and the next box cracks from it.
+        /// </summary>
+        private void CrackHeadBox(PlayerCharacter character)
+        {
+            var crack = character.Crack;
             var boxIndex = crack.m_inQueueItemIndexList[0];
             crack.m_inQueueItemIndexList.RemoveAt(0);
             character.CrackedBoxes.Add(boxIndex);

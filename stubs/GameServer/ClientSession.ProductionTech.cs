@@ -24,6 +24,12 @@ namespace GameServer
     ///       CheckTechUpgradeSpeedUpByRealMoney: a running upgrade (else -1428), the time left's
     ///       price (ConfigableConst 58 seconds a unit, rounded up) in real money (else -1430);
     ///       the money goes and the upgrade ends now (the next tick's TechUpgradeNtf).
+    ///   TechUpgradeByRealMoneyReq -> TechUpgradeByRealMoneyAck: by the client's
+    ///       CheckTechUpgradeByRealMoney: the next level of the tech (-1422), the player level
+    ///       (-1423), the depended techs (-1424), its price (LogicBlockTechBase.
+    ///       CalcTechUpgradeByRealMoneyCost: the costs' and the time's worth) in real money
+    ///       (-1427). The money goes and the tech has the level now (TechUpgradeNtf before the
+    ///       ack: the client reads the level when the ack comes).
     ///   Each tick: an upgrade past its end time gives the tech its level (TechUpgradeNtf).
     /// </summary>
     public partial class ClientSession
@@ -113,7 +119,63 @@ namespace GameServer
                 Send(ack);
                 return true;
             }
+            if (msg is TechUpgradeByRealMoneyReq buy)
+            {
+                OnTechUpgradeByRealMoneyReq(character, buy);
+                return true;
+            }
             return HandleProductionCrack(character, msg, now);
+        }
+
+        private void OnTechUpgradeByRealMoneyReq(PlayerCharacter character, TechUpgradeByRealMoneyReq req)
+        {
+            var ack = new TechUpgradeByRealMoneyAck { TechId = req.TechId, TechLevel = req.UpgradeLevel };
+            var tech = ProductionRows<ConfigDataTechInfo>("ConfigDataTechInfo.asset").Find(r => r.ID == req.TechId);
+            var levelRow = tech != null && req.UpgradeLevel >= 1 && req.UpgradeLevel <= tech.LevelInfoIdList.Count
+                ? ProductionRows<ConfigDataTechLevelInfo>("ConfigDataTechLevelInfo.asset").Find(r => r.ID == tech.LevelInfoIdList[req.UpgradeLevel - 1]) : null;
+            int level;
+            character.Techs.TryGetValue(req.TechId, out level);
+            if (levelRow == null || level != req.UpgradeLevel - 1)
+            {
+                ack.Result = -1422;
+            }
+            else if (levelRow.PlayerLevelRequire > character.Level)
+            {
+                ack.Result = -1423;
+            }
+            else if (levelRow.DependTechList.Any(d => !character.Techs.TryGetValue(d.Id, out level) || level < d.Level))
+            {
+                ack.Result = -1424;
+            }
+            else
+            {
+                ServerConfigDataLoader.CommonLoader(m_settings.FindDataRoot());
+                ack.RealMoneyCost = new TechPrices().CalcTechUpgradeByRealMoneyCost(req.TechId, req.UpgradeLevel);
+                ack.Result = character.GetCurrency(CurrencyType.CurrencyType_RealMoney) < (ulong)ack.RealMoneyCost ? -1427 : 0;
+            }
+            m_log(string.Format("{0}: TechUpgradeByRealMoneyReq tech {1} level {2} -> {3}, real money {4}", m_name, req.TechId, req.UpgradeLevel, ack.Result, ack.RealMoneyCost));
+            if (ack.Result == 0)
+            {
+                character.ChangeCurrency(CurrencyType.CurrencyType_RealMoney, -ack.RealMoneyCost);
+                character.Techs[req.TechId] = req.UpgradeLevel;
+                character.TechVersion++;
+                m_log(string.Format("{0}: tech {1} reaches level {2}", m_name, req.TechId, req.UpgradeLevel));
+                Send(new TechUpgradeNtf { TechId = req.TechId, TechLevel = req.UpgradeLevel });
+            }
+            Send(ack);
+        }
+
+        /// <summary>
+        /// The client's tech prices (LogicBlockTechBase.CalcTechUpgradeByRealMoneyCost over the
+        /// level row and LogicBlockCharacterBase.CalcRealMoneyByCostInfo), which read only the
+        /// config rows.
+        /// </summary>
+        private class TechPrices : LogicBlockTechBase
+        {
+            public TechPrices()
+            {
+                m_lbCharacter = new LogicBlockCharacterBase();
+            }
         }
 
         private void OnTechUpgradeStartReq(PlayerCharacter character, TechUpgradeStartReq req, DateTime now)

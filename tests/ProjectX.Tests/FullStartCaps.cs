@@ -23,7 +23,9 @@ namespace ProjectX.Tests
         public const int Guild = Factor * 60;
         public const int GuildAssets2 = Factor * 45;
         public const int Production = Factor * 95;
-        public const int ProductionCrack = Factor * 65;
+        public const int ProductionCrack = Factor * 90;
+        // production-crack-relogin.input after production-crack.input.
+        public const int ProductionCrackRelogin = Factor * 40;
         public const int ProductionDevelopment = Factor * 50;
         public const int ProductionTech = Factor * 130;
         public const int Settings = Factor * 440;

@@ -3,7 +3,7 @@ namespace EllaLio.ProjectX.Common
     /// <summary>
     /// Result codes of the logic blocks and of the server's acks (an ack's Result is one of these as an int).
     /// OK (and its other name NoError) is success; UnknownError shares int.MinValue with
-    /// ErrorCode.ErrCodeUnknow, the code whose tip is the generic one. The crack slot's two refusals are ErrorCode's -1531 and -1530; the others are numbered from 1.
+    /// ErrorCode.ErrCodeUnknow, the code whose tip is the generic one. The crack slot's three refusals are ErrorCode's -1531, -1530 and -1532, the crack speed-up's lack of real money -1538; the others are numbered from 1.
     /// </summary>
     public enum ErrorCodes
     {
@@ -38,7 +38,7 @@ namespace EllaLio.ProjectX.Common
         ConfigError = 26,
         CrackQueueAddBox_LockedExpectEmpty = ErrorCode.ErrCodeCrackSlotExtendCurrentIndexError,
         CrackQueueAddBox_SlotEndBeLocked = ErrorCode.ErrCodeCrackSlotExtendIndexError,
-        CrackSlotExtendReq_MoneyNotEnough = 29,
+        CrackSlotExtendReq_MoneyNotEnough = ErrorCode.ErrCodeCrackSlotExtendRealMoneyNotEnough,
         DevelopmentChipMismatch = 30,
         DevelopmentCostTypeError = 31,
         DevelopmentInvalidChip = 32,
@@ -104,7 +104,7 @@ namespace EllaLio.ProjectX.Common
         PlayerNameCanNotBeEmpty = 92,
         PlayerNameCharacterIllegal = 93,
         PlayerNameLengthIllegal = 94,
-        RealMoneyNotEnough = 95,
+        RealMoneyNotEnough = ErrorCode.ErrCodeCrackQueueSpeedUpRealMoneyNotEnough,
         RedeployCompleted = 96,
         SCNpcShopServiceChanged = 97,
         SessionRPCTokenInvalidateExpired = 98,

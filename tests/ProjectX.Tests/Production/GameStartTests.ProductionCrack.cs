@@ -1,5 +1,6 @@
 using System;
 using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Static;
 using EllaLio.ZendaNex.Runtime;
@@ -14,10 +15,12 @@ namespace ProjectX.Tests.Start
         public void TheProductionCrackInputCracksABoxAndTakesItsRewardsIntoTheItemStore()
         {
             // README's run: UnityHost with --input UnityHost/production-crack.input (login.input's
-            // lines, the crack boxes from the GM panel, three into the crack slots, the second
-            // removed from the queue, the first cracked at its time and opened for its rewards; then
-            // four slots hold boxes and the fifth, locked, opens its unlock window; the sixth, locked
-            // while the fifth is not bought, is refused with its tip and the fifth opens again).
+            // lines, the crack boxes from the GM panel; the crate cracked at its time and opened for
+            // its rewards; a core cracking 600 s with two more behind it, the second removed from
+            // the queue, then four slots hold boxes; the fifth, locked, refused without real money
+            // (the black market box) and the sixth with its tip; bought after the GM panel's real
+            // money and given the second crate; the first core opened now with real money), then
+            // production-crack-relogin.input once the crate has cracked while the user was away.
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "production-crack.input")))
             {
@@ -27,54 +30,126 @@ namespace ProjectX.Tests.Start
             UnityHost.Program.OpenGameScene();
 
             var tips = new System.Collections.Generic.HashSet<string>();
+            var boxes = new System.Collections.Generic.List<string>();
+            Action collect = () =>
+            {
+                foreach (var text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
+                {
+                    var parent = text.transform.parent;
+                    if (parent != null && parent.name == "TipWindowTextItem(Clone)")
+                    {
+                        tips.Add(text.text);
+                    }
+                    if (parent != null && parent.name == "TextGroup" && parent.parent != null && parent.parent.name == "MsgBoxUIPrefab"
+                        && (boxes.Count == 0 || boxes[boxes.Count - 1] != text.text))
+                    {
+                        boxes.Add(text.text);
+                    }
+                }
+            };
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.ProductionCrack && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();
                 System.Threading.Thread.Sleep(16);
-                foreach (var text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
-                {
-                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
-                    {
-                        tips.Add(text.text);
-                    }
-                }
+                collect();
             }
 
             Assert.True(input.Done, input.Pending);
+            var blackMarket = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(
+                ConfigDataHelper.ConfigDataLoader.GetConfigDataStringTable(StringTableId.StringTableId_GotoBlackMarket_LackOfRealMoney).ValueStrKey);
+            Assert.False(string.IsNullOrEmpty(blackMarket));
             lock (m_serverLog)
             {
                 Assert.Contains(m_serverLog, line => line.Contains("CrackQueueAddBoxReq") && line.Contains("box 30001") && line.Contains("cracks in 10 s"));
+                Assert.Contains(m_serverLog, line => line.Contains("CrackedBoxGetRewardReq") && line.Contains("-> 0, item 31011 x1, item 30002 x1 into the item store"));
+                // The cores queue behind one that cracks for 600 s, however fast the frames run.
+                Assert.Contains(m_serverLog, line => line.Contains("CrackQueueAddBoxReq") && line.Contains("box 30002") && line.Contains("cracks in 600 s"));
                 Assert.Contains(m_serverLog, line => line.Contains("CrackQueueAddBoxReq") && line.Contains("box 30002") && line.Contains("waits in the queue at place 2"));
-                // The third slot's box and, behind the one cracking after the first, the fourth's.
                 Assert.Contains(m_serverLog, line => line.Contains("CrackQueueAddBoxReq") && line.Contains("box 30002") && line.Contains("waits in the queue at place 3"));
                 Assert.Contains(m_serverLog, line => line.Contains("CrackQueueAddBoxReq") && line.Contains("box 30002") && line.Contains("waits in the queue at place 4"));
                 Assert.Contains(m_serverLog, line => line.Contains("CrackQueueRemoveBoxReq") && line.Contains("-> 0, box 30002 back into the item store"));
                 Assert.DoesNotContain(m_serverLog, line => line.Contains("CrackQueueRemoveBoxReq") && !line.Contains("-> 0"));
-                Assert.Contains(m_serverLog, line => line.Contains("CrackedBoxGetRewardReq") && line.Contains("-> 0, item 31011 x1, item 30002 x1 into the item store"));
+                // The fifth slot: refused without real money (-1532), bought with it; the second
+                // crate waits in it behind the four cores.
+                Assert.Contains(m_serverLog, line => line.Contains("CrackSlotExtendReq extendIndex 4 -> -1532, real money 100"));
+                Assert.Contains(m_serverLog, line => line.Contains("CrackSlotExtendReq extendIndex 4 -> 0, real money 100, 5 slots"));
+                Assert.Contains(m_serverLog, line => line.Contains("CrackQueueAddBoxReq") && line.Contains("box 30001") && line.Contains("waits in the queue at place 5"));
+                // The cracking core, opened now: its 600 s in real money, cracked and opened.
+                Assert.Contains(m_serverLog, line => line.Contains("CrackSpeedUpByRealMoneyReq") && line.Contains("-> 0, real money 600"));
+                Assert.Contains(m_serverLog, line => line.Contains("CrackedBoxGetRewardReq") && line.Contains("-> 0, item 30001 x1, item 400101 x1 into the item store"));
             }
-            // The first box left the store for its rewards; the second, removed from the queue
-            // (the cracking first one the client refused to remove), went back to the store and
-            // into a slot again with the other two: four boxes fill the four available slots.
+            // The refused purchase offered the black market; the sixth slot, locked while the fifth
+            // was not bought, was refused (-1531) with its tip, the slot's number in it.
+            Assert.Contains(blackMarket, boxes);
+            Assert.Contains("请先开启前面的栏位，才能开启第6个栏位", tips);
             var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
             var store = playerCtx.GetLBItemStore();
-            Assert.Equal(0, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_CrackBox, 30001));
-            Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 31011));
-            Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 30002));
             var crack = playerCtx.GetLBCrack();
-            Assert.Equal(0, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_CrackBox, 30002));
-            Assert.Equal(4, crack.GetCrackedBoxList().Count + crack.GetCrackSlotInfo().m_inQueueItemIndexList.Count);
-            // The group's six slots: the fifth and sixth, locked, show the prices of slots 4 and 5,
-            // and the fifth's tap opened the unlock window with its price; the sixth's was refused
-            // (-1531, slots are bought in order) with its tip, the slot's number in it.
-            Assert.Contains("请先开启前面的栏位，才能开启第6个栏位", tips);
+            Assert.Equal(5, crack.GetCrackSlotInfo().m_availableSlotCount);
+            Assert.Equal(100UL, playerCtx.GetLBCharacter().GetRealMoney());
+            Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 31011));
+            Assert.Equal(3, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_CrackBox, 30002));
+            // The three cores behind the opened one went back to the store: the second crate
+            // cracks at the queue's head.
+            var queue = crack.GetCrackSlotInfo().m_inQueueItemIndexList;
+            Assert.Single(queue);
+            Assert.Equal(30001, store.GetItemByIndex(queue[0]).GetConfId());
             var texts = GameObject.Find("SceneRoot").GetComponentsInChildren<UnityEngine.UI.Text>(true);
             var slotPrices = Array.FindAll(texts, t => t.name == "RealMoneyText" && t.transform.parent.parent.parent.name == "CrackSlotGroup");
             Assert.Equal(6, slotPrices.Length);
-            Assert.Equal(crack.CalcCrackSlotExtendRealmMoneyCost(4).ToString(), slotPrices[4].text);
             Assert.Equal(crack.CalcCrackSlotExtendRealmMoneyCost(5).ToString(), slotPrices[5].text);
-            Assert.Equal(slotPrices[4].text, Array.Find(texts, t => t.name == "MoneyText" && t.transform.parent.parent.parent.name == "UnlockCrackSlotWnd").text);
+
+            // The next login on the same server, once the crate's time has passed while the user
+            // was away: the server tells its crack after the login's data, the client takes it.
+            var left = crack.GetCrackSlotInfo().m_endTime - playerCtx.GetCurrServerTime();
+            var crateIndex = queue[0];
+            EllaLio.ZendaNex.Runtime.TaskNs.TaskManager.Instance.StopAllTasks();
+            GameManager.Instance.OnApplicationQuit();
+            ProjectX.Tests.Station.StationInputRun.ResetScreens();
+            if (left > TimeSpan.Zero)
+            {
+                System.Threading.Thread.Sleep(left + TimeSpan.FromSeconds(1));
+            }
+            int loginLine;
+            lock (m_serverLog)
+            {
+                Assert.DoesNotContain(m_serverLog, line => line.EndsWith("crack box at " + crateIndex + " is cracked"));
+                loginLine = m_serverLog.Count;
+            }
+            input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "production-crack-relogin.input"));
+            UnityHost.Program.OpenGameScene();
+            boxes.Clear();
+            clock.Restart();
+            while (clock.Elapsed.TotalSeconds < FullStartCaps.ProductionCrackRelogin && !input.Done)
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(16);
+                collect();
+            }
+            Assert.True(input.Done, input.Pending);
+            lock (m_serverLog)
+            {
+                var relogin = m_serverLog.GetRange(loginLine, m_serverLog.Count - loginLine);
+                var init = relogin.FindIndex(line => line.Contains("PlayerInfoInitReq -> player"));
+                var cracked = relogin.FindIndex(line => line.EndsWith("crack box at " + crateIndex + " is cracked"));
+                Assert.InRange(init, 0, cracked - 1);
+                Assert.Contains(relogin, line => line.Contains("CrackedBoxGetRewardReq box " + crateIndex + " -> 0, item 31011 x1, item 30002 x1"));
+                // Other values: the sixth slot (200) with the 100 left.
+                Assert.Contains(relogin, line => line.Contains("CrackSlotExtendReq extendIndex 5 -> -1532, real money 200"));
+            }
+            lock (m_logs)
+            {
+                Assert.Contains(m_logs, line => line == "OnCrackCompleteNtf boxItemIndex " + crateIndex);
+                Assert.DoesNotContain(m_logs, line => line.Contains("GameManager tick exception"));
+            }
+            Assert.Contains(blackMarket, boxes);
+            playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+            Assert.Equal(2, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 31011));
+            Assert.Empty(playerCtx.GetLBCrack().GetCrackSlotInfo().m_inQueueItemIndexList);
+            Assert.Empty(playerCtx.GetLBCrack().GetCrackedBoxList());
         }
     }
 }

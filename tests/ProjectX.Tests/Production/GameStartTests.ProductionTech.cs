@@ -53,14 +53,22 @@ namespace ProjectX.Tests.Start
                 Assert.Single(m_serverLog, line => line.Contains("TechUpgradeSpeedUpByRealMoneyReq"));
                 Assert.Contains(m_serverLog, line => line.Contains("TechUpgradeSpeedUpByRealMoneyReq tech 30001 -> 0, real money 10"));
                 Assert.Contains(m_serverLog, line => line.Contains("tech 30001 reaches level 2"));
+                // Upgrade Now without real money was refused by the client (-1427, the black market
+                // box); Reinforced Frames bought outright with real money: its 100 bind money and
+                // 60 s in real money (CalcTechUpgradeByRealMoneyCost), the level given at once.
+                Assert.Single(m_serverLog, line => line.Contains("TechUpgradeByRealMoneyReq"));
+                Assert.Contains(m_serverLog, line => line.Contains("TechUpgradeByRealMoneyReq tech 30002 level 1 -> 0, real money 101"));
+                Assert.Contains(m_serverLog, line => line.Contains("tech 30002 reaches level 1"));
             }
             // Level 2 was cancelled (the item used, half of its 200 bind money back), then started
-            // again with the GM panel's 100 and finished for 10 of the 1000 real money.
+            // again with the GM panel's 100 and finished for 10 of the 1000 real money; Reinforced
+            // Frames took 101 more.
             var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
             Assert.Equal(2, playerCtx.GetLBTech().GetTechById(30001).GetLevel());
             Assert.Null(playerCtx.GetLBTech().GetUpgradeInfo(30001));
             Assert.Equal(0UL, playerCtx.GetLBCharacter().GetBindMoney());
-            Assert.Equal(990UL, playerCtx.GetLBCharacter().GetRealMoney());
+            Assert.Equal(889UL, playerCtx.GetLBCharacter().GetRealMoney());
+            Assert.Equal(1, playerCtx.GetLBTech().GetTechById(30002).GetLevel());
             Assert.Equal(0, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 30002));
         }
     }
