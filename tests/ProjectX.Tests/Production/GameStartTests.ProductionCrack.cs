@@ -30,9 +30,12 @@ namespace ProjectX.Tests.Start
             UnityHost.Program.OpenGameScene();
 
             var tips = new System.Collections.Generic.HashSet<string>();
+            // The message boxes' texts, each as it shows.
             var boxes = new System.Collections.Generic.List<string>();
+            var lastBox = "";
             Action collect = () =>
             {
+                var box = "";
                 foreach (var text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
                 {
                     var parent = text.transform.parent;
@@ -40,12 +43,16 @@ namespace ProjectX.Tests.Start
                     {
                         tips.Add(text.text);
                     }
-                    if (parent != null && parent.name == "TextGroup" && parent.parent != null && parent.parent.name == "MsgBoxUIPrefab"
-                        && (boxes.Count == 0 || boxes[boxes.Count - 1] != text.text))
+                    if (text.name == "Text" && text.text != "" && parent != null && parent.name == "TextGroup" && parent.parent != null && parent.parent.name == "MsgBoxUIPrefab")
                     {
-                        boxes.Add(text.text);
+                        box = text.text;
                     }
                 }
+                if (box != "" && box != lastBox)
+                {
+                    boxes.Add(box);
+                }
+                lastBox = box;
             };
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.ProductionCrack && !input.Done)
@@ -137,19 +144,25 @@ namespace ProjectX.Tests.Start
                 var cracked = relogin.FindIndex(line => line.EndsWith("crack box at " + crateIndex + " is cracked"));
                 Assert.InRange(init, 0, cracked - 1);
                 Assert.Contains(relogin, line => line.Contains("CrackedBoxGetRewardReq box " + crateIndex + " -> 0, item 31011 x1, item 30002 x1"));
-                // Other values: the sixth slot (200) with the 100 left.
+                // Other values: a core's speed-up with the 100 left, refused by the client (-1538),
+                // and the sixth slot (200), refused by the server.
+                Assert.Contains(relogin, line => line.Contains("CrackQueueAddBoxReq") && line.Contains("box 30002") && line.Contains("cracks in 600 s"));
+                Assert.DoesNotContain(relogin, line => line.Contains("CrackSpeedUpByRealMoneyReq"));
                 Assert.Contains(relogin, line => line.Contains("CrackSlotExtendReq extendIndex 5 -> -1532, real money 200"));
             }
             lock (m_logs)
             {
                 Assert.Contains(m_logs, line => line == "OnCrackCompleteNtf boxItemIndex " + crateIndex);
                 Assert.DoesNotContain(m_logs, line => line.Contains("GameManager tick exception"));
+                // The speed-up's tap reached the screen's check, which sent nothing.
+                Assert.Contains(m_logs, line => line == "CrackManagerUITask OnCrackingBoxInfoWndSpeedUpButtonClick");
             }
             Assert.Contains(blackMarket, boxes);
             playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
             Assert.Equal(2, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 31011));
-            Assert.Empty(playerCtx.GetLBCrack().GetCrackSlotInfo().m_inQueueItemIndexList);
+            Assert.Single(playerCtx.GetLBCrack().GetCrackSlotInfo().m_inQueueItemIndexList);
             Assert.Empty(playerCtx.GetLBCrack().GetCrackedBoxList());
+            Assert.Equal(100UL, playerCtx.GetLBCharacter().GetRealMoney());
         }
     }
 }
