@@ -139,9 +139,16 @@ namespace GameServer
                     }
                 }
                 character.ChangeCurrency(CurrencyType.CurrencyType_TradeMoney, -cost);
+                // A player guild's id is never one of the config's NPC guilds (ConfigDataNpcGuildInfo),
+                // which the client takes for NPC guilds.
+                do
+                {
+                    m_lastGuildId++;
+                }
+                while (ServerConfigDataLoader.CommonLoader(m_settings.FindDataRoot()).GetConfigDataNpcGuildInfo((int)m_lastGuildId) != null);
                 guild = new Guild
                 {
-                    Id = ++m_lastGuildId,
+                    Id = m_lastGuildId,
                     Name = req.Name,
                     Code = req.CodeName,
                     LanguageType = req.LanguageType,

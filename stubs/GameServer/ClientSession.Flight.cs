@@ -95,12 +95,13 @@ namespace GameServer
             {
                 ack.Result = ErrorCode.ErrCodeHangarShipStateErr;
             }
-            // A far solar system, a station or a wormhole gate of one (the star map's route, a
-            // strike back to the base, the wormhole box's strike) is refused where no star gate
-            // leads there; a strike naming no solar system (0, a driving exam's) undocks here. A
-            // strike to the wormhole gate of this solar system is a route of this one alone.
+            // A far solar system, a station or a wormhole gate of one (the star map's route or its
+            // station row, a strike back to the base, the wormhole box's strike) is refused where no
+            // star gate leads there; a strike naming no solar system (0, a driving exam's) undocks
+            // here. A strike to the wormhole gate of this solar system is a route of this one alone.
             var wormhole = ack.Result == ErrorCode.OK && req.DestType == (int)NavigationNodeType.WormholeGate;
-            var far = ack.Result == ErrorCode.OK && (req.DestType == (int)NavigationNodeType.SolarSystem || req.DestType == (int)NavigationNodeType.EnterSpaceStation || wormhole)
+            var station = req.DestType == (int)NavigationNodeType.EnterSpaceStation || req.DestType == (int)NavigationNodeType.SpaceStation;
+            var far = ack.Result == ErrorCode.OK && (req.DestType == (int)NavigationNodeType.SolarSystem || station || wormhole)
                 && req.DestSolarSystemId != 0 && req.DestSolarSystemId != character.SolarSystemId;
             var route = far ? FindRoute(character.SolarSystemId, req.DestSolarSystemId) : wormhole ? new List<int> { character.SolarSystemId } : null;
             if (far && route == null)
@@ -132,7 +133,7 @@ namespace GameServer
             SendNpcShipsInView(system);
             SendWormholeGateKeeperInteractions(system);
             StartRoute(character, route);
-            character.RouteDestStationId = route != null && req.DestType == (int)NavigationNodeType.EnterSpaceStation ? req.DestId : 0;
+            character.RouteDestStationId = route != null && station ? req.DestId : 0;
             character.RouteDestWormholeGate = route != null && wormhole;
         }
 

@@ -167,8 +167,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Takes the high slot's weapon back into the item store; an empty slot is the client's
-        /// ErrCodeShipStaticWeaponEquipGroupEmpty.
+        /// Takes the high slot's weapon (or the middle slot's equipment) back into the item store;
+        /// an empty slot is the client's ErrCodeShipStaticWeaponEquipGroupEmpty.
         /// </summary>
         private void OnHangarShipRemoveWeaponEquip2SlotReq(HangarShipRemoveWeaponEquip2SlotReq req)
         {
@@ -181,19 +181,21 @@ namespace GameServer
                 EquipSlotIndex = req.EquipSlotIndex,
                 RemoveWeaponEquipStoreItemIndex = -1,
             };
-            if (ship == null || req.EquipSlotType != (int)ShipEquipSlotType.ShipEquipSlotType_High || character.FittedStoreIndex(ship, req.EquipSlotIndex) < 0)
+            var slotType = (ShipEquipSlotType)req.EquipSlotType;
+            var middle = slotType == ShipEquipSlotType.ShipEquipSlotType_Middle;
+            if (ship == null || slotType != ShipEquipSlotType.ShipEquipSlotType_High && !middle || character.FittedStoreIndex(ship, req.EquipSlotIndex, slotType) < 0)
             {
                 ack.Result = ErrorCode.ErrCodeShipStaticWeaponEquipGroupEmpty;
             }
             else
             {
-                ack.RemoveAmmoInfo = character.UnloadSlotAmmo(ship, req.EquipSlotIndex);
-                var unfitted = character.UnfitHighSlot(ship, req.EquipSlotIndex);
+                ack.RemoveAmmoInfo = middle ? null : character.UnloadSlotAmmo(ship, req.EquipSlotIndex);
+                var unfitted = character.UnfitHighSlot(ship, req.EquipSlotIndex, slotType);
                 ack.RemoveWeaponEquipStoreItemIndex = unfitted.Index;
                 ack.RemoveWeaponEquipStoreItemInstanceId = unfitted.InstanceId;
             }
-            m_log(string.Format("{0}: HangarShipRemoveWeaponEquip2SlotReq hangar {1} high slot {2} -> {3}, store item {4}", m_name, req.HangarShipIndex,
-                req.EquipSlotIndex, ack.Result, ack.RemoveWeaponEquipStoreItemIndex));
+            m_log(string.Format("{0}: HangarShipRemoveWeaponEquip2SlotReq hangar {1} {2} slot {3} -> {4}, store item {5}", m_name, req.HangarShipIndex,
+                middle ? "middle" : "high", req.EquipSlotIndex, ack.Result, ack.RemoveWeaponEquipStoreItemIndex));
             Send(ack);
         }
 

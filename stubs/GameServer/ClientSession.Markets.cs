@@ -226,8 +226,9 @@ namespace GameServer
             m_log(string.Format("{0}: AuctionItemOnShelveReq {1} x{2} at {3} for {4} h -> {5}, order {6}, fee {7}, bind money {8}", m_name,
                 req.AuctionItemId, req.ItemCount, req.Price, req.Period, ack.Result, ack.NewAuctionItem != null ? ack.NewAuctionItem.AuctionItemInsId : 0,
                 ack.Result == 0 ? fee : 0, character != null ? character.BindMoney : 0));
-            Send(ack);
+            // The store's update first: the put-up screen refreshes its item list on the ack.
             SendItemUpdates(items);
+            Send(ack);
         }
 
         private PlayerAuctionItemAck BuildPlayerAuctionItemAck()

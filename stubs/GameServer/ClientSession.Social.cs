@@ -25,7 +25,8 @@ namespace GameServer
     ///   MailGetAttachmentReq -> MailGetAttachmentAck: the attachment moves into the item store
     ///       (none left: the client's -1206)
     ///   MailRemoveReq -> MailRemoveAck, with the game's own checks (LBStoredMail.CheckRemove:
-    ///       a mail that still holds its attachment -1203)
+    ///       a mail that still holds its attachment -1203): the mails that pass are removed and
+    ///       listed, answered 0; the refusal only when none passes
     /// Ranking: RankingListInfoQueryReq -> RankingListInfoQueryAck: the server's characters in a
     ///   player list by their score, the best first (the evaluate score is the character level
     ///   row's CharacterScore; the stand-in keeps no kill records, so the kill lists score 0),
@@ -264,6 +265,11 @@ namespace GameServer
                 mail.Version++;
                 character.MailVersion++;
                 ack.StoredIndexList.Add(index);
+            }
+            // The client removes the listed mails only on 0: a refusal stands when nothing was removed.
+            if (ack.StoredIndexList.Count > 0)
+            {
+                ack.Result = 0;
             }
             m_log(string.Format("{0}: MailRemoveReq mails [{1}] -> {2}, removed [{3}]", m_name, string.Join(",", req.StoredIndexList), ack.Result, string.Join(",", ack.StoredIndexList)));
             Send(ack);

@@ -96,13 +96,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Takes the item out of the ship's high slot back into the store, onto its stack (the
-        /// client's ResumeItem); the store slot it went to.
+        /// Takes the item out of the ship's high slot (or middle slot) back into the store, onto its
+        /// stack (the client's ResumeItem); the store slot it went to.
         /// </summary>
-        public StoreItem UnfitHighSlot(HangarShip ship, int slotIndex)
+        public StoreItem UnfitHighSlot(HangarShip ship, int slotIndex, ShipEquipSlotType slotType = ShipEquipSlotType.ShipEquipSlotType_High)
         {
-            var fitted = StoreItems[FittedStoreIndex(ship, slotIndex)];
-            m_fittedHighSlots[ship.InstanceId].Remove(slotIndex);
+            var fitted = StoreItems[FittedStoreIndex(ship, slotIndex, slotType)];
+            FittedSlots(slotType)[ship.InstanceId].Remove(slotIndex);
             fitted.Count = 0;
             fitted.Flag = 0;
             fitted.Version++;

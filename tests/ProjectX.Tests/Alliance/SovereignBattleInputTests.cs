@@ -22,30 +22,45 @@ namespace ProjectX.Tests.Alliance
         public void TheGuildStarMapDeclaresASovereigntyBattleOnASolarSystemAnotherGuildHolds()
         {
             using (var run = new StationInputRun("alliance-war.input"))
+            using (var first = new GuildServerWorld.OtherPlayer(run.Server.TcpPort, "pilot", "Ike Hart"))
+            using (var second = new GuildServerWorld.OtherPlayer(run.Server.TcpPort, "trader", "Tess Moor"))
             using (var ally = new GuildServerWorld.OtherPlayer(run.Server.TcpPort, "ally", "Iris Vance"))
             {
+                // Two guilds are founded first, so that Iron Vanguard is the server's third: the
+                // player guilds' ids pass by the config's NPC guild 3 (Frontier Militia), guilds 1, 2, 4, 5.
+                Assert.Equal(0, first.Ask<GuildCreateAck>(new GuildCreateReq { Name = "Rock Harbor", CodeName = "ROCK",
+                    LanguageType = (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese, LogoInfo = new ProGuildLogoInfo() }).Result);
+                Assert.Equal(0, second.Ask<GuildCreateAck>(new GuildCreateReq { Name = "Fern Reach", CodeName = "FERN",
+                    LanguageType = (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese, LogoInfo = new ProGuildLogoInfo() }).Result);
                 Assert.Equal(0, ally.Ask<GuildCreateAck>(new GuildCreateReq { Name = "Iron Vanguard", CodeName = "IRON",
                     LanguageType = (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese, LogoInfo = new ProGuildLogoInfo() }).Result);
                 Assert.Equal(0, ally.Ask<GMClientProtocolAck>(new GMClientProtocolReq { CmdParameterList = "GMGUILDOCCUPY SolarSystemId 25003" }).Result);
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 var reportSystem = run.CollectTexts("GalaxyGroup");
                 var reportGuilds = run.CollectTexts("RightLostItem");
+                var question = run.CollectTexts("ContentGroup");
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
 
+                // The declaration's question names the holder, a player guild.
+                Assert.Contains("确定对艾普西隆宣战吗？占领军团：[IRON]Iron Vanguard", question);
                 Assert.Contains("已成功发起宣战", tips);
+                lock (run.Logs)
+                {
+                    Assert.DoesNotContain(run.Exceptions, line => line.Contains("GuildSovereignBattleStart"));
+                }
                 // The report the alliance's battle row opens, from the battle the server ended.
                 Assert.Contains("艾普西隆", reportSystem);
                 Assert.Contains("Star Wardens", reportGuilds);
                 lock (run.ServerLog)
                 {
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBattleDeclareCostReq sovereign battle solar system 25003 -> 0, cost 0"));
-                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSovereignBattleStartReq solar system 25003 -> 0, battle 1: guild 2 against guild 1"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSovereignBattleStartReq solar system 25003 -> 0, battle 1: guild 5 against guild 4"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSolarSystemBattleInfoReq solar system 25003 -> 0, 1 battles"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBattleSimpleReportInfoReq -> 0, 1 listed"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("AllianceGuildBattleSimpleReportInfoReq alliance 1 -> 0, 1 battles"));
-                    Assert.Contains(run.ServerLog, line => line.EndsWith("sovereign battle 1 on solar system 25003 ends: guild 2 wins against guild 1, the solar system passes to guild 2"));
-                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBattleReportInfoReq battle 1 -> 0, solar system 25003, guild 2 against guild 1, status BattleEnd, 2 guilds' kills and losses"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("sovereign battle 1 on solar system 25003 ends: guild 5 wins against guild 4, the solar system passes to guild 5"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBattleReportInfoReq battle 1 -> 0, solar system 25003, guild 5 against guild 4, status BattleEnd, 2 guilds' kills and losses"));
                 }
             }
         }

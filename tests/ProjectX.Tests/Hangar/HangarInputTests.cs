@@ -17,7 +17,7 @@ namespace ProjectX.Tests.Hangar
     public class HangarInputTests
     {
         [Fact]
-        public void TheHangarInputShowsTheStarterShipsPropertiesFitsAndUnfitsAWeaponThroughTheFittingScreensReloadsItsAmmoLoadsTheCargoUnpacksASecondShipAndShowsItsRepairer()
+        public void TheHangarInputShowsTheStarterShipsPropertiesFitsAndUnfitsAWeaponThroughTheFittingScreensReloadsItsAmmoLoadsTheCargoUnpacksASecondShipShowsItsRepairerAndFitsAndUnfitsAMiddleSlot()
         {
             using (var run = new StationInputRun("hangar.input"))
             {
@@ -25,9 +25,22 @@ namespace ProjectX.Tests.Hangar
                 UITaskBase fitting = null;
                 var root = "SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/";
                 string shipNameText = null, cpuText = null, powerText = null, armorText = null, fittingTitle = null;
+                string lastShipName = null, repairerName = null, repairerEnergy = null;
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 run.OnFrame += () =>
                 {
+                    // The hangar as it was left before the middle slot's part (its GM item).
+                    bool middleSlotPart;
+                    lock (run.ServerLog)
+                    {
+                        middleSlotPart = run.ServerLog.Exists(line => line.Contains("GMADDITEM ItemType 2 ConfigId 24001"));
+                    }
+                    if (!middleSlotPart)
+                    {
+                        lastShipName = GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText")?.GetComponent<Text>().text ?? lastShipName;
+                        repairerName = GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/NameText")?.GetComponent<Text>().text ?? repairerName;
+                        repairerEnergy = GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/InfoGroup/Start/StartENText/ValueText")?.GetComponent<Text>().text ?? repairerEnergy;
+                    }
                     hangar = UIManager.Instance?.FindUITaskWithName(ShipHangarUITask.TaskName);
                     fitting = fitting ?? UIManager.Instance?.FindUITaskWithName(WeaponEquipSetUITask.TaskName);
                     if (fittingTitle == null && fitting != null && fitting.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && !fitting.IsAnyPipeLineRuning())
@@ -80,7 +93,14 @@ namespace ProjectX.Tests.Hangar
                     // hangar, and nothing was sent for the Choose before a ship was chosen.
                     Assert.Single(run.ServerLog, line => line.Contains("HangarUnpackShipReq"));
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarUnpackShipReq hangar 1 ship item") && line.Contains("-> 0, ship 23001"));
+                    // The GM panel's shield hardener went into the second middle slot, and its Unload
+                    // took it off again.
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipAddWeaponEquip2SlotReq hangar 0 middle slot 1 store item") && line.Contains("-> 0, fitted"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipRemoveWeaponEquip2SlotReq hangar 0 middle slot 1 -> 0"));
                 }
+                // The hardener is back in the item store, on no ship.
+                var store = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext).GetLBItemStore();
+                Assert.Equal(1, store.GetMSStoreItemCountById(EllaLio.ConfigData.StoreItemType.StoreItemType_Equip, 24001));
                 // That Choose was refused with the client's tip (ErrCodeStoreItemNotSelectItem).
                 var loader = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader as EllaLio.ConfigData.ClientConfigDataLoader;
                 Assert.Contains(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
@@ -92,14 +112,13 @@ namespace ProjectX.Tests.Hangar
                 // client's own unpack (LogicBlockShipHangarsClient.UnpackShipFromItemStore) found it.
                 var newShipRow = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(23001);
                 Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(newShipRow.NameStrKey),
-                    GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText").GetComponent<Text>().text);
+                    lastShipName);
                 // Its Repair button showed the ship's default repairer (the row's
                 // DefaultRepairerEquipConfId): the equipment's name and launch energy.
                 var repairer = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataShipEquipInfo(newShipRow.DefaultRepairerEquipConfId);
                 Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(repairer.NameStrKey),
-                    GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/NameText").GetComponent<Text>().text);
-                Assert.Equal(repairer.LaunchEnergyCost.ToString(),
-                    GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/InfoGroup/Start/StartENText/ValueText").GetComponent<Text>().text);
+                    repairerName);
+                Assert.Equal(repairer.LaunchEnergyCost.ToString(), repairerEnergy);
             }
         }
     }

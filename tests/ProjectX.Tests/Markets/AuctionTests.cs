@@ -29,8 +29,25 @@ namespace ProjectX.Tests.Markets
         {
             using (var run = new StationInputRun("markets.input"))
             {
+                // The put-up screen's choice and count as the user last saw them before its close.
+                var selectedField = typeof(AuctionStoreUITask).GetField("m_selectedItemIndex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                int lastSelected = -1;
+                string lastCount = null;
+                run.OnFrame += () =>
+                {
+                    var task = run.FindTask<AuctionStoreUITask>(AuctionStoreUITask.TaskName);
+                    if (task != null && task.State == Task.TaskState.Running && !task.IsAnyPipeLineRuning())
+                    {
+                        lastSelected = (int)selectedField.GetValue(task);
+                        lastCount = UnityEngine.GameObject.Find("SceneRoot/UIRoot/AuctionStoreUILayer/PutawayCommodityUIPrefab/TradePanel/SellCountGroup/CountText")?.GetComponent<UnityEngine.UI.Text>().text;
+                    }
+                };
                 string pending;
                 Assert.True(run.RunThroughJob(1, out pending), pending);
+                // After the listing, the first tap on the repair parts chose them, with the 2 left:
+                // the store's update had come before the listing's answer, on which the screen refreshes.
+                Assert.True(lastSelected >= 0);
+                Assert.Equal("2", lastCount);
                 var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 Assert.Contains(run.ServerLog, line => line.EndsWith("AuctionItemOnShelveReq 31001 x3 at 20 for 24 h -> 0, order 1, fee 2000, bind money 3000"));
                 var sale = Assert.Single(ctx.GetLBAuction().GetPlayerAuctionItemList());

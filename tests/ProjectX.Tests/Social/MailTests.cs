@@ -6,8 +6,9 @@ namespace ProjectX.Tests.Social
     /// <summary>
     /// The mail screen as social.input opens it from the station menu's mail button: the two
     /// mails a new character finds are listed, one is read, deleting it while it holds its
-    /// attachment is refused by the client, its attachment moves into the item store, and then it
-    /// is deleted.
+    /// attachment is refused by the client, the other is read and Delete All removes it alone
+    /// (the first still holds its attachment), the attachment moves into the item store, and then
+    /// the first is deleted.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class MailTests
@@ -22,11 +23,18 @@ namespace ProjectX.Tests.Social
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("MailSetReadedReq mail 0 -> 0"));
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("item 400101 x5 into the item store (slot 0, now 5)"));
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("MailGetAttachmentReq mail 0 -> 0"));
-            // The delete before the attachment was taken sent nothing: one remove, after it.
-            var remove = Assert.Single(m_run.ServerLog, line => line.Contains("MailRemoveReq"));
-            Assert.EndsWith("MailRemoveReq mails [0] -> 0, removed [0]", remove);
-            Assert.True(m_run.ServerLog.FindIndex(line => line.Contains("MailGetAttachmentReq")) < m_run.ServerLog.IndexOf(remove));
-            Assert.Equal(1, m_run.MailsLeft);
+            // The delete before the attachment was taken sent nothing. Delete All sent both read
+            // mails: the server removed the second, kept the first (it held its attachment) and
+            // answered 0 with what it removed, so the client's list dropped the second alone.
+            Assert.Contains(m_run.ServerLog, line => line.EndsWith("MailSetReadedReq mail 1 -> 0"));
+            var removes = m_run.ServerLog.FindAll(line => line.Contains("MailRemoveReq"));
+            Assert.Equal(2, removes.Count);
+            Assert.EndsWith("MailRemoveReq mails [0,1] -> 0, removed [1]", removes[0]);
+            Assert.True(m_run.ServerLog.IndexOf(removes[0]) < m_run.ServerLog.FindIndex(line => line.Contains("MailGetAttachmentReq")));
+            // The first's delete after the attachment was taken.
+            Assert.EndsWith("MailRemoveReq mails [0] -> 0, removed [0]", removes[1]);
+            Assert.True(m_run.ServerLog.FindIndex(line => line.Contains("MailGetAttachmentReq")) < m_run.ServerLog.IndexOf(removes[1]));
+            Assert.Equal(0, m_run.MailsLeft);
         }
     }
 }

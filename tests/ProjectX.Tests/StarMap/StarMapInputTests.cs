@@ -84,7 +84,7 @@ namespace ProjectX.Tests.StarMap
                 starfieldMap = UIManager.Instance?.FindUITaskWithName(StarMapForStarfieldUITask.TaskName) ?? starfieldMap;
                 strike = UIManager.Instance?.FindUITaskWithName("ShipStrikeUITask") ?? strike;
                 var popup = Object.FindObjectOfType<SSNodePopMenuUIController>();
-                if (popup != null && popup.GetSolarSystemId() == 25002)
+                if (popup != null && popup.GetSolarSystemId() == 25002 && !ServerLogged("docked at station 21001"))
                 {
                     deltaJumps = popup.m_SolarJumpDisText.text;
                 }
@@ -99,8 +99,8 @@ namespace ProjectX.Tests.StarMap
 
             // Job 1: the menu's star map opened on the current solar system (Alpha, station 1's);
             // its back button went up to the starfield map, whose point for Delta (in the other
-            // starfield) opened Delta's solar system map.
-            Assert.Equal(new[] { 1001, 25002 }, mapsSeen);
+            // starfield) opened Delta's solar system map; then Beta's, for its station.
+            Assert.Equal(new[] { 1001, 25002, 1002 }, mapsSeen);
             Assert.IsType<StarMapForStarfieldUITask>(starfieldMap);
             // The starfield map's point and line materials were found.
             lock (m_logs)
@@ -109,9 +109,11 @@ namespace ProjectX.Tests.StarMap
             }
             // Job 2: Delta's pop-up shows the jumps of the route Dijkstra finds over the gates
             // (Alpha-Beta-Gamma-Delta); Epsilon, which no gate reaches, and Alpha, the current
-            // solar system, were refused with their tips; Delta's jump button opened the strike
-            // screen; its Strike left the station for Delta, and the server's auto navigation took
-            // the ship along the route, gate after gate, into Delta.
+            // solar system, were refused with their tips. Beta's station row's Jump opened the
+            // strike screen; its Strike left Alpha for that station: the route led into Beta and
+            // docked the ship there. From there (away from the base, no strike screen) Delta's jump
+            // button left for Delta, and the server's auto navigation took the ship along the
+            // route, gate after gate, into Delta.
             Assert.Equal("3", deltaJumps);
             Assert.Contains("目标星系无法到达", tips);
             Assert.Contains("你就在这个星系", tips);
@@ -119,7 +121,10 @@ namespace ProjectX.Tests.StarMap
             lock (m_serverLog)
             {
                 Assert.Contains(m_serverLog, line => line.Contains("StarMapGuildOccupyInfoReq starfield 25001 -> 0"));
-                Assert.Contains(m_serverLog, line => line.Contains("route 1001 -> 1002 -> 25001 -> 25002"));
+                Assert.Contains(m_serverLog, line => line.Contains("route 1001 -> 1002"));
+                Assert.Contains(m_serverLog, line => line.Contains("route: to station 21001 of solar system 1002 -> taken"));
+                Assert.Contains(m_serverLog, line => line.Contains("docked at station 21001 in solar system 1002"));
+                Assert.Contains(m_serverLog, line => line.Contains("route 1002 -> 25001 -> 25002"));
                 Assert.Contains(m_serverLog, line => line.Contains("through the star gate from solar system 1001 to 1002"));
                 Assert.Contains(m_serverLog, line => line.Contains("through the star gate from solar system 1002 to 25001"));
                 Assert.Contains(m_serverLog, line => line.Contains("through the star gate from solar system 25001 to 25002"));
