@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
+using EllaLio.ProjectX.SimSolarSystemNs;
 
 namespace GameServer
 {
@@ -27,6 +28,11 @@ namespace GameServer
     ///       event, announced with ChapterQuestCutsceneStartNtf) is taken (QuestAcceptAck); a
     ///       chapter's "quest completed" goals are counted as its quests are confirmed; another
     ///       quest a confirmed quest pushes is offered then (QuestWaitForAcceptListAddNtf)
+    ///   SpaceStationLeaveForQuestReq -> SpaceStationLeaveForQuestAck: for a quest in progress
+    ///       with a scene (QuestSceneId; -1115 else), a ship of the hangars (-1113) of a type the
+    ///       quest allows (-1116), docked in the quest's solar system (-1114): the ship leaves the
+    ///       station as for a celestial (the space enter) and enters the quest's scene
+    ///       (PlayerSceneEnterLeaveNtf with the quest)
     /// Every change moves the quest section's version on, so a later login gets it again.
     /// </summary>
     public partial class ClientSession
@@ -250,6 +256,52 @@ namespace GameServer
             character.QuestProcessingList.Add(quest);
             character.QuestVersion++;
             return quest;
+        }
+
+        private void OnSpaceStationLeaveForQuestReq(SpaceStationLeaveForQuestReq req, DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var quest = character != null ? character.FindProcessingQuest(req.QuestInstanceId) : null;
+            ConfigDataQuestInfo conf = null;
+            if (quest != null)
+            {
+                QuestConfigs.TryGetValue(quest.QuestId, out conf);
+            }
+            var ship = character != null ? character.FindShip(req.ShipInstanceId) : null;
+            var shipRow = ship != null ? ConfigDataFiles.ReadRows<ConfigDataSpaceShipInfo>(m_settings.FindDataRoot(), "ConfigDataSpaceShipInfo.asset", m_log).Find(row => row.ID == ship.ConfigId) : null;
+            var solarSystemId = quest == null ? 0 : quest.SceneSolarSystemId != 0 ? quest.SceneSolarSystemId : conf != null && conf.QuestSceneSolarSystemId != 0 ? conf.QuestSceneSolarSystemId : character.SolarSystemId;
+            var system = Flight.GetSolarSystem(solarSystemId);
+            uint stationObjId = 0;
+            var ack = new SpaceStationLeaveForQuestAck { QuestInstanceId = req.QuestInstanceId };
+            ack.Result = conf == null || conf.QuestSceneId == 0 ? ErrorCode.ErrCodeSpaceStationLeaveForQuestQuestIdError
+                : ship == null || shipRow == null ? ErrorCode.ErrCodeSpaceStationLeaveForQuestShipInstanceIdError
+                : !CommonLogicUtil.IsMatchShipTypeLimitForPlayerShip(conf.ShipTypeLimit, shipRow.Type) ? ErrorCode.ErrCodeSpaceStationLeaveForQuestShipTypeLimitError
+                : character.IsInSpace || character.SolarSystemId != solarSystemId || system == null || !system.StationObjIds.TryGetValue(character.SpaceStationId, out stationObjId) ? ErrorCode.ErrCodeSpaceStationLeaveForQuestShipStateError : 0;
+            SimSpaceShip simShip = null;
+            if (ack.Result == 0)
+            {
+                Flight.Tick(now);
+                simShip = Flight.AddShip(system, ship.ConfigId, new ShipPoseRequest { m_type = ShipPoseRequest.ReqType.ByLeaveStation, m_objId = stationObjId }, NewShipEvents(character, ship.InstanceId));
+                ack.Result = simShip == null ? ErrorCode.ErrCodeSpaceStationLeaveForQuestShipStateError : 0;
+            }
+            m_log(string.Format("{0}: SpaceStationLeaveForQuestReq ship {1} quest instance {2} -> {3}{4}", m_name, req.ShipInstanceId, req.QuestInstanceId, ack.Result,
+                ack.Result == 0 ? string.Format(", quest {0} scene {1} in solar system {2}", conf.ID, conf.QuestSceneId, solarSystemId) : ""));
+            Send(ack);
+            if (ack.Result != 0)
+            {
+                return;
+            }
+            character.IsInSpace = true;
+            character.CurrShipInstanceId = ship.InstanceId;
+            character.SpaceShip = simShip;
+            character.Navigation = null;
+            character.SpaceBasicVersion++;
+            SendSpaceEnter(character, ship, system, now);
+            SendNpcShipsInView(system);
+            SendWormholeGateKeeperInteractions(system);
+            var sceneInstanceId = system.NextObjId();
+            m_log(string.Format("{0}: quest {1} (instance {2}) enters scene {3} (scene {4})", m_name, conf.ID, quest.InstanceId, sceneInstanceId, conf.QuestSceneId));
+            Send(new PlayerSceneEnterLeaveNtf { IsEnter = true, SceneInstanceId = sceneInstanceId, SceneId = conf.QuestSceneId, SolarSystemId = solarSystemId, RelativeQuestInstanceId = quest.InstanceId, RelativeQuestId = quest.QuestId });
         }
 
         private void OnNpcDialogQuestCommitItemReq(NpcDialogQuestCommitItemReq req)

@@ -200,6 +200,9 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_SpaceStationLeaveForSpaceSignalReq:
                     OnSpaceStationLeaveForSpaceSignalReq((SpaceStationLeaveForSpaceSignalReq)package.Msg, now);
                     return;
+                case LibClientProtoProvider.MsgId_SpaceStationLeaveForQuestReq:
+                    OnSpaceStationLeaveForQuestReq((SpaceStationLeaveForQuestReq)package.Msg, now);
+                    return;
                 case LibClientProtoProvider.MsgId_ShipMoveCmdReq:
                     OnShipMoveCmdReq((ShipMoveCmdReq)package.Msg, now);
                     return;

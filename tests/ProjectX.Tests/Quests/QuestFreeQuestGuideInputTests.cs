@@ -58,13 +58,17 @@ namespace ProjectX.Tests.Quests
                     }
                     Assert.Contains(run.ServerLog, line => line.EndsWith("ManualQuestAcceptReq signal 3 -> 0, quest 29001, instance 1"));
                     Assert.Contains(run.ServerLog, line => line.Contains("UserGuideSaveGroup4CompletedReq group 28005 step 28045 -> 0"));
+                    // The strike screen's Strike leaves for the quest's scene.
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("SpaceStationLeaveForQuestReq ship 1 quest instance 1 -> 0, quest 29001 scene 29101 in solar system 1001"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("quest 29001 (instance 1) enters scene 9 (scene 29101)"));
                 }
                 // The strike button, the scan probe and the dialog's first option.
                 Assert.Equal(new[] { 28040, 28041, 28043 }, new SortedSet<int>(pointed));
                 Assert.Equal("QuestAcceptDialogUITask", targets[28043]);
                 Assert.Equal("StarMapForSolarSystemUITask", targets[28044]);
-                // The save point's end is the quest's strike: the strike screen opens.
-                Assert.NotNull(UIManager.Instance.FindUITaskWithName("ShipStrikeUITask", true));
+                // The save point's end is the quest's strike: the strike screen, whose Strike (the
+                // server's line above) took the ship into space.
+                Assert.NotNull(UIManager.Instance.FindUITaskWithName("SolarSystemUITask", true));
             }
         }
     }
