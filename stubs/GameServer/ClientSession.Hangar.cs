@@ -22,6 +22,7 @@ namespace GameServer
     ///       slot's clip filled with its ammo bought for bind money
     ///   ShipCustomTemplateAdd/Update/RemoveReq -> the character's templates (a fitting saved by name)
     ///   ShipCustomTemplateApplyReq -> the ship's fitting taken off and the template's fitted from the store
+    ///   HangarShipChangeNameReq (the hangar's rename panel) -> the hangar's ship renamed
     ///   InSpaceShipSingleItemRemoveReq (the cargo screen in space) -> items of the flying ship's cargo discarded
     /// </summary>
     public partial class ClientSession
@@ -69,8 +70,46 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_InSpaceShipSingleItemRemoveReq:
                     OnInSpaceShipSingleItemRemoveReq((InSpaceShipSingleItemRemoveReq)package.Msg);
                     return true;
+                case LibClientProtoProvider.MsgId_HangarShipChangeNameReq:
+                    OnHangarShipChangeNameReq((HangarShipChangeNameReq)package.Msg);
+                    return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// Renames a hangar's ship, with the codes of the client's CheckShipChangeName: no ship at
+        /// the index (-204), the ship out in space with the player (-202), an empty name (-212), a
+        /// name over 50 UTF-16 bytes (-208).
+        /// </summary>
+        private void OnHangarShipChangeNameReq(HangarShipChangeNameReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ship = character != null ? character.FindShipByIndex(req.HangarShipIndex) : null;
+            var ack = new HangarShipChangeNameAck { HangarShipIndex = req.HangarShipIndex, NewShipName = req.NewShipName };
+            if (ship == null)
+            {
+                ack.Result = ErrorCode.ErrCodeHangarSlotEmpty;
+            }
+            else if (character.ShipStateOf(ship) == ShipState.InSpaceWithPlayer)
+            {
+                ack.Result = ErrorCode.ErrCodeHangarShipStateErr;
+            }
+            else if (string.IsNullOrEmpty(req.NewShipName))
+            {
+                ack.Result = ErrorCode.ErrCodeHangarShipNameIsEmtpy;
+            }
+            else if (System.Text.Encoding.Unicode.GetByteCount(req.NewShipName) > 50)
+            {
+                ack.Result = ErrorCode.ErrCodeHangarShipNameTooLong;
+            }
+            else
+            {
+                ship.Name = req.NewShipName;
+                ship.Version++;
+            }
+            m_log(string.Format("{0}: HangarShipChangeNameReq hangar {1} \"{2}\" -> {3}", m_name, req.HangarShipIndex, req.NewShipName, ack.Result));
+            Send(ack);
         }
 
         /// <summary>

@@ -146,10 +146,12 @@ namespace GameServer
             var character = m_store.GetCharacter(m_account);
             var ack = new StoreItemBatchSaleAck();
             long price = 0;
+            // Any item type the shop's sale tab lists, priced by the game's own CommonLogicUtil.
+            ServerConfigDataLoader.CommonLoader(m_settings.FindDataRoot());
             foreach (var sale in req.StoreItemIndexCountList)
             {
                 var item = character != null ? character.StoreItems.Find(i => i.Index == sale.Id && i.Count > 0) : null;
-                var row = item != null && item.ItemType == (int)StoreItemType.StoreItemType_Normal ? StationRows.GetNormalItem(item.ConfigId) : null;
+                var row = item != null ? CommonLogicUtil.GetStoreItemConfigData((StoreItemType)item.ItemType, item.ConfigId) : null;
                 ack.Result = item == null ? (int)ErrorCodes.ItemStore_NotExistItem
                     : sale.Value <= 0 || sale.Value > item.Count ? (int)ErrorCodes.ItemStore_CountNotEnough
                     : row == null ? (int)ErrorCodes.ItemStore_LoadItemConfigFailed : 0;
@@ -157,7 +159,7 @@ namespace GameServer
                 {
                     break;
                 }
-                price += row.SalePrice * sale.Value;
+                price += (long)CommonLogicUtil.GetStoreItemSalePrice((StoreItemType)item.ItemType, item.ConfigId) * sale.Value;
             }
             if (ack.Result == 0)
             {

@@ -1,3 +1,4 @@
+using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ZendaNex.Runtime;
@@ -13,13 +14,14 @@ namespace ProjectX.Tests.Flight
     /// the map (its row opens the dialog again), its Confirm starts the move, Finish Now without
     /// real money is refused by the client, the first speed-up slot's item (21003, the one it shows)
     /// charges the move after its box, and Complete moves the base and the character to Beta's
-    /// station.
+    /// station. Then Alpha's station row moves it back (issue 71): Alpha's security is 0, and the
+    /// character's level passes its check (ConfigableConst 102).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class BaseRedeployInputTests
     {
         [Fact]
-        public void BetasStationRowMovesTheBaseThereAfterACancelAndTheFirstSlotsSpeedUpAndFinishNowWithoutMoneyIsRefused()
+        public void BetasStationRowMovesTheBaseThereAfterACancelAndTheFirstSlotsSpeedUpAndFinishNowWithoutMoneyIsRefusedAndAlphasMovesItBack()
         {
             using (var run = new StationInputRun("flight-redeploy.input"))
             {
@@ -34,10 +36,14 @@ namespace ProjectX.Tests.Flight
                     Assert.Contains(run.ServerLog, line => line.EndsWith("RedployStartReq station 21001 of solar system 1002 -> 0, 1 jumps, charged in 20 s"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("RedeployConfirmReq -> 0, base at station 21001 of solar system 1002"));
                     Assert.DoesNotContain(run.ServerLog, line => line.Contains("RedeploySpeedUpByRealMoneyReq"));
-                    // The start dialog's Cancel sent nothing; the slot's tap used the item it shows.
-                    Assert.Single(run.ServerLog, line => line.Contains("RedployStartReq"));
+                    // The start dialog's Cancel sent nothing (one start each way); the slot's tap
+                    // used the item it shows.
+                    Assert.Equal(2, run.ServerLog.Count(line => line.Contains("RedployStartReq")));
                     Assert.Single(run.ServerLog, line => line.Contains("RedeploySpeedUpReq"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("RedeploySpeedUpReq item 21003 x1 -> 0"));
+                    // Back to Alpha, security 0: the level check passed on both sides, one jump.
+                    Assert.Contains(run.ServerLog, line => line.Contains("RedployStartReq station ") && line.EndsWith(" of solar system 1001 -> 0, 1 jumps, charged in 20 s"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("RedeployConfirmReq -> 0, base at station ") && line.EndsWith(" of solar system 1001"));
                 }
                 // The map answered the tap after the Cancel: its row's button opened the dialog again.
                 lock (run.Logs)
@@ -49,9 +55,9 @@ namespace ProjectX.Tests.Flight
                 Assert.Equal(0, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 21003));
                 Assert.Equal(1, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 21001));
                 Assert.Null(playerCtx.GetLBMotherShipBasic().GetRedeployInfo());
-                Assert.Equal(1002, playerCtx.GetLBMotherShipBasic().GetSolarSystemId());
-                Assert.Equal(21001, playerCtx.GetLBMotherShipBasic().GetSpaceStationId());
-                Assert.Equal(21001, playerCtx.CurrClentSpaceStationContext.SpaceStationID);
+                Assert.Equal(1001, playerCtx.GetLBMotherShipBasic().GetSolarSystemId());
+                Assert.Equal(playerCtx.GetLBMotherShipBasic().GetSpaceStationId(), playerCtx.CurrClentSpaceStationContext.SpaceStationID);
+                Assert.NotEqual(21001, playerCtx.GetLBMotherShipBasic().GetSpaceStationId());
             }
         }
     }

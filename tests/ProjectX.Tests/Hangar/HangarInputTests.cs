@@ -25,6 +25,7 @@ namespace ProjectX.Tests.Hangar
                 UITaskBase fitting = null;
                 var root = "SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/";
                 string shipNameText = null, cpuText = null, powerText = null, armorText = null, fittingTitle = null;
+                string repairerName = null, repairerEnergy = null, unpackedShipName = null;
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 run.OnFrame += () =>
                 {
@@ -41,6 +42,18 @@ namespace ProjectX.Tests.Hangar
                         cpuText = GameObject.Find(root + "ShipDetailInfoPanel/ShipRadarChart/CPUandPower/CPU/NumberText")?.GetComponent<Text>().text;
                         powerText = GameObject.Find(root + "ShipDetailInfoPanel/ShipRadarChart/CPUandPower/Power/NumberText")?.GetComponent<Text>().text;
                         armorText = GameObject.Find(root + "ShipDetailInfoPanel/ShipDetail/ValueTexts/ArmorValueText")?.GetComponent<Text>().text;
+                    }
+                    // The repairer's tip as it last shows, and the ship panel's name before the rename.
+                    var repairerNameText = GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/NameText");
+                    if (repairerNameText != null)
+                    {
+                        repairerName = repairerNameText.GetComponent<Text>().text;
+                        repairerEnergy = GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/InfoGroup/Start/StartENText/ValueText").GetComponent<Text>().text;
+                    }
+                    var panelShipName = GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText");
+                    if (panelShipName != null && panelShipName.GetComponent<Text>().text != "Dawn Runner")
+                    {
+                        unpackedShipName = panelShipName.GetComponent<Text>().text;
                     }
                 };
                 // The input takes about 115 s here.
@@ -92,14 +105,25 @@ namespace ProjectX.Tests.Hangar
                 // client's own unpack (LogicBlockShipHangarsClient.UnpackShipFromItemStore) found it.
                 var newShipRow = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(23001);
                 Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(newShipRow.NameStrKey),
-                    GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText").GetComponent<Text>().text);
+                    unpackedShipName);
                 // Its Repair button showed the ship's default repairer (the row's
                 // DefaultRepairerEquipConfId): the equipment's name and launch energy.
                 var repairer = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataShipEquipInfo(newShipRow.DefaultRepairerEquipConfId);
-                Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(repairer.NameStrKey),
-                    GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/NameText").GetComponent<Text>().text);
-                Assert.Equal(repairer.LaunchEnergyCost.ToString(),
-                    GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/InfoGroup/Start/StartENText/ValueText").GetComponent<Text>().text);
+                Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(repairer.NameStrKey), repairerName);
+                Assert.Equal(repairer.LaunchEnergyCost.ToString(), repairerEnergy);
+                // The rename: the name longer than ConfigableConst 130 was refused with the hangar's
+                // tip (ErrorCodes.ShipName_ShipNameLengthError) and never sent; the short one renamed
+                // the second hangar's ship, on the server, in the client and on the ship panel.
+                Assert.Contains(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
+                    loader.GetConfigDataErrorCodeTip((int)EllaLio.ProjectX.Common.ErrorCodes.ShipName_ShipNameLengthError).ValueStrKey), tips);
+                lock (run.ServerLog)
+                {
+                    Assert.Single(run.ServerLog, line => line.Contains("HangarShipChangeNameReq"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("HangarShipChangeNameReq hangar 1 \"Dawn Runner\" -> 0"));
+                }
+                var playerCtx = (EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;
+                Assert.Equal("Dawn Runner", playerCtx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(1).GetShipDataContainer().GetShipName());
+                Assert.Equal("Dawn Runner", GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText").GetComponent<Text>().text);
             }
         }
     }

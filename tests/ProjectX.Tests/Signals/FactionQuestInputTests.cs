@@ -46,6 +46,10 @@ namespace ProjectX.Tests.Signals
                 Assert.Equal(50f, playerCtx.GetLBCharacterFaction().GetCreditByFactionId(29001));
                 Assert.Equal(1, playerCtx.GetLBFactionCreditQuest().GetFactionCreditQuestCompleteCount());
                 Assert.DoesNotContain(playerCtx.GetLBQuest().GetProcessingQuestList(), quest => quest.IsFactionQuest());
+                // The quest's faction credit reward line (QuestUIHelper, StringTable 296 in the
+                // drop box line 960) names the faction and the credit in its placeholders.
+                var creditReward = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataQuestInfo(29201).RewardList[0];
+                Assert.Equal("获得：ECD Trade Bureau 声望 +500", EllaLio.ProjectX.Runtime.UI.QuestUIHelper.GetRewardStringWithInfo(creditReward));
             }
         }
     }

@@ -16,7 +16,9 @@ namespace ProjectX.Tests.Station
     /// check with its tip, and no order reaches the server. The quest Station Orientation pays
     /// 300 bind money (confirmed at the next station entry, after a log out and in); then two
     /// crates and two repair parts are bought through the shop's order list and Buy button, and
-    /// one repair part is sold back from the item store sale tab.
+    /// one repair part is sold back from the item store sale tab. Then ten railgun rounds from the
+    /// GM panel (NpcShopItemType 58) are sold there: a tap puts their default sale count (10, the
+    /// type's NpcShopItemSaleCountInfo row) in the sale (issue 71).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class StationNpcShopScreenTests
@@ -53,9 +55,12 @@ namespace ProjectX.Tests.Station
                 Assert.Contains("NpcShopBuyItemReq 22002 x2, 22001 x2 -> 0, bind money 0", orders[0]);
                 Assert.True(System.Array.IndexOf(server, orders[0]) > confirm);
                 Assert.Contains(server, line => line.Contains("StoreItemBatchSaleReq slot 0 x1 -> 0, bind money 10"));
+                // The rounds at their sale price, 2 each.
+                Assert.Contains(server, line => line.Contains("StoreItemBatchSaleReq slot 2 x10 -> 0, bind money 30"));
 
                 var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-                Assert.Equal(10UL, ctx.GetLBCharacter().GetCurrencyByType(CurrencyType.CurrencyType_BindMoney));
+                Assert.Equal(30UL, ctx.GetLBCharacter().GetCurrencyByType(CurrencyType.CurrencyType_BindMoney));
+                Assert.Equal(0, ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_NormalAmmo, 300101));
                 Assert.Equal(4, ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 400101));
                 Assert.Equal(2, ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 22001));
             }
