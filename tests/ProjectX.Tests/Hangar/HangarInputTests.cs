@@ -25,7 +25,8 @@ namespace ProjectX.Tests.Hangar
                 UITaskBase fitting = null;
                 var root = "SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/";
                 string shipNameText = null, cpuText = null, powerText = null, armorText = null, fittingTitle = null;
-                string lastShipName = null, repairerName = null, repairerEnergy = null;
+                string unpackedShipName = null, repairerName = null, repairerEnergy = null;
+                var renamedShown = false;
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 run.OnFrame += () =>
                 {
@@ -37,7 +38,10 @@ namespace ProjectX.Tests.Hangar
                     }
                     if (!middleSlotPart)
                     {
-                        lastShipName = GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText")?.GetComponent<Text>().text ?? lastShipName;
+                        // The ship panel's name before the rename, and the renamed one.
+                        var panelShipName = GameObject.Find(root + "ShipInfoPanelRoot/ShipInfoPanel/ShipNameText")?.GetComponent<Text>().text;
+                        renamedShown |= panelShipName == "Dawn Runner";
+                        unpackedShipName = panelShipName != null && panelShipName != "Dawn Runner" ? panelShipName : unpackedShipName;
                         repairerName = GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/NameText")?.GetComponent<Text>().text ?? repairerName;
                         repairerEnergy = GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/InfoGroup/Start/StartENText/ValueText")?.GetComponent<Text>().text ?? repairerEnergy;
                     }
@@ -112,13 +116,26 @@ namespace ProjectX.Tests.Hangar
                 // client's own unpack (LogicBlockShipHangarsClient.UnpackShipFromItemStore) found it.
                 var newShipRow = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(23001);
                 Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(newShipRow.NameStrKey),
-                    lastShipName);
+                    unpackedShipName);
                 // Its Repair button showed the ship's default repairer (the row's
                 // DefaultRepairerEquipConfId): the equipment's name and launch energy.
                 var repairer = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataShipEquipInfo(newShipRow.DefaultRepairerEquipConfId);
                 Assert.Equal(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(repairer.NameStrKey),
                     repairerName);
                 Assert.Equal(repairer.LaunchEnergyCost.ToString(), repairerEnergy);
+                // The rename: the name longer than ConfigableConst 130 was refused with the hangar's
+                // tip (ErrorCodes.ShipName_ShipNameLengthError) and never sent; the short one renamed
+                // the second hangar's ship, on the server, in the client and on the ship panel.
+                Assert.Contains(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
+                    loader.GetConfigDataErrorCodeTip((int)EllaLio.ProjectX.Common.ErrorCodes.ShipName_ShipNameLengthError).ValueStrKey), tips);
+                lock (run.ServerLog)
+                {
+                    Assert.Single(run.ServerLog, line => line.Contains("HangarShipChangeNameReq"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("HangarShipChangeNameReq hangar 1 \"Dawn Runner\" -> 0"));
+                }
+                var playerCtx = (EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;
+                Assert.Equal("Dawn Runner", playerCtx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(1).GetShipDataContainer().GetShipName());
+                Assert.True(renamedShown);
             }
         }
     }
