@@ -11,7 +11,9 @@ namespace ProjectX.Tests.Guild
     /// headquarters module on the factory's first line and the mother ship's guild panels list it by
     /// its template's name, and again once sped up to its end (its row Complete, 1/2) before its Get;
     /// on the same server guild-production2.input starts the building module on the second line,
-    /// which a new login (guild-assets.input's first lines) lists again, producing.
+    /// which a new login (guild-assets.input's first lines) lists again, producing. Issue 72: the
+    /// guild panels (store, armament, war damage, galaxy, produce, strategy, flag ship) log no
+    /// missing PanelOnLine or PanelOffLine state.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildProductionInputTests
@@ -62,6 +64,9 @@ namespace ProjectX.Tests.Guild
             {
                 Assert.DoesNotContain(run.Logs, line => line.Contains("tick exception") || line.Contains("Tick exception"));
                 Assert.DoesNotContain(run.Logs, line => line.Contains("ProductionList has no state"));
+                // Issue 72 point 5: each guild panel holds the states UpdateGuildModePanels and the
+                // flag ship panel's info set.
+                Assert.DoesNotContain(run.Logs, line => line.Contains("has no state PanelOnLine") || line.Contains("has no state PanelOffLine"));
             }
         }
     }
