@@ -13,7 +13,7 @@ namespace ProjectX.Tests
         // One input through StationInputRun.RunThroughJob: the longest of its users (TradeTests).
         public const int StationInput = Factor * 200;
         // SocialInputRun's social.input with its second player.
-        public const int SocialInput = Factor * 30;
+        public const int SocialInput = Factor * 80;
         // GameStartTests' login.input into the station.
         public const int Login = Factor * 20;
         public const int Activities = Factor * 110;

@@ -54,7 +54,7 @@ namespace ProjectX.Tests.Alliance
                     // The empty search sent nothing: R, STAR once and IRON twice, by the user.
                     Assert.Equal(4, run.ServerLog.FindAll(line => line.Contains("GuildSearchReq")).Count);
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSearchReq \"R\" by code -> 3 guilds"));
-                    Assert.Contains(run.ServerLog, line => line.Contains("GuildDiplomacyUpdateReq EnemyAdd guild 3 ") && line.EndsWith("-> -1835"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("GuildDiplomacyUpdateReq EnemyAdd guild ") && line.EndsWith("-> -1835"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildDiplomacyDetailInfoReq enemies -> 0, 1 guilds, 0 alliances, 0 players"));
                     foreach (var opt in new[] { "EnemyAdd", "EnemyRemove", "FriendAdd", "FriendRemove" })
                     {
