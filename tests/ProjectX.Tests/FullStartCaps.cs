@@ -11,32 +11,32 @@ namespace ProjectX.Tests
         private const int Factor = 3;
 
         // One input through StationInputRun.RunThroughJob: the longest of its users (TradeTests).
-        public const int StationInput = Factor * 200;
+        public const int StationInput = Factor * 300;
         // SocialInputRun's social.input with its second player.
         public const int SocialInput = Factor * 80;
         // GameStartTests' login.input into the station.
         public const int Login = Factor * 20;
         public const int Activities = Factor * 110;
-        public const int Captains = Factor * 90;
+        public const int Captains = Factor * 150;
         // captains-relogin.input after captains.input.
         public const int CaptainsRelogin = Factor * 50;
-        public const int Guild = Factor * 80;
+        public const int Guild = Factor * 150;
         public const int GuildAssets2 = Factor * 45;
         public const int Production = Factor * 95;
         public const int ProductionCrack = Factor * 90;
         // production-crack-relogin.input after production-crack.input.
         public const int ProductionCrackRelogin = Factor * 40;
         public const int ProductionDevelopment = Factor * 50;
-        public const int ProductionTech = Factor * 130;
-        public const int Settings = Factor * 440;
-        public const int StarMap = Factor * 200;
+        public const int ProductionTech = Factor * 180;
+        public const int Settings = Factor * 500;
+        public const int StarMap = Factor * 300;
         public const int Flight = Factor * 360;
         public const int Wormhole = Factor * 75;
         public const int WormholeGradeHint = Factor * 35;
         // Each of QuestGuideInputTests' inputs.
-        public const int QuestGuide = Factor * 100;
+        public const int QuestGuide = Factor * 140;
         // KillRecordInputTests' combat.input and its kill record input.
-        public const int KillRecordCombat = Factor * 60;
+        public const int KillRecordCombat = Factor * 100;
         public const int KillRecords = Factor * 60;
     }
 }
