@@ -520,7 +520,8 @@ namespace GameServer
 
         /// <summary>
         /// A member with the job's appoint permission gives another member the job (appoint) or
-        /// takes it away; a member holds at most three jobs. 0 or the client's error code.
+        /// takes it away; a member holds at most three jobs; the leader's job starts a handover.
+        /// 0 or the client's error code.
         /// </summary>
         public int UpdateMemberJob(Account account, string targetUserId, GuildJobType job, bool appoint, DateTime now, out Guild guild)
         {
@@ -533,6 +534,10 @@ namespace GameServer
                 if (targetUserId == null || !guild.Members.Contains(targetUserId))
                 {
                     return ErrorCode.ErrCodeGuildTargetMemberNotFound;
+                }
+                if (job == GuildJobType.GuildJobType_Leader && appoint)
+                {
+                    return StartLeaderTransfer(account, guild, targetUserId, now);
                 }
                 GuildPermission permission;
                 if (!AppointPermissions.TryGetValue(job, out permission) || !HasGuildPermission(guild, account.GameUserId, permission))
@@ -922,6 +927,8 @@ namespace GameServer
                     Announcement = guild.Announcement,
                     WalletAnnouncement = guild.WalletAnnouncement,
                     DismissEndTime = guild.DismissEndTime.Ticks,
+                    LeaderTransferEndTime = guild.LeaderTransferEndTime.Ticks,
+                    LeaderTransferTargetUserId = guild.LeaderTransferTargetUserId,
                     IsAutomaticCompensation = guild.IsAutomaticCompensation,
                     Version = guild.Version,
                     MemberCount = guild.Members.Count,

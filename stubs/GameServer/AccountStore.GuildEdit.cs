@@ -14,6 +14,9 @@ namespace GameServer
         {
             // When a dismiss started by the leader ends (MinValue: none pending).
             public DateTime DismissEndTime = DateTime.MinValue;
+            // When the leader's handover to LeaderTransferTargetUserId ends (MinValue: none pending).
+            public DateTime LeaderTransferEndTime = DateTime.MinValue;
+            public string LeaderTransferTargetUserId;
             public string WalletAnnouncement = string.Empty;
             public bool IsAutomaticCompensation;
         }
@@ -71,6 +74,54 @@ namespace GameServer
                     return ErrorCode.ErrCodeGuildDismissTimeError;
                 }
                 guild.DismissEndTime = DateTime.MinValue;
+                guild.Version++;
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The leader (transfer permission) hands the guild over to a member: the handover ends after
+        /// the config's waiting time (ConfigableConst 192); one already pending is refused.
+        /// </summary>
+        private int StartLeaderTransfer(Account account, Guild guild, string targetUserId, DateTime now)
+        {
+            if (!HasGuildPermission(guild, account.GameUserId, GuildPermission.GuildPermission_TransferGuildLeader))
+            {
+                return ErrorCode.ErrCodeGuildPermissionDenied;
+            }
+            if (targetUserId == guild.LeaderUserId)
+            {
+                return ErrorCode.ErrCodeGuildRepetitiveJobAppointError;
+            }
+            if (guild.LeaderTransferEndTime != DateTime.MinValue)
+            {
+                return ErrorCode.ErrCodeGuildLeaderTransferTimeError;
+            }
+            guild.LeaderTransferEndTime = now.AddSeconds(m_constants.Get(ConfigableConstId.ConfigableConstId_GuildLeaderTransferWaitingTime));
+            guild.LeaderTransferTargetUserId = targetUserId;
+            guild.Version++;
+            return 0;
+        }
+
+        /// <summary>
+        /// The leader takes back a pending handover; with none pending the client's transfer time error.
+        /// </summary>
+        public int AbortLeaderTransfer(Account account)
+        {
+            lock (m_lock)
+            {
+                Guild guild;
+                var result = GuildWithPermission(account, GuildPermission.GuildPermission_TransferGuildLeader, out guild);
+                if (result != 0)
+                {
+                    return result;
+                }
+                if (guild.LeaderTransferEndTime == DateTime.MinValue)
+                {
+                    return ErrorCode.ErrCodeGuildLeaderTransferTimeError;
+                }
+                guild.LeaderTransferEndTime = DateTime.MinValue;
+                guild.LeaderTransferTargetUserId = null;
                 guild.Version++;
                 return 0;
             }

@@ -68,8 +68,9 @@ namespace GameServer
     ///   GuildMailSendReq -> GuildMailSendAck: a mail into every member's mailbox (MailNewArrivalNtf
     ///       to those online), by the mail permission
     ///   ChatInGuildReq -> ChatInGuildAck, ChatInGuildNtf to the members online (no guild: -1407)
-    ///   GuildLeaderTransferAbortReq -> GuildLeaderTransferAbortAck: the stand-in makes no handover,
-    ///       so none is pending (-1841)
+    ///   GuildMemberJobUpdateReq appointing the leader's job starts a handover (ending after
+    ///       ConfigableConst 192; the basic info carries its end and target; one pending: -1841);
+    ///   GuildLeaderTransferAbortReq -> GuildLeaderTransferAbortAck: it is taken back (none: -1841)
     /// </summary>
     public partial class ClientSession
     {
@@ -335,8 +336,7 @@ namespace GameServer
                         me => m_store.FindGuild(chatGuild) == null ? ErrorCode.ErrCodeChatInGuildChannalHasNoGuildError : 0);
                     return true;
                 case GuildLeaderTransferAbortReq _:
-                    var transferAbort = new GuildLeaderTransferAbortAck { Result = MemberGuild(out guild) };
-                    transferAbort.Result = transferAbort.Result != 0 ? transferAbort.Result : ErrorCode.ErrCodeGuildLeaderTransferTimeError;
+                    var transferAbort = new GuildLeaderTransferAbortAck { Result = m_store.AbortLeaderTransfer(m_account) };
                     m_log(string.Format("{0}: GuildLeaderTransferAbortReq -> {1}", m_name, transferAbort.Result));
                     Send(transferAbort);
                     return true;

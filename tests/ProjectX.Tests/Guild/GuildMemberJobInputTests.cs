@@ -16,6 +16,7 @@ namespace ProjectX.Tests.Guild
     /// opens the change's hint, whose Confirm gives the job and closes it; taken back, the staffing
     /// log's and the moments' lists show all three of their rows (issue 62, point 3). Issue 67: with
     /// a third member, the member list and the grid show three rows, and the third is sent out.
+    /// Issue 74: the recruit's leader cell hands the guild over to him and takes it back.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildMemberJobInputTests
@@ -62,8 +63,10 @@ namespace ProjectX.Tests.Guild
 
             lock (run.ServerLog)
             {
-                Assert.Equal(new[] { "GuildMemberJobUpdateReq recruit job 3 appointed -> 0", "GuildMemberJobUpdateReq recruit job 3 fired -> 0" },
+                Assert.Equal(new[] { "GuildMemberJobUpdateReq recruit job 3 appointed -> 0", "GuildMemberJobUpdateReq recruit job 3 fired -> 0", "GuildMemberJobUpdateReq recruit job 1 appointed -> 0" },
                     run.ServerLog.FindAll(line => line.Contains("GuildMemberJobUpdateReq")).ConvertAll(line => line.Substring(line.IndexOf("GuildMemberJobUpdateReq"))));
+                // The leader's cell starts the handover to the recruit and, chosen again, takes it back.
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildLeaderTransferAbortReq -> 0"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildMemberListInfoReq -> 0, 3 members"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildMemberRemoveReq pilot -> 0"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildMomentsLatestListReq after 0 -> 0, 5 moments"));

@@ -632,6 +632,20 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 return;
             }
+            if ((GuildJobType)ack.Jobs == GuildJobType.GuildJobType_Leader && ack.IsAppoint)
+            {
+                // The leader's job is not given at once: a handover to the member starts and ends
+                // after the config's waiting time (ConfigableConst 192, seconds).
+                DateTime endTime = PlayerCtxClient.GetCurrServerTime().AddSeconds(ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(ConfigableConstId.ConfigableConstId_GuildLeaderTransferWaitingTime).Value);
+                GuildBasicInfo basicInfo = m_guildPlayerDC.GetGuildBasicInfo();
+                if (basicInfo != null)
+                {
+                    basicInfo.m_leaderTransferEndTime = endTime;
+                    basicInfo.m_leaderTransferTargetUserId = ack.PlayerGameUserId;
+                }
+                m_guildDC.UpdateGuildLeaderTransferEndTime(endTime, ack.PlayerGameUserId);
+                return;
+            }
             m_guildDC.UpdateMemberJobInfo(member, (GuildJobType)ack.Jobs, ack.IsAppoint);
         }
 
