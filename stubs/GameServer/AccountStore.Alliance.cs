@@ -925,6 +925,7 @@ namespace GameServer
             lock (m_lock)
             {
                 var list = new List<ProGuildBattleClientSyncInfo>();
+                AddBuildingBattles(solarSystemId, now, list);
                 SovereignBattle battle;
                 if (!m_sovereignBattles.TryGetValue(solarSystemId, out battle))
                 {
@@ -954,7 +955,7 @@ namespace GameServer
                     info.Status = (int)GuildBattleStatus.FirstHalf;
                     info.CurrStatusStartTime = fight.Ticks;
                 }
-                list.Add(info);
+                list.Insert(0, info);
                 return list;
             }
         }

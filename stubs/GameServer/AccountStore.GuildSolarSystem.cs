@@ -354,5 +354,140 @@ namespace GameServer
                 return 0;
             }
         }
+
+        /// <summary>
+        /// A building battle: a guild's declaration of intrusion on a building of a solar system
+        /// another guild holds.
+        /// </summary>
+        public class BuildingBattle
+        {
+            public ulong InstanceId;
+            public int SolarSystemId;
+            public ulong BuildingInstanceId;
+            public uint AttackerGuildId;
+            public uint DefenderGuildId;
+            public DateTime StartTime;
+        }
+
+        // By building instance id: one battle a building.
+        private readonly Dictionary<ulong, BuildingBattle> m_buildingBattles = new Dictionary<ulong, BuildingBattle>();
+
+        /// <summary>
+        /// Whether the member's guild may start a building battle on the building, and its cost, by
+        /// the client's building battle codes: a member with the declare war permission, a known
+        /// solar system held by another guild that is neither in its alliance nor its friend, a
+        /// standing normal building not in a battle, and a wallet that pays the cost. No
+        /// first-commit table or ConfigableConst gives the cost (the client reads it from
+        /// GuildBattleDeclareCostAck alone): the stand-in's cost is 0.
+        /// </summary>
+        public int CheckBuildingBattleDeclare(Account account, int solarSystemId, ulong buildingInstanceId, bool knownSystem, DateTime now, out Guild guild, out GuildSolarSystem held, out long cost)
+        {
+            lock (m_lock)
+            {
+                cost = 0;
+                held = null;
+                guild = FindGuild(account.Character.GuildId);
+                if (guild == null)
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                if (!HasGuildPermission(guild, account.GameUserId, GuildPermission.GuildPermission_DeclareWar))
+                {
+                    return ErrorCode.ErrCodeGuildPermissionDenied;
+                }
+                if (!knownSystem)
+                {
+                    return ErrorCode.ErrCodeGuildBuildingBattleSolarSystemIdError;
+                }
+                held = FindGuildSolarSystem(solarSystemId, now);
+                if (held == null)
+                {
+                    return ErrorCode.ErrCodeGuildBuildingBattleSolarSystemHasNoOccupiedGuild;
+                }
+                if (held.GuildId == guild.Id)
+                {
+                    return ErrorCode.ErrCodeGuildBuildingBattleDestGuildIsSelf;
+                }
+                var alliance = GuildAlliance(guild.Id);
+                DeplomacyOptType relation;
+                if ((alliance != null && alliance.Members.Contains(held.GuildId))
+                    || (Relations(guild.Id).Entries.TryGetValue("g" + held.GuildId, out relation) && relation == DeplomacyOptType.FriendAdd))
+                {
+                    return ErrorCode.ErrCodeGuildBuildingBattleDestGuildIsFriendly;
+                }
+                var building = held.Buildings.Find(b => b.InstanceId == buildingInstanceId);
+                if (building == null)
+                {
+                    return ErrorCode.ErrCodeGuildBuildingBattleDestGuildError;
+                }
+                if (building.Status == (int)GuildBuildingStatus.Deploying)
+                {
+                    return ErrorCode.ErrCodeGuildBuildingBattleBuildingIsDeploying;
+                }
+                if (building.Status != (int)GuildBuildingStatus.Normal || m_buildingBattles.ContainsKey(buildingInstanceId))
+                {
+                    return ErrorCode.ErrCodeGuildBuildingBattleBuildingStatusError;
+                }
+                return guild.TradeMoney < (ulong)cost ? ErrorCode.ErrCodeGuildBuildingBattleTradeMoneyNotEnough : 0;
+            }
+        }
+
+        /// <summary>
+        /// The member's guild starts a building battle on the building (the checks above); its
+        /// wallet pays the cost. 0 or the client's error code.
+        /// </summary>
+        public int StartBuildingBattle(Account account, int solarSystemId, ulong buildingInstanceId, bool knownSystem, DateTime now, out BuildingBattle battle)
+        {
+            lock (m_lock)
+            {
+                battle = null;
+                Guild guild;
+                GuildSolarSystem held;
+                long cost;
+                var result = CheckBuildingBattleDeclare(account, solarSystemId, buildingInstanceId, knownSystem, now, out guild, out held, out cost);
+                if (result != 0)
+                {
+                    return result;
+                }
+                guild.TradeMoney -= (ulong)cost;
+                battle = m_buildingBattles[buildingInstanceId] = new BuildingBattle
+                {
+                    InstanceId = ++m_lastGuildBattleId, SolarSystemId = solarSystemId, BuildingInstanceId = buildingInstanceId, AttackerGuildId = guild.Id, DefenderGuildId = held.GuildId, StartTime = now,
+                };
+                held.DynamicVersion++;
+                return 0;
+            }
+        }
+
+        // The solar system's building battles as the client shows them (after its sovereignty
+        // battle): each prepares for ConfigableConst 223 seconds, then its first half goes on (the
+        // stand-in runs no fight); the building's shield and armor stand full. A battle whose
+        // building is gone (its system lost) ends with it.
+        private void AddBuildingBattles(int solarSystemId, DateTime now, List<ProGuildBattleClientSyncInfo> list)
+        {
+            foreach (var battle in m_buildingBattles.Values.Where(b => b.SolarSystemId == solarSystemId).OrderBy(b => b.InstanceId).ToList())
+            {
+                GuildSolarSystem held;
+                var building = m_guildSolarSystems.TryGetValue(solarSystemId, out held) && held.GuildId == battle.DefenderGuildId ? held.Buildings.Find(b => b.InstanceId == battle.BuildingInstanceId) : null;
+                if (building == null)
+                {
+                    m_buildingBattles.Remove(battle.BuildingInstanceId);
+                    continue;
+                }
+                var fight = battle.StartTime.AddSeconds(m_constants.Get(ConfigableConstId.ConfigableConstId_GuildBuildingBattlePrepareTime));
+                var info = new ProGuildBattleClientSyncInfo
+                {
+                    BattleType = (int)GuildBattleType.BuildingBattle, InstanceId = battle.InstanceId, StatTime = battle.StartTime.Ticks,
+                    AttackerGuild = BuildGuildSimplest(FindGuild(battle.AttackerGuildId)), DefenderGuild = BuildGuildSimplest(FindGuild(battle.DefenderGuildId)),
+                    Status = (int)(now < fight ? GuildBattleStatus.Prepare : GuildBattleStatus.FirstHalf),
+                    CurrStatusStartTime = (now < fight ? battle.StartTime : fight).Ticks, CurrStatusEndTime = now < fight ? fight.Ticks : 0,
+                };
+                info.BuildingBattleInfos.Add(new ProGuildBuildingBattleClientSyncInfo
+                {
+                    InstanceId = battle.BuildingInstanceId, ShieldMax = building.ShieldMax, ShieldCurr = building.ShieldMax, ArmorMax = building.ArmorMax, ArmorCurr = building.ArmorMax,
+                });
+                list.Add(info);
+            }
+        }
     }
 }

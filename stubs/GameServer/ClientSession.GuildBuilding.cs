@@ -2,6 +2,7 @@
 // client connection.
 using System;
 using EllaLio.ConfigData;
+using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Protocol;
 
 namespace GameServer
@@ -19,6 +20,10 @@ namespace GameServer
     ///       guild's anti-teleport stations' effects, one started (AccountStore.ActivateAntiTeleportEffect).
     ///   GuildCurrStarfieldGuildBattleInfoReq -> GuildCurrStarfieldGuildBattleInfoAck: a starfield's
     ///       solar systems in a sovereignty battle (AccountStore.StarfieldGuildBattles).
+    ///   GuildBattleDeclareCostReq (building battle) -> GuildBattleDeclareCostAck, GuildBuildingBattleStartReq
+    ///       -> GuildBuildingBattleStartAck: a guild starts a building battle on a building of a solar
+    ///       system another guild holds (AccountStore.CheckBuildingBattleDeclare's checks); the system's
+    ///       battles then list it.
     /// </summary>
     public partial class ClientSession
     {
@@ -75,6 +80,24 @@ namespace GameServer
                     starfield.BattleStatusInfoList.AddRange(starfieldBattles);
                     m_log(string.Format("{0}: GuildCurrStarfieldGuildBattleInfoReq starfield {1} version {2} -> {3}, version {4}, {5} in battle", m_name, req.StarFieldId, req.DataVersion, starfield.Result, battleVersion, starfieldBattles.Count));
                     Send(starfield);
+                    return true;
+                case GuildBattleDeclareCostReq req when req.BattleType == (int)GuildBattleType.BuildingBattle:
+                    AccountStore.Guild declaring;
+                    AccountStore.GuildSolarSystem held;
+                    long battleCost;
+                    var declareCost = new GuildBattleDeclareCostAck();
+                    declareCost.Result = m_store.CheckBuildingBattleDeclare(m_account, req.SolarSystemId, req.BuildingInstanceId, Flight.GetSolarSystem(req.SolarSystemId) != null, now, out declaring, out held, out battleCost);
+                    declareCost.Cost = battleCost;
+                    m_log(string.Format("{0}: GuildBattleDeclareCostReq building battle solar system {1} building {2} -> {3}, cost {4}", m_name, req.SolarSystemId, req.BuildingInstanceId, declareCost.Result, declareCost.Cost));
+                    Send(declareCost);
+                    return true;
+                case GuildBuildingBattleStartReq req:
+                    AccountStore.BuildingBattle buildingBattle;
+                    var battleStarted = new GuildBuildingBattleStartAck { SolarSystemId = req.SolarSystemId, BuildingInstanceId = req.BuildingInstanceId };
+                    battleStarted.Result = m_store.StartBuildingBattle(m_account, req.SolarSystemId, req.BuildingInstanceId, Flight.GetSolarSystem(req.SolarSystemId) != null, now, out buildingBattle);
+                    m_log(string.Format("{0}: GuildBuildingBattleStartReq solar system {1} building {2} -> {3}{4}", m_name, req.SolarSystemId, req.BuildingInstanceId, battleStarted.Result,
+                        buildingBattle != null ? string.Format(", battle {0}: guild {1} against guild {2}", buildingBattle.InstanceId, buildingBattle.AttackerGuildId, buildingBattle.DefenderGuildId) : string.Empty));
+                    Send(battleStarted);
                     return true;
                 case GuildBuildingDeployUpgradeReq req:
                     ProGuildBuildingInfo deployed;

@@ -10,8 +10,9 @@ namespace ProjectX.Tests.Alliance
     /// <summary>
     /// README's sovereignty battle run: UnityHost with --input UnityHost/alliance-war.input, frame
     /// by frame from the start, after Iron Vanguard's leader has taken Epsilon with the GM command
-    /// (as alliance-war-ally.input does): Star Wardens' guild star map on Epsilon opens the
-    /// sovereignty battle screen, whose declaration is asked its cost and confirmed; the screen
+    /// and deployed its headquarters there (as alliance-war-ally.input does): Star Wardens' guild
+    /// star map on Epsilon starts a building battle on that headquarters from its building tab (a
+    /// second one on it refused), then opens the sovereignty battle screen, whose declaration is asked its cost and confirmed; the screen
     /// then shows the battle the server sends, and so do the guild's war list and, once the guild
     /// founds an alliance, the alliance's battles, whose row opens the ended battle's report.
     /// </summary>
@@ -35,6 +36,9 @@ namespace ProjectX.Tests.Alliance
                 Assert.Equal(0, ally.Ask<GuildCreateAck>(new GuildCreateReq { Name = "Iron Vanguard", CodeName = "IRON",
                     LanguageType = (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese, LogoInfo = new ProGuildLogoInfo() }).Result);
                 Assert.Equal(0, ally.Ask<GMClientProtocolAck>(new GMClientProtocolReq { CmdParameterList = "GMGUILDOCCUPY SolarSystemId 25003" }).Result);
+                Assert.Equal(0, ally.Ask<GMClientProtocolAck>(new GMClientProtocolReq { CmdParameterList = "GMGUILDADDITEM ItemType 8 ConfigId 34201 Count 1" }).Result);
+                Assert.Equal(0, ally.Ask<GuildBuildingDeployUpgradeAck>(new GuildBuildingDeployUpgradeReq { SolarSystemId = 25003,
+                    BuildingType = (int)GuildBuildingType.GuildBuildingType_GuildHQ }).Result);
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 var reportSystem = run.CollectTexts("GalaxyGroup");
                 var reportGuilds = run.CollectTexts("RightLostItem");
@@ -45,6 +49,9 @@ namespace ProjectX.Tests.Alliance
                 // The declaration's question names the holder, a player guild.
                 Assert.Contains("确定对艾普西隆宣战吗？占领军团：[IRON]Iron Vanguard", question);
                 Assert.Contains("已成功发起宣战", tips);
+                // The building battle on Iron Vanguard's headquarters, and the second one refused.
+                Assert.Contains("已成功发起入侵宣战", tips);
+                Assert.Contains("该建筑正在战斗中，无法发起入侵", tips);
                 lock (run.Logs)
                 {
                     Assert.DoesNotContain(run.Exceptions, line => line.Contains("GuildSovereignBattleStart"));
@@ -54,13 +61,17 @@ namespace ProjectX.Tests.Alliance
                 Assert.Contains("Star Wardens", reportGuilds);
                 lock (run.ServerLog)
                 {
-                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBattleDeclareCostReq sovereign battle solar system 25003 -> 0, cost 0"));
-                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSovereignBattleStartReq solar system 25003 -> 0, battle 1: guild 5 against guild 4"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBattleDeclareCostReq building battle solar system 25003 building 1 -> 0, cost 0"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBuildingBattleStartReq solar system 25003 building 1 -> 0, battle 1: guild 5 against guild 4"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBattleDeclareCostReq building battle solar system 25003 building 1 -> -2070, cost 0"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSolarSystemBattleInfoReq solar system 25003 -> 0, 1 battles"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBattleDeclareCostReq sovereign battle solar system 25003 -> 0, cost 0"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSovereignBattleStartReq solar system 25003 -> 0, battle 2: guild 5 against guild 4"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSolarSystemBattleInfoReq solar system 25003 -> 0, 2 battles"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBattleSimpleReportInfoReq -> 0, 1 listed"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("AllianceGuildBattleSimpleReportInfoReq alliance 1 -> 0, 1 battles"));
-                    Assert.Contains(run.ServerLog, line => line.EndsWith("sovereign battle 1 on solar system 25003 ends: guild 5 wins against guild 4, the solar system passes to guild 5"));
-                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBattleReportInfoReq battle 1 -> 0, solar system 25003, guild 5 against guild 4, status BattleEnd, 2 guilds' kills and losses"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("sovereign battle 2 on solar system 25003 ends: guild 5 wins against guild 4, the solar system passes to guild 5"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildBattleReportInfoReq battle 2 -> 0, solar system 25003, guild 5 against guild 4, status BattleEnd, 2 guilds' kills and losses"));
                 }
             }
         }
