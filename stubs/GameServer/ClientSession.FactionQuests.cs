@@ -1,5 +1,6 @@
 // Stand-in for the game server: the faction quests that a faction's contacts offer (issue 29).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
@@ -22,12 +23,24 @@ namespace GameServer
     ///   QuestCompleteConfirmReq of a faction quest: its faction credit reward is added as the
     ///       client adds it on the ack (LogicBlockQuestBase.BalanceQuestRewardFactionCredit), and
     ///       the week's count of faction quests rises (DSFactionInfoNtf CreditQuestCompleteTimes).
+    ///   FactionCreditQuestWeeklyRewardReq -> FactionCreditQuestWeeklyRewardAck: the checks of
+    ///       LogicBlockFactionCreditQuestBase.IsFactionCreditWeeklyRewardAvailable, in its order
+    ///       (-2250 taken, -2251 no weekly row, -2252 fewer faction quests done than its Progress),
+    ///       -2254 for no grand faction; the chosen grand faction's row of
+    ///       ConfigDataFactionCreditQuestWeeklyRewardLevelInfo at its credit level gives its credit
+    ///       (as the client adds it on the ack, LogicBlockFactionCreditQuestClient) and its currency;
+    ///       the reward is kept taken (DSFactionInfoNtf CreditQuestWeeklyRewardGetList).
     /// </summary>
     public partial class ClientSession
     {
         private bool HandleFactionQuests(object msg, DateTime now)
         {
             var character = m_store.GetCharacter(m_account);
+            if (character != null && msg is FactionCreditQuestWeeklyRewardReq weekly)
+            {
+                OnFactionCreditQuestWeeklyRewardReq(character, weekly);
+                return true;
+            }
             if (character == null || !(msg is FactionCreditQuestAcceptReq req))
             {
                 return false;
@@ -50,6 +63,55 @@ namespace GameServer
                 Send(new QuestCompleteWaitNtf { QuestInstanceId = ack.QuestInfo.InstanceId });
             }
             return true;
+        }
+
+        private void OnFactionCreditQuestWeeklyRewardReq(PlayerCharacter character, FactionCreditQuestWeeklyRewardReq req)
+        {
+            var ack = new FactionCreditQuestWeeklyRewardAck { Id = req.Id, GrandFaction = req.GrandFaction };
+            var factionId = new LogicBlockCharacterFactionBase().GetFactionIdByGrandFaction((GrandFaction)req.GrandFaction);
+            var row = SignalsRows<ConfigDataFactionCreditQuestWeeklyRewardInfo>("ConfigDataFactionCreditQuestWeeklyRewardInfo.asset").Find(r => r.ID == req.Id);
+            if (character.FactionQuestWeeklyRewardsGot.Contains(req.Id))
+            {
+                ack.Result = ErrorCode.ErrorCodeFactionCreditWeeklyRewardAlreadyGet;
+            }
+            else if (row == null)
+            {
+                ack.Result = ErrorCode.ErrorCodeFactionCreditConfigNotFound;
+            }
+            else if (character.FactionQuestCompleteCount < row.Progress)
+            {
+                ack.Result = ErrorCode.ErrorCodeFactionCreditWeeklyRewardProgressNotReached;
+            }
+            else if (factionId == 0)
+            {
+                ack.Result = ErrorCode.ErrorCodeFactionCreditGrandFactionInvalid;
+            }
+            var rewards = new List<string>();
+            if (ack.Result == 0)
+            {
+                character.FactionQuestWeeklyRewardsGot.Add(req.Id);
+                character.FactionVersion++;
+                // The row of the faction's credit level before the reward, as the client reads it.
+                var credit = FactionCredit(character, factionId);
+                var level = SignalsRows<ConfigDataFactionCreditLevelInfo>("ConfigDataFactionCreditLevelInfo.asset").Find(r => r.MinValue <= credit && credit <= r.MaxValue);
+                var levelRow = SignalsRows<ConfigDataFactionCreditQuestWeeklyRewardLevelInfo>("ConfigDataFactionCreditQuestWeeklyRewardLevelInfo.asset")
+                    .Find(r => r.Level == (level != null ? level.FactionCreditLevel : FactionCreditLevel.FactionCreditLevel_Neutral));
+                var creditReward = levelRow != null ? levelRow.CreditRewardList.Find(r => r.FactionId == factionId) : null;
+                if (creditReward != null)
+                {
+                    ModifyFactionCredit(character, factionId, creditReward.CreditCount);
+                    rewards.Add(string.Format("credit {0}:{1} (+{2})", factionId, FactionCredit(character, factionId), creditReward.CreditCount));
+                }
+                foreach (var item in levelRow != null ? levelRow.StoreItemList.Where(r => r.FactionId == factionId && r.ItemType == StoreItemType.StoreItemType_Currency) : Enumerable.Empty<CreditRewardItemInfo>())
+                {
+                    var amount = character.ChangeCurrency((CurrencyType)item.ConfigId, item.Count);
+                    ack.UpdateCurrency.Add(new ProCurrencyUpdateInfo { CurrencyType = item.ConfigId, ChangeValue = item.Count, CurrencyNum = amount });
+                    rewards.Add(string.Format("{0} +{1} = {2}", (CurrencyType)item.ConfigId, item.Count, amount));
+                }
+            }
+            m_log(string.Format("{0}: FactionCreditQuestWeeklyRewardReq reward {1} grand faction {2}, faction quests done {3} -> {4}{5}", m_name, req.Id,
+                (GrandFaction)req.GrandFaction, character.FactionQuestCompleteCount, ack.Result, rewards.Count > 0 ? " (" + string.Join(", ", rewards) + ")" : ""));
+            Send(ack);
         }
 
         private ConfigDataFactionCreditNpcInfo FactionContact(int npcId)

@@ -187,6 +187,7 @@ namespace GameServer
                 return;
             }
             var ntf = new DSFactionInfoNtf { Version = character.FactionVersion, CreditQuestCompleteTimes = character.FactionQuestCompleteCount, NextCancelableTime = character.FactionQuestNextCancelableTime.Ticks };
+            ntf.CreditQuestWeeklyRewardGetList.AddRange(character.FactionQuestWeeklyRewardsGot);
             ntf.FactionCreditList.AddRange(character.FactionCredits.Select(pair => new ProIdFloatValueInfo { Id = pair.Key, Value = (long)pair.Value }));
             ntf.FactionCreditLevelRewardInfoList.AddRange(character.FactionLevelRewardsGot.Select(pair => new ProFactionCreditLevelRewardInfo
             {

@@ -7,5 +7,9 @@ namespace GameServer
         public int FactionQuestCompleteCount;
         // A faction quest may be cancelled again from this time on (ConfigableConst 305 after a cancel).
         public System.DateTime FactionQuestNextCancelableTime = System.DateTime.MinValue;
+        // The weekly rewards (ConfigDataFactionCreditQuestWeeklyRewardInfo ids) taken this week.
+        public readonly System.Collections.Generic.HashSet<int> FactionQuestWeeklyRewardsGot = new System.Collections.Generic.HashSet<int>();
+        // The faction credit currencies (CurrencyType_CreditCurrency_*) held.
+        public readonly System.Collections.Generic.Dictionary<EllaLio.ConfigData.CurrencyType, ulong> CreditCurrencies = new System.Collections.Generic.Dictionary<EllaLio.ConfigData.CurrencyType, ulong>();
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the game server: one account's character and the data sections the client is sent.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Protocol;
 
@@ -224,7 +225,8 @@ namespace GameServer
                 case CurrencyType.CurrencyType_TradeMoney: return TradeMoney;
                 case CurrencyType.CurrencyType_RealMoney: return RealMoney;
             }
-            return 0;
+            ulong credit;
+            return CreditCurrencies.TryGetValue(type, out credit) ? credit : 0;
         }
 
         /// <summary>
@@ -238,6 +240,15 @@ namespace GameServer
                 case CurrencyType.CurrencyType_BindMoney: BindMoney = amount; break;
                 case CurrencyType.CurrencyType_TradeMoney: TradeMoney = amount; break;
                 case CurrencyType.CurrencyType_RealMoney: RealMoney = amount; break;
+                case CurrencyType.CurrencyType_CreditCurrency_One:
+                case CurrencyType.CurrencyType_CreditCurrency_ECD:
+                case CurrencyType.CurrencyType_CreditCurrency_NEF:
+                case CurrencyType.CurrencyType_CreditCurrency_RS:
+                case CurrencyType.CurrencyType_CreditCurrency_OE:
+                case CurrencyType.CurrencyType_CreditCurrency_USG:
+                case CurrencyType.CurrencyType_CreditCurrency_CIV:
+                    CreditCurrencies[type] = amount;
+                    break;
             }
             LevelMiscVersion++;
             return amount;
@@ -252,6 +263,7 @@ namespace GameServer
                 BindMoney = BindMoney,
                 TradeMoney = TradeMoney,
                 RealMoney = RealMoney,
+                CreditCurrencyList = CreditCurrencies.Select(pair => new ProCreditCurrencyInfo { Id = (int)pair.Key, Value = pair.Value }).ToList(),
                 Version = LevelMiscVersion,
             };
         }

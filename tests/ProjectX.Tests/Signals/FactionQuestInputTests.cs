@@ -1,3 +1,4 @@
+using System.Linq;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ZendaNex.Runtime;
 using ProjectX.Tests.Start;
@@ -8,13 +9,14 @@ namespace ProjectX.Tests.Signals
 {
     /// <summary>
     /// README's faction quest run (issue 29, job 1): UnityHost with --input
-    /// UnityHost/missions.faction.input on a new server.
+    /// UnityHost/missions.faction.input on a new server; then four more of the broker's quests and
+    /// the week's reward (issue 74, FactionCreditQuestWeeklyRewardReq).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class FactionQuestInputTests
     {
         [Fact]
-        public void AContactsFactionQuestIsTakenTracedAndHandedInAndItsConfirmRaisesTheCredit()
+        public void AContactsFactionQuestIsTakenTracedAndHandedInAndFiveConfirmedQuestsEarnTheWeeklyRewardOnce()
         {
             // login.input's lines; the ECD detail's Leave opens the NPC list on the Trade Bureau's
             // broker, whose faction quest is taken (FactionCreditQuestAcceptReq) and traced; the
@@ -29,22 +31,37 @@ namespace ProjectX.Tests.Signals
                 // the client (ErrorCodeTip -2256) and never sent.
                 Assert.Contains("Fly out of the station to take a reading.", tips);
                 Assert.Contains("You already hold a faction quest; finish it first.", tips);
+                // The weekly reward's Get with 1/5 is refused by the client and never sent; with 5/5
+                // it is taken (ECD's credit and currency of its level's row), and after a new
+                // login the client refuses it as taken (ErrorCodeTip -2250).
+                Assert.Contains("The requirement for this reward is not met yet.", tips);
+                Assert.Contains(tips, tip => tip.EndsWith("的每周奖励") && tip.StartsWith("已领取"));
+                Assert.Contains("获得：ECD功勋  80", tips);
+                Assert.Contains("本周的声望任务奖励已经领取。", tips);
                 lock (run.ServerLog)
                 {
                     // Leave opened the contact of the row picked: the broker, then the liaison.
                     Assert.Contains(run.ServerLog, line => line.Contains("NpcDialogStartReq npc 29202 -> 0"));
-                    Assert.Single(run.ServerLog, line => line.Contains("FactionCreditQuestAcceptReq"));
+                    Assert.Equal(5, run.ServerLog.Count(line => line.Contains("FactionCreditQuestAcceptReq quest 29201 -> 0")));
+                    Assert.Equal(5, run.ServerLog.Count(line => line.Contains("FactionCreditQuestAcceptReq")));
                     Assert.Contains(run.ServerLog, line => line.Contains("FactionCreditQuestAcceptReq quest 29201 -> 0, instance 1, faction 29001, goals 0"));
                     Assert.Contains(run.ServerLog, line => line.Contains("NpcDialogQuestCommitItemReq instance 1 goal 0 -> 0"));
                     Assert.Contains(run.ServerLog, line => line.Contains("QuestCompleteConfirmReq instance 1 quest 29201 -> 0"));
                     Assert.Contains(run.ServerLog, line => line.Contains("quest 29201 faction 29001: credit 11:850, 29001:50, faction quests done 1"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("quest 29201 faction 29001: credit 11:1000, 29001:250, faction quests done 5"));
+                    Assert.Single(run.ServerLog, line => line.Contains("FactionCreditQuestWeeklyRewardReq"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("FactionCreditQuestWeeklyRewardReq reward 1 grand faction GrandFaction_ECD, faction quests done 5 -> 0 (credit 11:1000 (+150), CurrencyType_CreditCurrency_ECD +80 = 80)"));
                 }
-                // The client added the same credit on the confirm: the Bureau's 50 and, by its
-                // relative row, ECD's; the week's count is one.
+                // The client added the same credit on each confirm: the Bureau's 50 and, by its
+                // relative row, ECD's (kept within ConfigableConst 287, 1000, also after the
+                // reward's 150); the week's count is five, its reward kept taken after a new login,
+                // and the reward's ECD currency held.
                 var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-                Assert.Equal(850f, playerCtx.GetLBCharacterFaction().GetCreditByFactionId(11));
-                Assert.Equal(50f, playerCtx.GetLBCharacterFaction().GetCreditByFactionId(29001));
-                Assert.Equal(1, playerCtx.GetLBFactionCreditQuest().GetFactionCreditQuestCompleteCount());
+                Assert.Equal(1000f, playerCtx.GetLBCharacterFaction().GetCreditByFactionId(11));
+                Assert.Equal(250f, playerCtx.GetLBCharacterFaction().GetCreditByFactionId(29001));
+                Assert.Equal(5, playerCtx.GetLBFactionCreditQuest().GetFactionCreditQuestCompleteCount());
+                Assert.True(playerCtx.GetLBFactionCreditQuest().IsFactionCreditQuestWeeklyRewardGet(1));
+                Assert.Equal(80UL, playerCtx.GetLBCharacter().GetCreditCurrencyByCurrencyType(EllaLio.ConfigData.CurrencyType.CurrencyType_CreditCurrency_ECD));
                 Assert.DoesNotContain(playerCtx.GetLBQuest().GetProcessingQuestList(), quest => quest.IsFactionQuest());
                 // The quest's faction credit reward line (QuestUIHelper, StringTable 296 in the
                 // drop box line 960) names the faction and the credit in its placeholders.
