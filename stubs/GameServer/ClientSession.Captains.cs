@@ -35,6 +35,13 @@ namespace GameServer
     ///       taken out (DestIndex -1), by the client's CheckCaptainWingManSet codes (-1331 the slots,
     ///       -1332 no such captain or not where it is named, -1333 on a delegate mission, -1334 its
     ///       ship not whole).
+    ///   HiredCaptainLearnFeatsBookReq -> HiredCaptainLearnFeatsBookAck: by the client's
+    ///       CheckLearnFeatsBook, in its order and codes (-1327 no such captain or one on a delegate
+    ///       mission or at station work, -1324 no feats book at the index in the base store, -1326
+    ///       no feat row or a ship feat, -1325 the feat held at the book's level or higher); one
+    ///       book leaves the item store (the client takes it from its own when the ack arrives) and
+    ///       the captain learns the feat at the book's level; the ack carries the captain's
+    ///       addition feats, from which the client tells the new or raised one.
     ///   PlayerInfoInitReq: DSHiredCaptainManagmentNtf with the captains whose section the client
     ///       holds no current version of, and the wingman slots.
     /// </summary>
@@ -80,6 +87,11 @@ namespace GameServer
                 var setShipAck = new HiredCaptainSetCurrShipAck { CaptainInstanceId = setShipReq.CaptainInstanceId, CaptainShipId = setShipReq.CaptainShipId };
                 setShipAck.Result = OnCaptainShipReq("HiredCaptainSetCurrShipReq", setShipReq.CaptainInstanceId, setShipReq.CaptainShipId, null);
                 Send(setShipAck);
+                return true;
+            }
+            if (msg is HiredCaptainLearnFeatsBookReq learnReq)
+            {
+                OnHiredCaptainLearnFeatsBookReq(learnReq);
                 return true;
             }
             if (msg is HiredCaptainWingManSetReq wingManReq)
@@ -385,6 +397,41 @@ namespace GameServer
                 captain.Version++;
             }
             m_log(string.Format("{0}: HiredCaptainWingManSetReq captain {1} slot {2} -> {3}: {4}, wingmen [{5}]", m_name, req.CaptainInstanceId, req.SrcIndex, req.DestIndex, ack.Result, string.Join(",", wingMen)));
+            Send(ack);
+        }
+
+        private void OnHiredCaptainLearnFeatsBookReq(HiredCaptainLearnFeatsBookReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var captain = character != null ? character.HiredCaptains.Find(c => c.Info.m_staticInfo.m_instanceId == req.CaptainInstanceId) : null;
+            var book = character != null ? character.StoreItems.Find(i => i.Index == req.FeatsBookItemIndex && i.Count > 0) : null;
+            var dataRoot = m_settings.FindDataRoot();
+            var bookRow = book == null || book.ItemType != (int)StoreItemType.StoreItemType_FeatsBook || book.Flag != 0 ? null
+                : ConfigDataFiles.ReadRows<ConfigDataNpcCaptainFeatsBookInfo>(dataRoot, "ConfigDataNpcCaptainFeatsBookInfo.asset", m_log).Find(row => row.ID == book.ConfigId);
+            var featsRow = bookRow == null ? null
+                : ConfigDataFiles.ReadRows<ConfigDataNpcCaptainFeatsInfo>(dataRoot, "ConfigDataNpcCaptainFeatsInfo.asset", m_log).Find(row => row.ID == bookRow.FeatsId);
+            var held = captain == null || bookRow == null ? null : captain.Info.m_dynamicInfo.m_additionFeats.Find(f => f.ID == bookRow.FeatsId);
+            var ack = new HiredCaptainLearnFeatsBookAck { CaptainInstanceId = req.CaptainInstanceId, FeatsBookItemIndex = req.FeatsBookItemIndex };
+            ack.Result = captain == null || captain.Info.IsInDelegateMission() || captain.Info.IsInStationWorking() ? HiredCaptainCannotAddExpError
+                : bookRow == null ? -1324
+                : featsRow == null || featsRow.FeatsType == NpcCaptainFeatsType.NpcCaptainFeatsType_Ship ? -1326
+                : held != null && bookRow.FeatsLevel <= held.Level ? -1325 : 0;
+            if (ack.Result == 0)
+            {
+                character.ChangeStoreItem(book.ItemType, book.ConfigId, book.IsBind, -1);
+                if (held != null)
+                {
+                    held.Level = bookRow.FeatsLevel;
+                }
+                else
+                {
+                    captain.Info.AddAddtionFeats(new IdLevelInfo { ID = bookRow.FeatsId, Level = bookRow.FeatsLevel });
+                }
+                captain.Version++;
+                ack.AdditionFeats.AddRange(captain.Info.m_dynamicInfo.m_additionFeats.Select(CommonLogicUtil.Convert2ProIdLevelInfo));
+            }
+            m_log(string.Format("{0}: HiredCaptainLearnFeatsBookReq captain {1} book index {2} (item {3}) -> {4}, feats [{5}]", m_name, req.CaptainInstanceId, req.FeatsBookItemIndex,
+                book != null ? book.ConfigId : 0, ack.Result, captain != null ? string.Join(",", captain.Info.m_dynamicInfo.m_additionFeats.Select(f => f.ID + " lv" + f.Level)) : "-"));
             Send(ack);
         }
 

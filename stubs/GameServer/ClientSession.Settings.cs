@@ -52,7 +52,7 @@ namespace GameServer
         /// <summary>
         /// A GM command as the panel sends it: the name, then key/value pairs. GMDISCONNECT drops
         /// this connection after the ack (the client then logs in again by its session);
-        /// GMADDITEM gives an item of the item, weapon, equipment, ammo, crack box or ship tables (or a chip) to the
+        /// GMADDITEM gives an item of the item, weapon, equipment, ammo, crack box, ship or feats book tables (or a chip) to the
         /// item store and GMADDCURRENCY adds to a currency (the station's money source); GMADDEXP
         /// gives experience (the character's level rises with it, AccountStore.AddExp) and tells the
         /// client (PlayerExpAddNtf). GMCAPTAINSHIPLOST marks a hired captain's current ship as needing repair. GMGUILDOCCUPY gives the player's guild a solar system no guild
@@ -160,7 +160,7 @@ namespace GameServer
         private readonly Dictionary<long, HashSet<long>> m_itemIds = new Dictionary<long, HashSet<long>>();
 
         // The ids GMADDITEM gives of an item type: the rows of its table (items, weapons,
-        // equipment, ammo, blueprints, crack boxes, ships); none for another type.
+        // equipment, ammo, blueprints, crack boxes, ships, feats books); none for another type.
         private HashSet<long> ItemIds(long type)
         {
             HashSet<long> ids;
@@ -189,6 +189,9 @@ namespace GameServer
                         break;
                     case StoreItemType.StoreItemType_Ship:
                         ids = new HashSet<long>(ConfigDataFiles.ReadRows<ConfigDataSpaceShipInfo>(root, "ConfigDataSpaceShipInfo.asset", m_log).Select(r => (long)r.ID));
+                        break;
+                    case StoreItemType.StoreItemType_FeatsBook:
+                        ids = new HashSet<long>(ConfigDataFiles.ReadRows<ConfigDataNpcCaptainFeatsBookInfo>(root, "ConfigDataNpcCaptainFeatsBookInfo.asset", m_log).Select(r => (long)r.ID));
                         break;
                     default:
                         ids = new HashSet<long>();

@@ -106,14 +106,38 @@ namespace ProjectX.Tests.Start
             input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "captains-relogin.input"));
             UnityHost.Program.OpenGameScene();
             clock.Restart();
+            // The feat names the captain screen's feat panel shows after the last login (issue 74).
+            var featsShownAfterLogin = new System.Collections.Generic.HashSet<string>();
+            var loggedInAgain = false;
             while (clock.Elapsed.TotalSeconds < FullStartCaps.CaptainsRelogin && !input.Done)
             {
                 input.Step();
                 EngineLoop.RunFrame();
+                if (!loggedInAgain)
+                {
+                    lock (m_logs)
+                    {
+                        loggedInAgain = m_logs.Contains("OnPlayerInfoInitAck Clear m_dsHiredCaptainInfoList");
+                    }
+                }
+                foreach (var text in loggedInAgain ? UnityEngine.Object.FindObjectsOfType<Text>() : new Text[0])
+                {
+                    if (text.name == "FeatNameText" && text.transform.parent != null && text.transform.parent.name == "CaptainFeatInfoPanelUIPrefab(Clone)")
+                    {
+                        featsShownAfterLogin.Add(text.text);
+                    }
+                }
                 System.Threading.Thread.Sleep(16);
             }
             Assert.True(input.Done, input.Pending);
             Assert.Equal(1, ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBHiredCaptainManagement().GetCaptainList().Count);
+            // The captain left learnt Gunnery Expert I (feats book 27101) before the log out, and the
+            // new login showed it (its feat panel), then Rapid Fire I (27102): two addition feats.
+            var left = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBHiredCaptainManagement().GetCaptainList()[0];
+            Assert.Equal(new[] { 27101, 27102 }, left.GetAdditionFeats().ConvertAll(feat => feat.GetFeatsId()).ToArray());
+            var featsLoader = (ClientConfigDataLoader)GameManager.Instance.ConfigDataLoader;
+            Assert.Contains(ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(featsLoader.GetConfigDataNpcCaptainFeatsInfo(27101).NameStrKey), featsShownAfterLogin);
+            Assert.Contains(ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(featsLoader.GetConfigDataNpcCaptainFeatsInfo(27102).NameStrKey), featsShownAfterLogin);
             // The input ends on the strike screen: the list's rows that show a captain.
             var strike = (EllaLio.ProjectX.Runtime.UI.SignalStrikeUITask)UIManager.Instance.FindUITaskWithName("SignalStrikeUITask");
             var shownCaptains = (System.Collections.IList)typeof(EllaLio.ProjectX.Runtime.UI.SignalStrikeUITask).GetField("m_captainInfoCacheList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(strike);
@@ -127,6 +151,11 @@ namespace ProjectX.Tests.Start
             {
                 Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainRetireReq captain") && line.Contains("-> 0") && line.EndsWith(" 1 captains"));
                 Assert.Contains(m_serverLog, line => line.EndsWith("PlayerInfoInitReq captains: the client holds 2 sections, the server 1: the whole list"));
+                // One request a learnt book: the Gunnery Expert book tapped again after its learn
+                // shows Learned and sends nothing.
+                Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("HiredCaptainLearnFeatsBookReq captain")).Count);
+                Assert.Single(m_serverLog, line => line.Contains("HiredCaptainLearnFeatsBookReq captain") && line.EndsWith("(item 27101) -> 0, feats [27101 lv1]"));
+                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainLearnFeatsBookReq captain") && line.EndsWith("(item 27102) -> 0, feats [27101 lv1,27102 lv1]"));
             }
         }
     }
