@@ -19,7 +19,7 @@ namespace ProjectX.Tests
         public const int Activities = Factor * 110;
         public const int Captains = Factor * 150;
         // captains-relogin.input after captains.input.
-        public const int CaptainsRelogin = Factor * 65;
+        public const int CaptainsRelogin = Factor * 80;
         public const int Guild = Factor * 150;
         public const int GuildAssets2 = Factor * 45;
         public const int Production = Factor * 95;
