@@ -35,11 +35,13 @@ namespace GameServer
     ///   RechargeMonthlyCardDailyRewardReceiveReq -> its ack: the card's DailyRewardContent once a day
     ///       while it runs (-3053 not bought or ended, -3054 taken today).
     ///   PlayerLoginActivityOpenReq, PlayerQuestionnaireOpenReq -> their acks: the web pages open.
+    ///   PlayerInfoInitReq: DSBattlePassNtf with the period running now, the exp and the levels
+    ///       whose rewards were taken.
     ///   BattlePassRmbUpgradeReq -> its ack: paid on the billing platform, unpaid (-3102);
-    ///       BattlePassLevelPurchaseReq: the levels' price in real money (-3102 not enough);
-    ///       the reward balances (BattlePassRewardBalanceReq, AllLevel, ChallangeQuestAcc) and the
-    ///       purchase need a period of ConfigDataBattlePassPeriodInfo that runs now (-3103) and
-    ///       the level or quests reached (-3107, -3108).
+    ///       BattlePassLevelPurchaseReq: the levels' price in real money (-3102 not enough) adds
+    ///       their exp; BattlePassRewardBalanceReq (and AllLevel) gives a level's rewards once,
+    ///       reached (-3107); all need a period of ConfigDataBattlePassPeriodInfo that runs now
+    ///       (-3103); ChallangeQuestAcc: no battle pass quests done here (-3108).
     ///   A paid order (AccountStore.OnRechargeOrderPaid, the billing platform's notice) is
     ///       delivered on the next tick: RechargeGiftPackageDeliverNtf with the package's currency
     ///       and items, RechargeItemDeliverNtf with the good's IR and its bonus, RechargeMonthlyCardDeliverNtf
@@ -113,27 +115,18 @@ namespace GameServer
                     Send(new BattlePassRmbUpgradeAck { IsPackage = upgrade.IsPackage, Result = ErrorCode.ErrCodeBattlePassRealMoneyError });
                     return true;
                 case BattlePassLevelPurchaseReq purchase:
-                    var price = (ulong)Math.Max(0, purchase.BuyLevel) * (ulong)ConfigConstants.Load(m_settings.FindDataRoot(), m_log).Get(ConfigableConstId.ConfigableConstId_BattlePassLevelPurchaseConsumePrice);
-                    var purchased = new BattlePassLevelPurchaseAck { BuyLevel = purchase.BuyLevel };
-                    purchased.Result = purchase.BuyLevel <= 0 ? ErrorCode.ErrCodeBattlePassLevelPurchaseLevelError
-                        : character.RealMoney < price ? ErrorCode.ErrCodeBattlePassRealMoneyError : BattlePassCheck(0);
-                    m_log(string.Format("{0}: BattlePassLevelPurchaseReq {1} levels, price {2} -> {3}", m_name, purchase.BuyLevel, price, purchased.Result));
-                    Send(purchased);
+                    OnBattlePassLevelPurchaseReq(character, purchase);
                     return true;
                 case BattlePassRewardBalanceReq reward:
-                    var balanced = new BattlePassRewardBalanceAck { Level = reward.Level, IsUpgradedReward = reward.IsUpgradedReward, Result = BattlePassCheck(reward.Level) };
-                    m_log(string.Format("{0}: BattlePassRewardBalanceReq level {1} upgraded {2} -> {3}", m_name, reward.Level, reward.IsUpgradedReward, balanced.Result));
-                    Send(balanced);
+                    OnBattlePassRewardBalanceReq(character, reward);
                     return true;
                 case BattlePassAllLevelRewardBalanceReq _:
-                    var allBalanced = new BattlePassAllLevelRewardBalanceAck { Result = BattlePassCheck(1) };
-                    m_log(string.Format("{0}: BattlePassAllLevelRewardBalanceReq -> {1}", m_name, allBalanced.Result));
-                    Send(allBalanced);
+                    OnBattlePassAllLevelRewardBalanceReq(character);
                     return true;
                 case BattlePassChallangeQuestAccRewardBalanceReq accReward:
-                    var accResult = BattlePassCheck(0);
+                    // The stand-in's characters complete no battle pass quests: none reached.
                     var accBalanced = new BattlePassChallangeQuestAccRewardBalanceAck { AccRewardIndex = accReward.AccRewardIndex,
-                        Result = accResult != 0 ? accResult : ErrorCode.ErrCodeBattlePassChallangeQuestCompleteCountError };
+                        Result = BattlePassPeriod(character) == null ? ErrorCode.ErrCodeBattlePassPeriodNotAvailable : ErrorCode.ErrCodeBattlePassChallangeQuestCompleteCountError };
                     m_log(string.Format("{0}: BattlePassChallangeQuestAccRewardBalanceReq reward {1} -> {2}", m_name, accReward.AccRewardIndex, accBalanced.Result));
                     Send(accBalanced);
                     return true;
@@ -147,25 +140,166 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The battle pass's answer for a level's reward: the period of ConfigDataBattlePassPeriodInfo
-        /// that runs now (from its start date for ConfigableConst 281 days; none: -3103), and the
-        /// level reached (the stand-in's characters gain no battle pass exp, so level 0: a level
-        /// above it -3107).
+        /// The period of ConfigDataBattlePassPeriodInfo that runs now (from 04:00 of its start date
+        /// for ConfigableConst 281 hours, as LogicBlockBattlePassBase.GetCurrPeriodStartTime and
+        /// the client's remaining time count), or null; the character's battle pass starts again
+        /// when the period changes.
         /// </summary>
-        private int BattlePassCheck(int level)
+        private ConfigDataBattlePassPeriodInfo BattlePassPeriod(PlayerCharacter character)
         {
-            var days = ConfigConstants.Load(m_settings.FindDataRoot(), m_log).Get(ConfigableConstId.ConfigableConstId_BattlePassPeriodDuration);
+            var hours = ConfigConstants.Load(m_settings.FindDataRoot(), m_log).Get(ConfigableConstId.ConfigableConstId_BattlePassPeriodDuration);
             var now = DateTime.Now;
-            var running = SignalsRows<ConfigDataBattlePassPeriodInfo>("ConfigDataBattlePassPeriodInfo.asset").Any(row =>
+            var period = SignalsRows<ConfigDataBattlePassPeriodInfo>("ConfigDataBattlePassPeriodInfo.asset").FirstOrDefault(row =>
             {
-                var start = new DateTime(row.StartYear, Math.Max(1, row.StartMonth), Math.Max(1, row.StartDay));
-                return start <= now && now < start.AddDays(days);
+                var start = new DateTime(row.StartYear, Math.Max(1, row.StartMonth), Math.Max(1, row.StartDay), 4, 0, 0);
+                return start <= now && now < start.AddHours(hours);
             });
-            if (!running)
+            int periodId = period != null ? period.ID : 0;
+            if (character.BattlePassPeriodId != periodId)
             {
-                return ErrorCode.ErrCodeBattlePassPeriodNotAvailable;
+                character.BattlePassPeriodId = periodId;
+                character.BattlePassExp = 0;
+                character.BattlePassUpgraded = false;
+                character.BattlePassRewardsTaken.Clear();
+                character.BattlePassUpgradedRewardsTaken.Clear();
+                character.BattlePassVersion++;
             }
-            return level > 0 ? ErrorCode.ErrCodeBattlePassLevelError : 0;
+            return period;
+        }
+
+        /// <summary>The period's level rows (ConfigDataBattlePassLevelInfo of its LevelTemplateId) by level.</summary>
+        private List<ConfigDataBattlePassLevelInfo> BattlePassLevels(ConfigDataBattlePassPeriodInfo period)
+        {
+            return SignalsRows<ConfigDataBattlePassLevelInfo>("ConfigDataBattlePassLevelInfo.asset")
+                .Where(row => row.TemplateId == period.LevelTemplateId).OrderBy(row => row.Level).ToList();
+        }
+
+        /// <summary>The level reached: whole ConfigableConst 276 steps of exp, below the period's level count (as LogicBlockBattlePassBase.GetLevel).</summary>
+        private int BattlePassLevel(PlayerCharacter character, int levelCount)
+        {
+            var levelExp = Math.Max(1, ConfigConstants.Load(m_settings.FindDataRoot(), m_log).Get(ConfigableConstId.ConfigableConstId_BattlePassLevelExp));
+            return Math.Max(0, Math.Min(character.BattlePassExp / levelExp, levelCount - 1));
+        }
+
+        private void SendBattlePass(PlayerInfoInitReq req, PlayerCharacter character)
+        {
+            var period = BattlePassPeriod(character);
+            SendIfStale(req.DSBattlePassVersion, character.BattlePassVersion, () => BuildBattlePassNtf(character));
+            m_log(string.Format("{0}: DSBattlePassNtf period {1}, exp {2}, upgraded {3}, rewards taken [{4}], upgraded rewards taken [{5}]", m_name,
+                period != null ? period.ID : 0, character.BattlePassExp, character.BattlePassUpgraded,
+                string.Join(", ", character.BattlePassRewardsTaken.OrderBy(l => l)), string.Join(", ", character.BattlePassUpgradedRewardsTaken.OrderBy(l => l))));
+        }
+
+        private static DSBattlePassNtf BuildBattlePassNtf(PlayerCharacter character)
+        {
+            var ntf = new DSBattlePassNtf { Version = character.BattlePassVersion, PeriodId = character.BattlePassPeriodId,
+                Exp = character.BattlePassExp, Upgraded = character.BattlePassUpgraded };
+            ntf.RewardBalanced.AddRange(BattlePassBits(character.BattlePassRewardsTaken));
+            ntf.UpgradeRewardBalanced.AddRange(BattlePassBits(character.BattlePassUpgradedRewardsTaken));
+            return ntf;
+        }
+
+        /// <summary>Levels as bits of 64-bit words, level n at bit n % 64 of word n / 64 (as CommonLogicUtil.Convert2BitArrayEx reads them).</summary>
+        private static List<ulong> BattlePassBits(HashSet<int> levels)
+        {
+            var words = new List<ulong>();
+            foreach (var level in levels)
+            {
+                while (words.Count <= level / 64)
+                {
+                    words.Add(0);
+                }
+                words[level / 64] |= 1UL << (level % 64);
+            }
+            return words;
+        }
+
+        /// <summary>
+        /// A level's free or upgraded reward: a period running (-3103), a level of it (-3106)
+        /// reached (-3107), the upgraded one only when upgraded (-3111), not taken before (-3105).
+        /// </summary>
+        private void OnBattlePassRewardBalanceReq(PlayerCharacter character, BattlePassRewardBalanceReq req)
+        {
+            var ack = new BattlePassRewardBalanceAck { Level = req.Level, IsUpgradedReward = req.IsUpgradedReward };
+            var period = BattlePassPeriod(character);
+            var levels = period != null ? BattlePassLevels(period) : new List<ConfigDataBattlePassLevelInfo>();
+            var row = levels.FirstOrDefault(l => l.Level == req.Level);
+            var taken = req.IsUpgradedReward ? character.BattlePassUpgradedRewardsTaken : character.BattlePassRewardsTaken;
+            ack.Result = period == null ? ErrorCode.ErrCodeBattlePassPeriodNotAvailable
+                : row == null ? ErrorCode.ErrCodeBattlePassInvalidParam
+                : req.Level > BattlePassLevel(character, levels.Count) ? ErrorCode.ErrCodeBattlePassLevelError
+                : req.IsUpgradedReward && !character.BattlePassUpgraded ? ErrorCode.ErrCodeBattleRewardNotUpgradeError
+                : taken.Contains(req.Level) ? ErrorCode.ErrCodeBattlePassRewardAlreadyBalanced : 0;
+            var rewards = row == null ? new List<QuestRewardInfo>() : req.IsUpgradedReward ? row.UpgradedRewardList : row.RewardList;
+            if (ack.Result == 0)
+            {
+                GiveRewards(character, rewards, ack.CurrencyUpdate, ack.MStoreItemList);
+                taken.Add(req.Level);
+                character.BattlePassVersion++;
+            }
+            m_log(string.Format("{0}: BattlePassRewardBalanceReq level {1} upgraded {2} -> {3}{4}", m_name, req.Level, req.IsUpgradedReward, ack.Result,
+                ack.Result == 0 ? " (" + DescribeRewards(rewards) + ")" : ""));
+            Send(ack);
+        }
+
+        /// <summary>Every reward of the levels reached not taken yet (the upgraded ones when upgraded); none: -3105.</summary>
+        private void OnBattlePassAllLevelRewardBalanceReq(PlayerCharacter character)
+        {
+            var ack = new BattlePassAllLevelRewardBalanceAck();
+            var period = BattlePassPeriod(character);
+            int given = 0;
+            if (period != null)
+            {
+                var levels = BattlePassLevels(period);
+                int reached = BattlePassLevel(character, levels.Count);
+                foreach (var row in levels.Where(l => l.Level <= reached))
+                {
+                    if (character.BattlePassRewardsTaken.Add(row.Level))
+                    {
+                        GiveRewards(character, row.RewardList, ack.CurrencyUpdate, ack.MStoreItemList);
+                        given++;
+                    }
+                    if (character.BattlePassUpgraded && character.BattlePassUpgradedRewardsTaken.Add(row.Level))
+                    {
+                        GiveRewards(character, row.UpgradedRewardList, ack.CurrencyUpdate, ack.MStoreItemList);
+                        given++;
+                    }
+                }
+            }
+            ack.Result = period == null ? ErrorCode.ErrCodeBattlePassPeriodNotAvailable : given == 0 ? ErrorCode.ErrCodeBattlePassRewardAlreadyBalanced : 0;
+            if (given > 0)
+            {
+                character.BattlePassVersion++;
+            }
+            m_log(string.Format("{0}: BattlePassAllLevelRewardBalanceReq -> {1}, {2} rewards", m_name, ack.Result, given));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// Levels bought with real money (ConfigableConst 277 a level; -3102 not enough): a period
+        /// running (-3103), at least one level and no more than the period's last (-3110); each
+        /// adds ConfigableConst 276 exp.
+        /// </summary>
+        private void OnBattlePassLevelPurchaseReq(PlayerCharacter character, BattlePassLevelPurchaseReq req)
+        {
+            var consts = ConfigConstants.Load(m_settings.FindDataRoot(), m_log);
+            var price = (ulong)Math.Max(0, req.BuyLevel) * (ulong)consts.Get(ConfigableConstId.ConfigableConstId_BattlePassLevelPurchaseConsumePrice);
+            var ack = new BattlePassLevelPurchaseAck { BuyLevel = req.BuyLevel };
+            var period = BattlePassPeriod(character);
+            var levelCount = period != null ? BattlePassLevels(period).Count : 0;
+            ack.Result = period == null ? ErrorCode.ErrCodeBattlePassPeriodNotAvailable
+                : req.BuyLevel <= 0 || BattlePassLevel(character, levelCount) + req.BuyLevel > levelCount - 1 ? ErrorCode.ErrCodeBattlePassLevelPurchaseLevelError
+                : character.RealMoney < price ? ErrorCode.ErrCodeBattlePassRealMoneyError : 0;
+            if (ack.Result == 0)
+            {
+                ack.CurrencyUpdate = new ProCurrencyUpdateInfo { CurrencyType = (int)CurrencyType.CurrencyType_RealMoney, ChangeValue = -(long)price,
+                    CurrencyNum = character.ChangeCurrency(CurrencyType.CurrencyType_RealMoney, -(long)price) };
+                character.BattlePassExp += req.BuyLevel * consts.Get(ConfigableConstId.ConfigableConstId_BattlePassLevelExp);
+                character.BattlePassVersion++;
+            }
+            m_log(string.Format("{0}: BattlePassLevelPurchaseReq {1} levels, price {2} -> {3}, exp {4}, level {5} of {6}", m_name, req.BuyLevel, price, ack.Result,
+                character.BattlePassExp, BattlePassLevel(character, levelCount), levelCount));
+            Send(ack);
         }
 
         /// <summary>What the character bought of a package in the cycle now in (a new cycle starts at 0).</summary>

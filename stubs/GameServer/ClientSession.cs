@@ -433,6 +433,7 @@ namespace GameServer
             SendSpaceSignalInfo(character, now);
             SendDelegateMissionInfo(req, character);
             SendActivityInfo(character);
+            SendBattlePass(req, character);
             if (character.DSItemStoreVersionCount > 0)
             {
                 SendIfStale(req.DSItemStoreVersionList.Count > 0 ? req.DSItemStoreVersionList[0] : 0, character.ItemStoreVersion, character.BuildItemStoreNtf);

@@ -27,5 +27,14 @@ namespace GameServer
         public int MonthlyCardVersion = 1;
         // Orders made and not yet acknowledged by the client after their delivery.
         public readonly List<ProRechargeOrder> RechargeOrders = new List<ProRechargeOrder>();
+
+        // The battle pass of the period running (ConfigDataBattlePassPeriodInfo): its exp and the
+        // levels whose free and upgraded rewards were taken; a new period starts them again.
+        public int BattlePassPeriodId;
+        public int BattlePassExp;
+        public bool BattlePassUpgraded;
+        public readonly HashSet<int> BattlePassRewardsTaken = new HashSet<int>();
+        public readonly HashSet<int> BattlePassUpgradedRewardsTaken = new HashSet<int>();
+        public int BattlePassVersion = 1;
     }
 }
