@@ -1,4 +1,4 @@
-// Stand-in for the game server: one character's daily activities (how often each was played), its vitality and the vitality rewards taken; its gift packages bought and its recharge orders.
+// Stand-in for the game server: one character's daily activities (how often each was played), its vitality and the vitality rewards taken; its gift packages bought, its recharge orders and its battle pass.
 using System;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Protocol;
