@@ -57,7 +57,8 @@ namespace ProjectX.Tests.Signals
             // captains hired with recruit permits; job 2: the mother ship's delegate panel opens the
             // star map's delegate signal tab, a signal's detail, its strike screen, Confirm with no
             // captain refused, three captains sent, a sent captain's Retire refused; at its end the fleet detail's Confirm takes the
-            // rewards and the record lists the mission).
+            // rewards; the other signal sent with one captain is recalled from its fleet detail
+            // and taken back; the record lists both missions).
             using (var run = new StationInputRun("signals.input"))
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
@@ -76,19 +77,30 @@ namespace ProjectX.Tests.Signals
                 lock (run.ServerLog)
                 {
                     Assert.Contains(run.ServerLog, line => line.Contains("DSSignalInfoNtf delegate signals 1:29001, 2:29002"));
-                    Assert.Single(run.ServerLog, line => line.Contains("DelegateMissionStartReq"));
+                    Assert.Equal(2, run.ServerLog.FindAll(line => line.Contains("DelegateMissionStartReq")).Count);
                     Assert.DoesNotContain(run.ServerLog, line => line.Contains("HiredCaptainRetireReq"));
                     Assert.Contains(run.ServerLog, line => line.Contains("DelegateMissionStartReq signal") && line.EndsWith("captains 1,2,3 -> 0, ends in 20 s"));
                     Assert.Contains(run.ServerLog, line => line.Contains("DelegateMissionStateNtf signal") && line.Contains("-> Complete, rewards StoreItemType_Currency"));
                     Assert.Contains(run.ServerLog, line => line.Contains("DelegateMissionBalanceReq signal") && line.EndsWith("-> 0"));
+                    // The recall: the second fleet, one captain, recalled while it works and taken back.
+                    var second = run.ServerLog.Find(line => line.Contains("DelegateMissionStartReq signal") && line.EndsWith("captains 1 -> 0, ends in 20 s"));
+                    Assert.NotNull(second);
+                    var signalId = second.Substring(second.IndexOf("signal ") + 7).Split(' ')[0];
+                    var recall = run.ServerLog.FindIndex(line => line.EndsWith("DelegateMissionCancelByPlayerReq signal " + signalId + " -> 0"));
+                    Assert.True(recall > run.ServerLog.IndexOf(second));
+                    Assert.True(run.ServerLog.FindIndex(line => line.EndsWith("DelegateMissionBalanceReq signal " + signalId + " -> 0")) > recall);
                 }
+                Assert.Contains(EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetStringInStringTableWithId(EllaLio.ConfigData.StringTableId.StringTableId_DelegateMissionCancelByPlayerSuceess), tips);
                 var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-                // The signal sent leaves the list, the mission ends and joins the record.
-                var signalLeft = Assert.Single(playerCtx.GetLBSignal().GetDelegateSignalList());
+                // The signals sent leave the list; the missions end, the completed and the
+                // recalled one, and join the record.
+                Assert.Empty(playerCtx.GetLBSignal().GetDelegateSignalList());
                 Assert.Empty(playerCtx.GetLBDelegateMission().GetMissionList());
-                var record = Assert.Single(playerCtx.GetLBDelegateMission().GetHistoryDelegateMissionList());
-                Assert.Equal(DelegateMissionState.Complete, record.m_state);
-                Assert.Equal(29001 + 29002 - signalLeft.GetConfInfo().ID, record.m_sourceSignal.m_configId);
+                var records = playerCtx.GetLBDelegateMission().GetHistoryDelegateMissionList();
+                Assert.Equal(2, records.Count);
+                Assert.Contains(records, record => record.m_state == DelegateMissionState.Complete);
+                Assert.Contains(records, record => record.m_state == DelegateMissionState.CancelByPlayer);
+                Assert.NotEqual(records[0].m_sourceSignal.m_configId, records[1].m_sourceSignal.m_configId);
                 Assert.NotNull(UIManager.Instance.FindUITaskWithName("DelegateQuestSimpleInfoListUITask", true));
             }
         }
