@@ -36,5 +36,18 @@ namespace ProjectX.Tests.Social
             Assert.True(m_run.ServerLog.FindIndex(line => line.Contains("MailGetAttachmentReq")) < m_run.ServerLog.IndexOf(removes[1]));
             Assert.Equal(0, m_run.MailsLeft);
         }
+
+        [Fact]
+        public void AMailWrittenToTheOtherPlayerFromHisChatHeadReachesHisMailboxAndAnEmptyTitleIsRefused()
+        {
+            // social.input: his chat head's panel, its mail button, the writing panel's Send with
+            // the title emptied (the client's tip, nothing sent), then with a title.
+            Assert.True(m_run.InputDone, m_run.Pending);
+            var sends = m_run.ServerLog.FindAll(line => line.Contains("MailSendReq"));
+            Assert.Single(sends);
+            Assert.EndsWith("MailSendReq to Kai Morrow \"Convoy at Beta\" -> 0", sends[0]);
+            Assert.Equal(2, m_run.ClientLog.FindAll(line => line.Contains("MailUITask::OnMailSendButtonClick")).Count);
+            Assert.Equal(new[] { "Nova Reyes: Convoy at Beta" }, m_run.SecondPlayerNewMails);
+        }
     }
 }

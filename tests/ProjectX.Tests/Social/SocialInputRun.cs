@@ -38,6 +38,8 @@ namespace ProjectX.Tests.Social
         public readonly HashSet<string> SystemNotices = new HashSet<string>();
         // The players of the evaluate score list the ranking screen showed.
         public readonly List<string> RankedNames = new List<string>();
+        // The mails that reached the second player while online (MailNewArrivalNtf): sender and title.
+        public readonly List<string> SecondPlayerNewMails = new List<string>();
         public readonly bool InputDone;
         public readonly string Pending;
 
@@ -105,6 +107,7 @@ namespace ProjectX.Tests.Social
                 Debug.LogWritten -= onLog;
                 EllaLio.ZendaNex.Runtime.TaskNs.TaskManager.Instance.StopAllTasks();
                 EngineLoop.Broadcast("OnApplicationQuit");
+                SecondPlayerNewMails.AddRange(second.NewMails);
                 second.Close();
                 server.Stop();
             }
@@ -120,6 +123,7 @@ namespace ProjectX.Tests.Social
             private readonly NetWorkClient m_client;
             private readonly List<object> m_messages = new List<object>();
             private bool m_answered;
+            public readonly List<string> NewMails = new List<string>();
 
             public SecondPlayer(int port)
             {
@@ -173,6 +177,10 @@ namespace ProjectX.Tests.Social
                     m_answered = true;
                     m_client.SendMessage(new ChatInLocalReq { ChatInfo = new ProChatInfo { ChatContentType = (int)ChatContentType.Text },
                         ChatContent = new ProChatCententInfo { Text = "Hello Nova" } });
+                }
+                if (msg is MailNewArrivalNtf arrival)
+                {
+                    NewMails.AddRange(arrival.NewMailInfo.ConvertAll(mail => mail.MailInfo.SenderPlayerName + ": " + mail.MailInfo.Title));
                 }
                 if (msg is TeamInviteNtf)
                 {
