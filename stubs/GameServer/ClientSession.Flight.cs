@@ -28,6 +28,9 @@ namespace GameServer
     ///   the space enter also sends the solar system's global scenes (GlobalSceneSyncNtf): a
     ///       wormhole gate scene for each of the galaxy's wormhole gates of the system, and the
     ///       teleport interaction of each gate's keeper (an NPC ship there)
+    ///   NavigationStopReq -> NavigationStopAck: the route the ship navigates ends where it is
+    ///       (the navigation panel's stop): no next gate is taken, and the leg toward the route's
+    ///       gate or station ends (a teleport already prepared goes on)
     ///   NpcShipInteractionReq -> PlayerSceneEnterLeaveNtf (the gate's scene) and
     ///       NpcInteractionTeleportConfirmInfoNtf (a gate keeper in range),
     ///       else the StopNpcInteraction sync event with the error code
@@ -155,8 +158,40 @@ namespace GameServer
                     LeaveStationForMember(found, member, req.ShipInstanceId, ErrorCode.ErrCodeTeamAddMemberDestGameUserIdError, "SpaceStationLeaveForTeamMemberReq " + req.TargetGameUserId, now,
                         result => new SpaceStationLeaveForTeamMemberAck { Result = result });
                     return true;
+                case NavigationStopReq _:
+                    OnNavigationStopReq(now);
+                    return true;
             }
             return false;
+        }
+
+        private void OnNavigationStopReq(DateTime now)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var route = character != null ? character.Route : null;
+            if (route != null)
+            {
+                character.Route = null;
+                character.RouteDestStationId = 0;
+                character.RouteDestWormholeGate = false;
+                // The leg under way toward the route's gate or station ends too: a jump goes on to
+                // its end (the ship's simulation takes no command in it) and the ship stays there;
+                // a flight after it stops. A teleport already prepared goes on.
+                var nav = character.Navigation;
+                if (character.IsInSpace && nav != null && nav.State != PlayerCharacter.SpaceNavigation.Step.TeleportPrepared)
+                {
+                    character.Navigation = null;
+                    if (nav.State != PlayerCharacter.SpaceNavigation.Step.Jumping)
+                    {
+                        Flight.Tick(now);
+                        character.SpaceShip.SetMoveCmd(new SimSpaceShip.MoveCmd { m_type = SimSpaceShip.MoveCmd.CmdType.Stop });
+                        SendMoveStateSync(character);
+                    }
+                }
+            }
+            m_log(string.Format("{0}: NavigationStopReq {1}", m_name, route == null ? "no route"
+                : string.Format("route {0} -> stopped in solar system {1}", string.Join(" -> ", route), character.SolarSystemId)));
+            Send(new NavigationStopAck());
         }
 
         // A strike toward a member: to his solar system, as the star map's strike there goes.

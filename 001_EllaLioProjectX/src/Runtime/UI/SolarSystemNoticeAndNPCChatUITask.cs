@@ -31,7 +31,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private SystemAnnouncementUITask m_announcementUITask;
         private CanvasGroup m_noticeCanvasGroup;
         private CanvasGroup m_npcChatCanvasGroup;
-        private bool m_isPanelShow;
+        private bool m_isPanelShow = true;
         private TopNoticeType m_currTopNoticeType;
         private SolarSystemNoticeUIController m_mainCtrl;
         private NPCChatUIController m_npcChatUICtrl;

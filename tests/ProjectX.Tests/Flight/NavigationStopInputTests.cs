@@ -1,0 +1,38 @@
+using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ZendaNex.Runtime;
+using ProjectX.Tests.Start;
+using ProjectX.Tests.Station;
+using Xunit;
+
+namespace ProjectX.Tests.Flight
+{
+    /// <summary>
+    /// README's navigation stop run (issue 74): UnityHost with --input UnityHost/flight-navstop.input:
+    /// the star map's route to Gamma undocks the ship, the navigation panel shows the route, and
+    /// its stop button ends the route in Alpha.
+    /// </summary>
+    [Collection(GameStartTests.Name)]
+    public class NavigationStopInputTests
+    {
+        [Fact]
+        public void TheNavigationPanelsStopEndsTheRouteWhereTheShipIs()
+        {
+            using (var run = new StationInputRun("flight-navstop.input"))
+            {
+                var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                string pending;
+                Assert.True(run.RunThroughJob(99, out pending), pending);
+                lock (run.ServerLog)
+                {
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("route 1001 -> 1002 -> 25001"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("NavigationStopReq route 1001 -> 1002 -> 25001 -> stopped in solar system 1001"));
+                    Assert.DoesNotContain(run.ServerLog, line => line.Contains("through the star gate"));
+                }
+                Assert.Contains(EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetStringInStringTableWithId(EllaLio.ConfigData.StringTableId.StringTableId_NavigationStop), tips);
+                var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+                Assert.False(playerCtx.GetLBNavigation().IsNavigationInProcess());
+                Assert.Equal(1001, playerCtx.CurrSolarSystemId);
+            }
+        }
+    }
+}
