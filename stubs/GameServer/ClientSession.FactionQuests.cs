@@ -30,6 +30,12 @@ namespace GameServer
     ///       ConfigDataFactionCreditQuestWeeklyRewardLevelInfo at its credit level gives its credit
     ///       (as the client adds it on the ack, LogicBlockFactionCreditQuestClient) and its currency;
     ///       the reward is kept taken (DSFactionInfoNtf CreditQuestWeeklyRewardGetList).
+    ///   CelestialScanReq -> CelestialScanAck: a scan taken in space (the trace screen's Record) is
+    ///       checked against the scan conditions of the quests held, by
+    ///       LogicBlockCelestialScanBase's checks: the system scan against the current solar system,
+    ///       else the body nearest to the ship (the star at the centre or a planet, as
+    ///       GetNearestCelestial picks it); the conditions of a quest met in full are completed
+    ///       (QuestCompleteCondParamUpdateNtf, QuestCompleteWaitNtf). The ack carries no result.
     /// </summary>
     public partial class ClientSession
     {
@@ -39,6 +45,11 @@ namespace GameServer
             if (character != null && msg is FactionCreditQuestWeeklyRewardReq weekly)
             {
                 OnFactionCreditQuestWeeklyRewardReq(character, weekly);
+                return true;
+            }
+            if (character != null && msg is CelestialScanReq scan)
+            {
+                OnCelestialScanReq(character, scan);
                 return true;
             }
             if (character == null || !(msg is FactionCreditQuestAcceptReq req))
@@ -112,6 +123,65 @@ namespace GameServer
             m_log(string.Format("{0}: FactionCreditQuestWeeklyRewardReq reward {1} grand faction {2}, faction quests done {3} -> {4}{5}", m_name, req.Id,
                 (GrandFaction)req.GrandFaction, character.FactionQuestCompleteCount, ack.Result, rewards.Count > 0 ? " (" + string.Join(", ", rewards) + ")" : ""));
             Send(ack);
+        }
+
+        private void OnCelestialScanReq(PlayerCharacter character, CelestialScanReq req)
+        {
+            var system = character.IsInSpace ? Flight.GetSolarSystem(character.SolarSystemId) : null;
+            var info = system != null ? system.Info : null;
+            var location = req.PlayerShipLocation ?? new ProVectorDouble();
+            GDBStarInfo star = null;
+            GDBPlanetInfo planet = null;
+            if (info != null && !req.IsSolarSystemScan)
+            {
+                star = info.Star;
+                var nearest = star != null ? location.X * location.X + location.Y * location.Y + location.Z * location.Z : double.MaxValue;
+                foreach (var body in info.Planets ?? new List<GDBPlanetInfo>())
+                {
+                    var distance = Math.Pow(location.X - body.LocationX, 2) + Math.Pow(location.Y - body.LocationY, 2) + Math.Pow(location.Z - body.LocationZ, 2);
+                    if (distance < nearest)
+                    {
+                        nearest = distance;
+                        planet = body;
+                        star = null;
+                    }
+                }
+            }
+            // The stand-in keeps no infected solar systems (StarFieldInfectInfoAck lists none).
+            Func<QuestCompleteCondInfo, bool?> isCondMet = cond => req.IsSolarSystemScan ? (info != null ? LogicBlockCelestialScanBase.IsSolarSystemScanCondMet(cond, info, false) : false)
+                : planet != null ? LogicBlockCelestialScanBase.IsPlanetScanCondMet(cond, planet)
+                : star != null ? LogicBlockCelestialScanBase.IsStarScanCondMet(cond, star) : false;
+            var met = new List<string>();
+            foreach (var quest in character.QuestProcessingList.ToList())
+            {
+                ConfigDataQuestInfo conf;
+                int metCount;
+                if (quest.CompletedWaitConfirm || !QuestConfigs.TryGetValue(quest.QuestId, out conf)
+                    || !LogicBlockCelestialScanBase.CheckScanConds(conf.CompleteCondList, isCondMet, out metCount))
+                {
+                    continue;
+                }
+                for (var i = 0; i < conf.CompleteCondList.Count; i++)
+                {
+                    if (isCondMet(conf.CompleteCondList[i]) == true)
+                    {
+                        quest.CompleteCondParamList[i] = 1;
+                        Send(new QuestCompleteCondParamUpdateNtf { QuestInstanceId = quest.InstanceId, CondIndex = i, Param = 1 });
+                    }
+                }
+                character.QuestVersion++;
+                met.Add(string.Format("quest {0} instance {1} goals met {2}", quest.QuestId, quest.InstanceId, metCount));
+                if (AreQuestCondsMet(conf, quest))
+                {
+                    quest.CompletedWaitConfirm = true;
+                    Send(new QuestCompleteWaitNtf { QuestInstanceId = quest.InstanceId });
+                }
+            }
+            m_log(string.Format("{0}: CelestialScanReq solar system scan {1} at ({2:0}, {3:0}, {4:0}) in {5}: {6} -> {7}", m_name, req.IsSolarSystemScan,
+                location.X, location.Y, location.Z, info != null ? info.Id.ToString() : "no solar system (not in space)",
+                req.IsSolarSystemScan ? "the system" : planet != null ? "planet " + planet.Id + " type " + planet.Type : star != null ? "star " + star.Id : "no body",
+                met.Count > 0 ? string.Join(", ", met) : "no quest's scan met"));
+            Send(new CelestialScanAck());
         }
 
         private ConfigDataFactionCreditNpcInfo FactionContact(int npcId)

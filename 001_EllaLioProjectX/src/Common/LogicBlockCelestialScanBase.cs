@@ -7,7 +7,8 @@ namespace EllaLio.ProjectX.Common
 {
     /// <summary>
     /// Celestial scans: quests that send the player to scan a star, a planet or a whole solar
-    /// system. This block tells which kind of scan a quest in progress asks for.
+    /// system. This block tells which kind of scan a quest in progress asks for by its complete
+    /// conditions (a faction quest whose condition is a scan).
     /// </summary>
     [Serializable]
     public class LogicBlockCelestialScanBase
@@ -60,22 +61,27 @@ namespace EllaLio.ProjectX.Common
             {
                 return false;
             }
-            return CheckScanConds(condList, cond =>
+            return CheckScanConds(condList, cond => IsPlanetScanCondMet(cond, planetInfo), out metCount);
+        }
+
+        /// <summary>
+        /// Whether a planet meets one planet scan condition; null for a condition of another kind.
+        /// </summary>
+        public static bool? IsPlanetScanCondMet(QuestCompleteCondInfo cond, GDBPlanetInfo planetInfo)
+        {
+            switch (cond.CondType)
             {
-                switch (cond.CondType)
-                {
-                    case QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetType:
-                        return planetInfo.Type == cond.P1;
-                    case QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetMass:
-                        return planetInfo.Mass >= cond.P1 * 10E+21 && planetInfo.Mass <= cond.P1 * 10E+22;
-                    case QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetGravity:
-                        // Gravity is held in m/s2 and shown in g; the condition is in tenths of g.
-                        double gravity = planetInfo.Gravity / StandardGravity;
-                        return gravity >= cond.P1 * 0.1 && gravity <= cond.P2 * 0.1;
-                    default:
-                        return null;
-                }
-            }, out metCount);
+                case QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetType:
+                    return planetInfo.Type == cond.P1;
+                case QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetMass:
+                    return planetInfo.Mass >= cond.P1 * 10E+21 && planetInfo.Mass <= cond.P1 * 10E+22;
+                case QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetGravity:
+                    // Gravity is held in m/s2 and shown in g; the condition is in tenths of g.
+                    double gravity = planetInfo.Gravity / StandardGravity;
+                    return gravity >= cond.P1 * 0.1 && gravity <= cond.P2 * 0.1;
+                default:
+                    return null;
+            }
         }
 
         /// <summary>
@@ -91,21 +97,26 @@ namespace EllaLio.ProjectX.Common
             {
                 return false;
             }
-            return CheckScanConds(condList, cond =>
+            return CheckScanConds(condList, cond => IsStarScanCondMet(cond, starInfo), out metCount);
+        }
+
+        /// <summary>
+        /// Whether a star meets one star scan condition; null for a condition of another kind.
+        /// </summary>
+        public static bool? IsStarScanCondMet(QuestCompleteCondInfo cond, GDBStarInfo starInfo)
+        {
+            switch (cond.CondType)
             {
-                switch (cond.CondType)
-                {
-                    case QuestCompleteCondType.QuestCompleteCondType_StarScanStarRadius:
-                        // The radius is held in metres.
-                        double radiusKm = starInfo.Radius / 1000;
-                        return radiusKm >= cond.P1 && radiusKm <= cond.P2;
-                    case QuestCompleteCondType.QuestCompleteCondType_StarScanStarAge:
-                        // The age is held in billions of years, as the condition is.
-                        return starInfo.Age >= cond.P1 && starInfo.Age <= cond.P2;
-                    default:
-                        return null;
-                }
-            }, out metCount);
+                case QuestCompleteCondType.QuestCompleteCondType_StarScanStarRadius:
+                    // The radius is held in metres.
+                    double radiusKm = starInfo.Radius / 1000;
+                    return radiusKm >= cond.P1 && radiusKm <= cond.P2;
+                case QuestCompleteCondType.QuestCompleteCondType_StarScanStarAge:
+                    // The age is held in billions of years, as the condition is.
+                    return starInfo.Age >= cond.P1 && starInfo.Age <= cond.P2;
+                default:
+                    return null;
+            }
         }
 
         /// <summary>
@@ -121,26 +132,31 @@ namespace EllaLio.ProjectX.Common
             {
                 return false;
             }
-            return CheckScanConds(condList, cond =>
+            return CheckScanConds(condList, cond => IsSolarSystemScanCondMet(cond, solarSystemInfo, isInfected), out metCount);
+        }
+
+        /// <summary>
+        /// Whether a solar system meets one system scan condition; null for a condition of another kind.
+        /// </summary>
+        public static bool? IsSolarSystemScanCondMet(QuestCompleteCondInfo cond, GDBSolarSystemInfo solarSystemInfo, bool isInfected)
+        {
+            switch (cond.CondType)
             {
-                switch (cond.CondType)
-                {
-                    case QuestCompleteCondType.QuestCompleteCondType_SolarSystemScanPlanetCount:
-                        int planetCount = solarSystemInfo.Planets != null ? solarSystemInfo.Planets.Count : 0;
-                        return planetCount >= cond.P1 && planetCount <= cond.P2;
-                    case QuestCompleteCondType.QuestCompleteCondType_SolarSystemScanIsInfected:
-                        return isInfected;
-                    default:
-                        return null;
-                }
-            }, out metCount);
+                case QuestCompleteCondType.QuestCompleteCondType_SolarSystemScanPlanetCount:
+                    int planetCount = solarSystemInfo.Planets != null ? solarSystemInfo.Planets.Count : 0;
+                    return planetCount >= cond.P1 && planetCount <= cond.P2;
+                case QuestCompleteCondType.QuestCompleteCondType_SolarSystemScanIsInfected:
+                    return isInfected;
+                default:
+                    return null;
+            }
         }
 
         /// <summary>
         /// Counts the conditions of the scan's kind (those isCondMet answers, not null) and those
         /// met; the scan succeeds when it has some and meets all of them.
         /// </summary>
-        private static bool CheckScanConds(List<QuestCompleteCondInfo> condList, Func<QuestCompleteCondInfo, bool?> isCondMet, out int metCount)
+        public static bool CheckScanConds(List<QuestCompleteCondInfo> condList, Func<QuestCompleteCondInfo, bool?> isCondMet, out int metCount)
         {
             metCount = 0;
             int scanCondCount = 0;
@@ -161,8 +177,8 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
-        /// The complete conditions of a quest in progress of the given scan kind; null for any
-        /// other quest.
+        /// The complete conditions of a quest in progress that asks for the given scan kind; null
+        /// for any other quest.
         /// </summary>
         private List<QuestCompleteCondInfo> GetScanCondList(int questInstanceId, QuestType questType)
         {
@@ -178,10 +194,37 @@ namespace EllaLio.ProjectX.Common
         /// </summary>
         private const double StandardGravity = 9.80665;
 
+        /// <summary>
+        /// Whether a quest in progress asks for the given scan kind: a complete condition of that
+        /// kind, as a faction quest's scan conditions are (QuestListUITask, IsFactionGameQuest).
+        /// </summary>
         private bool IsQuestOfType(int questInstanceId, QuestType questType)
         {
             LBProcessingQuestBase quest = m_lbQuest.GetProcessingQuestByInstanceId(questInstanceId);
-            return quest != null && quest.GetConfInfo() != null && quest.GetConfInfo().QuestType == questType;
+            return quest != null && quest.GetConfInfo() != null && quest.GetConfInfo().CompleteCondList.Exists(cond => GetScanKind(cond.CondType) == questType);
+        }
+
+        /// <summary>
+        /// The scan kind a complete condition asks for, named by the celestial scan quest type;
+        /// QuestType_None for a condition that is no scan.
+        /// </summary>
+        public static QuestType GetScanKind(QuestCompleteCondType condType)
+        {
+            switch (condType)
+            {
+                case QuestCompleteCondType.QuestCompleteCondType_StarScanStarRadius:
+                case QuestCompleteCondType.QuestCompleteCondType_StarScanStarAge:
+                    return QuestType.QuestType_CelestialScan_StarScan;
+                case QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetType:
+                case QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetMass:
+                case QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetGravity:
+                    return QuestType.QuestType_CelestialScan_PlanetScan;
+                case QuestCompleteCondType.QuestCompleteCondType_SolarSystemScanPlanetCount:
+                case QuestCompleteCondType.QuestCompleteCondType_SolarSystemScanIsInfected:
+                    return QuestType.QuestType_CelestialScan_SolarSystemScan;
+                default:
+                    return QuestType.QuestType_None;
+            }
         }
     }
 }
