@@ -40,13 +40,15 @@ namespace ProjectX.Tests.Common
         [Fact]
         public void APlanetScanMeetsEveryConditionOfTheQuest()
         {
-            // A planet of type 3, of 1E+22 to 1E+23 kg, of 0.5 to 1.5 g.
-            var scan = AcceptScanQuest(QuestType.QuestType_CelestialScan_PlanetScan,
+            // A faction quest whose goal is a scan (its complete conditions tell the kind): a
+            // planet of type 3, of 1E+22 to 1E+23 kg, of 0.5 to 1.5 g.
+            var scan = AcceptScanQuest(QuestType.QuestType_Faction,
                 Cond(QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetType, 3),
                 Cond(QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetMass, 1),
                 Cond(QuestCompleteCondType.QuestCompleteCondType_PlanetScanPlanetGravity, 5, 15));
             Assert.True(scan.IsPlanetScanQuest(QuestInstanceId));
             Assert.False(scan.IsStarScanQuest(QuestInstanceId));
+            Assert.False(scan.IsSolarSystemScanQuest(QuestInstanceId));
 
             int met;
             var planet = new GDBPlanetInfo { Type = 3, Mass = 5.0E+22, Gravity = 9.8f };
