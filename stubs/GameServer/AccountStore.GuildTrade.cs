@@ -1,5 +1,5 @@
-// Stand-in for the game server: the guilds' trade ports and their purchase orders, kept in memory
-// for the server's run.
+// Stand-in for the game server: the guilds' trade ports, their purchase orders and transports, kept in
+// memory for the server's run.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +16,19 @@ namespace GameServer
         private readonly Dictionary<uint, int> m_guildTradeOrderChanges = new Dictionary<uint, int>();
         private ulong m_lastGuildTradePurchaseId;
         private List<ConfigDataGuildTradeItemInfo> m_guildTradeItemRows;
+        // The transport under way from each trade port, by the port's solar system.
+        private readonly Dictionary<int, GuildTradeTransport> m_guildTradeTransports = new Dictionary<int, GuildTradeTransport>();
+        private ulong m_lastGuildTradeTransportId;
+
+        private class GuildTradeTransport
+        {
+            public ProGuildTradeTransportInfo Info;
+            public uint GuildId;
+            public uint PurchaseGuildId;
+            public List<int> Route;
+            public DateTime Start;
+            public double OneJumpSeconds;
+        }
 
         /// <summary>
         /// The guild's trade ports: the solar systems it holds where its trade port building stands
@@ -180,6 +193,184 @@ namespace GameServer
                 changed.AddRange(standing.Where(o => !known.Exists(k => k.Id == o.InstanceId && k.Value == o.Version)));
                 removed.AddRange(known.Where(k => !standing.Exists(o => o.InstanceId == k.Id)).Select(k => k.Id));
                 return 0;
+            }
+        }
+
+        /// <summary>
+        /// A member with the trade permission sends goods of the guild store from one of its trade
+        /// ports to another guild's purchase order in the same star field, as the client saw the
+        /// order (its price): one transport a port, no more than the order still wants, what the
+        /// store holds and the port's transport ship carries (the ship the port's buildings give,
+        /// GuildPropertiesId_SolarSystemTradeTransportShipLevel; the goods' size as the game's
+        /// LBStoreItem reckons it). The goods leave the store at once; the transport runs the
+        /// route (route: the port's system first) one jump each ConfigableConst 86 seconds, and
+        /// on arrival the buyer's store gets the goods and the seller's wallet the price from the
+        /// buyer's. 0 or the client's error code.
+        /// </summary>
+        public int CreateGuildTradeTransport(Account account, GuildTradeTransportCreateReq req, bool sameStarField, List<int> route, DateTime now,
+            out ProGuildTradeTransportInfo transport)
+        {
+            lock (m_lock)
+            {
+                transport = null;
+                ProGuildTradePurchaseInfo standing;
+                var result = CheckGuildTradePurchaseOrder(account, req.SolarSystemId, now, out standing);
+                if (result != 0)
+                {
+                    return result;
+                }
+                var guild = m_guilds[account.Character.GuildId];
+                ProGuildTradePurchaseInfo order;
+                if (m_guildTradeTransports.ContainsKey(req.SolarSystemId))
+                {
+                    return ErrorCode.ErrorCodeGuildTradePortAlreadyHaveTransportPlan;
+                }
+                if (!m_guildTradePurchases.TryGetValue(req.PurchaseSolarSystemId, out order) || order.InstanceId != req.PurchaseInstanceId)
+                {
+                    return ErrorCode.ErrorCodeGuildTradePurchaseOrderNotFound;
+                }
+                if (order.GuildInfo.Guid == guild.Id)
+                {
+                    return ErrorCode.ErrorCodeGuildTradeCanNotTransportForSelfGuild;
+                }
+                if (order.ItemType != req.ItemType || order.ConfigId != req.ConfigId || order.Price != req.Price)
+                {
+                    return ErrorCode.ErrorCodeGuildTradePurchaseOrderVersionError;
+                }
+                if (!sameStarField)
+                {
+                    return ErrorCode.ErrorCodeGuildTradeNotInSameStarField;
+                }
+                if (route == null)
+                {
+                    return ErrorCode.ErrorCodeGuildTradeTransportCanNotFindPath;
+                }
+                var wanted = order.Count - m_guildTradeTransports.Values.Where(t => t.Info.PurchaseInstanceId == order.InstanceId).Sum(t => t.Info.Count);
+                if (req.Count <= 0 || req.Count > wanted)
+                {
+                    return ErrorCode.ErrorCodeGuildTradePurchaseOrderItemCountError;
+                }
+                var slot = guild.StoreItems.Find(i => !i.Deleted && i.ItemInfo.ItemType == req.ItemType && i.ItemInfo.ConfigId == req.ConfigId);
+                if (slot == null || slot.ItemInfo.Count < req.Count)
+                {
+                    return ErrorCode.ErrorCodeGuildTradeTransportItemNotEnough;
+                }
+                var port = m_guildSolarSystems[req.SolarSystemId].Buildings.First(b => b.Type == (int)GuildBuildingType.GuildBuildingType_GuildTradePort && b.Level >= 1);
+                var levelRow = GuildBuildingLevel(GuildBuildingType.GuildBuildingType_GuildTradePort, port.Level);
+                var shipId = levelRow != null ? (int)levelRow.GuildLogicEffectList.Where(e => e.P1 == (int)GuildPropertiesId.GuildPropertiesId_SolarSystemTradeTransportShipLevel).Sum(e => e.P2) : 0;
+                var loader = ServerConfigDataLoader.CommonLoader(m_settings.FindDataRoot());
+                var ship = shipId > 0 ? loader.GetConfigDataSpaceShipInfo(shipId) : null;
+                if (ship == null)
+                {
+                    return ErrorCode.ErrorCodeGuildTradeTransportPlanCreateFail;
+                }
+                if (LBStoreItem.GetOneSingleStoreItemOccupySize(LBStoreItem.GetStoreItemConfigData(req.ConfigId, (StoreItemType)req.ItemType)) * req.Count > ship.StoreSize)
+                {
+                    return ErrorCode.ErrorCodeGuildTradeTransportShipCapacityNotEnough;
+                }
+                ChangeGuildStoreItem(guild, (StoreItemType)req.ItemType, req.ConfigId, -req.Count);
+                transport = new ProGuildTradeTransportInfo
+                {
+                    InstanceId = ++m_lastGuildTradeTransportId, SolarSystemId = req.SolarSystemId, GuildInfo = BuildGuildSimplest(guild), TradePortLevel = port.Level,
+                    ConfigId = req.ConfigId, ItemType = req.ItemType, Count = req.Count, Price = req.Price, PurchaseInstanceId = order.InstanceId,
+                    PurchaseSolarSystemId = order.SolarSystemId, PurchaseGuildInfo = order.GuildInfo, TotalJumpDist = route.Count - 1,
+                    CurrSolarSystem = route[0], Version = 1,
+                };
+                m_guildTradeTransports[req.SolarSystemId] = new GuildTradeTransport
+                {
+                    Info = transport, GuildId = guild.Id, PurchaseGuildId = order.GuildInfo.Guid, Route = route, Start = now,
+                    OneJumpSeconds = m_constants.Get(ConfigableConstId.ConfigableConstId_DelegateTransportOneJumpTime),
+                };
+                GuildTradeOrderChanged(guild.Id);
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The transports of the member's guild that are on their way, those the client holds at
+        /// the same version (known) left out, and those it holds that run no more named in
+        /// removed. 0 or the client's "you have no guild".
+        /// </summary>
+        public int ListGuildTradeTransports(Account account, List<ProUInt64IdValueInfo> known, List<ProGuildTradeTransportInfo> changed, List<ulong> removed)
+        {
+            lock (m_lock)
+            {
+                if (!m_guilds.ContainsKey(account.Character.GuildId))
+                {
+                    return ErrorCode.ErrCodeGuildYouHaveNoGuild;
+                }
+                var running = m_guildTradeTransports.Values.Where(t => t.GuildId == account.Character.GuildId).Select(t => t.Info).ToList();
+                changed.AddRange(running.Where(t => !known.Exists(k => k.Id == t.InstanceId && k.Value == t.Version)));
+                removed.AddRange(known.Where(k => !running.Exists(t => t.InstanceId == k.Id)).Select(k => k.Id));
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The transport that leaves a port of the member's guild (null when none).
+        /// </summary>
+        public ProGuildTradeTransportInfo FindGuildTradeTransport(Account account, int solarSystemId)
+        {
+            lock (m_lock)
+            {
+                GuildTradeTransport transport;
+                return m_guildTradeTransports.TryGetValue(solarSystemId, out transport) && transport.GuildId == account.Character.GuildId ? transport.Info : null;
+            }
+        }
+
+        /// <summary>
+        /// Each transport moves one jump a period from its start; one that has made its last jump
+        /// delivers: the goods into the buyer guild's store, the price (no more than the buyer's
+        /// wallet holds) from its wallet to the seller's, and the order wants that many fewer (it
+        /// stands no more at 0). Each arrival is logged.
+        /// </summary>
+        public void SettleGuildTradeTransports(DateTime now, Action<string> log)
+        {
+            lock (m_lock)
+            {
+                foreach (var transport in m_guildTradeTransports.Values.ToList())
+                {
+                    var jumps = transport.OneJumpSeconds > 0 ? (int)((now - transport.Start).TotalSeconds / transport.OneJumpSeconds) : transport.Info.TotalJumpDist;
+                    jumps = Math.Min(jumps, transport.Info.TotalJumpDist);
+                    if (jumps != transport.Info.CurrJumpDist)
+                    {
+                        transport.Info.CurrJumpDist = jumps;
+                        transport.Info.CurrSolarSystem = transport.Route[jumps];
+                        transport.Info.Version++;
+                    }
+                    if (jumps < transport.Info.TotalJumpDist)
+                    {
+                        continue;
+                    }
+                    m_guildTradeTransports.Remove(transport.Info.SolarSystemId);
+                    GuildTradeOrderChanged(transport.GuildId);
+                    Guild buyer, seller;
+                    m_guilds.TryGetValue(transport.PurchaseGuildId, out buyer);
+                    m_guilds.TryGetValue(transport.GuildId, out seller);
+                    if (buyer != null)
+                    {
+                        ChangeGuildStoreItem(buyer, (StoreItemType)transport.Info.ItemType, transport.Info.ConfigId, transport.Info.Count);
+                        var paid = Math.Min(buyer.TradeMoney, (ulong)(transport.Info.Count * transport.Info.Price));
+                        buyer.TradeMoney -= paid;
+                        if (seller != null)
+                        {
+                            seller.TradeMoney += paid;
+                        }
+                        GuildTradeOrderChanged(buyer.Id);
+                    }
+                    ProGuildTradePurchaseInfo order;
+                    if (m_guildTradePurchases.TryGetValue(transport.Info.PurchaseSolarSystemId, out order) && order.InstanceId == transport.Info.PurchaseInstanceId)
+                    {
+                        order.Count -= transport.Info.Count;
+                        order.Version++;
+                        if (order.Count <= 0)
+                        {
+                            m_guildTradePurchases.Remove(order.SolarSystemId);
+                        }
+                    }
+                    log(string.Format("guild trade transport {0} arrived at {1}: {2} x{3} for {4}", transport.Info.InstanceId, transport.Info.PurchaseSolarSystemId,
+                        transport.Info.ConfigId, transport.Info.Count, transport.Info.Count * transport.Info.Price));
+                }
             }
         }
 

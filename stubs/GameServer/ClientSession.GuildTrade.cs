@@ -1,6 +1,7 @@
-// Stand-in for the game server: the guild's trade ports and their purchase orders on one client
-// connection.
+// Stand-in for the game server: the guild's trade ports, their purchase orders and transports on one
+// client connection.
 using System;
+using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Protocol;
 
@@ -18,14 +19,18 @@ namespace GameServer
     ///       (AccountStore.DeleteGuildTradePurchaseOrder).
     ///   GuildTradePurchaseOrderListInfoReq -> GuildTradePurchaseOrderListInfoAck: the orders standing
     ///       for one good at every guild's ports (the trade screen's guild tab).
-    ///   GuildTradeTransportInfoListReq -> GuildTradeTransportInfoListAck: the guild's transports:
-    ///       none, as the stand-in creates none (the transport create request is not answered); those
-    ///       the client holds are named for removal.
+    ///   GuildTradeTransportCreateReq -> GuildTradeTransportCreateAck: goods of the guild store sent
+    ///       from a port to another guild's purchase order (AccountStore.CreateGuildTradeTransport);
+    ///       its route over the star gates from the port to the order's system.
+    ///   GuildTradeTransportInfoListReq -> GuildTradeTransportInfoListAck: the guild's transports on
+    ///       their way; those the client holds that have arrived are named for removal.
+    /// Each request first brings the transports under way up to the time (arrivals deliver).
     /// </summary>
     public partial class ClientSession
     {
         private bool HandleGuildTrade(object msg, DateTime now)
         {
+            m_store.SettleGuildTradeTransports(now, line => m_log(m_name + ": " + line));
             switch (msg)
             {
                 case GuildTradePortExtraInfoListReq req:
@@ -49,7 +54,8 @@ namespace GameServer
                     var info = new GuildTradePortTradeInfoAck { Result = m_store.FindGuildTradePort(m_account, req.SolarSystemId, now, out standing) };
                     info.GuildTradePortExtraInfo = TradePortExtraInfo(req.SolarSystemId, now);
                     info.GuildTradePurchaseInfo = standing;
-                    m_log(string.Format("{0}: GuildTradePortTradeInfoReq solar system {1} -> {2}, {3}", m_name, req.SolarSystemId, info.Result, DescribeTradeOrder(standing)));
+                    info.GuildTradeTransportInfo = info.Result == 0 ? m_store.FindGuildTradeTransport(m_account, req.SolarSystemId) : null;
+                    m_log(string.Format("{0}: GuildTradePortTradeInfoReq solar system {1} -> {2}, {3}, {4}", m_name, req.SolarSystemId, info.Result, DescribeTradeOrder(standing), DescribeTradeTransport(info.GuildTradeTransportInfo)));
                     Send(info);
                     return true;
                 case GuildTradePurchaseOrderCreateReq req:
@@ -78,10 +84,23 @@ namespace GameServer
                     m_log(string.Format("{0}: GuildTradePurchaseOrderListInfoReq item {1} -> {2}, {3} orders, {4} removed", m_name, req.ConfigId, orders.Result, orders.GuildTradePurchaseInfoList.Count, orders.RemoveList.Count));
                     Send(orders);
                     return true;
+                case GuildTradeTransportCreateReq req:
+                    var route = FindRoute(req.SolarSystemId, req.PurchaseSolarSystemId);
+                    var from = Flight.GetSolarSystem(req.SolarSystemId);
+                    var to = Flight.GetSolarSystem(req.PurchaseSolarSystemId);
+                    ProGuildTradeTransportInfo transport;
+                    var transportCreate = new GuildTradeTransportCreateAck();
+                    transportCreate.Result = m_store.CreateGuildTradeTransport(m_account, req, from != null && to != null && from.StarfieldId == to.StarfieldId, route, now, out transport);
+                    transportCreate.GuildTradeTransportInfo = transport;
+                    m_log(string.Format("{0}: GuildTradeTransportCreateReq solar system {1} item {2} x{3} at {4} to order {5} at {6} -> {7}, {8}", m_name, req.SolarSystemId, req.ConfigId, req.Count, req.Price,
+                        req.PurchaseInstanceId, req.PurchaseSolarSystemId, transportCreate.Result, DescribeTradeTransport(transport)));
+                    Send(transportCreate);
+                    return true;
                 case GuildTradeTransportInfoListReq req:
-                    var transports = new GuildTradeTransportInfoListAck { Result = MemberGuild(out _) };
-                    transports.NeedRemoveTransportInstanceIdList.AddRange(req.TrasnportVersions.ConvertAll(t => t.Id));
-                    m_log(string.Format("{0}: GuildTradeTransportInfoListReq -> {1}, 0 transports", m_name, transports.Result));
+                    var transports = new GuildTradeTransportInfoListAck();
+                    transports.Result = m_store.ListGuildTradeTransports(m_account, req.TrasnportVersions, transports.GuildTradeTransportInfos, transports.NeedRemoveTransportInstanceIdList);
+                    m_log(string.Format("{0}: GuildTradeTransportInfoListReq -> {1}, {2} transports{3}, {4} removed", m_name, transports.Result, transports.GuildTradeTransportInfos.Count,
+                        string.Join("", transports.GuildTradeTransportInfos.Select(t => "; " + DescribeTradeTransport(t))), transports.NeedRemoveTransportInstanceIdList.Count));
                     Send(transports);
                     return true;
             }
@@ -92,7 +111,14 @@ namespace GameServer
         {
             ProGuildTradePurchaseInfo order;
             m_store.FindGuildTradePort(m_account, solarSystemId, now, out order);
-            return new ProGuildTradePortExtraInfo { SolarSystemId = solarSystemId, PurchaseInstanceId = order != null ? order.InstanceId : 0 };
+            var transport = m_store.FindGuildTradeTransport(m_account, solarSystemId);
+            return new ProGuildTradePortExtraInfo { SolarSystemId = solarSystemId, PurchaseInstanceId = order != null ? order.InstanceId : 0, TransportInstanceId = transport != null ? transport.InstanceId : 0 };
+        }
+
+        private static string DescribeTradeTransport(ProGuildTradeTransportInfo transport)
+        {
+            return transport != null ? string.Format("transport {0}: item {1} x{2} at {3}, jump {4}/{5} at {6}, version {7}", transport.InstanceId, transport.ConfigId, transport.Count, transport.Price,
+                transport.CurrJumpDist, transport.TotalJumpDist, transport.CurrSolarSystem, transport.Version) : "no transport";
         }
 
         private static string DescribeTradeOrder(ProGuildTradePurchaseInfo order)

@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using EllaLio.ZendaNex.Runtime;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
 using Xunit;
@@ -10,7 +13,10 @@ namespace ProjectX.Tests.Guild
     /// of Alpha (held from the GM panel), and the trade screen's guild mode opens the port's info
     /// (GuildTradePortInfoUITask) on it; its order editor (GuildTradeOrderEditUITask) refuses a
     /// count of 0, a count over the maximum and a price out of range with their tips, places an
-    /// order and edits its count and price.
+    /// order and edits its count and price. Issue 74: it withdraws the order and places another,
+    /// whose transport the sell tab refuses to its own guild (-2909); a second guild
+    /// (guild-trade-transport.input, the "hauler" account, Beta's port) sends 4 ore of its store to
+    /// that order after the server refused a count of 0 (-2918), and its port shows the transport.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildTradeTests
@@ -27,7 +33,7 @@ namespace ProjectX.Tests.Guild
                 Assert.Contains("军团尚无可用的贸易港", tips);
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePortExtraInfoListReq version 0 -> 0, version 0, 0 trade ports"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePortExtraInfoListReq version 0 -> 0, version 5, 1 trade ports"));
-                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePortTradeInfoReq solar system 1001 -> 0, no order"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePortTradeInfoReq solar system 1001 -> 0, no order, no transport"));
                 Assert.Contains("阿尔法贸易港", ports);
                 Assert.Contains("采购数量和价格必须大于0", tips);
                 // A count over the maximum and a price out of the good's range (above, below) show
@@ -37,7 +43,40 @@ namespace ProjectX.Tests.Guild
                 Assert.DoesNotContain(run.Exceptions, e => e.Contains("FormatException"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePurchaseOrderCreateReq solar system 1001 item 31011 x3 at 32 -> 0, order 1: item 31011 x3 at 32, version 1"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePurchaseOrderUpdateReq solar system 1001 order 1 x5 at 31 -> 0, order 1: item 31011 x5 at 31, version 2"));
-                Assert.NotNull(run.FindTask<EllaLio.ProjectX.Runtime.UI.GuildTradePortInfoUITask>("GuildTradePortInfoUITask"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePurchaseOrderCreateReq solar system 1001 item 31011 x10 at 30 -> 0, order 2: item 31011 x10 at 30, version 1"));
+                Assert.Contains("不能为本军团的采购订单运输", tips);
+                Assert.DoesNotContain(run.ServerLog, line => line.Contains("GuildTradeTransportCreateReq"));
+
+                // The second guild's run, as its own account (UnityHost --setting).
+                var dir = new DirectoryInfo(AppContext.BaseDirectory);
+                while (!File.Exists(Path.Combine(dir.FullName, "UnityHost", "guild-trade-transport.setting.json")))
+                {
+                    dir = dir.Parent;
+                }
+                var setting = File.ReadAllText(Path.Combine(dir.FullName, "UnityHost", "guild-trade-transport.setting.json"));
+                GameManager set = null;
+                var transports = run.CollectTexts("NormalGroup");
+                run.OnFrame += () =>
+                {
+                    if (GameManager.Instance != null && GameManager.Instance != set)
+                    {
+                        set = GameManager.Instance;
+                        Newtonsoft.Json.JsonConvert.PopulateObject(setting, set.GameClientSetting);
+                    }
+                };
+                Assert.True(run.RunThroughJob(99, out pending, "guild-trade-transport.input"), pending);
+                lock (run.ServerLog)
+                {
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradeTransportCreateReq solar system 1002 item 31011 x0 at 30 to order 2 at 1001 -> -2918, no transport"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradeTransportCreateReq solar system 1002 item 31011 x4 at 30 to order 2 at 1001 -> 0, transport 1: item 31011 x4 at 30, jump 0/1 at 1002, version 1"));
+                }
+                Assert.Contains("订单物品数量错误", tips);
+                Assert.Contains("0/1", transports);
+                // The transport arrives after its jump, and the order wants 6 more.
+                lock (run.ServerLog)
+                {
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("guild trade transport 1 arrived at 1001: 31011 x4 for 120"));
+                }
             }
         }
     }

@@ -176,6 +176,13 @@ namespace EllaLio.ZendaNex.Runtime.UI
         public UITaskBase StartUITaskWithPrepare(UIIntent intent, Action<bool> onPrepareEnd = null, bool pushIntentToStack = false,
             Action<bool> onPipelineEnd = null, Action redirectPipLineOnAllResReady = null)
         {
+            // A panel that the top task opens from its own pipeline (the trade screen's guild port
+            // info) is its panel also when it starts after its preparation's answers.
+            var top = m_uiIntentStack.Count > 0 && intent != null ? FindUITaskWithName(m_uiIntentStack[m_uiIntentStack.Count - 1].TargetTaskName) : null;
+            if (top != null && top.Name != intent.TargetTaskName && top.IsAnyPipeLineRuning())
+            {
+                m_panelOwners[intent.TargetTaskName] = top.Name;
+            }
             return PrepareUITask("StartUITaskWithPrepare", intent, onPrepareEnd,
                 () => StartUITask(intent, pushIntentToStack, false, redirectPipLineOnAllResReady, onPipelineEnd));
         }
