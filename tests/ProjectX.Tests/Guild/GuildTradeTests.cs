@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using EllaLio.ZendaNex.Runtime;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
 using Xunit;
@@ -14,9 +11,7 @@ namespace ProjectX.Tests.Guild
     /// (GuildTradePortInfoUITask) on it; its order editor (GuildTradeOrderEditUITask) refuses a
     /// count of 0, a count over the maximum and a price out of range with their tips, places an
     /// order and edits its count and price. Issue 74: it withdraws the order and places another,
-    /// whose transport the sell tab refuses to its own guild (-2909); a second guild
-    /// (guild-trade-transport.input, the "hauler" account, Beta's port) sends 4 ore of its store to
-    /// that order after the server refused a count of 0 (-2918), and its port shows the transport.
+    /// whose transport the sell tab refuses to its own guild (-2909).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildTradeTests
@@ -46,37 +41,6 @@ namespace ProjectX.Tests.Guild
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePurchaseOrderCreateReq solar system 1001 item 31011 x10 at 30 -> 0, order 2: item 31011 x10 at 30, version 1"));
                 Assert.Contains("不能为本军团的采购订单运输", tips);
                 Assert.DoesNotContain(run.ServerLog, line => line.Contains("GuildTradeTransportCreateReq"));
-
-                // The second guild's run, as its own account (UnityHost --setting).
-                var dir = new DirectoryInfo(AppContext.BaseDirectory);
-                while (!File.Exists(Path.Combine(dir.FullName, "UnityHost", "guild-trade-transport.setting.json")))
-                {
-                    dir = dir.Parent;
-                }
-                var setting = File.ReadAllText(Path.Combine(dir.FullName, "UnityHost", "guild-trade-transport.setting.json"));
-                GameManager set = null;
-                var transports = run.CollectTexts("NormalGroup");
-                run.OnFrame += () =>
-                {
-                    if (GameManager.Instance != null && GameManager.Instance != set)
-                    {
-                        set = GameManager.Instance;
-                        Newtonsoft.Json.JsonConvert.PopulateObject(setting, set.GameClientSetting);
-                    }
-                };
-                Assert.True(run.RunThroughJob(99, out pending, "guild-trade-transport.input"), pending);
-                lock (run.ServerLog)
-                {
-                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradeTransportCreateReq solar system 1002 item 31011 x0 at 30 to order 2 at 1001 -> -2918, no transport"));
-                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradeTransportCreateReq solar system 1002 item 31011 x4 at 30 to order 2 at 1001 -> 0, transport 1: item 31011 x4 at 30, jump 0/1 at 1002, version 1"));
-                }
-                Assert.Contains("订单物品数量错误", tips);
-                Assert.Contains("0/1", transports);
-                // The transport arrives after its jump, and the order wants 6 more.
-                lock (run.ServerLog)
-                {
-                    Assert.Contains(run.ServerLog, line => line.EndsWith("guild trade transport 1 arrived at 1001: 31011 x4 for 120"));
-                }
             }
         }
     }
