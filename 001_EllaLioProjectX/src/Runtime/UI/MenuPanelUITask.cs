@@ -117,7 +117,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static MenuPanelUITask StartByParent(string mode, Action<bool> onPipelineEnd = null)
         {
             var task = UIManager.Instance.StartUITask(
-                new UIIntent(TaskName, mode), false, false, null, onPipelineEnd) as MenuPanelUITask;
+                new UIIntentCustom(TaskName, mode), false, false, null, onPipelineEnd) as MenuPanelUITask;
             if (task == null)
             {
                 Debug.LogError("Start MenuPanelUITask fail");

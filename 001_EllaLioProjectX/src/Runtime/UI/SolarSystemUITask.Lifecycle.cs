@@ -59,6 +59,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             bool res = base.OnStart(intent, onPipelineEnd);
             // The notice and NPC chat panel runs beside this screen for as long as it does.
             m_noticeUITask = UIManager.Instance.StartUITask(new UIIntent(SolarSystemNoticeAndNPCChatUITask.TaskName)) as SolarSystemNoticeAndNPCChatUITask;
+            // So does the function menu: it starts hidden (paused at its first pipeline's end) and the
+            // function buttons' menu panel shows or hides it.
+            m_menuUITask = MenuPanelUITask.StartByParent(MenuPanelUITask.Mode_WithoutMotherShip);
+            if (m_menuUITask != null)
+            {
+                m_menuUITask.EventOnActivityButtonClick += OnMenuActivityButtonClick;
+            }
             return res;
         }
 
@@ -91,6 +98,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_noticeUITask.Stop();
             }
+            if (m_menuUITask != null)
+            {
+                m_menuUITask.Stop();
+                m_menuUITask = null;
+            }
             base.OnStop();
         }
 
@@ -102,6 +114,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             AddClick(m_mainCtrl.CurrentSolarSystemWeaponEquipUICtrl.m_normalAttackButtonStateCtrl, ClickNormalAttackButton);
             AddClick(m_mainCtrl.CurrentSolarSystemFunButtonsUICtrl.m_screenShootButton, () => { if (EventOnScreenShootButtonClick != null) EventOnScreenShootButtonClick(); });
             AddClick(m_mainCtrl.CurrentSolarSystemFunButtonsUICtrl.m_shipItemStoreButtonStateCtrl, OnShipItemStoreButtonClick);
+            AddClick(m_mainCtrl.CurrentSolarSystemFunButtonsUICtrl.m_funcMenuPanelStateCtrl, OnFuncMenuPanelClick);
             foreach (var highSlotCtrl in m_mainCtrl.CurrentSolarSystemWeaponEquipUICtrl.HighSlotUICtrlList)
             {
                 highSlotCtrl.EventOnWeaponButtonClick += OnHighSlotWeaponEquipButtonClick;
@@ -211,6 +224,28 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_menuUITask.UpdateCharacterInfo();
             }
+        }
+
+        /// <summary>
+        /// The function buttons' menu panel: a tap shows the function menu where the panel stands,
+        /// the next tap hides it.
+        /// </summary>
+        private void OnFuncMenuPanelClick()
+        {
+            if (m_menuUITask == null)
+            {
+                return;
+            }
+            m_menuUITask.SetPosition(m_mainCtrl.CurrentSolarSystemFunButtonsUICtrl.m_funcMenuPanelStateCtrl.transform.position);
+            MenuPanelUITask.StartShowOrHideMenuPanel(null, !m_menuUITask.CurrMenuIsShowState);
+        }
+
+        /// <summary>
+        /// The menu's action plan: the menu hides and the action plan opens over the solar system.
+        /// </summary>
+        private void OnMenuActivityButtonClick()
+        {
+            MenuPanelUITask.StartShowOrHideMenuPanel(res => ClickActivityButton(null), false, true);
         }
 
         public void ShowNewArriveSolarSystemInfo()
