@@ -69,5 +69,28 @@ namespace ProjectX.Tests.Signals
                 Assert.Equal("获得：ECD Trade Bureau 声望 +500", EllaLio.ProjectX.Runtime.UI.QuestUIHelper.GetRewardStringWithInfo(creditReward));
             }
         }
+
+        [Fact]
+        public void TheHomeFleetSurveysRecordTakenInSpaceByATerrestrialPlanetMeetsItsScanGoal()
+        {
+            // missions.scan.input: the liaison's scan quest is taken, its Trace is refused docked;
+            // in space the function buttons' menu panel opens the menu, its action plan the quest
+            // list, Trace the trace screen, whose Record sends CelestialScanReq by planet 10011.
+            using (var run = new StationInputRun("missions.scan.input"))
+            {
+                var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                string pending;
+                Assert.True(run.RunThroughJob(99, out pending), pending);
+                Assert.Contains("Fly out of the station to take a reading.", tips);
+                lock (run.ServerLog)
+                {
+                    Assert.Contains(run.ServerLog, line => line.Contains("FactionCreditQuestAcceptReq quest 29202 -> 0"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("CelestialScanReq solar system scan False at (")
+                        && line.Contains(" in 1001: planet 10011 type 3 -> quest 29202 instance 1 goals met 1"));
+                }
+                var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+                Assert.Contains(playerCtx.GetLBQuest().GetProcessingQuestList(), quest => quest.GetQuestId() == 29202 && quest.IsCompleteWaitConfirm());
+            }
+        }
     }
 }
