@@ -75,7 +75,8 @@ namespace ProjectX.Tests.Signals
         {
             // missions.scan.input: the liaison's scan quest is taken, its Trace is refused docked;
             // in space the function buttons' menu panel opens the menu, its action plan the quest
-            // list, Trace the trace screen, whose Record sends CelestialScanReq by planet 10011.
+            // list, Trace the trace screen, whose Record sends CelestialScanReq by planet 10011;
+            // the ship docks again and the quest is confirmed.
             using (var run = new StationInputRun("missions.scan.input"))
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
@@ -87,9 +88,12 @@ namespace ProjectX.Tests.Signals
                     Assert.Contains(run.ServerLog, line => line.Contains("FactionCreditQuestAcceptReq quest 29202 -> 0"));
                     Assert.Contains(run.ServerLog, line => line.Contains("CelestialScanReq solar system scan False at (")
                         && line.Contains(" in 1001: planet 10011 type 3 -> quest 29202 instance 1 goals met 1"));
+                    // Docked again, the station's entry confirms it.
+                    Assert.Contains(run.ServerLog, line => line.Contains("QuestCompleteConfirmReq instance 1 quest 29202 -> 0"));
                 }
                 var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-                Assert.Contains(playerCtx.GetLBQuest().GetProcessingQuestList(), quest => quest.GetQuestId() == 29202 && quest.IsCompleteWaitConfirm());
+                Assert.DoesNotContain(playerCtx.GetLBQuest().GetProcessingQuestList(), quest => quest.IsFactionQuest());
+                Assert.Equal(50f, playerCtx.GetLBCharacterFaction().GetCreditByFactionId(29002));
             }
         }
     }
