@@ -43,7 +43,7 @@ namespace ProjectX.Tests.Guild
             Assert.Contains("自身增强", types);
             Assert.Contains("伤害增强", types);
             Assert.Contains("能源中心", types);
-            Assert.Contains("Gravity Signal Scanner", picked);
+            Assert.Contains("引力信号扫描器", picked);
             Assert.Contains("总部部署模块", picked);
             // The milestones' thresholds, 100 to 500.
             foreach (var threshold in new[] { "100", "200", "300", "400", "500" })

@@ -47,7 +47,7 @@ namespace ProjectX.Tests.Start
             // only the refit reached the server.
             // Launch with the slot empty: too few items (ClientParameterError 24).
             Assert.Contains("参数错误。", tips);
-            Assert.Contains("Not enough money for this.", tips);
+            Assert.Contains("货币不足，无法进行此操作。", tips);
             lock (m_serverLog)
             {
                 Assert.Single(m_serverLog, line => line.Contains("DevelopmentProjectStartReq"));

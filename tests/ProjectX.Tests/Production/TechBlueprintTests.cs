@@ -62,7 +62,7 @@ namespace ProjectX.Tests.Production
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 // Before the tech: the blueprint's info window shows Hull Plating at level 0 of 1
                 // (its BlueprintGroup's Tech state) and its Choose is refused with -1484's tip.
-                Assert.Contains("Hull Plating", techRows);
+                Assert.Contains("船体装甲", techRows);
                 Assert.DoesNotContain(run.Logs, line => line.Contains("BlueprintGroup has no state") || line.Contains("TechItemUIPrefab(Clone) has no state"));
                 Assert.Contains("所需科技尚未研究到要求的等级。", tips);
                 lock (run.ServerLog)

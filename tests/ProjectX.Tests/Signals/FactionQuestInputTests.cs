@@ -29,12 +29,12 @@ namespace ProjectX.Tests.Signals
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 // The trace window's reading needs space; the second faction quest is refused by
                 // the client (ErrorCodeTip -2256) and never sent.
-                Assert.Contains("Fly out of the station to take a reading.", tips);
-                Assert.Contains("You already hold a faction quest; finish it first.", tips);
+                Assert.Contains("请驶出空间站后再进行探测。", tips);
+                Assert.Contains("你已接取了一个声望任务，请先完成它。", tips);
                 // The weekly reward's Get with 1/5 is refused by the client and never sent; with 5/5
                 // it is taken (ECD's credit and currency of its level's row), and after a new
                 // login the client refuses it as taken (ErrorCodeTip -2250).
-                Assert.Contains("The requirement for this reward is not met yet.", tips);
+                Assert.Contains("尚未达到领取该奖励的条件。", tips);
                 Assert.Contains(tips, tip => tip.EndsWith("的每周奖励") && tip.StartsWith("已领取"));
                 Assert.Contains("获得：ECD功勋  80", tips);
                 Assert.Contains("本周的声望任务奖励已经领取。", tips);
@@ -66,7 +66,7 @@ namespace ProjectX.Tests.Signals
                 // The quest's faction credit reward line (QuestUIHelper, StringTable 296 in the
                 // drop box line 960) names the faction and the credit in its placeholders.
                 var creditReward = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataQuestInfo(29201).RewardList[0];
-                Assert.Equal("获得：ECD Trade Bureau 声望 +500", EllaLio.ProjectX.Runtime.UI.QuestUIHelper.GetRewardStringWithInfo(creditReward));
+                Assert.Equal("获得：ECD贸易局 声望 +500", EllaLio.ProjectX.Runtime.UI.QuestUIHelper.GetRewardStringWithInfo(creditReward));
             }
         }
 
@@ -82,7 +82,7 @@ namespace ProjectX.Tests.Signals
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
-                Assert.Contains("Fly out of the station to take a reading.", tips);
+                Assert.Contains("请驶出空间站后再进行探测。", tips);
                 lock (run.ServerLog)
                 {
                     Assert.Contains(run.ServerLog, line => line.Contains("FactionCreditQuestAcceptReq quest 29202 -> 0"));

@@ -31,7 +31,7 @@ namespace ProjectX.Tests.Signals
                     Assert.Single(run.ServerLog, line => line.Contains("QuestPuzzleGameCompelteReq"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("QuestPuzzleGameCompelteReq instance 1 paid 100 -> 0"));
                 }
-                Assert.Contains("Not enough bind money for the assist.", tips);
+                Assert.Contains("绑定货币不足，无法使用协助。", tips);
                 var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 Assert.Equal(200UL, playerCtx.GetLBCharacter().GetBindMoney());
                 Assert.True(playerCtx.GetLBQuest().GetProcessingQuestByInstanceId(1).IsCompleteWaitConfirm());

@@ -29,7 +29,7 @@ namespace ProjectX.Tests.Signals
                     Assert.Contains(run.ServerLog, line => line.EndsWith("SignalManualScanReq -> -804, quest signals , probes left 0"));
                 }
                 // The refused scan's error code tip (ErrorCodeTip -804).
-                Assert.Contains("No manual scan probe is left; one comes back each hour.", tips);
+                Assert.Contains("手动扫描探针已用完，每小时恢复一个。", tips);
                 var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 var lbSignal = (LogicBlockSignalClient)playerCtx.GetLBSignal();
                 Assert.Equal(0, lbSignal.ManualScanProbe.GetCurrentCount());

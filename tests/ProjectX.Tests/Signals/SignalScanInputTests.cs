@@ -33,7 +33,7 @@ namespace ProjectX.Tests.Signals
                     Assert.Contains(run.ServerLog, line => line.EndsWith("SignalDelegateScanReq -> -802, signals , probes left 0"));
                 }
                 // The refused scan's error code tip (ErrorCodeTip -802).
-                Assert.Contains("No delegate scan probe is left; one comes back each hour.", tips);
+                Assert.Contains("委托扫描探针已用完，每小时恢复一个。", tips);
                 var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 var lbSignal = (LogicBlockSignalClient)playerCtx.GetLBSignal();
                 Assert.Equal(0, lbSignal.DelegateScanProbe.GetCurrentCount());

@@ -31,12 +31,12 @@ namespace ProjectX.Tests.Signals
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 // Job 5: the activity whose function is not open is refused by the client; Faction
                 // Contracts' Go switched the action plan to its Faction tab.
-                Assert.Contains("This activity has not started yet.", tips);
+                Assert.Contains("该活动尚未开始。", tips);
                 var actionPlan = (ActionPlanManagerUITask)UIManager.Instance.FindUITaskWithName("ActionPlanManagerUITask", true);
                 Assert.Equal(ActionPlanTabType.FactionCredit, actionPlan.m_currTabType);
                 // The weekly reward before its five quests: the client's tip, and no request.
-                Assert.Contains("The requirement for this reward is not met yet.", tips);
-                Assert.Contains("Contract signed: Associate Contract.", tips);
+                Assert.Contains("尚未达到领取该奖励的条件。", tips);
+                Assert.Contains("Contract signed: 协作合约.", tips);
                 lock (run.ServerLog)
                 {
                     Assert.Contains(run.ServerLog, line => line.Contains("DSPlayerActivityNtf activities ActivityType_FactionQuest, ActivityType_PlayerTrade, ActivityType_SpaceSignal (not open)"));
@@ -67,8 +67,8 @@ namespace ProjectX.Tests.Signals
                 // The fleet with no captain is refused by the strike screen: its tip, no request;
                 // of the four captains (the list's template row and its copies) three are chosen
                 // and the fourth is refused by the fleet's limit of 3.
-                Assert.Contains("Choose at least one captain for the fleet.", tips);
-                Assert.Contains("This signal takes no more ships.", tips);
+                Assert.Contains("请为舰队至少选择一名舰长。", tips);
+                Assert.Contains("该信号无法再派遣更多舰船。", tips);
                 // A captain on the mission is refused at Retire with the client's tip; nothing sent.
                 Assert.Contains(EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetStringInStringTableWithId(EllaLio.ConfigData.StringTableId.StringTableId_HiredCaptainRetireFail_Working), tips);
                 // The balance's tip names the reward's currency.
