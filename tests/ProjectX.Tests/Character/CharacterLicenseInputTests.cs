@@ -39,7 +39,7 @@ namespace ProjectX.Tests.Character
 
             // The destroyer's check was refused by the client (its licence needs the frigate's
             // first level): only the frigate's exam reached the server.
-            Assert.Contains("Get Frigate Licence I first.", tips);
+            Assert.Contains("请先获得护卫舰执照 I。", tips);
             lock (run.ServerLog)
             {
                 Assert.Single(run.ServerLog, line => line.Contains("DrivingAssessmentStartReq"));

@@ -66,7 +66,7 @@ namespace ProjectX.Tests.Start
             Assert.True(input.Done, input.Pending);
             var blackMarket = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(
                 ConfigDataHelper.ConfigDataLoader.GetConfigDataStringTable(StringTableId.StringTableId_GotoBlackMarket_LackOfRealMoney).ValueStrKey);
-            Assert.False(string.IsNullOrEmpty(blackMarket));
+            Assert.Equal("付费货币不足，是否前往黑市充值？", blackMarket);
             lock (m_serverLog)
             {
                 Assert.Contains(m_serverLog, line => line.Contains("CrackQueueAddBoxReq") && line.Contains("box 30001") && line.Contains("cracks in 10 s"));

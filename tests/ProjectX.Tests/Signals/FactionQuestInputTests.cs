@@ -37,6 +37,7 @@ namespace ProjectX.Tests.Signals
                 Assert.Contains("The requirement for this reward is not met yet.", tips);
                 Assert.Contains(tips, tip => tip.EndsWith("的每周奖励") && tip.StartsWith("已领取"));
                 Assert.Contains("获得：ECD功勋  80", tips);
+                Assert.Contains(tips, tip => tip.EndsWith(" 声望 +150"));
                 Assert.Contains("本周的声望任务奖励已经领取。", tips);
                 lock (run.ServerLog)
                 {
