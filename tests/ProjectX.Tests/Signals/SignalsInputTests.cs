@@ -36,7 +36,7 @@ namespace ProjectX.Tests.Signals
                 Assert.Equal(ActionPlanTabType.FactionCredit, actionPlan.m_currTabType);
                 // The weekly reward before its five quests: the client's tip, and no request.
                 Assert.Contains("尚未达到领取该奖励的条件。", tips);
-                Assert.Contains("Contract signed: 协作合约.", tips);
+                Assert.Contains("已签订契约：协作合约。", tips);
                 lock (run.ServerLog)
                 {
                     Assert.Contains(run.ServerLog, line => line.Contains("DSPlayerActivityNtf activities ActivityType_FactionQuest, ActivityType_PlayerTrade, ActivityType_SpaceSignal (not open)"));
