@@ -52,6 +52,8 @@ namespace ProjectX.Tests.Activities
                     Assert.True(run.RunThroughJob(99, out pending), pending);
                     Assert.Contains(run.ServerLog, line => line.EndsWith("RechargeMonthlyCardListReq -> 0, version 1, 36001 not bought, 36002 not bought"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("RechargeMonthlyCardBuyReq 36001 -> 0, order 1 waits for its payment"));
+                    // Issue 79: the Pilot Card's subscription screen's Confirm makes its order.
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("RechargeMonthlyCardBuyReq 36002 -> 0, order 2 waits for its payment"));
                     Assert.DoesNotContain(run.ServerLog, line => line.Contains("RechargeMonthlyCardBuyCancelReq"));
                     var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                     var cards = (LogicBlockRechargeMonthlyCardClient)ctx.GetLBRechargeMonthlyCard();

@@ -11,7 +11,8 @@ namespace ProjectX.Tests.Guild
     /// Job 5, flag ships: UnityHost/guild-flagship.input founds a guild, deploys Alpha's headquarters
     /// and flag ship hangar, and the guild panels' flag ship panel opens the hangar
     /// (GuildFlagShipHangarUITask); a slot's assignment screen refuses the rank 2 flag ship for a
-    /// rank 1 slot, puts the rank 1 ship in (after the hangar's lock), the pack button takes it out
+    /// rank 1 slot, puts the rank 1 ship in (after the hangar's lock), fuels it from the guild store
+    /// (the fuel screen), the pack button takes it out
     /// again, and the panel's log button lists both (GuildFlagShipOptLogUITask). The guild star map
     /// lists the deployed hangar once and places it without an error.
     /// </summary>
@@ -60,6 +61,10 @@ namespace ProjectX.Tests.Guild
                 Assert.Contains("名字不能为空", tips);
                 Assert.Single(run.ServerLog, line => line.Contains("GuildFlagShipRenameReq"));
                 Assert.Contains(run.ServerLog, line => line.Contains("GuildFlagShipRenameReq") && line.EndsWith("slot 1 \"Aurora\" -> 0"));
+                // Issue 79: the fuel screen's full button asks more than the store's 60 (its tip),
+                // and Confirm puts the 60 into the ship.
+                Assert.Contains("军团仓库中的燃料不足以加满旗舰", tips);
+                Assert.Contains(run.ServerLog, line => line.Contains("GuildFlagShipHangarShipSupplementFuelReq") && line.EndsWith("slot 1 +60 -> 0"));
                 Assert.Contains("Nova Reyes将星辰号放入了旗舰机库", logs);
                 Assert.Contains("Nova Reyes将星辰号打包回军团仓库", logs);
             }
