@@ -12,8 +12,8 @@ namespace ProjectX.Tests.Guild
     /// and flag ship hangar, and the guild panels' flag ship panel opens the hangar
     /// (GuildFlagShipHangarUITask); a slot's assignment screen refuses the rank 2 flag ship for a
     /// rank 1 slot, puts the rank 1 ship in (after the hangar's lock), fuels it from the guild store
-    /// (the fuel screen), the pack button takes it out
-    /// again, and the panel's log button lists both (GuildFlagShipOptLogUITask). The guild star map
+    /// (the fuel screen), the pack button takes it out again, the hangar list switches to Epsilon's
+    /// hangar, and the panel's log button lists both (GuildFlagShipOptLogUITask). The guild star map
     /// lists the deployed hangar once and places it without an error.
     /// </summary>
     [Collection(GameStartTests.Name)]
@@ -26,6 +26,7 @@ namespace ProjectX.Tests.Guild
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 var logs = run.CollectTexts("ContentGroup");
+                var hangarTitles = run.CollectTexts("GuildShipHangarUIPrefab");
                 // The most hangar rows the guild star map's building list showed at once.
                 int hangarRows = 0;
                 run.OnFrame += () =>
@@ -52,7 +53,7 @@ namespace ProjectX.Tests.Guild
                 // The pack before the unpack's end is refused by the client (-3049, its tip row).
                 Assert.Contains("旗舰尚未完成解封，请稍后再试", tips);
                 Assert.Single(run.ServerLog, line => line.Contains("GuildFlagShipHangarPackShipReq"));
-                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFlagShipHangarListReq -> 0, 1 hangars, solar system 1001 level 1 with 0 ships"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFlagShipHangarListReq -> 0, 2 hangars, solar system 1001 level 1 with 0 ships, solar system 25003 level 1 with 0 ships"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFlagShipHangarLockingReq lock -> 0"));
                 Assert.Contains(run.ServerLog, line => line.Contains("GuildFlagShipHangarUnpackShipReq") && line.EndsWith("-> 0, ship 34701 from store item 0"));
                 Assert.Contains(run.ServerLog, line => line.Contains("GuildFlagShipHangarPackShipReq") && line.EndsWith("-> 0, ship 34701 packed into store item 0 (1)"));
@@ -65,6 +66,8 @@ namespace ProjectX.Tests.Guild
                 // and Confirm puts the 60 into the ship.
                 Assert.Contains("军团仓库中的燃料不足以加满旗舰", tips);
                 Assert.Contains(run.ServerLog, line => line.Contains("GuildFlagShipHangarShipSupplementFuelReq") && line.EndsWith("slot 1 +60 -> 0"));
+                // The hangar list's Epsilon row switches the hangar to Epsilon's.
+                Assert.Contains("艾普西隆旗舰机库", hangarTitles);
                 Assert.Contains("Nova Reyes将星辰号放入了旗舰机库", logs);
                 Assert.Contains("Nova Reyes将星辰号打包回军团仓库", logs);
             }
