@@ -5,7 +5,7 @@ namespace ProjectX.Tests.Social
 {
     /// <summary>
     /// The mail screen as social.input opens it from the station menu's mail button: the two
-    /// mails a new character finds are listed, one is read, deleting it while it holds its
+    /// mails a new character finds are listed (on the System tab, then on All again), one is read, deleting it while it holds its
     /// attachment is refused by the client, the other is read and Delete All removes it alone
     /// (the first still holds its attachment), the attachment moves into the item store, and then
     /// the first is deleted.
@@ -20,6 +20,9 @@ namespace ProjectX.Tests.Social
         {
             Assert.True(m_run.InputDone, m_run.Pending);
             Assert.Equal(2, m_run.MailCount);
+            // The tabs are one choice: after System, All alone is on and lists both mails again.
+            var system = m_run.MailTabs.IndexOf("SystemToggle: 2 mails");
+            Assert.True(system >= 0 && m_run.MailTabs.IndexOf("AllToggle: 2 mails", system) > system, string.Join(" | ", m_run.MailTabs));
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("MailSetReadedReq mail 0 -> 0"));
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("item 400101 x5 into the item store (slot 0, now 5)"));
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("MailGetAttachmentReq mail 0 -> 0"));

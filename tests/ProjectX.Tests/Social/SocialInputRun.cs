@@ -40,6 +40,8 @@ namespace ProjectX.Tests.Social
         public readonly List<string> RankedNames = new List<string>();
         // The mails that reached the second player while online (MailNewArrivalNtf): sender and title.
         public readonly List<string> SecondPlayerNewMails = new List<string>();
+        // The mail screen's tabs as they change: the tabs on and the mail rows listed.
+        public readonly List<string> MailTabs = new List<string>();
         public readonly bool InputDone;
         public readonly string Pending;
 
@@ -76,12 +78,23 @@ namespace ProjectX.Tests.Social
                     input.Step();
                     EngineLoop.RunFrame();
                     second.Tick();
+                    int rows = 0;
                     foreach (var text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
                     {
                         if (text.name == "SystemMassage" && !string.IsNullOrEmpty(text.text))
                         {
                             SystemNotices.Add(text.text);
                         }
+                        // A mail row's title (TitleText, MailItem, Content, Viewport, Scroll View, MailListPanel).
+                        var list = text.transform.parent?.parent?.parent?.parent?.parent;
+                        rows += text.name == "TitleText" && text.text != "" && list?.name == "MailListPanel" ? 1 : 0;
+                    }
+                    var tabs = Array.FindAll(UnityEngine.Object.FindObjectsOfType<EllaLio.ZendaNex.Runtime.UI.ToggleEx>(),
+                        toggle => toggle.isOn && toggle.transform.parent.name == "ToggleGroup" && toggle.transform.parent.parent.name == "3DSceneLayer");
+                    var mailTabs = string.Join(",", Array.ConvertAll(tabs, toggle => toggle.name)) + ": " + rows + " mails";
+                    if (tabs.Length > 0 && (MailTabs.Count == 0 || MailTabs[MailTabs.Count - 1] != mailTabs))
+                    {
+                        MailTabs.Add(mailTabs);
                     }
                     System.Threading.Thread.Sleep(1);
                 }
