@@ -38,8 +38,9 @@ namespace ProjectX.Tests.Start
                 System.Threading.Thread.Sleep(16);
                 foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>())
                 {
-                    // The tips, and the editor's dismiss hint and the message box's question.
-                    if (text.transform.parent != null && (text.transform.parent.name == "TipWindowTextItem(Clone)" || text.name == "HintText" || text.transform.parent.parent?.name == "MsgBoxUIPrefab"))
+                    // The tips, the editor's dismiss hint and field hints and the message box's question.
+                    if (text.transform.parent != null && (text.transform.parent.name == "TipWindowTextItem(Clone)" || text.name == "HintText" || text.transform.parent.parent?.name == "MsgBoxUIPrefab"
+                        || text.transform.parent.name == "CodeInputField"))
                     {
                         tips.Add(text.text);
                     }
@@ -80,6 +81,8 @@ namespace ProjectX.Tests.Start
                 Assert.Contains(m_serverLog, line => line.EndsWith("Chat guild (Text) \"Keepers, muster at Alpha\" -> 0"));
             }
             Assert.Contains("军团名称和简称没有变化", tips);
+            // The emptied code's hint (issue 79.4: the editor's hint states showed no text).
+            Assert.Contains("请输入军团代号", tips);
             Assert.Contains("军团名称已修改", tips);
             Assert.Contains("标题和内容不能为空", tips);
             Assert.Contains("邮件已发送", tips);
