@@ -107,6 +107,12 @@ namespace ProjectX.Tests.Start
             var slotPrices = Array.FindAll(texts, t => t.name == "RealMoneyText" && t.transform.parent.parent.parent.name == "CrackSlotGroup");
             Assert.Equal(6, slotPrices.Length);
             Assert.Equal(crack.CalcCrackSlotExtendRealmMoneyCost(5).ToString(), slotPrices[5].text);
+            lock (m_logs)
+            {
+                // The report's close: the crate's slot shows its state panel again (issue 79.5).
+                var closed = m_logs.FindLastIndex(line => line == "CrackManagerUITask OnCrackReportWndBGButtonClick");
+                Assert.Contains(m_logs.GetRange(closed, m_logs.Count - closed), line => line == "CrackStatePanel--ShowOrHideCrackStatePanel state:Show");
+            }
 
             // The next login on the same server, once the crate's time has passed while the user
             // was away: the server tells its crack after the login's data, the client takes it.
