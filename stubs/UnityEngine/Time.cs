@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: Time, read from the player loop's frames and the wall clock.
+// Stand-in for the Unity engine: Time, read from the player loop's frames and the wall clock; as in
+// the engine, a frame's deltaTime (and so Time.time) counts at most maximumDeltaTime of it.
 using System.Diagnostics;
 
 namespace UnityEngine
@@ -18,13 +19,14 @@ namespace UnityEngine
         public static float realtimeSinceStartup { get { return (float)s_clock.Elapsed.TotalSeconds; } }
         public static float timeSinceLevelLoad { get { return s_time; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float maximumDeltaTime { get; set; } = 0.3333333f;
 
         internal static void BeginFrame()
         {
             float now = realtimeSinceStartup;
             unscaledDeltaTime = frameCount == 0 ? 0f : now - s_unscaledTime;
             s_unscaledTime = now;
-            deltaTime = unscaledDeltaTime * timeScale;
+            deltaTime = System.Math.Min(unscaledDeltaTime, maximumDeltaTime) * timeScale;
             s_time += deltaTime;
             frameCount++;
         }

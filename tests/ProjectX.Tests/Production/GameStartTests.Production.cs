@@ -26,6 +26,7 @@ namespace ProjectX.Tests.Start
             var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "production.input"));
             UnityHost.Program.OpenGameScene();
 
+            var tips = new System.Collections.Generic.HashSet<string>();
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.Production && !input.Done)
             {
@@ -34,9 +35,18 @@ namespace ProjectX.Tests.Start
                 // Frames of a 60 a second run: the line's end and the screens' tweens run on real
                 // time, and the input's waits count frames.
                 System.Threading.Thread.Sleep(16);
+                foreach (var text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
+                {
+                    if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                    {
+                        tips.Add(text.text);
+                    }
+                }
             }
 
             Assert.True(input.Done, input.Pending);
+            // The refusal's tip (-1425) showed.
+            Assert.Contains("Not enough materials for this production.", tips);
             lock (m_serverLog)
             {
                 // The start with one of the two ore was refused by the client (CheckStartProductionLine

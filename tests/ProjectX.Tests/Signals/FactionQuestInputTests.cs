@@ -31,6 +31,9 @@ namespace ProjectX.Tests.Signals
                 // the client (ErrorCodeTip -2256) and never sent.
                 Assert.Contains("Fly out of the station to take a reading.", tips);
                 Assert.Contains("You already hold a faction quest; finish it first.", tips);
+                // The confirm's two reward tips, asked for in one frame, both showed.
+                Assert.Contains("获得：ECD Trade Bureau 声望 +500", tips);
+                Assert.Contains("获得：绑定货币  300", tips);
                 // The weekly reward's Get with 1/5 is refused by the client and never sent; with 5/5
                 // it is taken (ECD's credit and currency of its level's row), and after a new
                 // login the client refuses it as taken (ErrorCodeTip -2250).

@@ -84,6 +84,11 @@ namespace ProjectX.Tests.Start
                 System.Threading.Thread.Sleep(1);
             }
             Assert.True(Shows("操作失败(-1430)"));
+            // A frame that comes slowly (a load, a busy machine) counts at most a third of a second
+            // of game time, as the engine's does: the tip's two-second fade still holds it after one.
+            System.Threading.Thread.Sleep(2500);
+            EngineLoop.RunFrame();
+            Assert.True(Shows("操作失败(-1430)"));
             lock (m_logs)
             {
                 Assert.DoesNotContain(m_errors, line => line.Contains("NullReferenceException"));
