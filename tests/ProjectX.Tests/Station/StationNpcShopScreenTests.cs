@@ -15,7 +15,8 @@ namespace ProjectX.Tests.Station
     /// good that a new character's bind money does not pay is refused by the shop's own money
     /// check with its tip, and no order reaches the server. The quest Station Orientation pays
     /// 300 bind money (confirmed at the next station entry, after a log out and in); then two
-    /// crates and two repair parts are bought through the shop's order list and Buy button, and
+    /// crates (two taps) and two repair parts (a long press's count window, NpcShopBuyOrSellWndUITask,
+    /// which its Confirm closes) are bought through the shop's order list and Buy button, and
     /// one repair part is sold back from the item store sale tab. Then ten railgun rounds from the
     /// GM panel (NpcShopItemType 58) are sold there: a tap puts their default sale count (10, the
     /// type's NpcShopItemSaleCountInfo row) in the sale (issue 71).
@@ -30,14 +31,21 @@ namespace ProjectX.Tests.Station
             {
                 // The tip of the client's code -1037 (the bind money's "not enough"), its row in
                 // ConfigDataErrorCodeTip, shows on the way.
-                var tipShown = false;
-                run.OnFrame = () => tipShown = tipShown
-                    || UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().Any(text => text.text == "绑定货币不足，买不起这么多。");
+                // The count window's plus past what the money pays shows the currency's own tip.
+                bool tipShown = false, windowTipShown = false;
+                run.OnFrame = () =>
+                {
+                    var texts = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>();
+                    tipShown = tipShown || texts.Any(text => text.text == "绑定货币不足，买不起这么多。");
+                    windowTipShown = windowTipShown || texts.Any(text => text.text == "绑定货币不足");
+                };
                 string pending;
                 Assert.True(run.RunThroughJob(2, out pending), pending);
 
                 Assert.True(tipShown);
+                Assert.True(windowTipShown);
                 Assert.Equal(Task.TaskState.Running, run.FindTask<NpcShopMainUITask>(NpcShopMainUITask.TaskName).State);
+                Assert.Equal(Task.TaskState.Paused, run.FindTask<NpcShopBuyOrSellWndUITask>(NpcShopBuyOrSellWndUITask.TaskName).State);
                 lock (run.Logs)
                 {
                     Assert.Empty(run.Exceptions);
