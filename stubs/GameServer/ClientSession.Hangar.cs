@@ -516,7 +516,8 @@ namespace GameServer
         /// <summary>
         /// Fits the ship as the template (one of the character's, or a predefined row for the
         /// ship) says, as the client's CheckShipCustomTemplateApply and ShipCustomTemplateApply do:
-        /// every fitted weapon and its ammo go back into the store (in slot order), then each of
+        /// every fitted weapon and its ammo, then every fitted module, go back into the store (in
+        /// slot order, as the client's CollectAllRemoveWeaponEquipGroups takes them), then each of
         /// the template's weapons comes from the store into its high slot with a clip of its ammo.
         /// Refusals: no ship in a hangar (-1512), no template for the ship's type (-1508), the
         /// ship fitted so already (-1513), an item the store lacks (-1514: the stand-in sells none).
@@ -559,6 +560,15 @@ namespace GameServer
                     var unfitted = character.UnfitHighSlot(ship, i);
                     ack.RemovedShipEquips.Add(new ProStoreItemTransformInfo { FromIndex = fittedIndex, ToIndex = unfitted.Index, ToInstanceId = unfitted.InstanceId });
                 }
+                for (var i = 0; i < PlayerCharacter.MiddleSlotCount; i++)
+                {
+                    var fittedIndex = character.FittedStoreIndex(ship, i, ShipEquipSlotType.ShipEquipSlotType_Middle);
+                    if (fittedIndex >= 0)
+                    {
+                        var unfitted = character.UnfitHighSlot(ship, i, ShipEquipSlotType.ShipEquipSlotType_Middle);
+                        ack.RemovedShipEquips.Add(new ProStoreItemTransformInfo { FromIndex = fittedIndex, ToIndex = unfitted.Index, ToInstanceId = unfitted.InstanceId });
+                    }
+                }
                 for (var i = 0; i < PlayerCharacter.HighSlotCount; i++)
                 {
                     if (weapons[i] == 0)
@@ -581,7 +591,7 @@ namespace GameServer
             }
             ack.CurrencyUpdateInfo = new ProCurrencyUpdateInfo { CurrencyType = (int)CurrencyType.CurrencyType_BindMoney, CurrencyNum = character != null ? character.BindMoney : 0 };
             m_log(string.Format("{0}: ShipCustomTemplateApplyReq {1} template {2} ship {3} -> {4}{5}", m_name, req.IsPredefineTemplate ? "predefined" : "own", req.TemplateIndex,
-                req.ShipInstanceId, ack.Result, ack.Result == 0 ? ", high slots [" + string.Join(",", weapons) + "]" : string.Empty));
+                req.ShipInstanceId, ack.Result, ack.Result == 0 ? ", high slots [" + string.Join(",", weapons) + "], " + ack.RemovedShipEquips.Count + " taken off" : string.Empty));
             Send(ack);
         }
 

@@ -41,7 +41,8 @@ namespace GameServer
     ///       (MailNewArrivalNtf when online)
     /// Ranking: RankingListInfoQueryReq -> RankingListInfoQueryAck: the server's characters in a
     ///   player list by their score, the best first (the evaluate score is the character level
-    ///   row's CharacterScore; the stand-in keeps no kill records, so the kill lists score 0),
+    ///   row's CharacterScore; the kill lists count the character's kill records: its kills,
+    ///   their ships' bind money value and its kills since its last loss),
     ///   the first QueryTopNum of them, and the asker's own score and rank; no guild or alliance
     ///   lists. A type out of range is refused with the client's -1723.
     /// Player info: CharactorObserveReq -> CharactorObserverAck: the other character's name,
@@ -490,9 +491,21 @@ namespace GameServer
 
         private int GetRankingScore(RankingListType type, PlayerCharacter character)
         {
-            if (type != RankingListType.CharacterEvaluateScore)
+            // The kill lists read the kill records the server keeps, the character's kills as the
+            // kill records screen's Kill tab lists them (the winner's records).
+            Func<ProKillRecordInfo, bool> won = r => r.WinnerInfo.PlayerGameUserId == character.GameUserId;
+            switch (type)
             {
-                return 0;
+                case RankingListType.KillRecordCount:
+                    return character.KillRecords.Count(won);
+                case RankingListType.KillRecordBindMoneyValue:
+                    return (int)character.KillRecords.Where(won).Sum(r => r.LostBindMoney);
+                case RankingListType.ContinueKillCount:
+                    return Enumerable.Reverse(character.KillRecords).TakeWhile(won).Count();
+                case RankingListType.CharacterEvaluateScore:
+                    break;
+                default:
+                    return 0;
             }
             if (m_levelScores == null)
             {

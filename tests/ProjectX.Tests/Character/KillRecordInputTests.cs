@@ -17,7 +17,8 @@ namespace ProjectX.Tests.Character
     /// README's kill record run: combat.input's fight destroys an NPC ship and then the own ship,
     /// and on the same server character.killrecords.input opens the character window's kill
     /// records (CharacterKillRecordUITask) and one record's detail
-    /// (CharacterKillRecordDetailInfoUITask), frame by frame from the start.
+    /// (CharacterKillRecordDetailInfoUITask), then the ranking's kill lists, frame by frame from the
+    /// start.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class KillRecordInputTests : IDisposable
@@ -47,7 +48,7 @@ namespace ProjectX.Tests.Character
         // CI runs it in a process of its own (.ci/lanes.py): after other starts in the same process
         // the frames are slower and the combat run's first part did not end within its 360 s.
         [Fact]
-        public void TheFightsKillAndLossAreListedAndARecordOpens()
+        public void TheFightsKillAndLossAreListedARecordOpensAndTheRankingCountsTheKill()
         {
             Run("combat.input", FullStartCaps.KillRecordCombat, () => false);
             TaskManager.Instance.StopAllTasks();
@@ -65,6 +66,8 @@ namespace ProjectX.Tests.Character
             {
                 Assert.Single(m_serverLog.FindAll(line => line.Contains("KillRecordInfoNtf record 1: ship") && line.Contains("of npc monster 24001 destroyed by")));
                 Assert.Single(m_serverLog.FindAll(line => line.Contains("KillRecordInfoNtf record 2: ship") && line.Contains("destroyed by ship") && line.EndsWith("of npc monster 24002")));
+                // The ranking's kill count list counts the records the character won: the one kill.
+                Assert.Contains(m_serverLog, line => line.EndsWith("RankingListInfoQueryReq KillRecordCount top 1 -> 0, [Nova Reyes 1], own rank 1"));
             }
             // The login's kill records section holds both; the list split them by the winner.
             var ctx = (ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;

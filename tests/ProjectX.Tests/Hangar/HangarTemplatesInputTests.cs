@@ -15,7 +15,7 @@ namespace ProjectX.Tests.Hangar
     public class HangarTemplatesInputTests
     {
         [Fact]
-        public void TheTemplatesInputRefusesAnEmptyNameSavesTheFittingAndAppliesItToTheEmptiedShip()
+        public void TheTemplatesInputRefusesAnEmptyNameSavesTheFittingAndAppliesItOverAMiddleSlotModule()
         {
             using (var run = new StationInputRun("hangar-templates.input"))
             {
@@ -41,7 +41,8 @@ namespace ProjectX.Tests.Hangar
                 {
                     Assert.Single(run.ServerLog, line => line.Contains("ShipCustomTemplateAddReq"));
                     Assert.Contains(run.ServerLog, line => line.Contains("ShipCustomTemplateAddReq \"Railgun\" ship 100101 -> 0, template 0"));
-                    Assert.Contains(run.ServerLog, line => line.Contains("ShipCustomTemplateApplyReq own template 0 ship 1 -> 0, high slots [23001,0,0]"));
+                    // The apply took off the shield hardener fitted in the middle slot, as the client does.
+                    Assert.Contains(run.ServerLog, line => line.Contains("ShipCustomTemplateApplyReq own template 0 ship 1 -> 0, high slots [23001,0,0], 1 taken off"));
                 }
                 // The client keeps the saved template and the ship wears its railgun again.
                 var playerCtx = (ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;
@@ -51,6 +52,11 @@ namespace ProjectX.Tests.Hangar
                 var ship = playerCtx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0) as LBStaticPlayerShipClient;
                 Assert.Equal(23001, ship.GetLBWeaponEquip().GetHighSlotGroup(0).GetItemConfId());
                 Assert.True(ship.GetLBWeaponEquip().GetHighSlotGroup(1).IsGroupEmpty());
+                // The hardener is back in the store, and the hangar's CPU counts the railgun alone.
+                Assert.True(ship.GetLBWeaponEquip().GetMiddleSlotGroup(1).IsGroupEmpty());
+                Assert.Equal(1, playerCtx.GetLBItemStore().GetMSStoreItemCountById(EllaLio.ConfigData.StoreItemType.StoreItemType_Equip, 24001));
+                Assert.Equal("40/300", UnityEngine.GameObject.Find("SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/ShipDetailInfoPanel/ShipRadarChart/CPUandPower/CPU/NumberText")
+                    .GetComponent<UnityEngine.UI.Text>().text);
             }
         }
     }

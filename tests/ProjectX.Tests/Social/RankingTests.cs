@@ -17,7 +17,7 @@ namespace ProjectX.Tests.Social
         public void TheRankingBuildingShowsTheEvaluateScoreListAndAnotherPlayersRowOpensTheirInfo()
         {
             Assert.True(m_run.InputDone, m_run.Pending);
-            // The kill lists score 0; the evaluate score is the level row's CharacterScore.
+            // No kill records here, so the kill lists score 0; the evaluate score is the level row's CharacterScore.
             Assert.Equal(3, m_run.ServerLog.FindAll(line => line.Contains("RankingListInfoQueryReq") && line.Contains(" top 1 -> 0, [Kai Morrow 0], own rank 2")).Count);
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("RankingListInfoQueryReq CharacterEvaluateScore top 1 -> 0, [Kai Morrow 100], own rank 2"));
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("RankingListInfoQueryReq CharacterEvaluateScore top 100 -> 0, [Kai Morrow 100, Nova Reyes 100], own rank 2"));
