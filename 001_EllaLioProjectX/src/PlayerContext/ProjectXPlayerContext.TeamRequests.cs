@@ -71,7 +71,7 @@ namespace EllaLio.ProjectX.PlayerContext
             return true;
         }
 
-        // 驱动当前恒星系, 时间按本帧经过的毫秒数推进
+        // 驱动当前恒星系, 时间按本帧经过的真实毫秒数推进 (与服务器的时钟一致, 慢帧不被截短)
         protected void TickSolarSystem()
         {
             if (m_clientSolarSystem == null)
@@ -79,7 +79,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 return;
             }
             uint currTime = ((ILBSpaceContext)m_clientSolarSystem).GetCurrTime();
-            m_clientSolarSystem.Tick(currTime + (uint)(Time.deltaTime * 1000f));
+            m_clientSolarSystem.Tick(currTime + (uint)(Time.unscaledDeltaTime * 1000f));
         }
     }
 }
