@@ -60,8 +60,18 @@ namespace ProjectX.Tests.Alliance
                 {
                     Assert.Equal(0, pilot.Ask<GuildCreateAck>(new GuildCreateReq { Name = "Rock Harbor", CodeName = "ROCK", LanguageType = 2, LogoInfo = new ProGuildLogoInfo() }).Result);
                     setting = null;
+                    // Issue 78: the management screen's rename panel and logo editor show their costs.
+                    var renameCosts = run.CollectTexts("ModificationName");
+                    var logoCosts = run.CollectTexts("ConfirmButton");
                     Assert.True(run.RunThroughJob(99, out pending, "alliance.input"), pending);
                     Assert.Equal(1, memberRows);
+                    Assert.Contains("1000", renameCosts);
+                    Assert.Contains("500", logoCosts);
+                    lock (run.ServerLog)
+                    {
+                        // The guild's empty wallet pays no rename (ConfigableConst 257).
+                        Assert.Contains(run.ServerLog, line => line.EndsWith("AllianceNameSetReq alliance 1 \"Orion Pact\" -> -2608, cost 0"));
+                    }
                     setting = allySetting;
                     Assert.True(run.RunThroughJob(99, out pending, "alliance-join.input"), pending);
                     lock (run.ServerLog)

@@ -59,8 +59,14 @@ namespace ProjectX.Tests.Quests
             // config the client could not find (a reward read in another form).
             var offeredDetails = new HashSet<string>();
             var unknownItems = new List<string>();
+            // The quests the server reported waiting for their confirm (the client's log).
+            var waiting = new List<string>();
             Action<LogType, string> onLog = (type, text) =>
             {
+                if (text.StartsWith("OnQuestCompleteWaitNtf"))
+                {
+                    waiting.Add(text);
+                }
                 if (text.StartsWith("GetItemConfigData("))
                 {
                     unknownItems.Add(text.Substring(0, text.IndexOf(')') + 1));
@@ -105,9 +111,12 @@ namespace ProjectX.Tests.Quests
                 // 首航, taken and given up from its detail's Abort, is offered again (issue 74).
                 Assert.Contains(m_serverLog, line => line.Contains("QuestCancelReq instance 3 quest 500101 -> 0"));
                 Assert.Contains(m_serverLog, line => line.Contains("QuestWaitForAcceptListAddNtf quest 500101"));
-                // Roka's talk goal (quests.handin.input): its two dialog pages report the talk.
+                // Roka's talk goal (quests.handin.input): its two dialog pages report the talk,
+                // once, and Drill Rumours (its one goal) then waits for its confirm.
+                Assert.Single(m_serverLog, line => line.Contains("NpcDialogQuestCondDialogCompleteReq"));
                 Assert.Contains(m_serverLog, line => line.EndsWith("NpcDialogQuestCondDialogCompleteReq instance 5 goal 0 -> 0"));
             }
+            Assert.Contains("OnQuestCompleteWaitNtf QuestInstanceId:5", waiting);
             var tips = new HashSet<string>();
             var described = false;
             var input = Run("quests.guide.input", FullStartCaps.QuestGuide, () =>

@@ -63,6 +63,10 @@ namespace ProjectX.Tests.Signals
                 Assert.True(playerCtx.GetLBFactionCreditQuest().IsFactionCreditQuestWeeklyRewardGet(1));
                 Assert.Equal(80UL, playerCtx.GetLBCharacter().GetCreditCurrencyByCurrencyType(EllaLio.ConfigData.CurrencyType.CurrencyType_CreditCurrency_ECD));
                 Assert.DoesNotContain(playerCtx.GetLBQuest().GetProcessingQuestList(), quest => quest.IsFactionQuest());
+                // Below neutral (RS at -600, FactionCreditLevel_N1) the reward's ack finds its level's
+                // row too and adds its credit (the box shows such a faction at Neutral: the same 100).
+                ((EllaLio.ProjectX.Common.Client.LogicBlockFactionCreditQuestClient)playerCtx.GetLBFactionCreditQuest()).OnGetFactionCreditQuestWeeklyReward(1, EllaLio.ConfigData.GrandFaction.GrandFaction_RS);
+                Assert.Equal(-500f, playerCtx.GetLBCharacterFaction().GetCreditByFactionId(13));
                 // The quest's faction credit reward line (QuestUIHelper, StringTable 296 in the
                 // drop box line 960) names the faction and the credit in its placeholders.
                 var creditReward = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataQuestInfo(29201).RewardList[0];
