@@ -115,6 +115,8 @@ namespace ProjectX.Tests.Quests
                 // once, and Drill Rumours (its one goal) then waits for its confirm.
                 Assert.Single(m_serverLog, line => line.Contains("NpcDialogQuestCondDialogCompleteReq"));
                 Assert.Contains(m_serverLog, line => line.EndsWith("NpcDialogQuestCondDialogCompleteReq instance 5 goal 0 -> 0"));
+                // quests.story.input's entry confirms it with its one reward (300 bind money).
+                Assert.Contains(m_serverLog, line => line.EndsWith("QuestCompleteConfirmReq instance 5 quest 28060 -> 0, 1 rewards"));
             }
             Assert.Contains("OnQuestCompleteWaitNtf QuestInstanceId:5", waiting);
             var tips = new HashSet<string>();
