@@ -63,10 +63,12 @@ namespace ProjectX.Tests.Alliance
                     // Issue 78: the management screen's rename panel and logo editor show their costs.
                     var renameCosts = run.CollectTexts("ModificationName");
                     var logoCosts = run.CollectTexts("ConfirmButton");
+                    var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                     Assert.True(run.RunThroughJob(99, out pending, "alliance.input"), pending);
                     Assert.Equal(1, memberRows);
                     Assert.Contains("1000", renameCosts);
                     Assert.Contains("500", logoCosts);
+                    Assert.Contains("军团贸易币不足", tips);
                     lock (run.ServerLog)
                     {
                         // The guild's empty wallet pays no rename (ConfigableConst 257).
