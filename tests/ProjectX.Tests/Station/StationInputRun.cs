@@ -79,7 +79,7 @@ namespace ProjectX.Tests.Station
 
         /// <summary>
         /// Runs the input (or <paramref name="inputName"/>, on the same server) through job
-        /// <paramref name="job"/>'s lines and a second more; false when an action still waits at its cap (FullStartCaps.StationInput).
+        /// <paramref name="job"/>'s lines and a second more; false when an action still waits at its cap (FullStartCaps.StationInput), with the last log lines in pending.
         /// </summary>
         public bool RunThroughJob(int job, out string pending, string inputName = null)
         {
@@ -134,6 +134,12 @@ namespace ProjectX.Tests.Station
                 }
             }
             pending = input.Pending;
+            if (!input.Done)
+            {
+                // Where the run stopped: the client's and the server's last lines.
+                lock (Logs) { pending += "\nclient: " + string.Join("\n", Logs.GetRange(Math.Max(0, Logs.Count - 30), Math.Min(30, Logs.Count))); }
+                lock (ServerLog) { pending += "\nserver: " + string.Join("\n", ServerLog.GetRange(Math.Max(0, ServerLog.Count - 10), Math.Min(10, ServerLog.Count))); }
+            }
             return input.Done;
         }
 
