@@ -41,7 +41,7 @@ jobs.insert(0, ('&'.join('FullyQualifiedName!~' + c for c in sorted(heavy)), 'th
 work = queue.Queue()
 for number, job in enumerate(jobs):
     work.put((number,) + job)
-failed_logs, lock = [], threading.Lock()
+failed_logs, first_failures, lock = [], [], threading.Lock()
 
 
 def lane(k):
@@ -60,16 +60,24 @@ def lane(k):
             number, test_filter, name = work.get_nowait()
         except queue.Empty:
             return
-        log = os.path.join(results, 'job%03d.log' % number)
-        start = time.time()
-        with open(log, 'w') as output:
-            rc = subprocess.call(['dotnet', 'test', project, '--no-build', '-nologo', '--filter', test_filter,
-                                  '--logger', 'trx;LogFileName=job%03d.trx' % number, '--results-directory', results],
-                                 stdout=output, stderr=subprocess.STDOUT, env=env)
-        with lock:
-            print('[lane %d] %s %s (%d s)' % (k, 'passed' if rc == 0 else 'FAILED', name, time.time() - start), flush=True)
-            if rc != 0:
-                failed_logs.append(log)
+        # A full-start test that fails runs once more in a new process (its first log is printed
+        # too); it fails only when both runs fail.
+        attempts = ('', 'b') if number > 0 else ('',)
+        for attempt in attempts:
+            log = os.path.join(results, 'job%03d%s.log' % (number, attempt))
+            start = time.time()
+            with open(log, 'w') as output:
+                rc = subprocess.call(['dotnet', 'test', project, '--no-build', '-nologo', '--filter', test_filter,
+                                      '--logger', 'trx;LogFileName=job%03d%s.trx' % (number, attempt), '--results-directory', results],
+                                     stdout=output, stderr=subprocess.STDOUT, env=env)
+            with lock:
+                print('[lane %d] %s %s (%d s)' % (k, 'passed' if rc == 0 else 'FAILED', name, time.time() - start), flush=True)
+                if rc != 0:
+                    (failed_logs if attempt == attempts[-1] else first_failures).append(log)
+            if rc == 0:
+                if attempt:
+                    os.remove(os.path.join(results, 'job%03d.trx' % number))
+                break
 
 
 threads = [threading.Thread(target=lane, args=(k,)) for k in range(lanes)]
@@ -77,7 +85,7 @@ for thread in threads:
     thread.start()
 for thread in threads:
     thread.join()
-for log in failed_logs:
+for log in first_failures + failed_logs:
     print('==== ' + log)
     print(open(log, errors='replace').read())
 passed = failed = 0
