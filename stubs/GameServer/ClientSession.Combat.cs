@@ -20,7 +20,8 @@ namespace GameServer
     ///       and the target's hits, ShieldBroken and Dead in one SpaceObjectSyncEventNtf), and the
     ///       NPC ship, once hit, fires back at the own ship the same way; a destroyed NPC ship
     ///       leaves the system (SpaceObjectSyncNtf LeaveList); a destroyed own ship leaves the
-    ///       system too, and after RebirthDelay the character is reborn in the station it left
+    ///       system too, its hangar ship destroyed (ShipDestroyStateSyncNtf), and after
+    ///       RebirthDelay the character is reborn in the station it left
     ///       (SpaceStationEnterNtf); a destroyed NPC ship drops a box of its monster's drop row
     ///       (SpaceObjectSyncNtf EnterList, its DropBoxViewInfo), which the own ship picks up:
     ///       DropBoxPickStart, and after the pick time DropBoxPickEnd with the items put into the
@@ -270,6 +271,12 @@ namespace GameServer
                     // character waits for its rebirth out of space.
                     m_log(string.Format("{0}: own ship {1} destroyed by npc ship {2}", m_name, m_combatShip.SpaceObjId, npc.Ship.SpaceObjId));
                     AddKillRecord(character, m_combatShip, npc, true, now);
+                    // The hangar ship it was stays in its hangar, destroyed by an NPC ship, until it
+                    // is salvaged (ClientSession.Hangar.cs).
+                    var lost = character.FindShip(character.CurrShipInstanceId);
+                    lost.DestroyState = ShipDestroyState.PVEDestroy;
+                    lost.Version++;
+                    Send(new ShipDestroyStateSyncNtf { ShipInstanceId = lost.InstanceId, ShipDestroyState = (int)lost.DestroyState });
                     Flight.RemoveShip(system, m_combatShip);
                     npc.NextAttackTime = 0;
                     m_lockedTargetObjId = 0;

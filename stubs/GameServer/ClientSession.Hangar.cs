@@ -24,6 +24,7 @@ namespace GameServer
     ///   ShipCustomTemplateApplyReq -> the ship's fitting taken off and the template's fitted from the store
     ///   HangarShipChangeNameReq (the hangar's rename panel) -> the hangar's ship renamed
     ///   InSpaceShipSingleItemRemoveReq (the cargo screen in space) -> items of the flying ship's cargo discarded
+    ///   HangarShipSalvageReq (the salvage screen) -> a destroyed ship salvaged for its cost, or discarded
     /// </summary>
     public partial class ClientSession
     {
@@ -73,6 +74,9 @@ namespace GameServer
                 case LibClientProtoProvider.MsgId_HangarShipChangeNameReq:
                     OnHangarShipChangeNameReq((HangarShipChangeNameReq)package.Msg);
                     return true;
+                case LibClientProtoProvider.MsgId_HangarShipSalvageReq:
+                    OnHangarShipSalvageReq((HangarShipSalvageReq)package.Msg);
+                    return true;
             }
             return false;
         }
@@ -109,6 +113,66 @@ namespace GameServer
                 ship.Version++;
             }
             m_log(string.Format("{0}: HangarShipChangeNameReq hangar {1} \"{2}\" -> {3}", m_name, req.HangarShipIndex, req.NewShipName, ack.Result));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// Salvages or discards a destroyed hangar ship, as the client's
+        /// LogicBlockShipSalvageBase.CheckSalvageHangarShip refuses and charges it: a hangar not
+        /// unlocked (-201), no ship (-204), a salvage of a ship not destroyed by an NPC ship or a
+        /// discard of one not destroyed (-214), a salvage paid for by no salvage item of the item
+        /// store and not enough real money (ConfigableConst 267) (-215). (Its first cost, a monthly
+        /// card's free daily salvages, no character has here: billing answers unpaid.) A salvage
+        /// empties the ship's cargo and the ship is whole again; a discard takes it out of its hangar.
+        /// </summary>
+        private void OnHangarShipSalvageReq(HangarShipSalvageReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var unlocked = character == null ? 0 : ConfigDataFiles.ReadRows<ConfigDataHangerUnlockInfo>(m_settings.FindDataRoot(), "ConfigDataHangerUnlockInfo.asset", m_log)
+                .Count(r => r.DependLevel <= character.Level);
+            var ship = character != null ? character.FindShipByIndex(req.HangarIndex) : null;
+            var salvageItemIds = ConfigDataFiles.ReadRows<ConfigDataNormalItemInfo>(m_settings.FindDataRoot(), "ConfigDataNormalItemInfo.asset", m_log)
+                .Where(r => r.NormalItemType == NormalItemType.NormalItemType_HangarShipSalvage).Select(r => r.ID).ToList();
+            var salvageItem = ship == null || !req.IsSalvageShip ? null : character.StoreItems.Find(i => i.Count > 0 && i.Flag == 0
+                && i.ItemType == (int)StoreItemType.StoreItemType_Normal && salvageItemIds.Contains(i.ConfigId));
+            var cost = m_store.GetConstant(ConfigableConstId.CONFIGABLE_CONST_PVE_UNPACK_DESTROYED_SHIP_COST_RMB_COUNT);
+            var ack = new HangarShipSalvageAck { HangarIndex = req.HangarIndex, IsSalvageShip = req.IsSalvageShip };
+            if (req.HangarIndex < 0 || req.HangarIndex >= unlocked)
+            {
+                ack.Result = ErrorCode.ErrCodeHangarIndexWrong;
+            }
+            else if (ship == null)
+            {
+                ack.Result = ErrorCode.ErrCodeHangarSlotEmpty;
+            }
+            else if (req.IsSalvageShip ? ship.DestroyState != ShipDestroyState.PVEDestroy : ship.DestroyState == ShipDestroyState.None)
+            {
+                ack.Result = ErrorCode.ErrCodeHangarShipSalvageDestroyStateError;
+            }
+            else if (req.IsSalvageShip && salvageItem == null && character.RealMoney < (ulong)cost)
+            {
+                ack.Result = ErrorCode.ErrCodeHangarShipSalvageCostError;
+            }
+            else if (req.IsSalvageShip)
+            {
+                if (salvageItem != null)
+                {
+                    ack.UseSalvageItemId = salvageItem.ConfigId;
+                    character.ChangeStoreItem(salvageItem.ItemType, salvageItem.ConfigId, salvageItem.IsBind, -1);
+                }
+                else
+                {
+                    ack.UseRealMoneyCount = cost;
+                    character.ChangeCurrency(CurrencyType.CurrencyType_RealMoney, -cost);
+                }
+                character.SalvageShip(ship);
+            }
+            else
+            {
+                character.DiscardShip(ship);
+            }
+            m_log(string.Format("{0}: HangarShipSalvageReq hangar {1} {2} -> {3}{4}", m_name, req.HangarIndex, req.IsSalvageShip ? "salvage" : "discard", ack.Result,
+                ack.UseRealMoneyCount > 0 ? ", real money " + ack.UseRealMoneyCount + " paid, " + character.RealMoney + " left" : ack.UseSalvageItemId != 0 ? ", salvage item " + ack.UseSalvageItemId : ""));
             Send(ack);
         }
 

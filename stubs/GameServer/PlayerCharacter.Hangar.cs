@@ -333,6 +333,56 @@ namespace GameServer
             return ship;
         }
 
+        /// <summary>
+        /// Salvages a destroyed ship, as the client's LogicBlockShipSalvageBase.SalvageShipImpl: its
+        /// cargo leaves the store and the ship is whole again in its hangar.
+        /// </summary>
+        public void SalvageShip(HangarShip ship)
+        {
+            EmptyShipStore(ship);
+            ship.DestroyState = EllaLio.ProjectX.Common.ShipDestroyState.None;
+            ship.Version++;
+        }
+
+        /// <summary>
+        /// Discards a destroyed ship, as the client's LogicBlockShipHangarsBase.DestoryShipImpl: its
+        /// cargo, the items fitted in its slots (and their rounds) and the ship item it was unpacked
+        /// from leave the store, and its hangar is empty.
+        /// </summary>
+        public void DiscardShip(HangarShip ship)
+        {
+            EmptyShipStore(ship);
+            foreach (var fitted in new[] { m_fittedHighSlots, m_fittedMiddleSlots })
+            {
+                Dictionary<int, int> slots;
+                if (fitted.TryGetValue(ship.InstanceId, out slots))
+                {
+                    slots.Values.ToList().ForEach(index => ClearStoreItem(StoreItems[index]));
+                    fitted.Remove(ship.InstanceId);
+                }
+            }
+            m_slotAmmo.Remove(ship.InstanceId);
+            if (ship.StoreIndex >= 0)
+            {
+                ClearStoreItem(StoreItems[ship.StoreIndex]);
+            }
+            Ships.Remove(ship);
+        }
+
+        private void EmptyShipStore(HangarShip ship)
+        {
+            ShipStore(ship).ForEach(index => ClearStoreItem(StoreItems[index]));
+            ShipStore(ship).Clear();
+        }
+
+        private void ClearStoreItem(StoreItem item)
+        {
+            item.Count = 0;
+            item.Flag = 0;
+            item.Version++;
+            ItemStoreVersion++;
+        }
+
         public HangarShip FindShipByIndex(int hangarIndex)
         {
             foreach (var ship in Ships)

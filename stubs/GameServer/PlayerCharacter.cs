@@ -25,6 +25,8 @@ namespace GameServer
             public int Version = NewFirstVersion();
             // The item store slot of the unpacked ship item it came from; -1 for the starter ship.
             public int StoreIndex = -1;
+            // PVEDestroy once it is destroyed in space, until it is salvaged.
+            public EllaLio.ProjectX.Common.ShipDestroyState DestroyState;
         }
 
         /// <summary>
@@ -317,6 +319,7 @@ namespace GameServer
                 ShipConfigId = ship.ConfigId,
                 ShipName = ship.Name,
                 State = (int)ShipStateOf(ship),
+                DestroyState = (int)ship.DestroyState,
             };
             for (var i = 0; i < HighSlotCount; i++)
             {

@@ -17,13 +17,14 @@ namespace ProjectX.Tests.Combat
     /// README's combat run: combat.input (StationInputRun) from the login screen through the undock
     /// to the target list's hostile tab, the NPC ship chosen there and locked by the normal attack
     /// button, and the fight that destroys it; then the second NPC ship destroys the own ship and
-    /// the rebirth window takes the character into the station.
+    /// the rebirth window takes the character into the station, whose hangar shows the ship destroyed
+    /// and salvages it from the salvage screen.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class CombatInputTests
     {
         [Fact]
-        public void TheCombatInputDestroysAnNpcShipThenLosesItsShipAndIsRebornInTheStation()
+        public void TheCombatInputDestroysAnNpcShipThenLosesItsShipIsRebornInTheStationAndSalvagesIt()
         {
             using var run = new StationInputRun("combat.input");
             SolarSystemUITask screen = null;
@@ -103,6 +104,21 @@ namespace ProjectX.Tests.Combat
                     selfShield = selfShip.GetLBBasicCtx().GetCurrShield();
                 }
             };
+            // The salvage: the hangar's rows marked destroyed, and the salvage screen's states.
+            var destroyedRowShown = false;
+            var salvageStates = new HashSet<string>();
+            run.OnFrame += () =>
+            {
+                foreach (var row in Object.FindObjectsOfType<HangarShipListItemUIController>())
+                {
+                    destroyedRowShown |= row.ShipDestoryedGroup.activeInHierarchy && row.transform.parent?.parent?.parent?.name == "ShipListPanel";
+                }
+                foreach (var salvage in Object.FindObjectsOfType<HangarShipSalvageUIController>())
+                {
+                    var ship = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext).GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0);
+                    salvageStates.Add(salvage.m_shipSalvageStateCtrl.GetCurrentUIState()?.StateName + " " + ship.GetLBStaticBasicCtx().GetShipDestroyState());
+                }
+            };
             Assert.True(run.RunThroughJob(99, out var pending), pending);
             lock (run.ServerLog)
             {
@@ -161,6 +177,19 @@ namespace ProjectX.Tests.Combat
             }
             Assert.NotNull(rebirth);
             Assert.NotNull(station);
+            // Salvage: the lost ship came back destroyed (PVE) into its hangar; the salvage screen's
+            // info and buy panels showed, and the server took the 100 real money and restored it.
+            Assert.True(destroyedRowShown);
+            Assert.Contains("PVEShow PVEDestroy", salvageStates);
+            Assert.Contains("BuyContractShow PVEDestroy", salvageStates);
+            lock (run.ServerLog)
+            {
+                Assert.Single(run.ServerLog.FindAll(line => line.Contains("HangarShipSalvageReq hangar 0 salvage -> 0, real money 100 paid, 0 left")));
+            }
+            var ctx = (EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;
+            Assert.Equal(EllaLio.ProjectX.Common.ShipDestroyState.None, ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0).GetLBStaticBasicCtx().GetShipDestroyState());
+            Assert.Equal(0UL, ctx.GetLBCharacter().GetRealMoney());
+            Assert.Contains(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_HangarShipSalvageSucceed), tips);
             // The space HUD's target list marks the chosen row (Select, the others Unselect) and
             // its tabs; the row and the selected target panel show the NPC hull icon the screen
             // loads; the HUD's objects have the states their controllers set.
@@ -173,7 +202,7 @@ namespace ProjectX.Tests.Combat
             Assert.Equal("Icon_UI_Battle_NpcShip_FF", panelHull);
             lock (run.Logs)
             {
-                Assert.DoesNotContain(run.Logs, line => line.Contains("is not loaded") && line.Contains("Icon_UI_Battle_NpcShip_"));
+                Assert.DoesNotContain(run.Logs, line => line.Contains("is not loaded"));
                 Assert.DoesNotContain(run.Logs, line => line.Contains("has no state"));
             }
             // The space notice's escort ship texts are StringTable 423-426, the ids its code reads.

@@ -426,7 +426,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             Debug.Log("ShipHangarUITask OnDisposeShipButtonClick");
             // The mode and salvage UI state are set before the pipeline starts, so that the first
-            // refresh shows the salvage info page.
+            // refresh shows the salvage info page; its dynamic resources (the salvage item's icon)
+            // are loaded as a tap on a destroyed ship in the list loads them.
+            EnablePipelineStateMask(PipeLineStateMaskType.IsNeedLoadDynamicRes);
             CurrentIntent.TargetMode = ShipSalvageMode;
             m_shipSalvageUIMode = HangarShipSalvageUIController.UIMode.ShipSalvageInfoState;
             StartUpdatePipeLine(CurrentIntent, false, false, true, null);
