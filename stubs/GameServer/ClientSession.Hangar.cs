@@ -538,7 +538,7 @@ namespace GameServer
             {
                 ack.Result = ErrorCode.ErrCodeShipCustomTemplateIndexError;
             }
-            else if (weapons.Select((id, i) => FittedConfigId(character, ship, i) == id).All(same => same))
+            else if (IsShipSameWithTemplate(character, ship, template))
             {
                 ack.Result = ErrorCode.ErrCodeShipCustomTemplateApplySameWithTemplateError;
             }
@@ -596,12 +596,31 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The weapon fitted in the ship's high slot (its config id); 0 for an empty slot.
+        /// The item fitted in the ship's high (or middle) slot (its config id); 0 for an empty slot.
         /// </summary>
-        private static int FittedConfigId(PlayerCharacter character, PlayerCharacter.HangarShip ship, int slotIndex)
+        private static int FittedConfigId(PlayerCharacter character, PlayerCharacter.HangarShip ship, int slotIndex, ShipEquipSlotType slotType = ShipEquipSlotType.ShipEquipSlotType_High)
         {
-            var index = character.FittedStoreIndex(ship, slotIndex);
+            var index = character.FittedStoreIndex(ship, slotIndex, slotType);
             return index >= 0 ? character.StoreItems[index].ConfigId : 0;
+        }
+
+        /// <summary>
+        /// Whether the ship is fitted so already, judged as the client's IsShipSameWithCustomTemplate
+        /// judges it: each high slot's weapon and its ammo, each middle and low slot's item (a slot
+        /// the template's list lacks is empty, as the client pads a predefined row).
+        /// </summary>
+        private static bool IsShipSameWithTemplate(PlayerCharacter character, PlayerCharacter.HangarShip ship, ProShipCustomTemplateInfo template)
+        {
+            return Enumerable.Range(0, PlayerCharacter.HighSlotCount).All(i =>
+                {
+                    var slot = template.HighSlot.ElementAtOrDefault(i) ?? new ProShipTemplateHighSlotInfo();
+                    var index = character.FittedStoreIndex(ship, i);
+                    var ammo = character.SlotAmmo(ship, i);
+                    return index < 0 ? slot.ItemId == 0 : character.StoreItems[index].ConfigId == slot.ItemId && character.StoreItems[index].ItemType == slot.ItemType
+                        && (ammo != null && ammo.ConfigId != 0 ? ammo.ItemType : (int)StoreItemType.StoreItemType_Max) == slot.AmmoItemType && (ammo != null ? ammo.ConfigId : 0) == slot.AmmoItemId;
+                })
+                && Enumerable.Range(0, PlayerCharacter.MiddleSlotCount).All(i => FittedConfigId(character, ship, i, ShipEquipSlotType.ShipEquipSlotType_Middle) == template.MiddleSlot.ElementAtOrDefault(i))
+                && template.LowSlot.All(id => id == 0);
         }
 
         /// <summary>
