@@ -518,9 +518,11 @@ namespace GameServer
         /// ship) says, as the client's CheckShipCustomTemplateApply and ShipCustomTemplateApply do:
         /// every fitted weapon and its ammo, then every fitted module, go back into the store (in
         /// slot order, as the client's CollectAllRemoveWeaponEquipGroups takes them), then each of
-        /// the template's weapons comes from the store into its high slot with a clip of its ammo.
-        /// Refusals: no ship in a hangar (-1512), no template for the ship's type (-1508), the
-        /// ship fitted so already (-1513), an item the store lacks (-1514: the stand-in sells none).
+        /// the template's weapons comes from the store into its high slot with a clip of its ammo,
+        /// and each of its middle slot items into its middle slot (listed after the weapons, as the
+        /// client's ShipCustomTemplateApply reads them). Refusals: no ship in a hangar (-1512), no
+        /// template for the ship's type (-1508), the ship fitted so already (-1513), an item the
+        /// store lacks (-1514: the stand-in sells none; a low slot item too, as it keeps no low slots).
         /// </summary>
         private void OnShipCustomTemplateApplyReq(ShipCustomTemplateApplyReq req)
         {
@@ -530,6 +532,7 @@ namespace GameServer
             var ack = new ShipCustomTemplateApplyAck { IsPredefineTemplate = req.IsPredefineTemplate, TemplateIndex = req.TemplateIndex, ShipInstanceId = req.ShipInstanceId };
             var weapons = template == null ? new List<int>() : Enumerable.Range(0, PlayerCharacter.HighSlotCount)
                 .Select(i => i < template.HighSlot.Count && template.HighSlot[i] != null ? template.HighSlot[i].ItemId : 0).ToList();
+            var modules = template == null ? new List<int>() : Enumerable.Range(0, PlayerCharacter.MiddleSlotCount).Select(i => template.MiddleSlot.ElementAtOrDefault(i)).ToList();
             if (ship == null)
             {
                 ack.Result = ErrorCode.ErrCodeShipCustomTemplateApplyShipInstanceIdError;
@@ -542,8 +545,9 @@ namespace GameServer
             {
                 ack.Result = ErrorCode.ErrCodeShipCustomTemplateApplySameWithTemplateError;
             }
-            else if (template.MiddleSlot.Any(id => id != 0) || template.LowSlot.Any(id => id != 0)
-                || weapons.Where(id => id != 0).GroupBy(id => id).Any(g => g.Count() > WeaponsHeld(character, ship, g.Key)))
+            else if (template.LowSlot.Any(id => id != 0)
+                || weapons.Where(id => id != 0).GroupBy(id => id).Any(g => g.Count() > ItemsHeld(character, ship, g.Key))
+                || modules.Where(id => id != 0).GroupBy(id => id).Any(g => g.Count() > ItemsHeld(character, ship, g.Key, ShipEquipSlotType.ShipEquipSlotType_Middle)))
             {
                 ack.Result = ErrorCode.ErrCodeShipCustomTemplateApplyBindMoneyError;
             }
@@ -588,10 +592,20 @@ namespace GameServer
                         character.ReloadSlotAmmo(ship, i, ammo, weapon.AmmoClipSize, out removed);
                     }
                 }
+                for (var i = 0; i < PlayerCharacter.MiddleSlotCount; i++)
+                {
+                    if (modules[i] == 0)
+                    {
+                        continue;
+                    }
+                    var src = character.StoreItems.Find(s => s.Count > 0 && s.Flag == 0 && s.ItemType == (int)StoreItemType.StoreItemType_Equip && s.ConfigId == modules[i]);
+                    var fitted = character.FitHighSlot(ship, i, src, ShipEquipSlotType.ShipEquipSlotType_Middle);
+                    ack.Item2SlotGroupList.Add(new ProStoreItemTransformInfo { FromIndex = src.Index, ToIndex = fitted.Index, ToInstanceId = fitted.InstanceId });
+                }
             }
             ack.CurrencyUpdateInfo = new ProCurrencyUpdateInfo { CurrencyType = (int)CurrencyType.CurrencyType_BindMoney, CurrencyNum = character != null ? character.BindMoney : 0 };
             m_log(string.Format("{0}: ShipCustomTemplateApplyReq {1} template {2} ship {3} -> {4}{5}", m_name, req.IsPredefineTemplate ? "predefined" : "own", req.TemplateIndex,
-                req.ShipInstanceId, ack.Result, ack.Result == 0 ? ", high slots [" + string.Join(",", weapons) + "], " + ack.RemovedShipEquips.Count + " taken off" : string.Empty));
+                req.ShipInstanceId, ack.Result, ack.Result == 0 ? ", high slots [" + string.Join(",", weapons) + "], middle slots [" + string.Join(",", modules) + "], " + ack.RemovedShipEquips.Count + " taken off" : string.Empty));
             Send(ack);
         }
 
@@ -624,12 +638,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The weapons of a config the store holds and the ship wears, that a template can fit.
+        /// The weapons (or, for the middle slots, the equipment) of a config the store holds and the
+        /// ship wears, that a template can fit.
         /// </summary>
-        private static long WeaponsHeld(PlayerCharacter character, PlayerCharacter.HangarShip ship, int configId)
+        private static long ItemsHeld(PlayerCharacter character, PlayerCharacter.HangarShip ship, int configId, ShipEquipSlotType slotType = ShipEquipSlotType.ShipEquipSlotType_High)
         {
-            return character.StoreItems.Where(s => s.Count > 0 && s.Flag == 0 && s.ItemType == (int)StoreItemType.StoreItemType_Weapon && s.ConfigId == configId).Sum(s => s.Count)
-                + Enumerable.Range(0, PlayerCharacter.HighSlotCount).Count(i => FittedConfigId(character, ship, i) == configId);
+            var middle = slotType == ShipEquipSlotType.ShipEquipSlotType_Middle;
+            return character.StoreItems.Where(s => s.Count > 0 && s.Flag == 0 && s.ItemType == (int)(middle ? StoreItemType.StoreItemType_Equip : StoreItemType.StoreItemType_Weapon) && s.ConfigId == configId).Sum(s => s.Count)
+                + Enumerable.Range(0, middle ? PlayerCharacter.MiddleSlotCount : PlayerCharacter.HighSlotCount).Count(i => FittedConfigId(character, ship, i, slotType) == configId);
         }
 
         /// <summary>

@@ -41,10 +41,11 @@ namespace ProjectX.Tests.Hangar
                 {
                     Assert.Single(run.ServerLog, line => line.Contains("ShipCustomTemplateAddReq"));
                     Assert.Contains(run.ServerLog, line => line.Contains("ShipCustomTemplateAddReq \"Railgun\" ship 100101 -> 0, template 0"));
-                    // The apply took off the shield hardener fitted in the middle slot, as the client does.
-                    Assert.Contains(run.ServerLog, line => line.Contains("ShipCustomTemplateApplyReq own template 0 ship 1 -> 0, high slots [23001,0,0], 1 taken off"));
+                    // The apply took off the shield hardener fitted in the middle slot, as the client does,
+                    // and fitted it again from the store, as the template names it.
+                    Assert.Contains(run.ServerLog, line => line.Contains("ShipCustomTemplateApplyReq own template 0 ship 1 -> 0, high slots [23001,0,0], middle slots [0,24001], 1 taken off"));
                 }
-                // The client keeps the saved template and the ship wears its railgun again.
+                // The client keeps the saved template and the ship wears its railgun and hardener again.
                 var playerCtx = (ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;
                 var template = Assert.Single(playerCtx.GetLBShipCustomTemplate().GetTemplateList());
                 Assert.Equal("Railgun", template.m_name);
@@ -52,10 +53,10 @@ namespace ProjectX.Tests.Hangar
                 var ship = playerCtx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0) as LBStaticPlayerShipClient;
                 Assert.Equal(23001, ship.GetLBWeaponEquip().GetHighSlotGroup(0).GetItemConfId());
                 Assert.True(ship.GetLBWeaponEquip().GetHighSlotGroup(1).IsGroupEmpty());
-                // The hardener is back in the store, and the hangar's CPU counts the railgun alone.
-                Assert.True(ship.GetLBWeaponEquip().GetMiddleSlotGroup(1).IsGroupEmpty());
-                Assert.Equal(1, playerCtx.GetLBItemStore().GetMSStoreItemCountById(EllaLio.ConfigData.StoreItemType.StoreItemType_Equip, 24001));
-                Assert.Equal("40/300", UnityEngine.GameObject.Find("SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/ShipDetailInfoPanel/ShipRadarChart/CPUandPower/CPU/NumberText")
+                // The hardener left the store for its slot again, and the hangar's CPU counts both.
+                Assert.Equal(24001, ship.GetLBWeaponEquip().GetMiddleSlotGroup(1).GetItemConfId());
+                Assert.Equal(0, playerCtx.GetLBItemStore().GetMSStoreItemCountById(EllaLio.ConfigData.StoreItemType.StoreItemType_Equip, 24001));
+                Assert.Equal("50/300", UnityEngine.GameObject.Find("SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/ShipDetailInfoPanel/ShipRadarChart/CPUandPower/CPU/NumberText")
                     .GetComponent<UnityEngine.UI.Text>().text);
             }
         }
