@@ -687,15 +687,21 @@ namespace GameServer
         /// judges it: each high slot's weapon and its ammo, each middle and low slot's item (a slot
         /// the template's list lacks is empty, as the client pads a predefined row).
         /// </summary>
-        private static bool IsShipSameWithTemplate(PlayerCharacter character, PlayerCharacter.HangarShip ship, ProShipCustomTemplateInfo template)
+        private bool IsShipSameWithTemplate(PlayerCharacter character, PlayerCharacter.HangarShip ship, ProShipCustomTemplateInfo template)
         {
             return Enumerable.Range(0, PlayerCharacter.HighSlotCount).All(i =>
                 {
                     var slot = template.HighSlot.ElementAtOrDefault(i) ?? new ProShipTemplateHighSlotInfo();
                     var index = character.FittedStoreIndex(ship, i);
                     var ammo = character.SlotAmmo(ship, i);
+                    if (index >= 0 && (ammo == null || ammo.ConfigId == 0))
+                    {
+                        // A weapon with no rounds holds its default ammo, none of it, as the client's ApplyDefaultAmmo leaves it.
+                        var empty = LBStaticWeaponEquipSlotGroup.GetDefaultAmmoInfo(FindRow<ConfigDataWeaponInfo>("ConfigDataWeaponInfo.asset", character.StoreItems[index].ConfigId, r => r.ID));
+                        ammo = empty != null && empty.m_ammoConfigId != 0 ? new ProAmmoStoreItemInfo { ItemType = (int)empty.m_ammoType, ConfigId = empty.m_ammoConfigId } : null;
+                    }
                     return index < 0 ? slot.ItemId == 0 : character.StoreItems[index].ConfigId == slot.ItemId && character.StoreItems[index].ItemType == slot.ItemType
-                        && (ammo != null && ammo.ConfigId != 0 ? ammo.ItemType : (int)StoreItemType.StoreItemType_Max) == slot.AmmoItemType && (ammo != null ? ammo.ConfigId : 0) == slot.AmmoItemId;
+                        && (ammo != null ? ammo.ItemType : (int)StoreItemType.StoreItemType_Max) == slot.AmmoItemType && (ammo != null ? ammo.ConfigId : 0) == slot.AmmoItemId;
                 })
                 && Enumerable.Range(0, PlayerCharacter.MiddleSlotCount).All(i => FittedConfigId(character, ship, i, ShipEquipSlotType.ShipEquipSlotType_Middle) == template.MiddleSlot.ElementAtOrDefault(i))
                 && template.LowSlot.All(id => id == 0);

@@ -196,11 +196,21 @@ namespace ProjectX.Tests.Hangar
             Assert.Equal(23001, ship.GetLBWeaponEquip().GetHighSlotGroup(1).GetItemConfId());
             Assert.Equal(0, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Weapon, 23001));
 
-            // The ship wears the template already; a template the character has not saved is none.
-            var again = new ShipCustomTemplateApplyReqNetTask(true, 23001, shipInstanceId);
+            // Its fit saved as a template (the rounds loaded with the railguns too): the ship wears
+            // it already, as the client's own check says; a template the character has not saved is none.
+            var templates = (LogicBlockShipCustomTemplateClient)m_ctx.GetLBShipCustomTemplate();
+            var saved = templates.GetCustomTemplateByShip(ship, (name, temp) => name + temp);
+            m_world.Run(new ShipCustomTemplateAddReqNetTask(saved));
+            Assert.True(templates.IsShipSameWithCustomTemplate(saved, ship));
+            var again = new ShipCustomTemplateApplyReqNetTask(false, 0, shipInstanceId);
             m_world.Run(again);
             Assert.Equal(ErrorCode.ErrCodeShipCustomTemplateApplySameWithTemplateError, again.Result);
-            var unsaved = new ShipCustomTemplateRemoveReqNetTask(0);
+            // The predefined template names no rounds: to the client's check another fit, applied again.
+            Assert.False(templates.IsShipSameWithCustomTemplate(templates.GetPreCustomTemplateInConf(ship.GetShipConfInfo().ID)[0], ship));
+            var predefined = new ShipCustomTemplateApplyReqNetTask(true, 23001, shipInstanceId);
+            m_world.Run(predefined);
+            Assert.Equal(0, predefined.Result);
+            var unsaved = new ShipCustomTemplateRemoveReqNetTask(1);
             m_world.Run(unsaved);
             Assert.Equal(ErrorCode.ErrCodeShipCustomTemplateIndexError, unsaved.Result);
         }
