@@ -47,7 +47,7 @@ namespace ProjectX.Tests.Start
         }
 
         [Fact]
-        public void TheNextStartAfterTraditionalChineseIsPickedShowsTheEntryInItAndReachesTheLogin()
+        public void TheNextStartAfterTraditionalChineseIsPickedShowsTheEntryTheLoginAndTheStationInIt()
         {
             // The language list's Use keeps the language's name for the next start.
             PlayerPrefs.SetString("Localization", "TW");
@@ -63,6 +63,29 @@ namespace ProjectX.Tests.Start
                 Assert.True(entryInTw);
                 // The login screen's texts come from the TW string table (ST_TW).
                 Assert.True(Shows("登錄"));
+
+                // login.input from there: the character screen and the station's area banner show
+                // the TW rows in traditional characters (issue 83: they held the CN rows' texts).
+                var dir = new System.IO.DirectoryInfo(System.AppContext.BaseDirectory);
+                while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "login.input")))
+                {
+                    dir = dir.Parent;
+                }
+                var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "login.input"));
+                bool characterInTw = false, stationInTw = false;
+                var clock = System.Diagnostics.Stopwatch.StartNew();
+                while (clock.Elapsed.TotalSeconds < FullStartCaps.Login && !stationInTw)
+                {
+                    input.Step();
+                    EngineLoop.RunFrame();
+                    System.Threading.Thread.Sleep(1);
+                    characterInTw |= Shows("進入遊戲");
+                    stationInTw = Shows("阿爾法 · 阿爾法 I") && Shows("新星區");
+                }
+                Assert.True(input.Done, input.Pending);
+                Assert.True(characterInTw);
+                Assert.True(stationInTw);
+                Assert.NotNull(UIManager.Instance.FindUITaskWithName("SpaceStationUITask"));
             }
             finally
             {
