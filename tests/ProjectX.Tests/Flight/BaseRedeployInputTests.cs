@@ -15,7 +15,8 @@ namespace ProjectX.Tests.Flight
     /// real money is refused by the client, the first speed-up slot's item (21003, the one it shows)
     /// charges the move after its box, and Complete moves the base and the character to Beta's
     /// station. Then Alpha's station row moves it back (issue 71): Alpha's security is 0, and the
-    /// character's level passes its check (ConfigableConst 102).
+    /// character's level passes its check (ConfigableConst 102); Finish Now with real money charges
+    /// that move and tips that it is complete (issue 83, ErrorCodeTip 96).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class BaseRedeployInputTests
@@ -32,10 +33,11 @@ namespace ProjectX.Tests.Flight
                 lock (run.ServerLog)
                 {
                     // One jump from Alpha at ConfigableConst 60's 20 s; the refused Finish Now sent
-                    // nothing.
+                    // nothing, the one with real money (the move back) one unit.
                     Assert.Contains(run.ServerLog, line => line.EndsWith("RedployStartReq station 21001 of solar system 1002 -> 0, 1 jumps, charged in 20 s"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("RedeployConfirmReq -> 0, base at station 21001 of solar system 1002"));
-                    Assert.DoesNotContain(run.ServerLog, line => line.Contains("RedeploySpeedUpByRealMoneyReq"));
+                    Assert.Single(run.ServerLog, line => line.Contains("RedeploySpeedUpByRealMoneyReq"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("RedeploySpeedUpByRealMoneyReq -> 0, real money 1"));
                     // The start dialog's Cancel sent nothing (one start each way); the slot's tap
                     // used the item it shows.
                     Assert.Equal(2, run.ServerLog.Count(line => line.Contains("RedployStartReq")));
@@ -51,6 +53,7 @@ namespace ProjectX.Tests.Flight
                     Assert.Contains(run.Logs, line => line.StartsWith("UITask OnResume BaseRedeployUITask"));
                 }
                 Assert.Contains("现金不足，无法立即完成跃迁。", tips);
+                Assert.Contains("基地迁移已完成", tips);
                 var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 Assert.Equal(0, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 21003));
                 Assert.Equal(1, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 21001));
