@@ -13,9 +13,10 @@ namespace ProjectX.Tests.Flight
 {
     /// <summary>
     /// README's wormhole grade hint run: UnityHost with --input UnityHost/flight-wormhole-grade.input,
-    /// frame by frame, from the login screen through the star map's wormhole brush to Beta's
-    /// wormhole row, whose Jump asks the level-1 character first (WormholeGradeHintBoxUITask, Beta's
-    /// star group recommends level 2) and, continued, opens the strike screen.
+    /// frame by frame, from the login screen through the star map's wormhole brush to Alpha's and
+    /// Beta's wormhole rows, named by their star groups' entry scene (issue 83); Beta's row's Jump
+    /// asks the level-1 character first (WormholeGradeHintBoxUITask, Beta's star group recommends
+    /// level 2) and, continued, opens the strike screen.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class WormholeGradeHintInputTests : IDisposable
@@ -49,6 +50,7 @@ namespace ProjectX.Tests.Flight
             UnityHost.Program.OpenGameScene();
 
             var hintTexts = new HashSet<string>();
+            var wormholeRowNames = new Dictionary<int, string>();
             bool strikeScreen = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.WormholeGradeHint && !(input.Done && strikeScreen))
@@ -61,6 +63,14 @@ namespace ProjectX.Tests.Flight
                 {
                     var text = GameObject.Find("SceneRoot/UIRoot/WormholeGradeHintBoxUILayer/WormholeGradeHintBoxUIPrefab/TextGroup/Text2");
                     hintTexts.Add(text != null ? text.GetComponent<UnityEngine.UI.Text>().text : null);
+                }
+                var map = UIManager.Instance?.FindUITaskWithName(StarMapForSolarSystemUITask.TaskName);
+                if (map != null && map.State == Task.TaskState.Running && map.CurrentIntent is UIIntentCustom intent)
+                {
+                    foreach (var row in UnityEngine.Object.FindObjectsOfType<WormholeMenuItemUIController>())
+                    {
+                        wormholeRowNames[intent.GetStructParam<int>("SolarSystemId")] = row.m_wormholeNameText.text;
+                    }
                 }
                 var strike = UIManager.Instance?.FindUITaskWithName("ShipStrikeUITask");
                 strikeScreen = strike != null && strike.State == Task.TaskState.Running;
@@ -77,6 +87,10 @@ namespace ProjectX.Tests.Flight
             Assert.Contains("StarFieldInfectInfoReq starfield 1 -> 0 infected solar systems", log);
             Assert.Contains("StarFieldWormholeGateInfoReq starfield 1: 2 wormhole gates", log);
             Assert.Equal(new[] { "推荐等级：2" }, hintTexts);
+            // Alpha's and Beta's wormhole rows: each star group's entry system (Gamma, Delta) is at
+            // difficulty 0, whose wormhole star gate scene is the wormhole gate's (虫洞之门).
+            Assert.Equal("虫洞之门", wormholeRowNames[1001]);
+            Assert.Equal("虫洞之门", wormholeRowNames[1002]);
             Assert.True(strikeScreen);
             Assert.DoesNotContain("SpaceStationLeaveForCelestialReq", log);
         }
