@@ -33,8 +33,21 @@ namespace ProjectX.Tests.Start
             // The message boxes' texts, each as it shows.
             var boxes = new System.Collections.Generic.List<string>();
             var lastBox = "";
+            // The slots whose close showed without a queued box (issue 84 point 3: every slot showed
+            // it, and the close of an empty or cracked slot threw).
+            var closesWithoutBox = new System.Collections.Generic.HashSet<string>();
             Action collect = () =>
             {
+                foreach (var slot in UnityEngine.Object.FindObjectsOfType<EllaLio.ProjectX.Runtime.UI.CrackSlotUIController>())
+                {
+                    var state = slot.CurrSlotState;
+                    if (slot.SlotStateCtrl.GetCurrentUIState() != null && slot.CloseButton.gameObject.activeSelf
+                        && state != EllaLio.ProjectX.Runtime.UI.CrackSlotUIController.SlotState.Cracking
+                        && state != EllaLio.ProjectX.Runtime.UI.CrackSlotUIController.SlotState.WaitForCrack)
+                    {
+                        closesWithoutBox.Add(slot.name + " " + state);
+                    }
+                }
                 var box = "";
                 foreach (var text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
                 {
@@ -64,6 +77,7 @@ namespace ProjectX.Tests.Start
             }
 
             Assert.True(input.Done, input.Pending);
+            Assert.Empty(closesWithoutBox);
             var blackMarket = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(
                 ConfigDataHelper.ConfigDataLoader.GetConfigDataStringTable(StringTableId.StringTableId_GotoBlackMarket_LackOfRealMoney).ValueStrKey);
             Assert.Equal("付费货币不足，是否前往黑市充值？", blackMarket);
@@ -143,6 +157,7 @@ namespace ProjectX.Tests.Start
                 collect();
             }
             Assert.True(input.Done, input.Pending);
+            Assert.Empty(closesWithoutBox);
             lock (m_serverLog)
             {
                 var relogin = m_serverLog.GetRange(loginLine, m_serverLog.Count - loginLine);
