@@ -15,7 +15,8 @@ namespace ProjectX.Tests.Signals
     /// README's space signal run (issue 29, job 3): UnityHost with --input UnityHost/signals.space.input,
     /// frame by frame: the GM's gravity scanner fitted and used in space finds the solar system's
     /// gravity signals (a second use within its CD refused), the star map's celestial tab lists
-    /// them after a new login, and a signal's Jump strikes from the station into the signal's scene.
+    /// them by name after a new login, and a signal's Jump strikes from the station into the
+    /// signal's scene.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class SpaceSignalInputTests
@@ -26,14 +27,14 @@ namespace ProjectX.Tests.Signals
             using (var run = new StationInputRun("signals.space.input"))
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
-                var listed = new HashSet<ulong>();
+                var listed = new Dictionary<ulong, string>();
                 run.OnFrame += () =>
                 {
                     foreach (var item in Object.FindObjectsOfType<SpaceSignalMenuItemUIController>())
                     {
                         if (item.gameObject.activeInHierarchy && item.GetSignal() != null)
                         {
-                            listed.Add(item.GetSignal().m_instanceId);
+                            listed[item.GetSignal().m_instanceId] = item.GetMenuItemName();
                         }
                     }
                 };
@@ -60,8 +61,9 @@ namespace ProjectX.Tests.Signals
                 var loader = (ClientConfigDataLoader)GameManager.Instance.ConfigDataLoader;
                 Assert.Contains(GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
                     loader.GetConfigDataErrorCodeTip(ErrorCode.ErrCodeWeaponEquipLaunchOnGroupCD).ValueStrKey), tips);
-                // The celestial tab listed both signals; the struck one's scene holds the ship.
-                Assert.Equal(new HashSet<ulong> { 3, 4 }, listed);
+                // The celestial tab listed both signals, each named by its row's scene (ST 29102,
+                // 29103); the struck one's scene holds the ship.
+                Assert.Equal(new Dictionary<ulong, string> { { 3, "坍缩引力井" }, { 4, "漂流的引力子残骸" } }, listed);
                 var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 var signals = playerCtx.GetLBSpaceSignal().GetSpaceSignalListBySolarSystemId(1001);
                 Assert.Equal(new[] { 29101, 29102 }, signals.ConvertAll(signal => signal.m_configId));

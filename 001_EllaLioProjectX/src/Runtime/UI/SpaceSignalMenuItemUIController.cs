@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.UI;
@@ -83,6 +84,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             SetInstanceId(signal.m_instanceId);
             // The kind of signal picks the icon and the name of the item's state.
             m_signalTypeStateCtrl.SetToUIStateExtra(signal.m_type.ToString());
+            // Named by its row's scene, as a delegate signal is by its row.
+            var confInfo = ((ClientConfigDataLoader)ConfigDataHelper.ConfigDataLoader).GetConfigDataSpaceSignalInfo(signal.m_configId);
+            m_signalNameText.text = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(ConfigDataHelper.ConfigDataLoader.GetConfigDataSceneInfo(confInfo.SceneId).NameStrKey);
             int preciseness = signal.m_params != null && signal.m_params.Count > PrecisenessParamIndex
                 ? signal.m_params[PrecisenessParamIndex]
                 : 0;
