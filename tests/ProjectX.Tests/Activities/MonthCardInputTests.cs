@@ -22,7 +22,9 @@ namespace ProjectX.Tests.Activities
         /// README's month card run (activities.monthcard.input with activities-sdk.setting.json), with
         /// the platform's payment set paid by the test: the order, reported paid to the server as the
         /// billing platform would, delivers the card (its once reward of IR); its daily reward then
-        /// shows and is taken, and taken again it is refused by the client with its tip.
+        /// shows and is taken, and taken again it is refused by the client with its tip. Issue 84:
+        /// the subscription screen's Close leaves the black market running, so its gift package tab
+        /// opens (the input waits for ever at that tab otherwise).
         /// </summary>
         [Fact]
         public void WithTheSdkSettingTheMonthCardPaidOnThePlatformIsDeliveredAndItsDailyRewardTakenOnce()
@@ -55,6 +57,11 @@ namespace ProjectX.Tests.Activities
                     // Issue 79: the Pilot Card's subscription screen's Confirm makes its order.
                     Assert.Contains(run.ServerLog, line => line.EndsWith("RechargeMonthlyCardBuyReq 36002 -> 0, order 2 waits for its payment"));
                     Assert.DoesNotContain(run.ServerLog, line => line.Contains("RechargeMonthlyCardBuyCancelReq"));
+                    lock (run.Logs)
+                    {
+                        Assert.DoesNotContain(run.Logs, line => line == "UITask OnPause BlackMarketManagerUITask");
+                        Assert.Contains(run.Logs, line => line.StartsWith("UITask OnResume SpecialGiftPackageUITask"));
+                    }
                     var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                     var cards = (LogicBlockRechargeMonthlyCardClient)ctx.GetLBRechargeMonthlyCard();
                     var card = cards.GetRechargeMonthlyCard(36001);

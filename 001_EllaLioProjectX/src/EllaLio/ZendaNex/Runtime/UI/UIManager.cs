@@ -335,8 +335,9 @@ namespace EllaLio.ZendaNex.Runtime.UI
         /// <summary>
         /// Goes back to the intent on the return stack: the intents above it are taken off and
         /// their tasks paused, then the intent's task is resumed (or started) with it. An intent
-        /// that is not on the stack is pushed as the new top. A screen opened over the panels of
-        /// the task it returns to (IsOverOwnerPanels) takes only itself off.
+        /// that is not on the stack is pushed as the new top, but a running task's only when the top
+        /// is its own or was opened from it. A screen opened over the panels of the task it returns
+        /// to (IsOverOwnerPanels) takes only itself off.
         /// </summary>
         public UITaskBase ReturnUITask(UIIntent intent, Action<bool> onPipelineEnd = null)
         {
@@ -356,7 +357,15 @@ namespace EllaLio.ZendaNex.Runtime.UI
             var top = m_uiIntentStack.Count > 0 ? m_uiIntentStack[m_uiIntentStack.Count - 1] : null;
             if (index < 0)
             {
-                PushIntentToStack(intent);
+                // A running panel on no stack beside the top screen (the black market's month card
+                // tab, back from its subscription screen, on no stack either) takes the intent; the
+                // stack and its top stay as they were.
+                var topReturnable = top as UIIntentReturnable;
+                if (task.State != Task.TaskState.Running || top == null || top.TargetTaskName == intent.TargetTaskName
+                    || (topReturnable != null && topReturnable.PrevTaskIntent == intent))
+                {
+                    PushIntentToStack(intent);
+                }
             }
             else if (m_intentsOverOwnerPanels.Contains(top) && ((UIIntentReturnable)top).PrevTaskIntent == intent)
             {
