@@ -15,7 +15,8 @@ namespace ProjectX.Tests.Flight
     /// README's wormhole run: UnityHost with --input UnityHost/flight-wormhole.input, frame by
     /// frame, from the login screen through the undock to Alpha's wormhole gate keeper (the normal
     /// attack on it, a friend, heads for it with its tip, StringTable 587; then a jump), its
-    /// investigate button, the teleport confirm box and the ship's arrival in Gamma.
+    /// investigate button, the teleport confirm box and the ship's arrival in Gamma, where the ship
+    /// the screen shows is the one that came out there and a star gate's Jump moves it.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class WormholeInputTests : IDisposable
@@ -48,7 +49,7 @@ namespace ProjectX.Tests.Flight
             var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "flight-wormhole.input"));
             UnityHost.Program.OpenGameScene();
 
-            bool confirmBoxShown = false, arrived = false;
+            bool confirmBoxShown = false, arrived = false, shownShipJumps = false;
             var tips = new HashSet<string>();
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.Wormhole && !(input.Done && arrived))
@@ -61,6 +62,13 @@ namespace ProjectX.Tests.Flight
                 var ctx = EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext as EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext;
                 var screen = UIManager.Instance?.FindUITaskWithName("SolarSystemUITask");
                 arrived = screen != null && screen.State == Task.TaskState.Running && ctx != null && ctx.SelfShip != null && ctx.CurrSolarSystemId == 25001;
+                if (arrived)
+                {
+                    foreach (var shown in UnityEngine.Object.FindObjectsOfType<EllaLio.ProjectX.Runtime.SolarSystem.SelfSpaceShipController>())
+                    {
+                        shownShipJumps |= shown.ClientSpaceObject == ctx.SelfShip && (ctx.SelfShip.IsInJumpPrepare() || ctx.SelfShip.IsInJumping());
+                    }
+                }
                 foreach (var text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
                 {
                     if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
@@ -78,13 +86,17 @@ namespace ProjectX.Tests.Flight
             Assert.True(input.Done, input.Pending + "\n" + flightLog);
             Assert.True(confirmBoxShown);
             Assert.True(arrived);
+            Assert.True(shownShipJumps);
             Assert.Contains("该目标不可攻击", tips);
             lock (m_serverLog)
             {
                 Assert.Contains(m_serverLog, line => line.Contains("ShipMoveCmdReq MoveCloseToTarget target 8 -> taken"));
                 // The keeper's teleport was offered within its range, and confirmed.
                 Assert.EndsWith("-> NoError", Assert.Single(m_serverLog.FindAll(line => line.Contains("NpcShipInteractionReq"))));
-                Assert.Contains(m_serverLog, line => line.Contains("through the wormhole gate from solar system 1001 to 25001"));
+                var through = m_serverLog.FindIndex(line => line.Contains("through the wormhole gate from solar system 1001 to 25001"));
+                Assert.True(through >= 0);
+                // In Gamma the gate's Jump is taken.
+                Assert.Contains(m_serverLog.GetRange(through, m_serverLog.Count - through), line => line.Contains("ShipMoveCmdReq JumpToLocation") && line.Contains("-> taken"));
             }
         }
     }

@@ -661,7 +661,9 @@ namespace EllaLio.ZendaNex.Runtime.Resource
 
         /// <summary>
         /// Drops every cached asset but those of keepSet and those still reserved; onEnd runs
-        /// after.
+        /// on the next tick, as the engine's unload (an AsyncOperation) ends on a later frame:
+        /// the messages the network tick still holds are handled first (a SpaceEnterNtf's start
+        /// of the solar system task waits for the SpaceSelfEnterNtf that builds its ship).
         /// </summary>
         public void UnloadUnusedResourceAll(Action onEnd = null, HashSet<string> keepSet = null)
         {
@@ -691,8 +693,14 @@ namespace EllaLio.ZendaNex.Runtime.Resource
             }
             if (onEnd != null)
             {
-                onEnd();
+                m_corutineHelper.StartCorutine(EndOnNextTick(onEnd));
             }
+        }
+
+        private static IEnumerator EndOnNextTick(Action onEnd)
+        {
+            yield return null;
+            onEnd();
         }
 
         #endregion
