@@ -19,7 +19,8 @@ namespace GameServer
     ///   ShipNavigationCmdReq -> ShipNavigationCmdAck; the ship jumps to the star gate or station,
     ///       then the gate's teleport (SolarSystemTeleportPrepareNtf, and on the client's
     ///       SolarSystemTeleportPrepareConfirmReq SolarSystemTeleportStartNtf and the space enter
-    ///       of the next solar system) or the dock (SpaceStationEnterNtf)
+    ///       of the next solar system) or the dock (SpaceStationEnterNtf); farther away, the
+    ///       star map's route there (NavigationInfoNtf), as a strike's below
     ///   SpaceStationLeaveForCelestialReq for a station of another solar system (a strike back to
     ///       the base): the star map's route there, then at its end the jump to the station and
     ///       the dock; a dock sends the ship's hangar data (with its pilot away from the base)
@@ -283,7 +284,8 @@ namespace GameServer
         /// The ship's navigation to a star gate into the next solar system (DestType SolarSystem)
         /// or to a station of this one (EnterSpaceStation): it jumps to the gate's or station's
         /// distance around it (as the client jumps to them), then flies on into it
-        /// (MoveToUseStarGate, MoveToEnterStation); OnNavigationArrived goes on from there.
+        /// (MoveToUseStarGate, MoveToEnterStation); OnNavigationArrived goes on from there. A
+        /// solar system or station farther away is the star map's route there (StartRoute).
         /// </summary>
         private void OnShipNavigationCmdReq(ShipNavigationCmdReq req, DateTime now)
         {
@@ -294,6 +296,8 @@ namespace GameServer
             var nav = new PlayerCharacter.SpaceNavigation { DestSolarSystemId = req.DestSolarSystemId, DestId = req.DestId };
             Dest.Math.Vector3D jumpDest = Dest.Math.Vector3D.zero;
             uint stationObjId;
+            List<int> route = null;
+            var toStation = req.DestType == (int)NavigationNodeType.EnterSpaceStation || req.DestType == (int)NavigationNodeType.SpaceStation;
             if (system == null)
             {
                 ack.Result = ErrorCode.ErrCodeNpcInteractionNotInSpaceError;
@@ -311,11 +315,17 @@ namespace GameServer
                 var gate = system.Sim.GetObjectById<SimStarGate>(system.StarGateObjIds[nav.DestId]);
                 jumpDest = gate.CalcJumpDestLocation(simShip.Location, gate.TemplateInfo);
             }
+            else if ((toStation || req.DestType == (int)NavigationNodeType.SolarSystem) && req.DestSolarSystemId != character.SolarSystemId
+                && FindRoute(character.SolarSystemId, req.DestSolarSystemId) != null)
+            {
+                // Farther away (the star map's route or station row, chosen in space): the star map's route there.
+                route = FindRoute(character.SolarSystemId, req.DestSolarSystemId);
+            }
             else
             {
                 ack.Result = ErrorCode.ErrCodeShipNavigationCheckDestSolarSystemCannotAchive;
             }
-            if (ack.Result == ErrorCode.OK)
+            if (ack.Result == ErrorCode.OK && route == null)
             {
                 Flight.Tick(now);
                 var cmd = new SimSpaceShip.MoveCmd { m_type = SimSpaceShip.MoveCmd.CmdType.JumpToLocation, m_vectorParam = jumpDest };
@@ -327,7 +337,14 @@ namespace GameServer
             }
             m_log(string.Format("{0}: ShipNavigationCmdReq {1} solar system {2} id {3} -> {4}", m_name, (NavigationNodeType)req.DestType, req.DestSolarSystemId, nav.DestId, ack.Result));
             Send(ack);
-            if (ack.Result == ErrorCode.OK)
+            if (ack.Result == ErrorCode.OK && route != null)
+            {
+                character.Navigation = null;
+                StartRoute(character, route);
+                character.RouteDestStationId = toStation ? req.DestId : 0;
+                character.RouteDestWormholeGate = false;
+            }
+            else if (ack.Result == ErrorCode.OK)
             {
                 character.Navigation = nav;
                 SendMoveStateSync(character);

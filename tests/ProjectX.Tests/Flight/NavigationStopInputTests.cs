@@ -1,4 +1,6 @@
+using System.Linq;
 using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ZendaNex.Runtime;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
@@ -8,8 +10,9 @@ namespace ProjectX.Tests.Flight
 {
     /// <summary>
     /// README's navigation stop run (issue 74): UnityHost with --input UnityHost/flight-navstop.input:
-    /// the star map's route to Gamma undocks the ship, the navigation panel shows the route, and
-    /// its stop button ends the route in Alpha.
+    /// the star map's route to Gamma undocks the ship, the navigation panel shows the route, its
+    /// star map button and the function menu's open the star map over the space screen and back,
+    /// and its stop button ends the route in Alpha.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class NavigationStopInputTests
@@ -22,6 +25,13 @@ namespace ProjectX.Tests.Flight
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
+                // Both star map buttons in space opened their map over the space screen, and each
+                // map's close button returned to it.
+                lock (run.Logs)
+                {
+                    Assert.Equal(2, run.Logs.Count(line => line.StartsWith("UITask OnResume SolarSystemUITask")));
+                }
+                Assert.True(run.FindTask<SolarSystemUITask>(SolarSystemUITask.TaskName).IsVisible);
                 lock (run.ServerLog)
                 {
                     Assert.Contains(run.ServerLog, line => line.EndsWith("route 1001 -> 1002 -> 25001"));

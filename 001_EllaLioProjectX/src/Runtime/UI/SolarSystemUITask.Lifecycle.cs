@@ -59,12 +59,17 @@ namespace EllaLio.ProjectX.Runtime.UI
             bool res = base.OnStart(intent, onPipelineEnd);
             // The notice and NPC chat panel runs beside this screen for as long as it does.
             m_noticeUITask = UIManager.Instance.StartUITask(new UIIntent(SolarSystemNoticeAndNPCChatUITask.TaskName)) as SolarSystemNoticeAndNPCChatUITask;
+            if (m_noticeUITask != null)
+            {
+                m_noticeUITask.EventOnClickNavigationUIStarMapButton += NoticeUI_EventOnNavigationUIStarMapButtonClickImp;
+            }
             // So does the function menu: it starts hidden (paused at its first pipeline's end) and the
             // function buttons' menu panel shows or hides it.
             m_menuUITask = MenuPanelUITask.StartByParent(MenuPanelUITask.Mode_WithoutMotherShip);
             if (m_menuUITask != null)
             {
                 m_menuUITask.EventOnActivityButtonClick += OnMenuActivityButtonClick;
+                m_menuUITask.EventOnStarMapButtonClick += OnMenuStarMapButtonClick;
             }
             return res;
         }
@@ -246,6 +251,11 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnMenuActivityButtonClick()
         {
             MenuPanelUITask.StartShowOrHideMenuPanel(res => ClickActivityButton(null), false, true);
+        }
+
+        private void OnMenuStarMapButtonClick()
+        {
+            MenuPanelUITask.StartShowOrHideMenuPanel(res => OnStarMapButtonClick(null), false, true);
         }
 
         public void ShowNewArriveSolarSystemInfo()
