@@ -304,17 +304,21 @@ namespace GameServer
                     BaseStationId = start.SpaceStationId,
                 };
                 // The first ship, in the first hangar, as the config's player init ship says (none
-                // when the config names none).
+                // when the config names none), with its unpacked ship item in the store as an
+                // unpacked ship has (the client's DestoryShipImpl removes it by that index).
                 var initShipConfigId = m_constants.Get(ConfigableConstId.ConfigableConstId_PlayerInitShipConfigId);
                 if (initShipConfigId != 0)
                 {
+                    var shipItem = account.Character.ChangeStoreItem((int)StoreItemType.StoreItemType_Ship, initShipConfigId, true, 1);
+                    shipItem.Flag = (uint)ItemSuspendReason.UnpackedShip;
                     account.Character.Ships.Add(new PlayerCharacter.HangarShip
                     {
                         Index = 0,
-                        InstanceId = ++account.Character.LastItemInstanceId,
+                        InstanceId = shipItem.InstanceId,
                         ConfigId = initShipConfigId,
+                        StoreIndex = shipItem.Index,
                     });
-                    account.Character.CurrShipInstanceId = account.Character.LastItemInstanceId;
+                    account.Character.CurrShipInstanceId = shipItem.InstanceId;
                 }
                 InitCharacterProperties(account.Character);
                 m_characterNames.Add(req.CharactorPlayerName);

@@ -23,7 +23,7 @@ namespace GameServer
             public int ConfigId;
             public string Name = string.Empty;
             public int Version = NewFirstVersion();
-            // The item store slot of the unpacked ship item it came from; -1 for the starter ship.
+            // The item store slot of its unpacked ship item.
             public int StoreIndex = -1;
             // PVEDestroy once it is destroyed in space, until it is salvaged.
             public EllaLio.ProjectX.Common.ShipDestroyState DestroyState;

@@ -68,7 +68,7 @@ namespace ProjectX.Tests.Character
                 Assert.Contains(run.ServerLog, line => line.EndsWith("experience +1500, level 2"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("CharChipSchemeUnlockReq -> 0, trade money 500 paid, 500 left"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("CharChipSchemeSwithReq scheme 1 -> 0"));
-                Assert.Contains(run.ServerLog, line => line.EndsWith("CharChipSetReq store slot 0 into chip slot 0 -> 0, chip 26001"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("CharChipSetReq store slot 1 into chip slot 0 -> 0, chip 26001"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("CharChipUnSetReq chip slot 0 -> 0"));
                 // With the GM panel's reset item the clear goes through: level 2's 6 points back.
                 Assert.Contains(run.ServerLog, line => line.EndsWith("CharBasicPropertiesClearReq -> 0, free points 6, bind money 0"));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.ClientSolarSystemNs;
 using EllaLio.ProjectX.Runtime.UI;
@@ -18,13 +19,13 @@ namespace ProjectX.Tests.Combat
     /// to the target list's hostile tab, the NPC ship chosen there and locked by the normal attack
     /// button, and the fight that destroys it; then the second NPC ship destroys the own ship and
     /// the rebirth window takes the character into the station, whose hangar shows the ship destroyed
-    /// and salvages it from the salvage screen.
+    /// and salvages it from the salvage screen; the salvaged ship, lost again, is discarded there.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class CombatInputTests
     {
         [Fact]
-        public void TheCombatInputDestroysAnNpcShipThenLosesItsShipIsRebornInTheStationAndSalvagesIt()
+        public void TheCombatInputDestroysAnNpcShipThenLosesItsShipIsRebornInTheStationAndSalvagesItThenDiscardsIt()
         {
             using var run = new StationInputRun("combat.input");
             SolarSystemUITask screen = null;
@@ -107,8 +108,15 @@ namespace ProjectX.Tests.Combat
             // The salvage: the hangar's rows marked destroyed, and the salvage screen's states.
             var destroyedRowShown = false;
             var salvageStates = new HashSet<string>();
+            var shipStoreIndex = -1;
             run.OnFrame += () =>
             {
+                var hangars = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext)?.GetLBShipHangars();
+                var hangarShip = hangars != null && hangars.GetHangerListCount() > 0 ? hangars.GetLBStaticPlayerShipByHangarIndex(0) : null;
+                if (hangarShip != null)
+                {
+                    shipStoreIndex = ((EllaLio.ProjectX.Common.IStaticPlayerShipDataContainer)hangarShip.GetShipDataContainer()).GetShipStoreItemIndex();
+                }
                 foreach (var row in Object.FindObjectsOfType<HangarShipListItemUIController>())
                 {
                     destroyedRowShown |= row.ShipDestoryedGroup.activeInHierarchy && row.transform.parent?.parent?.parent?.name == "ShipListPanel";
@@ -116,15 +124,16 @@ namespace ProjectX.Tests.Combat
                 foreach (var salvage in Object.FindObjectsOfType<HangarShipSalvageUIController>())
                 {
                     var ship = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext).GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0);
-                    salvageStates.Add(salvage.m_shipSalvageStateCtrl.GetCurrentUIState()?.StateName + " " + ship.GetLBStaticBasicCtx().GetShipDestroyState());
+                    salvageStates.Add(salvage.m_shipSalvageStateCtrl.GetCurrentUIState()?.StateName + " " + ship?.GetLBStaticBasicCtx().GetShipDestroyState());
                 }
             };
             Assert.True(run.RunThroughJob(99, out var pending), pending);
             lock (run.ServerLog)
             {
                 // The two fighting NPC ships (the wormhole gate's keeper, a building row, and the
-                // police ship of the crime run are in view too).
-                Assert.Equal(2, run.ServerLog.FindAll(line => line.Contains("npc ship") && line.Contains("in view") && !line.Contains("(monster 21001)") && !line.Contains("(monster 24003)")).Count);
+                // police ship of the crime run are in view too; the second undock sees the second again).
+                Assert.Equal(2, run.ServerLog.FindAll(line => line.Contains("npc ship") && line.Contains("in view") && !line.Contains("(monster 21001)") && !line.Contains("(monster 24003)"))
+                    .Select(line => line.Substring(line.IndexOf("npc ship"))).Distinct().Count());
             }
             // The first row of the hostile tab's two NPC ships was selected.
             Assert.Equal(SpaceObjectType.SpaceObjectType_NpcShip, target.SpaceObjType);
@@ -158,10 +167,10 @@ namespace ProjectX.Tests.Combat
                 Assert.Single(run.ServerLog.FindAll(line => line.Contains("npc ship " + locked.ObjId + " (monster 24001) destroyed")));
             }
             // Loot: the destroyed NPC ship's box (its monster's drop row 24001) was picked up, and its
-            // Refined Ore came into the ship's cargo.
+            // Refined Ore came into the ship's cargo (and the second NPC ship's, at the second undock).
             lock (run.ServerLog)
             {
-                Assert.Single(run.ServerLog.FindAll(line => line.Contains("drop box") && line.Contains("picked: 2 items into the ship's cargo")));
+                Assert.Equal(2, run.ServerLog.FindAll(line => line.Contains("drop box") && line.Contains("picked: 2 items into the ship's cargo")).Count);
             }
             Assert.True(lootInCargo);
             Assert.Contains(string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PickDropBoxItemSuccess),
@@ -173,7 +182,7 @@ namespace ProjectX.Tests.Combat
             lock (run.ServerLog)
             {
                 Assert.Single(run.ServerLog.FindAll(line => line.Contains("own ship " + selfShip.ObjId + " destroyed by npc ship")));
-                Assert.Single(run.ServerLog.FindAll(line => line.Contains("reborn in station 1")));
+                Assert.Equal(2, run.ServerLog.FindAll(line => line.Contains("reborn in station 1")).Count);
             }
             Assert.NotNull(rebirth);
             Assert.NotNull(station);
@@ -187,9 +196,21 @@ namespace ProjectX.Tests.Combat
                 Assert.Single(run.ServerLog.FindAll(line => line.Contains("HangarShipSalvageReq hangar 0 salvage -> 0, real money 100 paid, 0 left")));
             }
             var ctx = (EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;
-            Assert.Equal(EllaLio.ProjectX.Common.ShipDestroyState.None, ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0).GetLBStaticBasicCtx().GetShipDestroyState());
             Assert.Equal(0UL, ctx.GetLBCharacter().GetRealMoney());
             Assert.Contains(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_HangarShipSalvageSucceed), tips);
+            // Discard (issue 85.2): the salvaged ship undocked again, the police ship destroyed it,
+            // and the salvage screen's Abandon discarded it: the server took it out of its hangar,
+            // and the client's DestoryShipImpl took its ship item out of the store by its index
+            // (the starter ship had none and threw), showed the tip and refreshed the empty hangar.
+            lock (run.ServerLog)
+            {
+                Assert.Equal(2, run.ServerLog.FindAll(line => line.Contains("ship 1 in space in solar system 1001")).Count);
+                Assert.Single(run.ServerLog.FindAll(line => line.Contains("HangarShipSalvageReq hangar 0 discard -> 0")));
+            }
+            Assert.True(shipStoreIndex >= 0);
+            Assert.Null(ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0));
+            Assert.True(ctx.GetLBItemStore().GetItemByIndex(shipStoreIndex).IsDeleted());
+            Assert.Contains(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_AlreadyAbandonSalvageDetoryedShip), tips);
             // The space HUD's target list marks the chosen row (Select, the others Unselect) and
             // its tabs; the row and the selected target panel show the NPC hull icon the screen
             // loads; the HUD's objects have the states their controllers set.

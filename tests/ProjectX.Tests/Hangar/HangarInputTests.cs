@@ -86,13 +86,13 @@ namespace ProjectX.Tests.Hangar
                     Assert.Contains(run.ServerLog, line => line.Contains("AutoReloadAmmoReq hangar 0 -> 0"));
                     // Its Confirm fitted the GM panel's weapon into the slot, and the fitted weapon's
                     // Unload took it off again.
-                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipAddWeaponEquip2SlotReq hangar 0 high slot 0 store item 0 -> 0, fitted"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipAddWeaponEquip2SlotReq hangar 0 high slot 0 store item 1 -> 0, fitted"));
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipRemoveWeaponEquip2SlotReq hangar 0 high slot 0 -> 0"));
                     // The ammo reload screen's reload button filled the refitted weapon's clip (4 of 10)
                     // from the GM panel's ammo.
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipSetAmmoReq hangar 0 [slot 0 to 10] -> 0"));
-                    // The hangar's item store put two of the rounds left (store slot 1) into the ship's cargo.
-                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 1 x2 -> 0"));
+                    // The hangar's item store put two of the rounds left (store slot 2) into the ship's cargo.
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 2 x2 -> 0"));
                     // The assign screen's Choose unpacked the GM panel's ship item into the second
                     // hangar, and nothing was sent for the Choose before a ship was chosen.
                     Assert.Single(run.ServerLog, line => line.Contains("HangarUnpackShipReq"));

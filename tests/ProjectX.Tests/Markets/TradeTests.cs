@@ -60,7 +60,7 @@ namespace ProjectX.Tests.Markets
                 var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 Assert.Contains("交易货币不足", tips);
                 Assert.Contains(run.ServerLog, line => line.Contains("NpcShopBuyItemReq 31011 x2 -> 0"));
-                Assert.Contains(run.ServerLog, line => line.EndsWith("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 0 x2 -> 0, cargo store item 1"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 1 x2 -> 0, cargo store item 2"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("ship 1 docked at station 21001 in solar system 1002"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("TradeNpcShopSaleItemsReq npc 31013 31011 x2 -> 0, paid 90, trade money 90"));
                 Assert.Equal(90UL, ctx.GetLBCharacter().GetTradeMoney());

@@ -24,7 +24,7 @@ namespace ProjectX.Tests.Social
             var system = m_run.MailTabs.IndexOf("SystemToggle: 2 mails");
             Assert.True(system >= 0 && m_run.MailTabs.IndexOf("AllToggle: 2 mails", system) > system, string.Join(" | ", m_run.MailTabs));
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("MailSetReadedReq mail 0 -> 0"));
-            Assert.Contains(m_run.ServerLog, line => line.EndsWith("item 400101 x5 into the item store (slot 0, now 5)"));
+            Assert.Contains(m_run.ServerLog, line => line.EndsWith("item 400101 x5 into the item store (slot 1, now 5)"));
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("MailGetAttachmentReq mail 0 -> 0"));
             // The delete before the attachment was taken sent nothing. Delete All sent both read
             // mails: the server removed the second, kept the first (it held its attachment) and

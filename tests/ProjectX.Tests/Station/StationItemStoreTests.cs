@@ -84,8 +84,8 @@ namespace ProjectX.Tests.Station
                 Assert.Equal(new[] { "2", "1" }, cargoCounts);
                 lock (run.ServerLog)
                 {
-                    Assert.Single(run.ServerLog, line => line.Contains("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 0 x2 -> 0"));
-                    Assert.Equal(2, run.ServerLog.Count(line => line.Contains("HangarShipTransformSingleItemToMSStoreReq hangar 0 cargo store item 3 x1 -> 0, store item 0")));
+                    Assert.Single(run.ServerLog, line => line.Contains("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 1 x2 -> 0"));
+                    Assert.Equal(2, run.ServerLog.Count(line => line.Contains("HangarShipTransformSingleItemToMSStoreReq hangar 0 cargo store item 4 x1 -> 0, store item 1")));
                 }
                 var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 var ship = (LBStaticPlayerShipClient)ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0);

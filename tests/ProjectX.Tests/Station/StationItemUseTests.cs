@@ -53,7 +53,7 @@ namespace ProjectX.Tests.Station
                 Assert.True(itemsCame);
                 lock (run.ServerLog)
                 {
-                    Assert.Contains(run.ServerLog, line => line.Contains("StoreItemUseReq slot 1 x2 -> 0, 2 store updates"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("StoreItemUseReq slot 2 x2 -> 0, 2 store updates"));
                 }
                 var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 Assert.Equal(0, ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 22001));

@@ -62,9 +62,9 @@ namespace ProjectX.Tests.Station
                 Assert.Single(orders);
                 Assert.Contains("NpcShopBuyItemReq 22002 x2, 22001 x2 -> 0, bind money 0", orders[0]);
                 Assert.True(System.Array.IndexOf(server, orders[0]) > confirm);
-                Assert.Contains(server, line => line.Contains("StoreItemBatchSaleReq slot 0 x1 -> 0, bind money 10"));
+                Assert.Contains(server, line => line.Contains("StoreItemBatchSaleReq slot 1 x1 -> 0, bind money 10"));
                 // The rounds at their sale price, 2 each.
-                Assert.Contains(server, line => line.Contains("StoreItemBatchSaleReq slot 2 x10 -> 0, bind money 30"));
+                Assert.Contains(server, line => line.Contains("StoreItemBatchSaleReq slot 3 x10 -> 0, bind money 30"));
 
                 var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 Assert.Equal(30UL, ctx.GetLBCharacter().GetCurrencyByType(CurrencyType.CurrencyType_BindMoney));
