@@ -152,21 +152,21 @@ namespace ProjectX.Tests.Character
         {
             var store = m_ctx.GetLBItemStore();
             Assert.True(m_ctx.SendGMReq("GMADDITEM ItemType 6 ConfigId 26001 Count 1"));
-            m_world.Tick(() => store.GetItemByIndex(0) != null && store.GetItemByIndex(0).GetItemCount() == 1);
-            var locked = new CharChipSetReqNetTask(0, 4);
+            m_world.Tick(() => store.GetItemByIndex(1) != null && store.GetItemByIndex(1).GetItemCount() == 1);
+            var locked = new CharChipSetReqNetTask(1, 4);
             m_world.Run(locked);
             Assert.Equal(-176, locked.m_result);
-            var set = new CharChipSetReqNetTask(0, 0);
+            var set = new CharChipSetReqNetTask(1, 0);
             m_world.Run(set);
             Assert.Equal(0, set.m_result);
             var chips = m_ctx.GetLBCharacterChip();
             Assert.Equal(26001, chips.GetSlotByIndex(0).GetChip().GetChipId());
-            Assert.True(store.GetItemByIndex(0) == null || store.GetItemByIndex(0).GetItemCount() == 0);
+            Assert.True(store.GetItemByIndex(1) == null || store.GetItemByIndex(1).GetItemCount() == 0);
             var unset = new CharChipUnSetReqNetTask(0);
             m_world.Run(unset);
             Assert.Equal(0, unset.m_result);
             Assert.Null(chips.GetSlotByIndex(0).GetChip());
-            m_world.Tick(() => store.GetItemByIndex(0) != null && store.GetItemByIndex(0).GetItemCount() == 1);
+            m_world.Tick(() => store.GetItemByIndex(1) != null && store.GetItemByIndex(1).GetItemCount() == 1);
         }
     }
 }

@@ -19,7 +19,8 @@ namespace ProjectX.Tests.Combat
     /// to the target list's hostile tab, the NPC ship chosen there and locked by the normal attack
     /// button, and the fight that destroys it; then the second NPC ship destroys the own ship and
     /// the rebirth window takes the character into the station, whose hangar shows the ship destroyed
-    /// and salvages it from the salvage screen; the salvaged ship, lost again, is discarded there.
+    /// and salvages it from the salvage screen; on the same server combat.discard.input loses the
+    /// salvaged ship again and discards it there.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class CombatInputTests
@@ -128,6 +129,7 @@ namespace ProjectX.Tests.Combat
                 }
             };
             Assert.True(run.RunThroughJob(99, out var pending), pending);
+            Assert.True(run.RunThroughJob(99, out pending, "combat.discard.input"), pending);
             lock (run.ServerLog)
             {
                 // The two fighting NPC ships (the wormhole gate's keeper, a building row, and the
