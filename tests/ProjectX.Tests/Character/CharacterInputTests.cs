@@ -31,6 +31,9 @@ namespace ProjectX.Tests.Character
             using var run = new StationInputRun("character.input");
             var shown = new HashSet<string>();
             string levelBefore = null, levelAfter = null;
+            // The chip scheme labels each text showed: the scheme label, the implant title, the
+            // unlock and switch windows' scheme names.
+            var schemeTexts = new HashSet<string>();
             run.OnFrame = () =>
             {
                 foreach (var name in Screens)
@@ -48,6 +51,11 @@ namespace ProjectX.Tests.Character
                     {
                         levelBefore = group.name == "PreGroup" ? text.text : levelBefore;
                         levelAfter = group.name == "AftGroup" ? text.text : levelAfter;
+                    }
+                    if (text.text != "" && group != null && (group.name == "SchemeGroup" || text.name == "TitleSelf"
+                        || text.name == "DeblockingText" || group.name == "CutPagingGroup"))
+                    {
+                        schemeTexts.Add(text.name + " " + text.text);
                     }
                 }
             };
@@ -75,6 +83,8 @@ namespace ProjectX.Tests.Character
             }
             Assert.Equal("1", levelBefore);
             Assert.Equal("2", levelAfter);
+            // The labels put the scheme's numeral after StringTableId 153/154's noun (issue 88.2).
+            Assert.Equal(new[] { "Text 方案 I", "Text 方案 II", "TitleSelf 方案 II", "DeblockingText 方案II", "SchemeOneText 方案I", "SchemeTwoText 方案II" }.OrderBy(t => t), schemeTexts.OrderBy(t => t));
         }
     }
 }
