@@ -192,7 +192,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         if (updateInfo.m_item != null && updateInfo.m_item.m_itemInfo != null)
                         {
-                            m_lastResultItemList.Add(updateInfo.m_item.m_itemInfo);
+                            m_lastResultItemList.Add(new ItemInfo(updateInfo.m_item.m_itemInfo) { m_count = updateInfo.m_changeValue });
                         }
                     }
                 }
