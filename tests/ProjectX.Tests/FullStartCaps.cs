@@ -26,7 +26,7 @@ namespace ProjectX.Tests
         public const int ProductionCrack = Factor * 90;
         // production-crack-relogin.input after production-crack.input.
         public const int ProductionCrackRelogin = Factor * 40;
-        public const int ProductionDevelopment = Factor * 50;
+        public const int ProductionDevelopment = Factor * 70;
         public const int ProductionTech = Factor * 180;
         public const int Settings = Factor * 500;
         public const int StarMap = Factor * 300;
