@@ -5,10 +5,10 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 6, fleets: UnityHost/guild-fleet.input founds a guild, creates a fleet from the guild
-    /// screen's fleet tab, the leader joins it from the list's pop-up and its details
-    /// (GuildFleetDetailsUITask) show him as its commander; his join into a second fleet is
-    /// refused by the client.
+    /// Job 6, fleets: UnityHost/guild-fleet.input founds a guild, opens the guild screen's fleet
+    /// tab on the first tap and creates a fleet there, the leader joins it from the list's pop-up
+    /// and its details (GuildFleetDetailsUITask) show him as its commander; his join into a
+    /// second fleet is refused by the client.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildFleetInputTests
@@ -24,6 +24,11 @@ namespace ProjectX.Tests.Guild
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 lock (run.ServerLog)
                 {
+                    // Issue 89: the fleet tab opens on the first tap, asking for the member list
+                    // its checks read (the member screen, whose prepare asks for the staffing log
+                    // too, is not opened).
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildMemberListInfoReq -> 0, 1 members"));
+                    Assert.DoesNotContain(run.ServerLog, line => line.Contains("GuildStaffingLogListReq"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetCreateReq \"Vanguard\" -> 0, fleet 1"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetMemberJoinReq fleet 1 -> 0"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetDetailInfoReq fleet 1 -> 0, 1 members"));
@@ -36,6 +41,7 @@ namespace ProjectX.Tests.Guild
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetSetAllowToJoinFleetManualReq fleet 1 False -> 0"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetSetAllowToJoinFleetManualReq fleet 1 True -> 0"));
                 }
+                Assert.DoesNotContain(tips, tip => tip.Contains("-1806"));
                 Assert.Contains("已加入舰队Vanguard", tips);
                 Assert.Contains("Nova Reyes", members);
                 Assert.Contains("你已在一支舰队中", tips);

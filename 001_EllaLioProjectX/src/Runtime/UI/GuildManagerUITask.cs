@@ -849,6 +849,19 @@ namespace EllaLio.ProjectX.Runtime.UI
                 onEnd?.Invoke(GuildManagerTabType.GuildFleetManagement, false);
                 return;
             }
+            // The fleet checks read the player in the guild's member list, which the tab asks for
+            // first, as the fleet details ask for it with theirs.
+            GuildMemberListUITask.RequestMemberListInfo(delegate (bool memberListRet)
+            {
+                if (memberListRet)
+                    SendGuildFleetListSimpleInfoReq(onEnd);
+                else
+                    onEnd?.Invoke(GuildManagerTabType.GuildFleetManagement, false);
+            });
+        }
+
+        private void SendGuildFleetListSimpleInfoReq(Action<GuildManagerTabType, bool> onEnd)
+        {
             if (LBGuild.CheckForFleetListReq(out var errCode))
             {
                 GuildFleetListSimpleInfoReqNetTask guildFleetListSimpleInfoReqNetTask = new GuildFleetListSimpleInfoReqNetTask();
