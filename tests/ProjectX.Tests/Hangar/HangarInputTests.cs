@@ -28,8 +28,19 @@ namespace ProjectX.Tests.Hangar
                 string unpackedShipName = null, repairerName = null, repairerEnergy = null;
                 var renamedShown = false;
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                // The list's empty and locked rows that showed a ship's name or icon (issue 89 point 4:
+                // the row's states named no object, so such a row kept an earlier ship's name).
+                var emptyRowsWithAShip = new System.Collections.Generic.HashSet<string>();
                 run.OnFrame += () =>
                 {
+                    foreach (var row in UnityEngine.Object.FindObjectsOfType<HangarShipListItemUIController>())
+                    {
+                        if (row.m_stateCtrl.GetCurrentUIState() != null && row.m_currItemState != HangarShipListItemUIController.HangarShipListItemState.ShipInfo
+                            && ((row.ShipName.gameObject.activeSelf && row.ShipName.text != "") || (row.ShipIcon.gameObject.activeSelf && row.ShipIcon.sprite != null)))
+                        {
+                            emptyRowsWithAShip.Add(row.GetItemIndex() + " " + row.m_currItemState + ": " + row.ShipName.text);
+                        }
+                    }
                     // The hangar as it was left before the middle slot's part (its GM item).
                     bool middleSlotPart;
                     lock (run.ServerLog)
@@ -64,6 +75,7 @@ namespace ProjectX.Tests.Hangar
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 Assert.IsType<ShipHangarUITask>(hangar);
+                Assert.Empty(emptyRowsWithAShip);
                 // The list holds the starter ship (ConfigDataSpaceShipInfo 100101), selected: its
                 // info panel shows the name from the ship's row.
                 var shipRow = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(100101);
