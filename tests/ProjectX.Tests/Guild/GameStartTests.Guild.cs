@@ -30,6 +30,9 @@ namespace ProjectX.Tests.Start
             // ran (the input closes the guild's screens at its end for the chat).
             var shown = new System.Collections.Generic.HashSet<string>();
             bool managerRan = false, memberRan = false;
+            // Whether the mail screen's writing panel closed after the guild mail went out (issue 89
+            // point 4: its Close state hid nothing, so a second Send went out as a personal mail).
+            bool sendPanelClosed = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.Guild && !input.Done)
             {
@@ -51,6 +54,12 @@ namespace ProjectX.Tests.Start
                 }
                 managerRan |= UIManager.Instance.FindUITaskWithName("GuildManagerUITask") != null;
                 memberRan |= UIManager.Instance.FindUITaskWithName("GuildMemberUITask") != null;
+                var mail = UnityEngine.Object.FindObjectOfType<EllaLio.ProjectX.Runtime.UI.MailUIController>();
+                lock (m_serverLog)
+                {
+                    sendPanelClosed |= mail != null && !mail.m_mailSendStateCtrl.gameObject.activeSelf
+                        && m_serverLog.Exists(line => line.Contains("GuildMailSendReq \"Muster\" -> 0"));
+                }
             }
 
             Assert.True(input.Done, input.Pending);
@@ -86,6 +95,7 @@ namespace ProjectX.Tests.Start
             Assert.Contains("军团名称已修改", tips);
             Assert.Contains("标题和内容不能为空", tips);
             Assert.Contains("邮件已发送", tips);
+            Assert.True(sendPanelClosed);
             Assert.Contains("Details/NameText: [KEEP]Star Keepers", shown);
             Assert.Contains("ChatBGImage/ChatText: Keepers, muster at Alpha", shown);
             Assert.Contains("军团公告已修改", tips);
