@@ -10,9 +10,10 @@ namespace ProjectX.Tests.Flight
 {
     /// <summary>
     /// README's navigation stop run (issue 74): UnityHost with --input UnityHost/flight-navstop.input:
-    /// the star map's route to Gamma undocks the ship, the navigation panel shows the route, its
-    /// star map button and the function menu's open the star map over the space screen and back,
-    /// and its stop button ends the route in Alpha.
+    /// the ship undocks and the star map's route to Gamma is chosen in space (issue 88: its start
+    /// plays its speech with no tick exception), the navigation panel shows the route, its star
+    /// map button and the function menu's open the star map over the space screen and back, and
+    /// its stop button ends the route in Alpha.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class NavigationStopInputTests
@@ -25,16 +26,20 @@ namespace ProjectX.Tests.Flight
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
-                // Both star map buttons in space opened their map over the space screen, and each
-                // map's close button returned to it.
+                // The route's Jump returned to the space screen, both star map buttons in space
+                // opened their map over it, and each map's close button returned to it; the route's
+                // start ran its notice's handlers with no tick exception.
                 lock (run.Logs)
                 {
-                    Assert.Equal(2, run.Logs.Count(line => line.StartsWith("UITask OnResume SolarSystemUITask")));
+                    Assert.Equal(3, run.Logs.Count(line => line.StartsWith("UITask OnResume SolarSystemUITask")));
+                    Assert.Contains(run.Logs, line => line.StartsWith("OnNavigationInfoNtf StartSolarSystemId=1001 EndSolarSystemId=25001"));
+                    Assert.DoesNotContain(run.Logs, line => line.Contains("GameManager tick exception"));
                 }
                 Assert.True(run.FindTask<SolarSystemUITask>(SolarSystemUITask.TaskName).IsVisible);
                 lock (run.ServerLog)
                 {
                     Assert.Contains(run.ServerLog, line => line.EndsWith("route 1001 -> 1002 -> 25001"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("ShipNavigationCmdReq SolarSystem solar system 25001 id 0 -> 0"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("NavigationStopReq route 1001 -> 1002 -> 25001 -> stopped in solar system 1001"));
                     Assert.DoesNotContain(run.ServerLog, line => line.Contains("through the star gate"));
                 }
