@@ -70,6 +70,9 @@ namespace ProjectX.Tests.StarMap
             UITaskBase starfieldMap = null;
             UITaskBase strike = null;
             string deltaJumps = null;
+            var strikeOpenings = 0;
+            var strikeWasRunning = false;
+            var betaMapBackAfterCancel = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.StarMap && !ServerLogged("route ends in solar system 25002"))
             {
@@ -83,6 +86,14 @@ namespace ProjectX.Tests.StarMap
                 }
                 starfieldMap = UIManager.Instance?.FindUITaskWithName(StarMapForStarfieldUITask.TaskName) ?? starfieldMap;
                 strike = UIManager.Instance?.FindUITaskWithName("ShipStrikeUITask") ?? strike;
+                if (strike != null && (strike.State == Task.TaskState.Running) != strikeWasRunning)
+                {
+                    strikeWasRunning = !strikeWasRunning;
+                    strikeOpenings += strikeWasRunning ? 1 : 0;
+                }
+                // The first strike screen's Cancel: Beta's map under it runs again.
+                betaMapBackAfterCancel |= strikeOpenings == 1 && !strikeWasRunning && solarSystemMap != null
+                    && solarSystemMap.State == Task.TaskState.Running && MapSolarSystemId(solarSystemMap) == 1002;
                 var popup = Object.FindObjectOfType<SSNodePopMenuUIController>();
                 if (popup != null && popup.GetSolarSystemId() == 25002 && !ServerLogged("docked at station 21001"))
                 {
@@ -110,7 +121,8 @@ namespace ProjectX.Tests.StarMap
             // Job 2: Delta's pop-up shows the jumps of the route Dijkstra finds over the gates
             // (Alpha-Beta-Gamma-Delta); Epsilon, which no gate reaches, and Alpha, the current
             // solar system, were refused with their tips. Beta's station row's Jump opened the
-            // strike screen; its Strike left Alpha for that station: the route led into Beta and
+            // strike screen, whose Cancel brought Beta's map back, and the row's Jump opened it
+            // again; its Strike left Alpha for that station: the route led into Beta and
             // docked the ship there. From there (away from the base, no strike screen) Delta's jump
             // button left for Delta, and the server's auto navigation took the ship along the
             // route, gate after gate, into Delta.
@@ -118,6 +130,8 @@ namespace ProjectX.Tests.StarMap
             Assert.Contains("目标星系无法到达", tips);
             Assert.Contains("你就在这个星系", tips);
             Assert.IsType<ShipStrikeUITask>(strike);
+            Assert.True(betaMapBackAfterCancel);
+            Assert.True(strikeOpenings >= 2, "strike screen opened " + strikeOpenings + " times");
             lock (m_serverLog)
             {
                 Assert.Contains(m_serverLog, line => line.Contains("StarMapGuildOccupyInfoReq starfield 25001 -> 0"));

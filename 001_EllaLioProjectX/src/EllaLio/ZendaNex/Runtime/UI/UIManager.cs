@@ -335,9 +335,9 @@ namespace EllaLio.ZendaNex.Runtime.UI
         /// <summary>
         /// Goes back to the intent on the return stack: the intents above it are taken off and
         /// their tasks paused, then the intent's task is resumed (or started) with it. An intent
-        /// that is not on the stack is pushed as the new top, but a running task's only when the top
-        /// is its own or was opened from it. A screen opened over the panels of the task it returns
-        /// to (IsOverOwnerPanels) takes only itself off.
+        /// that is not on the stack is pushed as the new top. A running task's intent changes the
+        /// stack only when the top is its own or was opened from it. A screen opened over the panels
+        /// of the task it returns to (IsOverOwnerPanels) takes only itself off.
         /// </summary>
         public UITaskBase ReturnUITask(UIIntent intent, Action<bool> onPipelineEnd = null)
         {
@@ -355,17 +355,23 @@ namespace EllaLio.ZendaNex.Runtime.UI
 
             int index = m_uiIntentStack.LastIndexOf(intent);
             var top = m_uiIntentStack.Count > 0 ? m_uiIntentStack[m_uiIntentStack.Count - 1] : null;
+            // A running task beside a top screen not opened from it takes the intent from a screen
+            // on no stack (the black market's month card tab, back from its subscription screen; the
+            // star map manager, back from the strike screen over its solar system map); the stack
+            // and its top stay as they were.
+            var topReturnable = top as UIIntentReturnable;
+            var besideTop = task.State == Task.TaskState.Running && top != null && top.TargetTaskName != intent.TargetTaskName
+                && (topReturnable == null || topReturnable.PrevTaskIntent != intent);
             if (index < 0)
             {
-                // A running panel on no stack beside the top screen (the black market's month card
-                // tab, back from its subscription screen, on no stack either) takes the intent; the
-                // stack and its top stay as they were.
-                var topReturnable = top as UIIntentReturnable;
-                if (task.State != Task.TaskState.Running || top == null || top.TargetTaskName == intent.TargetTaskName
-                    || (topReturnable != null && topReturnable.PrevTaskIntent == intent))
+                if (!besideTop)
                 {
                     PushIntentToStack(intent);
                 }
+            }
+            else if (besideTop)
+            {
+                // Nothing above the task leaves the stack: the top screen is not the one returning.
             }
             else if (m_intentsOverOwnerPanels.Contains(top) && ((UIIntentReturnable)top).PrevTaskIntent == intent)
             {
