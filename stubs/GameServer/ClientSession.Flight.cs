@@ -139,6 +139,7 @@ namespace GameServer
             StartRoute(character, route);
             character.RouteDestStationId = route != null && station ? req.DestId : 0;
             character.RouteDestWormholeGate = route != null && wormhole;
+            character.RouteDestQuestInstanceId = 0;
         }
 
         private bool HandleFlight(object msg, DateTime now)
@@ -175,6 +176,8 @@ namespace GameServer
                 character.Route = null;
                 character.RouteDestStationId = 0;
                 character.RouteDestWormholeGate = false;
+                character.RouteDestQuestInstanceId = 0;
+                character.SpaceSignalStrike = null;
                 // The leg under way toward the route's gate or station ends too: a jump goes on to
                 // its end (the ship's simulation takes no command in it) and the ship stays there;
                 // a flight after it stops. A teleport already prepared goes on.
@@ -285,7 +288,10 @@ namespace GameServer
         /// or to a station of this one (EnterSpaceStation): it jumps to the gate's or station's
         /// distance around it (as the client jumps to them), then flies on into it
         /// (MoveToUseStarGate, MoveToEnterStation); OnNavigationArrived goes on from there. A
-        /// solar system or station farther away is the star map's route there (StartRoute).
+        /// solar system or station farther away is the star map's route there (StartRoute). A
+        /// space signal (the star map's Jump) or a quest's scene (the quest list's Strike) goes as
+        /// the strike from the station there goes, after the route from another solar system:
+        /// the jump to the signal and its scene (TickSpaceSignalStrike), the quest's scene entered.
         /// </summary>
         private void OnShipNavigationCmdReq(ShipNavigationCmdReq req, DateTime now)
         {
@@ -298,9 +304,25 @@ namespace GameServer
             uint stationObjId;
             List<int> route = null;
             var toStation = req.DestType == (int)NavigationNodeType.EnterSpaceStation || req.DestType == (int)NavigationNodeType.SpaceStation;
+            ProSignalInfo signal = null;
+            ProQuestProcessingInfo quest = null;
+            ConfigDataQuestInfo questConf = null;
+            var toScene = req.DestType == (int)NavigationNodeType.SpaceSignal || req.DestType == (int)NavigationNodeType.QuestScene;
             if (system == null)
             {
                 ack.Result = ErrorCode.ErrCodeNpcInteractionNotInSpaceError;
+            }
+            else if (toScene)
+            {
+                var sceneSolarSystemId = req.DestType == (int)NavigationNodeType.QuestScene ? FindQuestScene(character, req.QuestInstanceId, out quest, out questConf) : req.DestSolarSystemId;
+                ack.Result = req.DestType == (int)NavigationNodeType.SpaceSignal ? FindSpaceSignal(character, req.TargetInstanceId, req.DestSolarSystemId, now, out signal)
+                    : questConf == null ? ErrorCode.ErrCodeShipNavigationCheckQuestError
+                    : questConf.QuestSceneId == 0 ? ErrorCode.ErrCodeShipNavigationCheckQuestSceneError : ErrorCode.OK;
+                route = ack.Result == ErrorCode.OK && sceneSolarSystemId != character.SolarSystemId ? FindRoute(character.SolarSystemId, sceneSolarSystemId) : null;
+                if (ack.Result == ErrorCode.OK && sceneSolarSystemId != character.SolarSystemId && route == null)
+                {
+                    ack.Result = ErrorCode.ErrCodeShipNavigationCheckDestSolarSystemCannotAchive;
+                }
             }
             else if (req.DestType == (int)NavigationNodeType.EnterSpaceStation && req.DestSolarSystemId == character.SolarSystemId && system.StationObjIds.TryGetValue(req.DestId, out stationObjId))
             {
@@ -325,7 +347,7 @@ namespace GameServer
             {
                 ack.Result = ErrorCode.ErrCodeShipNavigationCheckDestSolarSystemCannotAchive;
             }
-            if (ack.Result == ErrorCode.OK && route == null)
+            if (ack.Result == ErrorCode.OK && route == null && !toScene)
             {
                 Flight.Tick(now);
                 var cmd = new SimSpaceShip.MoveCmd { m_type = SimSpaceShip.MoveCmd.CmdType.JumpToLocation, m_vectorParam = jumpDest };
@@ -337,12 +359,26 @@ namespace GameServer
             }
             m_log(string.Format("{0}: ShipNavigationCmdReq {1} solar system {2} id {3} -> {4}", m_name, (NavigationNodeType)req.DestType, req.DestSolarSystemId, nav.DestId, ack.Result));
             Send(ack);
+            if (ack.Result == ErrorCode.OK)
+            {
+                character.SpaceSignalStrike = signal;
+                m_spaceSignalStrikeJumped = false;
+            }
             if (ack.Result == ErrorCode.OK && route != null)
             {
                 character.Navigation = null;
                 StartRoute(character, route);
                 character.RouteDestStationId = toStation ? req.DestId : 0;
                 character.RouteDestWormholeGate = false;
+                character.RouteDestQuestInstanceId = quest != null ? quest.InstanceId : 0;
+            }
+            else if (ack.Result == ErrorCode.OK && toScene)
+            {
+                character.Navigation = null;
+                if (quest != null)
+                {
+                    EnterQuestScene(quest, questConf, system);
+                }
             }
             else if (ack.Result == ErrorCode.OK)
             {
@@ -353,13 +389,22 @@ namespace GameServer
 
         /// <summary>
         /// A route to a station of another solar system ends in that solar system: the ship
-        /// jumps to the station and docks there, as ShipNavigationCmdReq's navigation does.
+        /// jumps to the station and docks there, as ShipNavigationCmdReq's navigation does. A
+        /// route to a quest's scene ends in the scene.
         /// </summary>
         private void NavigateToRouteDestStation(PlayerCharacter character)
         {
             var stationId = character.RouteDestStationId;
             character.RouteDestStationId = 0;
             var system = Flight.GetSolarSystem(character.SolarSystemId);
+            ProQuestProcessingInfo quest;
+            ConfigDataQuestInfo conf;
+            if (character.RouteDestQuestInstanceId != 0 && FindQuestScene(character, character.RouteDestQuestInstanceId, out quest, out conf) == character.SolarSystemId && conf != null)
+            {
+                character.RouteDestQuestInstanceId = 0;
+                EnterQuestScene(quest, conf, system);
+                return;
+            }
             if (character.RouteDestWormholeGate)
             {
                 JumpToRouteDestWormholeGate(character, system);
@@ -474,6 +519,7 @@ namespace GameServer
             character.Route = null;
             character.RouteDestStationId = 0;
             character.RouteDestWormholeGate = false;
+            character.RouteDestQuestInstanceId = 0;
             character.SpaceSignalStrike = null;
             character.IsInSpace = false;
             character.SpaceBasicVersion++;

@@ -276,15 +276,11 @@ namespace GameServer
         private void OnSpaceStationLeaveForQuestReq(SpaceStationLeaveForQuestReq req, DateTime now)
         {
             var character = m_store.GetCharacter(m_account);
-            var quest = character != null ? character.FindProcessingQuest(req.QuestInstanceId) : null;
-            ConfigDataQuestInfo conf = null;
-            if (quest != null)
-            {
-                QuestConfigs.TryGetValue(quest.QuestId, out conf);
-            }
+            ProQuestProcessingInfo quest;
+            ConfigDataQuestInfo conf;
+            var solarSystemId = FindQuestScene(character, req.QuestInstanceId, out quest, out conf);
             var ship = character != null ? character.FindShip(req.ShipInstanceId) : null;
             var shipRow = ship != null ? ConfigDataFiles.ReadRows<ConfigDataSpaceShipInfo>(m_settings.FindDataRoot(), "ConfigDataSpaceShipInfo.asset", m_log).Find(row => row.ID == ship.ConfigId) : null;
-            var solarSystemId = quest == null ? 0 : quest.SceneSolarSystemId != 0 ? quest.SceneSolarSystemId : conf != null && conf.QuestSceneSolarSystemId != 0 ? conf.QuestSceneSolarSystemId : character.SolarSystemId;
             var system = Flight.GetSolarSystem(solarSystemId);
             uint stationObjId = 0;
             var ack = new SpaceStationLeaveForQuestAck { QuestInstanceId = req.QuestInstanceId };
@@ -314,9 +310,32 @@ namespace GameServer
             SendSpaceEnter(character, ship, system, now);
             SendNpcShipsInView(system);
             SendWormholeGateKeeperInteractions(system);
+            EnterQuestScene(quest, conf, system);
+        }
+
+        /// <summary>
+        /// The character's quest in progress and its row, and the solar system of its scene (the
+        /// quest's, its row's or the character's own; 0 for no such quest).
+        /// </summary>
+        private int FindQuestScene(PlayerCharacter character, int questInstanceId, out ProQuestProcessingInfo quest, out ConfigDataQuestInfo conf)
+        {
+            quest = character != null ? character.FindProcessingQuest(questInstanceId) : null;
+            conf = null;
+            if (quest != null)
+            {
+                QuestConfigs.TryGetValue(quest.QuestId, out conf);
+            }
+            return quest == null ? 0 : quest.SceneSolarSystemId != 0 ? quest.SceneSolarSystemId : conf != null && conf.QuestSceneSolarSystemId != 0 ? conf.QuestSceneSolarSystemId : character.SolarSystemId;
+        }
+
+        /// <summary>
+        /// The ship in the quest's scene solar system enters the quest's scene.
+        /// </summary>
+        private void EnterQuestScene(ProQuestProcessingInfo quest, ConfigDataQuestInfo conf, FlightGalaxy.SolarSystem system)
+        {
             var sceneInstanceId = system.NextObjId();
             m_log(string.Format("{0}: quest {1} (instance {2}) enters scene {3} (scene {4})", m_name, conf.ID, quest.InstanceId, sceneInstanceId, conf.QuestSceneId));
-            Send(new PlayerSceneEnterLeaveNtf { IsEnter = true, SceneInstanceId = sceneInstanceId, SceneId = conf.QuestSceneId, SolarSystemId = solarSystemId, RelativeQuestInstanceId = quest.InstanceId, RelativeQuestId = quest.QuestId });
+            Send(new PlayerSceneEnterLeaveNtf { IsEnter = true, SceneInstanceId = sceneInstanceId, SceneId = conf.QuestSceneId, SolarSystemId = system.Info.Id, RelativeQuestInstanceId = quest.InstanceId, RelativeQuestId = quest.QuestId });
         }
 
         private void OnNpcDialogQuestCommitItemReq(NpcDialogQuestCommitItemReq req)

@@ -101,22 +101,13 @@ namespace GameServer
         private void OnSpaceStationLeaveForSpaceSignalReq(SpaceStationLeaveForSpaceSignalReq req, DateTime now)
         {
             var character = m_store.GetCharacter(m_account);
-            ProSignalInfo signal = null;
-            if (character != null)
-            {
-                foreach (var result in character.SpaceSignalResults.Values)
-                {
-                    signal = signal ?? result.Signals.Find(s => s.InstanceId == req.SignalInstanceId && s.SolarSystemId == req.SolarSystemId);
-                }
-            }
+            ProSignalInfo signal;
+            var found = FindSpaceSignal(character, req.SignalInstanceId, req.SolarSystemId, now, out signal);
             var ship = character != null ? character.FindShip(req.ShipInstanceId) : null;
             var system = signal != null ? Flight.GetSolarSystem(signal.SolarSystemId) : null;
-            var row = signal != null ? SignalsRows<ConfigDataSpaceSignalInfo>("ConfigDataSpaceSignalInfo.asset").Find(r => r.ID == signal.ConfId) : null;
             uint stationObjId = 0;
             var ack = new SpaceStationLeaveForSpaceSignalAck { SignalInstanceId = req.SignalInstanceId };
-            ack.Result = signal == null ? ErrorCode.ErrCodeSpaceSignalNotFound
-                : row == null ? ErrorCode.ErrCodeSpaceSignalInfoConfNotFound
-                : new DateTime(signal.ExpiryTime) <= now ? ErrorCode.ErrCodeSpaceSignalExpired
+            ack.Result = found != 0 ? found
                 : ship == null ? ErrorCode.ErrCodeSpaceStationLeaveForSpaceSignalShipInstanceIdError
                 : character.IsInSpace || character.SolarSystemId != signal.SolarSystemId || system == null || !system.StationObjIds.TryGetValue(character.SpaceStationId, out stationObjId) ? ErrorCode.ErrCodeSpaceStationLeaveForSpaceSignalShipStateError : 0;
             SimSpaceShip simShip = null;
@@ -144,18 +135,40 @@ namespace GameServer
             SendWormholeGateKeeperInteractions(system);
         }
 
+        /// <summary>
+        /// The character's signal of that instance in the solar system, found by a scan: 0, or the
+        /// error code of an unknown signal (-838), one with no row (-836) or an expired one (-837).
+        /// </summary>
+        private int FindSpaceSignal(PlayerCharacter character, ulong instanceId, int solarSystemId, DateTime now, out ProSignalInfo signal)
+        {
+            ProSignalInfo found = null;
+            if (character != null)
+            {
+                foreach (var result in character.SpaceSignalResults.Values)
+                {
+                    found = found ?? result.Signals.Find(s => s.InstanceId == instanceId && s.SolarSystemId == solarSystemId);
+                }
+            }
+            signal = found;
+            var row = found != null ? SignalsRows<ConfigDataSpaceSignalInfo>("ConfigDataSpaceSignalInfo.asset").Find(r => r.ID == found.ConfId) : null;
+            return found == null ? ErrorCode.ErrCodeSpaceSignalNotFound
+                : row == null ? ErrorCode.ErrCodeSpaceSignalInfoConfNotFound
+                : new DateTime(found.ExpiryTime) <= now ? ErrorCode.ErrCodeSpaceSignalExpired : 0;
+        }
+
         private bool m_spaceSignalStrikeJumped;
 
         /// <summary>
-        /// A ship struck for a signal jumps there once out of its hold; at the jump's end it
-        /// enters the signal's scene.
+        /// A ship struck for a signal (from the station, or navigated to it in space) jumps there
+        /// once out of its hold in the signal's solar system, at a route's end; at the jump's end
+        /// it enters the signal's scene.
         /// </summary>
         private void TickSpaceSignalStrike(DateTime now)
         {
             var character = m_account != null && m_flightGalaxy != null ? m_store.GetCharacter(m_account) : null;
             var signal = character != null && character.IsInSpace ? character.SpaceSignalStrike : null;
             var simShip = signal != null ? character.SpaceShip : null;
-            if (simShip == null || simShip.IsHoldMoveState())
+            if (simShip == null || simShip.IsHoldMoveState() || character.Route != null || character.SolarSystemId != signal.SolarSystemId)
             {
                 return;
             }

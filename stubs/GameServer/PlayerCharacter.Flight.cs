@@ -21,6 +21,8 @@ namespace GameServer
         public int RouteDestStationId;
         // Whether a route ends at its last solar system's wormhole gate (a strike to the gate).
         public bool RouteDestWormholeGate;
+        // The quest whose scene a route ends at (a quest's navigation from space); 0 for none.
+        public int RouteDestQuestInstanceId;
         // Until when the character is a criminal after an illegal attack (ResetJustCrime).
         public System.DateTime JustCrimeEndTime;
 
