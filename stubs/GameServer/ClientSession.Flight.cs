@@ -396,12 +396,13 @@ namespace GameServer
         {
             var stationId = character.RouteDestStationId;
             character.RouteDestStationId = 0;
+            var questInstanceId = character.RouteDestQuestInstanceId;
+            character.RouteDestQuestInstanceId = 0;
             var system = Flight.GetSolarSystem(character.SolarSystemId);
             ProQuestProcessingInfo quest;
             ConfigDataQuestInfo conf;
-            if (character.RouteDestQuestInstanceId != 0 && FindQuestScene(character, character.RouteDestQuestInstanceId, out quest, out conf) == character.SolarSystemId && conf != null)
+            if (questInstanceId != 0 && FindQuestScene(character, questInstanceId, out quest, out conf) == character.SolarSystemId && conf != null)
             {
-                character.RouteDestQuestInstanceId = 0;
                 EnterQuestScene(quest, conf, system);
                 return;
             }
