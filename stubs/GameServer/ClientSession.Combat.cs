@@ -20,7 +20,8 @@ namespace GameServer
     ///       and the target's hits, ShieldBroken and Dead in one SpaceObjectSyncEventNtf), and the
     ///       NPC ship, once hit, fires back at the own ship the same way; a destroyed NPC ship
     ///       leaves the system (SpaceObjectSyncNtf LeaveList); a destroyed own ship leaves the
-    ///       system too, its hangar ship destroyed (ShipDestroyStateSyncNtf), and after
+    ///       system too, its hangar ship destroyed (ShipDestroyStateSyncNtf) without the cargo it
+    ///       picked up (its hangar section: DSMotherShipHangarNtf), and after
     ///       RebirthDelay the character is reborn in the station it left
     ///       (SpaceStationEnterNtf); a destroyed NPC ship drops a box of its monster's drop row
     ///       (SpaceObjectSyncNtf EnterList, its DropBoxViewInfo), which the own ship picks up:
@@ -50,6 +51,9 @@ namespace GameServer
         private uint m_dropBoxPickEndTime;
         // LogicBlockShipCompPickDropBoxBase.CalcPickTime: a pick takes 2 s.
         private const uint DropBoxPickTime = 2000;
+        // The cargo slots the own ship's picks made: the client keeps those items in the ship's own
+        // store only (LogicBlockShipCompPickDropBoxClient4SelfPlayer), not in its item store.
+        private readonly System.Collections.Generic.List<int> m_pickedCargo = new System.Collections.Generic.List<int>();
 
         private bool HandleCombat(ReceivedPackage package, DateTime now)
         {
@@ -272,9 +276,12 @@ namespace GameServer
                     m_log(string.Format("{0}: own ship {1} destroyed by npc ship {2}", m_name, m_combatShip.SpaceObjId, npc.Ship.SpaceObjId));
                     AddKillRecord(character, m_combatShip, npc, true, now);
                     // The hangar ship it was stays in its hangar, destroyed by an NPC ship, until it
-                    // is salvaged (ClientSession.Hangar.cs).
+                    // is salvaged (ClientSession.Hangar.cs); the cargo it picked up is lost with it.
                     var lost = character.FindShip(character.CurrShipInstanceId);
                     lost.DestroyState = ShipDestroyState.PVEDestroy;
+                    character.LosePickedCargo(lost, m_pickedCargo);
+                    m_log(string.Format("{0}: the cargo ship {1} picked up ({2} slots) is lost with it, {3} item store slots left", m_name, lost.InstanceId, m_pickedCargo.Count, character.StoreItems.Count));
+                    m_pickedCargo.Clear();
                     lost.Version++;
                     Send(new ShipDestroyStateSyncNtf { ShipInstanceId = lost.InstanceId, ShipDestroyState = (int)lost.DestroyState });
                     Flight.RemoveShip(system, m_combatShip);
@@ -283,6 +290,7 @@ namespace GameServer
                     m_combatShip = null;
                     character.IsInSpace = false;
                     character.SpaceShip = null;
+                    Send(character.BuildHangarNtf(lost));
                     m_rebirthTime = now + RebirthDelay;
                 }
             }
@@ -419,6 +427,10 @@ namespace GameServer
             {
                 var src = new PlayerCharacter.StoreItem { ItemType = (int)item.type, ConfigId = item.configId, IsBind = item.itemIsBind != 0, Count = 1 };
                 var cargo = character.LoadShipStore(ship, src, 1);
+                if (cargo.Count == 1)
+                {
+                    m_pickedCargo.Add(cargo.Index);
+                }
                 end.DropBoxPickItems.Add(new ProShipStoreItemInfo { StoreIndex = cargo.Index, ItemInfo = new ProItemInfo { ItemType = src.ItemType, ConfigId = src.ConfigId, Count = 1, IsBind = src.IsBind } });
             }
             pick.EventList.Add(end);

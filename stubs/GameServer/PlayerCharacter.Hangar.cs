@@ -369,6 +369,26 @@ namespace GameServer
             Ships.Remove(ship);
         }
 
+        /// <summary>
+        /// A destroyed ship loses the cargo its picks in space made (picked): the client held it in
+        /// the ship's own store only, which went with the ship, and never in its item store. Those
+        /// slots leave the cargo and the store, the ones past its end too, so the store's next new
+        /// slot is the client's next (a later item there threw CreateEmptyItemForIndex index error).
+        /// </summary>
+        public void LosePickedCargo(HangarShip ship, List<int> picked)
+        {
+            var store = ShipStore(ship);
+            foreach (var index in picked.Where(store.Contains).ToList())
+            {
+                store.Remove(index);
+                ClearStoreItem(StoreItems[index]);
+            }
+            while (StoreItems.Count > 0 && picked.Contains(StoreItems.Count - 1) && StoreItems[StoreItems.Count - 1].Count <= 0)
+            {
+                StoreItems.RemoveAt(StoreItems.Count - 1);
+            }
+        }
+
         private void EmptyShipStore(HangarShip ship)
         {
             ShipStore(ship).ForEach(index => ClearStoreItem(StoreItems[index]));

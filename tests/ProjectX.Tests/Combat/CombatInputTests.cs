@@ -18,8 +18,9 @@ namespace ProjectX.Tests.Combat
     /// README's combat run: combat.input (StationInputRun) from the login screen through the undock
     /// to the target list's hostile tab, the NPC ship chosen there and locked by the normal attack
     /// button, and the fight that destroys it; then the second NPC ship destroys the own ship and
-    /// the rebirth window takes the character into the station, whose hangar shows the ship destroyed
-    /// and salvages it from the salvage screen; on the same server combat.discard.input loses the
+    /// the rebirth window takes the character into the station, whose shop sells a good into the
+    /// store and whose hangar shows the ship destroyed and salvages it from the salvage screen; on
+    /// the same server combat.discard.input loses the
     /// salvaged ship again and discards it there.
     /// </summary>
     [Collection(GameStartTests.Name)]
@@ -129,6 +130,16 @@ namespace ProjectX.Tests.Combat
                 }
             };
             Assert.True(run.RunThroughJob(99, out var pending), pending);
+            // A purchase after the loss, before the salvage (issue 90.1): the Supply Crate reached
+            // the client's item store at the slot the server gave (the loot the lost ship picked up
+            // left the server's store with it; its slots past the store's end threw
+            // CreateEmptyItemForIndex index error before).
+            var firstCtx = (EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;
+            Assert.Equal(1, firstCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 22001));
+            lock (run.ServerLog)
+            {
+                Assert.Single(run.ServerLog.FindAll(line => line.Contains("NpcShopBuyItemReq 22002 x1 -> 0")));
+            }
             Assert.True(run.RunThroughJob(99, out pending, "combat.discard.input"), pending);
             lock (run.ServerLog)
             {
@@ -227,6 +238,7 @@ namespace ProjectX.Tests.Combat
             {
                 Assert.DoesNotContain(run.Logs, line => line.Contains("is not loaded"));
                 Assert.DoesNotContain(run.Logs, line => line.Contains("has no state"));
+                Assert.DoesNotContain(run.Logs, line => line.Contains("CreateEmptyItemForIndex"));
             }
             // The space notice's escort ship texts are StringTable 423-426, the ids its code reads.
             Assert.Contains("友舰被摧毁", escortTexts);
