@@ -237,8 +237,7 @@ namespace ProjectX.Tests.Combat
             lock (run.Logs)
             {
                 Assert.DoesNotContain(run.Logs, line => line.Contains("is not loaded"));
-                // (The station shop's list prefabs lack their InfiniteItemCount and Buy states.)
-                Assert.DoesNotContain(run.Logs, line => line.Contains("has no state") && !line.Contains("NpcShop"));
+                Assert.DoesNotContain(run.Logs, line => line.Contains("has no state"));
                 Assert.DoesNotContain(run.Logs, line => line.Contains("CreateEmptyItemForIndex"));
             }
             // The space notice's escort ship texts are StringTable 423-426, the ids its code reads.
