@@ -11,7 +11,8 @@ namespace ProjectX.Tests.Markets
 {
     /// <summary>
     /// Job 2, the black market: UnityHost/markets.input opens it from the auction's trade money
-    /// and buys two goods of the resource shop with trade money (2 repair parts, 1000 bind money);
+    /// and buys two goods of the resource shop (its category buttons Personal and Guild) with trade
+    /// money (2 repair parts, 1000 bind money);
     /// the IR shop's good is paid in IR, which the character does not hold.
     /// </summary>
     [Collection(GameStartTests.Name)]
@@ -22,8 +23,12 @@ namespace ProjectX.Tests.Markets
         {
             using (var run = new StationInputRun("markets.input"))
             {
+                var labels = run.CollectTexts("ResourceShopCategroryButtonUIPrefab(Clone)");
                 string pending;
                 Assert.True(run.RunThroughJob(2, out pending), pending);
+                // The resource shop's category buttons read their ConfigDataResourceShopItemCategoryInfo rows.
+                Assert.Contains("个人", labels);
+                Assert.Contains("军团", labels);
                 // Its open ran without a tick exception (the resource shop's load reported before the
                 // black market's own pipeline had begun).
                 Assert.DoesNotContain(run.Logs, line => line.Contains("GameManager tick exception"));
