@@ -36,6 +36,8 @@ namespace ProjectX.Tests.Social
         public readonly int MailsLeft;
         // The chat's system notices shown (the team tab's, issue 63.5).
         public readonly HashSet<string> SystemNotices = new HashSet<string>();
+        // The notices whose row also showed a player's name and head (issue 93.2).
+        public readonly HashSet<string> NoticesWithAPlayer = new HashSet<string>();
         // The players of the evaluate score list the ranking screen showed.
         public readonly List<string> RankedNames = new List<string>();
         // The mails that reached the second player while online (MailNewArrivalNtf): sender and title.
@@ -84,6 +86,10 @@ namespace ProjectX.Tests.Social
                         if (text.name == "SystemMassage" && !string.IsNullOrEmpty(text.text))
                         {
                             SystemNotices.Add(text.text);
+                            if (text.transform.parent.Find("PlayerName")?.gameObject.activeSelf == true)
+                            {
+                                NoticesWithAPlayer.Add(text.text);
+                            }
                         }
                         // A mail row's title (TitleText, MailItem, Content, Viewport, Scroll View, MailListPanel).
                         var list = text.transform.parent?.parent?.parent?.parent?.parent;

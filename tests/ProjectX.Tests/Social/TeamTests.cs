@@ -10,7 +10,8 @@ namespace ProjectX.Tests.Social
     /// The team as social.input plays it: the menu's team button creates a team, the other
     /// player's chat head opens its simple info panel, whose team button invites it; it takes the
     /// invitation and the team screen shows both; a second invitation to the member is refused by
-    /// the client (nothing sent); Leave takes the player out, the other member stays.
+    /// the client (nothing sent); the chat's team tab shows the join's notice with no player on its
+    /// row; Leave takes the player out, the other member stays.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class TeamTests
@@ -26,6 +27,8 @@ namespace ProjectX.Tests.Social
             var invite = Assert.Single(m_run.ServerLog, line => line.Contains("TeamInviteReq"));
             Assert.EndsWith("TeamInviteReq Kai Morrow -> 0", invite);
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("TeamInviteConfirmReq team 1 -> 0, members [Kai Morrow, Nova Reyes]"));
+            Assert.Contains("【提示】Kai Morrow 加入了队伍", m_run.SystemNotices);
+            Assert.Empty(m_run.NoticesWithAPlayer);
             Assert.Contains("OnTeamLeaveAck Result:0", m_run.ClientLog);
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("TeamLeaveReq team 1 -> 0, members left [Kai Morrow]"));
             Assert.Contains("OnTeamInfoNtf TeamInstanceId:1 members:1", m_run.ClientLog);
