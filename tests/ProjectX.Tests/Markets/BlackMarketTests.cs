@@ -13,7 +13,8 @@ namespace ProjectX.Tests.Markets
     /// Job 2, the black market: UnityHost/markets.input opens it from the auction's trade money
     /// and buys two goods of the resource shop (its category buttons Personal and Guild) with trade
     /// money (2 repair parts, 1000 bind money);
-    /// the IR shop's good is paid in IR, which the character does not hold.
+    /// the IR shop's good (its category buttons Catalysts, Speed-ups, Captain items, Other) is paid
+    /// in IR, which the character does not hold.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class BlackMarketTests
@@ -29,6 +30,11 @@ namespace ProjectX.Tests.Markets
                 // The resource shop's category buttons read their ConfigDataResourceShopItemCategoryInfo rows.
                 Assert.Contains("个人", labels);
                 Assert.Contains("军团", labels);
+                // The IR shop tab's category buttons read theirs (categories 3-6).
+                Assert.Contains("催化剂", labels);
+                Assert.Contains("加速道具", labels);
+                Assert.Contains("舰长道具", labels);
+                Assert.Contains("其他", labels);
                 // Its open ran without a tick exception (the resource shop's load reported before the
                 // black market's own pipeline had begun).
                 Assert.DoesNotContain(run.Logs, line => line.Contains("GameManager tick exception"));
