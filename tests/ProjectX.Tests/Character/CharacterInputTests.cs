@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
 using ProjectX.Tests.Start;
@@ -34,8 +35,14 @@ namespace ProjectX.Tests.Character
             // The chip scheme labels each text showed: the scheme label, the implant title, the
             // unlock and switch windows' scheme names.
             var schemeTexts = new HashSet<string>();
+            var pages = new HashSet<string>();
             run.OnFrame = () =>
             {
+                var page = OverviewPage();
+                if (page != null)
+                {
+                    pages.Add(page);
+                }
                 foreach (var name in Screens)
                 {
                     var task = UIManager.Instance?.FindUITaskWithName(name);
@@ -62,6 +69,8 @@ namespace ProjectX.Tests.Character
             Assert.True(run.RunThroughJob(99, out var pending), pending);
 
             Assert.Equal(Screens, Screens.Where(shown.Contains));
+            // One's own page shows its own buttons and free points, none for another player (issue 93.1).
+            Assert.Equal(new[] { "Self: SkillButton DrivingLicenseButton AchievementButton KillRecordButton PointGroup" }, pages);
             lock (run.ServerLog)
             {
                 // Three points of the three free ones (the fourth was refused by the client), and
@@ -85,6 +94,26 @@ namespace ProjectX.Tests.Character
             Assert.Equal("2", levelAfter);
             // The labels put the scheme's numeral after StringTableId 153/154's noun (issue 88.2).
             Assert.Equal(new[] { "Text 方案 I", "Text 方案 II", "TitleSelf 方案 II", "DeblockingText 方案II", "SchemeOneText 方案I", "SchemeTwoText 方案II" }.OrderBy(t => t), schemeTexts.OrderBy(t => t));
+        }
+
+        /// <summary>
+        /// The character window overview's page state and what its ButtonGroup and point group
+        /// show ("Self: SkillButton ... PointGroup"); null while no page state is set.
+        /// </summary>
+        internal static string OverviewPage()
+        {
+            var overview = Object.FindObjectsOfType<CharacterOverviewInfoUIController>().FirstOrDefault();
+            var state = overview?.m_modeStateCtrl.GetCurrentUIState();
+            if (state == null)
+            {
+                return null;
+            }
+            var shown = overview.m_modeStateCtrl.transform.Cast<Transform>().Where(button => button.gameObject.activeSelf).Select(button => button.name).ToList();
+            if (overview.m_propertyPointText.transform.parent.gameObject.activeSelf)
+            {
+                shown.Add("PointGroup");
+            }
+            return state.StateName + ": " + string.Join(" ", shown);
         }
     }
 }

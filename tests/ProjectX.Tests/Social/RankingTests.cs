@@ -25,6 +25,8 @@ namespace ProjectX.Tests.Social
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("CharactorObserveReq Kai Morrow -> 0, level 1, attack 5"));
             Assert.Contains("OnCharactorObserverAck Result:0", m_run.ClientLog);
             Assert.Contains("OnLoadAllResCompleted task=CharacterInfoUITask(CharacterInfoUITask)", m_run.ClientLog);
+            // Another player's page shows the buttons for that player, not the viewer's own nor its free points (issue 93.1).
+            Assert.Equal("Other: ChatButton MailButton TeamButton DiplomacyButton", m_run.OverviewPage);
         }
     }
 }

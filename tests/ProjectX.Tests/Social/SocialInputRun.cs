@@ -42,6 +42,8 @@ namespace ProjectX.Tests.Social
         public readonly List<string> SecondPlayerNewMails = new List<string>();
         // The mail screen's tabs as they change: the tabs on and the mail rows listed.
         public readonly List<string> MailTabs = new List<string>();
+        // The character window's overview at the end, on the other player's page (issue 93.1).
+        public readonly string OverviewPage;
         public readonly bool InputDone;
         public readonly string Pending;
 
@@ -100,6 +102,7 @@ namespace ProjectX.Tests.Social
                 }
                 InputDone = input.Done;
                 Pending = input.Pending;
+                OverviewPage = ProjectX.Tests.Character.CharacterInputTests.OverviewPage();
                 var ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 var mails = (ctx.GetLBMail() as LogicBlockMailClient).GetMailList();
                 MailCount = mails.Count;
