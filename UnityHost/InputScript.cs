@@ -25,6 +25,8 @@ namespace UnityHost
     ///   show PATH [C.M]   prints the object's position, rotation and scale, or the value of member
     ///                     M of its component of type C ("RawImage.uvRect"), as an inspector shows it;
     ///                     each active object at PATH (the copies of a list's template) in turn
+    ///   gone PATH         waits until no active object is at PATH (an effect that ends: the jump
+    ///                     tunnel under the ship once its jump is over)
     /// PATH is a GameObject name or the end of its path ("LoginPanel/EnterGameButton"), in double
     /// quotes when it holds spaces; a leading / anchors it at a scene root; a trailing #N takes the
     /// Nth of the active objects it names (the rows a list copies from one template). Blank lines
@@ -66,6 +68,7 @@ namespace UnityHost
                         : verb == "key" ? parts.Length == 2 && Enum.TryParse<KeyCode>(parts[1], out _)
                         : verb == "hold" ? parts.Length == 3 && int.TryParse(parts[2], out _)
                         : verb == "show" ? parts.Length >= 2
+                        : verb == "gone" ? parts.Length == 2
                         : false;
                 if (!ok) throw new FormatException(file + ":" + n + ": not an action: " + raw);
                 if (parts.Length > 2) parts[2] = parts[2].Trim();
@@ -112,6 +115,13 @@ namespace UnityHost
             }
 
             var go = FindActive(a[1]);
+            if (a[0] == "gone")
+            {
+                if (go != null) return;
+                Log("gone " + a[1]);
+                m_next++;
+                return;
+            }
             if (go == null) return;
             if (a[0] == "show")
             {
