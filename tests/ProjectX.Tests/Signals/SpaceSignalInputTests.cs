@@ -38,7 +38,7 @@ namespace ProjectX.Tests.Signals
                         }
                     }
                 };
-                // The whole input (about 3 minutes here).
+                // The whole input (about 2 minutes here).
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 lock (run.ServerLog)
@@ -50,6 +50,8 @@ namespace ProjectX.Tests.Signals
                     // The login after the scan brought its signals back with the character's data.
                     Assert.Contains(run.ServerLog, line => line.EndsWith("DSSpaceSignalInfoNtf solar system 1001: SignalType_SpaceSignalGravity 3:29101 4:29102"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("SpaceStationLeaveForSpaceSignalReq ship 1 signal 4 in solar system 1001 -> 0"));
+                    // The jump there ended in signal 4's scene before the other signal's Jump.
+                    Assert.Contains(run.ServerLog, line => line.Contains("at space signal 4: enters scene") && line.EndsWith("(scene 29102)"));
                     // From signal 4's scene the other signal's Jump in space: the jump there and its scene.
                     Assert.Contains(run.ServerLog, line => line.EndsWith("ShipNavigationCmdReq SpaceSignal solar system 1001 id 0 -> 0"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("to space signal 3 -> taken"));
