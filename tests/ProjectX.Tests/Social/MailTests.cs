@@ -8,7 +8,7 @@ namespace ProjectX.Tests.Social
     /// mails a new character finds are listed (on the System tab, then on All again), one is read, deleting it while it holds its
     /// attachment is refused by the client, the other is read and Delete All removes it alone
     /// (the first still holds its attachment), the attachment moves into the item store, and then
-    /// the first is deleted.
+    /// the first is deleted and its detail gives way to the list.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class MailTests
@@ -38,6 +38,7 @@ namespace ProjectX.Tests.Social
             Assert.EndsWith("MailRemoveReq mails [0] -> 0, removed [0]", removes[1]);
             Assert.True(m_run.ServerLog.FindIndex(line => line.Contains("MailGetAttachmentReq")) < m_run.ServerLog.IndexOf(removes[1]));
             Assert.Equal(0, m_run.MailsLeft);
+            Assert.False(m_run.DetailAfterDelete);
         }
 
         [Fact]

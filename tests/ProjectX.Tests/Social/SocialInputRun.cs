@@ -42,6 +42,10 @@ namespace ProjectX.Tests.Social
         public readonly List<string> SecondPlayerNewMails = new List<string>();
         // The mail screen's tabs as they change: the tabs on and the mail rows listed.
         public readonly List<string> MailTabs = new List<string>();
+        // Whether the mail's detail still showed when the screen closed after its Delete (issue 93
+        // point 3: its Close state hid nothing, so it stayed over the list and its Delete sent the
+        // removal again).
+        public readonly bool DetailAfterDelete;
         public readonly bool InputDone;
         public readonly string Pending;
 
@@ -95,6 +99,14 @@ namespace ProjectX.Tests.Social
                     if (tabs.Length > 0 && (MailTabs.Count == 0 || MailTabs[MailTabs.Count - 1] != mailTabs))
                     {
                         MailTabs.Add(mailTabs);
+                    }
+                    var mailUi = UnityEngine.Object.FindObjectOfType<EllaLio.ProjectX.Runtime.UI.MailUIController>();
+                    lock (ServerLog)
+                    {
+                        if (mailUi != null && ServerLog.Exists(line => line.EndsWith("MailRemoveReq mails [0] -> 0, removed [0]")))
+                        {
+                            DetailAfterDelete = mailUi.m_mailDetailStateCtrl.gameObject.activeSelf;
+                        }
                     }
                     System.Threading.Thread.Sleep(1);
                 }
