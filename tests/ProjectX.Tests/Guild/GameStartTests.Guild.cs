@@ -33,6 +33,9 @@ namespace ProjectX.Tests.Start
             // Whether the mail screen's writing panel closed after the guild mail went out (issue 89
             // point 4: its Close state hid nothing, so a second Send went out as a personal mail).
             bool sendPanelClosed = false;
+            // Whether a mail row with no title showed: the list's template, no row while the list
+            // had none (issue 93 point 3; the writing panel's Cancel shows the empty guild list).
+            bool emptyMailRow = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.Guild && !input.Done)
             {
@@ -55,6 +58,8 @@ namespace ProjectX.Tests.Start
                 managerRan |= UIManager.Instance.FindUITaskWithName("GuildManagerUITask") != null;
                 memberRan |= UIManager.Instance.FindUITaskWithName("GuildMemberUITask") != null;
                 var mail = UnityEngine.Object.FindObjectOfType<EllaLio.ProjectX.Runtime.UI.MailUIController>();
+                emptyMailRow |= mail != null
+                    && Array.Exists(mail.m_mailItemRoot.GetComponentsInChildren<Text>(), text => text.name == "TitleText" && text.text == "");
                 lock (m_serverLog)
                 {
                     sendPanelClosed |= mail != null && !mail.m_mailSendStateCtrl.gameObject.activeSelf
@@ -96,6 +101,8 @@ namespace ProjectX.Tests.Start
             Assert.Contains("标题和内容不能为空", tips);
             Assert.Contains("邮件已发送", tips);
             Assert.True(sendPanelClosed);
+            Assert.False(emptyMailRow);
+            Assert.Contains("MailItem/TitleText: Muster", shown);
             Assert.Contains("Details/NameText: [KEEP]Star Keepers", shown);
             Assert.Contains("ChatBGImage/ChatText: Keepers, muster at Alpha", shown);
             Assert.Contains("军团公告已修改", tips);

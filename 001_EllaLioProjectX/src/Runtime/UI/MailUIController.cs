@@ -149,6 +149,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_mailItemList[i].gameObject.SetActive(i < m_shownMailList.Count);
             }
+            // The template is row 0 once a row is made; before that it is no row and stays hidden.
+            m_mailItemTemplate.SetActive(m_shownMailList.Count > 0);
             m_noMailTip.SetActive(m_shownMailList.Count == 0);
             GetAllButton.gameObject.SetActive(category != MailUITask.ModeCategory.Private);
         }
