@@ -46,6 +46,10 @@ namespace ProjectX.Tests.Social
         public readonly List<string> MailTabs = new List<string>();
         // The character window's overview at the end, on the other player's page (issue 93.1).
         public readonly string OverviewPage;
+        // Whether the mail's detail still showed when the screen closed after its Delete (issue 93
+        // point 3: its Close state hid nothing, so it stayed over the list and its Delete sent the
+        // removal again).
+        public readonly bool DetailAfterDelete;
         public readonly bool InputDone;
         public readonly string Pending;
 
@@ -103,6 +107,14 @@ namespace ProjectX.Tests.Social
                     if (tabs.Length > 0 && (MailTabs.Count == 0 || MailTabs[MailTabs.Count - 1] != mailTabs))
                     {
                         MailTabs.Add(mailTabs);
+                    }
+                    var mailUi = UnityEngine.Object.FindObjectOfType<EllaLio.ProjectX.Runtime.UI.MailUIController>();
+                    lock (ServerLog)
+                    {
+                        if (mailUi != null && ServerLog.Exists(line => line.EndsWith("MailRemoveReq mails [0] -> 0, removed [0]")))
+                        {
+                            DetailAfterDelete = mailUi.m_mailDetailStateCtrl.gameObject.activeSelf;
+                        }
                     }
                     System.Threading.Thread.Sleep(1);
                 }
