@@ -26,7 +26,8 @@ namespace GameServer
     ///       (SpaceStationEnterNtf); a destroyed NPC ship drops a box of its monster's drop row
     ///       (SpaceObjectSyncNtf EnterList, its DropBoxViewInfo), which the own ship picks up:
     ///       DropBoxPickStart, and after the pick time DropBoxPickEnd with the items put into the
-    ///       ship's cargo, and the box leaves
+    ///       ship's cargo, and the box leaves; at the dock, the picked cargo goes to the hangar
+    ///       ship's hold and the item store (ShipStoreItemInfoSyncNtf, StoreItemUpdateNtf)
     /// </summary>
     public partial class ClientSession
     {
@@ -51,8 +52,8 @@ namespace GameServer
         private uint m_dropBoxPickEndTime;
         // LogicBlockShipCompPickDropBoxBase.CalcPickTime: a pick takes 2 s.
         private const uint DropBoxPickTime = 2000;
-        // The cargo slots the own ship's picks made: the client keeps those items in the ship's own
-        // store only (LogicBlockShipCompPickDropBoxClient4SelfPlayer), not in its item store.
+        // The cargo slots the own ship's picks made: until it docks, the client keeps those items in
+        // the ship's own store only (LogicBlockShipCompPickDropBoxClient4SelfPlayer), not in its item store.
         private readonly System.Collections.Generic.List<int> m_pickedCargo = new System.Collections.Generic.List<int>();
 
         private bool HandleCombat(ReceivedPackage package, DateTime now)
@@ -440,6 +441,32 @@ namespace GameServer
             Send(leave);
             m_log(string.Format("{0}: drop box {1} picked: {2} items into the ship's cargo", m_name, m_dropBoxObjId, end.DropBoxPickItems.Count));
             m_dropBoxObjId = 0;
+        }
+
+        /// <summary>
+        /// The own ship docks: the cargo its picks made, which the client held in the ship in space
+        /// alone, goes to the current ship's hold in the hangars (ShipStoreItemInfoSyncNtf) and the
+        /// item store slots behind it (StoreItemUpdateNtf), so the unload at the base finds it.
+        /// </summary>
+        private void SendPickedCargo(PlayerCharacter character, PlayerCharacter.HangarShip ship)
+        {
+            var sync = new ShipStoreItemInfoSyncNtf();
+            var updates = new System.Collections.Generic.List<ProStoreItemUpdateInfo>();
+            foreach (var index in m_pickedCargo)
+            {
+                if (character.ShipStore(ship).Contains(index))
+                {
+                    var cargo = character.StoreItems[index];
+                    sync.ShipItemUpdateList.Add(new ProShipStoreItemUpdateInfo { ShipItem = new ProShipStoreItemInfo { StoreIndex = index, ItemInfo = cargo.ToProto().ItemInfo } });
+                    updates.Add(new ProStoreItemUpdateInfo { Item = cargo.ToProto() });
+                }
+            }
+            m_pickedCargo.Clear();
+            if (updates.Count > 0)
+            {
+                Send(sync);
+                SendItemUpdates(updates);
+            }
         }
 
         private void SendSyncEvents(params ProSynEventList4ObjInfo[] events)

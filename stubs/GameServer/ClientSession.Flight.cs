@@ -493,6 +493,7 @@ namespace GameServer
             // The ship is with its pilot at this station, or back in its hangar at the base.
             var ship = character.FindShip(character.CurrShipInstanceId);
             ship.Version++;
+            SendPickedCargo(character, ship);
             Send(character.BuildHangarNtf(ship));
         }
 
