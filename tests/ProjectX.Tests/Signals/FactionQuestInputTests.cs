@@ -25,8 +25,23 @@ namespace ProjectX.Tests.Signals
             using (var run = new StationInputRun("missions.faction.input"))
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                // Whether the weekly reward box showed, and whether it was open once the reward was
+                // taken (issue 93 point 4: its Close state hid nothing, so the box stayed open and
+                // its Yes sent the request again, -2250).
+                bool boxShown = false, boxOpenAfterGet = false;
+                run.OnFrame += () =>
+                {
+                    bool open = UnityEngine.Object.FindObjectOfType<EllaLio.ProjectX.Runtime.UI.FactionCreditLevelRewardInfoUIController>() != null;
+                    boxShown |= open;
+                    lock (run.ServerLog)
+                    {
+                        boxOpenAfterGet |= open && run.ServerLog.Exists(line => line.Contains("FactionCreditQuestWeeklyRewardReq reward 1") && line.Contains(" -> 0 "));
+                    }
+                };
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
+                Assert.True(boxShown);
+                Assert.False(boxOpenAfterGet);
                 // The trace window's reading needs space; the second faction quest is refused by
                 // the client (ErrorCodeTip -2256) and never sent.
                 Assert.Contains("请驶出空间站后再进行探测。", tips);
