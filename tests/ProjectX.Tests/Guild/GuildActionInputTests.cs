@@ -25,7 +25,19 @@ namespace ProjectX.Tests.Guild
             using var run = new StationInputRun("guild-action.input");
             var tips = run.CollectTexts("TipWindowTextItem(Clone)");
             var systems = run.CollectTexts("SolarSystemInfoPanel");
+            // Whether the issue hint was open once the action was started (issue 93 point 5: its
+            // Close state hid nothing, so it stayed open and its Confirm sent again).
+            bool hintOpenAfterCreate = false;
+            run.OnFrame += () =>
+            {
+                lock (run.ServerLog)
+                {
+                    hintOpenAfterCreate |= Object.FindObjectOfType<EllaLio.ProjectX.Runtime.UI.GuidActionIssueHintUIController>() != null
+                        && run.ServerLog.Exists(line => line.Contains("GuildActionCreateReq 34801 solar system 25003 -> 0"));
+                }
+            };
             Assert.True(run.RunThroughJob(99, out var pending), pending);
+            Assert.False(hintOpenAfterCreate);
 
             Assert.Contains("军团情报点不足，无法发布该行动", tips);
             Assert.Contains("该星系不允许占领", tips);

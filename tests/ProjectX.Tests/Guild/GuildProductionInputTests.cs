@@ -34,7 +34,19 @@ namespace ProjectX.Tests.Guild
                     }
                 }
             };
+            // Whether the wallet's donate panel was open once the donation was taken (issue 93
+            // point 5: its Close state hid nothing, so it stayed open and its Confirm sent again).
+            bool donatePanelOpenAfterDonate = false;
+            run.OnFrame += () =>
+            {
+                lock (run.ServerLog)
+                {
+                    donatePanelOpenAfterDonate |= UnityEngine.Object.FindObjectOfType<DonateTradeMoneyPanelUIController>() != null
+                        && run.ServerLog.Exists(line => line.Contains("GuildDonateTradeMoneyReq 500 -> 0"));
+                }
+            };
             Assert.True(run.RunThroughJob(99, out var pending), pending);
+            Assert.False(donatePanelOpenAfterDonate);
             Assert.Contains("总部部署模块生产LV.1", rows);
             Assert.Contains("总部部署模块生产LV.1", completeRows);
             lock (run.Logs)
