@@ -20,8 +20,25 @@ namespace ProjectX.Tests.Guild
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 var members = run.CollectTexts("GuildFleetMemberInfoUIPrefab");
+                // Whether the name panel was still open half a second after the rename was taken
+                // (issue 93 point 5: its Close state hid nothing, so it stayed open and its Confirm
+                // sent again).
+                int framesAfterRename = 0;
+                bool namePanelShown = false, namePanelOpenAfterRename = false;
+                run.OnFrame += () =>
+                {
+                    lock (run.ServerLog)
+                    {
+                        framesAfterRename += run.ServerLog.Exists(line => line.EndsWith("GuildFleetRenameReq fleet 2 \"Sentinel\" -> 0")) ? 1 : 0;
+                    }
+                    var panel = UnityEngine.GameObject.Find("SceneRoot/UIRoot/GuildFleetManagementUILayer/ShipTroopsItemGroupUIPrefab/CreateFleetPanel");
+                    namePanelShown |= panel != null && panel.activeInHierarchy;
+                    namePanelOpenAfterRename |= framesAfterRename > 30 && panel != null && panel.activeInHierarchy;
+                };
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
+                Assert.True(namePanelShown);
+                Assert.False(namePanelOpenAfterRename);
                 lock (run.ServerLog)
                 {
                     // Issue 89: the fleet tab opens on the first tap, asking for the member list
