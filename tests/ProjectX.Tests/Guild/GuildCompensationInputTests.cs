@@ -29,7 +29,20 @@ namespace ProjectX.Tests.Guild
             TaskManager.Instance.StopAllTasks();
             EngineLoop.Broadcast("OnApplicationQuit");
             var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+            // Whether the compensation's hint was still open half a second after its Confirm was
+            // taken (issue 93 point 5: its Close state hid nothing, so its Confirm sent again).
+            int framesAfterConfirm = 0;
+            bool hintOpenAfterConfirm = false;
+            run.OnFrame += () =>
+            {
+                lock (run.ServerLog)
+                {
+                    framesAfterConfirm += run.ServerLog.Exists(line => line.Contains("GuildCompensationConfirmReq 2 -> 0")) ? 1 : 0;
+                }
+                hintOpenAfterConfirm |= framesAfterConfirm > 30 && Object.FindObjectOfType<EllaLio.ProjectX.Runtime.UI.GuildCompensationHintUIController>() != null;
+            };
             Assert.True(run.RunThroughJob(99, out pending, "guild-compensation.input"), pending);
+            Assert.False(hintOpenAfterConfirm);
 
             lock (run.ServerLog)
             {
