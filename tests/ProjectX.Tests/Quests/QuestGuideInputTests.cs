@@ -61,8 +61,16 @@ namespace ProjectX.Tests.Quests
             var unknownItems = new List<string>();
             // The quests the server reported waiting for their confirm (the client's log).
             var waiting = new List<string>();
+            // Whether 首航's detail still showed when its re-offered row was tapped after its Abort
+            // (issue 93 point 5: the detail's Close hid nothing, and the list kept 首航 selected).
+            bool cancelled = false, detailAfterAbort = false;
             Action<LogType, string> onLog = (type, text) =>
             {
+                cancelled |= text.StartsWith("OnQuestCancelAck Result:0");
+                if (cancelled && text == "OnUnAcceptQuestListItemClick: 500101")
+                {
+                    detailAfterAbort = GameObject.Find("SceneRoot/UIRoot/QuestListUILayer/QuestListUIPrefabNew/QuestDetail") is GameObject detail && detail.activeInHierarchy;
+                }
                 if (text.StartsWith("OnQuestCompleteWaitNtf"))
                 {
                     waiting.Add(text);
@@ -100,6 +108,7 @@ namespace ProjectX.Tests.Quests
             }
             Debug.LogWritten -= onLog;
             Assert.Contains("首航", offeredDetails);
+            Assert.False(detailAfterAbort);
             Assert.Empty(unknownItems);
             Assert.True(repeatable);
             Assert.DoesNotContain(options, option => option.Contains("{0}"));

@@ -505,7 +505,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 			if (this.m_currSelectedUnacceptedQuestInfo != null)
 			{
 				// The kept selection must match an entry of the rebuilt list under the == operator
-				// of UnAcceptedQuestUIInfo. If nothing matches, the selection is cleared.
+				// of UnAcceptedQuestUIInfo. If nothing matches, the selection is cleared, also where it
+				// is kept (the intent, the persisted data), which would bring it back once offered again.
 				bool isValid = false;
 				foreach (UnAcceptedQuestUIInfo info in this.m_unacceptedQuestInfoList)
 				{
@@ -518,6 +519,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 				if (!isValid)
 				{
 					this.m_currSelectedUnacceptedQuestInfo = null;
+					intent?.SetParam(QuestListUITask.SelectedUnAcceptQuestInfo_ParamKey, null);
+					playerCtx.GetLBClientCustomData().SetActionPlanData(QuestListUITask.SelectedUnAcceptQuestConfigId_ParamKey, -1);
 				}
 			}
 		}
