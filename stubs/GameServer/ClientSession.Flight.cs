@@ -19,11 +19,12 @@ namespace GameServer
     ///   ShipNavigationCmdReq -> ShipNavigationCmdAck; the ship jumps to the star gate or station,
     ///       then the gate's teleport (SolarSystemTeleportPrepareNtf, and on the client's
     ///       SolarSystemTeleportPrepareConfirmReq SolarSystemTeleportStartNtf and the space enter
-    ///       of the next solar system) or the dock (SpaceStationEnterNtf); farther away, the
-    ///       star map's route there (NavigationInfoNtf), as a strike's below
-    ///   SpaceStationLeaveForCelestialReq for a station of another solar system (a strike back to
-    ///       the base): the star map's route there, then at its end the jump to the station and
-    ///       the dock; a dock sends the ship's hangar data (with its pilot away from the base)
+    ///       of the next solar system) or the dock (SpaceStationEnterNtf); farther away, or to a
+    ///       star map row's object, the star map's route there (NavigationInfoNtf), as a strike's below
+    ///   SpaceStationLeaveForCelestialReq for a star map row's object of any solar system (a
+    ///       station, as a strike back to the base, a star gate, star, planet or the wormhole
+    ///       gate): the star map's route there, then at its end the jump to the object (and a
+    ///       station's dock); a dock sends the ship's hangar data (with its pilot away from the base)
     ///   StarFieldWormholeGateInfoReq -> StarFieldWormholeGateInfoAck: the starfield's solar
     ///       systems with a wormhole gate, each with the star group the gate leads into
     ///   the space enter also sends the solar system's global scenes (GlobalSceneSyncNtf): a
@@ -99,16 +100,13 @@ namespace GameServer
             {
                 ack.Result = ErrorCode.ErrCodeHangarShipStateErr;
             }
-            // A far solar system, a station or a wormhole gate of one (the star map's route or its
-            // station row, a strike back to the base, the wormhole box's strike) is refused where no
-            // star gate leads there; a strike naming no solar system (0, a driving exam's) undocks
-            // here. A strike to the wormhole gate of this solar system is a route of this one alone.
-            var wormhole = ack.Result == ErrorCode.OK && req.DestType == (int)NavigationNodeType.WormholeGate;
-            var station = req.DestType == (int)NavigationNodeType.EnterSpaceStation || req.DestType == (int)NavigationNodeType.SpaceStation;
-            var far = ack.Result == ErrorCode.OK && (req.DestType == (int)NavigationNodeType.SolarSystem || station || wormhole)
-                && req.DestSolarSystemId != 0 && req.DestSolarSystemId != character.SolarSystemId;
-            var route = far ? FindRoute(character.SolarSystemId, req.DestSolarSystemId) : wormhole ? new List<int> { character.SolarSystemId } : null;
-            if (far && route == null)
+            // A far solar system, or a star map row's object of one (a station, star gate, star or
+            // planet, the wormhole gate: the star map's route or its row, a strike back to the base,
+            // the wormhole box's strike), is the route there (IsRouted), refused where no star gate
+            // leads there; a strike naming no solar system (0, a driving exam's) undocks here.
+            var routed = ack.Result == ErrorCode.OK && req.DestSolarSystemId != 0 && IsRouted(req.DestType, req.DestSolarSystemId, character.SolarSystemId);
+            var route = routed ? FindRouteTo(character.SolarSystemId, req.DestSolarSystemId) : null;
+            if (routed && route == null)
             {
                 ack.Result = ErrorCode.ErrCodeShipNavigationCheckDestSolarSystemCannotAchive;
             }
@@ -136,10 +134,7 @@ namespace GameServer
             SendSpaceEnter(character, ship, system, now);
             SendNpcShipsInView(system);
             SendWormholeGateKeeperInteractions(system);
-            StartRoute(character, route);
-            character.RouteDestStationId = route != null && station ? req.DestId : 0;
-            character.RouteDestWormholeGate = route != null && wormhole;
-            character.RouteDestQuestInstanceId = 0;
+            StartRoute(character, route, req.DestType, req.DestId, 0);
         }
 
         private bool HandleFlight(object msg, DateTime now)
@@ -174,8 +169,7 @@ namespace GameServer
             if (route != null)
             {
                 character.Route = null;
-                character.RouteDestStationId = 0;
-                character.RouteDestWormholeGate = false;
+                character.RouteDestType = NavigationNodeType.None;
                 character.RouteDestQuestInstanceId = 0;
                 character.SpaceSignalStrike = null;
                 // The leg under way toward the route's gate or station ends too: a jump goes on to
@@ -288,7 +282,8 @@ namespace GameServer
         /// or to a station of this one (EnterSpaceStation): it jumps to the gate's or station's
         /// distance around it (as the client jumps to them), then flies on into it
         /// (MoveToUseStarGate, MoveToEnterStation); OnNavigationArrived goes on from there. A
-        /// solar system or station farther away is the star map's route there (StartRoute). A
+        /// solar system farther away, or a star map row's object (a station, star gate, star,
+        /// planet, the wormhole gate), is the star map's route there, as a strike's (StartRoute). A
         /// space signal (the star map's Jump) or a quest's scene (the quest list's Strike) goes as
         /// the strike from the station there goes, after the route from another solar system:
         /// the jump to the signal and its scene (TickSpaceSignalStrike), the quest's scene entered.
@@ -303,7 +298,6 @@ namespace GameServer
             Dest.Math.Vector3D jumpDest = Dest.Math.Vector3D.zero;
             uint stationObjId;
             List<int> route = null;
-            var toStation = req.DestType == (int)NavigationNodeType.EnterSpaceStation || req.DestType == (int)NavigationNodeType.SpaceStation;
             ProSignalInfo signal = null;
             ProQuestProcessingInfo quest = null;
             ConfigDataQuestInfo questConf = null;
@@ -337,14 +331,9 @@ namespace GameServer
                 var gate = system.Sim.GetObjectById<SimStarGate>(system.StarGateObjIds[nav.DestId]);
                 jumpDest = gate.CalcJumpDestLocation(simShip.Location, gate.TemplateInfo);
             }
-            else if ((toStation || req.DestType == (int)NavigationNodeType.SolarSystem) && req.DestSolarSystemId != character.SolarSystemId
-                && FindRoute(character.SolarSystemId, req.DestSolarSystemId) != null)
+            else if (!IsRouted(req.DestType, req.DestSolarSystemId, character.SolarSystemId) || (route = FindRouteTo(character.SolarSystemId, req.DestSolarSystemId)) == null)
             {
-                // Farther away (the star map's route or station row, chosen in space): the star map's route there.
-                route = FindRoute(character.SolarSystemId, req.DestSolarSystemId);
-            }
-            else
-            {
+                // Farther away, or a star map row's object chosen in space, is the star map's route there.
                 ack.Result = ErrorCode.ErrCodeShipNavigationCheckDestSolarSystemCannotAchive;
             }
             if (ack.Result == ErrorCode.OK && route == null && !toScene)
@@ -367,10 +356,7 @@ namespace GameServer
             if (ack.Result == ErrorCode.OK && route != null)
             {
                 character.Navigation = null;
-                StartRoute(character, route);
-                character.RouteDestStationId = toStation ? req.DestId : 0;
-                character.RouteDestWormholeGate = false;
-                character.RouteDestQuestInstanceId = quest != null ? quest.InstanceId : 0;
+                StartRoute(character, route, req.DestType, req.DestId, quest != null ? quest.InstanceId : 0);
             }
             else if (ack.Result == ErrorCode.OK && toScene)
             {
@@ -388,14 +374,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A route to a station of another solar system ends in that solar system: the ship
-        /// jumps to the station and docks there, as ShipNavigationCmdReq's navigation does. A
-        /// route to a quest's scene ends in the scene.
+        /// A route to a star map row's object ends in the object's solar system: the ship jumps to
+        /// the station (and docks there, as ShipNavigationCmdReq's navigation does), the star gate,
+        /// star or planet, or up to the wormhole gate. A route to a quest's scene ends in the scene.
         /// </summary>
-        private void NavigateToRouteDestStation(PlayerCharacter character)
+        private void NavigateToRouteDest(PlayerCharacter character)
         {
-            var stationId = character.RouteDestStationId;
-            character.RouteDestStationId = 0;
+            var type = character.RouteDestType;
+            character.RouteDestType = NavigationNodeType.None;
             var questInstanceId = character.RouteDestQuestInstanceId;
             character.RouteDestQuestInstanceId = 0;
             var system = Flight.GetSolarSystem(character.SolarSystemId);
@@ -406,25 +392,26 @@ namespace GameServer
                 EnterQuestScene(quest, conf, system);
                 return;
             }
-            if (character.RouteDestWormholeGate)
+            if (type == NavigationNodeType.WormholeGate)
             {
                 JumpToRouteDestWormholeGate(character, system);
                 return;
             }
-            uint stationObjId;
-            if (stationId == 0 || !system.StationObjIds.TryGetValue(stationId, out stationObjId))
+            var simShip = character.SpaceShip;
+            var isStation = type == NavigationNodeType.EnterSpaceStation || type == NavigationNodeType.SpaceStation;
+            var dest = JumpDestLocation(system, type, character.RouteDestId, simShip.Location);
+            if (dest == null)
             {
                 return;
             }
-            var simShip = character.SpaceShip;
-            var station = system.Sim.GetObjectById<SimSpaceStation>(stationObjId);
-            var cmd = new SimSpaceShip.MoveCmd { m_type = SimSpaceShip.MoveCmd.CmdType.JumpToLocation, m_vectorParam = station.CalcJumpDestLocation(simShip.Location, station.TemplateConfInfo) };
+            var cmd = new SimSpaceShip.MoveCmd { m_type = SimSpaceShip.MoveCmd.CmdType.JumpToLocation, m_vectorParam = dest.Value };
             simShip.SetMoveCmd(cmd);
             var taken = simShip.GetLastMoveCmd().Equals(cmd);
-            m_log(string.Format("{0}: route: to station {1} of solar system {2} -> {3}", m_name, stationId, character.SolarSystemId, taken ? "taken" : "refused"));
+            m_log(string.Format("{0}: route: to {1} {2} of solar system {3} -> {4}", m_name, isStation ? "station" : type == NavigationNodeType.StarGate ? "star gate" : "celestial",
+                character.RouteDestId, character.SolarSystemId, taken ? "taken" : "refused"));
             if (taken)
             {
-                character.Navigation = new PlayerCharacter.SpaceNavigation { IsStation = true, DestId = stationId, DestSolarSystemId = character.SolarSystemId, State = PlayerCharacter.SpaceNavigation.Step.Jumping };
+                character.Navigation = isStation ? new PlayerCharacter.SpaceNavigation { IsStation = true, DestId = character.RouteDestId, DestSolarSystemId = character.SolarSystemId, State = PlayerCharacter.SpaceNavigation.Step.Jumping } : null;
                 SendMoveStateSync(character);
             }
         }
@@ -435,7 +422,6 @@ namespace GameServer
         /// </summary>
         private void JumpToRouteDestWormholeGate(PlayerCharacter character, FlightGalaxy.SolarSystem system)
         {
-            character.RouteDestWormholeGate = false;
             var scene = system.GlobalScenes.Find(g => g.HasWormholeGate);
             var simShip = character.SpaceShip;
             if (scene == null)
@@ -518,8 +504,7 @@ namespace GameServer
             character.SpaceShip = null;
             character.Navigation = null;
             character.Route = null;
-            character.RouteDestStationId = 0;
-            character.RouteDestWormholeGate = false;
+            character.RouteDestType = NavigationNodeType.None;
             character.RouteDestQuestInstanceId = 0;
             character.SpaceSignalStrike = null;
             character.IsInSpace = false;

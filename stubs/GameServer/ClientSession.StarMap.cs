@@ -1,4 +1,5 @@
 // Stand-in for the game server: the star map's requests on one client connection, and the routes its strikes follow.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using EllaLio.PathFinding;
@@ -21,10 +22,11 @@ namespace GameServer
     ///       (the infect progress brush): none, as the stand-in runs no infection
     ///   The guild star map's requests are answered in ClientSession.GuildBuilding.cs (the guilds'
     ///       solar systems and buildings) and ClientSession.WarReports.cs (the lost reports).
-    ///   SpaceStationLeaveForCelestialReq for a far solar system (DestType SolarSystem): the
-    ///       route over the star gates (the game's Dijkstra), NavigationInfoNtf, and the ship's
-    ///       auto navigation: in each solar system of the route, once its hold out of the
-    ///       station or gate ends, the ship jumps to the gate to the next one and goes through.
+    ///   SpaceStationLeaveForCelestialReq for a far solar system (DestType SolarSystem) or a row's
+    ///       object (ShipNavigationCmdReq's too): the route over the star gates (the game's
+    ///       Dijkstra), NavigationInfoNtf, and the ship's auto navigation: in each solar system of
+    ///       the route, once its hold out of the station or gate ends, the ship jumps to the gate
+    ///       to the next one and goes through; in the last one, to the row's object.
     /// </summary>
     public partial class ClientSession
     {
@@ -119,14 +121,65 @@ namespace GameServer
             return path != null && path.Count > 1 ? path.Select(n => n.m_id).ToList() : null;
         }
 
+        // The star map rows whose object a route ends with a jump to (NavigateToRouteDest).
+        private static readonly NavigationNodeType[] RouteDestObjectTypes =
+        {
+            NavigationNodeType.SpaceStation, NavigationNodeType.EnterSpaceStation, NavigationNodeType.StarGate, NavigationNodeType.Celestial, NavigationNodeType.WormholeGate,
+        };
+
         /// <summary>
-        /// The ship has left its station for the route's first solar system: the client learns
-        /// the route's ends, and the ship navigates once its hold ends (TickRoute).
+        /// Whether a strike or navigation to a star map row goes by a route (FindRouteTo): to
+        /// another solar system, or to a row's object in any solar system, the current one's too.
         /// </summary>
-        private void StartRoute(PlayerCharacter character, List<int> route)
+        private static bool IsRouted(int destType, int destSolarSystemId, int fromSolarSystemId)
+        {
+            return destType == (int)NavigationNodeType.SolarSystem ? destSolarSystemId != fromSolarSystemId : Array.IndexOf(RouteDestObjectTypes, (NavigationNodeType)destType) >= 0;
+        }
+
+        // The route over the star gates, or the current solar system alone.
+        private List<int> FindRouteTo(int fromSolarSystemId, int toSolarSystemId)
+        {
+            return fromSolarSystemId == toSolarSystemId ? new List<int> { fromSolarSystemId } : FindRoute(fromSolarSystemId, toSolarSystemId);
+        }
+
+        /// <summary>
+        /// Where a jump to a solar system's station, star gate, star or planet ends: the station's
+        /// and gate's jump distance around them (the game's rules), a star's (at the origin, as
+        /// SimStar stands) or planet's radius from its centre, on the side the ship comes from;
+        /// null where the system has no such object.
+        /// </summary>
+        private static Dest.Math.Vector3D? JumpDestLocation(FlightGalaxy.SolarSystem system, NavigationNodeType type, int id, Dest.Math.Vector3D currLocation)
+        {
+            uint objId;
+            if ((type == NavigationNodeType.EnterSpaceStation || type == NavigationNodeType.SpaceStation) && system.StationObjIds.TryGetValue(id, out objId))
+            {
+                var station = system.Sim.GetObjectById<SimSpaceStation>(objId);
+                return station.CalcJumpDestLocation(currLocation, station.TemplateConfInfo);
+            }
+            if (type == NavigationNodeType.StarGate && system.StarGateObjIds.TryGetValue(id, out objId))
+            {
+                var gate = system.Sim.GetObjectById<SimStarGate>(objId);
+                return gate.CalcJumpDestLocation(currLocation, gate.TemplateInfo);
+            }
+            var planet = type == NavigationNodeType.Celestial && system.Info.Planets != null ? system.Info.Planets.Find(p => p.Id == id) : null;
+            return planet != null ? SimSolarSystem.CalcJumpTargetPos(new Dest.Math.Vector3D(planet.LocationX, planet.LocationY, planet.LocationZ), currLocation, planet.Radius)
+                : type == NavigationNodeType.Celestial && system.Info.Star != null && system.Info.Star.Id == id ? SimSolarSystem.CalcJumpTargetPos(Dest.Math.Vector3D.zero, currLocation, system.Info.Star.Radius)
+                : (Dest.Math.Vector3D?)null;
+        }
+
+        /// <summary>
+        /// The ship has left its station for the route's first solar system, or navigates from
+        /// space: the client learns the route's ends, and the ship navigates once its hold ends
+        /// (TickRoute); at the route's end it goes to the row of that type and id, or the quest's
+        /// scene (NavigateToRouteDest).
+        /// </summary>
+        private void StartRoute(PlayerCharacter character, List<int> route, int destType, int destId, int questInstanceId)
         {
             character.Route = route;
             character.RouteLegSolarSystemId = 0;
+            character.RouteDestType = route != null ? (NavigationNodeType)destType : NavigationNodeType.None;
+            character.RouteDestId = destId;
+            character.RouteDestQuestInstanceId = questInstanceId;
             if (route == null)
             {
                 return;
@@ -156,7 +209,7 @@ namespace GameServer
             {
                 m_log(string.Format("{0}: route ends in solar system {1}", m_name, character.SolarSystemId));
                 character.Route = null;
-                NavigateToRouteDestStation(character);
+                NavigateToRouteDest(character);
                 return;
             }
             var system = Flight.GetSolarSystem(character.SolarSystemId);

@@ -17,10 +17,11 @@ namespace GameServer
         public int BaseStationId;
         // The base's move to another station while it charges (RedployStartReq); null for none.
         public EllaLio.ProjectX.Common.MSRedeployInfo Redeploy;
-        // The station a route ends at (a strike to a station of another solar system); 0 for none.
-        public int RouteDestStationId;
-        // Whether a route ends at its last solar system's wormhole gate (a strike to the gate).
-        public bool RouteDestWormholeGate;
+        // The star map row a route ends at in its last solar system (a strike or navigation to a
+        // station, star gate, star or planet, or the wormhole gate): its type and galaxy id (0 for
+        // the wormhole gate); None for none.
+        public EllaLio.ProjectX.Common.NavigationNodeType RouteDestType;
+        public int RouteDestId;
         // The quest whose scene a route ends at (a quest's navigation from space); 0 for none.
         public int RouteDestQuestInstanceId;
         // Until when the character is a criminal after an illegal attack (ResetJustCrime).
