@@ -54,6 +54,15 @@ namespace ProjectX.Tests.StarMap
             return intent == null ? 0 : intent.GetStructParam<int>("SolarSystemId");
         }
 
+        // How near the own ship came to a star gate (its galaxy location) in the solar system,
+        // once the client is there; double.MaxValue before.
+        private static double NearestTo(double nearest, int solarSystemId, double x, double z)
+        {
+            var ctx = EllaLio.ZendaNex.Runtime.GameManager.Instance?.PlayerContext as EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext;
+            var ship = ctx != null && ctx.CurrSolarSystemId == solarSystemId ? ctx.SelfShip : null;
+            return ship == null ? nearest : Math.Min(nearest, Dest.Math.Vector3D.Distance(ship.GetLocation(), new Dest.Math.Vector3D(x, 0, z)));
+        }
+
         [Fact]
         public void TheStarMapInputOpensTheMapsAndFollowsARouteToAFarSolarSystem()
         {
@@ -73,8 +82,9 @@ namespace ProjectX.Tests.StarMap
             var strikeOpenings = 0;
             var strikeWasRunning = false;
             var betaMapBackAfterCancel = false;
+            double gammaGate = double.MaxValue, betaGate = double.MaxValue;
             var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed.TotalSeconds < FullStartCaps.StarMap && !ServerLogged("route ends in solar system 25002"))
+            while (clock.Elapsed.TotalSeconds < FullStartCaps.StarMap && betaGate > 10000)
             {
                 input.Step();
                 EngineLoop.RunFrame();
@@ -99,6 +109,10 @@ namespace ProjectX.Tests.StarMap
                 {
                     deltaJumps = popup.m_SolarJumpDisText.text;
                 }
+                // The ship at Gamma's gate 25012 after the strike's route; at Beta's gate 10025 after
+                // the row's Jump in space (it came into Beta first by that gate).
+                gammaGate = ServerLogged("route: to star gate 25012 of solar system 25001 -> taken") ? NearestTo(gammaGate, 25001, 200000000, -5000000) : gammaGate;
+                betaGate = ServerLogged("route: to star gate 10025 of solar system 1002 -> taken") ? NearestTo(betaGate, 1002, 200000000, 0) : betaGate;
                 foreach (var text in Object.FindObjectsOfType<Text>())
                 {
                     if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
@@ -110,8 +124,8 @@ namespace ProjectX.Tests.StarMap
 
             // Job 1: the menu's star map opened on the current solar system (Alpha, station 1's);
             // its back button went up to the starfield map, whose point for Delta (in the other
-            // starfield) opened Delta's solar system map; then Beta's, for its station.
-            Assert.Equal(new[] { 1001, 25002, 1002 }, mapsSeen);
+            // starfield) opened Delta's solar system map; then Beta's, for its station, and Gamma's.
+            Assert.Equal(new[] { 1001, 25002, 1002, 25001 }, mapsSeen);
             Assert.IsType<StarMapForStarfieldUITask>(starfieldMap);
             // The starfield map's point and line materials were found.
             lock (m_logs)
@@ -123,9 +137,10 @@ namespace ProjectX.Tests.StarMap
             // solar system, were refused with their tips. Beta's station row's Jump opened the
             // strike screen, whose Cancel brought Beta's map back, and the row's Jump opened it
             // again; its Strike left Alpha for that station: the route led into Beta and
-            // docked the ship there. From there (away from the base, no strike screen) Delta's jump
-            // button left for Delta, and the server's auto navigation took the ship along the
-            // route, gate after gate, into Delta.
+            // docked the ship there. From there (away from the base, no strike screen) Gamma's star
+            // gate row's Jump left for that gate: the server's auto navigation took the ship along
+            // the route into Gamma and jumped it to the gate (issue 94 point 3). There, in space,
+            // Beta's star gate row's Jump took it back into Beta and to that gate (point 2).
             Assert.Equal("3", deltaJumps);
             Assert.Contains("目标星系无法到达", tips);
             Assert.Contains("你就在这个星系", tips);
@@ -138,11 +153,15 @@ namespace ProjectX.Tests.StarMap
                 Assert.Contains(m_serverLog, line => line.Contains("route 1001 -> 1002"));
                 Assert.Contains(m_serverLog, line => line.Contains("route: to station 21001 of solar system 1002 -> taken"));
                 Assert.Contains(m_serverLog, line => line.Contains("docked at station 21001 in solar system 1002"));
-                Assert.Contains(m_serverLog, line => line.Contains("route 1002 -> 25001 -> 25002"));
+                Assert.Contains(m_serverLog, line => line.Contains("route 1002 -> 25001"));
+                Assert.Contains(m_serverLog, line => line.EndsWith("ShipNavigationCmdReq StarGate solar system 1002 id 10025 -> 0"));
+                Assert.Contains(m_serverLog, line => line.Contains("route 25001 -> 1002"));
                 Assert.Contains(m_serverLog, line => line.Contains("through the star gate from solar system 1001 to 1002"));
                 Assert.Contains(m_serverLog, line => line.Contains("through the star gate from solar system 1002 to 25001"));
-                Assert.Contains(m_serverLog, line => line.Contains("through the star gate from solar system 25001 to 25002"));
+                Assert.Contains(m_serverLog, line => line.Contains("through the star gate from solar system 25001 to 1002"));
             }
+            Assert.True(gammaGate < 10000, "nearest to Gamma's gate 25012: " + gammaGate);
+            Assert.True(betaGate < 10000, "nearest to Beta's gate 10025: " + betaGate);
         }
 
         private bool ServerLogged(string text)
