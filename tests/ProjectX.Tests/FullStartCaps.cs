@@ -29,7 +29,7 @@ namespace ProjectX.Tests
         public const int ProductionDevelopment = Factor * 70;
         public const int ProductionTech = Factor * 180;
         public const int Settings = Factor * 500;
-        public const int StarMap = Factor * 300;
+        public const int StarMap = Factor * 500;
         public const int Flight = Factor * 360;
         public const int Wormhole = Factor * 75;
         public const int WormholeGradeHint = Factor * 35;
