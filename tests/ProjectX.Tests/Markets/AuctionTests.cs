@@ -44,6 +44,10 @@ namespace ProjectX.Tests.Markets
                 };
                 string pending;
                 Assert.True(run.RunThroughJob(1, out pending), pending);
+                // The sell tab's six slots: only the order's shows an item; the free ones (Empty) hide it.
+                var slots = Array.FindAll(UnityEngine.Object.FindObjectsOfType<AuctionSellItemUIController>(), slot => slot.transform.parent.name == "Content");
+                Assert.Equal(6, slots.Length);
+                Assert.True(Assert.Single(slots, slot => slot.m_nameText.gameObject.activeSelf || slot.m_itemDummy.activeSelf).m_state.CheckCurrentState(AuctionUITask.SellItemStateNormal));
                 // After the listing, the first tap on the repair parts chose them, with the 2 left:
                 // the store's update had come before the listing's answer, on which the screen refreshes.
                 Assert.True(lastSelected >= 0);
