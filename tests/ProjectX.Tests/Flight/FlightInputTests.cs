@@ -96,6 +96,7 @@ namespace ProjectX.Tests.Flight
                 }
             }
 
+            // The strike screen opened without the trade loading panel (the input's gone line).
             Assert.True(input.Done, input.Pending);
             Assert.True(undocked);
             Assert.True(preparedOnClient);
