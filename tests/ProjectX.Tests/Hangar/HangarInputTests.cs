@@ -137,7 +137,8 @@ namespace ProjectX.Tests.Hangar
                 Assert.Equal(repairer.LaunchEnergyCost.ToString(), repairerEnergy);
                 // The rename: the name longer than ConfigableConst 130 was refused with the hangar's
                 // tip (ErrorCodes.ShipName_ShipNameLengthError) and never sent; the short one renamed
-                // the second hangar's ship, on the server, in the client and on the ship panel.
+                // the second hangar's ship, on the server, in the client and on the ship panel; the
+                // input's gone line waits for the rename panel to close (it stayed open: issue 97).
                 Assert.Contains(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
                     loader.GetConfigDataErrorCodeTip((int)EllaLio.ProjectX.Common.ErrorCodes.ShipName_ShipNameLengthError).ValueStrKey), tips);
                 lock (run.ServerLog)
