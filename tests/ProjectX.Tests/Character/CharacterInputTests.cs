@@ -36,6 +36,7 @@ namespace ProjectX.Tests.Character
             // unlock and switch windows' scheme names.
             var schemeTexts = new HashSet<string>();
             var pages = new HashSet<string>();
+            var tips = new HashSet<string>();
             run.OnFrame = () =>
             {
                 var page = OverviewPage();
@@ -58,6 +59,10 @@ namespace ProjectX.Tests.Character
                     {
                         levelBefore = group.name == "PreGroup" ? text.text : levelBefore;
                         levelAfter = group.name == "AftGroup" ? text.text : levelAfter;
+                    }
+                    if (group != null && group.name == "TipWindowTextItem(Clone)")
+                    {
+                        tips.Add(text.text);
                     }
                     if (text.text != "" && group != null && (group.name == "SchemeGroup" || text.name == "TitleSelf"
                         || text.name == "DeblockingText" || group.name == "CutPagingGroup"))
@@ -90,6 +95,9 @@ namespace ProjectX.Tests.Character
                 // With the GM panel's reset item the clear goes through: level 2's 6 points back.
                 Assert.Contains(run.ServerLog, line => line.EndsWith("CharBasicPropertiesClearReq -> 0, free points 6, bind money 0"));
             }
+            // The locked chip slots tip the level that opens them (issue 97.10), not a guild fleet text.
+            Assert.Contains("角色等级达到10级后解锁", tips);
+            Assert.Contains("角色等级达到20级后解锁", tips);
             Assert.Equal("1", levelBefore);
             Assert.Equal("2", levelAfter);
             // The labels put the scheme's numeral after StringTableId 153/154's noun (issue 88.2).

@@ -88,7 +88,7 @@ namespace ProjectX.Tests.ConfigData
                 // labels, the guild editor's tips ...) belong to no StringTableId name, and each
                 // holds a text of its own.
                 foreach (var id in new[] { 12, 15, 46, 74, 75, 90, 96, 97, 110, 113, 117, 123, 124, 166, 180, 191, 216, 219, 262, 264, 277, 282, 358, 359,
-                    365, 366, 367, 368, 369, 370, 541, 542, 543, 565, 566, 567, 568, 581, 584, 640, 641, 642, 643, 682, 683, 684, 685, 686, 687 })
+                    360, 361, 365, 366, 367, 368, 369, 370, 541, 542, 543, 565, 566, 567, 568, 581, 584, 640, 641, 642, 643, 682, 683, 684, 685, 686, 687 })
                 {
                     Assert.False(System.Enum.IsDefined(typeof(StringTableId), id), "StringTableId name at raw row " + id);
                     Assert.NotEqual(loader.GetConfigDataStringTable(id).ValueStrKey, row(id));

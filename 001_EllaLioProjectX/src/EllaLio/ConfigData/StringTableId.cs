@@ -726,10 +726,10 @@ namespace EllaLio.ConfigData
         StringTableId_GuildFleetDefaultName = 941,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetDissolveContent", Value = 942)]
         StringTableId_GuildFleetDissolveContent = 942,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetDissolveTitle", Value = 360)]
-        StringTableId_GuildFleetDissolveTitle = 360,
-        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetLeaveContent_Normal", Value = 361)]
-        StringTableId_GuildFleetLeaveContent_Normal = 361,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetDissolveTitle", Value = 968)]
+        StringTableId_GuildFleetDissolveTitle = 968,
+        [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetLeaveContent_Normal", Value = 969)]
+        StringTableId_GuildFleetLeaveContent_Normal = 969,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetLeaveContent_TeamLeader", Value = 362)]
         StringTableId_GuildFleetLeaveContent_TeamLeader = 362,
         [ProtoBuf.ProtoEnumAttribute(Name = @"StringTableId_GuildFleetLeaveTitle", Value = 363)]
