@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -34,7 +35,9 @@ namespace ProjectX.Tests.ConfigData
             // with too few items, an auction order that is gone.
             foreach (var code in new[] { ErrorCode.ErrCodePlayerDiplomacyUpdateSelfPlayerError, ErrorCode.ErrCodePlayerNameExisted, ErrorCode.ErrCodeQuestAcceptSameIdInProcessError,
                 ErrorCode.ErrCodePlayerSkillLearnDependSkillListError, ErrorCode.ErrCodeTechUpgradeDependTechListError, ErrorCode.ErrCodeChatCDIsNotReadyError,
-                (int)ErrorCodes.ClientParameterError, ErrorCode.ErrCodeAuctionBuyIdNotFindError })
+                (int)ErrorCodes.ClientParameterError, ErrorCode.ErrCodeAuctionBuyIdNotFindError }
+                // A function locked until its unlock quest tips its own code (issue 97.11: branch story, delegate mining).
+                .Concat(loader.GetAllConfigDataSystemFuncTypeInfo().Values.Where(row => row.UnlockQuestId != 0).Select(row => row.ErrorCode)))
             {
                 var tip = loader.GetConfigDataErrorCodeTip(code);
                 Assert.True(tip != null && tip.InternalError != "1", "no tip for " + code);

@@ -61,6 +61,8 @@ namespace ProjectX.Tests.Quests
             var unknownItems = new List<string>();
             // The quests the server reported waiting for their confirm (the client's log).
             var waiting = new List<string>();
+            // The tips shown (the Branch tab's lock before chapter 1, issue 97.11).
+            var lockTips = new HashSet<string>();
             // Whether 首航's detail still showed when its re-offered row was tapped after its Abort
             // (issue 93 point 5: the detail's Close hid nothing, and the list kept 首航 selected).
             bool cancelled = false, detailAfterAbort = false;
@@ -92,6 +94,10 @@ namespace ProjectX.Tests.Quests
                         {
                             options.Add(text.text);
                         }
+                        if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
+                        {
+                            lockTips.Add(text.text);
+                        }
                     }
                     var name = GameObject.Find("SceneRoot/UIRoot/QuestListUILayer/QuestListUIPrefabNew/QuestDetail/QuestItem/TargetInfo/Info/TextGroup/NameText");
                     if (name != null && name.activeInHierarchy)
@@ -108,6 +114,7 @@ namespace ProjectX.Tests.Quests
             }
             Debug.LogWritten -= onLog;
             Assert.Contains("首航", offeredDetails);
+            Assert.Contains("支线故事尚未开放：完成任务“第一章：抵达”后开放。", lockTips);
             Assert.False(detailAfterAbort);
             Assert.Empty(unknownItems);
             Assert.True(repeatable);
