@@ -18,10 +18,10 @@ namespace GameServer
     ///       item store
     ///   HangarShipReloadAmmoReq -> ammo from the item store into a fitted weapon, up to its clip
     ///   HangarShipSetAmmoReq (the ammo reload screen) -> each listed slot's rounds set to a count
-    ///   HangarShipBindMoneyBuyAmmoAndRoloadReq (the reload screen's refill of all slots) -> the
+    ///   HangarShipBindMoneyBuyAmmoAndRoloadReq (the reload screen's refill of all slots, the strike screen's purchase panel) -> the
     ///       slot's clip filled with its ammo bought for bind money
     ///   ShipCustomTemplateAdd/Update/RemoveReq -> the character's templates (a fitting saved by name)
-    ///   ShipCustomTemplateApplyReq -> the ship's fitting taken off and the template's fitted from the store
+    ///   ShipCustomTemplateApplyReq -> the ship's fitting taken off and the template's fitted from the store (its lacking priced ammo bought)
     ///   HangarShipChangeNameReq (the hangar's rename panel) -> the hangar's ship renamed
     ///   InSpaceShipSingleItemRemoveReq (the cargo screen in space) -> items of the flying ship's cargo discarded
     ///   HangarShipSalvageReq (the salvage screen) -> a destroyed ship salvaged for its cost, or discarded
@@ -585,8 +585,10 @@ namespace GameServer
         /// the template's weapons comes from the store into its high slot with a clip of its ammo,
         /// and each of its middle slot items into its middle slot (listed after the weapons, as the
         /// client's ShipCustomTemplateApply reads them). Refusals: no ship in a hangar (-1512), no
-        /// template for the ship's type (-1508), the ship fitted so already (-1513), an item the
-        /// store lacks (-1514: the stand-in sells none; a low slot item too, as it keeps no low slots).
+        /// template for the ship's type (-1508), the ship fitted so already (-1513), a weapon or module
+        /// the store lacks, or its clips' ammo lacking for more bind money than held (-1514; a low
+        /// slot item too, as it keeps no low slots). Ammo with a bind money price that the store and
+        /// the ship's clips lack is bought, as the client's CheckShipCustomTemplateApply prices it.
         /// </summary>
         private void OnShipCustomTemplateApplyReq(ShipCustomTemplateApplyReq req)
         {
@@ -597,6 +599,14 @@ namespace GameServer
             var weapons = template == null ? new List<int>() : Enumerable.Range(0, PlayerCharacter.HighSlotCount)
                 .Select(i => i < template.HighSlot.Count && template.HighSlot[i] != null ? template.HighSlot[i].ItemId : 0).ToList();
             var modules = template == null ? new List<int>() : Enumerable.Range(0, PlayerCharacter.MiddleSlotCount).Select(i => template.MiddleSlot.ElementAtOrDefault(i)).ToList();
+            var lacking = weapons.Select((id, i) => id == 0 || template.HighSlot[i].AmmoItemType != (int)StoreItemType.StoreItemType_NormalAmmo ? null : template.HighSlot[i])
+                .Where(slot => slot != null).GroupBy(slot => slot.AmmoItemId).Select(g => new
+                {
+                    Ammo = FindRow<ConfigDataAmmoInfo>("ConfigDataAmmoInfo.asset", g.Key, r => r.ID),
+                    Count = g.Sum(slot => FindRow<ConfigDataWeaponInfo>("ConfigDataWeaponInfo.asset", slot.ItemId, r => r.ID).AmmoClipSize) - character.GetItemCount(StoreItemType.StoreItemType_NormalAmmo, g.Key)
+                        - Enumerable.Range(0, PlayerCharacter.HighSlotCount).Select(i => character.SlotAmmo(ship, i)).Where(a => a != null && a.ConfigId == g.Key).Sum(a => a.Count),
+                }).Where(l => l.Ammo != null && l.Ammo.BindMoneyBuyPrice > 0 && l.Count > 0).ToList();
+            var cost = (ulong)lacking.Sum(l => (long)l.Ammo.BindMoneyBuyPrice * l.Count);
             if (ship == null)
             {
                 ack.Result = ErrorCode.ErrCodeShipCustomTemplateApplyShipInstanceIdError;
@@ -611,7 +621,8 @@ namespace GameServer
             }
             else if (template.LowSlot.Any(id => id != 0)
                 || weapons.Where(id => id != 0).GroupBy(id => id).Any(g => g.Count() > ItemsHeld(character, ship, g.Key))
-                || modules.Where(id => id != 0).GroupBy(id => id).Any(g => g.Count() > ItemsHeld(character, ship, g.Key, ShipEquipSlotType.ShipEquipSlotType_Middle)))
+                || modules.Where(id => id != 0).GroupBy(id => id).Any(g => g.Count() > ItemsHeld(character, ship, g.Key, ShipEquipSlotType.ShipEquipSlotType_Middle))
+                || cost > character.BindMoney)
             {
                 ack.Result = ErrorCode.ErrCodeShipCustomTemplateApplyBindMoneyError;
             }
@@ -636,6 +647,13 @@ namespace GameServer
                         var unfitted = character.UnfitHighSlot(ship, i, ShipEquipSlotType.ShipEquipSlotType_Middle);
                         ack.RemovedShipEquips.Add(new ProStoreItemTransformInfo { FromIndex = fittedIndex, ToIndex = unfitted.Index, ToInstanceId = unfitted.InstanceId });
                     }
+                }
+                character.ChangeCurrency(CurrencyType.CurrencyType_BindMoney, -(long)cost);
+                foreach (var l in lacking)
+                {
+                    var bought = character.ChangeStoreItem((int)StoreItemType.StoreItemType_NormalAmmo, l.Ammo.ID, false, l.Count).ToProto();
+                    bought.ItemInfo.Count = l.Count;
+                    ack.StoreItemAddList.Add(bought);
                 }
                 for (var i = 0; i < PlayerCharacter.HighSlotCount; i++)
                 {
@@ -667,9 +685,9 @@ namespace GameServer
                     ack.Item2SlotGroupList.Add(new ProStoreItemTransformInfo { FromIndex = src.Index, ToIndex = fitted.Index, ToInstanceId = fitted.InstanceId });
                 }
             }
-            ack.CurrencyUpdateInfo = new ProCurrencyUpdateInfo { CurrencyType = (int)CurrencyType.CurrencyType_BindMoney, CurrencyNum = character != null ? character.BindMoney : 0 };
+            ack.CurrencyUpdateInfo = new ProCurrencyUpdateInfo { CurrencyType = (int)CurrencyType.CurrencyType_BindMoney, CurrencyNum = character != null ? character.BindMoney : 0, ChangeValue = ack.Result == 0 ? -(long)cost : 0 };
             m_log(string.Format("{0}: ShipCustomTemplateApplyReq {1} template {2} ship {3} -> {4}{5}", m_name, req.IsPredefineTemplate ? "predefined" : "own", req.TemplateIndex,
-                req.ShipInstanceId, ack.Result, ack.Result == 0 ? ", high slots [" + string.Join(",", weapons) + "], middle slots [" + string.Join(",", modules) + "], " + ack.RemovedShipEquips.Count + " taken off" : string.Empty));
+                req.ShipInstanceId, ack.Result, ack.Result == 0 ? ", high slots [" + string.Join(",", weapons) + "], middle slots [" + string.Join(",", modules) + "], " + ack.RemovedShipEquips.Count + " taken off, " + cost + " bind money" : string.Empty));
             Send(ack);
         }
 

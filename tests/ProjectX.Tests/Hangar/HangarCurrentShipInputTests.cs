@@ -57,9 +57,13 @@ namespace ProjectX.Tests.Hangar
                 lock (run.ServerLog)
                 {
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipSetAmmoReq hangar 1 [slot 0 to 9] -> 0"));
-                    // The refill of all slots' buy panel sends its buy; the ammo has no bind money price.
-                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipBindMoneyBuyAmmoAndRoloadReq hangar 1 high slot 0 -> -409"));
+                    // The refill of all slots' buy panel sends its buy (2 rounds at 10 bind money, issue
+                    // 97.12), refused for want of bind money; the strike screen's reload (function 29)
+                    // buys the missing round with the GM panel's 100.
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipBindMoneyBuyAmmoAndRoloadReq hangar 1 high slot 0 -> -1290"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipBindMoneyBuyAmmoAndRoloadReq hangar 1 high slot 0 -> 0, 1 rounds for 10 bind money, 90 left"));
                 }
+                Assert.Contains("绑定货币不足", tips);
             }
         }
     }

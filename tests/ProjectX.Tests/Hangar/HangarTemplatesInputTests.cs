@@ -20,7 +20,7 @@ namespace ProjectX.Tests.Hangar
             using (var run = new StationInputRun("hangar-templates.input"))
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
-                var boxTexts = run.CollectTexts("TextGroup");
+                var money = run.CollectTexts("Money");
                 // The input takes about 72 s here.
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
@@ -31,19 +31,15 @@ namespace ProjectX.Tests.Hangar
                     EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataErrorCodeTip(-1502).ValueStrKey), tips);
                 Assert.Contains(EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetStringInStringTableWithId(
                     EllaLio.ConfigData.StringTableId.StringTableId_ShipCustomTemplateInfoApplySuccess), tips);
-                // The apply's question reads its own row, not the item store's battleship filter
-                // label (raw row 17 of ItemStoreDefaultUIFilter).
-                Assert.Contains(EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetStringInStringTableWithId(
-                    EllaLio.ConfigData.StringTableId.StringTableId_AmmoNotEnoughWhenApplyShipTemplate), boxTexts);
-                Assert.DoesNotContain(strings.GetStringInDefaultStringTable(
-                    EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataStringTable(17).ValueStrKey), boxTexts);
+                // The apply offers the railgun's missing clip for bind money (10 rounds at 10, issue 97.12).
+                Assert.Contains("100", money);
                 lock (run.ServerLog)
                 {
                     Assert.Single(run.ServerLog, line => line.Contains("ShipCustomTemplateAddReq"));
                     Assert.Contains(run.ServerLog, line => line.Contains("ShipCustomTemplateAddReq \"Railgun\" ship 100101 -> 0, template 0"));
                     // The apply took off the shield hardener fitted in the middle slot, as the client does,
                     // and fitted it again from the store, as the template names it.
-                    Assert.Contains(run.ServerLog, line => line.Contains("ShipCustomTemplateApplyReq own template 0 ship 1 -> 0, high slots [23001,0,0], middle slots [0,24001], 1 taken off"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("ShipCustomTemplateApplyReq own template 0 ship 1 -> 0, high slots [23001,0,0], middle slots [0,24001], 1 taken off, 100 bind money"));
                 }
                 // The client keeps the saved template and the ship wears its railgun and hardener again.
                 var playerCtx = (ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;
