@@ -27,6 +27,8 @@ namespace ProjectX.Tests.Social
             Assert.Contains("OnLoadAllResCompleted task=CharacterInfoUITask(CharacterInfoUITask)", m_run.ClientLog);
             // Another player's page shows the buttons for that player, not the viewer's own nor its free points (issue 93.1).
             Assert.Equal("Other: ChatButton MailButton TeamButton DiplomacyButton", m_run.OverviewPage);
+            // Its locked fifth chip slot tips that player's level to reach (issue 97.10).
+            Assert.Contains("该玩家角色等级达到10级后解锁", m_run.Tips);
         }
     }
 }

@@ -40,6 +40,8 @@ namespace ProjectX.Tests.Social
         public readonly HashSet<string> NoticesWithAPlayer = new HashSet<string>();
         // The players of the evaluate score list the ranking screen showed.
         public readonly List<string> RankedNames = new List<string>();
+        // The tips shown (another player's locked chip slot, issue 97.10).
+        public readonly HashSet<string> Tips = new HashSet<string>();
         // The mails that reached the second player while online (MailNewArrivalNtf): sender and title.
         public readonly List<string> SecondPlayerNewMails = new List<string>();
         // The mail screen's tabs as they change: the tabs on and the mail rows listed.
@@ -96,6 +98,10 @@ namespace ProjectX.Tests.Social
                             {
                                 NoticesWithAPlayer.Add(text.text);
                             }
+                        }
+                        if (text.transform.parent?.name == "TipWindowTextItem(Clone)")
+                        {
+                            Tips.Add(text.text);
                         }
                         // A mail row's title (TitleText, MailItem, Content, Viewport, Scroll View, MailListPanel).
                         var list = text.transform.parent?.parent?.parent?.parent?.parent;
