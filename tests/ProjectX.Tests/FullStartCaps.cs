@@ -25,7 +25,7 @@ namespace ProjectX.Tests
         public const int Production = Factor * 95;
         public const int ProductionCrack = Factor * 90;
         // production-crack-relogin.input after production-crack.input.
-        public const int ProductionCrackRelogin = Factor * 40;
+        public const int ProductionCrackRelogin = Factor * 55;
         public const int ProductionDevelopment = Factor * 70;
         public const int ProductionTech = Factor * 180;
         public const int Settings = Factor * 500;

@@ -46,6 +46,7 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) { Param(name, AnimatorControllerParameterType.Bool).defaultBool = value; }
         public bool GetBool(string name) { return m_params.TryGetValue(name, out var p) && p.defaultBool; }
+        public int GetInteger(string name) { return m_params.TryGetValue(name, out var p) ? p.defaultInt : 0; }
         public void SetInteger(string name, int value)
         {
             Param(name, AnimatorControllerParameterType.Int).defaultInt = value;

@@ -19,8 +19,8 @@ namespace ProjectX.Tests.Start
             // its rewards; a core cracking 600 s with two more behind it, the second removed from
             // the queue, then four slots hold boxes; the fifth, locked, refused without real money
             // (the black market box) and the sixth with its tip; bought after the GM panel's real
-            // money and given the second crate; the first core opened now with real money), then
-            // production-crack-relogin.input once the crate has cracked while the user was away.
+            // money and given a crate; the first core opened now with real money, a last crate queued),
+            // then production-crack-relogin.input once both crates have cracked while the user was away.
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "production-crack.input")))
             {
@@ -113,9 +113,9 @@ namespace ProjectX.Tests.Start
             Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 31011));
             Assert.Equal(3, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_CrackBox, 30002));
             // The three cores behind the opened one went back to the store: the second crate
-            // cracks at the queue's head.
+            // cracks at the queue's head, the third waits behind it.
             var queue = crack.GetCrackSlotInfo().m_inQueueItemIndexList;
-            Assert.Single(queue);
+            Assert.Equal(2, queue.Count);
             Assert.Equal(30001, store.GetItemByIndex(queue[0]).GetConfId());
             var texts = GameObject.Find("SceneRoot").GetComponentsInChildren<UnityEngine.UI.Text>(true);
             var slotPrices = Array.FindAll(texts, t => t.name == "RealMoneyText" && t.transform.parent.parent.parent.name == "CrackSlotGroup");
@@ -128,9 +128,11 @@ namespace ProjectX.Tests.Start
                 Assert.Contains(m_logs.GetRange(closed, m_logs.Count - closed), line => line == "CrackStatePanel--ShowOrHideCrackStatePanel state:Show");
             }
 
-            // The next login on the same server, once the crate's time has passed while the user
-            // was away: the server tells its crack after the login's data, the client takes it.
-            var left = crack.GetCrackSlotInfo().m_endTime - playerCtx.GetCurrServerTime();
+            // The next login on the same server, once both crates' times have passed while the user
+            // was away: the server tells their cracks after the login's data, the client takes them.
+            var lastCrateIndex = queue[1];
+            var left = crack.GetCrackSlotInfo().m_endTime - playerCtx.GetCurrServerTime()
+                + TimeSpan.FromSeconds(store.GetItemByIndex(lastCrateIndex).GetConfigInfo<ConfigDataCrackBoxInfo>().CrackTimeCost);
             var crateIndex = queue[0];
             EllaLio.ZendaNex.Runtime.TaskNs.TaskManager.Instance.StopAllTasks();
             GameManager.Instance.OnApplicationQuit();
@@ -165,6 +167,9 @@ namespace ProjectX.Tests.Start
                 var cracked = relogin.FindIndex(line => line.EndsWith("crack box at " + crateIndex + " is cracked"));
                 Assert.InRange(init, 0, cracked - 1);
                 Assert.Contains(relogin, line => line.Contains("CrackedBoxGetRewardReq box " + crateIndex + " -> 0, item 31011 x1, item 30002 x1"));
+                // Seen, it stood cracked when the screen opened again, and the last crate after the
+                // first one's Open: the state panel's Open showed (issue 97 point 7) and took it.
+                Assert.Contains(relogin, line => line.Contains("CrackedBoxGetRewardReq box " + lastCrateIndex + " -> 0"));
                 // Other values: a core's speed-up with the 100 left, refused by the client (-1538),
                 // and the sixth slot (200), refused by the server.
                 Assert.Contains(relogin, line => line.Contains("CrackQueueAddBoxReq") && line.Contains("box 30002") && line.Contains("cracks in 600 s"));
@@ -180,7 +185,7 @@ namespace ProjectX.Tests.Start
             }
             Assert.Contains(blackMarket, boxes);
             playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-            Assert.Equal(2, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 31011));
+            Assert.Equal(3, playerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 31011));
             Assert.Single(playerCtx.GetLBCrack().GetCrackSlotInfo().m_inQueueItemIndexList);
             Assert.Empty(playerCtx.GetLBCrack().GetCrackedBoxList());
             Assert.Equal(100UL, playerCtx.GetLBCharacter().GetRealMoney());

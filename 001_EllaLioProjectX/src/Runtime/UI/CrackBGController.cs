@@ -225,6 +225,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             for (int i = 0; i < stateDruation.Count; i++)
             {
                 yield return new WaitForSeconds(stateDruation[i]);
+                // A box's lasting state (WaitForCrack 2, Cracking 4, Cracked 6) that the platform
+                // stands in already is not entered again, so no clip ends its move: it ends now.
+                if (stateList.Count == 1 && stateList[i] > 0 && PlatformAnimator.GetInteger(PlatformAnimatorState) == stateList[i])
+                {
+                    OnPlatformMoveEnd();
+                }
                 PlatformAnimator.SetInteger(PlatformAnimatorState, stateList[i]);
             }
         }
