@@ -9,6 +9,12 @@ namespace EllaLio.ProjectX.Common
         {
         }
 
+        public override bool PostInitialize()
+        {
+            ((Client.LogicBlockCharacterClient)m_lbCharacter).EventOnSolarSystemChanged += OnSolarSystemChanged;
+            return true;
+        }
+
         /// <summary>
         /// A notice that arrives while a route is running and carries different ends counts as a
         /// destination change; any other notice, including a repeat of the same route, raises the

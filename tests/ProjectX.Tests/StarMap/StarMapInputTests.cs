@@ -162,6 +162,9 @@ namespace ProjectX.Tests.StarMap
             }
             Assert.True(gammaGate < 10000, "nearest to Gamma's gate 25012: " + gammaGate);
             Assert.True(betaGate < 10000, "nearest to Beta's gate 10025: " + betaGate);
+            // Issue 98.1: each route ended in its last solar system, and the navigation panel with it.
+            var navigation = GameObject.Find("SceneRoot/UIRoot/SolarSystemNoticeUILayer/SolarSystemPlayerNoticUIPrefab/NavigationUIPanel");
+            Assert.False(navigation.activeSelf);
         }
 
         private bool ServerLogged(string text)
