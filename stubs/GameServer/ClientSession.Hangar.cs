@@ -770,13 +770,21 @@ namespace GameServer
                 ship.Version++;
                 character.ItemStoreVersion++;
                 // The client takes the discard from its ship in space alone: the current ship's
-                // hold in the hangars and the item store slot behind it get the stack as it is now.
+                // hold in the hangars and the item store slot behind it get the stack as it is now,
+                // unless a pick made it (the client has it from the dock on).
                 var stack = new ProShipStoreItemInfo { StoreIndex = src.Index, IsFreezing = req.StoreItemIsFreezing, ItemInfo = src.ToProto().ItemInfo };
                 var sync = new ShipStoreItemInfoSyncNtf();
                 sync.ShipItemUpdateList.Add(src.IsBind ? new ProShipStoreItemUpdateInfo { BindItemChangeValue = -req.StoreItemCount, ShipBindItem = stack }
                     : new ProShipStoreItemUpdateInfo { ChangeValue = -req.StoreItemCount, ShipItem = stack });
-                Send(sync);
-                SendItemUpdates(new List<ProStoreItemUpdateInfo> { new ProStoreItemUpdateInfo { Item = src.ToProto(), ChangeValue = -req.StoreItemCount } });
+                if (!m_pickedCargo.Contains(src.Index))
+                {
+                    Send(sync);
+                    SendItemUpdates(new List<ProStoreItemUpdateInfo> { new ProStoreItemUpdateInfo { Item = src.ToProto(), ChangeValue = -req.StoreItemCount } });
+                }
+                else if (src.Count <= 0)
+                {
+                    character.DropPickedSlot(ship, src, m_pickedCargo);
+                }
             }
             m_log(string.Format("{0}: InSpaceShipSingleItemRemoveReq item {1}/{2} x{3} -> {4}, {5} left in the cargo",
                 m_name, req.StoreItemType, req.StoreItemId, req.StoreItemCount, ack.Result, src == null ? 0 : src.Count));

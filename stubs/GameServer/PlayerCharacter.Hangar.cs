@@ -389,6 +389,27 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// A slot a pick made and a discard emptied before the dock, which the client never had:
+        /// the store's last slot, if another pick's, takes its place (or it leaves the list as the
+        /// last), so that the slots the dock sends follow on from the client's.
+        /// </summary>
+        public void DropPickedSlot(HangarShip ship, StoreItem emptied, List<int> picked)
+        {
+            var last = StoreItems[StoreItems.Count - 1];
+            if (picked.Remove(last.Index))
+            {
+                StoreItems.RemoveAt(last.Index);
+                if (last != emptied)
+                {
+                    var store = ShipStore(ship);
+                    store[store.IndexOf(last.Index)] = emptied.Index;
+                    StoreItems[emptied.Index] = last;
+                    last.Index = emptied.Index;
+                }
+            }
+        }
+
         private void EmptyShipStore(HangarShip ship)
         {
             ShipStore(ship).ForEach(index => ClearStoreItem(StoreItems[index]));

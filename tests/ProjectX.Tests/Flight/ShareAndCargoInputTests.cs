@@ -13,8 +13,8 @@ namespace ProjectX.Tests.Flight
     /// Issue 52, points 1 and 2: README's flight-share-cargo.input (with activities-sdk.setting.json)
     /// loads two crates into the ship and undocks; in space the screenshot button's share reaches
     /// the platform SDK and its answer shows, and the ship item store button opens the ship's cargo,
-    /// whose crates are discarded one at a time; then the loot of an NPC ship it destroys is
-    /// unloaded into the item store when it docks at the base.
+    /// whose crates are discarded one at a time; then the loot of an NPC ship it destroys, one row
+    /// of it discarded, is unloaded into the item store when it docks at the base.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class ShareAndCargoInputTests
@@ -51,13 +51,15 @@ namespace ProjectX.Tests.Flight
                     {
                         Assert.Contains(run.ServerLog, line => line.EndsWith("InSpaceShipSingleItemRemoveReq item 8/22001 x1 -> 0, 1 left in the cargo"));
                         Assert.Contains(run.ServerLog, line => line.EndsWith("InSpaceShipSingleItemRemoveReq item 8/22001 x1 -> 0, 0 left in the cargo"));
-                        Assert.Contains(run.ServerLog, line => line.EndsWith("HangarShipTransformItemToForStationEnterReq hangar 0 -> 0, 2 cargo items to the store"));
+                        Assert.Contains(run.ServerLog, line => line.EndsWith("InSpaceShipSingleItemRemoveReq item 8/400101 x1 -> 0, 0 left in the cargo"));
+                        Assert.Contains(run.ServerLog, line => line.EndsWith("HangarShipTransformItemToForStationEnterReq hangar 0 -> 0, 1 cargo items to the store"));
                     }
-                    // Issue 94.1: the NPC ship's loot, docked at the base, was unloaded into the item store.
+                    // Issue 94.1: the NPC ship's loot, docked at the base, was unloaded into the item store;
+                    // 98.2: its discarded row did not lend its name to the kept item's slot.
                     Assert.Contains(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_UnLoadSucceed), tips);
                     var store = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBItemStore();
                     Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 31011));
-                    Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 400101));
+                    Assert.Equal(0, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 400101));
                     Assert.NotNull(run.FindTask<SpaceStationUITask>("SpaceStationUITask"));
                 }
             }
