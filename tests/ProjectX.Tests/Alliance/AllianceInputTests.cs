@@ -73,6 +73,8 @@ namespace ProjectX.Tests.Alliance
                     {
                         // The guild's empty wallet pays no rename (ConfigableConst 257).
                         Assert.Contains(run.ServerLog, line => line.EndsWith("AllianceNameSetReq alliance 1 \"Orion Pact\" -> -2608, cost 0"));
+                        // Issue 97 point 4: the announcement's Yes closes the box, its Yes/No row too.
+                        Assert.Contains(run.ServerLog, line => line.EndsWith("\"Hold the line\" -> 0"));
                     }
                     setting = allySetting;
                     Assert.True(run.RunThroughJob(99, out pending, "alliance-join.input"), pending);

@@ -16,7 +16,9 @@ namespace ProjectX.Tests.Start
             // menu's guild button, the emblem, the empty name refused, the founding, the guild's
             // screen on its info tab, the announcement, the message board with its empty message
             // refused, the moments, the member list, the leader's refused leave; issue 74: the
-            // dismiss and its abort, the new name and logo, a guild mail and the guild's chat).
+            // dismiss and its abort, the new name and logo, a guild mail and the guild's chat;
+            // issue 97 point 3: the editor's box is gone after the announcement's and the
+            // dismiss's Yes, its TipClose hid nothing, so a second Yes sent again).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "guild.input")))
             {

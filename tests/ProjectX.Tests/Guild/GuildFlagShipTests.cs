@@ -13,7 +13,8 @@ namespace ProjectX.Tests.Guild
     /// (GuildFlagShipHangarUITask); a slot's assignment screen refuses the rank 2 flag ship for a
     /// rank 1 slot, puts the rank 1 ship in (after the hangar's lock), fuels it from the guild store
     /// (the fuel screen), the pack button takes it out again, the hangar list switches to Epsilon's
-    /// hangar, and the panel's log button lists both (GuildFlagShipOptLogUITask). The guild star map
+    /// hangar, and the panel's log button lists both (GuildFlagShipOptLogUITask), whose Close leaves the
+    /// station's menu button answering (issue 97 point 8: its start paused the station). The guild star map
     /// lists the deployed hangar once and places it without an error.
     /// </summary>
     [Collection(GameStartTests.Name)]

@@ -102,7 +102,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static void StartGuildFlagShipOptLogUITask(Action redirectOnResLoadComplete = null, Action<bool> onPiplineEnd = null)
         {
             UIIntent intent = new UIIntent(TaskName);
-            UIManager.Instance.StartUITask(intent, true, false, redirectOnResLoadComplete, onPiplineEnd);
+            UIManager.Instance.StartUITask(intent, false, false, redirectOnResLoadComplete, onPiplineEnd);
         }
 
         protected override bool OnStart(UIIntent intent, Action<bool> onPipelineEnd)
