@@ -760,27 +760,35 @@ namespace GameServer
             };
             if (ack.Result == 0)
             {
-                src.Count -= req.StoreItemCount;
-                src.Version++;
-                if (src.Count <= 0)
-                {
-                    src.Flag = 0;
-                    character.ShipStore(ship).Remove(src.Index);
-                }
-                ship.Version++;
-                character.ItemStoreVersion++;
-                // The client takes the discard from its ship in space alone: the current ship's
-                // hold in the hangars and the item store slot behind it get the stack as it is now.
-                var stack = new ProShipStoreItemInfo { StoreIndex = src.Index, IsFreezing = req.StoreItemIsFreezing, ItemInfo = src.ToProto().ItemInfo };
-                var sync = new ShipStoreItemInfoSyncNtf();
-                sync.ShipItemUpdateList.Add(src.IsBind ? new ProShipStoreItemUpdateInfo { BindItemChangeValue = -req.StoreItemCount, ShipBindItem = stack }
-                    : new ProShipStoreItemUpdateInfo { ChangeValue = -req.StoreItemCount, ShipItem = stack });
-                Send(sync);
-                SendItemUpdates(new List<ProStoreItemUpdateInfo> { new ProStoreItemUpdateInfo { Item = src.ToProto(), ChangeValue = -req.StoreItemCount } });
+                RemoveShipCargo(character, ship, src, req.StoreItemCount, req.StoreItemIsFreezing);
             }
             m_log(string.Format("{0}: InSpaceShipSingleItemRemoveReq item {1}/{2} x{3} -> {4}, {5} left in the cargo",
                 m_name, req.StoreItemType, req.StoreItemId, req.StoreItemCount, ack.Result, src == null ? 0 : src.Count));
             Send(ack);
+        }
+
+        /// <summary>
+        /// Takes count items off the ship's cargo slot (a discard in space, a sale from the hold).
+        /// The client takes them from its ship alone: the current ship's hold in the hangars and
+        /// the item store slot behind it get the stack as it is now.
+        /// </summary>
+        private void RemoveShipCargo(PlayerCharacter character, PlayerCharacter.HangarShip ship, PlayerCharacter.StoreItem src, int count, bool isFreezing)
+        {
+            src.Count -= count;
+            src.Version++;
+            if (src.Count <= 0)
+            {
+                src.Flag = 0;
+                character.ShipStore(ship).Remove(src.Index);
+            }
+            ship.Version++;
+            character.ItemStoreVersion++;
+            var stack = new ProShipStoreItemInfo { StoreIndex = src.Index, IsFreezing = isFreezing, ItemInfo = src.ToProto().ItemInfo };
+            var sync = new ShipStoreItemInfoSyncNtf();
+            sync.ShipItemUpdateList.Add(src.IsBind ? new ProShipStoreItemUpdateInfo { BindItemChangeValue = -count, ShipBindItem = stack }
+                : new ProShipStoreItemUpdateInfo { ChangeValue = -count, ShipItem = stack });
+            Send(sync);
+            SendItemUpdates(new List<ProStoreItemUpdateInfo> { new ProStoreItemUpdateInfo { Item = src.ToProto(), ChangeValue = -count } });
         }
     }
 }

@@ -15,6 +15,8 @@ namespace GameServer
     ///   StoreItemBatchSaleReq -> StoreItemBatchSaleAck: item store slots sold at their items'
     ///       sale price into the bind money, as the client prices them (ItemStore_NotExistItem,
     ///       ItemStore_CountNotEnough, ItemStore_LoadItemConfigFailed for an item with no price row)
+    ///   ShipStoreItemSaleReq -> ShipStoreItemSaleAck: items of the docked ship's cargo (the shop's
+    ///       ship store tab away from the base) sold at the same price (the cargo moves' codes)
     ///   StoreItemUseReq -> StoreItemUseAck: a usable box (NormalItemType_UsableBox) of an item
     ///       store slot is opened: it leaves the store and each item its drop row (Param) shows
     ///       enters it, once a box (ItemStore_NotExistItem, ItemStore_CountNotEnough,
@@ -58,6 +60,9 @@ namespace GameServer
                     return true;
                 case StoreItemBatchSaleReq req:
                     OnStoreItemBatchSaleReq(req);
+                    return true;
+                case ShipStoreItemSaleReq req:
+                    OnShipStoreItemSaleReq(req);
                     return true;
                 case StoreItemUseReq req:
                     OnStoreItemUseReq(req);
@@ -146,20 +151,15 @@ namespace GameServer
             var character = m_store.GetCharacter(m_account);
             var ack = new StoreItemBatchSaleAck();
             long price = 0;
-            // Any item type the shop's sale tab lists, priced by the game's own CommonLogicUtil.
-            ServerConfigDataLoader.CommonLoader(m_settings.FindDataRoot());
             foreach (var sale in req.StoreItemIndexCountList)
             {
                 var item = character != null ? character.StoreItems.Find(i => i.Index == sale.Id && i.Count > 0) : null;
-                var row = item != null ? CommonLogicUtil.GetStoreItemConfigData((StoreItemType)item.ItemType, item.ConfigId) : null;
                 ack.Result = item == null ? (int)ErrorCodes.ItemStore_NotExistItem
-                    : sale.Value <= 0 || sale.Value > item.Count ? (int)ErrorCodes.ItemStore_CountNotEnough
-                    : row == null ? (int)ErrorCodes.ItemStore_LoadItemConfigFailed : 0;
+                    : sale.Value <= 0 || sale.Value > item.Count ? (int)ErrorCodes.ItemStore_CountNotEnough : SalePrice(item, sale.Value, ref price);
                 if (ack.Result != 0)
                 {
                     break;
                 }
-                price += (long)CommonLogicUtil.GetStoreItemSalePrice((StoreItemType)item.ItemType, item.ConfigId) * sale.Value;
             }
             if (ack.Result == 0)
             {
@@ -173,6 +173,58 @@ namespace GameServer
             }
             m_log(string.Format("{0}: StoreItemBatchSaleReq {1} -> {2}, bind money {3}", m_name,
                 string.Join(", ", req.StoreItemIndexCountList.ConvertAll(sale => "slot " + sale.Id + " x" + sale.Value)), ack.Result, character != null ? character.BindMoney : 0));
+            Send(ack);
+        }
+
+        /// <summary>
+        /// Adds count of the item at its sale price to price: any item type the shop's sale tab
+        /// lists, priced by the game's own CommonLogicUtil (ItemStore_LoadItemConfigFailed for an
+        /// item with no row).
+        /// </summary>
+        private int SalePrice(PlayerCharacter.StoreItem item, long count, ref long price)
+        {
+            ServerConfigDataLoader.CommonLoader(m_settings.FindDataRoot());
+            if (CommonLogicUtil.GetStoreItemConfigData((StoreItemType)item.ItemType, item.ConfigId) == null)
+            {
+                return (int)ErrorCodes.ItemStore_LoadItemConfigFailed;
+            }
+            price += (long)CommonLogicUtil.GetStoreItemSalePrice((StoreItemType)item.ItemType, item.ConfigId) * count;
+            return 0;
+        }
+
+        private void OnShipStoreItemSaleReq(ShipStoreItemSaleReq req)
+        {
+            var character = m_store.GetCharacter(m_account);
+            var ship = character != null && !character.IsInSpace ? character.FindShip(character.CurrShipInstanceId) : null;
+            var ack = new ShipStoreItemSaleAck();
+            var cargo = new List<PlayerCharacter.StoreItem>();
+            long price = 0;
+            foreach (var sale in req.StoreItemList)
+            {
+                var src = ship == null ? null : character.StoreItems.Find(i => character.ShipStore(ship).Contains(i.Index) && i.Count > 0
+                    && i.ItemType == sale.ItemType && i.ConfigId == sale.ConfigId && i.IsBind == sale.IsBind);
+                ack.Result = CheckShipStoreMove(ship, src, sale.Count);
+                if (ack.Result == 0)
+                {
+                    ack.Result = SalePrice(src, sale.Count, ref price);
+                }
+                if (ack.Result != 0)
+                {
+                    break;
+                }
+                cargo.Add(src);
+            }
+            if (ack.Result == 0)
+            {
+                for (int i = 0; i < cargo.Count; i++)
+                {
+                    RemoveShipCargo(character, ship, cargo[i], req.StoreItemList[i].Count, false);
+                }
+                character.ChangeCurrency(CurrencyType.CurrencyType_BindMoney, price);
+                ack.StoreItemList.AddRange(req.StoreItemList);
+            }
+            m_log(string.Format("{0}: ShipStoreItemSaleReq {1} -> {2}, bind money {3}", m_name,
+                string.Join(", ", req.StoreItemList.ConvertAll(sale => sale.ConfigId + " x" + sale.Count)), ack.Result, character != null ? character.BindMoney : 0));
             Send(ack);
         }
 

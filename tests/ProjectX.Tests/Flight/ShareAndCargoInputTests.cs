@@ -14,7 +14,8 @@ namespace ProjectX.Tests.Flight
     /// loads two crates into the ship and undocks; in space the screenshot button's share reaches
     /// the platform SDK and its answer shows, and the ship item store button opens the ship's cargo,
     /// whose crates are discarded one at a time; then the loot of an NPC ship it destroys is
-    /// unloaded into the item store when it docks at the base.
+    /// unloaded into the item store when it docks at the base, and the station shop's automatic
+    /// sale box sells it.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class ShareAndCargoInputTests
@@ -52,12 +53,14 @@ namespace ProjectX.Tests.Flight
                         Assert.Contains(run.ServerLog, line => line.EndsWith("InSpaceShipSingleItemRemoveReq item 8/22001 x1 -> 0, 1 left in the cargo"));
                         Assert.Contains(run.ServerLog, line => line.EndsWith("InSpaceShipSingleItemRemoveReq item 8/22001 x1 -> 0, 0 left in the cargo"));
                         Assert.Contains(run.ServerLog, line => line.EndsWith("HangarShipTransformItemToForStationEnterReq hangar 0 -> 0, 2 cargo items to the store"));
+                        // Issue 97.13: the shop's automatic sale box sells both.
+                        Assert.Contains(run.ServerLog, line => line.EndsWith("StoreItemBatchSaleReq slot 2 x1, slot 4 x1 -> 0, bind money 55"));
                     }
                     // Issue 94.1: the NPC ship's loot, docked at the base, was unloaded into the item store.
                     Assert.Contains(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_UnLoadSucceed), tips);
                     var store = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBItemStore();
-                    Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 31011));
-                    Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 400101));
+                    Assert.Equal(0, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 31011));
+                    Assert.Equal(0, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 400101));
                     Assert.NotNull(run.FindTask<SpaceStationUITask>("SpaceStationUITask"));
                 }
             }

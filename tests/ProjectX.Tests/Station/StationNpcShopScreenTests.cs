@@ -16,10 +16,12 @@ namespace ProjectX.Tests.Station
     /// check with its tip, and no order reaches the server. The quest Station Orientation pays
     /// 300 bind money (confirmed at the next station entry, after a log out and in); then two
     /// crates (two taps) and two repair parts (a long press's count window, NpcShopBuyOrSellWndUITask,
-    /// which its Confirm closes) are bought through the shop's order list and Buy button, and
-    /// one repair part is sold back from the item store sale tab. Then ten railgun rounds from the
-    /// GM panel (NpcShopItemType 58) are sold there: a tap puts their default sale count (10, the
-    /// type's NpcShopItemSaleCountInfo row) in the sale (issue 71).
+    /// which its Confirm closes) are bought through the shop's order list, whose Back asks in the
+    /// confirm window (its Confirm buys and leaves, issue 97), and one repair part is sold back from
+    /// the item store sale tab, whose automatic sale box lists the repair parts; a crate's sale is
+    /// left by the window's Cancel. Then ten railgun rounds from the GM panel (NpcShopItemType 58)
+    /// are sold there: a tap puts their default sale count (10, the type's
+    /// NpcShopItemSaleCountInfo row) in the sale (issue 71) and the Back's window sells them.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class StationNpcShopScreenTests
@@ -39,12 +41,18 @@ namespace ProjectX.Tests.Station
                     tipShown = tipShown || texts.Any(text => text.text == "绑定货币不足，买不起这么多。");
                     windowTipShown = windowTipShown || texts.Any(text => text.text == "绑定货币不足");
                 };
+                var confirmPrices = run.CollectTexts("PriceGroup");
+                var autoSalePrices = run.CollectTexts("SellGroup");
                 string pending;
                 Assert.True(run.RunThroughJob(2, out pending), pending);
+                // The confirm window at the order's (300), the crate's (40) and the rounds' (20) price;
+                // the automatic sale box at the five repair parts' (50).
+                Assert.Superset(new System.Collections.Generic.HashSet<string> { "300", "40", "20" }, confirmPrices);
+                Assert.Contains("50", autoSalePrices);
 
                 Assert.True(tipShown);
                 Assert.True(windowTipShown);
-                Assert.Equal(Task.TaskState.Running, run.FindTask<NpcShopMainUITask>(NpcShopMainUITask.TaskName).State);
+                Assert.Equal(Task.TaskState.Paused, run.FindTask<NpcShopMainUITask>(NpcShopMainUITask.TaskName).State);
                 Assert.Equal(Task.TaskState.Paused, run.FindTask<NpcShopBuyOrSellWndUITask>(NpcShopBuyOrSellWndUITask.TaskName).State);
                 lock (run.Logs)
                 {
@@ -63,6 +71,7 @@ namespace ProjectX.Tests.Station
                 Assert.Contains("NpcShopBuyItemReq 22002 x2, 22001 x2 -> 0, bind money 0", orders[0]);
                 Assert.True(System.Array.IndexOf(server, orders[0]) > confirm);
                 Assert.Contains(server, line => line.Contains("StoreItemBatchSaleReq slot 1 x1 -> 0, bind money 10"));
+                Assert.Equal(2, server.Count(line => line.Contains("StoreItemBatchSaleReq")));
                 // The rounds at their sale price, 2 each.
                 Assert.Contains(server, line => line.Contains("StoreItemBatchSaleReq slot 3 x10 -> 0, bind money 30"));
 
