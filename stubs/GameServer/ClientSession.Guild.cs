@@ -21,7 +21,7 @@ namespace GameServer
     ///       applicant, if online, gets GuildJoinNtf) or turns it away
     ///   a member's player info init ends with GuildSelfInfoNtf (its guild) and GuildMemberJobUpdateNtf
     ///       (its own jobs, as after its founding); PlayerGuildInfoInitReq
-    ///       -> PlayerGuildInfoInitAck
+    ///       -> PlayerGuildInfoInitAck (with the details of the member's own fleet)
     ///   GuildBattleSimpleReportInfoReq (the guild screen's prepare) -> its ack: the guild's
     ///       sovereignty battles (AccountStore.GuildBattleReports); its GuildActionInfoReq is
     ///       answered in ClientSession.GuildAction.cs
@@ -344,7 +344,14 @@ namespace GameServer
                     var character = m_store.GetCharacter(m_account);
                     var ack = new PlayerGuildInfoInitAck { DynamicInfo = new ProGuildDynamicInfo() };
                     ack.Result = m_store.FindGuild(character.GuildId) != null ? 0 : ErrorCode.ErrCodeGuildYouHaveNoGuild;
-                    m_log(string.Format("{0}: PlayerGuildInfoInitReq guild {1} -> {2}", m_name, character.GuildId, ack.Result));
+                    // The player's own fleet, which the client's fleet checks read.
+                    var selfFleet = m_store.MemberFleet(m_account.GameUserId);
+                    if (ack.Result == 0 && selfFleet != null)
+                    {
+                        ack.SelfFleetInfo = new GuildFleetDetailInfoAck();
+                        m_store.BuildGuildFleetDetail(m_account, selfFleet.Id, ack.SelfFleetInfo);
+                    }
+                    m_log(string.Format("{0}: PlayerGuildInfoInitReq guild {1} -> {2}, fleet {3}", m_name, character.GuildId, ack.Result, selfFleet != null ? selfFleet.Id : 0));
                     Send(ack);
                     return true;
             }

@@ -144,6 +144,42 @@ namespace EllaLio.ProjectX.Common
             };
         }
 
+        public static GuildFleetMemberInfo Convert2GuildFleetMemberInfo(ProGuildFleetMemberBasicInfo proInfo)
+        {
+            return new GuildFleetMemberInfo
+            {
+                m_memberGameUserId = proInfo.GameUserId,
+                m_memberPosition = proInfo.Position,
+                m_navigatorSubstituteSeq = proInfo.NavigatorSubstituteSeq,
+                m_fireControllerSubstituteSeq = proInfo.FireControllerSubstituteSeq,
+            };
+        }
+
+        /// <summary>
+        /// A fleet's details: its basic info with its members, and the members' ships and places.
+        /// </summary>
+        public static GuildFleetInfo Convert2GuildFleetInfo(GuildFleetDetailInfoAck proInfo, out List<GuildFleetMemberDynamicInfo> dynamicInfoList)
+        {
+            var fleetInfo = new GuildFleetInfo
+            {
+                m_fleetInstanceId = proInfo.FleetId,
+                m_fleetSeqId = proInfo.FleetSeqId,
+                m_fleetCustomName = proInfo.FleetCustomName,
+                m_formationConfId = proInfo.FormationConfId,
+                m_allowToJoinFleetManual = proInfo.AllowToJoinFleetManual,
+                m_isFormationActive = proInfo.IsFormationActive,
+            };
+            fleetInfo.m_fleetMemberList.AddRange(proInfo.MemberList.ConvertAll(Convert2GuildFleetMemberInfo));
+            dynamicInfoList = proInfo.MemberDynamicInfoList.ConvertAll(proDynamic => new GuildFleetMemberDynamicInfo
+            {
+                m_gameUserId = proDynamic.GameUserId,
+                m_currShipConfigId = proDynamic.CurrShipConfigId,
+                m_currShipLocation = proDynamic.CurrShipLocation,
+                m_isInSpace = proDynamic.IsInSpace,
+            });
+            return fleetInfo;
+        }
+
         public static ProGuildFleetMemberBasicInfo Convert2ProGuildFleetMemberBasicInfo(GuildFleetMemberInfo memberInfo)
         {
             return new ProGuildFleetMemberBasicInfo

@@ -52,7 +52,7 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnGuildFleetMemberJoinAck result {0} fleet {1}", ack.Result, ack.FleetId));
             if (ack.Result == 0 && ack.MemberInfo != null)
             {
-                m_lbGuild.AddGuildFleetMember(ack.FleetId, ToGuildFleetMemberInfo(ack.MemberInfo));
+                m_lbGuild.AddGuildFleetMember(ack.FleetId, CommonLogicUtil.Convert2GuildFleetMemberInfo(ack.MemberInfo));
             }
             EventOnGuildFleetMemberJoinAck?.Invoke(ack.Result);
         }
@@ -106,30 +106,8 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnGuildFleetDetailInfoAck result {0} fleet {1}", ack.Result, ack.FleetId));
             if (ack.Result == 0)
             {
-                var fleetInfo = new GuildFleetInfo
-                {
-                    m_fleetInstanceId = ack.FleetId,
-                    m_fleetSeqId = ack.FleetSeqId,
-                    m_fleetCustomName = ack.FleetCustomName,
-                    m_formationConfId = ack.FormationConfId,
-                    m_allowToJoinFleetManual = ack.AllowToJoinFleetManual,
-                    m_isFormationActive = ack.IsFormationActive,
-                };
-                foreach (ProGuildFleetMemberBasicInfo proMember in ack.MemberList)
-                {
-                    fleetInfo.m_fleetMemberList.Add(ToGuildFleetMemberInfo(proMember));
-                }
-                var dynamicInfoList = new List<GuildFleetMemberDynamicInfo>();
-                foreach (ProGuildFleetMemberDynamicInfo proDynamic in ack.MemberDynamicInfoList)
-                {
-                    dynamicInfoList.Add(new GuildFleetMemberDynamicInfo
-                    {
-                        m_gameUserId = proDynamic.GameUserId,
-                        m_currShipConfigId = proDynamic.CurrShipConfigId,
-                        m_currShipLocation = proDynamic.CurrShipLocation,
-                        m_isInSpace = proDynamic.IsInSpace,
-                    });
-                }
+                List<GuildFleetMemberDynamicInfo> dynamicInfoList;
+                var fleetInfo = CommonLogicUtil.Convert2GuildFleetInfo(ack, out dynamicInfoList);
                 m_lbGuild.AddOrUpdateGuildFleetDetailInfo(ack.BasicInfoVersion, ack.MemberListVersion, fleetInfo, dynamicInfoList);
             }
             EventOnGuildFleetDetailInfoAck?.Invoke(ack.Result);
@@ -154,7 +132,7 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnGuildFleetSetInternalPositionAck result {0} fleet {1}", ack.Result, ack.FleetId));
             if (ack.Result == 0 && ack.MemberPositionInfo != null)
             {
-                UpdateGuildFleetMember(ack.FleetId, ToGuildFleetMemberInfo(ack.MemberPositionInfo));
+                UpdateGuildFleetMember(ack.FleetId, CommonLogicUtil.Convert2GuildFleetMemberInfo(ack.MemberPositionInfo));
             }
             EventOnGuildFleetSetInternalPositionAck?.Invoke(ack.Result);
         }
@@ -273,7 +251,7 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnGuildFleetMemberJoinNtf fleet {0}", ntf.FleetId));
             if (ntf.MemberInfo != null)
             {
-                m_lbGuild.AddGuildFleetMember(ntf.FleetId, ToGuildFleetMemberInfo(ntf.MemberInfo));
+                m_lbGuild.AddGuildFleetMember(ntf.FleetId, CommonLogicUtil.Convert2GuildFleetMemberInfo(ntf.MemberInfo));
             }
             m_eventOnGuildFleetMemberJoinNtf?.Invoke(ntf);
         }
@@ -318,7 +296,7 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnGuildFleetMemberListUpdateNtf fleet {0} count {1}", ntf.FleetId, ntf.MemberList.Count));
             if (m_lbGuild.GetGuildFleetInfo(ntf.FleetId) != null)
             {
-                var memberList = ntf.MemberList.ConvertAll<GuildFleetMemberInfo>(ToGuildFleetMemberInfo);
+                var memberList = ntf.MemberList.ConvertAll<GuildFleetMemberInfo>(CommonLogicUtil.Convert2GuildFleetMemberInfo);
                 m_lbGuild.UpdateGuildFleetMemberBasicInfoList(ntf.FleetId, memberList);
             }
             m_eventOnGuildFleetMemberListUpdateNtf?.Invoke(ntf);
@@ -373,17 +351,6 @@ namespace EllaLio.ProjectX.PlayerContext
                 m_fleetCommanderGameUserId = proInfo.FleetCommanderGameUserId,
                 m_fleetFireControllerGameUserId = proInfo.FleetFireControllerGameUserId,
                 m_fleetNavigatorGameUserId = proInfo.FleetNavigatorGameUserId,
-            };
-        }
-
-        private static GuildFleetMemberInfo ToGuildFleetMemberInfo(ProGuildFleetMemberBasicInfo proInfo)
-        {
-            return new GuildFleetMemberInfo
-            {
-                m_memberGameUserId = proInfo.GameUserId,
-                m_memberPosition = proInfo.Position,
-                m_navigatorSubstituteSeq = proInfo.NavigatorSubstituteSeq,
-                m_fireControllerSubstituteSeq = proInfo.FireControllerSubstituteSeq,
             };
         }
     }

@@ -28,6 +28,7 @@ namespace EllaLio.ProjectX.PlayerContext
             Debug.Log(string.Format("OnSpaceStationEnterNtf SpaceStationId:{0}", msg.SpaceStationId));
             EnterSpaceStationContext(msg.SpaceStationId);
             EventOnSpaceStationEnterNtf?.Invoke(msg);
+            ClearSolarSystemContext();
         }
 
         /// <summary>

@@ -11,5 +11,8 @@ namespace EllaLio.ProjectX.Protocol
         public ProGuildDynamicInfo DynamicInfo { get; set; }
         [ProtoMember(3)]
         public ProGuildMemberDynamicInfo SelfDynamicInfo { get; set; }
+        // The details of the player's own fleet, null when he is in none.
+        [ProtoMember(4)]
+        public GuildFleetDetailInfoAck SelfFleetInfo { get; set; }
     }
 }

@@ -21,7 +21,7 @@ namespace ProjectX.Tests.Combat
     /// the rebirth window takes the character into the station, whose shop sells a good into the
     /// store and whose hangar shows the ship destroyed and salvages it from the salvage screen; on
     /// the same server combat.discard.input loses the
-    /// salvaged ship again and discards it there.
+    /// salvaged ship again, founds a guild once reborn and discards the ship.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class CombatInputTests
@@ -224,6 +224,14 @@ namespace ProjectX.Tests.Combat
             Assert.Null(ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0));
             Assert.True(ctx.GetLBItemStore().GetItemByIndex(shipStoreIndex).IsDeleted());
             Assert.Contains(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_AlreadyAbandonSalvageDetoryedShip), tips);
+            // Issue 98 point 3: reborn in the station, the client holds no ship in space (the lost
+            // one stayed, and the founding's guild info threw at it); the guild is founded.
+            Assert.Null(ctx.SelfShip);
+            Assert.Equal(1u, ctx.GetLBGuild().GetGuildId());
+            lock (run.ServerLog)
+            {
+                Assert.Single(run.ServerLog.FindAll(line => line.Contains("GuildCreateReq \"Star Wardens\" [STAR]") && line.EndsWith("-> 0, guild 1")));
+            }
             // The space HUD's target list marks the chosen row (Select, the others Unselect) and
             // its tabs; the row and the selected target panel show the NPC hull icon the screen
             // loads; the HUD's objects have the states their controllers set.

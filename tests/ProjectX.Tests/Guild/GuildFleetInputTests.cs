@@ -1,3 +1,5 @@
+using EllaLio.ProjectX.Protocol;
+using EllaLio.ZendaNex.Runtime.TaskNs;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
 using Xunit;
@@ -8,7 +10,8 @@ namespace ProjectX.Tests.Guild
     /// Job 6, fleets: UnityHost/guild-fleet.input founds a guild, opens the guild screen's fleet
     /// tab on the first tap and creates a fleet there, the leader joins it from the list's pop-up
     /// and its details (GuildFleetDetailsUITask) show him as its commander; his join into a
-    /// second fleet is refused by the client.
+    /// second fleet is refused by the client; after a second member's join his new login's Kick
+    /// Out sends that member out.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildFleetInputTests
@@ -63,6 +66,23 @@ namespace ProjectX.Tests.Guild
                 Assert.Contains("Nova Reyes", members);
                 Assert.Contains("你已在一支舰队中", tips);
                 Assert.Contains("名字不能为空", tips);
+                // Issue 98 point 4: the recruit joins Vanguard, and the commander's new login
+                // (guild-fleet-kick.input) knows his own fleet: its details' Kick Out is sent.
+                TaskManager.Instance.StopAllTasks();
+                UnityEngine.EngineLoop.Broadcast("OnApplicationQuit");
+                Assert.True(run.RunFramesUntil(() => { lock (run.ServerLog) { return run.ServerLog.Exists(line => line.EndsWith("disconnected")); } }));
+                using (var leader = new GuildServerWorld.OtherPlayer(run.Server.TcpPort, "player", null, "passwd"))
+                using (var recruit = new GuildServerWorld.OtherPlayer(run.Server.TcpPort, "recruit", "Kai Moreno"))
+                {
+                    Assert.Equal(0, recruit.Ask<GuildJoinAck>(new GuildJoinReq { GuildId = 1 }).Result);
+                    Assert.Equal(0, leader.Ask<GuildJoinApplyConfirmAck>(new GuildJoinApplyConfirmReq { Agree = true, PlayerGameUserId = "recruit" }).Result);
+                    Assert.Equal(0, recruit.Ask<GuildFleetMemberJoinAck>(new GuildFleetMemberJoinReq { FleetId = 1 }).Result);
+                }
+                Assert.True(run.RunThroughJob(99, out pending, "guild-fleet-kick.input"), pending);
+                lock (run.ServerLog)
+                {
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetKickOutReq fleet 1 recruit -> 0"));
+                }
             }
         }
     }

@@ -116,11 +116,11 @@ namespace ProjectX.Tests.Guild
             {
             }
 
-            /// <summary>A player beside a full start's client, on that run's server.</summary>
-            public OtherPlayer(int tcpPort, string user, string name)
+            /// <summary>A player beside a full start's client, on that run's server (its own, with the login screen's password).</summary>
+            public OtherPlayer(int tcpPort, string user, string name, string password = "pw")
             {
                 m_client = new NetWorkClient(ClientFactory.CreateClient(this, null, false));
-                Assert.True(m_client.LoginByAuthToken("127.0.0.1", tcpPort, PlayerContextBase.CreateFakeAuthToken(user, "pw"), "1.0.0", "device-2", "en", 0, 0, null));
+                Assert.True(m_client.LoginByAuthToken("127.0.0.1", tcpPort, PlayerContextBase.CreateFakeAuthToken(user, password), "1.0.0", "device-2", "en", 0, 0, null));
                 Assert.Equal(0, Wait<int>());
                 if (name == null)
                 {

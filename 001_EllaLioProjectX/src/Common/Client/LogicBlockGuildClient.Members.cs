@@ -403,6 +403,12 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 UpdateSelfMemberDynamicInfo(CommonLogicUtil.Convert2GuildMemberDynamicInfo(ack.SelfDynamicInfo));
             }
+            if (ack.SelfFleetInfo != null)
+            {
+                List<GuildFleetMemberDynamicInfo> dynamicInfoList;
+                GuildFleetInfo fleetInfo = CommonLogicUtil.Convert2GuildFleetInfo(ack.SelfFleetInfo, out dynamicInfoList);
+                InitGuildFleetDS(fleetInfo.m_fleetInstanceId, ack.SelfFleetInfo.BasicInfoVersion, ack.SelfFleetInfo.MemberListVersion, fleetInfo, dynamicInfoList);
+            }
         }
 
         public void OnGuildSearch4JoinAck(GuildSearch4JoinAck ack)
@@ -849,8 +855,8 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 m_guild = new GuildClient(m_guildDC);
             }
-            // No message carries the player's fleet when the guild is bound: the fleet DS starts
-            // empty, and the fleet's join and detail acks fill it.
+            // The fleet DS starts empty; the login's guild info (OnPlayerGuildInfoInitAck) brings
+            // the player's fleet, the fleet's join and detail acks fill it later.
             if (!IsGuildFleetDSInitialized())
             {
                 InitGuildFleetDS(0, 0, 0, null, null);
