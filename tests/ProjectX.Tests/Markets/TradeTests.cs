@@ -67,5 +67,24 @@ namespace ProjectX.Tests.Markets
                 Assert.Equal(21001, ctx.GetLBCharacter().GetSpaceStationId());
             }
         }
+
+        /// <summary>
+        /// UnityHost/markets-trade-strike.input: 2 Refined Ore bought (stored bound, as trade goods
+        /// are picked) and a buyer's Goto on the sell tab: the strike screen's trade loading panel
+        /// offers the 2 held and its Yes loads them before the undock.
+        /// </summary>
+        [Fact]
+        public void TheStrikeScreensTradePanelLoadsTheBoundOreTheStoreHolds()
+        {
+            using (var run = new StationInputRun("markets-trade-strike.input"))
+            {
+                var loading = run.CollectTexts("NumberTitleText");
+                string pending;
+                Assert.True(run.RunThroughJob(99, out pending), pending);
+                Assert.Contains("2", loading);
+                Assert.Contains(run.ServerLog, line => line.EndsWith("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 1 x2 -> 0, cargo store item 2"));
+                Assert.Contains(run.ServerLog, line => line.EndsWith("SpaceStationLeaveForCelestialReq ship 1 from station 1 -> 0"));
+            }
+        }
     }
 }

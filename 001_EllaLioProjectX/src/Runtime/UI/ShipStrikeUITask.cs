@@ -647,12 +647,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 var lbItemStore = playerCtx.GetLBItemStore() as LogicBlockItemStoreClient;
 
-                var storeItem = lbItemStore.GetMSStoreItemById(StoreItemType.StoreItemType_Normal, m_fastLoadTradeItemId);
+                var storeItem = lbItemStore.GetMSStoreItemById(StoreItemType.StoreItemType_Normal, m_fastLoadTradeItemId, true);
                 var storeItemCount = storeItem != null ? storeItem.GetItemCount() : 0;
 
                 var shipItem = GetHangarShipByIndex(m_currSelectShipIndex).GetLBShipItemStore();
                     
-                var shipStoreItem = shipItem.GetShipStoreItemByConfigId(StoreItemType.StoreItemType_Normal, m_fastLoadTradeItemId);
+                var shipStoreItem = shipItem.GetShipStoreItemByConfigId(StoreItemType.StoreItemType_Normal, m_fastLoadTradeItemId, true);
                 var shipItemCount = shipStoreItem != null ? shipStoreItem.GetItemCount() : 0;
 
                 // 进入更新货物界面
@@ -1355,7 +1355,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var lbItemStore = playerCtx.GetLBItemStore() as LogicBlockItemStoreClient;
                 var item = lbItemStore.GetMSStoreItemById(
                     StoreItemType.StoreItemType_Normal,
-                    m_fastLoadTradeItemId) as ILBStoreItemClient;
+                    m_fastLoadTradeItemId, true) as ILBStoreItemClient;
                 SendMoveItemToHangarShipItemStore(item, loadingNum);
             }
 
