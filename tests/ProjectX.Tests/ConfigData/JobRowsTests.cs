@@ -32,10 +32,11 @@ namespace ProjectX.Tests.ConfigData
             var loader = ShippedData.CommonLoader();
             // Adding oneself as a friend, a character name already taken, a quest taken again; a
             // skill or tech before the one it depends on, the chat's cool-down, a development
-            // with too few items, an auction order that is gone.
+            // with too few items, an auction order that is gone, the trade screen's Goto to the
+            // station the character is at.
             foreach (var code in new[] { ErrorCode.ErrCodePlayerDiplomacyUpdateSelfPlayerError, ErrorCode.ErrCodePlayerNameExisted, ErrorCode.ErrCodeQuestAcceptSameIdInProcessError,
                 ErrorCode.ErrCodePlayerSkillLearnDependSkillListError, ErrorCode.ErrCodeTechUpgradeDependTechListError, ErrorCode.ErrCodeChatCDIsNotReadyError,
-                (int)ErrorCodes.ClientParameterError, ErrorCode.ErrCodeAuctionBuyIdNotFindError }
+                (int)ErrorCodes.ClientParameterError, ErrorCode.ErrCodeAuctionBuyIdNotFindError, ErrorCode.ErrCodeNavigation2StationPlayerAlreadyInTargetStation }
                 // A function locked until its unlock quest tips its own code (issue 97.11: branch story, delegate mining).
                 .Concat(loader.GetAllConfigDataSystemFuncTypeInfo().Values.Where(row => row.UnlockQuestId != 0).Select(row => row.ErrorCode)))
             {
