@@ -18,7 +18,9 @@ namespace ProjectX.Tests.Start
             // refused, the moments, the member list, the leader's refused leave; issue 74: the
             // dismiss and its abort, the new name and logo, a guild mail and the guild's chat;
             // issue 97 point 3: the editor's box is gone after the announcement's and the
-            // dismiss's Yes, its TipClose hid nothing, so a second Yes sent again).
+            // dismiss's Yes, its TipClose hid nothing, so a second Yes sent again; issue 102
+            // point 2: the box shows the chosen edit's group alone, the dismiss hint without the
+            // other edits' Yes/No row, the announcement without the name's fields).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "guild.input")))
             {
@@ -38,6 +40,8 @@ namespace ProjectX.Tests.Start
             // Whether a mail row with no title showed: the list's template, no row while the list
             // had none (issue 93 point 3; the writing panel's Cancel shows the empty guild list).
             bool emptyMailRow = false;
+            // Whether the editor's box showed two edits' groups at once (issue 102 point 2).
+            bool mixedBox = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.Guild && !input.Done)
             {
@@ -57,6 +61,9 @@ namespace ProjectX.Tests.Start
                         shown.Add(text.transform.parent.name + "/" + text.name + ": " + text.text);
                     }
                 }
+                var editor = UnityEngine.Object.FindObjectOfType<EllaLio.ProjectX.Runtime.UI.GuildInfoEditorController>();
+                mixedBox |= editor != null && (editor.m_dismissHint.gameObject.activeInHierarchy && editor.m_yesBtn.gameObject.activeInHierarchy
+                    || editor.m_announcementInputField.gameObject.activeInHierarchy && editor.m_nameInputField.gameObject.activeInHierarchy);
                 managerRan |= UIManager.Instance.FindUITaskWithName("GuildManagerUITask") != null;
                 memberRan |= UIManager.Instance.FindUITaskWithName("GuildMemberUITask") != null;
                 var mail = UnityEngine.Object.FindObjectOfType<EllaLio.ProjectX.Runtime.UI.MailUIController>();
@@ -104,6 +111,7 @@ namespace ProjectX.Tests.Start
             Assert.Contains("邮件已发送", tips);
             Assert.True(sendPanelClosed);
             Assert.False(emptyMailRow);
+            Assert.False(mixedBox);
             Assert.Contains("MailItem/TitleText: Muster", shown);
             Assert.Contains("Details/NameText: [KEEP]Star Keepers", shown);
             Assert.Contains("ChatBGImage/ChatText: Keepers, muster at Alpha", shown);

@@ -13,7 +13,8 @@ namespace ProjectX.Tests.Station
     /// Job 2 of the station as the input runs it: the quartermaster's "Show me your goods" opens
     /// the shop screen (NpcShopMainUITask, NpcShopUIPrefab and its parts) on its goods; a tap on a
     /// good that a new character's bind money does not pay is refused by the shop's own money
-    /// check with its tip, and no order reaches the server. The quest Station Orientation pays
+    /// check with its tip, and no order reaches the server; its item store sale tab, with nothing
+    /// the shop buys, shows no row (issue 102 point 3). The quest Station Orientation pays
     /// 300 bind money (confirmed at the next station entry, after a log out and in); then two
     /// crates (two taps) and two repair parts (a long press's count window, NpcShopBuyOrSellWndUITask,
     /// which its Confirm closes) are bought through the shop's order list, whose Back asks in the
@@ -34,10 +35,13 @@ namespace ProjectX.Tests.Station
                 // The tip of the client's code -1037 (the bind money's "not enough"), its row in
                 // ConfigDataErrorCodeTip, shows on the way.
                 // The count window's plus past what the money pays shows the currency's own tip.
-                bool tipShown = false, windowTipShown = false;
+                // The goods list in its Empty state shows no row (issue 102 point 3).
+                bool tipShown = false, windowTipShown = false, emptyListRows = false;
                 run.OnFrame = () =>
                 {
                     var texts = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>();
+                    var list = UnityEngine.Object.FindObjectOfType<NpcShopItemListUIController>();
+                    emptyListRows |= list != null && list.m_npcShopItemListCtrl.CheckCurrentState("Empty") && list.m_scrollRect.content.gameObject.activeInHierarchy;
                     tipShown = tipShown || texts.Any(text => text.text == "绑定货币不足，买不起这么多。");
                     windowTipShown = windowTipShown || texts.Any(text => text.text == "绑定货币不足");
                 };
@@ -52,6 +56,7 @@ namespace ProjectX.Tests.Station
 
                 Assert.True(tipShown);
                 Assert.True(windowTipShown);
+                Assert.False(emptyListRows);
                 Assert.Equal(Task.TaskState.Paused, run.FindTask<NpcShopMainUITask>(NpcShopMainUITask.TaskName).State);
                 Assert.Equal(Task.TaskState.Paused, run.FindTask<NpcShopBuyOrSellWndUITask>(NpcShopBuyOrSellWndUITask.TaskName).State);
                 lock (run.Logs)
