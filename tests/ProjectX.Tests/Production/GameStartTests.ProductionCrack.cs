@@ -15,7 +15,9 @@ namespace ProjectX.Tests.Start
         public void TheProductionCrackInputCracksABoxAndTakesItsRewardsIntoTheItemStore()
         {
             // README's run: UnityHost with --input UnityHost/production-crack.input (login.input's
-            // lines, the crack boxes from the GM panel; the crate cracked at its time and opened for
+            // lines, the crack boxes from the GM panel; the item store's Go to crack on the crate
+            // opens the crack screen (issue 102 point 5: function 5 had no row and stayed closed);
+            // the crate cracked at its time and opened for
             // its rewards; a core cracking 600 s with two more behind it, the second removed from
             // the queue, then four slots hold boxes; the fifth, locked, refused without real money
             // (the black market box) and the sixth with its tip; bought after the GM panel's real
