@@ -10,7 +10,7 @@ namespace ProjectX.Tests.Character
     /// <summary>
     /// README's licence run: character.license.input (StationInputRun) from the login screen to the
     /// character window's licence button, NEF's licences, the destroyer's check refused, the
-    /// frigate's exam started, struck for and passed.
+    /// frigate's exam started, struck for and passed, then the destroyer's check opened after docking.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class CharacterLicenseInputTests
@@ -20,6 +20,7 @@ namespace ProjectX.Tests.Character
         {
             using var run = new StationInputRun("character.license.input");
             var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+            var checkTexts = run.CollectTexts("CheckQuestInfo");
             // The rank toggles T1-T3 are one choice: T3 tapped turns T1 off, and T1 tapped then
             // brings its licences back (the input's next lines wait for them).
             bool t3On = false, t1AndT3On = false;
@@ -40,6 +41,10 @@ namespace ProjectX.Tests.Character
             // The destroyer's check was refused by the client (its licence needs the frigate's
             // first level): only the frigate's exam reached the server.
             Assert.Contains("请先获得护卫舰执照 I。", tips);
+            // Each check screen shows its exam's text: the frigate's, then the destroyer's (issue
+            // 102 point 6: exam quest 26012 read the frigate's text too).
+            Assert.Contains("驾驶护卫舰飞完考试航线。", checkTexts);
+            Assert.Contains("驾驶驱逐舰飞完考试航线。", checkTexts);
             lock (run.ServerLog)
             {
                 Assert.Single(run.ServerLog, line => line.Contains("DrivingAssessmentStartReq"));

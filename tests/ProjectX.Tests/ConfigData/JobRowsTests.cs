@@ -103,6 +103,15 @@ namespace ProjectX.Tests.ConfigData
                 var bindMoney = strings.GetStringInDefaultStringTable(ClientStoreItemBaseHelper.GetItemNameStringKey(StoreItemType.StoreItemType_Currency, (int)CurrencyType.CurrencyType_BindMoney));
                 Assert.Equal(strings.GetStringInDefaultStringTable(loader.GetConfigDataCurrencyInfo((int)CurrencyType.CurrencyType_BindMoney).NameStrKey), bindMoney);
                 Assert.NotEmpty(bindMoney);
+                // Each licence exam's text is its own and names the ship class it is flown in, the
+                // one its check screen shows (issue 102 point 6: exams 26010-26012 read the frigate's).
+                var exams = loader.GetAllConfigDataQuestInfo().Values.Where(quest => quest.QuestType == QuestType.QuestType_DrivingLicense).ToList();
+                Assert.Equal(exams.Count, exams.Select(quest => strings.GetStringInDefaultStringTable(quest.DescStrKey)).Distinct().Count());
+                foreach (var quest in exams)
+                {
+                    var shipClass = strings.GetStringInDefaultStringTable(loader.GetConfigDataShipTypeInfo((int)quest.ShipTypeLimit.Single()).NameStrKey);
+                    Assert.Contains(shipClass.ToLowerInvariant(), strings.GetStringInDefaultStringTable(quest.DescStrKey).ToLowerInvariant());
+                }
             }
             // Docking from close by voices its start.
             Assert.NotNull(loader.GetConfigDataLogicalSoundResTable((int)LogicalSoundResTableID.LogicalSoundResTableID_AudioVoice_BegionEnterSpaceStation));
