@@ -14,9 +14,11 @@ namespace ProjectX.Tests.Flight
     /// the map (its row opens the dialog again), its Confirm starts the move, Finish Now without
     /// real money is refused by the client, the first speed-up slot's item (21003, the one it shows)
     /// charges the move after its box, and Complete moves the base and the character to Beta's
-    /// station. Then Alpha's station row moves it back (issue 71): Alpha's security is 0, and the
-    /// character's level passes its check (ConfigableConst 102); Finish Now with real money charges
-    /// that move and tips that it is complete (issue 83, ErrorCodeTip 96).
+    /// station. Then the starfield map's Alpha pop-up moves it back (issue 71): Alpha's security is
+    /// 0, and the character's level passes its check (ConfigableConst 102); Finish Now with real
+    /// money charges that move and tips that it is complete (issue 83, ErrorCodeTip 96). At Alpha's
+    /// station the menu's star map opens the starfield map again and its close button returns
+    /// (issue 102).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class BaseRedeployInputTests
@@ -27,7 +29,8 @@ namespace ProjectX.Tests.Flight
             using (var run = new StationInputRun("flight-redeploy.input"))
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
-                // The whole input (about 90 s here).
+                // The whole input (about 90 s here): its last lines close the starfield map the
+                // station's star map opened after the move from that map.
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 lock (run.ServerLog)

@@ -600,9 +600,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // turned off. Later opens within this session then keep the user's own
                     // position, because GetOrientedSolarSyetemIdForStarMapForStarFiled returns 0.
                     m_useDefaultOrientedSolarSystemIdForStarMapForStarField = false;
-                    UITaskBase starUITask = UIManager.Instance.FindUITaskWithName(ParamKeyStarMapForStarfieldUITask, true);
-                    SetCurrStarMapForStarfieldUITask(starUITask as StarMapForStarfieldUITask, true);
                 });
+                UITaskBase starUITask = UIManager.Instance.FindUITaskWithName(ParamKeyStarMapForStarfieldUITask, true);
+                SetCurrStarMapForStarfieldUITask(starUITask as StarMapForStarfieldUITask, true);
             }
             else if (lastStarMapTaskUIIntent.TargetTaskName == ParamKeyStarMapForSolarSystemUITask)
             {
