@@ -16,11 +16,12 @@ namespace GameServer
     ///       state) and SpaceObjectSyncNtf (the stations and gates it sees)
     ///   ShipMoveCmdReq -> the ship's simulation takes or refuses it; SpaceObjectMoveStateSyncNtf,
     ///       and where a jump starts SpaceObjectSyncEventNtf (the own ship's StartJumping event)
-    ///   ShipNavigationCmdReq -> ShipNavigationCmdAck; the ship jumps to the star gate or station,
-    ///       then the gate's teleport (SolarSystemTeleportPrepareNtf, and on the client's
+    ///   ShipNavigationCmdReq -> ShipNavigationCmdAck; the ship jumps to the station and docks
+    ///       (SpaceStationEnterNtf); to another solar system (the next one's too), or to a star
+    ///       map row's object, the star map's route there (NavigationInfoNtf), as a strike's below:
+    ///       through each gate's teleport (SolarSystemTeleportPrepareNtf, and on the client's
     ///       SolarSystemTeleportPrepareConfirmReq SolarSystemTeleportStartNtf and the space enter
-    ///       of the next solar system) or the dock (SpaceStationEnterNtf); farther away, or to a
-    ///       star map row's object, the star map's route there (NavigationInfoNtf), as a strike's below
+    ///       of the next solar system)
     ///   SpaceStationLeaveForCelestialReq for a star map row's object of any solar system (a
     ///       station, as a strike back to the base, a star gate, star, planet or the wormhole
     ///       gate): the star map's route there, then at its end the jump to the object (and a
@@ -278,12 +279,12 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The ship's navigation to a star gate into the next solar system (DestType SolarSystem)
-        /// or to a station of this one (EnterSpaceStation): it jumps to the gate's or station's
-        /// distance around it (as the client jumps to them), then flies on into it
-        /// (MoveToUseStarGate, MoveToEnterStation); OnNavigationArrived goes on from there. A
-        /// solar system farther away, or a star map row's object (a station, star gate, star,
-        /// planet, the wormhole gate), is the star map's route there, as a strike's (StartRoute). A
+        /// The ship's navigation to a station of this solar system (EnterSpaceStation): it jumps
+        /// to the station's distance around it (as the client jumps to it), then flies on into it
+        /// (MoveToEnterStation); OnNavigationArrived goes on from there. Another solar system
+        /// (DestType SolarSystem, the next one's too), or a star map row's object (a station, star
+        /// gate, star, planet, the wormhole gate), is the star map's route there, as a strike's
+        /// (StartRoute): through a gate the ship jumps to, flies into (MoveToUseStarGate). A
         /// space signal (the star map's Jump) or a quest's scene (the quest list's Strike) goes as
         /// the strike from the station there goes, after the route from another solar system:
         /// the jump to the signal and its scene (TickSpaceSignalStrike), the quest's scene entered.
@@ -324,16 +325,9 @@ namespace GameServer
                 var station = system.Sim.GetObjectById<SimSpaceStation>(stationObjId);
                 jumpDest = station.CalcJumpDestLocation(simShip.Location, station.TemplateConfInfo);
             }
-            else if (req.DestType == (int)NavigationNodeType.SolarSystem && req.DestSolarSystemId != character.SolarSystemId
-                && system.Info.StarGates.Exists(g => g.DestSolarSystemId == req.DestSolarSystemId) && Flight.GetSolarSystem(req.DestSolarSystemId) != null)
-            {
-                nav.DestId = system.Info.StarGates.Find(g => g.DestSolarSystemId == req.DestSolarSystemId).Id;
-                var gate = system.Sim.GetObjectById<SimStarGate>(system.StarGateObjIds[nav.DestId]);
-                jumpDest = gate.CalcJumpDestLocation(simShip.Location, gate.TemplateInfo);
-            }
             else if (!IsRouted(req.DestType, req.DestSolarSystemId, character.SolarSystemId) || (route = FindRouteTo(character.SolarSystemId, req.DestSolarSystemId)) == null)
             {
-                // Farther away, or a star map row's object chosen in space, is the star map's route there.
+                // Another solar system, or a star map row's object chosen in space, is the star map's route there.
                 ack.Result = ErrorCode.ErrCodeShipNavigationCheckDestSolarSystemCannotAchive;
             }
             if (ack.Result == ErrorCode.OK && route == null && !toScene)

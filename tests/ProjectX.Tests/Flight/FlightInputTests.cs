@@ -112,9 +112,9 @@ namespace ProjectX.Tests.Flight
                 // the gate's.
                 var requests = m_serverLog.FindAll(line => line.Contains("ShipMoveCmdReq") || line.Contains("ShipNavigationCmdReq"));
                 Assert.Equal(3, requests.Count);
-                // Star gate: the ship went into the gate (flown in from within 10 km, else navigated
-                // there: a jump, then in) and came out in Beta.
-                Assert.True(requests[1].Contains("ShipMoveCmdReq MoveToUseStarGate target 10015 -> taken") || requests[1].Contains("ShipNavigationCmdReq SolarSystem solar system 1002 id 10015 -> 0"), requests[1]);
+                // Star gate: the ship went into the gate (flown in from within 10 km, else the route
+                // into Beta: a jump, then in) and came out in Beta.
+                Assert.True(requests[1].Contains("ShipMoveCmdReq MoveToUseStarGate target 10015 -> taken") || requests[1].Contains("ShipNavigationCmdReq SolarSystem solar system 1002 id 0 -> 0"), requests[1]);
                 Assert.Contains(m_serverLog, line => line.Contains("through the star gate from solar system 1001 to 1002"));
                 // Dock: navigated to Beta's station and docked there.
                 Assert.Contains("ShipNavigationCmdReq EnterSpaceStation solar system 1002 id 21001 -> 0", requests[2]);

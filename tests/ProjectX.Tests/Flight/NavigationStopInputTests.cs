@@ -13,7 +13,8 @@ namespace ProjectX.Tests.Flight
     /// the ship undocks and the star map's route to Gamma is chosen in space (issue 88: its start
     /// plays its speech with no tick exception), the navigation panel shows the route, its star
     /// map button and the function menu's open the star map over the space screen and back, and
-    /// its stop button ends the route in Alpha.
+    /// its stop button ends the route in Alpha. Then Beta's Jump, one jump, is a route too (issue
+    /// 103): the panel shows it and its stop ends it in Alpha.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class NavigationStopInputTests
@@ -26,13 +27,14 @@ namespace ProjectX.Tests.Flight
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
-                // The route's Jump returned to the space screen, both star map buttons in space
+                // Each route's Jump returned to the space screen, both star map buttons in space
                 // opened their map over it, and each map's close button returned to it; the route's
                 // start ran its notice's handlers with no tick exception.
                 lock (run.Logs)
                 {
-                    Assert.Equal(3, run.Logs.Count(line => line.StartsWith("UITask OnResume SolarSystemUITask")));
+                    Assert.Equal(4, run.Logs.Count(line => line.StartsWith("UITask OnResume SolarSystemUITask")));
                     Assert.Contains(run.Logs, line => line.StartsWith("OnNavigationInfoNtf StartSolarSystemId=1001 EndSolarSystemId=25001"));
+                    Assert.Contains(run.Logs, line => line.StartsWith("OnNavigationInfoNtf StartSolarSystemId=1001 EndSolarSystemId=1002"));
                     Assert.DoesNotContain(run.Logs, line => line.Contains("GameManager tick exception"));
                 }
                 Assert.True(run.FindTask<SolarSystemUITask>(SolarSystemUITask.TaskName).IsVisible);
@@ -41,6 +43,7 @@ namespace ProjectX.Tests.Flight
                     Assert.Contains(run.ServerLog, line => line.EndsWith("route 1001 -> 1002 -> 25001"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("ShipNavigationCmdReq SolarSystem solar system 25001 id 0 -> 0"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("NavigationStopReq route 1001 -> 1002 -> 25001 -> stopped in solar system 1001"));
+                    Assert.Contains(run.ServerLog, line => line.EndsWith("NavigationStopReq route 1001 -> 1002 -> stopped in solar system 1001"));
                     Assert.DoesNotContain(run.ServerLog, line => line.Contains("through the star gate"));
                 }
                 Assert.Contains(EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetStringInStringTableWithId(EllaLio.ConfigData.StringTableId.StringTableId_NavigationStop), tips);
