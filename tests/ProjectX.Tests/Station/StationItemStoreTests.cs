@@ -17,7 +17,8 @@ namespace ProjectX.Tests.Station
     /// the cargo and back, one at a time, the server moving them between the stores; then the mother
     /// ship screen's item store panel opens the item store screen (ItemStoreUITask, ItemStoreUIPrefab
     /// with its list and item panel) on the items the shop and the quest put in the store, one list
-    /// row each; the railgun bought from the shop opens its detail screen (ItemDetailInfoUITask).
+    /// row each; the railgun bought from the shop opens its detail screen (ItemDetailInfoUITask), and
+    /// so do the GM panel's rounds, on the ammo's properties (issue 102.4).
     /// The store's type tabs are one choice: the weapon tab, tapped again after the material tab, is
     /// the one tab on (issue 72).
     /// </summary>
@@ -48,13 +49,26 @@ namespace ProjectX.Tests.Station
             return false;
         }
 
+        private static bool InAmmoProperties(Transform transform)
+        {
+            for (; transform != null; transform = transform.parent)
+            {
+                if (transform.name == "CommonItemDetailInfoAmmoPropertiesUIPrefab(Clone)")
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         [Fact]
         public void TheMotherShipsItemStorePanelOpensTheStoreOnItsItems()
         {
             using (var run = new StationInputRun())
             {
                 var cargoCounts = new List<string>();
-                string detailName = null;
+                var detailNames = new List<string>();
+                string ammoTechLevel = null;
                 // The item store screen's type tabs that are on, in the order they came on.
                 var tabs = new List<string>();
                 bool twoTabsOn = false;
@@ -69,7 +83,13 @@ namespace ProjectX.Tests.Station
                     }
                     var name = Object.FindObjectsOfType<UnityEngine.UI.Text>().FirstOrDefault(t => t.name == "ItemName" && t.text != "" && t.gameObject.activeInHierarchy
                         && t.transform.parent.name == "ItemTitleRoot");
-                    detailName = name != null ? name.text : detailName;
+                    if (name != null && (detailNames.Count == 0 || detailNames[detailNames.Count - 1] != name.text))
+                    {
+                        detailNames.Add(name.text);
+                    }
+                    var techLevel = Object.FindObjectsOfType<UnityEngine.UI.Text>().FirstOrDefault(t => t.name == "ValueText" && t.gameObject.activeInHierarchy
+                        && t.transform.parent.name == "TechLevel" && InAmmoProperties(t.transform));
+                    ammoTechLevel = techLevel != null ? techLevel.text : ammoTechLevel;
                     var count = Object.FindObjectsOfType<UnityEngine.UI.Text>().FirstOrDefault(t => t.name == "CountText" && t.text != "" && t.gameObject.activeInHierarchy
                         && InCargo(t.transform));
                     if (count != null && (cargoCounts.Count == 0 || cargoCounts[cargoCounts.Count - 1] != count.text))
@@ -91,17 +111,19 @@ namespace ProjectX.Tests.Station
                 var ship = (LBStaticPlayerShipClient)ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0);
                 Assert.Empty(ship.GetLBShipItemStore().GetShipStoreItemList());
 
-                // The weapon bought from the shop opened its detail screen (ItemDetailInfoUITask), whose Close returned to the store.
-                Assert.Equal("轨道炮", detailName);
+                // The weapon bought from the shop opened its detail screen (ItemDetailInfoUITask), then
+                // the rounds theirs with the ammo's tech level; each Close returned to the store.
+                Assert.Equal(new[] { "轨道炮", "轨道炮弹" }, detailNames);
+                Assert.Equal("T1", ammoTechLevel);
                 Assert.Equal(Task.TaskState.Running, run.FindTask<ItemStoreUITask>(ItemStoreUITask.TaskName).State);
                 var counts = Object.FindObjectsOfType<Transform>()
                     .Where(t => t.name == "CountText" && t.parent.name == "CommonItemIconUIPrefab(Clone)"
                         && t.parent.parent.name == "Content" && t.gameObject.activeInHierarchy)
                     .Select(t => t.GetComponent<UnityEngine.UI.Text>().text).OrderBy(text => text).ToArray();
                 Assert.Equal(new[] { "2", "4" }, counts);
-                // The tabs: all, weapon, material, the weapon again (on, though it was on before) and
-                // the Other tab; never two at once.
-                Assert.Equal(new[] { "AllToggle", "WeaponToggle", "MaterialToggle", "WeaponToggle", "QuestItemToggle" }, tabs);
+                // The tabs: all, weapon, ammo, material, the weapon again (on, though it was on before)
+                // and the Other tab; never two at once.
+                Assert.Equal(new[] { "AllToggle", "WeaponToggle", "AmmoToggle", "MaterialToggle", "WeaponToggle", "QuestItemToggle" }, tabs);
                 Assert.False(twoTabsOn);
                 lock (run.Logs)
                 {
