@@ -396,10 +396,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Fills the high slot's clip with the ammo loaded there, bought for bind money, as the
-        /// client's CheckReloadAmmoUseBindMoney prices it (T1 ammo with a bind money price, the
-        /// price times the empty rounds), with its error codes: no weapon or no ammo loaded, a full
-        /// clip, ammo not sold for bind money, not enough bind money.
+        /// Fills the high slot's clip with the ammo loaded there (an empty clip: the weapon's default
+        /// ammo, as the client's slot group holds it), bought for bind money, as the client's
+        /// CheckReloadAmmoUseBindMoney prices it (T1 ammo with a bind money price, the price times
+        /// the empty rounds), with its error codes: no weapon, a full clip, ammo not sold for bind
+        /// money, not enough bind money.
         /// </summary>
         private void OnHangarShipBindMoneyBuyAmmoAndRoloadReq(HangarShipBindMoneyBuyAmmoAndRoloadReq req)
         {
@@ -407,7 +408,8 @@ namespace GameServer
             var ship = character != null ? character.FindShipByIndex(req.HangarShipIndex) : null;
             var fittedIndex = ship != null && req.EquipSlotIndex >= 0 && req.EquipSlotIndex < PlayerCharacter.HighSlotCount ? character.FittedStoreIndex(ship, req.EquipSlotIndex) : -1;
             var weapon = fittedIndex >= 0 ? FindRow<ConfigDataWeaponInfo>("ConfigDataWeaponInfo.asset", character.StoreItems[fittedIndex].ConfigId, r => r.ID) : null;
-            var loaded = weapon != null ? character.SlotAmmo(ship, req.EquipSlotIndex) : null;
+            var defaultAmmo = LBStaticWeaponEquipSlotGroup.GetDefaultAmmoInfo(weapon);
+            var loaded = weapon != null ? character.SlotAmmo(ship, req.EquipSlotIndex) ?? new ProAmmoStoreItemInfo { ConfigId = defaultAmmo.m_ammoConfigId, ItemType = (int)defaultAmmo.m_ammoType } : null;
             var ammo = loaded != null && loaded.ItemType == (int)StoreItemType.StoreItemType_NormalAmmo ? FindRow<ConfigDataAmmoInfo>("ConfigDataAmmoInfo.asset", loaded.ConfigId, r => r.ID) : null;
             var ack = new HangarShipBindMoneyBuyAmmoAndRoloadAck { HangarShipIndex = req.HangarShipIndex, EquipSlotIndex = req.EquipSlotIndex };
             var missing = loaded != null ? weapon.AmmoClipSize - loaded.Count : 0;
@@ -432,6 +434,7 @@ namespace GameServer
             {
                 character.ChangeCurrency(CurrencyType.CurrencyType_BindMoney, -(long)cost);
                 loaded.Count += missing;
+                character.PutSlotAmmo(ship, req.EquipSlotIndex, loaded);
                 ship.Version++;
                 ack.AmmoCount = missing;
             }

@@ -189,6 +189,19 @@ namespace GameServer
         }
 
         /// <summary>
+        /// Puts the ammo into the ship's high slot, in place of what it held.
+        /// </summary>
+        public void PutSlotAmmo(HangarShip ship, int slotIndex, ProAmmoStoreItemInfo ammo)
+        {
+            Dictionary<int, ProAmmoStoreItemInfo> slots;
+            if (!m_slotAmmo.TryGetValue(ship.InstanceId, out slots))
+            {
+                m_slotAmmo[ship.InstanceId] = slots = new Dictionary<int, ProAmmoStoreItemInfo>();
+            }
+            slots[slotIndex] = ammo;
+        }
+
+        /// <summary>
         /// Loads up to clipSize rounds of the store slot's ammo into the ship's high slot. Ammo of
         /// another kind already loaded goes back into the store first (returned in removed); the
         /// count loaded leaves the store slot, as the client takes it from its own store.
@@ -204,12 +217,7 @@ namespace GameServer
             var count = (int)System.Math.Min(src.Count, clipSize - (loaded != null ? loaded.Count : 0));
             if (loaded == null)
             {
-                Dictionary<int, ProAmmoStoreItemInfo> slots;
-                if (!m_slotAmmo.TryGetValue(ship.InstanceId, out slots))
-                {
-                    m_slotAmmo[ship.InstanceId] = slots = new Dictionary<int, ProAmmoStoreItemInfo>();
-                }
-                slots[slotIndex] = loaded = new ProAmmoStoreItemInfo { ConfigId = src.ConfigId, ItemType = src.ItemType };
+                PutSlotAmmo(ship, slotIndex, loaded = new ProAmmoStoreItemInfo { ConfigId = src.ConfigId, ItemType = src.ItemType });
             }
             loaded.Count += count;
             src.Count -= count;

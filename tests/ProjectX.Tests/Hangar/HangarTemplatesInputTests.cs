@@ -21,7 +21,7 @@ namespace ProjectX.Tests.Hangar
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 var money = run.CollectTexts("Money");
-                // The input takes about 72 s here.
+                // The input takes about 77 s here.
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 // The empty name was refused by the client's name check (its tip, ErrorCodeTip -1502),
@@ -40,6 +40,8 @@ namespace ProjectX.Tests.Hangar
                     // The apply took off the shield hardener fitted in the middle slot, as the client does,
                     // and fitted it again from the store, as the template names it.
                     Assert.Contains(run.ServerLog, line => line.Contains("ShipCustomTemplateApplyReq own template 0 ship 1 -> 0, high slots [23001,0,0], middle slots [0,24001], 1 taken off, 100 bind money"));
+                    // Issue 103.2: the second railgun's empty clip is bought by the ammo screen's refill of all.
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipBindMoneyBuyAmmoAndRoloadReq hangar 0 high slot 1 -> 0, 10 rounds for 100 bind money, 0 left"));
                 }
                 // The client keeps the saved template and the ship wears its railgun and hardener again.
                 var playerCtx = (ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;
@@ -48,11 +50,11 @@ namespace ProjectX.Tests.Hangar
                 Assert.Equal(23001, template.m_highSlot[0].ItemId);
                 var ship = playerCtx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0) as LBStaticPlayerShipClient;
                 Assert.Equal(23001, ship.GetLBWeaponEquip().GetHighSlotGroup(0).GetItemConfId());
-                Assert.True(ship.GetLBWeaponEquip().GetHighSlotGroup(1).IsGroupEmpty());
-                // The hardener left the store for its slot again, and the hangar's CPU counts both.
+                Assert.Equal(10, ship.GetLBWeaponEquip().GetHighSlotGroup(1).GetAmmoCount());
+                // The hardener left the store for its slot again, and the hangar's CPU counts it and both railguns.
                 Assert.Equal(24001, ship.GetLBWeaponEquip().GetMiddleSlotGroup(1).GetItemConfId());
                 Assert.Equal(0, playerCtx.GetLBItemStore().GetMSStoreItemCountById(EllaLio.ConfigData.StoreItemType.StoreItemType_Equip, 24001));
-                Assert.Equal("50/300", UnityEngine.GameObject.Find("SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/ShipDetailInfoPanel/ShipRadarChart/CPUandPower/CPU/NumberText")
+                Assert.Equal("70/300", UnityEngine.GameObject.Find("SceneRoot/UIRoot/ShipHangarUILayer/ShipHangarUIPrefab/ShipDetailInfoPanel/ShipRadarChart/CPUandPower/CPU/NumberText")
                     .GetComponent<UnityEngine.UI.Text>().text);
             }
         }
