@@ -24,7 +24,8 @@ namespace GameServer
     ///       (-1327 no such captain, -1328 fewer charms than asked, -1329 a kept feat the captain
     ///       lacks); the captain leaves and its exp, as the client's CalcRetireExp counts it (the
     ///       sub rank's RetireExp, doubled at its probability, and the captain's total exp), comes
-    ///       back as memoir books, the largest first.
+    ///       back as memoir books, the largest first; a kept feat, at the client's keep rate, as
+    ///       the feats book of its level.
     ///   HiredCaptainUnlockShipReq / HiredCaptainRepairShipReq / HiredCaptainSetCurrShipReq -> their
     ///       acks, by the client's CheckUnlockShip, CheckRepairShip and CheckSetCurrShip codes: a
     ///       ship of the captain's growth line is unlocked at its AvailableLevel for the ship
@@ -316,6 +317,22 @@ namespace GameServer
                         var added = character.ChangeStoreItem((int)StoreItemType.StoreItemType_Normal, book.ID, false, count);
                         ack.UpdateItemList.Add(new ProStoreItemUpdateInfo { Item = added.ToProto(), ChangeValue = (int)count });
                     }
+                }
+                // The chosen feat is kept at the rate the retire panel shows (the client's
+                // CalcRetireFeatsReserveRate: the feat level's RetireReserveFeatRate times the sum of
+                // ConfigableConst 52 in percent, the sub rank's RetireReserveFeatProbability and the
+                // blank feat books used); kept, the feats book of its level comes back.
+                var kept = captain.Info.m_dynamicInfo.m_additionFeats.Find(f => f.ID == req.SelectedFeatsId);
+                ServerConfigDataLoader.CommonLoader(dataRoot);
+                var keptRow = kept != null ? ConfigDataHelper.ConfigDataLoader.GetConfigDataNpcCaptainFeatsInfo(kept.ID) : null;
+                var keepRate = keptRow == null ? 0 : new LBNpcCaptainFeats(keptRow, kept.Level).GetLevelConf().RetireReserveFeatRate
+                    * (constants.Get(ConfigableConstId.COMMON_INFO_STAR_RETIREEXPRITEM_RATE_PERITEM) / 100.0 + (subRank != null ? subRank.RetireReserveFeatProbability : 0) + req.UseExtraItemCount);
+                var keptBook = kept != null ? ConfigDataFiles.ReadRows<ConfigDataNpcCaptainFeatsBookInfo>(dataRoot, "ConfigDataNpcCaptainFeatsBookInfo.asset", m_log)
+                    .Find(row => row.FeatsId == kept.ID && row.FeatsLevel == kept.Level) : null;
+                if (keptBook != null && keepRate > m_captainRandom.NextDouble())
+                {
+                    var added = character.ChangeStoreItem((int)StoreItemType.StoreItemType_FeatsBook, keptBook.ID, false, 1);
+                    ack.UpdateItemList.Add(new ProStoreItemUpdateInfo { Item = added.ToProto(), ChangeValue = 1 });
                 }
                 character.HiredCaptains.Remove(captain);
             }

@@ -93,7 +93,10 @@ namespace ProjectX.Tests.Start
                 // The captain shown is put into the first wingman slot and taken out again (issue 74).
                 Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainWingManSetReq captain") && line.Contains("slot -1 -> 0: 0, wingmen [") && !line.EndsWith("[0,0,0]"));
                 Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainWingManSetReq captain") && line.EndsWith("slot 0 -> -1: 0, wingmen [0,0,0]"));
-                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainRetireReq captain") && line.Contains("-> 0, item 27003 +1") && line.EndsWith("2 captains"));
+                // Issue 103.4: its feat learnt from the GM panel's book and kept with the blank book
+                // (the keep rate 100 %): the blank book is taken and the feat's book comes back.
+                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainRetireReq captain") && line.Contains("-> 0, item 27005 -1, item 27003 +1")
+                    && line.EndsWith(", item 27102 +1, 2 captains"));
             }
 
             // A second run on the same server with the data sections kept (captains-relogin.input):
@@ -131,10 +134,11 @@ namespace ProjectX.Tests.Start
             }
             Assert.True(input.Done, input.Pending);
             Assert.Equal(1, ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBHiredCaptainManagement().GetCaptainList().Count);
-            // The captain left learnt Gunnery Expert I (feats book 27101) before the log out, and the
-            // new login showed it (its feat panel), then Rapid Fire I (27102): two addition feats.
+            // The captain left learnt Rapid Fire I (feats book 27102, the retire's kept one among them)
+            // before the log out, and the new login showed it (its feat panel), then Gunnery Expert I
+            // (27101): two addition feats.
             var left = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBHiredCaptainManagement().GetCaptainList()[0];
-            Assert.Equal(new[] { 27101, 27102 }, left.GetAdditionFeats().ConvertAll(feat => feat.GetFeatsId()).ToArray());
+            Assert.Equal(new[] { 27102, 27101 }, left.GetAdditionFeats().ConvertAll(feat => feat.GetFeatsId()).ToArray());
             var featsLoader = (ClientConfigDataLoader)GameManager.Instance.ConfigDataLoader;
             Assert.Contains(ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(featsLoader.GetConfigDataNpcCaptainFeatsInfo(27101).NameStrKey), featsShownAfterLogin);
             Assert.Contains(ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(featsLoader.GetConfigDataNpcCaptainFeatsInfo(27102).NameStrKey), featsShownAfterLogin);
@@ -151,11 +155,11 @@ namespace ProjectX.Tests.Start
             {
                 Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainRetireReq captain") && line.Contains("-> 0") && line.EndsWith(" 1 captains"));
                 Assert.Contains(m_serverLog, line => line.EndsWith("PlayerInfoInitReq captains: the client holds 2 sections, the server 1: the whole list"));
-                // One request a learnt book: the Gunnery Expert book tapped again after its learn
-                // shows Learned and sends nothing.
-                Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("HiredCaptainLearnFeatsBookReq captain")).Count);
-                Assert.Single(m_serverLog, line => line.Contains("HiredCaptainLearnFeatsBookReq captain") && line.EndsWith("(item 27101) -> 0, feats [27101 lv1]"));
-                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainLearnFeatsBookReq captain") && line.EndsWith("(item 27102) -> 0, feats [27101 lv1,27102 lv1]"));
+                // One request a learnt book (and captains.input's): the Rapid Fire book tapped again
+                // after its learn shows Learned and sends nothing.
+                Assert.Equal(3, m_serverLog.FindAll(line => line.Contains("HiredCaptainLearnFeatsBookReq captain")).Count);
+                Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("HiredCaptainLearnFeatsBookReq captain") && line.EndsWith("(item 27102) -> 0, feats [27102 lv1]")).Count);
+                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainLearnFeatsBookReq captain") && line.EndsWith("(item 27101) -> 0, feats [27102 lv1,27101 lv1]"));
             }
         }
     }
