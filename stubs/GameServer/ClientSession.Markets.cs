@@ -342,8 +342,9 @@ namespace GameServer
             }
             if (session != null)
             {
-                session.Send(new PlayerAuctionItemUpdateNtf { AuctionItemInsId = order.InstanceId, State = (int)order.State, CurrCount = order.Count });
+                // The income first: the seller's auction screen redraws, its money too, on the order's update.
                 session.SendCurrencyUpdate(seller, CurrencyType.CurrencyType_TradeMoney, income);
+                session.Send(new PlayerAuctionItemUpdateNtf { AuctionItemInsId = order.InstanceId, State = (int)order.State, CurrCount = order.Count });
             }
             else
             {

@@ -8,6 +8,7 @@ using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ZendaNex.Runtime;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using GameServer;
+using ProjectX.Tests.Guild;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
 using Xunit;
@@ -19,7 +20,7 @@ namespace ProjectX.Tests.Markets
     /// (AuctionStoreUITask: one more than held is refused by the count's own limit) and its own
     /// order is not sold to it; then UnityHost/markets-buyer.input, a second character, buys 2
     /// through the screen's Other category and buy row, for trade money, and the seller is paid
-    /// less the tax.
+    /// less the tax; a third player's purchase shows at once on the seller's open sell tab.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class AuctionTests
@@ -68,9 +69,21 @@ namespace ProjectX.Tests.Markets
                 // Only its own order is on sale: nothing it can buy.
                 Assert.Equal(ErrorCode.ErrCodeAuctionBuyIdNotFindOrderError, Buy(run, 1, 20).Ack.Result);
 
+                // A third player buys 1 while the sell tab is open: the trade money on it takes the
+                // income (20 less the 5% tax) at once. He puts it up again at 20: 3 are on sale again.
+                using (var pilot = new GuildServerWorld.OtherPlayer(run.Server.TcpPort, "pilot", "Ike Hart"))
+                {
+                    Assert.Equal(0, pilot.Ask<GMClientProtocolAck>(new GMClientProtocolReq { CmdParameterList = "GMADDCURRENCY CurrencyType 2 Count 20" }).Result);
+                    Assert.Equal(0, pilot.Ask<AuctionItemBuyAck>(new AuctionItemBuyReq { AuctionItemId = 31001, ItemCount = 1, Cost = 20 }).Result);
+                    Assert.True(run.RunFramesUntil(() => UnityEngine.GameObject.Find("SceneRoot/UIRoot/AuctionUILayer/AuctionUIPrefab/SMoneyGroup/MoneyNumberText").GetComponent<UnityEngine.UI.Text>().text == "3,019"));
+                    Assert.Equal(0, pilot.Ask<GMClientProtocolAck>(new GMClientProtocolReq { CmdParameterList = "GMADDCURRENCY CurrencyType 1 Count 2000" }).Result);
+                    Assert.Equal(0, pilot.Ask<AuctionItemOnShelveAck>(new AuctionItemOnShelveReq { AuctionItemId = 31001, ItemCount = 1, Price = 20, Period = 24 }).Result);
+                }
+
                 // A second character (markets-buyer.input, the "trader" account) finds the order
                 // under the type its Other category gives the repair parts, and buys 2 through the
-                // buy row's panel; the seller is paid 40 less the 5% tax.
+                // buy row's panel (of the first order, the older at the same price); the seller is
+                // paid 40 less the 5% tax.
                 var setting = File.ReadAllText(Path.Combine(InputDir(), "markets-buyer.setting.json"));
                 var applied = false;
                 run.OnFrame = () =>
@@ -97,7 +110,7 @@ namespace ProjectX.Tests.Markets
                 }
                 ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 Assert.True(run.RunFramesUntil(() => ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 400101) == 2));
-                Assert.Equal(3038UL, run.Server.Store.FindCharacter("player").TradeMoney);
+                Assert.Equal(3057UL, run.Server.Store.FindCharacter("player").TradeMoney);
 
                 // A cost the orders left do not make is refused with the orders as they are.
                 var forecast = Buy(run, 1, 10);
