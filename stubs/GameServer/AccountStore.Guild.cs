@@ -854,9 +854,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The staffing log, newest first: from the newest, or those before cacheLastTime.
+        /// The staffing log, newest first: what the client's cache lacks. The client appends an
+        /// answer of its cached version (only those before cacheLastTime, its oldest) and starts
+        /// over on another version (the whole log).
         /// </summary>
-        public void ListStaffingLog(Guild guild, long cacheLastTime, GuildStaffingLogListAck ack)
+        public void ListStaffingLog(Guild guild, int cachedVersion, long cacheLastTime, GuildStaffingLogListAck ack)
         {
             lock (m_lock)
             {
@@ -864,7 +866,7 @@ namespace GameServer
                 ack.EarliestLogTime = guild.StaffingLog.Count > 0 ? guild.StaffingLog[0].Time : 0;
                 for (var i = guild.StaffingLog.Count - 1; i >= 0; i--)
                 {
-                    if (cacheLastTime == 0 || guild.StaffingLog[i].Time < cacheLastTime)
+                    if (cachedVersion != (ushort)guild.StaffingLogVersion || guild.StaffingLog[i].Time < cacheLastTime)
                     {
                         ack.LogList.Add(guild.StaffingLog[i]);
                     }

@@ -170,7 +170,7 @@ namespace GameServer
                     var logs = new GuildStaffingLogListAck { Result = MemberGuild(out guild) };
                     if (guild != null)
                     {
-                        m_store.ListStaffingLog(guild, req.CacheLastLogTime, logs);
+                        m_store.ListStaffingLog(guild, req.Version, req.CacheLastLogTime, logs);
                     }
                     m_log(string.Format("{0}: GuildStaffingLogListReq -> {1}, {2} entries", m_name, logs.Result, logs.LogList.Count));
                     Send(logs);

@@ -51,6 +51,9 @@ namespace ProjectX.Tests.Guild
                 Assert.Equal(new[] { GuildStaffingLogType.JobFire, GuildStaffingLogType.JobAppoint, GuildStaffingLogType.MemberAutoAdd, GuildStaffingLogType.MemberAutoAdd },
                     entries.Select(entry => entry.m_type));
                 Assert.Equal(new[] { "Ada Stone", "Kai Moreno", ((int)hr).ToString() }, entries[1].m_formatStrParamList.Select(param => param.P1));
+                // Asked again, as each open of the screen asks, with the version it holds: nothing is added twice.
+                Assert.Equal(0, world.Run(new GuildMemberStaffingLogReqNetTask(true)).Result);
+                Assert.Equal(4, entries.Count);
 
                 // The member without a job is sent out (and told so); the other leaves; the leader
                 // may not.
