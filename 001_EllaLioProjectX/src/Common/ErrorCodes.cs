@@ -3,7 +3,7 @@ namespace EllaLio.ProjectX.Common
     /// <summary>
     /// Result codes of the logic blocks and of the server's acks (an ack's Result is one of these as an int).
     /// OK (and its other name NoError) is success; UnknownError shares int.MinValue with
-    /// ErrorCode.ErrCodeUnknow, the code whose tip is the generic one. The crack slot's three refusals are ErrorCode's -1531, -1530 and -1532, the crack speed-up's lack of real money -1538; the others are numbered from 1.
+    /// ErrorCode.ErrCodeUnknow, the code whose tip is the generic one. The crack slot's three refusals are ErrorCode's -1531, -1530 and -1532, the crack speed-up's lack of real money -1538, the guild rename's and logo's -1827; the others are numbered from 1.
     /// </summary>
     public enum ErrorCodes
     {
@@ -55,7 +55,7 @@ namespace EllaLio.ProjectX.Common
         FailedToTradeNpcShopSale = 43,
         Guild_AlreadyJoinedGuild = 44,
         Guild_ExpNotEnough = 45,
-        Guild_GDCostNotEnough = 46,
+        Guild_GDCostNotEnough = ErrorCode.ErrCodeGuildChangeNameAndCodeRealMoneyError,
         Guild_GuildNotFound = 47,
         Guild_LevelNotEnough = 48,
         Guild_NotInBaseStation = 49,

@@ -107,6 +107,9 @@ namespace ProjectX.Tests.Start
             // The emptied code's hint (issue 79.4: the editor's hint states showed no text).
             Assert.Contains("请输入军团代号", tips);
             Assert.Contains("军团名称已修改", tips);
+            // Issue 106 point 4: the third name, without the real money, offers the black market
+            // (its box; CheckGuildChangeNameAndCode's -1827) and is not sent (the two above).
+            Assert.Contains("付费货币不足，是否前往黑市充值？", tips);
             Assert.Contains("标题和内容不能为空", tips);
             Assert.Contains("邮件已发送", tips);
             Assert.True(sendPanelClosed);
