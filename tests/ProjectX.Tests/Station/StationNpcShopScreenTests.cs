@@ -14,8 +14,10 @@ namespace ProjectX.Tests.Station
     /// the shop screen (NpcShopMainUITask, NpcShopUIPrefab and its parts) on its goods; a tap on a
     /// good that a new character's bind money does not pay is refused by the shop's own money
     /// check with its tip, and no order reaches the server; its item store sale tab, with nothing
-    /// the shop buys, shows no row (issue 102 point 3). The quest Station Orientation pays
-    /// 300 bind money (confirmed at the next station entry, after a log out and in); then two
+    /// the shop buys, shows no row (issue 102 point 3), and the buy tab tapped after it turns it off
+    /// and shows the goods again (issue 106 point 2: the two tabs are one choice). The quest
+    /// Station Orientation pays 300 bind money (confirmed at the next station entry, after a log
+    /// out and in); then two
     /// crates (two taps) and two repair parts (a long press's count window, NpcShopBuyOrSellWndUITask,
     /// which its Confirm closes) are bought through the shop's order list, whose Back asks in the
     /// confirm window (its Confirm buys and leaves, issue 97), and one repair part is sold back from
@@ -36,11 +38,14 @@ namespace ProjectX.Tests.Station
                 // ConfigDataErrorCodeTip, shows on the way.
                 // The count window's plus past what the money pays shows the currency's own tip.
                 // The goods list in its Empty state shows no row (issue 102 point 3).
-                bool tipShown = false, windowTipShown = false, emptyListRows = false;
+                // The buy and sale tabs are never on together (issue 106 point 2).
+                bool tipShown = false, windowTipShown = false, emptyListRows = false, bothTabsOn = false;
                 run.OnFrame = () =>
                 {
                     var texts = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>();
                     var list = UnityEngine.Object.FindObjectOfType<NpcShopItemListUIController>();
+                    var shop = UnityEngine.Object.FindObjectOfType<NpcShopMainUIController>();
+                    bothTabsOn |= shop != null && shop.m_buyItemToggle.isOn && shop.m_itemStoreSellToggle.isOn;
                     emptyListRows |= list != null && list.m_npcShopItemListCtrl.CheckCurrentState("Empty") && list.m_scrollRect.content.gameObject.activeInHierarchy;
                     tipShown = tipShown || texts.Any(text => text.text == "绑定货币不足，买不起这么多。");
                     windowTipShown = windowTipShown || texts.Any(text => text.text == "绑定货币不足");
@@ -57,6 +62,7 @@ namespace ProjectX.Tests.Station
                 Assert.True(tipShown);
                 Assert.True(windowTipShown);
                 Assert.False(emptyListRows);
+                Assert.False(bothTabsOn);
                 Assert.Equal(Task.TaskState.Paused, run.FindTask<NpcShopMainUITask>(NpcShopMainUITask.TaskName).State);
                 Assert.Equal(Task.TaskState.Paused, run.FindTask<NpcShopBuyOrSellWndUITask>(NpcShopBuyOrSellWndUITask.TaskName).State);
                 lock (run.Logs)
