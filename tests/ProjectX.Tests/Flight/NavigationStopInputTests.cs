@@ -29,10 +29,13 @@ namespace ProjectX.Tests.Flight
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 // Each route's Jump returned to the space screen, both star map buttons in space
                 // opened their map over it, and each map's close button returned to it; the route's
-                // start ran its notice's handlers with no tick exception.
+                // start ran its notice's handlers with no tick exception. The function menu's mail
+                // and character buttons opened their screens over it, whose close returned to it.
                 lock (run.Logs)
                 {
-                    Assert.Equal(4, run.Logs.Count(line => line.StartsWith("UITask OnResume SolarSystemUITask")));
+                    Assert.Equal(6, run.Logs.Count(line => line.StartsWith("UITask OnResume SolarSystemUITask")));
+                    Assert.Contains(run.Logs, line => line.StartsWith("OnLoadAllResCompleted task=MailUITask"));
+                    Assert.Contains(run.Logs, line => line.StartsWith("OnLoadAllResCompleted task=CharacterInfoUITask"));
                     Assert.Contains(run.Logs, line => line.StartsWith("OnNavigationInfoNtf StartSolarSystemId=1001 EndSolarSystemId=25001"));
                     Assert.Contains(run.Logs, line => line.StartsWith("OnNavigationInfoNtf StartSolarSystemId=1001 EndSolarSystemId=1002"));
                     Assert.DoesNotContain(run.Logs, line => line.Contains("GameManager tick exception"));

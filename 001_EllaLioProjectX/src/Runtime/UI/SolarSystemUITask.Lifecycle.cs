@@ -70,6 +70,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_menuUITask.EventOnActivityButtonClick += OnMenuActivityButtonClick;
                 m_menuUITask.EventOnStarMapButtonClick += OnMenuStarMapButtonClick;
+                m_menuUITask.EventOnCharacterButtonClick += () => OpenFromMenu(onEnd => UIManager.Instance.StartUITask(new UIIntentReturnable(m_currIntent, "CharacterInfoUITask", "CharacterUITaskMode_Self"), true, false, null, onEnd));
+                m_menuUITask.EventOnMailButtonClick += () => OpenFromMenu(onEnd => MailUITask.StartTask(m_currIntent, MailUITask.Mode.View, null, onEnd));
+                m_menuUITask.EventOnTeamButtonClick += OnMenuTeamButtonClick;
+                m_menuUITask.EventOnGuildButtonClick += OnMenuGuildButtonClick;
+                m_menuUITask.EventOnSettingButtonClick += () => OpenFromMenu(onEnd => UserSettingUITask.StartUserSettingUITask(m_currIntent, true, onEnd));
+                m_menuUITask.EventOnTradeButtonClick += () => OpenFromMenu(onEnd => TradeEntryPanelUITask.StartTradeEntryPanelUITask(m_currIntent, onEnd));
+                m_menuUITask.EventOnRelationButtonClick += () => OpenFromMenu(onEnd => DiplomacyManagementUITask.StartPersonalDiplomacyUITaskWithPrepare(m_currIntent, "Friend", onEnd));
             }
             return res;
         }
@@ -256,6 +263,35 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnMenuStarMapButtonClick()
         {
             MenuPanelUITask.StartShowOrHideMenuPanel(res => OnStarMapButtonClick(null), false, true);
+        }
+
+        /// <summary>
+        /// The menu's other buttons open what they open docked: the menu hides, the screen starts
+        /// with this screen's intent to return to, and the solar system hides once it has started.
+        /// </summary>
+        private void OpenFromMenu(Action<Action<bool>> start)
+        {
+            MenuPanelUITask.StartShowOrHideMenuPanel(res => start(started => { if (started) FakePause(); }), false, true);
+        }
+
+        private void OnMenuTeamButtonClick()
+        {
+            bool hasTeam = PlayerCtx.GetLBTeamClient().HasTeam();
+            OpenFromMenu(onEnd => UIManager.Instance.StartUITask(new UIIntentReturnable(m_currIntent, hasTeam ? "TeamMainUITask" : "TeamCreatingUITask",
+                hasTeam ? TeamMainUITask.m_teamMainUITaskModeNormal : TeamCreatingUITask.m_teamCreatingUITaskModeNormal), true, false, null, onEnd));
+        }
+
+        private void OnMenuGuildButtonClick()
+        {
+            uint guildId = PlayerCtx.GetLBGuild().GetGuildId();
+            if (guildId == 0u)
+            {
+                OpenFromMenu(onEnd => CreateOrSearchGuildUITask.StartCreateOrSearchGuildUITask(m_currIntent, true, "TaskModeAddGuild", onEnd));
+            }
+            else
+            {
+                OpenFromMenu(onEnd => GuildManagerUITask.StartGuildManagerUITaskWithPrepare(guildId, m_currIntent, "ModeInfo", onEnd));
+            }
         }
 
         public void ShowNewArriveSolarSystemInfo()
