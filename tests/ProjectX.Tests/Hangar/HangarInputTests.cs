@@ -31,6 +31,11 @@ namespace ProjectX.Tests.Hangar
                 // The list's empty and locked rows that showed a ship's name or icon (issue 89 point 4:
                 // the row's states named no object, so such a row kept an earlier ship's name).
                 var emptyRowsWithAShip = new System.Collections.Generic.HashSet<string>();
+                // Issue 106 point 3: the fitting list with the ranked weapon 30001 (T1) and no filter
+                // chosen, the filter panel open, its T1 leaving the railgun alone, and T1 again.
+                var listField = typeof(WeaponEquipSetUITask).GetField("m_cachedItemStoreItemList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                var panelPath = "SceneRoot/UIRoot/WeaponEquipSetUILayer/WeaponEquipSetUIPrefab/FilterPanelDummy/ItemFilterPanelUIPrefab(Clone)";
+                bool rankedListed = false, panelShown = false, rankedFilteredOut = false, rankedBack = false;
                 run.OnFrame += () =>
                 {
                     foreach (var row in UnityEngine.Object.FindObjectsOfType<HangarShipListItemUIController>())
@@ -55,6 +60,18 @@ namespace ProjectX.Tests.Hangar
                         unpackedShipName = panelShipName != null && panelShipName != "Dawn Runner" ? panelShipName : unpackedShipName;
                         repairerName = GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/NameText")?.GetComponent<Text>().text ?? repairerName;
                         repairerEnergy = GameObject.Find(root + "ShipUniqueWeaponEquipTipWindows/RepairerInfo/InfoGroup/Start/StartENText/ValueText")?.GetComponent<Text>().text ?? repairerEnergy;
+                    }
+                    var equip = UIManager.Instance?.FindUITaskWithName(WeaponEquipSetUITask.TaskName);
+                    if (equip != null && equip.State == EllaLio.ZendaNex.Runtime.TaskNs.Task.TaskState.Running && !equip.IsAnyPipeLineRuning())
+                    {
+                        var listed = ((System.Collections.Generic.List<EllaLio.ProjectX.Common.Client.ILBStoreItemClient>)listField.GetValue(equip))
+                            .ConvertAll(item => item.GetConfigInfo<EllaLio.ConfigData.ConfigDataWeaponInfo>()?.ID ?? 0);
+                        var open = GameObject.Find(panelPath)?.GetComponent<ItemFilterUIController>().IsFilterPanelShow() == true
+                            && GameObject.Find(panelPath + "/SortPanel/RankGroup/T1")?.activeInHierarchy == true;
+                        panelShown |= open;
+                        rankedListed |= !open && listed.Contains(30001);
+                        rankedFilteredOut |= open && listed.Contains(23001) && !listed.Contains(30001);
+                        rankedBack |= open && rankedFilteredOut && listed.Contains(30001);
                     }
                     hangar = UIManager.Instance?.FindUITaskWithName(ShipHangarUITask.TaskName);
                     fitting = fitting ?? UIManager.Instance?.FindUITaskWithName(WeaponEquipSetUITask.TaskName);
@@ -149,6 +166,15 @@ namespace ProjectX.Tests.Hangar
                 var playerCtx = (EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;
                 Assert.Equal("Dawn Runner", playerCtx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(1).GetShipDataContainer().GetShipName());
                 Assert.True(renamedShown);
+                // The ranked weapon was listed with the hangar's filters (every flag: none chosen), the
+                // filter panel opened (its Show, the buttons' Select/Unselect, the button's Up), T1 took
+                // the weapon out and left the unranked railgun, and T1 again brought it back.
+                Assert.True(rankedListed);
+                Assert.True(panelShown);
+                Assert.True(rankedFilteredOut);
+                Assert.True(rankedBack);
+                Assert.DoesNotContain(run.Logs, line => System.Text.RegularExpressions.Regex.IsMatch(line,
+                    @"CommonUIStateController (ItemFilterPanelUIPrefab\(Clone\)|SortPanel|SortButton|All|T\d|R\d|[SMLN]) has no state"));
             }
         }
     }

@@ -58,10 +58,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         M = 1 << 9,
         L = 1 << 10,
         N = 1 << 11,
-        // Sorted by power ratio, lowest first.
-        PowerRatioAsc = 1 << 12,
-        // No filter chosen yet.
-        Invalid = None,
+        // The hangar's default filter: every flag set (-1), read as no filter chosen; every item shows.
+        PowerRatioAsc = -1,
+        // The hangar's cleared filter: every flag set, as PowerRatioAsc.
+        Invalid = -1,
     }
     /// <summary>
     /// Invalid is 0, the default value.
