@@ -44,6 +44,7 @@ namespace ProjectX.Tests.Alliance
                 var reportGuilds = run.CollectTexts("RightLostItem");
                 var question = run.CollectTexts("ContentGroup");
                 string pending;
+                // alliance-war.input's gone line waits until the screen's confirm box is closed before Declare.
                 Assert.True(run.RunThroughJob(99, out pending), pending);
 
                 // The declaration's question names the holder, a player guild.
