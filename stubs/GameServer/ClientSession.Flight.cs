@@ -474,7 +474,8 @@ namespace GameServer
             var ship = character.FindShip(character.CurrShipInstanceId);
             ship.Version++;
             SendPickedCargo(character, ship);
-            Send(character.BuildHangarNtf(ship));
+            // The client's hangar ship takes its slots (the clips the shots left) from this notice.
+            Send(new HangarShipDetailInfoUpdateNtf { HangarInfo = character.BuildHangarNtf(ship).HangarInfo });
         }
 
         /// <summary>

@@ -18,7 +18,8 @@ namespace ProjectX.Tests.Combat
     /// <summary>
     /// README's high-slot weapon run: combat.weapons.input (StationInputRun) from the login screen
     /// through the GM panel's weapon, its fitting in the hangar and the undock to the weapon panel's
-    /// high slot, tapped at an NPC ship beyond its range, then fired at it from close by.
+    /// high slot, tapped at an NPC ship beyond its range, then fired at it from close by; docked,
+    /// the hangar's ammo reload screen reads the clip the launches left (issue 107.1).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class CombatWeaponsInputTests
@@ -57,6 +58,7 @@ namespace ProjectX.Tests.Combat
                     }
                 }
             };
+            var clips = run.CollectTexts("ProgressBar");
             Assert.True(run.RunThroughJob(99, out var pending), pending);
             // The hangar fitted the GM's railgun into the first high slot, and in space that
             // slot's button holds its weapon group.
@@ -79,6 +81,8 @@ namespace ProjectX.Tests.Combat
             Assert.Equal(10, firstAmmo);
             Assert.Equal(8, lastAmmo);
             Assert.Equal(0, targetShield);
+            // Docked, the hangar ship holds the server's clip, not the undock's 10.
+            Assert.Contains("8/10", clips);
             lock (run.Logs)
             {
                 // The weapon panel's slots have the states their controller sets.
