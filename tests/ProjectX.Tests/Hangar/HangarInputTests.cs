@@ -174,7 +174,14 @@ namespace ProjectX.Tests.Hangar
                 Assert.True(rankedFilteredOut);
                 Assert.True(rankedBack);
                 Assert.DoesNotContain(run.Logs, line => System.Text.RegularExpressions.Regex.IsMatch(line,
-                    @"CommonUIStateController (ItemFilterPanelUIPrefab\(Clone\)|SortPanel|SortButton|All|T\d|R\d|[SMLN]) has no state"));
+                    @"CommonUIStateController (ItemFilterPanelUIPrefab\(Clone\)|SortPanel|SortButton|All|T\d|R\d|[SMLN]|QualityBgImage) has no state"));
+                // Its tap showed its detail (the sub rank S1's row, ConfigDataSubRankInfo, and the
+                // detail's state) and Confirm fitted it into the second high slot.
+                lock (run.ServerLog)
+                {
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipAddWeaponEquip2SlotReq hangar 0 high slot 1 store item") && line.Contains("-> 0, fitted"));
+                }
+                Assert.Equal(30001, ((EllaLio.ProjectX.Common.Client.LBStaticPlayerShipClient)playerCtx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0)).GetLBWeaponEquip().GetHighSlotGroup(1).GetItemConfId());
             }
         }
     }
