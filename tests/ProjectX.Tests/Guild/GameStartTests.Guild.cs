@@ -20,7 +20,8 @@ namespace ProjectX.Tests.Start
             // issue 97 point 3: the editor's box is gone after the announcement's and the
             // dismiss's Yes, its TipClose hid nothing, so a second Yes sent again; issue 102
             // point 2: the box shows the chosen edit's group alone, the dismiss hint without the
-            // other edits' Yes/No row, the announcement without the name's fields).
+            // other edits' Yes/No row, the announcement without the name's fields; issue 110 point
+            // 3: the Quit box's Cancel, which has no callback, left the box on screen).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "guild.input")))
             {
@@ -42,6 +43,10 @@ namespace ProjectX.Tests.Start
             bool emptyMailRow = false;
             // Whether the editor's box showed two edits' groups at once (issue 102 point 2).
             bool mixedBox = false;
+            // How often the editor's Quit box came on screen: its Cancel closes it and Quit shows it
+            // again (issue 110 point 3: the Cancel hid nothing).
+            int quitBoxShows = 0;
+            bool quitBoxShown = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.Guild && !input.Done)
             {
@@ -64,6 +69,10 @@ namespace ProjectX.Tests.Start
                 var editor = UnityEngine.Object.FindObjectOfType<EllaLio.ProjectX.Runtime.UI.GuildInfoEditorController>();
                 mixedBox |= editor != null && (editor.m_dismissHint.gameObject.activeInHierarchy && editor.m_yesBtn.gameObject.activeInHierarchy
                     || editor.m_announcementInputField.gameObject.activeInHierarchy && editor.m_nameInputField.gameObject.activeInHierarchy);
+                var box = UnityEngine.Object.FindObjectOfType<EllaLio.ProjectX.Runtime.UI.MsgBoxUIController>();
+                bool quitBox = box != null && box.gameObject.activeInHierarchy && box.m_text.text == "确定退出军团吗？";
+                quitBoxShows += quitBox && !quitBoxShown ? 1 : 0;
+                quitBoxShown = quitBox;
                 managerRan |= UIManager.Instance.FindUITaskWithName("GuildManagerUITask") != null;
                 memberRan |= UIManager.Instance.FindUITaskWithName("GuildMemberUITask") != null;
                 var mail = UnityEngine.Object.FindObjectOfType<EllaLio.ProjectX.Runtime.UI.MailUIController>();
@@ -88,7 +97,8 @@ namespace ProjectX.Tests.Start
                 Assert.Single(m_serverLog, line => line.Contains("GuildMessageWriteReq"));
                 // (after the newest moment the client keeps: an earlier run's data may hold some).
                 Assert.Contains(m_serverLog, line => line.Contains("GuildMomentsLatestListReq after") && line.Contains("-> 0,"));
-                // Job 4: the leader may not leave.
+                // Job 4: the leader may not leave (the Quit box's Cancel sent nothing, its Confirm once).
+                Assert.Single(m_serverLog, line => line.Contains("GuildLeaveReq"));
                 Assert.Contains(m_serverLog, line => line.EndsWith("GuildLeaveReq -> -1830"));
                 // Issue 74: the dismiss started and taken back, the new name and the old one
                 // again and the logo (the unchanged name was not sent), the guild mail and a
@@ -115,6 +125,7 @@ namespace ProjectX.Tests.Start
             Assert.True(sendPanelClosed);
             Assert.False(emptyMailRow);
             Assert.False(mixedBox);
+            Assert.Equal(2, quitBoxShows);
             Assert.Contains("MailItem/TitleText: Muster", shown);
             Assert.Contains("Details/NameText: [KEEP]Star Keepers", shown);
             Assert.Contains("ChatBGImage/ChatText: Keepers, muster at Alpha", shown);
