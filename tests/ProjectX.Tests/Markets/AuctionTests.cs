@@ -19,7 +19,8 @@ namespace ProjectX.Tests.Markets
     /// Job 1, the auction: UnityHost/markets.input puts 3 of the 5 repair parts up
     /// (AuctionStoreUITask: one more than held is refused by the count's own limit) and its own
     /// order is not sold to it; then UnityHost/markets-buyer.input, a second character, buys 2
-    /// through the screen's Other category and buy row, for trade money, and the seller is paid
+    /// through the screen's Other category and buy row, for trade money (its filter panel opened
+    /// and hidden again by a tap beside it on the way), and the seller is paid
     /// less the tax; a third player's purchase shows at once on the seller's open sell tab.
     /// </summary>
     [Collection(GameStartTests.Name)]
@@ -107,7 +108,14 @@ namespace ProjectX.Tests.Markets
                 {
                     // The category toggles changed their states (CloseAndContainSelected) as they list their types.
                     Assert.DoesNotContain(run.Logs, line => line.Contains("ItemCategoryInfo has no state"));
+                    // The filter panel's open and close played SortPanel's Normal.
+                    Assert.DoesNotContain(run.Logs, line => line.Contains("SortPanel has no state"));
                 }
+                // The tap beside the filter panel hid it (the input's gone line waited for that).
+                var filter = Assert.Single(UnityEngine.Object.FindObjectsOfType<ItemFilterUIController>());
+                Assert.False(filter.IsFilterPanelShow());
+                Assert.False(filter.m_commonUIStatePanelMode.gameObject.activeSelf);
+                Assert.False(filter.m_backGroundButton.gameObject.activeSelf);
                 ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 Assert.True(run.RunFramesUntil(() => ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 400101) == 2));
                 Assert.Equal(3057UL, run.Server.Store.FindCharacter("player").TradeMoney);
