@@ -253,7 +253,8 @@ namespace GameServer
                 ack.DestStoreItemInstanceId = fitted.InstanceId;
                 ack.AddWeaponEquipCount = 1;
                 // A fitted weapon takes its ammo from the store at once, its default ammo first,
-                // as the client's own fitting does (it loads the same rounds from its store).
+                // as the client's own fitting does (it loads the same rounds from its store); with
+                // none held it keeps its default ammo, none of it, as the shared slot group does.
                 var weapon = middle ? null : FindRow<ConfigDataWeaponInfo>("ConfigDataWeaponInfo.asset", fitted.ConfigId, r => r.ID);
                 var ammo = weapon == null ? null : character.StoreItems.Find(i => i.Count > 0 && i.Flag == 0 && i.ItemType == (int)StoreItemType.StoreItemType_NormalAmmo && i.ConfigId == weapon.DefaultAmmoId)
                     ?? character.StoreItems.Find(i => i.Count > 0 && i.Flag == 0 && i.ItemType == (int)StoreItemType.StoreItemType_NormalAmmo && weapon.AvailableAmmoType.Contains(i.ConfigId));
@@ -261,6 +262,11 @@ namespace GameServer
                 {
                     ProAmmoStoreItemInfo removed;
                     character.ReloadSlotAmmo(ship, req.EquipSlotIndex, ammo, weapon.AmmoClipSize, out removed);
+                }
+                else if (weapon != null)
+                {
+                    var empty = LBStaticWeaponEquipSlotGroup.GetDefaultAmmoInfo(weapon);
+                    character.PutSlotAmmo(ship, req.EquipSlotIndex, new ProAmmoStoreItemInfo { ConfigId = empty.m_ammoConfigId, ItemType = (int)empty.m_ammoType });
                 }
             }
             ack.ErrorCode = ack.Result;
