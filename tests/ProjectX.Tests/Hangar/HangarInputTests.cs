@@ -28,6 +28,8 @@ namespace ProjectX.Tests.Hangar
                 string unpackedShipName = null, repairerName = null, repairerEnergy = null;
                 var renamedShown = false;
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                // The ammo reload screen's rows' counts (AmmoInfo/ProgressBar/AmmoNumberText).
+                var reloadCounts = run.CollectTexts("ProgressBar");
                 // The list's empty and locked rows that showed a ship's name or icon (issue 89 point 4:
                 // the row's states named no object, so such a row kept an earlier ship's name).
                 var emptyRowsWithAShip = new System.Collections.Generic.HashSet<string>();
@@ -117,11 +119,13 @@ namespace ProjectX.Tests.Hangar
                     // Unload took it off again.
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipAddWeaponEquip2SlotReq hangar 0 high slot 0 store item 1 -> 0, fitted"));
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipRemoveWeaponEquip2SlotReq hangar 0 high slot 0 -> 0"));
-                    // The ammo reload screen's reload button filled the refitted weapon's clip (4 of 10)
-                    // from the GM panel's ammo.
+                    // The weapon was fitted again with no rounds held, and the ammo reload screen's
+                    // reload button filled its clip (0 of 10) from the GM panel's ammo (issue 111 point
+                    // 2: the server kept no ammo for the slot and refused it, -407).
+                    Assert.Equal(2, run.ServerLog.FindAll(line => line.Contains("HangarShipAddWeaponEquip2SlotReq hangar 0 high slot 0 store item 1 -> 0, fitted")).Count);
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipSetAmmoReq hangar 0 [slot 0 to 10] -> 0"));
-                    // The hangar's item store put two of the rounds left (store slot 2) into the ship's cargo.
-                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 2 x2 -> 0"));
+                    // The hangar's item store put two of the rounds left (store slot 3) into the ship's cargo.
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipTransformSingleItemFromMSStoreReq hangar 0 store item 3 x2 -> 0"));
                     // The assign screen's Choose unpacked the GM panel's ship item into the second
                     // hangar, and nothing was sent for the Choose before a ship was chosen.
                     Assert.Single(run.ServerLog, line => line.Contains("HangarUnpackShipReq"));
@@ -131,6 +135,9 @@ namespace ProjectX.Tests.Hangar
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipAddWeaponEquip2SlotReq hangar 0 middle slot 1 store item") && line.Contains("-> 0, fitted"));
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipRemoveWeaponEquip2SlotReq hangar 0 middle slot 1 -> 0"));
                 }
+                // The reload screen's row read 0/10, and 0+10/10 after the reload button.
+                Assert.Contains("0/10", reloadCounts);
+                Assert.Contains("0<color=#fc7a00ff>+10</color>/10", reloadCounts);
                 // The hardener is back in the item store, on no ship.
                 var store = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext).GetLBItemStore();
                 Assert.Equal(1, store.GetMSStoreItemCountById(EllaLio.ConfigData.StoreItemType.StoreItemType_Equip, 24001));
