@@ -290,7 +290,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                OpenFromMenu(onEnd => GuildManagerUITask.StartGuildManagerUITaskWithPrepare(guildId, m_currIntent, "ModeInfo", onEnd));
+                OpenFromMenu(onEnd => GuildManagerUITask.StartGuildManagerUITaskWithPrepare(guildId, m_currIntent, "ModeInfo", onEnd, null, false));
             }
         }
 
