@@ -14,7 +14,8 @@ namespace ProjectX.Tests.Flight
     /// plays its speech with no tick exception), the navigation panel shows the route, its star
     /// map button and the function menu's open the star map over the space screen and back, and
     /// its stop button ends the route in Alpha. Then Beta's Jump, one jump, is a route too (issue
-    /// 103): the panel shows it and its stop ends it in Alpha.
+    /// 103): the panel shows it and its stop ends it in Alpha. Last, the function menu's screens
+    /// open over the space screen, the guild founded docked among them (issue 110).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class NavigationStopInputTests
@@ -29,13 +30,17 @@ namespace ProjectX.Tests.Flight
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 // Each route's Jump returned to the space screen, both star map buttons in space
                 // opened their map over it, and each map's close button returned to it; the route's
-                // start ran its notice's handlers with no tick exception. The function menu's mail
-                // and character buttons opened their screens over it, whose close returned to it.
+                // start ran its notice's handlers with no tick exception. The function menu's mail,
+                // character and guild buttons opened their screens over it, whose close returned to
+                // it; the guild's (issue 110) is one's own: its member list, editor and diplomacy open.
                 lock (run.Logs)
                 {
-                    Assert.Equal(6, run.Logs.Count(line => line.StartsWith("UITask OnResume SolarSystemUITask")));
+                    Assert.Equal(7, run.Logs.Count(line => line.StartsWith("UITask OnResume SolarSystemUITask")));
                     Assert.Contains(run.Logs, line => line.StartsWith("OnLoadAllResCompleted task=MailUITask"));
                     Assert.Contains(run.Logs, line => line.StartsWith("OnLoadAllResCompleted task=CharacterInfoUITask"));
+                    Assert.Contains(run.Logs, line => line.StartsWith("OnLoadAllResCompleted task=GuildMemberListUITask"));
+                    Assert.Contains(run.Logs, line => line.StartsWith("OnLoadAllResCompleted task=GuildInfoEditorTask"));
+                    Assert.Contains(run.Logs, line => line.StartsWith("OnLoadAllResCompleted task=DiplomacyManagementUITask"));
                     Assert.Contains(run.Logs, line => line.StartsWith("OnNavigationInfoNtf StartSolarSystemId=1001 EndSolarSystemId=25001"));
                     Assert.Contains(run.Logs, line => line.StartsWith("OnNavigationInfoNtf StartSolarSystemId=1001 EndSolarSystemId=1002"));
                     Assert.DoesNotContain(run.Logs, line => line.Contains("GameManager tick exception"));
