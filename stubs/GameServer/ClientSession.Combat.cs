@@ -291,7 +291,7 @@ namespace GameServer
                     m_combatShip = null;
                     character.IsInSpace = false;
                     character.SpaceShip = null;
-                    Send(character.BuildHangarNtf(lost));
+                    Send(new HangarShipDetailInfoUpdateNtf { HangarInfo = character.BuildHangarNtf(lost).HangarInfo });
                     m_rebirthTime = now + RebirthDelay;
                 }
             }
