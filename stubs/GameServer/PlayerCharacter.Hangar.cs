@@ -210,7 +210,7 @@ namespace GameServer
         {
             var loaded = SlotAmmo(ship, slotIndex);
             removed = loaded != null && loaded.ConfigId != src.ConfigId ? UnloadSlotAmmo(ship, slotIndex) : null;
-            if (removed != null)
+            if (loaded != null && loaded.ConfigId != src.ConfigId)
             {
                 loaded = null;
             }
@@ -229,7 +229,8 @@ namespace GameServer
 
         /// <summary>
         /// Takes the ammo loaded in the ship's high slot back into the store, onto its stack; what
-        /// was unloaded, at the store slot it went to, or null when the slot held none.
+        /// was unloaded, at the store slot it went to, or null when the slot held no rounds (an empty
+        /// clip of its default ammo only leaves the slot, as the store takes nothing).
         /// </summary>
         public ProAmmoStoreItemInfo UnloadSlotAmmo(HangarShip ship, int slotIndex)
         {
@@ -239,6 +240,10 @@ namespace GameServer
                 return null;
             }
             m_slotAmmo[ship.InstanceId].Remove(slotIndex);
+            if (loaded.Count == 0)
+            {
+                return null;
+            }
             loaded.Index = ChangeStoreItem(loaded.ItemType, loaded.ConfigId, false, loaded.Count).Index;
             return loaded;
         }
