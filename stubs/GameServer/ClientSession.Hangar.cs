@@ -591,7 +591,8 @@ namespace GameServer
         /// ship) says, as the client's CheckShipCustomTemplateApply and ShipCustomTemplateApply do:
         /// every fitted weapon and its ammo, then every fitted module, go back into the store (in
         /// slot order, as the client's CollectAllRemoveWeaponEquipGroups takes them), then each of
-        /// the template's weapons comes from the store into its high slot with a clip of its ammo,
+        /// the template's weapons comes from the store into its high slot with a clip of its ammo
+        /// (with none held, its default ammo, none of it, as the client's ApplyDefaultAmmo leaves it),
         /// and each of its middle slot items into its middle slot (listed after the weapons, as the
         /// client's ShipCustomTemplateApply reads them). Refusals: no ship in a hangar (-1512), no
         /// template for the ship's type (-1508), the ship fitted so already (-1513), a weapon or module
@@ -681,6 +682,11 @@ namespace GameServer
                     {
                         ProAmmoStoreItemInfo removed;
                         character.ReloadSlotAmmo(ship, i, ammo, weapon.AmmoClipSize, out removed);
+                    }
+                    else if (weapon != null)
+                    {
+                        var empty = LBStaticWeaponEquipSlotGroup.GetDefaultAmmoInfo(weapon);
+                        character.PutSlotAmmo(ship, i, new ProAmmoStoreItemInfo { ConfigId = empty.m_ammoConfigId, ItemType = (int)empty.m_ammoType });
                     }
                 }
                 for (var i = 0; i < PlayerCharacter.MiddleSlotCount; i++)

@@ -21,7 +21,8 @@ namespace ProjectX.Tests.Hangar
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 var money = run.CollectTexts("Money");
-                // The input takes about 77 s here.
+                var reloadCounts = run.CollectTexts("ProgressBar");
+                // The input takes about 100 s here.
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 // The empty name was refused by the client's name check (its tip, ErrorCodeTip -1502),
@@ -31,18 +32,25 @@ namespace ProjectX.Tests.Hangar
                     EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataErrorCodeTip(-1502).ValueStrKey), tips);
                 Assert.Contains(EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetStringInStringTableWithId(
                     EllaLio.ConfigData.StringTableId.StringTableId_ShipCustomTemplateInfoApplySuccess), tips);
-                // The apply offers the railgun's missing clip for bind money (10 rounds at 10, issue 97.12).
-                Assert.Contains("100", money);
+                // The apply offers the rounds the railgun's clip lacks for bind money (the 3 beyond the 7 held, at 10; issue 97.12).
+                Assert.Contains("30", money);
                 lock (run.ServerLog)
                 {
                     Assert.Single(run.ServerLog, line => line.Contains("ShipCustomTemplateAddReq"));
                     Assert.Contains(run.ServerLog, line => line.Contains("ShipCustomTemplateAddReq \"Railgun\" ship 100101 -> 0, template 0"));
-                    // The apply took off the shield hardener fitted in the middle slot, as the client does,
-                    // and fitted it again from the store, as the template names it.
-                    Assert.Contains(run.ServerLog, line => line.Contains("ShipCustomTemplateApplyReq own template 0 ship 1 -> 0, high slots [23001,0,0], middle slots [0,24001], 1 taken off, 100 bind money"));
+                    // The predefined template took off the shield hardener fitted in the middle slot, as the
+                    // client does, and the saved one fitted it again from the store, as it names it.
+                    Assert.Contains(run.ServerLog, line => line.Contains("ShipCustomTemplateApplyReq predefined template 23001 ship 1 -> 0, high slots [23001,23001,0], middle slots [0,0], 1 taken off, 0 bind money"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("ShipCustomTemplateApplyReq own template 0 ship 1 -> 0, high slots [23001,0,0], middle slots [0,24001], 2 taken off, 30 bind money"));
+                    // Issue 115: the predefined template's railgun, applied with no rounds held, kept an empty
+                    // clip of its default ammo, so the 7 rounds given later load into it (it was refused -407).
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipSetAmmoReq hangar 0 [slot 0 to 7] -> 0"));
                     // Issue 103.2: the second railgun's empty clip is bought by the ammo screen's refill of all.
-                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipBindMoneyBuyAmmoAndRoloadReq hangar 0 high slot 1 -> 0, 10 rounds for 100 bind money, 0 left"));
+                    Assert.Contains(run.ServerLog, line => line.Contains("HangarShipBindMoneyBuyAmmoAndRoloadReq hangar 0 high slot 1 -> 0, 10 rounds for 100 bind money, 70 left"));
                 }
+                // The reload screen's row read 0/10, and 7/10 after the + and the buy panel's Cancel.
+                Assert.Contains("0/10", reloadCounts);
+                Assert.Contains("7/10", reloadCounts);
                 // The client keeps the saved template and the ship wears its railgun and hardener again.
                 var playerCtx = (ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;
                 var template = Assert.Single(playerCtx.GetLBShipCustomTemplate().GetTemplateList());
