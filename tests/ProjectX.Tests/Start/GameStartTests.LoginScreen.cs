@@ -95,6 +95,42 @@ namespace ProjectX.Tests.Start
         }
 
         [Fact]
+        public void WithBundleDownloadsOnAndNoBundleDataEnterGameShowsTheTopLayerBoxWithConfirmAlone()
+        {
+            RunToTheLoginScreen();
+            // As ResourcesSetting's DisableAssetBundleDownload false and an update URL on the
+            // stand-in, which serves no BundleData.json: Enter Game's bundle check fails and the
+            // login shows the version mismatch box (TopLayerMsgBoxUITask); its Confirm quits.
+            EllaLio.ZendaNex.Runtime.Resource.ResourceManager.Instance.SetDisableAssetBundleDownload(false);
+            EllaLio.ZendaNex.Runtime.Resource.ResourceManager.Instance.SetDownloadBundleUrl("http://127.0.0.1:" + new GameServer.ServerSettings().HttpPort);
+            var file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllLines(file, new[]
+            {
+                "click LoginPanel/EnterGameButton",
+                "show TopLayerMsgBoxUIPrefab/TopLayerMsgBoxUIPrefab/TextGroup/Text Text.text",
+                "click TopLayerMsgBoxUIPrefab/TopLayerMsgBoxUIPrefab/Buttons/ConfirmButton",
+                "gone TopLayerMsgBoxUIPrefab/TopLayerMsgBoxUIPrefab/TextGroup/Text",
+            });
+            var input = UnityHost.InputScript.Load(file);
+            System.IO.File.Delete(file);
+            var mismatch = StringFormatUtil.GetStringInStringTableWithId(EllaLio.ConfigData.StringTableId.StringTableId_BundleVersionMisMatch);
+            bool shown = false, cancelShown = false;
+            for (int frame = 0; frame < 1200 && !input.Done; frame++)
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(1);
+                var cancel = GameObject.Find("SceneRoot/UIRoot/TopLayerMsgBoxUIPrefab/TopLayerMsgBoxUIPrefab/Buttons/CancelButton");
+                cancelShown |= cancel != null && cancel.activeInHierarchy;
+                shown |= Shows(mismatch);
+            }
+            Assert.True(input.Done, input.Pending);
+            Assert.True(shown);
+            Assert.False(cancelShown);
+            Assert.True(Application.IsQuitRequested);
+        }
+
+        [Fact]
         public void AnErrorTipForACodeWithNoTipRowShowsTheGenericTipWithTheCode()
         {
             RunToTheLoginScreen();
