@@ -32,7 +32,7 @@ namespace ProjectX.Tests
         public const int StarMap = Factor * 500;
         public const int Flight = Factor * 360;
         public const int Wormhole = Factor * 75;
-        public const int WormholeGradeHint = Factor * 35;
+        public const int WormholeGradeHint = Factor * 70;
         // Each of QuestGuideInputTests' inputs.
         public const int QuestGuide = Factor * 140;
         // KillRecordInputTests' combat.input and its kill record input.

@@ -16,7 +16,8 @@ namespace ProjectX.Tests.Flight
     /// frame by frame, from the login screen through the star map's wormhole brush to Alpha's and
     /// Beta's wormhole rows, named by their star groups' entry scene (issue 83); Beta's row's Jump
     /// asks the level-1 character first (WormholeGradeHintBoxUITask, Beta's star group recommends
-    /// level 2) and, continued, opens the strike screen.
+    /// level 2) and, continued, opens the strike screen; the box closes at its Return and at its
+    /// Continue (issue 114 point 3: the input's gone lines waited).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class WormholeGradeHintInputTests : IDisposable
@@ -52,12 +53,20 @@ namespace ProjectX.Tests.Flight
             var hintTexts = new HashSet<string>();
             var wormholeRowNames = new Dictionary<int, string>();
             bool strikeScreen = false;
+            // 60 frames a second, as UnityHost paces them: a frame sleeps only what is left of its
+            // sixtieth of a second.
+            var frameTime = TimeSpan.FromSeconds(1.0 / 60);
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.WormholeGradeHint && !(input.Done && strikeScreen))
             {
+                var start = clock.Elapsed;
                 input.Step();
                 EngineLoop.RunFrame();
-                System.Threading.Thread.Sleep(16);
+                var left = frameTime - (clock.Elapsed - start);
+                if (left > TimeSpan.Zero)
+                {
+                    System.Threading.Thread.Sleep(left);
+                }
                 var hint = UIManager.Instance?.FindUITaskWithName(WormholeGradeHintBoxUITask.TaskName);
                 if (hint != null && hint.State == Task.TaskState.Running)
                 {
