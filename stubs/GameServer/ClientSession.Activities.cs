@@ -41,7 +41,14 @@ namespace GameServer
     ///       BattlePassLevelPurchaseReq: the levels' price in real money (-3102 not enough) adds
     ///       their exp; BattlePassRewardBalanceReq (and AllLevel) gives a level's rewards once,
     ///       reached (-3107); all need a period of ConfigDataBattlePassPeriodInfo that runs now
-    ///       (-3103); ChallangeQuestAcc: no battle pass quests done here (-3108).
+    ///       (-3103).
+    ///   PlayerInfoInitReq, the challenge: the week running gets its group's quests of
+    ///       ConfigDataBattlePassChallangeQuestGroupInfo (their active days goals count the days
+    ///       logged in that week); a quest met is a challenge quest done, and its confirm adds its
+    ///       battle pass exp. BattlePassChallangeQuestAccRewardBalanceReq gives the accumulated
+    ///       reward (ConfigDataBattlePassChallangeQuestAccRewardInfo, its crack box, the upgraded
+    ///       one when upgraded) once its count of quests is done (-3108; -3106 no such reward,
+    ///       -3112 taken).
     ///   A paid order (AccountStore.OnRechargeOrderPaid, the billing platform's notice) is
     ///       delivered on the next tick: RechargeGiftPackageDeliverNtf with the package's currency
     ///       and items, RechargeItemDeliverNtf with the good's IR and its bonus, RechargeMonthlyCardDeliverNtf
@@ -124,11 +131,7 @@ namespace GameServer
                     OnBattlePassAllLevelRewardBalanceReq(character);
                     return true;
                 case BattlePassChallangeQuestAccRewardBalanceReq accReward:
-                    // The stand-in's characters complete no battle pass quests: none reached.
-                    var accBalanced = new BattlePassChallangeQuestAccRewardBalanceAck { AccRewardIndex = accReward.AccRewardIndex,
-                        Result = BattlePassPeriod(character) == null ? ErrorCode.ErrCodeBattlePassPeriodNotAvailable : ErrorCode.ErrCodeBattlePassChallangeQuestCompleteCountError };
-                    m_log(string.Format("{0}: BattlePassChallangeQuestAccRewardBalanceReq reward {1} -> {2}", m_name, accReward.AccRewardIndex, accBalanced.Result));
-                    Send(accBalanced);
+                    OnBattlePassChallangeQuestAccRewardBalanceReq(character, accReward);
                     return true;
                 case RechargeOrderAcknowledgeReq acknowledge:
                     var closed = character.RechargeOrders.RemoveAll(o => o.OrderInstanceId == acknowledge.OrderInstanceId && o.OrderStatus == (int)RechargeOrderInfoStatus.Unacknowledged) > 0;
@@ -162,9 +165,133 @@ namespace GameServer
                 character.BattlePassUpgraded = false;
                 character.BattlePassRewardsTaken.Clear();
                 character.BattlePassUpgradedRewardsTaken.Clear();
+                character.BattlePassChallengeWeek = -1;
+                character.BattlePassChallengeQuestsDone.Clear();
+                character.BattlePassAccRewardsTaken.Clear();
                 character.BattlePassVersion++;
             }
             return period;
+        }
+
+        /// <summary>The period's challenge weeks (ConfigDataBattlePassChallangeQuestGroupInfo of its ChallangeGroupTemplateId) by index.</summary>
+        private List<ConfigDataBattlePassChallangeQuestGroupInfo> BattlePassChallengeGroups(ConfigDataBattlePassPeriodInfo period)
+        {
+            return SignalsRows<ConfigDataBattlePassChallangeQuestGroupInfo>("ConfigDataBattlePassChallangeQuestGroupInfo.asset")
+                .Where(row => row.TemplateId == period.ChallangeGroupTemplateId).OrderBy(row => row.Index).ToList();
+        }
+
+        /// <summary>
+        /// At login, the challenge week running (ConfigableConst 282 hours each from the period's
+        /// start, as BattlePassMainTask counts them). A new week takes the battle pass quests of
+        /// the last one out of progress, but those met and not confirmed (as
+        /// LogicBlockBattlePassBase.ClearProcessingChallangeQuestGroup), and starts its group's
+        /// quests; the day is an active day of the week (its quests' active days goals counted
+        /// again). A battle pass quest met is a challenge quest done, at its place in the weeks'
+        /// quest lists (as LogicBlockBattlePassBase.CalcChallengeQuestIndexInCurrPeriod).
+        /// </summary>
+        private void RefreshBattlePassChallenge(PlayerCharacter character, DateTime now)
+        {
+            var period = BattlePassPeriod(character);
+            if (period == null)
+            {
+                return;
+            }
+            var hours = Math.Max(1, ConfigConstants.Load(m_settings.FindDataRoot(), m_log).Get(ConfigableConstId.ConfigableConstId_BattlePassChallageGroupDuration));
+            var week = (int)((now - new DateTime(period.StartYear, period.StartMonth, period.StartDay, 4, 0, 0)).TotalHours / hours);
+            var groups = BattlePassChallengeGroups(period);
+            ConfigDataQuestInfo conf;
+            if (week != character.BattlePassChallengeWeek)
+            {
+                character.BattlePassChallengeWeek = week;
+                character.BattlePassActiveDays.Clear();
+                character.BattlePassActiveDays.Add(now.Date);
+                character.QuestProcessingList.RemoveAll(q => !q.CompletedWaitConfirm && QuestConfigs.TryGetValue(q.QuestId, out conf) && conf.QuestType == QuestType.QuestType_BattlePass);
+                var group = groups.Find(g => g.Index == week);
+                foreach (var id in group != null ? group.QuestList : new List<int>())
+                {
+                    if (QuestConfigs.TryGetValue(id, out conf))
+                    {
+                        StartQuest(character, conf, conf.Level, conf.DefaultFactionId, 0, now);
+                    }
+                }
+                character.QuestVersion++;
+                character.BattlePassVersion++;
+            }
+            else if (character.BattlePassActiveDays.Add(now.Date))
+            {
+                foreach (var quest in character.QuestProcessingList)
+                {
+                    if (quest.CompletedWaitConfirm || !QuestConfigs.TryGetValue(quest.QuestId, out conf) || conf.QuestType != QuestType.QuestType_BattlePass)
+                    {
+                        continue;
+                    }
+                    for (var i = 0; i < conf.CompleteCondList.Count; i++)
+                    {
+                        quest.CompleteCondParamList[i] = character.CountQuestCond(conf.CompleteCondList[i]);
+                    }
+                    quest.CompletedWaitConfirm = AreQuestCondsMet(conf, quest);
+                }
+                character.QuestVersion++;
+            }
+            var places = groups.SelectMany(g => g.QuestList).ToList();
+            foreach (var quest in character.QuestProcessingList)
+            {
+                if (quest.CompletedWaitConfirm && places.Contains(quest.QuestId) && character.BattlePassChallengeQuestsDone.Add(places.IndexOf(quest.QuestId)))
+                {
+                    character.BattlePassVersion++;
+                }
+            }
+            m_log(string.Format("{0}: battle pass challenge week {1}: quests {2}, active days {3}, challenge quests done [{4}], accumulated rewards taken [{5}]", m_name, week,
+                string.Join(", ", character.QuestProcessingList.Where(q => places.Contains(q.QuestId)).Select(q => q.QuestId + (q.CompletedWaitConfirm ? " met" : " " + string.Join("/", q.CompleteCondParamList)))),
+                character.BattlePassActiveDays.Count, string.Join(", ", character.BattlePassChallengeQuestsDone.OrderBy(i => i)), string.Join(", ", character.BattlePassAccRewardsTaken.OrderBy(i => i))));
+        }
+
+        /// <summary>
+        /// A confirmed battle pass quest's exp, with the upgraded bonus (ConfigableConst 280, in
+        /// percent), up to the period's last level (as LogicBlockBattlePassBase.OnQuestCompleteAndBalanceReward).
+        /// </summary>
+        private void AddBattlePassQuestExp(PlayerCharacter character, int questId, int confAddExp)
+        {
+            var period = BattlePassPeriod(character);
+            if (period == null)
+            {
+                return;
+            }
+            var consts = ConfigConstants.Load(m_settings.FindDataRoot(), m_log);
+            var exp = (int)(confAddExp * (1.0f + (character.BattlePassUpgraded ? consts.Get(ConfigableConstId.ConfigableConstId_BattlePassUpgradeExpBonus) : 0) / 100.0f));
+            var maxExp = consts.Get(ConfigableConstId.ConfigableConstId_BattlePassLevelExp) * (BattlePassLevels(period).Count - 1);
+            character.BattlePassExp = Math.Min(character.BattlePassExp + exp, maxExp);
+            character.BattlePassVersion++;
+            m_log(string.Format("{0}: quest {1} gives battle pass exp {2}, exp {3}", m_name, questId, exp, character.BattlePassExp));
+        }
+
+        /// <summary>
+        /// The challenge's accumulated reward at that place of the period's rows (-3106 none; in
+        /// the loader's order, as the client sends it): not taken yet (-3112) and its count of
+        /// challenge quests done (-3108); its crack box, the upgraded one when upgraded, enters the
+        /// item store.
+        /// </summary>
+        private void OnBattlePassChallangeQuestAccRewardBalanceReq(PlayerCharacter character, BattlePassChallangeQuestAccRewardBalanceReq req)
+        {
+            var ack = new BattlePassChallangeQuestAccRewardBalanceAck { AccRewardIndex = req.AccRewardIndex };
+            var period = BattlePassPeriod(character);
+            var rows = period == null ? new List<ConfigDataBattlePassChallangeQuestAccRewardInfo>()
+                : SignalsRows<ConfigDataBattlePassChallangeQuestAccRewardInfo>("ConfigDataBattlePassChallangeQuestAccRewardInfo.asset").Where(r => r.TemplateId == period.ChallangeAccRewardTemplateId).ToList();
+            var row = req.AccRewardIndex >= 0 && req.AccRewardIndex < rows.Count ? rows[req.AccRewardIndex] : null;
+            ack.Result = period == null ? ErrorCode.ErrCodeBattlePassPeriodNotAvailable
+                : row == null ? ErrorCode.ErrCodeBattlePassInvalidParam
+                : character.BattlePassAccRewardsTaken.Contains(req.AccRewardIndex) ? ErrorCode.ErrCodeBattlePassChallangeQuestAccRewardAlreadyBalanced
+                : character.BattlePassChallengeQuestsDone.Count < row.CompleteChallangeQuestCount ? ErrorCode.ErrCodeBattlePassChallangeQuestCompleteCountError : 0;
+            var itemId = row == null ? 0 : character.BattlePassUpgraded ? row.UpgradedRewardItemId : row.RewardItemId;
+            if (ack.Result == 0)
+            {
+                ack.MStoreItemList.AddRange(character.ChangeItemCount(StoreItemType.StoreItemType_CrackBox, itemId, 1));
+                character.BattlePassAccRewardsTaken.Add(req.AccRewardIndex);
+                character.BattlePassVersion++;
+            }
+            m_log(string.Format("{0}: BattlePassChallangeQuestAccRewardBalanceReq reward {1} -> {2}, {3} challenge quests done{4}", m_name, req.AccRewardIndex, ack.Result,
+                character.BattlePassChallengeQuestsDone.Count, ack.Result == 0 ? " (crack box " + itemId + " x1)" : ""));
+            Send(ack);
         }
 
         /// <summary>The period's level rows (ConfigDataBattlePassLevelInfo of its LevelTemplateId) by level.</summary>
@@ -193,7 +320,9 @@ namespace GameServer
         private static DSBattlePassNtf BuildBattlePassNtf(PlayerCharacter character)
         {
             var ntf = new DSBattlePassNtf { Version = character.BattlePassVersion, PeriodId = character.BattlePassPeriodId,
-                Exp = character.BattlePassExp, Upgraded = character.BattlePassUpgraded };
+                Exp = character.BattlePassExp, Upgraded = character.BattlePassUpgraded, ChallangeQuestGroupIndex = Math.Max(0, character.BattlePassChallengeWeek),
+                ChallangeQuestCompletedCount = character.BattlePassChallengeQuestsDone.Count, ChallangeQuestAccRewardBalanced = character.BattlePassAccRewardsTaken.Sum(i => 1 << i) };
+            ntf.CompleteQuest.AddRange(BattlePassBits(character.BattlePassChallengeQuestsDone));
             ntf.RewardBalanced.AddRange(BattlePassBits(character.BattlePassRewardsTaken));
             ntf.UpgradeRewardBalanced.AddRange(BattlePassBits(character.BattlePassUpgradedRewardsTaken));
             return ntf;

@@ -26,7 +26,8 @@ namespace GameServer
     ///   NpcDialogStartReq (the station's): the greeting offers the talk goals and the hand-in of the item goals the
     ///       quests in progress have at that NPC
     ///   QuestCompleteConfirmReq -> QuestCompleteConfirmAck with the rewards: currency and
-    ///       experience (DSPlayerLevelMiscNtf), items into the store (StoreItemUpdateNtf)
+    ///       experience (DSPlayerLevelMiscNtf), items into the store (StoreItemUpdateNtf), battle
+    ///       pass exp
     ///   ChapterQuestCutsceneEndReq: the chapter goal quest that a confirmed quest pushed (its post
     ///       event, announced with ChapterQuestCutsceneStartNtf) is taken (QuestAcceptAck); a
     ///       chapter's "quest completed" goals are counted as its quests are confirmed; another
@@ -92,8 +93,10 @@ namespace GameServer
                 // a branch story's quest, which its story's Open button starts; nor a driving
                 // licence's exam, which its check starts; nor a quest that another quest pushes
                 // when it is completed; nor a free signal quest, which a manual scan's signal offers;
-                // nor a faction quest, which its contact's greeting offers.
+                // nor a faction quest, which its contact's greeting offers; nor a battle pass quest,
+                // which its challenge week gives.
                 if (conf.QuestType != QuestType.QuestType_ChapterGoal && conf.QuestType != QuestType.QuestType_BranchStory && conf.QuestType != QuestType.QuestType_DrivingLicense && !pushedIds.Contains(id)
+                    && conf.QuestType != QuestType.QuestType_BattlePass
                     && !conf.QuestType.ToString().StartsWith("QuestType_FreeSignal_") && conf.QuestType != QuestType.QuestType_Faction && !character.IsQuestCompleted(conf.StorageIndex)
                     && !character.QuestProcessingList.Exists(q => q.QuestId == id) && character.Level >= conf.Level)
                 {
@@ -465,6 +468,9 @@ namespace GameServer
                     case QuestRewardType.QuestRewardType_BindItem:
                         items.AddRange(character.ChangeItemCount((StoreItemType)reward.P1, reward.P2, reward.P3));
                         m_log(string.Format("{0}: quest {1} gives item {2} {3} x{4}", m_name, conf.ID, (StoreItemType)reward.P1, reward.P2, reward.P3));
+                        break;
+                    case QuestRewardType.QuestRewardType_BattlePassExp:
+                        AddBattlePassQuestExp(character, conf.ID, reward.P1);
                         break;
                 }
             }

@@ -420,6 +420,7 @@ namespace GameServer
             }
             SendUserGuideDataSection(req, character);
             OfferQuests(character);
+            RefreshBattlePassChallenge(character, now);
             SendIfStale(req.DSQuestVersion, character.QuestVersion, character.BuildQuestInfoNtf);
             SendStationScreenDataSections(req, character);
             SendIfStale(req.DSChipSlotVersion, character.ChipSlotVersion, character.BuildChipNtf);

@@ -36,5 +36,12 @@ namespace GameServer
         public readonly HashSet<int> BattlePassRewardsTaken = new HashSet<int>();
         public readonly HashSet<int> BattlePassUpgradedRewardsTaken = new HashSet<int>();
         public int BattlePassVersion = 1;
+        // Its challenge: the week whose quests were given (-1 none yet), the days the character
+        // logged in that week, the period's challenge quests completed (each at its place in the
+        // weeks' quest lists, one after the other) and the accumulated rewards taken.
+        public int BattlePassChallengeWeek = -1;
+        public readonly HashSet<DateTime> BattlePassActiveDays = new HashSet<DateTime>();
+        public readonly HashSet<int> BattlePassChallengeQuestsDone = new HashSet<int>();
+        public readonly HashSet<int> BattlePassAccRewardsTaken = new HashSet<int>();
     }
 }

@@ -47,21 +47,24 @@ namespace GameServer
 
         /// <summary>
         /// The value the server counts for a goal of the quest: the character's level for a level
-        /// goal; 0 for the goals the client reports (an item handed in, a dialog, a kill ...).
+        /// goal; the days it logged in this battle pass challenge week for an active days goal; 0
+        /// for the goals the client reports (an item handed in, a dialog, a kill ...).
         /// </summary>
         public int CountQuestCond(QuestCompleteCondInfo cond)
         {
-            return cond.CondType == QuestCompleteCondType.QuestCompleteCondType_Level ? Level : 0;
+            return cond.CondType == QuestCompleteCondType.QuestCompleteCondType_Level ? Level
+                : cond.CondType == QuestCompleteCondType.QuestCompleteCondType_ActiveDays ? BattlePassActiveDays.Count : 0;
         }
 
         /// <summary>
-        /// A goal is met once its count reaches its target (P1 for a level, P3 for items handed in).
+        /// A goal is met once its count reaches its target (P1 for a level or active days, P3 for items handed in).
         /// </summary>
         public static bool IsQuestCondMet(QuestCompleteCondInfo cond, int param)
         {
             switch (cond.CondType)
             {
                 case QuestCompleteCondType.QuestCompleteCondType_Level:
+                case QuestCompleteCondType.QuestCompleteCondType_ActiveDays:
                     return param >= cond.P1;
                 case QuestCompleteCondType.QuestCompleteCondType_CommitItem:
                     return param >= cond.P3;

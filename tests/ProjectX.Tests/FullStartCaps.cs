@@ -16,7 +16,7 @@ namespace ProjectX.Tests
         public const int SocialInput = Factor * 80;
         // GameStartTests' login.input into the station.
         public const int Login = Factor * 20;
-        public const int Activities = Factor * 150;
+        public const int Activities = Factor * 165;
         public const int Captains = Factor * 150;
         // captains-relogin.input after captains.input.
         public const int CaptainsRelogin = Factor * 80;
