@@ -17,7 +17,7 @@ namespace ProjectX.Tests
         // GameStartTests' login.input into the station.
         public const int Login = Factor * 20;
         public const int Activities = Factor * 150;
-        public const int Captains = Factor * 150;
+        public const int Captains = Factor * 180;
         // captains-relogin.input after captains.input.
         public const int CaptainsRelogin = Factor * 80;
         public const int Guild = Factor * 150;

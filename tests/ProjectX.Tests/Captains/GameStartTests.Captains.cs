@@ -17,7 +17,8 @@ namespace ProjectX.Tests.Start
         {
             // README's run: UnityHost with --input UnityHost/captains.input (login.input's lines,
             // the crew dormitory refused, three permits and two memoir books from the GM panel, the
-            // permits used in the item store, the dormitory's captains and the training).
+            // permits used in the item store, the dormitory's captains and the training; the strike
+            // screen's captain list, issue 114 point 4).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "captains.input")))
             {
@@ -33,6 +34,9 @@ namespace ProjectX.Tests.Start
             // names may be alike, so by instance id).
             var shown = new System.Collections.Generic.HashSet<ulong>();
             var selected = typeof(EllaLio.ProjectX.Runtime.UI.CaptainUITask).GetField("m_selCaptain", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            // The message boxes' texts and the strike screen's wingman slots' titles (issue 114 point 4).
+            var boxes = new System.Collections.Generic.HashSet<string>();
+            var strikeSlots = new System.Collections.Generic.HashSet<string>();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.Captains && !input.Done)
             {
                 input.Step();
@@ -42,6 +46,14 @@ namespace ProjectX.Tests.Start
                     if (text.transform.parent != null && text.transform.parent.name == "TipWindowTextItem(Clone)")
                     {
                         tips.Add(text.text);
+                    }
+                    if (text.transform.parent != null && text.transform.parent.name == "TextGroup" && text.transform.parent.parent != null && text.transform.parent.parent.name == "MsgBoxUIPrefab")
+                    {
+                        boxes.Add(text.text);
+                    }
+                    if (text.name == "TitleText" && text.transform.parent != null && text.transform.parent.parent != null && text.transform.parent.parent.name == "StrikeHireCaptainItemUIPrefab")
+                    {
+                        strikeSlots.Add(text.text);
                     }
                 }
                 if (UIManager.Instance?.FindUITaskWithName("CaptainUITask") is EllaLio.ProjectX.Runtime.UI.CaptainUITask captainTask && selected.GetValue(captainTask) is LBStaticHiredCaptain captain)
@@ -61,6 +73,15 @@ namespace ProjectX.Tests.Start
                 loader.GetConfigDataStringTable(StringTableId.StringTableId_NoCptAddable).ValueStrKey);
             Assert.False(string.IsNullOrEmpty(expected));
             Assert.Contains(expected, tips);
+            // Issue 114 point 4: the crew function is open, so the strike screen asked whether to
+            // strike with no wingman set, and its captain list showed the empty slots, then the
+            // captain set from its first slot as the first to strike.
+            System.Func<StringTableId, string> row = id => ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(loader.GetConfigDataStringTable(id).ValueStrKey);
+            Assert.Contains(row(StringTableId.StringTableId_NoCaptainSetUpIsStillAttacked), boxes);
+            Assert.Contains(row(StringTableId.StringTableId_ShipStrike_CaptainCantStrike), strikeSlots);
+            Assert.Contains(row(StringTableId.StringTableId_ShipStrike_CaptainFirst), strikeSlots);
+            // Its ship select panel refused the ship the captain drives with its tip.
+            Assert.Contains(row(StringTableId.StringTableId_CaptainShipIsDrivingTip), tips);
             // Each of the list's three rows was picked (its viewport holds a cell for each).
             Assert.Equal(3, shown.Count);
             // Three permits hire three captains, each shown by the new captain screen; two blue memoir
@@ -92,7 +113,11 @@ namespace ProjectX.Tests.Start
                 // purple book (150) and blue ones (60) for the rest.
                 // The captain shown is put into the first wingman slot and taken out again (issue 74).
                 Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainWingManSetReq captain") && line.Contains("slot -1 -> 0: 0, wingmen [") && !line.EndsWith("[0,0,0]"));
-                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainWingManSetReq captain") && line.EndsWith("slot 0 -> -1: 0, wingmen [0,0,0]"));
+                // The strike screen's first empty slot sets it again (issue 114 point 4), its ship
+                // select panel gives it the growth line's first ship, and it is taken out again.
+                Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("HiredCaptainWingManSetReq captain") && line.Contains("slot -1 -> 0: 0, wingmen [") && !line.EndsWith("[0,0,0]")).Count);
+                Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("HiredCaptainWingManSetReq captain") && line.EndsWith("slot 0 -> -1: 0, wingmen [0,0,0]")).Count);
+                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainSetCurrShipReq captain") && line.Contains("ship 27001 -> 0, ships 27001,27002, driving 27001"));
                 // Issue 103.4: its feat learnt from the GM panel's book and kept with the blank book
                 // (the keep rate 100 %): the blank book is taken and the feat's book comes back.
                 Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainRetireReq captain") && line.Contains("-> 0, item 27005 -1, item 27003 +1")
