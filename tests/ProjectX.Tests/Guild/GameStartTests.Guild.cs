@@ -21,7 +21,9 @@ namespace ProjectX.Tests.Start
             // dismiss's Yes, its TipClose hid nothing, so a second Yes sent again; issue 102
             // point 2: the box shows the chosen edit's group alone, the dismiss hint without the
             // other edits' Yes/No row, the announcement without the name's fields; issue 110 point
-            // 3: the Quit box's Cancel, which has no callback, left the box on screen).
+            // 3: the Quit box's Cancel, which has no callback, left the box on screen; issue 116:
+            // the input's gone lines wait for the info tab's office explanation and influence
+            // panels to be hidden before they open and after their close).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "guild.input")))
             {
