@@ -11,7 +11,8 @@ namespace ProjectX.Tests.Guild
     /// tab on the first tap and creates a fleet there, the leader joins it from the list's pop-up
     /// and its details (GuildFleetDetailsUITask) show him as its commander; his join into a
     /// second fleet is refused by the client; after a second member's join his new login's Kick
-    /// Out sends that member out.
+    /// Out sends that member out. Issue 116: the input's gone lines wait for the set-position
+    /// panel, the transfer box and the formation and position explanations to be hidden.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildFleetInputTests
