@@ -11,7 +11,9 @@ namespace ProjectX.Tests.Guild
     /// README's job 4 runs: guild-buildings.input (a guild founded, Alpha and two deploy modules
     /// from the GM panel, the guild star map's headquarters deployed and upgraded, the factory
     /// without its module refused by the client), then on the same server guild-recycle.input,
-    /// whose star map recycles the headquarters from its row's Recycle button.
+    /// whose star map recycles the headquarters from its row's Recycle button. Issue 116: the
+    /// inputs' gone lines wait for the deploy, upgrade and recycle screens' tips windows to be
+    /// hidden before they open and after their close.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildBuildingInputTests
