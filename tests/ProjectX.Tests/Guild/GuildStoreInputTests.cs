@@ -13,6 +13,8 @@ namespace ProjectX.Tests.Guild
     /// category (the menu tree's item templates), one of them picked. Issue 62: 装备 and 组件 list
     /// their types (EquipCategoryInfo), 装备's first the two enhancers; 建筑 → 能源中心 the
     /// headquarters module; then guild-store.input's benefits tab shows its five milestones.
+    /// Issue 116: guild-wallet.input's gone lines wait for the other page and the currency box to
+    /// be hidden.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildStoreInputTests
