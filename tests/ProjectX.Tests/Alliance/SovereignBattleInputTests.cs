@@ -14,7 +14,8 @@ namespace ProjectX.Tests.Alliance
     /// star map on Epsilon starts a building battle on that headquarters from its building tab (a
     /// second one on it refused), then opens the sovereignty battle screen, whose declaration is asked its cost and confirmed; the screen
     /// then shows the battle the server sends, and so do the guild's war list and, once the guild
-    /// founds an alliance, the alliance's battles, whose row opens the ended battle's report.
+    /// founds an alliance, the alliance's battles, whose row opens the ended battle's report
+    /// (issue 116: the input's gone lines wait for its overview's phase tip to be hidden).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class SovereignBattleInputTests

@@ -190,8 +190,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public void HideTipPanel()
         {
-            // Hiding only disables the button and closes the panel state; Update keeps ticking
-            // with the last phase data while hidden.
+            // Hiding disables the button and closes the panel state, which hides the panel (its
+            // Update stops with it) until a phase is shown again.
             UnityUtil.SetGameObjectActive(BGButton.gameObject, false);
             PanelStateCtrl.SetToUIStateExtra(CloseState, false, true);
         }
