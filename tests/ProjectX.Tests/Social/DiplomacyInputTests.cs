@@ -16,7 +16,8 @@ namespace ProjectX.Tests.Social
     /// README's personal relations run: UnityHost with --input UnityHost/social-diplomacy.input,
     /// frame by frame from the start, beside the second player (Kai Morrow) on the same server:
     /// the relations screen's player search finds him, his row's friend toggle makes him a friend,
-    /// the friend list shows him and its delete button removes him.
+    /// the friend list shows him and its delete button removes him. Issue 116: the input's gone
+    /// lines wait for the explanation and the sort panels to be hidden.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class DiplomacyInputTests
