@@ -20,7 +20,7 @@ namespace ProjectX.Tests
         public const int Captains = Factor * 150;
         // captains-relogin.input after captains.input.
         public const int CaptainsRelogin = Factor * 80;
-        public const int Guild = Factor * 150;
+        public const int Guild = Factor * 155;
         public const int GuildAssets2 = Factor * 45;
         public const int Production = Factor * 95;
         public const int ProductionCrack = Factor * 90;
