@@ -137,8 +137,28 @@ namespace ProjectX.Tests.Quests
             Assert.Contains("OnQuestCompleteWaitNtf QuestInstanceId:5", waiting);
             var tips = new HashSet<string>();
             var described = false;
+            // The opened story's detail: its quest rows' names and its reward icons' counts as
+            // shown (issue 117: the list, its rows and the rewards stayed hidden).
+            var plotRows = new HashSet<string>();
+            var rewardCounts = new HashSet<string>();
             var input = Run("quests.guide.input", FullStartCaps.QuestGuide, () =>
             {
+                foreach (var list in new[] { "PlotScrollView", "AwardGroup/Scroll View" })
+                {
+                    var content = GameObject.Find("SceneRoot/UIRoot/BranchStoryUILayer/BranchUIPrefab/" + list + "/Viewport/Content");
+                    if (content == null || !content.activeInHierarchy)
+                    {
+                        continue;
+                    }
+                    foreach (Transform row in content.transform)
+                    {
+                        if (row.gameObject.activeSelf)
+                        {
+                            var shown = list == "PlotScrollView" ? plotRows : rewardCounts;
+                            shown.Add(row.Find(list == "PlotScrollView" ? "PlotTitleGroup/PlotNameText" : "CountText").GetComponent<Text>().text);
+                        }
+                    }
+                }
                 // The Explore tab's help shows its description over a copy of the tab's toggle.
                 described |= GameObject.Find("ExploreToggle(Clone)") is GameObject copy && copy.transform.parent.name == "CustomRoot";
                 foreach (var text in Object.FindObjectsOfType<Text>())
@@ -163,6 +183,9 @@ namespace ProjectX.Tests.Quests
                 Assert.Contains(m_serverLog, line => line.Contains("BranchStoryQuestListStartReq story 28001 -> 0"));
             }
             Assert.Contains("这段支线故事尚未开放。", tips);
+            // The Old Outpost's quest row, underway, and its two Repair Parts.
+            Assert.Equal(new[] { "勘察旧前哨站" }, plotRows);
+            Assert.Equal(new[] { "2" }, rewardCounts);
             Assert.True(described);
 
             // The next login's station starts the wormhole guide, whose last step's Jump opens the
