@@ -141,8 +141,12 @@ namespace ProjectX.Tests.Quests
             // shown (issue 117: the list, its rows and the rewards stayed hidden).
             var plotRows = new HashSet<string>();
             var rewardCounts = new HashSet<string>();
+            // The puzzle quests' tip panel, which no code opens in this run (issue 116: it was on
+            // screen from the screen's opening and its PanelClose hid nothing).
+            var tipPanel = false;
             var input = Run("quests.guide.input", FullStartCaps.QuestGuide, () =>
             {
+                tipPanel |= GameObject.Find("SceneRoot/UIRoot/BranchStoryUILayer/BranchUIPrefab/BranchDetailInfoPanelUIPrefab") is GameObject tip && tip.activeInHierarchy;
                 foreach (var list in new[] { "PlotScrollView", "AwardGroup/Scroll View" })
                 {
                     var content = GameObject.Find("SceneRoot/UIRoot/BranchStoryUILayer/BranchUIPrefab/" + list + "/Viewport/Content");
@@ -186,6 +190,7 @@ namespace ProjectX.Tests.Quests
             // The Old Outpost's quest row, underway, and its two Repair Parts.
             Assert.Equal(new[] { "勘察旧前哨站" }, plotRows);
             Assert.Equal(new[] { "2" }, rewardCounts);
+            Assert.False(tipPanel);
             Assert.True(described);
 
             // The next login's station starts the wormhole guide, whose last step's Jump opens the
