@@ -125,14 +125,14 @@ namespace ProjectX.Tests.Quests
             {
                 Assert.Contains(m_serverLog, line => line.Contains("QuestAcceptReq quest 28001 -> 0"));
                 // 首航, taken and given up from its detail's Abort, is offered again (issue 74).
-                Assert.Contains(m_serverLog, line => line.Contains("QuestCancelReq instance 3 quest 500101 -> 0"));
+                Assert.Contains(m_serverLog, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"QuestCancelReq instance \d+ quest 500101 -> 0"));
                 Assert.Contains(m_serverLog, line => line.Contains("QuestWaitForAcceptListAddNtf quest 500101"));
                 // Roka's talk goal (quests.handin.input): its two dialog pages report the talk,
                 // once, and Drill Rumours (its one goal) then waits for its confirm.
                 Assert.Single(m_serverLog, line => line.Contains("NpcDialogQuestCondDialogCompleteReq"));
                 Assert.Contains(m_serverLog, line => line.EndsWith("NpcDialogQuestCondDialogCompleteReq instance 5 goal 0 -> 0"));
                 // quests.story.input's entry confirms it with its one reward (300 bind money).
-                Assert.Contains(m_serverLog, line => line.EndsWith("QuestCompleteConfirmReq instance 5 quest 28060 -> 0, 1 rewards"));
+                Assert.Contains(m_serverLog, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"QuestCompleteConfirmReq instance \d+ quest 28060 -> 0, 1 rewards$"));
             }
             Assert.Contains("OnQuestCompleteWaitNtf QuestInstanceId:5", waiting);
             var tips = new HashSet<string>();

@@ -147,13 +147,13 @@ namespace ProjectX.Tests.Server
             Assert.True(m_ctx.IsInited());
             // The logic blocks read the data sections the server sent: level, the solar system the
             // new character is based at, the config's init ship (ConfigableConst 38) in the first
-            // hangar, and no quest yet.
+            // hangar, and no quest yet but the battle pass challenge week's, which the login gives.
             var character = m_ctx.GetLBCharacter();
             Assert.Equal(1, character.GetLevel());
             Assert.NotNull(m_ctx.CurrSolarSystemInfo);
             Assert.Equal(1, m_ctx.GetLBShipHangars().GetAvailableShipInHangarCount());
             Assert.NotNull(m_ctx.GetLBShipHangars().GetILBStaticPlayerShipByInstanceId(1));
-            Assert.Empty(m_ctx.GetQuestDC().GetProcessingQuestList());
+            Assert.All(m_ctx.GetQuestDC().GetProcessingQuestList(), quest => Assert.Equal(QuestType.QuestType_BattlePass, ConfigDataHelper.ConfigDataLoader.GetConfigDataQuestInfo(quest.m_questId).QuestType));
             var enter = new WorldEnterReqNetTask(false);
             Run(enter);
             Assert.Equal(0, enter.m_result);

@@ -158,7 +158,7 @@ namespace ProjectX.Tests.Settings
             Assert.True(auth > 0);
             int enter = serverLog.FindIndex(auth, line => line.Contains("WorldEnterReq -> 0"));
             Assert.True(enter > auth);
-            int confirm = serverLog.FindIndex(enter, line => line.Contains("QuestCompleteConfirmReq instance 1 quest 28002 -> 0"));
+            int confirm = serverLog.FindIndex(enter, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"QuestCompleteConfirmReq instance \d+ quest 28002 -> 0"));
             Assert.True(confirm > enter);
             Assert.True(serverLog.FindIndex(confirm, line => line.Contains("FunctionOpenAnimationEndReq function 49")) > confirm);
             // The language: each confirm went back to the login (Return2Login, the log out's path),

@@ -75,7 +75,7 @@ namespace ProjectX.Tests.Station
                     server = run.ServerLog.ToArray();
                 }
                 // The refused tap sent nothing: the only order comes after the quest's reward.
-                var confirm = System.Array.FindIndex(server, line => line.Contains("QuestCompleteConfirmReq instance 1 quest 28002 -> 0"));
+                var confirm = System.Array.FindIndex(server, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"QuestCompleteConfirmReq instance \d+ quest 28002 -> 0"));
                 var orders = server.Where(line => line.Contains("NpcShopBuyItemReq")).ToArray();
                 Assert.True(confirm >= 0);
                 Assert.Single(orders);
