@@ -59,6 +59,34 @@ namespace ProjectX.Tests.Guild
                 chosenMarked |= Array.Exists(marks, t => t.name == "ChooseImage" && t.parent.name == "MemberNameItem");
                 heldMarked = Math.Max(heldMarked, Array.FindAll(marks, t => t.name == "JobImage").Length);
             };
+            // Issue 118 point 1: the Jurisdiction tab's permission rows (ConfigDataGuildPermissionInfo),
+            // the names its rows show and each row's marks, one a job column.
+            int permissionRows = 0;
+            var permissionNames = new System.Collections.Generic.Dictionary<int, string>();
+            var permissionMarks = new System.Collections.Generic.Dictionary<int, string>();
+            run.OnFrame += () =>
+            {
+                var names = GameObject.Find("SceneRoot/UIRoot/GuildMemberJobCtrlLayer/GuildJobCtrlUIPrefab/Jurisdiction/NameGroup");
+                if (names == null || !names.activeInHierarchy)
+                {
+                    return;
+                }
+                permissionRows = Math.Max(permissionRows, names.GetComponent<EllaLio.ProjectX.Runtime.UI.CrossScroll.CrossScrollRect>().totalCount);
+                foreach (var item in Object.FindObjectsOfType<EllaLio.ProjectX.Runtime.UI.GuildJobCtrlJurisdictionNameItemController>())
+                {
+                    if (item.transform.parent.name == "Content")
+                    {
+                        permissionNames[item.GetItemIndex()] = item.m_name.text;
+                    }
+                }
+                foreach (var item in Object.FindObjectsOfType<EllaLio.ProjectX.Runtime.UI.GuildJobCtrlJurisdictionContentItemController>())
+                {
+                    if (item.transform.parent.name == "Content")
+                    {
+                        permissionMarks[item.GetItemIndex()] = string.Join(" ", Array.ConvertAll(item.m_unitStates, unit => unit.GetCurrentUIState()?.StateName));
+                    }
+                }
+            };
             Assert.True(run.RunThroughJob(99, out pending, "guild-members.input"), pending);
 
             lock (run.ServerLog)
@@ -86,6 +114,14 @@ namespace ProjectX.Tests.Guild
             {
                 Assert.DoesNotContain(run.Logs, line => line.Contains("CommonUIStateController " + item) && line.Contains(" has no state "));
             }
+            // The permissions but the table's last row (the screen leaves it out), each named; the
+            // leader, the deputy and the HR officer all review applications, only the leader
+            // dissolves the guild.
+            Assert.Equal(35, permissionRows);
+            Assert.Equal("审核入团申请", permissionNames[0]);
+            Assert.Equal("解散军团", permissionNames[3]);
+            Assert.Equal("Choose Choose Choose", permissionMarks[0]);
+            Assert.Equal("Choose Forbid Forbid", permissionMarks[3]);
             // At most: the leader's leader cell and the recruit's HR officer cell, before it is taken back.
             Assert.True(chosenMarked);
             Assert.Equal(2, heldMarked);
