@@ -128,6 +128,15 @@ namespace GameServer
             return true;
         }
 
+        // The star sign of a birthday: the sign that starts in its month (Aries on March 21) from
+        // that sign's first day on, else the one before it.
+        private static ConstellationType ConstellationOf(DateTime birthDay)
+        {
+            var firstDays = new[] { 20, 19, 21, 20, 21, 22, 23, 23, 23, 24, 23, 22 };
+            var month = birthDay.Day < firstDays[birthDay.Month - 1] ? birthDay.Month - 1 : birthDay.Month;
+            return (ConstellationType)((month + 9) % 12 + 1);
+        }
+
         private PlayerCharacter.HiredCaptain HireCaptain(PlayerCharacter character)
         {
             var dataRoot = m_settings.FindDataRoot();
@@ -157,10 +166,10 @@ namespace GameServer
                 m_gender = talker.Gender,
                 m_age = 25 + m_captainRandom.Next(20),
                 m_birthDay = new DateTime(100 + m_captainRandom.Next(50), 1 + m_captainRandom.Next(12), 1 + m_captainRandom.Next(28)),
-                m_constellation = (ConstellationType)(1 + m_captainRandom.Next(12)),
                 m_personality = (NpcPersonalityType)(1 + m_captainRandom.Next(4)),
                 m_shipGrowthLineId = shipLine.ID,
             };
+            info.m_staticInfo.m_constellation = ConstellationOf(info.m_staticInfo.m_birthDay);
             info.m_dynamicInfo.m_state = NpcCaptainState.Idle;
             info.m_dynamicInfo.m_currShipId = shipLine.ShipList[0];
             info.m_dynamicInfo.m_availableShipList.Add(new NpcCaptainShipInfo { m_npcCaptainShipId = shipLine.ShipList[0] });

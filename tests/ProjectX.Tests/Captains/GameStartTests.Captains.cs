@@ -33,6 +33,10 @@ namespace ProjectX.Tests.Start
             // names may be alike, so by instance id).
             var shown = new System.Collections.Generic.HashSet<ulong>();
             var selected = typeof(EllaLio.ProjectX.Runtime.UI.CaptainUITask).GetField("m_selCaptain", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            // Issue 118 point 3: the star signs the new captain screen showed, and the one the
+            // captain screen shows for each captain.
+            var newCaptainSigns = new System.Collections.Generic.HashSet<string>();
+            var signs = new System.Collections.Generic.Dictionary<ulong, string>();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.Captains && !input.Done)
             {
                 input.Step();
@@ -44,9 +48,19 @@ namespace ProjectX.Tests.Start
                         tips.Add(text.text);
                     }
                 }
+                var newCaptainSign = UnityEngine.GameObject.Find("SceneRoot/UIRoot/Main/NewCaptainGetUIPrefab/Margin/CaptainInfoRoot/ConstellationGroup/ValueText");
+                if (newCaptainSign != null && newCaptainSign.activeInHierarchy)
+                {
+                    newCaptainSigns.Add(newCaptainSign.GetComponent<Text>().text);
+                }
                 if (UIManager.Instance?.FindUITaskWithName("CaptainUITask") is EllaLio.ProjectX.Runtime.UI.CaptainUITask captainTask && selected.GetValue(captainTask) is LBStaticHiredCaptain captain)
                 {
                     shown.Add(captain.GetInstanceId());
+                    var sign = UnityEngine.GameObject.Find("SceneRoot/UIRoot/CaptainUILayer/CaptainUIPrefab/BasicStatePanel/CaptainDetailPanel/Details/ConstellationText");
+                    if (sign != null && sign.activeInHierarchy)
+                    {
+                        signs[captain.GetInstanceId()] = sign.GetComponent<Text>().text;
+                    }
                 }
                 // Frames of a 60 a second run: the screens' tweens run on real time, and the
                 // input's waits count frames.
@@ -68,6 +82,14 @@ namespace ProjectX.Tests.Start
             // retired: the other two stay, untrained.
             var captains = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBHiredCaptainManagement().GetCaptainList();
             Assert.Equal(2, captains.FindAll(captain => captain.GetLevel() == 1 && captain.GetExp() == 0).Count);
+            // Each screen names the captain's star sign (its ConfigDataConstellationInfo row).
+            foreach (var captain in captains)
+            {
+                var sign = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(loader.GetConfigDataConstellationInfo((int)captain.GetConstellation())?.NameStrKey);
+                Assert.False(string.IsNullOrEmpty(sign));
+                Assert.Contains(sign, newCaptainSigns);
+                Assert.Equal(sign, signs[captain.GetInstanceId()]);
+            }
             Assert.NotNull(UIManager.Instance.FindUITaskWithName("CaptainManagerUITask"));
             lock (m_logs)
             {
