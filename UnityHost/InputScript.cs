@@ -170,7 +170,10 @@ namespace UnityHost
                 if (c.GetType().Name != names[0]) continue;
                 var field = c.GetType().GetField(names[1]);
                 var property = field == null ? c.GetType().GetProperty(names[1]) : null;
-                if (field != null || property != null) return member + " = " + (field != null ? field.GetValue(c) : property.GetValue(c));
+                if (field == null && property == null) continue;
+                var value = field != null ? field.GetValue(c) : property.GetValue(c);
+                // An array shows its elements, as the inspector lists them.
+                return member + " = " + (value is Array array ? "[" + string.Join(", ", System.Linq.Enumerable.Cast<object>(array)) + "]" : value);
             }
             return member + ": no such member";
         }

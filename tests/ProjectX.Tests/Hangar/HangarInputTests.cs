@@ -92,8 +92,24 @@ namespace ProjectX.Tests.Hangar
                 };
                 // The input takes about 115 s here.
                 string pending;
+                // Issue 118 point 4: the detail panel's radar chart (its axes: attack, range, defence,
+                // speed, energy) with the attack figure beside it.
+                var charts = new System.Collections.Generic.HashSet<string>();
+                run.OnFrame += () =>
+                {
+                    var chart = GameObject.Find(root + "ShipDetailInfoPanel/ShipRadarChart/RadarChart")?.GetComponent<UIRadarChart>();
+                    if (chart != null && chart.gameObject.activeInHierarchy && chart.values.Length == 5)
+                    {
+                        charts.Add(GameObject.Find(root + "ShipDetailInfoPanel/ShipRadarChart/AttackOrMining/ValueText").GetComponent<Text>().text + ": " + string.Join(" ", chart.values));
+                    }
+                };
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 Assert.IsType<ShipHangarUITask>(hangar);
+                // Each axis places the ship's figure among the ship ability levels (none, and the most
+                // a shipped ship has): the attack and defence figures read 0 and their axes are empty,
+                // the range, speed and energy at the most; no chart is full whatever the figures.
+                Assert.Contains("0: 0 1 0 1 1", charts);
+                Assert.DoesNotContain(charts, chart => chart.EndsWith(": 1 1 1 1 1"));
                 Assert.Empty(emptyRowsWithAShip);
                 // The list holds the starter ship (ConfigDataSpaceShipInfo 100101), selected: its
                 // info panel shows the name from the ship's row.
