@@ -122,6 +122,8 @@ namespace ProjectX.Tests.Guild
             Assert.Equal("解散军团", permissionNames[3]);
             Assert.Equal("Choose Choose Choose", permissionMarks[0]);
             Assert.Equal("Choose Forbid Forbid", permissionMarks[3]);
+            // The diplomacy's tip for a missing permission names it from the same rows.
+            Assert.Contains("设置外交关系", EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetNeedPermissionStrByPermission(EllaLio.ConfigData.GuildPermission.GuildPermission_DiplomacyUpdate));
             // At most: the leader's leader cell and the recruit's HR officer cell, before it is taken back.
             Assert.True(chosenMarked);
             Assert.Equal(2, heldMarked);
