@@ -37,6 +37,10 @@ namespace ProjectX.Tests.Start
             // The message boxes' texts and the strike screen's wingman slots' titles (issue 114 point 4).
             var boxes = new System.Collections.Generic.HashSet<string>();
             var strikeSlots = new System.Collections.Generic.HashSet<string>();
+            // Issue 118 point 3: the star signs the new captain screen showed, and the one the
+            // captain screen shows for each captain.
+            var newCaptainSigns = new System.Collections.Generic.HashSet<string>();
+            var signs = new System.Collections.Generic.Dictionary<ulong, string>();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.Captains && !input.Done)
             {
                 input.Step();
@@ -56,9 +60,19 @@ namespace ProjectX.Tests.Start
                         strikeSlots.Add(text.text);
                     }
                 }
+                var newCaptainSign = UnityEngine.GameObject.Find("SceneRoot/UIRoot/Main/NewCaptainGetUIPrefab/Margin/CaptainInfoRoot/ConstellationGroup/ValueText");
+                if (newCaptainSign != null && newCaptainSign.activeInHierarchy)
+                {
+                    newCaptainSigns.Add(newCaptainSign.GetComponent<Text>().text);
+                }
                 if (UIManager.Instance?.FindUITaskWithName("CaptainUITask") is EllaLio.ProjectX.Runtime.UI.CaptainUITask captainTask && selected.GetValue(captainTask) is LBStaticHiredCaptain captain)
                 {
                     shown.Add(captain.GetInstanceId());
+                    var sign = UnityEngine.GameObject.Find("SceneRoot/UIRoot/CaptainUILayer/CaptainUIPrefab/BasicStatePanel/CaptainDetailPanel/Details/ConstellationText");
+                    if (sign != null && sign.activeInHierarchy)
+                    {
+                        signs[captain.GetInstanceId()] = sign.GetComponent<Text>().text;
+                    }
                 }
                 // Frames of a 60 a second run: the screens' tweens run on real time, and the
                 // input's waits count frames.
@@ -89,6 +103,14 @@ namespace ProjectX.Tests.Start
             // retired: the other two stay, untrained.
             var captains = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBHiredCaptainManagement().GetCaptainList();
             Assert.Equal(2, captains.FindAll(captain => captain.GetLevel() == 1 && captain.GetExp() == 0).Count);
+            // Each screen names the captain's star sign (its ConfigDataConstellationInfo row).
+            foreach (var captain in captains)
+            {
+                var sign = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(loader.GetConfigDataConstellationInfo((int)captain.GetConstellation())?.NameStrKey);
+                Assert.False(string.IsNullOrEmpty(sign));
+                Assert.Contains(sign, newCaptainSigns);
+                Assert.Equal(sign, signs[captain.GetInstanceId()]);
+            }
             Assert.NotNull(UIManager.Instance.FindUITaskWithName("CaptainManagerUITask"));
             lock (m_logs)
             {
