@@ -37,8 +37,31 @@ namespace ProjectX.Tests.Character
             var schemeTexts = new HashSet<string>();
             var pages = new HashSet<string>();
             var tips = new HashSet<string>();
+            // Issue 116: the panels the input opens and closes, seen shown and then hidden (their
+            // open states named no object, so their closes hid nothing).
+            var panels = new[]
+            {
+                "CharacterUILayer/CharacterUIPrefab/CrimeLVInfoUIPanel",
+                "CharacterSkillDetailInfoUILayer/CharacterSkillDetailInfoUIPrefab/CharacterDetailPanel/EffectDetailPanel",
+                "CharacterUILayer/CharacterUIPrefab/CharacterBasicInfoPanelRoot/CharacterBasicInfoPanelUIPrefab(Clone)/ImplantGroup",
+                "CharacterChipInfoLayer/ChipSlotInfoUIPrefab",
+            };
+            var panelsShown = new HashSet<string>();
+            var panelsClosed = new HashSet<string>();
             run.OnFrame = () =>
             {
+                foreach (var path in panels)
+                {
+                    var panel = GameObject.Find("SceneRoot/UIRoot")?.transform.Find(path);
+                    if (panel != null && panel.gameObject.activeSelf)
+                    {
+                        panelsShown.Add(path);
+                    }
+                    else if (panel != null && panelsShown.Contains(path))
+                    {
+                        panelsClosed.Add(path);
+                    }
+                }
                 var page = OverviewPage();
                 if (page != null)
                 {
@@ -74,6 +97,7 @@ namespace ProjectX.Tests.Character
             Assert.True(run.RunThroughJob(99, out var pending), pending);
 
             Assert.Equal(Screens, Screens.Where(shown.Contains));
+            Assert.Equal(panels, panels.Where(panelsClosed.Contains));
             // One's own page shows its own buttons and free points, none for another player (issue 93.1).
             Assert.Equal(new[] { "Self: SkillButton DrivingLicenseButton AchievementButton KillRecordButton PointGroup" }, pages);
             lock (run.ServerLog)
