@@ -8,7 +8,8 @@ namespace ProjectX.Tests.Station
     /// <summary>
     /// Job 1 of the station: a tap on the shop building opens the shop room's NPC list
     /// (NpcListDialogUITask) on the quartermaster's greeting; the second NPC is chosen and the
-    /// server answers its greeting; its Goodbye returns to the station screen.
+    /// server answers its greeting; its Goodbye returns to the station screen, whose player list
+    /// and detail panel each show on their button and hide again (issue 116).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class StationNpcDialogTests
@@ -18,8 +19,33 @@ namespace ProjectX.Tests.Station
         {
             using (var run = new StationInputRun())
             {
+                // Issue 116: the panels seen shown and then hidden (their open states named no
+                // object, so their closes hid nothing and the detail panel never showed).
+                var panels = new[]
+                {
+                    "SpaceStationUILayer/StationVersionBusinessUIPrefab/Margin/PlayerListPanel",
+                    "SpaceStationIntroduceUILayer/SpaceportExplainUIPrefab/DescriptionImage",
+                };
+                var panelsShown = new System.Collections.Generic.HashSet<string>();
+                var panelsClosed = new System.Collections.Generic.HashSet<string>();
+                run.OnFrame = () =>
+                {
+                    foreach (var path in panels)
+                    {
+                        var panel = UnityEngine.GameObject.Find("SceneRoot/UIRoot")?.transform.Find(path);
+                        if (panel != null && panel.gameObject.activeSelf)
+                        {
+                            panelsShown.Add(path);
+                        }
+                        else if (panel != null && panelsShown.Contains(path))
+                        {
+                            panelsClosed.Add(path);
+                        }
+                    }
+                };
                 string pending;
                 Assert.True(run.RunThroughJob(1, out pending), pending);
+                Assert.Equal(panels, System.Linq.Enumerable.Where(panels, panelsClosed.Contains));
 
                 lock (run.ServerLog)
                 {
