@@ -38,8 +38,14 @@ namespace ProjectX.Tests.Hangar
                 var listField = typeof(WeaponEquipSetUITask).GetField("m_cachedItemStoreItemList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 var panelPath = "SceneRoot/UIRoot/WeaponEquipSetUILayer/WeaponEquipSetUIPrefab/FilterPanelDummy/ItemFilterPanelUIPrefab(Clone)";
                 bool rankedListed = false, panelShown = false, rankedFilteredOut = false, rankedBack = false;
+                // Issue 116: the ship features tip, hidden at the hangar's opening, shown by the
+                // Features button and hidden by it again.
+                bool featuresShown = false, featuresClosed = false;
                 run.OnFrame += () =>
                 {
+                    var features = GameObject.Find("SceneRoot/UIRoot")?.transform.Find("ShipHangarUILayer/ShipHangarUIPrefab/ShipFeaturesTipWindow");
+                    featuresClosed |= features != null && featuresShown && !features.gameObject.activeSelf;
+                    featuresShown |= features != null && features.gameObject.activeSelf;
                     foreach (var row in UnityEngine.Object.FindObjectsOfType<HangarShipListItemUIController>())
                     {
                         if (row.m_stateCtrl.GetCurrentUIState() != null && row.m_currItemState != HangarShipListItemUIController.HangarShipListItemState.ShipInfo
@@ -94,6 +100,7 @@ namespace ProjectX.Tests.Hangar
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 Assert.IsType<ShipHangarUITask>(hangar);
+                Assert.True(featuresShown && featuresClosed);
                 Assert.Empty(emptyRowsWithAShip);
                 // The list holds the starter ship (ConfigDataSpaceShipInfo 100101), selected: its
                 // info panel shows the name from the ship's row.
