@@ -38,8 +38,14 @@ namespace ProjectX.Tests.Start
             // The slots whose close showed without a queued box (issue 84 point 3: every slot showed
             // it, and the close of an empty or cracked slot threw).
             var closesWithoutBox = new System.Collections.Generic.HashSet<string>();
+            // Issue 116: the box store window, shown by a slot's tap and hidden by its Add (its
+            // states named no object, so it stayed over the screen).
+            bool storeShown = false, storeClosed = false;
             Action collect = () =>
             {
+                var store = UnityEngine.GameObject.Find("SceneRoot/UIRoot")?.transform.Find("CrackManagerUILayer/CrackUIPrefab/ItemStoreWnd");
+                storeClosed |= store != null && storeShown && !store.gameObject.activeSelf;
+                storeShown |= store != null && store.gameObject.activeSelf;
                 foreach (var slot in UnityEngine.Object.FindObjectsOfType<EllaLio.ProjectX.Runtime.UI.CrackSlotUIController>())
                 {
                     var state = slot.CurrSlotState;
@@ -80,6 +86,7 @@ namespace ProjectX.Tests.Start
 
             Assert.True(input.Done, input.Pending);
             Assert.Empty(closesWithoutBox);
+            Assert.True(storeShown && storeClosed);
             var blackMarket = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(
                 ConfigDataHelper.ConfigDataLoader.GetConfigDataStringTable(StringTableId.StringTableId_GotoBlackMarket_LackOfRealMoney).ValueStrKey);
             Assert.Equal("付费货币不足，是否前往黑市充值？", blackMarket);
