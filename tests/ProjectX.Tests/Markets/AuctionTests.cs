@@ -35,8 +35,14 @@ namespace ProjectX.Tests.Markets
                 var selectedField = typeof(AuctionStoreUITask).GetField("m_selectedItemIndex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                 int lastSelected = -1;
                 string lastCount = null;
+                // Issue 116: the put-up screen's tip panel, shown by the price's tip button and
+                // hidden by a tap beside it.
+                bool tipShown = false, tipClosed = false;
                 run.OnFrame += () =>
                 {
+                    var tip = UnityEngine.GameObject.Find("SceneRoot/UIRoot")?.transform.Find("AuctionStoreUILayer/PutawayCommodityUIPrefab/TipPanel");
+                    tipClosed |= tip != null && tipShown && !tip.gameObject.activeSelf;
+                    tipShown |= tip != null && tip.gameObject.activeSelf;
                     var task = run.FindTask<AuctionStoreUITask>(AuctionStoreUITask.TaskName);
                     if (task != null && task.State == Task.TaskState.Running && !task.IsAnyPipeLineRuning())
                     {
@@ -46,6 +52,7 @@ namespace ProjectX.Tests.Markets
                 };
                 string pending;
                 Assert.True(run.RunThroughJob(1, out pending), pending);
+                Assert.True(tipShown && tipClosed);
                 // The sell tab's six slots: only the order's shows an item; the free ones (Empty) hide it.
                 var slots = Array.FindAll(UnityEngine.Object.FindObjectsOfType<AuctionSellItemUIController>(), slot => slot.transform.parent.name == "Content");
                 Assert.Equal(6, slots.Length);

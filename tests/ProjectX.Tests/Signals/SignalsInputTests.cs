@@ -27,8 +27,17 @@ namespace ProjectX.Tests.Signals
             using (var run = new StationInputRun("missions.input"))
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                // Issue 116: the Faction tab's tips panel, shown by its button and hidden by its close.
+                bool tipsShown = false, tipsClosed = false;
+                run.OnFrame += () =>
+                {
+                    var panel = UnityEngine.GameObject.Find("SceneRoot/UIRoot")?.transform.Find("FactionCreditUILayer/FactionCreditUIPrefab/DetailInfoPanel");
+                    tipsClosed |= panel != null && tipsShown && !panel.gameObject.activeSelf;
+                    tipsShown |= panel != null && panel.gameObject.activeSelf;
+                };
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
+                Assert.True(tipsShown && tipsClosed);
                 // Job 5: the activity whose function is not open is refused by the client; Faction
                 // Contracts' Go switched the action plan to its Faction tab.
                 Assert.Contains("该活动尚未开始。", tips);
@@ -62,8 +71,17 @@ namespace ProjectX.Tests.Signals
             using (var run = new StationInputRun("signals.input"))
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                // Issue 116: the record's filter panel, shown by its button and hidden by it again.
+                bool filterShown = false, filterClosed = false;
+                run.OnFrame += () =>
+                {
+                    var filter = UnityEngine.GameObject.Find("SceneRoot/UIRoot")?.transform.Find("DelegateQuestSimpleInfoListLayer/DelegateLogUIPrefab/SortList/SortPanel");
+                    filterClosed |= filter != null && filterShown && !filter.gameObject.activeSelf;
+                    filterShown |= filter != null && filter.gameObject.activeSelf;
+                };
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
+                Assert.True(filterShown && filterClosed);
                 // The fleet with no captain is refused by the strike screen: its tip, no request;
                 // of the four captains (the list's template row and its copies) three are chosen
                 // and the fourth is refused by the fleet's limit of 3.
