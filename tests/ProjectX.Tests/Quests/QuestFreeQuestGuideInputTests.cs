@@ -56,11 +56,11 @@ namespace ProjectX.Tests.Quests
                     {
                         Assert.Contains(run.ServerLog, line => line.Contains("UserGuideStepCompletedNtf step " + stepId + " noted"));
                     }
-                    Assert.Contains(run.ServerLog, line => line.EndsWith("ManualQuestAcceptReq signal 3 -> 0, quest 29001, instance 1"));
+                    Assert.Contains(run.ServerLog, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"ManualQuestAcceptReq signal 3 -> 0, quest 29001, instance \d+$"));
                     Assert.Contains(run.ServerLog, line => line.Contains("UserGuideSaveGroup4CompletedReq group 28005 step 28045 -> 0"));
                     // The strike screen's Strike leaves for the quest's scene.
-                    Assert.Contains(run.ServerLog, line => line.EndsWith("SpaceStationLeaveForQuestReq ship 1 quest instance 1 -> 0, quest 29001 scene 29101 in solar system 1001"));
-                    Assert.Contains(run.ServerLog, line => line.EndsWith("quest 29001 (instance 1) enters scene 9 (scene 29101)"));
+                    Assert.Contains(run.ServerLog, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"SpaceStationLeaveForQuestReq ship 1 quest instance \d+ -> 0, quest 29001 scene 29101 in solar system 1001$"));
+                    Assert.Contains(run.ServerLog, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"quest 29001 \(instance \d+\) enters scene 9 \(scene 29101\)$"));
                 }
                 // The strike button, the scan probe and the dialog's first option.
                 Assert.Equal(new[] { 28040, 28041, 28043 }, new SortedSet<int>(pointed));

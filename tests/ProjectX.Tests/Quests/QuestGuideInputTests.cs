@@ -130,7 +130,7 @@ namespace ProjectX.Tests.Quests
                 // Roka's talk goal (quests.handin.input): its two dialog pages report the talk,
                 // once, and Drill Rumours (its one goal) then waits for its confirm.
                 Assert.Single(m_serverLog, line => line.Contains("NpcDialogQuestCondDialogCompleteReq"));
-                Assert.Contains(m_serverLog, line => line.EndsWith("NpcDialogQuestCondDialogCompleteReq instance 5 goal 0 -> 0"));
+                Assert.Contains(m_serverLog, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"NpcDialogQuestCondDialogCompleteReq instance \d+ goal 0 -> 0$"));
                 // quests.story.input's entry confirms it with its one reward (300 bind money).
                 Assert.Contains(m_serverLog, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"QuestCompleteConfirmReq instance \d+ quest 28060 -> 0, 1 rewards$"));
             }

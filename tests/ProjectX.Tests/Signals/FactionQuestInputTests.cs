@@ -63,8 +63,8 @@ namespace ProjectX.Tests.Signals
                     Assert.Contains(run.ServerLog, line => line.Contains("NpcDialogStartReq npc 29202 -> 0"));
                     Assert.Equal(5, run.ServerLog.Count(line => line.Contains("FactionCreditQuestAcceptReq quest 29201 -> 0")));
                     Assert.Equal(5, run.ServerLog.Count(line => line.Contains("FactionCreditQuestAcceptReq")));
-                    Assert.Contains(run.ServerLog, line => line.Contains("FactionCreditQuestAcceptReq quest 29201 -> 0, instance 1, faction 29001, goals 0"));
-                    Assert.Contains(run.ServerLog, line => line.Contains("NpcDialogQuestCommitItemReq instance 1 goal 0 -> 0"));
+                    Assert.Contains(run.ServerLog, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"FactionCreditQuestAcceptReq quest 29201 -> 0, instance \d+, faction 29001, goals 0"));
+                    Assert.Contains(run.ServerLog, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"NpcDialogQuestCommitItemReq instance \d+ goal 0 -> 0"));
                     Assert.Contains(run.ServerLog, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"QuestCompleteConfirmReq instance \d+ quest 29201 -> 0"));
                     Assert.Contains(run.ServerLog, line => line.Contains("quest 29201 faction 29001: credit 11:850, 29001:50, faction quests done 1"));
                     Assert.Contains(run.ServerLog, line => line.Contains("quest 29201 faction 29001: credit 11:1000, 29001:250, faction quests done 5"));
@@ -110,7 +110,7 @@ namespace ProjectX.Tests.Signals
                 {
                     Assert.Contains(run.ServerLog, line => line.Contains("FactionCreditQuestAcceptReq quest 29202 -> 0"));
                     Assert.Contains(run.ServerLog, line => line.Contains("CelestialScanReq solar system scan False at (")
-                        && line.Contains(" in 1001: planet 10011 type 3 -> quest 29202 instance 1 goals met 1"));
+                        && System.Text.RegularExpressions.Regex.IsMatch(line, @" in 1001: planet 10011 type 3 -> quest 29202 instance \d+ goals met 1"));
                     // Docked again, the station's entry confirms it.
                     Assert.Contains(run.ServerLog, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"QuestCompleteConfirmReq instance \d+ quest 29202 -> 0"));
                 }

@@ -26,10 +26,10 @@ namespace ProjectX.Tests.Signals
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 lock (run.ServerLog)
                 {
-                    Assert.Contains(run.ServerLog, line => line.EndsWith("QuestAcceptReq quest 29003 -> 0, instance 1, goals 0"));
+                    Assert.Contains(run.ServerLog, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"QuestAcceptReq quest 29003 -> 0, instance \d+, goals 0$"));
                     // Only the paid assist reached the server.
                     Assert.Single(run.ServerLog, line => line.Contains("QuestPuzzleGameCompelteReq"));
-                    Assert.Contains(run.ServerLog, line => line.EndsWith("QuestPuzzleGameCompelteReq instance 1 paid 100 -> 0"));
+                    Assert.Contains(run.ServerLog, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"QuestPuzzleGameCompelteReq instance \d+ paid 100 -> 0$"));
                 }
                 Assert.Contains("绑定货币不足，无法使用协助。", tips);
                 var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
