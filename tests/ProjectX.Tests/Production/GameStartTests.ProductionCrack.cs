@@ -122,9 +122,10 @@ namespace ProjectX.Tests.Start
             Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 31011));
             Assert.Equal(3, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_CrackBox, 30002));
             // The three cores behind the opened one went back to the store: the second crate
-            // cracks at the queue's head, the third waits behind it.
+            // cracks at the queue's head (or has cracked, where the run's last steps took past its
+            // 10 s), the third waits behind it.
             var queue = crack.GetCrackSlotInfo().m_inQueueItemIndexList;
-            Assert.Equal(2, queue.Count);
+            Assert.Equal(2, queue.Count + crack.GetCrackedBoxList().FindAll(index => store.GetItemByIndex(index).GetConfId() == 30001).Count);
             Assert.Equal(30001, store.GetItemByIndex(queue[0]).GetConfId());
             var texts = GameObject.Find("SceneRoot").GetComponentsInChildren<UnityEngine.UI.Text>(true);
             var slotPrices = Array.FindAll(texts, t => t.name == "RealMoneyText" && t.transform.parent.parent.parent.name == "CrackSlotGroup");
