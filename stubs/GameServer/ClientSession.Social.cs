@@ -57,7 +57,7 @@ namespace GameServer
     ///       members, TeamInfoNtf to the new one, TeamInviteConfirmAck (no invitation or the team is
     ///       gone -1252, full -1253, already in a team -1255)
     ///   TeamLeaveReq -> TeamLeaveAck (no team -1256), TeamMemberLeaveNtf to the members left
-    /// Relations: PlayerSearchReq -> PlayerSearchAck with the character of that name (none: no
+    /// Relations: PlayerSearchReq -> PlayerSearchAck with the character of that name and its guild (none: no
     ///   info); PlayerSimpleInfoGetReq / GuildSimpleInfoGetReq -> the characters and guilds the
     ///   server keeps of the ids asked (no alliances: AllianceSimpleInfoGetAck is empty);
     ///   PlayerDiplomacyUpdateReq -> PlayerDiplomacyUpdateAck with the change and the version
@@ -183,7 +183,15 @@ namespace GameServer
                     var search = (PlayerSearchReq)package.Msg;
                     var found = m_store.ListCharacters().Find(c => c.Name == search.Name);
                     m_log(string.Format("{0}: PlayerSearchReq \"{1}\" -> {2}", m_name, search.Name, found != null ? found.Name : "none"));
-                    Send(new PlayerSearchAck { Info = found != null ? found.BuildSimplestInfo() : null });
+                    var foundInfo = found != null ? found.BuildSimplestInfo() : null;
+                    var foundGuild = found != null ? m_store.FindGuild(found.GuildId) : null;
+                    if (foundGuild != null)
+                    {
+                        // The player's guild: the diplomacy row of one's own guild's member offers no relation.
+                        foundInfo.GuildId = foundGuild.Id;
+                        foundInfo.GuildCodeName = foundGuild.Code;
+                    }
+                    Send(new PlayerSearchAck { Info = foundInfo });
                     return true;
                 case LibClientProtoProvider.MsgId_PlayerDiplomacyUpdateReq:
                     OnPlayerDiplomacyUpdateReq((PlayerDiplomacyUpdateReq)package.Msg);
