@@ -14,9 +14,9 @@ namespace ProjectX.Tests.Alliance
     /// README's guild diplomacy run: UnityHost with --input UnityHost/alliance-diplomacy.input,
     /// frame by frame from the start, beside the leader of Iron Vanguard on the same server: the
     /// guild's diplomacy screen finds IRON, sets it as enemy and clears it; its guild screen's
-    /// relation panel sets it as friend and clears it. Its own guild set as enemy before is refused
-    /// (-1835), and the row's toggles being one choice, IRON's enemy tap in the row the search
-    /// fills again still sends its request. Issue 72: with a third guild on the server (as
+    /// relation panel sets it as friend and clears it. Its own guild found before offers no relation
+    /// (issue 122: its toggles were live and the enemy tap refused, -1835), and IRON's enemy tap in
+    /// the row the search fills again sends its request. Issue 72: with a third guild on the server (as
     /// alliance-third.input founds it), the search by the code R shows all three rows (its Viewport
     /// had no size, so two showed).
     /// </summary>
@@ -54,7 +54,7 @@ namespace ProjectX.Tests.Alliance
                     // The empty search sent nothing: R, STAR once and IRON twice, by the user.
                     Assert.Equal(4, run.ServerLog.FindAll(line => line.Contains("GuildSearchReq")).Count);
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSearchReq \"R\" by code -> 3 guilds"));
-                    Assert.Contains(run.ServerLog, line => line.Contains("GuildDiplomacyUpdateReq EnemyAdd guild ") && line.EndsWith("-> -1835"));
+                    Assert.DoesNotContain(run.ServerLog, line => line.Contains("GuildDiplomacyUpdateReq") && line.EndsWith("-> -1835"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildDiplomacyDetailInfoReq enemies -> 0, 1 guilds, 0 alliances, 0 players"));
                     foreach (var opt in new[] { "EnemyAdd", "EnemyRemove", "FriendAdd", "FriendRemove" })
                     {

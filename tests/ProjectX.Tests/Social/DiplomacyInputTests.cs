@@ -17,7 +17,9 @@ namespace ProjectX.Tests.Social
     /// frame by frame from the start, beside the second player (Kai Morrow) on the same server:
     /// the relations screen's player search finds him, his row's friend toggle makes him a friend,
     /// the friend list shows him and its delete button removes him. Issue 116: the input's gone
-    /// lines wait for the explanation and the sort panels to be hidden.
+    /// lines wait for the explanation and the sort panels to be hidden. Issue 122: they wait for the
+    /// sort entries' marks to follow the filter, for the search row's NoPermission (personal
+    /// relations need none), the friend row's toggles and one's own row's toggles to be hidden.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class DiplomacyInputTests
@@ -56,8 +58,8 @@ namespace ProjectX.Tests.Social
                 {
                     // The empty search sent nothing; the name found the other player.
                     Assert.Equal(new[] { "PlayerSearchReq \"Kai Morrow\" -> Kai Morrow", "PlayerSearchReq \"Nova Reyes\" -> Nova Reyes" }, run.ServerLog.FindAll(line => line.Contains("PlayerSearchReq")).ConvertAll(line => line.Substring(line.IndexOf("PlayerSearchReq"))));
-                    // Oneself is refused as an enemy, with the code's tip below.
-                    Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerDiplomacyUpdateReq EnemyAdd Nova Reyes -> -1853, friends 0, enemies 0")));
+                    // One's own row offers no relation, so none is asked for oneself.
+                    Assert.DoesNotContain(run.ServerLog, line => line.Contains("PlayerDiplomacyUpdateReq EnemyAdd Nova Reyes"));
                     Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerDiplomacyUpdateReq FriendAdd Kai Morrow -> 0, friends 1, enemies 0")));
                     Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerSimpleInfoGetReq 1 players -> 0, 1 found")));
                     Assert.Single(run.ServerLog.FindAll(line => line.EndsWith("PlayerDiplomacyUpdateReq FriendRemove Kai Morrow -> 0, friends 0, enemies 0")));
@@ -66,8 +68,6 @@ namespace ProjectX.Tests.Social
                 }
                 Assert.Contains(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_SetPersonalDiplomacyFriend), tips);
                 Assert.Contains("Kai Morrow", friendRows);
-                Assert.Contains(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
-                    EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataErrorCodeTip(EllaLio.ProjectX.Common.ErrorCode.ErrCodePlayerDiplomacyUpdateSelfPlayerError).ValueStrKey), tips);
                 // No row is left in the search list that the empty guild search cleared.
                 Assert.DoesNotContain(Object.FindObjectsOfType<Text>(), text => text.name == "NameText" && text.transform.parent?.parent?.parent?.parent?.parent?.parent?.name == "SearchGroup");
                 // The client applied both acks: the friend list is empty again.
