@@ -112,10 +112,15 @@ namespace ProjectX.Tests.Hangar
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 Assert.IsType<ShipHangarUITask>(hangar);
                 // Each axis places the ship's figure among the ship ability levels (none, and the most
-                // a shipped ship has): the attack and defence figures read 0 and their axes are empty,
-                // the range, speed and energy at the most; no chart is full whatever the figures.
-                Assert.Contains("0: 0 1 0 1 1", charts);
+                // a shipped ship has): the defence figure reads 0 and its axis is empty, the range,
+                // speed and energy at the most; no chart is full whatever the figures.
+                Assert.Contains(charts, chart => chart.EndsWith(" 1 0 1 1"));
                 Assert.DoesNotContain(charts, chart => chart.EndsWith(": 1 1 1 1 1"));
+                // Issue 121 point 3: the attack is the ship's DPS by each weapon row's hit rate: the
+                // normal attack's alone, and more with the railgun, its axis growing with it.
+                var attacks = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(charts, chart => int.Parse(chart.Split(':')[0])));
+                Assert.True(int.Parse(attacks[0].Split(':')[0]) > 0 && float.Parse(attacks[0].Split(' ')[1]) > 0, attacks[0]);
+                Assert.True(float.Parse(attacks[attacks.Count - 1].Split(' ')[1]) > float.Parse(attacks[0].Split(' ')[1]), string.Join(", ", attacks));
                 Assert.True(featuresShown && featuresClosed);
                 Assert.Empty(emptyRowsWithAShip);
                 // The list holds the starter ship (ConfigDataSpaceShipInfo 100101), selected: its
