@@ -48,8 +48,16 @@ namespace ProjectX.Tests.Character
             };
             var panelsShown = new HashSet<string>();
             var panelsClosed = new HashSet<string>();
+            // Issue 122: the skill detail's mode and whether its Learn showed (Full named no object).
+            var learn = new HashSet<string>();
             run.OnFrame = () =>
             {
+                var detail = Object.FindObjectOfType<CharacterSkillDetailInfoUIController>();
+                var mode = detail?.m_panelModeStateCtrl.GetCurrentUIState();
+                if (mode != null)
+                {
+                    learn.Add(mode.StateName + " " + detail.m_learnButton.gameObject.activeSelf);
+                }
                 foreach (var path in panels)
                 {
                     var panel = GameObject.Find("SceneRoot/UIRoot")?.transform.Find(path);
@@ -98,6 +106,8 @@ namespace ProjectX.Tests.Character
 
             Assert.Equal(Screens, Screens.Where(shown.Contains));
             Assert.Equal(panels, panels.Where(panelsClosed.Contains));
+            // Rapid Fire at its top level without Learn, Gunnery below its top with it.
+            Assert.Equal(new[] { "Full False", "Normal True" }, learn.OrderBy(t => t));
             // One's own page shows its own buttons and free points, none for another player (issue 93.1).
             Assert.Equal(new[] { "Self: SkillButton DrivingLicenseButton AchievementButton KillRecordButton PointGroup" }, pages);
             lock (run.ServerLog)
