@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using EllaLio.ProjectX.Static;
 using EllaLio.ZendaNex.Runtime.UI;
 using UnityEngine;
@@ -23,7 +24,8 @@ namespace ProjectX.Tests.Start
             // other edits' Yes/No row, the announcement without the name's fields; issue 110 point
             // 3: the Quit box's Cancel, which has no callback, left the box on screen; issue 116:
             // the input's gone lines wait for the info tab's office explanation and influence
-            // panels to be hidden before they open and after their close).
+            // panels to be hidden before they open and after their close; issue 122: the founding
+            // form's states named no object, so its cover and level hint showed beside Establish).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "guild.input")))
             {
@@ -49,6 +51,8 @@ namespace ProjectX.Tests.Start
             // again (issue 110 point 3: the Cancel hid nothing).
             int quitBoxShows = 0;
             bool quitBoxShown = false;
+            // The founding form's state and the controls it showed.
+            var forms = new System.Collections.Generic.HashSet<string>();
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.Guild && !input.Done)
             {
@@ -75,6 +79,11 @@ namespace ProjectX.Tests.Start
                 bool quitBox = box != null && box.gameObject.activeInHierarchy && box.m_text.text == "确定退出军团吗？";
                 quitBoxShows += quitBox && !quitBoxShown ? 1 : 0;
                 quitBoxShown = quitBox;
+                var form = UnityEngine.Object.FindObjectOfType<EllaLio.ProjectX.Runtime.UI.CreateOrSearchGuildUIController>()?.m_establishGroupStateCtrl;
+                if (form != null && form.gameObject.activeInHierarchy && form.GetCurrentUIState() != null)
+                {
+                    forms.Add(form.GetCurrentUIState().StateName + ":" + string.Concat(form.transform.Cast<Transform>().Where(c => c.gameObject.activeSelf).Select(c => " " + c.name)));
+                }
                 managerRan |= UIManager.Instance.FindUITaskWithName("GuildManagerUITask") != null;
                 memberRan |= UIManager.Instance.FindUITaskWithName("GuildMemberUITask") != null;
                 var mail = UnityEngine.Object.FindObjectOfType<EllaLio.ProjectX.Runtime.UI.MailUIController>();
@@ -128,6 +137,8 @@ namespace ProjectX.Tests.Start
             Assert.False(emptyMailRow);
             Assert.False(mixedBox);
             Assert.Equal(2, quitBoxShows);
+            // The founder has the level and the trade money (issue 122).
+            Assert.Equal(new[] { "Normal: EstablishButton" }, forms);
             Assert.Contains("MailItem/TitleText: Muster", shown);
             Assert.Contains("Details/NameText: [KEEP]Star Keepers", shown);
             Assert.Contains("ChatBGImage/ChatText: Keepers, muster at Alpha", shown);
