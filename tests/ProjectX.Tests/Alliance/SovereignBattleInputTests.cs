@@ -15,7 +15,8 @@ namespace ProjectX.Tests.Alliance
     /// second one on it refused), then opens the sovereignty battle screen, whose declaration is asked its cost and confirmed; the screen
     /// then shows the battle the server sends, and so do the guild's war list and, once the guild
     /// founds an alliance, the alliance's battles, whose row opens the ended battle's report
-    /// (issue 116: the input's gone lines wait for its overview's phase tip to be hidden).
+    /// (issue 116: the input's gone lines wait for its overview's phase tip to be hidden). Issue
+    /// 122: the other guild's headquarters' row offers Attack, no Recycle or Upgrade.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class SovereignBattleInputTests
@@ -44,6 +45,7 @@ namespace ProjectX.Tests.Alliance
                 var reportSystem = run.CollectTexts("GalaxyGroup");
                 var reportGuilds = run.CollectTexts("RightLostItem");
                 var question = run.CollectTexts("ContentGroup");
+                var rows = GuildBuildingInputTests.RowButtons(run);
                 string pending;
                 // alliance-war.input's gone line waits until the screen's confirm box is closed before Declare.
                 Assert.True(run.RunThroughJob(99, out pending), pending);
@@ -54,6 +56,7 @@ namespace ProjectX.Tests.Alliance
                 // The building battle on Iron Vanguard's headquarters, and the second one refused.
                 Assert.Contains("已成功发起入侵宣战", tips);
                 Assert.Contains("该建筑正在战斗中，无法发起入侵", tips);
+                Assert.Equal(new[] { "GuildBuildingForVisitor: JumpToButton DetailInfoButton AttackButton" }, rows);
                 lock (run.Logs)
                 {
                     Assert.DoesNotContain(run.Exceptions, line => line.Contains("GuildSovereignBattleStart"));

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using EllaLio.ProjectX.Runtime.UI;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
 using UnityEngine;
@@ -13,7 +16,8 @@ namespace ProjectX.Tests.Guild
     /// without its module refused by the client), then on the same server guild-recycle.input,
     /// whose star map recycles the headquarters from its row's Recycle button. Issue 116: the
     /// inputs' gone lines wait for the deploy, upgrade and recycle screens' tips windows to be
-    /// hidden before they open and after their close.
+    /// hidden before they open and after their close. Issue 122: the guild's own headquarters'
+    /// row offers Recycle and Upgrade, no Attack (the row's states named no object).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildBuildingInputTests
@@ -23,6 +27,7 @@ namespace ProjectX.Tests.Guild
         {
             using var run = new StationInputRun("guild-buildings.input");
             var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+            var rows = RowButtons(run);
             Assert.True(run.RunThroughJob(99, out var pending), pending);
             lock (run.ServerLog)
             {
@@ -48,6 +53,28 @@ namespace ProjectX.Tests.Guild
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildSolarSystemBuildingInfoReq solar system 1001 -> 0, 0 buildings"));
             }
             Assert.DoesNotContain("BuildingInfoGroup/BuildingLevelText: 等级2", Shown());
+            Assert.Equal(new[] { "GuildBuildingForMember: RecycleButton UpgradeButton JumpToButton DetailInfoButton" }, rows);
+        }
+
+        /// <summary>
+        /// The building rows' button states and the buttons each showed ("GuildBuildingForMember:
+        /// RecycleButton ..."), as the run goes.
+        /// </summary>
+        internal static HashSet<string> RowButtons(StationInputRun run)
+        {
+            var rows = new HashSet<string>();
+            run.OnFrame += () =>
+            {
+                foreach (var row in UnityEngine.Object.FindObjectsOfType<GuildBuildingItemButtonGroupUIController>())
+                {
+                    var state = row.GuildBuildingItemButtonGroupStateCtrl.GetCurrentUIState();
+                    if (state != null)
+                    {
+                        rows.Add(state.StateName + ": " + string.Join(" ", row.transform.Cast<Transform>().Where(b => b.gameObject.activeSelf).Select(b => b.name)));
+                    }
+                }
+            };
+            return rows;
         }
 
         private static string[] Shown()
