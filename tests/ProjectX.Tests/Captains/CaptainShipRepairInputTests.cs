@@ -21,6 +21,17 @@ namespace ProjectX.Tests.Captains
         {
             using (var run = new StationInputRun("captains-repair.input"))
             {
+                // Issue 122: the box offers Repair alone in Repair and Unlock alone in Unlock.
+                var shown = new System.Collections.Generic.HashSet<string>();
+                run.OnFrame += () =>
+                {
+                    var box = UnityEngine.Object.FindObjectOfType<EllaLio.ProjectX.Runtime.UI.CaptainShipUnlockAndRepairUIController>();
+                    var state = box?.m_uiModeStateCtrl.GetCurrentUIState()?.StateName;
+                    if (state != null)
+                    {
+                        shown.Add(state + ":" + (box.UnlockButton.gameObject.activeSelf ? "Unlock" : "") + (box.RepairButton.gameObject.activeSelf ? "Repair" : ""));
+                    }
+                };
                 // The input has no job marks: the whole of it (about 60 s here).
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
@@ -31,6 +42,7 @@ namespace ProjectX.Tests.Captains
                     Assert.Contains(run.ServerLog, line => line.Contains("HiredCaptainUnlockShipReq captain 1 ship 27002 -> 0, ships 27001,27002"));
                 }
                 Assert.DoesNotContain(run.Logs, line => line.Contains("PushLayer fail"));
+                Assert.Equal(new[] { "Repair:Repair", "Unlock:Unlock" }, System.Linq.Enumerable.OrderBy(shown, s => s, System.StringComparer.Ordinal));
                 // The ship flies again and its repair took one of the two modules; the unlock took
                 // the other and 20 bind money for the one missing.
                 var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
