@@ -23,8 +23,23 @@ namespace ProjectX.Tests.Markets
         {
             using (var run = new StationInputRun("markets.input"))
             {
+                // Issue 122: each row shows its state's button alone: the shop at this station
+                // (OpenShop), Goto elsewhere (Goto on the buy tab, GotoSell on the sell tab).
+                var shown = new System.Collections.Generic.HashSet<string>();
+                run.OnFrame += () =>
+                {
+                    foreach (var row in UnityEngine.Object.FindObjectsOfType<TradeListItemUIController>())
+                    {
+                        var state = row.ButtonGroupUIStateCtrl.GetCurrentUIState()?.StateName;
+                        if (state != null)
+                        {
+                            shown.Add(state + ":" + (row.OpenShopButton.gameObject.activeSelf ? "OpenShop" : "") + (row.GotoButton.gameObject.activeSelf ? "Goto" : "") + (row.TransportButton.gameObject.activeSelf ? "Transport" : ""));
+                        }
+                    }
+                };
                 string pending;
                 Assert.True(run.RunThroughJob(3, out pending), pending);
+                Assert.Equal(new[] { "Goto:Goto", "GotoSell:Goto", "OpenShop:OpenShop" }, System.Linq.Enumerable.OrderBy(shown, s => s, System.StringComparer.Ordinal));
                 var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 Assert.Contains(run.ServerLog, line => line.EndsWith("NpcShopBuyItemReq 31011 x2 -> 0, bind money 4000"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("TradeListInfoReq item 31011 legal True -> 0, npc 31012 at station 1 pays 45, npc 31013 at station 21001 pays 45"));
