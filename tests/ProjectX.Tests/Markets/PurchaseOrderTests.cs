@@ -1,6 +1,8 @@
 using EllaLio.ProjectX.Common.Client;
 using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ZendaNex.Runtime;
+using System.Linq;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
 using Xunit;
@@ -22,8 +24,22 @@ namespace ProjectX.Tests.Markets
             using (var run = new StationInputRun("markets-purchase.input"))
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
+                // Issue 122: the guild purchase screen's edit buttons, by its state (none set at
+                // the opening: Normal): Normal shows Compile alone (the leader's permission), Edit
+                // Quit, Batch and Filter, Batch Revocation and Cancel.
+                var shown = new System.Collections.Generic.HashSet<string>();
+                run.OnFrame += () =>
+                {
+                    var screen = UnityEngine.Object.FindObjectOfType<GuildPurchaseUIController>();
+                    if (screen != null)
+                    {
+                        var buttons = new[] { screen.m_editBtn, screen.m_stopEditBtn, screen.m_batchEditBtn, screen.m_filterBtn, screen.m_revocationBtn, screen.m_cancelBtn };
+                        shown.Add((screen.m_editPanel.GetCurrentUIState()?.StateName ?? "Normal") + ":" + string.Join(" ", System.Array.FindAll(buttons, b => b.gameObject.activeSelf).Select(b => b.name)));
+                    }
+                };
                 string pending;
                 Assert.True(run.RunThroughJob(4, out pending), pending);
+                Assert.Equal(new[] { "Batch:RevocationButton CancelButton", "Edit:QuitCompileButton BatchButton FilterButton", "Normal:CompileButton" }, shown.OrderBy(s => s, System.StringComparer.Ordinal));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildPurchaseOrderCreateReq 31003 x2 -> 0, order 1"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildPurchaseOrderCreateReq 31003 x1 -> -1861"));
                 Assert.Contains("采购订单已发布", tips);
