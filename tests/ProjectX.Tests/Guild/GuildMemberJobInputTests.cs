@@ -122,6 +122,10 @@ namespace ProjectX.Tests.Guild
             Assert.Equal("解散军团", permissionNames[3]);
             Assert.Equal("Choose Choose Choose", permissionMarks[0]);
             Assert.Equal("Choose Forbid Forbid", permissionMarks[3]);
+            // Issue 121 point 2: the eleventh row on screen, past the pools' first four, is filled
+            // too; the deputy may appoint a support officer.
+            Assert.Equal("任命后勤官", permissionNames[10]);
+            Assert.Equal("Choose Choose Forbid", permissionMarks[10]);
             // The diplomacy's tip for a missing permission names it from the same rows.
             Assert.Contains("设置外交关系", EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetNeedPermissionStrByPermission(EllaLio.ConfigData.GuildPermission.GuildPermission_DiplomacyUpdate));
             // At most: the leader's leader cell and the recruit's HR officer cell, before it is taken back.
