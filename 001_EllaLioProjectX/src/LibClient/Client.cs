@@ -92,11 +92,16 @@ namespace EllaLio.ProjectX.LibClient
             return m_connection.SendMessage(msg);
         }
 
+        public DateTime MessageReceivedTime { get; private set; }
+
         public void Tick()
         {
             ReceivedPackage package;
-            while (m_connection.TryDequeue(out package))
+            // Only what was queued when the tick began: answers to what its handlers send wait
+            // for the next tick, so a frame always ends.
+            for (var count = m_connection.QueuedCount; count > 0 && m_connection.TryDequeue(out package); count--)
             {
+                MessageReceivedTime = package.ReceivedTime;
                 MessageProc proc;
                 if (m_msgProcs.TryGetValue(package.MsgId, out proc) && proc(package.MsgId, package))
                 {

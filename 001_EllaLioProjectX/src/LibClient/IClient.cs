@@ -1,3 +1,5 @@
+using System;
+
 namespace EllaLio.ProjectX.LibClient
 {
     /// <summary>
@@ -21,9 +23,15 @@ namespace EllaLio.ProjectX.LibClient
         bool SendMessage(object msg);
 
         /// <summary>
-        /// Hands what arrived since the last call to the event handler.
+        /// Hands what had arrived when it was called to the event handler; what arrives meanwhile
+        /// waits for the next call.
         /// </summary>
         void Tick();
+
+        /// <summary>
+        /// When the message that Tick hands over was received (local time).
+        /// </summary>
+        DateTime MessageReceivedTime { get; }
 
         bool Disconnect();
 

@@ -1,3 +1,4 @@
+using System;
 using EllaLio.ZendaNex.Runtime.PlayerContext;
 using EllaLio.ProjectX.LibClient;
 
@@ -38,6 +39,11 @@ namespace EllaLio.ProjectX.PlayerContext
         public void Tick()
         {
             m_client.Tick();
+        }
+
+        public DateTime MessageReceivedTime
+        {
+            get { return m_client.MessageReceivedTime; }
         }
 
         public bool Disconnect()

@@ -49,6 +49,14 @@ namespace EllaLio.LibClient
         }
 
         /// <summary>
+        /// How many received packages and connection events wait to be taken.
+        /// </summary>
+        public int QueuedCount
+        {
+            get { lock (m_lock) { return m_recvQueue.Count; } }
+        }
+
+        /// <summary>
         /// Starts connecting; the outcome comes as CCMSGConnectionReady or CCMSGConnectionFailure.
         /// False while a connection is open or opening.
         /// </summary>
@@ -343,6 +351,7 @@ namespace EllaLio.LibClient
                     return;
                 }
                 count += n;
+                var receivedTime = DateTime.Now;
                 var offset = 0;
                 int msgId;
                 byte[] body;
@@ -350,7 +359,7 @@ namespace EllaLio.LibClient
                 while (ProtoFrame.TryDecode(buffer, offset, count - offset, out msgId, out body, out length))
                 {
                     offset += length;
-                    var package = new ReceivedPackage { MsgId = msgId, Body = body };
+                    var package = new ReceivedPackage { MsgId = msgId, Body = body, ReceivedTime = receivedTime };
                     if (!m_decodeOnTick)
                     {
                         package.Msg = Decode(msgId, body);

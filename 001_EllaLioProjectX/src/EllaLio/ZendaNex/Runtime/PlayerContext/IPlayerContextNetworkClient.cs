@@ -1,3 +1,5 @@
+using System;
+
 namespace EllaLio.ZendaNex.Runtime.PlayerContext
 {
     /// <summary>
@@ -24,9 +26,14 @@ namespace EllaLio.ZendaNex.Runtime.PlayerContext
         bool SendMessage(object msg);
 
         /// <summary>
-        /// Delivers what has arrived since the last tick.
+        /// Delivers what had arrived when it was called.
         /// </summary>
         void Tick();
+
+        /// <summary>
+        /// When the message that Tick delivers was received (local time).
+        /// </summary>
+        DateTime MessageReceivedTime { get; }
 
         bool Disconnect();
 

@@ -173,9 +173,13 @@ namespace EllaLio.ZendaNex.Runtime.PlayerContext
             return Timer.m_currTime + m_serverTimeOffset;
         }
 
+        /// <summary>
+        /// serverTime is the server's clock when it sent the message being handled; its offset is
+        /// taken from the moment the message was received, not from the later one it is handled at.
+        /// </summary>
         protected void SyncServerTime(DateTime serverTime)
         {
-            m_serverTimeOffset = serverTime - DateTime.Now;
+            m_serverTimeOffset = serverTime - m_networkClient.MessageReceivedTime;
         }
 
         #endregion
