@@ -1,8 +1,11 @@
+using System;
+using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Protocol;
 using ProjectX.Tests.Guild;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
+using UnityEngine;
 using Xunit;
 
 namespace ProjectX.Tests.Alliance
@@ -15,7 +18,8 @@ namespace ProjectX.Tests.Alliance
     /// second one on it refused), then opens the sovereignty battle screen, whose declaration is asked its cost and confirmed; the screen
     /// then shows the battle the server sends, and so do the guild's war list and, once the guild
     /// founds an alliance, the alliance's battles, whose row opens the ended battle's report
-    /// (issue 116: the input's gone lines wait for its overview's phase tip to be hidden).
+    /// (issue 116: the input's gone lines wait for its overview's phase tip to be hidden). The
+    /// battle screen stays open through the battle, after a stall at the login (issue 123).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class SovereignBattleInputTests
@@ -45,8 +49,25 @@ namespace ProjectX.Tests.Alliance
                 var reportGuilds = run.CollectTexts("RightLostItem");
                 var question = run.CollectTexts("ContentGroup");
                 string pending;
-                // alliance-war.input's gone line waits until the screen's confirm box is closed before Declare.
-                Assert.True(run.RunThroughJob(99, out pending), pending);
+                // Issue 123: the frame that takes the login's init ack stalls 0.3 s before handling
+                // it, as on a loaded machine; the server's clock is still the one it was sent at.
+                Action<LogType, string> stall = (type, text) =>
+                {
+                    if (text.StartsWith("OnPlayerInfoInitAck ret"))
+                    {
+                        System.Threading.Thread.Sleep(300);
+                    }
+                };
+                Debug.LogWritten += stall;
+                try
+                {
+                    // alliance-war.input's gone line waits until the screen's confirm box is closed before Declare.
+                    Assert.True(run.RunThroughJob(99, out pending), pending);
+                }
+                finally
+                {
+                    Debug.LogWritten -= stall;
+                }
 
                 // The declaration's question names the holder, a player guild.
                 Assert.Contains("确定对艾普西隆宣战吗？占领军团：[IRON]Iron Vanguard", question);
@@ -57,6 +78,10 @@ namespace ProjectX.Tests.Alliance
                 lock (run.Logs)
                 {
                     Assert.DoesNotContain(run.Exceptions, line => line.Contains("GuildSovereignBattleStart"));
+                    // The battle screen, open through the battle, asks again as a phase ends, each
+                    // frame until the answer comes (it asked without end while the client's clock
+                    // stood before the declaration).
+                    Assert.InRange(run.Logs.Count(line => line.StartsWith("OnCurProgressFull")), 1, 10);
                 }
                 // The report the alliance's battle row opens, from the battle the server ended.
                 Assert.Contains("艾普西隆", reportSystem);
