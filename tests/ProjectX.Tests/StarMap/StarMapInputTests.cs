@@ -83,6 +83,10 @@ namespace ProjectX.Tests.StarMap
             var strikeWasRunning = false;
             var betaMapBackAfterCancel = false;
             double gammaGate = double.MaxValue, betaGate = double.MaxValue;
+            // The search's rows (issue 121: its list made none) and the map's centre once a row's
+            // tap closed the list.
+            var searchRows = new HashSet<string>();
+            Vector2? centreAfterSearch = null;
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.StarMap && betaGate > 10000)
             {
@@ -104,6 +108,18 @@ namespace ProjectX.Tests.StarMap
                 // The first strike screen's Cancel: Beta's map under it runs again.
                 betaMapBackAfterCancel |= strikeOpenings == 1 && !strikeWasRunning && solarSystemMap != null
                     && solarSystemMap.State == Task.TaskState.Running && MapSolarSystemId(solarSystemMap) == 1002;
+                foreach (var row in Object.FindObjectsOfType<StarMapSearchItemUIController>())
+                {
+                    if (row.NameText.text.Length > 0)
+                    {
+                        searchRows.Add(row.NameText.text + " " + row.DistanceText.text);
+                    }
+                }
+                var search = Object.FindObjectOfType<StarMapForStarfieldSearchUIController>();
+                if (searchRows.Count > 0 && centreAfterSearch == null && search != null && !search.IsOpened())
+                {
+                    centreAfterSearch = Object.FindObjectOfType<StarMapForStarfieldUIController>().GetCurrStarMapCenterPos();
+                }
                 var popup = Object.FindObjectOfType<SSNodePopMenuUIController>();
                 if (popup != null && popup.GetSolarSystemId() == 25002 && !ServerLogged("docked at station 21001"))
                 {
@@ -127,6 +143,10 @@ namespace ProjectX.Tests.StarMap
             // starfield) opened Delta's solar system map; then Beta's, for its station, and Gamma's.
             Assert.Equal(new[] { 1001, 25002, 1002, 25001 }, mapsSeen);
             Assert.IsType<StarMapForStarfieldUITask>(starfieldMap);
+            // Its search found Beta, whose row's tap centred the map on it.
+            Assert.Contains("贝塔 1跳", searchRows);
+            var beta = EllaLio.ProjectX.Common.ConfigDataHelper.GDBDataLoader.GetGDBSolarSystemSimpleInfo(1002);
+            Assert.Equal(new Vector2(beta.GLocationX * 0.1f, beta.GLocationZ * 0.1f), centreAfterSearch);
             // The starfield map's point and line materials were found.
             lock (m_logs)
             {

@@ -9,7 +9,8 @@ namespace ProjectX.Tests.Station
     /// Job 1 of the station: a tap on the shop building opens the shop room's NPC list
     /// (NpcListDialogUITask) on the quartermaster's greeting; the second NPC is chosen and the
     /// server answers its greeting; its Goodbye returns to the station screen, whose player list
-    /// and detail panel each show on their button and hide again (issue 116).
+    /// and detail panel each show on their button and hide again (issue 116); the list's row names
+    /// the player (issue 121).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class StationNpcDialogTests
@@ -28,8 +29,14 @@ namespace ProjectX.Tests.Station
                 };
                 var panelsShown = new System.Collections.Generic.HashSet<string>();
                 var panelsClosed = new System.Collections.Generic.HashSet<string>();
+                // Issue 121: the player list's scroll view made no row.
+                var rows = new System.Collections.Generic.HashSet<string>();
                 run.OnFrame = () =>
                 {
+                    foreach (var row in UnityEngine.Object.FindObjectsOfType<SpaceStationPlayerListItemUIController>())
+                    {
+                        rows.Add(row.PlayerNameText.text + " " + row.LvText.text);
+                    }
                     foreach (var path in panels)
                     {
                         var panel = UnityEngine.GameObject.Find("SceneRoot/UIRoot")?.transform.Find(path);
@@ -46,6 +53,7 @@ namespace ProjectX.Tests.Station
                 string pending;
                 Assert.True(run.RunThroughJob(1, out pending), pending);
                 Assert.Equal(panels, System.Linq.Enumerable.Where(panels, panelsClosed.Contains));
+                Assert.Contains("Nova Reyes 1", rows);
 
                 lock (run.ServerLog)
                 {

@@ -21,7 +21,8 @@ namespace ProjectX.Tests.Station
     /// crates (two taps) and two repair parts (a long press's count window, NpcShopBuyOrSellWndUITask,
     /// which its Confirm closes) are bought through the shop's order list, whose Back asks in the
     /// confirm window (its Confirm buys and leaves, issue 97), and one repair part is sold back from
-    /// the item store sale tab, whose automatic sale box lists the repair parts; a crate's sale is
+    /// the item store sale tab, whose automatic sale box lists the repair parts (its item shows, and
+    /// its tap their info: issue 121); a crate's sale is
     /// left by the window's Cancel. Then ten railgun rounds from the GM panel (NpcShopItemType 58)
     /// are sold there: a tap puts their default sale count (10, the type's
     /// NpcShopItemSaleCountInfo row) in the sale (issue 71) and the Back's window sells them.
@@ -40,8 +41,15 @@ namespace ProjectX.Tests.Station
                 // The goods list in its Empty state shows no row (issue 102 point 3).
                 // The buy and sale tabs are never on together (issue 106 point 2).
                 bool tipShown = false, windowTipShown = false, emptyListRows = false, bothTabsOn = false;
+                // The automatic sale box's items' counts (issue 121: its scroll view made none).
+                var boxCounts = new System.Collections.Generic.HashSet<string>();
                 run.OnFrame = () =>
                 {
+                    var box = UnityEngine.Object.FindObjectOfType<NpcShopAutomaticSellBoxUIController>();
+                    foreach (var text in box != null ? box.ItemSellListScrollRect.content.GetComponentsInChildren<UnityEngine.UI.Text>() : new UnityEngine.UI.Text[0])
+                    {
+                        boxCounts.Add(text.name + " " + text.text);
+                    }
                     var texts = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>();
                     var list = UnityEngine.Object.FindObjectOfType<NpcShopItemListUIController>();
                     var shop = UnityEngine.Object.FindObjectOfType<NpcShopMainUIController>();
@@ -52,12 +60,15 @@ namespace ProjectX.Tests.Station
                 };
                 var confirmPrices = run.CollectTexts("PriceGroup");
                 var autoSalePrices = run.CollectTexts("SellGroup");
+                var itemInfos = run.CollectTexts("ItemSimpleInfoUIPrefab(Clone)");
                 string pending;
                 Assert.True(run.RunThroughJob(2, out pending), pending);
                 // The confirm window at the order's (300), the crate's (40) and the rounds' (20) price;
                 // the automatic sale box at the five repair parts' (50).
                 Assert.Superset(new System.Collections.Generic.HashSet<string> { "300", "40", "20" }, confirmPrices);
                 Assert.Contains("50", autoSalePrices);
+                Assert.Contains("CountText 5", boxCounts);
+                Assert.Contains("维修零件", itemInfos);
 
                 Assert.True(tipShown);
                 Assert.True(windowTipShown);
