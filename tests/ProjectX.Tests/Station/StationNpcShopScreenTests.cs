@@ -46,7 +46,8 @@ namespace ProjectX.Tests.Station
                 run.OnFrame = () =>
                 {
                     var box = UnityEngine.Object.FindObjectOfType<NpcShopAutomaticSellBoxUIController>();
-                    foreach (var text in box != null ? box.ItemSellListScrollRect.content.GetComponentsInChildren<UnityEngine.UI.Text>() : new UnityEngine.UI.Text[0])
+                    var cells = box != null ? box.ItemSellListScrollRect.content : null;
+                    foreach (var text in cells != null ? cells.GetComponentsInChildren<UnityEngine.UI.Text>() : new UnityEngine.UI.Text[0])
                     {
                         boxCounts.Add(text.name + " " + text.text);
                     }
