@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;
@@ -92,24 +93,31 @@ namespace ProjectX.Tests.Signals
                 // The balance's tip names the reward's currency.
                 var bindMoney = EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetCurrencyTypeName(EllaLio.ConfigData.CurrencyType.CurrencyType_BindMoney);
                 Assert.Contains(tips, tip => tip.Contains(">" + bindMoney + "</color> x1200"));
+                // The strike screen lists the captains by their ships' firepower, the highest first
+                // (each hired captain's own): the first three rows are sent, then the other signal's first.
+                var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+                var firepower = playerCtx.GetLBHiredCaptainManagement().GetCaptainList().ToDictionary(captain => captain.GetInstanceId().ToString(), captain => captain.GetShipDamageCapabilityValue());
                 lock (run.ServerLog)
                 {
                     Assert.Contains(run.ServerLog, line => line.Contains("DSSignalInfoNtf delegate signals 1:29001, 2:29002"));
                     Assert.Equal(2, run.ServerLog.FindAll(line => line.Contains("DelegateMissionStartReq")).Count);
                     Assert.DoesNotContain(run.ServerLog, line => line.Contains("HiredCaptainRetireReq"));
-                    Assert.Contains(run.ServerLog, line => line.Contains("DelegateMissionStartReq signal") && line.EndsWith("captains 1,2,3 -> 0, ends in 20 s"));
+                    var starts = run.ServerLog.FindAll(line => line.Contains("DelegateMissionStartReq signal") && line.EndsWith(" -> 0, ends in 20 s"));
+                    System.Func<string, string> captainsOf = line => line.Split(' ')[line.Split(' ').Length - 7];
+                    var sent = captainsOf(starts[0]).Split(',');
+                    Assert.Equal(3, sent.Distinct().Count());
+                    Assert.All(sent, captain => Assert.True(firepower[captain] >= firepower.Where(other => !sent.Contains(other.Key)).Max(other => other.Value)));
                     Assert.Contains(run.ServerLog, line => line.Contains("DelegateMissionStateNtf signal") && line.Contains("-> Complete, rewards StoreItemType_Currency"));
                     Assert.Contains(run.ServerLog, line => line.Contains("DelegateMissionBalanceReq signal") && line.EndsWith("-> 0"));
                     // The recall: the second fleet, one captain, recalled while it works and taken back.
-                    var second = run.ServerLog.Find(line => line.Contains("DelegateMissionStartReq signal") && line.EndsWith("captains 1 -> 0, ends in 20 s"));
-                    Assert.NotNull(second);
+                    var second = starts[1];
+                    Assert.Equal(firepower.Values.Max(), firepower[captainsOf(second)]);
                     var signalId = second.Substring(second.IndexOf("signal ") + 7).Split(' ')[0];
                     var recall = run.ServerLog.FindIndex(line => line.EndsWith("DelegateMissionCancelByPlayerReq signal " + signalId + " -> 0"));
                     Assert.True(recall > run.ServerLog.IndexOf(second));
                     Assert.True(run.ServerLog.FindIndex(line => line.EndsWith("DelegateMissionBalanceReq signal " + signalId + " -> 0")) > recall);
                 }
                 Assert.Contains(EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetStringInStringTableWithId(EllaLio.ConfigData.StringTableId.StringTableId_DelegateMissionCancelByPlayerSuceess), tips);
-                var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 // The signals sent leave the list; the missions end, the completed and the
                 // recalled one, and join the record.
                 Assert.Empty(playerCtx.GetLBSignal().GetDelegateSignalList());
