@@ -952,8 +952,10 @@ namespace GameServer
                 }
                 else
                 {
+                    // The stand-in fights no battle: it settles the battle as its preparation ends.
                     info.Status = (int)GuildBattleStatus.FirstHalf;
                     info.CurrStatusStartTime = fight.Ticks;
+                    info.CurrStatusEndTime = SovereignBattleEndTime(battle).Ticks;
                 }
                 list.Insert(0, info);
                 return list;
