@@ -58,7 +58,7 @@ namespace EllaLio.ProjectX.Art
                         var _targetModule = _particle.main;
                         // Multiplies by the hierarchy scale taken now, so the size only comes back
                         // if that scale is the same as in StartScale.
-                        _targetModule.startSize = _particle.main.startSizeMultiplier*_scale;
+                        _targetModule.startSizeMultiplier = _particle.main.startSizeMultiplier*_scale;
                     }
                 }
             }
