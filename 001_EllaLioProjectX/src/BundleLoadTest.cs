@@ -190,11 +190,13 @@ public class BundleLoadTest : MonoBehaviour
         if (!string.IsNullOrEmpty(iter.error))
         {
             LogFile(iter.error);
+            iter.Dispose();
             yield break;
         }
         if (!iter.isDone || iter.assetBundle == null)
         {
             Debug.LogError("AssetBundleUpdateingWorker download  fail url = " + url);
+            iter.Dispose();
             yield break;
         }
         if (!LoadFrist)
@@ -204,9 +206,11 @@ public class BundleLoadTest : MonoBehaviour
             LogFile(string.Format("load {0}：{1}ms", bundleName, (DateTime.Now.ToFileTime() - beginLoad) / TimeSpan.TicksPerMillisecond));
             assetBundles.Add(iter.assetBundle);
         }
+        AssetBundle loadedBundle = iter.assetBundle;
+        iter.Dispose();
         if (onComplete != null)
         {
-            onComplete(iter.assetBundle);
+            onComplete(loadedBundle);
         }
     }
 
@@ -305,7 +309,7 @@ public class BundleLoadTest : MonoBehaviour
 
     public void Load()
     {
-        if (!initComplete)
+        if (!initComplete || m_manifest == null)
         {
             LogFile("未初始化完成，请耐心等待");
             return;
@@ -321,6 +325,14 @@ public class BundleLoadTest : MonoBehaviour
     private void Update()
     {
         m_corutineHelper.Tick();
+    }
+
+    private void OnDestroy()
+    {
+        if (streamWriter != null)
+        {
+            streamWriter.Close();
+        }
     }
 
     public void LogFile(string msg)
