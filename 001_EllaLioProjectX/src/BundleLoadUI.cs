@@ -45,9 +45,9 @@ public class BundleLoadUI : MonoBehaviour
         List<ConfigDataForResourceLoad.AssetandBundleName> list = null;
         if (options2ViewItem.TryGetValue(sort.captionText.text, out list))
         {
-            // Inactive buttons are not returned here, so buttons hidden by an earlier call are not
-            // reused and new clones are made instead.
-            var buttons = viewPrefab.GetComponentsInChildren<Button>();
+            // Inactive buttons are included here, so buttons hidden by an earlier call are reused
+            // before new clones are made.
+            var buttons = viewPrefab.GetComponentsInChildren<Button>(true);
             int index = 0;
             foreach (var a in list)
             {
