@@ -252,11 +252,6 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
                 return false;
             }
 
-            if (!this.m_lbSpaceObject.PostInitialize())
-            {
-                return false;
-            }
-
             if (!this.m_lbAOI.PostInitialize())
             {
                 return false;
