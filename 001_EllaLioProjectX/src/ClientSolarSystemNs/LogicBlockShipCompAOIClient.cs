@@ -106,7 +106,8 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
             // The subsets and their enter events change only on the first add, so a duplicate
             // enter fires nothing twice. An object that is both a target and a loot box goes into
             // both subsets.
-            if (m_interestList.Add(obj))
+            bool added = m_interestList.Add(obj);
+            if (added)
             {
                 var target = obj as ILBSpaceTarget;
                 if (target != null)
@@ -124,9 +125,8 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
                 
             }
 
-            // The hacker is told on every call, even a duplicate one, so it can register the same
-            // handlers more than once.
-            if (m_selfOwnerShip != null)
+            // The hacker is told only on the first add, so it registers the handlers once.
+            if (added && m_selfOwnerShip != null)
             {
                 m_selfOwnerShip.GetLBAOIHacker().OnObjEnterView(obj);
             }
