@@ -36,8 +36,9 @@ namespace EllaLio.ProjectX.Common
             bool hasValue = m_providerPropertiesCacheDict.TryGetValue((int) propertiesId, out oldValue);
 
             // A repeat add merges into the stored value, e.g. Add 3 then 2 gives 5, Max 3 then 2
-            // gives 3, and OneSubMulti 0.8 then 0.25 gives 0.8 * 0.75 = 0.6. The first add of any
-            // rule stores the value as given.
+            // gives 3, and OneSubMulti 0.2 then 0.25 gives 0.8 * 0.75 = 0.6. The first add stores
+            // the value as given, except OneAddMulti and OneSubMulti, which store 1 + value and
+            // 1 - value.
             switch ((PropertiesALG)propertiesInfo.Algorithm)
             {
                 case PropertiesALG.PropertiesALG_Add:
@@ -62,13 +63,13 @@ namespace EllaLio.ProjectX.Common
                     if (hasValue)
                         m_providerPropertiesCacheDict[(int)propertiesId] = oldValue * (1.0f + value);
                     else
-                        m_providerPropertiesCacheDict.Add((int) propertiesId, value);
+                        m_providerPropertiesCacheDict.Add((int) propertiesId, 1.0f + value);
                     break;
                 case PropertiesALG.PropertiesALG_OneSubMulti:
                     if (hasValue)
                         m_providerPropertiesCacheDict[(int)propertiesId] = oldValue * (1.0f - value);
                     else
-                        m_providerPropertiesCacheDict.Add((int) propertiesId, value);
+                        m_providerPropertiesCacheDict.Add((int) propertiesId, 1.0f - value);
                     break;
                 case PropertiesALG.PropertiesALG_Custom:
                     // Custom replaces the stored value and ignores what was there.
