@@ -641,8 +641,12 @@ namespace EllaLio.ProjectX.Common.Client {
                 GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             LogicBlockTeamClient lbTeam = pc.GetLBTeamClient();
             TeamMemberInfo teamMemberInfo = lbTeam.GetTeamMemberByGameUserId(teamMemberUserId);
-            // The teammate lookup result is passed straight in and is dereferenced without a null
-            // check when the player is in space or in a station.
+            // A teammate no longer in the team ends the strike as failed; otherwise the lookup
+            // result is passed straight in.
+            if (teamMemberInfo == null) {
+                srcTask.OnStrikeEnd(false);
+                return;
+            }
             switch (GetStrikeResultForTeamMember(teamMemberInfo)) {
                 case StrikeResult.HideSolarySystem:
                     OnHideSolarySystem();
