@@ -270,9 +270,9 @@ namespace EllaLio.ProjectX.Common.Client
                     this.m_isHideInTargetList = value;
                     if(this.EventOnIsHideInTargetListChanged != null)
                     {
-                        // Reading Value throws when the flag is being reset to null from a
-                        // non-null value; callers clearing the flag must expect that.
-                        this.EventOnIsHideInTargetListChanged(this.m_isHideInTargetList.Value);
+                        // When the flag is reset to null, listeners receive the hide state that
+                        // the default rules give.
+                        this.EventOnIsHideInTargetListChanged(this.m_isHideInTargetList ?? !this.IsVisableInTargetListByDefault());
                     }
                 }
             }
