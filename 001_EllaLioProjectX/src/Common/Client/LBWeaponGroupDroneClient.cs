@@ -243,10 +243,10 @@ namespace EllaLio.ProjectX.Common.Client {
                 LogicBlockShipCompDroneFireControllClient client1 = base.m_ownerShip.GetLBDroneFireControll() as LogicBlockShipCompDroneFireControllClient;
                 client1.UnregisterDefender(process as LBSpaceProcessDroneDefenderLaunch);
             }
-            // A launch cycle end is raised only for fighter and defender processes, never for
-            // sniper processes. The cancel path raises it with true and the normal end path with
+            // A launch cycle end is raised for fighter, defender and sniper processes. The cancel
+            // path raises it with true and the normal end path with
             // false.
-            if ((process.GetProcessType() == LBSpaceProcessType.DroneDefenderLaunch) || ((process.GetProcessType() == LBSpaceProcessType.DroneFighterLaunch) || (process.GetProcessType() == LBSpaceProcessType.DroneDefenderLaunch)))
+            if ((process.GetProcessType() == LBSpaceProcessType.DroneDefenderLaunch) || ((process.GetProcessType() == LBSpaceProcessType.DroneFighterLaunch) || (process.GetProcessType() == LBSpaceProcessType.DroneSniperLaunch)))
             {
                 this.FireEventOnLaunchCycleEnd(this, false);
             }
@@ -254,7 +254,7 @@ namespace EllaLio.ProjectX.Common.Client {
 
         public void OnProcessCancel(LBSpaceProcess process)
         {
-            if ((process.GetProcessType() == LBSpaceProcessType.DroneDefenderLaunch) || ((process.GetProcessType() == LBSpaceProcessType.DroneFighterLaunch) || (process.GetProcessType() == LBSpaceProcessType.DroneDefenderLaunch)))
+            if ((process.GetProcessType() == LBSpaceProcessType.DroneDefenderLaunch) || ((process.GetProcessType() == LBSpaceProcessType.DroneFighterLaunch) || (process.GetProcessType() == LBSpaceProcessType.DroneSniperLaunch)))
             {
                 this.FireEventOnLaunchCycleEnd(this, true);
             }
