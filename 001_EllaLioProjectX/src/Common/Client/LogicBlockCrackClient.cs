@@ -89,9 +89,10 @@ namespace EllaLio.ProjectX.Common.Client
 
             // The box moves from the queue to the cracked list, and its new state entry is
             // appended to keep both lists the same length.
+            var crackedBoxStateList = GetCrackedBoxStateList();
             m_dc.CrackSlotQueueRemoveBox(boxItemIndex);
             m_dc.CrackedBoxAdd(boxItemIndex);
-            GetCrackedBoxStateList().Add((int)UICrackSingleBoxState.CrackSingleBoxState_OnCrackItem);
+            crackedBoxStateList.Add((int)UICrackSingleBoxState.CrackSingleBoxState_OnCrackItem);
 
             if (idx != 0)
             {
