@@ -211,7 +211,7 @@ namespace EllaLio.ProjectX.Common.Client {
       int confId = itemByIndex.GetConfId();
       StoreItemType itemType = itemByIndex.GetItemType();
       price = LBStoreItem.GetSaleItemPrice(confId, itemType, count);
-      return !this.RemoveMSStoreItemByIndex(index, count);
+      return this.RemoveMSStoreItemByIndex(index, count);
     }
 
     public bool SaleMSStoreItemListByIndex(
