@@ -90,7 +90,7 @@ namespace EllaLio.ProjectX.Common.Client
                 bLoadDefault = true;
 
                 //填充之前卸载下来的弹药
-                if (removedAmmo != null && removedAmmo.m_ammoCount >= 0)
+                if (removedAmmo != null && removedAmmo.m_ammoCount > 0)
                 {
                     weaponInfo = group.GetConfInfo<ConfigDataWeaponInfo>();
                     env = GetLBWeaponEquipSetupEnv() as LogicBlockShipCompWeaponEquipSetupEnv4PlayerShip;
