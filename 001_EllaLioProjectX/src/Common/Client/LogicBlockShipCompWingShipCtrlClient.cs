@@ -50,6 +50,10 @@ namespace EllaLio.ProjectX.Common.Client
         // 玩家通过下发协议同步僚机的设置情况，所以需要设置当前朝向僚机和master信息
         public void SyncWingShipSet(UInt32 objId)
         {
+            if (m_currWingShip != null)
+            {
+                m_currWingShip.GetLBBasicCtx().EventOnHitByTarget -= OnWingShipHitByTarget;
+            }
             m_currWingShipObjId = objId;
             // The wing ship may not be in view yet. In that case the id is kept, the ship stays
             // null, and OnTargetEnterView binds it later.
