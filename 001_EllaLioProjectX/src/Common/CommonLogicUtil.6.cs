@@ -406,10 +406,9 @@ namespace EllaLio.ProjectX.Common
                         minDist = (float)planetInfo.Radius * 1.8f;
                         maxDist = minDist;
 
-                        // Each component comes from NextDouble in [0,1), so the direction always
-                        // lies in the positive octant and never points toward negative x, y or z.
-                        // If all three draws are zero, Normalize gets a zero vector.
-                        randDir = new Vector3D(rand.NextDouble(), rand.NextDouble(), rand.NextDouble());
+                        // Each component is drawn in [-1,1), so the direction can point into any
+                        // octant. If all three components are zero, Normalize gets a zero vector.
+                        randDir = new Vector3D(rand.NextDouble() * 2.0 - 1.0, rand.NextDouble() * 2.0 - 1.0, rand.NextDouble() * 2.0 - 1.0);
                         randDir.Normalize();
                     }
                     break;
@@ -420,7 +419,7 @@ namespace EllaLio.ProjectX.Common
                         minDist = (float)planetInfo.Radius * 1.5f;
                         maxDist = (float)planetInfo.Radius * 10f;
 
-                        randDir = new Vector3D(rand.NextDouble(), rand.NextDouble(), rand.NextDouble());
+                        randDir = new Vector3D(rand.NextDouble() * 2.0 - 1.0, rand.NextDouble() * 2.0 - 1.0, rand.NextDouble() * 2.0 - 1.0);
                         randDir.Normalize();
                     }
                     break;
@@ -559,7 +558,7 @@ namespace EllaLio.ProjectX.Common
                     double distFromMoon = moonInfo.Radius *
                                           (minApproachFactor + rand.NextDouble() * (maxApproachFactor - minApproachFactor));
 
-                    randDir = new Vector3D(rand.NextDouble(), rand.NextDouble(), rand.NextDouble());
+                    randDir = new Vector3D(rand.NextDouble() * 2.0 - 1.0, rand.NextDouble() * 2.0 - 1.0, rand.NextDouble() * 2.0 - 1.0);
                     randDir.Normalize();
 
                     var posNearMoon = new Vector3D(moonInfo.LocationX, moonInfo.LocationY, moonInfo.LocationZ) +
