@@ -385,6 +385,10 @@ namespace EllaLio.ProjectX.Common
                 {
                     starFieldsList = m_dijkstraStarField.FindPath(srcDJNodeInStarField, destDJNodeInStarField, null);
                 }
+                if (starFieldsList == null)
+                {
+                    return null;
+                }
 
                 //添加星域中的恒星系节点
                 foreach (PathFinding.DJNode djnode in starFieldsList)
@@ -445,6 +449,9 @@ namespace EllaLio.ProjectX.Common
 
             lock (m_dijkstra)
             {
+                if (m_starFiledIdSolarSystemDJNodeDict.ContainsKey(starFieldInfo.Id))
+                    return;
+
                 // The first batch must go through Initialize, later ones through AddNodes. The
                 // flag is shared with AddStarFieldLinkToSolarSystemDijkstra, so either one may be
                 // first.
@@ -457,7 +464,6 @@ namespace EllaLio.ProjectX.Common
                     m_dijkstra.Initialize(solarSystemDJNodeList);
                     m_dijkstraInitlizeFlag = true;
                 }
-            }
 
             solarSystemDJNodeDict = new Dictionary<int, PathFinding.DJNode>();
             foreach (var djnode in solarSystemDJNodeList)
@@ -468,6 +474,7 @@ namespace EllaLio.ProjectX.Common
             // The entry is written only after the nodes are in the graph, so a lookup never finds
             // a field whose nodes are missing.
             m_starFiledIdSolarSystemDJNodeDict.Add(starFieldInfo.Id, solarSystemDJNodeDict);
+            }
         }
 
         private List<PathFinding.DJNode> GetDJNodeListByStarFieldInfo(GDBStarfieldsInfo starFieldInfo)
