@@ -89,6 +89,11 @@ namespace EllaLio.ProjectX.Common
                     errCode = -3024;
                     return false;
                 }
+                if (!string.IsNullOrEmpty(lockerId))
+                {
+                    errCode = -3008;
+                    return false;
+                }
                 return true;
             }
         }
