@@ -35,8 +35,8 @@ namespace EllaLio.ProjectX.Common
             }
 
             float multiCoor = 0;
-            // Only debuffs on an ILBInSpaceShip are scaled; a bonus above 1 makes the product
-            // negative before the uint cast.
+            // Only debuffs on an ILBInSpaceShip are scaled; a bonus above 1 would make the product
+            // negative, so it is held at 0 before the uint cast.
             if (LBBufBase.IsDebuf(bufConfInfo) && target is ILBInSpaceShip)
             {
                 multiCoor = ((ILBInSpaceShip)target).CalcPropertiesById(PropertiesId.PropertiesId_DebuffLifeTimeMulti_NS);
@@ -44,7 +44,7 @@ namespace EllaLio.ProjectX.Common
 
             // Both reductions multiply: 7000 with a debuff bonus of 0.5 gives 3500; the cast drops
             // the fraction.
-            return (uint)(result * (1 - multiCoor));
+            return (uint)Math.Max(result * (1 - multiCoor), 0f);
         }
 
         /// <summary>
