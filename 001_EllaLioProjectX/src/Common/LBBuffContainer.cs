@@ -189,18 +189,21 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
-        /// Calls OnDetach with neeSync as its first argument, but leaves the flag counts and the
-        /// group-mask cache as they were and raises no dirty event.
+        /// Calls OnDetach with neeSync as its first argument, counts each effect down and raises a
+        /// dirty event for its group.
         /// </summary>
         public void Clear(bool neeSync = false)
         {
-            foreach (LBBufBase buf in m_bufList)
-            {
-                buf.OnDetach(neeSync, null);
-            }
-
+            var clearedList = new List<LBBufBase>(m_bufList);
             m_bufList.Clear();
             m_bufList2Remove.Clear();
+
+            foreach (LBBufBase buf in clearedList)
+            {
+                UpdateGamePlayFlagCacheOnBufDetach(buf);
+                buf.OnDetach(neeSync, null);
+                OnPropertiesGroupDirty(buf.GetPropertiesGroupMin());
+            }
         }
 
         #region PropertiesGroupMask
@@ -300,13 +303,13 @@ namespace EllaLio.ProjectX.Common
         public bool GetPropertiesByIdMax(int propertiesId, out float result, System.Object ctx)
         {
             bool has = false;
-            // Starts at float.MinValue; each effect is read through GetPropertiesByIdMin with a
-            // null context, and with no match the result becomes 0.
+            // Starts at float.MinValue; each effect is read through GetPropertiesByIdMax with the
+            // given context, and with no match the result becomes 0.
             result = float.MinValue;
             foreach (LBBufBase buf in m_bufList)
             {
                 float bufValue = 0;
-                if (buf.GetPropertiesByIdMin(propertiesId, out bufValue, null))
+                if (buf.GetPropertiesByIdMax(propertiesId, out bufValue, ctx))
                 {
                     result = Math.Max(result, bufValue);
                     has = true;
