@@ -206,7 +206,7 @@ namespace EllaLio.ProjectX.Common
                 {
                     if ((effect.type == GuildLogicEffectType.GuildLogicEffectType_GuildProperties) && (effect.P1 == propertiesId))
                     {
-                        result *= (1f + effect.P2);
+                        result = (1f + effect.P2);
                         found = true;
                         break;
                     }
@@ -233,7 +233,7 @@ namespace EllaLio.ProjectX.Common
                 {
                     if ((effect.type == GuildLogicEffectType.GuildLogicEffectType_GuildProperties) && (effect.P1 == propertiesId))
                     {
-                        result *= (1f - effect.P2);
+                        result = (1f - effect.P2);
                         found = true;
                         break;
                     }
