@@ -266,6 +266,7 @@ namespace EllaLio.ProjectX.Common
             int index = 0;
             foreach (int bufID in equipInfo.BufIdList)
             {
+                int bufIndex = index++;
                 ConfigDataBufInfo bufInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataBufInfo(bufID);
                 if (bufInfo == null)
                     continue;
@@ -276,12 +277,9 @@ namespace EllaLio.ProjectX.Common
                 uint totalTime = bufInfo.LifeTime;
 
                 PropertiesId bufParamPropertiesId = default(PropertiesId);
-                // The index is counted only for buffs that pass both checks above, while
-                // CalcDestEffectPreviewBufParamByIndex reads BufIdList by that same index. So the
-                // two stay aligned only while every listed buff is found and is a heal-over-time
-                // shield buff.
-                float bufExternalValue = CalcDestEffectPreviewBufParamByIndex(index, out bufParamPropertiesId);
-                index++;
+                // The index follows each buff's position in BufIdList, and
+                // CalcDestEffectPreviewBufParamByIndex reads BufIdList by that same index.
+                float bufExternalValue = CalcDestEffectPreviewBufParamByIndex(bufIndex, out bufParamPropertiesId);
 
                 // Each heal-over-time shield buff adds its per-buff value scaled by how many group
                 // cooldowns fit into its lifetime. Example: value 50, lifetime 6000 and cooldown
@@ -883,6 +881,8 @@ namespace EllaLio.ProjectX.Common
                         // the weapon config.
                         ConfigDataDroneInfo droneInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataDroneInfo(
                             ammoConfId);
+                        if (droneInfo == null)
+                            return -1;
                         uint fightTime = droneInfo.FightTime;
                         uint attakCD = droneInfo.AttackCD;
 
