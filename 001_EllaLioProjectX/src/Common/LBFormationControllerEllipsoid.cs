@@ -24,6 +24,7 @@ namespace EllaLio.ProjectX.Common
             // This is set before base.Initialize because the base builds the position list through
             // CalcPosByAngleInfo, which reads the Y scale.
             this.m_formationSphereScaleY = formationInfo.m_formationSphereScaleY;
+            this.m_distanceFixOffset = formationInfo.m_distanceFixOffset;
             base.Initialize(leader, formationInfo);
             configDataSpaceShip3DInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShip3DInfo(leader.GetShipConfInfo().ID);
             this.m_formationSphereRadius = (configDataSpaceShip3DInfo.Collision.RadiusMax * this.m_ratioFromSphereRadiusToLeaderShipSize) + formationInfo.m_distanceFixOffset;
