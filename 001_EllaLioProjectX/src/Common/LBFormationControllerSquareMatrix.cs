@@ -195,9 +195,12 @@ namespace EllaLio.ProjectX.Common
 		{
 			this.m_formationMemberId2LocalPosDict.Remove(member.GetMemberObjId());
 
-			// The indexer throws if the member has no recorded node, so this expects a member that
-			// was placed by a successful join.
-			MemberNode node = m_member2UsedNodeInfoDict[member.GetMemberObjId()];
+			// A member that joined while every slot was taken has no recorded node and frees nothing.
+			MemberNode node;
+			if (!m_member2UsedNodeInfoDict.TryGetValue(member.GetMemberObjId(), out node))
+			{
+				return;
+			}
 			m_member2UsedNodeInfoDict.Remove(member.GetMemberObjId());
 
 			var diamondList = m_freeMemberNodeList[node.m_panelId, node.m_diamondId];
