@@ -58,7 +58,7 @@ namespace EllaLio.ProjectX.Common
         {
             foreach (var v in m_processList)
             {
-                if (v.GetDestTarget().GetObjectId() == destTarget.GetObjectId())
+                if (v.GetDestTarget() != null && v.GetDestTarget().GetObjectId() == destTarget.GetObjectId())
                 {
                     CancelProcess(v);
                 }
