@@ -61,7 +61,7 @@ namespace EllaLio.ProjectX.Common
                     instanceId,
                     LBSpaceProcessType.DroneFighterLaunch,
                     srcTarget,
-                    null,
+                    destTarget,
                     groupIndex,
                     processSource);
             m_isSuperWeaponLaunchProcess = isSuperWeaponLaunchProcess;
@@ -157,10 +157,10 @@ namespace EllaLio.ProjectX.Common
             {
                 this.SetState(DroneFighterState.End, currTime);
                 this.OnProcessEnd();
+                return;
             }
 
-            // This can also run after the wave was just ended above, moving the ended process into
-            // FlyReturn.
+            // This runs only while the wave has not ended, moving the process into FlyReturn.
             if(m_destTarget.IsDead())
             {
                 if (m_state != DroneFighterState.FlyReturn)
