@@ -111,6 +111,7 @@ namespace EllaLio.ProjectX.Common
             this.m_confInfo = null;
             this.m_state = DroneFighterState.Formuping;
             this.m_stateStartTime = 0;
+            this.m_droneCount = 0;
             this.m_beenAttackedDroneArmorLeft = 0;
             this.m_unitLaunchListLoopIndex = 0;
             this.m_unitChargeListLoopIndex = 0;
