@@ -29,8 +29,8 @@ namespace EllaLio.ProjectX.Common
         
         public override void ClearProcess() {
             base.ClearProcess();
-            m_attach2TargetBufList.Clear();
-            m_attach2SelfBufList.Clear();
+            m_attach2TargetBufList = new List<int>();
+            m_attach2SelfBufList = new List<int>();
         }
         /// <summary>
         /// A null argument leaves the matching list empty. A non-null argument is stored by
@@ -38,10 +38,9 @@ namespace EllaLio.ProjectX.Common
         /// </summary>
         public void SetAttachBufList(List<int> bufList,List<int> selfBufList)
         {
-            // Clearing first empties the list currently held, which may be a list handed in by an
-            // earlier call.
-            m_attach2TargetBufList.Clear();
-            m_attach2SelfBufList.Clear();
+            // Start from fresh empty lists, so a list handed in by an earlier call is left as it is.
+            m_attach2TargetBufList = new List<int>();
+            m_attach2SelfBufList = new List<int>();
             if (bufList != null)
             {
                 this.m_attach2TargetBufList = bufList;
