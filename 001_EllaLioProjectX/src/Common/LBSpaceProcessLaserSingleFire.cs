@@ -128,8 +128,8 @@ namespace EllaLio.ProjectX.Common
         {
             if(currTime < m_startTime)
             {
-                // A time before the start is treated as exactly one tick past the start.
-                currTime = m_startTime + 500;
+                // A time before the start is treated as the start itself, so no tick is applied.
+                currTime = m_startTime;
             }
             //Step1:看一下这个Time对应的是第几次Tick.
             uint currTickCount = (currTime - m_startTime) / 500;
@@ -159,8 +159,7 @@ namespace EllaLio.ProjectX.Common
             // The full count is added even if the loop broke on cancel, so skipped ticks are never
             // retried.
             m_tickedOnHitCount += currTickCount;
-            // The end test uses the adjusted currTime, which for an early call is m_startTime +
-            // 500.
+            // The end test uses the adjusted currTime, which for an early call is m_startTime.
             if (currTime >= m_startTime + m_t3EndTime)
             {
                 OnProcessEnd();
