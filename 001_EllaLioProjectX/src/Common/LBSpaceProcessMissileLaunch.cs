@@ -149,6 +149,7 @@ namespace EllaLio.ProjectX.Common
             // Damage is clamped so armour never goes negative; any hit at least equal to the
             // remaining armour destroys the missile.
             remainningArmor = remainningArmor > damage ? (int)(remainningArmor - damage) : 0;
+            if (remainningArmor == 0 && m_preCalcMissileArmor[missileindex] > 0) ++m_preCalcDestroyCount;
             m_preCalcMissileArmor[missileindex] = remainningArmor;
             if (remainningArmor == 0)
             {
