@@ -32,8 +32,7 @@ namespace EllaLio.ProjectX.Common
         {
             base.ClearProcess();
             m_weaponGroupId = 0;
-            // m_costFuel is not reset here, so it carries over into the next use unless it is set
-            // again.
+            m_costFuel = 0;
             m_costEnergy = 0;
         }
 
