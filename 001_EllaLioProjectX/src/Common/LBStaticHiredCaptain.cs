@@ -167,15 +167,15 @@ namespace EllaLio.ProjectX.Common
                 else
                 {
                     residue = currLevelMaxExp - 1;
-                    // When gated, exp can only fill up to threshold minus one, so only that part
-                    // of addExp counts as used.
-                    needLevelUpExp += (int)(currLevelMaxExp - originExp - 1);
+                    // When gated, exp can only fill up to threshold minus one; that kept exp is
+                    // counted through residue below, not in needLevelUpExp.
                     originExp = currLevelMaxExp - 1;
                     break;
                 }
-                // Unlike AddExp, this loop does not refresh currLevelConf, so the NeedPlayerLevel
-                // checks above keep using the starting level's config.
-                currLevelMaxExp = ConfigDataHelper.ConfigDataLoader.GetConfigDataNpcCaptainLevelInfo(currLevel).LevelUpExp;
+                // As in AddExp, currLevelConf is refreshed so the NeedPlayerLevel checks above use
+                // the new level's config.
+                currLevelConf = ConfigDataHelper.ConfigDataLoader.GetConfigDataNpcCaptainLevelInfo(currLevel);
+                currLevelMaxExp = currLevelConf.LevelUpExp;
                 if (currLevelMaxExp == 0)
                 {
                     residue = 0;
@@ -256,10 +256,9 @@ namespace EllaLio.ProjectX.Common
                 }
                 else if (originFeats.GetLevel() < featsInfo.Level)
                 {
-                    // This removes from the addition list even though originFeats came from the
-                    // init list; the init trait stays in place and the new one is added beside it,
-                    // and the delete pass below then removes whichever entry no longer matches.
-                    RemoveAddtionFeats(originFeats);
+                    // A level change is applied as remove then re-add, since a trait object is
+                    // built for a fixed level.
+                    RemoveInitFeats(originFeats);
                     LBNpcCaptainFeats upgradeFeats = AddInitFeats(featsInfo.ID, featsInfo.Level);
                     upgradeFeatsList.Add(upgradeFeats);
                 }
@@ -388,6 +387,10 @@ namespace EllaLio.ProjectX.Common
                 // Each trait's passive skill and buff are activated as soon as the trait is added,
                 // so stats include them from construction.
                 ActiveFeatsPassiveSkill(feats);
+                if (feats.GetFeatsType() == NpcCaptainFeatsType.NpcCaptainFeatsType_Ship)
+                {
+                    m_shipFeats.Add(feats);
+                }
             }
             foreach (var featsInfo in m_readOnlyInfo.GetAdditionFeats())
             {
