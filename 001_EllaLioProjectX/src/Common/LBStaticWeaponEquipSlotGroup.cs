@@ -370,9 +370,10 @@ namespace EllaLio.ProjectX.Common
                 m_totalAmmoClipSize = ((ConfigDataWeaponInfo)m_slotItemConfigData).AmmoClipSize;
             }
 
-            // Only the item size is marked dirty here. The ammo size is recomputed lazily only
-            // after an ammo method sets its own flag.
+            // Both the item size and the ammo size are marked dirty here, since the ammo object may
+            // have been replaced; each is recomputed lazily on its next read.
             m_allItemStoreSizeDirty = true;
+            m_allAmmoStoreSizeDirty = true;
             
             return true;
         }
@@ -386,6 +387,7 @@ namespace EllaLio.ProjectX.Common
             // Resets the fields, the ammo and the properties cache before the in-space group is
             // marked dirty, so the recompute sees an empty group.
             CleanForEmptySlotGroup();
+            m_allAmmoStoreSizeDirty = true;
             if(InSpaceGroup != null)
             {
                 (InSpaceGroup as LBFakeInspaceWeaponEquipGroup).SetPropertiesDirty();
