@@ -397,9 +397,9 @@ namespace EllaLio.ProjectX.Common
         public ItemSuspendReason GetSuspendReason()
         {
             DelegateBridge bridge = __Hotfix_GetSuspendReason;
-            // The whole flag word is cast to the reason, with no masking. Any bits set in m_flag
-            // pass straight through into the returned value.
-            return ((bridge != null) ? bridge.__Gen_Delegate_Imp2490(this) : ((ItemSuspendReason) this.m_readOnlyInfo.m_flag));
+            // Only the low four flag bits, the same mask IsSuspend uses, are cast to the reason.
+            // Higher bits such as the freezing bit do not pass into the returned value.
+            return ((bridge != null) ? bridge.__Gen_Delegate_Imp2490(this) : ((ItemSuspendReason) (this.m_readOnlyInfo.m_flag & 15)));
         }
 
         public bool IsBind()
