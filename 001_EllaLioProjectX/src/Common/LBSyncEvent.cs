@@ -366,11 +366,11 @@ namespace EllaLio.ProjectX.Common
                 // Any nonzero value in the low four bits counts as a destroy. Only the value 1 is
                 // written back by Convert2AttackChanceInt.
                 IsDestroyTarget = (chance & 0xF) > 0;
-                // Each index is masked to four bits, so only values 0 to 15 survive a round trip
+                // Each index is masked to a full byte, so values 0 to 255 survive a round trip
                 // through Convert2AttackChanceInt and this constructor.
-                TargetIndex = (byte)((chance>>8) & 0xF);
-                ChanceIndex = (byte)((chance >> 16) & 0xF);
-                DroneIndex = (byte)((chance >> 24) & 0xF);
+                TargetIndex = (byte)((chance>>8) & 0xFF);
+                ChanceIndex = (byte)((chance >> 16) & 0xFF);
+                DroneIndex = (byte)((chance >> 24) & 0xFF);
             }
             public byte DroneIndex;
             public byte ChanceIndex;
