@@ -144,7 +144,7 @@ namespace EllaLio.ProjectX.Common
                 // Position of the count between the two thresholds, for example min 2, max 6 and
                 // count 4 give 0.5, so factors 1.0 and 2.0 yield 1.5. Unclamped lerp is fine
                 // because both ends are handled above.
-                double amount = (localCountCount - this.m_localTargetMin) / ((double) (this.m_localTargetCountMax - this.m_localTargetMin));
+                double amount = (this.m_localTargetCountMax == this.m_localTargetMin) ? 0.0 : ((localCountCount - this.m_localTargetMin) / ((double) (this.m_localTargetCountMax - this.m_localTargetMin)));
                 factor = Mathex.LerpUnclamped(this.m_factor4LocalTargetCountMin, this.m_factor4LocalTargetCountMax, amount);
             }
             return (float) factor;
@@ -217,7 +217,7 @@ namespace EllaLio.ProjectX.Common
                     ILBSpaceTarget target = this.m_ownerShip.GetSpaceCtx().GetSpaceTargetById(enumerator.Current);
                     // Squared distances are compared to avoid a square root. A target exactly at
                     // the set distance is counted.
-                    if (Vector3D.DistancePow(this.m_ownerShip.GetLocation(), target.GetLocation()) <= (this.m_paramDistance * this.m_paramDistance))
+                    if (Vector3D.DistancePow(this.m_ownerShip.GetLocation(), target.GetLocation()) <= (((double) this.m_paramDistance) * this.m_paramDistance))
                     {
                         count++;
                     }
