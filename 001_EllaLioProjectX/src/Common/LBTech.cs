@@ -46,10 +46,14 @@ namespace EllaLio.ProjectX.Common
                 // With no level config the previous buf, property set and mask stay as they were.
                 return;
             }
-            // A zero buf id leaves any buf from an earlier call in place rather than clearing it.
+            // A zero buf id clears any buf from an earlier call.
             if (m_levelConf.BufId4Captain != 0)
             {
                 m_inspaceBuf = m_bufFactory.CreateBuf(m_levelConf.BufId4Captain, 0);
+            }
+            else
+            {
+                m_inspaceBuf = null;
             }
 
 
