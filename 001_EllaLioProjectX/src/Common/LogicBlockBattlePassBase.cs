@@ -325,7 +325,7 @@ namespace EllaLio.ProjectX.Common
         public int CalcChallengeQuestIndexInCurrPeriod(int questId)
         {
             if (m_challengeQuestGroupConfList == null)
-                return 0;
+                return -1;
 
             int index = 0;
             foreach (var challengeQuestGroupConf in m_challengeQuestGroupConfList)
@@ -338,7 +338,7 @@ namespace EllaLio.ProjectX.Common
                 }
             }
 
-            return index;
+            return -1;
         }
 
         /// <summary>
