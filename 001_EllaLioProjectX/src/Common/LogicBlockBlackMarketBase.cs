@@ -84,7 +84,8 @@ namespace EllaLio.ProjectX.Common
 
                 object storeItemData = null;
                 if (configDataShopItemInfo.ItemType == BlackMarketShopItemType.BlackMarketShopItemType_GuildMineral
-                    || configDataShopItemInfo.ItemType == BlackMarketShopItemType.BlackMarketShopItemType_PlayerMineral)
+                    || configDataShopItemInfo.ItemType == BlackMarketShopItemType.BlackMarketShopItemType_PlayerMineral
+                    || configDataShopItemInfo.ItemType == BlackMarketShopItemType.BlackMarketShopItemType_NormalItem)
                 {
                     // Guild minerals are only logged and rejected, so every type accepted here
                     // ends up in player storage.
@@ -100,7 +101,7 @@ namespace EllaLio.ProjectX.Common
                     }
                     else if (configDataShopItemInfo.ItemType == BlackMarketShopItemType.BlackMarketShopItemType_NormalItem)
                     {
-                        storeItemData = LBStoreItem.GetStoreItemConfigData(configDataShopItemInfo.MineralConfigID, StoreItemType.StoreItemType_Normal);
+                        storeItemData = LBStoreItem.GetStoreItemConfigData(configDataShopItemInfo.NormalItemID, StoreItemType.StoreItemType_Normal);
                     }
                     if (storeItemData == null)
                     {
@@ -138,8 +139,8 @@ namespace EllaLio.ProjectX.Common
                     needCurrencyCountMap.Add(currencyType, needPrice);
                 }
 
-                // Only minerals set storeItemData, so other item types never count against
-                // storage.
+                // Only minerals and normal items set storeItemData, so other item types never
+                // count against storage.
                 if (storeItemData != null)
                 {
                     //add to storespace
