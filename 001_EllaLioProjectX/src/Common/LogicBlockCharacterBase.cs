@@ -228,6 +228,11 @@ namespace EllaLio.ProjectX.Common
         public virtual uint OnAddExp(uint addExp, PlayerExpAddSrcType srcType, bool ignoreDailyExpLimit = true)
         {
             var realAddExp = addExp;
+            if (ConfigDataHelper.ConfigDataLoader.GetConfigDataCharLevelInfo(GetLevel()).LevelUpExp == 0
+                || ConfigDataHelper.ConfigDataLoader.GetConfigDataCharLevelInfo(GetLevel() + 1) == null)
+            {
+                return 0;
+            }
             if (!ignoreDailyExpLimit)
             {
                 realAddExp = CheckDailyExpLimit(realAddExp);
