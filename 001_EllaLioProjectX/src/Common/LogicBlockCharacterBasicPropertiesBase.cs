@@ -136,7 +136,7 @@ namespace EllaLio.ProjectX.Common
                 return false;
             }
 
-            var requestCount = 0;
+            var requestCount = 0L;
             var propertiesList = new List<KeyValuePair<PropertiesId, float>>();
             for (int i = 0; i < inputPropertiesIdList.Count; i++)
             {
@@ -162,8 +162,8 @@ namespace EllaLio.ProjectX.Common
                 var propertiesid =
                     (PropertiesId)Enum.Parse(typeof(PropertiesId), inputPropertiesId.ToString());
                 var maxPointLimitForThisId = 0f;
-                // The out value here is the attribute's current value, not a limit. It is kept so
-                // the write below becomes current plus added points.
+                // The out value here is the attribute's current value, not a limit. The write
+                // below reads the current value again, so repeated ids add up.
                 if (!GetBasicPropertiesById(propertiesid, out maxPointLimitForThisId))
                 {
                     errCode = -161;
@@ -187,16 +187,17 @@ namespace EllaLio.ProjectX.Common
             }
 
             // propertiesList and inputCountList share indices, since the first loop adds exactly
-            // one pair per input entry. If the same id appears twice, both writes start from the
-            // value read earlier, so the later write wins.
+            // one pair per input entry. If the same id appears twice, each write starts from the
+            // value left by the one before, so both additions apply.
             for (int i = 0; i < propertiesList.Count; i++)
             {
                 var pair = propertiesList[i];
                 var addCount = inputCountList[i];
-                this.m_dc.UpdateBasicPropertiesById(pair.Key, pair.Value + addCount);
+                this.m_dc.UpdateBasicPropertiesById(pair.Key,
+                    this.m_dc.GetBasicPropertiesById(pair.Key) + addCount);
             }
 
-            this.m_dc.UpdateFreeBasicProperties(freeCount - requestCount);
+            this.m_dc.UpdateFreeBasicProperties((int)(freeCount - requestCount));
             if (null != EventOnPropertiesGroupDirty)
             {
                 EventOnPropertiesGroupDirty(0);
