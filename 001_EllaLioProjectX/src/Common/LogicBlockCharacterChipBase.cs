@@ -53,6 +53,7 @@ namespace EllaLio.ProjectX.Common
         {
             LBBufBase bufBase = null;
             this.m_slotList.Clear();
+            this.m_activeSuitList.Clear();
             this.m_bufContainer.Clear(false);
             foreach (CharChipSchemeInfo charChipSchemeInfo in this.m_dc.GetChipSchemeList())
             {
@@ -69,16 +70,14 @@ namespace EllaLio.ProjectX.Common
                     if (charChipInfo != null && charChipInfo.BufId != 0)
                     {
                         bufBase = this.m_lbPlayerCtx.GetBufFactory().CreateBuf(charChipInfo.BufId, 0U);
-                        if (bufBase == null)
-                            continue;
-                        lbCharChipSlot.AddActiveBuf(bufBase);
+                        if (bufBase != null)
+                            lbCharChipSlot.AddActiveBuf(bufBase);
                     }
                     if (charChipSlotInfo != null && charChipSlotInfo.m_randomBuf != 0)
                     {
                         bufBase = this.m_lbPlayerCtx.GetBufFactory().CreateBuf(charChipSlotInfo.m_randomBuf, 0U);
-                        if (bufBase == null)
-                            continue;
-                        lbCharChipSlot.AddActiveBuf(bufBase);
+                        if (bufBase != null)
+                            lbCharChipSlot.AddActiveBuf(bufBase);
                     }
                     foreach (LBBufBase buf in lbCharChipSlot.GetActiveBufList())
                         this.m_bufContainer.AttachBuf(buf, null, 0U, 0U, null, 0.0f, EquipType.EquipType_Max);
@@ -250,7 +249,7 @@ namespace EllaLio.ProjectX.Common
             foreach (LBCharChipSlot slot1 in this.m_slotList)
             {
                 ConfigDataCharChipSuitInfo chipSetConfInfo1 = slot1.GetChipSetConfInfo();
-                if (chipSetConfInfo1 != null)
+                if (chipSetConfInfo1 != null && this.GetCharChipActiveSuit(chipSetConfInfo1.ID) == null)
                 {
                     LBCharChipActiveSuit charChipActiveSuit = new LBCharChipActiveSuit(chipSetConfInfo1.ID);
                     this.m_activeSuitList.Add(charChipActiveSuit);
