@@ -65,6 +65,7 @@ namespace EllaLio.ProjectX.Common
 
             reduceValue = Math.Max(reduceValue, 0f);
             reduceValue = Math.Min(10, reduceValue);
+            value = curcrimLvl - reduceValue;
             this.m_dc.UpdateCriminalLevel(reduceValue);
             if (null != EventOnCriminalLevelUpdate)
             {
