@@ -220,7 +220,7 @@ namespace EllaLio.ProjectX.Common
                 return false;
             }
 
-            if (m_lbPlayerCtx.GetCurrServerTime() < m_guildSendTime.AddSeconds(2))
+            if (m_lbPlayerCtx.GetCurrServerTime() < m_allianceSendTime.AddSeconds(2))
             {
                 errCode = -1401;
                 return false;
