@@ -397,7 +397,8 @@ namespace EllaLio.ProjectX.Common
                     var equipCategoryInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataEquipCategoryInfo((int)equipInfo.Category);
                     if (equipCategoryInfo == null)
                     {
-                        // errCode stays 0 here even though the check fails.
+                        // The product's category has no entry in the equipment category config.
+                        errCode = (int)ErrorCodes.ConfigError;
                         return false;
                     }
 
