@@ -295,10 +295,10 @@ namespace EllaLio.ProjectX.Common
             }
 
             // Worked example: selectedFeatsRate 0.5, extraItemRate 0.1, subRankProb 0.2 and 2
-            // extra items give 0.5 * (0.1 + 0.2 + 2) = 1.15. useExtraItemCount is added as a whole
-            // number, not multiplied by extraItemRate. The result is not clamped, so it can exceed
+            // extra items give 0.5 * (0.1 * 2 + 0.2) = 0.2. useExtraItemCount is multiplied by
+            // extraItemRate. The result is not clamped, so it can exceed
             // 1. It is 0 whenever no feat is selected.
-            var fullRate = selectedFeatsRate * (extraItemRate + subRankProb + useExtraItemCount);
+            var fullRate = selectedFeatsRate * (extraItemRate * useExtraItemCount + subRankProb);
             return fullRate;
         }
 
