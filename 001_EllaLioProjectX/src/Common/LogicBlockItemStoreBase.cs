@@ -462,7 +462,7 @@ namespace EllaLio.ProjectX.Common
             // matches what the container stored.
             dest.Reinitlize(dest.GetInternalStoreItemInfo());
 
-            if (suspendReason != ItemSuspendReason.Invalid)
+            if (suspendReason == ItemSuspendReason.Invalid)
             {
                 // 以suspend形态添加到store里的物品不立即计算，只在流出市集仓库时才计算
                 m_itemStoreCurrUsedSizeDirty = true;
