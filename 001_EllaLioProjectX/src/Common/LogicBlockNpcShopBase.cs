@@ -176,9 +176,8 @@ namespace EllaLio.ProjectX.Common
                 if (1d * needCost > Int64.MaxValue || needCost <= 0)
                 {
                     errCode = (int)ErrorCodes.NPCShop_BuyItemArgs;
-                    // This leaves the loop with a non-zero errCode but does not return. The volume
-                    // and currency checks below still run and may reset errCode to 0.
-                    break;
+                    // A non-positive or overflowing cost rejects the whole order.
+                    return false;
                 }
 
                 if (needCurrencyCountMap.ContainsKey(currencyType))
