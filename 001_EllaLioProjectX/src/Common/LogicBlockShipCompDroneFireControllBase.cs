@@ -26,13 +26,14 @@ namespace EllaLio.ProjectX.Common{
 
         public virtual void RegisterDefender(LBSpaceProcessDroneDefenderLaunch process) {
             m_defenderList.Add(process);
-            // Cancel handlers are attached here but never detached, including in
+            // Cancel handlers are attached here and detached in
             // UnregisterDefender.
             process.EventOnProcessCancel += OnProcessDroneDefenderLaunchCancel;
         }
 
         public virtual void UnregisterDefender(LBSpaceProcessDroneDefenderLaunch process) {
             m_defenderList.Remove(process);
+            process.EventOnProcessCancel -= OnProcessDroneDefenderLaunchCancel;
         }
 
         public void RegisterEnemyFighter(LBSpaceProcessDroneFighterLaunch process) {
