@@ -49,7 +49,10 @@ namespace EllaLio.ProjectX.Common
 					break;
 			}
 			
-			m_formationController.Initialize(m_ownerShip, info);
+			if (m_formationController != null)
+			{
+				m_formationController.Initialize(m_ownerShip, info);
+			}
 		}
 
 		public void DismissFormation()
@@ -75,6 +78,14 @@ namespace EllaLio.ProjectX.Common
 		/// </summary>
 		public Vector3D JoinFormation(IFormationMember member)
 		{
+			if (m_formationController == null)
+			{
+				CommonLogHelper.LogImp.ErrorLog(true, "LogicBlockShipCompFormationMaker.JoinFormation formationController is NULL! m_ownerShip = {0}, memberObjId = {1}, Stack = {2}", 
+					m_ownerShip.GetObjectId(), member.GetMemberObjId(), 
+					CommonLogHelper.GetStackTraceInfoForDebugging());
+				return Vector3D.zero;
+			}
+
 			if (!m_formationController.OnMemberJoinFormation(member))
 			{
 				return Vector3D.zero;
