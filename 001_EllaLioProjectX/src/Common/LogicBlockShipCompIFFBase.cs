@@ -138,10 +138,10 @@ namespace EllaLio.ProjectX.Common
                 ILBInSpaceNpcShip wingShip = ((ILBInSpacePlayerShip)target).GetLBWingShipCtrl().GetCurrWingShip();
                 if (wingShip != null)
                 {
-                    // The wing ship is passed the player's old state, not its own, so it is taken
-                    // out of the list that state names; the recursion ends because an NPC wing
-                    // ship fails the IsPlayerShip check.
-                    this.SetTarget2Enemy(wingShip, oldState);
+                    // The wing ship is passed its own current state, so it is taken out of the
+                    // list it is actually in; the recursion ends because an NPC wing ship fails
+                    // the IsPlayerShip check.
+                    this.SetTarget2Enemy(wingShip, this.GetIFFStateForTarget(wingShip));
                 }
             }
             return true;
@@ -542,6 +542,13 @@ namespace EllaLio.ProjectX.Common
             }
             foreach (ILBSpaceTarget target in this.m_ownerShip.GetLBAOI().GetCurrInterestTargetList())
             {
+                ILBInSpaceShip ship = target as ILBInSpaceShip;
+                if (ship != null && ship.GetLBIFF() != null)
+                {
+                    ship.GetLBBasicCtx().EventOnDead -= this.OnTargetDead;
+                    ship.GetLBIFF().EventOnNpcFactionInfoChanged -= this.OnTargetFactionInfoChanged;
+                    ship.GetLBGuildInfo().EventOnShipGuildInfoUpdate -= this.OnTargetShipGuildInfoUpdate;
+                }
                 this.AddTarget2IFF(target);
             }
         }
