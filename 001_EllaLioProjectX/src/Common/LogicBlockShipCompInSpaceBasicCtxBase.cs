@@ -445,7 +445,7 @@ namespace EllaLio.ProjectX.Common
                 // needTime is the number of seconds, at the current band's rate, until energy
                 // reaches the next band's lower bound. With a max of 1000, a next ratio of 0.5,
                 // 400 current energy and 20 per second, that is (500 - 400) / 20 = 5 s.
-                var needTime = (GetEnergyMax() * nextModifyInfo.m_energyRatio - m_energyCurr) / currModifyRecoveryDelta;
+                var needTime = (GetEnergyMax() * nextModifyInfo.m_energyRatio - (m_energyCurr + changeEnergyValue)) / currModifyRecoveryDelta;
                 if (needTime >= leftDeltaTimeS)
                 {
                     changeEnergyValue += currModifyRecoveryDelta * leftDeltaTimeS;
