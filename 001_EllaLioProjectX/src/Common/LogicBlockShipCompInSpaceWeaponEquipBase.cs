@@ -184,11 +184,6 @@ namespace EllaLio.ProjectX.Common
                 m_highSlotWeaponGroupList[i].Tick(currTime);
             }
 
-            if (m_defaultTacticalEquipGroup != null)
-            {
-                m_defaultTacticalEquipGroup.Tick(currTime);
-            }
-
             if (m_superWeaponEquipGroup != null)
             {
                 m_superWeaponEquipGroup.Tick(currTime);
@@ -219,7 +214,10 @@ namespace EllaLio.ProjectX.Common
 
         public virtual void CancelALlProcess()
         {
-            m_superWeaponEquipGroup.CancelCurrLaunchProcess();
+            if (m_superWeaponEquipGroup != null)
+            {
+                m_superWeaponEquipGroup.CancelCurrLaunchProcess();
+            }
         }
 
 
@@ -1222,9 +1220,9 @@ namespace EllaLio.ProjectX.Common
                 m_shipDC.UpdateSlotGroupAmmoInfo(group.GetStaticWeaponEquipGroup().GetGroupIndex(), ammoType, ammoCfgId, ammoCount - unloadAmmoCount);
                 group.ReloadAmmo(ammoCfgId, ammoType, -1 * unloadAmmoCount);
             }
-            // The log reads ammo type and id from the group after the unload. The logged change is
+            // The log uses the ammo type and id read from the group before the unload. The logged change is
             // the requested amount, which may be more than was loaded.
-            OutPutAmmoChangeOperationLog(group.GetAmmoType(), group.GetAmmoConfId(), -1 * unloadAmmoCount, OperateLogItemChangeType.UnloadAmmo);
+            OutPutAmmoChangeOperationLog(ammoType, ammoCfgId, -1 * unloadAmmoCount, OperateLogItemChangeType.UnloadAmmo);
         }
 
         protected virtual void OutPutAmmoChangeOperationLog(StoreItemType type, int configId, int changeValue, OperateLogItemChangeType causeId, string location = null)
