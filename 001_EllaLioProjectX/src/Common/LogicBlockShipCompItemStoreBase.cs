@@ -672,7 +672,7 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
-        /// Wipes the hold with no base store updates and does not mark the used size dirty. The
+        /// Wipes the hold with no base store updates and marks the used size dirty. The
         /// change count is reported as the positive stack size, unlike the removal paths.
         /// </summary>
         public void OnEmptyShipItemStore( int sceneId=0)
@@ -686,6 +686,7 @@ namespace EllaLio.ProjectX.Common
 
             this.m_shipStoreItemList.Clear();
             this.m_shipStoreContrabandList.Clear();
+            m_shipItemStoreCurrUsedSizeDirty = true;
 
             // Raised after the lists are cleared, so handlers see an empty hold.
             if (EventOnEmptyShipItemStore != null)
@@ -744,26 +745,26 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
-        /// Only items linked to a base store index are removed from the data container and the base
-        /// store, yet the list is cleared for all of them, so entries without an index stay in the
-        /// data container. The contraband list is not cleared here.
+        /// Every item is removed from the data container, and only items linked to a base store
+        /// index are removed from the base store. The item list and the contraband list are both
+        /// cleared.
         /// </summary>
         public void DestoryAllShipStoreItems(OperateLogItemChangeType operateLogCauseId = OperateLogItemChangeType.None)
         {
             foreach (var destItem in m_shipStoreItemList)
             {
                 int msStoreIndex = destItem.GetStoreIndex();
+                this.m_shipDC.RemoveShipStoreItem(destItem.GetShipStoreItemInfo());
                 if (msStoreIndex < 0)
                 {
                     continue;
                 }
 
-                this.m_shipDC.RemoveShipStoreItem(destItem.GetShipStoreItemInfo());
-
                 var itemInMSStore = lbItemStore.GetItemByIndex(msStoreIndex);
                 lbItemStore.RemoveItemDirectly(itemInMSStore, operateLogCauseId);
             }
             m_shipStoreItemList.Clear();
+            m_shipStoreContrabandList.Clear();
             m_shipItemStoreCurrUsedSizeDirty = true;
         }
         #endregion
