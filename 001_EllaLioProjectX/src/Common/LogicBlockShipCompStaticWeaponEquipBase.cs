@@ -102,7 +102,7 @@ namespace EllaLio.ProjectX.Common
 		/// <summary>
 		/// Averages the maximum range of each weapon high slot, the normal attack weapon and the
 		/// super weapon's configured range. For example, ranges 10, 20 and 30 give 20. With no
-		/// entries the result is 0/0, which is NaN in float arithmetic.
+		/// entries the result is 0.
 		/// </summary>
 		public float CalcAllWeaponFireAverageRange()
 		{
@@ -140,7 +140,7 @@ namespace EllaLio.ProjectX.Common
 			{
 				result += list[i];
 			}
-			return result / (float)list.Count;
+			return (list.Count == 0) ? 0f : result / (float)list.Count;
 		}
 
 		/// <summary>
