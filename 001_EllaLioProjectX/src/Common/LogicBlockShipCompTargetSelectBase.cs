@@ -279,9 +279,9 @@ namespace EllaLio.ProjectX.Common
                 return 1;
             var t1Dist = Vector3D.SqrMagnitude((t1.GetLocation() - m_ownerShip.GetLocation()));
             var t2Dist = Vector3D.SqrMagnitude((t2.GetLocation() - m_ownerShip.GetLocation()));
-            // Equal distances return 1 rather than 0, so the comparer is not symmetric for ties.
-            // List.Sort then gives no guaranteed order between such targets.
-            return t1Dist < t2Dist ? -1 : 1;
+            // Equal distances return 0, so List.Sort gives no guaranteed order between such
+            // targets.
+            return t1Dist < t2Dist ? -1 : (t1Dist > t2Dist ? 1 : 0);
         }
 
         // 升序排列。
@@ -290,9 +290,9 @@ namespace EllaLio.ProjectX.Common
             var t1 = m_ownerShip.GetSpaceCtx().GetSpaceTargetById(t1Id);
             var t2 = m_ownerShip.GetSpaceCtx().GetSpaceTargetById(t2Id);
             // Ids with no live target sort to the end, so stale entries never hide valid ones at
-            // the front. When both are null, the call returns 1 in both directions.
+            // the front. When both are null, the call returns 0.
             if (t1 == null || t2 == null)
-                return t1 == null ? 1 : -1;
+                return t1 == null ? (t2 == null ? 0 : 1) : -1;
             if (object.ReferenceEquals(t1, t2))
                 return 0;
             // Only one preference mode applies, checked in this order: player, then
@@ -337,7 +337,7 @@ namespace EllaLio.ProjectX.Common
             // distances.
             var t1Dist = Vector3D.SqrMagnitude((t1.GetLocation() - m_ownerShip.GetLocation()));
             var t2Dist = Vector3D.SqrMagnitude((t2.GetLocation() - m_ownerShip.GetLocation()));
-            return t1Dist < t2Dist ? -1 : 1;
+            return t1Dist < t2Dist ? -1 : (t1Dist > t2Dist ? 1 : 0);
         }
 
         public bool IsPreferLessEnemyTarge
