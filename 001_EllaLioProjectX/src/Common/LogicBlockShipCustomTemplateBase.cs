@@ -583,15 +583,16 @@ namespace EllaLio.ProjectX.Common
                             return false;
                         }
                         var slotInfo = info.m_highSlot[groupIndex];
-                        // An empty ship group matches only a template slot with item id 0.
+                        // An empty ship group matches only a null template slot or one with item id 0.
                         if (slotGroup.IsGroupEmpty())
                         {
-                            if (slotInfo.ItemId != 0)
+                            if (slotInfo != null && slotInfo.ItemId != 0)
                                 return false;
                         }
                         else
                         {
-                            if (weaponConfId != slotInfo.ItemId
+                            if (slotInfo == null
+                                || weaponConfId != slotInfo.ItemId
                                 || storeItemType != slotInfo.ItemType)
                             {
                                 return false;
