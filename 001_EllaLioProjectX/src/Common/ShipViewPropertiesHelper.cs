@@ -356,7 +356,11 @@ namespace EllaLio.ProjectX.Common
                 return hotfix.__Gen_Delegate_Imp2468(weaponConfId);
             }
             ConfigDataWeaponInfo confWeapon = ConfigDataHelper.ConfigDataLoader.GetConfigDataWeaponInfo(weaponConfId);
-            // confWeapon is used here without a null check, unlike the other config lookups in
+            if (confWeapon == null)
+            {
+                return 0;
+            }
+            // A missing weapon config gives 0, like the other config lookups in
             // this class. A null result only means a missing laser-damage entry and falls back to
             // a multiplier of 1.
             ConfigDataLaserDamageInfo confLaserDamage =
