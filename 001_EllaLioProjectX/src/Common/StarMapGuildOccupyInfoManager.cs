@@ -67,6 +67,14 @@ namespace EllaLio.ProjectX.Common
                         }
                     }
 
+                    foreach (var occupyInfo in staticInfo.m_allianceOccupyInfoList)
+                    {
+                        foreach (var solarSystemId in occupyInfo.m_solarSystemIdList)
+                        {
+                            m_solarSystemAllianceOccupyDict[solarSystemId] = occupyInfo.m_allianceId;
+                        }
+                    }
+
                     foreach (var guildSimpleInfo in staticInfo.m_guildSimpleInfoList)
                     {
                         // Guild and alliance summaries may repeat across starfields; the first one
