@@ -96,6 +96,10 @@ namespace EllaLio.ZendaNex.Runtime.Scene
             {
                 return true;
             }
+            if (IsStayOnTop() && !compareLayer.IsStayOnTop())
+            {
+                return false;
+            }
 
             if (GetLayerPriority() < compareLayer.GetLayerPriority())
             {
