@@ -202,9 +202,9 @@ namespace EllaLio.ConfigData
                             List<GDBSolarSystemInfo> list = RuntimeTypeModel.Default.Deserialize(memoryStream, null, typeof(List<GDBSolarSystemInfo>), null) as List<GDBSolarSystemInfo>;
                             foreach (GDBSolarSystemInfo current in list)
                             {
-                                // Add throws if an id is already in the cache, so a starfield's
-                                // list must not be merged here twice.
-                                this.m_GDBSolarSystemsInfoData.Add(current.Id, current);
+                                // The indexer replaces an entry already in the cache, so a
+                                // starfield's list can be merged here again.
+                                this.m_GDBSolarSystemsInfoData[current.Id] = current;
                                 if (current.Id == solarSystemId)
                                 {
                                     result = current;
@@ -400,11 +400,11 @@ namespace EllaLio.ConfigData
 
         public void GetGDBSolarSystemInfoAsync(int solarSystemId, Action<GDBSolarSystemInfo> onEnd)
         {
-            // This checks the cache first and invokes onEnd at once on a hit. Unlike the
+            // This checks the cache first and invokes onEnd at once on a hit. As on the
             // synchronous path, the callback result below overwrites any cache entry with the same
             // id.
-            GDBSolarSystemInfo solarSystem = this.GetGDBSolarSystemInfo(solarSystemId);
-            if (solarSystem != null)
+            GDBSolarSystemInfo solarSystem;
+            if (this.m_GDBSolarSystemsInfoData.TryGetValue(solarSystemId, out solarSystem))
             {
                 onEnd(solarSystem);
                 return;
@@ -461,6 +461,11 @@ namespace EllaLio.ConfigData
                             Debug.LogError("ClientGDBDataLoader.GetGDBSolarSystemInfoAsync loadAsset successed, but asset data is not correct, path= " + lpath);
                             onEnd(null);
                         }
+                    }
+                    else
+                    {
+                        Debug.LogError("ClientGDBDataLoader.GetGDBSolarSystemInfoAsync loadAsset successed, but asset type is not correct, path= " + lpath);
+                        onEnd(null);
                     }
                     // The asset is unloaded after its bytes are copied into the cache, just as on
                     // the synchronous path.
