@@ -90,8 +90,10 @@ namespace EllaLio.ToolUtil
 
             public static DateTime ConvertUtcTime2LocalTime(DateTime utcTime)
             {
-                // The input's Kind decides the result: Local or Unspecified values are taken as
-                // local time and come back unshifted.
+                // The input's Kind decides the result: Unspecified values are taken as UTC, and
+                // Local values come back unshifted.
+                if (utcTime.Kind == DateTimeKind.Unspecified)
+                    utcTime = DateTime.SpecifyKind(utcTime, DateTimeKind.Utc);
                 return TimeZoneInfo.ConvertTime(utcTime, TimeZoneInfo.Local);
             }
         }
