@@ -178,7 +178,8 @@ namespace EllaLio.ZendaNex.Runtime
         /// </summary>
         public void Stop(string souneName)
         {
-            if (IsSourceReady())
+            if (IsSourceReady()
+                && (m_CRIProvider != null || AudioManager4CRI.Instance != null))
             {
                 CRIProvider.StopSound(souneName, m_criSoundSource);
             }
