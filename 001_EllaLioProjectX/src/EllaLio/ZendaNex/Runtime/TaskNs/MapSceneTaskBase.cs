@@ -207,8 +207,8 @@ namespace EllaLio.ZendaNex.Runtime.TaskNs
 
             PreProcessBeforeResLoad(pipeCtx);
 
-            // When nothing needs loading, the view is updated at once, and the context is not
-            // passed through OnLoadAllResCompleted or ReleasePipeLineCtx.
+            // When nothing needs loading, the view is updated at once, and the context is
+            // released without passing through OnLoadAllResCompleted.
             if (needLoadStaticRes || needLoadDynamicRes)
             {
                 if (needLoadStaticRes)
@@ -224,6 +224,7 @@ namespace EllaLio.ZendaNex.Runtime.TaskNs
             {
                 
                 StartUpdateView(pipeCtx);
+                ReleasePipeLineCtx(pipeCtx);
             }
 
             return true;
@@ -372,11 +373,13 @@ namespace EllaLio.ZendaNex.Runtime.TaskNs
                 SceneManager.Instance.CreateLayer(layerType, layerName, layerResPath,
                     (layer) =>
                     {
-                        // A failed layer returns before the counter is decremented, so this
-                        // context never reaches the completed state.
+                        // A failed layer leaves its slot empty but still counts as finished, so
+                        // this context can reach the completed state.
                         if (null == layer)
                         {
                             Debug.LogError(string.Format("Load Layer fail task={0} layer={1}", "" + this, layerName));
+                            pipeCtx.m_loadingStaticResCorutineCount--;
+                            OnLoadStaticResCompleted(pipeCtx);
                             return;
                         }
 
@@ -580,7 +583,7 @@ namespace EllaLio.ZendaNex.Runtime.TaskNs
         /// </summary>
         protected virtual void InitLayerStateOnLoadAllResCompleted(MapSceneUpdatePipeLineCtxBase pipeCtx)
         {
-            if (m_mainLayer.State != SceneLayerBase.LayerState.InStack)
+            if (m_mainLayer != null && m_mainLayer.State != SceneLayerBase.LayerState.InStack)
             {
                 SceneManager.Instance.PushLayer(m_mainLayer);
             }
@@ -673,7 +676,7 @@ namespace EllaLio.ZendaNex.Runtime.TaskNs
             {
                 // The queue is drained in order, and each entry is removed after its start
                 // attempt.
-                while(m_pipeLineWait2Start.Count != 0)
+                while(m_pipeLineWait2Start.Count != 0 && !m_pipeCtxDefault.IsRunning())
                 {
                     var pipeCtx = m_pipeLineWait2Start[0];
                     StartUpdatePipeLine(pipeCtx);
