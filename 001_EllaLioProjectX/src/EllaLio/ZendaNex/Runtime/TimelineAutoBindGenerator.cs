@@ -331,7 +331,7 @@ namespace EllaLio.ZendaNex.Runtime
             {
                 var sourceGameObjectExposedReference = controlPlayableAsset.sourceGameObject;
                 var playableGraph = m_director.playableGraph;
-                var sourceGameObject = sourceGameObjectExposedReference.Resolve(playableGraph.GetResolver());
+                var sourceGameObject = sourceGameObjectExposedReference.Resolve(playableGraph.IsValid() ? playableGraph.GetResolver() : m_director);
                 // After the first run the reference points at the clone, which is a child of this
                 // object, so later DoBind calls do not clone again.
                 if (sourceGameObject != null && !IsChild(this.transform, sourceGameObject.transform))
