@@ -42,6 +42,11 @@ namespace EllaLio.ZendaNex.Runtime.UI
 		    
 		    public void Release()
 		    {
+		        foreach (var obj in m_unusedText)
+		        {
+		            if (obj != null)
+		                GameObject.Destroy(obj);
+		        }
 		        m_unusedText.Clear();
 		    }
 		}
