@@ -72,6 +72,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
         private int m_upNumber, m_downNumber;   //分母分子
         private double m_lowestDeviation = 0.00005; //当精度低于该值时需要跳出循环
         private int m_extPlaceCount;
+        private double m_shownValue;    // value last passed to OnChanged
 
         /// <summary>
         /// Set up on first use: the layout sizes the labels to their text and does not stretch
@@ -93,6 +94,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
 
         private void OnChanged(double dValue)
         {
+            m_shownValue = dValue;
             if (TimeFormat.None != DateTimeFormat)
             {
                 // Time formats treat the value as whole seconds; any fraction is truncated.
@@ -358,6 +360,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
             if (FormatType == NumberFormatType.WithExt)
                 m_extPlaceCount = 0;
 
+            var intStart = index;
             OperatIntegerValueAndDisplay(integerValue, 0, ref index);
 
             if (FormatType == NumberFormatType.WithExt)
@@ -368,6 +371,14 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 {
                     var extValue = (long)Mathf.Pow(10, m_extPlaceCount);
                     decimalValue = absValue % extValue / extValue;
+                    // A fraction just below 1 carries into the shown digits, which are rewritten.
+                    if (DecPlace > 0 && 1 - decimalValue < m_lowestDeviation)
+                    {
+                        index = intStart;
+                        m_extPlaceCount = 0;
+                        OperatIntegerValueAndDisplay((long)absValue - (long)absValue % extValue + extValue, 0, ref index);
+                        decimalValue = 0;
+                    }
                 }
             }
 
@@ -614,7 +625,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
             {
                 // Redraws only when the change can show at the current precision: with DecPlace 2,
                 // a change of 0.01 or more. The stored value is updated either way.
-                if (Math.Abs(value - m_numberValue) >= Math.Pow(10, -DecPlace))
+                if (Math.Abs(value - m_shownValue) >= Math.Pow(10, -DecPlace))
                 {
                     OnChanged(value);
                 }
@@ -783,8 +794,8 @@ namespace EllaLio.ZendaNex.Runtime.UI
                     DecPlace = 0;
                     Use64Bit = true;
                     UnitName = null;
-                    OnChanged(NumberValue);
                 }
+                OnChanged(NumberValue);
             }
         }
 
@@ -890,6 +901,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
             m_numberValue = value;
 
             m_decPlace = decPlace;
+            m_lowestDeviation = Math.Pow(10, -m_decPlace) * 0.5f;
 
             m_premark = preMark;
             OnChanged(m_numberValue);
