@@ -200,8 +200,9 @@ namespace EllaLio.ZendaNex.Runtime.UI
             /// </summary>
             public void Destroy()
             {
-                if (m_thread != null)
-                    m_thread.Abort();
+                var thread = m_thread;
+                if (thread != null)
+                    thread.Abort();
                 m_thread = null;
                 m_isThreadExit = true;
             }
