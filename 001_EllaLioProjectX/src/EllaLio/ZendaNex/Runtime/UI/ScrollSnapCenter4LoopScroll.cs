@@ -177,6 +177,8 @@ namespace EllaLio.ZendaNex.Runtime.UI
             }
             // Converts the absolute index to the loop list's local index before computing a
             // position.
+            m_snapIndex = idx;
+            RecordStartAndEndIndex();
             idx = idx - m_scrollRect.StartItemIndex;
             var snapPosition = ComputeSnapCenterPosition(idx);
             Snap(snapPosition);
