@@ -513,21 +513,22 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 if (State == TaskState.Paused)
                 {
                     Debug.Log("UITaskBase::StartUpdatePipeLine::OnLoadStaticResCompleted TaskState == Paused, Name: " + Name);
+                    var onPipelineEnd = m_currPipeLineCtx.m_onPipelineEnd;
                     ClearContextOnUpdateViewEnd(); // 情况context
                     EnableUIInput(true, true); // 打开输入
-                    if (m_currPipeLineCtx.m_onPipelineEnd != null)
+                    if (onPipelineEnd != null)
                     {
-                        m_currPipeLineCtx.m_onPipelineEnd(false);
+                        onPipelineEnd(false);
                     }
                 }
                 else if (State == TaskState.Stopped)
                 {
                     Debug.Log("UITaskBase::StartUpdatePipeLine::OnLoadStaticResCompleted TaskState == Stopped, Name: " + Name);
-                    ClearContextOnUpdateViewEnd(); // 情况context
-                    EnableUIInput(true, true); // 打开输入
                     // The callback is captured before the ctx is cleared, because
                     // ClearContextOnUpdateViewEnd resets the ctx holding it.
                     var onPipelineEnd = m_currPipeLineCtx.m_onPipelineEnd;
+                    ClearContextOnUpdateViewEnd(); // 情况context
+                    EnableUIInput(true, true); // 打开输入
                     ClearAllContextAndRes(); // 有可能Suspend后又Stop了, 要ClearAllContextAndRes
                     if (onPipelineEnd != null)
                     {
@@ -618,18 +619,19 @@ namespace EllaLio.ZendaNex.Runtime.UI
             {
                 if (State == TaskState.Paused)
                 {
+                    var onPipelineEnd = m_currPipeLineCtx.m_onPipelineEnd;
                     ClearContextOnUpdateViewEnd(); // 情况context
                     EnableUIInput(true, true); // 打开输入
-                    if (m_currPipeLineCtx.m_onPipelineEnd != null)
+                    if (onPipelineEnd != null)
                     {
-                        m_currPipeLineCtx.m_onPipelineEnd(false);
+                        onPipelineEnd(false);
                     }
                 }
                 else if (State == TaskState.Stopped)
                 {
+                    var onPipelineEnd = m_currPipeLineCtx.m_onPipelineEnd;
                     ClearContextOnUpdateViewEnd(); // 情况context
                     EnableUIInput(true, true); // 打开输入
-                    var onPipelineEnd = m_currPipeLineCtx.m_onPipelineEnd;
                     ClearAllContextAndRes();  // 有可能Suspend后又Stop了, 要ClearAllContextAndRes
                     if (onPipelineEnd != null)
                     {
