@@ -131,10 +131,10 @@ public class LinkParseController : MonoBehaviour
             Vector2 pos1 = LocationPosToScreenPos(showText.transform, startPoint.position);
             Vector2 pos2 = LocationPosToScreenPos(showText.transform, startPoint3.position);
             Vector2 pos3 = LocationPosToScreenPos(showText.transform, endPoint.position);
-            // Size is measured in screen space, from top-left to the end character's top-right and
+            // Size is measured in the Text's local space, from top-left to the end character's top-right and
             // down to the bottom-left.
-            float width = Math.Abs(pos3.x - pos1.x);
-            float height = Math.Abs(pos2.y - pos1.y);
+            float width = Math.Abs(endPoint.position.x - startPoint.position.x);
+            float height = Math.Abs(startPoint3.position.y - startPoint.position.y);
             buttonInstance.GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
             buttonInstance.GetComponent<ButtonEx>().onClick.AddListener(() => { clickEvent(); });
         }
