@@ -32,4 +32,13 @@ public class MaterialUVAnimationController : MonoBehaviour
 			m_material.mainTextureScale = UVTiling;
 		}
 	}
+
+	void OnDestroy ()
+	{
+		if(m_material != null)
+		{
+			Destroy(m_material);
+			m_material = null;
+		}
+	}
 }
