@@ -8,8 +8,8 @@ namespace EllaLio.ProjectX.PlayerContext
         public void DebugLog(string format, params object[] args)
         {
             // A first argument whose text is "Warning" routes the message to the warning log; a
-            // null first argument throws here.
-            if(args!=null && args.Length >0 && args[0].ToString()== "Warning")
+            // null first argument goes to the plain log.
+            if(args!=null && args.Length >0 && args[0]!=null && args[0].ToString()== "Warning")
             {
                 Debug.LogWarning(string.Format(format, args));
             }
