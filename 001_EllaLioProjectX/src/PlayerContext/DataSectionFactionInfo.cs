@@ -43,10 +43,9 @@ namespace EllaLio.ProjectX.PlayerContext
                 m_factionCreditMap.Clear();
                 foreach (ProIdFloatValueInfo factionCreditInfo in msg.FactionCreditList)
                 {
-                    // The value is truncated to an int before storing, so a reputation of 12.7
-                    // from the server is kept as 12.0; later updates through UpdateFactionCredit
-                    // keep fractions.
-                    m_factionCreditMap.Add(factionCreditInfo.Id, (int)factionCreditInfo.Value);
+                    // The value is stored as sent; later updates through UpdateFactionCredit keep
+                    // fractions.
+                    m_factionCreditMap.Add(factionCreditInfo.Id, factionCreditInfo.Value);
                 }
                 m_creditQuestCompleteTimes = msg.CreditQuestCompleteTimes;
                 m_creditQuestWeeklyRewardGetList.Clear();
