@@ -63,13 +63,18 @@ namespace EllaLio.ProjectX.PlayerContext
 
             // The handler clears itself on first call so a later product-list event cannot rebuild
             // the list or call this onEnd twice.
+            var previousHandler = PDSDK.Instance.m_eventOnGetProductsList;
             PDSDK.Instance.m_eventOnGetProductsList = (isSuccess) =>
             {
                  PDSDK.Instance.m_eventOnGetProductsList = null;
+                 if (previousHandler != null)
+                     previousHandler(isSuccess);
                  
                  // Cleared before filling so each response replaces the list rather than appending
                  // duplicates.
                  m_rechargeGoodsInfoList.Clear();
+                 try
+                 {
                  if (PDSDK.goodlistjson != null)
                  {
                      for (int i = 0; i < PDSDK.goodlistjson.Count; i++)
@@ -97,6 +102,13 @@ namespace EllaLio.ProjectX.PlayerContext
                           
                           Debug.Log($"RechargeGoodsInfo[{i}]: {PDSDK.goodlistjson[i].ToJson()} ");
                      }
+                 }
+                 }
+                 catch (Exception exception)
+                 {
+                     UnityEngine.Debug.LogError("RequestSdkRechargeGoodsInfoList execept:" + exception.Message);
+                     m_rechargeGoodsInfoList.Clear();
+                     isSuccess = false;
                  }
                  
                  // onEnd gets the SDK's own success flag, so it may be false even when some
