@@ -291,9 +291,9 @@ namespace EllaLio.ProjectX.PlayerContext
             req.HangarShipItemInfo = this.GetProItemInfoFromGuildByStoreItemIndex(hangarShipStoreItemIndex);
             req.SrcEquipItemIndex = srcEquipItemIndex;
             req.SrcEquipItemInfo = this.GetProItemInfoFromGuildByStoreItemIndex(srcEquipItemIndex);
-            // Only a positive index fills the current-equip fields. With the default of -1 they
+            // Only a non-negative index fills the current-equip fields. With the default of -1 they
             // stay unset and the request describes an empty slot.
-            if (currEquipItemIndex > 0)
+            if (currEquipItemIndex >= 0)
             {
                 req.CurrEquipItemIndex = currEquipItemIndex;
                 req.CurrEquipItemInfo = this.GetProItemInfoFromGuildByStoreItemIndex(currEquipItemIndex);
