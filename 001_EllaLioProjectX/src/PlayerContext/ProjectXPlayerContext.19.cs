@@ -70,11 +70,15 @@ namespace EllaLio.ProjectX.PlayerContext
         private void OnHiredCaptainLevelUpNtf(HiredCaptainLevelUpNtf ntf)
         {
             Debug.Log(string.Format("OnHiredCaptainLevelUpNtf msg.CaptainInstanceId == {0}, msg.Level == {1}",ntf.CaptainInstanceId,ntf.Level));
-            // Unlike the ack handlers, a notification carries no result code and the captain
-            // lookup is not null-checked, so a level-up for an instance id unknown to the local
-            // management fails on the next line.
+            // Unlike the ack handlers, a notification carries no result code; a level-up for an
+            // instance id unknown to the local management is logged and dropped.
             LBStaticHiredCaptain captain = GetLBHiredCaptainManagement()
                 .GetCaptainByInstanceId(ntf.CaptainInstanceId);
+            if (captain == null)
+            {
+                Debug.LogError(string.Format("OnHiredCaptainLevelUpNtf error : cannot find captain by instanceId :{0}", ntf.CaptainInstanceId));
+                return;
+            }
             // The feats list is copied before OnSyncCaptainFeats runs, so subscribers receive the
             // feats as they were before the level-up next to the newly gained ones; moving the
             // copy after the sync would make both look the same.
