@@ -478,6 +478,7 @@ namespace EllaLio.ProjectX.PlayerContext
                     m_exp = 0;
                     m_rewardBalanced.Clear();
                     m_upgradedRewardBalanced.Clear();
+                    m_challangeQuestCompleted.Clear();
                     m_challangeQuestAccRewardBalanced = 0;
                     m_challangeQuestGroupIndex = 0;
                     m_challangeQuestCompleteCount = 0;
