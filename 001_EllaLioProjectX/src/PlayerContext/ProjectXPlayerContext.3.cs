@@ -189,7 +189,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
             foreach (var dataSectionKillRecordInfo in m_dsKillRecordInfoList)
             {
-                version += dataSectionKillRecordInfo.m_startIndex;
+                version += dataSectionKillRecordInfo.Version;
                 persistentVersion += dataSectionKillRecordInfo.PersistentVersion;
             }
         }
@@ -403,6 +403,10 @@ namespace EllaLio.ProjectX.PlayerContext
             totalVer += ntf.DSDelegateMissionVersion;
             totalVer += ntf.DSQuestVersion;
             totalVer += ntf.DSUserGuideVersion;
+            foreach (var ver in ntf.DSKillRecordVersionList)
+            {
+                totalVer += (int)ver;
+            }
             return totalVer;
         }
 
