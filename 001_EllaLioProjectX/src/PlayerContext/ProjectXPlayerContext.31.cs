@@ -317,8 +317,8 @@ namespace EllaLio.ProjectX.PlayerContext
       }
 
       /// <summary>
-      /// Returns true when newLine is non-null and its id is not already present. The line is not
-      /// added to the list here.
+      /// Returns true when newLine is non-null and its id is not already present. The line is then
+      /// added to the list.
       /// </summary>
       public bool AddGuildProductionLine(GuildProductionLineInfo newLine)
       {
@@ -329,6 +329,7 @@ namespace EllaLio.ProjectX.PlayerContext
           if (productionLine.m_productionLineId == newLine.m_productionLineId)
             return false;
         }
+        this.m_guildProductionLineList.Add(newLine);
         return true;
       }
 
