@@ -47,7 +47,7 @@ namespace EllaLio.ProjectX.PlayerContext
                     return false;
                 }
 
-                return false;
+                return true;
             }
 
             /// <summary>
