@@ -278,8 +278,9 @@ namespace EllaLio.ProjectX.PlayerContext
                 else
                 {
                     // Re-adding an existing mark makes it unvisited again, so it shows up as new.
-                    // This path does not call SetDirty.
+                    // This path also calls SetDirty.
                     storeItemRecommendMarkInfo.SetMarkVisited(false);
+                    SetDirty();
                 }
             }
 
