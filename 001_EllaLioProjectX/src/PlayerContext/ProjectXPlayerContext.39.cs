@@ -64,7 +64,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
                 // Searches by the ship's instance id; a deleted slot may still hold the id of the
                 // ship it last held, so the deleted check is what stops a stale match.
-                var shipInfo = m_shipDataContainerList.Find(c => c.m_shipInfo.m_instanceId == shipInstanceId);
+                var shipInfo = m_shipDataContainerList.Find(c => !c.m_deleted && c.m_shipInfo.m_instanceId == shipInstanceId);
                 if (shipInfo != null
                     && !shipInfo.m_deleted)
                 {
