@@ -53,7 +53,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
                     var formatter = new BinaryFormatter();
                     formatter.Serialize(ms, data);
-                    System.IO.File.WriteAllBytes(fileName, ms.GetBuffer());
+                    System.IO.File.WriteAllBytes(fileName, ms.ToArray());
                     ms.Close();
                     
                     Debug.Log(string.Format("FlushDataSection: {0}", fileName));
