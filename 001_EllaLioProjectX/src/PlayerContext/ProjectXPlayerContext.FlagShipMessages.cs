@@ -24,14 +24,17 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 foreach (var flagShipInfo in ack.HangarShipSupplementFuelInfoList)
                 {
-                    // The out parameter overwrites res, so a failure on any entry changes the code
-                    // sent to the UI. Only the last entry's code survives: if entry 1 fails and
-                    // entry 2 succeeds, the UI still gets the success code. Every entry is still
-                    // tried after a failure.
-                    var result = m_lbGuild.ChangeFlagShipFuel(ack.InstanceId, flagShipInfo.HangarShipIndex, flagShipInfo.FuelInstanceId, flagShipInfo.FuelIndex, flagShipInfo.SupplementCount, out res);
+                    // The first entry that fails sets the code sent to the UI, and later
+                    // successes do not clear it. Every entry is still tried after a failure.
+                    int errCode;
+                    var result = m_lbGuild.ChangeFlagShipFuel(ack.InstanceId, flagShipInfo.HangarShipIndex, flagShipInfo.FuelInstanceId, flagShipInfo.FuelIndex, flagShipInfo.SupplementCount, out errCode);
                     if (!result)
                     {
-                        Debug.LogError(string.Format("OnGuildFlagShipHangarShipSupplementFuelAck failed!, AddFlagShipFuel errCode = {0}",res));
+                        Debug.LogError(string.Format("OnGuildFlagShipHangarShipSupplementFuelAck failed!, AddFlagShipFuel errCode = {0}",errCode));
+                        if (res == (int)ErrorCodes.OK)
+                        {
+                            res = errCode;
+                        }
                     }
                 }
             }
