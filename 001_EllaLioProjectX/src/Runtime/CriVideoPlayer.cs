@@ -74,12 +74,9 @@ namespace EllaLio.ProjectX.Runtime
             m_videoPlayer.Play();
             m_isPlaying = true;
             
-            // Mute is applied after Play starts; the volume is only ever set to zero here, never
-            // restored to 1 by this class.
-            if (!PlayerCtx.GetLBUserSetting().GetMusicState())
-            {
-                OnSoundMute(true);
-            }
+            // Mute is applied after Play starts; the volume follows the current music setting for
+            // each playback.
+            OnSoundMute(!PlayerCtx.GetLBUserSetting().GetMusicState());
         }
 
         /// <summary>
