@@ -36,12 +36,18 @@ namespace EllaLio.ProjectX.Runtime
             {
                 this.m_loopActions.Add(action);
             }
-            foreach (var action in this.m_loopActions)
+            try
             {
-                // A throwing callback ends the loop and skips clearing the snapshot list.
-                action.Invoke(t);
+                foreach (var action in this.m_loopActions)
+                {
+                    // A throwing callback ends the loop; the snapshot list is still cleared.
+                    action.Invoke(t);
+                }
             }
-            this.m_loopActions.Clear();
+            finally
+            {
+                this.m_loopActions.Clear();
+            }
         }
 
         public void Clear()
