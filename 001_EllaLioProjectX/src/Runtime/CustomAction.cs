@@ -42,13 +42,19 @@ namespace EllaLio.ProjectX.Runtime
             {
                 this.m_loopActions.Add(action);
             }
-            foreach (var action in this.m_loopActions)
+            try
             {
-                // An exception here stops the remaining callbacks and skips the Clear, leaving
-                // m_loopActions filled for the next call.
-                action.Invoke();
+                foreach (var action in this.m_loopActions)
+                {
+                    // An exception here stops the remaining callbacks; m_loopActions is still
+                    // cleared before the exception leaves this method.
+                    action.Invoke();
+                }
             }
-            this.m_loopActions.Clear();
+            finally
+            {
+                this.m_loopActions.Clear();
+            }
         }
 
         public void Clear()
