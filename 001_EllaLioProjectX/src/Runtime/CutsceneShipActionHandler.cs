@@ -30,7 +30,7 @@ namespace EllaLio.ProjectX.Runtime
             {
                 OnShipCharge(srcShip, targetShips[0], actionInfo);
             }
-            else if (actionInfo.m_actionType == "SuperCharge")
+            else if (actionInfo.m_actionType == "SuperAttack")
             {
                 OnShipSuperAttackTarget(srcShip, targetShips, actionInfo);
             }
