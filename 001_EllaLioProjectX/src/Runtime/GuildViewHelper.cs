@@ -146,12 +146,12 @@ namespace EllaLio.ProjectX.Runtime
                 if (stream.Length == 0)
                     return false;
                 if (callBack != null)
-                    stream.BeginRead(data, 0, data.Length,
+                    stream.EndRead(stream.BeginRead(data, 0, data.Length,
                         async =>
                         {
                             callBack((byte[])async.AsyncState);
                         },
-                        data);
+                        data));
                 else
                     stream.Read(data, 0, data.Length);
             }
@@ -169,14 +169,14 @@ namespace EllaLio.ProjectX.Runtime
                 Directory.CreateDirectory(m_dataPath);
             using (var stream = new FileStream(MapDataPath(context.m_scaleLevel, context.m_x, context.m_y), FileMode.OpenOrCreate))
             {
-                // The stream is disposed right after BeginWrite is called. The context is released
+                // The stream is disposed once the write has completed. The context is released
                 // only in the completion callback.
-                stream.BeginWrite(context.m_byteArray, 0, context.m_byteArray.Length,
+                stream.EndWrite(stream.BeginWrite(context.m_byteArray, 0, context.m_byteArray.Length,
                     async =>
                     {
                         ((ColorByteArrayContext)async.AsyncState).Release();
                     },
-                    context);
+                    context));
             }
         }
 
@@ -436,7 +436,7 @@ namespace EllaLio.ProjectX.Runtime
             // The low 4 bits pick one of 16 base colours. The higher bits blend in white by
             // sixteenths, so index 0x25 is colour 5 mixed 14/16 with 2/16 white. m_colors needs at
             // least 16 entries.
-            return color * (16 - (index >> 4)) / 16f + Color.white * ((index >> 4) & 0xf) / 16f;
+            return color * (16 - ((index >> 4) & 0xf)) / 16f + Color.white * ((index >> 4) & 0xf) / 16f;
         }
 
         /// <summary>
