@@ -74,9 +74,9 @@ namespace EllaLio.ProjectX.Runtime
         {
             if (m_cutSceneGo != null)
             {
-                // The guard checks the object, but the cutscene component's transform is the one
-                // that moves.
-                m_cutScene.transform.position = location;
+                // The guard checks the object, and the object's transform is the one that moves,
+                // matching SetRotation.
+                m_cutSceneGo.transform.position = location;
             }
         }
 
