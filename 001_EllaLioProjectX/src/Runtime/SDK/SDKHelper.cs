@@ -271,7 +271,7 @@ namespace EllaLio.ProjectX.Runtime.SDK
             }
 
             DateTime now = Timer.m_currTime;
-            Dictionary<int, DailyPushNotification> notifications = null;
+            Dictionary<int, DailyPushNotification> notifications = new Dictionary<int, DailyPushNotification>();
             var dailyNotifications = new List<DailyPushNotification>();
             foreach (var notification in notifications)
             {
