@@ -25,7 +25,9 @@ namespace EllaLio.ProjectX.Runtime
                     materials[0] = new Material(shader);
                     // Each shader gets its own MeshRenderer with a material using it, so the
                     // shaders are loaded before they are needed.
-                    var meshRenderer = gameObject.AddComponent<MeshRenderer>();
+                    var rendererObject = new GameObject("ShaderReference");
+                    rendererObject.transform.SetParent(transform, false);
+                    var meshRenderer = rendererObject.AddComponent<MeshRenderer>();
                     meshRenderer.materials = materials;
 
                     // Spreads the work out, one shader per frame.
