@@ -33,6 +33,8 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 
         protected Transform m_droneMeshRoot;
         protected Transform m_droneFlareRoot;
+        private Mesh m_combinedDroneMesh;
+        private Mesh m_combinedFlareMesh;
 
         protected int m_droneCount;
         protected bool m_isDroneCountChange = true;
@@ -130,10 +132,13 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                     {
                         if (droneFlyCtrl.IsActive)
                         {
-                            // Orbit tracks are picked by DroneIndex. AroundTarget therefore needs
-                            // at least as many track children as the highest active index plus
-                            // one. It also needs the list that only the Attacker type fills in
-                            // StartBulletFly.
+                            // Orbit tracks are picked by DroneIndex. A drone without a matching
+                            // track keeps its current trace. Only the Attacker type fills the list
+                            // in StartBulletFly.
+                            if (droneFlyCtrl.DroneIndex >= m_targetDroneAroundTrajectList.Count)
+                            {
+                                continue;
+                            }
                             droneFlyCtrl.StartTraceTarget(m_targetDroneAroundTrajectList[droneFlyCtrl.DroneIndex].GetDroneDummyTransform()
                                                          , m_targetDroneAroundTrajectList[droneFlyCtrl.DroneIndex].GetAroundTrajectorySpeed(), 10.0f);
                         }
@@ -579,7 +584,6 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             {
                 m_droneCount = MaxLaunchDroneCountPerGroup;
             }
-            m_droneCount = 6;
         }
 
         public void SetSrcTarget(IBulletTargetProvider srcTarget)
@@ -738,9 +742,18 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 combineInstances.Add(ci);
             }
 
+            if (m_combinedDroneMesh != null)
+            {
+                GameObject.Destroy(m_combinedDroneMesh);
+            }
             realDroneSkinRender.sharedMesh = new Mesh();
+            m_combinedDroneMesh = realDroneSkinRender.sharedMesh;
             realDroneSkinRender.sharedMesh.name = "DroneMesh";
             realDroneSkinRender.sharedMesh.CombineMeshes(combineInstances.ToArray(), true);
+            foreach (CombineInstance combined in combineInstances)
+            {
+                GameObject.Destroy(combined.mesh);
+            }
 
             // The bone array has one entry per drone, in index order, bound to each drone's local
             // bone.
@@ -842,7 +855,12 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 boneTransformArray[i].SetParent(GetDroneControllBoneByIndex(i, true), false);
             }
 
+            if (m_combinedFlareMesh != null)
+            {
+                GameObject.Destroy(m_combinedFlareMesh);
+            }
             realFlareRender.sharedMesh = new Mesh();
+            m_combinedFlareMesh = realFlareRender.sharedMesh;
             realFlareRender.sharedMesh.name = "FlareMesh";
             realFlareRender.sharedMesh.CombineMeshes(combineInstances.ToArray(), true);
 
