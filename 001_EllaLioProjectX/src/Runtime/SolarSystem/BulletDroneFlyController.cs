@@ -32,14 +32,15 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         {
             base.Tick();
 
-            // The launch countdown runs only while positive, so EventOnLaunchEnd fires once per
+            // The launch countdown runs only while launching, so EventOnLaunchEnd fires once per
             // StartLaunch and never again until the countdown is set again.
-            if (this.m_launchLeftTime > 0f)
+            if (this.m_isLaunching)
             {
                 this.m_launchLeftTime -= Time.deltaTime;
-                if (this.m_launchLeftTime < 0f)
+                if (this.m_launchLeftTime <= 0f)
                 {
                     this.m_launchLeftTime = 0f;
+                    this.m_isLaunching = false;
                     if (this.EventOnLaunchEnd != null)
                         this.EventOnLaunchEnd();
                 }
@@ -123,6 +124,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             this.SetTarget(target);
             this.Init(false);
             this.m_launchLeftTime = launchTime;
+            this.m_isLaunching = true;
         }
 
         /// <summary>
@@ -151,6 +153,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         protected TrailRenderer m_trailRender = null;
 
         protected float m_launchLeftTime = 0;
+        private bool m_isLaunching = false;
         protected float m_velocityChangeRate = 0;
         protected float m_predictVelocity = 0;
         protected float m_velocityChangeLeftTime = 0;
