@@ -205,6 +205,7 @@ public class BulletObjectController : PrefabControllerBase {
         m_bulletEffectObjectInitDir = Vector3.forward;
         m_onHitEffectOjbectInitDir = Vector3.forward;
         m_bulletFlyTime = 0;
+        m_isAutoDestroy = true;
         m_bulletLaunchTransform = null;
         m_bulletScale = 1;
         m_bulletTarget = null;
@@ -394,7 +395,7 @@ public class BulletObjectController : PrefabControllerBase {
         if (currLODGo != null) {
             currLODGo.SetActive(true);
 
-            // Scale multiplies the current localScale. ResetEffect restores the scale to one on
+            // Scale is set from one times the bullet scale. ResetEffect restores the scale to one on
             // Reset, so pooled reuse does not compound it.
             SetBulletObjectScale(currLODGo);
             SetBulletEffectObjectState(this.BulletCtrlState);
@@ -412,8 +413,7 @@ public class BulletObjectController : PrefabControllerBase {
     }
 
     protected virtual void SetBulletObjectScale(GameObject bulletObject) {
-        Vector3 oldScale = bulletObject.transform.localScale;
-        bulletObject.transform.localScale = new Vector3(oldScale.x * m_bulletScale, oldScale.y * m_bulletScale, oldScale.z * m_bulletScale);
+        bulletObject.transform.localScale = new Vector3(m_bulletScale, m_bulletScale, m_bulletScale);
 
         // The particle scaler is looked up from the first LOD object that gets scaled, and is
         // reused after that.
@@ -717,11 +717,9 @@ public class BulletObjectController : PrefabControllerBase {
     }
 
     protected virtual void PlayEffect(GameObject go) {
-        // Particle systems are collected from the first object played and reused after that.
-        // ResetEffect stops these same systems.
-        if (m_particleSystems == null) {
-            m_particleSystems = go.GetComponentsInChildren<ParticleSystem>(true);
-        }
+        // Particle systems are collected from the object being played.
+        // ResetEffect stops the systems of the object it resets.
+        m_particleSystems = go.GetComponentsInChildren<ParticleSystem>(true);
         if (m_particleSystems != null) {
             foreach (var paritcle in m_particleSystems) {
                 // The time is set to zero so that a pooled effect restarts from the beginning
@@ -736,8 +734,9 @@ public class BulletObjectController : PrefabControllerBase {
         if (m_fxParticleScaler != null) {
             m_fxParticleScaler.ResetScale();
         }
-        if (m_particleSystems != null) {
-            foreach (var paritcle in m_particleSystems) {
+        var particleSystems = go.GetComponentsInChildren<ParticleSystem>(true);
+        if (particleSystems != null) {
+            foreach (var paritcle in particleSystems) {
                 paritcle.time = 0;
                 paritcle.Stop();
             }
