@@ -138,7 +138,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                     var lodSwitcherDescComponentType =
                         ClassLoader.Instance.LoadType(new TypeDNName(
                             "Assembly-CSharp-firstpass@SimpleLOD.LODSwitcherDesc"));
-                    lodSwitcherDesc = m_bulletEffectObject.AddComponent(lodSwitcherDescComponentType) as SimpleLOD.LODSwitcherDesc;
+                    lodSwitcherDesc = m_onHitEffectObjAfterPenetration.AddComponent(lodSwitcherDescComponentType) as SimpleLOD.LODSwitcherDesc;
                     lodSwitcherDesc.m_lodSwitchMode = SimpleLOD.LODSwitcherDesc.LODSwitchMode.Distance;
                     lodSwitcherDesc.m_lodSeparateSizes = new float[]{30f, 150f};
                     lodSwitcherDesc.m_deactivateAtDistance = 100f;
