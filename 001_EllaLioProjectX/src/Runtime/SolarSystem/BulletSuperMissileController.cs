@@ -85,7 +85,9 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 m_superMissileFlyCtrl = m_bulletEffectObject.AddComponent(t) as BulletSuperMissileFlyController;
             }
             // 小心重复绑定
+            m_superMissileFlyCtrl.EventOnHit -= OnHitTarget;
             m_superMissileFlyCtrl.EventOnHit += OnHitTarget;
+            m_superMissileFlyCtrl.EventOnStartGuideFly -= OnMissileStartGuideFly;
             m_superMissileFlyCtrl.EventOnStartGuideFly += OnMissileStartGuideFly;
             m_superMissileFlyCtrl.Velocity = m_missileFlySpeed;
             m_superMissileFlyCtrl.LaunchLocation = m_bulletLaunchTransform;
