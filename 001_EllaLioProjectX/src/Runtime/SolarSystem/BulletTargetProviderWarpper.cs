@@ -243,6 +243,10 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             }
             else
             {
+                if (this.m_srcTarget != null)
+                {
+                    this.m_srcTarget.UnregisterTargetDestroyEvent(this.m_onTargetDestroyAction);
+                }
                 this.m_srcTarget = srcTarget;
                 this.m_srcTarget.RegisterTargetDestroyEvent(this.m_onTargetDestroyAction);
                 this.m_bulletTargetType = BulletTargetType.Transform;
