@@ -204,7 +204,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 
         /// <summary>
         /// The first descriptor that yields a controller is taken as the level's ILODController, so
-        /// its order in the list matters. If none yields one, indexing the empty cache list throws.
+        /// its order in the list matters. If none yields one, null is returned.
         /// </summary>
         public virtual ILODController CreateLODController(GameObject LODGameObject, int LODLevel)
         {
@@ -225,7 +225,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             {
                 cacheCtrl.BindFields();
             }
-            return m_cacheCtrls[0] as ILODController;
+            return m_cacheCtrls.Count > 0 ? m_cacheCtrls[0] as ILODController : null;
         }
 
         /// <summary>
