@@ -49,6 +49,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             m_oriRedShiftColor = new Color(m_redShiftMaterial.color.r / brightness, m_redShiftMaterial.color.g / brightness,
                 m_redShiftMaterial.color.b / brightness, m_redShiftMaterial.color.a);
             m_blueShiftMaterial = BlueShift.GetComponent<MeshRenderer>().material;
+            brightness = GetBrightnessValue(m_blueShiftMaterial.color);
             m_oriBlueShiftColor = new Color(m_blueShiftMaterial.color.r / brightness,
                 m_blueShiftMaterial.color.g / brightness,
                 m_blueShiftMaterial.color.b / brightness, m_blueShiftMaterial.color.a);
