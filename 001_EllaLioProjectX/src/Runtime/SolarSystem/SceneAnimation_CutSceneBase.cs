@@ -207,14 +207,13 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 return;
             }
 
-            // Every actor is hidden unless its GameObject name matches a real actor; matching uses
-            // actor.name here, not ActorName as in lookups.
+            // Every actor is hidden unless its ActorName matches a real actor, as in lookups.
             foreach (var actor in m_cutsceneActorList)
             {
                 bool show = false; 
                 foreach (var name in realActorNames)
                 {
-                    if (actor.name == name)
+                    if (actor.ActorName == name)
                     {
                         show = true;
                     }
@@ -299,12 +298,12 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 m_animationPlayer.EnableRenderCamera(false);
             }
 
-            // The list is not cleared, so a later end stops these names again and the list keeps
-            // growing across plays.
+            // The list is cleared after stopping, so each end stops only this play's sounds.
             foreach(string soundName in m_playingSoundNames)
             {
                 GameManager.Instance.AudioManager.StopAudio(AudioType.Sound, soundName);
             }
+            m_playingSoundNames.Clear();
 
             // Base end runs last, after this class has restored lights, filters, cameras and
             // sounds.
