@@ -297,11 +297,11 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             if (yDirInPlatformSpace != Vector3.zero)
             {
                 var angle = Vector3.Angle(Vector3.forward, yDirInPlatformSpace);
-                // Near zero degrees the previous yaw is kept. At exactly 180 degrees the cross
+                // Near zero degrees the yaw is reset to identity. At exactly 180 degrees the cross
                 // product is zero and cannot give an axis, so a rotation about up is used instead.
                 if (Math.Abs(angle) < 1e-4)
                 {
-                    //do nothing
+                    m_yRotationRootForCamera.transform.localRotation = Quaternion.identity;
                 }
                 else if (Math.Abs(angle - 180.0f) < 1e-4)
                 {
