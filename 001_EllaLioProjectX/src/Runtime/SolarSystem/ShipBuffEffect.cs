@@ -88,6 +88,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 {
                     ShipEffectCtrl.StopNamedEffect(type);
                 }
+                m_continueNamedEffectName = null;
             }
             else
             {
