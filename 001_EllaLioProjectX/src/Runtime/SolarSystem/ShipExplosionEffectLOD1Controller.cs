@@ -31,7 +31,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 
             // The sample is taken in the collider transform's local space, so TransformPoint
             // applies its position, rotation and scale to give a world point.
-            return boxCollider.transform.TransformPoint(v);
+            return boxCollider.transform.TransformPoint(boxCollider.center + v);
         }
     }
 }
