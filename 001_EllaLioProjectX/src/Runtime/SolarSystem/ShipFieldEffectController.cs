@@ -27,6 +27,14 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             // parameters do not leak to other shields.
             m_fieldMaterial = gameObject.GetComponent<Renderer>().material;
         }
+
+        void OnDestroy()
+        {
+            if (m_fieldMaterial != null)
+            {
+                Destroy(m_fieldMaterial);
+            }
+        }
         #endregion
 
         #region method
@@ -409,12 +417,12 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             {
                 HitEffectCurrTime += deltaTime;
                 // HitEffectCurrTime already exceeds the period after a long beam, so timeParam is
-                // usually 1 here and the fade drops to 0 immediately.
+                // usually 1 here; the fade is measured from the finish time instead.
                 float timeParam = Math.Min(HitEffectCurrTime / m_hitEffectPeriodTime, 1.0f);
                 HitEffectCurrRadius = (1.0f / (HitEffectRadius * timeParam));
                 if (HitEffectCurrTime < m_hitEffectPeriodTime + m_continuousHitFinishedTime)
                 {
-                    HitEffectCurrWaveFadeParam = 1.0f - timeParam;
+                    HitEffectCurrWaveFadeParam = 1.0f - Math.Min((HitEffectCurrTime - m_continuousHitFinishedTime) / m_hitEffectPeriodTime, 1.0f);
                 }
                 else
                 {
