@@ -42,48 +42,41 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 
         protected void TickLerpToZero()
         {
-            // A zero or negative time passed to StartLocalMovement never enters this branch, so
-            // the move neither advances nor ends and no end event fires.
-            if (m_moveLeftTime > 0)
+            // A zero or negative time passed to StartLocalMovement ends the move on the first tick.
+            m_moveLeftTime -= Time.deltaTime;
+            if (m_moveLeftTime <= 0)
             {
-                m_moveLeftTime -= Time.deltaTime;
-                if (m_moveLeftTime < 0)
-                {
-                    // Once the remaining time drops below zero the ship is snapped onto the
-                    // owner's position, so the move always ends exactly there however large the
-                    // last frame's step was.
-                    m_shipRoot.transform.position = this.transform.position;
-                    OnMovementEnd();
-                }
-                else
-                {
-                    // The rate runs from 0 to 1 as time drains, e.g. 2s total with 0.5s left gives
-                    // 0.75.
-                    float nRate = 1.0f - m_moveLeftTime / m_moveTime;
-                    // The end point is read from the owner every frame, so the ship follows the
-                    // owner if the owner moves mid-lerp.
-                    Vector3 p = Vector3.Lerp(m_worldLerpSrcLocation, this.transform.position, nRate);
-                    m_shipRoot.transform.position = p;
-                }
+                // Once the remaining time reaches or drops below zero the ship is snapped onto the
+                // owner's position, so the move always ends exactly there however large the
+                // last frame's step was.
+                m_shipRoot.transform.position = this.transform.position;
+                OnMovementEnd();
+            }
+            else
+            {
+                // The rate runs from 0 to 1 as time drains, e.g. 2s total with 0.5s left gives
+                // 0.75.
+                float nRate = 1.0f - m_moveLeftTime / m_moveTime;
+                // The end point is read from the owner every frame, so the ship follows the
+                // owner if the owner moves mid-lerp.
+                Vector3 p = Vector3.Lerp(m_worldLerpSrcLocation, this.transform.position, nRate);
+                m_shipRoot.transform.position = p;
             }
         }
 
         protected void TickLerpToTarget()
         {
-            if (m_moveLeftTime > 0)
+            m_moveLeftTime -= Time.deltaTime;
+            if (m_moveLeftTime <= 0)
             {
-                m_moveLeftTime -= Time.deltaTime;
-                if (m_moveLeftTime < 0)
-                {
-                    m_shipRoot.transform.position = m_worldLerpTargetLocation;
-                    OnMovementEnd();
-                }
-                else
-                {
-                    float nRate = 1.0f - m_moveLeftTime / m_moveTime;
-                    Vector3 p = Vector3.Lerp(m_worldLerpSrcLocation, m_worldLerpTargetLocation, nRate);
-                    m_shipRoot.transform.position = p;
-                }
+                m_shipRoot.transform.position = m_worldLerpTargetLocation;
+                OnMovementEnd();
+            }
+            else
+            {
+                float nRate = 1.0f - m_moveLeftTime / m_moveTime;
+                Vector3 p = Vector3.Lerp(m_worldLerpSrcLocation, m_worldLerpTargetLocation, nRate);
+                m_shipRoot.transform.position = p;
             }
         }
 
