@@ -50,6 +50,16 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 
         private bool m_hasInitialized = false;
 
+        private Mesh m_combinedMesh;
+
+        private void OnDestroy()
+        {
+            if (m_combinedMesh != null)
+            {
+                Destroy(m_combinedMesh);
+            }
+        }
+
         /// <summary>
         /// Disabling resets every group's timer and shrinks its lights to MinScale, so re-enabling
         /// restarts each loop from the beginning.
@@ -186,7 +196,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 }
             }
 
-            if (!m_hasInitialized && LightPrefab != null)
+            if (!m_hasInitialized)
             {   
                 var renderer = CombinedMeshObject.GetComponent<SkinnedMeshRenderer>();
                 if (renderer != null && rendererList.Count > 0)
@@ -224,7 +234,8 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             baseRender.bones = boneList.ToArray();
             // A new mesh is created on each call and replaces whatever mesh the renderer held
             // before.
-            baseRender.sharedMesh = new Mesh();
+            m_combinedMesh = new Mesh();
+            baseRender.sharedMesh = m_combinedMesh;
             baseRender.sharedMesh.name = "SignalLightMesh";
             // Passing true merges everything into a single submesh, so the base renderer draws
             // with one material.
