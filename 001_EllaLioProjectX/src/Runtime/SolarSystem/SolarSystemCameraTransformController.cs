@@ -830,11 +830,12 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             SetOffset(direction);
 
             // The one-shot disturbance fades linearly: each frame it is scaled by the remaining
-            // fraction of m_duration, which also shrinks by nothing here, so the fade is geometric
-            // per frame until the duration test or the 0.01 floor zeroes it.
+            // fraction of m_duration, which also shrinks by the frame time, so the fade is linear
+            // until the duration test or the 0.01 floor zeroes it.
             if (m_disturb > 0.01f && m_duration > Time.deltaTime)
             {
                 m_disturb *= (m_duration - Time.deltaTime) / m_duration;
+                m_duration -= Time.deltaTime;
             }
             else
             {
