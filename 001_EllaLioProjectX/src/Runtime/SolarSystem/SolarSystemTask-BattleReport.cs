@@ -338,9 +338,10 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         protected void OnSceneLeaveRequestNtf(uint solarSystemTime, int leaveReason, bool isForceLeave)
         {
             // Both values are unsigned, so if the current time has already passed solarSystemTime
-            // the subtraction wraps to a very large number instead of going negative. The result
+            // the remaining time is taken as zero. The result
             // is divided by 1000 below, so e.g. 15000 remaining gives 15 seconds.
-            uint leftTime = solarSystemTime - ((ILBSpaceContext)PlayerContext.CurrClientSolarSystem).GetCurrTime();
+            uint currTime = ((ILBSpaceContext)PlayerContext.CurrClientSolarSystem).GetCurrTime();
+            uint leftTime = solarSystemTime > currTime ? solarSystemTime - currTime : 0;
             SceneLeaveRequestReason reason = (SceneLeaveRequestReason)leaveReason;
             string command = string.Empty;
             switch (reason)
@@ -436,9 +437,9 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             // other states the notice is ignored after the lookup.
             if (m_currWatchState == SolarSystemShipCameraWatchState.Normal)
             {
-                // When lookAtStar is true, the star object is found but lookAtTargetObjId is still
-                // the id passed here, not the star's own id.
-                SetCameraTraceTargetImp(lookAtSpaceObj.GetInstanceType(), lookAtTargetObjId, true);
+                // The id traced is that of the object found above, so the star's own id is used
+                // when lookAtStar is true.
+                SetCameraTraceTargetImp(lookAtSpaceObj.GetInstanceType(), lookAtSpaceObj.ObjId, true);
             }
         }
 
