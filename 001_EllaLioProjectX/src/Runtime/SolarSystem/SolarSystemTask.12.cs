@@ -479,10 +479,9 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 var configDataConfigableConst = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(32);
                 int num = configDataConfigableConst.Value;
                 // Low-HP speech when the armour ratio falls to or below the config constant 32
-                // divided by MeterPerUnityUnitInShipLayer. A zero armorMax gives a non-finite
-                // ratio here. Retuning MeterPerUnityUnitInShipLayer for the ship layer also moves
-                // this threshold.
-                if (currArmor / armorMax <= (float)num / SolarSystemTask.MeterPerUnityUnitInShipLayer)
+                // read as a percent. A zero armorMax gives a non-finite
+                // ratio here.
+                if (currArmor / armorMax <= (float)num / 100f)
                 {
                     PlayLogicalSoundUtil.PlaySpeech(LogicalSoundResTableID.LogicalSoundResTableID_AudioVoice_SelfShipLowHP, 1f);
                 }
