@@ -485,9 +485,9 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 				return;
 			}
 
-			// At most limitCount - 1 objects are shown by this method; with a limit of 1 or less
+			// At most limitCount objects are shown by this method; with a limit of 0 or less
 			// nothing is shown.
-			if (currCount < limitCount - 1)
+			if (currCount < limitCount)
 			{
 				spaceObject.SetDisplayActive(true);
 				currCount++;
