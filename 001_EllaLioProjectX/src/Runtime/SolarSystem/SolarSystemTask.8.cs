@@ -604,10 +604,9 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         {
             var lbSolarInfo = PlayerContext.GetLBSolarSystemInfo();
             LinkedList<GlobalSceneInfo> sceneInfos = lbSolarInfo.GetGlobalSceneListInOrder();
-            // The name cache is rebuilt only when the count differs. A list whose entries change
-            // while the size stays the same keeps the old names. Add throws if an instance id
-            // appears twice.
-            if(m_globalSceneId2NameDict.Count != sceneInfos.Count)
+            // The name cache is rebuilt when the count differs or a listed scene is missing from
+            // it. Add throws if an instance id appears twice.
+            if(m_globalSceneId2NameDict.Count != sceneInfos.Count || sceneInfos.Any(s => !m_globalSceneId2NameDict.ContainsKey(s.m_sceneInstanceId)))
             {
                 m_globalSceneId2NameDict.Clear();
                 foreach (var item in sceneInfos)
