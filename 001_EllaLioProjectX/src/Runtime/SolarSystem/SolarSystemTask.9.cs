@@ -771,8 +771,8 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             int hpThreshold = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(32).Value;
 
             // Low-HP speech is played only when undocking, and only when the armor ratio is at or
-            // below the configured threshold scaled by MeterPerUnityUnitInShipLayer.
-            if (shipArmorCurValue / shipArmorMaxValue <= hpThreshold / MeterPerUnityUnitInShipLayer)
+            // below the configured threshold, read as a percentage.
+            if ((float)shipArmorCurValue / shipArmorMaxValue <= hpThreshold / 100f)
             {
                 PlayLogicalSoundUtil.PlaySpeech(LogicalSoundResTableID.LogicalSoundResTableID_AudioVoice_SelfShipLowHP, 1f);
             }
