@@ -401,8 +401,8 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 }
 
                 List<SignalInfo> spaceSignalInfos = logicBlockSignal.GetSpaceSignalListBySolarSystemId(this.PlayerContext.CurrSolarSystemId);
-                // This refusal applies only when the system's signal list is non-null and empty.
-                if (spaceSignalInfos != null && spaceSignalInfos.Count == 0 &&
+                // This refusal applies only when the system's signal list is non-null and not empty.
+                if (spaceSignalInfos != null && spaceSignalInfos.Count > 0 &&
                     logicBlockSignal.CheckSpaceSignalNotExpiredBySolarSystemId(this.PlayerContext.CurrSolarSystemId, signalType))
 
                 {
