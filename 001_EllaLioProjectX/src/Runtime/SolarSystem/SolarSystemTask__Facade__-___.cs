@@ -278,10 +278,13 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 this.m_shipLayerCtrl.m_shipCameraOperationCtrl.SetCameraWatchSelf(this.m_selfShipCtrl, this.m_isKeepZOffSetOnJumpingEnd, false, EnterSolarSystemType.FromSpace, this.m_isKeepZOffSetOnJumpingEnd, null);
             }
             // The distance always runs from the stored start point to the own ship's current
-            // location, and it is added to the total whichever ship ended its jump.
-            double num = Vector3D.DistanceEx(this.m_selfShipClientObj.Location, this.m_jumpStartLocation);
-            LogicBlockSailReportClient lBSailReport = this.PlayerContext.GetLBSailReport();
-            lBSailReport.AddTotalFlyDistance(num);
+            // location, and it is added to the total only when the own ship ended its jump.
+            if (ship == this.m_selfShipClientObj)
+            {
+                double num = Vector3D.DistanceEx(this.m_selfShipClientObj.Location, this.m_jumpStartLocation);
+                LogicBlockSailReportClient lBSailReport = this.PlayerContext.GetLBSailReport();
+                lBSailReport.AddTotalFlyDistance(num);
+            }
         }
 
         public void OnMovementCompleteExceptJumping(ClientSpaceShip ship, EllaLio.ProjectX.SimSolarSystemNs.SimSpaceShip.MoveCmd cmd)
