@@ -287,7 +287,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 }
                 foreach (var item in this.m_bulletObjectList)
                 {
-                    GameObject.Destroy(item);
+                    GameObject.Destroy(item.gameObject);
                 }
             }
             catch (Exception ex)
@@ -409,7 +409,12 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         {
             // "as T" yields null when the pooled object is a different subtype, which leads to a
             // fresh instance below.
-            var effect = AllocSlotEffectObject(effectAsset) as T;
+            var allocated = AllocSlotEffectObject(effectAsset);
+            var effect = allocated as T;
+            if (effect == null && allocated != null)
+            {
+                allocated.Destory();
+            }
             if (effect == null)
             {
                 effect = new T();
