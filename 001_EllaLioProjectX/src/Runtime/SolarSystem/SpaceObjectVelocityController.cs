@@ -7,6 +7,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
     public class SpaceObjectVelocityController : PrefabControllerBase
     {
         protected Vector3 m_lastPosition;
+        protected bool m_hasLastPosition;
         public float m_veloctiy;
 
         /// <summary>
@@ -20,6 +21,12 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 
         void Update()
         {
+            if (!m_hasLastPosition)
+            {
+                m_lastPosition = this.transform.position;
+                m_hasLastPosition = true;
+            }
+
             // Objects are turned to face their own motion. If they have not moved, they keep their
             // last facing.
             if (m_lastPosition != this.transform.position)
@@ -29,8 +36,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 this.transform.forward = dirNormalized;
             }
 
-            // On the first frame m_lastPosition is the zero vector, so this distance is measured
-            // from the origin.
+            // On the first frame m_lastPosition is the current position, so this distance is 0.
             float distance = Vector3.Distance(this.transform.position, m_lastPosition);
             
             m_timeSinceLastCalculation += Time.deltaTime;
