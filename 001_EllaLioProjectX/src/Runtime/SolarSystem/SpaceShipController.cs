@@ -682,12 +682,10 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             {
                 m_nextLaunchDroneRallyPointIndex -= m_droneRallyPointCount;
             }
-            else
-            {
-                ++m_nextLaunchDroneRallyPointIndex;
-            }
+            int rallyPointIndex = m_nextLaunchDroneRallyPointIndex;
+            ++m_nextLaunchDroneRallyPointIndex;
 
-            return m_nextLaunchDroneRallyPointIndex;
+            return rallyPointIndex;
         }
         #endregion
 
