@@ -95,6 +95,15 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             m_currStateLifeTime = (float) (m_currStateEndTime - m_currStateStartTime).TotalSeconds;
         }
 
+        private void OnDestroy()
+        {
+            if (m_shipMaterial != null)
+            {
+                Destroy(m_shipMaterial);
+                m_shipMaterial = null;
+            }
+        }
+
         private void Update()
         {
             // Runs every frame. NULL and any other status leave the material and switcher as they
