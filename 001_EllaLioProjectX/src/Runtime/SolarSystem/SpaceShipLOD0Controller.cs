@@ -51,10 +51,10 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             // calc and cache the vertices
             if (m_toughGridMesh == null)
             {
-                // Reading .mesh gives this renderer its own mesh instance, and vertices and
-                // normals each return a copy. Caching the arrays avoids copying them again on
-                // every shot.
-                m_toughGridMesh = component.mesh;
+                // Reading .sharedMesh avoids creating a mesh instance for this renderer, and
+                // vertices and normals each return a copy. Caching the arrays avoids copying them
+                // again on every shot.
+                m_toughGridMesh = component.sharedMesh;
                 m_toughGridVectors = m_toughGridMesh.vertices;
                 m_toughGridNormals = m_toughGridMesh.normals;
             }
