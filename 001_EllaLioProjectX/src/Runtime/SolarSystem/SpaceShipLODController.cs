@@ -71,7 +71,11 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         {
             base.Create(clientObject, dynamicAssetProvider,camera);
             
-            InitShipWeaponController();
+            // The weapon controller is optional, and every level's InitShipWeaponController uses it.
+            if (m_shipWeaponCtrl != null)
+            {
+                InitShipWeaponController();
+            }
             InitShipSuperWeaponController();
             InitShipEngineEffectController();
             InitShipInvisibleBody();
@@ -144,7 +148,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         /// </summary>
         public void StartPlayShipAnimation(string animaionParamName, object animaionParamValue, bool isTrigger = false)
         {
-            if (animaionParamName == m_currAnimatorParamName && animaionParamValue == m_currAnimatorParamObj)
+            if (animaionParamName == m_currAnimatorParamName && object.Equals(animaionParamValue, m_currAnimatorParamObj))
             {
                 return;
             }
