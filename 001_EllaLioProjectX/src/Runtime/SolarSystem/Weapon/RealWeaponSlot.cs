@@ -182,14 +182,14 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem.Weapon
             var rotationAngle = delayTime * m_rotationSpeed;
 
             // 如果转过去会超过真实转过去的角度，则直接转到正对的角度
-            if (rotationAngle > rotationOffsetAngle)
+            if (rotationAngle > Math.Abs(rotationOffsetAngle))
             {
-                rotationAngle = rotationOffsetAngle;
+                rotationAngle = Math.Abs(rotationOffsetAngle);
             }
 
             // 根据叉乘的结果，添加旋转方向，限制旋转角度
-            rotationAngle *= Math.Sign(rotationOffsetAxis.y);
-            m_rotationRoot.transform.Rotate(new Vector3(0, rotationAngle, 0), Space.World);
+            rotationAngle *= Math.Sign(rotationOffsetAxis.y) * Math.Sign(rotationOffsetAngle);
+            m_rotationRoot.transform.localRotation = Quaternion.AngleAxis(rotationAngle, Vector3.up) * curDirLocalRotation;
 
             // 更新完转向角度之后，开始更新炮管的俯仰角度
             if (m_pitchRoot == null)
