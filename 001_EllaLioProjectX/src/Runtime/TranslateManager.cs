@@ -189,11 +189,18 @@ namespace EllaLio.ProjectX.Runtime
             // same text are answered with the "processing" tip instead of sending it again.
             string url = this.GetStringTranslateUrl(srcStr);
             // m_httpRequest is the single-flight lock shared by text and audio requests. Every
-            // exit path below sets it back to null, or Tick never starts another queued request.
-            this.m_httpRequest = new WWW(url);
-            while (this.m_httpRequest.isDone == false)
+            // exit path below that still owns it sets it back to null, or Tick never starts another queued request.
+            WWW request = new WWW(url);
+            this.m_httpRequest = request;
+            while (this.m_httpRequest == request && request.isDone == false)
             {
                 yield return null;
+            }
+
+            // Clear4Return2Login dropped this request while it was in flight.
+            if (this.m_httpRequest != request)
+            {
+                yield break;
             }
             
             if (!string.IsNullOrEmpty(this.m_httpRequest.error))
@@ -210,9 +217,22 @@ namespace EllaLio.ProjectX.Runtime
             }
 
             string jsonStr = this.m_httpRequest.text;
-            var jsonObj = JsonMapper.ToObject(jsonStr);
-            string status = (string)jsonObj["status"];
-            string translatedText = (string)jsonObj["translatedText"];
+            string status = null;
+            string translatedText = null;
+            try
+            {
+                var jsonObj = JsonMapper.ToObject(jsonStr);
+                status = (string)jsonObj["status"];
+                if (status == "ok")
+                {
+                    translatedText = (string)jsonObj["translatedText"];
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(string.Format("TranslateManager error: ProcessStringTranslateRequest url:{0}, parseError:{1}", url, e.Message));
+                status = null;
+            }
             // Any status other than "ok" counts as a failure, and the entry is kept as Failed in
             // the same way as a network error.
             if (status == "ok")
@@ -239,11 +259,11 @@ namespace EllaLio.ProjectX.Runtime
             if (!SDKHelper.IsUseSdk())
             {
                 var settings = GameManager.Instance.GameClientSetting as ProjectXGameClientSetting;
-                url = string.Format(TranslateStringUrlFormatStr, settings.TranslateServerUrl, this.GetCurrLanguageStandardSimpleName(), srcStr);
+                url = string.Format(TranslateStringUrlFormatStr, settings.TranslateServerUrl, this.GetCurrLanguageStandardSimpleName(), Uri.EscapeDataString(srcStr));
             }
             else
             {
-                url = string.Format(TranslateStringUrlFormatStr, GameTXTConfig.TranslateServerUrl, this.GetCurrLanguageStandardSimpleName(), srcStr);
+                url = string.Format(TranslateStringUrlFormatStr, GameTXTConfig.TranslateServerUrl, this.GetCurrLanguageStandardSimpleName(), Uri.EscapeDataString(srcStr));
             }
             
             return url;
@@ -310,8 +330,8 @@ namespace EllaLio.ProjectX.Runtime
                 return;
             }
             
-            // Unlike TranslateString, the helper is not ticked here, so the request starts on a
-            // later Tick.
+            // StartCorutine runs the coroutine up to its first yield, so the request is sent at
+            // once.
             if (m_httpRequest == null)
             {
                 m_corutineHelper.StartCorutine(ProcessAudio2StringTranslateRequest(audioMd5, audioData,sample,languageType));
@@ -436,10 +456,17 @@ namespace EllaLio.ProjectX.Runtime
             }
             string jsonStr = Newtonsoft.Json.JsonConvert.SerializeObject(jsonDic);
 
-            this.m_httpRequest = new WWW(url, Encoding.UTF8.GetBytes(jsonStr));
-            while (this.m_httpRequest.isDone == false)
+            WWW request = new WWW(url, Encoding.UTF8.GetBytes(jsonStr));
+            this.m_httpRequest = request;
+            while (this.m_httpRequest == request && request.isDone == false)
             {
                 yield return null;
+            }
+
+            // Clear4Return2Login dropped this request while it was in flight.
+            if (this.m_httpRequest != request)
+            {
+                yield break;
             }
 
             if (!string.IsNullOrEmpty(this.m_httpRequest.error))
@@ -459,21 +486,33 @@ namespace EllaLio.ProjectX.Runtime
             }
 
             string retStr = this.m_httpRequest.text;
-            var retObj = JsonMapper.ToObject(retStr);
-            string status = (string)retObj["status"];
+            string status = null;
+            string translatedText = null;
+            string error = null;
+            try
+            {
+                var retObj = JsonMapper.ToObject(retStr);
+                status = (string)retObj["status"];
+                translatedText = status == "ok" ? (string)retObj["translatedText"] : null;
+                error = status == "fail" ? (string)retObj["error"] : null;
+            }
+            catch (Exception e)
+            {
+                // An unreadable answer fails like a "fail" status, so the request field is reset.
+                Debug.LogError(string.Format("TranslateManager error: ProcessAudio2StringTranslateRequestImp url:{0}, parseError:{1}", url, e.Message));
+                status = "fail";
+            }
             TranslateAudio2StringResult retType = TranslateAudio2StringResult.None;
             Debug.Log("ProcessAudio2StringTranslateRequestImp done ");
             if (status == "ok")
             {
                 retType = TranslateAudio2StringResult.Success;
-                string translatedText = (string)retObj["translatedText"];
                 this.m_audio2StringCachedDict[audioMd5].m_state = TranslateState.Success;
                 this.m_audio2StringCachedDict[audioMd5].m_resultStr = translatedText;
                 Debug.Log("ProcessAudio2StringTranslateRequestImp success ");
             }
             else if (status == "fail")
             {
-                string error = (string)retObj["error"];
                 // The "need audio" error is not a failure. The entry stays Processing so the
                 // caller can retry with the data.
                 if (error == "need audio")
