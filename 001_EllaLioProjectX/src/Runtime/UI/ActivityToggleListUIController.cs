@@ -100,6 +100,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         ctrl.gameObject.transform.SetParent(TimeLimitActivityRoot.transform, false);
                     }
+                    ctrl.gameObject.transform.SetAsLastSibling();
                 }
                 else
                 {
