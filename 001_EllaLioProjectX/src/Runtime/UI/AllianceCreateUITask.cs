@@ -303,7 +303,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var showMainEffectUIProcess =
                     UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel,
                         new[] { showMainEffectInfo });
-                PlayUIProcess(showMainEffectUIProcess, true);
+                if (!m_currPipeLineCtx.m_isTaskResume)
+                {
+                    PlayUIProcess(showMainEffectUIProcess, true);
+                }
             }
 
             // The mask sits over the creation area whenever creation is not possible here, either
