@@ -163,7 +163,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override void OnStop()
         {
-            UnregisterEvents();
+            if (m_mainCtrl != null)
+            {
+                UnregisterEvents();
+            }
 
             PlayerCtx.EventOnGuildAllianceInfoChangeNtf -= UpdateAllianceInfo;
 
