@@ -389,10 +389,14 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             MsgBoxUITask.ShowMsgBox(string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_ConfirmQuitAlliance), AllianceInfo.m_basicInfo.m_name), () =>
             {
-                // The callback result is not checked: the quit tip, the cache clear and the return
-                // to the basic screen all happen whatever the server answers.
+                // The quit tip, the cache clear and the return to the basic screen happen only
+                // when the server accepts the request.
                 AllianceLeaveReqNetworkTask.StartTask(res =>
                 {
+                    if (!res)
+                    {
+                        return;
+                    }
                     TipWindowUITask.ShowTipWindow(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_AllianceQuited));
                     // The cached alliance is cleared before navigation, so no screen shown next
                     // sees the old alliance.
