@@ -167,10 +167,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 			m_guildLogo.SetLogo(guildInfo.m_guildInfo.m_logoInfo, resDict, true);
 
 			var languageInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataGuildAllianceLanguageTypeInfo ((int)guildInfo.m_guildInfo.m_languageType);
-			// With no language config entry the previous text stays, which on a recycled row may
-			// belong to another guild.
+			// With no language config entry the text is cleared, so a recycled row does not keep
+			// another guild's language.
 			if (languageInfo != null) {
 				m_regionName.text = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable (languageInfo.NameStrKey);
+			} else {
+				m_regionName.text = string.Empty;
 			}
 
 			var starField = ConfigDataHelper.GDBDataLoader.GetOwnerStarfieldBySolarSystemId (guildInfo.m_guildInfo.m_baseSolarSystem);
