@@ -125,6 +125,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 SceneManager.Instance.PushLayer(m_layerArray[(int)LayerIndex.Main]);
             }
 
+            SceneManager.Instance.Enable3DLayerBlur(true);
+
             if (AllianceInfo != null)
             {
                 // Invites expire by server time, so the invited set is rebuilt on every resume;
