@@ -113,9 +113,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             needReqIdList = null;
             int beginIndex = 20 * index;
-            // This uses ">" and not ">=", so when the count is an exact multiple of 20, such as
-            // 40, index 2 still returns true with an empty list, and one extra request is sent.
-            if (20 * index > m_needReqIdList.Count)
+            // This uses ">=", so when the count is an exact multiple of 20, such as 40, index 2
+            // returns false and no empty request is sent.
+            if (20 * index >= m_needReqIdList.Count)
             {
                 return false;
             }
