@@ -101,13 +101,17 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             m_allianceGuildCount.text = info.m_allianceMemberGuildCount.ToString();
 
-            // If the language type has no config entry, the region text keeps whatever a previous
-            // use of this recycled row left there.
+            // If the language type has no config entry, the region text is cleared so a recycled
+            // row shows nothing left from a previous use.
             ConfigDataGuildAllianceLanguageTypeInfo regionInfo = ConfigDataLoader.GetConfigDataGuildAllianceLanguageTypeInfo
                                                                         ((int)info.m_allianceLanguageType);
             if (regionInfo != null)
             {
                 m_regionName.text = StringTableProvider.GetStringInDefaultStringTable(regionInfo.NameStrKey);
+            }
+            else
+            {
+                m_regionName.text = string.Empty;
             }
         }
 
