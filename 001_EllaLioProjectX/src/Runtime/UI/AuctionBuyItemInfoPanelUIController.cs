@@ -89,9 +89,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.m_itemIconCtrl = itemIconObj.GetComponent<CommonItemIconUIController>();
             this.m_itemIconCtrl.Init(true);
             this.m_itemIconCtrl.RegisterItemClickEvent(new Action<UIControllerBase>(this.OnItemIconClick));
-            // The typed count is stored before listeners are told. Parsing expects a whole number.
+            // The typed count is stored before listeners are told. Text that is not a whole number keeps the previous count.
             this.m_buyCountInputField.onEndEdit.AddListener(delegate (string inputContent) {
-                this.m_buyCount = int.Parse(inputContent);
+                int parsedCount;
+                if (int.TryParse(inputContent, out parsedCount))
+                {
+                    this.m_buyCount = parsedCount;
+                }
                 if (this.EventOnBuyCountInputFiledEditEnd != null)
                 {
                     this.EventOnBuyCountInputFiledEditEnd((int) this.m_buyCount);
