@@ -46,7 +46,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public void SetProductInformationList(List<ProAuctionOrderBriefInfo> proAuctionOrderBriefInfoList, bool isEmpty, int totalCount)
         {
-            SetSelectEmptyState(isEmpty);
+            SetSelectEmptyState(isEmpty || proAuctionOrderBriefInfoList.Count == 0);
             // On this early return the rows and total from the previous call stay as they were.
             if (isEmpty || proAuctionOrderBriefInfoList.Count == 0)
             {
