@@ -975,9 +975,22 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         void OnItemIconButtonClick(UIControllerBase uCtrl)
         {
-            var selectedItem = m_cachedStoreItemList[m_selectedItemIndex];
-            var fakeItem = new FakeLBStoreItem(selectedItem.GetItemType(), ClientStoreItemBaseHelper.GetItemConfigId(selectedItem.GetItemType(), selectedItem.GetConfigInfo<object>()),
-                selectedItem.IsBind(), false, 1);
+            FakeLBStoreItem fakeItem;
+            if (m_reShelveItemFromOutSide != null)
+            {
+                var auctionItemInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataAuctionItemInfo(m_reShelveItemFromOutSide.m_auctionItemId);
+                if (auctionItemInfo == null)
+                    return;
+                fakeItem = new FakeLBStoreItem(auctionItemInfo.ItemType, auctionItemInfo.ItemId, false, false, 1);
+            }
+            else
+            {
+                if (m_selectedItemIndex < 0)
+                    return;
+                var selectedItem = m_cachedStoreItemList[m_selectedItemIndex];
+                fakeItem = new FakeLBStoreItem(selectedItem.GetItemType(), ClientStoreItemBaseHelper.GetItemConfigId(selectedItem.GetItemType(), selectedItem.GetConfigInfo<object>()),
+                    selectedItem.IsBind(), false, 1);
+            }
             // Tapping the same icon again while its info panel is open only forgets the panel
             // reference and does not open a second one.
             if (m_itemSimpleInfoUITask != null && m_itemSimpleInfoUITask.IsTheSameItem(fakeItem.GetItemType(), fakeItem.GetConfgId()))
