@@ -359,7 +359,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// Runs before the task is shown. Buy mode needs both the player's listings and the buy
         /// list for the starting type. onPrepareEnd fires once, from whichever reply arrives
-        /// second, carrying that reply's result. Sell mode needs only the listings.
+        /// second, reporting success only if both replies succeeded. Sell mode needs only the listings.
         /// </summary>
         public override void PrepareForStartOrResume(UIIntent intent, Action<bool> onPrepareEnd)
         {
@@ -367,6 +367,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 bool requestBuyListComplete = false;
                 bool requestSellListComplete = false;
+                bool prepareResult = true;
 
                 // The category maps are built once per task instance, from config, and reused on
                 // later resumes.
@@ -391,18 +392,20 @@ namespace EllaLio.ProjectX.Runtime.UI
                 SendPlayerAuctionItemReq((res) =>
                 {
                     requestSellListComplete = true;
+                    prepareResult = prepareResult && res;
                     if (requestBuyListComplete)
                     {
-                        onPrepareEnd?.Invoke(res);
+                        onPrepareEnd?.Invoke(prepareResult);
                     }
                 });
 
                 SendAuctionItemTypeListReq((res) =>
                 {
                     requestBuyListComplete = true;
+                    prepareResult = prepareResult && res;
                     if (requestSellListComplete)
                     {
-                        onPrepareEnd?.Invoke(res);
+                        onPrepareEnd?.Invoke(prepareResult);
                     }
                 }, initBuyItemType);
             }
@@ -874,6 +877,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_buyItemInfoPanelUICtrl.SetButtonLongPressEndListener("m_cutCountButton", null);
 
             m_buyItemInfoPanelUICtrl.EventOnBuyCountInputFiledEditEnd -= OnBuyItemInfoPanelBuyCountInPutFieldEditEnd;
+            m_buyItemInfoPanelUICtrl.EventOnClickItemIcon -= OnBuyItemIconClick;
 
             m_buyPanelUICtrl.EventOnBluePrintButtonClick -= OnBluePrintButtonClick;
             m_buyPanelUICtrl.EventOnFinishedProductButtonClick -= OnFinishedProductButtonClick;
@@ -881,12 +885,14 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             m_buyPanelUICtrl.EventOnItemTypeToggleSelected -= OnItemTypeToggleSelected;
             m_buyPanelUICtrl.EventOnBuyItemClick -= OnBuyItemClick;
+            m_buyPanelUICtrl.EventOnBuyItemIconClick -= OnBuyItemIconClick;
 
             m_sellItemInfoPanelUICtrl.SetButtonClickListener("m_unshelveButton", null);
             m_sellItemInfoPanelUICtrl.SetButtonClickListener("m_itemDetailButton", null);
             m_sellItemInfoPanelUICtrl.SetButtonClickListener("m_reshelveButton", null);
             m_sellItemInfoPanelUICtrl.SetButtonClickListener("m_callBackButton", null);
             m_sellItemInfoPanelUICtrl.EventOnTipButtonClick -= OnSellItemInfoPanelTipButtonClick;
+            m_sellItemInfoPanelUICtrl.EventOnTipBackGroundClick -= OnSellItemInfoPanelTipBackGroundButtonClick;
             m_sellItemInfoPanelUICtrl.EventOnBackGroundClick -= OnSellItemInfoPanelBackGroundButtonClick;
             m_sellItemInfoPanelUICtrl.EventOnItemDetailButtonClick -= OnSellItemDetailButtonClick;
             m_sellItemInfoPanelUICtrl.EventOnItemShareButtonClick -= OnSellItemShareButtonClick;
