@@ -157,6 +157,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 				this.PlayerCtx.EventOnSpaceStationEnterNtf -= new Action<SpaceStationEnterNtf>(this.OnSpaceStationEnterNtf);
 				this.PlayerCtx.EventOnServerDisconnectNtf -= new Action<int>(this.OnServerDisconnectNtf);
 				this.PlayerCtx.EventServerHeartBeatNtf -= new Action(this.OnServerHeartBeatNtf);
+				this.PlayerCtx.EventOnApplicationPause -= new Action<bool>(this.OnApplicationClientPause);
 				this.PlayerCtx.EventOnSolarSystemTransferPrepareStartNtf -= new Action(this.OnSolarSystemTransferPrepareStartNtf);
 				this.UnregisterCaptainEvent();
 				this.UnregisterCharacterEvent();
