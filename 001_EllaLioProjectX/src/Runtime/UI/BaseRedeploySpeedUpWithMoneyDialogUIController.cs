@@ -30,8 +30,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         private MSRedeployInfo m_redeployInfo;
 
         /// <summary>
-        /// Set to false on every SetRedeployBaseInfo, and nothing shown here sets it to true, so
-        /// the timeout event fires only if something else arms this flag.
+        /// Set to true on every SetRedeployBaseInfo and cleared once the timeout event is raised,
+        /// so the event fires at most once per call.
         /// </summary>
         private bool m_needTriggerRedeployTimeOutEvent;
 
@@ -44,7 +44,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_redeployInfo = redeployInfo;
             SetRedeployTimeInfo(redeployInfo.m_redeployStartTime, redeployInfo.m_redeployChargingEndTime, redeployInfo.m_redeployOriginalChargingEndTime);
             SetRedeployCostMoneyInfo(moneyCost);
-            m_needTriggerRedeployTimeOutEvent = false;
+            m_needTriggerRedeployTimeOutEvent = true;
         }
 
         private void Update()
