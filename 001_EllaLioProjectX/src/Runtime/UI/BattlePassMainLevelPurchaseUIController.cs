@@ -134,6 +134,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             CommonItemIconUIController commonItemIconUIController = ctrl as CommonItemIconUIController;
             int itemIndex = commonItemIconUIController.GetItemIndex();
+            if (itemIndex >= this.m_QuestRewardInfo.Count)
+            {
+                return;
+            }
             QuestRewardInfo rewardInfo = this.m_QuestRewardInfo[itemIndex];
             if (this.EventOnDropItemClick != null && ctrl != null)
             {
