@@ -156,7 +156,7 @@ namespace EllaLio.ProjectX.Runtime.UI
       // cell then highlight that slot before any click. When not upgraded, nothing is preselected.
       if (this.PlayerCtx.GetLBBattlePass().IsUpgraded())
       {
-        this.m_SelectItemIndex = -1;
+        this.m_SelectItemIndex = this.GetFullLevlIndex(maxLv);
         this.m_SelecteItemChildIndex = 1;
       }
       else
@@ -189,6 +189,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         return;
       Debug.Log("InitShowRightItemDetailByUpgrade  FullLevel: " + (object) fullLevlIndex);
       FakeLBStoreItem rewardInfo = this.GetFakeLBStoreItem(passLevelInfo.UpgradedRewardList[0]);
+      if (rewardInfo == null)
+        return;
       this.InitShowRightItemDetailByUpgrade(rewardInfo, fullLevlIndex, this.m_resData);
     }
 
