@@ -700,6 +700,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         int GetLongPressingTimerVal(int dir)
         {
             float cout = 0;
+            m_longPressingIntTimer++;
             if (m_longPressingIntTimer >= 30)
             {
                 m_longPressingIntervalTimer += 0.5f * dir;
@@ -1061,8 +1062,6 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         void OnTabRewardItemDescribeButtonClick(UIControllerBase ctr)
         {
-            EnableUIInput(false);
-
             if (m_periodLevelRewardConfList.Length <= m_MainCtrl.m_TabRewardUIController.m_SelectItemIndex ||
                 m_MainCtrl.m_TabRewardUIController.m_SelectItemIndex == -1)
             {
@@ -1095,6 +1094,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             var item = GetFakeLBStoreItem(setInfo);
 
+            EnableUIInput(false);
             Pause();
             ItemDetailInfoUITask itemDetailInfoUITask = ItemDetailInfoUITask.ShowItemDetailUIUseRetuenableIntent(item, CurrentIntent);
             if (itemDetailInfoUITask == null)
