@@ -230,6 +230,10 @@ namespace EllaLio.ProjectX.Common
             var damageInfo = CalcPropertiesById(PropertiesId.PropertiesId_DroneDamage_Final);
             // Reads the drone config by ammo id instead of using m_droneInfo.
             var droneInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataDroneInfo(ammoConfId);
+            if (droneInfo == null)
+            {
+                return -1;
+            }
             var fightTime = droneInfo.FightTime;
             var attackCD = droneInfo.AttackCD;
             if (attackCD > 0)
