@@ -30,8 +30,7 @@ namespace EllaLio.ProjectX.Common
 
         public void Initilize(uint startTime, uint instanceId, ILBSpaceTarget srcTarget, ILBSpaceTarget destTarget, int groupIndex, ILBSpaceProcessDroneLaunchSource processSource)
         {
-            // The destination target is always passed as null here.
-            base.Initilize(startTime, instanceId, LBSpaceProcessType.DroneSniperLaunch, srcTarget, null, groupIndex, processSource);
+            base.Initilize(startTime, instanceId, LBSpaceProcessType.DroneSniperLaunch, srcTarget, destTarget, groupIndex, processSource);
         }
 
         protected void OnEnterFight()
