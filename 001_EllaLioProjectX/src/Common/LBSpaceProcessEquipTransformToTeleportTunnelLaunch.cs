@@ -26,15 +26,15 @@ namespace EllaLio.ProjectX.Common
         
         public override void ClearProcess() {
             base.ClearProcess();
-            m_attach2SelfBufList.Clear();
+            m_attach2SelfBufList = new List<int>();
         }
         /// <summary>
-        /// A null argument leaves the list empty. A non-null argument is stored by reference, and
-        /// the list held before the call is cleared first.
+        /// A null argument leaves the list empty. A non-null argument is stored by reference; the
+        /// list held before the call is left as it is.
         /// </summary>
         public void SetAttachBufList(List<int> bufList)
         {
-            m_attach2SelfBufList.Clear();
+            m_attach2SelfBufList = new List<int>();
             if (bufList != null)
             {
                 m_attach2SelfBufList = bufList;
