@@ -20,6 +20,20 @@ namespace ProjectX.Tests.Guild
         private const int Alpha = 1001;
 
         [Fact]
+        public void TheHangarsLockAnotherMemberHoldsIsNotTakenOver()
+        {
+            var world = new GuildWorld(GuildJobType.GuildJobType_Leader);
+            int err;
+            Assert.True(world.Guild.CheckForGuildFlagShipHangarLocking("leader", out err));
+            world.LB.UpdateFlagShipHangarLockMaster("leader");
+            Assert.False(world.Guild.CheckForGuildFlagShipHangarLocking("leader", out err));
+            Assert.Equal(ErrorCode.ErrCodeGuildFlagShipHangarIsLockedBySelf, err);
+            world.LB.UpdateFlagShipHangarLockMaster("another member");
+            Assert.False(world.Guild.CheckForGuildFlagShipHangarLocking("leader", out err));
+            Assert.Equal(ErrorCode.ErrCodeGuildFlagShipHangarIsLockedByAnotherPlayer, err);
+        }
+
+        [Fact]
         public void AFlagShipGoesInOnlyUnderTheLockAndComesOutOnlyAfterItsPreparation()
         {
             using (var world = new GuildServerWorld("leader", "Ada Stone"))
