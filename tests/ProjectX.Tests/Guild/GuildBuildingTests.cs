@@ -78,5 +78,20 @@ namespace ProjectX.Tests.Guild
             Building(world, 1, GuildBuildingStatus.Normal);
             Assert.True(world.Guild.CheckGuildBuildingRecycleWithoutPermission(req, out err, out standing));
         }
+
+        [Fact]
+        public void AStandingBuildingsGuildPropertyMultipliesByOnePlusOrOneMinusItsEffect()
+        {
+            var world = World();
+            // Level 1 raises guild property 990411 by a quarter.
+            world.ConfigDataLoader.GetAllConfigDataGuildBuildingLevelDetailInfo()[990401].GuildLogicEffectList.Add(
+                new GuildBuildingLevelDetailInfoGuildLogicEffectList { type = GuildLogicEffectType.GuildLogicEffectType_GuildProperties, P1 = 990411, P2 = 0.25f });
+            var provider = new LBBuildingConfigPropertiesProvider(new GuildBuildingInfo { m_buildingType = Station, m_level = 1, m_status = GuildBuildingStatus.Normal });
+            float result;
+            Assert.True(provider.GetPropertiesByIdOneAddMulti(990411, out result, null));
+            Assert.Equal(1.25f, result);
+            Assert.True(provider.GetPropertiesByIdOneSubMulti(990411, out result, null));
+            Assert.Equal(0.75f, result);
+        }
     }
 }
