@@ -96,5 +96,17 @@ namespace ProjectX.Tests.Ship
             // Read as another kind of item, the ship config gives nothing.
             Assert.Null(ClientStoreItemShipHelper.GetShipDrivingLicensePropertyList(StoreItemType.StoreItemType_Weapon, conf));
         }
+
+        [Fact]
+        public void AFrozenItemsSuspendReasonLeavesTheFreezingBitOut()
+        {
+            ShippedData.CommonLoader();
+            var frozen = new LBStoreItemClient(new StoreItemInfo { m_itemInfo = new ItemInfo { m_type = StoreItemType.StoreItemType_Normal, m_configId = 400101, m_count = 1 }, m_flag = (uint)ItemSuspendReason.Freezing });
+            Assert.True(frozen.IsFreezing());
+            Assert.False(frozen.IsSuspend());
+            Assert.Equal(ItemSuspendReason.Invalid, frozen.GetSuspendReason());
+            var fitted = new LBStoreItemClient(new StoreItemInfo { m_itemInfo = new ItemInfo { m_type = StoreItemType.StoreItemType_Weapon, m_configId = 200101, m_count = 1 }, m_flag = (uint)(ItemSuspendReason.Freezing | ItemSuspendReason.EquipOnShip) });
+            Assert.Equal(ItemSuspendReason.EquipOnShip, fitted.GetSuspendReason());
+        }
     }
 }
