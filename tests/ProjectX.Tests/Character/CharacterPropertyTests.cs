@@ -62,6 +62,25 @@ namespace ProjectX.Tests.Character
         }
 
         /// <summary>
+        /// One request that puts points on the same property in two entries: both are added there
+        /// (the server's and the client's logic block) and their free points spent.
+        /// </summary>
+        [Fact]
+        public void TwoEntriesForOnePropertyAddBothOfTheirPoints()
+        {
+            var properties = m_ctx.GetLBCharacterBasicProperties();
+            var add = new CharBasicPropertiesAddReqNetTask(
+                new List<int> { (int)BasicPropertyId.BasicPropertyId_Attack, (int)BasicPropertyId.BasicPropertyId_Attack }, new List<int> { 1, 2 });
+            m_world.Run(add);
+            Assert.Equal(0, add.m_result);
+            Assert.Equal(0, properties.GetFreeBasicProperties());
+            Assert.Equal(8f, properties.GetBasicPropertiesByCategory(PropertyCategory.PropertyCategory_Attack));
+            m_ctx.InitDataSections();
+            m_world.Run(new PlayerInfoInitReqNetTask(false));
+            Assert.Equal(8f, m_ctx.GetLBCharacterBasicProperties().GetBasicPropertiesByCategory(PropertyCategory.PropertyCategory_Attack));
+        }
+
+        /// <summary>
         /// CommanderLevelUpTipsUITask's source: the GM panel's experience (GMADDEXP) raises the
         /// level on the server and, through PlayerExpAddNtf, on the client (the level-up balance
         /// event BGWatchingUITask turns into the tips), with each level's free points; at the top
