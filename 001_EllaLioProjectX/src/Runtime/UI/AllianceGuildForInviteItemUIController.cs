@@ -81,11 +81,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_memberCount.text = guildInfo.m_memberCount.ToString();
             m_guildLogo.SetLogo(guildInfo.m_logoInfo, resDict, true);
             var configDataGuildAllianceLanguageTypeInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataGuildAllianceLanguageTypeInfo((int)guildInfo.m_languageType);
-            // With no language config entry the text keeps whatever a previous fill set, because
-            // reused rows are not cleared.
+            // With no language config entry the text is cleared, so a reused row does not keep
+            // another guild's language.
             if(configDataGuildAllianceLanguageTypeInfo != null)
             {
                 m_regionName.text = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(configDataGuildAllianceLanguageTypeInfo.NameStrKey);
+            }
+            else
+            {
+                m_regionName.text = string.Empty;
             }
             var starInfo = ConfigDataHelper.GDBDataLoader.GetOwnerStarfieldBySolarSystemId(guildInfo.m_baseSolarSystem);
             var solarInfo = ConfigDataHelper.GDBDataLoader.GetGDBSolarSystemSimpleInfo(guildInfo.m_baseSolarSystem);
