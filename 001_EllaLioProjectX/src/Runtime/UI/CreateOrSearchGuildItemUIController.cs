@@ -89,11 +89,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             //军团派系显示
             ConfigDataGuildAllianceLanguageTypeInfo guildAllianceInfo =
                 ConfigDataLoader.GetConfigDataGuildAllianceLanguageTypeInfo(m_guildInfo.LanguageType);
-            // When no config entry matches the language type, the previous text is left as it was,
-            // so a reused row may keep another guild's value.
+            // When no config entry matches the language type, the text is cleared, so a reused row
+            // does not keep another guild's value.
             if (guildAllianceInfo != null)
             {
                 m_counryText.text = StringTableProvider.GetStringInDefaultStringTable(guildAllianceInfo.NameStrKey);
+            }
+            else
+            {
+                m_counryText.text = string.Empty;
             }
             
             // An alliance id of zero means no alliance, and a placeholder string from the string
