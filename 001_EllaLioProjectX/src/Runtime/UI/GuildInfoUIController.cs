@@ -330,11 +330,15 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void SetLanguageType(GuildAllianceLanguageType languageType, Dictionary<string, UnityEngine.Object> resDict)
         {
             var config = ConfigDataHelper.ConfigDataLoader.GetConfigDataGuildAllianceLanguageTypeInfo((int)languageType);
-            // An unknown language type leaves the previous language text in place instead of
-            // clearing it.
+            // An unknown language type clears the language text, so no previous guild's language
+            // stays.
             if (config != null)
             {
                 m_languageText.text = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(config.NameStrKey);
+            }
+            else
+            {
+                m_languageText.text = string.Empty;
             }
         }
 
