@@ -118,6 +118,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 SceneManager.Instance.PushLayer(this.m_layerArray[0]);
             }
+            SceneManager.Instance.Enable3DLayerBlur(true);
             if (this.m_mainCtrl != null)
             {
                 UIPlayingEffectInfo effectInfo = this.m_mainCtrl.GetMainStateEffectInfo(true);
