@@ -61,6 +61,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 SceneManager.Instance.PushLayer(m_layerArray[0]);
             }
 
+            SceneManager.Instance.Enable3DLayerBlur(true);
+
             if (m_mainCtrl != null)
             {
                 var info = m_mainCtrl.GetMainStateEffectInfo(true);
