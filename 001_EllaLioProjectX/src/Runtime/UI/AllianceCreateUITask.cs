@@ -130,7 +130,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         protected override void OnStop()
         {
-            UnregisterEvents();
+            if (m_mainCtrl != null)
+            {
+                UnregisterEvents();
+            }
 
             base.OnStop();
             SceneManager.Instance.Enable3DLayerBlur(false);
