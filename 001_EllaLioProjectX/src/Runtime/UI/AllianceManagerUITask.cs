@@ -130,7 +130,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override void OnStop()
         {
-            this.UnregisterEvents();
+            if (this.m_mainCtrl != null)
+            {
+                this.UnregisterEvents();
+            }
             base.OnStop();
             // Blur is turned off after the base stop, and also on pause, so the blur is on only
             // while this screen is the one showing.
