@@ -150,7 +150,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override void OnStop()
         {
-            UnregisterEvents();
+            if (m_mainCtrl != null)
+            {
+                UnregisterEvents();
+            }
             base.OnStop();
             
             SceneManager.Instance.Enable3DLayerBlur(false);
