@@ -55,5 +55,19 @@ namespace ProjectX.Tests.Alliance
                 Assert.Single(((LogicBlockGuildClient)world.Ctx.GetLBGuild()).GetAllianceInfo().m_memberList);
             }
         }
+
+        [Fact]
+        public void TwentyAlliancesNotCachedAreAskedForInOneRequest()
+        {
+            using (var world = new GuildServerWorld("reader", "Lena Brook"))
+            {
+                // Twenty ids fill one page of 20 exactly, so no second, empty page is asked for.
+                var acks = 0;
+                world.Ctx.EventOnAllianceSimpleInfoGetAck += result => acks++;
+                var ids = Enumerable.Range(901, 20).Select(id => (uint)id).ToList();
+                Assert.Equal(0, world.Run(new AllianceSimpleInfoGetReqNetTask(ids)).Result);
+                Assert.Equal(1, acks);
+            }
+        }
     }
 }
