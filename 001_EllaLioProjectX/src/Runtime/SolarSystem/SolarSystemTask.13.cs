@@ -251,11 +251,11 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             var damageRatio = dmg / ship;
 
             var probabilityConst = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(31).Value;
-            // The configured constant is divided by MeterPerUnityUnitInShipLayer to get the
+            // The configured constant is read as a percent to get the
             // threshold ratio. At or above the threshold, shake is certain. Below it, the chance
             // is linear, so a ratio of 0.1 against a threshold of 0.2 gives 0.5. If armor plus
             // shield is zero, the ratio becomes infinite and the result is 1.
-            var damageConst = probabilityConst / MeterPerUnityUnitInShipLayer;
+            var damageConst = probabilityConst / 100f;
 
             if (damageRatio >= damageConst)
             {
