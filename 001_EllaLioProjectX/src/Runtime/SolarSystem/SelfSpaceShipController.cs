@@ -257,7 +257,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 return Vector3.zero;
             }
 
-            var mesh = desc.m_shipRoughGrid.GetComponent<MeshFilter>().mesh;
+            var mesh = desc.m_shipRoughGrid.GetComponent<MeshFilter>().sharedMesh;
             // The aim point is a vertex of the rough grid mesh, in the mesh's local space.
             var aimPoint = mesh.vertices[UnityEngine.Random.Range(0, mesh.vertexCount - 1 )];
             return aimPoint;
@@ -278,7 +278,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             // normal arrays from the mesh on every hit would allocate a new array each time.
             if (this.m_toughGridMesh == null)
             {
-	            this.m_toughGridMesh = desc.m_shipRoughGrid.GetComponentInChildren<MeshFilter>(true).mesh;
+	            this.m_toughGridMesh = desc.m_shipRoughGrid.GetComponentInChildren<MeshFilter>(true).sharedMesh;
 	            this.m_toughGridVectors = this.m_toughGridMesh.vertices;
 	            this.m_toughGridNormals = this.m_toughGridMesh.normals;
             }
