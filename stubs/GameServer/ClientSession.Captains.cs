@@ -329,13 +329,13 @@ namespace GameServer
                 }
                 // The chosen feat is kept at the rate the retire panel shows (the client's
                 // CalcRetireFeatsReserveRate: the feat level's RetireReserveFeatRate times the sum of
-                // ConfigableConst 52 in percent, the sub rank's RetireReserveFeatProbability and the
-                // blank feat books used); kept, the feats book of its level comes back.
+                // ConfigableConst 52 in percent per blank feat book used and the sub rank's
+                // RetireReserveFeatProbability); kept, the feats book of its level comes back.
                 var kept = captain.Info.m_dynamicInfo.m_additionFeats.Find(f => f.ID == req.SelectedFeatsId);
                 ServerConfigDataLoader.CommonLoader(dataRoot);
                 var keptRow = kept != null ? ConfigDataHelper.ConfigDataLoader.GetConfigDataNpcCaptainFeatsInfo(kept.ID) : null;
                 var keepRate = keptRow == null ? 0 : new LBNpcCaptainFeats(keptRow, kept.Level).GetLevelConf().RetireReserveFeatRate
-                    * (constants.Get(ConfigableConstId.COMMON_INFO_STAR_RETIREEXPRITEM_RATE_PERITEM) / 100.0 + (subRank != null ? subRank.RetireReserveFeatProbability : 0) + req.UseExtraItemCount);
+                    * (constants.Get(ConfigableConstId.COMMON_INFO_STAR_RETIREEXPRITEM_RATE_PERITEM) / 100.0 * req.UseExtraItemCount + (subRank != null ? subRank.RetireReserveFeatProbability : 0));
                 var keptBook = kept != null ? ConfigDataFiles.ReadRows<ConfigDataNpcCaptainFeatsBookInfo>(dataRoot, "ConfigDataNpcCaptainFeatsBookInfo.asset", m_log)
                     .Find(row => row.FeatsId == kept.ID && row.FeatsLevel == kept.Level) : null;
                 if (keptBook != null && keepRate > m_captainRandom.NextDouble())
