@@ -140,9 +140,9 @@ namespace ProjectX.Tests.Start
                 Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("HiredCaptainWingManSetReq captain") && line.Contains("slot -1 -> 0: 0, wingmen [") && !line.EndsWith("[0,0,0]")).Count);
                 Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("HiredCaptainWingManSetReq captain") && line.EndsWith("slot 0 -> -1: 0, wingmen [0,0,0]")).Count);
                 Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainSetCurrShipReq captain") && line.Contains("ship 27001 -> 0, ships 27001,27002, driving 27001"));
-                // Issue 103.4: its feat learnt from the GM panel's book and kept with the blank book
-                // (the keep rate 100 %): the blank book is taken and the feat's book comes back.
-                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainRetireReq captain") && line.Contains("-> 0, item 27005 -1, item 27003 +1")
+                // Issue 103.4: its feat learnt from the GM panel's book and kept with eight blank books
+                // (the keep rate 0.2 + 8 x 10 % = 100 %): the books are taken and the feat's book comes back.
+                Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainRetireReq captain") && line.Contains("-> 0, item 27005 -8, item 27003 +1")
                     && line.EndsWith(", item 27102 +1, 2 captains"));
             }
 
