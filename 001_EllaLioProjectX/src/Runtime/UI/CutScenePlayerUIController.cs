@@ -116,12 +116,13 @@ namespace EllaLio.ProjectX.Runtime.UI
 
                 GameManager.Instance.AudioManager.StopAudio(ZendaNex.Runtime.AudioType.BGMusic);
 
-                // Every sound started during the cutscene is stopped by name. The list is never
-                // cleared, so later cutscenes stop those names again.
+                // Every sound started during the cutscene is stopped by name. The list is then
+                // cleared, so later cutscenes stop only their own sounds.
                 foreach (var name in m_playingSoundNames)
                 {
                     GameManager.Instance.AudioManager.StopAudio(ZendaNex.Runtime.AudioType.Sound, name);
                 }
+                m_playingSoundNames.Clear();
             }
             if (EventOnCutSceneAnimationEnd != null)
             {
