@@ -784,7 +784,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
             // one allowed space still passes the character check.
             string EmptyCheckStr = inputVal.Replace(" ", "·");
 
-            InputStringCheckFlag checkflag = InputStringCheckFlag.CheckIllegal;
+            InputStringCheckFlag checkflag = InputStringCheckFlag.CheckLength | InputStringCheckFlag.CheckSensitiveWord | InputStringCheckFlag.CheckIllegal;
             string comwords;
             var inputstringcheckresult = InputStringValidCheckHelper.CheckInputStringValid(EmptyCheckStr, 
                                          100, 
