@@ -12,7 +12,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     {
         /// <summary>
         /// A guild fleet's new name: not empty, no sensitive word and no illegal character (the
-        /// server checks its length: CheckIllegal holds the length bit, so no limit is given here).
+        /// server checks its length, so no limit is given here).
         /// A bad name shows its tip and gives false.
         /// </summary>
         public static bool CheckGuildFleetNameValid(string fleetName)
