@@ -145,10 +145,7 @@ namespace EllaLio.ProjectX.Common
 
             try
             {
-                // GetBuffer returns the whole internal buffer, which can be longer than the data
-                // written, so the file may end in unused bytes; the formatter stops reading at the
-                // end of the object.
-                File.WriteAllBytes(cacheFilePath, ms.GetBuffer());
+                File.WriteAllBytes(cacheFilePath, ms.ToArray());
             }
             catch (System.Exception)
             {
