@@ -111,5 +111,19 @@ namespace ProjectX.Tests.Guild
             Assert.False(lb.CheckProductionLineCancel(2, now.AddSeconds(1), out err));
             Assert.Equal(ErrorCode.ErrCodeGuildProductionNotInProduce, err);
         }
+
+        [Fact]
+        public void AnAddedLineIsHeldAndCanStartAndItsIdIsNotAddedTwice()
+        {
+            var world = World(GuildJobType.GuildJobType_Manager);
+            Assert.True(world.LB.AddGuildProductionLine(new GuildProductionLineInfo { m_productionLineId = 3, m_solarSystemId = GuildWorld.HeldSolarSystemId }));
+            Assert.NotNull(world.LB.GetGuildProductionLineById(3));
+            int err;
+            ulong money;
+            int time;
+            List<CostInfo> items;
+            Assert.True(world.LB.CheckProductionLineStart(3, TempleteId, 1, out err, out money, out time, out items), "err " + err);
+            Assert.False(world.LB.AddGuildProductionLine(new GuildProductionLineInfo { m_productionLineId = 3 }));
+        }
     }
 }
