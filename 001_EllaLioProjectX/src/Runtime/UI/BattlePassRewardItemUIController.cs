@@ -194,7 +194,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
           itemInfo.m_type = (StoreItemType)rewardInfo.P1;
           itemInfo.m_configId = (int)rewardInfo.P2;
           itemInfo.m_count = (int)rewardInfo.P3;
-          itemInfo.m_isBind = false;
+          itemInfo.m_isBind = true;
           break;
         case QuestRewardType.QuestRewardType_Item:
           // 物品
