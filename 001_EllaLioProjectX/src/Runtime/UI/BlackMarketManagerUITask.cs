@@ -683,7 +683,11 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // The task stops before returning, which unhooks and stops every sub-task in OnStop.
             Stop();
-            UIManager.Instance.ReturnUITask((CurrentIntent as UIIntentReturnable).PrevTaskIntent);
+            UIIntentReturnable returnableIntent = CurrentIntent as UIIntentReturnable;
+            if (returnableIntent != null)
+            {
+                UIManager.Instance.ReturnUITask(returnableIntent.PrevTaskIntent);
+            }
         }
         private void OnDailyGiftPackButtonClick(UIControllerBase controllerBase)
         {
