@@ -128,7 +128,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 			SetButtonLongPressStartListener("m_subButton", OnSubButtonLongPressStart);
 			SetButtonLongPressingListener("m_subButton", OnSubButtonLongPressing);
 			SetButtonLongPressEndListener("m_subButton", OnSubButtonLongPressEnd);
-			SetButtonClickListener("m_confirmButton", OnConfirmButtonClick);
+			SetButtonClickListener("ConfirmButton", OnConfirmButtonClick);
 			m_itemCountSlider.onValueChanged.AddListener(OnItemCountSliderValueChanged);
 			m_itemCountInputField.onValueChanged.AddListener(OnItemInputFieldValueChanged);
 		}
