@@ -44,9 +44,16 @@ namespace EllaLio.ProjectX.Runtime.UI {
     }
 
     /// <summary>
-    /// Any quest-accept reply stops the task; insId is not compared with the first sub-quest id.
+    /// A reply that took a quest outside the story's quest list is another quest's and is passed
+    /// over (insId is the taken quest's instance id, 0 when none was taken); any other stops the task.
     /// </summary>
     protected void OnAcceptQuest(int result, int insId) {
+      ProjectXPlayerContext playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+      var quest = insId != 0 ? playerContext.GetLBQuest().GetProcessingQuestByInstanceId(insId) : null;
+      // The server takes the story's first quest not yet completed, not always the first sub-quest.
+      if (m_firstSubQuestId != 0 && quest != null && !ConfigDataHelper.ConfigDataLoader.GetConfigDataBranchStoryQuestListInfo(m_branchStoryId).QuestList.Contains(quest.GetQuestId())) {
+        return;
+      }
       m_result = result;
       Stop();
     }
