@@ -675,7 +675,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
         result.AddChild(m_realBranchStoryCtrl.GetRealQuestListShowUIProcess(m_currSelectBranchStory.m_subQuestList, m_currSelectBranchStory.m_currProcessQuestId));
         result.AddChild(m_mainCtrl.GetRewardListanelShowUIProcess(false));
       }
-      else if (canNeedShow && puzzleShowedState) {
+      else if (canNeedShow && !realPlayProcessing && unOpenPanelAnimShow) {
         result.AddChild(m_mainCtrl.GetPuzzleQuestPanelShowOrHideUIProcess(true, false));
         result.AddChild(m_puzzleBranchStoryCtrl.GetPuzzleQuestListShowUIProcess(m_currSelectBranchStory.m_subQuestList, m_currSelectBranchStory.m_currProcessQuestId));
       }
@@ -1179,7 +1179,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
     }
 
     private string GetRealQuestOpenAnimShowStateKey(int branchStoryId) {
-      return $"{TaskName}_{PlayerCtx.m_gameUserId}_{"OpenAnimState"}_{branchStoryId}";
+      return $"{TaskName}_{PlayerCtx.m_gameUserId}_{"RealQuestAnimState"}_{branchStoryId}";
     }
 
     private string GetSubQuestOpenAnimShowStateKey(int branchStoryId, int subQuestId) {
