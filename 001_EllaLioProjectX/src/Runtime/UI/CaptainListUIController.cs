@@ -155,8 +155,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
-        /// Searches only visible cells and returns null when the captain is not on screen. Unlike
-        /// the other loops there is no range check on the index here.
+        /// Searches only visible cells and returns null when the captain is not on screen. Cells
+        /// whose index is past the end of the list are skipped.
         /// </summary>
         public RectTransform GetCaptainItemRect(ulong captainInsId)
         {
@@ -166,6 +166,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 ctrl = items[i].GetComponent<CommonCaptainIconUIController>();
                 var index = ctrl.GetItemIndex();
+                if (index >= m_captainInfoList.Count)
+                {
+                    continue;
+                }
                 var captain = m_captainInfoList[index];
                 if (captain.GetInstanceId() == captainInsId)
                 {
