@@ -436,11 +436,15 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             m_captainInfoCacheList.Clear();
             m_captainInfoCacheList.AddRange(captainMag.GetCaptainList());
+            List<LBStaticHiredCaptain> sortedList = new List<LBStaticHiredCaptain>(m_captainInfoCacheList);
 
             // The comparer reads m_wingManIdList, m_currCaptainSortType and
             // m_captainInfoCacheList, so the wingman ids must be filled before this call, as
-            // UpdateDataCache does, and the list must hold its contents while sorting.
-            m_captainInfoCacheList.Sort(CaptainInfoComparer);
+            // UpdateDataCache does, and the list must hold its contents while sorting, so a copy
+            // is sorted and then written back.
+            sortedList.Sort(CaptainInfoComparer);
+            m_captainInfoCacheList.Clear();
+            m_captainInfoCacheList.AddRange(sortedList);
         }
 
         /// <summary>
