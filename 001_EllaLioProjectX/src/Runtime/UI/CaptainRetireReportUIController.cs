@@ -176,8 +176,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 RectTransform iconTransform = m_memoirsBookList[index].GetIconImageTransform();
                 Vector2 iconSize = CommonUIUtil.GetRectTransformWorldSize(iconTransform);
                 // Places the info panel at the icon's right edge: its x plus its world width. The
-                // y is always 0.
-                return new Vector3(iconTransform.position.x + iconSize.x, 0f, iconTransform.position.z);
+                // y is the icon's own world y.
+                return new Vector3(iconTransform.position.x + iconSize.x, iconTransform.position.y, iconTransform.position.z);
             }
             // An index past the slot list falls back to the origin with PositionType.UseInput.
             return Vector3.zero;
