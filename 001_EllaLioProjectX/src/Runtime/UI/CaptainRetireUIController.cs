@@ -126,6 +126,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 if (i < selCaptain.GetAdditionFeats().Count)
                 {
                     var featInfo = selCaptain.GetAdditionFeats()[i];
+                    this.m_featItemList[i].gameObject.SetActive(true);
                     this.m_featItemList[i].SetIconState(false);
                     this.m_featItemList[i].SetCaptainFeatInfo(featInfo, resDict);
                     // Ship feats and static feats are shown disabled and can never be kept, so
@@ -145,8 +146,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 else
                 {
-                    // Slots past the captain's feat count are hidden, and nothing here turns them
-                    // on again, so a later call with more feats leaves those slots hidden.
+                    // Slots past the captain's feat count are hidden; a later call with more feats
+                    // turns them on again above.
                     this.m_featItemList[i].gameObject.SetActive(false);
                 }
             }
