@@ -24,6 +24,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private LBStaticHiredCaptain m_selCaptain;
         private int m_remainFeatId;
         private int m_selEmptyFeatBookCount;
+        private int m_shownEmptyFeatBookCount;
         private int m_emptyFeatBookCountInItemStore;
         private double m_remainRate;
         private UITaskBase.LayerDesc[] m_layerDescArray = { new UITaskBase.LayerDesc("CaptainRetireUILayer") };
@@ -80,6 +81,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             this.m_remainFeatId = 0;
             this.m_selEmptyFeatBookCount = 0;
+            this.m_shownEmptyFeatBookCount = 0;
             this.CloseItemSimpleInfoPanel();
             this.m_selCaptain = (LBStaticHiredCaptain) null;
             base.OnPause();
@@ -108,10 +110,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.m_mainCtrl.SetButtonClickListener("ConfirmButton", (Action<UIControllerBase>) null);
                 this.m_mainCtrl.SetButtonClickListener("RetireConfirmButton", (Action<UIControllerBase>) null);
                 this.m_mainCtrl.SetButtonClickListener("RetireCancelButton", (Action<UIControllerBase>) null);
-                this.m_mainCtrl.SetButtonClickListener("FeatBookAdd", (Action<UIControllerBase>) null);
-                this.m_mainCtrl.SetButtonLongPressingListener("FeatBookAdd", (Action<UIControllerBase>) null);
-                this.m_mainCtrl.SetButtonClickListener("FeatBookRemove", (Action<UIControllerBase>) null);
-                this.m_mainCtrl.SetButtonLongPressingListener("FeatBookRemove", (Action<UIControllerBase>) null);
+                this.m_mainCtrl.SetButtonClickListener("FeatBookAddButton", (Action<UIControllerBase>) null);
+                this.m_mainCtrl.SetButtonLongPressingListener("FeatBookAddButton", (Action<UIControllerBase>) null);
+                this.m_mainCtrl.SetButtonClickListener("FeatBookRemoveButton", (Action<UIControllerBase>) null);
+                this.m_mainCtrl.SetButtonLongPressingListener("FeatBookRemoveButton", (Action<UIControllerBase>) null);
                 this.m_mainCtrl.EventOnCaptainFeatItemClick -= new Action<int>(this.OnCaptainFeatItemClick);
                 this.m_mainCtrl.EventOnCaptainFeatBookClick -= new Action<UIControllerBase>(this.OnEmptyFeatBookButtonClick);
             }
@@ -441,9 +443,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     this.m_mainCtrl.UpdateFeatItemSelectState(index, true);
                     this.m_remainFeatId = featId;
-                    // Choosing a different trait resets the book count shown on screen to 0, while
-                    // m_selEmptyFeatBookCount itself keeps its value, and the rate is recalculated
-                    // for the new trait.
+                    // Choosing a different trait resets the book count to 0, both on screen and in
+                    // m_selEmptyFeatBookCount, and the rate is recalculated for the new trait.
+                    this.m_selEmptyFeatBookCount = 0;
                     this.m_mainCtrl.UpdateEmptyFeatBookCount(0);
                     this.UpdateFeatBookCountAndRemainProbability();
                     this.m_mainCtrl.UpdateFeatInfoPanel(feat, false, this.m_dynamicResCacheDict);
@@ -493,15 +495,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             // A new rate above 1.0 is refused only when the shown rate had already reached 1.0, so
             // the one step that first crosses 1.0 is still accepted and shown; each later add is
             // undone here and the max-rate tip is shown instead.
-            if (remainRate > 1.0 && this.m_remainRate >= 1.0)
+            if (remainRate > 1.0 && this.m_remainRate >= 1.0 && this.m_selEmptyFeatBookCount > this.m_shownEmptyFeatBookCount)
             {
                 TipWindowUITask.ShowTipWindowWithStringTableId(StringTableId.StringTableId_CaptainRetireReserveFeatMaxRate, new object[0]);
-                // This method also runs after a removal or a trait change, and in that case this
-                // decrement takes back a step that was not an add.
+                // Only a step that raised the count above the shown count is taken back here.
                 --this.m_selEmptyFeatBookCount;
                 return;
             }
             this.m_mainCtrl.UpdateEmptyFeatBookCount(this.m_selEmptyFeatBookCount);
+            this.m_shownEmptyFeatBookCount = this.m_selEmptyFeatBookCount;
             this.m_mainCtrl.UpdateFeatRemainingProbability(remainRate);
             this.m_remainRate = remainRate;
         }
