@@ -413,13 +413,14 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnShipListItemFill(UIControllerBase shipItemCtrl)
         {
             HangarShipListItemUIController itemCtrl = shipItemCtrl as HangarShipListItemUIController;
-            // The cell is activated before the range check, so a cell past the end stays visible
-            // with whatever content it held before.
+            // The cell is activated before the range check; a cell past the end is hidden again
+            // so it does not show whatever content it held before.
             itemCtrl.gameObject.SetActive(true);
             int itemIndex = itemCtrl.GetItemIndex();
             List<LBStaticHiredCaptain.ShipInfo> shipInfos = m_selCaptain.GetShipList();
             if (itemIndex >= shipInfos.Count)
             {
+                itemCtrl.gameObject.SetActive(false);
                 return;
             }
             bool isSelected = itemIndex == m_selShipIndex;
