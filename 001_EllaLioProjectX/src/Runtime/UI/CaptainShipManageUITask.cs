@@ -655,8 +655,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
 
             // Input is disabled before branching. The mode pipelines and
-            // StartSetCurrentShipReqTask re-enable it. For an already-driving ship no branch runs
-            // and input stays off.
+            // StartSetCurrentShipReqTask re-enable it. For an already-driving ship input is
+            // re-enabled at once.
             EnableUIInput(false);
 
             // The priority is locked, then malfunction, then not driving. A locked ship opens
@@ -676,6 +676,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             else if (!CaptainShipStateHelper.CheckShipState(selShipState, CaptainShipStateHelper.CaptainShipState.Driving))
             {
                 StartSetCurrentShipReqTask();
+            }
+            else
+            {
+                EnableUIInput(true);
             }
         }
 
