@@ -104,10 +104,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             for (int i = 0; i < m_moduleItemCtrlList.Count; i++)
             {
-                // Each module slot is unregistered only through UnregisterItemNeedFillEvent, while
-                // OnModuleItemClick was registered with RegisterItemClickEvent, so the module
-                // click handlers are not removed here the way the ship handler is below.
-                m_moduleItemCtrlList[i].UnregisterItemNeedFillEvent(OnModuleItemClick);
+                // Each module slot is unregistered through UnregisterItemClickEvent, matching the
+                // RegisterItemClickEvent used for OnModuleItemClick, so the module click handlers
+                // are removed here the way the ship handler is below.
+                m_moduleItemCtrlList[i].UnregisterItemClickEvent(OnModuleItemClick);
             }
             m_shipInfoCtrl.UnregisterItemClickEvent(OnShipItemClick);
             EventOnModuleItemClick = null;
