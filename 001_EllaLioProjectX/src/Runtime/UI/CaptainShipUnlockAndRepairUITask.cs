@@ -126,7 +126,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             if (m_mainCtrl != null)
             {
-                m_mainCtrl.SetButtonClickListener("BackButton", null);
+                m_mainCtrl.SetButtonClickListener("CloseButton", null);
                 m_mainCtrl.SetButtonClickListener("UnlockButton", null);
                 m_mainCtrl.SetButtonClickListener("RepairButton", null);
                 m_mainCtrl.EventOnModuleItemClick -= OnModuleItemClick;
@@ -354,11 +354,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void OnUnlockButtonClick(UIControllerBase ctrl)
         {
             int result = 0;
-            float needMoney;
             m_unlockOrRepairLackShipCompList = null;
             var projCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             
-            if (!projCtx.GetLBHiredCaptainManagement().CheckUnlockShip(m_selCaptain.GetInstanceId(), m_selShipInfo.m_npcCaptainShipId, out result, out m_unlockOrRepairLackShipCompList, out needMoney))
+            if (!projCtx.GetLBHiredCaptainManagement().CheckUnlockShip(m_selCaptain.GetInstanceId(), m_selShipInfo.m_npcCaptainShipId, out result, out m_unlockOrRepairLackShipCompList, out m_needMoney))
             {
                 switch (result)
                 {
