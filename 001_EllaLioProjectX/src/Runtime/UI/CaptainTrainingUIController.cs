@@ -217,7 +217,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 UpdateExp();
 
                 // Reaching the requirement triggers a level-up; the bar is first drawn full for
-                // one frame, then reset on the next pass.
+                // one frame, then reset on the next pass, or at once when no experience remains.
                 if (m_currExp >= m_currLevelUpExp)
                 {
                     if (m_currCaptainLevel < m_maxCaptainLevel)
@@ -235,6 +235,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                         else
                         {
                             m_currExp = 0;
+                        }
+                        if (m_addedExp == 0)
+                        {
+                            UpdateExp();
                         }
                     }
                     else
