@@ -489,6 +489,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             }
 
+            EnableUIInput(false);
             if (EventOnCaptainTrainStart != null)
             {
                 EventOnCaptainTrainStart();
@@ -511,6 +512,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // released.
             if (m_currentSelMemoirCount == 0)
             {
+                EnableUIInput(true);
                 if (EventOnCaptainTrainEnd != null)
                 {
                     EventOnCaptainTrainEnd();
