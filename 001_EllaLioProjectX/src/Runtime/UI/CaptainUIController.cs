@@ -209,17 +209,18 @@ namespace EllaLio.ProjectX.Runtime.UI
         private List<CaptainFeatInfoItemUIController> m_additionFeatUICtrlList = new List<CaptainFeatInfoItemUIController>();
 
         /// <summary>
-        /// The filled handler added in SetToLearnFeatState is not removed here. The click event
-        /// field is set to null twice, and the other public events are left as they are.
+        /// The click and filled handlers added in SetToLearnFeatState are removed here. The feat,
+        /// book-store and wingman click events are cleared, and the other public events are left as they are.
         /// </summary>
         public override void Clear()
         {
             EventOnCaptainFeatItemClick = null;
-            EventOnCaptainFeatItemClick = null;
+            EventOnFeatBookStoreItemClick = null;
             EventOnWingManItemClick = null;
             if (m_featsBookListUICtrl != null)
             {
                 m_featsBookListUICtrl.EventOnItemClicked -= OnFeatsBookItemClick;
+                m_featsBookListUICtrl.EventOnItemFilled -= OnFeatsBookItemFilled;
                 m_featsBookListUICtrl.Clear();
             }
 
@@ -717,9 +718,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             else
             {
                 // Ship feats show their description text in row 0 with an empty value, and every
-                // other row is hidden. Row 0 is not reactivated here, so it stays hidden if an
-                // earlier book left it inactive.
+                // other row is hidden. Row 0 is reactivated here in case an earlier book left it
+                // inactive.
                 var propertyItem = FeatsBookPropertyItemGroup.transform.GetChild(0).gameObject;
+                propertyItem.SetActive(true);
                 var descStr = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(featsInfo.DescStrKey);
                 SetFeatsBookPropertyInfo(propertyItem, descStr, string.Empty);
                 for (int i = 1; i < FeatsBookPropertyItemGroup.transform.childCount; i++)
@@ -791,14 +793,18 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
-        /// The info panel only plays its closing state when it is active. endAction is never
-        /// invoked.
+        /// The info panel only plays its closing state when it is active. endAction is invoked
+        /// once the closing state is set, or straight away when the panel is inactive.
         /// </summary>
         public void HideFeatBookInfo(Action endAction = null)
         {
             if (FeatsBookInfoStateCtrl.gameObject.activeSelf)
             {
                 FeatsBookInfoStateCtrl.SetToUIStateExtra(ShipStateNormal, false, true, null);
+            }
+            if (endAction != null)
+            {
+                endAction();
             }
         }
         
