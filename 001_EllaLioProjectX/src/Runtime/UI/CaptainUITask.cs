@@ -761,7 +761,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                     true);
                     return;
                 }
+            }
 
+            foreach(var shipState in shipInfoList)
+            {
                 if(CaptainShipStateHelper.CheckShipState(shipState, CaptainShipStateHelper.CaptainShipState.ReadyForActivate))
                 {
                     m_mainCtrl.ShipStateButtonStateCtrl.SetToUIStateExtra(
