@@ -573,12 +573,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             string propertyValueFormatStrByIdAndBaseValue = CommonPropertyUtil.GetPropertyValueFormatStrByIdAndBaseValue(configDataBufInfo.PropertiesList[0].Id, configDataBufInfo.PropertiesList[0].Value);
             string stringInDefaultStringTable = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(configDataCharChipSuitInfo.NameStrKey);
             uiCtrl.SetSuitNameInfo(stringInDefaultStringTable);
-            // No active suit record means none of this suit's chips are equipped: count shows 0/0
-            // and the bonus is drawn inactive.
+            // No active suit record means none of this suit's chips are equipped: count shows 0 over
+            // the suit's size and the bonus is drawn inactive.
             LBCharChipActiveSuit charChipActiveSuit = this.LBChipClient.GetCharChipActiveSuit(chipConfInfo.ChipSuitId);
             if (charChipActiveSuit == null)
             {
-                uiCtrl.SetSuitEquippedCount(0, 0);
+                uiCtrl.SetSuitEquippedCount(0, configDataCharChipSuitInfo.BufIdList.Count);
                 uiCtrl.SetSuitPropertyModifyInfo(propertyNameById, propertyValueFormatStrByIdAndBaseValue, false);
                 return;
             }
@@ -592,6 +592,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             bool isSlotEmpty = (this.m_charChipSlot.GetChip() == null);
             bool isAvailableItemEmpty = (this.m_availableChipItemList.Count == 0);
+            this.m_mainCtrl.SetArrowActive(!isSlotEmpty && !isAvailableItemEmpty);
             // The store panel always animates in; each info panel animates in only if it has
             // something to show, and the arrow between them is hidden if either side is empty.
             UIProcess uiprocess = this.m_mainCtrl.CreatStorePanelAnimtionProcess(true, false, false, UIProcess.ProcessExecMode.Parallel);
