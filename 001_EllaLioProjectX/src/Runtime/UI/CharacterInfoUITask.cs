@@ -2344,6 +2344,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                                     RepeatableUserGuideUITask.StartRepeatableUserGuideUITask(this.MainLayer.LayerCamera, firstEuipableSlotTrans, OnClickReturn4NotForceUserGuide, true);
                                     m_userGuideQuestInfo = null;
                                     m_isDuringNotForceUserGuide = false;
+                                    firstSetedSlotIndex = -1;
                                     break;
                                 }
                             }
