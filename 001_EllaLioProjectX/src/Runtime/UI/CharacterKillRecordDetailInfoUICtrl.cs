@@ -180,7 +180,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.BaseNameText.text = string.Empty;
             ((ClientGDBDataLoader)(object)ConfigDataHelper.GDBDataLoader).GetGDBSolarSystemInfoAsync(killRecordInfo.m_solarSystemId, (Action<GDBSolarSystemInfo>)(solarSystemInfo =>
             {
-                if (solarSystemInfo == null)
+                if (solarSystemInfo == null || this.m_currKillRecord != killRecordInfo)
                     return;
                 this.BaseNameText.text = StarMapUIHelper.GetSolarSystemName(solarSystemInfo);
             }));
