@@ -672,6 +672,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                         // current intent is passed so that screen can return here.
                         PlayUIProcess(m_mainCtrl.CreateMainWindowProcess(false), true, (p, r) =>
                         {
+                            Pause();
+
                             GuildCompensationDetailUITask.StartTask(record.m_instanceId, CurrentIntent);
                         });
                     }
