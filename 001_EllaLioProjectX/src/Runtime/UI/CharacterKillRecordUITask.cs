@@ -374,16 +374,15 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
-        /// A second click on the same item closes the tooltip. The check uses the winner's ship,
-        /// but on the victories tab the tooltip shows the loser's ship. So on that tab a repeat
-        /// click opens the tooltip again instead of closing it.
+        /// A second click on the same item closes the tooltip. The check uses the same ship that
+        /// the tooltip shows for the current tab.
         /// </summary>
         protected void OnItemIconButtonClick(KillRecordInfo recordInfo)
         {
             Debug.Log("CharacterKillRecordUITask::OnItemIconButtonClick");
             if (base.IsUIInputEnable)
             {
-                if ((this.m_itemSimpleInfoUITask != null) && this.m_itemSimpleInfoUITask.IsTheSameItem(StoreItemType.StoreItemType_Ship, recordInfo.m_winnerInfo.m_shipId))
+                if ((this.m_itemSimpleInfoUITask != null) && this.m_itemSimpleInfoUITask.IsTheSameItem(StoreItemType.StoreItemType_Ship, (base.m_currMode == "Kill") ? recordInfo.m_losserInfo.m_shipId : recordInfo.m_winnerInfo.m_shipId))
                 {
                     this.CloseItemSimpleInfoPanel();
                 }
@@ -458,12 +457,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         /// <summary>
         /// A new record refreshes the screen only when it belongs to the visible tab and mask 1 is
-        /// set.
+        /// clear.
         /// </summary>
         protected void OnKillRecordInfoNtf(KillRecordInfo recordInfo)
         {
             string recordMode = (recordInfo.m_winnerInfo.m_playerGameUserId == this.m_playerCtx.m_gameUserId) ? "Kill" : "BeKilled";
-            if ((base.m_currMode == recordMode) && base.m_currPipeLineCtx.IsNeedUpdate(1))
+            if ((base.m_currMode == recordMode) && !base.m_currPipeLineCtx.IsNeedUpdate(1))
             {
                 base.StartUpdatePipeLine(null, false, false, true, null);
             }
