@@ -841,9 +841,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 
                 isCanUpgrade = (propertyPoint >= minRequirePoint);
 
-                // IsHaveEnoughLevel reads the cached m_nextLevelSkillLevelInfo from the last
-                // refresh, not levelInfo above.
-                if(!IsHaveEnoughLevel)
+                // The player level is compared with the requirement of levelInfo above, the level
+                // to be learned next.
+                if(levelInfo.PlayerLevelRequire > PlayerCtx.GetLBCharacter().GetLevel())
                 {
                     isCanUpgrade = false;
                 }
