@@ -179,6 +179,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 });
                 if (targetSkillTree != null)
                 {
+                    m_unusedSkillTreeList.Remove(targetSkillTree);
                     targetSkillTree.transform.SetParent(m_skillTreeRoot.transform, false);
                     targetSkillTree.gameObject.SetActive(true);
                 }
