@@ -481,7 +481,8 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 m_mainCtrl.SkillOverViewCtrl.SetLearntSkillNumber(value, volumeNumber);
                 // The division is done in float so the ratio does not truncate to zero. For
                 // example, 12 learnt levels out of 48 gives 0.25.
-                m_mainCtrl.SkillOverViewCtrl.SetSkillLearntProgerssBar(value, volumeNumber / (float)m_category2TotalSkillLevelCountDict[(int)value]);
+                var totalNumber = m_category2TotalSkillLevelCountDict[(int)value];
+                m_mainCtrl.SkillOverViewCtrl.SetSkillLearntProgerssBar(value, totalNumber > 0 ? volumeNumber / (float)totalNumber : 0f);
                 m_mainCtrl.SkillOverViewCtrl.SetPropertyCategoryDesc(value, GetPropertyCategoryDescStr(value));
             }
             m_mainCtrl.UpdateCategoryToggleSelectState(m_currSelectCategory);
