@@ -109,7 +109,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
 
         /// <summary>
         /// Removes the same listeners added in InitAllUIControllers so a stopped task gets no
-        /// clicks. The name-edit event is not removed here.
+        /// clicks, including the name-edit event.
         /// </summary>
         protected override void OnStop() {
             if (this.m_mainCtrl != null) {
@@ -130,6 +130,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 this.m_mainCtrl.SetButtonClickListener("ChooseAvatarConfirmButton", null);
                 this.m_mainCtrl.EventOnFaceItemClick -= this.OnFaceChoose;
                 this.m_mainCtrl.EventOnFaceFilled -= this.OnFaceFilled;
+                this.m_mainCtrl.EventOnEditNameEnd -= this.OnEditCharacterNameEnd;
             }
 
             UIManager.Instance.EventReturnToLoginUI -= this.OnReturnToLoginConfirmed;
@@ -500,6 +501,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 if (avatarList.Count == 0) {
                     Debug.LogError(string.Format("Invalid empty avatar list! faction = {0}, profession = {1}", this.m_faction, this.m_profession));
                 }
+                this.m_candidateResId = avatarList[0];
             }
 
             // This runs after the faction and profession steps, so a candidate set by them is
@@ -696,11 +698,11 @@ namespace EllaLio.ProjectX.Runtime.UI {
                             TipWindowUITask.ShowTipWindow(text);
                         }
                         GameManager.Instance.Return2Login();
-                        break;
+                        return;
                     default:
                         break;
                 }
-                // This runs for every non-network answer, including a failed entry that has just
+                // This runs for every non-network answer except a failed entry, which has already
                 // returned to login.
                 CommonUITaskHelper.StartCommonUITasksWhenEnterGame();
                 this.SendNecessaryReqToServer();
