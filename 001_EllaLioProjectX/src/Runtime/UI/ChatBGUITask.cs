@@ -134,6 +134,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // 聊天消息
                 this.PlayerCtx.EventOnTeamChatNtf += OnTeamChatNtf;
                 this.PlayerCtx.EventOnGuildChatNtf += OnGuildChatNtf;
+                this.PlayerCtx.EventOnAllianceChatNtf += OnAllianceChatNtf;
             }
         }
 
@@ -144,6 +145,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // 聊天消息
                 this.PlayerCtx.EventOnTeamChatNtf -= OnTeamChatNtf;
                 this.PlayerCtx.EventOnGuildChatNtf -= OnGuildChatNtf;
+                this.PlayerCtx.EventOnAllianceChatNtf -= OnAllianceChatNtf;
             }
         }
 
@@ -234,7 +236,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
         }
         // 聊天消息
-        protected void OnAllianceChatNtf(ChatInfo chatInfo)
+        protected void OnAllianceChatNtf(ChatInfo chatInfo, ChatExtraOutputLocationType extraOutputType)
         {
             // Messages sent by the local player are matched by name and never queued for auto
             // play.
