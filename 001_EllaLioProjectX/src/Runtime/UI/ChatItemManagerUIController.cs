@@ -54,6 +54,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // row empty and returning null.
                 Destroy(m_currPrefab);
                 m_currPrefab = null;
+                m_isHasChildPrefab = false;
             }
             
             var prefabName = GetPrefabName(contentType, isSelf);
