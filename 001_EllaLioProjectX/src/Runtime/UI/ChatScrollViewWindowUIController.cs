@@ -191,7 +191,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 case ChatContentType.Text:
                     var textScript = itemPrefab.GetComponent<ChatTextItemUIController>();
                     textScript.UnRegisterButtonClickEvent();
-                    if (m_soundButtonClickAction != null) {
+                    if (m_playerHeadButtonClickAction != null) {
                         textScript.RegisterButtonClickEvent(m_playerHeadButtonClickAction);
                     }
                     // The shared emoji parser is handed to a text row only once. Later fills of
