@@ -616,6 +616,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_mainCtrl.EventOnSoundButtonMoveUp -= OnSoundButtonMoveUp;
 
                 m_mainCtrl.EventOnBGButtonClick -= OnBGButtonClick;
+
+                m_mainCtrl.EventOnNewMsgTipPanelClick -= OnNewMsgTipPanelClick;
+
+                m_mainCtrl.EventOnInputEndEdit -= OnInputEndEidt;
             }
 
             if (m_chatChannelToggleCtrl != null)
@@ -734,7 +738,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // A badge of zero or below means nothing unread remains in this channel, so no
                     // tip is shown.
                     if (badge <= 0)
+                    {
+                        if (m_chatListNeedRefreshNextTick)
+                        {
+                            RefreshChatListViewWithCurrData();
+                        }
                         return;
+                    }
 
                     if (!m_mainCtrl.GetNewMsgTipActiveState())
                     {
@@ -832,9 +842,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                             charactorObserveReqNetTas.EventOnStop += (Task returnTask) =>
                             {
                                 CharactorObserveReqNetTas task = returnTask as CharactorObserveReqNetTas;
-                                // On a network error the task stays paused and nothing opens.
+                                // On a network error this task resumes and nothing opens.
                                 if (task == null || task.IsNetworkError)
                                 {
+                                    Resume();
                                     return;
                                 }
                                 int result = task.m_ackResult;
@@ -1428,14 +1439,14 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // A team that was just joined or created allows team input at once, without waiting
             // for a view refresh.
-            if (result == 0)
+            if (result == 0 && m_currChannel == ChatChannel.Team)
             {
                 m_mainCtrl.EnableChatInput(true);
             }
         }
         void OnTeamCreateAck(int result)
         {
-            if (result == 0)
+            if (result == 0 && m_currChannel == ChatChannel.Team)
             {
                 m_mainCtrl.EnableChatInput(true);
             }
@@ -1448,7 +1459,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // After leaving a team, the no-team notice can appear again on the next switch to
                 // the team channel.
                 m_isNeedTeamNoJoinTip = true;
-                m_mainCtrl.EnableChatInput(false);
+                if (m_currChannel == ChatChannel.Team)
+                {
+                    m_mainCtrl.EnableChatInput(false);
+                }
                 
             }
         }
