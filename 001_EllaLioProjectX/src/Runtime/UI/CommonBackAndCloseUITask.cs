@@ -99,6 +99,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_mainCtrl.SetButtonClickListener("BackButton", null);
                 m_mainCtrl.SetButtonClickListener("CloseButton", null);
+                m_mainCtrl.SetButtonClickListener("CloseButtonLong", null);
             }
             base.OnStop();
         }
