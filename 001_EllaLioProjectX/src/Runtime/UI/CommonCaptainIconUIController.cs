@@ -205,6 +205,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                         CaptainWorkingStateCtrl.SetToUIStateExtra(CaptainWorkState_Working);
                     }
                 }
+                else if (IsCaptainHasShipNeedRepair(captain))
+                {
+                    CaptainStateChangeEffectCtrl.SetToUIStateExtra(GetCaptainMalfunctionState());
+                }
+                else
+                {
+                    CaptainStateChangeEffectCtrl.SetToUIStateExtra(GetCaptainNormalState());
+                }
             }
             else
             {
