@@ -77,7 +77,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // Run on every pass so a root shown above is switched off again when its count
                     // is still zero.
                     UnityUtil.SetGameObjectActive(PropertyRootGo, positiveCount>0);
-                    UnityUtil.SetGameObjectActive(NegativePropertyRootGo, negativeCount > 0);
+                    UnityUtil.SetGameObjectActive(NegativePropertyRootGo, negativeCount > 0 || (NegativePropertyRootGo == PropertyRootGo && positiveCount > 0));
                 }
 
             }
@@ -151,7 +151,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
             }
             UnityUtil.SetGameObjectActive(PropertyRootGo, positiveCount > 0);
-            UnityUtil.SetGameObjectActive(NegativePropertyRootGo, negativeCount > 0);
+            UnityUtil.SetGameObjectActive(NegativePropertyRootGo, negativeCount > 0 || (NegativePropertyRootGo == PropertyRootGo && positiveCount > 0));
         }
 
         /// <summary>
