@@ -163,11 +163,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 if (configInfo != null && configInfo.NormalItemType == NormalItemType.NormalItemType_HiredCaptainAdd)
                 {
                     // The hiring limit is 100 minus the current captain list size. With 97
-                    // captains, at most 3 can be used. If the list already holds 100 or more, this
-                    // is zero or negative, and SetItemCurrCount can then drop the count to that
-                    // value.
-                    m_maxUseCount = 100 -
-                                    PlayerCtx.GetLBHiredCaptainManagement().GetCaptainList().Count;
+                    // captains, at most 3 can be used. If the list already holds 100 or more, the
+                    // limit is kept at 1, so the count never drops to zero or below.
+                    m_maxUseCount = Math.Max(1, 100 -
+                                    PlayerCtx.GetLBHiredCaptainManagement().GetCaptainList().Count);
                 }
             }
 
@@ -271,9 +270,11 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected void OnComfirmButtonClick(UIControllerBase ctrl)
         {
             // The item type is recorded before sending the request, so callers can read
-            // CurrNormalItemType after return. This assumes the item has normal item config info.
-            CurrNormalItemType = m_currItem.GetConfigInfo<ConfigDataNormalItemInfo>()
-                .NormalItemType;
+            // CurrNormalItemType after return. Items without normal item config info count as normal.
+            var normalConfigInfo = m_currItem.GetConfigInfo<ConfigDataNormalItemInfo>();
+            CurrNormalItemType = normalConfigInfo != null
+                ? normalConfigInfo.NormalItemType
+                : NormalItemType.NormalItemType_Normal;
             
             StoreItemUseReqNetTask task =
                 new StoreItemUseReqNetTask(m_currItem.GetStoreItemIndex(), m_itemCurrCount);
@@ -312,8 +313,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public void OnComfirmButtonClick(Action<bool> onEnd)
         {
-            CurrNormalItemType = m_currItem.GetConfigInfo<ConfigDataNormalItemInfo>()
-                .NormalItemType;
+            var normalConfigInfo = m_currItem.GetConfigInfo<ConfigDataNormalItemInfo>();
+            CurrNormalItemType = normalConfigInfo != null
+                ? normalConfigInfo.NormalItemType
+                : NormalItemType.NormalItemType_Normal;
             
             StoreItemUseReqNetTask task =
                 new StoreItemUseReqNetTask(m_currItem.GetStoreItemIndex(), m_itemCurrCount);
