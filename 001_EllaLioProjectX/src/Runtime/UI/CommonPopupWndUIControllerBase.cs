@@ -59,9 +59,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             if(this.m_onShowEnd != null)
             {
-                this.m_onShowEnd();
-                // The callback is cleared after it runs so a later finish cannot call it twice.
+                Action onShowEnd = this.m_onShowEnd;
+                // The callback is cleared before it runs so a later finish cannot call it twice.
                 this.m_onShowEnd = null;
+                onShowEnd();
             }
         }
 
@@ -82,8 +83,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             if (this.m_onHideEnd != null)
             {
-                this.m_onHideEnd();
+                Action onHideEnd = this.m_onHideEnd;
                 this.m_onHideEnd = null;
+                onHideEnd();
             }
         }
 
@@ -95,8 +97,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             if (this.m_onStateEnd != null)
             {
-                this.m_onStateEnd();
+                Action onStateEnd = this.m_onStateEnd;
                 this.m_onStateEnd = null;
+                onStateEnd();
             }
         }
 
