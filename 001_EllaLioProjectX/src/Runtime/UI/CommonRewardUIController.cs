@@ -242,8 +242,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             GameObject iconObj;
             // A slot with no child has never held an icon, so only then is one taken from the pool
             // or instantiated and the click and long-press handlers registered; a reused slot
-            // keeps its icon and registrations, so registering again here would fire listeners
-            // twice.
+            // keeps its icon, and its handlers are registered again only after Clear removed them,
+            // since registering twice would fire listeners twice.
             if (childTrans.childCount ==0)
             {
                 if (m_easyObjectPool)
@@ -270,6 +270,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 var itemObj = childTrans.GetChild(0).gameObject;
                 commonItemIconCtrl = itemObj.GetComponent<CommonItemIconUIController>();
+                if (!m_rewardItemCtrlList.Contains(commonItemIconCtrl))
+                {
+                    commonItemIconCtrl.RegisterItemClickEvent(OnRewardItemClick);
+                    commonItemIconCtrl.RegisterItem3DtouchEvent(OnRewardItem3DTouch);
+                }
                 
             }
             
