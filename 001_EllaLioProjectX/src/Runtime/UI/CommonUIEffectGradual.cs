@@ -40,7 +40,7 @@ namespace EllaLio.ProjectX.Runtime.UI
               {
                   return 0;
               }
-              return elem1.Key < elem2.Key ? -1 : 1;
+              return elem1.Key.CompareTo(elem2.Key);
 
           };
 
