@@ -89,6 +89,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private bool m_closeWindowFlag = false; // 如果UI正在加载，不赞成关闭窗口，设置为true，表示等加载完成后关闭窗口
         private System.Action m_onWindowClosed = null;
+        private bool m_closeImmediateHide = false;
         private bool m_needRecommendFlag = false; //是否需要推荐装备的提示框
 
         public event System.Action EventOnDetailButtonClick;
@@ -333,7 +334,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // was deferred, is turned back on and the stored callback is released.
             if (m_closeWindowFlag)
             {
-                CloseSimpleInfoWindowImpl(m_onWindowClosed);
+                CloseSimpleInfoWindowImpl(m_onWindowClosed, m_closeImmediateHide);
                 EnableUIInput(true, true);
                 m_closeWindowFlag = false;
                 m_onWindowClosed = null;
@@ -395,6 +396,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 EnableUIInput(false, false);
                 m_closeWindowFlag = true;
                 m_onWindowClosed = onWindowClosed;
+                m_closeImmediateHide = isImmediateHide;
             }
         }
 
