@@ -220,8 +220,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                     CrackNoticeStateCtrl.SetToUIStateExtra(PanelOpenState, false, true, null);
                     CrackNoticeDetailStateCtrl.SetToUIStateExtra(CrackState_WaitForCrack, false, true, null);
                     CrackItemNameText.text = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(config.NameStrKey);
-                    // Only the waiting state sets the price here, from the box's full time. For
-                    // the opening state, Update writes the live price.
+                    // Only the waiting state sets the time and price here, from the box's full time. For
+                    // the opening state, Update writes the live values.
+                    CrackTimerText.text = StringFormatUtil.GetStringFromTimeSecond(config.CrackTimeCost);
                     CrackRealMoneyText.text = PlayerCtx.GetLBCrack().CalcRealMoneyCostByCrackingTime(config.CrackTimeCost).ToString();
                     break;
                 default:
@@ -301,7 +302,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public void Update()
         {
-            if (m_crackSlotCtrlList == null && !MainUIRoot.gameObject.activeInHierarchy)
+            if (m_crackSlotCtrlList == null || !MainUIRoot.gameObject.activeInHierarchy)
                 return;
 
             var crackSlotInfo = PlayerCtx.GetLBCrack().GetCrackSlotInfo();
