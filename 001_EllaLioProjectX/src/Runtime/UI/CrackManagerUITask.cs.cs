@@ -178,7 +178,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_mainCtrl.EventOnCrackSlotButtonClick -= OnCrackSlotButtonClick;
                 m_mainCtrl.EventOnCrackSlotCloseButtonClick -= OnCrackSlotCloseButtonClick;
                 m_mainCtrl.EventOnCreackReportItemClick -= OnCrackReportItemClick;
-                m_storeCtrl.SetButtonClickListener("CloseButton", OnStorePanelCloseButtonClick);
+                m_storeCtrl.SetButtonClickListener("CloseButton", null);
                 m_storeCtrl.EventOnCrackBoxSort -= OnSortTypeChanged;
                 m_storeCtrl.EventOnCrackBoxItemClick -= OnCrackBoxClick;
 
