@@ -584,6 +584,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     case InputStringCheckResult.SensitiveWord:
                         this.m_guildNameStateCtrl.SetToUIStateExtra("Hint05");
                         break;
+                    case InputStringCheckResult.CharacterIllegal:
                     case InputStringCheckResult.InValidRegex:
                         this.m_guildNameStateCtrl.SetToUIStateExtra("Hint02");
                         break;
