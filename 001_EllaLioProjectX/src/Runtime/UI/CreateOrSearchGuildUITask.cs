@@ -111,8 +111,15 @@ namespace EllaLio.ProjectX.Runtime.UI
         //军团列表查询
         public override void PrepareForStartOrResume(UIIntent intent, Action<bool> onPrepareEnd)
         {
-            // The first list is always fetched for Chinese with an empty name. onPrepareEnd
-            // decides whether the task goes on starting.
+            // A resume in search mode repeats the current search. Otherwise the list is fetched
+            // for Chinese with an empty name. onPrepareEnd decides whether the task goes on starting.
+            if (m_mainCtrl != null && intent != null && intent.TargetMode == GuildTaskMode.TaskModeSearchGuild)
+            {
+                GuildSearcher.SendGetGuildListNetTask(m_mainCtrl.SearchGuildName,
+                    (GuildAllianceLanguageType)m_mainCtrl.SearchLanguageType,
+                    m_mainCtrl.IsGuildNameSearchType, onPrepareEnd);
+                return;
+            }
             GuildSearcher.SendGetGuildListNetTask(string.Empty, GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese, true, onPrepareEnd);
         }
 
