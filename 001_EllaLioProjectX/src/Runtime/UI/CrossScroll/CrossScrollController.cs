@@ -110,6 +110,7 @@ namespace EllaLio.ProjectX.Runtime.UI.CrossScroll
             }
             else
             {
+                m_centerSr.SetTriggerType(CrossScrollRectType.Center);
                 m_horSr.IsCalDragCallback = false;
                 ((IInitializePotentialDragHandler)m_horSr).OnInitializePotentialDrag(eventData);
                 m_verSr.IsCalDragCallback = false;
