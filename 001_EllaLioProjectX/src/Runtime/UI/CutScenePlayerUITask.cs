@@ -186,7 +186,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // cutscene to play.
             ScreenFadeInOutUITask.StartManualFadeIn(1f, null, true);
 
-            if (m_currCutSceneInfo != null)
+            if (m_currCutSceneInfo != null && !m_isPlaying)
             {
                 m_isPlaying = true;
                 // The first argument is true only when no render camera was given with the
