@@ -734,6 +734,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Entries are appended in order: each invasion's events, followed by that invasion's
             // loss line if it lost items. An ongoing invasion is added after all of them, and the
             // end message is last.
+            if (delMission.m_invadeInfoList != null)
             foreach (var invadeInfo in delMission.m_invadeInfoList)
             {
                 foreach (var eventInfo in invadeInfo.m_eventInfoList)
