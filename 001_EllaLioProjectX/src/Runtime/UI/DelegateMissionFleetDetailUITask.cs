@@ -339,6 +339,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     {
       if (m_itemSimpleInfoUITask != null)
       {
+        m_itemSimpleInfoUITask.Pause();
         m_itemSimpleInfoUITask = null;
       }
     }
@@ -777,6 +778,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     public void OnStrikeEnd(bool success)
     {
       var playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+      EnableUIInput(true);
       if (success)
       {
         // Pause is skipped when BeforeChooseShipForStrike has already paused the task.
