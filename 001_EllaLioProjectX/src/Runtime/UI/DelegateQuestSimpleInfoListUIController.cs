@@ -233,6 +233,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 ctrl.ScrollItemCtrl.Init(ctrl.ScrollItemCtrl);
                 ctrl.ScrollItemCtrl.EventOnUIItemNeedFill += this.OnDelegateItemFill;
 
+                ctrl.Init(m_corutineHelepr);
                 ctrl.EventOnItemClick += this.OnItemClick;
                 ctrl.EventOnShareButtonClick += this.OnItemShareButtonClick;
                 ctrl.EventOnPlayerNameButtonClick += this.OnItemPlayerNameButtonClick;
