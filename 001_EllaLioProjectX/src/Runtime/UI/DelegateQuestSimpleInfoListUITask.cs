@@ -305,6 +305,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 //正常打开时，
                 var normalPlayProcess = m_mainCtrl.GetUIShowOrHideUIProcess(true, false);
+                m_isFilterPanelShow = false;
                 // The filter panel starts hidden, matching m_isFilterPanelShow defaulting to
                 // false.
                 var normalPlayFilterPanelProcess = m_mainCtrl.GetShowOrHideFilterPanelProcess(false, true);
@@ -329,14 +330,14 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             Debug.Log("OnDelegateMissionItemClick");
 
-            // Pause runs before the index check, so an out-of-range click still leaves this task
-            // paused with nothing started in its place.
-            Pause();
+            // Pause runs only after the index check passes, so an out-of-range click leaves this
+            // task active.
 
             // Only the upper bound is checked here; a negative index would throw on the list
             // access.
             if (itemIndex < m_historyDelegateSimpleInfoList.Count)
             {
+                Pause();
                 var delegateInfo = m_historyDelegateSimpleInfoList[itemIndex];
                 DelegateMissionFleetDetailUITask.StartDelegateMissionFleetDetailUITask(delegateInfo, m_currIntent);
             }
