@@ -312,6 +312,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // count unchanged and the badge hidden.
             if(finalExtraRate >= 0.01f)
             {
+                m_rewardBonusStateCtrl.gameObject.SetActive(true);
                 m_rewardBonusStateCtrl.SetToUIStateExtra("Green");
                 m_rewardBonusText.text = string.Format("{0}+{1}", StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_RewardBonus), StringFormatUtil.ConvertFloatToPercentageString(finalExtraRate));
                 // The shown count is the base reward scaled and truncated toward zero, e.g. 1000
@@ -321,6 +322,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else if(finalExtraRate<=-0.01f)
             {
+                m_rewardBonusStateCtrl.gameObject.SetActive(true);
                 m_rewardBonusStateCtrl.SetToUIStateExtra("Red");
                 m_rewardCountStateCtrl.SetToUIStateExtra("Red");
                 // Same scaling with a negative rate, e.g. 1000 with -0.2 shows 800. The rate is
