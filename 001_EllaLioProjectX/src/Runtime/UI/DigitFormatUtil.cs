@@ -189,12 +189,15 @@ namespace EllaLio.ProjectX.Runtime.UI
                     double value = (double)sourceValue/1000 - 0.05;
                     return string.Format("{0:0.#}{1}", value, m_postfixK);
                 }
-                else
+                else if (sourceValue < 1000000000)
                 {
-                    // uint has no B branch, so every value from one million up shows in M. For
-                    // example, 4000000000 shows "3999.9M".
                     double value = (double)sourceValue/1000000 - 0.05;
                     return string.Format("{0:0.#}{1}", value, m_postfixM);
+                }
+                else
+                {
+                    double value = (double)sourceValue/1000000000 - 0.05;
+                    return string.Format("{0:0.#}{1}", value, m_postfixB);
                 }
             }
 
