@@ -17,6 +17,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         IScrollItem
     {
         private DiplomacyItemInfo m_diplomacyItemInfo;
+        private Sprite m_regionDefaultSprite;
         public ScrollItemBaseUIController m_scrollCtrl;
         public CommonCaptainIconUIController m_captainIconUICtrl;
         public GuildLogoController m_guildLogoUICtrl;
@@ -115,6 +116,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             AutoInitLocalizedString = true;
             base.OnBindFiledsCompleted();
+            m_regionDefaultSprite = m_regionIconImage.sprite;
             // Runs once after auto-binding. It builds the captain icon and the two logo views
             // under their dummy anchors, so Init and UpdateItemInfo rely on these controllers
             // existing.
@@ -521,10 +523,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 ConfigDataLoader.GetConfigDataGuildAllianceLanguageTypeInfo((int) languageType);
             if (configInfo != null)
             {
-                // On success only the text changes, and the icon keeps whatever sprite it already
-                // had.
+                // On success the text changes, and the icon goes back to the prefab's own sprite.
                 m_regionNameText.text =
                     StringTableProvider.GetStringInDefaultStringTable(configInfo.NameStrKey);
+                m_regionIconImage.sprite = m_regionDefaultSprite;
             }
             else
             {
