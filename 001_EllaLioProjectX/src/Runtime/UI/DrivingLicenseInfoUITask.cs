@@ -306,6 +306,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                         m_selectedRankType = initRankType;
                     }
 
+                    // The notice, faction and rank parameters are consumed once, so a later resume
+                    // keeps the player's current selection.
+                    preCustomIntent.SetParam(ParmaStringKey_NeedNoticePlayer, false);
+                    preCustomIntent.SetParam(ParmaStringKey_GranFaction, GrandFaction.GrandFaction_Invalid);
+                    preCustomIntent.SetParam(ParmaStringKey_Tech, RankType.RankType_Invalid);
+
                     m_backgroundManager = preCustomIntent.GetClassParam<IUIBackgroundManager>(ParamKey_BackgroundManager);
                 }
 
