@@ -59,6 +59,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public void Init(Action<DrivingLiscesceNodeListItemUIController> gotoButtonCickEvent = null, Action<DrivingLicenseNodeInfoUIController, bool> nodeSelectedEvent=null)
         {
+            Button.onClick.RemoveListener(OnButtonClick);
             Button.onClick.AddListener(OnButtonClick);
             EventOnGoToButtonClick = null;
             EventOnNodeItemClick = null;
