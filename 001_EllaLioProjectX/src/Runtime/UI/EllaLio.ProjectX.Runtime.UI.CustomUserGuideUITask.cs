@@ -161,13 +161,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                 SystemFuncDescType structParam = ((UIIntentCustom)base.CurrentIntent).GetStructParam<SystemFuncDescType>("LayerResPath");
                 ConfigDataSystemFunctionDescription configDataSystemFunctionDescription = ConfigDataHelper.ConfigDataLoader.GetConfigDataSystemFunctionDescription((int)structParam);
                 this.m_layerResPath = configDataSystemFunctionDescription.CustomLayerAssetPath;
-                // The list from config is used directly, not copied, so the dynamic paths below
-                // are appended to the config's own list. Each run that passes dynamic paths adds
-                // them again.
+                // The list from config is used directly unless dynamic paths are given; then it is
+                // copied first so the config's own list is not changed.
                 this.m_customLayerCopyPathList = configDataSystemFunctionDescription.StaticCopyPathList;
                 List<string> classParam = ((UIIntentCustom)base.CurrentIntent).GetClassParam<List<string>>("LayerDynamicCopyPathList");
                 if (classParam != null)
                 {
+                    this.m_customLayerCopyPathList = new List<string>(this.m_customLayerCopyPathList);
                     foreach (string item in classParam)
                     {
                         this.m_customLayerCopyPathList.Add(item);
