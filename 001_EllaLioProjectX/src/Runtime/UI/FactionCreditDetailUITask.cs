@@ -500,11 +500,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                     TipWindowUITask.ShowTipWindow(StringFormatUtil.GetCreditRewardItemInfoString(storeItem));
                 }
                 // The level is read again after signing. If it differs from the cached level, a
-                // level-up tip with the new level name is shown. m_FactionLevel itself is
-                // refreshed only on the next start or resume.
+                // level-up tip with the new level name is shown, and m_FactionLevel takes the new
+                // level.
                 FactionCreditLevel lv = FactionCreditDetailUITask.GetFactionLevelByFactionIDProxy(this.m_FactionId, false);
                 if (this.m_FactionLevel != lv)
                 {
+                  this.m_FactionLevel = lv;
                   ConfigDataFactionInfo configDataFactionInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataFactionInfo(this.m_FactionId);
                   string inStringTable1 = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(configDataFactionInfo.NameStrKey);
                   ConfigDataFactionCreditLevelInfo factionCreditLevelInfo = this.GetFactionCreditLevelInfo(lv);
@@ -770,11 +771,11 @@ namespace EllaLio.ProjectX.Runtime.UI
           bool flag2 = false;
           // Reward configs are walked in dictionary enumeration order. The first entry that has no
           // player record, or that has a record not yet claimed, becomes m_WaitedCreditInfoId.
-          // flag2 is never reset inside the loop. Once it turns true, every later config whose
-          // CreditNeed is at most the current credit goes into m_EnoughLevelRewardInfoList,
-          // claimed or not.
+          // flag2 is reset for each config. A config whose flag2 is true and whose CreditNeed is
+          // at most the current credit goes into m_EnoughLevelRewardInfoList.
           foreach (KeyValuePair<int, ConfigDataFactionCreditLevelRewardInfo> current in creditLevelRewardInfo)
           {
+            flag2 = false;
             // With no player reward records at all, every config takes this branch. The waited id
             // is fixed to 1, and every config whose CreditNeed fits the current credit counts as
             // enough.
