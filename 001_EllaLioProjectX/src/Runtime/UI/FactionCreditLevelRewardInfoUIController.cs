@@ -31,8 +31,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         public int m_CurFactionID;
 
         /// <summary>
-        /// Keeps the last matching weekly reward level row; when a later lookup finds no match, the
-        /// previous row stays here and is reused.
+        /// Holds the weekly reward level row matched by the latest lookup; it is null when that
+        /// lookup finds no match.
         /// </summary>
         public ConfigDataFactionCreditQuestWeeklyRewardLevelInfo m_curSelectInfo;
 
@@ -202,6 +202,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 Dictionary<int, ConfigDataFactionCreditQuestWeeklyRewardLevelInfo> configDataFactionCreditQuestWeeklyRewardLevelInfoDict = ConfigDataLoader.GetAllConfigDataFactionCreditQuestWeeklyRewardLevelInfo();
                 // Linear scan; the first row whose Level matches wins, so duplicate levels in
                 // config resolve to whichever the dictionary lists first.
+                this.m_curSelectInfo = null;
                 foreach (KeyValuePair<int, ConfigDataFactionCreditQuestWeeklyRewardLevelInfo> valuePair in configDataFactionCreditQuestWeeklyRewardLevelInfoDict)
                 {
                     if (valuePair.Value.Level == factionCreditLevel)
@@ -218,6 +219,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                     this.MoneyValueText01.text = creditRewardInfo.CreditCount.ToString();
                     CreditRewardItemInfo info = this.m_curSelectInfo.StoreItemList.Find(item => item.FactionId == factionId);
                     this.MoneyValueText02.text = info.Count.ToString();
+                }
+                else
+                {
+                    this.MoneyValueText01.text = string.Empty;
+                    this.MoneyValueText02.text = string.Empty;
                 }
                 // The CIV faction has no toggle here, so it selects nothing and leaves every
                 // toggle idle.
