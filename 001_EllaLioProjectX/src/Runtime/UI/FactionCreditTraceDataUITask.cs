@@ -294,6 +294,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Reads the ship position again when the animation ends, not the position at the
             // moment of recording, so the server gets wherever the ship is now.
+            if (PlayerCtx.SelfShip == null)
+            {
+                return;
+            }
             Vector3D pos = PlayerCtx.SelfShip.GetLocation();
             ProVectorDouble ProPos = new ProVectorDouble();
             ProPos.X = pos.x;
