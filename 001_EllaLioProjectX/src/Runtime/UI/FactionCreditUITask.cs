@@ -223,14 +223,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // rather than 0.
                 float progressVal = curCompleteQuestCount / (float)MAX_WEEKLY_COUNT;
                 string progressStr = $"{curCompleteQuestCount.ToString()}/{MAX_WEEKLY_COUNT.ToString()}";
-                m_MainCtrl.UpdateViewWeekReward(logicBlockFactionCreditQuestClient.IsFactionCreditQuestWeeklyRewardGet(1), progressVal, progressStr);
+                m_MainCtrl.UpdateViewWeekReward(logicBlockFactionCreditQuestClient.IsFactionCreditQuestWeeklyRewardGet(MAX_WEEKLY_COUNT_TABLE_ID), progressVal, progressStr);
             }
             else if (IsPipelineStateMaskNeedUpdate(PipeLineStateMaskType.RewardBoxPanel))
             {
                 // The box treats the reward as claimable once the completed count reaches the
                 // largest Progress found in the weekly reward table.
                 bool isNeedGetReward = curCompleteQuestCount >= MAX_WEEKLY_COUNT;
-                m_weekRewardInfoCtrl.UpdateView(logicBlockFactionCreditQuestClient.IsFactionCreditQuestWeeklyRewardGet(1), isNeedGetReward, this.m_dynamicResCacheDict);
+                m_weekRewardInfoCtrl.UpdateView(logicBlockFactionCreditQuestClient.IsFactionCreditQuestWeeklyRewardGet(MAX_WEEKLY_COUNT_TABLE_ID), isNeedGetReward, this.m_dynamicResCacheDict);
             }
         }
 
@@ -445,7 +445,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             LogicBlockFactionCreditQuestClient logicBlockFactionCreditQuestClient = PlayerCtx.GetLBFactionCreditQuest() as LogicBlockFactionCreditQuestClient;
             // A reward already claimed this week shows an error tip instead of opening the box.
-            if (!logicBlockFactionCreditQuestClient.IsFactionCreditQuestWeeklyRewardGet(1))
+            if (!logicBlockFactionCreditQuestClient.IsFactionCreditQuestWeeklyRewardGet(MAX_WEEKLY_COUNT_TABLE_ID))
             {
                 int factionId;
                 ConfigDataFactionCreditQuestWeeklyRewardInfo weeklyInfo;
