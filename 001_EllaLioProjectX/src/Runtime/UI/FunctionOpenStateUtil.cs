@@ -146,13 +146,17 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             FunctionOpenAnimationEndReqNetTask functionOpenAnimationEndReqNetTask;
             functionOpenAnimationEndReqNetTask = new FunctionOpenAnimationEndReqNetTask(funcType);
-            // On a network error onEnd is not called, so the queue item is never ended.
+            // On a network error onEnd is still called, so the queue item is always ended.
             functionOpenAnimationEndReqNetTask.EventOnStop += (task) =>
                 {
                     FunctionOpenAnimationEndReqNetTask stampWallNetTask = task as FunctionOpenAnimationEndReqNetTask;
                     {
                         if (stampWallNetTask.IsNetworkError)
                         {
+                            if (onEnd != null)
+                            {
+                                onEnd();
+                            }
                             return;
                         }
                         if (onEnd != null)
@@ -166,8 +170,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected static void OnSendUnlockAniamtionReqEnd(UIManager.UIActionQueueItem actionItem, UITaskBase srcTask, FunctionOpenStateDisplayInfo info)
         {
-            // Ending the queue item comes before the guide trigger and only after the server has
-            // acknowledged, so the next queued unlock waits for that reply.
+            // Ending the queue item comes before the guide trigger and only after the request has
+            // finished, so the next queued unlock waits for that reply or a network error.
             actionItem.OnEnd();
             UserGuideUITask.ExecuteUserGuideTriggerPoint(srcTask, UserGuideTriggerPoint.UserGuideTriggerPoint_OnFuntionOpenAnimationEnd, new object[] { info.m_funcType });
         }
