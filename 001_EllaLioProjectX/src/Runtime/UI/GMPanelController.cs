@@ -264,8 +264,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             // The id list is kept index-aligned with m_npcItemList, so the position found here is
             // also the child index under m_npcItemRoot. Ids that repeat resolve to their first
-            // entry, and ids left over from a longer earlier list can still match a hidden item.
-            var itemIndex = m_npcItemIdList.IndexOf(index);
+            // entry, and only the items of the current table are searched.
+            var itemIndex = m_npcItemIdList.IndexOf(index, 0, m_npcItemCount);
             if (itemIndex >= 0)
             {
                 // Scroll offset is proportional to the match's position in the active list; e.g.
