@@ -127,6 +127,16 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 m_unusedLayerList.Clear();
                 m_layerName2LayerDict.Clear();
+                foreach (var sourceTask in m_task2LayerListDict.Keys)
+                {
+                    sourceTask.EventOnPause -= OnSourceTaskPause;
+                    sourceTask.EventOnStop -= OnSourceTaskStop;
+                    var uiTask = sourceTask as ZendaNex.Runtime.UI.UITaskBase;
+                    if (uiTask != null)
+                    {
+                        uiTask.EnableUIInput(true);
+                    }
+                }
                 m_task2LayerListDict.Clear();
                 m_dynamicResCacheDict.Clear();
         }
