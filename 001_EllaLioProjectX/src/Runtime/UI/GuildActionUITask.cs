@@ -497,7 +497,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 ItemDropInfoUIShowItemList list = info.UIShowItemList[i];
                 string itemIconResFullPath = ClientStoreItemBaseHelper.GetItemIconResFullPath(list.type, list.configId);
                 // This only logs a warning. The path is still added below.
-                if (itemIconResFullPath.Contains("Group02_ABS/Icon_Item_Weapon_2"))
+                if ((itemIconResFullPath != null) && itemIconResFullPath.Contains("Group02_ABS/Icon_Item_Weapon_2"))
                 {
                     UnityEngine.Debug.LogWarning("icon mission");
                 }
@@ -1045,10 +1045,6 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 else
                 {
-                    if (context.GetLBCharacter().IsInSpace())
-                    {
-                        CommonStrikeUtil.ReturnToSolarSystemUITask();
-                    }
                     if (this.m_currMode == GuildActionUITask.ModeInGuildManager)
                     {
                         if (this.EventOnPauseGuildManagerUITask != null)
