@@ -100,7 +100,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_conditionStateCtrl.SetToUIStateExtra("Normal", false, true);
             }
             // upgrade time
-            UpgradeTimeText.text = StringFormatUtil.ConvertTimeSecondToFormatTimeWithUnit(nextLevelConf.DeployTime + 10);
+            UpgradeTimeText.text = StringFormatUtil.ConvertTimeSecondToFormatTimeWithUnit(nextLevelConf.DeployTime);
             // icon item
             m_costItemId = nextLevelConf.DeployItemId;
             // The icon is built from a placeholder store item with count 1, because the cost is
