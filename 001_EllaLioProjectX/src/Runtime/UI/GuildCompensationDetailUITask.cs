@@ -179,7 +179,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             avatarIcon = CharacterUIHelper.GetSquareIconFromAvatarId(m_lossComp.m_loserInfo.m_playerAvatarId);
             resPathList.Add(avatarIcon);
 
-            for (int i = 1; i < m_lossComp.m_lostItemList.Count; i++)
+            for (int i = 0; i < m_lossComp.m_lostItemList.Count; i++)
             {
                 var itemInfo = m_lossComp.m_lostItemList[i].m_item.m_item;
                 var itemConfig = ClientStoreItemBaseHelper.GetItemConfigData(itemInfo.m_itemType, itemInfo.m_id);
