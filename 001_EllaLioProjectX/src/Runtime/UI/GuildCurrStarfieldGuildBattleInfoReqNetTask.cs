@@ -11,6 +11,12 @@ namespace EllaLio.ProjectX.Runtime.UI
     {
         readonly int m_starFieldId;
         readonly uint m_dataVersion;
+
+        /// <summary>
+        /// Result code of the last guild battle ack received by this task.
+        /// </summary>
+        public int Result { get; private set; }
+
         protected override void RegisterNetworkEvent()
         {
             base.RegisterNetworkEvent();
@@ -36,11 +42,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
-        /// The result code is ignored, so the task stops the same way whether the server reports
-        /// success or failure.
+        /// The result code is kept in Result, so the caller can tell whether the server reported
+        /// success or failure after the task stops.
         /// </summary>
         void OnGuildCurrStarfieldGuildBattleInfoAck(int result)
         {
+            Result = result;
             Stop();
         }
     }
