@@ -231,10 +231,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         foreach (var weapon in weaponGroup)
                         {
-                            // Assumes every equipped weapon has a SkinnedMeshRenderer, whereas
-                            // EquipWeaponToShip tolerates weapons without one.
+                            // Weapons without a SkinnedMeshRenderer are skipped, as in
+                            // EquipWeaponToShip.
                             var weaponSkinnedMeshRenderer =
                                 weapon.GetComponentInChildren<SkinnedMeshRenderer>(true);
+                            if (weaponSkinnedMeshRenderer == null)
+                            {
+                                continue;
+                            }
                             var weaponMat = weaponSkinnedMeshRenderer.material;
                             weaponMat.SetFloat("_BlinkFX_LogicVar", process);
                         }
