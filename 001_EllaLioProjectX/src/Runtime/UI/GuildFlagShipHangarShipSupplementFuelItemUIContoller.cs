@@ -252,6 +252,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <param name="currCount"></param>
         void OnValueChanged(float currCount)
         {
+            if (!m_isShowFuelCount)
+            {
+                return;
+            }
             if (EventOnFuelValueChanged != null)
             {
                 // Reports the target level, not the difference; the listener works out the change.
