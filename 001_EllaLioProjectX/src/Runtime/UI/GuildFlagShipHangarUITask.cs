@@ -859,6 +859,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_currFlagShipHangar.GetReadOnlyBasicInfo().m_buildingInstanceId,
                 m_currSelectFlagShipListIndex, m_currSelectSlotIndex, (res) =>
             {
+                if (!res)
+                {
+                    return;
+                }
                 PlayLogicalSoundUtil.PlaySoundIndependently(LogicalSoundResTableID.LogicalSoundResTableID_ShipHangar_UnloadEquip);
 
                 m_currIntent.TargetMode = ShipListOverviewMode;
@@ -1148,11 +1152,13 @@ namespace EllaLio.ProjectX.Runtime.UI
 
                             // Long-press handlers are re-added only on this path, because
                             // OnGoToStarMapButtonClick and OnBackButtonClick pause the background
-                            // task without unsubscribing. Subscribing again while the handlers are
-                            // still attached would attach them twice.
+                            // task without unsubscribing. They are removed first so that they are
+                            // never attached twice.
                             if (m_bgTask.State == Task.TaskState.Paused)
                             {
                                 m_bgTask.Resume();
+                                m_bgTask.EventOnLongPressd -= OnLongPressed;
+                                m_bgTask.EventOnLongPressReleased -= OnLongPressReleased;
                                 m_bgTask.EventOnLongPressd += OnLongPressed;
                                 m_bgTask.EventOnLongPressReleased += OnLongPressReleased;
                             }
@@ -2687,14 +2693,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (m_currMode != ShipListOverviewMode)
                 return;
 
-            // The range check uses the slot index, not the selected ship index, so the hidden-UI
-            // view depends on whatever slot index was last edited.
-            if (m_currSelectSlotIndex >= m_currFlagShipHangarShipList.Count || m_currSelectSlotIndex<0)
+            // The range check uses the selected ship index.
+            if (m_currSelectFlagShipListIndex >= m_currFlagShipHangarShipList.Count || m_currSelectFlagShipListIndex<0)
             {
                 return;
             }
 
-            var ship = m_currFlagShipHangarShipList[m_currSelectSlotIndex];
+            var ship = m_currFlagShipHangarShipList[m_currSelectFlagShipListIndex];
             if (ship == null)
             {
                 return;
