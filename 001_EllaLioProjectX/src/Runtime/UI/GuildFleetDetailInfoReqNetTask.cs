@@ -376,8 +376,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             ProjectXPlayerContext pc = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
 
-            // Both arguments are always their zero defaults, because nothing in this class assigns
-            // them.
+            // Both arguments are sent as passed to the constructor.
             return pc != null && pc.SendGuildFleetSetFormationTypeReq(
                 m_fleetId,
                 m_formationType);
