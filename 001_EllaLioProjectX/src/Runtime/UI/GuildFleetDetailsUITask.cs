@@ -140,8 +140,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (!LbGuild.CheckForFleetDetailInfoReq(PlayerCtx.m_gameUserId, m_fleetId, out int errorCode))
             {
                 TipWindowUITask.ShowTipWindowWithErrorCode(errorCode);
-                // When the precheck fails, onPrepareEnd is never invoked. The task start is left
-                // pending, and only the error tip is shown.
+                // When the precheck fails, the error tip is shown and the start is reported as
+                // failed.
+                onPrepareEnd?.Invoke(false);
                 return;
             }
             OpenGuildFleetDetailInfoPanelNetTask netTask = new OpenGuildFleetDetailInfoPanelNetTask(m_fleetId);
