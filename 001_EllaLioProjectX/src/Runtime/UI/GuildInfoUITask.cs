@@ -585,6 +585,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                             m_guildBasicInfo.m_allianceId = allianceInfo.m_allianceId;
                             m_guildBasicInfo.m_allianceName = allianceInfo.m_basicInfo.m_name;
                             m_guildBasicInfo.m_allianceLogo = allianceInfo.m_basicInfo.m_logoInfo;
+                            EnablePipelineStateMask(PipeLineStateMaskType.GuildBasicInfoChange);
                             StartUpdatePipeLine();
                         }
                     }
