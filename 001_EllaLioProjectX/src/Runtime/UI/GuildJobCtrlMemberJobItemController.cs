@@ -73,13 +73,15 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void UpdateView(GuildMemberInfo info,List<ConfigData.GuildPermission> selfPermissions,Dictionary<ConfigData.GuildJobType,ConfigData.GuildPermission> perToJob, bool isTranslateLeaderTarget, bool isEdit)
         {
             List<ConfigData.GuildJobType> jobs = info.m_basicInfo.m_jobs;
-            // canOperate and isIgnored are not reset inside the loop, so once set by one job type
-            // they stay true for every unit updated after it in enumeration order.
+            // canOperate and isIgnored are reset for each unit inside the loop, so a flag set by one
+            // job type does not affect the units updated after it.
             bool canOperate = false;
             bool isIgnored = false;
             foreach (KeyValuePair<ConfigData.GuildJobType, GuildJobCtrlJobContentItemUnitController> unitState in m_unitStates)
             {
                 string state = "";
+                canOperate = false;
+                isIgnored = false;
                 if (isEdit)
                 {
                     if (selfPermissions.Contains(perToJob[unitState.Key]))
