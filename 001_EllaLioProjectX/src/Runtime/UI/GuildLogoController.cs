@@ -163,9 +163,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void SetDefaultLogo(Dictionary<string, UnityEngine.Object> dynamicResCacheDict)
         {
-            // The key is checked first so a missing default only logs an error and leaves the
-            // previous sprites in place.
-            if (dynamicResCacheDict.ContainsKey(GuildUIHelper.DefaultLogoResPath))
+            // The key and its sprite are checked first so a missing or unusable default only logs
+            // an error and leaves the previous sprites in place.
+            if (dynamicResCacheDict.ContainsKey(GuildUIHelper.DefaultLogoResPath) && SetBgPreview(GuildUIHelper.DefaultLogoResPath, dynamicResCacheDict))
             {
                 SetFullPathLog(GuildUIHelper.DefaultLogoResPath, dynamicResCacheDict);
             }
