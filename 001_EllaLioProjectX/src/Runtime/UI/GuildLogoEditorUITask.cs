@@ -548,10 +548,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                // Yields count/10 + 1, so an exact multiple gets one extra page that stays empty.
-                // Example: 20 backgrounds give 3 pages, and page 3 makes beginIdx 20 and shows
-                // nothing. 0 items give 1 page.
-                return m_bgCount / BGEveryPageCount + 1;
+                // Rounds count/10 up, so an exact multiple gets no extra page.
+                // Example: 20 backgrounds give 2 pages. 0 items give 1 page.
+                return Math.Max(1, (m_bgCount + BGEveryPageCount - 1) / BGEveryPageCount);
             }
         }
 
@@ -559,9 +558,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                // Uses the same count/10 + 1 rule as BgPageCount. An exact multiple of 10 leaves a
+                // Uses the same rounding-up rule as BgPageCount. An exact multiple of 10 leaves no
                 // trailing empty page.
-                return m_paintingCount / PaintingEveryPageCount + 1;
+                return Math.Max(1, (m_paintingCount + PaintingEveryPageCount - 1) / PaintingEveryPageCount);
             }
         }
 
