@@ -220,9 +220,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 SceneManager.Instance.PushLayer(MainLayer);
             }
 
-            // Leaves no leave-alliance handler active while resuming. Registration happens only in
-            // InitAllUIControllers.
+            // Adds back the leave-alliance handler removed on pause. It is removed first so that it
+            // is never registered twice.
             UnRegisterNetWorkEvent();
+            RegisterNetWorkEvent();
 
             return base.OnResume(intent, onPipelineEnd);
         }
@@ -379,7 +380,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_mainCtrl.EventOnItemClick += OnItemClick;
                 m_mainCtrl.EventOnCloseButtonClick += OnCloseButtonClick;
                 // The leave-alliance handler is registered together with the controller events.
-                // OnPause, OnResume and OnStop remove it.
+                // OnPause and OnStop remove it, and OnResume adds it back.
                 RegisterNetWorkEvent();
             }
         }
