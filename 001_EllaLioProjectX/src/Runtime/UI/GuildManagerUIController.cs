@@ -119,8 +119,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             // to others; in every other case it is hidden.
             if (showGuildInfoToOtherState || mLBGuild == null || mLBGuild.GetGuildId() != guildId)
             {
-                // This method only ever hides the badge object; whatever activates it again lies
-                // outside this method.
+                // This branch only hides the badge object; it is activated again below when
+                // unfinished reports exist.
                 UnityUtil.SetGameObjectActive(m_guildWarButtonPointGroupStateCtrl.gameObject, false);
                 return;
             }
@@ -139,6 +139,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             if (unreadCount > 0)
             {
+                UnityUtil.SetGameObjectActive(m_guildWarButtonPointGroupStateCtrl.gameObject, true);
                 // Red replaces the number, so the count text is written only in the Blue state.
                 if (CharacterRedPointHelpher.IsShowGuildWarRedPoint())
                 {
