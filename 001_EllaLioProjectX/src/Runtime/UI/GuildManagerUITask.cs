@@ -343,7 +343,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         
         /// <summary>
         /// Unsubscribes from each sub-task before stopping it, so late events do not reach a
-        /// stopped manager. The benefits task is unsubscribed here but not stopped.
+        /// stopped manager. The benefits task is unsubscribed and stopped here too.
         /// </summary>
         protected override void OnStop()
         {
@@ -378,6 +378,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_guildBenefitsUITask.EventOnRequestSwitchTask -= RequestSwitchTask;
                 m_guildBenefitsUITask.EventOnRequestBackgroundManager -= RequestBackgroundManager;
                 m_guildBenefitsUITask.EventHandlerOnBenefitsChange -= OnBenefitsChange;
+                m_guildBenefitsUITask.Stop();
             }
             // The prepare flags are cleared so the next start waits for fresh requests. A stale
             // true would let onPrepareEnd fire before new data arrives.
