@@ -192,14 +192,14 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
-        /// When a prepare callback is supplied, the task continues at once without fetching. Only
-        /// when none is given does it request the list, and then without waiting for the reply.
+        /// When a prepare callback is supplied, the list is requested and the task continues once
+        /// the reply arrives. When none is given, it requests the list without waiting for the reply.
         /// </summary>
         public override void PrepareForStartOrResume(UIIntent intent, Action<bool> onPrepareEnd)
         {
             if (onPrepareEnd != null)
             {
-                onPrepareEnd(true);
+                this.ApplyForListReq(onPrepareEnd);
             }
             else
             {
