@@ -114,10 +114,9 @@ namespace ProjectX.Tests.Guild
             {
                 Assert.DoesNotContain(run.Logs, line => line.Contains("CommonUIStateController " + item) && line.Contains(" has no state "));
             }
-            // The permissions but the table's last row (the screen leaves it out), each named; the
-            // leader, the deputy and the HR officer all review applications, only the leader
-            // dissolves the guild.
-            Assert.Equal(35, permissionRows);
+            // The permissions, each named; the leader, the deputy and the HR officer all review
+            // applications, only the leader dissolves the guild.
+            Assert.Equal(36, permissionRows);
             Assert.Equal("审核入团申请", permissionNames[0]);
             Assert.Equal("解散军团", permissionNames[3]);
             Assert.Equal("Choose Choose Choose", permissionMarks[0]);

@@ -342,7 +342,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_permissionInfoList = new List<ConfigDataGuildPermissionInfo>();
                 var allPermissioonInfo = ConfigDataHelper.ConfigDataLoader.GetAllConfigDataGuildPermissionInfo();
                 var list = allPermissioonInfo.Values.ToList();
-                for (int i = 0;i < list.Count - 1; i++)
+                for (int i = 0;i < list.Count; i++)
                 {
                     m_permissionInfoList.Add(list[i]);
                 }
@@ -419,6 +419,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private void InitSelfPermission()
         {
+            m_selfPermissions.Clear();
             var ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (ctx != null)
             {
