@@ -230,11 +230,11 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override bool IsNeedUpdateDataCache()
         {
             var pipeLineCtx = GetPipeLineCtx();
-            // A job change reuses the cached member and job lists and skips UpdateDataCache
-            // entirely, so the counts per job are only recomputed by pipelines without this mask.
+            // A job change also runs UpdateDataCache, so the member list and the counts per job
+            // are recomputed.
             if (pipeLineCtx.IsNeedUpdate((uint)PipeLineMaskType.JobChange))
             {
-                return false;
+                return true;
             }
             return true;
         }
@@ -397,7 +397,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         task.EventOnStop += (Task task1) =>
                         {
                             var leaderTask = task1 as GuildMemberJobUpdateNetTask;
-                            if (leaderTask == null)
+                            if (leaderTask == null || leaderTask.UpdateAck == null)
                             {
                                 return;
                             }
@@ -486,7 +486,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             task.EventOnStop += (Task task1) =>
             {
                 var jobTask = task1 as GuildMemberJobUpdateNetTask;
-                if (jobTask == null)
+                if (jobTask == null || jobTask.UpdateAck == null)
                 {
                     return;
                 }
@@ -517,7 +517,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 TipWindowUITask.ShowTipWindowWithStringTableId(StringTableId.StringTableId_CancelTransferLeaderSucess);
                 // A cancelled handover restarts the pipeline with no mask, so the data cache is
-                // rebuilt in full, unlike a job change.
+                // rebuilt in full, as after a job change.
                 StartUpdatePipeLine(m_currIntent, false, false, true);
             }
         }
@@ -716,7 +716,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             protected void OnGuildMemberJobUpdateAck(GuildMemberJobUpdateAck ack)
             {
                 // UpdateAck stays null if the task stops without an ack, for example on timeout;
-                // the handlers read its Result without a null check.
+                // the handlers check it for null before reading its Result.
                 UpdateAck = ack;
                 Stop();
             }
