@@ -560,12 +560,18 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             }
             // The id is captured now, since the list may be rebuilt before the reply arrives;
-            // index is still reused in the callback and assumes the list is unchanged.
+            // the callback finds the entry again by that id.
             ulong messageInstanceId = m_guildMessageList[index].m_instanceId;
             SendMessageDeleteReq(messageInstanceId, res =>
             {
                 if (res)
                 {
+                    int currIndex = m_guildMessageList.FindIndex(info => info != null && info.m_instanceId == messageInstanceId);
+                    if (currIndex < 0)
+                    {
+                        return;
+                    }
+                    GuildMessageInfo shownInfo = m_guildMessageList[currIndex];
                     LogicBlockGuildClient lbGuild = (LogicBlockGuildClient)PlayerCtx.GetLBGuild();
                     // The delete state the server applied is read back from the guild cache and
                     // copied onto the shown entry, so only that item is redrawn, not the whole
@@ -574,12 +580,15 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         if (cachedInfo.m_instanceId == messageInstanceId)
                         {
-                            m_guildMessageList[index].m_delete = cachedInfo.m_delete;
-                            m_guildMessageList[index].m_deleteAdminGameUserId = cachedInfo.m_deleteAdminGameUserId;
-                            m_guildMessageList[index].m_deleteAdminName = cachedInfo.m_deleteAdminName;
+                            shownInfo.m_delete = cachedInfo.m_delete;
+                            shownInfo.m_deleteAdminGameUserId = cachedInfo.m_deleteAdminGameUserId;
+                            shownInfo.m_deleteAdminName = cachedInfo.m_deleteAdminName;
                         }
                     }
-                    ctrl.UpdateMessageInfo(m_guildMessageList[index], m_showAll, m_hasDeletePermission, m_dynamicResCacheDict);
+                    if (ctrl.GetItemIndex() == currIndex)
+                    {
+                        ctrl.UpdateMessageInfo(shownInfo, m_showAll, m_hasDeletePermission, m_dynamicResCacheDict);
+                    }
                 }
             });
         }
