@@ -205,6 +205,15 @@ namespace EllaLio.ProjectX.Runtime.UI
                 GuildMomentsOldListReqNetWorkTask task = new GuildMomentsOldListReqNetWorkTask(latestSeqId, 10);
                 task.EventOnStop += delegate (Task ret) {
                     GuildMomentsOldListReqNetWorkTask oldListTask = ret as GuildMomentsOldListReqNetWorkTask;
+                    if ((oldListTask == null) || oldListTask.IsNetworkError)
+                    {
+                        return;
+                    }
+                    if (oldListTask.Result != 0)
+                    {
+                        TipWindowUITask.ShowTipWindowWithErrorCode(oldListTask.Result, true);
+                        return;
+                    }
                     // Count no longer holds the requested 10. The ack handler has replaced it with
                     // the number actually returned. Only a nonzero count marks the data cache
                     // (mask 0) for reload.
