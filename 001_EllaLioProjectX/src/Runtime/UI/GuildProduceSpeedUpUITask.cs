@@ -308,7 +308,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                             : (int) restTimeSeconds / 3600 + 1,
                         GuildUIHelper.GetGuildSpeedUpLevelDesc(level),
                         speedUpReduceTime / 3600);
-                MsgBoxUITask.ShowMsgBox(desc, () => { SendSpeedUpReq(level); }, null);
+                MsgBoxUITask.ShowMsgBox(desc, () =>
+                {
+                    if (m_currProduceLine != null)
+                        SendSpeedUpReq(level);
+                }, null);
             }
             else
             {
