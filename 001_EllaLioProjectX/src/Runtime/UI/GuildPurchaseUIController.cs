@@ -1099,9 +1099,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void OnSellInputChanged(string value)
         {
-            // Convert.ToInt64 throws on text that is not a number or is out of range. Only empty
-            // input and negative numbers are reset to 0.
-            if (string.IsNullOrEmpty(value) || Convert.ToInt64(value) < 0)
+            // Empty input, text that is not a number and negative numbers are reset to 0.
+            long parsed = 0;
+            if (string.IsNullOrEmpty(value) || !TryParseCount(value, out parsed) || parsed < 0)
             {
                 m_sellCount.text = "0";
                 m_sellCountNum = 0;
@@ -1109,10 +1109,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                m_sellCountNum = Convert.ToInt64(value);
-                if (m_editCountNum > int.MaxValue)
+                m_sellCountNum = parsed;
+                if (m_sellCountNum > int.MaxValue)
                 {
-                    m_editCountNum = int.MaxValue;
+                    m_sellCountNum = int.MaxValue;
                 }
                 // The sell count is capped at the smaller of the order's remaining need and the
                 // player's own stock. Example: need 50, owned 20 gives a cap of 20 and raises the
@@ -1131,7 +1131,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Negative or empty input resets the edit count to 0. Larger values are clamped to
             // int.MaxValue.
-            if (string.IsNullOrEmpty(value) || Convert.ToInt64(value) < 0)
+            long parsed = 0;
+            if (string.IsNullOrEmpty(value) || !TryParseCount(value, out parsed) || parsed < 0)
             {
                 m_editCount.text = "0";
                 m_editCountNum = 0;
@@ -1139,7 +1140,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                m_editCountNum = Convert.ToInt64(value);
+                m_editCountNum = parsed;
                 if (m_editCountNum > int.MaxValue)
                 {
                     m_editCountNum = int.MaxValue;
@@ -1147,6 +1148,16 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_editCount.text = m_editCountNum.ToString();
                 SetEditTotalCost();
             }
+        }
+
+        private static bool TryParseCount(string value, out long result)
+        {
+            if (long.TryParse(value, out result))
+            {
+                return true;
+            }
+            result = long.MaxValue;
+            return value.Length > 0 && value.All(c => c >= '0' && c <= '9');
         }
 
         private void AddSellCount()
