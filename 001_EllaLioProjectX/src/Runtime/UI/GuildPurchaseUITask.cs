@@ -551,9 +551,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                     break;
                 }
             }
-            // If no order matches, the method returns without calling the callback.
+            // If no order matches, the method runs the callback and returns.
             if (targetOrder == null)
             {
+                if (callBack != null)
+                {
+                    callBack();
+                }
                 return;
             }
             // After selling, the order list and then the guild store info are refreshed in
