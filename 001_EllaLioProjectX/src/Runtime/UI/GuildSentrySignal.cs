@@ -84,10 +84,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             // The location comes from the first non-zero source in a fixed order: quest, then
             // signal, then guild building, then scene config, else a generic in-space string. A
-            // signal carrying both a quest and a signal id shows the quest. Only the building
-            // branch updates the strike button, so other signals leave it as a previous use of
-            // this item set it.
+            // signal carrying both a quest and a signal id shows the quest. The strike button is
+            // enabled first, and only the building branch may then disable it.
             ConfigDataSceneInfo configDataSceneInfo = null;
+            m_strikeButton.interactable = true;
             if (guildSentrySignalInfo.questId != 0)
             {
                 var questInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataQuestInfo(guildSentrySignalInfo.questId);
