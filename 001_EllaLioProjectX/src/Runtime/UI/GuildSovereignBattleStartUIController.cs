@@ -273,6 +273,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         GameObject itemRoot = GameObject.Instantiate<GameObject>(CommonItemDummy);
                         itemRoot.transform.SetParent(ItemScrollContent.transform, false);
+                        GameObject.Destroy(itemRoot.transform.GetChild(m_commonItemRes.transform.GetSiblingIndex()).gameObject);
                         GameObject itemObj = GameObject.Instantiate<GameObject>(m_commonItemRes);
                         itemObj.transform.SetParent(itemRoot.transform, false);
                         CommonItemIconUIController itemController = itemObj.GetComponent<CommonItemIconUIController>();
@@ -344,8 +345,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             }
     #endif
-            //判断当前行星 主星战信息为空(无主星战信息) or 判断当前行星是否处于结算阶段
-            if (m_sovereignBattleSimpleInfo == null || GuildUIHelper.IsSolarSystemInSettlementStage(m_solarSystemClientInfo))
+            //判断当前行星 主星战信息为空(无主星战信息) 且 当前行星不处于结算阶段
+            if (m_sovereignBattleSimpleInfo == null && !GuildUIHelper.IsSolarSystemInSettlementStage(m_solarSystemClientInfo))
             {
                 UnityUtil.SetGameObjectActive(m_TimeText.gameObject, false);
                 return;
@@ -430,14 +431,16 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     //进度条填满
                     num2 = 1.0;
-                    if (this.m_EventOnProgressFull != null)
+                    if (this.m_EventOnProgressFull != null && m_progressFullEndTime != this.m_sovereignBattleSimpleInfo.m_currStatusEndTime)
                     {
+                        m_progressFullEndTime = this.m_sovereignBattleSimpleInfo.m_currStatusEndTime;
                         this.m_EventOnProgressFull.Invoke();
                     }
                 }
                 else
                 {   //进度条进度 = 领地战使用时间 / 领地战当前状态总时长
                     num2 = num / totalSeconds;
+                    m_progressFullEndTime = DateTime.MinValue;   //阶段进行中, 结束时可再次触发填满事件
                 }
                 this.m_curCdImage.fillAmount = (float)num2;
                 CommonUIUtil.SetRectTransformRotationByNormalizationNum(this.m_cdLightImage, (float)num2, 90f, 0f);
@@ -1057,6 +1060,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         Action<QuestRewardInfo> m_eventOnOccupiedItemIconClick; 
 
         public Action m_EventOnProgressFull;
+        DateTime m_progressFullEndTime;   //已触发进度条填满事件的状态结束时间
 
         SovereignBattleSimpleInfo m_sovereignBattleSimpleInfo; //主星战信息
         Image m_curCdImage;  //当前CD按钮
