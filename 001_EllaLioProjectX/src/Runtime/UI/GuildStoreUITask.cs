@@ -732,7 +732,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static bool CheckInputStringValidWithTips(string inputString, int lengthLimit, EllaLio.ConfigData.InputType inputType, InputStringCheckFlag flag = InputStringCheckFlag.CheckAll)
         {
             string resultString;
-            InputStringCheckResult result = InputStringValidCheckHelper.CheckInputStringValid(inputString, lengthLimit, flag, out resultString, EllaLio.ConfigData.InputType.InputType_Invalid, null, null);
+            InputStringCheckResult result = InputStringValidCheckHelper.CheckInputStringValid(inputString, lengthLimit, flag, out resultString, inputType, null, null);
             switch (result)
             {
                 case InputStringCheckResult.Empty:
