@@ -249,8 +249,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             m_editMode = GuildTradeOrderEditUITask.GuildTradeOrderEditMode.CreatePurchaseOrder;
 
-            // Item trade info is taken from the first list entry here. It is replaced only when
-            // the dropdown index changes.
+            // Item trade info is taken from the first list entry here. It is replaced when the
+            // dropdown index changes or a saved selection is restored.
             m_guildTradeItemInfo = TradeUIHelper.GetGuildTradeItemInfo(StoreItemType.StoreItemType_Normal, itemConfigList[0].ID);
 
             // 设置切页控制器为购入模式
@@ -284,6 +284,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_purchasePrice = (long)preOrderInfo.m_price;
                 m_purchaseCount = (long)preOrderInfo.m_amount;
                 m_curDropIndex = preOrderInfo.m_curDropdownIndex;
+                m_guildTradeItemInfo = TradeUIHelper.GetGuildTradeItemInfo(StoreItemType.StoreItemType_Normal, itemConfigList[m_curDropIndex].ID);
                 // Setting value raises onValueChanged. m_curDropIndex is assigned first, so the
                 // handler sees the same index and returns early.
                 this.ChooseItemDropdownButton.value = preOrderInfo.m_curDropdownIndex;
