@@ -124,8 +124,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.m_onCancel = onCancel;
             this.m_onConfirm = onConfirm;
             UnityUtil.SetGameObjectActive(base.gameObject, true, false);
-            // The detail panel always starts hidden, but m_isDetailShow is not reset here, so a
-            // panel left open before can make the next toggle close instead of open.
+            // The detail panel always starts hidden, and m_isDetailShow is reset to match it so
+            // the next toggle opens the panel.
+            this.m_isDetailShow = false;
             UnityUtil.SetGameObjectActive(this.DetailInfoPanelCtrl.gameObject, false, false);
         }
     }
