@@ -92,6 +92,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var netTask = task as GetGuildTradePortExtraInfoListNetTask;
                 if (null == netTask || netTask.IsNetworkError)
                 {
+                    onEnd(false);
                     return;
                 }
                 int result = netTask.Result;
@@ -604,6 +605,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var netTask = task1 as GetGuildTradePortTradeInfoNetTask;
                 if (netTask == null || netTask.IsNetworkError)
                 {
+                    if (onEnd != null)
+                    {
+                        onEnd(false);
+                    }
                     return;
                 }
                 int result = netTask.Result;
