@@ -380,6 +380,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 if (!success)
                 {
+                    ++m_startIndex;
                     return;
                 }
 
@@ -400,6 +401,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 if (!success)
                 {
+                    --m_startIndex;
                     return;
                 }
 
@@ -416,11 +418,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             }
 
+            var prevTabType = m_logTabType;
             m_logTabType = LogTabType.TacticalPoint;
             GetLogListData((success) =>
             {
                 if (!success)
                 {
+                    m_logTabType = prevTabType;
                     return;
                 }
 
@@ -438,11 +442,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             }
 
+            var prevTabType = m_logTabType;
             m_logTabType = LogTabType.InformationPoint;
             GetLogListData((success) =>
             {
                 if (!success)
                 {
+                    m_logTabType = prevTabType;
                     return;
                 }
 
@@ -459,11 +465,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             }
 
+            var prevTabType = m_logTabType;
             m_logTabType = LogTabType.TradeMoney;
             GetLogListData((success) =>
             {
                 if (!success)
                 {
+                    m_logTabType = prevTabType;
                     return;
                 }
 
