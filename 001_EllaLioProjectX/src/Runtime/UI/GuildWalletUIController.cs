@@ -229,6 +229,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         ProGuildDonateRankingItemInfo donateRankingItemInfo = guildDonateRankingList[index];
         // The position passed is the zero-based list index.
         this.m_donateRankingItemUICtrlList[index].UpdateRankingListItemUI(index, donateRankingItemInfo.DonateCountCurrWeek, donateRankingItemInfo.Player, this.m_dynamicResCacheDict);
+        UnityUtil.SetGameObjectActive(((Component) this.m_donateRankingItemUICtrlList[index]).gameObject, true);
       }
       // Hides leftover rows from an earlier, longer ranking.
       for (int num2 = num1; num2 < this.m_donateRankingItemUICtrlList.Count; ++num2)
