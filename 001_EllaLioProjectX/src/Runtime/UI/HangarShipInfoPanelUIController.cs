@@ -113,12 +113,17 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Assigned even when both paths are empty, so the hidden button's icon gets whatever
             // the cache lookup returns for that path.
             SuperWeaponIcon.sprite = CommonUIUtil.GetSpriteFromCache(dynamicResCacheDict, superWeaponIcon, true);
-            // The tactical button is never toggled here, and only the first path is shown; with an
-            // empty or null list the previous ship's sprite stays in place.
+            // Only the first path is shown; with an empty or null list the tactical button is
+            // hidden.
             if (lbShipResouce.GetTacticalEquipIconResPath() != null && lbShipResouce.GetTacticalEquipIconResPath().Count > 0)
             {
+                TacticalEquipButton.gameObject.SetActive(true);
                 string tacticalEquipIcon = lbShipResouce.GetTacticalEquipIconResPath()[0];
                 TacticalEquipIcon.sprite = CommonUIUtil.GetSpriteFromCache(dynamicResCacheDict, tacticalEquipIcon, true);
+            }
+            else
+            {
+                TacticalEquipButton.gameObject.SetActive(false);
             }
 
             // Flagships do not refresh these three icons, so their sprites keep the last player
