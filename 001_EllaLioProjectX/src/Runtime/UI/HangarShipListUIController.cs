@@ -124,7 +124,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         // those whose centre lies within half the viewport height of the
                         // viewport's pivot.
                         RectTransform viewPort = ShipListScrollRect.viewport;
-                        var viewItemVectorPosition = viewPort.InverseTransformVector(item.transform.position);
+                        var viewItemVectorPosition = viewPort.InverseTransformPoint(item.transform.position);
                         if (Math.Abs(viewItemVectorPosition.y) <= viewPort.rect.height / 2)
                         {
                             totalViewCount += 1;
