@@ -137,7 +137,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return;
             }
-            SetMainWindowState(false);
+            SetMainWindowState(false, () =>
+            {
+                Pause();
+            });
         }
 
         private void OnConfirmButtonClick(UIControllerBase ctrl)
