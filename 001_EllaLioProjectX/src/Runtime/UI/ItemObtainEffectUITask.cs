@@ -100,7 +100,8 @@ Action filledEvent = null)
         {
             List<string> resPaths = new List<string>();
             StoreItemUIHelper.CollectCommonItemIconCommonResPath(resPaths);
-            for (int i = 0; i < m_itemTypeList.Count; i++)
+            m_collectedItemCount = m_itemTypeList.Count;
+            for (int i = 0; i < m_collectedItemCount; i++)
             {
                 // The type list and ID list are parallel and indexed together, so they must always
                 // be appended in pairs.
@@ -120,16 +121,18 @@ Action filledEvent = null)
                 m_mainCtrl.m_filledEvent = filledEvent as Action;
             }
 
-            for (int i = 0; i < m_itemTypeList.Count; i++)
+            int count = Math.Min(m_collectedItemCount, m_itemTypeList.Count);
+            for (int i = 0; i < count; i++)
             {
                 // Each icon records the player's location at enqueue time, which decides whether
                 // it goes to a space slot or a station slot.
                 m_mainCtrl.AddItemObtainEffectData(PlayerIsInSpace,m_itemTypeList[i], m_itemIDList[i],m_dynamicResCacheDict);
             }
 
-            // Cleared after use so the same items are not added again on the next pass.
-            m_itemTypeList.Clear();
-            m_itemIDList.Clear();
+            // Removed after use so the same items are not added again on the next pass.
+            m_itemTypeList.RemoveRange(0, count);
+            m_itemIDList.RemoveRange(0, count);
+            m_collectedItemCount = 0;
             
         }
 
@@ -192,6 +195,7 @@ Action filledEvent = null)
         static List<int> m_itemIDList = new List<int>();
 
         ItemObtainEffectUIController m_mainCtrl;
+        private int m_collectedItemCount;
 
         public const string TaskName = "ItemObtainEffectUITask";
         const string FilledEventParam = "filledEvent";
