@@ -117,9 +117,9 @@ namespace EllaLio.ProjectX.Runtime.UI {
         }
 
         /// <summary>
-        /// Width and height are both summed over the panels that are active in the hierarchy, so
-        /// with both showing, a 51 by 82 panel and a 51 by 82 panel give 102 by 164. With neither
-        /// active the result is zero.
+        /// Width is summed over the panels that are active in the hierarchy and height is the tallest
+        /// of them, so with both showing, a 51 by 82 panel and a 51 by 82 panel give 102 by 82. With
+        /// neither active the result is zero.
         /// </summary>
         public Vector2 GetPanelSize()
         {
@@ -130,14 +130,14 @@ namespace EllaLio.ProjectX.Runtime.UI {
             {
                 var commonInfoSize = CommonUIUtil.GetRectTransformWorldSize(ItemSimpleInfoUICtrl.transform as RectTransform);
                 width += commonInfoSize.x;
-                height += commonInfoSize.y;
+                height = Mathf.Max(height, commonInfoSize.y);
             }
 
             if(ItemObtainSourceUICtrl.gameObject.activeInHierarchy)
             {
                 var commonInfoSize = CommonUIUtil.GetRectTransformWorldSize(ItemObtainSourceUICtrl.transform as RectTransform);
                 width += commonInfoSize.x;
-                height += commonInfoSize.y;
+                height = Mathf.Max(height, commonInfoSize.y);
             }
 
             return new Vector2(width, height);
