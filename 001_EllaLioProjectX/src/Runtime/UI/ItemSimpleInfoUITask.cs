@@ -973,9 +973,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.LeaveBackground();
                 if (this.EventOnEnterAnotherTask != null)
                 {
-                    // The name reported here is the string shown, not the crack task's name;
-                    // listeners receive it as given.
-                    this.EventOnEnterAnotherTask("ItemDetailInfoUITask");
+                    // The crack manager task's name is reported; listeners receive it as given.
+                    this.EventOnEnterAnotherTask("CrackManagerUITask");
                 }
                 this.Pause();
             }
@@ -1438,7 +1437,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         {
                             if (this.EventOnEnterAnotherTask != null)
                             {
-                                this.EventOnEnterAnotherTask("AuctionStoreUITask");
+                                this.EventOnEnterAnotherTask("GuildProduceUITask");
                             }
 
                             this.Pause();
@@ -1452,7 +1451,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                             this.LeaveBackground();
                             if (this.EventOnEnterAnotherTask != null)
                             {
-                                this.EventOnEnterAnotherTask("AuctionStoreUITask");
+                                this.EventOnEnterAnotherTask("ProduceItemStoreUITask");
                             }
 
                             this.Pause();
