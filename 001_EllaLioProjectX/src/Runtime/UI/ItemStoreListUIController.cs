@@ -967,11 +967,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             var activeInContextObjlist = ItemStoreListScrollRect.GetActiveGameObjectListInContext();
             for (int i = 0; i < activeInContextObjlist.Count; i++)
             {
-                if (m_cachedItemList.Count > i)
+                int itemIndex = activeInContextObjlist[i].GetComponent<CommonItemIconUIController>().GetItemIndex();
+                if (itemIndex >= 0 && m_cachedItemList.Count > itemIndex)
                 {
                     // This cast requires every cached item to be an LBStoreItemClient; any other
                     // implementation throws here.
-                    var itemInfo = (LBStoreItemClient)m_cachedItemList[i];
+                    var itemInfo = (LBStoreItemClient)m_cachedItemList[itemIndex];
                     var normalItemConfig = itemInfo.GetConfigInfo<ConfigDataNormalItemInfo>();
                     if (normalItemConfig != null &&
                         normalItemConfig.NormalItemType == NormalItemType.NormalItemType_ExploreTicket)
@@ -992,14 +993,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             var activeInContextObjlist = ItemStoreListScrollRect.GetActiveGameObjectListInContext();
             for (int i = 0; i < activeInContextObjlist.Count; i++)
             {
-                if (m_cachedItemList.Count > i)
+                int itemIndex = activeInContextObjlist[i].GetComponent<CommonItemIconUIController>().GetItemIndex();
+                if (itemIndex >= 0 && m_cachedItemList.Count > itemIndex)
                 {
-                    var itemInfo = (LBStoreItemClient)m_cachedItemList[i];
+                    var itemInfo = (LBStoreItemClient)m_cachedItemList[itemIndex];
                     var normalItemConfig = itemInfo.GetConfigInfo<ConfigDataNormalItemInfo>();
                     if (normalItemConfig != null &&
                         normalItemConfig.NormalItemType == NormalItemType.NormalItemType_ExploreTicket)
                     {
-                        return i;
+                        return itemIndex;
                     }
                 }
             }
