@@ -15,9 +15,12 @@ namespace EllaLio.ProjectX.Runtime.UI
     {
         public UIPlayingEffectInfo GetShowItemStorePanelEffectInfo(bool isShow)
         {
-            // Activation happens before the effect is returned, so on close the object goes
-            // inactive before the "Close" state plays.
-            gameObject.SetActive(isShow);
+            // Activation happens before the effect is returned; on close the object stays
+            // active so the "Close" state can play.
+            if (isShow)
+            {
+                gameObject.SetActive(true);
+            }
             return new UIPlayingEffectInfo(m_mainStateCtrl, isShow ? "Show" : "Close");
         }
 
