@@ -100,6 +100,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (m_itemStoreUICtrl != null)
             {
                 m_itemStoreUICtrl.SetButtonClickListener("BackButton", null);
+                m_itemStoreUICtrl.EventOnAddMoneyClick -= OnAddMoneyClick;
+                m_itemStoreUICtrl.EventOnGotoTechButtonClick -= OnGotoTechButtonClick;
             }
             if (m_itemListCtrl != null)
             {
@@ -113,6 +115,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_itemInfoCtrl.SetButtonClickListener("DetailButton", null);
                 m_itemInfoCtrl.SetButtonClickListener("SellButton", null);
                 m_itemInfoCtrl.SetButtonClickListener("AssemblyButton", null);
+                m_itemInfoCtrl.SetButtonClickListener("PutInButton", null);
+                m_itemInfoCtrl.SetButtonClickListener("ShareButton", null);
+                m_itemInfoCtrl.SetButtonClickListener("ItemPreviewButton", null);
+                m_itemInfoCtrl.SetButtonClickListener("ProduceButton", null);
+                m_itemInfoCtrl.SetButtonClickListener("GoCrackButton", null);
+                m_itemInfoCtrl.SetButtonClickListener("UseButton", null);
             }
             SceneManager.Instance.Enable3DLayerBlur(false);
             base.OnStop();
