@@ -317,7 +317,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // Discards the previous lock end time before recomputing; if the ship has no PVP
                 // component the box falls back to the plain disconnect timeout.
                 this.m_pveOutTime = new DateTime?();
-                LogicBlockShipCompPVPBase lbpvp = this.PlayerCtx.SelfShip.GetLBPVP();
+                LogicBlockShipCompPVPBase lbpvp = this.PlayerCtx.SelfShip?.GetLBPVP();
                 if (lbpvp != null)
                     this.CalcLeftTime(lbpvp);
                 DateTime? pveOutTime = this.m_pveOutTime;
