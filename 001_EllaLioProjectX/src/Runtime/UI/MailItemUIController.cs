@@ -130,11 +130,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (Time.time - m_lastTickTime > 1)
             {
                 m_lastTickTime = Time.time;
-                // Only the text object is re-enabled here, not its parent. If the parent was
-                // hidden by the branch above, the text stays hidden until something else shows the
-                // parent.
+                // The text object and its parent are both re-enabled here, so a parent hidden by
+                // the branch above is shown again.
                 if (!TimeOutText.gameObject.activeInHierarchy)
                 {
+                    TimeOutText.transform.parent.gameObject.SetActive(true);
                     TimeOutText.gameObject.SetActive(true);
                 }
 
