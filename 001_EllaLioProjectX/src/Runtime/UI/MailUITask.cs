@@ -335,8 +335,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         /// <summary>
         /// Dynamic resources are needed on start or resume, on the private send page for the
-        /// recipient avatar, and in detail mode for the sender avatar and attachment icons. The
-        /// guild and alliance send pages need none.
+        /// recipient avatar, in detail mode for the sender avatar and attachment icons, and in list
+        /// mode for the sender avatars. The guild and alliance send pages need none.
         /// </summary>
         protected override bool IsNeedLoadDynamicRes()
         {
@@ -347,6 +347,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return true;
 
             if (m_mainMode == ModeMain.Detail && m_currentDetailMailInfo != null)
+                return true;
+
+            if (m_mainMode == ModeMain.View)
                 return true;
 
             return false;
@@ -1036,8 +1039,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // TryRemoveMailListAndUpdateView turns it back on in its stop handler. If the
                     // list is empty it returns early and input stays off.
                     EnableUIInput(false);
-                    // Added to the shared list without clearing it, so indexes left by an earlier
-                    // failed request go out again with this one.
+                    // The shared list is cleared first, so indexes left by an earlier failed
+                    // request do not go out again with this one.
+                    m_removeMailIndexList.Clear();
                     m_removeMailIndexList.Add(mailInfoClient.GetStoredIndex());
                     TryRemoveMailListAndUpdateView();
                 });
@@ -1259,8 +1263,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         
         /// <summary>
         /// Sends one remove request for every gathered index. The list is cleared only on success,
-        /// so a failed request leaves its indexes in place and they are sent again with the next
-        /// delete.
+        /// so a failed request leaves its indexes in place until the next delete gathers a new
+        /// list.
         /// </summary>
         private void TryRemoveMailListAndUpdateView()
         {
