@@ -248,9 +248,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (onConfirm == null)
             {
                 CommonLogHelper.LogImp.DebugLog(false, "MsgBoxUITask.OnConfirmButtonClick has not any callback, do you forget to set the 'OnMsgBoxConfirm' param on UIIntent?");
-                // With no callback, the box closes using the two-button close state even if it was
-                // opened confirm-only.
-                SetMainWindowState(true, null);
+                // With no callback, the box closes using the close state that matches how it was
+                // opened.
+                SetMainWindowState(msgBoxIntent.GetStructParam<bool>(IsNeedCancelButton), () => { Pause(); });
                 return;
             }
 
