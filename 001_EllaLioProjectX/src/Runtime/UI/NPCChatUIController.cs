@@ -240,11 +240,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             }
             // Only a running timer is advanced. DelayClose fires once, on the frame the timer
-            // drops below zero, and then the timer is pinned at zero so it does not fire again.
+            // reaches zero, and then the timer is pinned at zero so it does not fire again.
             if (this.m_leftLifeTime > 0f)
             {
                 this.m_leftLifeTime -= Time.deltaTime;
-                if (this.m_leftLifeTime < 0f)
+                if (this.m_leftLifeTime <= 0f)
                 {
                     this.m_leftLifeTime = 0f;
                     this.DelayClose();
@@ -284,7 +284,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Worked example: text 400 high, viewport 100, so the ratio is 0.75. With a total life
             // of 10, scrolling starts once the remaining time reaches 8. At 4.25 remaining the
             // position is 3.75 / 7.5 = 0.5, and it reaches the bottom (0) when 0.5 remains.
-            this.ChatDetailTextScrollView.verticalNormalizedPosition = (this.m_leftLifeTime - 0.5f) / (scrollRatio * this.m_totalLifeTime);
+            this.ChatDetailTextScrollView.verticalNormalizedPosition = Mathf.Max(0f, (this.m_leftLifeTime - 0.5f) / (scrollRatio * this.m_totalLifeTime));
         }
 
         private void SetRemoteNpcMode(bool isRemote)
