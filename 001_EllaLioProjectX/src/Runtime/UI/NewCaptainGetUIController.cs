@@ -123,14 +123,14 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             //显隐
             this.m_featProcess = UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel, new UIPlayingEffectInfo[0]);
-            // Slots past the captain's feat count are hidden; slots within it are filled but not
-            // set active here, so a slot hidden by an earlier captain with fewer feats stays
-            // hidden.
+            // Slots past the captain's feat count are hidden; slots within it are filled and set
+            // active, so a slot hidden by an earlier captain with fewer feats shows again.
             for (int i = 0; i < this.m_featsCtrlList.Count; i++)
             {
                 if (i < newCaptain.GetInitFeats().Count)
                 {
                     LBNpcCaptainFeats lbnpcCaptainFeats = newCaptain.GetInitFeats()[i];
+                    this.m_featsCtrlList[i].gameObject.SetActive(true);
                     this.m_featsCtrlList[i].SetCaptainFeatsItemInfo(lbnpcCaptainFeats, resDict);
                     this.m_featProcess.AddChild(this.m_featsCtrlList[i].CreateFeatItemProcess(true, false, true, UIProcess.ProcessExecMode.Parallel));
                 }
