@@ -366,6 +366,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
 
             m_currFakeItem = new FakeLBStoreItem(highSlotGroup.GetConfInfo<object>(), highSlotGroup.GetItemType(), highSlotGroup.GetItemIsBind());
+            m_selHighSlotIndex = slotIdx;
             string bottomButton = "OnlyDetail";
             // Items with no detail info get no bottom button rather than a detail button that
             // would lead nowhere.
