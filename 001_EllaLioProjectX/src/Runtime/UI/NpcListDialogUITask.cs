@@ -53,13 +53,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             int fixedTalkerId, Action<bool> onEnd, IUIBackgroundManager backgroundManager = null)
         {
             UIIntentCustom intent = new UIIntentCustom(TaskName);
-            // The parameters are stored only when a main intent is given. Without one,
-            // InitParamFromIntent reads defaults: room type zero and no NPC id.
+            // The room type and NPC id are always stored. The main intent and background manager
+            // are stored only when a main intent is given.
+            intent.SetParam(NpcListDialogCustomParamKey_RoomType, roomType);
+            intent.SetParam(NpcListDialogCustomParamKey_TalkToNpcId, fixedTalkerId);
             if (mainIntent != null)
             {
-                intent.SetParam(NpcListDialogCustomParamKey_RoomType, roomType);
                 intent.SetParam(NpcListDialogCustomParamKey_MainUIIntent, mainIntent);
-                intent.SetParam(NpcListDialogCustomParamKey_TalkToNpcId, fixedTalkerId);
                 intent.SetParam(NpcListDialogCustomParamKey_BackgroundManager, backgroundManager);
             }
             UIManager.Instance.StartUITaskWithPrepare(intent, (bool rst) =>
@@ -369,14 +369,14 @@ namespace EllaLio.ProjectX.Runtime.UI
             int npcASortOrder = npcA.GetConfInfo().SortOrder;
             // Shop NPCs sort first, then NPCs with a positive sort order in ascending order, and
             // NPCs with a sort order of zero or less sort last. With orders 3 and 7, the result is
-            // 3 - 7 = -4, so the order-3 NPC comes first. Two shop NPCs compared to each other
-            // each return -1, so their relative order depends on how List.Sort calls the comparer.
+            // 3 - 7 = -4, so the order-3 NPC comes first. Two shop NPCs, or two NPCs with a sort
+            // order of zero or less, compare as equal.
             int npcBSortOrder = npcB.GetConfInfo().SortOrder;
             //商店的Npc排在最前面 排序值不大于0的Npc排在后面 其余按排序值从小到大
             //只有初始化时会排序
             if (npcA.GetConfInfo().FunctionType == NpcFunctionType.NpcFunctionType_PanGalaNpcShop)
             {
-                return -1;
+                return npcB.GetConfInfo().FunctionType == NpcFunctionType.NpcFunctionType_PanGalaNpcShop ? 0 : -1;
             }
             else if (npcB.GetConfInfo().FunctionType == NpcFunctionType.NpcFunctionType_PanGalaNpcShop)
             {
@@ -384,7 +384,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else if(npcASortOrder <= 0)
             {
-                return 1;
+                return npcBSortOrder <= 0 ? 0 : 1;
             }
             else if(npcBSortOrder <= 0)
             {
@@ -426,6 +426,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 // The NPC id is changed before the request because
                 // GetCurrentNpcTalkerDialogInfoFromServer reads it from m_currentNpcDNId.
+                int prevNpcId = m_currentNpcDNId.NpcId;
                 m_currentNpcDNId.NpcId = npcId;
                 GetCurrentNpcTalkerDialogInfoFromServer((bool rst) =>
                 {
@@ -439,6 +440,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     }
                     else
                     {
+                        m_currentNpcDNId.NpcId = prevNpcId;
                         Debug.LogError("GetCurrentNpcTalkerDialogInfoFromServer failed");
                     }
                 });
