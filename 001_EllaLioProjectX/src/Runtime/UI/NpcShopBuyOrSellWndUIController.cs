@@ -120,13 +120,17 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (isBuyMode)
             {
                 // Read without a null check, so in buy mode m_shopItemConfigData must be set. When
-                // the key is empty, the previous description text is left in place.
+                // the key is empty, the description text is cleared.
                 string desc = shopItemInfo.m_shopItemConfigData.DescStrKey;
                 if (!string.IsNullOrEmpty(desc))
                 {
                     string itemDescText =
                         GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(desc);
                     m_itemDescText.text = itemDescText;
+                }
+                else
+                {
+                    m_itemDescText.text = string.Empty;
                 }
             }
             else
