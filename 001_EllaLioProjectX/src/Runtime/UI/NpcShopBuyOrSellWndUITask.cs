@@ -121,6 +121,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.m_currShopItemInfo = intent.GetClassParam<NpcShopMainUITask.NpcShopItemUIInfo>("ShopItemInfo");
             this.m_minBuyOrSellItemCount = intent.GetStructParam<int>("SellCountMin");
             this.m_maxBuyOrSellItemCount = intent.GetStructParam<int>("SellCountMax");
+            this.m_errorCode = 0;
         }
 
         protected override List<string> CollectAllDynamicResForLoad()
@@ -224,8 +225,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected void UpdateView_SellMode()
         {
             this.m_mainCtrl.InitItemInfo(this.m_currShopItemInfo, false, this.m_dynamicResCacheDict);
-            // In sell mode the error code is not read from the intent, so it keeps the value from
-            // an earlier buy session, or zero if none ran.
+            // In sell mode the error code is not read from the intent, so it is reset to zero
+            // when the data cache is updated.
             this.m_mainCtrl.SetItemCountInfo(this.m_minBuyOrSellItemCount, this.m_maxBuyOrSellItemCount, this.m_minBuyOrSellItemCount, this.m_errorCode);
         }
 
