@@ -147,12 +147,13 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
-        /// Only the outward events are cleared; the long-press event and the handlers wired on
-        /// pooled items stay attached.
+        /// Only the outward events are cleared; the handlers wired on pooled items stay
+        /// attached.
         /// </summary>
         public override void Clear()
         {
             EventOnItemListScrollViewClick = null;
+            EventOnNpcShipItemLongPressStart = null;
             EventOnNpcShipItemClick = null;
             EventOnNpcShipItemDoubleClick = null;
             EventOnNpcShipItemIcon3DTouch = null;
