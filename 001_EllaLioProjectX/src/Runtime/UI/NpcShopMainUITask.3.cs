@@ -299,7 +299,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.m_filterList.Add(NpcShopItemFilter.RankFilter_T2);
                 this.m_filterList.Add(NpcShopItemFilter.RankFilter_T3);
                 this.m_filterList.Add(NpcShopItemFilter.RankFilter_None);
-                this.m_mainCtrl.ResetFilterSelectState();
+                if (this.m_mainCtrl != null)
+                {
+                    this.m_mainCtrl.ResetFilterSelectState();
+                }
                 this.m_selectShopCategoryForBuy = NpcShopItemCategory.NpcShopItemCategory_Invalid;
                 this.m_selectShopCategoryForItemStore = NpcShopItemCategory.NpcShopItemCategory_Invalid;
                 this.m_selectShopCategoryForShipStore = NpcShopItemCategory.NpcShopItemCategory_Invalid;
