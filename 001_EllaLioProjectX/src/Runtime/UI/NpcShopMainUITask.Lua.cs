@@ -694,9 +694,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 case NpcShopMainUITaskMode.NpcShopMainUITaskMode_SellFromItemStore:
                     {
                         LBStoreItem itemStoreItem = PlayerCtx.GetLBItemStore().GetItemByIndex(ctrl.m_itemUIInfo.m_itemStoreIndex);
-                        // Unlike the tap path, this uses the storage entry directly, so the entry
-                        // is expected to still exist at the stored index.
-                        int count = itemStoreItem.GetItemCount();
+                        // As on the tap path, a missing store entry counts as zero available.
+                        int count = itemStoreItem == null ? 0 : itemStoreItem.GetItemCount();
                         NpcShopItemUIInfo selectedInfo = GetPlayerSelectedItem(ctrl.m_itemUIInfo.m_itemType, ctrl.m_itemUIInfo.m_itemConfigId, ctrl.m_itemUIInfo.m_itemIsBind);
                         if (selectedInfo != null)
                         {
