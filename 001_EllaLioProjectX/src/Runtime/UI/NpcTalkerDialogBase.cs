@@ -556,6 +556,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             PlayUIProcess(m_npcTalkerUICtrl.GetPanelShorOrHideUIProcess(false, false), true, (process, isCompleted) =>
             {
+                IUIBackgroundManager backgroundManager = this.m_backgroundManager;
                 Pause();
                 Action<bool> action = (res) =>
                 {
@@ -564,8 +565,6 @@ namespace EllaLio.ProjectX.Runtime.UI
                         onEnd(isCompleted);
                     }
                 };
-
-                IUIBackgroundManager backgroundManager = this.m_backgroundManager;
 
                 NpcShopMainUITask.StartNpcShopMainUITask_Defult(action, null, backgroundManager);
             });
@@ -595,6 +594,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     PlayUIProcess(m_npcTalkerUICtrl.GetPanelShorOrHideUIProcess(false, false), true, (process, isCompleted) =>
                     {
+                        IUIBackgroundManager backgroundManager = this.m_backgroundManager;
                         Pause();
                         Action<bool> action = (res) =>
                         {
@@ -604,8 +604,6 @@ namespace EllaLio.ProjectX.Runtime.UI
                             }
                         };
                         bool tempLegal = isLegal;
-
-                        IUIBackgroundManager backgroundManager = this.m_backgroundManager;
 
                         NpcShopMainUITask.StartNpcShopMainUITask_TradeSale(action, tempLegal, null, backgroundManager);
                     });
@@ -688,6 +686,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         return;
                     }
                     m_currentDialogInfo = dataTask.DialogInfo;
+                    m_currentOptionTopIndex = 0;
 
                     StartUpdatePipeLine();
                 }
@@ -737,10 +736,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             PlayUIProcess(m_npcTalkerUICtrl.GetPanelShorOrHideUIProcess(false, false), true, (process, isCompleted) =>
             {
+                IUIBackgroundManager backgroundManager = m_backgroundManager;
                 Pause();
                 UIIntent retIntent = this.m_mainUIIntent;
                 Action<bool> onEndAction = onEnd;
-                IUIBackgroundManager backgroundManager = m_backgroundManager;
                 AuctionUITask.StartAuctionUITaskWithPrepare(retIntent, AuctionUIMode.Mode_Buy.ToString(), NpcShopItemType.NpcShopItemType_Max, -1, (res) =>
                 {
                     if (!res)
@@ -908,9 +907,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                QuestUtilHelper.SendQuestAcceptNetReq(
+                QuestUtilHelper.SendFactionCreditQuestAcceptReq(
                     new UnAcceptedQuestUIInfo(questConfInfo.ID, null),
-                    (bool result) =>
+                    (int result, int instId) =>
                     {
                         //start quest accept dialog ui task
                         QuestAcceptDialogUITask.ShowFactionQuestAcceptDialog(
