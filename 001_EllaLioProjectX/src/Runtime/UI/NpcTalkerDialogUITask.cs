@@ -332,9 +332,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                     if (netTaskLocal.StartNpcDialogReqResult == (int)ErrorCodes.OK)
                     {
                         UIIntentCustom NpcTalkerIntent = new UIIntentCustom(TaskName);
-                        // The id is stored as a string here, while InitParamFromIntent casts this
-                        // value to NpcDNId.
-                        NpcTalkerIntent.SetParam(NpcTalkerDialogCustomParamKey_NpcDNId, netTaskLocal.ReturnNpcId.ToString());
+                        // The id is stored as an NpcDNId of this station, since InitParamFromIntent
+                        // casts this value to NpcDNId.
+                        NpcTalkerIntent.SetParam(NpcTalkerDialogCustomParamKey_NpcDNId, new NpcDNId(playerCtx.CurrSolarSystemId, playerCtx.GetLBCharacter().GetSpaceStationId(), netTaskLocal.ReturnNpcId, false));
                         NpcTalkerIntent.SetParam(NpcTalkerDialogCustomParamKey_DialogInfo, netTaskLocal.DialogInfo);
 
                         Resume(NpcTalkerIntent);
