@@ -388,9 +388,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     // Distance from the content top down to the bottom edge of the type toggle. It
                     // is built from the nested anchored positions and corrected for each pivot.
-                    // With every pivot y at 1 the height terms drop out. A y sum of -900 then
-                    // gives 900.
-                    float num = Mathf.Abs((float) ((categoryRect.anchoredPosition.y + typeRootRect.anchoredPosition.y) + typeRect.anchoredPosition.y)) - (categoryRect.rect.height * (1f - categoryRect.pivot.y)) - (typeRootRect.rect.height * (1f - typeRootRect.pivot.y)) + (typeRect.rect.height * (1f - typeRect.pivot.y));
+                    // With the parent pivots y at 1 and the toggle pivot y at 0 the height terms
+                    // drop out. A y sum of -900 then gives 900.
+                    float num = Mathf.Abs((float) ((categoryRect.anchoredPosition.y + typeRootRect.anchoredPosition.y) + typeRect.anchoredPosition.y)) - (categoryRect.rect.height * (1f - categoryRect.pivot.y)) - (typeRootRect.rect.height * (1f - typeRootRect.pivot.y)) + (typeRect.rect.height * typeRect.pivot.y);
                     // Taking the earlier numbers with content scrolled by 200 and a viewport of
                     // 600, the toggle's bottom sits at 900 - 200 = 700. That is past 600, so it
                     // lies below the view.
