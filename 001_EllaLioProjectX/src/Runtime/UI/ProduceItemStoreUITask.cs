@@ -1545,7 +1545,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
 
             // The bind state was captured by ClickItemIcon for the same guided item.
-            ItemInfo itemInfo = new ItemInfo() { m_configId = id, m_type = StoreItemType.StoreItemType_ProduceBlueprint, m_isBind = m_userGuideItemIsBind };
+            ItemInfo itemInfo = new ItemInfo() { m_configId = id, m_type = StoreItemType.StoreItemType_ProduceBlueprint, m_isBind = m_userGuideItemIsBind, m_isFreezing = m_userGuideItemIsFreezing };
             OnItemSimpleInfoUITaskChooseButtonClickImp(new FakeLBStoreItem(itemInfo), onEnd);
 
         }
