@@ -88,8 +88,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
-        /// Does nothing when no model was loaded; it does not reset m_inited, so updates after
-        /// clearing still run.
+        /// Destroys nothing when no model was loaded; it resets m_inited, so updates after
+        /// clearing are ignored until InitModelView runs again.
         /// </summary>
         public void Clear3DModel()
         {
@@ -102,6 +102,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 ShipProducingIconImage = null;
                 ModelAnimator = null; 
             }
+            m_inited = false;
         }
 
         private void SetItemSprite(ProduceLineState state,Sprite sprite, bool isShip)
