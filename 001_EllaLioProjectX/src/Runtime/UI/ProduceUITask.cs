@@ -898,7 +898,8 @@ namespace EllaLio.ProjectX.Runtime.UI {
       }
 
       // 判断当前浮动窗口是否在显示中
-      if (m_itemSimpleInfoUiTask != null && m_itemSimpleInfoUiTask.IsTheSameItem(itemClient.GetItemType(), itemClient.GetConfgId())) {
+      if (m_itemSimpleInfoUiTask != null && m_itemSimpleInfoUiTask.State == ZendaNex.Runtime.TaskNs.Task.TaskState.Running
+        && m_itemSimpleInfoUiTask.IsTheSameItem(itemClient.GetItemType(), itemClient.GetConfgId())) {
         return;
       }
       m_itemSimpleInfoUiTask = ItemSimpleInfoUITask.StartItemSimpleInfoUITask(itemClient, m_currIntent, true, m_mainCtrl.ProduceMaterialCostCtrl.ItemSImpleDummy.transform.position,
@@ -1027,8 +1028,9 @@ namespace EllaLio.ProjectX.Runtime.UI {
     /// </summary>
     protected void OnAddProduceCountButtonClick(List<CostInfo> costList) {
       // 每次增加都不能超过拥有的蓝图数量
-      int itemCount = PlayerCtx.GetLBItemStore().GetMSStoreItemById(StoreItemType.StoreItemType_ProduceBlueprint,
-        m_selectBlueprintId, m_isBind, m_isFreezing).GetItemCount();
+      var blueprintStoreItem = PlayerCtx.GetLBItemStore().GetMSStoreItemById(StoreItemType.StoreItemType_ProduceBlueprint,
+        m_selectBlueprintId, m_isBind, m_isFreezing);
+      int itemCount = blueprintStoreItem != null ? blueprintStoreItem.GetItemCount() : 0;
       // The batch is capped at the number of matching blueprints owned, counting bind and freezing
       // state; with 3 owned the batch stops at 3.
       if (m_produceBatch >= itemCount) {
@@ -1324,11 +1326,11 @@ namespace EllaLio.ProjectX.Runtime.UI {
       // If the chosen blueprint is no longer in the store, the selection is dropped and the screen
       // is refreshed; this refresh runs even if a pipeline is already in progress.
       if (blueprintStoreItemIndex < 0) {
+        Debug.LogError($"物品不存在, 类型: 蓝图, ID: {m_selectBlueprintId}, Bind: {m_isBind}, Freezing:{m_isFreezing}");
         ClearSelectContext();
         m_currPipeLineCtx.AddUpdateMask((int)PipeLineMaskType.BlueprintChanged);
         m_currPipeLineCtx.AddUpdateMask((int)PipeLineMaskType.UpdatePipeLineing);
         StartUpdatePipeLine(null, false, false, true, null);
-        Debug.LogError($"物品不存在, 类型: 蓝图, ID: {m_selectBlueprintId}, Bind: {m_isBind}, Freezing:{m_isFreezing}");
         return;
       }
 
