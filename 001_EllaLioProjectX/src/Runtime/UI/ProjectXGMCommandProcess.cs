@@ -177,7 +177,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // enum name.
             gmCommond = string.Format("GMHangerQuaryProperties Index={0} PropertyId={1:D}", hangarIndex, propertyId);
             // index + 1 restores the one-based position the user typed.
-            Debug.LogWarning(string.Format("停机坪第{0}艘船{1}属性（id={1:D}）值：{2}", index + 1, propertyId.ToString(), propertyValue));
+            Debug.LogWarning(string.Format("停机坪第{0}艘船{1}属性（id={1:D}）值：{2}", index + 1, propertyId, propertyValue));
 
             return true;
         }
@@ -273,8 +273,17 @@ namespace EllaLio.ProjectX.Runtime.UI
                         targeStr = item.Value.ToUpper();
                         break;
                     case "BUFID":
-                        // Convert.ToInt32 throws on non-numeric text and nothing here catches it.
-                        buffId = Convert.ToInt32(item.Value);
+                        // Convert.ToInt32 throws on non-numeric text; that is reported as a failed query.
+                        try
+                        {
+                            buffId = Convert.ToInt32(item.Value);
+                        }
+                        catch
+                        {
+                            Debug.LogWarning("输入的BufId值不合法");
+                            TipWindowUITask.ShowTipWindow("查询失败");
+                            return false;
+                        }
                         break;
                 }
             }
@@ -327,7 +336,16 @@ namespace EllaLio.ProjectX.Runtime.UI
                 switch (item.Key)
                 {
                     case "BUFID":
-                        buffId = Convert.ToInt32(item.Value);
+                        try
+                        {
+                            buffId = Convert.ToInt32(item.Value);
+                        }
+                        catch
+                        {
+                            Debug.LogWarning("输入的BufId值不合法");
+                            TipWindowUITask.ShowTipWindow("操作失败");
+                            return false;
+                        }
                         break;
                 }
             }
