@@ -71,9 +71,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void OnNumberInputChanged(string value)
         {
-            // An empty field or a negative number resets the count to zero. Text that is not a
-            // number makes Convert.ToInt64 throw, and so does a value past the long range.
-            if (string.IsNullOrEmpty(value) || Convert.ToInt64(value) < 0)
+            // An empty field, a negative number, text that is not a number or a value past the
+            // long range resets the count to zero.
+            long parsed;
+            if (string.IsNullOrEmpty(value) || !long.TryParse(value, out parsed) || parsed < 0)
             {
                 m_totalCount.text = "0";
                 m_count = 0;
@@ -85,9 +86,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                // Typed values above int.MaxValue are clamped to int.MaxValue rather than wrapped,
-                // because Convert.ToInt32 would throw on them.
-                m_count = Convert.ToInt64(value) > int.MaxValue ? int.MaxValue : Convert.ToInt32(value);
+                // Typed values above int.MaxValue are clamped to int.MaxValue rather than wrapped
+                // by the cast.
+                m_count = parsed > int.MaxValue ? int.MaxValue : (int)parsed;
                 m_totalCount.text = m_count.ToString();
                 SetPriceWithCost(m_count);
                 if (OnCountChanged != null)
