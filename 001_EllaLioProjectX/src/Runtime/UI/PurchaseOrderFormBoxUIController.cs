@@ -199,6 +199,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
 
             m_totalCount.text = $"{m_defaultCount}";
+            m_totalInputValue = m_defaultCount;
             var itemPrefab = GetAssetInContainer("CommonItemUIPrefab") as GameObject;
             var index = 0;
             foreach (var idCount in m_id2CountDict)
@@ -398,8 +399,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void OnNumberInputChanged(string value)
         {
-            // Non-numeric text makes Convert.ToInt64 throw. An empty string takes the reset path.
-            if (string.IsNullOrEmpty(value) || Convert.ToInt64(value) < 0)
+            // Empty, non-numeric or out-of-range text takes the reset path.
+            if (string.IsNullOrEmpty(value) || !long.TryParse(value, out var parsedValue) || parsedValue < 0)
             {
                 m_totalCount.text = "0";
                 // An empty or negative input resets to zero sets, so every item drops back by the
