@@ -239,10 +239,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                         : AllowInImageUIState_NotAllowIn, false, true, null);
             }
 
-            // A manual-scene signal shows the single scene player ship and does not toggle
+            // A manual-scene signal shows the single scene player ship and always shows
             // m_shipTypeGroup. Other types show the captain list only when it is non-empty.
             if (signalInfoData != null && signalInfoData.m_type == SignalType.SignalType_PVP2ManualScene)
             {
+                m_shipTypeGroup.SetActive(true);
                 SetCaptainShipInfo(signalInfoData.m_dynamicScenePlayerShipId);
             }
             else
@@ -376,11 +377,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_captainShipInfoUIItemList.Add(eventTextItem.GetComponent<Text>());
             }
 
-            // Only slot 0 is written here. Any other slots keep whatever active state they had
-            // before.
+            // Only slot 0 is written here. Any other slots are hidden.
             var captainShipInfoTextItem = m_captainShipInfoUIItemList[0];
             captainShipInfoTextItem.text = shipTypeName;
             captainShipInfoTextItem.gameObject.SetActive(true);
+            for (var i = 1; i < m_captainShipInfoUIItemList.Count; i++)
+            {
+                m_captainShipInfoUIItemList[i].gameObject.SetActive(false);
+            }
         }
 
         CommonUIStateController[] AllowInShipIconList
