@@ -291,7 +291,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                 npcBodyIcon = CommonUIUtil.GetSpriteFromCache(m_dynamicResCacheDict, unknownNpcBodyIconPath, true);
             }
 
-            string npcBodyName = ConfigDataHelper.StringTableProvider.GetStringInStoryStringTable(npcTalkerInfo.NameStrKey);
+            string npcBodyName = npcTalkerInfo != null
+                ? ConfigDataHelper.StringTableProvider.GetStringInStoryStringTable(npcTalkerInfo.NameStrKey)
+                : string.Empty;
 
             string dialogContent = NPCChatHelper.GetDialogContent(npcTalkerId, npcTalkerInfo, m_processingQuest.GetQuestId());
             var optionInfoList = new List<KeyValuePair<string, NpcDialogOptType>>();
