@@ -76,8 +76,9 @@ namespace EllaLio.ProjectX.Runtime.UI {
 				completeStr = completeStr.Substring(index + str.Length);
 			}
 
-			// With no highlighted phrase, the whole text is shown as one plain entry.
-			if (splitCompleteStrList.Count == 0) {
+			// With no highlighted phrase, the whole text is shown as one plain entry; otherwise
+			// any text left after the last highlighted phrase is shown as a plain entry.
+			if (splitCompleteStrList.Count == 0 || !string.IsNullOrEmpty(completeStr)) {
 				splitCompleteStrList.Add(
 					new KeyValuePair<string,bool>(completeStr, false));
 			}
