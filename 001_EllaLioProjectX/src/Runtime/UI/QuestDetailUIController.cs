@@ -217,11 +217,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             // sign, for example 0.15 as "+15%".
             if (increaseCoefficient >= 0.01f) // 浮点误差
             {
+                RewardBonusStateCtrl.gameObject.SetActive(true);
                 RewardBonusStateCtrl.SetToUIStateExtra("Green");
                 RewardBonusText.text = string.Format("{0}+{1}", StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_RewardBonus), StringFormatUtil.ConvertFloatToPercentageString(increaseCoefficient));
             }
             else if (increaseCoefficient <= -0.01f)
             {
+                RewardBonusStateCtrl.gameObject.SetActive(true);
                 RewardBonusStateCtrl.SetToUIStateExtra("Red");
                 RewardBonusText.text = string.Format("{0}{1}", StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_RewardBonus), StringFormatUtil.ConvertFloatToPercentageString(increaseCoefficient));
             }
