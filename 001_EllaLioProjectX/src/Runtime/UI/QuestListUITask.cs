@@ -93,11 +93,15 @@ namespace EllaLio.ProjectX.Runtime.UI
 			if(unaccptQuest is QuestWaitForAcceptInfo)
             {
 				intent.SetParam(QuestListUITask.SelectedUnAcceptQuestInfo_ParamKey, new UnAcceptedQuestUIInfo(unaccptQuest as QuestWaitForAcceptInfo));
+				this.m_currSelectedAcceptedQuest = null;
+				intent.SetParam(QuestListUITask.SelectedQuestInstanceId_ParamKey, 0);
 			}
 			else if (unaccptQuest is LBSignalManualQuest)
 			{
 				LBSignalManualQuest quest = unaccptQuest as LBSignalManualQuest;
 				intent.SetParam(QuestListUITask.SelectedUnAcceptQuestInfo_ParamKey, new UnAcceptedQuestUIInfo(quest.GetQuestId(), quest.GetQuestInfo(), quest.GetQuestLevel()));
+				this.m_currSelectedAcceptedQuest = null;
+				intent.SetParam(QuestListUITask.SelectedQuestInstanceId_ParamKey, 0);
 			}
 			UIManager.Instance.StartUITask(intent, false, false, null, onEnd);
 		}
@@ -1061,7 +1065,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 			}
 			if (ctrl.ItemData != null)
 			{
-				this.ShowItemSimpleInfoPanel((ItemInfo)ctrl.ItemData, ctrl.GetItemIndex(), 0);
+				this.ShowItemSimpleInfoPanel((ItemInfo)ctrl.ItemData, ctrl.GetItemIndex(), 2);
 			}
 		}
 		private void OnQuestCommitItem3DTouch(CommonItemIconUIController ctrl)
@@ -1072,7 +1076,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 			}
 			if (ctrl.ItemData != null)
 			{
-				this.ShowItemSimpleInfoPanel((ItemInfo)ctrl.ItemData, ctrl.GetItemIndex(), 0);
+				this.ShowItemSimpleInfoPanel((ItemInfo)ctrl.ItemData, ctrl.GetItemIndex(), 2);
 			}
 		}
 		private void OnQuestRewardItemClick(QuestRewardInfo rewardInfo)
