@@ -560,6 +560,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                             QuestRewardInfo rInfo = new QuestRewardInfo();
                             rInfo.RewardType = r.RewardType;
                             rInfo.P1 = r.P1;
+                            rInfo.P2 = r.P2;
                             reward.Add(rInfo);
                             break;
                         }
