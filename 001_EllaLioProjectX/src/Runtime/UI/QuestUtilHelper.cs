@@ -439,7 +439,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         lbQuestSignal,
                         (rst, insId) =>
                         {
-                            onEnd?.Invoke(true, insId);
+                            onEnd?.Invoke(rst == 0, rst == 0 ? insId : 0);
                         },
                         () =>
                         {
