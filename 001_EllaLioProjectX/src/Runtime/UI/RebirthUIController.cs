@@ -39,7 +39,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         /// <summary>
         /// Locks the button and starts the countdown; Update unlocks it once the remaining time
-        /// drops below zero.
+        /// reaches zero.
         /// </summary>
         public void ActivateRebirthCountDownProcess(float rebirthCountDownSec)
         {
@@ -70,7 +70,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (this.m_remainingRebirthCountDownSec > 0f)
             {
                 this.m_remainingRebirthCountDownSec -= Time.deltaTime;
-                if (this.m_remainingRebirthCountDownSec < 0f)
+                if (this.m_remainingRebirthCountDownSec <= 0f)
                 {
                     // Clamped to zero so the last fill is exactly empty and this block does not
                     // run again.
