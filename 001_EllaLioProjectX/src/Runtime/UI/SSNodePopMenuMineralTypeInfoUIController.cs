@@ -38,7 +38,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 GameObject mineralTypeInfoItemObj = null;
                 // index counts slots consumed, not mineral types. It advances before the name and
-                // icon checks, so a skipped type still uses up a slot.
+                // icon checks and steps back for a skipped type, so that slot is reused or hidden.
                 if (index < m_mineralTypeInfoItemObjList.Count)
                 {
                     mineralTypeInfoItemObj = m_mineralTypeInfoItemObjList[index++];
@@ -54,7 +54,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 string typeName = StarMapUIHelper.GetMineralTypeName(mineralTypeList[i]);
                 if (string.IsNullOrEmpty(typeName))
                 {
-                    // A slot skipped here stays active with whatever icon and name it last showed.
+                    // A slot skipped here is handed back, to be reused or hidden at the end.
+                    index--;
                     continue;
                 }
 
@@ -62,6 +63,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     EllaLio.ConfigData.StoreItemType.StoreItemType_Mineral, mineralTypeList[i]);
                 if (string.IsNullOrEmpty(iconFullPath))
                 {
+                    index--;
                     continue;
                 }
                 Image iconImage = mineralTypeInfoItemObj.transform.Find("IconImage").GetComponent<Image>();
