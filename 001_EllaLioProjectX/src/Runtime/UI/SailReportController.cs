@@ -243,11 +243,11 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void InsertGainItems(List<ItemInfo> items, Dictionary<string, UnityEngine.Object> resDict)
         {
-            // A null item list returns before the hide loop, so item views from an earlier report
-            // stay visible.
+            // A null item list is treated as empty, so the hide loop clears item views from an
+            // earlier report.
             if (items == null)
             {
-                return;
+                items = new List<ItemInfo>();
             }
 
             // 先排序（和上次有没有数量无关）
