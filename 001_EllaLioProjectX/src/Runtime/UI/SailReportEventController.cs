@@ -34,7 +34,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         [AutoBind("./IncidentBarImage")]
         public Image m_incidentBarImage;
         private static readonly Color m_moreThanHourColor = new Color(0.92f, 0.55f, 0f);
-        private static readonly Color m_lessThanHourColor = new Color(0f, 0.68f, 92f);
+        private static readonly Color m_lessThanHourColor = new Color(0f, 0.68f, 0.92f);
 
         private const string StrTimeFormat = "{0}:{1}";
         private const string StrTimeMoreThanHourFormat = "{0}:{1}:{2}";
