@@ -247,6 +247,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         private ItemSimpleInfoUITask m_itemTask;
         private void UnregisterEvents()
         {
+            if (m_controller == null)
+                return;
             m_controller.SetButtonClickListener("m_closeButton", null);
             m_controller.SetButtonClickListener("m_shareButton", null);
             m_controller.ClearItemEvent();
