@@ -473,7 +473,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// True means the requested direction differs from the last one, so the fade must run.
         /// </summary>
-        private bool m_isNeedExecuteFade;               // 本次淡式状态是否和上次相同
+        private bool m_isNeedExecuteFade = true;        // 本次淡式状态是否和上次相同
         private bool m_isImmediate;                     // 是否立即执行
         private bool m_isAutoFadeIn;                    // 是动画结束后自动反向淡式
         private float m_autoFadeInTime;                 // 反向淡式渐变时间
