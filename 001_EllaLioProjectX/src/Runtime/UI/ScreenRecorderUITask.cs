@@ -43,13 +43,13 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override void OnStop()
         {
-            // Checked before unsubscribing and calling base. m_mainCtrl is still bound at this
-            // point, and an active session is ended with the panel.
-            if (m_mainCtrl.m_recordingStatus == RecordingStatus.Recording)
+            // Checked before unsubscribing and calling base. m_mainCtrl may be null if the
+            // controllers were never initialized, and an active session is ended with the panel.
+            if (m_mainCtrl != null && m_mainCtrl.m_recordingStatus == RecordingStatus.Recording)
             {
                 StopScreenRecorder();
             }
-            if (m_mainCtrl.m_recordingStatus == RecordingStatus.Casting)
+            if (m_mainCtrl != null && m_mainCtrl.m_recordingStatus == RecordingStatus.Casting)
             {
                 StopBroadCast();
             }
