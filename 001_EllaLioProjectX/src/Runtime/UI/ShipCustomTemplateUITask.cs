@@ -457,9 +457,16 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             m_popWndCtrl = m_uiCtrlArray[5] as ShipCustomTemplatePopupWndUIController;
          
-            // This subscription is added on every controller init. Nothing on this screen removes
-            // it.
+            // This subscription is added on every controller init. Any earlier one is removed
+            // first, and OnStop removes it.
+            PlayerContext.OnGuildShipTemplateUpdated -= OnGuildTemplateUpdated;
             PlayerContext.OnGuildShipTemplateUpdated += OnGuildTemplateUpdated;
+        }
+
+        protected override void OnStop()
+        {
+            PlayerContext.OnGuildShipTemplateUpdated -= OnGuildTemplateUpdated;
+            base.OnStop();
         }
 
         protected void OnGuildTemplateUpdated(bool hasUpdate)
@@ -857,7 +864,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                                        m_isShowBuyLackItemPanel = false;
                                        m_isShowUnloadItemWarningPanel = false;
 
-                                       SendApplyShipCustomTemplate(onEnd);
+                                       SendApplyShipCustomTemplate(null);
                                    }, null);
                             }
                         }
@@ -1010,6 +1017,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                     EnablePipelineStateMask(PipeLineStateMaskType.IsExpandMenuTreeToTemporaryShipLevel);
                     StartUpdatePipeLine();
                 }
+            }
+            else if (m_currSelectMenuItemShipCustomTemplateInfo == null)
+            {
+                m_isShowRenamePanel = false;
+                StartUpdatePipeLine();
             }
             else
             {
