@@ -445,23 +445,24 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
 
             // In guild mode an item whose rank does not fit the hangar cannot be selected; the tip
-            // is shown and onEnd is not invoked in this case.
-            if (m_CurShipHangarAssignModeType == ShipHangarAssignModeType.GuildShipHangar)
+            // is shown and onEnd reports false in this case.
+            if (m_CurShipHangarAssignModeType == ShipHangarAssignModeType.GuildShipHangar && idx < m_cachedStoreItemList.Count)
             {
                 var item = m_cachedStoreItemList[idx];
                 int errorCode;
                 if (!CheckRankType(item.GetConfigInfo<ConfigDataSpaceShipInfo>(), out errorCode))
                 {
                     TipWindowUITask.ShowTipWindowWithErrorCode(errorCode);
+                    onEnd?.Invoke(false);
                     return;
                 }
             }
 
-            // The index is stored before the range check, so an index past the end stays selected
-            // even though the pipeline is not started.
-            m_selectedItemIndex = idx;
+            // The index is stored only after the range check passes, so an index past the end is
+            // never selected.
             if (idx < m_cachedStoreItemList.Count)
             {
+                m_selectedItemIndex = idx;
                 EnablePipelineStateMask(PipeLineStateMaskType.IsRefreshSingleItem);
                 EnablePipelineStateMask(PipeLineStateMaskType.IsUpdateSelectItemSimpleInfo);
                 StartUpdatePipeLine(m_currIntent, true, false, true, onEnd);
@@ -793,6 +794,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                             }
                             else
                             {
+                                EnablePipelineStateMask(PipeLineStateMaskType.IsUpdateSelectItemSimpleInfo);
+                                EnablePipelineStateMask(PipeLineStateMaskType.IsRefreshItemList);
+                                m_selectedItemIndex = -1;
                                 StartUpdatePipeLine(null, false, false, true);
                             }
                         };
