@@ -175,6 +175,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
         private List<string> CollectDynamicResForLoadFromShipList() {
             List<string> resList = new List<string>();
             switch (m_currMode) {
+                case UpdateWeaponGroup:
                 case ShipHangarMode: {
                         if (m_currSelectShip != null) {
                             // The weapon art that PrepareShipViewModel and UpdateWeaponGroup look
