@@ -296,9 +296,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             var resList = new List<string>();
 
-            // This block walks the home-base list but is gated on the hangar-ship mask, so
-            // home-base icons are collected only when the hangar cache changed as well.
-            if (IsPipelineStateMaskNeedUpdate(PipeLineStateMaskType.IsHangarShipDataCacheChanged))
+            // This block walks the home-base list and is gated on the mothership mask, so
+            // home-base icons are collected whenever the home-base cache changed.
+            if (IsPipelineStateMaskNeedUpdate(PipeLineStateMaskType.IsMotherShipDataCacheChanged))
             {
                 foreach (var item in m_motherShipItemStoreUIData.m_cachedStoreItemList)
                 {
