@@ -220,9 +220,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public void ClickShipWeaponEquipSlot(ShipEquipSlotType slotType, int index, Action<bool> onEnd)
         {
-            // Rejects an empty cache or a selection index past its end. A negative index is not
-            // caught here.
-            if (m_shipHangarShipInfoCacheList.Count == 0 || m_shipHangarShipInfoCacheList.Count <= m_currSelectShipListIndex)
+            // Rejects an empty cache or a selection index that is negative or past its end.
+            if (m_shipHangarShipInfoCacheList.Count == 0 || m_currSelectShipListIndex < 0 || m_shipHangarShipInfoCacheList.Count <= m_currSelectShipListIndex)
             {
                 if (onEnd != null)
                 {
@@ -266,7 +265,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public void ClickShipWeaponEquipReplaceButton(Action<bool> onEnd)
         {
-            if (m_shipHangarShipInfoCacheList.Count == 0 || m_shipHangarShipInfoCacheList.Count <= m_currSelectShipListIndex)
+            if (m_shipHangarShipInfoCacheList.Count == 0 || m_currSelectShipListIndex < 0 || m_shipHangarShipInfoCacheList.Count <= m_currSelectShipListIndex)
             {
                 if (onEnd != null)
                 {
