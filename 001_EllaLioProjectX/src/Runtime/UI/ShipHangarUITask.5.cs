@@ -29,6 +29,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             ILBStaticPlayerShip currShip = m_shipHangarShipInfoCacheList[m_currSelectShipListIndex];
             if (currShip == null)
             {
+                if (onEnd != null)
+                {
+                    onEnd(false);
+                }
                 return;
             }
 
@@ -458,6 +462,15 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // function is open.
                 setAmmoNetTask.EventOnStop += (Task task) =>
                 {
+                    if (setAmmoNetTask.IsNetworkError)
+                    {
+                        return;
+                    }
+                    if (setAmmoNetTask.AckResult != (int)ErrorCode.OK)
+                    {
+                        TipWindowUITask.ShowTipWindowWithErrorCode(setAmmoNetTask.AckResult, true);
+                        return;
+                    }
                     AmmoInfo needAmmoInfo;
                     long needMoneyNum;
                     LBStaticWeaponEquipSlotGroup refillSlotGroup = currShip.GetLBWeaponEquip().GetHighSlotGroup(slotIndex);
