@@ -259,7 +259,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             if (shipA == null)
             {
-                return 1;
+                return shipB == null ? 0 : 1;
             }
 
             if (shipB == null)
