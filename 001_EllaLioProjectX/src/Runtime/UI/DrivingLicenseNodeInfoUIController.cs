@@ -30,9 +30,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public void Init(Action<DrivingLicenseNodeInfoUIController, bool> nodeClickEvent = null)
         {
+            this.NodeButton.onValueChanged.RemoveListener(new UnityAction<bool>(this.OnNodeClick));
             this.NodeButton.onValueChanged.AddListener(new UnityAction<bool>(this.OnNodeClick));
             // Clearing first means Init keeps only the handler passed in, or none if it is null.
-            // Each call still adds another Toggle listener.
             this.EventOnNodeSelected = null;
             this.EventOnNodeSelected = (Action<DrivingLicenseNodeInfoUIController, bool>) Delegate.Combine(this.EventOnNodeSelected, nodeClickEvent);
         }
