@@ -96,10 +96,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             
             DeployConditionText.text = requirementText;
             m_conditionStateCtrl.SetToUIStateExtra(isConditionMatch ? "Normal" : "Red");
-            // Ten seconds are added to the configured DeployTime before it is shown, so the
-            // displayed time is longer than the config value; a DeployTime of 60 shows as 70
-            // seconds.
-            DeployTimeText.text = StringFormatUtil.ConvertTimeSecondToFormatTimeWithUnit(buildingLevelDetailInfo.DeployTime + 10);
+            DeployTimeText.text = StringFormatUtil.ConvertTimeSecondToFormatTimeWithUnit(buildingLevelDetailInfo.DeployTime);
 
 
             // Kept so a click on the cost icon can report which item it stands for; it is
