@@ -314,6 +314,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 case InputStringCheckResult.SensitiveWord:
                     m_nameStateCtrl.SetToUIStateExtra("Hint05");
                     break;
+                case InputStringCheckResult.CharacterIllegal:
                 case InputStringCheckResult.InValidRegex:
                     m_nameStateCtrl.SetToUIStateExtra("Hint02");
                     break;
