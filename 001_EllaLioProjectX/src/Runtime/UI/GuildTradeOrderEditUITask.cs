@@ -168,6 +168,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var netTask = t as GetGuildTradePortExtraInfoListNetTask;
                 if (netTask == null || netTask.IsNetworkError)
                 {
+                    onPrepareEnd(false);
                     return;
                 }
                 // A server error shows the tip and reports false, so the start is abandoned. Only

@@ -178,8 +178,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             getGuildTradePortExtraInfoListNt.EventOnStop += (Task task) =>
             {
                 var t = task as GetGuildTradePortExtraInfoListNetTask;
-                // On a network error or an unexpected task type, onEnd is never invoked, so the
-                // prepare callback does not fire on that path.
+                // On a network error or an unexpected task type, onEnd reports false.
                 if (t != null && !t.IsNetworkError)
                 {
                     int result = t.Result;
@@ -192,6 +191,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         onEnd(true);
                     }
+                }
+                else
+                {
+                    onEnd(false);
                 }
             };
 
