@@ -95,7 +95,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             posType = ItemSimpleInfoUITask.PositionType.OnRight;
             Vector2 size = CommonUIUtil.GetRectTransformWorldSize(itemTransform);
-            return new Vector3(itemTransform.position.x + size.x, 0f, itemTransform.position.z);
+            return new Vector3(itemTransform.position.x + size.x, itemTransform.position.y, itemTransform.position.z);
         }
 
         private CommonItemIconUIController GetItemCtrl(int index)
