@@ -763,7 +763,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_captainInfoCacheList.AddRange(qualifiedList);
             }
 
-            m_captainInfoCacheList.Sort(CaptainInfoComparer);
+            // The comparer's last tie-break reads positions in m_captainInfoCacheList, so a copy
+            // is sorted and then written back.
+            List<LBStaticHiredCaptain> sortedList = new List<LBStaticHiredCaptain>(m_captainInfoCacheList);
+            sortedList.Sort(CaptainInfoComparer);
+            m_captainInfoCacheList.Clear();
+            m_captainInfoCacheList.AddRange(sortedList);
         }
 
         /// <summary>

@@ -488,7 +488,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
             }
             //排序
-            m_captainListCache.Sort(CaptainAssistValueComparer);
+            // The comparer's tie-break reads positions in m_captainListCache, so a copy is sorted.
+            List<LBStaticHiredCaptain> sortedList = new List<LBStaticHiredCaptain>(m_captainListCache);
+            sortedList.Sort(CaptainAssistValueComparer);
+            m_captainListCache.Clear();
+            m_captainListCache.AddRange(sortedList);
         }
 
         protected void UpdateDataCache_TechMode()
@@ -524,7 +528,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
             }
             //排序
-            m_captainListCache.Sort(CaptainAssistValueComparer);
+            // The comparer's tie-break reads positions in m_captainListCache, so a copy is sorted.
+            List<LBStaticHiredCaptain> sortedList = new List<LBStaticHiredCaptain>(m_captainListCache);
+            sortedList.Sort(CaptainAssistValueComparer);
+            m_captainListCache.Clear();
+            m_captainListCache.AddRange(sortedList);
         }
 
         #endregion
