@@ -50,8 +50,16 @@ namespace ProjectX.Tests.Character
             var panelsClosed = new HashSet<string>();
             // Issue 122: the skill detail's mode and whether its Learn showed (Full named no object).
             var learn = new HashSet<string>();
+            // The skill overview's category bars: none filled with NaN (a category with no skill
+            // tree had 0 of 0 levels).
+            bool nanBar = false;
             run.OnFrame = () =>
             {
+                var overview = Object.FindObjectOfType<CharacterSkillOverViewUIController>();
+                if (overview != null)
+                {
+                    nanBar |= new[] { overview.WeaponProgressBar, overview.DefenseProgressBar, overview.EngineeringProgressBar, overview.DrivingProgressBar }.Any(bar => float.IsNaN(bar.fillAmount));
+                }
                 var detail = Object.FindObjectOfType<CharacterSkillDetailInfoUIController>();
                 var mode = detail?.m_panelModeStateCtrl.GetCurrentUIState();
                 if (mode != null)
@@ -108,6 +116,7 @@ namespace ProjectX.Tests.Character
             Assert.Equal(panels, panels.Where(panelsClosed.Contains));
             // Rapid Fire at its top level without Learn, Gunnery below its top with it.
             Assert.Equal(new[] { "Full False", "Normal True" }, learn.OrderBy(t => t));
+            Assert.False(nanBar);
             // One's own page shows its own buttons and free points, none for another player (issue 93.1).
             Assert.Equal(new[] { "Self: SkillButton DrivingLicenseButton AchievementButton KillRecordButton PointGroup" }, pages);
             lock (run.ServerLog)
