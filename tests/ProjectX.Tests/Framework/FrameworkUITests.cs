@@ -82,6 +82,29 @@ namespace ProjectX.Tests.Framework
         }
 
         [Fact]
+        public void APopupsEndCallbackMayStartTheNextShowHideOrStateWhoseEndStillRuns()
+        {
+            var root = new GameObject("PopupWndUIPrefab");
+            var stateCtrl = root.AddComponent<CommonUIStateController>();
+            stateCtrl.UIStateDescList.Add(new UIStateDesc { StateName = "Show" });
+            stateCtrl.UIStateDescList.Add(new UIStateDesc { StateName = "Close" });
+            var wnd = root.AddComponent<CommonPopupWndUIControllerBase>();
+            wnd.BindFields();
+            bool started;
+            var ends = new System.Collections.Generic.List<string>();
+            wnd.Show("Show", null, () => wnd.Show("Close", null, () => ends.Add("show"), true, false, out started), true, false, out started);
+            wnd.OnShowFinished();
+            wnd.OnShowFinished();
+            wnd.Hide("Close", null, () => wnd.Hide("Show", null, () => ends.Add("hide"), true, false, out started), true, false, out started);
+            wnd.OnHideFinished();
+            wnd.OnHideFinished();
+            wnd.StartState("Show", null, () => wnd.StartState("Close", null, () => ends.Add("state"), true, false, out started), true, false, out started);
+            wnd.OnStateFinished();
+            wnd.OnStateFinished();
+            Assert.Equal(new[] { "show", "hide", "state" }, ends);
+        }
+
+        [Fact]
         public void AQueuedActionKeepsInputOffOnlyWhileItWaitsForItsTurn()
         {
             var manager = UIManager.Instance;
