@@ -28,7 +28,12 @@ namespace ProjectX.Tests.Guild
             using var run = new StationInputRun("guild-buildings.input");
             var tips = run.CollectTexts("TipWindowTextItem(Clone)");
             var rows = RowButtons(run);
+            // The deploy and upgrade screens show the level's deploy time (5 s) as it is.
+            var deployTimes = run.CollectTexts("DeployTimeTitleText");
+            var upgradeTimes = run.CollectTexts("UpgradeTimeTitleText");
             Assert.True(run.RunThroughJob(99, out var pending), pending);
+            Assert.Contains("5秒", deployTimes);
+            Assert.Contains("5秒", upgradeTimes);
             lock (run.ServerLog)
             {
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GMClientProtocolReq \"GMGUILDOCCUPY SolarSystemId 1001\" -> 0"));
