@@ -33,8 +33,16 @@ namespace ProjectX.Tests.Guild
             // taken (issue 93 point 5: its Close state hid nothing, so its Confirm sent again).
             int framesAfterConfirm = 0;
             bool hintOpenAfterConfirm = false;
+            // The kill record's detail under the compensation's detail its Issue opened: paused,
+            // not left running with its compensation listener behind it.
+            var recordDetailStates = new System.Collections.Generic.HashSet<Task.TaskState>();
             run.OnFrame += () =>
             {
+                if (UIManager.Instance.FindUITaskWithName("GuildCompensationDetailUITask") is Task detail && detail.State == Task.TaskState.Running
+                    && UIManager.Instance.FindUITaskWithName("CharacterKillRecordDetailInfoUITask") is Task recordDetail)
+                {
+                    recordDetailStates.Add(recordDetail.State);
+                }
                 lock (run.ServerLog)
                 {
                     framesAfterConfirm += run.ServerLog.Exists(line => line.Contains("GuildCompensationConfirmReq 2 -> 0")) ? 1 : 0;
@@ -43,6 +51,7 @@ namespace ProjectX.Tests.Guild
             };
             Assert.True(run.RunThroughJob(99, out pending, "guild-compensation.input"), pending);
             Assert.False(hintOpenAfterConfirm);
+            Assert.Equal(new[] { Task.TaskState.Paused }, recordDetailStates);
 
             lock (run.ServerLog)
             {
