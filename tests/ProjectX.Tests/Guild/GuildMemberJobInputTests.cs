@@ -59,6 +59,18 @@ namespace ProjectX.Tests.Guild
                 chosenMarked |= Array.Exists(marks, t => t.name == "ChooseImage" && t.parent.name == "MemberNameItem");
                 heldMarked = Math.Max(heldMarked, Array.FindAll(marks, t => t.name == "JobImage").Length);
             };
+            // The HR officer's column head counts its holders: the most it showed.
+            int hrOfficers = 0;
+            run.OnFrame += () =>
+            {
+                foreach (var title in Object.FindObjectsOfType<EllaLio.ProjectX.Runtime.UI.GuildJobCtrlTitleItemController>())
+                {
+                    if (title.m_job == EllaLio.ConfigData.GuildJobType.GuildJobType_HROfficer && int.TryParse(title.m_number.text, out var count))
+                    {
+                        hrOfficers = Math.Max(hrOfficers, count);
+                    }
+                }
+            };
             // Issue 118 point 1: the Jurisdiction tab's permission rows (ConfigDataGuildPermissionInfo),
             // the names its rows show and each row's marks, one a job column.
             int permissionRows = 0;
@@ -130,6 +142,8 @@ namespace ProjectX.Tests.Guild
             // At most: the leader's leader cell and the recruit's HR officer cell, before it is taken back.
             Assert.True(chosenMarked);
             Assert.Equal(2, heldMarked);
+            // The job given to the recruit is counted at once (the job change refreshes the counts).
+            Assert.Equal(1, hrOfficers);
         }
     }
 }
