@@ -23,6 +23,18 @@ namespace ProjectX.Tests.Guild
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 var ports = run.CollectTexts("GuildTradePortListItemUIPrefab(Clone)");
+                // The withdrawal box's detail panel states as they change: its toggle opens it again
+                // in the box shown again after the box closed with it open.
+                var detailStates = new System.Collections.Generic.List<string>();
+                run.OnFrame += () =>
+                {
+                    var box = UnityEngine.Object.FindObjectOfType<EllaLio.ProjectX.Runtime.UI.GuildTradeOrderRevocationConfirmUIController>();
+                    var state = box?.DetailInfoPanelCtrl.GetCurrentUIState()?.StateName;
+                    if (state != null && (detailStates.Count == 0 || detailStates[detailStates.Count - 1] != state))
+                    {
+                        detailStates.Add(state);
+                    }
+                };
                 string pending;
                 Assert.True(run.RunThroughJob(3, out pending), pending);
                 Assert.Contains("军团尚无可用的贸易港", tips);
@@ -41,6 +53,7 @@ namespace ProjectX.Tests.Guild
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildTradePurchaseOrderCreateReq solar system 1001 item 31011 x10 at 30 -> 0, order 2: item 31011 x10 at 30, version 1"));
                 Assert.Contains("不能为本军团的采购订单运输", tips);
                 Assert.DoesNotContain(run.ServerLog, line => line.Contains("GuildTradeTransportCreateReq"));
+                Assert.Equal(new[] { "PanelOpen" }, detailStates);
             }
         }
     }
