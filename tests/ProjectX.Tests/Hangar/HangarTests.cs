@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Common.Client;
@@ -262,6 +264,47 @@ namespace ProjectX.Tests.Hangar
             var character = m_server.Store.FindCharacter(m_ctx.m_gameUserId);
             Assert.Equal(10, character.SlotAmmo(character.FindShipByIndex(0), 0).Count);
             Assert.Equal(14, character.GetItemCount(StoreItemType.StoreItemType_NormalAmmo, 300101));
+        }
+
+        /// <summary>
+        /// The hangar screen's weapon slot and replace clicks (the user guide's steps) with no ship
+        /// selected in its list (index -1) report false, as with an empty list.
+        /// </summary>
+        [Fact]
+        public void AWeaponSlotClickWithNoShipSelectedReportsFalse()
+        {
+            var screen = new ShipHangarUITask("ShipHangarUITask");
+            typeof(ShipHangarUITask).GetField("m_shipHangarShipInfoCacheList", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(screen, new List<ILBStaticPlayerShip> { m_ctx.GetLBCharacter().GetCurrShip() });
+            var selected = typeof(ShipHangarUITask).GetField("m_currSelectShipListIndex", BindingFlags.NonPublic | BindingFlags.Static);
+            var before = selected.GetValue(null);
+            selected.SetValue(null, -1);
+            try
+            {
+                var results = new List<bool>();
+                screen.ClickShipWeaponEquipSlot(ShipEquipSlotType.ShipEquipSlotType_High, 0, results.Add);
+                screen.ClickShipWeaponEquipReplaceButton(results.Add);
+                Assert.Equal(new[] { false, false }, results);
+            }
+            finally
+            {
+                selected.SetValue(null, before);
+            }
+        }
+
+        /// <summary>
+        /// The hangar list's order puts empty entries last and holds two of them equal, so a list
+        /// with two empty hangars sorts.
+        /// </summary>
+        [Fact]
+        public void TheHangarListsOrderHoldsTwoEmptyEntriesEqual()
+        {
+            var compare = typeof(ShipHangarUITask).GetMethod("ShipHangarShipInfoComparer", BindingFlags.NonPublic | BindingFlags.Instance);
+            var screen = new ShipHangarUITask("ShipHangarUITask");
+            var ship = m_ctx.GetLBCharacter().GetCurrShip();
+            Assert.Equal(0, compare.Invoke(screen, new object[] { null, null }));
+            Assert.Equal(1, compare.Invoke(screen, new object[] { null, ship }));
+            Assert.Equal(-1, compare.Invoke(screen, new object[] { ship, null }));
         }
 
         [Fact]
