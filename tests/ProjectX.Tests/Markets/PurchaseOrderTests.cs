@@ -50,5 +50,20 @@ namespace ProjectX.Tests.Markets
                 Assert.Equal(2, order.m_restItemCount);
             }
         }
+
+        /// <summary>
+        /// Job 5: 2 sets typed, the railgun's detail opened and closed (the form fills again at 0
+        /// sets), then 3 sets typed order 3 railguns, not the 1 that the 2 sets typed before add.
+        /// </summary>
+        [Fact]
+        public void SetsTypedAfterAnItemsDetailOrderThatMany()
+        {
+            using (var run = new StationInputRun("markets-purchase.input"))
+            {
+                string pending;
+                Assert.True(run.RunThroughJob(5, out pending), pending);
+                Assert.Contains(run.ServerLog, line => line.EndsWith("GuildPurchaseOrderCreateReq 31003 x3 -> -1861"));
+            }
+        }
     }
 }
