@@ -41,8 +41,16 @@ namespace ProjectX.Tests.Start
             // Issue 116: the box store window, shown by a slot's tap and hidden by its Add (its
             // states named no object, so it stayed over the screen).
             bool storeShown = false, storeClosed = false;
+            // The state panel's time while it shows a waiting box (it kept the cracking box's
+            // live time when a waiting box was picked after it).
+            var waitTimes = new System.Collections.Generic.HashSet<string>();
             Action collect = () =>
             {
+                var main = UnityEngine.Object.FindObjectOfType<EllaLio.ProjectX.Runtime.UI.CrackManagerUIController>();
+                if (main != null && main.CrackNoticeStateCtrl.gameObject.activeInHierarchy && main.CrackNoticeDetailStateCtrl.GetCurrentUIState()?.StateName == "WaitForCrack")
+                {
+                    waitTimes.Add(main.CrackTimerText.text);
+                }
                 var store = UnityEngine.GameObject.Find("SceneRoot/UIRoot")?.transform.Find("CrackManagerUILayer/CrackUIPrefab/ItemStoreWnd");
                 storeClosed |= store != null && storeShown && !store.gameObject.activeSelf;
                 storeShown |= store != null && store.gameObject.activeSelf;
@@ -87,6 +95,9 @@ namespace ProjectX.Tests.Start
             Assert.True(input.Done, input.Pending);
             Assert.Empty(closesWithoutBox);
             Assert.True(storeShown && storeClosed);
+            // A waiting core or crate shows its full time, 600 s or 10 s.
+            Assert.NotEmpty(waitTimes);
+            Assert.All(waitTimes, time => Assert.Contains(time, new[] { "00:10:00", "00:00:10" }));
             var blackMarket = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(
                 ConfigDataHelper.ConfigDataLoader.GetConfigDataStringTable(StringTableId.StringTableId_GotoBlackMarket_LackOfRealMoney).ValueStrKey);
             Assert.Equal("付费货币不足，是否前往黑市充值？", blackMarket);
