@@ -156,6 +156,21 @@ namespace ProjectX.Tests.Quests
         }
 
         /// <summary>
+        /// An offered quest's faction credit reward keeps its faction (P2) in the shown rewards, so
+        /// its credit and the faction's name are those of that faction.
+        /// </summary>
+        [Fact]
+        public void AnOfferedQuestsFactionCreditRewardKeepsItsFaction()
+        {
+            var quest = ProtoBuf.Serializer.DeepClone(ConfigDataHelper.ConfigDataLoader.GetConfigDataQuestInfo(SupplyRun));
+            quest.RewardList = new List<QuestRewardInfo> { new QuestRewardInfo { RewardType = QuestRewardType.QuestRewardType_FactionCredit, P1 = 120, P2 = 2 } };
+            QuestUIHelper.GetQuestRewardInfoByQuestConf(quest, out var shown, out _, 0);
+            var credit = Assert.Single(shown);
+            Assert.Equal(120, credit.P1);
+            Assert.Equal(2, credit.P2);
+        }
+
+        /// <summary>
         /// QuestBackgroundUITask's offer: Patrol Orders, which the Supply Run pushes, is not
         /// offered to a new character; the Supply Run's confirm puts it in the wait list, where it
         /// is the auto-accept quest the background task's accept dialog takes.
@@ -212,6 +227,22 @@ namespace ProjectX.Tests.Quests
             ConfigDataBranchStoryQuestListInfo story;
             Assert.False(lbBranch.CheckBranchStoryQuestListStartable(LostConvoy, out story, out errCode));
             Assert.Equal((int)ErrorCodes.BranchQuestNotVisible, errCode);
+        }
+
+        [Fact]
+        public void ABranchStoryOpenedRightAfterAnotherQuestIsTakenStopsOnItsOwnQuest()
+        {
+            // The Supply Run's accept goes out first, so its ack reaches the story's net task first.
+            int? supply = null;
+            QuestUtilHelper.SendQuestAcceptNetReq(new UnAcceptedQuestUIInfo(m_ctx.GetLBQuest().GetQuestWaitForAcceptList().Find(q => q.m_questId == SupplyRun)), (int res, int instanceId) => supply = res);
+            var open = new BranchStoryStartReqNetTask(OldOutpost);
+            int errCode;
+            int? current = null;
+            open.EventOnStop += task => current = m_ctx.GetLBBranchStory().GetBranchStoryCurrentQuestId(OldOutpost, out errCode);
+            m_world.Run(open);
+            Assert.Equal(0, open.Result);
+            Assert.Equal(28021, current);
+            Assert.Equal(0, supply);
         }
 
         // Chapter 1 as the story plays it: the orientation confirmed, its cutscene ended, the
