@@ -128,6 +128,29 @@ namespace ProjectX.Tests.Signals
                 Assert.Contains(records, record => record.m_state == DelegateMissionState.CancelByPlayer);
                 Assert.NotEqual(records[0].m_sourceSignal.m_configId, records[1].m_sourceSignal.m_configId);
                 Assert.NotNull(UIManager.Instance.FindUITaskWithName("DelegateQuestSimpleInfoListUITask", true));
+                // The filter panel shown, then the record paused (as a mission's detail pauses it)
+                // and resumed: its filter button shows the panel again (the resume hid it, and its
+                // flag stayed shown, so the button hid it instead).
+                var file = System.IO.Path.GetTempFileName();
+                System.IO.File.WriteAllLines(file, new[]
+                {
+                    "click DelegateQuestSimpleInfoListLayer/DelegateLogUIPrefab/SortList/SortListButton",
+                    "show DelegateQuestSimpleInfoListLayer/DelegateLogUIPrefab/SortList/SortPanel",
+                });
+                var again = UnityHost.InputScript.Load(file);
+                Assert.True(run.RunFramesUntil(() => { again.Step(); return again.Done; }), again.Pending);
+                var recordTask = run.FindTask<DelegateQuestSimpleInfoListUITask>("DelegateQuestSimpleInfoListUITask");
+                recordTask.Pause();
+                UIManager.Instance.StartUITask(recordTask.CurrentIntent);
+                System.IO.File.WriteAllLines(file, new[]
+                {
+                    "wait 60",
+                    "click DelegateQuestSimpleInfoListLayer/DelegateLogUIPrefab/SortList/SortListButton",
+                    "show DelegateQuestSimpleInfoListLayer/DelegateLogUIPrefab/SortList/SortPanel",
+                });
+                again = UnityHost.InputScript.Load(file);
+                System.IO.File.Delete(file);
+                Assert.True(run.RunFramesUntil(() => { again.Step(); return again.Done; }), again.Pending);
             }
         }
     }
