@@ -187,11 +187,14 @@ namespace EllaLio.ProjectX.Runtime.UI
 				return;
 			}
 			EllaLio.ConfigData.ConfigDataSpaceShipInfo configDataSpaceShipInfo = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(templateInfo.m_shipConfId);
+			if (configDataSpaceShipInfo == null)
+			{
+				return;
+			}
 			EllaLio.ProjectX.Runtime.UI.ShipTemplateShipTypeMenuItemUIController shipTypeMenuItemUICtrl = null;
 			foreach (var item in this.m_childs)
 			{
-				// The ship config of templateInfo must resolve, because configDataSpaceShipInfo is
-				// dereferenced here without a null check.
+				// configDataSpaceShipInfo has been checked above, so it can be dereferenced here.
 				if ((EllaLio.ConfigData.ShipType)item.MenuItemData == configDataSpaceShipInfo.Type)
 				{
 					shipTypeMenuItemUICtrl = (item as EllaLio.ProjectX.Runtime.UI.ShipTemplateShipTypeMenuItemUIController);
