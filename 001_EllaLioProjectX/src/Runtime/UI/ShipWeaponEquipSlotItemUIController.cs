@@ -348,8 +348,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                 if (!((ILBStaticPlayerShip)shipInfo).GetLBWeaponEquipSetupEnv().
                     IsWeaponEquipSlotGroupOptAvaiable(weaponSlotGroup))
                 {
-                    // This only sets the lock state; it never reactivates the lock root's
-                    // GameObject, which was deactivated above.
+                    // Reactivates the lock root's GameObject, which was deactivated above, and
+                    // sets the lock state.
+                    m_lockStateCtrl.gameObject.SetActive(true);
                     m_lockStateCtrl.SetToUIStateExtra(UISTate_Lock);
                 }
             }
