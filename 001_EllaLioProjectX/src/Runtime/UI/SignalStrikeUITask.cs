@@ -102,6 +102,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (task == null)
             {
                 Debug.LogError("Start SignalStrikeUITask fail");
+                return;
             }
 
             task.SetTaskEndAction(actionOnTaskEnd);
@@ -181,6 +182,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_mainCtrl.SetToggleValueChangedListener("OnlyShowChosenToggle", null);
                 m_mainCtrl.EventOnDropdownChanged -= OnCaptainSortTypeChanged;
                 m_mainCtrl.EventOnCaptainItemSelectionButtonClick -= OnCaptainItemSelectionButtonClicked;
+                m_mainCtrl.EventOnAllowInShipButtonClick -= OnAllowInShipGroupButtonClick;
             }
 
             base.OnStop();
@@ -405,7 +407,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             LBStaticHiredCaptain capInfo = m_captainInfoCacheList[idx];
             // The index is stored before the repair check, so clicking a ship under repair still
             // moves the view window even though the selection stays the same.
-            if (capInfo.GetCurrShip().m_needRepair)
+            if (!CanBeSelected(capInfo))
             {
                 return;
             }
@@ -625,6 +627,11 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             Debug.Log("OnTipsConfirmButtonClick");
 
+            if (!IsUIInputEnable)
+            {
+                return;
+            }
+
             StartSignaleStrikeNetTask();
         }
 
@@ -840,7 +847,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Larger cargo space sorts first.
             if (storeSpaceA != storeSpaceB)
             {
-                return (int)(storeSpaceB - storeSpaceA);
+                return storeSpaceA > storeSpaceB ? -1 : 1;
             }
 
             if (capA.GetLevel() != capB.GetLevel())
