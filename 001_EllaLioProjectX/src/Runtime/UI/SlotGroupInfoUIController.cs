@@ -88,8 +88,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                         int ammoClipSize = slotGroup.GetAmmoClipSize();
                         this.HighSlotBulletValue.text = string.Format("{0}/{1}", (object)num1, (object)ammoClipSize);
                         // Fill is count over clip size, for example 30 / 60 = 0.5; a clip size of
-                        // 0 divides a float by zero and gives NaN or infinity.
-                        this.HighSlotBulletPB.fillAmount = (float)num1 * 1f / (float)ammoClipSize;
+                        // 0 leaves the bar empty.
+                        this.HighSlotBulletPB.fillAmount = ammoClipSize > 0 ? (float)num1 * 1f / (float)ammoClipSize : 0f;
                         FakeLBStoreItem fakeItem1 = new FakeLBStoreItem(slotGroup.GetConfInfo<object>(), slotGroup.GetItemType(), slotGroup.GetItemIsBind(), slotGroup.GetItemIsFreezing(), 1);
                         CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem((ILBStoreItemClient)fakeItem1, this.m_itemCtrl, resDict, false, false);
                         break;
