@@ -1077,6 +1077,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 if (cmd.m_type == MoveCmd.CmdType.MoveCloseToTarget ||
                     cmd.m_type == MoveCmd.CmdType.MoveAwayFromTarget ||
+                    cmd.m_type == MoveCmd.CmdType.MoveArroundTarget ||
                     cmd.m_type == MoveCmd.CmdType.HoldDistanceToTarget ||
                     cmd.m_type == MoveCmd.CmdType.HoldOffsetToTarget ||
                     cmd.m_type == MoveCmd.CmdType.MoveToEnterStation ||
