@@ -147,15 +147,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_questInfoUICtrl.gameObject.SetActive(false);
             }
+            // Stops any earlier timer so it cannot hide this newer message before its own
+            // duration ends. A duration of zero or less leaves the notice up until it is
+            // hidden explicitly.
+            if (m_normalNoticeDelayHideCoroutine != null)
+            {
+                StopCoroutine(m_normalNoticeDelayHideCoroutine);
+            }
             if (durationTime > 0.0f)
             {
-                // Stops any earlier timer so it cannot hide this newer message before its own
-                // duration ends. A duration of zero or less leaves the notice up until it is
-                // hidden explicitly.
-                if (m_normalNoticeDelayHideCoroutine != null)
-                {
-                    StopCoroutine(m_normalNoticeDelayHideCoroutine);
-                }
                 m_normalNoticeDelayHideCoroutine = StartCoroutine(DelayHide(NormalNoticeCtrl.gameObject, durationTime));
             }
         }
@@ -203,8 +203,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     StopCoroutine(m_urgentNoticeDelayHideCoroutine);
                 }
+                if (m_urgentNoticeVolatileDelayHideCoroutine != null)
+                {
+                    StopCoroutine(m_urgentNoticeVolatileDelayHideCoroutine);
+                }
                 m_urgentNoticeDelayHideCoroutine = StartCoroutine(DelayHide(UrgentNoticeObj.gameObject, durationTime));
-                m_urgentNoticeDelayHideCoroutine = StartCoroutine(DelayHide(UrgentNoticeObjVolatile.gameObject, durationTime));
+                m_urgentNoticeVolatileDelayHideCoroutine = StartCoroutine(DelayHide(UrgentNoticeObjVolatile.gameObject, durationTime));
 
             }
         }
@@ -602,6 +606,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         #region Ctrl Fields
         Coroutine m_urgentNoticeDelayHideCoroutine;
+        Coroutine m_urgentNoticeVolatileDelayHideCoroutine;
         Coroutine m_normalNoticeDelayHideCoroutine;
         int m_currQuestRewardIndex;
         bool m_isQuestMsgShowing = false;
