@@ -37,8 +37,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         public GameObject m_scrollViewObj;
 
         /// <summary>
-        /// Shared throttle for all equipment-derived rows, so only the first such row reached after
-        /// the deadline is refreshed in a given pass.
+        /// Shared throttle for all equipment-derived rows, so all such rows are refreshed together
+        /// in the pass that reaches the deadline.
         /// </summary>
         private uint m_nextUpdateTimeForVirtualBuf;
         private ILBSpaceTarget m_target;
@@ -175,6 +175,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             else
             {
                 List<GameObject> activeGameObjectListInContext = this.m_scrollRect.GetActiveGameObjectListInContext(null);
+                bool virtualBufUpdatePass = false;
                 using (List<GameObject>.Enumerator enumerator = activeGameObjectListInContext.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
@@ -218,7 +219,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                                     // Easily changing rows recompute their text at most once every
                                     // 500 time units, e.g. after currTime 1000 the next refresh
                                     // happens only past 1500.
-                                    if (this.m_nextUpdateTimeForVirtualBuf < currTime)
+                                    if (virtualBufUpdatePass || this.m_nextUpdateTimeForVirtualBuf < currTime)
                                     {
                                         LBTacticalEquipGroupBase tacticalEquipGroup = this.m_targetShip.GetLBInSpaceWeaponEquip().GetTacticalEquipGroup();
                                         string stringInDefaultStringTable = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(info.VirtualBufInfo.GetDescStrKey());
@@ -231,6 +232,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                                             UnityUtil.SetGameObjectActive(component.gameObject, flag && (virtualBufInfo.GetFactor(this.m_target, false) != 0f));
                                         }
                                         this.m_nextUpdateTimeForVirtualBuf = currTime + 500;
+                                        virtualBufUpdatePass = true;
                                     }
                                 }
                             }
