@@ -125,11 +125,11 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 Debug.LogWarning("设置状态参数错误");
                 return;
             }
-            // Array.Equals on a byte[] compares references, not contents, so any new array passed
-            // in is treated as a change; only passing the same array instance back skips the
-            // refresh unless resetState forces it.
-            if ((!this.m_curStateArray.Equals(states) || resetState)) {
-                this.m_curStateArray = states;
+            // The contents are compared against a private copy, so any changed bytes are treated
+            // as a change; passing the same contents back skips the refresh unless resetState
+            // forces it.
+            if ((!System.Linq.Enumerable.SequenceEqual(this.m_curStateArray, states) || resetState)) {
+                this.m_curStateArray = (byte[])states.Clone();
                 // Clearing the cached number forces the next SetNumberText to rewrite its text,
                 // since switching states may have just activated a text that was hidden.
                 this.m_curShowNumber = -1;
