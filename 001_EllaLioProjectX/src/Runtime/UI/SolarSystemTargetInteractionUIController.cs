@@ -72,10 +72,8 @@ namespace EllaLio.ProjectX.Runtime.UI {
             if ((this.m_countDownLeftTime > 0F)) {
                 this.m_countDownLeftTime -= Time.deltaTime;
                 
-                // An exact landing on 0 does not pass this check, so the bar reaches full without
-                // closing or raising the event, and the next frame no longer counts down.
-                // Completion is signalled only when the time overshoots below zero.
-                if ((this.m_countDownLeftTime < 0F)) {
+                // Completion is signalled once the time reaches or overshoots zero.
+                if ((this.m_countDownLeftTime <= 0F)) {
                     this.m_countDownLeftTime = 0F;
                     this.StateCtrl.SetToUIStateExtra("Close", false, false, null);
                     if ((this.m_eventOnTargetInteractEnd != null)) {
