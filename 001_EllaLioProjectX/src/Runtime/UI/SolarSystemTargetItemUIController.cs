@@ -119,8 +119,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override void OnBindFiledsCompleted()
         {
-            // Hooks the scroll item's tap to this row's click event. Init below does the same
-            // again, so calling both subscribes OnItemClick twice and fires it twice per tap.
+            // Hooks the scroll item's tap to this row's click event. Init below removes any
+            // existing subscription before adding its own, so OnItemClick fires once per tap.
             base.OnBindFiledsCompleted();
             this.ScrollCtrl = base.gameObject.GetComponent<ScrollItemBaseUIController>();
             this.ScrollCtrl.Init(this,true);
@@ -138,7 +138,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void Init()
         {
             this.ScrollCtrl.Init(this, true);
+            this.ScrollCtrl.EventOnUIItemClick -= this.OnItemClick;
             this.ScrollCtrl.EventOnUIItemClick += this.OnItemClick;
+            ScrollCtrl.EventOnUIItem3DTouch -= this.OnItemThreeDTouch;
             ScrollCtrl.EventOnUIItem3DTouch += this.OnItemThreeDTouch;
         }
 
