@@ -421,7 +421,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 if (isPvp)
                 {
-                    UnityUtil.SetGameObjectActive(this.PVPStateItemRoot, false);
+                    UnityUtil.SetGameObjectActive(this.PVPStateItemRoot, true);
                     // The gate-use block is shown only when a gate-use end time was given.
                     UnityUtil.SetGameObjectActive(this.LimitUseStarGateRoot, limitUseStarGateOutTime != null);
                     // End times are stored only while open combat is on. Otherwise the previous
