@@ -148,7 +148,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 			
 			// The task stops itself only after the fade process finishes, so the screen stays
 			// covered until then.
-			PlayUIProcess(m_mainCtrl.GetMainWindowUIProcess(true, false, true),true, (p,r)=>
+			PlayUIProcess(m_mainCtrl.GetMainWindowUIProcess(false, false, true),true, (p,r)=>
 			{
 				this.Stop();	
 			});
