@@ -405,7 +405,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var captain = ship as ILBInSpaceNpcShip;
             // True only when this hired captain's master is the player's own ship, matched by
             // object id.
-            return captain != null && captain.GetLBWingShipCtrlStub().GetMasterShip() != null &&
+            return captain != null && captain.GetLBWingShipCtrlStub() != null && captain.GetLBWingShipCtrlStub().GetMasterShip() != null &&
                 captain.GetLBWingShipCtrlStub().GetMasterShip().GetObjectId() == PlayerCtx.SelfShip.ObjId;
         }
 
@@ -420,7 +420,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 string iconResPath = "Assets/GameProject/RuntimeAssets/UI/FunUIImages/Battle/" + item.Value.IconResPath;
                 // Keeps resPathList free of duplicates. Scene types that share an icon add it only
                 // once, and paths already in the list are kept.
-                if (!string.IsNullOrEmpty(iconResPath) && !resPathList.Contains(iconResPath))
+                if (!string.IsNullOrEmpty(item.Value.IconResPath) && !resPathList.Contains(iconResPath))
                 {
                     resPathList.Add(iconResPath);
                 }
