@@ -544,7 +544,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 						{
 							found = true;
 							matchedBuf = fightBuf;
-							isLessCheck = true;
+							isLessCheck = false;
 							break;
 						}
 					}
