@@ -396,12 +396,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 		}
 
 		/// <summary>
-		/// Activation is changed only on a real difference. activeInHierarchy is compared, so an
-		/// inactive parent makes the check differ from activeSelf.
+		/// Activation is changed only on a real difference. activeSelf is compared, so an
+		/// inactive parent does not affect the check.
 		/// </summary>
 		public void SetChatUnReadTipState(bool active, int unReadCount = 0)
 		{
-			if (this.ChatUnReadTip.activeInHierarchy != active)
+			if (this.ChatUnReadTip.activeSelf != active)
 			{
 				this.ChatUnReadTip.SetActive(active);
 			}
@@ -569,10 +569,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 				m_nextChatTrans = m_nextIsA ? m_textA : m_textB;
 				m_currentChatTrans = m_nextIsA ? m_textB : m_textA;
 
-				// The offset is driven by the remaining time, with one line height per time unit.
-				// With m_chatLineHight 48 and m_chatMoveTime 0.25, the next line sits at -12 and
-				// the current line at 36. m_chatScrollTime is not divided out, so the start offset
-				// is -m_chatScrollTime*48, which is -24 at the default 0.5.
+				// The offset is driven by the fraction of m_chatScrollTime remaining.
+				// With m_chatLineHight 48 and half the scroll time left, the next line sits at -24
+				// and the current line at 24. The start offset is -48 for any scroll time.
 				m_chatMoveTime -= Time.deltaTime;
 				if (m_chatMoveTime <= 0)
 				{
@@ -586,8 +585,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 				}
 				else
 				{
-					m_nextChatTrans.localPosition = new Vector3(m_nextChatTrans.localPosition.x, -m_chatMoveTime * m_chatLineHight, 0);
-					m_currentChatTrans.localPosition = new Vector3(m_currentChatTrans.localPosition.x, m_chatLineHight - m_chatMoveTime * m_chatLineHight, 0);
+					m_nextChatTrans.localPosition = new Vector3(m_nextChatTrans.localPosition.x, -(m_chatMoveTime / m_chatScrollTime) * m_chatLineHight, 0);
+					m_currentChatTrans.localPosition = new Vector3(m_currentChatTrans.localPosition.x, m_chatLineHight - (m_chatMoveTime / m_chatScrollTime) * m_chatLineHight, 0);
 				}
 			}
 			return m_newMessage;
