@@ -155,8 +155,9 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 ChatUITask chatUITask = ChatUITask.StartChatUITaskToEnterAppointChatChannel(channel,
                                                     m_currIntent, gameUserInfo, false, CreateSpaceStationBackgroundManager());
                 if (chatUITask != null) {
-                    // This subscription lets the station react when chat pauses. Each call adds
-                    // another handler to the task it gets back.
+                    // This subscription lets the station react when chat pauses. Any earlier
+                    // handler is removed first, so the task holds at most one.
+                    chatUITask.EventOnPause -= this.OnChatUITaskPause;
                     chatUITask.EventOnPause += this.OnChatUITaskPause;
                 }
             }
@@ -164,6 +165,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 ChatUITask chatUITask = ChatUITask.StartChatUITaskToEnterAppointChatChannel(channel,
                                                         m_currIntent, gameUserInfo, false, CreateSpaceStationBackgroundManager());
                 if (chatUITask != null) {
+                    chatUITask.EventOnPause -= this.OnChatUITaskPause;
                     chatUITask.EventOnPause += this.OnChatUITaskPause;
                     // When a chat task already exists it is brought to the top so it shows above
                     // other views.
@@ -525,12 +527,13 @@ namespace EllaLio.ProjectX.Runtime.UI {
 
         private void OnActivityButtonClickImp(Action<bool> onEnd, ActionPlanTabType actionTabType = ActionPlanTabType.Invalid) {
             this.Pause();
-            // A null task means the activity view did not open. The error is only logged, and this
-            // screen stays paused.
+            // A null task means the activity view did not open. The error is logged, and this
+            // screen resumes.
             if (ActionPlanManagerUITask.StartActionPlanUITask(
                     m_currIntent, actionTabType, onEnd, CreateSpaceStationBackgroundManager())
                     == null) {
                 Debug.LogError("SpaceStationUITask::OnActivityButtonClick Start ActivityInfoUITask Fail !");
+                this.Resume(null, null);
             }
         }
 
