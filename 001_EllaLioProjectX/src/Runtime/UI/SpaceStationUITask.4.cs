@@ -95,6 +95,9 @@ namespace EllaLio.ProjectX.Runtime.UI {
 
       NpcDNId npcDNId = prcessingQuest.GetCompleteCondNpcDNId();
       if (npcDNId == null) {
+        if (onEnd != null) {
+          onEnd.Invoke(false);
+        }
         return;
       }
       LBNpcTalkerBase npcTalker = playerContext.GetLBStationContext().GetNpcTalker(npcDNId.NpcId);
@@ -332,7 +335,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
 
             m_spaceStationUICtrl.UpdatePlayerListFunctionButtonState(isShow);
             m_spaceStationUICtrl.UpdateCommonButtonsState(!isShow);
-            m_spaceStationIntroduceUICtrl.ShowOrHideIntroducePanel(!show);
+            m_spaceStationIntroduceUICtrl.ShowOrHideIntroducePanel(!isShow);
           }, false);
     }
 
