@@ -195,10 +195,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 		protected void UpdateSpaceStationIntroduceInfo() {
 			int currSolarId = PlayerCtx.CurrSolarSystemId;
 			int currSpaceStationId = PlayerCtx.GetLBCharacter().GetSpaceStationId();
-			// Both the solar system and the station id must differ before the text is refreshed. A
-			// change of only one of them keeps the old introduction.
+			// The text is refreshed when either the solar system or the station id differs from
+			// the one shown.
 			if (currSolarId != m_spaceStationIntroduceUICtrl.SolarystemID
-				   && currSpaceStationId != m_spaceStationIntroduceUICtrl.SpaceStationId) {
+				   || currSpaceStationId != m_spaceStationIntroduceUICtrl.SpaceStationId) {
 				var solarData = PlayerCtx.GetLBCharacter().GetCurrGDBSolarSystemInfo();
 				var stationData = PlayerCtx.GDBDataLoader.GetGDBSpaceStationInfo(solarData, currSpaceStationId);
 				m_spaceStationIntroduceUICtrl.SetStationInfo(currSolarId, currSpaceStationId, CommonLogicUtil.GetSpaceStationName(solarData, currSpaceStationId), StarMapUIHelper.GetSpaceStationDes(stationData));
