@@ -165,7 +165,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_spaceStationUICtrl.UpdateUserInfoButtonState(SDKHelper.IsNoticeShouldShowRedPoint("root_info"));
             // The refresh time only changes on success. After a failure, only the badge is updated
             // and the previous time is kept.
-            m_nextCalculatChatShowSpeedTime = SDKHelper.GetNextNoticeCenterStateRefreshTime("root_info");
+            m_nextUserInfoRefreshTime = SDKHelper.GetNextNoticeCenterStateRefreshTime("root_info");
         }
 
         /// <summary>
