@@ -176,13 +176,13 @@ namespace EllaLio.ProjectX.Runtime.UI
         
         public static void ResetSpaceStationUIForQuest(int questInstanceId, Action<bool> onEnd)
         {
-	        // A failed reset reports false and stops there. A failed reset with a null onEnd still
-	        // falls through to the quest NPC call.
+	        // A failed reset reports false and stops there. A failed reset with a null onEnd also
+	        // stops before the quest NPC call.
 	        ResetSpaceStationUIToNormalState(res =>
             {
-                if (!res && onEnd != null)
+                if (!res)
                 {
-                    onEnd(false);
+                    onEnd?.Invoke(false);
                     return;
                 }
                 // The cast result is used without a null check, so this relies on the task still
