@@ -156,8 +156,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// Splits the visible cell count into thirds to choose an anchor for the detail popup.
         /// Example: width 900, cell 140 plus padding 10 gives 6 cells and thirds of 2, so indices
-        /// 0-1 use center, 2-3 right, and 4 and beyond center, because the left band (index &lt;
-        /// 6-2) is already covered by the right band.
+        /// 0-1 use center, 2-3 right, 4-5 left, and 6 and beyond center.
         /// </summary>
         public Vector3 GetSimpleInfoIconPosition(int itemIndex)
         {
@@ -180,7 +179,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return SimpleInfoDummyRight.position;
             }
-            else if (itemIndex < itemCountTotal - SimpleInfoDummyCount)
+            else if (itemIndex < itemCountTotal)
             {
                 return SimpleInfoDummyLeft.position;
             }
