@@ -548,7 +548,11 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void OnGiftContentItemIconClick(int packageIndex, ILBStoreItemClient rewardItem, Vector3 pos)
         {
-            // The index is not range checked here, unlike the buy handler.
+            // A stale index from the controller is ignored, as in the buy handler.
+            if (packageIndex >= m_specialGiftPackageList.Count)
+            {
+                return;
+            }
             var packageInfo = m_specialGiftPackageList[packageIndex];
             if (packageInfo == null || rewardItem==null)
             {
