@@ -214,7 +214,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The node controller is needed again in the callback to read the starfield id, so it
             // is captured rather than looked up after the effect ends.
             StarMapStarfieldNodeUIController starfieldNodeCtrl = ctrl as StarMapStarfieldNodeUIController;
-            UIProcess proc = starfieldNodeCtrl.SetUIStateForStarfieldNodeClicked(true, false);
+            UIProcess proc = starfieldNodeCtrl.SetUIStateForStarfieldNodeClicked(false, false);
             // Entering the starfield map waits until the click state effect finishes, so the
             // transition never cuts the animation short; the callback runs regardless of the
             // result flag.
