@@ -516,9 +516,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                // The animation flag stays set after the end time, so new StartFadeInOutProcess
-                // calls are ignored until ResetScaleAnim runs.
-                m_isInScaleAnim = true;
+                // The animation flag clears once the end time and the process end have both
+                // passed, so later StartFadeInOutProcess calls are accepted again.
+                m_isInScaleAnim = !m_isProcessEnd;
             }
 
             if (!m_isProcessEnd && currTime >= m_processEndTime)
