@@ -153,7 +153,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             for (var i = 0; i < m_scrollViewItemList.Count; ++i)
             {
                 var itemCtrl = m_scrollViewItemList[i] as QuestSignalMenuItemUIController;
-                if (questType == 0 || itemCtrl.GetQuestConfInfo().QuestType == questType)
+                if (itemCtrl != null && (questType == 0 || itemCtrl.GetQuestConfInfo().QuestType == questType))
                 {
                     index = i;
                     return itemCtrl;
@@ -236,7 +236,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             for (var i = 0; i < m_scrollViewItemList.Count; ++i)
             {
                 var itemCtrl = m_scrollViewItemList[i] as QuestSignalMenuItemUIController;
-                if (itemCtrl.IsEmergencyQuestSignal())
+                if (itemCtrl != null && itemCtrl.IsEmergencyQuestSignal())
                 {
                     index = i;
                     return itemCtrl;
@@ -269,7 +269,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return null;
             }
-            var ctrl = m_scrollViewItemList[0] as QuestMenuItemUIController;
+            var ctrl = m_scrollViewItemList[index] as QuestMenuItemUIController;
             if (ctrl != null)
             {
                 return ctrl.m_assignButton.transform as RectTransform;
