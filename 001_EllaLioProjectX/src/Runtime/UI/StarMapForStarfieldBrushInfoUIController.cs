@@ -175,7 +175,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             int childIndex = m_brushTypeList.IndexOf(brushType) + 1;
             // The ScrollRect exists only while the dropdown list is open; it is looked up only
             // among active children.
-            var scrollContent = m_brushTypeSelectedDropdown.GetComponentInChildren<ScrollRect>(false).content;
+            var scrollRect = m_brushTypeSelectedDropdown.GetComponentInChildren<ScrollRect>(false);
+            var scrollContent = scrollRect != null ? scrollRect.content : null;
             // The bound is childCount >= childIndex, so when childIndex equals childCount,
             // GetChild is called one past the last child.
             if (scrollContent != null && childIndex > 0 && scrollContent.childCount >= childIndex)
