@@ -121,7 +121,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     var dic = m_mapType == GuildViewHelper.MapType.Guild 
                         ? m_guildOccupyInfoDict 
                         : m_allianceOccupyInfoDict;
-                    if (dic.ContainsKey(entityId))
+                    if (dic.ContainsKey(entityId) && !ret.Contains(dic[entityId]))
                     {
                         ret.Add(dic[entityId]);
                     }
@@ -274,16 +274,16 @@ namespace EllaLio.ProjectX.Runtime.UI
             bool res = false;
             float xf = (m_leftBottom.x - transform.localPosition.x) / locScale - GuildViewHelper.LeftBottom.x;
             float xf2 = xf * (1 << GuildViewHelper.ScaleLevel);
-            if (Mathf.RoundToInt(xf2 / 128f) != m_visibleMinX)
+            if (Mathf.FloorToInt(xf2 / 128f) != m_visibleMinX)
             {
-                m_visibleMinX = Mathf.RoundToInt(xf2 / 128f);
+                m_visibleMinX = Mathf.FloorToInt(xf2 / 128f);
                 res = true;
             }
             float xc = (m_rightTop.x - transform.localPosition.x) / locScale - GuildViewHelper.LeftBottom.x;
             float xc2 = xc * (1 << GuildViewHelper.ScaleLevel);
-            if (Mathf.RoundToInt(xc2 / 128f) != m_visibleMaxX)
+            if (Mathf.CeilToInt(xc2 / 128f) != m_visibleMaxX)
             {
-                m_visibleMaxX = Mathf.RoundToInt(xc2 / 128f);
+                m_visibleMaxX = Mathf.CeilToInt(xc2 / 128f);
                 res = true;
             }
             float yf = (m_leftBottom.y - transform.localPosition.y) / locScale - GuildViewHelper.LeftBottom.y;
@@ -376,7 +376,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     if (context.m_version != 0 && item.m_version != context.m_version && item.m_drawThread.IsAlive)
                     {
-                        item.m_drawThread.Abort();
+                        item.m_drawThread.Join();
                         m_loadingThread.Remove(item.m_drawThread);
                         needAbort = item;
                     }
@@ -495,6 +495,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (m_viewBlockPool.Count > 0)
             {
                 viewBlock = m_viewBlockPool.Pop();
+                viewBlock.Image.color = new Color(1f, 1f, 1f, m_alpha);
                 viewBlock.GameObject.SetActive(true);
                 m_viewBlocks.Add(viewBlock);
                 return viewBlock;
