@@ -110,8 +110,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public void SetPointButtonClickEvent(Action<GDBSolarSystemSimpleInfo> action)
         {
-            // AddListener stacks, so each call adds another OnPointButtonClick. Only the event is
-            // replaced, so repeated calls invoke the same action several times per click.
+            // Any earlier OnPointButtonClick is removed first, so repeated calls keep a single
+            // listener and only the event is replaced.
+            m_pointButton.onClick.RemoveListener(OnPointButtonClick);
             m_pointButton.onClick.AddListener(OnPointButtonClick);
             EventOnPointButtonClick = action;
         }
@@ -176,14 +177,15 @@ namespace EllaLio.ProjectX.Runtime.UI
                     if (centerSolar != null && centerSolar.Id == m_solarSystemInfo.Id)
                     {
                         m_tunnelStat = 4;
+                        m_tunnelEffectObj.SetActive(true);
                         m_tunnelEffectStat.SetToUIStateExtra(StrFlicker);
                     }
                     else
                     {
                         var myIdInTunnels = tunnelList?.FindAll(info => info.m_solarSystemId == m_solarSystemInfo.Id);
-                        // The centre branch never calls SetActive, so the centre marker shows only
-                        // if the effect object was already active.
+                        // Without a tunnel the effect is hidden and the state falls back to 0.
                         m_tunnelEffectObj.SetActive(myIdInTunnels != null && myIdInTunnels.Count > 0);
+                        m_tunnelStat = 0;
                         if (myIdInTunnels != null && myIdInTunnels.Count > 0)
                         {
                             // Range test on the X/Z plane, squared on both sides to avoid a square
@@ -208,6 +210,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     if (centerSolar != null && centerSolar.Id == m_solarSystemInfo.Id)
                     {
                         m_tunnelStat = 4;
+                        m_tunnelEffectObj.SetActive(true);
                         m_tunnelEffectStat.SetToUIStateExtra(StrFlicker);
                     }
                     else if (centerSolar != null && Mathf.Pow(m_solarSystemInfo.GLocationX - centerSolar.GLocationX, 2)
@@ -217,6 +220,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         // In type 2, a system in range without its own tunnel gets 3. The sub-icon
                         // for 3 is shown only for type 1, so here it shows no sub-icon.
                         m_tunnelStat = tunnelList != null && tunnelList.Exists(info => info.m_solarSystemId == m_solarSystemInfo.Id) ? 1 : 3;
+                        m_tunnelEffectObj.SetActive(true);
                         m_tunnelEffectStat.SetToUIStateExtra(StrNormal);
                     }
                     else if (tunnelList != null && tunnelList.Exists(info => info.m_solarSystemId == m_solarSystemInfo.Id))
