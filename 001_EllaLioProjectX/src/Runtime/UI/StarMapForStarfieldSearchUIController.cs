@@ -184,6 +184,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             if (this.m_findedNameIDList != null) { this.m_findedNameIDList.Clear(); }
             ItemSearchListScrollRect.ClearCells();
+            if (isClearInput) { InputFieldForSearch.text = string.Empty; }
         }
         
         /// <summary>
