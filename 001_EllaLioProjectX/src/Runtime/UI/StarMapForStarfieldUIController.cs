@@ -787,8 +787,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             if (traceToList != null && from != 0)
             {
-                // One path is kept per target, all starting from the same system. A null path is
-                // skipped when drawing.
+                // One path is kept per target, all starting from the same system. A null path
+                // draws no line.
                 m_tradeShipTraces = new List<GDBSolarSystemSimpleInfo>[traceToList.Count];
                 for (int i = 0; i < traceToList.Count; i++)
                 {
@@ -831,7 +831,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // Mouse wheel zoom is multiplicative, 2% per scrolled frame in each direction.
                     // It is skipped while the search field is open so scrolling its list does not
                     // zoom the map.
-                    m_currScale *= 1.02f;//放大
+                    m_currScale = Mathf.Min(m_currScale * 1.02f, m_drawingConfig.m_starMapDrawingConfig.m_starMapDrawingGlobalConfig.m_maxScaleValue);//放大
                     SetStarfieldNeedRedraw4Input();
                 }
             }
@@ -840,7 +840,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 if (m_searchFieldUICtr == null || !m_searchFieldUICtr.IsOpened())
                 {
-                    m_currScale *= 0.98f;//缩小
+                    m_currScale = Mathf.Max(m_currScale * 0.98f, m_drawingConfig.m_starMapDrawingConfig.m_starMapDrawingGlobalConfig.m_minScaleValue);//缩小
                     SetStarfieldNeedRedraw4Input();
                 }
             }
@@ -1279,6 +1279,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_currCenterPos = m_cameraMoveEndPos;
                 m_hasCameraMoveFinished = true;
+                if (m_onProcessEndPrepared && m_hasCameraScaleFinished)
+                {
+                    m_isFadeInOutProcessActive = false;
+                }
             }
         }
 
@@ -1308,6 +1312,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_currScale = m_cameraScaleEndValue;
                 m_hasCameraScaleFinished = true;
+                if (m_onProcessEndPrepared && m_hasCameraMoveFinished)
+                {
+                    m_isFadeInOutProcessActive = false;
+                }
             }
         }
 
@@ -1329,8 +1337,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// The callback is invoked only once per process. Each tick finishes move and scale before
         /// ProcessEnd sets the prepared flag, and all three return early afterwards. The active
-        /// flag is cleared only here, when both animations are already finished, or by
-        /// SetFinalCameraStateDirectly.
+        /// flag is cleared here when both animations are already finished, by the animation tick
+        /// that finishes last, or by SetFinalCameraStateDirectly.
         /// </summary>
         private void CheckSwitchToSolarSystemPrepared()
         {
@@ -2205,7 +2213,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
                     if (m_tradeShipTraces[j] == null)
                     {
-                        continue;
+                        m_tradeShipTraces[j] = new List<GDBSolarSystemSimpleInfo>();
                     }
 
                     foreach (var item in m_tradeShipTraces[j])
