@@ -139,6 +139,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                     }
 
                     GDBSolarSystemSimpleInfo ssInfo = ConfigDataHelper.GDBDataLoader.GetGDBSolarSystemSimpleInfo(keyValue.Key);
+                    int jumpDistance = PlayerCtx.GDBHelper.CalcSolarSystemJumpDistanceWithCache(PlayerCtx.CurrSolarSystemId, ssInfo.Id);
+                    if (jumpDistance < 0)
+                    {
+                        continue;
+                    }
                     Vector3D playerPos = new Vector3D(PlayerCtx.CurrSolarSystemInfo.GLocationX, 0, PlayerCtx.CurrSolarSystemInfo.GLocationZ);
                     Vector3D ssPos = new Vector3D(ssInfo.GLocationX, 0, ssInfo.GLocationZ);
                     double distanceSqr = Vector3D.DistancePow(playerPos, ssPos);
