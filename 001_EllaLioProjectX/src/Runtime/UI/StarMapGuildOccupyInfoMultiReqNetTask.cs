@@ -24,7 +24,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_starFieldIdSet = starFieldIdSet;
         }
         /// <summary>
-        /// This is never assigned in the class, so IsDataChange always returns false.
+        /// This is set when any ack reports that the data changed.
         /// </summary>
         bool m_isDataChange = false;
 
@@ -64,11 +64,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
-        /// The result code, star field and change flag of each ack are ignored; only the number of
-        /// acks counts.
+        /// The result code and star field of each ack are ignored; the change flag is collected and
+        /// only the number of acks decides when to stop.
         /// </summary>
         void OnStarMapGuildOccupyInfoAck(int result,int starFieldId, bool isDataChange)
         {
+            m_isDataChange |= isDataChange;
             m_processedCount ++;
             if (m_processedCount >= m_starFieldIdSet.Count)
             {
