@@ -51,7 +51,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 this.m_infectSelfHealingTimeText.gameObject.SetActive(true);
                 this.m_infectSelfHealingNotValidText.gameObject.SetActive(false);
-                this.m_infectSelfHealingTimeText.text = StringFormatUtil.ConvertTimpSpanToString(this.PlayerCtx.GetCurrServerTime() - selfHealingTime);
+                this.m_infectSelfHealingTimeText.text = StringFormatUtil.ConvertTimpSpanToString(selfHealingTime - this.PlayerCtx.GetCurrServerTime());
             }
             else
             {
