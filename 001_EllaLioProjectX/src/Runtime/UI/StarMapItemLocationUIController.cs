@@ -149,14 +149,26 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         /// <summary>
         /// The call order is the priority. The first kind present takes the main icon, and later
-        /// kinds only toggle their side icons. While no kind holds the main icon, side icons of
-        /// absent kinds are not touched.
+        /// kinds only toggle their side icons. All side icons are switched off first, so a kind
+        /// that is absent or takes the main icon shows no side icon.
         /// </summary>
         public void SetItemIconState(LogicBlockStarMapInfoClient.LocationItemInfo itemInfo)
         {
             // Reset is needed, otherwise the previous pass's main kind would push every kind into
             // side icons.
             m_currMajorInfoType = LocationUIInfoType.None;
+            m_selfRescueIconOnLeftGroup.SetActive(false);
+            m_selfRescueIconOnRightGroup.SetActive(false);
+            m_allianceRescueIconOnLeftGroup.SetActive(false);
+            m_allianceRescueIconOnRightGroup.SetActive(false);
+            m_selfEmegencySignalIconOnLeftGroup.SetActive(false);
+            m_selfEmegencySignalIconOnRightGroup.SetActive(false);
+            UnityUtil.SetGameObjectActive(m_guildBaseIconOnLeftGroup, false);
+            UnityUtil.SetGameObjectActive(m_guildBaseIconOnRightGroup, false);
+            UnityUtil.SetGameObjectActive(m_tradeShipIconOnLeftGroup, false);
+            UnityUtil.SetGameObjectActive(m_tradeShipIconOnRightGroup, false);
+            UnityUtil.SetGameObjectActive(m_flagShipHangarIconOnLeftGroup, false);
+            UnityUtil.SetGameObjectActive(m_flagShipHangarIconOnRightGroup, false);
             SetItemIconStateByLocationUIInfoType(itemInfo,LocationUIInfoType.ShipOrMSLocation);
             SetItemIconStateByLocationUIInfoType(itemInfo,LocationUIInfoType.SelfRescue);
             SetItemIconStateByLocationUIInfoType(itemInfo,LocationUIInfoType.AllianceRescue);
