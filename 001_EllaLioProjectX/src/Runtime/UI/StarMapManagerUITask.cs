@@ -202,12 +202,15 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             // On failure, onEnd gets false and the manager is not started. If onEnd is null, a
-            // failure still falls through and starts the manager.
+            // failure still ends here without starting the manager.
             StarMapForGuildUITask.StartStarMapForGuildUITask(solarSystemId, forceUseDefaultSolarSystem, 0, (ret) => 
             {
-                if (!ret && onEnd != null)
+                if (!ret)
                 {
-                    onEnd.Invoke(false);
+                    if (onEnd != null)
+                    {
+                        onEnd.Invoke(false);
+                    }
                     return;
                 }
 
