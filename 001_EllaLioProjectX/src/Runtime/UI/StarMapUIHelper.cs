@@ -696,11 +696,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             
             foreach (KeyValuePair<int, ConfigDataGuildSentryTargetTrackingLevelInfo> pair in trackingLevelDict)
             {
-                // An entry with End == -1 matches any threat value. Dictionary order decides which
-                // entry wins, so an open-ended entry reached first shadows the later ones. Both
-                // bounds are exclusive, so a value exactly on Start or End only matches an
-                // open-ended entry. Null is returned when nothing matches.
-                if (pair.Value.End == -1
+                // An entry with End == -1 matches any threat value from its Start upward. Dictionary
+                // order decides which entry wins, so an open-ended entry reached first shadows the
+                // later ones. For other entries both bounds are exclusive, so a value exactly on
+                // Start or End only matches an open-ended entry whose Start it reaches. Null is
+                // returned when nothing matches.
+                if (pair.Value.End == -1 && pair.Value.Start <= threatValue
                     || pair.Value.Start < threatValue && pair.Value.End > threatValue)
                 {
                     return pair.Value;
