@@ -51,9 +51,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return bValue - aValue;
             }
 
-            // Final tiebreak on store index. It never returns 0, so an item compared with itself
-            // gives 1; equal indices for two different items give 1 in both directions.
-            return a.GetStoreItemIndex() < b.GetStoreItemIndex() ? -1 : 1;
+            // Final tiebreak on store index. Equal indices, including an item compared with
+            // itself, give 0.
+            return a.GetStoreItemIndex().CompareTo(b.GetStoreItemIndex());
         }
 
         //战舰库存界面专用，if需要更通用的排序方式另加排序函数
@@ -69,8 +69,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             
             // Both items must carry a ConfigDataSpaceShipInfo, because the ID is read with no null
-            // check. Like the main comparer, this never returns 0.
-            return a.GetConfigInfo<ConfigDataSpaceShipInfo>().ID < b.GetConfigInfo<ConfigDataSpaceShipInfo>().ID ? -1 : 1;
+            // check. Like the main comparer, equal IDs give 0.
+            return a.GetConfigInfo<ConfigDataSpaceShipInfo>().ID.CompareTo(b.GetConfigInfo<ConfigDataSpaceShipInfo>().ID);
         }
 
         /// <summary>
