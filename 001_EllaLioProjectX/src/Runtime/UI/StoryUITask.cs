@@ -704,10 +704,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return;
             }
-            // Any failed confirm rebuilds the view from logic state. m_finishAllQuest stays set in
-            // that case.
+            // Any failed confirm rebuilds the view from logic state and ends the claim-all chain.
             if (result != 0)
             {
+                this.m_finishAllQuest = false;
                 this.StartUpdatePipeLine(null, true, false, true, null);
             }
             else
@@ -1499,12 +1499,13 @@ namespace EllaLio.ProjectX.Runtime.UI
         }
 
         /// <summary>
-        /// The loss warning handler is never removed here, unlike the other UI events.
+        /// Removes the UI event handlers added in RegisterUIEvent.
         /// </summary>
         protected void UnRegisterUIEvent()
         {
             m_mainCtrl.ChapterStoryCtrl.EventOnChapterSubItemButtonClick -= this.OnChapterSubItemButtonClick;
             m_mainCtrl.ChapterStoryCtrl.EventOnRewardItemClick -= this.OnRewardItemClick;
+            m_mainCtrl.ChapterStoryCtrl.EventOnLossWarningButtonClick -= this.OnLossWarningButtonClick;
             m_mainCtrl.ChapterStoryCtrl.SetButtonClickListener("StoryQuestButton", null);
             m_mainCtrl.ChapterStoryCtrl.SetButtonClickListener("RewardButton", null);
         }
