@@ -84,10 +84,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                 createTask.EventOnStop += delegate (Task task)
                 {
                     TeamCreateReqNetTask createReq = (TeamCreateReqNetTask)task;
-                    // On a network error the handler returns without re-enabling input or closing
+                    // On a network error input is restored and the handler returns without closing
                     // the window.
                     if (createReq.IsNetworkError)
                     {
+                        this.EnableUIInput(true);
                         return;
                     }
                     int createResult = createReq.m_result;
