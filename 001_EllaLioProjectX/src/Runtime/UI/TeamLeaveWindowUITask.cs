@@ -159,9 +159,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 delegate(Task task)
                 {
                     TeamLeaveReqNetTask needNetTask = (TeamLeaveReqNetTask) task;
-                    // On a network error the handler returns without turning input back on.
+                    // On a network error the handler turns input back on and returns.
                     if (needNetTask.IsNetworkError)
                     {
+                        EnableUIInput(true);
                         return;
                     }
                     int result = needNetTask.m_result;
