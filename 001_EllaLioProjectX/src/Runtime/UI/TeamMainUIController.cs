@@ -232,12 +232,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             EventOnCloseButtonClick = null;
             EventOnInviteButtonClick = null;
             EventOnLeaveTeamButtonClick = null;
+            EventOnTeamStarfieldInfoButtonClick = null;
             EventOnTeamMemberInfoUICharacterInfoButtonClick = null;
             EventOnTeamMemberInfoUIMoveToPlayerPosButtonClick = null;
             EventOnTeamMemberInfoUIShipInfoButtonClick = null;
             EventOnTeamMemberInfoUISolarSystemInfoButtonClick = null;
 
-            m_selfInfoUICtrl.Clear();
+            if (m_selfInfoUICtrl != null) m_selfInfoUICtrl.Clear();
             foreach (var itemCtrl in m_otherInfoUICtrlList)
             {
                 itemCtrl.Clear();
