@@ -84,9 +84,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
 
             var playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            // While in front, this detaches the notify handler; OnPause reattaches it, so the
-            // handler is attached only while paused behind another screen.
+            // While in front, this attaches the notify handler once; OnPause detaches it, so the
+            // handler is attached only while this screen is in front.
             playerCtx.EventOnTechUpgradeNtf -= OnTechUpgradeNtf;
+            playerCtx.EventOnTechUpgradeNtf += OnTechUpgradeNtf;
 
             return base.OnResume(intent, onPipelineEnd);
         }
@@ -94,7 +95,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override void OnPause()
         {
             var playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            playerCtx.EventOnTechUpgradeNtf += OnTechUpgradeNtf;
+            playerCtx.EventOnTechUpgradeNtf -= OnTechUpgradeNtf;
             
             base.OnPause();
         }
