@@ -672,7 +672,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public const string TaskName = "TechUpgradeInfoUITask";
 
         IUIBackgroundManager m_backgroundManager;
-        bool m_isNeedAutoChooseCaptain = false;
+        bool m_isNeedAutoChooseCaptain = true;
         int m_currentTechId = 0;
         int m_currentTechLevel = 0;
         ulong m_assistCaptainInsId = 0;
