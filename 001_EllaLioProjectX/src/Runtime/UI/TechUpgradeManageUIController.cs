@@ -169,8 +169,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 techCategoryToggle.SetToggleValueChangedListener("CategoryToggle", OnTechCategoryToggleValueChanged);
             }
 
-            // Second pass: idx counts only categories that have items, yet it indexes the toggle
-            // list that holds every category.
+            // Second pass: idx counts every category, matching the toggle list that holds every
+            // category.
             idx = 0;
 
             foreach (TechType techType in Enum.GetValues(typeof(TechType)))
@@ -178,6 +178,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var configTechUITypes = techCategoryToTechTypeListInfoDict[techType];
                 if (configTechUITypes.Count == 0)
                 {
+                    idx++;
                     continue;
                 }
 
