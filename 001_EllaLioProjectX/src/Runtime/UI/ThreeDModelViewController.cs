@@ -91,6 +91,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public void Clear3DModel()
         {
+            StopAllCoroutines();
             if (ModelViewGameObject != null)
             {
                 Destroy(ModelViewGameObject);
@@ -234,9 +235,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             var angleToBottom = Vector3.Dot(objRightDir, ModelViewGameObject.transform.up);
             // This is the pitch from the up-component of that offset. The Asin argument can move
-            // slightly outside -1 to 1 when the zoom changes the distance, and then the result is
-            // NaN.
-            var currRad = Mathf.Asin(angleToBottom / dis);
+            // slightly outside -1 to 1 when the zoom changes the distance, so it is clamped to
+            // that range first.
+            var currRad = Mathf.Asin(Mathf.Clamp(angleToBottom / dis, -1f, 1f));
             currRad += ScreenTransformGesture.DeltaPosition.y * 0.004f;
 
             // The pitch is clamped to between -72 and 36 degrees so that the orbit cannot flip
