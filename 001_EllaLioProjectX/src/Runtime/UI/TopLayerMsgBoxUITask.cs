@@ -216,7 +216,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 CommonLogHelper.LogImp.DebugLog(false, "MsgBoxUITask.OnConfirmButtonClick has not any callback, " +
                     "do you forget to set the 'OnMsgBoxConfirm' param on UIIntent?");
-                SetMainWindowState();
+                SetMainWindowState(intent.GetStructParam<bool>(IsNeedCancelButton), () => Pause());
                 return;
             }
 
