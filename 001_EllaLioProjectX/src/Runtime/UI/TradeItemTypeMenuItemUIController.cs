@@ -72,12 +72,18 @@ namespace EllaLio.ProjectX.Runtime.UI
 
 
 
-            // The icon is only replaced when a path is set. Otherwise the image keeps whatever
-            // sprite it already had.
+            // The icon is only replaced when a path is set. Otherwise the image is cleared and
+            // hidden.
             if (!string.IsNullOrEmpty(itemdata.m_iconResPath))
             {
                 string fullPath = CommonUIUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/FunUIImages/Common/", itemdata.m_iconResPath);
                 this.IconImage.sprite = CommonUIUtil.GetSpriteFromCache(assetDict, fullPath, true);
+                this.IconImage.enabled = true;
+            }
+            else
+            {
+                this.IconImage.sprite = null;
+                this.IconImage.enabled = false;
             }
         }
         protected override void OnFreeToUnusedPool()
