@@ -200,8 +200,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
 
             // The line depends on m_npcDialogRect, which UpdateNPCChatPanel sets. In the talker
-            // dialog path that rect is never refreshed here.
-            if (m_isShowNPCDialog)
+            // dialog path that rect is never refreshed, so the line is drawn only for the chat panel.
+            if (m_isShowNPCDialog && m_npcChatUICtrl.gameObject.activeSelf)
             {
                 ShowLineEffect();
             }
@@ -283,10 +283,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (m_isShowNPCDialog)
             {
                 GameObject upDummy = null;
-                // A negative index is not caught by this check and would throw. An index past the
-                // end of the list leaves upDummy null, and the method then returns without
-                // updating the panel.
-                if (npcChatDummyIndex < m_npcDialogDummyPositionList.Count)
+                // A negative index or an index past the end of the list leaves upDummy null, and
+                // the method then returns without updating the panel.
+                if (npcChatDummyIndex >= 0 && npcChatDummyIndex < m_npcDialogDummyPositionList.Count)
                 {
                     upDummy = m_npcDialogDummyPositionList[npcChatDummyIndex];
                 }
