@@ -85,10 +85,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 if (uiTaskHandleCamera != null && targetRect != null)
                 {
                     // The area size is the rect size multiplied by its local scale, so a 100x40
-                    // rect at scale 1.5 gives a 150x60 area, positioned at the transform's world
-                    // position.
+                    // rect at scale 1.5 gives a 150x60 area, positioned at the transform's position
+                    // projected to the screen and into the layer's canvas through the layer camera.
                     Vector3 localScale = targetRect.localScale;
-                    stepInfo.SetOperationAreaInfo((Vector2)targetRect.position,
+                    stepInfo.SetOperationAreaInfo(uiTaskHandleCamera, (Vector2)uiTaskHandleCamera.WorldToScreenPoint(targetRect.position),
                         new Vector2(targetRect.rect.width * localScale.x, targetRect.rect.height * localScale.y));
                     return;
                 }
