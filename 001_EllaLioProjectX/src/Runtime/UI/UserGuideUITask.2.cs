@@ -286,9 +286,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             // Fallback when the ship list screen, its camera or its first activatable ship row is
             // missing: the operation area becomes the whole screen, from the origin to the current
-            // resolution (for example 0,0 to 1920x1080). The step can then still be finished
+            // game screen size (for example 0,0 to 1920x1080). The step can then still be finished
             // anywhere, so it does not stall on an empty list.
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2((float) Screen.currentResolution.width, (float) Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2((float) Screen.width, (float) Screen.height));
         }
     }
 }
