@@ -74,8 +74,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
             }
 
-            // Full-screen fallback measured from the origin using the current display resolution.
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(UnityEngine.Screen.currentResolution.width, UnityEngine.Screen.currentResolution.height));
+            // Full-screen fallback measured from the origin using the current game screen size.
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height));
         }
 
         protected void OnUserGuideStepEnd_Staion_CaptainLeraning_Step4(UITaskBase targetTask, UserGuideStepInfo stepInfo)
