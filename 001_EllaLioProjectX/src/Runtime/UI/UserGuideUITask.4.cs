@@ -162,19 +162,26 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Without a slot rect, the whole screen becomes the operation area so the player is
             // not locked out. For example, at 1920x1080 the area runs from (0,0) to (1920,1080).
             stepInfo.SetOperationAreaInfo(Vector2.zero,
-                new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+                new Vector2(Screen.width, Screen.height));
         }
 
         protected void OnUserGuideStepEnd_Station_ChipSlot_Step1(UITaskBase targetTask,
             UserGuideStepInfo stepConfigInfo)
         {
-            // This is a hard cast, unlike the others. A target that is not a CharacterInfoUITask
-            // throws InvalidCastException here.
-            CharacterInfoUITask taskCharacterInfo = (CharacterInfoUITask)targetTask;
-            taskCharacterInfo.ClickFristCanEuipedSlot(delegate(bool res)
+            // A target that is not a CharacterInfoUITask is not clicked; the step ends as failed
+            // and the guide group is quit.
+            CharacterInfoUITask taskCharacterInfo = targetTask as CharacterInfoUITask;
+            if (taskCharacterInfo != null)
             {
-                CheckUserGuideStepEndResult(res, targetTask, stepConfigInfo);
-            });
+                taskCharacterInfo.ClickFristCanEuipedSlot(delegate(bool res)
+                {
+                    CheckUserGuideStepEndResult(res, targetTask, stepConfigInfo);
+                });
+            }
+            else
+            {
+                CheckUserGuideStepEndResult(false, targetTask, stepConfigInfo);
+            }
         }
 
 	}
