@@ -233,8 +233,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
 
             // As a fallback, the operation area covers the whole screen, sized from
-            // Screen.currentResolution. This is used when the path is empty or cannot be found.
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+            // Screen.width and Screen.height. This is used when the path is empty or cannot be found.
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
         }
 
         protected static void DefaultOnUserGuideStepEnd(UITaskBase targetUITask, UserGuideStepInfo stepInfo)
