@@ -558,16 +558,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             // lost when the client reloads for the new language.
             playerCtx.FlushDataSections();
 
-            if (GameManager.Instance.GameClientSetting.LoginSetting.LoginUseSDK)
-            {
-                // This passes the localization current before SetLocalization below runs, so the
-                // SDK is given the language that was active at this point.
-                SDKHelper.SetSdkLangueType(GameManager.Instance.CurrLocalization);
-            }
-
             // The enum value is used as the config id for the language row; the row's SimpleName
             // is the localization key passed to the game manager.
             var languageInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataLanguageInfo((int)m_languageType);
+
+            if (GameManager.Instance.GameClientSetting.LoginSetting.LoginUseSDK)
+            {
+                // The SDK is given the newly chosen language.
+                SDKHelper.SetSdkLangueType(languageInfo.SimpleName);
+            }
 
             GameManager.Instance.SetLocalization(languageInfo.SimpleName);
         }
@@ -598,6 +597,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             netTask.EventOnStop += (task) =>
             {
                 var netWork = task as ExchangeGiftCDKeyNetTask;
+                if (netWork == null || netWork.IsNetworkError)
+                    return;
                 // A result of zero means the exchange worked and the reward goes to mail, so the
                 // input is cleared; any other result is mapped through the error code table to a
                 // message shown in the gift panel.
@@ -611,6 +612,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     var loader = GameManager.Instance.ConfigDataLoader as ClientConfigDataLoader;
                     var tip = loader.GetConfigDataErrorCodeTip(netWork.Result);
+                    if (tip == null)
+                    {
+                        TipWindowUITask.ShowTipWindowWithErrorCode(netWork.Result);
+                        return;
+                    }
                     var manger = GameManager.Instance.StringTableManager;
                     var errorString = manger.GetStringInDefaultStringTable(tip.ValueStrKey);
                     m_mainCtrl.m_giftCodeCtrl.UpdateView(errorString);
