@@ -83,7 +83,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             var backImgData = ByteArrayFactory.Instance.Request();
             var playerCtx =
                 GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            if (playerCtx == null) return false;
+            if (playerCtx == null)
+            {
+                ByteArrayFactory.Instance.Recycle(backImgData);
+                return false;
+            }
             // A version mismatch discards the saved image, so a fresh picture is requested instead
             // of showing stale data.
             if (GuildViewHelper.VersionChanged(dataVersion, ScaleLevel, X, Y))
