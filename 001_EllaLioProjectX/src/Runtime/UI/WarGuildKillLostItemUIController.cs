@@ -72,9 +72,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             // dropped.
             m_lossNumberText.text = StringFormatUtil.ConvertCountToUnitString((ulong)lossInfo.m_selfLostBindMoney, DigitFormatUtil.DigitFormatType.Abbreviation);
             m_killNumberText.text = StringFormatUtil.ConvertCountToUnitString((ulong)lossInfo.m_killingLostBindMoney, DigitFormatUtil.DigitFormatType.Abbreviation);
-            // When both values are equal, including both zero, the bar is set full and the
-            // division is skipped, so a zero total is never divided.
-            if (Math.Abs(lossInfo.m_killingLostBindMoney - lossInfo.m_selfLostBindMoney) < 1e-05)
+            // When the total is zero, the bar is set full and the division is skipped, so a zero
+            // total is never divided.
+            if (Math.Abs(lossInfo.m_killingLostBindMoney + lossInfo.m_selfLostBindMoney) < 1e-05)
             {
                 m_killBarImage.fillAmount = 1f;
             }
