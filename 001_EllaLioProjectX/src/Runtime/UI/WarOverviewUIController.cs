@@ -249,6 +249,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 // LeftWin marks the sovereign (defender) side and RightWin the attacker side. This
                 // matches the left/right layout of the title group and the bars.
+                UnityUtil.SetGameObjectActive(m_winStateCtrl.gameObject, true);
                 m_winStateCtrl.SetToUIStateExtra(
                     reportInfo.m_isAttackerWin ? AttackSideWin : SovergignSideWin,
                     false, true);
