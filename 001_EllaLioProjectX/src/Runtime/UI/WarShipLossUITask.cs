@@ -107,7 +107,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         /// <summary>
         /// Unhooks from the controller and clears outside listeners so a stopped task keeps no
-        /// callbacks. EventOnGuildNameClick is not cleared here.
+        /// callbacks. EventOnGuildNameClick is cleared here as well.
         /// </summary>
         protected override void OnStop()
         {
@@ -119,6 +119,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
 
             EventOnShipIconClick = null;
+            EventOnGuildNameClick = null;
             base.OnStop();
         }
 
