@@ -529,10 +529,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             // a colour animation started by an earlier call does not keep running.
             comparProgreesBarGo.GetComponent<TweenColor>().enabled = false;
             fullComparProgressBarGo.GetComponent<TweenColor>().enabled = false;
-            // This divides the candidate's usage by the current ship's total. It matches
-            // desPercent only when both ships have the same total, which is the case whenever the
-            // shares are equal and the totals match.
-            progressBarGo.GetComponent<Image>().fillAmount = desCurrentValue / srcTotalValue;
+            // The base bar shows the candidate's share, which equals the current ship's share
+            // here.
+            progressBarGo.GetComponent<Image>().fillAmount = desPercent;
         }
 
         private void UpdateShieldDamageResistNumber(float value, string valueStr, float changeValue, Text valuePercentText
