@@ -496,6 +496,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_mainCtrl.EventOnFilterChange -= OnFilterChange;
             m_mainCtrl.EventOnFilterPanelBackGroundButtonClick -= OnFilterBackGroundButtonClick;
             m_mainCtrl.EventOnTypeDropDownValueChanged -= OnItemListUIDropdownChanged;
+            m_mainCtrl.m_itemStoreListUICtrl.EventOnItemFilled -= OnItemFilled;
         }
 
         /// <summary>
@@ -845,7 +846,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.m_itemStoreFilter.CurrDropdownValue = intentCustom.GetStructParam<int>(ParamKey_SelectDropDownValue);
             this.m_GuildStoreFilter.CurrDropdownValue = intentCustom.GetStructParam<int>(ParamKey_SelectDropDownValue);
             intentCustom.SetParam(ParamKey_SelectDropDownValue, 0);
-            intentCustom.SetParam(ParamKey_IsGuildShipHangarStore, false);
+            intentCustom.SetParam(ParamKey_IsGuildShipHangarStore, this.m_IsGuildShipHangarStore);
 
             m_isRecommendChanged = false;
             // Every start or resume rebuilds the list and the detail panel.
