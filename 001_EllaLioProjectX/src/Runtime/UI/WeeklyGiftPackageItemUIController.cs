@@ -106,10 +106,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.BgImage.sprite = CommonUIUtil.GetSpriteFromCache(resDict, iconResFullPath, true);
 
             // The first currency entry in the display list feeds the immediate-reward figure; if
-            // the list has no currency entry, the result is used without a check.
+            // the list has no currency entry, the figure is left empty.
             QuestRewardInfo questInfo = confInfo.GiftPackageContent4Display.FindOne(content => content.RewardType == QuestRewardType.QuestRewardType_Currency);
 
-            this.ImmediateRewardValueText.text =questInfo.P2.ToString();
+            this.ImmediateRewardValueText.text = questInfo != null ? questInfo.P2.ToString() : string.Empty;
             this.TotalRewardValueText.text = confInfo.PackageValue.ToString();
             this.DiscountVauleText.text = confInfo.Discount.ToString();
 
