@@ -164,10 +164,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return true;
             }
 
-            // A full refresh triggered by the weekly reset updates the data without loading
-            // resources here.
+            // A full refresh triggered by the weekly reset updates the data and reloads the
+            // resources, because new packages may need other icons.
             if (IsPipelineStateMaskNeedUpdate(PipeLineStateMaskType.RefreshAllPackage))
+            {
+                EnablePipelineStateMask(PipeLineStateMaskType.NeedLoadDynamicRes);
                 return true;
+            }
 
             return false;
         }
