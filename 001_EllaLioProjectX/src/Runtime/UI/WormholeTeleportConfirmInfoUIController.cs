@@ -61,7 +61,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             SetButtonClickListener("m_cancelButton", OnCancelButtonClick);
             SetButtonClickListener("m_confirmButton", OnConfirmButtonClick);
-            SetButtonClickListener("m_bgBUtton", OnBgButtonClick);
+            SetButtonClickListener("m_bgButton", OnBgButtonClick);
             // The enter button reuses the confirm handler, so both buttons raise
             // EventOnConfirmButtonClick.
             SetButtonClickListener("m_enterDarkRoomButton", OnConfirmButtonClick);
