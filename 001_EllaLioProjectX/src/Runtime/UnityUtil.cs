@@ -82,8 +82,8 @@ namespace EllaLio.ProjectX.Runtime
 
                 if (pFilterMode == ImageFilterMode.Nearest)
                 {
-                    px.x = Mathf.Round(px.x);
-                    px.y = Mathf.Round(px.y);
+                    px.x = Mathf.Min(Mathf.Round(px.x), sourceSize.x - 1);
+                    px.y = Mathf.Min(Mathf.Round(px.y), sourceSize.y - 1);
                     int nearestLocation = (int)((px.y * sourceSize.x) + px.x);
                     col[i] = aSourceColor[nearestLocation];
                 }
@@ -92,9 +92,9 @@ namespace EllaLio.ProjectX.Runtime
                     float fracx = px.x - Mathf.Floor(px.x);
                     float fracy = px.y - Mathf.Floor(px.y);
                     int floorX = (int)(Mathf.Floor(px.y) * sourceSize.x + Mathf.Floor(px.x));
-                    int ceilX = (int)(Mathf.Floor(px.y) * sourceSize.x + Mathf.Ceil(px.x));
-                    int floorY = (int)(Mathf.Ceil(px.y) * sourceSize.x + Mathf.Floor(px.x));
-                    int ceilY = (int)(Mathf.Ceil(px.y) * sourceSize.x + Mathf.Ceil(px.x));
+                    int ceilX = (int)(Mathf.Floor(px.y) * sourceSize.x + Mathf.Min(Mathf.Ceil(px.x), sourceSize.x - 1));
+                    int floorY = (int)(Mathf.Min(Mathf.Ceil(px.y), sourceSize.y - 1) * sourceSize.x + Mathf.Floor(px.x));
+                    int ceilY = (int)(Mathf.Min(Mathf.Ceil(px.y), sourceSize.y - 1) * sourceSize.x + Mathf.Min(Mathf.Ceil(px.x), sourceSize.x - 1));
                     col[i] = Color.Lerp(Color.Lerp(aSourceColor[floorX], aSourceColor[ceilX], fracx), Color.Lerp(aSourceColor[floorY], aSourceColor[ceilY], fracx), fracy);
                 }
                 else if (pFilterMode == ImageFilterMode.Average)
@@ -145,8 +145,14 @@ namespace EllaLio.ProjectX.Runtime
                         // The scale comes from the target width, so the height keeps the aspect
                         // ratio; 1080 wide to 270 gives 0.25.
                         Texture2D thumbImageTexture = ResizeTexture(shareTexture, ImageFilterMode.Average, (float)thumbImageWidth / shareTexture.width);
-                        System.IO.File.WriteAllBytes(thumbImageFilePath, thumbImageTexture.EncodeToJPG(imageQuality));
-                        GameObject.Destroy(thumbImageTexture);
+                        try
+                        {
+                            System.IO.File.WriteAllBytes(thumbImageFilePath, thumbImageTexture.EncodeToJPG(imageQuality));
+                        }
+                        finally
+                        {
+                            GameObject.Destroy(thumbImageTexture);
+                        }
                     }
 
                 }
