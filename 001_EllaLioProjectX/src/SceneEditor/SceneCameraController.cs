@@ -92,7 +92,7 @@ public class SceneCameraController : MonoBehaviour {
 
             if (capsule != null)
             {
-                return Math.Max(capsule.height,capsule.radius);
+                return Math.Max(capsule.height * 0.5f,capsule.radius);
             }
         }
 
