@@ -65,7 +65,7 @@ namespace EllaLio.ProjectX.ScenePreview
         }
 
         /// <summary>
-        /// Points are spaced from startPoint by i/segmentCount. A segmentCount of 0 gives an empty
+        /// Points are spaced from startPoint by i/(segmentCount - 1). A segmentCount of 0 gives an empty
         /// array.
         /// </summary>
         protected void FillLine(LineRenderer line,Vector3 startPoint, Vector3 endPoint, int segmentCount)
@@ -73,7 +73,7 @@ namespace EllaLio.ProjectX.ScenePreview
             var pos = new Vector3[segmentCount];
             for (var i = 0; i < segmentCount; i++)
             {
-                var progress = (float)i / (float)segmentCount;
+                var progress = (float)i / (float)Mathf.Max(1, segmentCount - 1);
                 pos[i] = startPoint * (1.0f - progress) + endPoint * progress;
             }
 
