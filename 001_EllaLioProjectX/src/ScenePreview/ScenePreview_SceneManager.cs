@@ -118,6 +118,7 @@ namespace EllaLio.ProjectX.ScenePreview
         public void OnCalcLocationFromCelesialLayerButtonClick()
         {
             //1.归算地心位置
+            CalcCelestialGDBLocation();
             CalcAutoGenCelestialGDBLocation();
             //2. 同步自动生成的星座层的位置信息
             foreach (var autoGenCelestialScene in m_autoGenCelestialSceneList)
