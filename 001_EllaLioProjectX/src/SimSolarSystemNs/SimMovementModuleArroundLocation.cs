@@ -68,7 +68,11 @@ namespace EllaLio.ProjectX.SimSolarSystemNs
 			// plane parameters, so all sides rebuild the same normal.
 			if (targetObjId == 0u)
 			{
-				this.m_planeNormal = this.GetRandomVecAroundAxisY(10.0, ref this.m_planetNormalParams);
+				do
+				{
+					this.m_planeNormal = this.GetRandomVecAroundAxisY(10.0, ref this.m_planetNormalParams);
+				}
+				while (this.m_planetNormalParams == 0u);
 			}
 			else
 			{
