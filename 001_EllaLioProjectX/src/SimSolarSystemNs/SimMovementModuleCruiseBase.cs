@@ -304,7 +304,7 @@ namespace EllaLio.ProjectX.SimSolarSystemNs
 		{
 			if (remainingAngle >= 1.5707963267948966)
 			{
-				return Math.Sqrt(this.GetRotatingAcceleratingAngleSpeedValue() * 1.5707963267948966);
+				return Math.Sqrt(2.0 * this.GetRotatingAcceleratingAngleSpeedValue() * 1.5707963267948966);
 			}
 			// Speed from which constant deceleration 1/inertia stops exactly at the remaining
 			// angle (v = sqrt(2*a*theta)).
