@@ -56,11 +56,13 @@ namespace EllaLio.ProjectX.SimSolarSystemNs
                 m_targetPos = targetObj.Location;
             }
 
-            // A radius of 0 means holding the current distance. This path dereferences targetObj
-            // without a null check.
+            // A radius of 0 means holding the current distance. Without a target it falls back
+            // to the last known target position.
             if (radiusParam == 0)
             {
-                m_holdDistance = targetObj.DistanceTo(m_owner, true);
+                m_holdDistance = null != targetObj
+                    ? targetObj.DistanceTo(m_owner, true)
+                    : Vector3D.Distance(m_owner.Location, m_targetPos);
             }
             else
             {
