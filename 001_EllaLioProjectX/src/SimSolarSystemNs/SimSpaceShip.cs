@@ -852,7 +852,8 @@ namespace EllaLio.ProjectX.SimSolarSystemNs
             {
                 // The snapshot command replaces the preparation whenever it is an ordinary move.
                 // The pose is set only when jump data is present.
-                OnSetMoveCmd(snapshot.m_currMoveCmd);
+                if (!snapshot.m_currMoveCmd.IsNoneCmdType())
+                    OnSetMoveCmd(snapshot.m_currMoveCmd);
                 if (snapshot.m_jumpingSyncData != null)
                 {
                     m_owner.SetLocation(snapshot.m_location);
