@@ -65,6 +65,7 @@ namespace EllaLio.ProjectX.Static
                 {
                     content = www.text;
                 }
+                www.Dispose();
 
                 //第二步：如果读不到，从StreamingAssets的文件读
                 if (string.IsNullOrEmpty(content))
@@ -81,12 +82,14 @@ namespace EllaLio.ProjectX.Static
                     {
                         // 不报错
                         Debug.Log(string.Format("LoadGameConfig2() failed = {0}", www2.error));
+                        www2.Dispose();
                         // 没有就不读了
                         yield break;
                     }
                     else
                     {
                         content = www2.text;
+                        www2.Dispose();
                     }
                 }
                 // Blank lines are dropped here. A line of only spaces survives and reaches the key
@@ -110,12 +113,19 @@ namespace EllaLio.ProjectX.Static
 
                 foreach (var item in lines)
                 {
-                    // A line with no "=", or with nothing after it, has no second element.
-                    // Indexing it throws into the catch, and the remaining lines are skipped. A
-                    // value that itself contains "=" keeps only its part before the next "=".
-                    string[] keyPair = item.Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
+                    // A line with no "=", or with an empty key or value, is skipped. A value that
+                    // itself contains "=" is kept whole, since only the first "=" splits the line.
+                    string[] keyPair = item.Split(new string[] { "=" }, 2, StringSplitOptions.None);
+                    if (keyPair.Length < 2)
+                    {
+                        continue;
+                    }
                     string key = keyPair[0].Trim();
                     string value = keyPair[1].Trim();
+                    if (key.Length == 0 || value.Length == 0)
+                    {
+                        continue;
+                    }
                     // A later line with the same key overwrites an earlier one.
                     dic[key] = value;
 
