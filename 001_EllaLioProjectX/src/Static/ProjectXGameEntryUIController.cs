@@ -26,7 +26,7 @@ namespace EllaLio.ProjectX.Static
         }
         public void UpdateEntryUIText(string[][] entryUIText)
         {
-            int groupIndex = Random.Range(3, 3);
+            int groupIndex = Random.Range(0, entryUIText.Length);
             // Each group needs at least one line, because its last line becomes the author credit.
             string[] lines = entryUIText[groupIndex];
             int childCount = TextRoot.transform.childCount;
