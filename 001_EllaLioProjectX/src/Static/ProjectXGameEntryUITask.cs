@@ -42,7 +42,7 @@ namespace EllaLio.ProjectX.Static
         /// <summary>
         /// 下载Bundle数据的进度条区间
         /// </summary>
-        protected const float LoadingProcess_DownLoadBundleDataEnd = 0.01f;
+        protected const float LoadingProcess_DownLoadBundleDataEnd = 0.1f;
         /// <summary>
         /// 预更新Bundle资源的进度条区间
         /// </summary>
@@ -256,8 +256,8 @@ namespace EllaLio.ProjectX.Static
             {
                 m_mainCtrl.SetMsg("OnBundleDataLoadingEnd fail");
             }
-            // This sets the bar to 0.01, which is lower than the 0.05 reached after
-            // StreamingAssets, so the bar moves backwards at this step.
+            // This sets the bar to 0.1, which is above the 0.05 reached after
+            // StreamingAssets.
             m_loadingProcessValue = LoadingProcess_DownLoadBundleDataEnd;
         }
         protected override void OnBasicVersionUnmatch()
