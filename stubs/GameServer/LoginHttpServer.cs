@@ -128,8 +128,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// serverInfo.txt: one key=value a line. A value must hold no '=' (the client keeps only
-        /// the part before the next one).
+        /// serverInfo.txt: one key=value a line (the client splits a line at its first '=').
         /// </summary>
         public string BuildServerInfo()
         {

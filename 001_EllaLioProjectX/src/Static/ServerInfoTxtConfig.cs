@@ -82,7 +82,7 @@ namespace EllaLio.ProjectX.Static
                 //加载文件中的各个字段
                 foreach (var item in lines)
                 {
-                    string[] keyPair = item.Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] keyPair = item.Split(new string[] { "=" }, 2, StringSplitOptions.RemoveEmptyEntries);
                     // Malformed lines are skipped here instead of aborting the whole parse.
                     if(keyPair == null || keyPair.Length < 2)
                     {
