@@ -60,12 +60,7 @@ namespace UnityEngine.UI
 
 		private void Start()
 		{
-			if (attachText != null)
-			{
-				return;
-			}
-
-			if (transform.childCount != 0 && GetComponentInChildren<TextExpand>(true) != null)
+			if (attachText == null && transform.childCount != 0 && GetComponentInChildren<TextExpand>(true) != null)
 			{
 				attachText = GetComponentInChildren<TextExpand>(true);
 			}
