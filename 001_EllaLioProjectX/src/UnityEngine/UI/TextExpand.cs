@@ -259,7 +259,7 @@ namespace UnityEngine.UI
 					m_orignalText = "";
 					SetVerticesDirty();
 				}
-				else if (m_Text != value)
+				else if (m_orignalText != value)
 				{
 					// Only the raw markup is stored; m_Text is rebuilt from it through
 					// SetVerticesDirty.
