@@ -93,6 +93,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             m_lbGiftPackage = giftPackage;
             m_resDict = resDict;
+            m_nextUpdateTime = DateTime.MinValue;
+            m_nextUpdateDayTime = DateTime.MinValue;
 
             ConfigDataGiftPackageInfo giftPackageInfo = giftPackage.m_confInfo;
             RechargeGiftPackageInfo readonlyInfo = giftPackage.m_readonlyInfo;
