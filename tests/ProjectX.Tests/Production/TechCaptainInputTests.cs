@@ -1,7 +1,9 @@
 using System.Linq;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.PlayerContext;
+using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.UI;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
 using UnityEngine;
@@ -27,6 +29,10 @@ namespace ProjectX.Tests.Production
                 // The chosen captain as the upgrade screen shows it once the list's Confirm
                 // returned there.
                 string shownCaptain = null;
+                // The captain the upgrade screen showed on its first opening until the list
+                // opened, and the best free captain for Hull Plating then.
+                string firstShownCaptain = null, bestCaptain = null;
+                var listOpened = false;
                 run.OnFrame = () =>
                 {
                     var name = GameObject.Find("SceneRoot/UIRoot/CommonLayer/QuanPingCommonLayerUIPrefab/UpgradePanel/UpgradePreparePanel/CaptainPanel/DeleteCaptainPanel/Name");
@@ -34,6 +40,14 @@ namespace ProjectX.Tests.Production
                     if (!string.IsNullOrEmpty(text))
                     {
                         shownCaptain = text;
+                    }
+                    listOpened |= UIManager.Instance?.FindUITaskWithName("TechUpgradeChooseCaptainUITask", true) != null;
+                    if (name != null && !listOpened)
+                    {
+                        var ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
+                        var best = ctx.GetLBHiredCaptainManagement().GetCaptainByInstanceId(TechUpgradeChooseCaptainUITask.GetMaxEffectCaptainForTech(30001));
+                        firstShownCaptain = text;
+                        bestCaptain = best == null ? null : best.GetName();
                     }
                 };
                 var boxTexts = run.CollectTexts("TextGroup");
@@ -43,6 +57,10 @@ namespace ProjectX.Tests.Production
                 var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
                 var captains = playerCtx.GetLBHiredCaptainManagement().GetCaptainList();
                 Assert.Equal(2, captains.Count);
+                // The upgrade screen's first opening (no captain in its intent) chose the best
+                // free captain already.
+                Assert.NotNull(bestCaptain);
+                Assert.Equal(bestCaptain, firstShownCaptain);
                 lock (run.ServerLog)
                 {
                     // The upgrade started with the chosen captain (the names are drawn at random,
