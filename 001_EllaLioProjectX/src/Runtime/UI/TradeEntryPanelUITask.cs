@@ -421,7 +421,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void OnTradePersonageButtonClick(UIControllerBase controllerBase)
         {
-            // Unlike the guild and close buttons, this handler does not check IsUIInputEnable.
+            if (!IsUIInputEnable)
+                return;
+
             HideEnterPanel("TradeUITaskMode_Personal");
         }
 
