@@ -1483,11 +1483,11 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             Debug.Log("LoginUITask::OnLanguageGroupConfirmButtonClick");
             Stop();
+            ConfigDataLanguageInfo info = ConfigDataLoader.GetConfigDataLanguageInfo((int)m_languageType);
             if (GameManager.Instance.GameClientSetting.LoginSetting.LoginUseSDK)
             {
-                SDKHelper.SetSdkLangueType(GameManager.Instance.CurrLocalization);
+                SDKHelper.SetSdkLangueType(info.SimpleName);
             }
-            ConfigDataLanguageInfo info = ConfigDataLoader.GetConfigDataLanguageInfo((int)m_languageType);
             GameManager.Instance.SetLocalization(info.SimpleName, null);
         }
         private void OnLanguageGroupCloseButtonClick(UIControllerBase obj)
