@@ -42,7 +42,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
             }
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
         }
 
         protected void OnUserGuideStepEnd_Station_FreeQuest_Step5(UITaskBase targetTask, UserGuideStepInfo stepInfo)
@@ -72,7 +72,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
             }
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
         }
 
         protected void OnUserGuideStepEnd_Station_FreeQuest_Step6(UITaskBase targetTask, UserGuideStepInfo stepInfo)
@@ -199,7 +199,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
             }
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
         }
 
         protected static void Prepare4StepExec_Station_BaseRedeploy_SelectStation(UITaskBase targetUITask, ConfigDataUserGuideStepInfo stepConfigInfo, UserGuideStepInfo stepInfo)
@@ -217,7 +217,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
             }
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
         }
 
         protected void OnUserGuideStepEnd_Station_BaseRedeploy_ClickStation(UITaskBase targetTask, UserGuideStepInfo stepInfo)
