@@ -52,7 +52,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             // Fallback when the solar system task, its camera or a free quest signal item is
             // missing: the operation area starts at zero and spans the full screen resolution.
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
         }
 
         protected void OnUserGuideStepEnd_ClickFristQuestSignalMenuItem(UITaskBase targetTask, UserGuideStepInfo stepInfo)
@@ -95,7 +95,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             // Same full-screen fallback as the quest signal step, used when no selected solar
             // system rect or camera is found.
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
         }
 
         protected void OnUserGuideStepEnd_ClickOrientedSolarSystem(UITaskBase targetTask, UserGuideStepInfo stepConfigInfo)
