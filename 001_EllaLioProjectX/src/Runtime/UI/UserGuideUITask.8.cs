@@ -239,10 +239,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
 
             // When the hangar or its first high slot rect can't be resolved, the click area
-            // becomes the whole screen (origin zero, size of the current resolution) so the guide
+            // becomes the whole screen (origin zero, size of the game screen) so the guide
             // never blocks the player. Unlike the ship-assign steps, this does not fall back to
             // DefaultPrepare4StepExec.
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
         }
 
         protected void Prepare4StepExec_Station_EquipWeapon_Step4(UITaskBase targetUITask, ConfigDataUserGuideStepInfo stepConfigInfo, UserGuideStepInfo stepInfo)
@@ -267,7 +267,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             // Same whole-screen fallback as the high slot step, used when the task is not a
             // WeaponEquipSetUITask or the faction weapon is not found in the store list.
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
         }
 
         protected void OnUserGuideStepEnd_Station_EquipWeapon_Step4(UITaskBase targetTask, UserGuideStepInfo stepConfigInfo)
