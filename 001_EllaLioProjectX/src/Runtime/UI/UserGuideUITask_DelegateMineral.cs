@@ -84,7 +84,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
             }
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
         }
 
         protected void OnUserGuideStepEnd_Station_DelegateMineral_Step4(UITaskBase targetTask, UserGuideStepInfo stepInfo)
