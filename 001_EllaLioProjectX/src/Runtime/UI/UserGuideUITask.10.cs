@@ -39,7 +39,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
             }
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(UnityEngine.Screen.currentResolution.width, UnityEngine.Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height));
         }
 
         protected void OnUserGuideStepEnd_Station_DelegateMineral_Step5(UITaskBase targetTask, UserGuideStepInfo stepInfo)
@@ -121,7 +121,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
             }
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(UnityEngine.Screen.currentResolution.width, UnityEngine.Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height));
         }
 
         protected void OnUserGuideStepEnd_Station_DelegateFight_Step4(UITaskBase targetTask, UserGuideStepInfo stepInfo)
@@ -147,7 +147,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
             }
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(UnityEngine.Screen.currentResolution.width, UnityEngine.Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height));
         }
 
         protected void OnUserGuideStepEnd_Station_DelegateFight_Step5(UITaskBase targetTask, UserGuideStepInfo stepInfo)
@@ -240,7 +240,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
             }
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(UnityEngine.Screen.currentResolution.width, UnityEngine.Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height));
         }
 
         protected void OnUserGuideStepEnd_Station_PVPSignal_Step4(UITaskBase targetTask, UserGuideStepInfo stepInfo)
@@ -264,7 +264,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
             }
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(UnityEngine.Screen.currentResolution.width, UnityEngine.Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height));
         }
 
         protected UserGuideUITask.UserGuidePrepare4StepResultType Prepare4Step_Station_RandomQuest_Step1(UITaskBase targetTask, int stepId)
@@ -321,7 +321,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
             }
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(UnityEngine.Screen.currentResolution.width, UnityEngine.Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height));
         }
 
         protected UserGuideUITask.UserGuidePrepare4StepResultType Prepare4Step_Station_StrikeForDelagateMission(UITaskBase targetTask, int stepId)
