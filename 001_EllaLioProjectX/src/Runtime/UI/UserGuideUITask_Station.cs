@@ -95,14 +95,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // If the camera or the rectangle is missing, the operable area covers the
                     // whole screen. The step can then still be completed instead of waiting on an
                     // area that cannot be clicked.
-                    stepInfo.SetOperationAreaInfo(UnityEngine.Vector2.zero, new UnityEngine.Vector2(UnityEngine.Screen.currentResolution.width, UnityEngine.Screen.currentResolution.height));
+                    stepInfo.SetOperationAreaInfo(UnityEngine.Vector2.zero, new UnityEngine.Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height));
                 }
             }
             else
             {
                 // The target is not the tech upgrade task, so the operable area falls back to the
                 // full screen.
-                stepInfo.SetOperationAreaInfo(UnityEngine.Vector2.zero, new UnityEngine.Vector2(UnityEngine.Screen.currentResolution.width, UnityEngine.Screen.currentResolution.height));
+                stepInfo.SetOperationAreaInfo(UnityEngine.Vector2.zero, new UnityEngine.Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height));
             }
         }
 
@@ -131,12 +131,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 else
                 {
-                    stepInfo.SetOperationAreaInfo(UnityEngine.Vector2.zero, new UnityEngine.Vector2(UnityEngine.Screen.currentResolution.width, UnityEngine.Screen.currentResolution.height));
+                    stepInfo.SetOperationAreaInfo(UnityEngine.Vector2.zero, new UnityEngine.Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height));
                 }
             }
             else
             {
-                stepInfo.SetOperationAreaInfo(UnityEngine.Vector2.zero, new UnityEngine.Vector2(UnityEngine.Screen.currentResolution.width, UnityEngine.Screen.currentResolution.height));
+                stepInfo.SetOperationAreaInfo(UnityEngine.Vector2.zero, new UnityEngine.Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height));
             }
         }
 
@@ -336,12 +336,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 else
                 {
-                    stepInfo.SetOperationAreaInfo(UnityEngine.Vector2.zero, new UnityEngine.Vector2(UnityEngine.Screen.currentResolution.width, UnityEngine.Screen.currentResolution.height));
+                    stepInfo.SetOperationAreaInfo(UnityEngine.Vector2.zero, new UnityEngine.Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height));
                 }
             }
             else
             {
-                stepInfo.SetOperationAreaInfo(UnityEngine.Vector2.zero, new UnityEngine.Vector2(UnityEngine.Screen.currentResolution.width, UnityEngine.Screen.currentResolution.height));
+                stepInfo.SetOperationAreaInfo(UnityEngine.Vector2.zero, new UnityEngine.Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height));
             }
         }
 
