@@ -39,7 +39,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
             }
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
         }
 
         protected void OnUserGuideStepEnd_Station_WormHole_Step5(UITaskBase targetTask, UserGuideStepInfo stepConfigInfo)
@@ -75,7 +75,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
             }
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
         }
 
         protected void OnUserGuideStepEnd_Station_WormHole_Step9(UITaskBase targetTask, UserGuideStepInfo stepConfigInfo)
@@ -105,7 +105,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
             }
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
         }
 
         protected void OnUserGuideStepEnd_Station_WormHole_Step10(UITaskBase targetTask, UserGuideStepInfo stepConfigInfo)
