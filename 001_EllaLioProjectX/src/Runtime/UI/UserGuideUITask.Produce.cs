@@ -181,7 +181,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             // When the camera or toggle rect cannot be found, the operation area falls back to the
             // full screen resolution so the step cannot leave the player with no clickable region.
-            stepInfo.SetOperationAreaInfo(new Vector2(0, 0), new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(new Vector2(0, 0), new Vector2(Screen.width, Screen.height));
         }
 
         protected void OnUserGuideStepEnd_Station_Produce_Step4(UITaskBase targetTask, UserGuideStepInfo stepInfo)
@@ -216,7 +216,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
             }
 
-            stepInfo.SetOperationAreaInfo(new Vector2(0, 0), new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(new Vector2(0, 0), new Vector2(Screen.width, Screen.height));
         }
 
         protected void OnUserGuideStepEnd_Station_Produce_Step5(UITaskBase targetTask, UserGuideStepInfo stepInfo)
