@@ -105,7 +105,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             stepInfo.isPassEventOnStepEnd = false;
             // The tap area spans the whole screen resolution, from the origin to full width and
             // height, so a tap anywhere ends the step.
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
         }
 
         protected void InitUserGuideStepFuncDict4Ranking()
@@ -367,7 +367,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 // When that area cannot be found, the whole screen becomes the tap area, so the
                 // step can still be completed.
-                stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+                stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
             }
     }
 }
