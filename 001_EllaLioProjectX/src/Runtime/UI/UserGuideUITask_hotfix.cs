@@ -202,13 +202,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // This is the fallback when the layer camera or the row rect for quest 1002 is
                     // unavailable. The clickable area becomes the whole screen, so the player can
                     // still end the step instead of facing an area that cannot be hit.
-                    stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+                    stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
                 }
 
             }
             else
             {
-                stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+                stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
             }
         }
 
@@ -307,13 +307,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 else
                 {
-                    stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+                    stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
                 }
 
             }
             else
             {
-                stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.currentResolution.width, Screen.currentResolution.height));
+                stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
             }
         }
         
