@@ -113,12 +113,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             DiscountNumberText.text = giftPackageInfo.Discount.ToString();
             // The total value is the P2 of the first currency entry in the display list; if the
-            // list holds no currency entry, totalValue is null and the next line throws.
+            // list holds no currency entry, the figure is left empty.
             QuestRewardInfo totalValue = ListUtility.FindOne(giftPackageInfo.GiftPackageContent4Display, (content) =>
             {
                 return content.RewardType == QuestRewardType.QuestRewardType_Currency;
             });
-            TotalValueText.text = totalValue.P2.ToString();
+            TotalValueText.text = totalValue != null ? totalValue.P2.ToString() : string.Empty;
 
             LogicBlockClientSdkInterface logicSdk = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBSdkInterface();
             RechargeGoodsInfo rechargeGoodsInfo = logicSdk.GetRechargeGoodsInfo(RechargeGoodsType.GiftPackage, readonlyInfo.m_id);

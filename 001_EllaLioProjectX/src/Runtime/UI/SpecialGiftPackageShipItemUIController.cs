@@ -122,7 +122,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 			// The currency entry of the display content supplies the total value; its P2 is shown
 			// as is.
 			QuestRewardInfo questRewardInfo = ListUtility.FindOne(confInfo.GiftPackageContent4Display, (QuestRewardInfo content) => content.RewardType == QuestRewardType.QuestRewardType_Currency);
-			TotalValueText.text = questRewardInfo.P2.ToString();
+			TotalValueText.text = questRewardInfo != null ? questRewardInfo.P2.ToString() : string.Empty;
 			ProjectXPlayerContext projectXPlayerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
 			LogicBlockClientSdkInterface lBSdkInterface = projectXPlayerContext.GetLBSdkInterface();
 			RechargeGoodsInfo rechargeGoodsInfo = lBSdkInterface.GetRechargeGoodsInfo(RechargeGoodsType.GiftPackage, readonlyInfo.m_id);
