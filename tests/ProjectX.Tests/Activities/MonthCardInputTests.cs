@@ -22,8 +22,8 @@ namespace ProjectX.Tests.Activities
         /// README's month card run (activities.monthcard.input with activities-sdk.setting.json), with
         /// the platform's payment set paid by the test: the order, reported paid to the server as the
         /// billing platform would, delivers the card (its once reward of IR); its daily reward then
-        /// shows and is taken, and taken again it is refused by the client with its tip. Issue 84:
-        /// the subscription screen's Close leaves the black market running, so its gift package tab
+        /// shows and is taken, and taken again it is refused by the client with its tip. The
+        /// subscription screen's Close leaves the black market running, so its gift package tab
         /// opens (the input waits for ever at that tab otherwise).
         /// </summary>
         [Fact]
@@ -54,7 +54,7 @@ namespace ProjectX.Tests.Activities
                     Assert.True(run.RunThroughJob(99, out pending), pending);
                     Assert.Contains(run.ServerLog, line => line.EndsWith("RechargeMonthlyCardListReq -> 0, version 1, 36001 not bought, 36002 not bought"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("RechargeMonthlyCardBuyReq 36001 -> 0, order 1 waits for its payment"));
-                    // Issue 79: the Pilot Card's subscription screen's Confirm makes its order.
+                    // The Pilot Card's subscription screen's Confirm makes its order.
                     Assert.Contains(run.ServerLog, line => line.EndsWith("RechargeMonthlyCardBuyReq 36002 -> 0, order 2 waits for its payment"));
                     Assert.DoesNotContain(run.ServerLog, line => line.Contains("RechargeMonthlyCardBuyCancelReq"));
                     lock (run.Logs)
