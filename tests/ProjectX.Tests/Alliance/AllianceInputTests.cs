@@ -14,9 +14,9 @@ namespace ProjectX.Tests.Alliance
     /// README's alliance runs on one server: alliance-ally.input (the "ally" account) founds Iron
     /// Vanguard, alliance.input founds Orion Compact and invites it, and alliance-join.input (the
     /// ally again) joins: the alliance's members' screen lists both guilds (its Viewport had no
-    /// size, so its list laid out one row). Issue 67: with a third guild on the server (as
+    /// size, so its list laid out one row). With a third guild on the server (as
     /// alliance-third.input founds it), the guild list tab's search lists all three (its Viewport
-    /// had no size either). Issue 74: the third guild joins as well (through its own connection),
+    /// had no size either). The third guild joins as well (through its own connection),
     /// and the leader's run
     /// (alliance-lead.input) sends the alliance a chat message and a mail, finds it through the
     /// diplomacy search, removes a guild, hands the alliance over and leaves.
@@ -54,13 +54,13 @@ namespace ProjectX.Tests.Alliance
                 };
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
-                // Issue 74: the third guild is founded before the alliance, which invites it too; its
+                // The third guild is founded before the alliance, which invites it too; its
                 // leader joins through its own connection, as alliance-rock.input does from the screens.
                 using (var pilot = new GuildServerWorld.OtherPlayer(run.Server.TcpPort, "pilot", "Ike Hart"))
                 {
                     Assert.Equal(0, pilot.Ask<GuildCreateAck>(new GuildCreateReq { Name = "Rock Harbor", CodeName = "ROCK", LanguageType = 2, LogoInfo = new ProGuildLogoInfo() }).Result);
                     setting = null;
-                    // Issue 78: the management screen's rename panel and logo editor show their costs.
+                    // The management screen's rename panel and logo editor show their costs.
                     var renameCosts = run.CollectTexts("ModificationName");
                     var logoCosts = run.CollectTexts("ConfirmButton");
                     var tips = run.CollectTexts("TipWindowTextItem(Clone)");
@@ -73,7 +73,7 @@ namespace ProjectX.Tests.Alliance
                     {
                         // The guild's empty wallet pays no rename (ConfigableConst 257).
                         Assert.Contains(run.ServerLog, line => line.EndsWith("AllianceNameSetReq alliance 1 \"Orion Pact\" -> -2608, cost 0"));
-                        // Issue 97 point 4: the announcement's Yes closes the box, its Yes/No row too.
+                        // The announcement's Yes closes the box, its Yes/No row too.
                         Assert.Contains(run.ServerLog, line => line.EndsWith("\"Hold the line\" -> 0"));
                     }
                     setting = allySetting;
@@ -85,7 +85,7 @@ namespace ProjectX.Tests.Alliance
                     }
                     Assert.Equal(2, memberRows);
                     Assert.Equal(3, guildRows);
-                    // Issue 74: [ROCK] joins too (alliance-rock.input's step); the leader's run chats and
+                    // [ROCK] joins too (alliance-rock.input's step); the leader's run chats and
                     // mails to the alliance, finds it by name, removes a member guild, hands the
                     // alliance over and leaves it.
                     Assert.Equal(0, pilot.Ask<AllianceInviteAcceptAck>(new AllianceInviteAcceptReq { AllianceId = 1, InstanceId = 2 }).Result);

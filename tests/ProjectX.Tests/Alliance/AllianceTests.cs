@@ -11,7 +11,7 @@ using Xunit;
 namespace ProjectX.Tests.Alliance
 {
     /// <summary>
-    /// Job 1, the alliance: a guild leader founds an alliance through the founding screen's net
+    /// The alliance: a guild leader founds an alliance through the founding screen's net
     /// task (an empty name refused), invites a second guild, whose leader accepts; the alliance
     /// lists both guilds; only the leader guild invites; the other guild leaves.
     /// </summary>

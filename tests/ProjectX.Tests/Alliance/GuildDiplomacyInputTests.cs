@@ -15,8 +15,8 @@ namespace ProjectX.Tests.Alliance
     /// frame by frame from the start, beside the leader of Iron Vanguard on the same server: the
     /// guild's diplomacy screen finds IRON, sets it as enemy and clears it; its guild screen's
     /// relation panel sets it as friend and clears it. Its own guild found before offers no relation
-    /// (issue 122: its toggles were live and the enemy tap refused, -1835), and IRON's enemy tap in
-    /// the row the search fills again sends its request. Issue 72: with a third guild on the server (as
+    /// (no request is refused with -1835), and IRON's enemy tap in
+    /// the row the search fills again sends its request. With a third guild on the server (as
     /// alliance-third.input founds it), the search by the code R shows all three rows (its Viewport
     /// had no size, so two showed).
     /// </summary>

@@ -9,7 +9,7 @@ using Xunit;
 namespace ProjectX.Tests.Alliance
 {
     /// <summary>
-    /// Job 2, diplomacy: the guild leader sets another guild as the guild's enemy through the
+    /// Diplomacy: the guild leader sets another guild as the guild's enemy through the
     /// diplomacy screens' net task (once; never its own guild), the enemy list shows it, and the
     /// leader clears it.
     /// </summary>

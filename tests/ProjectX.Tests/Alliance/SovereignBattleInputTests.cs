@@ -18,9 +18,9 @@ namespace ProjectX.Tests.Alliance
     /// second one on it refused), then opens the sovereignty battle screen, whose declaration is asked its cost and confirmed; the screen
     /// then shows the battle the server sends, and so do the guild's war list and, once the guild
     /// founds an alliance, the alliance's battles, whose row opens the ended battle's report
-    /// (issue 116: the input's gone lines wait for its overview's phase tip to be hidden). Issue
-    /// 122: the other guild's headquarters' row offers Attack, no Recycle or Upgrade. The battle
-    /// screen stays open through the battle, after a stall at the login (issue 123).
+    /// (the input's gone lines wait for its overview's phase tip to be hidden). The other
+    /// guild's headquarters' row offers Attack, no Recycle or Upgrade. The battle
+    /// screen stays open through the battle, after a stall at the login.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class SovereignBattleInputTests
@@ -51,7 +51,7 @@ namespace ProjectX.Tests.Alliance
                 var question = run.CollectTexts("ContentGroup");
                 var rows = GuildBuildingInputTests.RowButtons(run);
                 string pending;
-                // Issue 123: the frame that takes the login's init ack stalls 0.3 s before handling
+                // The frame that takes the login's init ack stalls 0.3 s before handling
                 // it, as on a loaded machine; the server's clock is still the one it was sent at.
                 Action<LogType, string> stall = (type, text) =>
                 {

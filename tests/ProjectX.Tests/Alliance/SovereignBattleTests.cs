@@ -9,7 +9,7 @@ using Xunit;
 namespace ProjectX.Tests.Alliance
 {
     /// <summary>
-    /// Job 3, war, through the sovereignty battle screen's net tasks: a declaration needs a solar
+    /// War, through the sovereignty battle screen's net tasks: a declaration needs a solar
     /// system open to player sovereignty that another guild holds, not a friend, and none in a
     /// battle; the battle then stands in its declaration, and ends, as the stand-in fights none,
     /// with the attackers' win: the defenders keep the solar system's lost report.
