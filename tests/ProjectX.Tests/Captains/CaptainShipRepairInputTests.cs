@@ -8,7 +8,7 @@ using Xunit;
 namespace ProjectX.Tests.Captains
 {
     /// <summary>
-    /// README's repair run of the captains' job 3: UnityHost with --input
+    /// README's repair run of the captains: UnityHost with --input
     /// UnityHost/captains-repair.input: a hired captain's ship lost (the GM panel's
     /// GMCAPTAINSHIPLOST), the login after it, and CaptainShipUnlockAndRepairUITask's Repair; then
     /// the second ship's Unlock with one module of two, through the buy panel's Confirm.
@@ -21,7 +21,7 @@ namespace ProjectX.Tests.Captains
         {
             using (var run = new StationInputRun("captains-repair.input"))
             {
-                // Issue 122: the box offers Repair alone in Repair and Unlock alone in Unlock.
+                // The box offers Repair alone in Repair and Unlock alone in Unlock.
                 var shown = new System.Collections.Generic.HashSet<string>();
                 run.OnFrame += () =>
                 {

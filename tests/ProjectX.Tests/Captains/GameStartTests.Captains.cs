@@ -18,7 +18,7 @@ namespace ProjectX.Tests.Start
             // README's run: UnityHost with --input UnityHost/captains.input (login.input's lines,
             // the crew dormitory refused, three permits and two memoir books from the GM panel, the
             // permits used in the item store, the dormitory's captains and the training; the strike
-            // screen's captain list, issue 114 point 4).
+            // screen's captain list).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "captains.input")))
             {
@@ -34,10 +34,10 @@ namespace ProjectX.Tests.Start
             // names may be alike, so by instance id).
             var shown = new System.Collections.Generic.HashSet<ulong>();
             var selected = typeof(EllaLio.ProjectX.Runtime.UI.CaptainUITask).GetField("m_selCaptain", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            // The message boxes' texts and the strike screen's wingman slots' titles (issue 114 point 4).
+            // The message boxes' texts and the strike screen's wingman slots' titles.
             var boxes = new System.Collections.Generic.HashSet<string>();
             var strikeSlots = new System.Collections.Generic.HashSet<string>();
-            // Issue 118 point 3: the star signs the new captain screen showed, and the one the
+            // The star signs the new captain screen showed, and the one the
             // captain screen shows for each captain.
             var newCaptainSigns = new System.Collections.Generic.HashSet<string>();
             var signs = new System.Collections.Generic.Dictionary<ulong, string>();
@@ -87,7 +87,7 @@ namespace ProjectX.Tests.Start
                 loader.GetConfigDataStringTable(StringTableId.StringTableId_NoCptAddable).ValueStrKey);
             Assert.False(string.IsNullOrEmpty(expected));
             Assert.Contains(expected, tips);
-            // Issue 114 point 4: the crew function is open, so the strike screen asked whether to
+            // The crew function is open, so the strike screen asked whether to
             // strike with no wingman set, and its captain list showed the empty slots, then the
             // captain set from its first slot as the first to strike.
             System.Func<StringTableId, string> row = id => ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(loader.GetConfigDataStringTable(id).ValueStrKey);
@@ -127,20 +127,20 @@ namespace ProjectX.Tests.Start
                 Assert.Contains(m_serverLog, line => line.Contains("StoreItemUseReq recruit permit x3 -> 0, 3 captains"));
                 Assert.Contains(m_serverLog, line => line.Contains("item 27002 x1 -> 0, level 2 exp 20"));
                 Assert.Contains(m_serverLog, line => line.Contains("level 1 -> 2"));
-                // Job 3: the second ship of the growth line, unlocked by the two modules, is then
+                // The second ship of the growth line, unlocked by the two modules, is then
                 // the one the captain drives.
                 Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainUnlockShipReq captain") && line.Contains("ship 27002 -> 0, ships 27001,27002, driving 27001"));
                 Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainSetCurrShipReq captain") && line.Contains("ship 27002 -> 0, ships 27001,27002, driving 27002"));
                 // Its 120 exp and the sub rank's 50 or 80 (100 or 160 when doubled) come back as one
                 // purple book (150) and blue ones (60) for the rest.
-                // The captain shown is put into the first wingman slot and taken out again (issue 74).
+                // The captain shown is put into the first wingman slot and taken out again.
                 Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainWingManSetReq captain") && line.Contains("slot -1 -> 0: 0, wingmen [") && !line.EndsWith("[0,0,0]"));
-                // The strike screen's first empty slot sets it again (issue 114 point 4), its ship
+                // The strike screen's first empty slot sets it again, its ship
                 // select panel gives it the growth line's first ship, and it is taken out again.
                 Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("HiredCaptainWingManSetReq captain") && line.Contains("slot -1 -> 0: 0, wingmen [") && !line.EndsWith("[0,0,0]")).Count);
                 Assert.Equal(2, m_serverLog.FindAll(line => line.Contains("HiredCaptainWingManSetReq captain") && line.EndsWith("slot 0 -> -1: 0, wingmen [0,0,0]")).Count);
                 Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainSetCurrShipReq captain") && line.Contains("ship 27001 -> 0, ships 27001,27002, driving 27001"));
-                // Issue 103.4: its feat learnt from the GM panel's book and kept with eight blank books
+                // Its feat learnt from the GM panel's book and kept with eight blank books
                 // (the keep rate 0.2 + 8 x 10 % = 100 %): the books are taken and the feat's book comes back.
                 Assert.Contains(m_serverLog, line => line.Contains("HiredCaptainRetireReq captain") && line.Contains("-> 0, item 27005 -8, item 27003 +1")
                     && line.EndsWith(", item 27102 +1, 2 captains"));
@@ -156,7 +156,7 @@ namespace ProjectX.Tests.Start
             input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "captains-relogin.input"));
             UnityHost.Program.OpenGameScene();
             clock.Restart();
-            // The feat names the captain screen's feat panel shows after the last login (issue 74).
+            // The feat names the captain screen's feat panel shows after the last login.
             var featsShownAfterLogin = new System.Collections.Generic.HashSet<string>();
             var loggedInAgain = false;
             while (clock.Elapsed.TotalSeconds < FullStartCaps.CaptainsRelogin && !input.Done)
