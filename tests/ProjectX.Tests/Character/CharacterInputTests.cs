@@ -37,8 +37,7 @@ namespace ProjectX.Tests.Character
             var schemeTexts = new HashSet<string>();
             var pages = new HashSet<string>();
             var tips = new HashSet<string>();
-            // Issue 116: the panels the input opens and closes, seen shown and then hidden (their
-            // open states named no object, so their closes hid nothing).
+            // The panels the input opens and closes, seen shown and then hidden.
             var panels = new[]
             {
                 "CharacterUILayer/CharacterUIPrefab/CrimeLVInfoUIPanel",
@@ -48,7 +47,7 @@ namespace ProjectX.Tests.Character
             };
             var panelsShown = new HashSet<string>();
             var panelsClosed = new HashSet<string>();
-            // Issue 122: the skill detail's mode and whether its Learn showed (Full named no object).
+            // The skill detail's mode and whether its Learn showed.
             var learn = new HashSet<string>();
             // The skill overview's category bars: none filled with NaN (a category with no skill
             // tree had 0 of 0 levels).
@@ -117,7 +116,7 @@ namespace ProjectX.Tests.Character
             // Rapid Fire at its top level without Learn, Gunnery below its top with it.
             Assert.Equal(new[] { "Full False", "Normal True" }, learn.OrderBy(t => t));
             Assert.False(nanBar);
-            // One's own page shows its own buttons and free points, none for another player (issue 93.1).
+            // One's own page shows its own buttons and free points, none for another player.
             Assert.Equal(new[] { "Self: SkillButton DrivingLicenseButton AchievementButton KillRecordButton PointGroup" }, pages);
             lock (run.ServerLog)
             {
@@ -138,12 +137,12 @@ namespace ProjectX.Tests.Character
                 // With the GM panel's reset item the clear goes through: level 2's 6 points back.
                 Assert.Contains(run.ServerLog, line => line.EndsWith("CharBasicPropertiesClearReq -> 0, free points 6, bind money 0"));
             }
-            // The locked chip slots tip the level that opens them (issue 97.10), not a guild fleet text.
+            // The locked chip slots tip the level that opens them, not a guild fleet text.
             Assert.Contains("角色等级达到10级后解锁", tips);
             Assert.Contains("角色等级达到20级后解锁", tips);
             Assert.Equal("1", levelBefore);
             Assert.Equal("2", levelAfter);
-            // The labels put the scheme's numeral after StringTableId 153/154's noun (issue 88.2).
+            // The labels put the scheme's numeral after StringTableId 153/154's noun.
             Assert.Equal(new[] { "Text 方案 I", "Text 方案 II", "TitleSelf 方案 II", "DeblockingText 方案II", "SchemeOneText 方案I", "SchemeTwoText 方案II" }.OrderBy(t => t), schemeTexts.OrderBy(t => t));
         }
 

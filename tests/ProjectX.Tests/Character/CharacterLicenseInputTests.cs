@@ -41,8 +41,7 @@ namespace ProjectX.Tests.Character
             // The destroyer's check was refused by the client (its licence needs the frigate's
             // first level): only the frigate's exam reached the server.
             Assert.Contains("请先获得护卫舰执照 I。", tips);
-            // Each check screen shows its exam's text: the frigate's, then the destroyer's (issue
-            // 102 point 6: exam quest 26012 read the frigate's text too).
+            // Each check screen shows its exam's text: the frigate's, then the destroyer's.
             Assert.Contains("驾驶护卫舰飞完考试航线。", checkTexts);
             Assert.Contains("驾驶驱逐舰飞完考试航线。", checkTexts);
             lock (run.ServerLog)
