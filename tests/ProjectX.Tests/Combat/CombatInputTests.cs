@@ -130,7 +130,7 @@ namespace ProjectX.Tests.Combat
                 }
             };
             Assert.True(run.RunThroughJob(99, out var pending), pending);
-            // A purchase after the loss, before the salvage (issue 90.1): the Supply Crate reached
+            // A purchase after the loss, before the salvage: the Supply Crate reached
             // the client's item store at the slot the server gave (the loot the lost ship picked up
             // left the server's store with it; its slots past the store's end threw
             // CreateEmptyItemForIndex index error before).
@@ -211,7 +211,7 @@ namespace ProjectX.Tests.Combat
             var ctx = (EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext;
             Assert.Equal(0UL, ctx.GetLBCharacter().GetRealMoney());
             Assert.Contains(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_HangarShipSalvageSucceed), tips);
-            // Discard (issue 85.2): the salvaged ship undocked again, the police ship destroyed it,
+            // Discard: the salvaged ship undocked again, the police ship destroyed it,
             // and the salvage screen's Abandon discarded it: the server took it out of its hangar,
             // and the client's DestoryShipImpl took its ship item out of the store by its index
             // (the starter ship had none and threw), showed the tip and refreshed the empty hangar.
@@ -224,7 +224,7 @@ namespace ProjectX.Tests.Combat
             Assert.Null(ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0));
             Assert.True(ctx.GetLBItemStore().GetItemByIndex(shipStoreIndex).IsDeleted());
             Assert.Contains(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_AlreadyAbandonSalvageDetoryedShip), tips);
-            // Issue 98 point 3: reborn in the station, the client holds no ship in space (the lost
+            // Reborn in the station, the client holds no ship in space (the lost
             // one stayed, and the founding's guild info threw at it); the guild is founded.
             Assert.Null(ctx.SelfShip);
             Assert.Equal(1u, ctx.GetLBGuild().GetGuildId());

@@ -20,9 +20,9 @@ namespace ProjectX.Tests.Combat
     /// README's high-slot weapon run: combat.weapons.input (StationInputRun) from the login screen
     /// through the GM panel's weapon, its fitting in the hangar and the undock to the weapon panel's
     /// high slot, tapped at an NPC ship beyond its range, then fired at it from close by; docked,
-    /// the hangar's ammo reload screen reads the clip the launches left (issue 107.1); undocked
+    /// the hangar's ammo reload screen reads the clip the launches left; undocked
     /// again, two more launches, the loss to the police ship, the rebirth and the salvage, and the
-    /// reload screen reads the clip the server keeps (issue 111.1).
+    /// reload screen reads the clip the server keeps.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class CombatWeaponsInputTests
