@@ -12,7 +12,7 @@ namespace ProjectX.Tests.ConfigData
 {
     /// <summary>
     /// The shipped rows, texts and placeholders that the jobs' screens read where they were missing
-    /// or wrong (issue 51, points 6-11; issue 58, points 1, 2, 7, 9; issue 62, points 1, 2), read through the keys and paths the client's code forms.
+    /// or wrong, read through the keys and paths the client's code forms.
     /// </summary>
     public class JobRowsTests
     {
@@ -37,7 +37,7 @@ namespace ProjectX.Tests.ConfigData
             foreach (var code in new[] { ErrorCode.ErrCodePlayerDiplomacyUpdateSelfPlayerError, ErrorCode.ErrCodePlayerNameExisted, ErrorCode.ErrCodeQuestAcceptSameIdInProcessError,
                 ErrorCode.ErrCodePlayerSkillLearnDependSkillListError, ErrorCode.ErrCodeTechUpgradeDependTechListError, ErrorCode.ErrCodeChatCDIsNotReadyError,
                 (int)ErrorCodes.ClientParameterError, ErrorCode.ErrCodeAuctionBuyIdNotFindError, ErrorCode.ErrCodeNavigation2StationPlayerAlreadyInTargetStation }
-                // A function locked until its unlock quest tips its own code (issue 97.11: branch story, delegate mining).
+                // A function locked until its unlock quest tips its own code (branch story, delegate mining).
                 .Concat(loader.GetAllConfigDataSystemFuncTypeInfo().Values.Where(row => row.UnlockQuestId != 0).Select(row => row.ErrorCode)))
             {
                 var tip = loader.GetConfigDataErrorCodeTip(code);
@@ -104,7 +104,7 @@ namespace ProjectX.Tests.ConfigData
                 Assert.Equal(strings.GetStringInDefaultStringTable(loader.GetConfigDataCurrencyInfo((int)CurrencyType.CurrencyType_BindMoney).NameStrKey), bindMoney);
                 Assert.NotEmpty(bindMoney);
                 // Each licence exam's text is its own and names the ship class it is flown in, the
-                // one its check screen shows (issue 102 point 6: exams 26010-26012 read the frigate's).
+                // one its check screen shows.
                 var exams = loader.GetAllConfigDataQuestInfo().Values.Where(quest => quest.QuestType == QuestType.QuestType_DrivingLicense).ToList();
                 Assert.Equal(exams.Count, exams.Select(quest => strings.GetStringInDefaultStringTable(quest.DescStrKey)).Distinct().Count());
                 foreach (var quest in exams)
@@ -128,7 +128,7 @@ namespace ProjectX.Tests.ConfigData
                 ResourcePathCommonDefine.QuestTypeActivityIconResPath,
                 SpaceObjectUtil.ShipDefaultErrorAssetPath,
                 SpaceObjectUtil.ShipLODDefaultErrorAssetPath,
-                // Each space entry's tactical view (issue 58, point 9).
+                // Each space entry's tactical view.
                 SolarSystemShipLayerController.TacticalViewLineMaterialResPath,
                 SolarSystemShipLayerController.TacticalViewMarkNumberResPath,
             };
