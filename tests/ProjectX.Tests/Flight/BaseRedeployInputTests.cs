@@ -14,11 +14,10 @@ namespace ProjectX.Tests.Flight
     /// the map (its row opens the dialog again), its Confirm starts the move, Finish Now without
     /// real money is refused by the client, the first speed-up slot's item (21003, the one it shows)
     /// charges the move after its box, and Complete moves the base and the character to Beta's
-    /// station. Then the starfield map's Alpha pop-up moves it back (issue 71): Alpha's security is
+    /// station. Then the starfield map's Alpha pop-up moves it back: Alpha's security is
     /// 0, and the character's level passes its check (ConfigableConst 102); Finish Now with real
-    /// money charges that move and tips that it is complete (issue 83, ErrorCodeTip 96). At Alpha's
-    /// station the menu's star map opens the starfield map again and its close button returns
-    /// (issue 102).
+    /// money charges that move and tips that it is complete (ErrorCodeTip 96). At Alpha's
+    /// station the menu's star map opens the starfield map again and its close button returns.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class BaseRedeployInputTests

@@ -62,7 +62,7 @@ namespace ProjectX.Tests.Flight
             var input = UnityHost.InputScript.Load(System.IO.Path.Combine(dir.FullName, "UnityHost", "flight.input"));
             UnityHost.Program.OpenGameScene();
 
-            // Job 1 is checked where the solar system screen first stands; the run goes on to the dock.
+            // The undock is checked where the solar system screen first stands; the run goes on to the dock.
             bool undocked = false, preparedOnClient = false, jumpedOnClient = false, docked = false, returnBox = false;
             var clock = System.Diagnostics.Stopwatch.StartNew();
             while (clock.Elapsed.TotalSeconds < FullStartCaps.Flight && !(input.Done && docked))

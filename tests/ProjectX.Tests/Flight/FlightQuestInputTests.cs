@@ -9,7 +9,7 @@ using Xunit;
 namespace ProjectX.Tests.Flight
 {
     /// <summary>
-    /// README's quest run of job 5: UnityHost with --input UnityHost/flight-quest.input, frame by
+    /// README's quest run: UnityHost with --input UnityHost/flight-quest.input, frame by
     /// frame. The GM panel gives the quest whose NPC is at Beta's station; its Contact at Alpha
     /// offers the way there (ReturnToMotherShipUITask), whose Confirm docks the ship at Beta; there
     /// the quest is taken and its Strike with a frigate, which the quest refuses, opens

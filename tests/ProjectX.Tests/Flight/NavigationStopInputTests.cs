@@ -9,13 +9,13 @@ using Xunit;
 namespace ProjectX.Tests.Flight
 {
     /// <summary>
-    /// README's navigation stop run (issue 74): UnityHost with --input UnityHost/flight-navstop.input:
-    /// the ship undocks and the star map's route to Gamma is chosen in space (issue 88: its start
+    /// README's navigation stop run: UnityHost with --input UnityHost/flight-navstop.input:
+    /// the ship undocks and the star map's route to Gamma is chosen in space (its start
     /// plays its speech with no tick exception), the navigation panel shows the route, its star
     /// map button and the function menu's open the star map over the space screen and back, and
-    /// its stop button ends the route in Alpha. Then Beta's Jump, one jump, is a route too (issue
-    /// 103): the panel shows it and its stop ends it in Alpha. Last, the function menu's screens
-    /// open over the space screen, the guild founded docked among them (issue 110).
+    /// its stop button ends the route in Alpha. Then Beta's Jump, one jump, is a route too: the
+    /// panel shows it and its stop ends it in Alpha. Last, the function menu's screens
+    /// open over the space screen, the guild founded docked among them.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class NavigationStopInputTests
@@ -32,7 +32,7 @@ namespace ProjectX.Tests.Flight
                 // opened their map over it, and each map's close button returned to it; the route's
                 // start ran its notice's handlers with no tick exception. The function menu's mail,
                 // character and guild buttons opened their screens over it, whose close returned to
-                // it; the guild's (issue 110) is one's own: its member list, editor and diplomacy open.
+                // it; the guild's is one's own: its member list, editor and diplomacy open.
                 lock (run.Logs)
                 {
                     Assert.Equal(7, run.Logs.Count(line => line.StartsWith("UITask OnResume SolarSystemUITask")));

@@ -10,7 +10,7 @@ using Xunit;
 namespace ProjectX.Tests.Flight
 {
     /// <summary>
-    /// Issue 52, points 1 and 2: README's flight-share-cargo.input (with activities-sdk.setting.json)
+    /// README's flight-share-cargo.input (with activities-sdk.setting.json)
     /// loads two crates into the ship and undocks; in space the screenshot button's share reaches
     /// the platform SDK and its answer shows, and the ship item store button opens the ship's cargo,
     /// whose crates are discarded one at a time; then the loot of an NPC ship it destroys, one row
@@ -54,11 +54,11 @@ namespace ProjectX.Tests.Flight
                         Assert.Contains(run.ServerLog, line => line.EndsWith("InSpaceShipSingleItemRemoveReq item 8/22001 x1 -> 0, 0 left in the cargo"));
                         Assert.Contains(run.ServerLog, line => line.EndsWith("InSpaceShipSingleItemRemoveReq item 8/400101 x1 -> 0, 0 left in the cargo"));
                         Assert.Contains(run.ServerLog, line => line.EndsWith("HangarShipTransformItemToForStationEnterReq hangar 0 -> 0, 1 cargo items to the store"));
-                        // Issue 97.13: the shop's automatic sale box sells the kept Refined Ore.
+                        // The shop's automatic sale box sells the kept Refined Ore.
                         Assert.Contains(run.ServerLog, line => line.EndsWith("StoreItemBatchSaleReq slot 3 x1 -> 0, bind money 45"));
                     }
-                    // Issue 94.1: the NPC ship's loot, docked at the base, was unloaded into the item store;
-                    // 98.2: its discarded row did not lend its name to the kept item's slot.
+                    // The NPC ship's loot, docked at the base, was unloaded into the item store;
+                    // its discarded row did not lend its name to the kept item's slot.
                     Assert.Contains(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_UnLoadSucceed), tips);
                     var store = ((EllaLio.ProjectX.PlayerContext.ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBItemStore();
                     Assert.Equal(0, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 31011));

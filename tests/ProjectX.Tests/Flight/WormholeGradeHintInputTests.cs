@@ -14,10 +14,10 @@ namespace ProjectX.Tests.Flight
     /// <summary>
     /// README's wormhole grade hint run: UnityHost with --input UnityHost/flight-wormhole-grade.input,
     /// frame by frame, from the login screen through the star map's wormhole brush to Alpha's and
-    /// Beta's wormhole rows, named by their star groups' entry scene (issue 83); Beta's row's Jump
+    /// Beta's wormhole rows, named by their star groups' entry scene; Beta's row's Jump
     /// asks the level-1 character first (WormholeGradeHintBoxUITask, Beta's star group recommends
     /// level 2) and, continued, opens the strike screen; the box closes at its Return and at its
-    /// Continue (issue 114 point 3: the input's gone lines waited).
+    /// Continue (the input's gone lines waited).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class WormholeGradeHintInputTests : IDisposable
