@@ -109,7 +109,7 @@ namespace ProjectX.Tests.Framework
         {
             var manager = UIManager.Instance;
             manager.ClearActionQueue();
-            // The station's app score action before its quest is done (issue 68 point 1): it can not
+            // The station's app score action before its quest is done: it can not
             // start, so it waits for no turn and keeps no input off.
             bool appScoreCanStart = false;
             var appScore = new UIManager.UIActionQueueItem { m_name = "FwuiAppScore", m_blockGlobalUIInputForWaiting = true, m_cbCanStart = () => appScoreCanStart };
