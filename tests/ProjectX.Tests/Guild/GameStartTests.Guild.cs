@@ -16,16 +16,14 @@ namespace ProjectX.Tests.Start
             // README's run: UnityHost with --input UnityHost/guild.input (login.input's lines, the
             // menu's guild button, the emblem, the empty name refused, the founding, the guild's
             // screen on its info tab, the announcement, the message board with its empty message
-            // refused, the moments, the member list, the leader's refused leave; issue 74: the
-            // dismiss and its abort, the new name and logo, a guild mail and the guild's chat;
-            // issue 97 point 3: the editor's box is gone after the announcement's and the
-            // dismiss's Yes, its TipClose hid nothing, so a second Yes sent again; issue 102
-            // point 2: the box shows the chosen edit's group alone, the dismiss hint without the
-            // other edits' Yes/No row, the announcement without the name's fields; issue 110 point
-            // 3: the Quit box's Cancel, which has no callback, left the box on screen; issue 116:
-            // the input's gone lines wait for the info tab's office explanation and influence
-            // panels to be hidden before they open and after their close; issue 122: the founding
-            // form's states named no object, so its cover and level hint showed beside Establish).
+            // refused, the moments, the member list, the leader's refused leave; the dismiss and
+            // its abort, the new name and logo, a guild mail and the guild's chat; the editor's
+            // box is gone after the announcement's and the dismiss's Yes; the box shows the
+            // chosen edit's group alone, the dismiss hint without the other edits' Yes/No row,
+            // the announcement without the name's fields; the Quit box's Cancel, which has no
+            // callback, closes the box; the input's gone lines wait for the info tab's office
+            // explanation and influence panels to be hidden before they open and after their
+            // close; the founding form shows no cover or level hint beside Establish).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "guild.input")))
             {
@@ -39,16 +37,15 @@ namespace ProjectX.Tests.Start
             // ran (the input closes the guild's screens at its end for the chat).
             var shown = new System.Collections.Generic.HashSet<string>();
             bool managerRan = false, memberRan = false;
-            // Whether the mail screen's writing panel closed after the guild mail went out (issue 89
-            // point 4: its Close state hid nothing, so a second Send went out as a personal mail).
+            // Whether the mail screen's writing panel closed after the guild mail went out.
             bool sendPanelClosed = false;
             // Whether a mail row with no title showed: the list's template, no row while the list
-            // had none (issue 93 point 3; the writing panel's Cancel shows the empty guild list).
+            // had none (the writing panel's Cancel shows the empty guild list).
             bool emptyMailRow = false;
-            // Whether the editor's box showed two edits' groups at once (issue 102 point 2).
+            // Whether the editor's box showed two edits' groups at once.
             bool mixedBox = false;
             // How often the editor's Quit box came on screen: its Cancel closes it and Quit shows it
-            // again (issue 110 point 3: the Cancel hid nothing).
+            // again.
             int quitBoxShows = 0;
             bool quitBoxShown = false;
             // The founding form's state and the controls it showed.
@@ -102,16 +99,16 @@ namespace ProjectX.Tests.Start
                 Assert.Contains(m_serverLog, line => line.Contains("GuildCreateReq \"Star Wardens\" [STAR]") && line.Contains("-> 0, guild"));
                 Assert.Contains(m_serverLog, line => line.Contains("GuildMainPanelInfoReq guild") && line.EndsWith("-> 0"));
                 Assert.Contains(m_serverLog, line => line.EndsWith("GuildMemberListInfoReq -> 0, 1 members"));
-                // Job 3: the announcement, the one message sent (the empty one was not) and the
+                // The announcement, the one message sent (the empty one was not) and the
                 // moments of the founding and the announcement.
                 Assert.Contains(m_serverLog, line => line.Contains("GuildChangeBasicInfoReq announcement \"Muster at Alpha at 20:00\"") && line.EndsWith("-> 0"));
                 Assert.Single(m_serverLog, line => line.Contains("GuildMessageWriteReq"));
                 // (after the newest moment the client keeps: an earlier run's data may hold some).
                 Assert.Contains(m_serverLog, line => line.Contains("GuildMomentsLatestListReq after") && line.Contains("-> 0,"));
-                // Job 4: the leader may not leave (the Quit box's Cancel sent nothing, its Confirm once).
+                // The leader may not leave (the Quit box's Cancel sent nothing, its Confirm once).
                 Assert.Single(m_serverLog, line => line.Contains("GuildLeaveReq"));
                 Assert.Contains(m_serverLog, line => line.EndsWith("GuildLeaveReq -> -1830"));
-                // Issue 74: the dismiss started and taken back, the new name and the old one
+                // The dismiss started and taken back, the new name and the old one
                 // again and the logo (the unchanged name was not sent), the guild mail and a
                 // line in the guild's chat.
                 Assert.Contains(m_serverLog, line => line.Contains("GuildDismissStartReq -> 0, ends"));
@@ -125,10 +122,10 @@ namespace ProjectX.Tests.Start
                 Assert.Contains(m_serverLog, line => line.EndsWith("Chat guild (Text) \"Keepers, muster at Alpha\" -> 0"));
             }
             Assert.Contains("军团名称和简称没有变化", tips);
-            // The emptied code's hint (issue 79.4: the editor's hint states showed no text).
+            // The emptied code's hint.
             Assert.Contains("请输入军团代号", tips);
             Assert.Contains("军团名称已修改", tips);
-            // Issue 106 point 4: the third name, without the real money, offers the black market
+            // The third name, without the real money, offers the black market
             // (its box; CheckGuildChangeNameAndCode's -1827) and is not sent (the two above).
             Assert.Contains("付费货币不足，是否前往黑市充值？", tips);
             Assert.Contains("标题和内容不能为空", tips);
@@ -137,7 +134,7 @@ namespace ProjectX.Tests.Start
             Assert.False(emptyMailRow);
             Assert.False(mixedBox);
             Assert.Equal(2, quitBoxShows);
-            // The founder has the level and the trade money (issue 122).
+            // The founder has the level and the trade money.
             Assert.Equal(new[] { "Normal: EstablishButton" }, forms);
             Assert.Contains("MailItem/TitleText: Muster", shown);
             Assert.Contains("Details/NameText: [KEEP]Star Keepers", shown);

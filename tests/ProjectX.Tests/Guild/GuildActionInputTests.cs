@@ -9,10 +9,10 @@ using Object = UnityEngine.Object;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 7, a guild action started: UnityHost/guild-action.input founds a guild, takes Gamma, Alpha, Epsilon,
+    /// A guild action started: UnityHost/guild-action.input founds a guild, takes Gamma, Alpha, Epsilon,
     /// Delta and 200 information points from the GM panel; the guild star map opens on Gamma, its switch list
-    /// ignores Gamma's own row, shows Delta (issue 57, point 4: both lacked their editor channel info), whose
-    /// occupy war button is refused with its tip (closed to player sovereignty; issue 66, StringTable 832), and
+    /// ignores Gamma's own row, shows Delta, whose
+    /// occupy war button is refused with its tip (closed to player sovereignty; StringTable 832), and
     /// chooses Epsilon, whose action button opens GuildActionUITask; the elite invasion (300 points) is refused by the client, the
     /// pirate invasion (100) starts and the Underway tab shows it.
     /// </summary>
@@ -25,8 +25,7 @@ namespace ProjectX.Tests.Guild
             using var run = new StationInputRun("guild-action.input");
             var tips = run.CollectTexts("TipWindowTextItem(Clone)");
             var systems = run.CollectTexts("SolarSystemInfoPanel");
-            // Whether the issue hint was open once the action was started (issue 93 point 5: its
-            // Close state hid nothing, so it stayed open and its Confirm sent again).
+            // Whether the issue hint was open once the action was started.
             bool hintOpenAfterCreate = false;
             run.OnFrame += () =>
             {

@@ -7,7 +7,7 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 7, a guild action, through the action screen's net tasks: an action starts only in a
+    /// A guild action, through the action screen's net tasks: an action starts only in a
     /// solar system the guild holds and for the information points it costs, which leave the
     /// guild's currency; the guild's actions list it, and an action that has not failed is not
     /// forgotten.

@@ -9,7 +9,7 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 6, benefits: a finished building production earns the guild the benefits of its config
+    /// Benefits: a finished building production earns the guild the benefits of its config
     /// rows (ConfigDataGuildBenefitsConfigInfo 33001, 33002); through the benefits screen's net
     /// tasks the member lists them and takes one, its railgun entering his store; taken twice,
     /// unknown or expired, it is refused with the client's codes.

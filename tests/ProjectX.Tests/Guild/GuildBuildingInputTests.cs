@@ -11,13 +11,13 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// README's job 4 runs: guild-buildings.input (a guild founded, Alpha and two deploy modules
+    /// README's guild building runs: guild-buildings.input (a guild founded, Alpha and two deploy modules
     /// from the GM panel, the guild star map's headquarters deployed and upgraded, the factory
     /// without its module refused by the client), then on the same server guild-recycle.input,
-    /// whose star map recycles the headquarters from its row's Recycle button. Issue 116: the
+    /// whose star map recycles the headquarters from its row's Recycle button. The
     /// inputs' gone lines wait for the deploy, upgrade and recycle screens' tips windows to be
-    /// hidden before they open and after their close. Issue 122: the guild's own headquarters'
-    /// row offers Recycle and Upgrade, no Attack (the row's states named no object).
+    /// hidden before they open and after their close. The guild's own headquarters'
+    /// row offers Recycle and Upgrade, no Attack.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildBuildingInputTests

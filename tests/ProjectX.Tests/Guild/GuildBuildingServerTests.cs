@@ -10,7 +10,7 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 4, buildings, through the star map's and the building screens' net tasks: the guild
+    /// Buildings, through the star map's and the building screens' net tasks: the guild
     /// holds Alpha (the GM panel's sovereignty), its headquarters is deployed with its deploy item
     /// from the guild store, ends its deploy at its time, is upgraded and recycled (its item back
     /// in the store); a building without its item, a system the guild does not hold and an

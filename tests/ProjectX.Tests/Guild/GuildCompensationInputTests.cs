@@ -30,7 +30,7 @@ namespace ProjectX.Tests.Guild
             EngineLoop.Broadcast("OnApplicationQuit");
             var tips = run.CollectTexts("TipWindowTextItem(Clone)");
             // Whether the compensation's hint was still open half a second after its Confirm was
-            // taken (issue 93 point 5: its Close state hid nothing, so its Confirm sent again).
+            // taken.
             int framesAfterConfirm = 0;
             bool hintOpenAfterConfirm = false;
             // The kill record's detail under the compensation's detail its Issue opened: paused,

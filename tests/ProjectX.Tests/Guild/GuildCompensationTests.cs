@@ -8,7 +8,7 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 6, compensations: a member asks the guild to make good a ship it lost (its kill record)
+    /// Compensations: a member asks the guild to make good a ship it lost (its kill record)
     /// through the hangar's net task, the compensation screens' net tasks list and show it, and
     /// the supplies manager refuses it; a record asked for twice, or one with no loss, is refused.
     /// </summary>

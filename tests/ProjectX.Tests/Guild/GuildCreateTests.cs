@@ -13,7 +13,7 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 1, found a guild, through the create screen's net tasks (CreateOrSearchGuildUITask's
+    /// Found a guild, through the create screen's net tasks (CreateOrSearchGuildUITask's
     /// search and GuildCreateReqNetworkTask) against the stand-in server.
     /// </summary>
     [Collection("GameManager")]

@@ -10,7 +10,7 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 5, flag ships, through the hangar screen's net tasks: the rules of putting a packed flag
+    /// Flag ships, through the hangar screen's net tasks: the rules of putting a packed flag
     /// ship into a held system's hangar and taking it out. A member must hold the hangars' lock, a
     /// slot takes one ship, and a ship is packed only when its unpack preparation is over.
     /// </summary>

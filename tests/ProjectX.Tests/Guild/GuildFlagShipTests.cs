@@ -8,13 +8,13 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 5, flag ships: UnityHost/guild-flagship.input founds a guild, deploys Alpha's headquarters
+    /// Flag ships: UnityHost/guild-flagship.input founds a guild, deploys Alpha's headquarters
     /// and flag ship hangar, and the guild panels' flag ship panel opens the hangar
     /// (GuildFlagShipHangarUITask); a slot's assignment screen refuses the rank 2 flag ship for a
     /// rank 1 slot, puts the rank 1 ship in (after the hangar's lock), fuels it from the guild store
     /// (the fuel screen), the pack button takes it out again, the hangar list switches to Epsilon's
     /// hangar, and the panel's log button lists both (GuildFlagShipOptLogUITask), whose Close leaves the
-    /// station's menu button answering (issue 97 point 8: its start paused the station). The guild star map
+    /// station's menu button answering. The guild star map
     /// lists the deployed hangar once and places it without an error.
     /// </summary>
     [Collection(GameStartTests.Name)]
@@ -59,11 +59,11 @@ namespace ProjectX.Tests.Guild
                 Assert.Contains(run.ServerLog, line => line.Contains("GuildFlagShipHangarUnpackShipReq") && line.EndsWith("-> 0, ship 34701 from store item 0"));
                 Assert.Contains(run.ServerLog, line => line.Contains("GuildFlagShipHangarPackShipReq") && line.EndsWith("-> 0, ship 34701 packed into store item 0 (1)"));
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFlagShipOptLogInfoReq after 0 -> 0, 2 entries, GuildFlagShipOptLogType_PackShip 34701, GuildFlagShipOptLogType_UnpackShip 34701"));
-                // Issue 74: the empty name is refused by the client, "Aurora" names the ship.
+                // The empty name is refused by the client, "Aurora" names the ship.
                 Assert.Contains("名字不能为空", tips);
                 Assert.Single(run.ServerLog, line => line.Contains("GuildFlagShipRenameReq"));
                 Assert.Contains(run.ServerLog, line => line.Contains("GuildFlagShipRenameReq") && line.EndsWith("slot 1 \"Aurora\" -> 0"));
-                // Issue 79: the fuel screen's full button asks more than the store's 60 (its tip),
+                // The fuel screen's full button asks more than the store's 60 (its tip),
                 // and Confirm puts the 60 into the ship.
                 Assert.Contains("军团仓库中的燃料不足以加满旗舰", tips);
                 Assert.Contains(run.ServerLog, line => line.Contains("GuildFlagShipHangarShipSupplementFuelReq") && line.EndsWith("slot 1 +60 -> 0"));

@@ -7,11 +7,11 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 6, fleets: UnityHost/guild-fleet.input founds a guild, opens the guild screen's fleet
+    /// Fleets: UnityHost/guild-fleet.input founds a guild, opens the guild screen's fleet
     /// tab on the first tap and creates a fleet there, the leader joins it from the list's pop-up
     /// and its details (GuildFleetDetailsUITask) show him as its commander; his join into a
     /// second fleet is refused by the client; after a second member's join his new login's Kick
-    /// Out sends that member out. Issue 116: the input's gone lines wait for the set-position
+    /// Out sends that member out. The input's gone lines wait for the set-position
     /// panel, the transfer box and the formation and position explanations to be hidden.
     /// </summary>
     [Collection(GameStartTests.Name)]
@@ -24,9 +24,7 @@ namespace ProjectX.Tests.Guild
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 var members = run.CollectTexts("GuildFleetMemberInfoUIPrefab");
-                // Whether the name panel was still open half a second after the rename was taken
-                // (issue 93 point 5: its Close state hid nothing, so it stayed open and its Confirm
-                // sent again).
+                // Whether the name panel was still open half a second after the rename was taken.
                 int framesAfterRename = 0;
                 bool namePanelShown = false, namePanelOpenAfterRename = false;
                 run.OnFrame += () =>
@@ -45,7 +43,7 @@ namespace ProjectX.Tests.Guild
                 Assert.False(namePanelOpenAfterRename);
                 lock (run.ServerLog)
                 {
-                    // Issue 89: the fleet tab opens on the first tap, asking for the member list
+                    // The fleet tab opens on the first tap, asking for the member list
                     // its checks read (the member screen, whose prepare asks for the staffing log
                     // too, is not opened).
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildMemberListInfoReq -> 0, 1 members"));
@@ -55,7 +53,7 @@ namespace ProjectX.Tests.Guild
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetDetailInfoReq fleet 1 -> 0, 1 members"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetCreateReq \"Rearguard\" -> 0, fleet 2"));
                     Assert.DoesNotContain(run.ServerLog, line => line.Contains("GuildFleetMemberJoinReq fleet 2"));
-                    // Issue 74: the empty name is refused by the client; the rename and the
+                    // The empty name is refused by the client; the rename and the
                     // commander's manual join setting, off and on again, reach the server.
                     Assert.Single(run.ServerLog, line => line.Contains("GuildFleetRenameReq"));
                     Assert.Contains(run.ServerLog, line => line.EndsWith("GuildFleetRenameReq fleet 2 \"Sentinel\" -> 0"));
@@ -67,7 +65,7 @@ namespace ProjectX.Tests.Guild
                 Assert.Contains("Nova Reyes", members);
                 Assert.Contains("你已在一支舰队中", tips);
                 Assert.Contains("名字不能为空", tips);
-                // Issue 98 point 4: the recruit joins Vanguard, and the commander's new login
+                // The recruit joins Vanguard, and the commander's new login
                 // (guild-fleet-kick.input) knows his own fleet: its details' Kick Out is sent.
                 TaskManager.Instance.StopAllTasks();
                 UnityEngine.EngineLoop.Broadcast("OnApplicationQuit");

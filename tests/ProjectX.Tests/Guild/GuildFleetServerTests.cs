@@ -9,7 +9,7 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 6, fleets, through the fleet screens' net tasks: the leader creates a fleet, the list
+    /// Fleets, through the fleet screens' net tasks: the leader creates a fleet, the list
     /// shows it, the leader joins it (its commander, the fleet its own) and its details list the
     /// member; a second join and a fleet the guild does not have are refused.
     /// </summary>
@@ -58,7 +58,7 @@ namespace ProjectX.Tests.Guild
         }
 
         /// <summary>
-        /// The fleet's commands (issue 74) change the fleet the stand-in keeps and the client's
+        /// The fleet's commands change the fleet the stand-in keeps and the client's
         /// guild block: a rename, the commander's settings and positions; a setting to the value
         /// it has, an empty name and a fleet dismissed are refused with the client's codes.
         /// </summary>

@@ -8,7 +8,7 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 2, search and join: a second player finds the guild by its code and applies
+    /// Search and join: a second player finds the guild by its code and applies
     /// (GuildJoinReq, as the search list's apply button sends it); the leader's apply list
     /// (GuildMemberApplyForListUITask's request and its confirm net task) takes it in, and the new
     /// member hears of its guild (GuildJoinNtf).

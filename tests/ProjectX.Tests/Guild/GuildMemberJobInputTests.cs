@@ -10,13 +10,13 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Issue 57, point 3: guild.input founds the guild, a second player applies, and on the same
+    /// guild.input founds the guild, a second player applies, and on the same
     /// server guild-members.input takes him in; in the jobs' grid (GuildMemberJobCtrlUITask) his cell
     /// tapped before he is chosen opens nothing, his HR officer cell after the member pop-up's EditJob
     /// opens the change's hint, whose Confirm gives the job and closes it; taken back, the staffing
-    /// log's and the moments' lists show all three of their rows (issue 62, point 3). Issue 67: with
+    /// log's and the moments' lists show all three of their rows. With
     /// a third member, the member list and the grid show three rows, and the third is sent out.
-    /// Issue 74: the recruit's leader cell hands the guild over to him and takes it back.
+    /// The recruit's leader cell hands the guild over to him and takes it back.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class GuildMemberJobInputTests
@@ -71,7 +71,7 @@ namespace ProjectX.Tests.Guild
                     }
                 }
             };
-            // Issue 118 point 1: the Jurisdiction tab's permission rows (ConfigDataGuildPermissionInfo),
+            // The Jurisdiction tab's permission rows (ConfigDataGuildPermissionInfo),
             // the names its rows show and each row's marks, one a job column.
             int permissionRows = 0;
             var permissionNames = new System.Collections.Generic.Dictionary<int, string>();
@@ -133,7 +133,7 @@ namespace ProjectX.Tests.Guild
             Assert.Equal("解散军团", permissionNames[3]);
             Assert.Equal("Choose Choose Choose", permissionMarks[0]);
             Assert.Equal("Choose Forbid Forbid", permissionMarks[3]);
-            // Issue 121 point 2: the eleventh row on screen, past the pools' first four, is filled
+            // The eleventh row on screen, past the pools' first four, is filled
             // too; the deputy may appoint a support officer.
             Assert.Equal("任命后勤官", permissionNames[10]);
             Assert.Equal("Choose Choose Forbid", permissionMarks[10]);

@@ -10,7 +10,7 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 4, members: the leader gives a member a job and takes it back through the job screen's
+    /// Members: the leader gives a member a job and takes it back through the job screen's
     /// net task (GuildMemberJobUpdateReq), the staffing log lists the joins and job changes, a
     /// member with a job may not be sent out, one without may, and a member leaves while the
     /// leader may not.

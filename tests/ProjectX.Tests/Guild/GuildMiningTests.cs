@@ -8,7 +8,7 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 7, the mining box: the guild's daily mining balance time through the box's net tasks
+    /// The mining box: the guild's daily mining balance time through the box's net tasks
     /// (GuildMiningBalanceTimeInfoReq, GuildMiningBalanceTimeResetReq); it is set once a mining
     /// cycle, a second reset is refused (-1972) and the time in force stays.
     /// </summary>

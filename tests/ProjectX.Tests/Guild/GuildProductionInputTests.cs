@@ -7,11 +7,11 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// README's job 1 runs (issue 34, issue 67 point 5): guild-production.input starts the
+    /// README's guild production runs: guild-production.input starts the
     /// headquarters module on the factory's first line and the mother ship's guild panels list it by
     /// its template's name, and again once sped up to its end (its row Complete, 1/2) before its Get;
     /// on the same server guild-production2.input starts the building module on the second line,
-    /// which a new login (guild-assets.input's first lines) lists again, producing. Issue 72: the
+    /// which a new login (guild-assets.input's first lines) lists again, producing. The
     /// guild panels (store, armament, war damage, galaxy, produce, strategy, flag ship) log no
     /// missing PanelOnLine or PanelOffLine state.
     /// </summary>
@@ -34,8 +34,7 @@ namespace ProjectX.Tests.Guild
                     }
                 }
             };
-            // Whether the wallet's donate panel was open once the donation was taken (issue 93
-            // point 5: its Close state hid nothing, so it stayed open and its Confirm sent again).
+            // Whether the wallet's donate panel was open once the donation was taken.
             bool donatePanelOpenAfterDonate = false;
             run.OnFrame += () =>
             {
@@ -76,7 +75,7 @@ namespace ProjectX.Tests.Guild
             {
                 Assert.DoesNotContain(run.Logs, line => line.Contains("tick exception") || line.Contains("Tick exception"));
                 Assert.DoesNotContain(run.Logs, line => line.Contains("ProductionList has no state"));
-                // Issue 72 point 5: each guild panel holds the states UpdateGuildModePanels and the
+                // Each guild panel holds the states UpdateGuildModePanels and the
                 // flag ship panel's info set.
                 Assert.DoesNotContain(run.Logs, line => line.Contains("has no state PanelOnLine") || line.Contains("has no state PanelOffLine"));
             }

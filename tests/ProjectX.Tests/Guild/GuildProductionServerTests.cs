@@ -9,10 +9,10 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Issue 34 job 1, production, through the production screens' net tasks: a factory deployed
+    /// Production, through the production screens' net tasks: a factory deployed
     /// in Alpha brings two lines; a template whose alloys the store lacks is refused, one it holds
     /// starts (alloys and trade money taken), is sped up by an hour and ends; its module enters the
-    /// guild store and the production earns the guild its benefits (issue 33 job 6).
+    /// guild store and the production earns the guild its benefits.
     /// </summary>
     [Collection("GameManager")]
     public class GuildProductionServerTests

@@ -11,7 +11,7 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Issue 34, job 2, purchase orders: the purchase screen's net tasks ask for the prices of the
+    /// Purchase orders: the purchase screen's net tasks ask for the prices of the
     /// rows the guild may buy and place an order, which the guild's list then holds; a count of 0,
     /// a row the guild may not buy and a second order of the same row are refused; the order's
     /// count is changed and the order cancelled.

@@ -7,13 +7,13 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Issue 57, points 1 and 2: guild.input founds the guild and on the same server
+    /// guild.input founds the guild and on the same server
     /// guild-wallet.input puts two frigates and a railgun into its store from the GM panel, donates,
     /// and the store screen (GuildStoreUITask) shows the wallet's balance and lists the items by
-    /// category (the menu tree's item templates), one of them picked. Issue 62: 装备 and 组件 list
+    /// category (the menu tree's item templates), one of them picked. 装备 and 组件 list
     /// their types (EquipCategoryInfo), 装备's first the two enhancers; 建筑 → 能源中心 the
     /// headquarters module; then guild-store.input's benefits tab shows its five milestones.
-    /// Issue 116: guild-wallet.input's gone lines wait for the other page and the currency box to
+    /// guild-wallet.input's gone lines wait for the other page and the currency box to
     /// be hidden.
     /// </summary>
     [Collection(GameStartTests.Name)]

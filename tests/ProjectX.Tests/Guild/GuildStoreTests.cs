@@ -8,7 +8,7 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 6, the store and compensations made good: through the store's and the compensation
+    /// The store and compensations made good: through the store's and the compensation
     /// detail screen's net tasks, a lost ship the guild store holds leaves it for its owner (none
     /// held is refused), and another member gives the lost railgun out of his own store (the
     /// owner may not give to himself); then the compensation is completed.

@@ -10,7 +10,7 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 3, trade ports, through the trade screens' net tasks: the guild holds Alpha, deploys its
+    /// Trade ports, through the trade screens' net tasks: the guild holds Alpha, deploys its
     /// headquarters and then its trade port, which the trade entry's list then holds; a purchase
     /// order is placed at the port, shown with it and edited. A second order at the port, a price
     /// outside the good's range and a port the guild lacks are refused.

@@ -5,12 +5,12 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 3, trade ports: UnityHost/guild-trade.input founds a guild, is refused the trade entry's
+    /// Trade ports: UnityHost/guild-trade.input founds a guild, is refused the trade entry's
     /// guild trade while the guild has no trade port, deploys the headquarters and the trade port
     /// of Alpha (held from the GM panel), and the trade screen's guild mode opens the port's info
     /// (GuildTradePortInfoUITask) on it; its order editor (GuildTradeOrderEditUITask) refuses a
     /// count of 0, a count over the maximum and a price out of range with their tips, places an
-    /// order and edits its count and price. Issue 74: it withdraws the order and places another,
+    /// order and edits its count and price. It withdraws the order and places another,
     /// whose transport the sell tab refuses to its own guild (-2909).
     /// </summary>
     [Collection(GameStartTests.Name)]

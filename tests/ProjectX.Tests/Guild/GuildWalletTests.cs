@@ -9,7 +9,7 @@ using Xunit;
 namespace ProjectX.Tests.Guild
 {
     /// <summary>
-    /// Job 5, the wallet: a member's donation leaves its trade money for the guild's wallet
+    /// The wallet: a member's donation leaves its trade money for the guild's wallet
     /// through the store screen's net tasks (GuildDonateTradeMoneyReq, then the wallet and its log),
     /// and a gift of nothing, more than the member holds or past the day's sum is refused.
     /// </summary>
