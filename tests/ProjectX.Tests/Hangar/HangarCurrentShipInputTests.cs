@@ -8,10 +8,10 @@ using Xunit;
 namespace ProjectX.Tests.Hangar
 {
     /// <summary>
-    /// README's current ship run (job 2): UnityHost with --input UnityHost/hangar-current.input, frame
+    /// README's current ship run: UnityHost with --input UnityHost/hangar-current.input, frame
     /// by frame: a second ship unpacked in the hangar takes cargo, strikes out from the strike
     /// screen's list and docks again; the station's prepare unloads its cargo and reloads it.
-    /// Issue 56: a round discarded from its cargo in space leaves the client's hold as the
+    /// A round discarded from its cargo in space leaves the client's hold as the
     /// server's, so the dock's reload shows the server's clip (8/10); a new login
     /// (hangar-relogin.input) shows the clip the server holds and loads a round onto it.
     /// </summary>
@@ -48,7 +48,7 @@ namespace ProjectX.Tests.Hangar
                 // A new login: the hangar notice carries the clip, and the reload button loads the
                 // round the GM panel gave onto it.
                 var relogin = run.CollectTexts("ProgressBar");
-                // Issue 63.4: the screen's rows, one a high slot (the spare third one hidden).
+                // The screen's rows, one a high slot (the spare third one hidden).
                 var rows = 0;
                 run.OnFrame += () => rows = Math.Max(rows, UnityEngine.Object.FindObjectsOfType<HangarShipAmmoReloadItemUIController>().Count(row => row.gameObject.activeInHierarchy));
                 Assert.True(run.RunThroughJob(99, out pending, "hangar-relogin.input"), pending);
@@ -57,8 +57,8 @@ namespace ProjectX.Tests.Hangar
                 lock (run.ServerLog)
                 {
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipSetAmmoReq hangar 1 [slot 0 to 9] -> 0"));
-                    // The refill of all slots' buy panel sends its buy (2 rounds at 10 bind money, issue
-                    // 97.12), refused for want of bind money; the strike screen's reload (function 29)
+                    // The refill of all slots' buy panel sends its buy (2 rounds at 10 bind money),
+                    // refused for want of bind money; the strike screen's reload (function 29)
                     // buys the missing round with the GM panel's 100.
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipBindMoneyBuyAmmoAndRoloadReq hangar 1 high slot 0 -> -1290"));
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipBindMoneyBuyAmmoAndRoloadReq hangar 1 high slot 0 -> 0, 1 rounds for 10 bind money, 90 left"));

@@ -30,15 +30,14 @@ namespace ProjectX.Tests.Hangar
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 // The ammo reload screen's rows' counts (AmmoInfo/ProgressBar/AmmoNumberText).
                 var reloadCounts = run.CollectTexts("ProgressBar");
-                // The list's empty and locked rows that showed a ship's name or icon (issue 89 point 4:
-                // the row's states named no object, so such a row kept an earlier ship's name).
+                // The list's empty and locked rows that showed a ship's name or icon.
                 var emptyRowsWithAShip = new System.Collections.Generic.HashSet<string>();
-                // Issue 106 point 3: the fitting list with the ranked weapon 30001 (T1) and no filter
+                // The fitting list with the ranked weapon 30001 (T1) and no filter
                 // chosen, the filter panel open, its T1 leaving the railgun alone, and T1 again.
                 var listField = typeof(WeaponEquipSetUITask).GetField("m_cachedItemStoreItemList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 var panelPath = "SceneRoot/UIRoot/WeaponEquipSetUILayer/WeaponEquipSetUIPrefab/FilterPanelDummy/ItemFilterPanelUIPrefab(Clone)";
                 bool rankedListed = false, panelShown = false, rankedFilteredOut = false, rankedBack = false;
-                // Issue 116: the ship features tip, hidden at the hangar's opening, shown by the
+                // The ship features tip, hidden at the hangar's opening, shown by the
                 // Features button and hidden by it again.
                 bool featuresShown = false, featuresClosed = false;
                 run.OnFrame += () =>
@@ -98,7 +97,7 @@ namespace ProjectX.Tests.Hangar
                 };
                 // The input takes about 115 s here.
                 string pending;
-                // Issue 118 point 4: the detail panel's radar chart (its axes: attack, range, defence,
+                // The detail panel's radar chart (its axes: attack, range, defence,
                 // speed, energy) with the attack figure beside it.
                 var charts = new System.Collections.Generic.HashSet<string>();
                 run.OnFrame += () =>
@@ -116,7 +115,7 @@ namespace ProjectX.Tests.Hangar
                 // speed and energy at the most; no chart is full whatever the figures.
                 Assert.Contains(charts, chart => chart.EndsWith(" 1 0 1 1"));
                 Assert.DoesNotContain(charts, chart => chart.EndsWith(": 1 1 1 1 1"));
-                // Issue 121 point 3: the attack is the ship's DPS by each weapon row's hit rate: the
+                // The attack is the ship's DPS by each weapon row's hit rate: the
                 // normal attack's alone, and more with the railgun, its axis growing with it.
                 var attacks = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(charts, chart => int.Parse(chart.Split(':')[0])));
                 Assert.True(int.Parse(attacks[0].Split(':')[0]) > 0 && float.Parse(attacks[0].Split(' ')[1]) > 0, attacks[0]);
@@ -148,8 +147,7 @@ namespace ProjectX.Tests.Hangar
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipAddWeaponEquip2SlotReq hangar 0 high slot 0 store item 1 -> 0, fitted"));
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipRemoveWeaponEquip2SlotReq hangar 0 high slot 0 -> 0"));
                     // The weapon was fitted again with no rounds held, and the ammo reload screen's
-                    // reload button filled its clip (0 of 10) from the GM panel's ammo (issue 111 point
-                    // 2: the server kept no ammo for the slot and refused it, -407).
+                    // reload button filled its clip (0 of 10) from the GM panel's ammo.
                     Assert.Equal(2, run.ServerLog.FindAll(line => line.Contains("HangarShipAddWeaponEquip2SlotReq hangar 0 high slot 0 store item 1 -> 0, fitted")).Count);
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipSetAmmoReq hangar 0 [slot 0 to 10] -> 0"));
                     // The hangar's item store put two of the rounds left (store slot 3) into the ship's cargo.
@@ -190,7 +188,7 @@ namespace ProjectX.Tests.Hangar
                 // The rename: the name longer than ConfigableConst 130 was refused with the hangar's
                 // tip (ErrorCodes.ShipName_ShipNameLengthError) and never sent; the short one renamed
                 // the second hangar's ship, on the server, in the client and on the ship panel; the
-                // input's gone line waits for the rename panel to close (it stayed open: issue 97).
+                // input's gone line waits for the rename panel to close.
                 Assert.Contains(EllaLio.ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(
                     loader.GetConfigDataErrorCodeTip((int)EllaLio.ProjectX.Common.ErrorCodes.ShipName_ShipNameLengthError).ValueStrKey), tips);
                 lock (run.ServerLog)

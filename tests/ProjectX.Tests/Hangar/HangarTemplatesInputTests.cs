@@ -32,7 +32,7 @@ namespace ProjectX.Tests.Hangar
                     EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataErrorCodeTip(-1502).ValueStrKey), tips);
                 Assert.Contains(EllaLio.ProjectX.Runtime.UI.StringFormatUtil.GetStringInStringTableWithId(
                     EllaLio.ConfigData.StringTableId.StringTableId_ShipCustomTemplateInfoApplySuccess), tips);
-                // The apply offers the rounds the railgun's clip lacks for bind money (the 3 beyond the 7 held, at 10; issue 97.12).
+                // The apply offers the rounds the railgun's clip lacks for bind money (the 3 beyond the 7 held, at 10).
                 Assert.Contains("30", money);
                 lock (run.ServerLog)
                 {
@@ -42,10 +42,10 @@ namespace ProjectX.Tests.Hangar
                     // client does, and the saved one fitted it again from the store, as it names it.
                     Assert.Contains(run.ServerLog, line => line.Contains("ShipCustomTemplateApplyReq predefined template 23001 ship 1 -> 0, high slots [23001,23001,0], middle slots [0,0], 1 taken off, 0 bind money"));
                     Assert.Contains(run.ServerLog, line => line.Contains("ShipCustomTemplateApplyReq own template 0 ship 1 -> 0, high slots [23001,0,0], middle slots [0,24001], 2 taken off, 30 bind money"));
-                    // Issue 115: the predefined template's railgun, applied with no rounds held, kept an empty
-                    // clip of its default ammo, so the 7 rounds given later load into it (it was refused -407).
+                    // The predefined template's railgun, applied with no rounds held, kept an empty
+                    // clip of its default ammo, so the 7 rounds given later load into it.
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipSetAmmoReq hangar 0 [slot 0 to 7] -> 0"));
-                    // Issue 103.2: the second railgun's empty clip is bought by the ammo screen's refill of all.
+                    // The second railgun's empty clip is bought by the ammo screen's refill of all.
                     Assert.Contains(run.ServerLog, line => line.Contains("HangarShipBindMoneyBuyAmmoAndRoloadReq hangar 0 high slot 1 -> 0, 10 rounds for 100 bind money, 70 left"));
                 }
                 // The reload screen's row read 0/10, and 7/10 after the + and the buy panel's Cancel.
