@@ -16,7 +16,7 @@ using Xunit;
 namespace ProjectX.Tests.Markets
 {
     /// <summary>
-    /// Job 1, the auction: UnityHost/markets.input puts 3 of the 5 repair parts up
+    /// The auction: UnityHost/markets.input puts 3 of the 5 repair parts up
     /// (AuctionStoreUITask: one more than held is refused by the count's own limit) and its own
     /// order is not sold to it; then UnityHost/markets-buyer.input, a second character, buys 2
     /// through the screen's Other category and buy row, for trade money (its filter panel opened
@@ -35,7 +35,7 @@ namespace ProjectX.Tests.Markets
                 var selectedField = typeof(AuctionStoreUITask).GetField("m_selectedItemIndex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                 int lastSelected = -1;
                 string lastCount = null;
-                // Issue 116: the put-up screen's tip panel, shown by the price's tip button and
+                // The put-up screen's tip panel, shown by the price's tip button and
                 // hidden by a tap beside it.
                 bool tipShown = false, tipClosed = false;
                 run.OnFrame += () =>

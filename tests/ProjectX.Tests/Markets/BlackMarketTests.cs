@@ -10,7 +10,7 @@ using Xunit;
 namespace ProjectX.Tests.Markets
 {
     /// <summary>
-    /// Job 2, the black market: UnityHost/markets.input opens it from the auction's trade money
+    /// The black market: UnityHost/markets.input opens it from the auction's trade money
     /// and buys two goods of the resource shop (its category buttons Personal and Guild) with trade
     /// money (2 repair parts, 1000 bind money);
     /// the IR shop's good (its category buttons Catalysts, Speed-ups, Captain items, Other) is paid

@@ -10,7 +10,7 @@ using Xunit;
 namespace ProjectX.Tests.Markets
 {
     /// <summary>
-    /// Job 4, purchase orders: UnityHost/markets-purchase.input founds a guild, fits a railgun and
+    /// Purchase orders: UnityHost/markets-purchase.input founds a guild, fits a railgun and
     /// opens the order form (PurchaseOrderUITask) from the ship template screen's Purchase button;
     /// two sets order two railguns, a second order of them is refused, and the guild's purchase
     /// screen lists the order.
@@ -24,7 +24,7 @@ namespace ProjectX.Tests.Markets
             using (var run = new StationInputRun("markets-purchase.input"))
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
-                // Issue 122: the guild purchase screen's edit buttons, by its state (none set at
+                // The guild purchase screen's edit buttons, by its state (none set at
                 // the opening: Normal): Normal shows Compile alone (the leader's permission), Edit
                 // Quit, Batch and Filter, Batch Revocation and Cancel.
                 var shown = new System.Collections.Generic.HashSet<string>();
@@ -52,7 +52,7 @@ namespace ProjectX.Tests.Markets
         }
 
         /// <summary>
-        /// Job 5: 2 sets typed, the railgun's detail opened and closed (the form fills again at 0
+        /// 2 sets typed, the railgun's detail opened and closed (the form fills again at 0
         /// sets), then 3 sets typed order 3 railguns, not the 1 that the 2 sets typed before add.
         /// </summary>
         [Fact]

@@ -11,7 +11,7 @@ using Xunit;
 namespace ProjectX.Tests.Markets
 {
     /// <summary>
-    /// Job 3, trade: UnityHost/markets.input opens the trade screen from the menu, buys 2 Refined
+    /// Trade: UnityHost/markets.input opens the trade screen from the menu, buys 2 Refined
     /// Ore at this station's trader (30 each) and sells them to its commodity buyer at the price
     /// the server keeps (45); a third ore is more than is held and is not offered for sale.
     /// </summary>
@@ -23,7 +23,7 @@ namespace ProjectX.Tests.Markets
         {
             using (var run = new StationInputRun("markets.input"))
             {
-                // Issue 122: each row shows its state's button alone: the shop at this station
+                // Each row shows its state's button alone: the shop at this station
                 // (OpenShop), Goto elsewhere (Goto on the buy tab, GotoSell on the sell tab).
                 var shown = new System.Collections.Generic.HashSet<string>();
                 run.OnFrame += () =>
