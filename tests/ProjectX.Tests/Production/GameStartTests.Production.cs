@@ -62,7 +62,7 @@ namespace ProjectX.Tests.Start
             Assert.Equal(0, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 31011));
             Assert.Equal(1, store.GetMSStoreItemCountById(StoreItemType.StoreItemType_ProduceBlueprint, 30002));
             Assert.True(playerCtx.GetLBProduce().GetProductionLineByIndex(0).IsIdle());
-            // Job 3 as far as its screen: the crack panel opened the crack screen.
+            // The crack panel opened the crack screen.
             Assert.NotNull(UIManager.Instance.FindUITaskWithName("CrackManagerUITask"));
         }
     }

@@ -16,7 +16,7 @@ namespace ProjectX.Tests.Start
         {
             // README's run: UnityHost with --input UnityHost/production-crack.input (login.input's
             // lines, the crack boxes from the GM panel; the item store's Go to crack on the crate
-            // opens the crack screen (issue 102 point 5: function 5 had no row and stayed closed);
+            // opens the crack screen;
             // the crate cracked at its time and opened for
             // its rewards; a core cracking 600 s with two more behind it, the second removed from
             // the queue, then four slots hold boxes; the fifth, locked, refused without real money
@@ -35,11 +35,9 @@ namespace ProjectX.Tests.Start
             // The message boxes' texts, each as it shows.
             var boxes = new System.Collections.Generic.List<string>();
             var lastBox = "";
-            // The slots whose close showed without a queued box (issue 84 point 3: every slot showed
-            // it, and the close of an empty or cracked slot threw).
+            // The slots whose close showed without a queued box.
             var closesWithoutBox = new System.Collections.Generic.HashSet<string>();
-            // Issue 116: the box store window, shown by a slot's tap and hidden by its Add (its
-            // states named no object, so it stayed over the screen).
+            // The box store window, shown by a slot's tap and hidden by its Add.
             bool storeShown = false, storeClosed = false;
             // The state panel's time while it shows a waiting box (it kept the cracking box's
             // live time when a waiting box was picked after it).
@@ -144,7 +142,7 @@ namespace ProjectX.Tests.Start
             Assert.Equal(crack.CalcCrackSlotExtendRealmMoneyCost(5).ToString(), slotPrices[5].text);
             lock (m_logs)
             {
-                // The report's close: the crate's slot shows its state panel again (issue 79.5).
+                // The report's close: the crate's slot shows its state panel again.
                 var closed = m_logs.FindLastIndex(line => line == "CrackManagerUITask OnCrackReportWndBGButtonClick");
                 Assert.Contains(m_logs.GetRange(closed, m_logs.Count - closed), line => line == "CrackStatePanel--ShowOrHideCrackStatePanel state:Show");
             }
@@ -189,7 +187,7 @@ namespace ProjectX.Tests.Start
                 Assert.InRange(init, 0, cracked - 1);
                 Assert.Contains(relogin, line => line.Contains("CrackedBoxGetRewardReq box " + crateIndex + " -> 0, item 31011 x1, item 30002 x1"));
                 // Seen, it stood cracked when the screen opened again, and the last crate after the
-                // first one's Open: the state panel's Open showed (issue 97 point 7) and took it.
+                // first one's Open: the state panel's Open showed and took it.
                 Assert.Contains(relogin, line => line.Contains("CrackedBoxGetRewardReq box " + lastCrateIndex + " -> 0"));
                 // Other values: a core's speed-up with the 100 left, refused by the client (-1538),
                 // and the sixth slot (200), refused by the server.

@@ -18,7 +18,7 @@ namespace ProjectX.Tests.Start
             // bind money, the money from the GM panel, the upgrade and its 20 seconds; level 2 sped up
             // with an item, refused its real-money speed-up without real money and cancelled; then
             // level 2 again, finished with the GM panel's real money: the input waits for its panel's
-            // speed-up part to go, issue 102.1).
+            // speed-up part to go).
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "production-tech.input")))
             {

@@ -8,7 +8,7 @@ using Xunit;
 namespace ProjectX.Tests.Production
 {
     /// <summary>
-    /// README's cancel run of production's job 1: UnityHost with --input
+    /// README's production cancel run: UnityHost with --input
     /// UnityHost/production-cancel.input: the railgun blueprint started with its ore and money,
     /// then the producing line's Stop and ProduceCancelUITask's Confirm.
     /// </summary>

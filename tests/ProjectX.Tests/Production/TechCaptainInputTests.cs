@@ -13,7 +13,7 @@ using Xunit;
 namespace ProjectX.Tests.Production
 {
     /// <summary>
-    /// README's captain run of production's job 2: UnityHost with --input
+    /// README's production captain run: UnityHost with --input
     /// UnityHost/production-captain.input: two captains hired with the GM panel's permits, then
     /// Hull Plating's upgrade screen, its captain chosen in TechUpgradeChooseCaptainUITask; then
     /// Reinforced Frames' prerequisite button opens TechUpgradeSpeedUpUITask on the running upgrade.
