@@ -11,7 +11,7 @@ using Xunit;
 namespace ProjectX.Tests.Quests
 {
     /// <summary>
-    /// README's free quest guide run (job 5): on a new server quests.freequest.input raises the
+    /// README's free quest guide run: on a new server quests.freequest.input raises the
     /// character to level 3, and the station's return to its normal state starts the free quest
     /// guide, tapped through from the station's strike button to the taken quest's strike button;
     /// frame by frame from the start.

@@ -12,7 +12,7 @@ using Xunit;
 namespace ProjectX.Tests.Quests
 {
     /// <summary>
-    /// README's user guide run (job 5): quests.input, quests.handin.input and quests.story.input
+    /// README's user guide run: quests.input, quests.handin.input and quests.story.input
     /// complete chapter 1 on one server, and on the same server quests.guide.input's station starts
     /// the guide group, whose two steps are tapped through, then opens the branch stories;
     /// quests.wormhole.input and quests.mineral.input tap through the wormhole and delegate mining
@@ -53,18 +53,17 @@ namespace ProjectX.Tests.Quests
             // close label, StringTable row 0x6d).
             var options = new HashSet<string>();
             // quests.input's accepts (quests without an accept dialog): the list shows each accepted
-            // quest's detail (issue 52).
+            // quest's detail.
             var acceptedDetails = new HashSet<string>();
-            // The offered quests' details (quests.input shows 首航's, issue 63.7) and the items whose
+            // The offered quests' details (quests.input shows 首航's) and the items whose
             // config the client could not find (a reward read in another form).
             var offeredDetails = new HashSet<string>();
             var unknownItems = new List<string>();
             // The quests the server reported waiting for their confirm (the client's log).
             var waiting = new List<string>();
-            // The tips shown (the Branch tab's lock before chapter 1, issue 97.11).
+            // The tips shown (the Branch tab's lock before chapter 1).
             var lockTips = new HashSet<string>();
-            // Whether 首航's detail still showed when its re-offered row was tapped after its Abort
-            // (issue 93 point 5: the detail's Close hid nothing, and the list kept 首航 selected).
+            // Whether 首航's detail still showed when its re-offered row was tapped after its Abort.
             bool cancelled = false, detailAfterAbort = false;
             Action<LogType, string> onLog = (type, text) =>
             {
@@ -124,7 +123,7 @@ namespace ProjectX.Tests.Quests
             lock (m_serverLog)
             {
                 Assert.Contains(m_serverLog, line => line.Contains("QuestAcceptReq quest 28001 -> 0"));
-                // 首航, taken and given up from its detail's Abort, is offered again (issue 74).
+                // 首航, taken and given up from its detail's Abort, is offered again.
                 Assert.Contains(m_serverLog, line => System.Text.RegularExpressions.Regex.IsMatch(line, @"QuestCancelReq instance \d+ quest 500101 -> 0"));
                 Assert.Contains(m_serverLog, line => line.Contains("QuestWaitForAcceptListAddNtf quest 500101"));
                 // Roka's talk goal (quests.handin.input): its two dialog pages report the talk,
@@ -138,11 +137,10 @@ namespace ProjectX.Tests.Quests
             var tips = new HashSet<string>();
             var described = false;
             // The opened story's detail: its quest rows' names and its reward icons' counts as
-            // shown (issue 117: the list, its rows and the rewards stayed hidden).
+            // shown.
             var plotRows = new HashSet<string>();
             var rewardCounts = new HashSet<string>();
-            // The puzzle quests' tip panel, which no code opens in this run (issue 116: it was on
-            // screen from the screen's opening and its PanelClose hid nothing).
+            // The puzzle quests' tip panel, which no code opens in this run.
             var tipPanel = false;
             var input = Run("quests.guide.input", FullStartCaps.QuestGuide, () =>
             {

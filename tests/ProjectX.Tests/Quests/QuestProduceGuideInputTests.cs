@@ -10,7 +10,7 @@ using Xunit;
 namespace ProjectX.Tests.Quests
 {
     /// <summary>
-    /// README's produce guide run (job 5): on a new server quests.produce.input gives the guide's
+    /// README's produce guide run: on a new server quests.produce.input gives the guide's
     /// blueprints, and the station's return to its normal state starts the produce guide, whose
     /// steps are tapped through from the station's menu to the blueprint in the production line;
     /// frame by frame from the start.
