@@ -22,7 +22,7 @@ namespace ProjectX.Tests.Settings
     /// back to the setting screen, the log out back to the login screen and the login again; the
     /// server's two announcements reach the client. Last the language: the setting screen's confirm
     /// goes back to the login, in English; the login's own language list picks 简体中文 and goes
-    /// back to the login in it; its Enter Game reaches the station, whose menu answers (issue 72).
+    /// back to the login in it; its Enter Game reaches the station, whose menu answers.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class SettingsInputTests : IDisposable
