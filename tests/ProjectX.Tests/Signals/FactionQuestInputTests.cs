@@ -8,9 +8,9 @@ using Xunit;
 namespace ProjectX.Tests.Signals
 {
     /// <summary>
-    /// README's faction quest run (issue 29, job 1): UnityHost with --input
+    /// README's faction quest run: UnityHost with --input
     /// UnityHost/missions.faction.input on a new server; then four more of the broker's quests and
-    /// the week's reward (issue 74, FactionCreditQuestWeeklyRewardReq).
+    /// the week's reward (FactionCreditQuestWeeklyRewardReq).
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class FactionQuestInputTests
@@ -26,8 +26,7 @@ namespace ProjectX.Tests.Signals
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
                 // Whether the weekly reward box showed, and whether it was open once the reward was
-                // taken (issue 93 point 4: its Close state hid nothing, so the box stayed open and
-                // its Yes sent the request again, -2250).
+                // taken.
                 bool boxShown = false, boxOpenAfterGet = false;
                 run.OnFrame += () =>
                 {

@@ -8,7 +8,7 @@ using Xunit;
 namespace ProjectX.Tests.Signals
 {
     /// <summary>
-    /// README's puzzle run (issue 29, job 4): UnityHost with --input UnityHost/signals.puzzle.input,
+    /// README's puzzle run: UnityHost with --input UnityHost/signals.puzzle.input,
     /// frame by frame: the puzzle quest taken from the quest list, its Recover button opens the
     /// constellation puzzle; the Assist with no bind money is refused by the client, and once paid
     /// for it sends the result, which meets the quest's goal.

@@ -7,7 +7,7 @@ using Xunit;
 namespace ProjectX.Tests.Signals
 {
     /// <summary>
-    /// Job 4's result (QuestPuzzleGameReqNetTask, the puzzle screen's net task): the server meets
+    /// The puzzle's result (QuestPuzzleGameReqNetTask, the puzzle screen's net task): the server meets
     /// the goal of a puzzle quest in progress only, for the price of an assist the character holds,
     /// and refuses the rest with the client's codes.
     /// </summary>

@@ -8,7 +8,7 @@ using Xunit;
 namespace ProjectX.Tests.Signals
 {
     /// <summary>
-    /// README's manual scan run (issue 29, job 3): UnityHost with --input UnityHost/signals.manual.input,
+    /// README's manual scan run: UnityHost with --input UnityHost/signals.manual.input,
     /// frame by frame: the star map's manual scan probe finds the quest signals of the free signal
     /// quests, and a second scan with no probe left is refused.
     /// </summary>

@@ -10,7 +10,7 @@ using Xunit;
 namespace ProjectX.Tests.Signals
 {
     /// <summary>
-    /// README's delegate scan run (issue 29, job 3): UnityHost with --input UnityHost/signals.scan.input,
+    /// README's delegate scan run: UnityHost with --input UnityHost/signals.scan.input,
     /// frame by frame: the star map's delegate scan probe finds the signals again, a second scan
     /// with no probe left is refused, and a scanned signal opens the strike screen.
     /// </summary>

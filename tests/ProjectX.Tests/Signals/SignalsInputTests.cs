@@ -12,7 +12,7 @@ using Xunit;
 namespace ProjectX.Tests.Signals
 {
     /// <summary>
-    /// README's signals and missions runs (issue 29): UnityHost with --input UnityHost/missions.input
+    /// README's signals and missions runs: UnityHost with --input UnityHost/missions.input
     /// and UnityHost/signals.input, frame by frame, each on a new server.
     /// </summary>
     [Collection(GameStartTests.Name)]
@@ -22,13 +22,13 @@ namespace ProjectX.Tests.Signals
         public void TheMissionsInputStartsTheFactionActivityFromTheActionPlanThenShowsTheCreditAndSignsAContract()
         {
             // README's run: UnityHost with --input UnityHost/missions.input (login.input's lines;
-            // job 5: Station Orientation taken and confirmed at the next login, the Explore tab's
-            // activities, Space Signals' Go refused, Faction Contracts' Go; job 1: the Faction
-            // tab, the weekly reward box's Get refused, the ECD detail, its contract signed).
+            // Station Orientation taken and confirmed at the next login, the Explore tab's
+            // activities, Space Signals' Go refused, Faction Contracts' Go; the Faction tab,
+            // the weekly reward box's Get refused, the ECD detail, its contract signed).
             using (var run = new StationInputRun("missions.input"))
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
-                // Issue 116: the Faction tab's tips panel, shown by its button and hidden by its close.
+                // The Faction tab's tips panel, shown by its button and hidden by its close.
                 bool tipsShown = false, tipsClosed = false;
                 run.OnFrame += () =>
                 {
@@ -39,7 +39,7 @@ namespace ProjectX.Tests.Signals
                 string pending;
                 Assert.True(run.RunThroughJob(99, out pending), pending);
                 Assert.True(tipsShown && tipsClosed);
-                // Job 5: the activity whose function is not open is refused by the client; Faction
+                // The activity whose function is not open is refused by the client; Faction
                 // Contracts' Go switched the action plan to its Faction tab.
                 Assert.Contains("该活动尚未开始。", tips);
                 var actionPlan = (ActionPlanManagerUITask)UIManager.Instance.FindUITaskWithName("ActionPlanManagerUITask", true);
@@ -64,7 +64,7 @@ namespace ProjectX.Tests.Signals
         public void TheSignalsInputSendsThreeCaptainsOnADelegateSignalThenTakesTheRewardsAndListsTheMissionInTheRecord()
         {
             // README's run: UnityHost with --input UnityHost/signals.input (login.input's lines; four
-            // captains hired with recruit permits; job 2: the mother ship's delegate panel opens the
+            // captains hired with recruit permits; the mother ship's delegate panel opens the
             // star map's delegate signal tab, a signal's detail, its strike screen, Confirm with no
             // captain refused, three captains sent, a sent captain's Retire refused; at its end the fleet detail's Confirm takes the
             // rewards; the other signal sent with one captain is recalled from its fleet detail
@@ -72,7 +72,7 @@ namespace ProjectX.Tests.Signals
             using (var run = new StationInputRun("signals.input"))
             {
                 var tips = run.CollectTexts("TipWindowTextItem(Clone)");
-                // Issue 116: the record's filter panel, shown by its button and hidden by it again.
+                // The record's filter panel, shown by its button and hidden by it again.
                 bool filterShown = false, filterClosed = false;
                 run.OnFrame += () =>
                 {

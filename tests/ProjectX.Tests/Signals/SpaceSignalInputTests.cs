@@ -12,7 +12,7 @@ using Xunit;
 namespace ProjectX.Tests.Signals
 {
     /// <summary>
-    /// README's space signal run (issue 29, job 3): UnityHost with --input UnityHost/signals.space.input,
+    /// README's space signal run: UnityHost with --input UnityHost/signals.space.input,
     /// frame by frame: the GM's gravity scanner fitted and used in space finds the solar system's
     /// gravity signals (a second use within its CD refused), the star map's celestial tab lists
     /// them by name after a new login, a signal's Jump strikes from the station into the
