@@ -16,8 +16,8 @@ namespace ProjectX.Tests.Social
     /// README's personal relations run: UnityHost with --input UnityHost/social-diplomacy.input,
     /// frame by frame from the start, beside the second player (Kai Morrow) on the same server:
     /// the relations screen's player search finds him, his row's friend toggle makes him a friend,
-    /// the friend list shows him and its delete button removes him. Issue 116: the input's gone
-    /// lines wait for the explanation and the sort panels to be hidden. Issue 122: they wait for the
+    /// the friend list shows him and its delete button removes him. The input's gone
+    /// lines wait for the explanation and the sort panels to be hidden. They wait for the
     /// sort entries' marks to follow the filter, for the search row's NoPermission (personal
     /// relations need none), the friend row's toggles and one's own row's toggles to be hidden.
     /// </summary>

@@ -6,7 +6,7 @@ namespace ProjectX.Tests.Social
     /// <summary>
     /// The ranking screen as social.input opens it from the station's ranking building: the four
     /// personal lists' first places, then the evaluate score list with the server's two
-    /// characters; the other player's row opens that player's info (job 4).
+    /// characters; the other player's row opens that player's info.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class RankingTests
@@ -25,9 +25,9 @@ namespace ProjectX.Tests.Social
             Assert.Contains(m_run.ServerLog, line => line.EndsWith("CharactorObserveReq Kai Morrow -> 0, level 1, attack 5"));
             Assert.Contains("OnCharactorObserverAck Result:0", m_run.ClientLog);
             Assert.Contains("OnLoadAllResCompleted task=CharacterInfoUITask(CharacterInfoUITask)", m_run.ClientLog);
-            // Another player's page shows the buttons for that player, not the viewer's own nor its free points (issue 93.1).
+            // Another player's page shows the buttons for that player, not the viewer's own nor its free points.
             Assert.Equal("Other: ChatButton MailButton TeamButton DiplomacyButton", m_run.OverviewPage);
-            // Its locked fifth chip slot tips that player's level to reach (issue 97.10).
+            // Its locked fifth chip slot tips that player's level to reach.
             Assert.Contains("该玩家角色等级达到10级后解锁", m_run.Tips);
         }
     }

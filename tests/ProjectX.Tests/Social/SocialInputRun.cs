@@ -34,23 +34,21 @@ namespace ProjectX.Tests.Social
         public readonly Dictionary<ChatChannel, List<string>> ChatTexts = new Dictionary<ChatChannel, List<string>>();
         public readonly int MailCount;
         public readonly int MailsLeft;
-        // The chat's system notices shown (the team tab's, issue 63.5).
+        // The chat's system notices shown (the team tab's).
         public readonly HashSet<string> SystemNotices = new HashSet<string>();
-        // The notices whose row also showed a player's name and head (issue 93.2).
+        // The notices whose row also showed a player's name and head.
         public readonly HashSet<string> NoticesWithAPlayer = new HashSet<string>();
         // The players of the evaluate score list the ranking screen showed.
         public readonly List<string> RankedNames = new List<string>();
-        // The tips shown (another player's locked chip slot, issue 97.10).
+        // The tips shown (another player's locked chip slot).
         public readonly HashSet<string> Tips = new HashSet<string>();
         // The mails that reached the second player while online (MailNewArrivalNtf): sender and title.
         public readonly List<string> SecondPlayerNewMails = new List<string>();
         // The mail screen's tabs as they change: the tabs on and the mail rows listed.
         public readonly List<string> MailTabs = new List<string>();
-        // The character window's overview at the end, on the other player's page (issue 93.1).
+        // The character window's overview at the end, on the other player's page.
         public readonly string OverviewPage;
-        // Whether the mail's detail still showed when the screen closed after its Delete (issue 93
-        // point 3: its Close state hid nothing, so it stayed over the list and its Delete sent the
-        // removal again).
+        // Whether the mail's detail still showed when the screen closed after its Delete.
         public readonly bool DetailAfterDelete;
         public readonly bool InputDone;
         public readonly string Pending;
