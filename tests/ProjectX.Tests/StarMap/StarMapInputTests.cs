@@ -83,7 +83,7 @@ namespace ProjectX.Tests.StarMap
             var strikeWasRunning = false;
             var betaMapBackAfterCancel = false;
             double gammaGate = double.MaxValue, betaGate = double.MaxValue;
-            // The search's rows (issue 121: its list made none) and the map's centre once a row's
+            // The search's rows and the map's centre once a row's
             // tap closed the list.
             var searchRows = new HashSet<string>();
             Vector2? centreAfterSearch = null;
@@ -138,7 +138,7 @@ namespace ProjectX.Tests.StarMap
                 }
             }
 
-            // Job 1: the menu's star map opened on the current solar system (Alpha, station 1's);
+            // The menu's star map opened on the current solar system (Alpha, station 1's);
             // its back button went up to the starfield map, whose point for Delta (in the other
             // starfield) opened Delta's solar system map; then Beta's, for its station, and Gamma's.
             Assert.Equal(new[] { 1001, 25002, 1002, 25001 }, mapsSeen);
@@ -152,15 +152,15 @@ namespace ProjectX.Tests.StarMap
             {
                 Assert.DoesNotContain(m_logs, line => line.Contains("can not find asset") && line.Contains("Material_ABS/Starfield"));
             }
-            // Job 2: Delta's pop-up shows the jumps of the route Dijkstra finds over the gates
+            // Delta's pop-up shows the jumps of the route Dijkstra finds over the gates
             // (Alpha-Beta-Gamma-Delta); Epsilon, which no gate reaches, and Alpha, the current
             // solar system, were refused with their tips. Beta's station row's Jump opened the
             // strike screen, whose Cancel brought Beta's map back, and the row's Jump opened it
             // again; its Strike left Alpha for that station: the route led into Beta and
             // docked the ship there. From there (away from the base, no strike screen) Gamma's star
             // gate row's Jump left for that gate: the server's auto navigation took the ship along
-            // the route into Gamma and jumped it to the gate (issue 94 point 3). There, in space,
-            // Beta's star gate row's Jump took it back into Beta and to that gate (point 2).
+            // the route into Gamma and jumped it to the gate. There, in space,
+            // Beta's star gate row's Jump took it back into Beta and to that gate.
             Assert.Equal("3", deltaJumps);
             Assert.Contains("目标星系无法到达", tips);
             Assert.Contains("你就在这个星系", tips);
@@ -182,7 +182,7 @@ namespace ProjectX.Tests.StarMap
             }
             Assert.True(gammaGate < 10000, "nearest to Gamma's gate 25012: " + gammaGate);
             Assert.True(betaGate < 10000, "nearest to Beta's gate 10025: " + betaGate);
-            // Issue 98.1: each route ended in its last solar system, and the navigation panel with it.
+            // Each route ended in its last solar system, and the navigation panel with it.
             var navigation = GameObject.Find("SceneRoot/UIRoot/SolarSystemNoticeUILayer/SolarSystemPlayerNoticUIPrefab/NavigationUIPanel");
             Assert.False(navigation.activeSelf);
         }
