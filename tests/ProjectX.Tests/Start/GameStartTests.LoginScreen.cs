@@ -65,7 +65,7 @@ namespace ProjectX.Tests.Start
                 Assert.True(Shows("登錄"));
 
                 // login.input from there: the character screen and the station's area banner show
-                // the TW rows in traditional characters (issue 83: they held the CN rows' texts).
+                // the TW rows in traditional characters.
                 var dir = new System.IO.DirectoryInfo(System.AppContext.BaseDirectory);
                 while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "UnityHost", "login.input")))
                 {
