@@ -18,9 +18,9 @@ namespace ProjectX.Tests.Station
     /// ship screen's item store panel opens the item store screen (ItemStoreUITask, ItemStoreUIPrefab
     /// with its list and item panel) on the items the shop and the quest put in the store, one list
     /// row each; the railgun bought from the shop opens its detail screen (ItemDetailInfoUITask), and
-    /// so do the GM panel's rounds, on the ammo's properties (issue 102.4).
+    /// so do the GM panel's rounds, on the ammo's properties.
     /// The store's type tabs are one choice: the weapon tab, tapped again after the material tab, is
-    /// the one tab on (issue 72).
+    /// the one tab on.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class StationItemStoreTests

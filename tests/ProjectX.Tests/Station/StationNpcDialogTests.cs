@@ -9,8 +9,8 @@ namespace ProjectX.Tests.Station
     /// Job 1 of the station: a tap on the shop building opens the shop room's NPC list
     /// (NpcListDialogUITask) on the quartermaster's greeting; the second NPC is chosen and the
     /// server answers its greeting; its Goodbye returns to the station screen, whose player list
-    /// and detail panel each show on their button and hide again (issue 116); the list's row names
-    /// the player (issue 121).
+    /// and detail panel each show on their button and hide again; the list's row names
+    /// the player.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class StationNpcDialogTests
@@ -20,8 +20,7 @@ namespace ProjectX.Tests.Station
         {
             using (var run = new StationInputRun())
             {
-                // Issue 116: the panels seen shown and then hidden (their open states named no
-                // object, so their closes hid nothing and the detail panel never showed).
+                // The panels seen shown and then hidden.
                 var panels = new[]
                 {
                     "SpaceStationUILayer/StationVersionBusinessUIPrefab/Margin/PlayerListPanel",
@@ -29,7 +28,7 @@ namespace ProjectX.Tests.Station
                 };
                 var panelsShown = new System.Collections.Generic.HashSet<string>();
                 var panelsClosed = new System.Collections.Generic.HashSet<string>();
-                // Issue 121: the player list's scroll view made no row.
+                // The player list's rows.
                 var rows = new System.Collections.Generic.HashSet<string>();
                 run.OnFrame = () =>
                 {

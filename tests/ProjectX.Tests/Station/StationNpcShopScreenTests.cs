@@ -14,18 +14,18 @@ namespace ProjectX.Tests.Station
     /// the shop screen (NpcShopMainUITask, NpcShopUIPrefab and its parts) on its goods; a tap on a
     /// good that a new character's bind money does not pay is refused by the shop's own money
     /// check with its tip, and no order reaches the server; its item store sale tab, with nothing
-    /// the shop buys, shows no row (issue 102 point 3), and the buy tab tapped after it turns it off
-    /// and shows the goods again (issue 106 point 2: the two tabs are one choice). The quest
+    /// the shop buys, shows no row, and the buy tab tapped after it turns it off
+    /// and shows the goods again (the two tabs are one choice). The quest
     /// Station Orientation pays 300 bind money (confirmed at the next station entry, after a log
     /// out and in); then two
     /// crates (two taps) and two repair parts (a long press's count window, NpcShopBuyOrSellWndUITask,
     /// which its Confirm closes) are bought through the shop's order list, whose Back asks in the
-    /// confirm window (its Confirm buys and leaves, issue 97), and one repair part is sold back from
+    /// confirm window (its Confirm buys and leaves), and one repair part is sold back from
     /// the item store sale tab, whose automatic sale box lists the repair parts (its item shows, and
-    /// its tap their info: issue 121); a crate's sale is
+    /// its tap their info); a crate's sale is
     /// left by the window's Cancel. Then ten railgun rounds from the GM panel (NpcShopItemType 58)
     /// are sold there: a tap puts their default sale count (10, the type's
-    /// NpcShopItemSaleCountInfo row) in the sale (issue 71) and the Back's window sells them.
+    /// NpcShopItemSaleCountInfo row) in the sale and the Back's window sells them.
     /// </summary>
     [Collection(GameStartTests.Name)]
     public class StationNpcShopScreenTests
@@ -38,10 +38,10 @@ namespace ProjectX.Tests.Station
                 // The tip of the client's code -1037 (the bind money's "not enough"), its row in
                 // ConfigDataErrorCodeTip, shows on the way.
                 // The count window's plus past what the money pays shows the currency's own tip.
-                // The goods list in its Empty state shows no row (issue 102 point 3).
-                // The buy and sale tabs are never on together (issue 106 point 2).
+                // The goods list in its Empty state shows no row.
+                // The buy and sale tabs are never on together.
                 bool tipShown = false, windowTipShown = false, emptyListRows = false, bothTabsOn = false;
-                // The automatic sale box's items' counts (issue 121: its scroll view made none).
+                // The automatic sale box's items' counts.
                 var boxCounts = new System.Collections.Generic.HashSet<string>();
                 run.OnFrame = () =>
                 {

@@ -11,7 +11,7 @@ using Xunit;
 namespace ProjectX.Tests.Station
 {
     /// <summary>
-    /// Job 2's purchase as the NPC shop sends it: the shop greets through its NPC
+    /// A purchase as the NPC shop sends it: the shop greets through its NPC
     /// (InStationNpcDialogStartReqNetTask, which sets up the shop's goods), then
     /// NpcShopBuyItemReqNetTask; the server takes the price from the character's bind money and
     /// puts the goods in its item store, and refuses an order the money does not pay for; one is
