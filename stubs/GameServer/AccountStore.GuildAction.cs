@@ -1,5 +1,5 @@
-// Stand-in for the game server: each guild's information points and the guild actions it started
-// (issue 34, job 7), kept for the server's run.
+// Stand-in for the game server: each guild's information points and the guild actions it started,
+// kept for the server's run.
 using System;
 using System.Collections.Generic;
 using System.Linq;

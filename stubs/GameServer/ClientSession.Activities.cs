@@ -1,4 +1,4 @@
-// Stand-in for the game server: activities, vitality rewards, gift packages, month card and recharge (issue 36), the battle pass (issue 74).
+// Stand-in for the game server: activities, vitality rewards, gift packages, month card and recharge, the battle pass.
 using System;
 using System.Collections.Generic;
 using System.Linq;

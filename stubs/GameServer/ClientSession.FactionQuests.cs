@@ -1,4 +1,4 @@
-// Stand-in for the game server: the faction quests that a faction's contacts offer (issue 29).
+// Stand-in for the game server: the faction quests that a faction's contacts offer.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the guild action screen's requests (issue 34, job 7).
+// Stand-in for the game server: the guild action screen's requests.
 using System;
 using System.Collections.Generic;
 using EllaLio.ProjectX.Protocol;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the guild's fleets (issue 34, job 6; their commands, issue 74).
+// Stand-in for the game server: the guild's fleets and their commands.
 using System.Collections.Generic;
 using System.Linq;
 using EllaLio.ConfigData;

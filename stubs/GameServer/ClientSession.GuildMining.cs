@@ -1,4 +1,4 @@
-// Stand-in for the game server: the guild's mining balance time and reinforcement end time (issue 34, job 7).
+// Stand-in for the game server: the guild's mining balance time and reinforcement end time.
 using System;
 using EllaLio.ProjectX.Protocol;
 

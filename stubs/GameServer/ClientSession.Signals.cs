@@ -1,4 +1,4 @@
-// Stand-in for the game server: faction credit, delegate missions and space signals (issue 29).
+// Stand-in for the game server: faction credit, delegate missions and space signals.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: space signals, found by a scanner in space and struck (issue 29).
+// Stand-in for the game server: space signals, found by a scanner in space and struck.
 using System;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;

@@ -1,4 +1,4 @@
-// Stand-in for the game server: one character's count of faction quests (issue 29).
+// Stand-in for the game server: one character's count of faction quests.
 namespace GameServer
 {
     public partial class PlayerCharacter
