@@ -59,7 +59,7 @@ namespace EllaLio.ConfigData
         }
 
         // The positional records of the NPC tables that the GetAllConfigDataXEx walks of
-        // ClientConfigDataLoader.27.cs read.
+        // ClientConfigDataLoader.GettersNpcCaptainFeatsToNpcScriptDailog.cs read.
         private ConfigDataTableRecords<ConfigDataNpcCaptainFeatsInfo> m_ConfigDataNpcCaptainFeatsInfoLoader
         {
             get { return GetTableRecords(m_ConfigDataNpcCaptainFeatsInfoData); }
