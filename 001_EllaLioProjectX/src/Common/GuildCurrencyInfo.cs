@@ -3,26 +3,13 @@ using System;
 namespace EllaLio.ProjectX.Common
 {
     /// <summary>
-    /// Read access to guild currency info.
+    /// The guild's wallet balances: trade money, information points and tactical points.
     /// </summary>
-    public interface IGuildCurrencyBase
+    [Serializable]
+    public class GuildCurrencyInfo
     {
-        GuildCurrencyInfo GetCurrencyInfo();
-    }
-
-    /// <summary>
-    /// Stored guild currencies; the Update methods take absolute values.
-    /// </summary>
-    public interface IGuildCurrencyDataContainer
-    {
-        GuildCurrencyInfo GetCurrencyInfo();
-
-        UInt64 GetTradeMoney();
-        UInt64 GetInformationPoint();
-        UInt64 GetTacticalPoint();
-
-        void UpdateTradeMoney(UInt64 tradeMoney);
-        void UpdateInformationPoint(UInt64 informationPoint);
-        void UpdateTacticalPoint(UInt64 tacticalPoint);
+        public ulong m_tradeMoney;
+        public ulong m_informationPoint;
+        public ulong m_tacticalPoint;
     }
 }
