@@ -65,7 +65,7 @@ namespace EllaLio.ProjectX.Common {
                     float multiEDFactor = calculater.CalcPropertiesById(0x6aa, null);
                     float nsFactor = calculater.CalcPropertiesById(0xf1, null);
                     float ndFactor = 1f;
-                    float charDefGainFinal = calculater.CalcPropertiesById(0x1b2, null);
+                    float charDefGainFinal = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CharactorDefenceGain_Final, null);
                     return Formula.CalcShipShieldOrArmorFinal(baseValue, npcGainBase, addESFactor, addEDFactor, multiESFactor, multiEDFactor, nsFactor, ndFactor, charDefGainFinal);
                 }
                 // Armor uses the same shape as shield but reads only four ids. The sixth and ninth
@@ -92,7 +92,7 @@ namespace EllaLio.ProjectX.Common {
                     float addESFactor = calculater.CalcPropertiesById(0xf4, null);
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0xf3, null);
-                    float multiEDFactor = calculater.CalcPropertiesById(0x1b4, null);
+                    float multiEDFactor = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CharactorElectronGain_Final, null);
                     float nsFactor = calculater.CalcPropertiesById(0xf5, null);
                     float ndFactor = 1f;
                     return Formula.CalcCommonFormulaForMultiAndAdd(baseValue, addESFactor, addEDFactor, multiESFactor, multiEDFactor, nsFactor, ndFactor, true);
@@ -140,7 +140,7 @@ namespace EllaLio.ProjectX.Common {
                 // true.
                 case PropertiesId.PropertiesId_MissileCD4NextWave_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x102, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_MissileCD4NextWave_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -151,7 +151,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_PlasmaCD4NextWave_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x103, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaCD4NextWave_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -164,7 +164,7 @@ namespace EllaLio.ProjectX.Common {
                 // below, which are fixed at 0.
                 case PropertiesId.PropertiesId_NormalAttackCD4NextWave_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x1e1, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_NormalAttackCD4NextWave_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -175,7 +175,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RailgunCD4NextWave_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(260, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunCD4NextWave_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -188,7 +188,7 @@ namespace EllaLio.ProjectX.Common {
                 // the case, not the neighbouring ids, when editing.
                 case PropertiesId.PropertiesId_CannonCD4NextWave_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x566, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CannonCD4NextWave_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -199,7 +199,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_LaserCD4NextWave_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x105, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserCD4NextWave_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -210,7 +210,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_DroneCD4NextWave_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x106, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DroneCD4NextWave_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -224,7 +224,7 @@ namespace EllaLio.ProjectX.Common {
                 // sizes together.
                 case PropertiesId.PropertiesId_MissileSCD4NextGroup_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x107, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_MissileCD4NextGroup_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x108, null);
                     float addEDFactor = calculater.CalcPropertiesById(0x109, null);
                     float multiESFactor = 0f;
@@ -237,7 +237,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_MissileMCD4NextGroup_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x107, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_MissileCD4NextGroup_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x108, null);
                     float addEDFactor = calculater.CalcPropertiesById(0x109, null);
                     float multiESFactor = 0f;
@@ -250,7 +250,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_MissileLCD4NextGroup_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x107, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_MissileCD4NextGroup_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x108, null);
                     float addEDFactor = calculater.CalcPropertiesById(0x109, null);
                     float multiESFactor = 0f;
@@ -265,7 +265,7 @@ namespace EllaLio.ProjectX.Common {
                 // picking the size.
                 case PropertiesId.PropertiesId_PlasmaSCD4NextGroup_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x10c, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaCD4NextGroup_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x10d, null);
                     float addEDFactor = calculater.CalcPropertiesById(270, null);
                     float multiESFactor = 0f;
@@ -277,7 +277,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_PlasmaMCD4NextGroup_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x10c, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaCD4NextGroup_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x10d, null);
                     float addEDFactor = calculater.CalcPropertiesById(270, null);
                     float multiESFactor = 0f;
@@ -289,7 +289,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_PlasmaLCD4NextGroup_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x10c, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaCD4NextGroup_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x10d, null);
                     float addEDFactor = calculater.CalcPropertiesById(270, null);
                     float multiESFactor = 0f;
@@ -305,7 +305,7 @@ namespace EllaLio.ProjectX.Common {
                 // are read, and the eighth is fixed at 1 rather than read per size.
                 case PropertiesId.PropertiesId_NormalAttackCD4NextGroup_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x1e2, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_NormalAttackCD4NextGroup_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x1e3, null);
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -318,7 +318,7 @@ namespace EllaLio.ProjectX.Common {
                 // Railgun sizes share seven inputs and differ only in the eighth id.
                 case PropertiesId.PropertiesId_RailgunSCD4NextGroup_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x111, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunCD4NextGroup_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x112, null);
                     float addEDFactor = calculater.CalcPropertiesById(0x113, null);
                     float multiESFactor = 0f;
@@ -330,7 +330,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RailgunMCD4NextGroup_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x111, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunCD4NextGroup_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x112, null);
                     float addEDFactor = calculater.CalcPropertiesById(0x113, null);
                     float multiESFactor = 0f;
@@ -342,7 +342,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RailgunLCD4NextGroup_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x111, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunCD4NextGroup_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x112, null);
                     float addEDFactor = calculater.CalcPropertiesById(0x113, null);
                     float multiESFactor = 0f;
@@ -356,7 +356,7 @@ namespace EllaLio.ProjectX.Common {
                 // constant, so only those two ids can change the result.
                 case PropertiesId.PropertiesId_CannonCD4NextGroup_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x567, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CannonCD4NextGroup_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x568, null);
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -370,7 +370,7 @@ namespace EllaLio.ProjectX.Common {
                 // id is written in decimal.
                 case PropertiesId.PropertiesId_LaserSCD4NextGroup_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x116, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserCD4NextGroup_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x117, null);
                     float addEDFactor = calculater.CalcPropertiesById(280, null);
                     float multiESFactor = 0f;
@@ -382,7 +382,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_LaserMCD4NextGroup_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x116, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserCD4NextGroup_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x117, null);
                     float addEDFactor = calculater.CalcPropertiesById(280, null);
                     float multiESFactor = 0f;
@@ -394,7 +394,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_LaserLCD4NextGroup_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x116, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserCD4NextGroup_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x117, null);
                     float addEDFactor = calculater.CalcPropertiesById(280, null);
                     float multiESFactor = 0f;
@@ -407,7 +407,7 @@ namespace EllaLio.ProjectX.Common {
                 // Drone sizes share seven inputs and differ only in the eighth id.
                 case PropertiesId.PropertiesId_DroneSCD4NextGroup_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x11b, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DroneCD4NextGroup_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x11c, null);
                     float addEDFactor = calculater.CalcPropertiesById(0x11d, null);
                     float multiESFactor = 0f;
@@ -419,7 +419,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_DroneMCD4NextGroup_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x11b, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DroneCD4NextGroup_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x11c, null);
                     float addEDFactor = calculater.CalcPropertiesById(0x11d, null);
                     float multiESFactor = 0f;
@@ -431,7 +431,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_DroneLCD4NextGroup_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x11b, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DroneCD4NextGroup_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x11c, null);
                     float addEDFactor = calculater.CalcPropertiesById(0x11d, null);
                     float multiESFactor = 0f;
@@ -445,7 +445,7 @@ namespace EllaLio.ProjectX.Common {
                 // true.
                 case PropertiesId.PropertiesId_LaserAmmoReloadTime_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x125, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserAmmoReloadTime_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -456,7 +456,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_MissileAmmoReloadTime_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(290, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_MissileAmmoReloadTime_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -467,7 +467,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_PlasmaAmmoReloadTime_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x123, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaAmmoReloadTime_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -483,7 +483,7 @@ namespace EllaLio.ProjectX.Common {
 
                 case PropertiesId.PropertiesId_RailgunAmmoReloadTime_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x124, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunAmmoReloadTime_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -494,7 +494,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_CannonAmmoReloadTime_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x56c, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CannonAmmoReloadTime_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -507,7 +507,7 @@ namespace EllaLio.ProjectX.Common {
                 // recovery below reads only its base.
                 case PropertiesId.PropertiesId_ShipEnergyPassiveRecovery_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x13a, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShipEnergyPassiveRecovery_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x13b, null);
@@ -532,7 +532,7 @@ namespace EllaLio.ProjectX.Common {
                 // at 1, one lookup fewer than energy recovery.
                 case PropertiesId.PropertiesId_ShipShieldPassiveRecovery_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x13e, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShipShieldPassiveRecovery_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x4e1, null);
@@ -545,7 +545,7 @@ namespace EllaLio.ProjectX.Common {
                 // id there.
                 case PropertiesId.PropertiesId_DroneLaunchCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x136, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DroneLaunchCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -558,7 +558,7 @@ namespace EllaLio.ProjectX.Common {
                 // base, fourth, fifth, sixth and seventh ids, flag true.
                 case PropertiesId.PropertiesId_LaserLaunchCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x132, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserLaunchCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x133, null);
@@ -569,7 +569,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_MissileLaunchCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x126, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_MissileLaunchCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x127, null);
@@ -580,7 +580,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_PlasmaLaunchCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x12a, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaLaunchCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x12b, null);
@@ -595,7 +595,7 @@ namespace EllaLio.ProjectX.Common {
 
                 case PropertiesId.PropertiesId_RailgunLaunchCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x12e, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunLaunchCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x12f, null);
@@ -606,7 +606,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_CannonLaunchCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x56d, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CannonLaunchCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x56e, null);
@@ -619,7 +619,7 @@ namespace EllaLio.ProjectX.Common {
                 // seventh is fixed at 1.
                 case PropertiesId.PropertiesId_BoosterRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x1f2, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_BoosterRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x1f3, null);
@@ -633,7 +633,7 @@ namespace EllaLio.ProjectX.Common {
                 // stat rather than a neighbour.
                 case PropertiesId.PropertiesId_BoosterCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x1f8, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_BoosterCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x1f9, null);
@@ -646,7 +646,7 @@ namespace EllaLio.ProjectX.Common {
                 // and reads only its base.
                 case PropertiesId.PropertiesId_BoosterCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x1fe, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_BoosterCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -657,7 +657,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_BoosterCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x202, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_BoosterCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -669,10 +669,10 @@ namespace EllaLio.ProjectX.Common {
                 // One-line form of the same call: one base lookup, constants in every other slot,
                 // flag true.
                 case PropertiesId.PropertiesId_BlinkExecutorJumpDistance_Final:
-                return Formula.CalcCommonFormulaForMultiAndAdd(calculater.CalcPropertiesById(0x234, null), 0f, 0f, 0f, 0f, 1f, 1f, true);
+                return Formula.CalcCommonFormulaForMultiAndAdd(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_BlinkExecutorJumpDistance_Base, null), 0f, 0f, 0f, 0f, 1f, 1f, true);
                 case PropertiesId.PropertiesId_BlinkExecutorRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x220, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_BlinkExecutorRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x221, null);
@@ -685,7 +685,7 @@ namespace EllaLio.ProjectX.Common {
                 // The fifth slot is fixed at 0.
                 case PropertiesId.PropertiesId_BlinkExecutorCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x226, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_BlinkExecutorCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x227, null);
@@ -696,7 +696,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_BlinkExecutorCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x22c, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_BlinkExecutorCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -707,7 +707,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_BlinkExecutorCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x230, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_BlinkExecutorCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -720,7 +720,7 @@ namespace EllaLio.ProjectX.Common {
                 // and seventh.
                 case PropertiesId.PropertiesId_BlinkExecutorDelay_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x235, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_BlinkExecutorDelay_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x236, null);
@@ -733,7 +733,7 @@ namespace EllaLio.ProjectX.Common {
                 // seventh slot fixed at 1.
                 case PropertiesId.PropertiesId_ShieldRepairerRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x24f, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShieldRepairerRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x250, null);
@@ -746,7 +746,7 @@ namespace EllaLio.ProjectX.Common {
                 // decimal among hex neighbours.
                 case PropertiesId.PropertiesId_ShieldRepairerCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x255, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShieldRepairerCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x256, null);
@@ -757,7 +757,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_ShieldRepairerCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x25b, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShieldRepairerCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -768,7 +768,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_ShieldRepairerCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x25f, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShieldRepairerCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -781,7 +781,7 @@ namespace EllaLio.ProjectX.Common {
                 // true. Its fifth-slot id comes from a separate numeric block.
                 case PropertiesId.PropertiesId_ShieldRepairerOnceRepairAmount_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x263, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShieldRepairerOnceRepairAmount_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x264, null);
@@ -794,7 +794,7 @@ namespace EllaLio.ProjectX.Common {
                 // seventh are fixed at 1, unlike the shield repairer, which reads a sixth.
                 case PropertiesId.PropertiesId_ShieldDisturberRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x303, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShieldDisturberRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x304, null);
@@ -805,7 +805,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_ShieldDisturberCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x309, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShieldDisturberCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x30a, null);
@@ -816,7 +816,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_ShieldDisturberCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x30f, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShieldDisturberCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -827,7 +827,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_ShieldDisturberCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x313, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShieldDisturberCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -840,7 +840,7 @@ namespace EllaLio.ProjectX.Common {
                 // third and fifth slots are 0 and the multipliers are 1.
                 case PropertiesId.PropertiesId_ShieldDisturberFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x317, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShieldDisturberFireRange_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x318, null);
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x634, null);
@@ -853,7 +853,7 @@ namespace EllaLio.ProjectX.Common {
                 // and range, with its own id block.
                 case PropertiesId.PropertiesId_RangeDisturberRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x387, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RangeDisturberRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x388, null);
@@ -864,7 +864,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RangeDisturberCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x38d, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RangeDisturberCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x38e, null);
@@ -875,7 +875,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RangeDisturberCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x393, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RangeDisturberCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -886,7 +886,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RangeDisturberCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x397, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RangeDisturberCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -897,7 +897,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RangeDisturberFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x39b, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RangeDisturberFireRange_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x39c, null);
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x636, null);
@@ -910,7 +910,7 @@ namespace EllaLio.ProjectX.Common {
                 // range below.
                 case PropertiesId.PropertiesId_WeaponDisturberRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x587, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_WeaponDisturberRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x588, null);
@@ -923,7 +923,7 @@ namespace EllaLio.ProjectX.Common {
                 // range and speed disturber energy costs read a fourth id and pass false.
                 case PropertiesId.PropertiesId_WeaponDisturberCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x58d, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_WeaponDisturberCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -934,7 +934,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_WeaponDisturberCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x593, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_WeaponDisturberCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -945,7 +945,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_WeaponDisturberCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x597, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_WeaponDisturberCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -958,7 +958,7 @@ namespace EllaLio.ProjectX.Common {
                 // read an id there.
                 case PropertiesId.PropertiesId_WeaponDisturberFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x59b, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_WeaponDisturberFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x638, null);
@@ -971,7 +971,7 @@ namespace EllaLio.ProjectX.Common {
                 // disturbers fix it at 1.
                 case PropertiesId.PropertiesId_SpeedReducerRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x409, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpeedReducerRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x40a, null);
@@ -982,7 +982,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SpeedReducerCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x40f, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpeedReducerCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x410, null);
@@ -993,7 +993,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SpeedReducerCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x415, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpeedReducerCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1004,7 +1004,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SpeedReducerCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x419, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpeedReducerCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1015,7 +1015,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SpeedReducerFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x41d, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpeedReducerFireRange_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x41e, null);
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x63a, null);
@@ -1028,7 +1028,7 @@ namespace EllaLio.ProjectX.Common {
                 // at the end.
                 case PropertiesId.PropertiesId_EnergyDecRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x43e, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_EnergyDecRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x43f, null);
@@ -1039,7 +1039,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_EnergyDecCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x444, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_EnergyDecCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x445, null);
@@ -1050,7 +1050,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_EnergyDecCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x44a, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_EnergyDecCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1061,7 +1061,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_EnergyDecCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x44e, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_EnergyDecCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1072,7 +1072,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_EnergyDecFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x452, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_EnergyDecFireRange_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x453, null);
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x63c, null);
@@ -1085,7 +1085,7 @@ namespace EllaLio.ProjectX.Common {
                 // constant.
                 case PropertiesId.PropertiesId_EnergyDecOnceDamageAmount_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x458, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_EnergyDecOnceDamageAmount_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x459, null);
@@ -1097,7 +1097,7 @@ namespace EllaLio.ProjectX.Common {
                 // Remote shield repairer cooldown reads base, fourth, fifth and sixth ids.
                 case PropertiesId.PropertiesId_RemoteShieldRepairerRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x476, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteShieldRepairerRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x477, null);
@@ -1108,7 +1108,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteShieldRepairerCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x47c, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteShieldRepairerCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x47d, null);
@@ -1119,7 +1119,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteShieldRepairerCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x482, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteShieldRepairerCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1132,7 +1132,7 @@ namespace EllaLio.ProjectX.Common {
                 // power cost, which reads its base only.
                 case PropertiesId.PropertiesId_RemoteShieldRepairerCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x486, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteShieldRepairerCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1143,7 +1143,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteShieldRepairerFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x48a, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteShieldRepairerFireRange_Base, null);
                     float addESFactor = calculater.CalcPropertiesById(0x48b, null);
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x63e, null);
@@ -1156,7 +1156,7 @@ namespace EllaLio.ProjectX.Common {
                 // seventh.
                 case PropertiesId.PropertiesId_RemoteShieldRepairerOnceRepairAmount_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x490, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteShieldRepairerOnceRepairAmount_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x491, null);
@@ -1169,7 +1169,7 @@ namespace EllaLio.ProjectX.Common {
                 // comes from outside this block's id run.
                 case PropertiesId.PropertiesId_RemoteEnergyRepairerRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5a1, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteEnergyRepairerRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x5a2, null);
@@ -1180,7 +1180,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteEnergyRepairerCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5a7, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteEnergyRepairerCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x5a8, null);
@@ -1191,7 +1191,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteEnergyRepairerCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5ad, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteEnergyRepairerCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1204,7 +1204,7 @@ namespace EllaLio.ProjectX.Common {
                 // reads a sixth id.
                 case PropertiesId.PropertiesId_RemoteEnergyRepairerCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5b1, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteEnergyRepairerCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1217,7 +1217,7 @@ namespace EllaLio.ProjectX.Common {
                 // disturber range.
                 case PropertiesId.PropertiesId_RemoteEnergyRepairerFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5b5, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteEnergyRepairerFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x640, null);
@@ -1230,7 +1230,7 @@ namespace EllaLio.ProjectX.Common {
                 // sixth is 1.
                 case PropertiesId.PropertiesId_RemoteEnergyRepairerOnceRepairAmount_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5bb, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteEnergyRepairerOnceRepairAmount_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x5bc, null);
@@ -1243,7 +1243,7 @@ namespace EllaLio.ProjectX.Common {
                 // shapes used above.
                 case PropertiesId.PropertiesId_ExtraEnergyPackageRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x45d, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ExtraEnergyPackageRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x45e, null);
@@ -1254,7 +1254,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_ExtraEnergyPackageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x463, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ExtraEnergyPackageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x464, null);
@@ -1265,7 +1265,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_ExtraEnergyPackageCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x469, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ExtraEnergyPackageCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1276,7 +1276,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_ExtraEnergyPackageCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x46d, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ExtraEnergyPackageCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1289,7 +1289,7 @@ namespace EllaLio.ProjectX.Common {
                 // the sixth is 1.
                 case PropertiesId.PropertiesId_ExtraEnergyPackageOnceRepairAmount_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x471, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ExtraEnergyPackageOnceRepairAmount_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x472, null);
@@ -1302,7 +1302,7 @@ namespace EllaLio.ProjectX.Common {
                 // fixed at 1. The movement assist below also reads a sixth.
                 case PropertiesId.PropertiesId_TeamAtkAsstRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4b5, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAtkAsstRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x4b6, null);
@@ -1314,7 +1314,7 @@ namespace EllaLio.ProjectX.Common {
                 // Energy cost reads fourth, sixth and seventh ids and passes false.
                 case PropertiesId.PropertiesId_TeamAtkAsstCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4bb, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAtkAsstCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x4bc, null);
@@ -1325,7 +1325,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAtkAsstCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4c1, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAtkAsstCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1336,7 +1336,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAtkAsstCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4c5, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAtkAsstCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1349,7 +1349,7 @@ namespace EllaLio.ProjectX.Common {
                 // the disturber ranges.
                 case PropertiesId.PropertiesId_TeamAtkAsstFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4c9, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAtkAsstFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x642, null);
@@ -1360,7 +1360,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamDefAsstRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4cf, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamDefAsstRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x4d0, null);
@@ -1373,7 +1373,7 @@ namespace EllaLio.ProjectX.Common {
                 // assist costs.
                 case PropertiesId.PropertiesId_TeamDefAsstCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4d5, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamDefAsstCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1384,7 +1384,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamDefAsstCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4db, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamDefAsstCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1395,7 +1395,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamDefAsstCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4df, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamDefAsstCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1406,7 +1406,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamDefAsstFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4e3, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamDefAsstFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x644, null);
@@ -1417,7 +1417,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamElecAsstRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4e9, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamElecAsstRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x4ea, null);
@@ -1428,7 +1428,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamElecAsstCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4ef, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamElecAsstCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x4f0, null);
@@ -1439,7 +1439,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamElecAsstCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4f5, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamElecAsstCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1450,7 +1450,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamElecAsstCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4f9, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamElecAsstCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1461,7 +1461,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamElecAsstFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4fd, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamElecAsstFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x646, null);
@@ -1473,7 +1473,7 @@ namespace EllaLio.ProjectX.Common {
                 // Movement assist cooldown reads a sixth id, unlike the other team assists.
                 case PropertiesId.PropertiesId_TeamMovAsstRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x503, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamMovAsstRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x504, null);
@@ -1486,7 +1486,7 @@ namespace EllaLio.ProjectX.Common {
                 // seventh.
                 case PropertiesId.PropertiesId_TeamMovAsstCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x509, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamMovAsstCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1497,7 +1497,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamMovAsstCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x50f, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamMovAsstCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1508,7 +1508,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamMovAsstCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x513, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamMovAsstCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1519,7 +1519,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamMovAsstFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x517, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamMovAsstFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x648, null);
@@ -1532,7 +1532,7 @@ namespace EllaLio.ProjectX.Common {
                 // fixed at 1.
                 case PropertiesId.PropertiesId_InvisibilityRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5c0, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_InvisibilityRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x5c1, null);
@@ -1543,7 +1543,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_InvisibilityCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5c6, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_InvisibilityCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x5c7, null);
@@ -1554,7 +1554,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_InvisibilityCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5cc, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_InvisibilityCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1565,7 +1565,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_InvisibilityCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5d0, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_InvisibilityCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1577,7 +1577,7 @@ namespace EllaLio.ProjectX.Common {
                 // Invisibility delay reads base and sixth ids only, with flag true.
                 case PropertiesId.PropertiesId_InvisibilityDelay_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5d4, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_InvisibilityDelay_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1589,7 +1589,7 @@ namespace EllaLio.ProjectX.Common {
                 // The per-round energy cost reads base, sixth and seventh ids and passes false.
                 case PropertiesId.PropertiesId_InvisibilityRoundCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5da, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_InvisibilityRoundCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1601,7 +1601,7 @@ namespace EllaLio.ProjectX.Common {
                 // Module round cooldowns read base and fourth ids only, with flag true.
                 case PropertiesId.PropertiesId_SelfWeaponModuleRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5e0, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfWeaponModuleRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x5e1, null);
@@ -1614,7 +1614,7 @@ namespace EllaLio.ProjectX.Common {
                 // which skips the fourth.
                 case PropertiesId.PropertiesId_SelfWeaponModuleCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5e6, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfWeaponModuleCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x5e7, null);
@@ -1627,7 +1627,7 @@ namespace EllaLio.ProjectX.Common {
                 // Every middle slot is constant.
                 case PropertiesId.PropertiesId_SelfWeaponModulePercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x64e, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfWeaponModulePercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1638,7 +1638,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfWeaponModuleCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5ec, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfWeaponModuleCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1649,7 +1649,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfWeaponModuleCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5f0, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfWeaponModuleCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1660,7 +1660,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfRangeModuleRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5f4, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfRangeModuleRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x5f5, null);
@@ -1673,7 +1673,7 @@ namespace EllaLio.ProjectX.Common {
                 // module costs.
                 case PropertiesId.PropertiesId_SelfRangeModuleCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x5fa, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfRangeModuleCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1684,7 +1684,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfRangeModulePercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x654, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfRangeModulePercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1695,7 +1695,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfRangeModuleCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x600, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfRangeModuleCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1706,7 +1706,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfRangeModuleCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x604, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfRangeModuleCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1717,7 +1717,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfDefModuleRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x608, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfDefModuleRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x609, null);
@@ -1728,7 +1728,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfDefModuleCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x60e, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfDefModuleCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x60f, null);
@@ -1739,7 +1739,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfDefModulePercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x65a, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfDefModulePercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1750,7 +1750,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfDefModuleCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x614, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfDefModuleCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1761,7 +1761,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfDefModuleCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x618, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfDefModuleCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1773,7 +1773,7 @@ namespace EllaLio.ProjectX.Common {
                 // Blink blocker cooldown reads all of base, fourth, fifth and sixth ids.
                 case PropertiesId.PropertiesId_BlinkBlockerRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x6fc, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_BlinkBlockerRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x6fd, null);
@@ -1786,7 +1786,7 @@ namespace EllaLio.ProjectX.Common {
                 // at 1. The module percentage costs instead read the seventh.
                 case PropertiesId.PropertiesId_BlinkBlockerPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x710, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_BlinkBlockerPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x711, null);
@@ -1797,7 +1797,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_BlinkBlockerCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x702, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_BlinkBlockerCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1810,7 +1810,7 @@ namespace EllaLio.ProjectX.Common {
                 // their base.
                 case PropertiesId.PropertiesId_BlinkBlockerCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x706, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_BlinkBlockerCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x707, null);
@@ -1823,7 +1823,7 @@ namespace EllaLio.ProjectX.Common {
                 // its base.
                 case PropertiesId.PropertiesId_BlinkBlockerFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x70a, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_BlinkBlockerFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x748, null);
@@ -1836,7 +1836,7 @@ namespace EllaLio.ProjectX.Common {
                 // from outside this block's id run.
                 case PropertiesId.PropertiesId_ShieldCreatorRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x716, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShieldCreatorRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x717, null);
@@ -1849,7 +1849,7 @@ namespace EllaLio.ProjectX.Common {
                 // are 1.
                 case PropertiesId.PropertiesId_ShieldCreatorCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x71c, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShieldCreatorCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x71d, null);
@@ -1860,7 +1860,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_ShieldCreatorCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x722, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShieldCreatorCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1871,7 +1871,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_ShieldCreatorCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x726, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShieldCreatorCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1884,7 +1884,7 @@ namespace EllaLio.ProjectX.Common {
                 // base and a sixth-slot id, with flag true.
                 case PropertiesId.PropertiesId_SelfAtkAsstRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x1f, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfAtkAsstRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1895,7 +1895,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfAtkAsstCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x35d, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfAtkAsstCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1906,7 +1906,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfAtkAsstCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x361, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfAtkAsstCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1917,7 +1917,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfRangeAsstRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x52, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfRangeAsstRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1928,7 +1928,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfRangeAsstCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x367, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfRangeAsstCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1939,7 +1939,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfRangeAsstCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x36d, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfRangeAsstCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1950,7 +1950,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfCritAsstRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x7d, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfCritAsstRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1961,7 +1961,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfCritAsstCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(900, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfCritAsstCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1972,7 +1972,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfCritAsstCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x38a, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfCritAsstCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1985,7 +1985,7 @@ namespace EllaLio.ProjectX.Common {
                 // false.
                 case PropertiesId.PropertiesId_SelfCritAsstPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x7f, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfCritAsstPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -1996,7 +1996,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfAccuracyAsstRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(160, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfAccuracyAsstRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2007,7 +2007,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfAccuracyAsstCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x3a4, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfAccuracyAsstCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2018,7 +2018,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfAccuracyAsstCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x3a9, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfAccuracyAsstCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2029,7 +2029,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfAccuracyAsstPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0xa2, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfAccuracyAsstPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2040,7 +2040,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfDefAsstRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(170, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfDefAsstRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2051,7 +2051,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfDefAsstCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x3bf, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfDefAsstCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2062,7 +2062,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfDefAsstCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x3c8, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfDefAsstCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2073,7 +2073,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfDefAsstPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0xb3, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfDefAsstPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2084,7 +2084,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteDefAsstRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0xd7, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteDefAsstRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2095,7 +2095,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteDefAsstCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x3d1, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteDefAsstCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2106,7 +2106,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteDefAsstCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x3d3, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteDefAsstCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2117,7 +2117,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteDefAsstPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0xe4, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteDefAsstPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2130,7 +2130,7 @@ namespace EllaLio.ProjectX.Common {
                 // are constant.
                 case PropertiesId.PropertiesId_RemoteDefAsstFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0xf8, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteDefAsstFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0xf9, null);
@@ -2141,7 +2141,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteMovAsstRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0xfd, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteMovAsstRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2152,7 +2152,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteMovAsstCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x3dd, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteMovAsstCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2163,7 +2163,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteMovAsstCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x3e3, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteMovAsstCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2174,7 +2174,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteMovAsstPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x100, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteMovAsstPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2185,7 +2185,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteMovAsstFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x121, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteMovAsstFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x137, null);
@@ -2196,7 +2196,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteAtkDisturberRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x13f, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteAtkDisturberRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2207,7 +2207,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteAtkDisturberCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x3ec, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteAtkDisturberCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2218,7 +2218,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteAtkDisturberCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x3f1, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteAtkDisturberCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2229,7 +2229,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteAtkDisturberPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x144, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteAtkDisturberPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2240,7 +2240,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteAtkDisturberFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x14b, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteAtkDisturberFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x14c, null);
@@ -2251,7 +2251,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteAccuracyDisturberRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x15f, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteAccuracyDisturberRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2262,7 +2262,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteAccuracyDisturberCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x41f, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteAccuracyDisturberCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2273,7 +2273,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteAccuracyDisturberCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x421, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteAccuracyDisturberCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2284,7 +2284,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteAccuracyDisturberPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x161, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteAccuracyDisturberPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2295,7 +2295,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteAccuracyDisturberFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x163, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteAccuracyDisturberFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x1c9, null);
@@ -2306,7 +2306,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteSignalDisturberRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x1d9, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteSignalDisturberRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2317,7 +2317,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteSignalDisturberCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x43b, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteSignalDisturberCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2328,7 +2328,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteSignalDisturberCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x442, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteSignalDisturberCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2339,7 +2339,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteSignalDisturberPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x1e4, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteSignalDisturberPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2350,7 +2350,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteSignalDisturberFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x1f6, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteSignalDisturberFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x1fa, null);
@@ -2361,7 +2361,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteDefDisturberRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x20d, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteDefDisturberRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2372,7 +2372,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteDefDisturberCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x465, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteDefDisturberCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2383,7 +2383,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteDefDisturberCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x46b, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteDefDisturberCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2394,7 +2394,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteDefDisturberPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x216, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteDefDisturberPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2405,7 +2405,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteDefDisturberFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x21a, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteDefDisturberFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x21b, null);
@@ -2416,7 +2416,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamRangeAsstRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x6a, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamRangeAsstRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2427,7 +2427,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamRangeAsstCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x376, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamRangeAsstCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2438,7 +2438,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamRangeAsstCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x37a, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamRangeAsstCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2449,7 +2449,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamRangeAsstPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x6c, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamRangeAsstPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2460,7 +2460,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamRangeAsstFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(110, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamRangeAsstFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x6f, null);
@@ -2471,7 +2471,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteMovDisturberRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x253, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteMovDisturberRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2482,7 +2482,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteMovDisturberCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x492, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteMovDisturberCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2493,7 +2493,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteMovDisturberCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x497, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteMovDisturberCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2504,7 +2504,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteMovDisturberPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x25c, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteMovDisturberPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2515,7 +2515,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RemoteMovDisturberFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x260, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RemoteMovDisturberFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x261, null);
@@ -2526,7 +2526,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamCritAsstRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x81, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamCritAsstRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2537,7 +2537,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamCritAsstCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x398, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamCritAsstCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2548,7 +2548,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamCritAsstCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x39d, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamCritAsstCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2559,7 +2559,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamCritAsstPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x9c, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamCritAsstPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2570,7 +2570,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamCritAsstFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x9e, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamCritAsstFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x9f, null);
@@ -2581,7 +2581,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAccuracyAsstRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0xa4, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAccuracyAsstRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2592,7 +2592,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAccuracyAsstCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x3b6, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAccuracyAsstCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2603,7 +2603,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAccuracyAsstCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x3b8, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAccuracyAsstCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2614,7 +2614,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAccuracyAsstPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0xa6, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAccuracyAsstPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2625,7 +2625,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAccuracyAsstFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0xa8, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAccuracyAsstFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0xa9, null);
@@ -2636,7 +2636,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAtkDisturberRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x14d, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAtkDisturberRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2647,7 +2647,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAtkDisturberCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x3fc, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAtkDisturberCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2658,7 +2658,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAtkDisturberCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x400, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAtkDisturberCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2669,7 +2669,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAtkDisturberPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x14f, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAtkDisturberPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2680,7 +2680,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAtkDisturberFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x151, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAtkDisturberFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x152, null);
@@ -2691,7 +2691,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamRangeDisturberRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x154, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamRangeDisturberRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2702,7 +2702,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamRangeDisturberCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x407, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamRangeDisturberCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2713,7 +2713,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamRangeDisturberCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x411, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamRangeDisturberCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2724,7 +2724,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamRangeDisturberPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x15b, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamRangeDisturberPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2735,7 +2735,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamRangeDisturberFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x15d, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamRangeDisturberFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(350, null);
@@ -2746,7 +2746,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAccuracyDisturberRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x1ca, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAccuracyDisturberRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2757,7 +2757,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAccuracyDisturberCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x42c, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAccuracyDisturberCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2768,7 +2768,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAccuracyDisturberCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x432, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAccuracyDisturberCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2779,7 +2779,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAccuracyDisturberPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x1d3, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAccuracyDisturberPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2790,7 +2790,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAccuracyDisturberFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x1d5, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAccuracyDisturberFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x1d6, null);
@@ -2801,7 +2801,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamSignalDisturberRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x1ff, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamSignalDisturberRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2812,7 +2812,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamSignalDisturberCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x450, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamSignalDisturberCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2823,7 +2823,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamSignalDisturberCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x455, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamSignalDisturberCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2834,7 +2834,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamSignalDisturberPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x203, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamSignalDisturberPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2845,7 +2845,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamSignalDisturberFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x20b, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamSignalDisturberFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x20c, null);
@@ -2856,7 +2856,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamDefDisturberRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x224, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamDefDisturberRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2867,7 +2867,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamDefDisturberCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x47e, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamDefDisturberCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2878,7 +2878,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamDefDisturberCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x484, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamDefDisturberCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2889,7 +2889,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamDefDisturberPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x22d, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamDefDisturberPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2900,7 +2900,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamDefDisturberFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x231, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamDefDisturberFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x232, null);
@@ -2911,7 +2911,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamMovDisturberRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x269, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamMovDisturberRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2922,7 +2922,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamMovDisturberCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4a2, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamMovDisturberCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2933,7 +2933,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamMovDisturberCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4a6, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamMovDisturberCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2944,7 +2944,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamMovDisturberPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(620, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamMovDisturberPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2955,7 +2955,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamMovDisturberFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x270, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamMovDisturberFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x271, null);
@@ -2966,7 +2966,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamEnergyDecRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x276, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamEnergyDecRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2977,7 +2977,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamEnergyDecCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4ad, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamEnergyDecCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2988,7 +2988,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamEnergyDecCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4b1, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamEnergyDecCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -2999,7 +2999,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamEnergyDecPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x27a, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamEnergyDecPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3010,7 +3010,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamEnergyDecFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x27e, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamEnergyDecFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x27f, null);
@@ -3021,7 +3021,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamBlinkBlockerRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x283, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamBlinkBlockerRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3032,7 +3032,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamBlinkBlockerCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4c2, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamBlinkBlockerCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3043,7 +3043,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamBlinkBlockerCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4c6, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamBlinkBlockerCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3054,7 +3054,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamBlinkBlockerPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x289, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamBlinkBlockerPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3065,7 +3065,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamBlinkBlockerFireRange_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x28f, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamBlinkBlockerFireRange_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x292, null);
@@ -3078,7 +3078,7 @@ namespace EllaLio.ProjectX.Common {
                 // separate numeric block.
                 case PropertiesId.PropertiesId_SpaceSignalGravityScannerRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x765, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpaceSignalGravityScannerRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3089,7 +3089,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SpaceSignalGravityScannerCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x76b, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpaceSignalGravityScannerCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3100,7 +3100,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SpaceSignalGravityScannerCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x76d, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpaceSignalGravityScannerCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3112,7 +3112,7 @@ namespace EllaLio.ProjectX.Common {
                 // Scanner percentage energy costs read the base alone. No scaling id is consulted.
                 case PropertiesId.PropertiesId_SpaceSignalGravityScannerPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x767, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpaceSignalGravityScannerPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3123,7 +3123,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SpaceSignalMicroWaveScannerRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x643, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpaceSignalMicroWaveScannerRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3134,7 +3134,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SpaceSignalMicroWaveScannerCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4ed, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpaceSignalMicroWaveScannerCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3145,7 +3145,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SpaceSignalMicroWaveScannerCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4f6, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpaceSignalMicroWaveScannerCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3156,7 +3156,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SpaceSignalMicroWaveScannerPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x647, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpaceSignalMicroWaveScannerPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3167,7 +3167,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SpaceSignalRadiationScannerRoundCD_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4fa, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpaceSignalRadiationScannerRoundCD_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3178,7 +3178,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SpaceSignalRadiationScannerCostCPU_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x500, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpaceSignalRadiationScannerCostCPU_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3189,7 +3189,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SpaceSignalRadiationScannerCostPower_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x507, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpaceSignalRadiationScannerCostPower_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3200,7 +3200,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SpaceSignalRadiationScannerPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4fe, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpaceSignalRadiationScannerPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3213,7 +3213,7 @@ namespace EllaLio.ProjectX.Common {
                 // from its block has no effect on lookups.
                 case PropertiesId.PropertiesId_BlinkExecutorPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x6be, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_BlinkExecutorPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x6bf, null);
@@ -3226,7 +3226,7 @@ namespace EllaLio.ProjectX.Common {
                 // fixed at 1.
                 case PropertiesId.PropertiesId_RangeDisturberPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x6ca, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RangeDisturberPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x6cb, null);
@@ -3237,7 +3237,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_ShieldDisturberPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x6c4, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShieldDisturberPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x6c5, null);
@@ -3248,7 +3248,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_WeaponDisturberPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x6d0, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_WeaponDisturberPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x6d1, null);
@@ -3259,7 +3259,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SpeedReducerPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x6d6, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SpeedReducerPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x6d7, null);
@@ -3272,7 +3272,7 @@ namespace EllaLio.ProjectX.Common {
                 // unlike its disturber neighbours.
                 case PropertiesId.PropertiesId_EnergyDecPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x6dc, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_EnergyDecPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x6dd, null);
@@ -3283,7 +3283,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamAtkAsstPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x6e2, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamAtkAsstPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x6e3, null);
@@ -3294,7 +3294,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamDefAsstPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x6e8, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamDefAsstPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x6e9, null);
@@ -3305,7 +3305,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamElecAsstPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x6ee, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamElecAsstPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x6ef, null);
@@ -3316,7 +3316,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_TeamMovAsstPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x6f4, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_TeamMovAsstPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = calculater.CalcPropertiesById(0x6f5, null);
@@ -3329,7 +3329,7 @@ namespace EllaLio.ProjectX.Common {
                 // written in decimal.
                 case PropertiesId.PropertiesId_SelfAtkAsstPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x4f, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfAtkAsstPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3340,7 +3340,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_SelfRangeAsstPercentageCostEnergy_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x54, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_SelfRangeAsstPercentageCostEnergy_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3353,7 +3353,7 @@ namespace EllaLio.ProjectX.Common {
                 // alone sets the value.
                 case PropertiesId.PropertiesId_RailgunCPUCost_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x146, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunCPUCost_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3364,7 +3364,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_CannonCPUCost_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x571, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CannonCPUCost_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3375,7 +3375,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_PlasmaCPUCost_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x149, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaCPUCost_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3386,7 +3386,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_MissileCPUCost_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x147, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_MissileCPUCost_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3397,7 +3397,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_LaserCPUCost_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x148, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserCPUCost_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3408,7 +3408,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_DroneCPUCost_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(330, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DroneCPUCost_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3419,7 +3419,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RailgunPowerCost_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x155, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunPowerCost_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3430,7 +3430,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_CannonPowerCost_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x574, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CannonPowerCost_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3441,7 +3441,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_PlasmaPowerCost_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x158, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaPowerCost_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3452,7 +3452,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_MissilePowerCost_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x156, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_MissilePowerCost_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3463,7 +3463,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_LaserPowerCost_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x157, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserPowerCost_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3474,7 +3474,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_DronePowerCost_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x159, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DronePowerCost_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -3490,8 +3490,8 @@ namespace EllaLio.ProjectX.Common {
                 {
                     // The three inner ids are consumed by the base-value formula before the final
                     // formula sees them. The final formula receives only the combined result.
-                    float sourceDamageBaseValue = Formula.CalcSourceDamageBaseValue(calculater.CalcPropertiesById(0x1cd, null), calculater.CalcPropertiesById(0x1c3, null), calculater.CalcPropertiesById(0x1c7, null));
-                    float charAttGainFinal = calculater.CalcPropertiesById(0x1b1, null);
+                    float sourceDamageBaseValue = Formula.CalcSourceDamageBaseValue(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_NormalAttackWeaponDamage_Base, null), calculater.CalcPropertiesById(0x1c3, null), calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_NormalAttackAmmoDamageModify_Base, null));
+                    float charAttGainFinal = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CharactorAttackGain_Final, null);
                     float npcAttGainBase = calculater.CalcPropertiesById(0x92, null);
                     float sourceDamageAdd_ES = 0f;
                     float sourceDamageAdd_ED = 0f;
@@ -3506,8 +3506,8 @@ namespace EllaLio.ProjectX.Common {
                 // weapon.
                 case PropertiesId.PropertiesId_RailgunDamage_Final:
                 {
-                    float sourceDamageBaseValue = Formula.CalcSourceDamageBaseValue(calculater.CalcPropertiesById(0x75, null), calculater.CalcPropertiesById(0x21, null), calculater.CalcPropertiesById(0x37, null));
-                    float charAttGainFinal = calculater.CalcPropertiesById(0x1b1, null);
+                    float sourceDamageBaseValue = Formula.CalcSourceDamageBaseValue(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunWeaponDamage_Base, null), calculater.CalcPropertiesById(0x21, null), calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunAmmoDamageModify_Base, null));
+                    float charAttGainFinal = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CharactorAttackGain_Final, null);
                     float npcAttGainBase = calculater.CalcPropertiesById(0x92, null);
                     float sourceDamageAdd_ES = 0f;
                     float sourceDamageAdd_ED = 0f;
@@ -3522,19 +3522,19 @@ namespace EllaLio.ProjectX.Common {
                 // second and third lookups. The first lookup still passes null. Every other case
                 // passes null, so per-call context never reaches the cached finals.
                 case PropertiesId.PropertiesId_RailgunDamage_FinalNoCache:
-                    return Formula.CalcSourceDamageFinalNoCache(calculater.CalcPropertiesById(0x1aa, null), calculater.CalcPropertiesById(0x66c, ctx), calculater.CalcPropertiesById(0x660, ctx));
+                    return Formula.CalcSourceDamageFinalNoCache(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunDamage_Final, null), calculater.CalcPropertiesById(0x66c, ctx), calculater.CalcPropertiesById(0x660, ctx));
 
                 // FrameCache takes the same first two inputs as NoCache but not the third, so any
                 // input read only by that third lookup cannot change this value.
                 case PropertiesId.PropertiesId_RailgunDamage_FinalFrameCache:
-                return Formula.CalcSourceDamageFinalFrameCache(calculater.CalcPropertiesById(0x1aa, null), calculater.CalcPropertiesById(0x66c, ctx));
+                return Formula.CalcSourceDamageFinalFrameCache(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunDamage_Final, null), calculater.CalcPropertiesById(0x66c, ctx));
 
                 // Cannon damage fixes the eighth slot at 1. Railgun, missile, laser and plasma
                 // read an id there.
                 case PropertiesId.PropertiesId_CannonDamage_Final:
                 {
-                    float sourceDamageBaseValue = Formula.CalcSourceDamageBaseValue(calculater.CalcPropertiesById(0x553, null), calculater.CalcPropertiesById(0x549, null), calculater.CalcPropertiesById(0x54d, null));
-                    float charAttGainFinal = calculater.CalcPropertiesById(0x1b1, null);
+                    float sourceDamageBaseValue = Formula.CalcSourceDamageBaseValue(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CannonWeaponDamage_Base, null), calculater.CalcPropertiesById(0x549, null), calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CannonAmmoDamageModify_Base, null));
+                    float charAttGainFinal = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CharactorAttackGain_Final, null);
                     float npcAttGainBase = calculater.CalcPropertiesById(0x92, null);
                     float sourceDamageAdd_ES = 0f;
                     float sourceDamageAdd_ED = 0f;
@@ -3548,17 +3548,17 @@ namespace EllaLio.ProjectX.Common {
                 // The cannon variants read their own first id but otherwise mirror the railgun
                 // NoCache and FrameCache pattern.
                 case PropertiesId.PropertiesId_CannonDamage_FinalNoCache:
-                    return Formula.CalcSourceDamageFinalNoCache(calculater.CalcPropertiesById(0x583, null), calculater.CalcPropertiesById(0x66d, ctx), calculater.CalcPropertiesById(0x661, ctx));
+                    return Formula.CalcSourceDamageFinalNoCache(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CannonDamage_Final, null), calculater.CalcPropertiesById(0x66d, ctx), calculater.CalcPropertiesById(0x661, ctx));
 
                 case PropertiesId.PropertiesId_CannonDamage_FinalFrameCache:
-                return Formula.CalcSourceDamageFinalFrameCache(calculater.CalcPropertiesById(0x583, null), calculater.CalcPropertiesById(0x66d, ctx));
+                return Formula.CalcSourceDamageFinalFrameCache(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CannonDamage_Final, null), calculater.CalcPropertiesById(0x66d, ctx));
 
                 // Missile passes constants 0 and 1 as the outer base-value arguments, so its base
                 // value comes from a single id.
                 case PropertiesId.PropertiesId_MissileDamage_Final:
                 {
-                    float sourceDamageBaseValue = Formula.CalcSourceDamageBaseValue(0f, calculater.CalcPropertiesById(0x22, null), 1f);
-                    float charAttGainFinal = calculater.CalcPropertiesById(0x1b1, null);
+                    float sourceDamageBaseValue = Formula.CalcSourceDamageBaseValue(0f, calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_MissileAmmoDamage_Base, null), 1f);
+                    float charAttGainFinal = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CharactorAttackGain_Final, null);
                     float npcAttGainBase = calculater.CalcPropertiesById(0x92, null);
                     float sourceDamageAdd_ES = 0f;
                     float sourceDamageAdd_ED = 0f;
@@ -3570,15 +3570,15 @@ namespace EllaLio.ProjectX.Common {
                     return Formula.CalcSourceDamageFinal(sourceDamageBaseValue, charAttGainFinal, npcAttGainBase, sourceDamageAdd_ES, sourceDamageAdd_ED, sourceDamageMulti_ES, sourceDamageMulti_ED, sourceDamage_NS, sourceDamage_ND, flagShipDamagMulti_ED);
                 }
                 case PropertiesId.PropertiesId_MissileDamage_FinalNoCache:
-                return Formula.CalcSourceDamageFinalNoCache(calculater.CalcPropertiesById(0x1ab, null), calculater.CalcPropertiesById(0x66f, ctx), calculater.CalcPropertiesById(0x663, ctx));
+                return Formula.CalcSourceDamageFinalNoCache(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_MissileDamage_Final, null), calculater.CalcPropertiesById(0x66f, ctx), calculater.CalcPropertiesById(0x663, ctx));
 
                 case PropertiesId.PropertiesId_MissileDamage_FinalFrameCache:
-                return Formula.CalcSourceDamageFinalFrameCache(calculater.CalcPropertiesById(0x1ab, null), calculater.CalcPropertiesById(0x66f, ctx));
+                return Formula.CalcSourceDamageFinalFrameCache(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_MissileDamage_Final, null), calculater.CalcPropertiesById(0x66f, ctx));
 
                 case PropertiesId.PropertiesId_LaserDamage_Final:
                 {
-                    float sourceDamageBaseValue = Formula.CalcSourceDamageBaseValue(calculater.CalcPropertiesById(0x76, null), calculater.CalcPropertiesById(0x23, null), calculater.CalcPropertiesById(0x39, null));
-                    float charAttGainFinal = calculater.CalcPropertiesById(0x1b1, null);
+                    float sourceDamageBaseValue = Formula.CalcSourceDamageBaseValue(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserWeaponDamage_Base, null), calculater.CalcPropertiesById(0x23, null), calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserAmmoDamageModify_Base, null));
+                    float charAttGainFinal = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CharactorAttackGain_Final, null);
                     float npcAttGainBase = calculater.CalcPropertiesById(0x92, null);
                     float sourceDamageAdd_ES = 0f;
                     float sourceDamageAdd_ED = 0f;
@@ -3590,17 +3590,17 @@ namespace EllaLio.ProjectX.Common {
                     return Formula.CalcSourceDamageFinal(sourceDamageBaseValue, charAttGainFinal, npcAttGainBase, sourceDamageAdd_ES, sourceDamageAdd_ED, sourceDamageMulti_ES, sourceDamageMulti_ED, sourceDamage_NS, sourceDamage_ND, flagShipDamagMulti_ED);
                 }
                 case PropertiesId.PropertiesId_LaserDamage_FinalNoCache:
-                return Formula.CalcSourceDamageFinalNoCache(calculater.CalcPropertiesById(0x1ac, null), calculater.CalcPropertiesById(0x670, ctx), calculater.CalcPropertiesById(0x664, ctx));
+                return Formula.CalcSourceDamageFinalNoCache(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserDamage_Final, null), calculater.CalcPropertiesById(0x670, ctx), calculater.CalcPropertiesById(0x664, ctx));
 
                 case PropertiesId.PropertiesId_LaserDamage_FinalFrameCache:
-                return Formula.CalcSourceDamageFinalFrameCache(calculater.CalcPropertiesById(0x1ac, null), calculater.CalcPropertiesById(0x670, ctx));
+                return Formula.CalcSourceDamageFinalFrameCache(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserDamage_Final, null), calculater.CalcPropertiesById(0x670, ctx));
 
                 // Drone also builds its base value from one id, and, like cannon, fixes the eighth
                 // slot at 1.
                 case PropertiesId.PropertiesId_DroneDamage_Final:
                 {
-                    float sourceDamageBaseValue = Formula.CalcSourceDamageBaseValue(0f, calculater.CalcPropertiesById(0x27, null), 1f);
-                    float charAttGainFinal = calculater.CalcPropertiesById(0x1b1, null);
+                    float sourceDamageBaseValue = Formula.CalcSourceDamageBaseValue(0f, calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DroneAmmoDamage_Base, null), 1f);
+                    float charAttGainFinal = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CharactorAttackGain_Final, null);
                     float npcAttGainBase = calculater.CalcPropertiesById(0x92, null);
                     float sourceDamageAdd_ES = 0f;
                     float sourceDamageAdd_ED = 0f;
@@ -3612,15 +3612,15 @@ namespace EllaLio.ProjectX.Common {
                     return Formula.CalcSourceDamageFinal(sourceDamageBaseValue, charAttGainFinal, npcAttGainBase, sourceDamageAdd_ES, sourceDamageAdd_ED, sourceDamageMulti_ES, sourceDamageMulti_ED, sourceDamage_NS, sourceDamage_ND, flagShipDamagMulti_ED);
                 }
                 case PropertiesId.PropertiesId_DroneDamage_FinalNoCache:
-                return Formula.CalcSourceDamageFinalNoCache(calculater.CalcPropertiesById(0x1ad, null), calculater.CalcPropertiesById(0x671, ctx), calculater.CalcPropertiesById(0x665, ctx));
+                return Formula.CalcSourceDamageFinalNoCache(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DroneDamage_Final, null), calculater.CalcPropertiesById(0x671, ctx), calculater.CalcPropertiesById(0x665, ctx));
 
                 case PropertiesId.PropertiesId_DroneDamage_FinalFrameCache:
-                return Formula.CalcSourceDamageFinalFrameCache(calculater.CalcPropertiesById(0x1ad, null), calculater.CalcPropertiesById(0x671, ctx));
+                return Formula.CalcSourceDamageFinalFrameCache(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DroneDamage_Final, null), calculater.CalcPropertiesById(0x671, ctx));
 
                 case PropertiesId.PropertiesId_PlasmaDamage_Final:
                 {
-                    float sourceDamageBaseValue = Formula.CalcSourceDamageBaseValue(calculater.CalcPropertiesById(0x77, null), calculater.CalcPropertiesById(0x26, null), calculater.CalcPropertiesById(0x38, null));
-                    float charAttGainFinal = calculater.CalcPropertiesById(0x1b1, null);
+                    float sourceDamageBaseValue = Formula.CalcSourceDamageBaseValue(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaWeaponDamage_Base, null), calculater.CalcPropertiesById(0x26, null), calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaAmmoDamageModify_Base, null));
+                    float charAttGainFinal = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CharactorAttackGain_Final, null);
                     float npcAttGainBase = calculater.CalcPropertiesById(0x92, null);
                     float sourceDamageAdd_ES = 0f;
                     float sourceDamageAdd_ED = 0f;
@@ -3632,18 +3632,18 @@ namespace EllaLio.ProjectX.Common {
                     return Formula.CalcSourceDamageFinal(sourceDamageBaseValue, charAttGainFinal, npcAttGainBase, sourceDamageAdd_ES, sourceDamageAdd_ED, sourceDamageMulti_ES, sourceDamageMulti_ED, sourceDamage_NS, sourceDamage_ND, flagShipDamagMulti_ED);
                 }
                 case PropertiesId.PropertiesId_PlasmaDamage_FinalNoCache:
-                return Formula.CalcSourceDamageFinalNoCache(calculater.CalcPropertiesById(0x1a9, null), calculater.CalcPropertiesById(0x66e, ctx), calculater.CalcPropertiesById(0x662, ctx));
+                return Formula.CalcSourceDamageFinalNoCache(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaDamage_Final, null), calculater.CalcPropertiesById(0x66e, ctx), calculater.CalcPropertiesById(0x662, ctx));
 
                 case PropertiesId.PropertiesId_PlasmaDamage_FinalFrameCache:
-                return Formula.CalcSourceDamageFinalFrameCache(calculater.CalcPropertiesById(0x1a9, null), calculater.CalcPropertiesById(0x66e, ctx));
+                return Formula.CalcSourceDamageFinalFrameCache(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaDamage_Final, null), calculater.CalcPropertiesById(0x66e, ctx));
 
                 // Equipment damage skips CalcSourceDamageBaseValue and reads one id straight into
                 // the first slot. The sixth slot is 0, where weapons read one, and the eighth and
                 // ninth are 1.
                 case PropertiesId.PropertiesId_EquipDamage_Final:
                 {
-                    float sourceDamageBaseValue = calculater.CalcPropertiesById(0x681, null);
-                    float charAttGainFinal = calculater.CalcPropertiesById(0x1b1, null);
+                    float sourceDamageBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_EquipDamage_Base, null);
+                    float charAttGainFinal = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CharactorAttackGain_Final, null);
                     float npcAttGainBase = calculater.CalcPropertiesById(0x92, null);
                     float sourceDamageAdd_ES = 0f;
                     float sourceDamageAdd_ED = 0f;
@@ -3657,15 +3657,15 @@ namespace EllaLio.ProjectX.Common {
                 // The equipment variants read ids from the equipment block, not the weapon blocks,
                 // but keep the same ctx rules.
                 case PropertiesId.PropertiesId_EquipDamage_FinalNoCache:
-                return Formula.CalcSourceDamageFinalNoCache(calculater.CalcPropertiesById(0x688, null), calculater.CalcPropertiesById(0x694, ctx), calculater.CalcPropertiesById(0x693, ctx));
+                return Formula.CalcSourceDamageFinalNoCache(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_EquipDamage_Final, null), calculater.CalcPropertiesById(0x694, ctx), calculater.CalcPropertiesById(0x693, ctx));
 
                 case PropertiesId.PropertiesId_EquipDamage_FinalFrameCache:
-                return Formula.CalcSourceDamageFinalFrameCache(calculater.CalcPropertiesById(0x688, null), calculater.CalcPropertiesById(0x694, ctx));
+                return Formula.CalcSourceDamageFinalFrameCache(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_EquipDamage_Final, null), calculater.CalcPropertiesById(0x694, ctx));
 
                 // Criticals read three ids into the first three slots; the rest are constants.
                 case PropertiesId.PropertiesId_NormalAttackCritical_Final:
                 {
-                    float criticalBaseValue = calculater.CalcPropertiesById(0x1be, null);
+                    float criticalBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_NormalAttackCritical_Base, null);
                     float criticalAdd_ES = calculater.CalcPropertiesById(0x1c0, null);
                     float criticalAdd_ED = calculater.CalcPropertiesById(0x1bf, null);
                     float criticalMulti_ES = 0f;
@@ -3676,7 +3676,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RailgunCritical_Final:
                 {
-                    float criticalBaseValue = calculater.CalcPropertiesById(1, null);
+                    float criticalBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunCritical_Base, null);
                     float criticalAdd_ES = calculater.CalcPropertiesById(11, null);
                     float criticalAdd_ED = calculater.CalcPropertiesById(6, null);
                     float criticalMulti_ES = 0f;
@@ -3688,7 +3688,7 @@ namespace EllaLio.ProjectX.Common {
                 // Cannon passes 0 for the second slot, which the other weapons read.
                 case PropertiesId.PropertiesId_CannonCritical_Final:
                 {
-                    float criticalBaseValue = calculater.CalcPropertiesById(0x543, null);
+                    float criticalBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CannonCritical_Base, null);
                     float criticalAdd_ES = 0f;
                     float criticalAdd_ED = calculater.CalcPropertiesById(0x544, null);
                     float criticalMulti_ES = 0f;
@@ -3699,7 +3699,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_MissileCritical_Final:
                 {
-                    float criticalBaseValue = calculater.CalcPropertiesById(2, null);
+                    float criticalBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_MissileCritical_Base, null);
                     float criticalAdd_ES = calculater.CalcPropertiesById(12, null);
                     float criticalAdd_ED = calculater.CalcPropertiesById(7, null);
                     float criticalMulti_ES = 0f;
@@ -3710,7 +3710,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_LaserCritical_Final:
                 {
-                    float criticalBaseValue = calculater.CalcPropertiesById(3, null);
+                    float criticalBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserCritical_Base, null);
                     float criticalAdd_ES = calculater.CalcPropertiesById(13, null);
                     float criticalAdd_ED = calculater.CalcPropertiesById(8, null);
                     float criticalMulti_ES = 0f;
@@ -3721,7 +3721,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_DroneCritical_Final:
                 {
-                    float criticalBaseValue = calculater.CalcPropertiesById(5, null);
+                    float criticalBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DroneCritical_Base, null);
                     float criticalAdd_ES = calculater.CalcPropertiesById(15, null);
                     float criticalAdd_ED = calculater.CalcPropertiesById(10, null);
                     float criticalMulti_ES = 0f;
@@ -3732,7 +3732,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_PlasmaCritical_Final:
                 {
-                    float criticalBaseValue = calculater.CalcPropertiesById(4, null);
+                    float criticalBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaCritical_Base, null);
                     float criticalAdd_ES = calculater.CalcPropertiesById(14, null);
                     float criticalAdd_ED = calculater.CalcPropertiesById(9, null);
                     float criticalMulti_ES = 0f;
@@ -3745,7 +3745,7 @@ namespace EllaLio.ProjectX.Common {
                 // with its own ids. Cannon again fixes the second slot at 0.
                 case PropertiesId.PropertiesId_NormalAttackCriticalDamageRatio_Final:
                 {
-                    float criticalDamageRatioBaseValue = calculater.CalcPropertiesById(0x1c1, null);
+                    float criticalDamageRatioBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_NormalAttackCriticalDamageRatio_Base, null);
                     float criticalDamageRatioAdd_ES = calculater.CalcPropertiesById(0x69c, null);
                     float criticalDamageRatioAdd_ED = calculater.CalcPropertiesById(450, null);
                     float criticalDamageRatioMulti_ES = 0f;
@@ -3756,7 +3756,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RailgunCriticalDamageRatio_Final:
                 {
-                    float criticalDamageRatioBaseValue = calculater.CalcPropertiesById(0x10, null);
+                    float criticalDamageRatioBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunCriticalDamageRatio_Base, null);
                     float criticalDamageRatioAdd_ES = calculater.CalcPropertiesById(0x1a, null);
                     float criticalDamageRatioAdd_ED = calculater.CalcPropertiesById(0x15, null);
                     float criticalDamageRatioMulti_ES = 0f;
@@ -3767,7 +3767,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_CannonCriticalDamageRatio_Final:
                 {
-                    float criticalDamageRatioBaseValue = calculater.CalcPropertiesById(0x546, null);
+                    float criticalDamageRatioBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CannonCriticalDamageRatio_Base, null);
                     float criticalDamageRatioAdd_ES = 0f;
                     float criticalDamageRatioAdd_ED = calculater.CalcPropertiesById(0x547, null);
                     float criticalDamageRatioMulti_ES = 0f;
@@ -3778,7 +3778,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_MissileCriticalDamageRatio_Final:
                 {
-                    float criticalDamageRatioBaseValue = calculater.CalcPropertiesById(0x11, null);
+                    float criticalDamageRatioBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_MissileCriticalDamageRatio_Base, null);
                     float criticalDamageRatioAdd_ES = calculater.CalcPropertiesById(0x1b, null);
                     float criticalDamageRatioAdd_ED = calculater.CalcPropertiesById(0x16, null);
                     float criticalDamageRatioMulti_ES = 0f;
@@ -3789,7 +3789,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_LaserCriticalDamageRatio_Final:
                 {
-                    float criticalDamageRatioBaseValue = calculater.CalcPropertiesById(0x12, null);
+                    float criticalDamageRatioBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserCriticalDamageRatio_Base, null);
                     float criticalDamageRatioAdd_ES = calculater.CalcPropertiesById(0x1c, null);
                     float criticalDamageRatioAdd_ED = calculater.CalcPropertiesById(0x17, null);
                     float criticalDamageRatioMulti_ES = 0f;
@@ -3800,7 +3800,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_DroneCriticalDamageRatio_Final:
                 {
-                    float criticalDamageRatioBaseValue = calculater.CalcPropertiesById(20, null);
+                    float criticalDamageRatioBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DroneCriticalDamageRatio_Base, null);
                     float criticalDamageRatioAdd_ES = calculater.CalcPropertiesById(30, null);
                     float criticalDamageRatioAdd_ED = calculater.CalcPropertiesById(0x19, null);
                     float criticalDamageRatioMulti_ES = 0f;
@@ -3811,7 +3811,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_PlasmaCriticalDamageRatio_Final:
                 {
-                    float criticalDamageRatioBaseValue = calculater.CalcPropertiesById(0x13, null);
+                    float criticalDamageRatioBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaCriticalDamageRatio_Base, null);
                     float criticalDamageRatioAdd_ES = calculater.CalcPropertiesById(0x1d, null);
                     float criticalDamageRatioAdd_ED = calculater.CalcPropertiesById(0x18, null);
                     float criticalDamageRatioMulti_ES = 0f;
@@ -3852,13 +3852,13 @@ namespace EllaLio.ProjectX.Common {
                 // The resist FrameCache cases pass null to both lookups, unlike the damage
                 // FrameCache cases, which forward ctx to the second.
                 case PropertiesId.PropertiesId_ShipShieldHeatDamageResist_FinalFrameCache:
-                    return Formula.CalcDamageResistFinalFramCache(calculater.CalcPropertiesById(440, null), calculater.CalcPropertiesById(0x678, null));
+                    return Formula.CalcDamageResistFinalFramCache(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShipShieldHeatDamageResist_Final, null), calculater.CalcPropertiesById(0x678, null));
 
                 case PropertiesId.PropertiesId_ShipShieldKineticDamageResist_FinalFrameCache:
-                    return Formula.CalcDamageResistFinalFramCache(calculater.CalcPropertiesById(0x1b9, null), calculater.CalcPropertiesById(0x679, null));
+                    return Formula.CalcDamageResistFinalFramCache(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShipShieldKineticDamageResist_Final, null), calculater.CalcPropertiesById(0x679, null));
 
                 case PropertiesId.PropertiesId_ShipShieldElectricDamageResist_FinalFrameCache:
-                    return Formula.CalcDamageResistFinalFramCache(calculater.CalcPropertiesById(0x1ba, null), calculater.CalcPropertiesById(0x67a, null));
+                    return Formula.CalcDamageResistFinalFramCache(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShipShieldElectricDamageResist_Final, null), calculater.CalcPropertiesById(0x67a, null));
 
                 // Armor resists fix the second slot at 1 where shield resists read an id, so armor
                 // has one fewer input.
@@ -3922,7 +3922,7 @@ namespace EllaLio.ProjectX.Common {
                 // Missile and drone each call their own formula with the same argument shape.
                 case PropertiesId.PropertiesId_NormalAttackHit_Final:
                 {
-                    float hitBaseValue = calculater.CalcPropertiesById(0x1d2, null);
+                    float hitBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_NormalAttackHit_Base, null);
                     float hitMulti_ES = 0f;
                     float hitMulti_ED = 0f;
                     float hit_NS = 1f;
@@ -3931,7 +3931,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RailgunHit_Final:
                 {
-                    float hitBaseValue = calculater.CalcPropertiesById(0x98, null);
+                    float hitBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunHit_Base, null);
                     float hitMulti_ES = 0f;
                     float hitMulti_ED = 0f;
                     float hit_NS = 1f;
@@ -3940,7 +3940,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_CannonHit_Final:
                 {
-                    float hitBaseValue = calculater.CalcPropertiesById(0x556, null);
+                    float hitBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CannonHit_Base, null);
                     float hitMulti_ES = 0f;
                     float hitMulti_ED = 0f;
                     float hit_NS = 1f;
@@ -3949,7 +3949,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_MissileHit_Final:
                 {
-                    float hitBaseValue = calculater.CalcPropertiesById(0x99, null);
+                    float hitBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_MissileHit_Base, null);
                     float hitMulti_ES = 0f;
                     float hitMulti_ED = 0f;
                     float hit_NS = 1f;
@@ -3958,7 +3958,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_DroneHit_Final:
                 {
-                    float hitBaseValue = calculater.CalcPropertiesById(0x9b, null);
+                    float hitBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DroneHit_Base, null);
                     float hitMulti_ES = 0f;
                     float hitMulti_ED = 0f;
                     float hit_NS = 1f;
@@ -3967,7 +3967,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_PlasmaHit_Final:
                 {
-                    float hitBaseValue = calculater.CalcPropertiesById(0x9a, null);
+                    float hitBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaHit_Base, null);
                     float hitMulti_ES = 0f;
                     float hitMulti_ED = 0f;
                     float hit_NS = 1f;
@@ -3978,8 +3978,8 @@ namespace EllaLio.ProjectX.Common {
                 // laser and the drone control range read both.
                 case PropertiesId.PropertiesId_NormalAttackMaxFireRange_Final:
                 {
-                    float maxFireRangeBaseValue = calculater.CalcPropertiesById(0x1d8, null);
-                    float ammoMaxFireRangeModify = calculater.CalcPropertiesById(0x1dd, null);
+                    float maxFireRangeBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_NormalAttackMaxFireRange_Base, null);
+                    float ammoMaxFireRangeModify = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_NormalAttackAmmoMaxFireRangeModify_Base, null);
                     float maxFireRangeAdd_ES = calculater.CalcPropertiesById(0x1de, null);
                     float maxFireRangeAdd_ED = 0f;
                     float maxFireRangeMulti_ES = calculater.CalcPropertiesById(0x632, null);
@@ -3990,8 +3990,8 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RailgunMaxFireRange_Final:
                 {
-                    float maxFireRangeBaseValue = calculater.CalcPropertiesById(0xae, null);
-                    float ammoMaxFireRangeModify = calculater.CalcPropertiesById(0xba, null);
+                    float maxFireRangeBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunMaxFireRange_Base, null);
+                    float ammoMaxFireRangeModify = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunAmmoMaxFireRangeModify_Base, null);
                     float maxFireRangeAdd_ES = calculater.CalcPropertiesById(190, null);
                     float maxFireRangeAdd_ED = calculater.CalcPropertiesById(0xc3, null);
                     float maxFireRangeMulti_ES = calculater.CalcPropertiesById(0x626, null);
@@ -4003,8 +4003,8 @@ namespace EllaLio.ProjectX.Common {
                 // Cannon reads the fourth slot but fixes the eighth at 1.
                 case PropertiesId.PropertiesId_CannonMaxFireRange_Final:
                 {
-                    float maxFireRangeBaseValue = calculater.CalcPropertiesById(0x55c, null);
-                    float ammoMaxFireRangeModify = calculater.CalcPropertiesById(0x561, null);
+                    float maxFireRangeBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CannonMaxFireRange_Base, null);
+                    float ammoMaxFireRangeModify = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CannonAmmoMaxFireRangeModify_Base, null);
                     float maxFireRangeAdd_ES = calculater.CalcPropertiesById(0x562, null);
                     float maxFireRangeAdd_ED = calculater.CalcPropertiesById(0x563, null);
                     float maxFireRangeMulti_ES = calculater.CalcPropertiesById(0x630, null);
@@ -4015,8 +4015,8 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_PlasmaMaxFireRange_Final:
                 {
-                    float maxFireRangeBaseValue = calculater.CalcPropertiesById(0xb1, null);
-                    float ammoMaxFireRangeModify = calculater.CalcPropertiesById(0xbc, null);
+                    float maxFireRangeBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaMaxFireRange_Base, null);
+                    float ammoMaxFireRangeModify = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaAmmoMaxFireRangeModify_Base, null);
                     float maxFireRangeAdd_ES = calculater.CalcPropertiesById(0xc1, null);
                     float maxFireRangeAdd_ED = calculater.CalcPropertiesById(0xc6, null);
                     float maxFireRangeMulti_ES = calculater.CalcPropertiesById(0x62c, null);
@@ -4028,7 +4028,7 @@ namespace EllaLio.ProjectX.Common {
                 // Missile fixes the second slot at 0. The other ranges read an id there.
                 case PropertiesId.PropertiesId_MissileMaxFireRange_Final:
                 {
-                    float maxFireRangeBaseValue = calculater.CalcPropertiesById(0xaf, null);
+                    float maxFireRangeBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_MissileMaxFireRange_Base, null);
                     float ammoMaxFireRangeModify = 0f;
                     float maxFireRangeAdd_ES = calculater.CalcPropertiesById(0xbf, null);
                     float maxFireRangeAdd_ED = calculater.CalcPropertiesById(0xc4, null);
@@ -4040,8 +4040,8 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_LaserMaxFireRange_Final:
                 {
-                    float maxFireRangeBaseValue = calculater.CalcPropertiesById(0xb0, null);
-                    float ammoMaxFireRangeModify = calculater.CalcPropertiesById(0xbb, null);
+                    float maxFireRangeBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserMaxFireRange_Base, null);
+                    float ammoMaxFireRangeModify = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserAmmoMaxFireRangeModify_Base, null);
                     float maxFireRangeAdd_ES = calculater.CalcPropertiesById(0xc0, null);
                     float maxFireRangeAdd_ED = calculater.CalcPropertiesById(0xc5, null);
                     float maxFireRangeMulti_ES = calculater.CalcPropertiesById(0x62a, null);
@@ -4054,7 +4054,7 @@ namespace EllaLio.ProjectX.Common {
                 // slots read.
                 case PropertiesId.PropertiesId_DroneAmmoControlRange_Final:
                 {
-                    float maxFireRangeBaseValue = calculater.CalcPropertiesById(0xad, null);
+                    float maxFireRangeBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DroneAmmoControlRange_Base, null);
                     float ammoMaxFireRangeModify = calculater.CalcPropertiesById(0xbd, null);
                     float maxFireRangeAdd_ES = calculater.CalcPropertiesById(0xc2, null);
                     float maxFireRangeAdd_ED = calculater.CalcPropertiesById(0xc7, null);
@@ -4068,8 +4068,8 @@ namespace EllaLio.ProjectX.Common {
                 // and the eighth is 1.
                 case PropertiesId.PropertiesId_DroneLifeDuration_Final:
                 {
-                    float droneFightDurationBaseValue = calculater.CalcPropertiesById(210, null);
-                    float droneFightDurationModify = calculater.CalcPropertiesById(0xd5, null);
+                    float droneFightDurationBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DroneLifeDuration_Base, null);
+                    float droneFightDurationModify = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DroneLifeDurationModify_Base, null);
                     float droneFightDurationAdd_ES = 0f;
                     float droneFightDurationAdd_ED = 0f;
                     float droneFightDurationMulti_ES = 0f;
@@ -4083,7 +4083,7 @@ namespace EllaLio.ProjectX.Common {
                 // seventh.
                 case PropertiesId.PropertiesId_DroneTransverseVelocity_Final:
                 {
-                    float droneTransverseVelocityBaseValue = calculater.CalcPropertiesById(0x762, null);
+                    float droneTransverseVelocityBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DroneTransverseVelocity_Base, null);
                     float droneTransverseVelocityAdd_ES = calculater.CalcPropertiesById(0x75f, null);
                     float droneTransverseVelocityAdd_ED = calculater.CalcPropertiesById(0x760, null);
                     float droneTransverseVelocityMulti_ES = calculater.CalcPropertiesById(0x75c, null);
@@ -4094,7 +4094,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_LaserTransverseVelocity_Final:
                 {
-                    float laserTransverseVelocityBaseValue = calculater.CalcPropertiesById(0x752, null);
+                    float laserTransverseVelocityBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserTransverseVelocity_Base, null);
                     float laserTransverseVelocityAdd_ES = 0f;
                     float laserTransverseVelocityAdd_ED = 0f;
                     float laserTransverseVelocityMulti_ES = calculater.CalcPropertiesById(0x72a, null);
@@ -4105,7 +4105,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_MissileTransverseVelocity_Final:
                 {
-                    float missileTransverseVelocityBaseValue = calculater.CalcPropertiesById(0x758, null);
+                    float missileTransverseVelocityBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_MissileTransverseVelocity_Base, null);
                     float missileTransverseVelocityAdd_ES = 0f;
                     float missileTransverseVelocityAdd_ED = 0f;
                     float missileTransverseVelocityMulti_ES = calculater.CalcPropertiesById(0x73c, null);
@@ -4118,7 +4118,7 @@ namespace EllaLio.ProjectX.Common {
                 // read an id there.
                 case PropertiesId.PropertiesId_NormalAttackTransverseVelocity_Final:
                 {
-                    float normalAttackTransverseVelocityBaseValue = calculater.CalcPropertiesById(0x75a, null);
+                    float normalAttackTransverseVelocityBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_NormalAttackTransverseVelocity_Base, null);
                     float normalAttackTransverseVelocityAdd_ES = 0f;
                     float normalAttackTransverseVelocityAdd_ED = 0f;
                     float normalAttackTransverseVelocityMulti_ES = calculater.CalcPropertiesById(0x4e0, null);
@@ -4129,7 +4129,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_PlasmaTransverseVelocity_Final:
                 {
-                    float plasmaTransverseVelocityBaseValue = calculater.CalcPropertiesById(0x756, null);
+                    float plasmaTransverseVelocityBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaTransverseVelocity_Base, null);
                     float plasmaTransverseVelocityAdd_ES = 0f;
                     float plasmaTransverseVelocityAdd_ED = 0f;
                     float plasmaTransverseVelocityMulti_ES = calculater.CalcPropertiesById(0x736, null);
@@ -4140,7 +4140,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_RailgunTransverseVelocity_Final:
                 {
-                    float railgunTransverseVelocityBaseValue = calculater.CalcPropertiesById(0x754, null);
+                    float railgunTransverseVelocityBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunTransverseVelocity_Base, null);
                     float railgunTransverseVelocityAdd_ES = 0f;
                     float railgunTransverseVelocityAdd_ED = 0f;
                     float railgunTransverseVelocityMulti_ES = calculater.CalcPropertiesById(0x730, null);
@@ -4163,20 +4163,20 @@ namespace EllaLio.ProjectX.Common {
                     float num5 = calculater.CalcPropertiesById(0x21d, null) * num3;
                     // The fourth argument comes from the config loader on every evaluation rather
                     // than from a property id, so no property id can change it.
-                    return Formula.CalcShipMaxSpeedFinal(calculater.CalcPropertiesById(0x17b, null), calculater.CalcPropertiesById(0x1b0, null), num4 + num5, ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(30).Value);
+                    return Formula.CalcShipMaxSpeedFinal(calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShipMass_Final, null), calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShipMaxSpeedNoBooster_Final, null), num4 + num5, ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(30).Value);
                 }
                 // Max speed without booster reads every slot but the second and third, which are
                 // 0, and passes all eight to its own formula.
                 case PropertiesId.PropertiesId_ShipMaxSpeedNoBooster_Final:
                 {
-                    float shipMaxSpeedBaseValue = calculater.CalcPropertiesById(0xd8, null);
+                    float shipMaxSpeedBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_ShipSpeed_Base, null);
                     float shipMaxSpeedAdd_ES = 0f;
                     float shipMaxSpeedAdd_ED = 0f;
                     float shipMaxSpeedMulti_ES = calculater.CalcPropertiesById(0xda, null);
                     float shipMaxSpeedMulti_ED = calculater.CalcPropertiesById(0xd9, null);
                     float shipMaxSpeed_NS = calculater.CalcPropertiesById(220, null);
                     float shipMaxSpeed_ND = calculater.CalcPropertiesById(0xdb, null);
-                    float charactorDriveGain = calculater.CalcPropertiesById(0x1b3, null);
+                    float charactorDriveGain = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CharactorDriveGain_Final, null);
                     return Formula.CalcShipMaxSpeedNoBoosterFinal(shipMaxSpeedBaseValue, shipMaxSpeedAdd_ES, shipMaxSpeedAdd_ED, shipMaxSpeedMulti_ES, shipMaxSpeedMulti_ED, shipMaxSpeed_NS, shipMaxSpeed_ND, charactorDriveGain);
                 }
                 // Inertia uses the common formula with flag true, reading base, fourth, sixth and
@@ -4219,26 +4219,26 @@ namespace EllaLio.ProjectX.Common {
                 // not in ascending order, so each pairing must stay with its case.
                 case PropertiesId.PropertiesId_CharactorAttackGain_Final:
                 {
-                    float charactorProperty = calculater.CalcPropertiesById(0x8e, null);
+                    float charactorProperty = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CharactorAttack_Base, null);
                     // The const is an int and is passed as one, unlike the float property values.
                     int gainMultiValue = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x78).Value;
                     return Formula.CalcCharactorPropertyGain(charactorProperty, gainMultiValue);
                 }
                 case PropertiesId.PropertiesId_CharactorDefenceGain_Final:
                 {
-                    float charactorProperty = calculater.CalcPropertiesById(0x8f, null);
+                    float charactorProperty = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CharactorDefence_Base, null);
                     int gainMultiValue = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x79).Value;
                     return Formula.CalcCharactorPropertyGain(charactorProperty, gainMultiValue);
                 }
                 case PropertiesId.PropertiesId_CharactorDriveGain_Final:
                 {
-                    float charactorProperty = calculater.CalcPropertiesById(0x90, null);
+                    float charactorProperty = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CharactorDrive_Base, null);
                     int gainMultiValue = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x7b).Value;
                     return Formula.CalcCharactorPropertyGain(charactorProperty, gainMultiValue);
                 }
                 case PropertiesId.PropertiesId_CharactorElectronGain_Final:
                 {
-                    float charactorProperty = calculater.CalcPropertiesById(0x91, null);
+                    float charactorProperty = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CharactorElectron_Base, null);
                     int gainMultiValue = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x7a).Value;
                     return Formula.CalcCharactorPropertyGain(charactorProperty, gainMultiValue);
                 }
@@ -4246,7 +4246,7 @@ namespace EllaLio.ProjectX.Common {
                 // The slot position, not the id order, decides which formula input each fills.
                 case PropertiesId.PropertiesId_Volumn_Final:
                 {
-                    float volumnBaseValue = calculater.CalcPropertiesById(0x93, null);
+                    float volumnBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_Volumn_Base, null);
                     float volumnAdd_ES = calculater.CalcPropertiesById(0x97, null);
                     float volumnAdd_ED = 0f;
                     float volumnMulti_ES = calculater.CalcPropertiesById(0x6b5, null);
@@ -4259,7 +4259,7 @@ namespace EllaLio.ProjectX.Common {
                 // are constants.
                 case PropertiesId.PropertiesId_NormalAttackFireCtrlAccuracy_Final:
                 {
-                    float fireCtrlAccuracyBaseValue = calculater.CalcPropertiesById(0x1c8, null);
+                    float fireCtrlAccuracyBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_NormalAttackFireCtrlAccuracy_Base, null);
                     float fireCtrlAccuracyAdd_ES = calculater.CalcPropertiesById(460, null);
                     float fireCtrlAccuracyAdd_ED = 0f;
                     float fireCtrlAccuracyMulti_ES = 0f;
@@ -4272,7 +4272,7 @@ namespace EllaLio.ProjectX.Common {
                 // is 0.
                 case PropertiesId.PropertiesId_RailgunFireCtrlAccuracy_Final:
                 {
-                    float fireCtrlAccuracyBaseValue = calculater.CalcPropertiesById(0x5c, null);
+                    float fireCtrlAccuracyBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_RailgunFireCtrlAccuracy_Base, null);
                     float fireCtrlAccuracyAdd_ES = calculater.CalcPropertiesById(0x70, null);
                     float fireCtrlAccuracyAdd_ED = 0f;
                     float fireCtrlAccuracyMulti_ES = calculater.CalcPropertiesById(0x6ba, null);
@@ -4283,7 +4283,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_CannonFireCtrlAccuracy_Final:
                 {
-                    float fireCtrlAccuracyBaseValue = calculater.CalcPropertiesById(0x54e, null);
+                    float fireCtrlAccuracyBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_CannonFireCtrlAccuracy_Base, null);
                     float fireCtrlAccuracyAdd_ES = calculater.CalcPropertiesById(0x552, null);
                     float fireCtrlAccuracyAdd_ED = 0f;
                     float fireCtrlAccuracyMulti_ES = 0f;
@@ -4294,7 +4294,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_MissileFireCtrlAccuracy_Final:
                 {
-                    float fireCtrlAccuracyBaseValue = calculater.CalcPropertiesById(0x5d, null);
+                    float fireCtrlAccuracyBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_MissileFireCtrlAccuracy_Base, null);
                     float fireCtrlAccuracyAdd_ES = calculater.CalcPropertiesById(0x71, null);
                     float fireCtrlAccuracyAdd_ED = 0f;
                     float fireCtrlAccuracyMulti_ES = calculater.CalcPropertiesById(0x6bb, null);
@@ -4305,7 +4305,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_LaserFireCtrlAccuracy_Final:
                 {
-                    float fireCtrlAccuracyBaseValue = calculater.CalcPropertiesById(0x5e, null);
+                    float fireCtrlAccuracyBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_LaserFireCtrlAccuracy_Base, null);
                     float fireCtrlAccuracyAdd_ES = calculater.CalcPropertiesById(0x72, null);
                     float fireCtrlAccuracyAdd_ED = 0f;
                     float fireCtrlAccuracyMulti_ES = calculater.CalcPropertiesById(0x6bc, null);
@@ -4318,7 +4318,7 @@ namespace EllaLio.ProjectX.Common {
                 // and the sixth is 1.
                 case PropertiesId.PropertiesId_DroneFireCtrlAccuracy_Final:
                 {
-                    float fireCtrlAccuracyBaseValue = calculater.CalcPropertiesById(0x60, null);
+                    float fireCtrlAccuracyBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_DroneFireCtrlAccuracy_Base, null);
                     float fireCtrlAccuracyAdd_ES = calculater.CalcPropertiesById(0x74, null);
                     float fireCtrlAccuracyAdd_ED = 0f;
                     float fireCtrlAccuracyMulti_ES = 0f;
@@ -4329,7 +4329,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_PlasmaFireCtrlAccuracy_Final:
                 {
-                    float fireCtrlAccuracyBaseValue = calculater.CalcPropertiesById(0x5f, null);
+                    float fireCtrlAccuracyBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_PlasmaFireCtrlAccuracy_Base, null);
                     float fireCtrlAccuracyAdd_ES = calculater.CalcPropertiesById(0x73, null);
                     float fireCtrlAccuracyAdd_ED = 0f;
                     float fireCtrlAccuracyMulti_ES = calculater.CalcPropertiesById(0x6bd, null);
@@ -4341,7 +4341,7 @@ namespace EllaLio.ProjectX.Common {
                 // Equipment accuracy reads base and fourth ids only.
                 case PropertiesId.PropertiesId_EquipFireCtrlAccuracy_Final:
                 {
-                    float fireCtrlAccuracyBaseValue = calculater.CalcPropertiesById(0x689, null);
+                    float fireCtrlAccuracyBaseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_EquipFireCtrlAccuracy_Base, null);
                     float fireCtrlAccuracyAdd_ES = 0f;
                     float fireCtrlAccuracyAdd_ED = 0f;
                     float fireCtrlAccuracyMulti_ES = calculater.CalcPropertiesById(0x68a, null);
@@ -4363,7 +4363,7 @@ namespace EllaLio.ProjectX.Common {
                 // unlike the module repair amounts, which pass true.
                 case PropertiesId.PropertiesId_EnergyOnceRepairAmountByUseSuperEquip_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x764, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_EnergyOnceRepairAmountByUseSuperEquip_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
@@ -4374,7 +4374,7 @@ namespace EllaLio.ProjectX.Common {
                 }
                 case PropertiesId.PropertiesId_EnergyOnceRepairAmountByUseTacticalEquip_Final:
                 {
-                    float baseValue = calculater.CalcPropertiesById(0x76a, null);
+                    float baseValue = calculater.CalcPropertiesById((int) PropertiesId.PropertiesId_EnergyOnceRepairAmountByUseTacticalEquip_Base, null);
                     float addESFactor = 0f;
                     float addEDFactor = 0f;
                     float multiESFactor = 0f;
