@@ -249,7 +249,7 @@ namespace EllaLio.ProjectX.Common
                 speedMultiAll += captain.GetDelegateSignalSpeedMulti(signal.GetSignalType());
             }
 
-            int delegateFightTimeMulti = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(46).Value;
+            int delegateFightTimeMulti = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)EllaLio.ConfigData.ConfigableConstId.ConfigableConstId_DelegateFightTimeMulti).Value;
             double finalInvadeTimeMulti = Formula.CalcDelegateFightTimeMulti(
                 damageCapNeed, damageCapAll, delegateFightTimeMulti, speedMultiAll);
 
@@ -271,7 +271,7 @@ namespace EllaLio.ProjectX.Common
                 survivalCapAll += captain.GetShipSurvivalCapabilityValue();
             }
 
-            int repairTimeMulti = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(47).Value;
+            int repairTimeMulti = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)EllaLio.ConfigData.ConfigableConstId.ConfigableConstId_DelegateFightShipRepairMulti).Value;
             double finalRepairedTimeMulti = Formula.CalcDelegateFightNeedRepairPercent(
                 survivalCapNeed, survivalCapAll, repairTimeMulti,  speedMultiAll);
             int totalRepairedTime = signal.GetConfInfo().TotalRepaireTime;
@@ -305,7 +305,7 @@ namespace EllaLio.ProjectX.Common
             // here.
             float miningMult = ConfigDataHelper.ConfigDataLoader.GetConfigDataMineralTypeInfo(mineralId).MiningMult;
             float packedSize = ConfigDataHelper.ConfigDataLoader.GetConfigDataMineralTypeInfo(mineralId).PackedSize;
-            int miningTimeReduceRatio = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(48).Value;
+            int miningTimeReduceRatio = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)EllaLio.ConfigData.ConfigableConstId.ConfigableConstId_DelegateMineralCircleTime).Value;
             double shipOneRoundMiningCountAll = 0;
             double storeSpaceAll = 0;
             foreach (var captain in captainList)
@@ -353,17 +353,17 @@ namespace EllaLio.ProjectX.Common
 
         public static int CalcDelegateMissionCompleteTimeMin()
         {
-            return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(84).Value;
+            return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)EllaLio.ConfigData.ConfigableConstId.ConfigableConstId_DelegateMissionCompleteTimeMin).Value;
         }
 
         public static int CalcDelegateMissionCompleteTimeMax()
         {
-            return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(85).Value;
+            return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)EllaLio.ConfigData.ConfigableConstId.ConfigableConstId_DelegateMissionCompleteTimeMax).Value;
         }
 
         public static int CalcDelegateTransportOneJumpTime()
         {
-            return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(86).Value;
+            return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)EllaLio.ConfigData.ConfigableConstId.ConfigableConstId_DelegateTransportOneJumpTime).Value;
         }
 
         /// <summary>

@@ -74,14 +74,14 @@ namespace EllaLio.ProjectX.Common
             }
             if (this.m_readOnlyInfo.m_type == ScanProbeType.DelegateScanProbe)
             {
-                return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x4e).Value;
+                return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)EllaLio.ConfigData.ConfigableConstId.ConfigableConstId_DelegateScanProbeCountMax).Value;
             }
             if (this.m_readOnlyInfo.m_type == ScanProbeType.ManualScanProbe)
             {
-                return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x4f).Value;
+                return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)EllaLio.ConfigData.ConfigableConstId.ConfigableConstId_ManualScanProbeCountMax).Value;
             }
             // Any probe type other than Delegate and Manual falls through to this third constant.
-            return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(80).Value;
+            return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)EllaLio.ConfigData.ConfigableConstId.ConfigableConstId_PVPScanProbeCountMax).Value;
         }
 
         public int GetCurrentCount()
@@ -172,13 +172,13 @@ namespace EllaLio.ProjectX.Common
             }
             if (this.m_readOnlyInfo.m_type == ScanProbeType.DelegateScanProbe)
             {
-                return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x51).Value;
+                return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)EllaLio.ConfigData.ConfigableConstId.ConfigableConstId_DelegateScanProbeRechargeCD).Value;
             }
             if (this.m_readOnlyInfo.m_type == ScanProbeType.ManualScanProbe)
             {
-                return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x52).Value;
+                return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)EllaLio.ConfigData.ConfigableConstId.ConfigableConstId_ManualScanProbeRechargeCD).Value;
             }
-            return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x53).Value;
+            return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)EllaLio.ConfigData.ConfigableConstId.ConfigableConstId_PVPScanProbeRechargeCD).Value;
         }
 
         public DateTime GetRechargeCDStarTime()

@@ -280,7 +280,7 @@ namespace EllaLio.ProjectX.Common
             // goes through AddEnergy's clamp.
             if ((this.m_ownerShip.GetShipConfInfo() != null) && (this.m_ownerShip.GetShipConfInfo().Type == ShipType.ShipType_Flagship))
             {
-                float num = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x130).Value / 100f;
+                float num = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_FlagShipJumpingEndSuperWeaponEquipOrignalEnergyPercent).Value / 100f;
                 this.AddEnergy(this.CalcLaunchEnergyCost() * num);
             }
         }
@@ -311,7 +311,7 @@ namespace EllaLio.ProjectX.Common
             // the launch cost, applied after base initialisation.
             if ((this.m_ownerShip.GetShipConfInfo() != null) && (this.m_ownerShip.GetShipConfInfo().Type == ShipType.ShipType_Flagship))
             {
-                float num = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x12f).Value / 100f;
+                float num = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_FlagShipInitSuperWeaponEquipOrignalEnergyPercent).Value / 100f;
                 this.AddEnergy(this.CalcLaunchEnergyCost() * num);
             }
         }

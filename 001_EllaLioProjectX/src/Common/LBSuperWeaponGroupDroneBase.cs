@@ -51,7 +51,7 @@ namespace EllaLio.ProjectX.Common
 
         protected ushort CalcDroneFormupTime()
         {
-            ConfigDataConfigableConst formUpVelocity4Drone = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(15);
+            ConfigDataConfigableConst formUpVelocity4Drone = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_AttackDroneFormupTime);
             return (ushort)formUpVelocity4Drone.Value;
         }
 
@@ -122,7 +122,7 @@ namespace EllaLio.ProjectX.Common
 
         protected ushort CalcCD4NextDroneAttack()
         {
-            ConfigDataConfigableConst droneCD = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(17);
+            ConfigDataConfigableConst droneCD = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_CD4NextDroneAttack);
             return (ushort)droneCD.Value;
         }
 
@@ -171,7 +171,7 @@ namespace EllaLio.ProjectX.Common
 
             // The config constant is a percentage of the maximum fire range. For example, 120
             // allows 1.2 times the range before the wave is dropped.
-            float rate = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(189).Value / 100f;
+            float rate = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_WeaponEquipFireRangeCheckRatio).Value / 100f;
             if (!m_ownerShip.GetLBSpaceObject().CheckDistanceToTarget(iLBSpaceTargetBase, CalcFireRangeMax() * rate))
             {
                 return false;

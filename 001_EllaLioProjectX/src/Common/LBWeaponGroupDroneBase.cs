@@ -124,10 +124,10 @@ namespace EllaLio.ProjectX.Common
             switch (m_droneInfo.Type)
             {
                 case DroneType.DroneType_Attacker:
-                    return (ushort)ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(15).Value;
+                    return (ushort)ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_AttackDroneFormupTime).Value;
                 case DroneType.DroneType_Defender:
                 case DroneType.DroneType_Sniper:
-                    return (ushort)ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(14).Value;
+                    return (ushort)ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_DefenceDroneFormupTime).Value;
                 default:
                     return 0;
             }
@@ -248,7 +248,7 @@ namespace EllaLio.ProjectX.Common
 
         protected ushort CalcCD4NextDroneAttack()
         {
-            return (ushort) ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(17).Value;
+            return (ushort) ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_CD4NextDroneAttack).Value;
         }
         
         protected ushort CalcCD4DroneNextAttack()

@@ -20,7 +20,7 @@ namespace EllaLio.ProjectX.Common
         {
             m_lbPlayerCtx = lbPlayerCtx;
             m_characterDC = lbPlayerCtx.GetCharacterDC();
-            m_questAfkFactor = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(255).Value / 100.0f;
+            m_questAfkFactor = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_AFKExpFactor).Value / 100.0f;
             return true;
         }
 

@@ -214,7 +214,7 @@ namespace EllaLio.ProjectX.Common
         {
             errCode = 0;
             var lvMaxForClearBasicProperties =
-                ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(118).Value;
+                ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_PropertiesAutoAddPlayerLevel).Value;
             var currLevel =
                 m_lbPlayerCtx.GetLBCharacter().GetLevel();
             if (currLevel < lvMaxForClearBasicProperties)
@@ -224,7 +224,7 @@ namespace EllaLio.ProjectX.Common
             }
 
             var propertyChipId =
-                ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(119).Value;
+                ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_PropertiesClearItemConfigId).Value;
             if (m_lbPlayerCtx.GetLBItemStore()
                 .GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, propertyChipId) <= 0)
             {
@@ -250,7 +250,7 @@ namespace EllaLio.ProjectX.Common
             }
 
             var propertyChipId =
-                ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(119).Value;
+                ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_PropertiesClearItemConfigId).Value;
             if (!m_lbPlayerCtx.GetLBItemStore().RemoveMSStoreItem(StoreItemType.StoreItemType_Normal
                     , propertyChipId
                     , 1
@@ -333,7 +333,7 @@ namespace EllaLio.ProjectX.Common
                 ConfigDataHelper.ConfigDataLoader.GetConfigDataCharProfessionInfo((int)m_lbPlayerCtx.GetLBCharacter()
                 .GetProfession());
             var lvMaxForClearBasicProperties =
-                ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(118).Value;
+                ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_PropertiesAutoAddPlayerLevel).Value;
             var currLevel =
                 m_lbPlayerCtx.GetLBCharacter().GetLevel();
             if (currLevel < lvMaxForClearBasicProperties)
@@ -370,7 +370,7 @@ namespace EllaLio.ProjectX.Common
                 ConfigDataHelper.ConfigDataLoader.GetConfigDataCharProfessionInfo((int)m_lbPlayerCtx
                 .GetLBCharacter().GetProfession());
             var lvMaxForClearBasicProperties =
-                ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(118).Value;
+                ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_PropertiesAutoAddPlayerLevel).Value;
             if (lvMaxForClearBasicProperties > currLevel)
             {
                 foreach (var item in professionInfo.AutoAddProperties)

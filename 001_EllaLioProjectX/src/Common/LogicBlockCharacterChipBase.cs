@@ -197,7 +197,7 @@ namespace EllaLio.ProjectX.Common
                 errCode = int.MinValue;
                 return false;
             }
-            needTradeMoney = charChipSchemeInfo.m_index != 1 ? ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(196).Value : ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(195).Value;
+            needTradeMoney = charChipSchemeInfo.m_index != 1 ? ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ChipSchemeUnlockTradeMoneyCost3).Value : ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ChipSchemeUnlockTradeMoneyCost2).Value;
             if (this.m_lbCharacter.GetTradeMoney() >= (ulong)(long)needTradeMoney)
                 return true;
             errCode = -198;

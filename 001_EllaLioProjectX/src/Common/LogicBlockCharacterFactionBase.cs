@@ -18,8 +18,8 @@ namespace EllaLio.ProjectX.Common
         {
             this.m_lbPlayerCtx = playerCtx;
             this.m_dc = playerCtx.GetCharacterFactionDC();      
-            FactionCreditMax = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(287).Value;
-            FactionCreditMin = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(288).Value;
+            FactionCreditMax = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_FactionCreditMax).Value;
+            FactionCreditMin = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_FactionCreditMin).Value;
             return true;
         }
 

@@ -42,7 +42,7 @@ namespace EllaLio.ProjectX.Common
 
             // The starfield chat item id is read from configurable constant 49.
             m_starfieldChatPropId = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(
-                49).Value;
+                (int)ConfigableConstId.ConfigableConstId_StarFieldChatPropId).Value;
 
             return true;
         }
@@ -168,7 +168,7 @@ namespace EllaLio.ProjectX.Common
             }
 
             int requiredStarfieldChatPropId = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(
-                49).Value;
+                (int)ConfigableConstId.ConfigableConstId_StarFieldChatPropId).Value;
 
             int requireStarfieldChatPropCount = m_lbItemStore.GetMSStoreItemCountById(
                 StoreItemType.StoreItemType_Normal, requiredStarfieldChatPropId);

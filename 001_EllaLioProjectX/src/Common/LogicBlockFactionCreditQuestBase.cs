@@ -49,7 +49,7 @@ namespace EllaLio.ProjectX.Common {
         // Config constant 305 holds the cooldown in seconds, e.g. 600 puts the next allowed cancel
         // ten minutes after this cancel's server time.
         int nextCancelSecond = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(
-          305
+          (int)ConfigableConstId.ConfigableConstId_FactionCreditQuestrCooldownHour
         ).Value;
         m_dc.UpdateNextCancelableTime(
           m_lbPlayerCtx.GetCurrServerTime().AddSeconds(nextCancelSecond)

@@ -108,7 +108,7 @@ namespace EllaLio.ProjectX.Common
         /// </summary>
         public int CalcFleetShipCountMax()
         {            
-            int baseValue = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(89).Value;
+            int baseValue = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_FleetShipCountInit).Value;
             int maxValue = 5;
             // This allocation is paired with the free call below and must stay balanced.
             PropertiesCalculaterTiny pc = m_lbTech.AllocTempPropertiesCalc4InStation(false);

@@ -98,7 +98,7 @@ namespace EllaLio.ProjectX.Common
             {
                 // Below the security threshold the character level must reach the value of
                 // configurable const 102.
-                int checkLevel = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(102).Value;
+                int checkLevel = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_PVPTargetPlayerLevelMin).Value;
                 var lb = m_playerCtx.GetLBCharacter();
                 if (lb.GetLevel() < checkLevel)
                 {
@@ -423,10 +423,10 @@ namespace EllaLio.ProjectX.Common
 
             m_motherShipSingleSolarSystemSpainTime =
              ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(
-                 60).Value;
+                 (int)ConfigableConstId.ConfigableConstId_MotherShipSingleSolarSystemSpainTime).Value;
             m_motherShipPerRealMonyCostTime =
              ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(
-                 61).Value;
+                 (int)ConfigableConstId.ConfigableConstId_MotherShipPerRealMonyCostTime).Value;
             return true;
         }
     }

@@ -204,7 +204,7 @@ namespace EllaLio.ProjectX.Common
 
             // Config constant 64 is read as hours and converted to seconds. The cap applies only
             // to batches: a single blueprint may exceed it.
-            int num = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(64).Value * 3600;
+            int num = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ProductionLineMaxProduceTime).Value * 3600;
             int productionTimeCost = this.CalcProductionTimeCost(blueprintInfo, count, hiredCaptain);
             if (count > 1 && productionTimeCost > num)
             {
@@ -364,7 +364,7 @@ namespace EllaLio.ProjectX.Common
                 propertiesCalculaterTiny.CalcPropertiesById(
                     (int)CommonLogicUtil.GetCharBasePropertyIdByPropertyCategory(
                         confInfo.CaptainPropertyCategory), null);
-            int num1 = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(67).Value;
+            int num1 = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ProductionCaptainMainPropertiesCostMulti).Value;
             List<CostInfo> costInfoList = new List<CostInfo>();
             foreach (CostInfo cost in confInfo.CostList)
             {
@@ -422,7 +422,7 @@ namespace EllaLio.ProjectX.Common
                 propertiesCalculaterTiny.CalcPropertiesById(
                     (int)CommonLogicUtil.GetCharBasePropertyIdByPropertyCategory(
                         confInfo.CaptainPropertyCategory), null);
-            int num = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(67).Value;
+            int num = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ProductionCaptainMainPropertiesCostMulti).Value;
             PropertiesId multiPropertiesId =
                 LogicBlockProduceBase.GetProductionTimeMultiPropertiesId(confInfo.ProductType);
             float calcPropertiesById2 = propertiesCalculaterTiny.CalcPropertiesById((int)multiPropertiesId,
@@ -449,7 +449,7 @@ namespace EllaLio.ProjectX.Common
             // 90 s with a constant of 60 costs 2. A zero constant would give infinity or NaN
             // before the cast.
             double d = (double)seconds / (double)ConfigDataHelper.ConfigDataLoader
-                            .GetConfigDataConfigableConst(63).Value;
+                            .GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ProductionLineTimeExchangeRate2RealMoney).Value;
             return (int)Math.Ceiling(d);
         }
 

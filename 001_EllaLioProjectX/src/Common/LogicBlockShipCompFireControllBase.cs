@@ -631,7 +631,7 @@ namespace EllaLio.ProjectX.Common
 		{
 			// Config value is in seconds and is scaled by 1000 into the time units of GetCurrTime,
 			// e.g. 30 becomes 30000.
-			return (uint)(ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(101).Value * 1000);
+			return (uint)(ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_PlayerHostileBehaviorCountDown).Value * 1000);
 		}
 
 		public bool IsFightingWithPlayer()
@@ -703,7 +703,7 @@ namespace EllaLio.ProjectX.Common
 			errCode = 0;
 			if (this.m_lbTargetSelect.IsPVPTarget(target))
 			{
-				int value = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(102).Value;
+				int value = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_PVPTargetPlayerLevelMin).Value;
 				// Casts the owner to a player ship, so this branch assumes only player ships ever
 				// see PVP targets.
 				ILBInSpacePlayerShip ilbinSpacePlayerShip = this.m_ownerShip as ILBInSpacePlayerShip;

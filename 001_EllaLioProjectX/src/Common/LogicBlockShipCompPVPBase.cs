@@ -183,7 +183,7 @@ namespace EllaLio.ProjectX.Common
         {
             // The config value is in seconds and is scaled to the millisecond ticks returned by
             // GetCurrTime.
-            return (uint)(ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(190).Value * 1000);
+            return (uint)(ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_PlayerHostileBehaviorCountDownForLeaveSolarSystem).Value * 1000);
         }
 
         public bool Islegal4AttackTarget(ILBSpaceTarget target)
@@ -403,7 +403,7 @@ namespace EllaLio.ProjectX.Common
 
         public void ResetJustCrime()
         {
-            int seconds = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(99).Value;
+            int seconds = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_JustCrimeCountDown).Value;
             DateTime endTime = m_spaceCtx.GetCurrServerTime().AddSeconds(seconds);
             ResetJustCrime(endTime);
         }
@@ -428,7 +428,7 @@ namespace EllaLio.ProjectX.Common
 
         protected void ResetCriminalHunter()
         {
-            int seconds = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(100).Value;
+            int seconds = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_CriminalHunterCountDown).Value;
             DateTime endTime = m_spaceCtx.GetCurrServerTime().AddSeconds(seconds);
             ResetCriminalHunter(endTime);
         }

@@ -91,7 +91,7 @@ namespace EllaLio.ProjectX.Common
         {
             // Sensitivity falls as mass times inertia grows; zero mass or zero inertia gives
             // infinity.
-            int num = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x89).Value;
+            int num = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ShipSensitivityCalcValue).Value;
             return (num / (this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipMass_Final, 0L) * this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipInertiaParam_Final, 0L)));
         }
 
@@ -110,7 +110,7 @@ namespace EllaLio.ProjectX.Common
         {
             float num = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipInertiaParam_Final, 0L);
             float num2 = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipMass_Final, 0L);
-            int num3 = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x17).Value;
+            int num3 = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ShipKinematicsInertiaModifyMulti).Value;
             // Mass times inertia, scaled down by a configurable constant; a constant of 0 yields
             // infinity.
             return ((num * num2) / ((float) num3));
@@ -156,11 +156,11 @@ namespace EllaLio.ProjectX.Common
             // Base mining count raised by the captain's mineral-signal speed bonus, then scaled by
             // the same constant used for damage capability.
             float num = configDataNpcMonsterInfo.BasicMiningCount * (1f + captain2.GetDelegateSignalSpeedMulti(SignalType.SignalType_DelegateMineral));
-            return (num * ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x13).Value);
+            return (num * ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ShipDamageCapabilityMulit).Value);
         }
 
         public int GetShipDamageCapabilityValue() => 
-            ((int) (this.m_ownerShip.GetLBWeaponEquip().CalcAllWeaponGroupDPS() * ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x13).Value));
+            ((int) (this.m_ownerShip.GetLBWeaponEquip().CalcAllWeaponGroupDPS() * ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ShipDamageCapabilityMulit).Value));
 
         /// <summary>
         /// Non-player containers have no instance id, so 0 stands for "none".

@@ -152,7 +152,7 @@ namespace EllaLio.ProjectX.Common
 
         public int CalcDelegateMissionShipCountMax()
         {
-            int num = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x7d).Value;
+            int num = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_DelegateMissionShipCountInit).Value;
             int num2 = 5;
             LogicBlockTechBase lBTech = this.m_playerCtx.GetLBTech();
             // The temporary calculator must be freed after use. Keep the Free call paired with
@@ -172,17 +172,17 @@ namespace EllaLio.ProjectX.Common
 
         protected int CalcDelegateSignalCountMax()
         {
-            return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x4b).Value;
+            return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_DelegateSignalScanCountMax).Value;
         }
 
         public int CalcPVPSignalScanCount()
         {
-            return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x4d).Value;
+            return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_PVPSignalScanCountMax).Value;
         }
 
         public int CalcPVPSignalScanJumpStep()
         {
-            return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x5b).Value;
+            return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_PVPSignalScanJumpStep).Value;
         }
 
         /// <summary>

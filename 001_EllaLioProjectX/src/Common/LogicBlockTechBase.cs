@@ -387,7 +387,7 @@ namespace EllaLio.ProjectX.Common
                     (int)CommonLogicUtil.GetCharBasePropertyIdByPropertyCategory(propertyCategory));
             }
 
-            int value = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(59).Value;
+            int value = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_TechUpgradeCaptainMainPropertiesCostMulti).Value;
             List<CostInfo> costList = this.GetTechLevelConf(techId, level).CostList;
             List<CostInfo> list = new List<CostInfo>();
             foreach (CostInfo costInfo in costList)
@@ -473,7 +473,7 @@ namespace EllaLio.ProjectX.Common
                     (int)CommonLogicUtil.GetCharBasePropertyIdByPropertyCategory(propertyCategory));
             }
 
-            int value = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(59).Value;
+            int value = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_TechUpgradeCaptainMainPropertiesCostMulti).Value;
             PropertiesId techUpgradeTimeMultiPropertiesId = GetTechUpgradeTimeMultiPropertiesId(techConf.Type);
             float num2 = propertiesCalculaterTiny
                 .CalcPropertiesById((int)techUpgradeTimeMultiPropertiesId);
@@ -528,7 +528,7 @@ namespace EllaLio.ProjectX.Common
 
         protected int CalcRealMoneyCostByTechUpgradeTime(double seconds)
         {
-            int value = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(58).Value;
+            int value = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_TechUpgradeTimeExchangeRate2RealMoney).Value;
             // The price is the remaining seconds divided by configurable const 58, rounded up.
             // With const 60, 61 s costs 2.
             return (int)Math.Ceiling(seconds / value);

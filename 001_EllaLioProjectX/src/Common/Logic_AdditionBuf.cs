@@ -21,7 +21,7 @@ namespace EllaLio.ProjectX.Common
         {
             // Reset period comes from configurable constant 266 and is fixed for the buff's
             // lifetime.
-            m_damageTakenResetPeriod = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(266).Value;
+            m_damageTakenResetPeriod = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_LimitDamageBufResetPeriod).Value;
         }
 
         public void AddDamageTakenPercent(float damagePercent)

@@ -104,7 +104,7 @@ namespace EllaLio.ProjectX.Common.Client
                         // Information point and sovereignty benefits need the member to have been
                         // in the guild for at least this many hours. Math.Abs means a negative
                         // config value still counts as a positive wait.
-                        int requiredHours = Math.Abs(ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x138).Value);
+                        int requiredHours = Math.Abs(ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_GuildBenefitsAfterJoinHours).Value);
                         if ((currServerTime - selfJoinTime).TotalHours < requiredHours)
                         {
                             continue;

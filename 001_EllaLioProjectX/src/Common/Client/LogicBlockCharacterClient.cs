@@ -76,25 +76,25 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public float GetCharactorAttackGain_Final(int charactorAttackBase)
         {
-            int mutiNum = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(120).Value;
+            int mutiNum = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_CharactorAttackPropertyGainMultiValue).Value;
             return EllaLio.ProjectX.Common.Formula.CalcCharactorPropertyGain(charactorAttackBase, mutiNum);
         }
 
         public float GetCharactorDefenceGain_Final(int charactorDefenceBase)
         {
-            int mutiNum = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(121).Value;
+            int mutiNum = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_CharactorDefencePropertyGainMultiValue).Value;
             return EllaLio.ProjectX.Common.Formula.CalcCharactorPropertyGain(charactorDefenceBase, mutiNum);
         }
 
         public float GetCharactorDriveGain_Final(int charactorDriveBase)
         {
-            int mutiNum = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(123).Value;
+            int mutiNum = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_CharactorDrivePropertyGainMultiValue).Value;
             return EllaLio.ProjectX.Common.Formula.CalcCharactorPropertyGain(charactorDriveBase, mutiNum);
         }
 
         public float GetCharactorElectronGain_Final(int charactorElectronBase)
         {
-            int mutiNum = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(122).Value;
+            int mutiNum = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_CharactorElectronPropertyGainMultiValue).Value;
             return EllaLio.ProjectX.Common.Formula.CalcCharactorPropertyGain(charactorElectronBase, mutiNum);
         }
     }
