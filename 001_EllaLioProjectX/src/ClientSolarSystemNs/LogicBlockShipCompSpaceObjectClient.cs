@@ -807,7 +807,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
                 float shipMass = m_ownerShip.GetLBPropertiesCalc()
                     .CalcPropertiesById(PropertiesId.PropertiesId_ShipMass_Final);
                 int maxMassParam = ConfigDataHelper.ConfigDataLoader
-                    .GetConfigDataConfigableConst(23)
+                    .GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ShipKinematicsInertiaModifyMulti)
                     .Value;
                 // The product is taken in float, then widened to double on assignment, so
                 // precision beyond float is lost before caching.

@@ -138,7 +138,7 @@ namespace EllaLio.ProjectX.PlayerContext
 				// The rename cost is a configurable constant and is taken from the local wallet
 				// only on success, mirroring the server's charge without waiting for a wallet
 				// refresh.
-				long realMoney = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(169).Value;
+				long realMoney = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ChangeGuildNameAndCodeRealMoneyCost).Value;
 				m_lbCharacter.ModifyRealMoney(-realMoney, OperatieLogMoneyChangeType.GuildChangeNameAndCode);
 			}
 			if (GuildChangeNameAndCodeAckEvent != null)
@@ -254,7 +254,7 @@ namespace EllaLio.ProjectX.PlayerContext
 				}
 				// Creation is charged in trade money, while renaming and logo changes are charged
 				// in real money.
-				long tradeMoney = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(168).Value;
+				long tradeMoney = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_CreateGuildTradeMoneyCost).Value;
 				m_lbCharacter.ModifyTradeMoney(-tradeMoney, OperatieLogMoneyChangeType.GuildCreate);
 			}
 			if (GuildCreateAckEvent != null)
@@ -430,7 +430,7 @@ namespace EllaLio.ProjectX.PlayerContext
 				m_lbGuild.OnGuildLogoInfoNtf(CommonLogicUtil.Convert2GuildLogoInfo(ack.Logo));
 				// Setting a logo charges a configurable real-money constant, and only when the
 				// server accepts it.
-				long realMoney = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(191).Value;
+				long realMoney = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ChangeGuildLogoRealMoneyCost).Value;
 				m_lbCharacter.ModifyRealMoney(-realMoney, OperatieLogMoneyChangeType.GuildLogoSet);
 			}
 			if (GuildLogoSetAckEvent != null)

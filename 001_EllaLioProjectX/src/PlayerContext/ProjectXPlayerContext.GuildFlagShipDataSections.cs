@@ -833,7 +833,7 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 // The maximum kept is configurable constant 301; new entries come first and the
                 // oldest spill off the end.
-                var maxViewCount = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(301).Value;
+                var maxViewCount = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_GuildFlagShipOptLogListMaxCount).Value;
                 // Appends the cached entries after the incoming ones, so logInfos must hold the
                 // newest entries and is modified in place by this call.
                 logInfos.AddRange(m_guildFlagShipOptLogInfos);
