@@ -768,7 +768,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             var shipArmorCurValue = m_selfShipClientObj.GetLBBasicCtx().GetCurrArmor();
             var shipArmorMaxValue = m_selfShipClientObj.GetLBBasicCtx().GetArmorMax();
 
-            int hpThreshold = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(32).Value;
+            int hpThreshold = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ArmorPercentForLowArmorWarning).Value;
 
             // Low-HP speech is played only when undocking, and only when the armor ratio is at or
             // below the configured threshold, read as a percentage.

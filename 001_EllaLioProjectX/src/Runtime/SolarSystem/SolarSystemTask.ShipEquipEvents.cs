@@ -250,7 +250,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             var ship = shipArmor + shipShield;
             var damageRatio = dmg / ship;
 
-            var probabilityConst = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(31).Value;
+            var probabilityConst = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_DamageThreshholdForCameraShake).Value;
             // The configured constant is read as a percent to get the
             // threshold ratio. At or above the threshold, shake is certain. Below it, the chance
             // is linear, so a ratio of 0.1 against a threshold of 0.2 gives 0.5. If armor plus

@@ -476,7 +476,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 float armorMax = this.m_selfShipClientObj.GetLBBasicCtx().GetArmorMax();
                 // Config constant 32 supplies the numerator of the low-armour threshold compared
                 // below.
-                var configDataConfigableConst = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(32);
+                var configDataConfigableConst = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ArmorPercentForLowArmorWarning);
                 int num = configDataConfigableConst.Value;
                 // Low-HP speech when the armour ratio falls to or below the config constant 32
                 // read as a percent. A zero armorMax gives a non-finite

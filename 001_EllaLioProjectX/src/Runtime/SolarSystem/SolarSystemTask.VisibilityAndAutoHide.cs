@@ -645,7 +645,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             m_diableAutoHideCountDic.Clear();
 
             m_autoHideTimeInterval = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(
-                175).Value;
+                (int)ConfigableConstId.ConfigableConstId_SolarSystemUIAutoHideTime).Value;
             m_autoHideTime = DateTime.Now.AddSeconds(m_autoHideTimeInterval);
             Debug.Log($"[自动隐藏]初始化自动隐藏,当前时间:{DateTime.Now},下次隐藏时间;{m_autoHideTime},时间间隔：{m_autoHideTimeInterval}");
         }
