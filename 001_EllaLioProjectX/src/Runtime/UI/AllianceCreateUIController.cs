@@ -312,7 +312,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return ConfigDataLoader.GetConfigDataConfigableConst(256)
+                return ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_AllianceCreateGuildTradeMoneyCost)
                             .Value;
             }
         }

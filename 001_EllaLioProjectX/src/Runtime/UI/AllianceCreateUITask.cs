@@ -498,7 +498,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnCreateGuildButtonClick(UIControllerBase ctrl)
         {
             var tradeMoney = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild().GetGuildCurrency().m_tradeMoney;
-            var creationCost = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(256).Value;
+            var creationCost = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_AllianceCreateGuildTradeMoneyCost).Value;
             // The config value is signed, so it is cast to long and then to ulong to compare with
             // the unsigned trade money. Creation is refused whenever the guild holds less than
             // this cost, and no name check or request is made.

@@ -50,7 +50,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 // Cost of changing the emblem, read from configurable constant 0x102 on every
                 // access, so a config reload is picked up without reopening the screen.
-                return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((ConfigDataConfigableConstInfo.ID)0x102).Value;
+                return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((ConfigDataConfigableConstInfo.ID)ConfigableConstId.ConfigableConstId_AllianceLogoChangeGuildTradeMoneyCost).Value;
             }
         }
         private static ulong ChangeNameCost
@@ -59,7 +59,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 // Cost of renaming, read from configurable constant 0x101. The widening cast to
                 // ulong matches what SetChangeNameCost takes.
-                return ((ulong)ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((ConfigDataConfigableConstInfo.ID)0x101).Value);
+                return ((ulong)ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((ConfigDataConfigableConstInfo.ID)ConfigableConstId.ConfigableConstId_AllianceNameChangeGuildTradeMoneyCost).Value);
             }
         }
 

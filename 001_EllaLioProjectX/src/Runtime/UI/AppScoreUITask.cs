@@ -41,7 +41,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 var lbUserGuide = playerCtx.GetLBUserGuide() as LogicBlockUserGuideClient;
                 LogicBlockQuestBase lbQuest = playerCtx.GetLBQuest();
-                int earlyTaskId = ConfigDataLoader.GetConfigDataConfigableConst(307).Value;
+                int earlyTaskId = ConfigDataLoader.GetConfigDataConfigableConst((int)EllaLio.ConfigData.ConfigableConstId.ConfigableConstId_AppScoreFirstCheckQuestId).Value;
                 if (lbUserGuide != null && lbQuest.IsQuestCompleted(earlyTaskId) && !lbUserGuide.IsAppScoreFirstCheckPointComplete())
                 {
                     return true;

@@ -247,8 +247,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Two listing durations come from configurable constants; the period buttons clamp the
             // index to this list, so its size sets how many choices there are.
             m_periodList.Clear();
-            m_periodList.Add(ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(151).Value);
-            m_periodList.Add(ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(152).Value);
+            m_periodList.Add(ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_AuctionOnShelvePeriodShort).Value);
+            m_periodList.Add(ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_AuctionOnShelvePeriodLong).Value);
 
             m_curPeriodIndex = 0;
         }

@@ -273,7 +273,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return 0;
             }
             // Config constant 280 is a percentage bonus applied only to upgraded passes.
-            int num = ConfigDataLoader.GetConfigDataConfigableConst(280).Value;
+            int num = ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_BattlePassUpgradeExpBonus).Value;
             // Rounds up, e.g. base 150 with bonus 15 gives 150 * 1.15 = 172.5, shown as 173.
             return (!this.PlayerCtx.GetLBBattlePass().IsUpgraded() ? info2.P1 : Mathf.CeilToInt((float) (info2.P1 * (1f + (((float) num) * 0.01f)))));
         }

@@ -189,7 +189,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The level shown is the server level plus the levels being bought plus one. For
             // example, server level 10 with 3 levels bought shows 14.
             this.NumberText.text = (BattlePassMainTask.GetServerBattlePassLevel() + totalBuyLv + 1).ToString();
-            int value = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(277).Value;
+            int value = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_BattlePassLevelPrice).Value;
             // The total cost is the per-level price from configurable constant 277 multiplied by
             // the number of levels bought. For example, a price of 100 with 3 levels gives 300.
             int num = value * totalBuyLv;

@@ -173,7 +173,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             var playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             var haveRMB = playerCtx.GetLBCharacter().GetCurrencyByType(CurrencyType.CurrencyType_RealMoney);
-            var cost = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(279).Value;
+            var cost = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_BattlePassUpgradePackagePrice).Value;
             // Affordability is decided when the button is clicked, not when the box is confirmed,
             // so the balance can change in between.
             bool enough = haveRMB >= (ulong)cost;
@@ -230,7 +230,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             var playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             var haveRMB = playerCtx.GetLBCharacter().GetCurrencyByType(CurrencyType.CurrencyType_RealMoney);
-            var cost = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(278).Value;
+            var cost = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_BattlePassUpgradePrice).Value;
             bool enough = haveRMB >= (ulong)cost;
             var msg = enough ? string.Format(BattlePassMainTask.GetStringTableForBattlePass(3), cost.ToString()) : StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_GotoBlackMarket_LackOfRealMoney);
             MsgBoxUITask.ShowMsgBox(msg, () =>

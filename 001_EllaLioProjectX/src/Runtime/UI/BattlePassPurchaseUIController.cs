@@ -50,7 +50,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             var playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             var haveRMB = playerCtx.GetLBCharacter().GetCurrencyByType(CurrencyType.CurrencyType_RealMoney);
-            var cost = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(278).Value;
+            var cost = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_BattlePassUpgradePrice).Value;
             CostText.text = cost.ToString();
             // The comparison is done as ulong; a cost of 120 against a balance of 120 counts as
             // affordable and shows "Normal".
@@ -58,7 +58,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             // The same check for the bound tier, using const 279; it must stay in step with
             // OnBindConfirmButtonClick.
-            cost = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(279).Value;
+            cost = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_BattlePassUpgradePackagePrice).Value;
             BindCostText.text = cost.ToString();
             BindGitButtonState.SetToUIStateExtra(haveRMB >= (ulong)cost ? "Normal" : "Black");
 

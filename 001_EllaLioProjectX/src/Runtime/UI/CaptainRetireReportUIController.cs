@@ -112,7 +112,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             int memoirsBookCount = 0;
             int featBookCount = 0;
-            int excludedItemId = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(53).Value;
+            int excludedItemId = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_HiredCaptainRetireReserveFeatItemId).Value;
             for (int i = 0; i < storeItemUpdateInfoList.Count; i++)
             {
                 StoreItemUpdateInfo updateInfo = storeItemUpdateInfoList[i];

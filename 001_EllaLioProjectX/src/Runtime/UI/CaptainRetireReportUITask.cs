@@ -153,7 +153,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             // Config constant 53 names the item config id that is skipped when icons are
             // collected. The value is read once, before the loop.
-            int defaultGiftItemConfigId = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(53).Value;
+            int defaultGiftItemConfigId = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_HiredCaptainRetireReserveFeatItemId).Value;
             foreach (StoreItemUpdateInfo info in m_storeItemUpdateInfoList)
             {
                 // m_item is preferred; m_bindItem is used only when m_item is null. If both are

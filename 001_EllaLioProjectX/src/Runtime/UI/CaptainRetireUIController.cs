@@ -113,7 +113,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.LevelNumberText.text = selCaptain.GetLevel().ToString();
             this.CaptainExpText.text = selCaptain.GetTotalExp().ToString();
             // Config constant 53 gives the item id shown as the feat book icon.
-            int talentItemId = ConfigDataLoader.GetConfigDataConfigableConst(53).Value;
+            int talentItemId = ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_HiredCaptainRetireReserveFeatItemId).Value;
             var talentItemInfo = ConfigDataLoader.GetConfigDataNormalItemInfo(talentItemId);
             CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(
                 new FakeLBStoreItem(talentItemInfo, StoreItemType.StoreItemType_Normal, talentItemInfo.IsBindOnPick, false, 1), 

@@ -136,7 +136,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             ProjectXPlayerContext playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             // Config constant 53 holds the item id of the blank trait book; the same id is read
             // for icon loading and for the item info popup.
-            int id = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(53).Value;
+            int id = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_HiredCaptainRetireReserveFeatItemId).Value;
             this.m_emptyFeatBookCountInItemStore = playerContext.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, id);
         }
 
@@ -154,7 +154,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override List<string> CollectAllDynamicResForLoad()
         {
             List<string> stringList = new List<string>();
-            int id = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(53).Value;
+            int id = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_HiredCaptainRetireReserveFeatItemId).Value;
             ConfigDataNormalItemInfo normalItemInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataNormalItemInfo(id);
             if (normalItemInfo != null)
             {
@@ -456,7 +456,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnEmptyFeatBookButtonClick(UIControllerBase ctrl)
         {
             Debug.Log("OnEmptyFeatBookButtonClick");
-            int id = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(53).Value;
+            int id = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_HiredCaptainRetireReserveFeatItemId).Value;
             ConfigDataNormalItemInfo normalItemInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataNormalItemInfo(id);
             FakeLBStoreItem fakeItem = new FakeLBStoreItem(normalItemInfo, StoreItemType.StoreItemType_Normal, normalItemInfo.IsBindOnPick, false, 1);
             string buttonMode = "NoButton";

@@ -139,7 +139,7 @@ namespace EllaLio.ProjectX.Runtime.UI
       {
         // Config constant 119 gives the id of the reset item, used both for the held count and for
         // the item name.
-        int value = ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(119).Value;
+        int value = ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_PropertiesClearItemConfigId).Value;
         // The held count may be zero; the panel then picks its "less than" text.
         int msstoreItemCountById = this.PlayerCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, value);
         string nameStrKey = ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataNormalItemInfo(value).NameStrKey;

@@ -170,7 +170,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             SetEnergyGrowNumber(shipConfigInfo.EnergyGrow);
             SetVolumBaseNumber(shipConfigInfo.FightSizeParam);
             // The coefficient comes from the configurable constants table by a fixed id.
-            var SensitiveCof = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(137).Value;
+            var SensitiveCof = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ShipSensitivityCalcValue).Value;
             // Sensitivity is the coefficient divided by the product of mass and inertia parameter,
             // truncated to int. For example, a coefficient of 1000, mass 10 and parameter 2 give
             // 50. Mass and parameter must both be non-zero for a meaningful result.

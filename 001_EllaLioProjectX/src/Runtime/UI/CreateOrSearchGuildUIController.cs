@@ -683,7 +683,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
                 // The level needed to create a guild, read from configurable constant 167 on every
                 // access.
-                return ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(167).Value;
+                return ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_CreateGuildPlayerLevel).Value;
             }
         }
 
@@ -699,7 +699,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
 
                 // The guild capacity shown on each search result, from constant 162.
-                return ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(162).Value;
+                return ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_GuildMemberCountMax).Value;
             }
         }
 
@@ -716,7 +716,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
                 // The creation cost, from constant 168. It is compared with the player's gold and
                 // shown on the cost text.
-                return ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(168).Value;
+                return ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_CreateGuildTradeMoneyCost).Value;
             }
         }
     }

@@ -547,7 +547,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // The cap comes from a shared config constant, for example "12/50" with 12 members and
             // a value of 50.
-            var maxMemberCount = ConfigDataLoader.GetConfigDataConfigableConst(162).Value;
+            var maxMemberCount = ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_GuildMemberCountMax).Value;
             m_memberCountText.text = string.Format("{0}/{1}", count, maxMemberCount);
         }
 

@@ -487,7 +487,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     if (!isExpired && (!this.m_actionInfo.m_isFail && (this.m_actionInfo.m_process >= 99.99)))
                     {
                         color = Color.red;
-                        int closeDelaySeconds = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(244).Value;
+                        int closeDelaySeconds = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_GuildActionCompletedCloseTime).Value;
                         DateTime closeTime = this.m_actionInfo.m_completedTime.AddSeconds((double) closeDelaySeconds);
                         string willCloseText = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_WillClose, new object[0]);
                         this.m_timeTitleText.text = willCloseText;

@@ -105,7 +105,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.SetButtonClickListener("CancelButton", this.OnCancelDonateClick);
             // The factor is read once here, so UpdateView must run after field binding or the
             // bonus shows as 0.
-            m_guildCompensationDonateGuildGalaFactor = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(291).Value;
+            m_guildCompensationDonateGuildGalaFactor = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_GuildCompensationDonateGuildGalaFactor).Value;
         }
 
         private void OnCommonItemIconClick(UIControllerBase ctrl)

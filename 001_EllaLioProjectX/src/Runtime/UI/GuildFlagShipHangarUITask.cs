@@ -1031,7 +1031,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             GraphicSettingHelper.SetShadowDistance(80.0f);
 
             m_flagShipFuelId = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(
-                293).Value;
+                (int)ConfigableConstId.ConfigableConstId_GuildFalgShipFuelItemId).Value;
 
             m_currPipeLineCtx = GetPipeLineCtx();
             InitPipeLineCtxStateFromUIIntent(intent);
@@ -3040,7 +3040,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private bool CheckFlagShipName(string flagShipName)
         {
             int maxNameLenth = ConfigDataHelper.
-                ConfigDataLoader.GetConfigDataConfigableConst(130).Value;
+                ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ShipNameMaxLength).Value;
             InputStringCheckFlag flag = InputStringCheckFlag.CheckAll;
             string outputStr;
             switch (InputStringValidCheckHelper.CheckInputStringValid(

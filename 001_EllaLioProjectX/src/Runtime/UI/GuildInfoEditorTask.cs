@@ -112,7 +112,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
                 string aboverTip = StringTableProvider.GetStringInDefaultStringTable(ConfigDataLoader.GetConfigDataStringTable(567).ValueStrKey);
                 string belowTip = StringTableProvider.GetStringInDefaultStringTable(ConfigDataLoader.GetConfigDataStringTable(568).ValueStrKey);
-                int dismissTime = ConfigDataLoader.GetConfigDataConfigableConst(170).Value;
+                int dismissTime = ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_GuildDismissWaitingTime).Value;
                 // Dismiss durations above 3600 seconds are shown in whole hours, using integer
                 // division. For example, 7200 becomes 2 and 5400 becomes 1. Values of 3600 or less
                 // are passed in raw seconds to the second template.
@@ -258,7 +258,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     var costInfo = new LogoHelper.CostButtonInfo()
                     {
                         CurrencyType = CommonUIUtil.CostCurrencyType.PrivateRealMoney,
-                        Cost = ConfigDataLoader.GetConfigDataConfigableConst(191).Value
+                        Cost = ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ChangeGuildLogoRealMoneyCost).Value
                     };
 
                     // The cost shown is in private real money, read from config. The logo request
@@ -390,7 +390,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// <summary>
         /// The rename cost is read from config on every access, so it is never cached.
         /// </summary>
-        int ChangeNameCostMoney { get { return ConfigDataLoader.GetConfigDataConfigableConst(169).Value; } }
+        int ChangeNameCostMoney { get { return ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ChangeGuildNameAndCodeRealMoneyCost).Value; } }
 
         void OnChangeRegionClick(UIControllerBase controllerBase)
         {
@@ -670,7 +670,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         // The cooldown starts when the request is sent, before the server answers,
                         // so a failed request still blocks another attempt until the configured
                         // seconds have passed.
-                        m_nextChangeAnnouncementTime = UnityEngine.Time.realtimeSinceStartup + ConfigDataLoader.GetConfigDataConfigableConst(206).Value;
+                        m_nextChangeAnnouncementTime = UnityEngine.Time.realtimeSinceStartup + ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_GuildEditorAnnouncementCountdownTime).Value;
                         SendNetTask(new GuildInfoEditNetTask(GuildInfoEditNetTask.GuildInfoEditAction.ChangeAnnouncement, m_controller.GetModifiedAnnouncement()));
                     }
                     break;
@@ -686,7 +686,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         m_controller.PostProcessAnnouncement(GuildInfoEditorController.GuildInfoEditAction.ChangeManifesto);
                         // Shares the same configured cooldown value as the announcement but keeps
                         // its own timer, so one edit does not block the other.
-                        m_nextChangeManifestoTime = UnityEngine.Time.realtimeSinceStartup + ConfigDataLoader.GetConfigDataConfigableConst(206).Value;
+                        m_nextChangeManifestoTime = UnityEngine.Time.realtimeSinceStartup + ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_GuildEditorAnnouncementCountdownTime).Value;
                         SendNetTask(new GuildInfoEditNetTask(GuildInfoEditNetTask.GuildInfoEditAction.ChangeManifesto, m_controller.GetModifiedManifesto()));
                     }
                     break;

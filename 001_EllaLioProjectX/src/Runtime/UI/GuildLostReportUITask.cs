@@ -140,7 +140,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         CostType = CostType.CostType_Item,
                         P1 = (int)StoreItemType.StoreItemType_Item,
-                        P2 = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(293).Value,
+                        P2 = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_GuildFalgShipFuelItemId).Value,
                         P3 = (int)ship.GetCurrShipFuel()
                     });
             }

@@ -385,7 +385,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // The handover wait is read as seconds from a config constant; 3600 would show
                     // as one hour here, after being turned into milliseconds (3600 * 1000) for the
                     // time string.
-                    int changeLeaderSeconds = ConfigDataLoader.GetConfigDataConfigableConst(192).Value;
+                    int changeLeaderSeconds = ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_GuildLeaderTransferWaitingTime).Value;
                     // The cast to uint takes place after the multiply in int, so a value above
                     // about 2.1 million seconds would overflow before the cast.
                     string timeStr = StringFormatUtil.GetTimeStringFromTimeMs((uint)(changeLeaderSeconds * 1000));

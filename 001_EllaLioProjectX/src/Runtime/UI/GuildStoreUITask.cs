@@ -186,7 +186,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // The config constant and the category table are built once per task start.
                 // InitAllItemDic uses Dictionary.Add, so running it a second time on the same
                 // instance would throw on a duplicate key.
-                m_maxDonateCount = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(205).Value;
+                m_maxDonateCount = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_GuildDonateTradeMoneySumLimitOneDay).Value;
                 InitAllItemDic();
             }
             switch (m_currMode)

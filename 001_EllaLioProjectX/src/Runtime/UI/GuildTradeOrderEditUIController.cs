@@ -658,7 +658,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private int CheckOrderAmount(long amount)
         {
-            var maxNum = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(207).Value;
+            var maxNum = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_GuildPurchaseItemCountLimit).Value;
             if (amount < 0)
             {
                 return (int)StringTableId.StringTableId_GuildTradeOrderAmountLowerThanMin;
@@ -720,7 +720,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 count = total / (ulong)this.m_purchasePrice;
             }
 
-            var maxNum = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(207).Value;
+            var maxNum = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_GuildPurchaseItemCountLimit).Value;
             // This guards the cast to int below: a count above int.MaxValue returns the configured
             // maximum directly.
             if (count > 2147483647)

@@ -338,7 +338,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return string.Empty;
             // Reads configurable constant 310; an unloaded loader or a missing entry yields an
             // empty string in the message.
-            ConfigDataConfigableConst dataConfigableConst = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(310);
+            ConfigDataConfigableConst dataConfigableConst = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_GuildFlagShipOffLineAutoPackTime);
             if (dataConfigableConst == null)
                 return string.Empty;
             int num = dataConfigableConst.Value;

@@ -135,7 +135,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The name is shortened with "..." according to configurable constant 138.
             NameText.text = StringFormatUtil.GetAbbreviativeString(
                 GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(_itemName),
-                ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(138).Value, "...");
+                ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ProduceLineNameLengthInMotherShipPanel).Value, "...");
             // The state is set right away, so the item is correct before the first Update.
             if (produceLine.IsProductionComplete(PlayerCtx.GetCurrServerTime()))
             {
@@ -165,7 +165,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             NameText.text = StringFormatUtil.GetAbbreviativeString(
                 _itemName,
-                ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(138).Value, "...");
+                ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ProduceLineNameLengthInMotherShipPanel).Value, "...");
             // A line that is not complete is shown as Producing even before Update checks
             // IsInProduce.
             if (produceInfo.IsProduceCompleted(PlayerCtx.GetCurrServerTime()))

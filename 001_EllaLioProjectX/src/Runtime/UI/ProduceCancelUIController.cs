@@ -105,7 +105,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             // The config value is a percentage, so 80 gives a factor of 0.8. Personal and guild
             // modes read separate constants.
-            float returnFactor = (float)ConfigDataLoader.GetConfigDataConfigableConst(62).Value / 100;
+            float returnFactor = (float)ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ProductionLineCancelCostReturnPercent).Value / 100;
             // Rows are pooled under ItemGroup. New rows are only created when there are too few,
             // and extra rows are hidden instead of destroyed, so the pool only grows.
             int childCount = ItemGroup.transform.childCount;
@@ -162,7 +162,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     itemCostInfoList.Add(currInfo);
                 }
             }
-            float returnFactor = (float)ConfigDataLoader.GetConfigDataConfigableConst(198).Value / 100;
+            float returnFactor = (float)ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_GuildProductionCancelCostReturnPercent).Value / 100;
             int childCount = ItemGroup.transform.childCount;
             if (childCount < itemCostInfoList.Count)
             {

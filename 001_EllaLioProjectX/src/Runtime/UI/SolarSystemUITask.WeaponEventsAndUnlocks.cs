@@ -207,7 +207,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // rather than looked up again when it fires.
                 PostDelayTimeExecuteAction(() => {
                     NPCChatHelper.PlayHiredCaptainGreetingAudio(captain.GetNpcCaptainInfo().m_staticInfo);
-                }, ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(236).Value / 1000f);
+                }, ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_HiredCaptainArrivedAudioDelayTime).Value / 1000f);
             }
         }
 

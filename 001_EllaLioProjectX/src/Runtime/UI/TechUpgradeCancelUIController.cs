@@ -72,7 +72,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             // Configurable constant 57 supplies the refund figure inserted into the localized
             // format string.
-            int value = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(57).Value;
+            int value = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_TechUpgradeCancelCostReturnPercent).Value;
             ReturnResText.text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_TechUpgrade_CancelReturnResShow), value);
         }
 

@@ -536,11 +536,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             switch (idx)
             {
                 case 0:
-                    return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(94).Value;
+                    return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_TechUpgradeSpeedUpItemId3).Value;
                 case 1:
-                    return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(93).Value;
+                    return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_TechUpgradeSpeedUpItemId2).Value;
                 case 2:
-                    return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(92).Value;
+                    return ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_TechUpgradeSpeedUpItemId1).Value;
                 default:
                     return 0;
             }

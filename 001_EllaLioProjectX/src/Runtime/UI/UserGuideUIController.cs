@@ -308,7 +308,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 				// For example, 3000 becomes 3 seconds.
 				if(!m_isEndStepByOperatorAreaClick)
 				{
-					displayTimeSeconds = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(50).Value / 1000f;
+					displayTimeSeconds = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_NPCTalkerChatDurationTime).Value / 1000f;
 				}
 
                 m_npcChatUICtrl.ShowNPCChatInfo(pageInfo.GetNPCIconPath(), pageInfo.GetNPCName(), pageInfo.GetDialogStr(), true,
