@@ -736,7 +736,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (uiIntent.GetStructParam<bool>(ParamsKeyResetFilterState) == true)
             {
                 // A filter value of -1 means no filter, and GetBuyItemList shows every item.
-                m_currAuctionFilter = (AuctionBuyItemFilterType)(-1);
+                m_currAuctionFilter = AuctionBuyItemFilterType.Invalid;
                 uiIntent.SetParam(ParamsKeyResetFilterState, false);
             }
             m_currSelectedAuctionItemType = uiIntent.GetStructParam<NpcShopItemType>(ParamsKeySelectedNpcShopItemType);
@@ -941,7 +941,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
                         m_currIntent.TargetMode = mode;
                         // Entering buy mode always clears the filter.
-                        m_currAuctionFilter = (AuctionBuyItemFilterType)(-1);
+                        m_currAuctionFilter = AuctionBuyItemFilterType.Invalid;
                         PlayUIProcess(m_mainCtrl.GetMainUIProcess(UIShowBuyState, true, false));
                         StartUpdatePipeLine(m_currIntent, allowSameModeSwitch: true, needResetContext: false);
                     }
@@ -974,7 +974,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             m_auctionBuyItemList.Clear();
 
-            if (m_currAuctionFilter == (AuctionBuyItemFilterType)(-1))
+            if (m_currAuctionFilter == AuctionBuyItemFilterType.Invalid)
             {
                 foreach (var item in m_auctionBuyItemCacheList)
                 {
@@ -1640,7 +1640,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     EnablePipeLineMask(PipeLineMaskType.BuyItemListChanged);
                     m_currSelectedAuctionItemType = (NpcShopItemType)npcShopType;
-                    m_currAuctionFilter = (AuctionBuyItemFilterType)(-1);
+                    m_currAuctionFilter = AuctionBuyItemFilterType.Invalid;
                     StartUpdatePipeLine(allowSameModeSwitch: true, needResetContext: false);
                 }
             }, (NpcShopItemType)npcShopType);

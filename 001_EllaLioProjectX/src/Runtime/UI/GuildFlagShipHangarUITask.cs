@@ -946,7 +946,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             intent.SetParam(WeaponEquipSetUITask.ParameKey_IsInRepeatUserGuide, false);
             intent.SetParam(WeaponEquipSetUITask.ParamKey_IsAmmo, false);
             // -1 is passed as the filter type, and 0 as the dropdown value.
-            intent.SetParam(WeaponEquipSetUITask.ParamKey_SelectedItemFilterType, (AuctionBuyItemFilterType)(-1));
+            intent.SetParam(WeaponEquipSetUITask.ParamKey_SelectedItemFilterType, AuctionBuyItemFilterType.Invalid);
             intent.SetParam(WeaponEquipSetUITask.ParamKey_SelectDropDownValue, 0);
             intent.SetParam(WeaponEquipSetUITask.ParamKey_IsGuildShipHangarStore, true);
             ulong factoryId = m_currFlagShipHangar.GetReadOnlyBasicInfo().m_buildingInstanceId;

@@ -323,7 +323,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The value -1 cast to the enum means "no auction filter chosen"; InitFilterState puts
             // it back on every start and resume, so the filter panel choice does not survive a
             // pause.
-            return m_currAuctionFilter != (AuctionBuyItemFilterType)(-1);
+            return m_currAuctionFilter != AuctionBuyItemFilterType.Invalid;
         }
 
         void UpdateItemListUI()
@@ -492,7 +492,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         void InitFilterState()
         {
-            m_currAuctionFilter = (AuctionBuyItemFilterType) (-1);
+            m_currAuctionFilter = AuctionBuyItemFilterType.Invalid;
         }
 
         #region Filter

@@ -35,7 +35,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// m_currAuctionFilter and written back to the intent to clear it. -1 is outside the flag
         /// values built from None.
         /// </summary>
-        private const AuctionBuyItemFilterType NoAuctionFilter = (AuctionBuyItemFilterType)(-1);
+        private const AuctionBuyItemFilterType NoAuctionFilter = AuctionBuyItemFilterType.Invalid;
 
         protected enum DepotTpye
         {
