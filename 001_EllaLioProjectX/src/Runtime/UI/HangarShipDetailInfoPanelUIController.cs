@@ -208,7 +208,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // A destroy state of 0 is treated as a live ship and gets the normal chart with CPU
             // and power filled in. Any other value switches to the destroyed look and skips the
             // graph refresh, so those bars keep whatever they last showed.
-            if (shipInfo.GetLBStaticBasicCtx().GetShipDestroyState() == 0)
+            if (shipInfo.GetLBStaticBasicCtx().GetShipDestroyState() == ShipDestroyState.None)
             {
                 ShipRadarChartStateCtrl.SetToUIStateExtra(GraphModeNormal);
                 UpdateGraphPanelInfoWithoutCPUAndPowerEffect(shipInfo);

@@ -332,7 +332,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // A destroyed ship never shows a recommendation mark; comparing against 0 here assumes
             // ShipDestroyState.None is 0, matching CheckShipDestoryed.
-            if (shipInfo.GetLBStaticBasicCtx().GetShipDestroyState() != 0)
+            if (shipInfo.GetLBStaticBasicCtx().GetShipDestroyState() != ShipDestroyState.None)
             {
                 return false;
             }
