@@ -946,7 +946,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             intent.SetParam(WeaponEquipSetUITask.ParameKey_IsInRepeatUserGuide, false);
             intent.SetParam(WeaponEquipSetUITask.ParamKey_IsAmmo, false);
             // -1 is passed as the filter type, and 0 as the dropdown value.
-            intent.SetParam(WeaponEquipSetUITask.ParamKey_SelectedItemFilterType, (AuctionBuyItemFilterType)(-1));
+            intent.SetParam(WeaponEquipSetUITask.ParamKey_SelectedItemFilterType, AuctionBuyItemFilterType.Invalid);
             intent.SetParam(WeaponEquipSetUITask.ParamKey_SelectDropDownValue, 0);
             intent.SetParam(WeaponEquipSetUITask.ParamKey_IsGuildShipHangarStore, true);
             ulong factoryId = m_currFlagShipHangar.GetReadOnlyBasicInfo().m_buildingInstanceId;
@@ -1031,7 +1031,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             GraphicSettingHelper.SetShadowDistance(80.0f);
 
             m_flagShipFuelId = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(
-                293).Value;
+                (int)ConfigableConstId.ConfigableConstId_GuildFalgShipFuelItemId).Value;
 
             m_currPipeLineCtx = GetPipeLineCtx();
             InitPipeLineCtxStateFromUIIntent(intent);
@@ -3040,7 +3040,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private bool CheckFlagShipName(string flagShipName)
         {
             int maxNameLenth = ConfigDataHelper.
-                ConfigDataLoader.GetConfigDataConfigableConst(130).Value;
+                ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ShipNameMaxLength).Value;
             InputStringCheckFlag flag = InputStringCheckFlag.CheckAll;
             string outputStr;
             switch (InputStringValidCheckHelper.CheckInputStringValid(
