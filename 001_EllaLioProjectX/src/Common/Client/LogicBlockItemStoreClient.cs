@@ -154,35 +154,35 @@ namespace EllaLio.ProjectX.Common.Client {
     /// 3, 2 and 5 and count 6, it removes 3, then 2, then 1.
     /// </summary>
     public bool RemoveMSStoreItemById(StoreItemType itemType, int itemId, int count) {
-      int num1 = 0;
-      LBStoreItem msStoreItemById1 = this.GetMSStoreItemById(itemType, itemId, true, false);
-      if (msStoreItemById1 != null)
-        num1 = msStoreItemById1.GetItemCount();
-      int num2 = 0;
-      LBStoreItem msStoreItemById2 = this.GetMSStoreItemById(itemType, itemId, false,
+      int boundCount = 0;
+      LBStoreItem boundItem = this.GetMSStoreItemById(itemType, itemId, true, false);
+      if (boundItem != null)
+        boundCount = boundItem.GetItemCount();
+      int freezingCount = 0;
+      LBStoreItem freezingItem = this.GetMSStoreItemById(itemType, itemId, false,
           true);
-      if (msStoreItemById2 != null)
-        num2 = msStoreItemById2.GetItemCount();
-      int num3 = 0;
-      LBStoreItem msStoreItemById3 = this.GetMSStoreItemById(itemType, itemId, false, false);
-      if (msStoreItemById3 != null)
-        num3 = msStoreItemById3.GetItemCount();
+      if (freezingItem != null)
+        freezingCount = freezingItem.GetItemCount();
+      int unboundCount = 0;
+      LBStoreItem unboundItem = this.GetMSStoreItemById(itemType, itemId, false, false);
+      if (unboundItem != null)
+        unboundCount = unboundItem.GetItemCount();
       // If the three stacks together hold too little, it returns false before anything is removed,
       // so a request is never half applied.
-      if (count > num3 + num2 + num1)
+      if (count > unboundCount + freezingCount + boundCount)
         return false;
-      if (num1 >= count) {
-        this.RemoveMSStoreItem(msStoreItemById1, count);
-      } else if (num1 + num2 >= count) {
-        if (num1 != 0)
-          this.RemoveMSStoreItem(msStoreItemById1, num1);
-        this.RemoveMSStoreItem(msStoreItemById2, count - num1);
+      if (boundCount >= count) {
+        this.RemoveMSStoreItem(boundItem, count);
+      } else if (boundCount + freezingCount >= count) {
+        if (boundCount != 0)
+          this.RemoveMSStoreItem(boundItem, boundCount);
+        this.RemoveMSStoreItem(freezingItem, count - boundCount);
       } else {
-        if (num1 != 0)
-          this.RemoveMSStoreItem(msStoreItemById1, num1);
-        if (num2 != 0)
-          this.RemoveMSStoreItem(msStoreItemById2, num2);
-        this.RemoveMSStoreItem(msStoreItemById3, count - num2 - num1);
+        if (boundCount != 0)
+          this.RemoveMSStoreItem(boundItem, boundCount);
+        if (freezingCount != 0)
+          this.RemoveMSStoreItem(freezingItem, freezingCount);
+        this.RemoveMSStoreItem(unboundItem, count - freezingCount - boundCount);
       }
       return true;
     }
@@ -393,44 +393,44 @@ namespace EllaLio.ProjectX.Common.Client {
     /// no longer in the store are ignored. Returns null when none qualify.
     /// </summary>
     public StoreItemRecommendMarkInfo GetImportantWeaponEquipRecommendMarkInfo() {
-      int num1 = -1;
-      int num2 = -1;
-      StoreItemRecommendMarkInfo recommendMarkInfo1 = (StoreItemRecommendMarkInfo)null;
-      foreach (StoreItemRecommendMarkInfo recommendMarkInfo2 in this.m_itemStoreRecommendMarkDC.GetStoreItemRecommendMarkInfos()) {
-        if (!recommendMarkInfo2.IsRecommendMarkVisited() && (recommendMarkInfo2.m_itemType == StoreItemType.StoreItemType_Weapon || recommendMarkInfo2.m_itemType == StoreItemType.StoreItemType_Equip)) {
-          object itemConfigData = ClientStoreItemBaseHelper.GetItemConfigData(recommendMarkInfo2.m_itemType, recommendMarkInfo2.m_configId);
-          int num3 = (int)ClientStoreItemBaseHelper.GetItemRankLevel(itemConfigData);
-          int num4 = (int)ClientStoreItemBaseHelper.GetItemSubRankLevel(itemConfigData);
-          if ((num3 > num1 || num3 == num1 && num4 > num2) && this.GetMSStoreItemById(recommendMarkInfo2.m_itemType, recommendMarkInfo2.m_configId, recommendMarkInfo2.m_isBind, false) != null) {
-            recommendMarkInfo1 = recommendMarkInfo2;
-            num1 = num3;
-            num2 = num4;
+      int bestRankLevel = -1;
+      int bestSubRankLevel = -1;
+      StoreItemRecommendMarkInfo bestMarkInfo = (StoreItemRecommendMarkInfo)null;
+      foreach (StoreItemRecommendMarkInfo markInfo in this.m_itemStoreRecommendMarkDC.GetStoreItemRecommendMarkInfos()) {
+        if (!markInfo.IsRecommendMarkVisited() && (markInfo.m_itemType == StoreItemType.StoreItemType_Weapon || markInfo.m_itemType == StoreItemType.StoreItemType_Equip)) {
+          object itemConfigData = ClientStoreItemBaseHelper.GetItemConfigData(markInfo.m_itemType, markInfo.m_configId);
+          int rankLevel = (int)ClientStoreItemBaseHelper.GetItemRankLevel(itemConfigData);
+          int subRankLevel = (int)ClientStoreItemBaseHelper.GetItemSubRankLevel(itemConfigData);
+          if ((rankLevel > bestRankLevel || rankLevel == bestRankLevel && subRankLevel > bestSubRankLevel) && this.GetMSStoreItemById(markInfo.m_itemType, markInfo.m_configId, markInfo.m_isBind, false) != null) {
+            bestMarkInfo = markInfo;
+            bestRankLevel = rankLevel;
+            bestSubRankLevel = subRankLevel;
           }
         }
       }
-      return recommendMarkInfo1;
+      return bestMarkInfo;
     }
 
     /// <summary>
     /// Same selection as the weapon and equip version, restricted to chips.
     /// </summary>
     public StoreItemRecommendMarkInfo GetImportantChipRecommendMarkInfo() {
-      int num1 = -1;
-      int num2 = -1;
-      StoreItemRecommendMarkInfo recommendMarkInfo1 = (StoreItemRecommendMarkInfo)null;
-      foreach (StoreItemRecommendMarkInfo recommendMarkInfo2 in this.m_itemStoreRecommendMarkDC.GetStoreItemRecommendMarkInfos()) {
-        if (!recommendMarkInfo2.IsRecommendMarkVisited() && recommendMarkInfo2.m_itemType == StoreItemType.StoreItemType_Chip) {
-          object itemConfigData = ClientStoreItemBaseHelper.GetItemConfigData(recommendMarkInfo2.m_itemType, recommendMarkInfo2.m_configId);
-          int num3 = (int)ClientStoreItemBaseHelper.GetItemRankLevel(itemConfigData);
-          int num4 = (int)ClientStoreItemBaseHelper.GetItemSubRankLevel(itemConfigData);
-          if ((num3 > num1 || num3 == num1 && num4 > num2) && this.GetMSStoreItemById(recommendMarkInfo2.m_itemType, recommendMarkInfo2.m_configId, recommendMarkInfo2.m_isBind, false) != null) {
-            recommendMarkInfo1 = recommendMarkInfo2;
-            num1 = num3;
-            num2 = num4;
+      int bestRankLevel = -1;
+      int bestSubRankLevel = -1;
+      StoreItemRecommendMarkInfo bestMarkInfo = (StoreItemRecommendMarkInfo)null;
+      foreach (StoreItemRecommendMarkInfo markInfo in this.m_itemStoreRecommendMarkDC.GetStoreItemRecommendMarkInfos()) {
+        if (!markInfo.IsRecommendMarkVisited() && markInfo.m_itemType == StoreItemType.StoreItemType_Chip) {
+          object itemConfigData = ClientStoreItemBaseHelper.GetItemConfigData(markInfo.m_itemType, markInfo.m_configId);
+          int rankLevel = (int)ClientStoreItemBaseHelper.GetItemRankLevel(itemConfigData);
+          int subRankLevel = (int)ClientStoreItemBaseHelper.GetItemSubRankLevel(itemConfigData);
+          if ((rankLevel > bestRankLevel || rankLevel == bestRankLevel && subRankLevel > bestSubRankLevel) && this.GetMSStoreItemById(markInfo.m_itemType, markInfo.m_configId, markInfo.m_isBind, false) != null) {
+            bestMarkInfo = markInfo;
+            bestRankLevel = rankLevel;
+            bestSubRankLevel = subRankLevel;
           }
         }
       }
-      return recommendMarkInfo1;
+      return bestMarkInfo;
     }
 
     public bool HasAnyRecommendStoreItemForCertainItem(
