@@ -32,11 +32,11 @@ namespace EllaLio.ProjectX.Common
         /// </summary>
         protected float CalcEnergyRealLastTime()
         {
-            float num = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipEnergy_Final, 0L);
+            float energy = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipEnergy_Final, 0L);
             LogicBlockShipCompStaticWeaponEquipBase lBWeaponEquip = this.m_ownerShip.GetLBWeaponEquip();
-            float num2 = lBWeaponEquip.CalcAllEnergyCostEfficiency();
-            float num3 = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipEnergyPassiveRecovery_Final, 0L);
-            return (num / Math.Max(1E-05f, num2 - num3));
+            float energyCost = lBWeaponEquip.CalcAllEnergyCostEfficiency();
+            float passiveRecovery = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipEnergyPassiveRecovery_Final, 0L);
+            return (energy / Math.Max(1E-05f, energyCost - passiveRecovery));
         }
 
         /// <summary>
@@ -59,10 +59,10 @@ namespace EllaLio.ProjectX.Common
         /// </summary>
         protected float CalcEquivalentArmorMulit()
         {
-            float num = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipArmorElectricDamageResist_Final, 0L);
-            float num2 = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipArmorHeatDamageResist_Final, 0L);
-            float num3 = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipArmorKineticDamageResist_Final, 0L);
-            return (1f / (1f - ((0.33f * num) + ((0.33f * num2) + (0.33f * num3)))));
+            float electricResist = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipArmorElectricDamageResist_Final, 0L);
+            float heatResist = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipArmorHeatDamageResist_Final, 0L);
+            float kineticResist = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipArmorKineticDamageResist_Final, 0L);
+            return (1f / (1f - ((0.33f * electricResist) + ((0.33f * heatResist) + (0.33f * kineticResist)))));
         }
 
         protected float CalcEquivalentHPMaxValue() => 
@@ -78,10 +78,10 @@ namespace EllaLio.ProjectX.Common
         protected float CalcEquivalentShieldMulit()
         {
             LogicBlockCompPropertiesCalc lBPropertiesCalc = this.m_ownerShip.GetLBPropertiesCalc();
-            float num = lBPropertiesCalc.CalcPropertiesById(lBPropertiesCalc.GetReplacementPropertyIdByNoCacheOrFrameCacheGroup(PropertiesId.PropertiesId_ShipShieldElectricDamageResist_Final), 0L);
-            float num2 = lBPropertiesCalc.CalcPropertiesById(lBPropertiesCalc.GetReplacementPropertyIdByNoCacheOrFrameCacheGroup(PropertiesId.PropertiesId_ShipShieldHeatDamageResist_Final), 0L);
-            float num3 = lBPropertiesCalc.CalcPropertiesById(lBPropertiesCalc.GetReplacementPropertyIdByNoCacheOrFrameCacheGroup(PropertiesId.PropertiesId_ShipShieldKineticDamageResist_Final), 0L);
-            return (1f / (1f - ((0.33f * num) + ((0.33f * num2) + (0.33f * num3)))));
+            float electricResist = lBPropertiesCalc.CalcPropertiesById(lBPropertiesCalc.GetReplacementPropertyIdByNoCacheOrFrameCacheGroup(PropertiesId.PropertiesId_ShipShieldElectricDamageResist_Final), 0L);
+            float heatResist = lBPropertiesCalc.CalcPropertiesById(lBPropertiesCalc.GetReplacementPropertyIdByNoCacheOrFrameCacheGroup(PropertiesId.PropertiesId_ShipShieldHeatDamageResist_Final), 0L);
+            float kineticResist = lBPropertiesCalc.CalcPropertiesById(lBPropertiesCalc.GetReplacementPropertyIdByNoCacheOrFrameCacheGroup(PropertiesId.PropertiesId_ShipShieldKineticDamageResist_Final), 0L);
+            return (1f / (1f - ((0.33f * electricResist) + ((0.33f * heatResist) + (0.33f * kineticResist)))));
         }
 
         public float CalcShieldRepairSpeed() => 
@@ -91,8 +91,8 @@ namespace EllaLio.ProjectX.Common
         {
             // Sensitivity falls as mass times inertia grows; zero mass or zero inertia gives
             // infinity.
-            int num = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x89).Value;
-            return (num / (this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipMass_Final, 0L) * this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipInertiaParam_Final, 0L)));
+            int sensitivityConst = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x89).Value;
+            return (sensitivityConst / (this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipMass_Final, 0L) * this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipInertiaParam_Final, 0L)));
         }
 
         protected float GetConfigShipFightTime()
@@ -108,12 +108,12 @@ namespace EllaLio.ProjectX.Common
 
         protected float GetInertiaParam()
         {
-            float num = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipInertiaParam_Final, 0L);
-            float num2 = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipMass_Final, 0L);
-            int num3 = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x17).Value;
+            float inertiaParam = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipInertiaParam_Final, 0L);
+            float mass = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipMass_Final, 0L);
+            int inertiaDivisor = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x17).Value;
             // Mass times inertia, scaled down by a configurable constant; a constant of 0 yields
             // infinity.
-            return ((num * num2) / ((float) num3));
+            return ((inertiaParam * mass) / ((float) inertiaDivisor));
         }
 
         public float GetShipArmorElectricDamageResistValue() => 
@@ -270,11 +270,11 @@ namespace EllaLio.ProjectX.Common
         /// </summary>
         public int GetShipSurvivalCapabilityValue()
         {
-            float num = this.CalcEquivalentHPMaxValue();
-            float num2 = this.CalcRestoreHPFromRepairerEfficiency();
-            float num3 = this.CalcEnergyRelationMulit();
-            float num4 = this.GetConfigShipFightTime();
-            return (int) (num + ((num2 * num3) * num4));
+            float equivalentHP = this.CalcEquivalentHPMaxValue();
+            float repairRate = this.CalcRestoreHPFromRepairerEfficiency();
+            float energyUptime = this.CalcEnergyRelationMulit();
+            float fightTime = this.GetConfigShipFightTime();
+            return (int) (equivalentHP + ((repairRate * energyUptime) * fightTime));
         }
 
         /// <summary>
@@ -325,15 +325,15 @@ namespace EllaLio.ProjectX.Common
         protected float CalcRestoreHPFromRepairerEfficiency()
         {
             LogicBlockShipCompStaticWeaponEquipBase lBWeaponEquip = this.m_ownerShip.GetLBWeaponEquip();
-            float val = lBWeaponEquip.CalcAllRestoreShieldFromActiveRepairerEfficiency(this.CalcEquivalentShieldMulit());
-            float num4 = lBWeaponEquip.CalcAllRestoreArmorFromActiveRepairerEfficiency(this.CalcEquivalentArmorMulit());
-            if (val > num4)
+            float shieldRepairRate = lBWeaponEquip.CalcAllRestoreShieldFromActiveRepairerEfficiency(this.CalcEquivalentShieldMulit());
+            float armorRepairRate = lBWeaponEquip.CalcAllRestoreArmorFromActiveRepairerEfficiency(this.CalcEquivalentArmorMulit());
+            if (shieldRepairRate > armorRepairRate)
             {
-                float num5 = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipShieldPassiveRecovery_Final, 0L);
-                return (val + num5);
+                float shieldPassiveRecovery = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipShieldPassiveRecovery_Final, 0L);
+                return (shieldRepairRate + shieldPassiveRecovery);
             }
-            float num6 = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipArmorPassiveRecovery_Final, 0L);
-            return (num4 + num6);
+            float armorPassiveRecovery = this.m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(PropertiesId.PropertiesId_ShipArmorPassiveRecovery_Final, 0L);
+            return (armorRepairRate + armorPassiveRecovery);
         }
 
         /// <summary>
