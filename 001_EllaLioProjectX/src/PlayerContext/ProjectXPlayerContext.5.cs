@@ -86,8 +86,8 @@ namespace EllaLio.ProjectX.PlayerContext
 				if (this.m_clientSolarSystem == null)
 				{
 					ClientHeartBeatNtf heartBeatNtf = new ClientHeartBeatNtf();
-					bool arg = this.m_networkClient.SendMessage(heartBeatNtf);
-					Debug.Log("OnServerHeartBeatNtf send ClientHeartBeat ret:" + arg);
+					bool sendResult = this.m_networkClient.SendMessage(heartBeatNtf);
+					Debug.Log("OnServerHeartBeatNtf send ClientHeartBeat ret:" + sendResult);
 				}
 				this.m_eventServerHeartBeatNtf?.Invoke();
 			}
@@ -120,8 +120,8 @@ namespace EllaLio.ProjectX.PlayerContext
 			{
 				// An empty checksum list is logged as an error but not treated as fatal. The loop
 				// below then has nothing to compare.
-				bool flag = ntf.ConfigFileMD5InfoList.Count == 0;
-				if (flag)
+				bool isMD5ListEmpty = ntf.ConfigFileMD5InfoList.Count == 0;
+				if (isMD5ListEmpty)
 				{
 					Debug.LogError("Receive MD5 List Failed.FileList Count == 0");
 				}
@@ -133,13 +133,13 @@ namespace EllaLio.ProjectX.PlayerContext
 					// uppercase. Files the client does not know are skipped silently, and only
 					// mismatches raise the inconsistency event.
 					string fileName = configFileMD5Info.FileName.ToLower();
-					string b = configFileMD5Info.MD5.ToUpper();
-					bool flag2 = ConfigDataLoader.ConfigDataMD5Dict.ContainsKey(fileName) && b != ConfigDataLoader.ConfigDataMD5Dict[fileName];
-					if (flag2)
+					string serverMD5 = configFileMD5Info.MD5.ToUpper();
+					bool isMD5Mismatch = ConfigDataLoader.ConfigDataMD5Dict.ContainsKey(fileName) && serverMD5 != ConfigDataLoader.ConfigDataMD5Dict[fileName];
+					if (isMD5Mismatch)
 					{
 						// The handler receives the file name, the local checksum and the server
 						// checksum, in that order.
-						this.m_eventOnConfigMD5Inconsistency?.Invoke(fileName, ConfigDataLoader.ConfigDataMD5Dict[fileName], b);
+						this.m_eventOnConfigMD5Inconsistency?.Invoke(fileName, ConfigDataLoader.ConfigDataMD5Dict[fileName], serverMD5);
 					}
 				}
 			}
@@ -165,44 +165,44 @@ namespace EllaLio.ProjectX.PlayerContext
 				this.m_eventOnPlayerInfoInitAck?.Invoke(msg);
 				// When the server asks for character creation, none of the cached lists or basic
 				// static info are touched.
-				bool flag = !msg.NeedCreateCharactor;
-				if (flag)
+				bool hasCharactor = !msg.NeedCreateCharactor;
+				if (hasCharactor)
 				{
 					// Each cached data-section list is dropped when the server reports fewer
 					// sections than the client holds. If stale extra entries stayed, they would
 					// feed old per-index versions into the next request and old data into the DC
 					// initializers below. A list that is equal in size or smaller than the
 					// reported count is kept as is.
-					bool flag2 = msg.ShipHangarsDSCount < this.m_dsShipHangarInfoList.Count;
-					if (flag2)
+					bool isShipHangarListStale = msg.ShipHangarsDSCount < this.m_dsShipHangarInfoList.Count;
+					if (isShipHangarListStale)
 					{
 						Debug.Log("OnPlayerInfoInitAck Clear m_dsShipHangarInfoList");
 						this.m_dsShipHangarInfoList.Clear();
 					}
 
-					bool flag3 = msg.ItemStoreDSCount < this.m_dsItemStoreInfoList.Count;
-					if (flag3)
+					bool isItemStoreListStale = msg.ItemStoreDSCount < this.m_dsItemStoreInfoList.Count;
+					if (isItemStoreListStale)
 					{
 						Debug.Log("OnPlayerInfoInitAck Clear m_dsItemStoreInfoList");
 						this.m_dsItemStoreInfoList.Clear();
 					}
 
-					bool flag4 = msg.HiredCaptainDSCount < this.m_dsHiredCaptainInfoList.Count;
-					if (flag4)
+					bool isHiredCaptainListStale = msg.HiredCaptainDSCount < this.m_dsHiredCaptainInfoList.Count;
+					if (isHiredCaptainListStale)
 					{
 						Debug.Log("OnPlayerInfoInitAck Clear m_dsHiredCaptainInfoList");
 						this.m_dsHiredCaptainInfoList.Clear();
 					}
 
-					bool flag5 = msg.MailDSCount < this.m_dsMailInfoList.Count;
-					if (flag5)
+					bool isMailListStale = msg.MailDSCount < this.m_dsMailInfoList.Count;
+					if (isMailListStale)
 					{
 						Debug.Log("OnPlayerInfoInitAck Clear m_dsMailInfoList");
 					    this.m_dsMailInfoList.Clear();
 					}
 					
-					bool flag6 = msg.KillRecordDSCount < this.m_dsKillRecordInfoList.Count;
-					if (flag6)
+					bool isKillRecordListStale = msg.KillRecordDSCount < this.m_dsKillRecordInfoList.Count;
+					if (isKillRecordListStale)
 					{
 						Debug.Log("OnPlayerInfoInitAck Clear m_dsKillRecordInfoList");
 						this.m_dsKillRecordInfoList.Clear();
@@ -239,8 +239,8 @@ namespace EllaLio.ProjectX.PlayerContext
 				Debug.Log($"OnChangePlayerNameAck ret {msg.Result} newName:{msg.NewCharactorPlayerName}");
 				// A Result of 0 means success. Only then is the local name replaced. The event
 				// fires for every result, with the name the server sent.
-				bool flag = msg.Result == 0;
-				if (flag)
+				bool isSuccess = msg.Result == 0;
+				if (isSuccess)
 				{
 					this.m_playerName = msg.NewCharactorPlayerName;
 				}
@@ -261,8 +261,8 @@ namespace EllaLio.ProjectX.PlayerContext
 				Debug.Log($"OnResetCharactorInfoAck ret {msg.Result}");
 				// On a successful reset, profession is assigned before basic properties are
 				// rebuilt from it. Swapping the order would rebuild from the old profession.
-				bool flag = msg.Result == 0;
-				if (flag)
+				bool isSuccess = msg.Result == 0;
+				if (isSuccess)
 				{
 					this.m_playerName = msg.PlayerName;
 					this.m_gender = (GenderType)msg.Gender;
@@ -292,10 +292,10 @@ namespace EllaLio.ProjectX.PlayerContext
 				// may change it. The logic blocks are built only on the first init end. A repeat
 				// notice, for example after a version-only check or a reconnect, only raises the
 				// end event.
-				bool flag = this.IsInited();
+				bool wasInited = this.IsInited();
 				this.OnPlayerInfoInitEndNtf();
 
-                if(!flag)
+                if(!wasInited)
 				{
                     // init LogicBlock	
                     {
@@ -450,15 +450,15 @@ namespace EllaLio.ProjectX.PlayerContext
 				Debug.Log("OnWorldEnterAck ret " + msg.Result);
 				// -1 and -2 are logged with their meanings. All other results, including success,
 				// go straight to listeners.
-				bool flag = msg.Result == -1;
-				if (flag)
+				bool isNoMapServer = msg.Result == -1;
+				if (isNoMapServer)
 				{
 					Debug.LogError("WorldEnterAck error: can't assign a map server");
 				}
 				else
 				{
-					bool flag2 = msg.Result == -2;
-					if (flag2)
+					bool isServerInternalError = msg.Result == -2;
+					if (isServerInternalError)
 					{
 						Debug.LogError("WorldEnterAck error: server internal error");
 					}
@@ -663,8 +663,8 @@ namespace EllaLio.ProjectX.PlayerContext
 				// Server time is read once per tick, so every block in this pass sees the same
 				// instant.
 				DateTime currServerTime = this.GetCurrServerTime();
-				bool flag = !this.IsInited();
-				if (!flag)
+				bool isNotInited = !this.IsInited();
+				if (!isNotInited)
 				{
 					this.m_lbSignal.Tick(currServerTime);
 					this.m_lbItemStore.TickForFreezingItem(currServerTime);
@@ -672,14 +672,14 @@ namespace EllaLio.ProjectX.PlayerContext
 					// from local time. When a deadline passes, the only effect here is to move it
 					// forward. The check runs every tick once the context is inited, and does
 					// nothing before that.
-					bool flag2 = currServerTime.CompareTo(this.m_nextDailyRefreshTime) >= 0;
-					if (flag2)
+					bool isDailyRefreshDue = currServerTime.CompareTo(this.m_nextDailyRefreshTime) >= 0;
+					if (isDailyRefreshDue)
 					{
 						this.m_nextDailyRefreshTime = this.CalcNextDailyRefreshTime();
 					}
 
-					bool flag3 = currServerTime.CompareTo(this.m_nextWeeklyRefreshTime) >= 0;
-					if (flag3)
+					bool isWeeklyRefreshDue = currServerTime.CompareTo(this.m_nextWeeklyRefreshTime) >= 0;
+					if (isWeeklyRefreshDue)
 					{
 						this.m_nextWeeklyRefreshTime = this.CalcNextWeeklyRefreshTime();
 					}
@@ -697,14 +697,14 @@ namespace EllaLio.ProjectX.PlayerContext
 			{
 				return _Hotfix_CalcNextDailyRefreshTime.__Gen_Delegate_Imp95(this);
 			}
-			DateTime dateTime = DateTime.Now;
-			DateTime dateTime2 = dateTime.Date;
-			double value = 1.0;
-			DateTime date = dateTime2.AddDays(value);
+			DateTime now = DateTime.Now;
+			DateTime today = now.Date;
+			double dayCount = 1.0;
+			DateTime nextDay = today.AddDays(dayCount);
 			// The next daily refresh is local midnight tomorrow plus 4 hours. For example, any
 			// time on Wednesday gives Thursday 04:00. A moment exactly at 00:00 also gives the
 			// next day's 04:00, never the same day's.
-			return date.AddHours(4.0);
+			return nextDay.AddHours(4.0);
 		}
 
 		protected DateTime CalcNextWeeklyRefreshTime()
@@ -716,14 +716,14 @@ namespace EllaLio.ProjectX.PlayerContext
 			}
 			DateTime dateTime = DateTime.Now;
 			DateTime date = dateTime.Date;
-			double num = 7.0;
+			double daysInWeek = 7.0;
 			DateTime now = DateTime.Now;
 			// Sunday counts as day 0 here, so the offset is 8 - DayOfWeek days. On a Wednesday (3)
 			// the result is date + 5 days, the following Monday, at 02:00. On a Sunday (0) it is
 			// date + 8 days, the Monday after the coming one. The time comes from the local
 			// DateTime.Now clock, not from GetCurrServerTime.
-			DateTime date2 = date.AddDays(num - (double)now.DayOfWeek + 1.0);
-			return date2.AddHours(2.0);
+			DateTime nextMonday = date.AddDays(daysInWeek - (double)now.DayOfWeek + 1.0);
+			return nextMonday.AddHours(2.0);
 		}
 
 		/// <summary>
