@@ -83,14 +83,14 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             SpaceObjectType spaceObjectType = (SpaceObjectType)enterInfo.SpaceObjectType;
             // This is true when the user setting turns ship display off. It is passed to the
             // display-limit check for ships only.
-            bool flag = !playerContext.GetLBUserSetting().GetShipDisplayState();
+            bool isShipDisplayHidden = !playerContext.GetLBUserSetting().GetShipDisplayState();
             switch (spaceObjectType)
             {
                 case SpaceObjectType.SpaceObjectType_Moon:
                 {
-                    ClientMoon objectByObjId16 = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientMoon>(enterInfo.ObjectId);
-                    Vector3 vector3 = Transform2ShipLayerLocation(objectByObjId16.Location);
-                    MoonController moonController = this.m_shipLayerCtrl.CreateMoon(objectByObjId16, vector3, this);
+                    ClientMoon clientMoon = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientMoon>(enterInfo.ObjectId);
+                    Vector3 location = Transform2ShipLayerLocation(clientMoon.Location);
+                    MoonController moonController = this.m_shipLayerCtrl.CreateMoon(clientMoon, location, this);
                     if (moonController == null)
                     {
                         Debug.LogError("CreateMoon in layer fail");
@@ -99,9 +99,9 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 }
                 case SpaceObjectType.SpaceObjectType_StarGate:
                 {
-                    ClientStarGate objectByObjId15 = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientStarGate>(enterInfo.ObjectId);
-                    Vector3 vector4 = Transform2ShipLayerLocation(objectByObjId15.Location);
-                    StarGateController starGateController = this.m_shipLayerCtrl.CreateStarGate(objectByObjId15, vector4, this);
+                    ClientStarGate clientStarGate = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientStarGate>(enterInfo.ObjectId);
+                    Vector3 location = Transform2ShipLayerLocation(clientStarGate.Location);
+                    StarGateController starGateController = this.m_shipLayerCtrl.CreateStarGate(clientStarGate, location, this);
                     if (starGateController == null)
                     {
                         Debug.LogError("CreateStarGate in layer fail");
@@ -110,9 +110,9 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 }
                 case SpaceObjectType.SpaceObjectType_SpaceStation:
                 {
-                    ClientSpaceStation objectByObjId14 = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientSpaceStation>(enterInfo.ObjectId);
-                    Vector3 vector5 = Transform2ShipLayerLocation(objectByObjId14.Location);
-                    SpaceStationController spaceStationController = this.m_shipLayerCtrl.CreateSpaceStation(objectByObjId14, vector5, this);
+                    ClientSpaceStation clientSpaceStation = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientSpaceStation>(enterInfo.ObjectId);
+                    Vector3 location = Transform2ShipLayerLocation(clientSpaceStation.Location);
+                    SpaceStationController spaceStationController = this.m_shipLayerCtrl.CreateSpaceStation(clientSpaceStation, location, this);
                     if (spaceStationController == null)
                     {
                         Debug.LogError("CreateSpaceStation in layer fail");
@@ -121,52 +121,52 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 }
                 case SpaceObjectType.SpaceObjectType_PlayerShip:
                 {
-                    ClientOtherPlayerSpaceShip objectByObjId13 = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientOtherPlayerSpaceShip>(enterInfo.ObjectId);
-                    Vector3 vector2 = Transform2ShipLayerLocation(objectByObjId13.Location);
-                    SpaceShipController spaceShipController2 = this.m_shipLayerCtrl.CreateOtherPlayerSpaceShip(objectByObjId13, vector2, this);
-                    if (spaceShipController2 == null)
+                    ClientOtherPlayerSpaceShip clientShip = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientOtherPlayerSpaceShip>(enterInfo.ObjectId);
+                    Vector3 location = Transform2ShipLayerLocation(clientShip.Location);
+                    SpaceShipController spaceShipController = this.m_shipLayerCtrl.CreateOtherPlayerSpaceShip(clientShip, location, this);
+                    if (spaceShipController == null)
                     {
                         Debug.LogError("CreateOtherPlayerSpaceShip in layer fail");
                     }
                     // Ships count against m_spaceShipDisplayLimit. Simple, scene and drop box
                     // objects use the separate m_spaceObjectDisplayLimit and never pass the hide
                     // setting.
-                    this.SetSpaceObjectDisplayState(spaceShipController2, this.m_spaceShipDisplayLimit, ref this.m_currDisplaySpaceShipCount, flag);
-                    return spaceShipController2;
+                    this.SetSpaceObjectDisplayState(spaceShipController, this.m_spaceShipDisplayLimit, ref this.m_currDisplaySpaceShipCount, isShipDisplayHidden);
+                    return spaceShipController;
                 }
                 case SpaceObjectType.SpaceObjectType_NpcShip:
                 {
-                    ClientNpcSpaceShip objectByObjId11 = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientNpcSpaceShip>(enterInfo.ObjectId);
-                    Vector3 vector = Transform2ShipLayerLocation(objectByObjId11.Location);
+                    ClientNpcSpaceShip clientShip = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientNpcSpaceShip>(enterInfo.ObjectId);
+                    Vector3 location = Transform2ShipLayerLocation(clientShip.Location);
                     // A CreateEffectType of zero makes the view itself play the creation effect.
                     // Any other value leaves it to the animation effect path.
                     bool createWithEffect = enterInfo.NpcShipViewInfo.CreateEffectType == 0;
-                    SpaceShipController spaceShipController3 = this.m_shipLayerCtrl.CreateNpcSpaceShip(objectByObjId11, vector, this, createWithEffect);
-                    if (spaceShipController3 == null)
+                    SpaceShipController spaceShipController = this.m_shipLayerCtrl.CreateNpcSpaceShip(clientShip, location, this, createWithEffect);
+                    if (spaceShipController == null)
                     {
                         Debug.LogError("CreateNpcSpaceShip in layer fail");
                     }
-                    this.SetSpaceObjectDisplayState(spaceShipController3, this.m_spaceShipDisplayLimit, ref this.m_currDisplaySpaceShipCount, flag);
-                    return spaceShipController3;
+                    this.SetSpaceObjectDisplayState(spaceShipController, this.m_spaceShipDisplayLimit, ref this.m_currDisplaySpaceShipCount, isShipDisplayHidden);
+                    return spaceShipController;
                 }
                 case SpaceObjectType.SpaceObjectType_HiredCaptainShip:
                 {
-                    ClientHiredCaptainSpaceShip objectByObjId10 = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientHiredCaptainSpaceShip>(enterInfo.ObjectId);
-                    Vector3 vector6 = Transform2ShipLayerLocation(objectByObjId10.Location);
-                    bool createWithEffect2 = enterInfo.HiredCaptainShipViewInfo.CreateEffectType == 0;
-                    SpaceShipController spaceShipController4 = this.m_shipLayerCtrl.CreateHiredCaptainShip(objectByObjId10, vector6, this, createWithEffect2);
-                    if (spaceShipController4 == null)
+                    ClientHiredCaptainSpaceShip clientShip = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientHiredCaptainSpaceShip>(enterInfo.ObjectId);
+                    Vector3 location = Transform2ShipLayerLocation(clientShip.Location);
+                    bool createWithEffect = enterInfo.HiredCaptainShipViewInfo.CreateEffectType == 0;
+                    SpaceShipController spaceShipController = this.m_shipLayerCtrl.CreateHiredCaptainShip(clientShip, location, this, createWithEffect);
+                    if (spaceShipController == null)
                     {
                         Debug.LogError("CreateHiredCaptainSpaceShip in layer fail");
                     }
-                    this.SetSpaceObjectDisplayState(spaceShipController4, this.m_spaceShipDisplayLimit, ref this.m_currDisplaySpaceShipCount, flag);
-                    return spaceShipController4;
+                    this.SetSpaceObjectDisplayState(spaceShipController, this.m_spaceShipDisplayLimit, ref this.m_currDisplaySpaceShipCount, isShipDisplayHidden);
+                    return spaceShipController;
                 }
                 case SpaceObjectType.SpaceObjectType_SimpleObject:
                 {
-                    ClientSpaceSimpleObject objectByObjId9 = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientSpaceSimpleObject>(enterInfo.ObjectId);
-                    Vector3 vector7 = Transform2ShipLayerLocation(objectByObjId9.Location);
-                    SpaceSimpleObjectController spaceSimpleObjectController = this.m_shipLayerCtrl.CreateSpaceSimpleObject(objectByObjId9, vector7, this);
+                    ClientSpaceSimpleObject clientSimpleObject = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientSpaceSimpleObject>(enterInfo.ObjectId);
+                    Vector3 location = Transform2ShipLayerLocation(clientSimpleObject.Location);
+                    SpaceSimpleObjectController spaceSimpleObjectController = this.m_shipLayerCtrl.CreateSpaceSimpleObject(clientSimpleObject, location, this);
                     if (spaceSimpleObjectController == null)
                     {
                         Debug.LogError("CreateSpaceSimpleObject in layer fail");
@@ -176,9 +176,9 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 }
                 case SpaceObjectType.SpaceObjectType_SceneObject:
                 {
-                    ClientSpaceSceneObject objectByObjId8 = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientSpaceSceneObject>(enterInfo.ObjectId);
-                    Vector3 vector8 = Transform2ShipLayerLocation(objectByObjId8.Location);
-                    SpaceSceneObjectController spaceSceneObjectController = this.m_shipLayerCtrl.CreateSceneObject(objectByObjId8, vector8, this);
+                    ClientSpaceSceneObject clientSceneObject = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientSpaceSceneObject>(enterInfo.ObjectId);
+                    Vector3 location = Transform2ShipLayerLocation(clientSceneObject.Location);
+                    SpaceSceneObjectController spaceSceneObjectController = this.m_shipLayerCtrl.CreateSceneObject(clientSceneObject, location, this);
                     if (spaceSceneObjectController == null)
                     {
                         Debug.LogError("CreateSceneObject in layer fail");
@@ -188,9 +188,9 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 }
                 case SpaceObjectType.SpaceObjectType_DropBox:
                 {
-                    ClientSpaceDropBox objectByObjId6 = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientSpaceDropBox>(enterInfo.ObjectId);
-                    Vector3 vector9 = Transform2ShipLayerLocation(objectByObjId6.Location);
-                    SpaceDropBoxController spaceDropBoxController = this.m_shipLayerCtrl.CreateSpaceDropBox(objectByObjId6, vector9, this);
+                    ClientSpaceDropBox clientDropBox = playerContext.CurrClientSolarSystem.GetObjectByObjId<ClientSpaceDropBox>(enterInfo.ObjectId);
+                    Vector3 location = Transform2ShipLayerLocation(clientDropBox.Location);
+                    SpaceDropBoxController spaceDropBoxController = this.m_shipLayerCtrl.CreateSpaceDropBox(clientDropBox, location, this);
                     if (spaceDropBoxController == null)
                     {
                         // The drop box failure logs the scene object message, so the log text does
@@ -477,11 +477,11 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 // Config constant 32 supplies the numerator of the low-armour threshold compared
                 // below.
                 var configDataConfigableConst = EllaLio.ProjectX.Common.ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(32);
-                int num = configDataConfigableConst.Value;
+                int lowArmorPercent = configDataConfigableConst.Value;
                 // Low-HP speech when the armour ratio falls to or below the config constant 32
                 // read as a percent. A zero armorMax gives a non-finite
                 // ratio here.
-                if (currArmor / armorMax <= (float)num / 100f)
+                if (currArmor / armorMax <= (float)lowArmorPercent / 100f)
                 {
                     PlayLogicalSoundUtil.PlaySpeech(LogicalSoundResTableID.LogicalSoundResTableID_AudioVoice_SelfShipLowHP, 1f);
                 }
