@@ -84,20 +84,20 @@ namespace EllaLio.ProjectX.Common
             // Sum of weapon and ammo config values, 0 when neither has it. Example: weapon 100
             // plus ammo 25 gives 125.
             result = 0f;
-            bool flag = false;
-            float num = 0f;
-            if (this.GetLocalPropertyFromConfigData4WeaponEquip(propertiesId, out num))
+            bool isFound = false;
+            float weaponValue = 0f;
+            if (this.GetLocalPropertyFromConfigData4WeaponEquip(propertiesId, out weaponValue))
             {
-                result += num;
-                flag = true;
+                result += weaponValue;
+                isFound = true;
             }
-            float num2 = 0f;
-            if (this.GetPropertyFromConfigData4Ammo(propertiesId, out num2))
+            float ammoValue = 0f;
+            if (this.GetPropertyFromConfigData4Ammo(propertiesId, out ammoValue))
             {
-                result += num2;
-                flag = true;
+                result += ammoValue;
+                isFound = true;
             }
-            return flag;
+            return isFound;
         }
 
         bool IPropertiesProvider.GetPropertiesByIdMin(int propertiesId, out float result, object ctx) => 
@@ -108,26 +108,26 @@ namespace EllaLio.ProjectX.Common
             // Starts at float.MaxValue so an ammo value alone wins the Math.Min; if only the
             // weapon value exists it is overwritten directly, so the sentinel is never returned.
             result = 3.402823E+38f;
-            bool flag = false;
-            float num = 0f;
-            if (this.GetLocalPropertyFromConfigData4WeaponEquip(propertiesId, out num))
+            bool isFound = false;
+            float weaponValue = 0f;
+            if (this.GetLocalPropertyFromConfigData4WeaponEquip(propertiesId, out weaponValue))
             {
-                result = num;
-                flag = true;
+                result = weaponValue;
+                isFound = true;
             }
-            float num2 = 0f;
-            if (this.GetPropertyFromConfigData4Ammo(propertiesId, out num2))
+            float ammoValue = 0f;
+            if (this.GetPropertyFromConfigData4Ammo(propertiesId, out ammoValue))
             {
-                result = Math.Min(result, num2);
-                flag = true;
+                result = Math.Min(result, ammoValue);
+                isFound = true;
             }
             // With no source found the sentinel is replaced by 0, so callers never see
             // float.MaxValue even though false is returned.
-            if (!flag)
+            if (!isFound)
             {
                 result = 0f;
             }
-            return flag;
+            return isFound;
         }
 
         bool IPropertiesProvider.GetPropertiesByIdMax(int propertiesId, out float result, object ctx) => 
@@ -138,26 +138,26 @@ namespace EllaLio.ProjectX.Common
             // Mirror of the minimum case: starts at float.MinValue so a lone ammo value is taken
             // as the maximum.
             result = -3.402823E+38f;
-            bool flag = false;
-            float num = 0f;
-            if (this.GetLocalPropertyFromConfigData4WeaponEquip(propertiesId, out num))
+            bool isFound = false;
+            float weaponValue = 0f;
+            if (this.GetLocalPropertyFromConfigData4WeaponEquip(propertiesId, out weaponValue))
             {
-                result = num;
-                flag = true;
+                result = weaponValue;
+                isFound = true;
             }
-            float num2 = 0f;
-            if (this.GetPropertyFromConfigData4Ammo(propertiesId, out num2))
+            float ammoValue = 0f;
+            if (this.GetPropertyFromConfigData4Ammo(propertiesId, out ammoValue))
             {
-                result = Math.Max(result, num2);
-                flag = true;
+                result = Math.Max(result, ammoValue);
+                isFound = true;
             }
-            if (!flag)
+            if (!isFound)
             {
                 // Resets the sentinel to 0 when neither weapon nor ammo config supplies the
                 // property.
                 result = 0f;
             }
-            return flag;
+            return isFound;
         }
 
         bool IPropertiesProvider.GetPropertiesByIdOneAddMulti(int propertiesId, out float result, object ctx) => 
@@ -168,20 +168,20 @@ namespace EllaLio.ProjectX.Common
             // Neutral factor 1 for multiplication; if neither source has the value, result stays 1
             // and false is returned. Example: weapon 1.2 and ammo 0.5 give 0.6.
             result = 1f;
-            bool flag = false;
-            float num = 0f;
-            if (this.GetLocalPropertyFromConfigData4WeaponEquip(propertiesId, out num))
+            bool isFound = false;
+            float weaponValue = 0f;
+            if (this.GetLocalPropertyFromConfigData4WeaponEquip(propertiesId, out weaponValue))
             {
-                result *= num;
-                flag = true;
+                result *= weaponValue;
+                isFound = true;
             }
-            float num2 = 0f;
-            if (this.GetPropertyFromConfigData4Ammo(propertiesId, out num2))
+            float ammoValue = 0f;
+            if (this.GetPropertyFromConfigData4Ammo(propertiesId, out ammoValue))
             {
-                result *= num2;
-                flag = true;
+                result *= ammoValue;
+                isFound = true;
             }
-            return flag;
+            return isFound;
         }
 
         bool IPropertiesProvider.GetPropertiesByIdOneSubMulti(int propertiesId, out float result, object ctx) => 
@@ -192,20 +192,20 @@ namespace EllaLio.ProjectX.Common
             // Same product rule as the add-multi case: weapon and ammo factors multiply, starting
             // from 1.
             result = 1f;
-            bool flag = false;
-            float num = 0f;
-            if (this.GetLocalPropertyFromConfigData4WeaponEquip(propertiesId, out num))
+            bool isFound = false;
+            float weaponValue = 0f;
+            if (this.GetLocalPropertyFromConfigData4WeaponEquip(propertiesId, out weaponValue))
             {
-                result *= num;
-                flag = true;
+                result *= weaponValue;
+                isFound = true;
             }
-            float num2 = 0f;
-            if (this.GetPropertyFromConfigData4Ammo(propertiesId, out num2))
+            float ammoValue = 0f;
+            if (this.GetPropertyFromConfigData4Ammo(propertiesId, out ammoValue))
             {
-                result *= num2;
-                flag = true;
+                result *= ammoValue;
+                isFound = true;
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
