@@ -38,10 +38,10 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             SpaceGlobalEffectController controller = SpaceEffectManager.Instance.AllocSpaceGlobalEffect(asset.name);
             if (controller == null)
             {
-                GameObject obj2 = new GameObject();
-                obj2.name = "SceneGlobalEffect" + asset.name;
-                obj2.layer = LayerMask.NameToLayer("ShipLayer");
-                controller = obj2.AddComponent<SpaceGlobalEffectController>();
+                GameObject effectRootObj = new GameObject();
+                effectRootObj.name = "SceneGlobalEffect" + asset.name;
+                effectRootObj.layer = LayerMask.NameToLayer("ShipLayer");
+                controller = effectRootObj.AddComponent<SpaceGlobalEffectController>();
                 controller.m_fixedMinLODLevel = fixedMinLODLevel;
                 controller.m_fixedMaxLODLevel = fixedMaxLODLevel;
                 // Checked after the GameObject is created, so on this error the new object is left
@@ -179,24 +179,24 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                     GameObject effectLODAsset = effectDesc.GetEffectLODAsset(LODLevel);
                     if (effectLODAsset != null)
                     {
-                        GameObject obj3 = UnityEngine.Object.Instantiate<GameObject>(effectLODAsset);
-                        obj3.transform.SetParent(this.m_effectGameObj.transform, false);
-                        this.m_effectLODGameObjList[LODLevel] = obj3;
+                        GameObject effectLODObj = UnityEngine.Object.Instantiate<GameObject>(effectLODAsset);
+                        effectLODObj.transform.SetParent(this.m_effectGameObj.transform, false);
+                        this.m_effectLODGameObjList[LODLevel] = effectLODObj;
                     }
                 }
                 for (int i = 0; i < this.m_effectLODGameObjList.Length; i++)
                 {
-                    GameObject obj4 = this.m_effectLODGameObjList[i];
+                    GameObject effectLODObj = this.m_effectLODGameObjList[i];
                     if (i == LODLevel)
                     {
-                        if ((obj4 != null) && !obj4.activeSelf)
+                        if ((effectLODObj != null) && !effectLODObj.activeSelf)
                         {
-                            obj4.SetActive(true);
+                            effectLODObj.SetActive(true);
                         }
                     }
-                    else if ((obj4 != null) && obj4.activeSelf)
+                    else if ((effectLODObj != null) && effectLODObj.activeSelf)
                     {
-                        obj4.SetActive(false);
+                        effectLODObj.SetActive(false);
                     }
                 }
             }
