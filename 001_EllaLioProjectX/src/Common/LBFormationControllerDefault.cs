@@ -37,8 +37,8 @@ namespace EllaLio.ProjectX.Common
         protected override void OnFormationPosChangedByJoinMember(IFormationMember member)
         {
             System.Random random;
-            int index;
-            int num2;
+            int freeListIndex;
+            int posIndex;
             if (this.m_unusedFormationPosIndexList.Count == 0)
             {
                 // The member stays in the member list but gets no position, and the resets still
@@ -49,23 +49,23 @@ namespace EllaLio.ProjectX.Common
             {
                 random = this.m_formationLeader.GetSpaceCtx().GetRandom();
                 // A random free slot is chosen from the space context's random source.
-                index = random.Next(this.m_unusedFormationPosIndexList.Count);
-                num2 = this.m_unusedFormationPosIndexList[index];
-                this.m_formationMemberId2LocalPosDict.Add(member.GetMemberObjId(), this.m_formationPosList[num2]);
-                this.m_usedFormationPosIndexDic.Add(member.GetMemberObjId(), num2);
+                freeListIndex = random.Next(this.m_unusedFormationPosIndexList.Count);
+                posIndex = this.m_unusedFormationPosIndexList[freeListIndex];
+                this.m_formationMemberId2LocalPosDict.Add(member.GetMemberObjId(), this.m_formationPosList[posIndex]);
+                this.m_usedFormationPosIndexDic.Add(member.GetMemberObjId(), posIndex);
                 // Removing by list position, not by value, keeps the chosen slot index out of the
                 // free pool.
-                this.m_unusedFormationPosIndexList.RemoveAt(index);
+                this.m_unusedFormationPosIndexList.RemoveAt(freeListIndex);
             }
         }
 
         protected override void OnFormationPosChangedByLeaveMember(IFormationMember member)
         {
-            int num;
-            if (this.m_usedFormationPosIndexDic.TryGetValue(member.GetMemberObjId(), out num))
+            int posIndex;
+            if (this.m_usedFormationPosIndexDic.TryGetValue(member.GetMemberObjId(), out posIndex))
             {
                 this.m_usedFormationPosIndexDic.Remove(member.GetMemberObjId());
-                this.m_unusedFormationPosIndexList.Add(num);
+                this.m_unusedFormationPosIndexList.Add(posIndex);
                 this.m_formationMemberId2LocalPosDict.Remove(member.GetMemberObjId());
             }
         }
@@ -76,7 +76,7 @@ namespace EllaLio.ProjectX.Common
             double endAzimuth;
             double azimuth;
             double altitude;
-            int num2;
+            int posIndex;
             // Example: with an angle of 45 and no flip, azimuth runs -180, -135, -90, -45, 0 and
             // altitude runs -90 through 90 in five steps, giving 25 points. Every azimuth repeats
             // the same two pole points.
@@ -94,23 +94,23 @@ namespace EllaLio.ProjectX.Common
                 }
                 azimuth += this.m_formationPosSeparatingAngle;
             }
-            num2 = 0;
-            while (num2 < this.m_formationPosList.Count)
+            posIndex = 0;
+            while (posIndex < this.m_formationPosList.Count)
             {
-                this.m_unusedFormationPosIndexList.Add(num2);
-                num2++;
+                this.m_unusedFormationPosIndexList.Add(posIndex);
+                posIndex++;
             }
         }
 
         protected virtual Vector3D CalcPosByAngleInfo(double azimuth, double altitude)
         {
-            double num;
-            double num2;
+            double azimuthRad;
+            double altitudeRad;
             // Degrees are turned into radians. Altitude is measured from the x-z plane and y
             // points up.
-            num = azimuth * 0.017453292519943295;
-            num2 = altitude * 0.017453292519943295;
-            return new Vector3D(((this.m_formationSphereRadius * System.Math.Cos(num2)) * System.Math.Cos(num)), (this.m_formationSphereRadius * System.Math.Sin(num2)), ((this.m_formationSphereRadius * System.Math.Cos(num2)) * System.Math.Sin(num)));
+            azimuthRad = azimuth * 0.017453292519943295;
+            altitudeRad = altitude * 0.017453292519943295;
+            return new Vector3D(((this.m_formationSphereRadius * System.Math.Cos(altitudeRad)) * System.Math.Cos(azimuthRad)), (this.m_formationSphereRadius * System.Math.Sin(altitudeRad)), ((this.m_formationSphereRadius * System.Math.Cos(altitudeRad)) * System.Math.Sin(azimuthRad)));
         }
     }
 }

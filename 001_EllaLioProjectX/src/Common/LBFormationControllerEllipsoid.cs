@@ -32,18 +32,18 @@ namespace EllaLio.ProjectX.Common
 
         protected override void InitialzeFormationPosList(bool isFormationFlipped)
         {
-            List<Vector3D> collection;
+            List<Vector3D> axisPosList;
             double azimuth;
             double altitude;
-            Vector3D item;
-            Vector3D vectord2;
-            int num3;
+            Vector3D pos;
+            Vector3D mirroredPos;
+            int posIndex;
             // The six axis points come first and so get the lowest indices; since free slots are
             // taken lowest first, these fill up before the others.
-            collection = new List<Vector3D> { 
+            axisPosList = new List<Vector3D> { 
                 this.CalcPosByAngleInfo(0.0, 0.0), this.CalcPosByAngleInfo(90.0, 0.0), this.CalcPosByAngleInfo(180.0, 0.0), this.CalcPosByAngleInfo(270.0, 0.0), this.CalcPosByAngleInfo(0.0, 90.0), this.CalcPosByAngleInfo(0.0, -90.0)
              };
-            this.m_formationPosList.AddRange(collection);
+            this.m_formationPosList.AddRange(axisPosList);
             azimuth = 0.0;
             while (azimuth < 360.0)
             {
@@ -52,31 +52,31 @@ namespace EllaLio.ProjectX.Common
                 altitude = this.m_formationPosSeparatingAngle;
                 while (altitude < 90.0)
                 {
-                    item = this.CalcPosByAngleInfo(azimuth, altitude);
+                    pos = this.CalcPosByAngleInfo(azimuth, altitude);
                     // Each point is paired with its mirror through the centre, giving the lower
                     // half. Example: with an angle of 45 there are 8 azimuths times 1 altitude
                     // times 2, plus 6, for 22 points.
-                    vectord2 = new Vector3D(-item.x, -item.y, -item.z);
-                    this.m_formationPosList.Add(item);
-                    this.m_formationPosList.Add(vectord2);
+                    mirroredPos = new Vector3D(-pos.x, -pos.y, -pos.z);
+                    this.m_formationPosList.Add(pos);
+                    this.m_formationPosList.Add(mirroredPos);
                     altitude += this.m_formationPosSeparatingAngle;
                 }
                 azimuth += this.m_formationPosSeparatingAngle;
             }
-            num3 = 0;
-            while (num3 < this.m_formationPosList.Count)
+            posIndex = 0;
+            while (posIndex < this.m_formationPosList.Count)
             {
                 // The free list is built in ascending order, and AddUnuseIndex2List keeps it
                 // sorted.
-                this.m_freeFormationPosIndexList.AddLast(num3);
-                num3++;
+                this.m_freeFormationPosIndexList.AddLast(posIndex);
+                posIndex++;
             }
         }
 
         protected override void OnFormationPosChangedByJoinMember(IFormationMember member)
         {
             LinkedListNode<IFormationMember> last;
-            int num;
+            int posIndex;
             if (this.m_freeFormationPosIndexList.Count == 0)
             {
                 CommonLogHelper.LogImp.ErrorLog(false, "LBFormationControllerSphere.ResetFormation failed, not enough formation position!", new object[0]);
@@ -85,37 +85,37 @@ namespace EllaLio.ProjectX.Common
             // Last is the member that has just joined, because the base appends it before calling
             // this hook.
             last = this.m_formationMemberList.Last;
-            num = this.m_freeFormationPosIndexList.First.Value;
+            posIndex = this.m_freeFormationPosIndexList.First.Value;
             this.m_freeFormationPosIndexList.RemoveFirst();
-            Vector3D item = this.m_formationPosList[num];
+            Vector3D item = this.m_formationPosList[posIndex];
             this.m_formationMemberId2LocalPosDict.Add(last.Value.GetMemberObjId(), item);
-            this.m_usedFormationPosIndexDic.Add(member.GetMemberObjId(), num);
+            this.m_usedFormationPosIndexDic.Add(member.GetMemberObjId(), posIndex);
         }
 
         protected override void OnFormationPosChangedByLeaveMember(IFormationMember member)
         {
-            int num;
-            if (this.m_usedFormationPosIndexDic.TryGetValue(member.GetMemberObjId(), out num))
+            int posIndex;
+            if (this.m_usedFormationPosIndexDic.TryGetValue(member.GetMemberObjId(), out posIndex))
             {
                 this.m_usedFormationPosIndexDic.Remove(member.GetMemberObjId());
-                this.AddUnuseIndex2List(this.m_freeFormationPosIndexList, num);
+                this.AddUnuseIndex2List(this.m_freeFormationPosIndexList, posIndex);
                 this.m_formationMemberId2LocalPosDict.Remove(member.GetMemberObjId());
             }
         }
 
         protected override Vector3D CalcPosByAngleInfo(double azimuth, double altitude)
         {
-            double num;
-            double num2;
-            Vector3D vectord;
-            num = azimuth * 0.017453292519943295;
-            num2 = altitude * 0.017453292519943295;
-            vectord = new Vector3D(((this.m_formationSphereRadius * System.Math.Cos(num2)) * System.Math.Cos(num)), (this.m_formationSphereRadius * System.Math.Sin(num2)), ((this.m_formationSphereRadius * System.Math.Cos(num2)) * System.Math.Sin(num)));
+            double azimuthRad;
+            double altitudeRad;
+            Vector3D pos;
+            azimuthRad = azimuth * 0.017453292519943295;
+            altitudeRad = altitude * 0.017453292519943295;
+            pos = new Vector3D(((this.m_formationSphereRadius * System.Math.Cos(altitudeRad)) * System.Math.Cos(azimuthRad)), (this.m_formationSphereRadius * System.Math.Sin(altitudeRad)), ((this.m_formationSphereRadius * System.Math.Cos(altitudeRad)) * System.Math.Sin(azimuthRad)));
             // Only y is scaled, which turns the sphere into an ellipsoid around the leader.
-            vectord.y *= this.m_formationSphereScaleY;
+            pos.y *= this.m_formationSphereScaleY;
             // Each point is pushed further out along its own direction by m_distanceFixOffset.
-            vectord += vectord.normalized * this.m_distanceFixOffset;
-            return vectord;
+            pos += pos.normalized * this.m_distanceFixOffset;
+            return pos;
         }
 
         /// <summary>
