@@ -378,63 +378,63 @@ namespace EllaLio.ProjectX.Common
             }
 
             ConfigDataTechInfo configDataTechInfo = GetTechConf(techId);
-            float num = 0f;
+            float propertiesSum = 0f;
             // The captain's base properties for every category listed by this tech are summed.
             // This sum is then weighted by configurable const 59.
             foreach (PropertyCategory propertyCategory in configDataTechInfo.PropertyCategoryList)
             {
-                num += propertiesCalculaterTiny.CalcPropertiesById(
+                propertiesSum += propertiesCalculaterTiny.CalcPropertiesById(
                     (int)CommonLogicUtil.GetCharBasePropertyIdByPropertyCategory(propertyCategory));
             }
 
-            int value = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(59).Value;
+            int propertiesMulti = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(59).Value;
             List<CostInfo> costList = this.GetTechLevelConf(techId, level).CostList;
-            List<CostInfo> list = new List<CostInfo>();
+            List<CostInfo> realCostList = new List<CostInfo>();
             foreach (CostInfo costInfo in costList)
             {
                 PropertiesId techUpgradeCostMultiPropertiesId =
                     GetTechUpgradeCostMultiPropertiesId(configDataTechInfo.Type, costInfo.CostType);
-                float num2 = propertiesCalculaterTiny
+                float costMulti = propertiesCalculaterTiny
                     .CalcPropertiesById((int)techUpgradeCostMultiPropertiesId);
-                CostInfo costInfo2 = null;
+                CostInfo realCostInfo = null;
                 // Currency costs keep their amount in P2, while item costs keep the item in P2 and
                 // the amount in P3. Only the amount field is rescaled.
                 switch (costInfo.CostType)
                 {
                     case CostType.CostType_Currency:
                     {
-                        int num3 = CalcTechUpgradeRealCostCount(num, value, (int)costInfo.P2, num2);
-                        costInfo2 = new CostInfo
+                        int realCount = CalcTechUpgradeRealCostCount(propertiesSum, propertiesMulti, (int)costInfo.P2, costMulti);
+                        realCostInfo = new CostInfo
                         {
                             CostType = costInfo.CostType,
                             P1 = costInfo.P1,
-                            P2 = num3
+                            P2 = realCount
                         };
                         break;
                     }
                     case CostType.CostType_Item:
                     {
-                        int num4 = CalcTechUpgradeRealCostCount(num, value, (int)costInfo.P3, num2);
-                        costInfo2 = new CostInfo
+                        int realCount = CalcTechUpgradeRealCostCount(propertiesSum, propertiesMulti, (int)costInfo.P3, costMulti);
+                        realCostInfo = new CostInfo
                         {
                             CostType = costInfo.CostType,
                             P1 = costInfo.P1,
                             P2 = costInfo.P2,
-                            P3 = num4
+                            P3 = realCount
                         };
                         break;
                     }
                 }
 
-                // A cost type that is neither currency nor item leaves costInfo2 null, and that
+                // A cost type that is neither currency nor item leaves realCostInfo null, and that
                 // null is still added to the list.
-                list.Add(costInfo2);
+                realCostList.Add(realCostInfo);
             }
 
             // The calculator is freed only on the normal path. An exception above would leave
             // providers attached to the shared instance.
             FreeTempPropertiesCalc4InStation();
-            return list;
+            return realCostList;
         }
 
         private static int CalcTechUpgradeRealCostCount(float propertiesSumValue, int propertiesMulti, int costCount,
@@ -444,17 +444,17 @@ namespace EllaLio.ProjectX.Common
             // costMulti), rounded up. For example, a sum of 20 with multi 25 and a costMulti of
             // 0.1 gives 1 - 0.05 - 0.1 = 0.85, so a cost of 1000 becomes 850. The multiplication
             // runs in float before it widens to double.
-            double num = 1.0 - propertiesSumValue * propertiesMulti / 10000f - costMulti;
+            double costFactor = 1.0 - propertiesSumValue * propertiesMulti / 10000f - costMulti;
             // When bonuses reach or pass 100% the result is clamped to 1 rather than 0 or a
             // negative number, so a cost or time never drops below one unit.
-            if (num <= 0.0)
+            if (costFactor <= 0.0)
             {
                 return 1;
             }
 
             // The ceiling makes any fractional remainder cost a full unit, so 0.85 * 999 = 849.15
             // becomes 850.
-            return (int)Math.Ceiling(costCount * num);
+            return (int)Math.Ceiling(costCount * costFactor);
         }
 
         public int CalcTechUpgradeTime(ConfigDataTechLevelInfo techLevelConf, ConfigDataTechInfo techConf,
@@ -466,35 +466,35 @@ namespace EllaLio.ProjectX.Common
                 propertiesCalculaterTiny.AddProvider(captain);
             }
 
-            float num = 0f;
+            float propertiesSum = 0f;
             foreach (PropertyCategory propertyCategory in techConf.PropertyCategoryList)
             {
-                num += propertiesCalculaterTiny.CalcPropertiesById(
+                propertiesSum += propertiesCalculaterTiny.CalcPropertiesById(
                     (int)CommonLogicUtil.GetCharBasePropertyIdByPropertyCategory(propertyCategory));
             }
 
-            int value = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(59).Value;
+            int propertiesMulti = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(59).Value;
             PropertiesId techUpgradeTimeMultiPropertiesId = GetTechUpgradeTimeMultiPropertiesId(techConf.Type);
-            float num2 = propertiesCalculaterTiny
+            float timeMulti = propertiesCalculaterTiny
                 .CalcPropertiesById((int)techUpgradeTimeMultiPropertiesId);
             // The calculator is freed as soon as the property values have been read, before the
             // arithmetic.
             FreeTempPropertiesCalc4InStation();
-            int num3 = CalcTechUpgradeRealCostCount(num, value, techLevelConf.TimeCost, num2);
-            int intValue =
+            int upgradeTime = CalcTechUpgradeRealCostCount(propertiesSum, propertiesMulti, techLevelConf.TimeCost, timeMulti);
+            int extraSpeedupPercent =
                 m_playerCtx.GetLBCustomizedParameter()
                     .GetIntValue(
                         CustomizedParameter.CustomizedParameter_ExtraTechUpgradeSpeedupPercentage);
             // The extra speed-up applies only for values strictly between 0 and 100. For example,
             // 30 gives 70% of the time, so 1000 s becomes 700 s. Values of 0 or 100 and above are
             // ignored.
-            if (intValue > 0 && intValue < 100)
+            if (extraSpeedupPercent > 0 && extraSpeedupPercent < 100)
             {
-                float num4 = (100 - intValue) / 100f;
-                num3 = (int)Math.Ceiling(num3 * num4);
+                float speedupFactor = (100 - extraSpeedupPercent) / 100f;
+                upgradeTime = (int)Math.Ceiling(upgradeTime * speedupFactor);
             }
 
-            return num3;
+            return upgradeTime;
         }
 
         public int CalcTechUpgradeByRealMoneyCost(int techId, int level)
@@ -505,11 +505,11 @@ namespace EllaLio.ProjectX.Common
                 return 0;
             }
 
-            int num = m_lbCharacter.CalcRealMoneyByCostInfo(techLevelConf.CostList);
+            int realMoneyCost = m_lbCharacter.CalcRealMoneyByCostInfo(techLevelConf.CostList);
             // The premium price is the currency equivalent of the level's base costs plus its full
             // base time. Crew bonuses and the captain are not applied here.
-            num += this.CalcRealMoneyCostByTechUpgradeTime(techLevelConf.TimeCost * 1f);
-            return num;
+            realMoneyCost += this.CalcRealMoneyCostByTechUpgradeTime(techLevelConf.TimeCost * 1f);
+            return realMoneyCost;
         }
 
         protected int CalcTechUpgradeSpeedUpByRealMoneyCost(TechUpgradeInfo upgradeInfo)
@@ -773,14 +773,14 @@ namespace EllaLio.ProjectX.Common
 
         public int GetCharacterEvaluateScore()
         {
-            int num = 0;
+            int score = 0;
             foreach (LBTech lbtech in this.m_techList)
             {
                 // This assumes every loaded tech has a level config; a missing one throws.
-                num += lbtech.GetLevelConfInfo().CharacterScore;
+                score += lbtech.GetLevelConfInfo().CharacterScore;
             }
 
-            return num;
+            return score;
         }
 
         public event Action<int, int, bool> EventOnTechUpgrade
