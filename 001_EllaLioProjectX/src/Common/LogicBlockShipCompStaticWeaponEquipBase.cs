@@ -79,10 +79,10 @@ namespace EllaLio.ProjectX.Common
 					LBStaticWeaponEquipSlotGroup current = enumerator.Current;
 					if (current.IsWeapon() && current.InSpaceGroup is LBFakeInspaceWeaponEquipGroup)
 					{
-						float num = (current.InSpaceGroup as LBFakeInspaceWeaponEquipGroup).CalcWeaponFireRangeMax();
-						if (num > result)
+						float fireRangeMax = (current.InSpaceGroup as LBFakeInspaceWeaponEquipGroup).CalcWeaponFireRangeMax();
+						if (fireRangeMax > result)
 						{
-							result = num;
+							result = fireRangeMax;
 						}
 					}
 				}
@@ -90,10 +90,10 @@ namespace EllaLio.ProjectX.Common
 			// Only present when the ship configuration names a normal attack weapon.
 			if (m_normalAttackGroup != null && m_normalAttackGroup.InSpaceGroup != null)
 			{
-				float num2 = (m_normalAttackGroup.InSpaceGroup as LBFakeInspaceWeaponEquipGroup).CalcWeaponFireRangeMax();
-				if (num2 > result)
+				float fireRangeMax = (m_normalAttackGroup.InSpaceGroup as LBFakeInspaceWeaponEquipGroup).CalcWeaponFireRangeMax();
+				if (fireRangeMax > result)
 				{
-					result = num2;
+					result = fireRangeMax;
 				}
 			}
 			return result;
@@ -106,7 +106,7 @@ namespace EllaLio.ProjectX.Common
 		/// </summary>
 		public float CalcAllWeaponFireAverageRange()
 		{
-			List<float> list = new List<float>();
+			List<float> fireRangeList = new List<float>();
 			using (List<LBStaticWeaponEquipSlotGroup>.Enumerator enumerator = m_highSlotGroupList.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
@@ -119,28 +119,28 @@ namespace EllaLio.ProjectX.Common
 					LBFakeInspaceWeaponEquipGroup lBFakeInspaceWeaponEquipGroup = current.InSpaceGroup as LBFakeInspaceWeaponEquipGroup;
 					if (lBFakeInspaceWeaponEquipGroup != null)
 					{
-						float item = lBFakeInspaceWeaponEquipGroup.CalcWeaponFireRangeMax();
-						list.Add(item);
+						float fireRangeMax = lBFakeInspaceWeaponEquipGroup.CalcWeaponFireRangeMax();
+						fireRangeList.Add(fireRangeMax);
 					}
 				}
 			}
 			if (m_normalAttackGroup != null && m_normalAttackGroup.InSpaceGroup != null)
 			{
-				float item2 = (m_normalAttackGroup.InSpaceGroup as LBFakeInspaceWeaponEquipGroup).CalcWeaponFireRangeMax();
-				list.Add(item2);
+				float fireRangeMax = (m_normalAttackGroup.InSpaceGroup as LBFakeInspaceWeaponEquipGroup).CalcWeaponFireRangeMax();
+				fireRangeList.Add(fireRangeMax);
 			}
 			if (m_superWeaponConf != null)
 			{
 				// Only the super weapon adds a configured value rather than a simulated one. A
 				// ship with a super equip instead adds nothing.
-				list.Add((float)m_superWeaponConf.FireRangeMax);
+				fireRangeList.Add((float)m_superWeaponConf.FireRangeMax);
 			}
 			float result = 0f;
-			for (int i = 0; i < list.Count; i++)
+			for (int i = 0; i < fireRangeList.Count; i++)
 			{
-				result += list[i];
+				result += fireRangeList[i];
 			}
-			return (list.Count == 0) ? 0f : result / (float)list.Count;
+			return (fireRangeList.Count == 0) ? 0f : result / (float)fireRangeList.Count;
 		}
 
 		/// <summary>
@@ -178,15 +178,15 @@ namespace EllaLio.ProjectX.Common
 		/// </summary>
 		public float CalcAllRestoreShieldFromActiveRepairerEfficiency(float shiledMulit)
 		{
-			float num = 0f;
+			float totalEfficiency = 0f;
 			foreach (LBStaticWeaponEquipSlotGroup middleSlotGroup in m_middleSlotGroupList)
 			{
 				if (middleSlotGroup.IsLaunchableEquip())
 				{
-					num += (middleSlotGroup.InSpaceGroup as LBFakeInspaceWeaponEquipGroup).CalcShieldRepairerEfficiency() * shiledMulit;
+					totalEfficiency += (middleSlotGroup.InSpaceGroup as LBFakeInspaceWeaponEquipGroup).CalcShieldRepairerEfficiency() * shiledMulit;
 				}
 			}
-			return num;
+			return totalEfficiency;
 		}
 
 		/// <summary>
@@ -194,15 +194,15 @@ namespace EllaLio.ProjectX.Common
 		/// </summary>
 		public float CalcAllRestoreArmorFromActiveRepairerEfficiency(float armorMulit)
 		{
-			float num = 0f;
+			float totalEfficiency = 0f;
 			foreach (LBStaticWeaponEquipSlotGroup middleSlotGroup in m_middleSlotGroupList)
 			{
 				if (middleSlotGroup.IsLaunchableEquip())
 				{
-					num += (middleSlotGroup.InSpaceGroup as LBFakeInspaceWeaponEquipGroup).CalcArmorRepairerEfficiency() * armorMulit;
+					totalEfficiency += (middleSlotGroup.InSpaceGroup as LBFakeInspaceWeaponEquipGroup).CalcArmorRepairerEfficiency() * armorMulit;
 				}
 			}
-			return num;
+			return totalEfficiency;
 		}
 
 		/// <summary>
@@ -213,24 +213,24 @@ namespace EllaLio.ProjectX.Common
 		/// </summary>
 		public float CalcAllEnergyCostEfficiency()
 		{
-			float num = 0f;
+			float totalEfficiency = 0f;
 			foreach (LBStaticWeaponEquipSlotGroup highSlotGroup in m_highSlotGroupList)
 			{
 				LBFakeInspaceWeaponEquipGroup lBFakeInspaceWeaponEquipGroup = highSlotGroup.InSpaceGroup as LBFakeInspaceWeaponEquipGroup;
 				if (highSlotGroup.IsLaunchableEquip())
 				{
-					float num2 = lBFakeInspaceWeaponEquipGroup.CalcActiveEquipGroupCostEnergy();
-					float num3 = lBFakeInspaceWeaponEquipGroup.CalcActiveEquipGroupRoundCD();
-					num += num2 / num3 * 1000f;
+					float costEnergy = lBFakeInspaceWeaponEquipGroup.CalcActiveEquipGroupCostEnergy();
+					float roundCD = lBFakeInspaceWeaponEquipGroup.CalcActiveEquipGroupRoundCD();
+					totalEfficiency += costEnergy / roundCD * 1000f;
 				}
 				else if (highSlotGroup.IsWeapon())
 				{
-					float num4 = lBFakeInspaceWeaponEquipGroup.CalcWeaponGroupCostEnergy();
-					float num5 = lBFakeInspaceWeaponEquipGroup.CalcWeaponGroupCD4NextWave();
-					num += num4 / num5 * 1000f;
+					float costEnergy = lBFakeInspaceWeaponEquipGroup.CalcWeaponGroupCostEnergy();
+					float waveCD = lBFakeInspaceWeaponEquipGroup.CalcWeaponGroupCD4NextWave();
+					totalEfficiency += costEnergy / waveCD * 1000f;
 				}
 			}
-			return num;
+			return totalEfficiency;
 		}
 
 		/// <summary>
