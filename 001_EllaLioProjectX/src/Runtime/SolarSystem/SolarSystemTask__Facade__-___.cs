@@ -102,25 +102,25 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         /// </summary>
         public void OnShipBuffAttached(ClientSpaceShip ship, LBBufBase buf, ILBBufSource bufSource)
         {
-            bool flag = false;
+            bool isViewPending = false;
             SpaceShipController controller = this.m_shipLayerCtrl.GetSpaceObjectById(ship.ObjId) as SpaceShipController;
             if ((controller == null) || !controller.IsCreateCompleted())
             {
-                flag = true;
+                isViewPending = true;
             }
             SpaceShipController buffSourceShip = null;
-            LBShipFightBuf buf2 = buf as LBShipFightBuf;
-            if (buf2 != null)
+            LBShipFightBuf fightBuf = buf as LBShipFightBuf;
+            if (fightBuf != null)
             {
-                buffSourceShip = this.m_shipLayerCtrl.GetSpaceObjectById(buf2.SrcTargetObjId) as SpaceShipController;
+                buffSourceShip = this.m_shipLayerCtrl.GetSpaceObjectById(fightBuf.SrcTargetObjId) as SpaceShipController;
                 // The view lookup happens before the zero-id check, so buffSourceShip may be null
                 // when it reaches the attach action.
-                if ((buf2.SrcTargetObjId != 0) && ((buffSourceShip == null) || !buffSourceShip.IsCreateCompleted()))
+                if ((fightBuf.SrcTargetObjId != 0) && ((buffSourceShip == null) || !buffSourceShip.IsCreateCompleted()))
                 {
-                    flag = true;
+                    isViewPending = true;
                 }
             }
-            if (flag)
+            if (isViewPending)
             {
                 this.PushShipBuffToQueueList(ship, buf, bufSource);
             }
@@ -281,9 +281,9 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             // location, and it is added to the total only when the own ship ended its jump.
             if (ship == this.m_selfShipClientObj)
             {
-                double num = Vector3D.DistanceEx(this.m_selfShipClientObj.Location, this.m_jumpStartLocation);
+                double flyDistance = Vector3D.DistanceEx(this.m_selfShipClientObj.Location, this.m_jumpStartLocation);
                 LogicBlockSailReportClient lBSailReport = this.PlayerContext.GetLBSailReport();
-                lBSailReport.AddTotalFlyDistance(num);
+                lBSailReport.AddTotalFlyDistance(flyDistance);
             }
         }
 
@@ -338,30 +338,30 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         {
             if (ship == this.m_selfShipClientObj)
             {
-                string stringInStringTableWithId = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PickDropBoxItemSuccess, new object[0]);
-                string str2 = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_MsgAnnouncement_DropItemGet, new object[0]);
+                string pickSuccessFormat = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PickDropBoxItemSuccess, new object[0]);
+                string dropItemAnnouncementFormat = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_MsgAnnouncement_DropItemGet, new object[0]);
                 // Each picked item gets a tip, a system chat line and, if the solar system UI is
                 // visible, an obtain effect.
                 foreach (ShipStoreItemInfo info in itemList)
                 {
                     string msg = SolarSystemUIHelper.GetDropBoxItemDescStr(info.m_itemInfo.m_type, info.m_itemInfo.m_configId, info.m_itemInfo.m_count);
-                    TipWindowUITask.ShowTipWindow(string.Format(stringInStringTableWithId, msg));
+                    TipWindowUITask.ShowTipWindow(string.Format(pickSuccessFormat, msg));
                     if (this.m_solarSystemUITask.IsVisible)
                     {
                         ItemObtainEffectUITask.ShowItemObtainEffectUITask(info.m_itemInfo.m_type, info.m_itemInfo.m_configId, new Action(this.m_solarSystemUITask.ShowShipItemStoreGetItemEffect));
                     }
-                    ChatUIHelper.AddMsgToChat(string.Format(str2, msg), ChatChannel.Sys);
+                    ChatUIHelper.AddMsgToChat(string.Format(dropItemAnnouncementFormat, msg), ChatChannel.Sys);
                 }
-                string format = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PickDropBoxItemFail, new object[0]);
+                string pickFailFormat = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PickDropBoxItemFail, new object[0]);
                 // Items still listed for this player after the pickup are reported as failed, one
                 // tip each. A null list means nothing failed.
                 List<ItemInfo> dropItemList4Player = dropBox.GetDropItemList4Player(this.PlayerContext.m_gameUserId);
                 if (dropItemList4Player != null)
                 {
-                    foreach (ItemInfo info2 in dropItemList4Player)
+                    foreach (ItemInfo dropItem in dropItemList4Player)
                     {
-                        string str5 = string.Format(format, SolarSystemUIHelper.GetDropBoxItemDescStr(info2.m_type, info2.m_configId, info2.m_count));
-                        TipWindowUITask.ShowTipWindow(str5);
+                        string failTip = string.Format(pickFailFormat, SolarSystemUIHelper.GetDropBoxItemDescStr(dropItem.m_type, dropItem.m_configId, dropItem.m_count));
+                        TipWindowUITask.ShowTipWindow(failTip);
                     }
                 }
             }
@@ -371,26 +371,26 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         {
             // A value of 0 means no ship was added. If several ship items arrive together, only
             // the last one's config id is kept.
-            int value = 0;
-            string stringInStringTableWithId = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PickDropBoxItemSuccess, new object[0]);
+            int newShipConfigId = 0;
+            string pickSuccessFormat = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PickDropBoxItemSuccess, new object[0]);
             foreach (ShipStoreItemInfo info in itemList)
             {
-                string str2 = string.Format(stringInStringTableWithId, SolarSystemUIHelper.GetDropBoxItemDescStr(info.m_itemInfo.m_type, info.m_itemInfo.m_configId, info.m_itemInfo.m_count));
-                TipWindowUITask.ShowTipWindow(str2);
-                ChatUIHelper.AddMsgToChat(str2, ChatChannel.Sys);
+                string tipText = string.Format(pickSuccessFormat, SolarSystemUIHelper.GetDropBoxItemDescStr(info.m_itemInfo.m_type, info.m_itemInfo.m_configId, info.m_itemInfo.m_count));
+                TipWindowUITask.ShowTipWindow(tipText);
+                ChatUIHelper.AddMsgToChat(tipText, ChatChannel.Sys);
                 if (this.m_solarSystemUITask.IsVisible)
                 {
                     ItemObtainEffectUITask.ShowItemObtainEffectUITask(info.m_itemInfo.m_type, info.m_itemInfo.m_configId, new Action(this.m_solarSystemUITask.ShowShipItemStoreGetItemEffect));
                 }
                 if (info.m_itemInfo.m_type == StoreItemType.StoreItemType_Ship)
                 {
-                    value = info.m_itemInfo.m_configId;
+                    newShipConfigId = info.m_itemInfo.m_configId;
                 }
             }
             // The new-ship sequence starts at most once per call.
-            if (value != 0)
+            if (newShipConfigId != 0)
             {
-                CommonUIUtil.StartNewShipGetActionQueue(value);
+                CommonUIUtil.StartNewShipGetActionQueue(newShipConfigId);
             }
         }
 
