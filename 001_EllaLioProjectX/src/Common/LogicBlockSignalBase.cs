@@ -152,22 +152,22 @@ namespace EllaLio.ProjectX.Common
 
         public int CalcDelegateMissionShipCountMax()
         {
-            int num = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x7d).Value;
-            int num2 = 5;
+            int baseShipCountMax = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x7d).Value;
+            int shipCountCap = 5;
             LogicBlockTechBase lBTech = this.m_playerCtx.GetLBTech();
             // The temporary calculator must be freed after use. Keep the Free call paired with
             // this Alloc on every path.
             PropertiesCalculaterTiny tiny = lBTech.AllocTempPropertiesCalc4InStation(false);
-            int num3 = (int) tiny.CalcPropertiesById(0x64a, null);
+            int techBonus = (int) tiny.CalcPropertiesById(0x64a, null);
             lBTech.FreeTempPropertiesCalc4InStation();
-            // The configured base is raised by the tech property, then capped at num2. For
+            // The configured base is raised by the tech property, then capped at shipCountCap. For
             // example, a base of 3 plus a bonus of 4 gives 7, which is capped to 5.
-            int num4 = num + num3;
-            if (num4 > num2)
+            int shipCountMax = baseShipCountMax + techBonus;
+            if (shipCountMax > shipCountCap)
             {
-                num4 = num2;
+                shipCountMax = shipCountCap;
             }
-            return num4;
+            return shipCountMax;
         }
 
         protected int CalcDelegateSignalCountMax()
