@@ -32,11 +32,11 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             GameObject assetObj = base.AllocAsset<GameObject>(this.ClientSpaceObject.GetMoonResPath());
             if (assetObj != null)
             {
-                GameObject obj3 = UnityEngine.Object.Instantiate<GameObject>(assetObj);
-                obj3.name = "PrefabRoot";
-                obj3.transform.SetParent(base.gameObject.transform, false);
-                obj3.transform.localPosition = Vector3.zero;
-                obj3.transform.localRotation = Quaternion.identity;
+                GameObject prefabRoot = UnityEngine.Object.Instantiate<GameObject>(assetObj);
+                prefabRoot.name = "PrefabRoot";
+                prefabRoot.transform.SetParent(base.gameObject.transform, false);
+                prefabRoot.transform.localPosition = Vector3.zero;
+                prefabRoot.transform.localRotation = Quaternion.identity;
             }
         }
 

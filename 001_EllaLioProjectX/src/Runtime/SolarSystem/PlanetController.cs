@@ -31,11 +31,11 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             GameObject assetObj = base.AllocAsset<GameObject>(this.ClientSpaceObject.GetPlanetResPath());
             if (assetObj != null)
             {
-                GameObject obj3 = UnityEngine.Object.Instantiate<GameObject>(assetObj);
-                obj3.name = "PrefabRoot";
-                obj3.transform.SetParent(base.gameObject.transform, false);
+                GameObject prefabRoot = UnityEngine.Object.Instantiate<GameObject>(assetObj);
+                prefabRoot.name = "PrefabRoot";
+                prefabRoot.transform.SetParent(base.gameObject.transform, false);
                 // Unlike the other controllers, the local rotation is left as the prefab's own.
-                obj3.transform.localPosition = Vector3.zero;
+                prefabRoot.transform.localPosition = Vector3.zero;
             }
         }
 
