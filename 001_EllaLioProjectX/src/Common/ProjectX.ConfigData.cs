@@ -360,49 +360,49 @@ namespace EllaLio.ProjectX.Common
                 propertiesCalculaterTiny.AddProvider((ILBPropertiesProvider)captain);
             // Captain's base property for the blueprint's category, scaled below by config
             // constant 67 over 10000.
-            float calcPropertiesById1 =
+            float propertiesSum =
                 propertiesCalculaterTiny.CalcPropertiesById(
                     (int)CommonLogicUtil.GetCharBasePropertyIdByPropertyCategory(
                         confInfo.CaptainPropertyCategory), null);
-            int num1 = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(67).Value;
+            int propertiesMulti = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(67).Value;
             List<CostInfo> costInfoList = new List<CostInfo>();
             foreach (CostInfo cost in confInfo.CostList)
             {
                 PropertiesId productionCostMultiPropertiesId =
                     LogicBlockProduceBase.GetProductionCostMultiPropertiesId(confInfo.ProductType, cost.CostType);
-                float calcPropertiesById2 = propertiesCalculaterTiny.CalcPropertiesById((int)productionCostMultiPropertiesId,
+                float costMulti = propertiesCalculaterTiny.CalcPropertiesById((int)productionCostMultiPropertiesId,
                     null);
-                CostInfo costInfo1 = (CostInfo)null;
+                CostInfo realCostInfo = (CostInfo)null;
                 switch (cost.CostType)
                 {
                     case CostType.CostType_Item:
                         // For item costs the quantity is in P3, and P1 and P2 are copied
                         // unchanged.
-                        int num2 = LogicBlockProduceBase.CalcProductionRealCostCount(calcPropertiesById1, num1,
-                            (long)(cost.P3 * count), calcPropertiesById2);
-                        CostInfo costInfo2 = new CostInfo();
-                        costInfo2.CostType = cost.CostType;
-                        costInfo2.P1 = cost.P1;
-                        costInfo2.P2 = cost.P2;
-                        costInfo2.P3 = num2;
-                        costInfo1 = costInfo2;
+                        int realItemCount = LogicBlockProduceBase.CalcProductionRealCostCount(propertiesSum, propertiesMulti,
+                            (long)(cost.P3 * count), costMulti);
+                        CostInfo itemCostInfo = new CostInfo();
+                        itemCostInfo.CostType = cost.CostType;
+                        itemCostInfo.P1 = cost.P1;
+                        itemCostInfo.P2 = cost.P2;
+                        itemCostInfo.P3 = realItemCount;
+                        realCostInfo = itemCostInfo;
                         break;
                     case CostType.CostType_Currency:
                         // For currency costs the amount is in P2.
-                        int num3 = LogicBlockProduceBase.CalcProductionRealCostCount(calcPropertiesById1, num1,
-                            (long)(cost.P2 * count), calcPropertiesById2);
-                        costInfo1 = new CostInfo()
+                        int realCurrencyCount = LogicBlockProduceBase.CalcProductionRealCostCount(propertiesSum, propertiesMulti,
+                            (long)(cost.P2 * count), costMulti);
+                        realCostInfo = new CostInfo()
                         {
                             CostType = cost.CostType,
                             P1 = cost.P1,
-                            P2 = num3
+                            P2 = realCurrencyCount
                         };
                         break;
                 }
 
                 // A cost type other than item or currency adds a null entry, so the list length
                 // always matches CostList.
-                costInfoList.Add(costInfo1);
+                costInfoList.Add(realCostInfo);
             }
 
             this.m_lbTech.FreeTempPropertiesCalc4InStation();
