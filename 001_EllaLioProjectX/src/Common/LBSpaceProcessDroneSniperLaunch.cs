@@ -117,21 +117,21 @@ namespace EllaLio.ProjectX.Common
         {
             for (int i = 0; i < this.m_droneCount; i++)
             {
-                uint num2 = this.m_droneNextAttackAbsTimeList[i];
-                while (currTime >= num2)
+                uint nextAttackTime = this.m_droneNextAttackAbsTimeList[i];
+                while (currTime >= nextAttackTime)
                 {
                     // The state check stops further shots once a fire callback has changed the
                     // state.
-                    if ((num2 >= this.m_fightingStateEndAbsTime) || (base.m_state != DroneFighterState.Fighting))
+                    if ((nextAttackTime >= this.m_fightingStateEndAbsTime) || (base.m_state != DroneFighterState.Fighting))
                     {
                         break;
                     }
                     base.ProcessSource.OnProcessDroneFighterFire(this, i);
-                    num2 += this.m_cd4DroneNextAttack;
+                    nextAttackTime += this.m_cd4DroneNextAttack;
                 }
                 // Stores the next pending attack time, so a drone fires repeatedly to catch up
                 // across a long tick gap.
-                this.m_droneNextAttackAbsTimeList[i] = num2;
+                this.m_droneNextAttackAbsTimeList[i] = nextAttackTime;
             }
         }
     }

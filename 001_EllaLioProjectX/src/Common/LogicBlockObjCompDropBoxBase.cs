@@ -30,7 +30,7 @@ namespace EllaLio.ProjectX.Common
         {
             RankType maxRank;
             SubRankType maxSubRank;
-            object obj2 = null;
+            object itemConfigData = null;
             RankType storeItemRank;
             SubRankType storeItemSubRank;
             maxRank = RankType.RankType_Invalid;
@@ -41,8 +41,8 @@ namespace EllaLio.ProjectX.Common
             {
                 foreach (ItemInfo info in current.m_itemList)
                 {
-                    obj2 = LBStoreItem.GetStoreItemConfigData(info.m_configId, info.m_type);
-                    storeItemRank = LBStoreItem.GetStoreItemRank(obj2);
+                    itemConfigData = LBStoreItem.GetStoreItemConfigData(info.m_configId, info.m_type);
+                    storeItemRank = LBStoreItem.GetStoreItemRank(itemConfigData);
                     // Only a strictly higher rank replaces the maximum, so among items of equal
                     // rank the first one found wins.
                     if (storeItemRank > maxRank)
@@ -50,7 +50,7 @@ namespace EllaLio.ProjectX.Common
                         maxRank = storeItemRank;
                         // The sub rank is read only from an item that has just raised the top
                         // rank, and it only ever moves upward.
-                        storeItemSubRank = LBStoreItem.GetStoreItemSubRank(obj2);
+                        storeItemSubRank = LBStoreItem.GetStoreItemSubRank(itemConfigData);
                         if (storeItemSubRank > maxSubRank)
                         {
                             maxSubRank = storeItemSubRank;
