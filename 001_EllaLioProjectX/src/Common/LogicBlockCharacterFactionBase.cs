@@ -312,9 +312,9 @@ namespace EllaLio.ProjectX.Common
 
         public float GetFactionCreditFactor(int factionId)
         {
-            float num = 0f;
+            float creditFactor = 0f;
             // Reward factors always come from the root faction's standing, truncated to int.
-            int num2 = (int) this.GetCreditByFactionId(this.GetTopParentFactionId(factionId));
+            int factionCredit = (int) this.GetCreditByFactionId(this.GetTopParentFactionId(factionId));
             Dictionary<int, ConfigDataFactionCreditLevelRewardInfo> allConfigDataFactionCreditLevelRewardInfo = ConfigDataHelper.ConfigDataLoader.GetAllConfigDataFactionCreditLevelRewardInfo();
             foreach (KeyValuePair<int, ConfigDataFactionCreditLevelRewardInfo> pair in allConfigDataFactionCreditLevelRewardInfo)
             {
@@ -322,28 +322,28 @@ namespace EllaLio.ProjectX.Common
                 // get that tier. The last matching entry in dictionary order wins, so this relies
                 // on entries being in ascending CreditNeed order. Below every tier the factor is
                 // 0.
-                if (num2 > pair.Value.CreditNeed)
+                if (factionCredit > pair.Value.CreditNeed)
                 {
-                    num = pair.Value.CreditFactor;
+                    creditFactor = pair.Value.CreditFactor;
                 }
             }
-            return num;
+            return creditFactor;
         }
 
         public float GetFactionCreditCurrencyFactor(int factionId)
         {
-            float num = 0f;
+            float creditCurrencyFactor = 0f;
 
-            int num2 = (int) this.GetCreditByFactionId(this.GetTopParentFactionId(factionId));
+            int factionCredit = (int) this.GetCreditByFactionId(this.GetTopParentFactionId(factionId));
             Dictionary<int, ConfigDataFactionCreditLevelRewardInfo> allConfigDataFactionCreditLevelRewardInfo = ConfigDataHelper.ConfigDataLoader.GetAllConfigDataFactionCreditLevelRewardInfo();
             foreach (KeyValuePair<int, ConfigDataFactionCreditLevelRewardInfo> pair in allConfigDataFactionCreditLevelRewardInfo)
             {
-                if (num2 > pair.Value.CreditNeed)
+                if (factionCredit > pair.Value.CreditNeed)
                 {
-                    num = pair.Value.CreditCurrencyFactor;
+                    creditCurrencyFactor = pair.Value.CreditCurrencyFactor;
                 }
             }
-            return num;
+            return creditCurrencyFactor;
         }
 
         protected virtual void OnFactionCreditValueChanged(int factionId, int finalValue)
