@@ -149,7 +149,7 @@ namespace EllaLio.ProjectX.Common.Client {
     /// memberList, the method always returns false.
     /// </summary>
     private bool GetSelfChangedPositionList(ulong fleetId, List<GuildFleetMemberInfo> memberList) {
-      bool flag = false;
+      bool isChanged = false;
       this.m_newFleetPositions.Clear();
       this.m_removeFleetPositions.Clear();
       GuildFleetMemberInfo memberInfo = this.m_guild.GetGuildFleetMemberInfo(fleetId, this.m_playerCtx.GetPlayerSimpleInfo().m_playerGameUserId);
@@ -160,7 +160,7 @@ namespace EllaLio.ProjectX.Common.Client {
         if (memberInfo == null) {
           List<FleetPosition> allFleetPositions = guildFleetMemberInfo.GetAllFleetPositions();
           if (allFleetPositions.Count > 0) {
-            flag = true;
+            isChanged = true;
             this.m_newFleetPositions.AddRange((IEnumerable<FleetPosition>) allFleetPositions);
           }
         } else {
@@ -169,19 +169,19 @@ namespace EllaLio.ProjectX.Common.Client {
           // value of 3 or higher is never checked here.
           for (ushort index = 0; index < (ushort) 3; ++index) {
             FleetPosition pos = (FleetPosition) index;
-            bool flag1 = memberInfo.CheckFleetPosition(pos);
-            bool flag2 = guildFleetMemberInfo.CheckFleetPosition(pos);
-            if (flag2 && !flag1) {
-              flag = true;
+            bool hadPosition = memberInfo.CheckFleetPosition(pos);
+            bool hasPosition = guildFleetMemberInfo.CheckFleetPosition(pos);
+            if (hasPosition && !hadPosition) {
+              isChanged = true;
               this.m_newFleetPositions.Add(pos);
-            } else if (flag1 && !flag2) {
-              flag = true;
+            } else if (hadPosition && !hasPosition) {
+              isChanged = true;
               this.m_removeFleetPositions.Add(pos);
             }
           }
         }
       }
-      return flag;
+      return isChanged;
     }
 
     public event Action<List<FleetPosition>, List<FleetPosition>> EventOnSelfFleetPositionChanged;
