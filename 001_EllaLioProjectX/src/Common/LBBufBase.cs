@@ -249,7 +249,7 @@ namespace EllaLio.ProjectX.Common
     public bool GetPropertiesByIdAdd(int propertiesId, out float result, object ctx)
     {
       result = 0.0f;
-      bool flag1 = false;
+      bool isFound = false;
       using (List<CommonPropertyInfo>.Enumerator enumerator = this.m_confInfo.PropertiesList.GetEnumerator())
       {
         while (enumerator.MoveNext())
@@ -259,11 +259,11 @@ namespace EllaLio.ProjectX.Common
           {
             // Duplicate entries for the same id are summed.
             result += current.Value;
-            flag1 = true;
+            isFound = true;
           }
         }
       }
-      return flag1;
+      return isFound;
     }
 
     public bool GetPropertiesByIdMin(int propertiesId, out float result, object ctx)

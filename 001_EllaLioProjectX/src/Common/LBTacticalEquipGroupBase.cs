@@ -218,26 +218,26 @@ namespace EllaLio.ProjectX.Common
 
         public override uint CalcGroupCD()
         {
-            uint num = (uint)CalcPropertiesById(LBStaticWeaponEquipSlotGroup.GetEquipPropertiesIdForGroupCD(m_confInfo.GroupByEquipType));
+            uint groupCD = (uint)CalcPropertiesById(LBStaticWeaponEquipSlotGroup.GetEquipPropertiesIdForGroupCD(m_confInfo.GroupByEquipType));
             // Group cooldown has a floor of 1000, e.g. a calculated 600 becomes 1000 and 1500
             // stays 1500.
-            return (uint)((num >= 1000) ? ((int)num) : 1000);
+            return (uint)((groupCD >= 1000) ? ((int)groupCD) : 1000);
         }
 
         public override float CalcLaunchEnergyCost()
         {
-            float num = CalcPropertiesById(LBStaticWeaponEquipSlotGroup.GetEquipPropertiesIdForEnergyCostFinal(m_confInfo.GroupByEquipType));
+            float flatEnergyCost = CalcPropertiesById(LBStaticWeaponEquipSlotGroup.GetEquipPropertiesIdForEnergyCostFinal(m_confInfo.GroupByEquipType));
             PropertiesId equipPropertiesIdForEnergyPercentCostFinal = LBStaticWeaponEquipSlotGroup.GetEquipPropertiesIdForEnergyPercentCostFinal(m_confInfo.GroupByEquipType);
-            float num2 = 0f;
+            float percentEnergyCost = 0f;
             // Equipment types without a percent-cost property report PropertiesId_Max and pay only
             // the flat cost.
             if (equipPropertiesIdForEnergyPercentCostFinal != PropertiesId.PropertiesId_Max)
             {
                 // Percent cost is scaled by max energy, e.g. 0.1 with 500 max energy adds 50 to
                 // the flat cost.
-                num2 = CalcPropertiesById(equipPropertiesIdForEnergyPercentCostFinal) * m_ownerShip.GetLBBasicCtx().GetEnergyMax();
+                percentEnergyCost = CalcPropertiesById(equipPropertiesIdForEnergyPercentCostFinal) * m_ownerShip.GetLBBasicCtx().GetEnergyMax();
             }
-            return num + num2;
+            return flatEnergyCost + percentEnergyCost;
         }
 
         protected override uint CalcChargeTime()

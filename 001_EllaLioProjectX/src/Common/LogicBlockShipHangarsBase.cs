@@ -356,15 +356,15 @@ namespace EllaLio.ProjectX.Common
         /// </summary>
         protected void OnPlayerLevelUp(int level)
         {
-            int num = this.CalcCurrentHangerPositionCount(level);
-            if (num > this.m_hangerUnlockCount)
+            int hangarPositionCount = this.CalcCurrentHangerPositionCount(level);
+            if (hangarPositionCount > this.m_hangerUnlockCount)
             {
-                int num2 = num - this.m_hangerUnlockCount;
-                for (int i = 0; i < num2; i++)
+                int addedCount = hangarPositionCount - this.m_hangerUnlockCount;
+                for (int i = 0; i < addedCount; i++)
                 {
                     this.m_shipHangarList.Add(null);
                 }
-                this.m_hangerUnlockCount = num;
+                this.m_hangerUnlockCount = hangarPositionCount;
                 if (this.EventOnHangerPositionAdd != null)
                 {
                     this.EventOnHangerPositionAdd(this.m_hangerUnlockCount);

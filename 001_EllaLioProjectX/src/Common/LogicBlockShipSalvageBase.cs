@@ -61,7 +61,7 @@ namespace EllaLio.ProjectX.Common
                     useSalvageDailyCount = true;
                     return true;
                 }
-                int num3 = 0;
+                int salvageItemCount = 0;
                 List<LBStoreItem> mSStoreItemListByNormalItemType = this.kfx.GetMSStoreItemListByNormalItemType(NormalItemType.NormalItemType_HangarShipSalvage);
                 if (mSStoreItemListByNormalItemType != null)
                 {
@@ -70,10 +70,10 @@ namespace EllaLio.ProjectX.Common
                     useSalvageItemId = mSStoreItemListByNormalItemType[0].GetConfId();
                     foreach (LBStoreItem item in mSStoreItemListByNormalItemType)
                     {
-                        num3 += item.GetItemCount();
+                        salvageItemCount += item.GetItemCount();
                     }
                 }
-                if (num3 > 0)
+                if (salvageItemCount > 0)
                 {
                     return true;
                 }
