@@ -197,27 +197,27 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = false;
+            bool isFound = false;
             // A buf id listed twice is folded twice. Two matching entries inside one buf are both
             // folded in as well.
-            foreach (int num in confInfo.BufIdList)
+            foreach (int bufId in confInfo.BufIdList)
             {
-                ConfigDataBufInfo configDataBufInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataBufInfo(num);
+                ConfigDataBufInfo configDataBufInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataBufInfo(bufId);
                 if (configDataBufInfo != null)
                 {
-                    foreach (CommonPropertyInfo info2 in configDataBufInfo.PropertiesList)
+                    foreach (CommonPropertyInfo propertyInfo in configDataBufInfo.PropertiesList)
                     {
-                        if (info2.Id == ((int) propertiesId))
+                        if (propertyInfo.Id == ((int) propertiesId))
                         {
                             // result starts at 0, so the first match goes through the rule's
                             // first-value branch. Under OneAddMulti, 0.2 becomes 1.2.
-                            result = CalcPropertiesWithBaseValue(propertiesId, result, info2.Value);
-                            flag = true;
+                            result = CalcPropertiesWithBaseValue(propertiesId, result, propertyInfo.Value);
+                            isFound = true;
                         }
                     }
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -232,23 +232,23 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = false;
-            foreach (int num in confInfo.BufIdList)
+            bool isFound = false;
+            foreach (int bufId in confInfo.BufIdList)
             {
-                ConfigDataBufInfo configDataBufInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataBufInfo(num);
+                ConfigDataBufInfo configDataBufInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataBufInfo(bufId);
                 if (configDataBufInfo != null)
                 {
-                    foreach (CommonPropertyInfo info2 in configDataBufInfo.PropertiesList)
+                    foreach (CommonPropertyInfo propertyInfo in configDataBufInfo.PropertiesList)
                     {
-                        if (info2.Id == ((int) propertiesId))
+                        if (propertyInfo.Id == ((int) propertiesId))
                         {
-                            result = CalcPropertiesWithBaseValue(propertiesId, result, info2.Value);
-                            flag = true;
+                            result = CalcPropertiesWithBaseValue(propertiesId, result, propertyInfo.Value);
+                            isFound = true;
                         }
                     }
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -263,23 +263,23 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = false;
-            foreach (int num in confInfo.SelfBufIdList)
+            bool isFound = false;
+            foreach (int bufId in confInfo.SelfBufIdList)
             {
-                ConfigDataBufInfo configDataBufInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataBufInfo(num);
+                ConfigDataBufInfo configDataBufInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataBufInfo(bufId);
                 if (configDataBufInfo != null)
                 {
-                    foreach (CommonPropertyInfo info2 in configDataBufInfo.PropertiesList)
+                    foreach (CommonPropertyInfo propertyInfo in configDataBufInfo.PropertiesList)
                     {
-                        if (info2.Id == ((int) propertiesId))
+                        if (propertyInfo.Id == ((int) propertiesId))
                         {
-                            result = CalcPropertiesWithBaseValue(propertiesId, result, info2.Value);
-                            flag = true;
+                            result = CalcPropertiesWithBaseValue(propertiesId, result, propertyInfo.Value);
+                            isFound = true;
                         }
                     }
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -1565,7 +1565,7 @@ namespace EllaLio.ProjectX.Common
             // therefore still counts under Min and Max.
             float? currValue = null;
             result = 0f;
-            bool flag = false;
+            bool isFound = false;
             float internalValue = 0f;
             // internalValue is reused for the second lookup. Each lookup resets its out value to 0
             // before reading, so nothing carries over from the first.
@@ -1574,20 +1574,20 @@ namespace EllaLio.ProjectX.Common
                 // The merge starts from null, so the column value is taken unchanged whatever the
                 // rule.
                 currValue = new float?(CalcPropertiesWithInternalValue(propertiesId, currValue, internalValue));
-                flag = true;
+                isFound = true;
             }
             if (GetLocalPropertyFromPropertiesList4Equip(confInfo, propertiesId, out internalValue))
             {
                 currValue = new float?(CalcPropertiesWithInternalValue(propertiesId, currValue, internalValue));
-                flag = true;
+                isFound = true;
             }
-            // currValue always has a value once flag is set. The check keeps result at 0 on the
+            // currValue always has a value once isFound is set. The check keeps result at 0 on the
             // not-found path.
-            if (flag && currValue.HasValue)
+            if (isFound && currValue.HasValue)
             {
                 result = currValue.Value;
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -1645,17 +1645,17 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = false;
+            bool isFound = false;
             for (int i = 0; (i < confInfo.LocalPropertiesCount) && (i < confInfo.PropertiesList.Count); i++)
             {
                 CommonPropertyInfo info = confInfo.PropertiesList[i];
                 if (info.Id == ((int) propertiesId))
                 {
                     result = CalcPropertiesWithBaseValue(propertiesId, result, info.Value);
-                    flag = true;
+                    isFound = true;
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -1673,23 +1673,23 @@ namespace EllaLio.ProjectX.Common
             // null marks that no value has been merged yet, as in the equip merge.
             float? currValue = null;
             result = 0f;
-            bool flag = false;
+            bool isFound = false;
             float internalValue = 0f;
             if (GetLocalPropertyFromConfigColumn4TacticalEquip(tacticalEquipGroup, confInfo, propertiesId, out internalValue))
             {
                 currValue = new float?(CalcPropertiesWithInternalValue(propertiesId, currValue, internalValue));
-                flag = true;
+                isFound = true;
             }
             if (GetLocalPropertyFromPropertiesList4TacticalEquip(confInfo, propertiesId, out internalValue))
             {
                 currValue = new float?(CalcPropertiesWithInternalValue(propertiesId, currValue, internalValue));
-                flag = true;
+                isFound = true;
             }
-            if (flag && currValue.HasValue)
+            if (isFound && currValue.HasValue)
             {
                 result = currValue.Value;
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -1764,17 +1764,17 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = false;
+            bool isFound = false;
             for (int i = 0; i < confInfo.LocalPropertiesCount; i++)
             {
                 CommonPropertyInfo info = confInfo.PropertiesList[i];
                 if (info.Id == ((int) propertiesId))
                 {
                     result = CalcPropertiesWithBaseValue(propertiesId, result, info.Value);
-                    flag = true;
+                    isFound = true;
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -1794,9 +1794,9 @@ namespace EllaLio.ProjectX.Common
             {
                 return false;
             }
-            // flag starts true and only the default case clears it. A column id therefore counts
+            // isFound starts true and only the default case clears it. A column id therefore counts
             // as found even when its column holds 0.
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_MissileAmmoKineticDamageOccupancy_Base:
@@ -1825,7 +1825,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             // Ammo rows have no LocalPropertiesCount cut-off, so every entry is read. The list is
@@ -1837,10 +1837,10 @@ namespace EllaLio.ProjectX.Common
                 if (info.Id == ((int) propertiesId))
                 {
                     result = CalcPropertiesWithBaseValue(propertiesId, result, info.Value);
-                    flag = true;
+                    isFound = true;
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -1860,7 +1860,7 @@ namespace EllaLio.ProjectX.Common
             {
                 return false;
             }
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_NormalAttackAmmoKineticDamageOccupancy_Base:
@@ -1884,7 +1884,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             for (int i = 0; i < confInfo.PropertiesList.Count; i++)
@@ -1893,10 +1893,10 @@ namespace EllaLio.ProjectX.Common
                 if (info.Id == ((int) propertiesId))
                 {
                     result = CalcPropertiesWithBaseValue(propertiesId, result, info.Value);
-                    flag = true;
+                    isFound = true;
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -1915,7 +1915,7 @@ namespace EllaLio.ProjectX.Common
             {
                 return false;
             }
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_RailgunAmmoKineticDamageOccupancy_Base:
@@ -1939,7 +1939,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             for (int i = 0; i < confInfo.PropertiesList.Count; i++)
@@ -1948,10 +1948,10 @@ namespace EllaLio.ProjectX.Common
                 if (info.Id == ((int) propertiesId))
                 {
                     result = CalcPropertiesWithBaseValue(propertiesId, result, info.Value);
-                    flag = true;
+                    isFound = true;
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -1969,7 +1969,7 @@ namespace EllaLio.ProjectX.Common
             {
                 return false;
             }
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_PlasmaAmmoKineticDamageOccupancy_Base:
@@ -1993,7 +1993,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             for (int i = 0; i < confInfo.PropertiesList.Count; i++)
@@ -2002,10 +2002,10 @@ namespace EllaLio.ProjectX.Common
                 if (info.Id == ((int) propertiesId))
                 {
                     result = CalcPropertiesWithBaseValue(propertiesId, result, info.Value);
-                    flag = true;
+                    isFound = true;
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -2023,7 +2023,7 @@ namespace EllaLio.ProjectX.Common
             {
                 return false;
             }
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_CannonAmmoKineticDamageOccupancy_Base:
@@ -2047,7 +2047,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             for (int i = 0; i < confInfo.PropertiesList.Count; i++)
@@ -2056,10 +2056,10 @@ namespace EllaLio.ProjectX.Common
                 if (info.Id == ((int) propertiesId))
                 {
                     result = CalcPropertiesWithBaseValue(propertiesId, result, info.Value);
-                    flag = true;
+                    isFound = true;
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -2077,7 +2077,7 @@ namespace EllaLio.ProjectX.Common
             {
                 return false;
             }
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_LaserAmmoKineticDamageOccupancy_Base:
@@ -2101,7 +2101,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             for (int i = 0; i < confInfo.PropertiesList.Count; i++)
@@ -2110,10 +2110,10 @@ namespace EllaLio.ProjectX.Common
                 if (info.Id == ((int) propertiesId))
                 {
                     result = CalcPropertiesWithBaseValue(propertiesId, result, info.Value);
-                    flag = true;
+                    isFound = true;
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -2133,7 +2133,7 @@ namespace EllaLio.ProjectX.Common
             {
                 return false;
             }
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_DroneAmmoKineticDamageOccupancy_Base:
@@ -2162,7 +2162,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             for (int i = 0; i < confInfo.PropertiesList.Count; i++)
@@ -2171,10 +2171,10 @@ namespace EllaLio.ProjectX.Common
                 if (info.Id == ((int) propertiesId))
                 {
                     result = CalcPropertiesWithBaseValue(propertiesId, result, info.Value);
-                    flag = true;
+                    isFound = true;
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -2190,7 +2190,7 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_NormalAttackCD4NextWave_Base:
@@ -2230,7 +2230,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             // Only the first LocalPropertiesCount entries are local, and the bound stops at the
@@ -2241,10 +2241,10 @@ namespace EllaLio.ProjectX.Common
                 if (info.Id == ((int) propertiesId))
                 {
                     result = CalcPropertiesWithBaseValue(propertiesId, result, info.Value);
-                    flag = true;
+                    isFound = true;
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -2259,7 +2259,7 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_RailgunCPUCost_Base:
@@ -2315,7 +2315,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             for (int i = 0; (i < confInfo.LocalPropertiesCount) && (i < confInfo.PropertiesList.Count); i++)
@@ -2324,10 +2324,10 @@ namespace EllaLio.ProjectX.Common
                 if (info.Id == ((int) propertiesId))
                 {
                     result = CalcPropertiesWithBaseValue(propertiesId, result, info.Value);
-                    flag = true;
+                    isFound = true;
                 }
             }
-            return flag;
+            return isFound;
         }
 
         public static bool GetLocalPropertyFromConfigData4PlasmaWeapon(ConfigDataWeaponInfo confInfo, PropertiesId propertiesId, out float result)
@@ -2338,7 +2338,7 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_PlasmaCPUCost_Base:
@@ -2394,7 +2394,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             for (int i = 0; (i < confInfo.LocalPropertiesCount) && (i < confInfo.PropertiesList.Count); i++)
@@ -2403,10 +2403,10 @@ namespace EllaLio.ProjectX.Common
                 if (info.Id == ((int) propertiesId))
                 {
                     result = CalcPropertiesWithBaseValue(propertiesId, result, info.Value);
-                    flag = true;
+                    isFound = true;
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -2421,7 +2421,7 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_CannonCPUCost_Base:
@@ -2473,7 +2473,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             for (int i = 0; (i < confInfo.LocalPropertiesCount) && (i < confInfo.PropertiesList.Count); i++)
@@ -2482,10 +2482,10 @@ namespace EllaLio.ProjectX.Common
                 if (info.Id == ((int) propertiesId))
                 {
                     result = CalcPropertiesWithBaseValue(propertiesId, result, info.Value);
-                    flag = true;
+                    isFound = true;
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -2499,7 +2499,7 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_LaserCPUCost_Base:
@@ -2551,7 +2551,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             for (int i = 0; (i < confInfo.LocalPropertiesCount) && (i < confInfo.PropertiesList.Count); i++)
@@ -2560,10 +2560,10 @@ namespace EllaLio.ProjectX.Common
                 if (info.Id == ((int) propertiesId))
                 {
                     result = CalcPropertiesWithBaseValue(propertiesId, result, info.Value);
-                    flag = true;
+                    isFound = true;
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -2578,7 +2578,7 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_MissileCPUCost_Base:
@@ -2626,7 +2626,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             for (int i = 0; (i < confInfo.LocalPropertiesCount) && (i < confInfo.PropertiesList.Count); i++)
@@ -2635,10 +2635,10 @@ namespace EllaLio.ProjectX.Common
                 if (info.Id == ((int) propertiesId))
                 {
                     result = CalcPropertiesWithBaseValue(propertiesId, result, info.Value);
-                    flag = true;
+                    isFound = true;
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -2653,7 +2653,7 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_DroneCPUCost_Base:
@@ -2701,7 +2701,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             for (int i = 0; (i < confInfo.LocalPropertiesCount) && (i < confInfo.PropertiesList.Count); i++)
@@ -2710,10 +2710,10 @@ namespace EllaLio.ProjectX.Common
                 if (info.Id == ((int) propertiesId))
                 {
                     result = CalcPropertiesWithBaseValue(propertiesId, result, info.Value);
-                    flag = true;
+                    isFound = true;
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -2730,23 +2730,23 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2728(superEquipGroup, confInfo, propertiesId, runingInfo, out result);
             }
             result = 0f;
-            bool flag = false;
+            bool isFound = false;
             float internalValue = 0f;
             if (GetLocalPropertyFromConfigColumn4SuperEquip(superEquipGroup, confInfo, propertiesId, runingInfo, out internalValue))
             {
                 result = CalcPropertiesWithBaseValue(propertiesId, result, internalValue);
-                flag = true;
+                isFound = true;
             }
             if (GetLocalPropertyFromPropertiesList4SuperEquip(confInfo, propertiesId, out internalValue))
             {
                 result = CalcPropertiesWithBaseValue(propertiesId, result, internalValue);
-                flag = true;
+                isFound = true;
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
-        /// Reads super equipment columns, the running info and the group object. flag starts true
+        /// Reads super equipment columns, the running info and the group object. isFound starts true
         /// and only the default case clears it. Every listed id therefore reports true, even when
         /// its value is 0.
         /// </summary>
@@ -2758,7 +2758,7 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2728(superEquipGroup, confInfo, propertiesId, runingInfo, out columnResult);
             }
             columnResult = 0f;
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_BlinkExecutorJumpDistance_Base:
@@ -2823,10 +2823,10 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -2841,17 +2841,17 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out listResult);
             }
             listResult = 0f;
-            bool flag = false;
+            bool isFound = false;
             for (int i = 0; i < confInfo.LocalPropertiesList.Count; i++)
             {
                 CommonPropertyInfo info = confInfo.LocalPropertiesList[i];
                 if (info.Id == ((int) propertiesId))
                 {
                     listResult = CalcPropertiesWithBaseValue(propertiesId, listResult, info.Value);
-                    flag = true;
+                    isFound = true;
                 }
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -2868,7 +2868,7 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_RailgunCD4NextWave_Base:
@@ -2904,19 +2904,19 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             // AmmoId is resolved against the ammo table. The super missile and super drone lookups
             // resolve the same field against the missile and drone tables.
             ConfigDataAmmoInfo configDataAmmoInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataAmmoInfo(confInfo.AmmoId);
-            float num = 0f;
-            if (GetLocalPropertyFromConfigData4RailgunAmmo(configDataAmmoInfo, propertiesId, out num))
+            float ammoValue = 0f;
+            if (GetLocalPropertyFromConfigData4RailgunAmmo(configDataAmmoInfo, propertiesId, out ammoValue))
             {
-                result = CalcPropertiesWithBaseValue(propertiesId, result, num);
-                flag = true;
+                result = CalcPropertiesWithBaseValue(propertiesId, result, ammoValue);
+                isFound = true;
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -2930,7 +2930,7 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_PlasmaCD4NextWave_Base:
@@ -2966,17 +2966,17 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             ConfigDataAmmoInfo configDataAmmoInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataAmmoInfo(confInfo.AmmoId);
-            float num = 0f;
-            if (GetLocalPropertyFromConfigData4PlasmaAmmo(configDataAmmoInfo, propertiesId, out num))
+            float ammoValue = 0f;
+            if (GetLocalPropertyFromConfigData4PlasmaAmmo(configDataAmmoInfo, propertiesId, out ammoValue))
             {
-                result = CalcPropertiesWithBaseValue(propertiesId, result, num);
-                flag = true;
+                result = CalcPropertiesWithBaseValue(propertiesId, result, ammoValue);
+                isFound = true;
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -2990,7 +2990,7 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_CannonCD4NextWave_Base:
@@ -3022,17 +3022,17 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             ConfigDataAmmoInfo configDataAmmoInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataAmmoInfo(confInfo.AmmoId);
-            float num = 0f;
-            if (GetLocalPropertyFromConfigData4CannonAmmo(configDataAmmoInfo, propertiesId, out num))
+            float ammoValue = 0f;
+            if (GetLocalPropertyFromConfigData4CannonAmmo(configDataAmmoInfo, propertiesId, out ammoValue))
             {
-                result = CalcPropertiesWithBaseValue(propertiesId, result, num);
-                flag = true;
+                result = CalcPropertiesWithBaseValue(propertiesId, result, ammoValue);
+                isFound = true;
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -3047,7 +3047,7 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_MissileCD4NextWave_Base:
@@ -3079,18 +3079,18 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             // AmmoId is resolved against the missile table here, not the ammo table.
             ConfigDataMissileInfo configDataMissileInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataMissileInfo(confInfo.AmmoId);
-            float num = 0f;
-            if (GetLocalPropertyFromConfigData4MissileAmmo(configDataMissileInfo, propertiesId, out num))
+            float ammoValue = 0f;
+            if (GetLocalPropertyFromConfigData4MissileAmmo(configDataMissileInfo, propertiesId, out ammoValue))
             {
-                result = CalcPropertiesWithBaseValue(propertiesId, result, num);
-                flag = true;
+                result = CalcPropertiesWithBaseValue(propertiesId, result, ammoValue);
+                isFound = true;
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -3104,7 +3104,7 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_LaserCD4NextWave_Base:
@@ -3136,17 +3136,17 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             ConfigDataAmmoInfo configDataAmmoInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataAmmoInfo(confInfo.AmmoId);
-            float num = 0f;
-            if (GetLocalPropertyFromConfigData4LaserAmmo(configDataAmmoInfo, propertiesId, out num))
+            float ammoValue = 0f;
+            if (GetLocalPropertyFromConfigData4LaserAmmo(configDataAmmoInfo, propertiesId, out ammoValue))
             {
-                result = CalcPropertiesWithBaseValue(propertiesId, result, num);
-                flag = true;
+                result = CalcPropertiesWithBaseValue(propertiesId, result, ammoValue);
+                isFound = true;
             }
-            return flag;
+            return isFound;
         }
 
         /// <summary>
@@ -3161,7 +3161,7 @@ namespace EllaLio.ProjectX.Common
                 return bridge.__Gen_Delegate_Imp2216(confInfo, propertiesId, out result);
             }
             result = 0f;
-            bool flag = true;
+            bool isFound = true;
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_DroneCD4NextWave_Base:
@@ -3189,17 +3189,17 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 default:
-                    flag = false;
+                    isFound = false;
                     break;
             }
             ConfigDataDroneInfo configDataDroneInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataDroneInfo(confInfo.AmmoId);
-            float num = 0f;
-            if (GetLocalPropertyFromConfigData4DroneAmmo(configDataDroneInfo, propertiesId, out num))
+            float ammoValue = 0f;
+            if (GetLocalPropertyFromConfigData4DroneAmmo(configDataDroneInfo, propertiesId, out ammoValue))
             {
-                result = CalcPropertiesWithBaseValue(propertiesId, result, num);
-                flag = true;
+                result = CalcPropertiesWithBaseValue(propertiesId, result, ammoValue);
+                isFound = true;
             }
-            return flag;
+            return isFound;
         }
     }
 }
