@@ -24,11 +24,11 @@ namespace EllaLio.ProjectX.Common.Client {
     /// ILBPlayerContextClient.
     /// </summary>
     public override bool Initialize(ILBPlayerContext playerCtx) {
-      bool flag = base.Initialize(playerCtx);
+      bool isInitialized = base.Initialize(playerCtx);
       this.m_itemStoreRecommendMarkDC =
           (playerCtx as ILBPlayerContextClient).GetItemStoreRecommendMarkDC();
       this.LastItemStoreUpdateTime = playerCtx.GetCurrServerTime();
-      return flag;
+      return isInitialized;
     }
 
     public bool AddItemInMSStoreAutoOverlay(
@@ -47,10 +47,10 @@ namespace EllaLio.ProjectX.Common.Client {
       // its stack. A missing slot is created at itemIndex.
       if (itemByIndex != null) {
         if (itemByIndex.IsDeleted()) {
-          uint flag =
+          uint suspendFlag =
               this.GenerateStoreItemSuspendFlag(ItemSuspendReason.Invalid);
           this.ReInitStoreItem(itemIndex, itemType, itemConfigId, count, isBind, false,
-              instanceId, flag);
+              instanceId, suspendFlag);
         } else
           this.m_itemStoreDC.UpdateStoreItemInfo(itemIndex,
               itemByIndex.GetItemCount() + count);
@@ -220,13 +220,13 @@ namespace EllaLio.ProjectX.Common.Client {
       price = 0.0;
       // Entries whose index holds no item are skipped and add nothing to price.
       foreach (KeyValuePair<int, int> storeItemIndexCount in storeItemIndexCountList) {
-        int key = storeItemIndexCount.Key;
-        int num = storeItemIndexCount.Value;
-        LBStoreItem itemByIndex = this.GetItemByIndex(key);
+        int storeItemIndex = storeItemIndexCount.Key;
+        int saleCount = storeItemIndexCount.Value;
+        LBStoreItem itemByIndex = this.GetItemByIndex(storeItemIndex);
         if (itemByIndex != null) {
           price += LBStoreItem.GetSaleItemPrice(itemByIndex.GetConfId(),
-              itemByIndex.GetItemType(), num);
-          this.RemoveMSStoreItemByIndex(key, num);
+              itemByIndex.GetItemType(), saleCount);
+          this.RemoveMSStoreItemByIndex(storeItemIndex, saleCount);
         }
       }
       return true;
@@ -256,10 +256,10 @@ namespace EllaLio.ProjectX.Common.Client {
         if (to.IsDeleted()) {
           // For a deleted slot, the new flag combines the source item's freezing state with the
           // flag for the suspend reason, so a frozen item stays frozen while suspended.
-          uint flag =
+          uint suspendFlag =
               (uint)(isFreezing ? 16 : 0) | this.GenerateStoreItemSuspendFlag(reason);
           this.ReInitStoreItem(suspendedItemIndex, itemType, confId, count, isBind,
-              isFreezing, instanceId, flag);
+              isFreezing, instanceId, suspendFlag);
         } else {
           this.m_itemStoreDC.UpdateStoreItemInfo(suspendedItemIndex,
               to.GetItemCount() + count);
@@ -294,10 +294,10 @@ namespace EllaLio.ProjectX.Common.Client {
         if (to.IsDeleted()) {
           // A frozen item comes back with the FreezingItem reason and stays frozen. Any other item
           // comes back with no suspend reason.
-          uint flag =
+          uint suspendFlag =
               this.GenerateStoreItemSuspendFlag(isFreezing ? ItemSuspendReason.Freezing : ItemSuspendReason.Invalid);
           this.ReInitStoreItem(resumedItemIndex, itemType, confId, count, isBind,
-              isFreezing, instanceId, flag);
+              isFreezing, instanceId, suspendFlag);
         } else {
           this.m_itemStoreDC.UpdateStoreItemInfo(resumedItemIndex,
               to.GetItemCount() + count);
@@ -318,17 +318,17 @@ namespace EllaLio.ProjectX.Common.Client {
     public List<ILBStoreItemClient> GetFilteredItemList(
         List<Func<ILBStoreItemClient, bool>> filterlist) {
       List<ILBStoreItemClient> lbStoreItemClientList = new List<ILBStoreItemClient>();
-      foreach (LBStoreItem itemList in this.m_itemList) {
-        LBStoreItemClient lbStoreItemClient = itemList as LBStoreItemClient;
+      foreach (LBStoreItem storeItem in this.m_itemList) {
+        LBStoreItemClient lbStoreItemClient = storeItem as LBStoreItemClient;
         if (!lbStoreItemClient.IsDeleted() && !lbStoreItemClient.IsSuspend()) {
-          bool flag = false;
+          bool isFilteredOut = false;
           foreach (Func<ILBStoreItemClient, bool> func in filterlist) {
             if (!func(lbStoreItemClient)) {
-              flag = true;
+              isFilteredOut = true;
               break;
             }
           }
-          if (!flag)
+          if (!isFilteredOut)
             lbStoreItemClientList.Add(lbStoreItemClient);
         }
       }
@@ -337,8 +337,8 @@ namespace EllaLio.ProjectX.Common.Client {
 
     public List<LBStoreItemClient> GetItemList() {
       List<LBStoreItemClient> lbStoreItemClientList = new List<LBStoreItemClient>();
-      foreach (LBStoreItem itemList in this.m_itemList) {
-        LBStoreItemClient lbStoreItemClient = itemList as LBStoreItemClient;
+      foreach (LBStoreItem storeItem in this.m_itemList) {
+        LBStoreItemClient lbStoreItemClient = storeItem as LBStoreItemClient;
         if (!lbStoreItemClient.IsDeleted() && !lbStoreItemClient.IsSuspend())
           lbStoreItemClientList.Add(lbStoreItemClient);
       }
@@ -350,8 +350,8 @@ namespace EllaLio.ProjectX.Common.Client {
     /// there is none.
     /// </summary>
     public ILBStoreItemClient GetFristExploreTicket() {
-      foreach (LBStoreItem itemList in this.m_itemList) {
-        LBStoreItemClient lbStoreItemClient = (LBStoreItemClient)itemList;
+      foreach (LBStoreItem storeItem in this.m_itemList) {
+        LBStoreItemClient lbStoreItemClient = (LBStoreItemClient)storeItem;
         if (!lbStoreItemClient.IsDeleted() && !lbStoreItemClient.IsSuspend() && (lbStoreItemClient.GetItemType() == StoreItemType.StoreItemType_Normal && lbStoreItemClient.GetConfigInfo<ConfigDataNormalItemInfo>().NormalItemType == NormalItemType.NormalItemType_ExploreTicket))
           return (ILBStoreItemClient)lbStoreItemClient;
       }
