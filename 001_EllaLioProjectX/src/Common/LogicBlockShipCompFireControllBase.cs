@@ -87,11 +87,11 @@ namespace EllaLio.ProjectX.Common
 		public ILBSpaceTarget GetFirstPriorityEnemyTarget()
 		{
 			ILBSpaceTarget lockedTarget = this.GetLockedTarget();
-			int num;
+			int errCode;
 			// The locked target wins only while it is still attackable in view; otherwise the
 			// oldest hate entry is returned without any attackability check, and may be null if
 			// its id no longer resolves.
-			if (lockedTarget != null && this.IsTargetAttackable(lockedTarget, true, out num, false))
+			if (lockedTarget != null && this.IsTargetAttackable(lockedTarget, true, out errCode, false))
 			{
 				return lockedTarget;
 			}
@@ -186,10 +186,10 @@ namespace EllaLio.ProjectX.Common
 			this.m_lockedTargetObjId = target.GetObjectId();
 			this.FireEventOnLockTarget(target);
 			target.OnLockedByOtherTarget(this.m_ownerShip);
-			int num;
+			int errCode;
 			// Locking alone does not make a target hostile; it joins the hate list only if it
 			// passes the attackability rules.
-			if (this.IsTargetAttackable(target, true, out num, false))
+			if (this.IsTargetAttackable(target, true, out errCode, false))
 			{
 				this.TryAddTargetToHateList(target);
 			}
@@ -443,9 +443,9 @@ namespace EllaLio.ProjectX.Common
 			// The timeout entry is removed even when the id was not in the list, and the faction
 			// unsubscribe runs regardless; removing a handler that was never added is harmless for
 			// a C# event.
-			bool flag = this.m_hateTargetObjIdList.Remove(target.GetObjectId());
+			bool isRemoved = this.m_hateTargetObjIdList.Remove(target.GetObjectId());
 			this.m_hateTargetTimeOutDict.Remove(target.GetObjectId());
-			if (flag && this.m_ownerShip.IsPlayerShip())
+			if (isRemoved && this.m_ownerShip.IsPlayerShip())
 			{
 				CommonLogHelper.LogImp.DebugLog(true, "LogicBlockShipCompFireControllBase::RemoveTargetFromHateList Player ObjId={0} targetObj={1}", new object[]
 				{
@@ -463,11 +463,11 @@ namespace EllaLio.ProjectX.Common
 			{
 				this.m_lastAttackMeSrcTargetObjId = 0u;
 			}
-			if (flag && target.IsNpcShip())
+			if (isRemoved && target.IsNpcShip())
 			{
 				this.m_hateNpcTargetCount--;
 			}
-			return flag;
+			return isRemoved;
 		}
 
 		protected void ClearHateTargetList()
@@ -521,8 +521,8 @@ namespace EllaLio.ProjectX.Common
 			{
 				return;
 			}
-			int num;
-			if (!this.IsTargetAttackable(target, true, out num, false))
+			int errCode;
+			if (!this.IsTargetAttackable(target, true, out errCode, false))
 			{
 				return;
 			}
@@ -568,10 +568,10 @@ namespace EllaLio.ProjectX.Common
 				// by other removal paths.
 				if (spaceTargetById != null)
 				{
-					uint num;
+					uint lastRefreshTime;
 					// An entry expires once its last refresh plus the configured countdown is
 					// below now, e.g. refresh 10000, countdown 30000, expiry after time 40000.
-					if (this.m_hateTargetTimeOutDict.TryGetValue(spaceTargetById.GetObjectId(), out num) && num + this.GetConstHostileBehaviorCountDown() < currTime)
+					if (this.m_hateTargetTimeOutDict.TryGetValue(spaceTargetById.GetObjectId(), out lastRefreshTime) && lastRefreshTime + this.GetConstHostileBehaviorCountDown() < currTime)
 					{
 						// When the locked target is the only entry left it is not removed; the
 						// subclass hook decides, and the sweep stops for this tick.
@@ -602,12 +602,12 @@ namespace EllaLio.ProjectX.Common
 
 		public IEnumerable<ILBSpaceTarget> GetHateTargetList()
 		{
-			List<ILBSpaceTarget> list = new List<ILBSpaceTarget>();
+			List<ILBSpaceTarget> hateTargetList = new List<ILBSpaceTarget>();
 			foreach (uint id in this.m_hateTargetObjIdList)
 			{
-				list.Add(this.m_ownerShip.GetSpaceCtx().GetSpaceTargetById(id));
+				hateTargetList.Add(this.m_ownerShip.GetSpaceCtx().GetSpaceTargetById(id));
 			}
-			return list;
+			return hateTargetList;
 		}
 
 		public uint GetHateTargetListLastUpdateTime()
@@ -689,8 +689,8 @@ namespace EllaLio.ProjectX.Common
 
 		protected bool IsCurrentScenePVPEnable()
 		{
-			int num = 0;
-			return this.m_lbScene.IsPVPEnable(out num);
+			int errCode = 0;
+			return this.m_lbScene.IsPVPEnable(out errCode);
 		}
 
 		/// <summary>
