@@ -20,12 +20,12 @@ namespace EllaLio.ProjectX.PlayerContext
             /// </summary>
             public void InitDataDataSection(DSPlayerRechargeItemNtf ntf)
             {
-                List<RechargeItemInfo> list = new List<RechargeItemInfo>();
+                List<RechargeItemInfo> rechargeItemList = new List<RechargeItemInfo>();
                 foreach (ProRechargeItem pro in ntf.RechargeItemList)
                 {
-                    list.Add(CommonLogicUtil.Convert2RechargeItem(pro));
+                    rechargeItemList.Add(CommonLogicUtil.Convert2RechargeItem(pro));
                 }
-                this.RefreshAllData(list, (int)ntf.Version);
+                this.RefreshAllData(rechargeItemList, (int)ntf.Version);
             }
 
             public List<RechargeItemInfo> GetRechargeItemList()
@@ -177,27 +177,27 @@ namespace EllaLio.ProjectX.PlayerContext
             {
                 // Finds the first gap in the index sequence, assuming the list is kept sorted by
                 // m_index. For indexes 0,1,3 the gap is at 2, so the new template takes index 2.
-                int num = -1;
+                int newIndex = -1;
                 for (int i = 0; i < this.m_selfTemplateList.Count; i++)
                 {
                     if (this.m_selfTemplateList[i].m_index != i)
                     {
-                        num = i;
+                        newIndex = i;
                         break;
                     }
                 }
                 // There is no gap when the indexes run 0..Count-1, so the new template is appended
                 // with index Count. An empty list gives index 0.
-                if (num == -1)
+                if (newIndex == -1)
                 {
-                    num = this.m_selfTemplateList.Count;
+                    newIndex = this.m_selfTemplateList.Count;
                 }
                 // A new instance is built so the caller's object is never stored. The slot lists
                 // are copied by AddRange, so later changes to the caller's lists do not reach the
                 // stored template.
                 ShipCustomTemplateInfo shipCustomTemplateInfo = new ShipCustomTemplateInfo
                 {
-                    m_index = num,
+                    m_index = newIndex,
                     m_shipConfId = info.m_shipConfId,
                     m_name = info.m_name,
                     m_canBeDelete = info.m_canBeDelete
@@ -205,9 +205,9 @@ namespace EllaLio.ProjectX.PlayerContext
                 shipCustomTemplateInfo.m_highSlot.AddRange(info.m_highSlot);
                 shipCustomTemplateInfo.m_middleSlot.AddRange(info.m_middleSlot);
                 shipCustomTemplateInfo.m_lowSlot.AddRange(info.m_lowSlot);
-                // Inserting at position num keeps list position equal to m_index for every entry
+                // Inserting at position newIndex keeps list position equal to m_index for every entry
                 // before the gap, which the gap search depends on.
-                this.m_selfTemplateList.Insert(num, shipCustomTemplateInfo);
+                this.m_selfTemplateList.Insert(newIndex, shipCustomTemplateInfo);
                 return shipCustomTemplateInfo;
             }
         }
@@ -366,38 +366,38 @@ namespace EllaLio.ProjectX.PlayerContext
             /// </summary>
             public List<ShipSlotGroupInfo> GetMiddleSlotItemList()
             {
-                List<ShipSlotGroupInfo> list = new List<ShipSlotGroupInfo>();
+                List<ShipSlotGroupInfo> middleSlotGroupList = new List<ShipSlotGroupInfo>();
                 foreach (int storeItemIndex in this.m_shipInfo.m_middleSlotList)
                 {
                     StoreItemInfo storeItemInfoByIndex = this.m_itemStoreDC.GetStoreItemInfoByIndex(storeItemIndex);
                     if (storeItemInfoByIndex != null)
                     {
-                        list.Add(new ShipSlotGroupInfo(storeItemInfoByIndex));
+                        middleSlotGroupList.Add(new ShipSlotGroupInfo(storeItemInfoByIndex));
                     }
                     else
                     {
-                        list.Add(null);
+                        middleSlotGroupList.Add(null);
                     }
                 }
-                return list;
+                return middleSlotGroupList;
             }
 
             public List<ShipSlotGroupInfo> GetLowSlotItemList()
             {
-                List<ShipSlotGroupInfo> list = new List<ShipSlotGroupInfo>();
+                List<ShipSlotGroupInfo> lowSlotGroupList = new List<ShipSlotGroupInfo>();
                 foreach (int storeItemIndex in this.m_shipInfo.m_lowSlotList)
                 {
                     StoreItemInfo storeItemInfoByIndex = this.m_itemStoreDC.GetStoreItemInfoByIndex(storeItemIndex);
                     if (storeItemInfoByIndex != null)
                     {
-                        list.Add(new ShipSlotGroupInfo(storeItemInfoByIndex));
+                        lowSlotGroupList.Add(new ShipSlotGroupInfo(storeItemInfoByIndex));
                     }
                     else
                     {
-                        list.Add(null);
+                        lowSlotGroupList.Add(null);
                     }
                 }
-                return list;
+                return lowSlotGroupList;
             }
 
             /// <summary>
@@ -462,7 +462,7 @@ namespace EllaLio.ProjectX.PlayerContext
             /// </summary>
             public List<ShipStoreItemInfo> GetShipStoreItemList()
             {
-                List<ShipStoreItemInfo> list = new List<ShipStoreItemInfo>();
+                List<ShipStoreItemInfo> shipStoreItemList = new List<ShipStoreItemInfo>();
                 foreach (int storeItemIndex in this.m_shipInfo.m_storeItemList)
                 {
                     StoreItemInfo storeItemInfoByIndex = this.m_itemStoreDC.GetStoreItemInfoByIndex(storeItemIndex);
@@ -470,14 +470,14 @@ namespace EllaLio.ProjectX.PlayerContext
                     {
                         continue;
                     }
-                    list.Add(new ShipStoreItemInfo
+                    shipStoreItemList.Add(new ShipStoreItemInfo
                     {
                         m_itemInfo = new ItemInfo(storeItemInfoByIndex.m_itemInfo),
                         m_storeIndex = storeItemInfoByIndex.m_index,
                         m_isFreezing = ((storeItemInfoByIndex.m_flag & 16U) > 0U)
                     });
                 }
-                return list;
+                return shipStoreItemList;
             }
 
             public void UpdataShipStoreItem(ShipStoreItemInfo itemInfo, int count, bool isFreezing = false)
