@@ -269,7 +269,7 @@ namespace EllaLio.ProjectX.Common
     public bool GetPropertiesByIdMin(int propertiesId, out float result, object ctx)
     {
       result = float.MaxValue;
-      bool flag = false;
+      bool isFound = false;
       using (List<CommonPropertyInfo>.Enumerator enumerator = this.m_confInfo.PropertiesList.GetEnumerator())
       {
         while (enumerator.MoveNext())
@@ -278,19 +278,19 @@ namespace EllaLio.ProjectX.Common
           if (current.Id == propertiesId)
           {
             result = Math.Min(current.Value, result);
-            flag = true;
+            isFound = true;
           }
         }
       }
       // The float.MaxValue sentinel becomes 0 when no entry matched.
-      result = !flag ? 0.0f : result;
-      return flag;
+      result = !isFound ? 0.0f : result;
+      return isFound;
     }
 
     public bool GetPropertiesByIdMax(int propertiesId, out float result, object ctx)
     {
       result = float.MinValue;
-      bool flag = false;
+      bool isFound = false;
       using (List<CommonPropertyInfo>.Enumerator enumerator = this.m_confInfo.PropertiesList.GetEnumerator())
       {
         while (enumerator.MoveNext())
@@ -299,19 +299,19 @@ namespace EllaLio.ProjectX.Common
           if (current.Id == propertiesId)
           {
             result = Math.Max(current.Value, result);
-            flag = true;
+            isFound = true;
           }
         }
       }
       // The float.MinValue sentinel becomes 0 when no entry matched.
-      result = !flag ? 0.0f : result;
-      return flag;
+      result = !isFound ? 0.0f : result;
+      return isFound;
     }
 
     public bool GetPropertiesByIdOneAddMulti(int propertiesId, out float result, object ctx)
     {
       result = 1f;
-      bool flag = false;
+      bool isFound = false;
       using (List<CommonPropertyInfo>.Enumerator enumerator = this.m_confInfo.PropertiesList.GetEnumerator())
       {
         while (enumerator.MoveNext())
@@ -322,17 +322,17 @@ namespace EllaLio.ProjectX.Common
             // Entries compound, so 0.2 and 0.1 give 1.2 × 1.1 = 1.32. With no match the result
             // stays 1 and the method returns false.
             result *= 1f + current.Value;
-            flag = true;
+            isFound = true;
           }
         }
       }
-      return flag;
+      return isFound;
     }
 
     public bool GetPropertiesByIdOneSubMulti(int propertiesId, out float result, object ctx)
     {
       result = 1f;
-      bool flag = false;
+      bool isFound = false;
       using (List<CommonPropertyInfo>.Enumerator enumerator = this.m_confInfo.PropertiesList.GetEnumerator())
       {
         while (enumerator.MoveNext())
@@ -342,11 +342,11 @@ namespace EllaLio.ProjectX.Common
           {
             // Entries compound, so 0.2 and 0.1 give 0.8 × 0.9 = 0.72.
             result *= 1f - current.Value;
-            flag = true;
+            isFound = true;
           }
         }
       }
-      return flag;
+      return isFound;
     }
 
     public void RegEventOnPropertiesGroupDirty(Action<int> action)
@@ -361,11 +361,11 @@ namespace EllaLio.ProjectX.Common
     {
       // The counter is shared by all threads. After int.MaxValue it wraps to negatives, which cast
       // to large uints.
-      int num = Interlocked.Increment(ref LBBufBase.m_instanceIdSeed);
+      int instanceId = Interlocked.Increment(ref LBBufBase.m_instanceIdSeed);
       // Zero is skipped, so this never returns 0.
-      if (num == 0)
-        num = Interlocked.Increment(ref LBBufBase.m_instanceIdSeed);
-      return (uint) num;
+      if (instanceId == 0)
+        instanceId = Interlocked.Increment(ref LBBufBase.m_instanceIdSeed);
+      return (uint) instanceId;
     }
 
     public uint InstanceId

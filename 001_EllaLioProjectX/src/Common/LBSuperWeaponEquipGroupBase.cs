@@ -280,8 +280,8 @@ namespace EllaLio.ProjectX.Common
             // goes through AddEnergy's clamp.
             if ((this.m_ownerShip.GetShipConfInfo() != null) && (this.m_ownerShip.GetShipConfInfo().Type == ShipType.ShipType_Flagship))
             {
-                float num = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x130).Value / 100f;
-                this.AddEnergy(this.CalcLaunchEnergyCost() * num);
+                float jumpEndEnergyRatio = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x130).Value / 100f;
+                this.AddEnergy(this.CalcLaunchEnergyCost() * jumpEndEnergyRatio);
             }
         }
 
@@ -311,8 +311,8 @@ namespace EllaLio.ProjectX.Common
             // the launch cost, applied after base initialisation.
             if ((this.m_ownerShip.GetShipConfInfo() != null) && (this.m_ownerShip.GetShipConfInfo().Type == ShipType.ShipType_Flagship))
             {
-                float num = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x12f).Value / 100f;
-                this.AddEnergy(this.CalcLaunchEnergyCost() * num);
+                float initEnergyRatio = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x12f).Value / 100f;
+                this.AddEnergy(this.CalcLaunchEnergyCost() * initEnergyRatio);
             }
         }
 
@@ -358,30 +358,30 @@ namespace EllaLio.ProjectX.Common
 
         protected void TickForLaunchable()
         {
-            bool flag;
-            int num;
+            bool isLaunchable;
+            int errCode;
             // HasAvailableTarget is only queried when energy is full and the ship is alive. Its
             // error code is discarded.
             if (!this.IsEnergyFull() || this.m_ownerShip.IsDead())
             {
-                flag = false;
+                isLaunchable = false;
             }
             else
             {
-                num = 0;
-                flag = this.HasAvailableTarget(out num);
+                errCode = 0;
+                isLaunchable = this.HasAvailableTarget(out errCode);
             }
             // The event fires only on a change of state, true once when the weapon becomes
             // launchable and false once when it stops being launchable, not on every tick.
-            if (flag && !this.m_launchableOnPrevTick)
+            if (isLaunchable && !this.m_launchableOnPrevTick)
             {
                 this.OnSuperWeaponEquipLaunchable(true);
             }
-            else if (!flag && this.m_launchableOnPrevTick)
+            else if (!isLaunchable && this.m_launchableOnPrevTick)
             {
                 this.OnSuperWeaponEquipLaunchable(false);
             }
-            this.m_launchableOnPrevTick = flag;
+            this.m_launchableOnPrevTick = isLaunchable;
         }
     }
 }
