@@ -86,8 +86,8 @@ namespace EllaLio.ProjectX.Common.Client
 					// The lock target is resolved only to check it exists locally. If the target
 					// is unknown to this client, the current lock is cleared instead of locking
 					// onto nothing.
-					ILBSpaceTarget spaceTargetById6 = this.m_ownerShip.GetSpaceCtx().GetSpaceTargetById(lBSyncEventLockTarget.m_destObjectId);
-					if (spaceTargetById6 != null)
+					ILBSpaceTarget destTarget = this.m_ownerShip.GetSpaceCtx().GetSpaceTargetById(lBSyncEventLockTarget.m_destObjectId);
+					if (destTarget != null)
 					{
 						this.m_lbFireControll.OnSyncEventLockTarget(lBSyncEventLockTarget);
 					}
@@ -128,62 +128,62 @@ namespace EllaLio.ProjectX.Common.Client
 					break;
 				case LBSyncEventType.SuperEquipChannelEnd:
 				{
-					LBSynEventEquipChannelEnd evt15 = syncEvent as LBSynEventEquipChannelEnd;
-					this.m_lbWeaponEquip.OnSyncEventSuperEquipChannelEnd(evt15);
+					LBSynEventEquipChannelEnd evt = syncEvent as LBSynEventEquipChannelEnd;
+					this.m_lbWeaponEquip.OnSyncEventSuperEquipChannelEnd(evt);
 					break;
 				}
 				case LBSyncEventType.SuperEquipPeriodicDamageEnd:
 				{
-					LBSyncEventEquipPeriodicDamageEnd evt14 = syncEvent as LBSyncEventEquipPeriodicDamageEnd;
-					this.m_lbWeaponEquip.OnSyncEventSuperEquipPeriodicDamageEnd(evt14);
+					LBSyncEventEquipPeriodicDamageEnd evt = syncEvent as LBSyncEventEquipPeriodicDamageEnd;
+					this.m_lbWeaponEquip.OnSyncEventSuperEquipPeriodicDamageEnd(evt);
 					break;
 				}
 				case LBSyncEventType.EquipBlinkEnd:
 				{
-					LBSynEventEquipBlinkEnd evt13 = syncEvent as LBSynEventEquipBlinkEnd;
-					this.m_lbWeaponEquip.OnSynEventEquipBlinkEnd(evt13);
+					LBSynEventEquipBlinkEnd evt = syncEvent as LBSynEventEquipBlinkEnd;
+					this.m_lbWeaponEquip.OnSynEventEquipBlinkEnd(evt);
 					break;
 				}
 				case LBSyncEventType.EquipInvisibleEnd:
 				{
-					LBSynEventEquipInvisibleEnd evt12 = syncEvent as LBSynEventEquipInvisibleEnd;
-					this.m_lbWeaponEquip.OnSynEventEquipInvisibleEnd(evt12);
+					LBSynEventEquipInvisibleEnd evt = syncEvent as LBSynEventEquipInvisibleEnd;
+					this.m_lbWeaponEquip.OnSynEventEquipInvisibleEnd(evt);
 					break;
 				}
 				case LBSyncEventType.TacticalEquipEffectTime:
 				{
-					LBSyncEventTacticalEquipEffectTime evt11 = syncEvent as LBSyncEventTacticalEquipEffectTime;
-					this.m_lbWeaponEquip.OnSyncEventTacticalEquipTimeInfo(evt11);
+					LBSyncEventTacticalEquipEffectTime evt = syncEvent as LBSyncEventTacticalEquipEffectTime;
+					this.m_lbWeaponEquip.OnSyncEventTacticalEquipTimeInfo(evt);
 					break;
 				}
 				case LBSyncEventType.DroneDestoryedByDefender:
 				{
-					LBSyncEventDroneDestoryedByDefender evt10 = syncEvent as LBSyncEventDroneDestoryedByDefender;
-					this.m_lbWeaponEquip.OnSyncEventDroneDestoryedByDefender(evt10);
+					LBSyncEventDroneDestoryedByDefender evt = syncEvent as LBSyncEventDroneDestoryedByDefender;
+					this.m_lbWeaponEquip.OnSyncEventDroneDestoryedByDefender(evt);
 					break;
 				}
 				case LBSyncEventType.DroneDefenderPreCalcAttackMissile:
 				{
-					LBSyncEventDroneDefenderPreCalcAttackMissile evt9 = syncEvent as LBSyncEventDroneDefenderPreCalcAttackMissile;
-					this.m_lbDroneFireControll.OnSyncEventDroneDefenderPreCalcAttackMissile(evt9);
+					LBSyncEventDroneDefenderPreCalcAttackMissile evt = syncEvent as LBSyncEventDroneDefenderPreCalcAttackMissile;
+					this.m_lbDroneFireControll.OnSyncEventDroneDefenderPreCalcAttackMissile(evt);
 					break;
 				}
 				case LBSyncEventType.ReloadAmmoStart:
 				{
-					LBSyncEventReloadAmmoStart evt8 = syncEvent as LBSyncEventReloadAmmoStart;
-					this.m_lbWeaponEquip.OnSyncEventReloadAmmoStart(evt8);
+					LBSyncEventReloadAmmoStart evt = syncEvent as LBSyncEventReloadAmmoStart;
+					this.m_lbWeaponEquip.OnSyncEventReloadAmmoStart(evt);
 					break;
 				}
 				case LBSyncEventType.ReloadAmmoEnd:
 				{
-					LBSyncEventReloadAmmoEnd evt7 = syncEvent as LBSyncEventReloadAmmoEnd;
-					this.m_lbWeaponEquip.OnSyncEventReloadAmmoEnd(evt7);
+					LBSyncEventReloadAmmoEnd evt = syncEvent as LBSyncEventReloadAmmoEnd;
+					this.m_lbWeaponEquip.OnSyncEventReloadAmmoEnd(evt);
 					break;
 				}
 				case LBSyncEventType.SuperGroupEnergyAddToFull:
 				{
-					LBSynEventSuperGroupEnergyFull evt6 = syncEvent as LBSynEventSuperGroupEnergyFull;
-					this.m_lbWeaponEquip.OnSyncEventSuperGroupEnergyAddToFull(evt6);
+					LBSynEventSuperGroupEnergyFull evt = syncEvent as LBSynEventSuperGroupEnergyFull;
+					this.m_lbWeaponEquip.OnSyncEventSuperGroupEnergyAddToFull(evt);
 					break;
 				}
 				case LBSyncEventType.SetNpcInteraction:
@@ -196,8 +196,8 @@ namespace EllaLio.ProjectX.Common.Client
 				}
 				case LBSyncEventType.ClearNpcInteraction:
 				{
-					LogicBlockShipCompInteractionBase lBInteraction2 = this.m_ownerShip.GetLBInteraction();
-					lBInteraction2.ClearInteraction();
+					LogicBlockShipCompInteractionBase interaction = this.m_ownerShip.GetLBInteraction();
+					interaction.ClearInteraction();
 					break;
 				}
 				case LBSyncEventType.StartNpcInteraction:
@@ -205,52 +205,52 @@ namespace EllaLio.ProjectX.Common.Client
 					LBSynEventStartNpcInteraction lBSynEventStartNpcInteraction = syncEvent as LBSynEventStartNpcInteraction;
 					// The interaction starts only when the target object is known locally.
 					// Otherwise the event is dropped without logging.
-					ILBSpaceTarget spaceTargetById5 = this.m_ownerShip.GetSpaceCtx().GetSpaceTargetById(lBSynEventStartNpcInteraction.m_objectId);
-					if (spaceTargetById5 != null)
+					ILBSpaceTarget destTarget = this.m_ownerShip.GetSpaceCtx().GetSpaceTargetById(lBSynEventStartNpcInteraction.m_objectId);
+					if (destTarget != null)
 					{
 						// Assumes the owner is a player ship exposing an interaction maker of the
 						// client type. For any other owner the casts yield null and the call
 						// throws.
-						LogicBlockShipCompInteractionMakerClient logicBlockShipCompInteractionMakerClient2 = (this.m_ownerShip as ILBInSpacePlayerShip).GetLBInteractionMaker() as LogicBlockShipCompInteractionMakerClient;
-						logicBlockShipCompInteractionMakerClient2.InteractionStart(lBSynEventStartNpcInteraction.m_objectId, lBSynEventStartNpcInteraction.m_endSolarSystemTime);
+						LogicBlockShipCompInteractionMakerClient interactionMaker = (this.m_ownerShip as ILBInSpacePlayerShip).GetLBInteractionMaker() as LogicBlockShipCompInteractionMakerClient;
+						interactionMaker.InteractionStart(lBSynEventStartNpcInteraction.m_objectId, lBSynEventStartNpcInteraction.m_endSolarSystemTime);
 					}
 					break;
 				}
 				case LBSyncEventType.StopNpcInteraction:
 				{
 					LBSynEventStopNpcInteraction lBSynEventStopNpcInteraction = syncEvent as LBSynEventStopNpcInteraction;
-					LogicBlockShipCompInteractionMakerClient logicBlockShipCompInteractionMakerClient3 = (this.m_ownerShip as ILBInSpacePlayerShip).GetLBInteractionMaker() as LogicBlockShipCompInteractionMakerClient;
+					LogicBlockShipCompInteractionMakerClient interactionMaker = (this.m_ownerShip as ILBInSpacePlayerShip).GetLBInteractionMaker() as LogicBlockShipCompInteractionMakerClient;
 					// The shield, armor and energy fields are read through .Value, so each must
 					// carry a value or the access throws.
-					logicBlockShipCompInteractionMakerClient3.InteractionEnd(lBSynEventStopNpcInteraction.m_reason, lBSynEventStopNpcInteraction.m_shipShield.Value, lBSynEventStopNpcInteraction.m_shipArmor.Value, lBSynEventStopNpcInteraction.m_shipEnergy.Value);
+					interactionMaker.InteractionEnd(lBSynEventStopNpcInteraction.m_reason, lBSynEventStopNpcInteraction.m_shipShield.Value, lBSynEventStopNpcInteraction.m_shipArmor.Value, lBSynEventStopNpcInteraction.m_shipEnergy.Value);
 					break;
 				}
 				case LBSyncEventType.SetTargetNotice:
 				{
-					LBSynEventSetTargetNotice evt5 = syncEvent as LBSynEventSetTargetNotice;
+					LBSynEventSetTargetNotice evt = syncEvent as LBSynEventSetTargetNotice;
 					// The notice flag is applied only when the target is known locally. A missing
 					// target is logged as an error, unlike ClearTargetNotice, which ignores it.
-					ILBSpaceTarget spaceTargetById3 = this.m_ownerShip.GetSpaceCtx().GetSpaceTargetById(evt5.m_objectId);
-					if (spaceTargetById3 != null)
+					ILBSpaceTarget destTarget = this.m_ownerShip.GetSpaceCtx().GetSpaceTargetById(evt.m_objectId);
+					if (destTarget != null)
 					{
 						// The target is assumed to be a ship. Any other space target makes the
 						// cast null and the property access throws.
-						LogicBlockShipCompSpaceTargetBase lBSpaceTarget = (spaceTargetById3 as ILBInSpaceShip).GetLBSpaceTarget();
-						lBSpaceTarget.TargetNoticeFlag = evt5.m_noticeType;
+						LogicBlockShipCompSpaceTargetBase lBSpaceTarget = (destTarget as ILBInSpaceShip).GetLBSpaceTarget();
+						lBSpaceTarget.TargetNoticeFlag = evt.m_noticeType;
 					}
 					else
 					{
-						CommonLogHelper.LogImp.ErrorLog(true, "LBSyncEventType.SetTargetNotice error: targetObjId = " + evt5.m_objectId.ToString() + " targetShip == null");
+						CommonLogHelper.LogImp.ErrorLog(true, "LBSyncEventType.SetTargetNotice error: targetObjId = " + evt.m_objectId.ToString() + " targetShip == null");
 					}
 					break;
 				}
 				case LBSyncEventType.ClearTargetNotice:
 				{
-					LBSynEventClearTargetNotice evt4 = syncEvent as LBSynEventClearTargetNotice;
-					ILBSpaceTarget spaceTargetById4 = this.m_ownerShip.GetSpaceCtx().GetSpaceTargetById(evt4.m_objectId);
-					if (spaceTargetById4 != null)
+					LBSynEventClearTargetNotice evt = syncEvent as LBSynEventClearTargetNotice;
+					ILBSpaceTarget destTarget = this.m_ownerShip.GetSpaceCtx().GetSpaceTargetById(evt.m_objectId);
+					if (destTarget != null)
 					{
-						(spaceTargetById4 as ILBInSpaceShip).GetLBSpaceTarget().TargetNoticeFlag = TargetNoticeType.None;
+						(destTarget as ILBInSpaceShip).GetLBSpaceTarget().TargetNoticeFlag = TargetNoticeType.None;
 					}
 					break;
 				}
@@ -292,23 +292,23 @@ namespace EllaLio.ProjectX.Common.Client
 					uint num = lBSynEventDropBoxPickStart.m_pickEndTime - eventTime;
 					// Applied only for player ships with a locally known drop box. Otherwise the
 					// start is dropped.
-					ILBInSpacePlayerShip iLBInSpacePlayerShip5 = this.m_ownerShip as ILBInSpacePlayerShip;
+					ILBInSpacePlayerShip playerShip = this.m_ownerShip as ILBInSpacePlayerShip;
 					ILBSpaceDropBox spaceDropBoxById = this.m_ownerShip.GetSpaceCtx().GetSpaceDropBoxById(lBSynEventDropBoxPickStart.m_destBoxObjectId);
 					// Both lookups are checked here, so a missing box or a non-player owner
 					// silently ignores the event.
-					if (iLBInSpacePlayerShip5 != null && spaceDropBoxById != null)
+					if (playerShip != null && spaceDropBoxById != null)
 					{
-						(iLBInSpacePlayerShip5.GetLBPickDropBox() as LogicBlockShipCompPickDropBoxClient).OnSyncEventPickDropBoxStart(spaceDropBoxById, num);
+						(playerShip.GetLBPickDropBox() as LogicBlockShipCompPickDropBoxClient).OnSyncEventPickDropBoxStart(spaceDropBoxById, num);
 					}
 					break;
 				}
 				case LBSyncEventType.DropBoxPickEnd:
 				{
 					LBSynEventDropBoxPickEnd lBSynEventDropBoxPickEnd = syncEvent as LBSynEventDropBoxPickEnd;
-					ILBInSpacePlayerShip iLBInSpacePlayerShip4 = this.m_ownerShip as ILBInSpacePlayerShip;
-					if (iLBInSpacePlayerShip4 != null)
+					ILBInSpacePlayerShip playerShip = this.m_ownerShip as ILBInSpacePlayerShip;
+					if (playerShip != null)
 					{
-						(iLBInSpacePlayerShip4.GetLBPickDropBox() as LogicBlockShipCompPickDropBoxClient).OnSyncEventPickDropBoxEnd(lBSynEventDropBoxPickEnd.m_itemList);
+						(playerShip.GetLBPickDropBox() as LogicBlockShipCompPickDropBoxClient).OnSyncEventPickDropBoxEnd(lBSynEventDropBoxPickEnd.m_itemList);
 					}
 					break;
 				}
@@ -326,87 +326,87 @@ namespace EllaLio.ProjectX.Common.Client
 				case LBSyncEventType.SceneWingShipSettingChanged:
 				{
 					LBSyncEventSceneWingShipSettingChanged lBSyncEventSceneWingShipSettingChanged = syncEvent as LBSyncEventSceneWingShipSettingChanged;
-					ILBInSpacePlayerShip iLBInSpacePlayerShip6 = this.m_ownerShip as ILBInSpacePlayerShip;
-					if (iLBInSpacePlayerShip6 != null)
+					ILBInSpacePlayerShip playerShip = this.m_ownerShip as ILBInSpacePlayerShip;
+					if (playerShip != null)
 					{
-						(iLBInSpacePlayerShip6.GetLBWingShipCtrl() as LogicBlockShipCompWingShipCtrlClient).SyncSceneWingShipSettingChanged(lBSyncEventSceneWingShipSettingChanged.m_setting);
+						(playerShip.GetLBWingShipCtrl() as LogicBlockShipCompWingShipCtrlClient).SyncSceneWingShipSettingChanged(lBSyncEventSceneWingShipSettingChanged.m_setting);
 					}
 					break;
 				}
 				case LBSyncEventType.WingShipSet:
 				{
 					LBSyncEventWingShipSet lBSyncEventWingShipSet = syncEvent as LBSyncEventWingShipSet;
-					ILBInSpacePlayerShip iLBInSpacePlayerShip7 = this.m_ownerShip as ILBInSpacePlayerShip;
-					if (iLBInSpacePlayerShip7 != null)
+					ILBInSpacePlayerShip playerShip = this.m_ownerShip as ILBInSpacePlayerShip;
+					if (playerShip != null)
 					{
-						(iLBInSpacePlayerShip7.GetLBWingShipCtrl() as LogicBlockShipCompWingShipCtrlClient).SyncWingShipSet(lBSyncEventWingShipSet.m_objId);
+						(playerShip.GetLBWingShipCtrl() as LogicBlockShipCompWingShipCtrlClient).SyncWingShipSet(lBSyncEventWingShipSet.m_objId);
 					}
 					break;
 				}
 				case LBSyncEventType.WingShipUnSet:
 				{
-					ILBInSpacePlayerShip iLBInSpacePlayerShip11 = this.m_ownerShip as ILBInSpacePlayerShip;
-					if (iLBInSpacePlayerShip11 != null)
+					ILBInSpacePlayerShip playerShip = this.m_ownerShip as ILBInSpacePlayerShip;
+					if (playerShip != null)
 					{
-						(iLBInSpacePlayerShip11.GetLBWingShipCtrl() as LogicBlockShipCompWingShipCtrlClient).SyncWingShipUnset();
+						(playerShip.GetLBWingShipCtrl() as LogicBlockShipCompWingShipCtrlClient).SyncWingShipUnset();
 					}
 					break;
 				}
 				case LBSyncEventType.ResetJustCrime:
 				{
 					LBSyncEventResetJustCrime lBSyncEventResetJustCrime = syncEvent as LBSyncEventResetJustCrime;
-					ILBInSpacePlayerShip iLBInSpacePlayerShip8 = this.m_ownerShip as ILBInSpacePlayerShip;
-					if (iLBInSpacePlayerShip8 != null)
+					ILBInSpacePlayerShip playerShip = this.m_ownerShip as ILBInSpacePlayerShip;
+					if (playerShip != null)
 					{
-						(iLBInSpacePlayerShip8.GetLBPVP() as LogicBlockShipCompPVPClient).SyncResetJustCrime(lBSyncEventResetJustCrime.EndTime);
+						(playerShip.GetLBPVP() as LogicBlockShipCompPVPClient).SyncResetJustCrime(lBSyncEventResetJustCrime.EndTime);
 					}
 					break;
 				}
 				case LBSyncEventType.ResetCriminalHunter:
 				{
 					LBSyncEventResetCriminalHunter lBSyncEventResetCriminalHunter = syncEvent as LBSyncEventResetCriminalHunter;
-					ILBInSpacePlayerShip iLBInSpacePlayerShip9 = this.m_ownerShip as ILBInSpacePlayerShip;
-					if (iLBInSpacePlayerShip9 != null)
+					ILBInSpacePlayerShip playerShip = this.m_ownerShip as ILBInSpacePlayerShip;
+					if (playerShip != null)
 					{
-						(iLBInSpacePlayerShip9.GetLBPVP() as LogicBlockShipCompPVPClient).SyncResetCriminalHunter(lBSyncEventResetCriminalHunter.EndTime);
+						(playerShip.GetLBPVP() as LogicBlockShipCompPVPClient).SyncResetCriminalHunter(lBSyncEventResetCriminalHunter.EndTime);
 					}
 					break;
 				}
 				case LBSyncEventType.JustCrimeTimeOut:
 				{
-					ILBInSpacePlayerShip iLBInSpacePlayerShip12 = this.m_ownerShip as ILBInSpacePlayerShip;
-					if (iLBInSpacePlayerShip12 != null)
+					ILBInSpacePlayerShip playerShip = this.m_ownerShip as ILBInSpacePlayerShip;
+					if (playerShip != null)
 					{
-						(iLBInSpacePlayerShip12.GetLBPVP() as LogicBlockShipCompPVPClient).SyncJustCrimeTimeOut();
+						(playerShip.GetLBPVP() as LogicBlockShipCompPVPClient).SyncJustCrimeTimeOut();
 					}
 					break;
 				}
 				case LBSyncEventType.CriminalHunterTimeOut:
 				{
-					ILBInSpacePlayerShip iLBInSpacePlayerShip13 = this.m_ownerShip as ILBInSpacePlayerShip;
-					if (iLBInSpacePlayerShip13 != null)
+					ILBInSpacePlayerShip playerShip = this.m_ownerShip as ILBInSpacePlayerShip;
+					if (playerShip != null)
 					{
-						(iLBInSpacePlayerShip13.GetLBPVP() as LogicBlockShipCompPVPClient).SyncCriminalHunterTimeOut();
+						(playerShip.GetLBPVP() as LogicBlockShipCompPVPClient).SyncCriminalHunterTimeOut();
 					}
 					break;
 				}
 				case LBSyncEventType.IncCriminalLevel:
 				{
 					LBSyncEventIncCriminalLevel lBSyncEventIncCriminalLevel = syncEvent as LBSyncEventIncCriminalLevel;
-					ILBInSpacePlayerShip iLBInSpacePlayerShip14 = this.m_ownerShip as ILBInSpacePlayerShip;
-					if (iLBInSpacePlayerShip14 != null)
+					ILBInSpacePlayerShip playerShip = this.m_ownerShip as ILBInSpacePlayerShip;
+					if (playerShip != null)
 					{
-						(iLBInSpacePlayerShip14.GetLBPVP() as LogicBlockShipCompPVPClient).SyncIncCriminalLevel(lBSyncEventIncCriminalLevel.IncValue);
+						(playerShip.GetLBPVP() as LogicBlockShipCompPVPClient).SyncIncCriminalLevel(lBSyncEventIncCriminalLevel.IncValue);
 					}
 					break;
 				}
 				case LBSyncEventType.NpcFactionInfoChanged:
 				{
 					LBSyncEventNpcFactionInfoChanged lBSyncEventNpcFactionInfoChanged = syncEvent as LBSyncEventNpcFactionInfoChanged;
-					ILBInSpaceNpcShip iLBInSpaceNpcShip2 = this.m_ownerShip as ILBInSpaceNpcShip;
+					ILBInSpaceNpcShip npcShip = this.m_ownerShip as ILBInSpaceNpcShip;
 					// Only NPC owners change faction. The IFF block is assumed to be the NPC
 					// variant.
-					if (iLBInSpaceNpcShip2 != null)
+					if (npcShip != null)
 					{
 						(this.m_ownerShip.GetLBIFF() as LogicBlockShipCompIFF4Npc).ResetFactionId(lBSyncEventNpcFactionInfoChanged.FactionId);
 					}
@@ -414,9 +414,9 @@ namespace EllaLio.ProjectX.Common.Client
 				}
 				case LBSyncEventType.ReloadAllWeaponAmmo:
 				{
-					ILBInSpacePlayerShip iLBInSpacePlayerShip3 = this.m_ownerShip as ILBInSpacePlayerShip;
+					ILBInSpacePlayerShip playerShip = this.m_ownerShip as ILBInSpacePlayerShip;
 					// Only player ships reload from this event. Zero is passed as the argument.
-					if (iLBInSpacePlayerShip3 != null)
+					if (playerShip != null)
 					{
 						this.m_lbWeaponEquip.OnReloadAllWeaponAmmo(0);
 					}
@@ -425,37 +425,37 @@ namespace EllaLio.ProjectX.Common.Client
 				case LBSyncEventType.ShipItemStoreAddItem:
 				{
 					LBSyncEventShipItemStoreAddItem lBSyncEventShipItemStoreAddItem = syncEvent as LBSyncEventShipItemStoreAddItem;
-					ILBInSpacePlayerShip iLBInSpacePlayerShip10 = this.m_ownerShip as ILBInSpacePlayerShip;
-					if (iLBInSpacePlayerShip10 != null)
+					ILBInSpacePlayerShip playerShip = this.m_ownerShip as ILBInSpacePlayerShip;
+					if (playerShip != null)
 					{
-						(iLBInSpacePlayerShip10.GetLBShipItemStore() as LogicBlockShipCompItemStoreClient).OnSyncEventShipItemStoreAddItem(lBSyncEventShipItemStoreAddItem.m_itemList);
+						(playerShip.GetLBShipItemStore() as LogicBlockShipCompItemStoreClient).OnSyncEventShipItemStoreAddItem(lBSyncEventShipItemStoreAddItem.m_itemList);
 					}
 					break;
 				}
 				case LBSyncEventType.ShipItemStoreRemoveItem:
 				{
 					LBSyncEventShipItemStoreRemoveItem lBSyncEventShipItemStoreRemoveItem = syncEvent as LBSyncEventShipItemStoreRemoveItem;
-					ILBInSpacePlayerShip iLBInSpacePlayerShip15 = this.m_ownerShip as ILBInSpacePlayerShip;
-					if (iLBInSpacePlayerShip15 != null)
+					ILBInSpacePlayerShip playerShip = this.m_ownerShip as ILBInSpacePlayerShip;
+					if (playerShip != null)
 					{
-						(iLBInSpacePlayerShip15.GetLBShipItemStore() as LogicBlockShipCompItemStoreClient).OnSyncEventShipItemStoreRemoveItem(lBSyncEventShipItemStoreRemoveItem.m_itemList);
+						(playerShip.GetLBShipItemStore() as LogicBlockShipCompItemStoreClient).OnSyncEventShipItemStoreRemoveItem(lBSyncEventShipItemStoreRemoveItem.m_itemList);
 					}
 					break;
 				}
 				case LBSyncEventType.EmptyShipItemStore:
 				{
-					ILBInSpacePlayerShip iLBInSpacePlayerShip17 = this.m_ownerShip as ILBInSpacePlayerShip;
-					if (iLBInSpacePlayerShip17 != null)
+					ILBInSpacePlayerShip playerShip = this.m_ownerShip as ILBInSpacePlayerShip;
+					if (playerShip != null)
 					{
-						(iLBInSpacePlayerShip17.GetLBShipItemStore() as LogicBlockShipCompItemStoreClient).OnEmptyShipItemStore(0);
+						(playerShip.GetLBShipItemStore() as LogicBlockShipCompItemStoreClient).OnEmptyShipItemStore(0);
 					}
 					break;
 				}
 				case LBSyncEventType.WeaponAmmoReloadByPercent:
 				{
 					LBSyncEventWeaponAmmoReloadByPercent lBSyncEventWeaponAmmoReloadByPercent = syncEvent as LBSyncEventWeaponAmmoReloadByPercent;
-					ILBInSpacePlayerShip iLBInSpacePlayerShip16 = this.m_ownerShip as ILBInSpacePlayerShip;
-					if (iLBInSpacePlayerShip16 != null)
+					ILBInSpacePlayerShip playerShip = this.m_ownerShip as ILBInSpacePlayerShip;
+					if (playerShip != null)
 					{
 						this.m_lbWeaponEquip.OnSyncEventAmmoReloadByPercent(lBSyncEventWeaponAmmoReloadByPercent);
 					}
@@ -466,13 +466,13 @@ namespace EllaLio.ProjectX.Common.Client
 					LBSynEventSetTargetHideInTargetList lBSynEventSetTargetHideInTargetList = syncEvent as LBSynEventSetTargetHideInTargetList;
 					// Hide state is applied only to locally known targets, but the log line is
 					// written either way and records whether the target was missing.
-					ILBSpaceTarget spaceTargetById2 = this.m_ownerShip.GetSpaceCtx().GetSpaceTargetById(lBSynEventSetTargetHideInTargetList.m_objectId);
-					if (spaceTargetById2 != null)
+					ILBSpaceTarget destTarget = this.m_ownerShip.GetSpaceCtx().GetSpaceTargetById(lBSynEventSetTargetHideInTargetList.m_objectId);
+					if (destTarget != null)
 					{
-						LogicBlockShipCompSpaceTargetBase lBSpaceTarget3 = (spaceTargetById2 as ILBInSpaceShip).GetLBSpaceTarget();
-						lBSpaceTarget3.IsHideInTargetList = lBSynEventSetTargetHideInTargetList.m_isHide;
+						LogicBlockShipCompSpaceTargetBase spaceTarget = (destTarget as ILBInSpaceShip).GetLBSpaceTarget();
+						spaceTarget.IsHideInTargetList = lBSynEventSetTargetHideInTargetList.m_isHide;
 					}
-					CommonLogHelper.LogImp.DebugLog(true, "LBSyncEventType.SetTargetHideInTargetList: objId={0}, isHide={1}，isTargetShipNull={2}", lBSynEventSetTargetHideInTargetList.m_objectId, lBSynEventSetTargetHideInTargetList.m_isHide, spaceTargetById2 == null);
+					CommonLogHelper.LogImp.DebugLog(true, "LBSyncEventType.SetTargetHideInTargetList: objId={0}, isHide={1}，isTargetShipNull={2}", lBSynEventSetTargetHideInTargetList.m_objectId, lBSynEventSetTargetHideInTargetList.m_isHide, destTarget == null);
 					break;
 				}
 				case LBSyncEventType.SetTargetNotAttackable:
@@ -482,21 +482,21 @@ namespace EllaLio.ProjectX.Common.Client
 					ILBSpaceTarget spaceTargetById = this.m_ownerShip.GetSpaceCtx().GetSpaceTargetById(lBSynEventSetTargetNotAttackable.m_objectId);
 					if (spaceTargetById != null)
 					{
-						LogicBlockShipCompSpaceTargetBase lBSpaceTarget2 = (spaceTargetById as ILBInSpaceShip).GetLBSpaceTarget();
-						lBSpaceTarget2.IsNpcNotAttackable = lBSynEventSetTargetNotAttackable.m_isNotAttackable;
+						LogicBlockShipCompSpaceTargetBase spaceTarget = (spaceTargetById as ILBInSpaceShip).GetLBSpaceTarget();
+						spaceTarget.IsNpcNotAttackable = lBSynEventSetTargetNotAttackable.m_isNotAttackable;
 					}
 					break;
 				}
 				case LBSyncEventType.ResetWeaponEquipGroupCD:
 				{
-					LBSynEventResetWeaponEquipGroupCD evt3 = syncEvent as LBSynEventResetWeaponEquipGroupCD;
-					this.m_lbWeaponEquip.OnSynEventResetWeaponEquipGroupCD(evt3.m_highSlotGroupCDEndTime, evt3.m_middleSlotGroupCDEndTime);
+					LBSynEventResetWeaponEquipGroupCD evt = syncEvent as LBSynEventResetWeaponEquipGroupCD;
+					this.m_lbWeaponEquip.OnSynEventResetWeaponEquipGroupCD(evt.m_highSlotGroupCDEndTime, evt.m_middleSlotGroupCDEndTime);
 					break;
 				}
 				case LBSyncEventType.ResetTacticalEquipGroupCD:
 				{
-					LBSynEventResetTacticalEquipGroupCD evt2 = syncEvent as LBSynEventResetTacticalEquipGroupCD;
-					this.m_lbWeaponEquip.OnSynEventResetTacticalEquipGroupCD(evt2.m_tacticalEquipGroupCDEndTime);
+					LBSynEventResetTacticalEquipGroupCD evt = syncEvent as LBSynEventResetTacticalEquipGroupCD;
+					this.m_lbWeaponEquip.OnSynEventResetTacticalEquipGroupCD(evt.m_tacticalEquipGroupCDEndTime);
 					break;
 				}
 				case LBSyncEventType.SuperEnergyModify:
@@ -551,26 +551,26 @@ namespace EllaLio.ProjectX.Common.Client
 					// A hard cast, unlike the soft casts elsewhere. A non-flagship owner receiving
 					// any FlagShipTeleport event throws InvalidCastException and aborts the rest
 					// of the batch.
-					ILBInSpaceFlagShip iLBInSpaceFlagShip6 = (ILBInSpaceFlagShip)m_ownerShip;
-					(iLBInSpaceFlagShip6.GetLBFlagShipTeleport() as LogicBlockFlagShipCompTeleportClient).OnSyncEventFlagShipTeleportStartCharging();
+					ILBInSpaceFlagShip flagShip = (ILBInSpaceFlagShip)m_ownerShip;
+					(flagShip.GetLBFlagShipTeleport() as LogicBlockFlagShipCompTeleportClient).OnSyncEventFlagShipTeleportStartCharging();
 					break;
 				}
 				case LBSyncEventType.FlagShipTeleportChargingFinish:
 				{
-					ILBInSpaceFlagShip iLBInSpaceFlagShip5 = (ILBInSpaceFlagShip)m_ownerShip;
-					(iLBInSpaceFlagShip5.GetLBFlagShipTeleport() as LogicBlockFlagShipCompTeleportClient).OnSyncEventFlagShipTeleportChargingFinish();
+					ILBInSpaceFlagShip flagShip = (ILBInSpaceFlagShip)m_ownerShip;
+					(flagShip.GetLBFlagShipTeleport() as LogicBlockFlagShipCompTeleportClient).OnSyncEventFlagShipTeleportChargingFinish();
 					break;
 				}
 				case LBSyncEventType.FlagShipTeleportChargingFail:
 				{
-					ILBInSpaceFlagShip iLBInSpaceFlagShip4 = (ILBInSpaceFlagShip)m_ownerShip;
-					(iLBInSpaceFlagShip4.GetLBFlagShipTeleport() as LogicBlockFlagShipCompTeleportClient).OnSyncEventFlagShipTeleportChargingFail();
+					ILBInSpaceFlagShip flagShip = (ILBInSpaceFlagShip)m_ownerShip;
+					(flagShip.GetLBFlagShipTeleport() as LogicBlockFlagShipCompTeleportClient).OnSyncEventFlagShipTeleportChargingFail();
 					break;
 				}
 				case LBSyncEventType.FlagShipTeleportProcessingFail:
 				{
-					ILBInSpaceFlagShip iLBInSpaceFlagShip3 = (ILBInSpaceFlagShip)m_ownerShip;
-					(iLBInSpaceFlagShip3.GetLBFlagShipTeleport() as LogicBlockFlagShipCompTeleportClient).OnSyncEventFlagShipTeleportProcessingFail();
+					ILBInSpaceFlagShip flagShip = (ILBInSpaceFlagShip)m_ownerShip;
+					(flagShip.GetLBFlagShipTeleport() as LogicBlockFlagShipCompTeleportClient).OnSyncEventFlagShipTeleportProcessingFail();
 					break;
 				}
 				}
