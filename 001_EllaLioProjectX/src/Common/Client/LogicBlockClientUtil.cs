@@ -659,233 +659,233 @@ namespace EllaLio.ProjectX.Common.Client
         switch ((LBSyncEventType) synEvent.Type)
         {
           case LBSyncEventType.NormalAttackLaunch:
-            LBSyncEventNormalAttackLaunch attackLaunch1 = new LBSyncEventNormalAttackLaunch();
-            attackLaunch1.m_destObjectId = synEvent.TargetObjId;
+            LBSyncEventNormalAttackLaunch normalAttackLaunch = new LBSyncEventNormalAttackLaunch();
+            normalAttackLaunch.m_destObjectId = synEvent.TargetObjId;
             // The target lookup happens after m_destObjectId is set. On failure only an error is
             // logged, and the half-built event is discarded by the null check at the end.
-            ILBSpaceTarget spaceTargetById1 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            if (spaceTargetById1 == null)
+            ILBSpaceTarget normalAttackTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            if (normalAttackTarget == null)
             {
               CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.NormalAttack error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
               break;
             }
             // The normal-attack group is cast to its client type. Any other type gives null, and
             // Convert2 then fails on GetGroupIndex.
-            LBWeaponGroupNormalAttackClient attackWeaponGroup1 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetNormalAttackWeaponGroup() as LBWeaponGroupNormalAttackClient;
-            attackLaunch1.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessBulletGunLaunch(synEvent.BulletGunLaunchProcess, attackWeaponGroup1, srcSpaceShip, spaceTargetById1, spaceCtx);
+            LBWeaponGroupNormalAttackClient normalAttackGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetNormalAttackWeaponGroup() as LBWeaponGroupNormalAttackClient;
+            normalAttackLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessBulletGunLaunch(synEvent.BulletGunLaunchProcess, normalAttackGroup, srcSpaceShip, normalAttackTarget, spaceCtx);
             // The process source is set after conversion, because the converters always initialize
             // it with a null source.
-            attackLaunch1.m_process.SetProcessSource(attackWeaponGroup1);
-            attackLaunch1.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
-            lbSyncEvent = (LBSyncEvent) attackLaunch1;
+            normalAttackLaunch.m_process.SetProcessSource(normalAttackGroup);
+            normalAttackLaunch.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
+            lbSyncEvent = (LBSyncEvent) normalAttackLaunch;
             break;
           case LBSyncEventType.RailgunLaunch:
-            LBSyncEventRailgunLaunch railgunLaunch1 = new LBSyncEventRailgunLaunch();
-            railgunLaunch1.m_destObjectId = synEvent.TargetObjId;
-            ILBSpaceTarget spaceTargetById2 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            if (spaceTargetById2 == null)
+            LBSyncEventRailgunLaunch railgunLaunch = new LBSyncEventRailgunLaunch();
+            railgunLaunch.m_destObjectId = synEvent.TargetObjId;
+            ILBSpaceTarget railgunTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            if (railgunTarget == null)
             {
               CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.RailgunLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
               break;
             }
             // The high-slot group is picked by WeaponGroupIndex. It must be a railgun client group
             // for the cast to succeed.
-            LBWeaponGroupRailgunClient groupByIndex1 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupRailgunClient;
-            railgunLaunch1.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessBulletGunLaunch(synEvent.BulletGunLaunchProcess, groupByIndex1, srcSpaceShip, spaceTargetById2, spaceCtx);
-            railgunLaunch1.m_process.SetProcessSource(groupByIndex1);
-            railgunLaunch1.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
-            lbSyncEvent = (LBSyncEvent) railgunLaunch1;
+            LBWeaponGroupRailgunClient railgunGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupRailgunClient;
+            railgunLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessBulletGunLaunch(synEvent.BulletGunLaunchProcess, railgunGroup, srcSpaceShip, railgunTarget, spaceCtx);
+            railgunLaunch.m_process.SetProcessSource(railgunGroup);
+            railgunLaunch.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
+            lbSyncEvent = (LBSyncEvent) railgunLaunch;
             break;
           case LBSyncEventType.CannonLaunch:
-            LBSyncEventCannonLaunch cannonLaunch1 = new LBSyncEventCannonLaunch();
-            cannonLaunch1.m_destObjectId = synEvent.TargetObjId;
-            ILBSpaceTarget spaceTargetById3 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            if (spaceTargetById3 == null)
+            LBSyncEventCannonLaunch cannonLaunch = new LBSyncEventCannonLaunch();
+            cannonLaunch.m_destObjectId = synEvent.TargetObjId;
+            ILBSpaceTarget cannonTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            if (cannonTarget == null)
             {
               CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.CannonLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
               break;
             }
-            LBWeaponGroupCannonClient groupByIndex2 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupCannonClient;
-            cannonLaunch1.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessBulletGunLaunch(synEvent.BulletGunLaunchProcess, groupByIndex2, srcSpaceShip, spaceTargetById3, spaceCtx);
-            cannonLaunch1.m_process.SetProcessSource(groupByIndex2);
-            cannonLaunch1.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
-            lbSyncEvent = (LBSyncEvent) cannonLaunch1;
+            LBWeaponGroupCannonClient cannonGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupCannonClient;
+            cannonLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessBulletGunLaunch(synEvent.BulletGunLaunchProcess, cannonGroup, srcSpaceShip, cannonTarget, spaceCtx);
+            cannonLaunch.m_process.SetProcessSource(cannonGroup);
+            cannonLaunch.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
+            lbSyncEvent = (LBSyncEvent) cannonLaunch;
             break;
           case LBSyncEventType.SuperRailgunLaunch:
             LBSyncEventSuperRailgunLaunch superRailgunLaunch = new LBSyncEventSuperRailgunLaunch();
             // Super launches do not record m_destObjectId or a group cooldown end time; only
             // normal-slot launches do.
-            ILBSpaceTarget spaceTargetById4 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            if (spaceTargetById4 == null)
+            ILBSpaceTarget superRailgunTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            if (superRailgunTarget == null)
             {
               CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.SuperRailgunLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
               break;
             }
-            LBSuperWeaponGroupRailgunClient superWeaponGroup1 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperWeaponGroup() as LBSuperWeaponGroupRailgunClient;
+            LBSuperWeaponGroupRailgunClient superRailgunGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperWeaponGroup() as LBSuperWeaponGroupRailgunClient;
             // The total unit count is passed as the wave count argument.
-            superRailgunLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperRailgunLaunch(synEvent.SuperRailgunLaunchProcess, (LBSuperWeaponGroupBase) superWeaponGroup1, srcSpaceShip, spaceTargetById4, spaceCtx, superWeaponGroup1.GetTotalUnitCount());
-            superRailgunLaunch.m_process.SetProcessSource(superWeaponGroup1);
+            superRailgunLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperRailgunLaunch(synEvent.SuperRailgunLaunchProcess, (LBSuperWeaponGroupBase) superRailgunGroup, srcSpaceShip, superRailgunTarget, spaceCtx, superRailgunGroup.GetTotalUnitCount());
+            superRailgunLaunch.m_process.SetProcessSource(superRailgunGroup);
             lbSyncEvent = (LBSyncEvent) superRailgunLaunch;
             break;
           case LBSyncEventType.PlasmaLaunch:
-            LBSyncEventPlasmaLaunch plasmaLaunch1 = new LBSyncEventPlasmaLaunch();
-            plasmaLaunch1.m_destObjectId = synEvent.TargetObjId;
-            ILBSpaceTarget spaceTargetById5 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            if (spaceTargetById5 == null)
+            LBSyncEventPlasmaLaunch plasmaLaunch = new LBSyncEventPlasmaLaunch();
+            plasmaLaunch.m_destObjectId = synEvent.TargetObjId;
+            ILBSpaceTarget plasmaTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            if (plasmaTarget == null)
             {
               CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.PlasmaLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
               break;
             }
-            LBWeaponGroupPlasmaClient groupByIndex3 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupPlasmaClient;
-            plasmaLaunch1.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessBulletGunLaunch(synEvent.BulletGunLaunchProcess, groupByIndex3, srcSpaceShip, spaceTargetById5, spaceCtx);
-            plasmaLaunch1.m_process.SetProcessSource(groupByIndex3);
-            plasmaLaunch1.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
-            lbSyncEvent = (LBSyncEvent) plasmaLaunch1;
+            LBWeaponGroupPlasmaClient plasmaGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupPlasmaClient;
+            plasmaLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessBulletGunLaunch(synEvent.BulletGunLaunchProcess, plasmaGroup, srcSpaceShip, plasmaTarget, spaceCtx);
+            plasmaLaunch.m_process.SetProcessSource(plasmaGroup);
+            plasmaLaunch.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
+            lbSyncEvent = (LBSyncEvent) plasmaLaunch;
             break;
           case LBSyncEventType.SuperPlasmaLaunch:
             LBSyncEventSuperPlasmaLaunch superPlasmaLaunch = new LBSyncEventSuperPlasmaLaunch();
-            ILBSpaceTarget spaceTargetById6 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            if (spaceTargetById6 == null)
+            ILBSpaceTarget superPlasmaTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            if (superPlasmaTarget == null)
             {
               CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.SuperPlasmaLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
               break;
             }
-            LBSuperWeaponGroupPlasmaClient superWeaponGroup2 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperWeaponGroup() as LBSuperWeaponGroupPlasmaClient;
-            superPlasmaLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperPlasmaLaunch(synEvent.SuperPlasmaLaunchProcess, superWeaponGroup2, srcSpaceShip, spaceTargetById6, spaceCtx, superWeaponGroup2.GetTotalUnitCount());
-            superPlasmaLaunch.m_process.SetProcessSource(superWeaponGroup2);
+            LBSuperWeaponGroupPlasmaClient superPlasmaGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperWeaponGroup() as LBSuperWeaponGroupPlasmaClient;
+            superPlasmaLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperPlasmaLaunch(synEvent.SuperPlasmaLaunchProcess, superPlasmaGroup, srcSpaceShip, superPlasmaTarget, spaceCtx, superPlasmaGroup.GetTotalUnitCount());
+            superPlasmaLaunch.m_process.SetProcessSource(superPlasmaGroup);
             lbSyncEvent = (LBSyncEvent) superPlasmaLaunch;
             break;
           case LBSyncEventType.MissileLaunch:
-            LBSyncEventMissileLaunch missileLaunch1 = new LBSyncEventMissileLaunch();
-            missileLaunch1.m_destObjectId = synEvent.TargetObjId;
-            ILBSpaceTarget spaceTargetById7 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            if (spaceTargetById7 == null)
+            LBSyncEventMissileLaunch missileLaunch = new LBSyncEventMissileLaunch();
+            missileLaunch.m_destObjectId = synEvent.TargetObjId;
+            ILBSpaceTarget missileTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            if (missileTarget == null)
             {
               CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.MissileLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
               break;
             }
-            LBWeaponGroupMissileClient groupByIndex4 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupMissileClient;
+            LBWeaponGroupMissileClient missileGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupMissileClient;
             // The missile branch reuses the BulletGunLaunchProcess payload from the wire event.
-            missileLaunch1.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessMissileLaunch(synEvent.BulletGunLaunchProcess, groupByIndex4, srcSpaceShip, spaceTargetById7, spaceCtx);
-            missileLaunch1.m_process.SetProcessSource(groupByIndex4);
-            missileLaunch1.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
-            lbSyncEvent = (LBSyncEvent) missileLaunch1;
+            missileLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessMissileLaunch(synEvent.BulletGunLaunchProcess, missileGroup, srcSpaceShip, missileTarget, spaceCtx);
+            missileLaunch.m_process.SetProcessSource(missileGroup);
+            missileLaunch.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
+            lbSyncEvent = (LBSyncEvent) missileLaunch;
             break;
           case LBSyncEventType.SuperMissileLaunch:
             // Super missiles do no single-target lookup, because each missile resolves its own
             // target inside the converter.
             LBSyncEventSuperMissileLaunch superMissileLaunch = new LBSyncEventSuperMissileLaunch();
-            LBSuperWeaponGroupMissileClient superWeaponGroup3 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperWeaponGroup() as LBSuperWeaponGroupMissileClient;
-            superMissileLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperMissileLaunch(synEvent.SuperMissileLaunchProcess, superWeaponGroup3, srcSpaceShip, spaceCtx, superWeaponGroup3.GetTotalUnitCount());
-            superMissileLaunch.m_process.SetProcessSource(superWeaponGroup3);
+            LBSuperWeaponGroupMissileClient superMissileGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperWeaponGroup() as LBSuperWeaponGroupMissileClient;
+            superMissileLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperMissileLaunch(synEvent.SuperMissileLaunchProcess, superMissileGroup, srcSpaceShip, spaceCtx, superMissileGroup.GetTotalUnitCount());
+            superMissileLaunch.m_process.SetProcessSource(superMissileGroup);
             lbSyncEvent = (LBSyncEvent) superMissileLaunch;
             break;
           case LBSyncEventType.LaserLaunch:
-            LBSyncEventLaserLaunch laserLaunch1 = new LBSyncEventLaserLaunch();
-            laserLaunch1.m_destObjectId = synEvent.TargetObjId;
-            ILBSpaceTarget spaceTargetById8 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            if (spaceTargetById8 == null)
+            LBSyncEventLaserLaunch laserLaunch = new LBSyncEventLaserLaunch();
+            laserLaunch.m_destObjectId = synEvent.TargetObjId;
+            ILBSpaceTarget laserTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            if (laserTarget == null)
             {
               CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.LaserLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
               break;
             }
-            LBWeaponGroupLaserClient groupByIndex5 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupLaserClient;
-            laserLaunch1.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessLaserLaunch(synEvent.LaserLaunchProcess, groupByIndex5, srcSpaceShip, spaceTargetById8);
-            laserLaunch1.m_process.SetProcessSource(groupByIndex5);
-            laserLaunch1.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
-            lbSyncEvent = (LBSyncEvent) laserLaunch1;
+            LBWeaponGroupLaserClient laserGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupLaserClient;
+            laserLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessLaserLaunch(synEvent.LaserLaunchProcess, laserGroup, srcSpaceShip, laserTarget);
+            laserLaunch.m_process.SetProcessSource(laserGroup);
+            laserLaunch.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
+            lbSyncEvent = (LBSyncEvent) laserLaunch;
             break;
           case LBSyncEventType.SuperLaserLaunch:
             LBSyncEventSuperLaserLaunch superLaserLaunch = new LBSyncEventSuperLaserLaunch();
-            ILBSpaceTarget spaceTargetById9 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            if (spaceTargetById9 == null)
+            ILBSpaceTarget superLaserTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            if (superLaserTarget == null)
             {
               CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.SuperLaserLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
               break;
             }
-            LBSuperWeaponGroupLaserClient superWeaponGroup4 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperWeaponGroup() as LBSuperWeaponGroupLaserClient;
-            superLaserLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperLaserLaunch(synEvent.SuperLaserLaunchProcess, (LBSuperWeaponGroupBase) superWeaponGroup4, srcSpaceShip, spaceTargetById9, spaceCtx, superWeaponGroup4.GetTotalUnitCount());
-            superLaserLaunch.m_process.SetProcessSource(superWeaponGroup4);
+            LBSuperWeaponGroupLaserClient superLaserGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperWeaponGroup() as LBSuperWeaponGroupLaserClient;
+            superLaserLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperLaserLaunch(synEvent.SuperLaserLaunchProcess, (LBSuperWeaponGroupBase) superLaserGroup, srcSpaceShip, superLaserTarget, spaceCtx, superLaserGroup.GetTotalUnitCount());
+            superLaserLaunch.m_process.SetProcessSource(superLaserGroup);
             lbSyncEvent = (LBSyncEvent) superLaserLaunch;
             break;
           case LBSyncEventType.DroneFighterLaunch:
-            LBSyncEventDroneFighterLaunch droneLaunch1 = new LBSyncEventDroneFighterLaunch();
-            droneLaunch1.m_destObjectId = synEvent.TargetObjId;
-            ILBSpaceTarget spaceTargetById10 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            if (spaceTargetById10 == null)
+            LBSyncEventDroneFighterLaunch droneFighterLaunch = new LBSyncEventDroneFighterLaunch();
+            droneFighterLaunch.m_destObjectId = synEvent.TargetObjId;
+            ILBSpaceTarget droneFighterTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            if (droneFighterTarget == null)
             {
               CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.DroneFighterLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
               break;
             }
-            LBWeaponGroupDroneClient groupByIndex6 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupDroneClient;
-            droneLaunch1.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessDroneFighterLaunch(synEvent.DroneFighterLaunchProcess.DroneFighterLaunch, groupByIndex6, srcSpaceShip, spaceTargetById10);
-            droneLaunch1.m_process.SetProcessSource(groupByIndex6);
-            droneLaunch1.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
+            LBWeaponGroupDroneClient droneFighterGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupDroneClient;
+            droneFighterLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessDroneFighterLaunch(synEvent.DroneFighterLaunchProcess.DroneFighterLaunch, droneFighterGroup, srcSpaceShip, droneFighterTarget);
+            droneFighterLaunch.m_process.SetProcessSource(droneFighterGroup);
+            droneFighterLaunch.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
             // The target is told that an enemy drone fighter has attached, after the process has
             // its source and before the event is queued.
-            spaceTargetById10.OnEnemyDroneFighterAttach(droneLaunch1.m_process);
-            lbSyncEvent = (LBSyncEvent) droneLaunch1;
+            droneFighterTarget.OnEnemyDroneFighterAttach(droneFighterLaunch.m_process);
+            lbSyncEvent = (LBSyncEvent) droneFighterLaunch;
             break;
           case LBSyncEventType.SuperDroneFighterLaunch:
             // One super drone launch can produce several processes, one per target entry.
-            LBSyncEventSuperDroneFighterLaunch droneLaunch2 = new LBSyncEventSuperDroneFighterLaunch();
-            droneLaunch2.m_processList = new List<LBSpaceProcessDroneFighterLaunch>();
-            LBSuperWeaponGroupDroneClient superWeaponGroup5 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperWeaponGroup() as LBSuperWeaponGroupDroneClient;
+            LBSyncEventSuperDroneFighterLaunch superDroneFighterLaunch = new LBSyncEventSuperDroneFighterLaunch();
+            superDroneFighterLaunch.m_processList = new List<LBSpaceProcessDroneFighterLaunch>();
+            LBSuperWeaponGroupDroneClient superDroneFighterGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperWeaponGroup() as LBSuperWeaponGroupDroneClient;
             // TargetObjectIdList is read with the same index as DroneFighterLaunchList, so it must
             // be at least as long.
             for (int index = 0; index < synEvent.SuperDroneLaunchProcess.DroneFighterLaunchList.Count; ++index)
             {
-              ILBSpaceTarget spaceTargetById11 = spaceCtx.GetSpaceTargetById(synEvent.SuperDroneLaunchProcess.TargetObjectIdList[index]);
+              ILBSpaceTarget superDroneFighterTarget = spaceCtx.GetSpaceTargetById(synEvent.SuperDroneLaunchProcess.TargetObjectIdList[index]);
               // Entries whose target cannot be found are skipped silently. The process list can
               // therefore be shorter than the wire list, or even empty, and the event is still
               // emitted.
-              if (spaceTargetById11 != null)
+              if (superDroneFighterTarget != null)
               {
-                LBSpaceProcessDroneFighterLaunch spaceProcess = LogicBlockClientUtil.Convert2LBSpaceProcessSuperDroneFighterLaunch(synEvent.SuperDroneLaunchProcess.DroneFighterLaunchList[index], superWeaponGroup5, srcSpaceShip, spaceTargetById11);
-                spaceProcess.SetProcessSource(superWeaponGroup5);
-                droneLaunch2.m_processList.Add(spaceProcess);
+                LBSpaceProcessDroneFighterLaunch spaceProcess = LogicBlockClientUtil.Convert2LBSpaceProcessSuperDroneFighterLaunch(synEvent.SuperDroneLaunchProcess.DroneFighterLaunchList[index], superDroneFighterGroup, srcSpaceShip, superDroneFighterTarget);
+                spaceProcess.SetProcessSource(superDroneFighterGroup);
+                superDroneFighterLaunch.m_processList.Add(spaceProcess);
               }
             }
-            lbSyncEvent = (LBSyncEvent) droneLaunch2;
+            lbSyncEvent = (LBSyncEvent) superDroneFighterLaunch;
             break;
           case LBSyncEventType.SuperEquipAoeLaunch:
-            LBSuperEquipGroupBase superEquipGroup1 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
+            LBSuperEquipGroupBase aoeEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
             LBSyncEventSuperEquipAoeLaunch equipAoeLaunch = new LBSyncEventSuperEquipAoeLaunch();
             // The AOE event has no target lookup. Its targets are carried as ids inside the
             // process.
             equipAoeLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperEquipAoeLaunch(synEvent.SuperEquipAoeLaunchProcess, srcSpaceShip, spaceCtx);
-            equipAoeLaunch.m_process.SetProcessSource((object) superEquipGroup1 as ILBSpaceProcessSource);
+            equipAoeLaunch.m_process.SetProcessSource((object) aoeEquipGroup as ILBSpaceProcessSource);
             lbSyncEvent = (LBSyncEvent) equipAoeLaunch;
             break;
           case LBSyncEventType.DroneDefenderLaunch:
             LBSyncEventDroneDefenderLaunch defenderLaunch = new LBSyncEventDroneDefenderLaunch();
             defenderLaunch.m_destObjectId = synEvent.TargetObjId;
-            ILBSpaceTarget spaceTargetById12 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            if (spaceTargetById12 == null)
+            ILBSpaceTarget droneDefenderTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            if (droneDefenderTarget == null)
             {
               CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.DroneDefenderLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
               break;
             }
-            LBWeaponGroupDroneClient groupByIndex7 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupDroneClient;
+            LBWeaponGroupDroneClient droneDefenderGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupDroneClient;
             // The defender's attack range comes from the outer DroneDefenderLaunchProcess, not
             // from the inner launch info.
-            defenderLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessDroneDefenderLaunch(synEvent.DroneDefenderLaunchProcess.DroneDefenderLaunch, groupByIndex7, srcSpaceShip, synEvent.DroneDefenderLaunchProcess.AttackRange);
-            defenderLaunch.m_process.SetProcessSource(groupByIndex7);
+            defenderLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessDroneDefenderLaunch(synEvent.DroneDefenderLaunchProcess.DroneDefenderLaunch, droneDefenderGroup, srcSpaceShip, synEvent.DroneDefenderLaunchProcess.AttackRange);
+            defenderLaunch.m_process.SetProcessSource(droneDefenderGroup);
             defenderLaunch.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
             lbSyncEvent = (LBSyncEvent) defenderLaunch;
             break;
           case LBSyncEventType.DroneSniperLaunch:
             LBSyncEventDroneSniperLaunch sniperLaunch = new LBSyncEventDroneSniperLaunch();
             sniperLaunch.m_destObjectId = synEvent.TargetObjId;
-            ILBSpaceTarget spaceTargetById13 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            if (spaceTargetById13 == null)
+            ILBSpaceTarget droneSniperTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            if (droneSniperTarget == null)
             {
               CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.DroneSniperLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
               break;
             }
-            LBWeaponGroupDroneClient groupByIndex8 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupDroneClient;
-            sniperLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessDroneSniperLaunch(synEvent.DroneSniperLaunchProcess.DroneSniperLaunch, groupByIndex8, srcSpaceShip, spaceTargetById13);
-            sniperLaunch.m_process.SetProcessSource(groupByIndex8);
+            LBWeaponGroupDroneClient droneSniperGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupDroneClient;
+            sniperLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessDroneSniperLaunch(synEvent.DroneSniperLaunchProcess.DroneSniperLaunch, droneSniperGroup, srcSpaceShip, droneSniperTarget);
+            sniperLaunch.m_process.SetProcessSource(droneSniperGroup);
             sniperLaunch.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
             lbSyncEvent = (LBSyncEvent) sniperLaunch;
             break;
@@ -998,12 +998,12 @@ namespace EllaLio.ProjectX.Common.Client
             attachBufLaunch.m_destObjectId = synEvent.TargetObjId;
             attachBufLaunch.m_equipGroupCDEndTime = synEvent.GroupCDEndTime;
             // This target is not checked for null. A missing target is passed on as null.
-            ILBSpaceTarget spaceTargetById14 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            ILBSpaceTarget attachBufTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
             // The equipment group may be null. In that case the equip type falls back to
             // EquipType_Max, and the process source ends up null.
             LBEquipGroupBase equipGroupByIndex = srcSpaceShip.GetLBInSpaceWeaponEquip().GetEquipGroupByIndex((ShipEquipSlotType) synEvent.EquipSlotType, synEvent.WeaponGroupIndex);
             EquipType equipType = equipGroupByIndex == null ? EquipType.EquipType_Max : equipGroupByIndex.GetEquipType();
-            attachBufLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessEquipAttachBufLaunch(synEvent.EquipAttachBufLaunch, (ShipEquipSlotType) synEvent.EquipSlotType, synEvent.WeaponGroupIndex, equipType, srcSpaceShip, spaceTargetById14, spaceCtx);
+            attachBufLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessEquipAttachBufLaunch(synEvent.EquipAttachBufLaunch, (ShipEquipSlotType) synEvent.EquipSlotType, synEvent.WeaponGroupIndex, equipType, srcSpaceShip, attachBufTarget, spaceCtx);
             attachBufLaunch.m_process.SetProcessSource((object) equipGroupByIndex as ILBSpaceProcessEquipLaunchSource);
             lbSyncEvent = (LBSyncEvent) attachBufLaunch;
             break;
@@ -1290,82 +1290,82 @@ namespace EllaLio.ProjectX.Common.Client
           case LBSyncEventType.SuperEquipAttachBufLaunch:
             LBSynEventSuperEquipAttachBufLaunch equipAttachBufLaunch = new LBSynEventSuperEquipAttachBufLaunch();
             equipAttachBufLaunch.m_destObjectId = synEvent.TargetObjId;
-            ILBSpaceTarget spaceTargetById15 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            LBSuperEquipGroupBase superEquipGroup2 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
+            ILBSpaceTarget superAttachBufTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            LBSuperEquipGroupBase attachBufEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
             // The super-equipment buff branch reuses the EquipAttachBufLaunch payload that
             // regular-slot buffs use.
-            equipAttachBufLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperEquipAttachBufLaunch(synEvent.EquipAttachBufLaunch, superEquipGroup2, srcSpaceShip, spaceTargetById15, spaceCtx);
-            equipAttachBufLaunch.m_process.SetProcessSource((object) superEquipGroup2 as ILBSpaceProcessEquipLaunchSource);
+            equipAttachBufLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperEquipAttachBufLaunch(synEvent.EquipAttachBufLaunch, attachBufEquipGroup, srcSpaceShip, superAttachBufTarget, spaceCtx);
+            equipAttachBufLaunch.m_process.SetProcessSource((object) attachBufEquipGroup as ILBSpaceProcessEquipLaunchSource);
             lbSyncEvent = (LBSyncEvent) equipAttachBufLaunch;
             break;
           case LBSyncEventType.SuperEquipAntiJumpingForceShieldLaunch:
             LBSynEventSuperEquipAntiJumpingForceSieldLaunch jumpingForceSieldLaunch = new LBSynEventSuperEquipAntiJumpingForceSieldLaunch();
             jumpingForceSieldLaunch.m_destObjectId = synEvent.TargetObjId;
-            ILBSpaceTarget spaceTargetById16 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            LBSuperEquipGroupBase superEquipGroup3 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
-            jumpingForceSieldLaunch.m_process = LogicBlockClientUtil.Conver2LBSynEventSuperEquipAntiJumpingForceSieldLaunch(synEvent.AntiJumpingForceShieldLaunchEvent, superEquipGroup3, srcSpaceShip, spaceTargetById16, spaceCtx);
-            jumpingForceSieldLaunch.m_process.SetProcessSource((object) superEquipGroup3 as ILBSpaceProcessEquipLaunchSource);
+            ILBSpaceTarget antiJumpingShieldTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            LBSuperEquipGroupBase antiJumpingShieldEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
+            jumpingForceSieldLaunch.m_process = LogicBlockClientUtil.Conver2LBSynEventSuperEquipAntiJumpingForceSieldLaunch(synEvent.AntiJumpingForceShieldLaunchEvent, antiJumpingShieldEquipGroup, srcSpaceShip, antiJumpingShieldTarget, spaceCtx);
+            jumpingForceSieldLaunch.m_process.SetProcessSource((object) antiJumpingShieldEquipGroup as ILBSpaceProcessEquipLaunchSource);
             lbSyncEvent = (LBSyncEvent) jumpingForceSieldLaunch;
             break;
           case LBSyncEventType.SuperEquipTransformToTeleportTunnelLaunch:
             LBSynEventSuperEquipTransformToTeleportTunnelLaunch teleportTunnelLaunch = new LBSynEventSuperEquipTransformToTeleportTunnelLaunch();
-            LBSuperEquipGroupBase superEquipGroup4 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
+            LBSuperEquipGroupBase teleportTunnelEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
             // The teleport tunnel has no destination target; null is passed and no target lookup
             // is made.
-            teleportTunnelLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessEquipTransformToTeleportTunnelLaunch(synEvent.TransformToTeleportTunnelLaunchEvent, superEquipGroup4, srcSpaceShip, (ILBSpaceTarget) null, spaceCtx);
-            teleportTunnelLaunch.m_process.SetProcessSource((object) superEquipGroup4 as ILBSpaceProcessEquipLaunchSource);
+            teleportTunnelLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessEquipTransformToTeleportTunnelLaunch(synEvent.TransformToTeleportTunnelLaunchEvent, teleportTunnelEquipGroup, srcSpaceShip, (ILBSpaceTarget) null, spaceCtx);
+            teleportTunnelLaunch.m_process.SetProcessSource((object) teleportTunnelEquipGroup as ILBSpaceProcessEquipLaunchSource);
             lbSyncEvent = (LBSyncEvent) teleportTunnelLaunch;
             break;
           case LBSyncEventType.SuperEquipAddEnergyAndAttachBufLaunch:
             LBSynEventSuperEquipAddEnergyAndAttachBufLaunch energyAttachBufLaunch = new LBSynEventSuperEquipAddEnergyAndAttachBufLaunch();
             energyAttachBufLaunch.m_destObjectId = synEvent.TargetObjId;
-            ILBSpaceTarget spaceTargetById17 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            LBSuperEquipGroupBase superEquipGroup5 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
-            energyAttachBufLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperEquipAddEnergyAndAttachBufLaunch(synEvent.EquipAddEnergyAndAttachBufLaunch, superEquipGroup5, srcSpaceShip, spaceTargetById17, spaceCtx);
-            energyAttachBufLaunch.m_process.SetProcessSource((object) superEquipGroup5 as ILBSpaceProcessEquipLaunchSource);
+            ILBSpaceTarget addEnergyTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            LBSuperEquipGroupBase addEnergyEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
+            energyAttachBufLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperEquipAddEnergyAndAttachBufLaunch(synEvent.EquipAddEnergyAndAttachBufLaunch, addEnergyEquipGroup, srcSpaceShip, addEnergyTarget, spaceCtx);
+            energyAttachBufLaunch.m_process.SetProcessSource((object) addEnergyEquipGroup as ILBSpaceProcessEquipLaunchSource);
             lbSyncEvent = (LBSyncEvent) energyAttachBufLaunch;
             break;
           case LBSyncEventType.SuperEquipClearCDAndAttachBuffLaunch:
             LBSynEventSuperEquipClearCDAndAttachBuffLaunch attachBuffLaunch = new LBSynEventSuperEquipClearCDAndAttachBuffLaunch();
             attachBuffLaunch.m_destObjectId = synEvent.TargetObjId;
-            ILBSpaceTarget spaceTargetById18 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            LBSuperEquipGroupBase superEquipGroup6 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
-            attachBuffLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperEquipClearCDAndAttachBuffLaunch(synEvent.SuperEquipClearCDAndAttachBuffLaunch, superEquipGroup6, srcSpaceShip, spaceTargetById18);
-            attachBuffLaunch.m_process.SetProcessSource((object) superEquipGroup6 as ILBSpaceProcessEquipLaunchSource);
+            ILBSpaceTarget clearCDTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            LBSuperEquipGroupBase clearCDEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
+            attachBuffLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperEquipClearCDAndAttachBuffLaunch(synEvent.SuperEquipClearCDAndAttachBuffLaunch, clearCDEquipGroup, srcSpaceShip, clearCDTarget);
+            attachBuffLaunch.m_process.SetProcessSource((object) clearCDEquipGroup as ILBSpaceProcessEquipLaunchSource);
             lbSyncEvent = (LBSyncEvent) attachBuffLaunch;
             break;
           case LBSyncEventType.SuperEquipAddShieldAndAttachBufLaunch:
             LBSynEventSuperEquipAddShieldAndAttachBufLaunch shieldAttachBufLaunch = new LBSynEventSuperEquipAddShieldAndAttachBufLaunch();
             shieldAttachBufLaunch.m_destObjectId = synEvent.TargetObjId;
-            ILBSpaceTarget spaceTargetById19 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            LBSuperEquipGroupBase superEquipGroup7 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
-            shieldAttachBufLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperEquipAddShieldAndAttachBufLaunch(synEvent.EquipAddShieldAndAttachBufLaunch, superEquipGroup7, srcSpaceShip, spaceTargetById19, spaceCtx);
-            shieldAttachBufLaunch.m_process.SetProcessSource((object) superEquipGroup7 as ILBSpaceProcessEquipLaunchSource);
+            ILBSpaceTarget addShieldTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            LBSuperEquipGroupBase addShieldEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
+            shieldAttachBufLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperEquipAddShieldAndAttachBufLaunch(synEvent.EquipAddShieldAndAttachBufLaunch, addShieldEquipGroup, srcSpaceShip, addShieldTarget, spaceCtx);
+            shieldAttachBufLaunch.m_process.SetProcessSource((object) addShieldEquipGroup as ILBSpaceProcessEquipLaunchSource);
             lbSyncEvent = (LBSyncEvent) shieldAttachBufLaunch;
             break;
           case LBSyncEventType.SuperEquipShield2ExtraShieldAndAttachBufLaunch:
-            LBSynEventSuperEquipShipShield2ExtraShieldAndAttachBuffLaunch attachBuffLaunch1 = new LBSynEventSuperEquipShipShield2ExtraShieldAndAttachBuffLaunch();
-            attachBuffLaunch1.m_destObjectId = synEvent.TargetObjId;
-            ILBSpaceTarget spaceTargetById20 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            LBSuperEquipGroupBase superEquipGroup8 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
-            attachBuffLaunch1.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperEquipShipShield2ExtraShieldAndAttachBuffLaunch(synEvent.ShipShield2ExtraShieldAndAttachBuffLaunch, superEquipGroup8, srcSpaceShip, spaceTargetById20, spaceCtx);
-            attachBuffLaunch1.m_process.SetProcessSource((object) superEquipGroup8 as ILBSpaceProcessEquipLaunchSource);
-            lbSyncEvent = (LBSyncEvent) attachBuffLaunch1;
+            LBSynEventSuperEquipShipShield2ExtraShieldAndAttachBuffLaunch shield2ExtraShieldLaunch = new LBSynEventSuperEquipShipShield2ExtraShieldAndAttachBuffLaunch();
+            shield2ExtraShieldLaunch.m_destObjectId = synEvent.TargetObjId;
+            ILBSpaceTarget shield2ExtraShieldTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            LBSuperEquipGroupBase shield2ExtraShieldEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
+            shield2ExtraShieldLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperEquipShipShield2ExtraShieldAndAttachBuffLaunch(synEvent.ShipShield2ExtraShieldAndAttachBuffLaunch, shield2ExtraShieldEquipGroup, srcSpaceShip, shield2ExtraShieldTarget, spaceCtx);
+            shield2ExtraShieldLaunch.m_process.SetProcessSource((object) shield2ExtraShieldEquipGroup as ILBSpaceProcessEquipLaunchSource);
+            lbSyncEvent = (LBSyncEvent) shield2ExtraShieldLaunch;
             break;
           case LBSyncEventType.SuperEquipChannelLaunch:
             LBSynEventEquipChannelLaunch equipChannelLaunch = new LBSynEventEquipChannelLaunch();
-            LBSuperEquipGroupBase superEquipGroup9 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
-            ILBSpaceTarget spaceTargetById21 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            LBSuperEquipGroupBase channelEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
+            ILBSpaceTarget channelTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
             // No SetProcessSource call follows, because the converter has already set it for
             // channel and periodic launches.
-            equipChannelLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessEquipChannelLaunch(synEvent.SuperEquipChannelLaunch, superEquipGroup9, srcSpaceShip, spaceTargetById21);
+            equipChannelLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessEquipChannelLaunch(synEvent.SuperEquipChannelLaunch, channelEquipGroup, srcSpaceShip, channelTarget);
             lbSyncEvent = (LBSyncEvent) equipChannelLaunch;
             break;
           case LBSyncEventType.SuperEquipPeriodicDamageLaunch:
             LBSyncEventEquipPeriodicDamageLaunch periodicDamageLaunch = new LBSyncEventEquipPeriodicDamageLaunch();
-            LBSuperEquipGroupBase superEquipGroup10 = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
-            ILBSpaceTarget spaceTargetById22 = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
-            periodicDamageLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessEquipPeriodicDamageLaunch(synEvent.EquipPeriodicDamageLaunch, superEquipGroup10, srcSpaceShip, spaceTargetById22);
+            LBSuperEquipGroupBase periodicDamageEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
+            ILBSpaceTarget periodicDamageTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
+            periodicDamageLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessEquipPeriodicDamageLaunch(synEvent.EquipPeriodicDamageLaunch, periodicDamageEquipGroup, srcSpaceShip, periodicDamageTarget);
             lbSyncEvent = (LBSyncEvent) periodicDamageLaunch;
             break;
           case LBSyncEventType.SuperEquipChannelEnd:
