@@ -86,8 +86,8 @@ namespace EllaLio.ProjectX.Common
             {
                 return 0L;
             }
-            ConfigDataAmmoInfo info3 = ConfigDataHelper.ConfigDataLoader.GetConfigDataAmmoInfo(ammoConfigId);
-            return GetStoreItemOccupySize(info3, (long) ammoCount);
+            ConfigDataAmmoInfo ammoInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataAmmoInfo(ammoConfigId);
+            return GetStoreItemOccupySize(ammoInfo, (long) ammoCount);
         }
 
         public static float CalcBindMoneyBuyPrice(int confId, StoreItemType itemType, int count)
@@ -108,35 +108,35 @@ namespace EllaLio.ProjectX.Common
             {
                 case StoreItemType.StoreItemType_Weapon:
                 {
-                    ConfigDataWeaponInfo info1 = ConfigDataHelper.ConfigDataLoader.GetConfigDataWeaponInfo(confId);
+                    ConfigDataWeaponInfo weaponInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataWeaponInfo(confId);
                     // The price is per unit and scales linearly, held as a float. Example:
                     // BindMoneyBuyPrice 12.5 with count 4 gives 50.
-                    return (info1.BindMoneyBuyPrice * count);
+                    return (weaponInfo.BindMoneyBuyPrice * count);
                 }
                 case StoreItemType.StoreItemType_Equip:
                 {
-                    ConfigDataShipEquipInfo info2 = ConfigDataHelper.ConfigDataLoader.GetConfigDataShipEquipInfo(confId);
-                    return (info2.BindMoneyBuyPrice * count);
+                    ConfigDataShipEquipInfo equipInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataShipEquipInfo(confId);
+                    return (equipInfo.BindMoneyBuyPrice * count);
                 }
                 case StoreItemType.StoreItemType_NormalAmmo:
                 {
-                    ConfigDataAmmoInfo info3 = ConfigDataHelper.ConfigDataLoader.GetConfigDataAmmoInfo(confId);
-                    return (info3.BindMoneyBuyPrice * count);
+                    ConfigDataAmmoInfo ammoInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataAmmoInfo(confId);
+                    return (ammoInfo.BindMoneyBuyPrice * count);
                 }
                 case StoreItemType.StoreItemType_MissileAmmo:
                 {
-                    ConfigDataMissileInfo info4 = ConfigDataHelper.ConfigDataLoader.GetConfigDataMissileInfo(confId);
-                    return (info4.BindMoneyBuyPrice * count);
+                    ConfigDataMissileInfo missileInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataMissileInfo(confId);
+                    return (missileInfo.BindMoneyBuyPrice * count);
                 }
                 case StoreItemType.StoreItemType_DroneAmmo:
                 {
-                    ConfigDataDroneInfo info5 = ConfigDataHelper.ConfigDataLoader.GetConfigDataDroneInfo(confId);
-                    return (info5.BindMoneyBuyPrice * count);
+                    ConfigDataDroneInfo droneInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataDroneInfo(confId);
+                    return (droneInfo.BindMoneyBuyPrice * count);
                 }
                 case StoreItemType.StoreItemType_Normal:
                 {
-                    ConfigDataNormalItemInfo info6 = ConfigDataHelper.ConfigDataLoader.GetConfigDataNormalItemInfo(confId);
-                    return (info6.BindMoneyBuyPrice * count);
+                    ConfigDataNormalItemInfo normalItemInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataNormalItemInfo(confId);
+                    return (normalItemInfo.BindMoneyBuyPrice * count);
                 }
                 // These types have no bind-currency buy price and always cost 0.
                 case StoreItemType.StoreItemType_Ship:
@@ -424,38 +424,38 @@ namespace EllaLio.ProjectX.Common
             {
                 case StoreItemType.StoreItemType_Normal:
                 {
-                    ConfigDataNormalItemInfo info1 = ConfigDataHelper.ConfigDataLoader.GetConfigDataNormalItemInfo(confId);
-                    return info1.IsBindOnPick;
+                    ConfigDataNormalItemInfo normalItemInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataNormalItemInfo(confId);
+                    return normalItemInfo.IsBindOnPick;
                 }
                 case StoreItemType.StoreItemType_Weapon:
                 {
-                    ConfigDataWeaponInfo info2 = ConfigDataHelper.ConfigDataLoader.GetConfigDataWeaponInfo(confId);
-                    return info2.IsBindOnPick;
+                    ConfigDataWeaponInfo weaponInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataWeaponInfo(confId);
+                    return weaponInfo.IsBindOnPick;
                 }
                 case StoreItemType.StoreItemType_Equip:
                 {
-                    ConfigDataShipEquipInfo info3 = ConfigDataHelper.ConfigDataLoader.GetConfigDataShipEquipInfo(confId);
-                    return info3.IsBindOnPick;
+                    ConfigDataShipEquipInfo equipInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataShipEquipInfo(confId);
+                    return equipInfo.IsBindOnPick;
                 }
                 case StoreItemType.StoreItemType_Ship:
                 {
-                    ConfigDataSpaceShipInfo info4 = ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(confId);
-                    return info4.IsBindOnPick;
+                    ConfigDataSpaceShipInfo shipInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(confId);
+                    return shipInfo.IsBindOnPick;
                 }
                 case StoreItemType.StoreItemType_NormalAmmo:
                 {
-                    ConfigDataAmmoInfo info5 = ConfigDataHelper.ConfigDataLoader.GetConfigDataAmmoInfo(confId);
-                    return info5.IsBindOnPick;
+                    ConfigDataAmmoInfo ammoInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataAmmoInfo(confId);
+                    return ammoInfo.IsBindOnPick;
                 }
                 case StoreItemType.StoreItemType_MissileAmmo:
                 {
-                    ConfigDataMissileInfo info6 = ConfigDataHelper.ConfigDataLoader.GetConfigDataMissileInfo(confId);
-                    return info6.IsBindOnPick;
+                    ConfigDataMissileInfo missileInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataMissileInfo(confId);
+                    return missileInfo.IsBindOnPick;
                 }
                 case StoreItemType.StoreItemType_DroneAmmo:
                 {
-                    ConfigDataDroneInfo info7 = ConfigDataHelper.ConfigDataLoader.GetConfigDataDroneInfo(confId);
-                    return info7.IsBindOnPick;
+                    ConfigDataDroneInfo droneInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataDroneInfo(confId);
+                    return droneInfo.IsBindOnPick;
                 }
                 // Minerals are never bind-on-pick, whatever their config holds.
                 case StoreItemType.StoreItemType_Mineral:
@@ -463,28 +463,28 @@ namespace EllaLio.ProjectX.Common
 
                 case StoreItemType.StoreItemType_Chip:
                 {
-                    ConfigDataCharChipInfo info8 = ConfigDataHelper.ConfigDataLoader.GetConfigDataCharChipInfo(confId);
-                    return info8.IsBindOnPick;
+                    ConfigDataCharChipInfo chipInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataCharChipInfo(confId);
+                    return chipInfo.IsBindOnPick;
                 }
                 case StoreItemType.StoreItemType_FeatsBook:
                 {
-                    ConfigDataNpcCaptainFeatsBookInfo info9 = ConfigDataHelper.ConfigDataLoader.GetConfigDataNpcCaptainFeatsBookInfo(confId);
-                    return info9.IsBindOnPick;
+                    ConfigDataNpcCaptainFeatsBookInfo featsBookInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataNpcCaptainFeatsBookInfo(confId);
+                    return featsBookInfo.IsBindOnPick;
                 }
                 case StoreItemType.StoreItemType_ProduceBlueprint:
                 {
-                    ConfigDataProduceBlueprintInfo info10 = ConfigDataHelper.ConfigDataLoader.GetConfigDataProduceBlueprintInfo(confId);
-                    return info10.IsBindOnPick;
+                    ConfigDataProduceBlueprintInfo blueprintInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataProduceBlueprintInfo(confId);
+                    return blueprintInfo.IsBindOnPick;
                 }
                 case StoreItemType.StoreItemType_CrackBox:
                 {
-                    ConfigDataCrackBoxInfo info11 = ConfigDataHelper.ConfigDataLoader.GetConfigDataCrackBoxInfo(confId);
-                    return info11.IsBindOnPick;
+                    ConfigDataCrackBoxInfo crackBoxInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataCrackBoxInfo(confId);
+                    return crackBoxInfo.IsBindOnPick;
                 }
                 case StoreItemType.StoreItemType_QuestItem:
                 {
-                    ConfigDataQuestItemInfo info12 = ConfigDataHelper.ConfigDataLoader.GetConfigDataQuestItemInfo(confId);
-                    return info12.IsBindOnPick;
+                    ConfigDataQuestItemInfo questItemInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataQuestItemInfo(confId);
+                    return questItemInfo.IsBindOnPick;
                 }
             }
             // Types with no case here, such as currency or guild templates, are treated as not
@@ -748,40 +748,40 @@ namespace EllaLio.ProjectX.Common
             {
                 case StoreItemType.StoreItemType_Normal:
                 {
-                    ConfigDataNormalItemInfo info1 = ConfigDataHelper.ConfigDataLoader.GetConfigDataNormalItemInfo(confId);
+                    ConfigDataNormalItemInfo normalItemInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataNormalItemInfo(confId);
                     // The sale price is per unit times count, as a float. Example: SalePrice 3
                     // with count 7 gives 21.
-                    return (info1.SalePrice * count);
+                    return (normalItemInfo.SalePrice * count);
                 }
                 case StoreItemType.StoreItemType_Weapon:
                 {
-                    ConfigDataWeaponInfo info2 = ConfigDataHelper.ConfigDataLoader.GetConfigDataWeaponInfo(confId);
-                    return (info2.SalePrice * count);
+                    ConfigDataWeaponInfo weaponInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataWeaponInfo(confId);
+                    return (weaponInfo.SalePrice * count);
                 }
                 case StoreItemType.StoreItemType_Equip:
                 {
-                    ConfigDataShipEquipInfo info3 = ConfigDataHelper.ConfigDataLoader.GetConfigDataShipEquipInfo(confId);
-                    return (info3.SalePrice * count);
+                    ConfigDataShipEquipInfo equipInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataShipEquipInfo(confId);
+                    return (equipInfo.SalePrice * count);
                 }
                 case StoreItemType.StoreItemType_Ship:
                 {
-                    ConfigDataSpaceShipInfo info4 = ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(confId);
-                    return (info4.SalePrice * count);
+                    ConfigDataSpaceShipInfo shipInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(confId);
+                    return (shipInfo.SalePrice * count);
                 }
                 case StoreItemType.StoreItemType_NormalAmmo:
                 {
-                    ConfigDataAmmoInfo info5 = ConfigDataHelper.ConfigDataLoader.GetConfigDataAmmoInfo(confId);
-                    return (info5.SalePrice * count);
+                    ConfigDataAmmoInfo ammoInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataAmmoInfo(confId);
+                    return (ammoInfo.SalePrice * count);
                 }
                 case StoreItemType.StoreItemType_MissileAmmo:
                 {
-                    ConfigDataMissileInfo info6 = ConfigDataHelper.ConfigDataLoader.GetConfigDataMissileInfo(confId);
-                    return (info6.SalePrice * count);
+                    ConfigDataMissileInfo missileInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataMissileInfo(confId);
+                    return (missileInfo.SalePrice * count);
                 }
                 case StoreItemType.StoreItemType_DroneAmmo:
                 {
-                    ConfigDataDroneInfo info7 = ConfigDataHelper.ConfigDataLoader.GetConfigDataDroneInfo(confId);
-                    return (info7.SalePrice * count);
+                    ConfigDataDroneInfo droneInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataDroneInfo(confId);
+                    return (droneInfo.SalePrice * count);
                 }
                 // Currency has config data but no sale price, so it yields 0.
                 case StoreItemType.StoreItemType_Currency:
@@ -789,33 +789,33 @@ namespace EllaLio.ProjectX.Common
 
                 case StoreItemType.StoreItemType_Mineral:
                 {
-                    ConfigDataMineralTypeInfo info8 = ConfigDataHelper.ConfigDataLoader.GetConfigDataMineralTypeInfo(confId);
-                    return (info8.SalePrice * count);
+                    ConfigDataMineralTypeInfo mineralTypeInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataMineralTypeInfo(confId);
+                    return (mineralTypeInfo.SalePrice * count);
                 }
                 case StoreItemType.StoreItemType_Chip:
                 {
-                    ConfigDataCharChipInfo info9 = ConfigDataHelper.ConfigDataLoader.GetConfigDataCharChipInfo(confId);
-                    return (info9.SalePrice * count);
+                    ConfigDataCharChipInfo chipInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataCharChipInfo(confId);
+                    return (chipInfo.SalePrice * count);
                 }
                 case StoreItemType.StoreItemType_FeatsBook:
                 {
-                    ConfigDataNpcCaptainFeatsBookInfo info10 = ConfigDataHelper.ConfigDataLoader.GetConfigDataNpcCaptainFeatsBookInfo(confId);
-                    return (info10.SalePrice * count);
+                    ConfigDataNpcCaptainFeatsBookInfo featsBookInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataNpcCaptainFeatsBookInfo(confId);
+                    return (featsBookInfo.SalePrice * count);
                 }
                 case StoreItemType.StoreItemType_ProduceBlueprint:
                 {
-                    ConfigDataProduceBlueprintInfo info11 = ConfigDataHelper.ConfigDataLoader.GetConfigDataProduceBlueprintInfo(confId);
-                    return (info11.SalePrice * count);
+                    ConfigDataProduceBlueprintInfo blueprintInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataProduceBlueprintInfo(confId);
+                    return (blueprintInfo.SalePrice * count);
                 }
                 case StoreItemType.StoreItemType_CrackBox:
                 {
-                    ConfigDataCrackBoxInfo info12 = ConfigDataHelper.ConfigDataLoader.GetConfigDataCrackBoxInfo(confId);
-                    return (info12.SalePrice * count);
+                    ConfigDataCrackBoxInfo crackBoxInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataCrackBoxInfo(confId);
+                    return (crackBoxInfo.SalePrice * count);
                 }
                 case StoreItemType.StoreItemType_QuestItem:
                 {
-                    ConfigDataQuestItemInfo info13 = ConfigDataHelper.ConfigDataLoader.GetConfigDataQuestItemInfo(confId);
-                    return (info13.SalePrice * count);
+                    ConfigDataQuestItemInfo questItemInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataQuestItemInfo(confId);
+                    return (questItemInfo.SalePrice * count);
                 }
                 // Guild produce templates resolve to config data but have no case here, so they
                 // also sell for 0.
