@@ -152,9 +152,9 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
             {
                 // Each entry in the owner ship's listener list is used as a ship listener, so
                 // every entry is expected to implement IClientSpaceShipEventListener.
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
 
-                lsn1.OnAoeSuperEquipProcessFire(m_ownerShip, equipGroup, launchProcess);
+                shipListener.OnAoeSuperEquipProcessFire(m_ownerShip, equipGroup, launchProcess);
             }
         }
 
@@ -166,10 +166,10 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
             // 触发事件
             foreach (IClientSpaceObjectEventListener lsn in m_ownerShip.EventListenerList)
             {
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
                 // If the process is not a periodic damage launch, the "as" cast makes listeners
                 // receive null.
-                lsn1.OnSuperEquipRecoveryEnergy(m_ownerShip,  equipGroup, process as LBSpaceProcessEquipPeriodicDamageLaunch);
+                shipListener.OnSuperEquipRecoveryEnergy(m_ownerShip,  equipGroup, process as LBSpaceProcessEquipPeriodicDamageLaunch);
             }
         }
 
@@ -180,9 +180,9 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
             // 触发事件
             foreach (IClientSpaceObjectEventListener lsn in m_ownerShip.EventListenerList)
             {
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
 
-                lsn1.OnAoeSuperEquipProcessFire(m_ownerShip, equipGroup, launchProcess);
+                shipListener.OnAoeSuperEquipProcessFire(m_ownerShip, equipGroup, launchProcess);
             }
         }
 
@@ -194,9 +194,9 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
             // 触发事件
             foreach (IClientSpaceObjectEventListener lsn in m_ownerShip.EventListenerList)
             {
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
                 
-                lsn1.OnAoeSuperEquipProcessFire(m_ownerShip, equipGroup, launchProcess);
+                shipListener.OnAoeSuperEquipProcessFire(m_ownerShip, equipGroup, launchProcess);
             }
         }
 
@@ -209,8 +209,8 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
             // 触发事件
             foreach (IClientSpaceObjectEventListener lsn in m_ownerShip.EventListenerList)
             {
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
-                lsn1.OnSuperEquipLaunch(m_ownerShip, equip, process);
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
+                shipListener.OnSuperEquipLaunch(m_ownerShip, equip, process);
             }
         }
 
@@ -219,8 +219,8 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
             // 触发事件
             foreach (IClientSpaceObjectEventListener lsn in m_ownerShip.EventListenerList)
             {
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
-                lsn1.OnSuperEquipCharge(m_ownerShip, equip, process);
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
+                shipListener.OnSuperEquipCharge(m_ownerShip, equip, process);
             }
         }
 
@@ -229,8 +229,8 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
             // 触发事件
             foreach (IClientSpaceObjectEventListener lsn in m_ownerShip.EventListenerList)
             {
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
-                lsn1.OnSuperEquipFire(m_ownerShip, equip, process);
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
+                shipListener.OnSuperEquipFire(m_ownerShip, equip, process);
             }
         }
 
@@ -239,8 +239,8 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
             // 触发事件
             foreach (IClientSpaceObjectEventListener lsn in m_ownerShip.EventListenerList)
             {
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
-                lsn1.OnSuperEquipCancel(m_ownerShip, equip, process);
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
+                shipListener.OnSuperEquipCancel(m_ownerShip, equip, process);
             }
         }
 
@@ -248,8 +248,8 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
         {
             foreach (IClientSpaceObjectEventListener lsn in m_ownerShip.EventListenerList)
             {
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
-                lsn1.OnSuperEquipLaunchEnd(m_ownerShip, equip, process);
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
+                shipListener.OnSuperEquipLaunchEnd(m_ownerShip, equip, process);
             }
         }
 
@@ -265,8 +265,8 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
             // 触发事件
             foreach (IClientSpaceObjectEventListener lsn in m_ownerShip.EventListenerList)
             {
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
-                lsn1.OnSuperEquipEffect(m_ownerShip, equip, process, effectName);
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
+                shipListener.OnSuperEquipEffect(m_ownerShip, equip, process, effectName);
             }
         }
 
@@ -294,8 +294,8 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
             // 触发事件
             foreach (IClientSpaceObjectEventListener lsn in m_ownerShip.EventListenerList)
             {
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
-                lsn1.OnShipBuffAttached(m_ownerShip, buf, bufSource);
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
+                shipListener.OnShipBuffAttached(m_ownerShip, buf, bufSource);
             }
         }
 
@@ -303,8 +303,8 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
         {
             foreach (IClientSpaceObjectEventListener lsn in m_ownerShip.EventListenerList)
             {
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
-                lsn1.OnShipBuffDetached(m_ownerShip, buf);
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
+                shipListener.OnShipBuffDetached(m_ownerShip, buf);
             }
         }
 
@@ -312,8 +312,8 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
         {
             foreach (IClientSpaceObjectEventListener lsn in m_ownerShip.EventListenerList)
             {
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
-                lsn1.OnShipBuffAttachedFromWormhole(m_ownerShip, buf, isContinueBuf);
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
+                shipListener.OnShipBuffAttachedFromWormhole(m_ownerShip, buf, isContinueBuf);
             }
         }
 
@@ -343,8 +343,8 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
             // 触发事件
             foreach (IClientSpaceObjectEventListener lsn in m_ownerShip.EventListenerList)
             {
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
-                lsn1.OnPickDropBoxStart(m_ownerShip, dropBox, time);
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
+                shipListener.OnPickDropBoxStart(m_ownerShip, dropBox, time);
             }
         }
 
@@ -357,8 +357,8 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
             // 触发事件
             foreach (IClientSpaceObjectEventListener lsn in m_ownerShip.EventListenerList)
             {
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
-                lsn1.OnPickDropBoxEnd(m_ownerShip, dropBox, itemList);
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
+                shipListener.OnPickDropBoxEnd(m_ownerShip, dropBox, itemList);
             }
         }
 
@@ -387,8 +387,8 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
         {
             foreach (IClientSpaceObjectEventListener lsn in m_ownerShip.EventListenerList)
             {
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
-                lsn1.OnEnterView(target);
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
+                shipListener.OnEnterView(target);
             }
         }
 
@@ -396,8 +396,8 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
         {
             foreach (IClientSpaceObjectEventListener lsn in m_ownerShip.EventListenerList)
             {
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
-                lsn1.OnLeaveView(target);
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
+                shipListener.OnLeaveView(target);
             }
         }
 
@@ -405,8 +405,8 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
         {
             foreach (IClientSpaceObjectEventListener lsn in m_ownerShip.EventListenerList)
             {
-                IClientSpaceShipEventListener lsn1 = lsn as IClientSpaceShipEventListener;
-                lsn1.OnDropBoxEnterView(m_ownerShip, dropBox);
+                IClientSpaceShipEventListener shipListener = lsn as IClientSpaceShipEventListener;
+                shipListener.OnDropBoxEnterView(m_ownerShip, dropBox);
             }
         }
 
