@@ -788,24 +788,24 @@ namespace EllaLio.ProjectX.Common
             add
             {
                 Action<int, int, bool> action = this.m_eventOnTechUpgrade;
-                Action<int, int, bool> action2;
+                Action<int, int, bool> snapshot;
                 // The lock-free compare-exchange loop retries until the delegate it combined from
                 // is still the current one, so concurrent subscribers are not lost.
                 do
                 {
-                    action2 = action;
-                    action = Interlocked.CompareExchange(ref this.m_eventOnTechUpgrade, (Action<int, int, bool>)Delegate.Combine(action2, value), action);
-                } while (action != action2);
+                    snapshot = action;
+                    action = Interlocked.CompareExchange(ref this.m_eventOnTechUpgrade, (Action<int, int, bool>)Delegate.Combine(snapshot, value), action);
+                } while (action != snapshot);
             }
             remove
             {
                 Action<int, int, bool> action = this.m_eventOnTechUpgrade;
-                Action<int, int, bool> action2;
+                Action<int, int, bool> snapshot;
                 do
                 {
-                    action2 = action;
-                    action = Interlocked.CompareExchange(ref this.m_eventOnTechUpgrade, (Action<int, int, bool>)Delegate.Remove(action2, value), action);
-                } while (action != action2);
+                    snapshot = action;
+                    action = Interlocked.CompareExchange(ref this.m_eventOnTechUpgrade, (Action<int, int, bool>)Delegate.Remove(snapshot, value), action);
+                } while (action != snapshot);
             }
         }
 
@@ -814,22 +814,22 @@ namespace EllaLio.ProjectX.Common
             add
             {
                 Action<TechUpgradeInfo> action = this.m_eventOnTeachUp4OperateLog;
-                Action<TechUpgradeInfo> action2;
+                Action<TechUpgradeInfo> snapshot;
                 do
                 {
-                    action2 = action;
-                    action = Interlocked.CompareExchange(ref this.m_eventOnTeachUp4OperateLog, (Action<TechUpgradeInfo>)Delegate.Combine(action2, value), action);
-                } while (action != action2);
+                    snapshot = action;
+                    action = Interlocked.CompareExchange(ref this.m_eventOnTeachUp4OperateLog, (Action<TechUpgradeInfo>)Delegate.Combine(snapshot, value), action);
+                } while (action != snapshot);
             }
             remove
             {
                 Action<TechUpgradeInfo> action = this.m_eventOnTeachUp4OperateLog;
-                Action<TechUpgradeInfo> action2;
+                Action<TechUpgradeInfo> snapshot;
                 do
                 {
-                    action2 = action;
-                    action = Interlocked.CompareExchange(ref this.m_eventOnTeachUp4OperateLog, (Action<TechUpgradeInfo>)Delegate.Remove(action2, value), action);
-                } while (action != action2);
+                    snapshot = action;
+                    action = Interlocked.CompareExchange(ref this.m_eventOnTeachUp4OperateLog, (Action<TechUpgradeInfo>)Delegate.Remove(snapshot, value), action);
+                } while (action != snapshot);
             }
         }
     }

@@ -90,12 +90,12 @@ namespace EllaLio.ProjectX.PlayerContext
                     // Combine with a null value returns the current list unchanged, so subscribing
                     // null is a no-op that still ends the loop on the first pass. Subscribing the
                     // same handler twice adds it twice, and it then runs twice per raise.
-                    Action<GuildFleetBasicInfoUpdateNtf> action3 = (Action<GuildFleetBasicInfoUpdateNtf>) Delegate.Combine(right, value);
+                    Action<GuildFleetBasicInfoUpdateNtf> updated = (Action<GuildFleetBasicInfoUpdateNtf>) Delegate.Combine(right, value);
                     // CompareExchange stores the combined list only if the field still holds the
                     // snapshot taken in this pass. It returns whatever the field held, so a
                     // handler added or removed by another thread in the meantime is never
                     // overwritten.
-                    action = Interlocked.CompareExchange<Action<GuildFleetBasicInfoUpdateNtf>>(ref this.m_eventOnGuildFleetBasicInfoUpdateNtf, action3, right);
+                    action = Interlocked.CompareExchange<Action<GuildFleetBasicInfoUpdateNtf>>(ref this.m_eventOnGuildFleetBasicInfoUpdateNtf, updated, right);
                     // ReferenceEquals is needed because delegates compare by value with ==. Two
                     // distinct lists holding the same handlers would look equal, and the loop
                     // could stop without having written anything.
@@ -125,11 +125,11 @@ namespace EllaLio.ProjectX.PlayerContext
                     // Remove drops only the last matching occurrence. If a handler was added
                     // twice, it must be removed twice. Removing a handler that was never added
                     // returns the same list, so the exchange succeeds at once and nothing changes.
-                    Action<GuildFleetBasicInfoUpdateNtf> action3 = (Action<GuildFleetBasicInfoUpdateNtf>) Delegate.Remove(right, value);
+                    Action<GuildFleetBasicInfoUpdateNtf> updated = (Action<GuildFleetBasicInfoUpdateNtf>) Delegate.Remove(right, value);
                     // Same swap as in add. A concurrent add that lands between the snapshot and
                     // this call makes the exchange fail, and the next pass removes from the newer
                     // list, so that add is kept.
-                    action = Interlocked.CompareExchange<Action<GuildFleetBasicInfoUpdateNtf>>(ref this.m_eventOnGuildFleetBasicInfoUpdateNtf, action3, right);
+                    action = Interlocked.CompareExchange<Action<GuildFleetBasicInfoUpdateNtf>>(ref this.m_eventOnGuildFleetBasicInfoUpdateNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -158,8 +158,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<GuildFleetMemberListUpdateNtf> right = action;
-                    Action<GuildFleetMemberListUpdateNtf> action3 = (Action<GuildFleetMemberListUpdateNtf>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<GuildFleetMemberListUpdateNtf>>(ref this.m_eventOnGuildFleetMemberListUpdateNtf, action3, right);
+                    Action<GuildFleetMemberListUpdateNtf> updated = (Action<GuildFleetMemberListUpdateNtf>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<GuildFleetMemberListUpdateNtf>>(ref this.m_eventOnGuildFleetMemberListUpdateNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -180,8 +180,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<GuildFleetMemberListUpdateNtf> right = action;
-                    Action<GuildFleetMemberListUpdateNtf> action3 = (Action<GuildFleetMemberListUpdateNtf>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<GuildFleetMemberListUpdateNtf>>(ref this.m_eventOnGuildFleetMemberListUpdateNtf, action3, right);
+                    Action<GuildFleetMemberListUpdateNtf> updated = (Action<GuildFleetMemberListUpdateNtf>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<GuildFleetMemberListUpdateNtf>>(ref this.m_eventOnGuildFleetMemberListUpdateNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -208,8 +208,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<GuildFleetMemberJoinNtf> right = action;
-                    Action<GuildFleetMemberJoinNtf> action3 = (Action<GuildFleetMemberJoinNtf>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<GuildFleetMemberJoinNtf>>(ref this.m_eventOnGuildFleetMemberJoinNtf, action3, right);
+                    Action<GuildFleetMemberJoinNtf> updated = (Action<GuildFleetMemberJoinNtf>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<GuildFleetMemberJoinNtf>>(ref this.m_eventOnGuildFleetMemberJoinNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -228,8 +228,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<GuildFleetMemberJoinNtf> right = action;
-                    Action<GuildFleetMemberJoinNtf> action3 = (Action<GuildFleetMemberJoinNtf>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<GuildFleetMemberJoinNtf>>(ref this.m_eventOnGuildFleetMemberJoinNtf, action3, right);
+                    Action<GuildFleetMemberJoinNtf> updated = (Action<GuildFleetMemberJoinNtf>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<GuildFleetMemberJoinNtf>>(ref this.m_eventOnGuildFleetMemberJoinNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -257,8 +257,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<GuildFleetMemberLeaveNtf> right = action;
-                    Action<GuildFleetMemberLeaveNtf> action3 = (Action<GuildFleetMemberLeaveNtf>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<GuildFleetMemberLeaveNtf>>(ref this.m_eventOnGuildFleetMemberLeaveNtf, action3, right);
+                    Action<GuildFleetMemberLeaveNtf> updated = (Action<GuildFleetMemberLeaveNtf>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<GuildFleetMemberLeaveNtf>>(ref this.m_eventOnGuildFleetMemberLeaveNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -277,8 +277,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<GuildFleetMemberLeaveNtf> right = action;
-                    Action<GuildFleetMemberLeaveNtf> action3 = (Action<GuildFleetMemberLeaveNtf>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<GuildFleetMemberLeaveNtf>>(ref this.m_eventOnGuildFleetMemberLeaveNtf, action3, right);
+                    Action<GuildFleetMemberLeaveNtf> updated = (Action<GuildFleetMemberLeaveNtf>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<GuildFleetMemberLeaveNtf>>(ref this.m_eventOnGuildFleetMemberLeaveNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -305,8 +305,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<GuildFleetKickOutNtf> right = action;
-                    Action<GuildFleetKickOutNtf> action3 = (Action<GuildFleetKickOutNtf>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<GuildFleetKickOutNtf>>(ref this.m_eventOnGuildFleetKickOutNtf, action3, right);
+                    Action<GuildFleetKickOutNtf> updated = (Action<GuildFleetKickOutNtf>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<GuildFleetKickOutNtf>>(ref this.m_eventOnGuildFleetKickOutNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -325,8 +325,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<GuildFleetKickOutNtf> right = action;
-                    Action<GuildFleetKickOutNtf> action3 = (Action<GuildFleetKickOutNtf>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<GuildFleetKickOutNtf>>(ref this.m_eventOnGuildFleetKickOutNtf, action3, right);
+                    Action<GuildFleetKickOutNtf> updated = (Action<GuildFleetKickOutNtf>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<GuildFleetKickOutNtf>>(ref this.m_eventOnGuildFleetKickOutNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -353,8 +353,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<GuildFleetDismissNtf> right = action;
-                    Action<GuildFleetDismissNtf> action3 = (Action<GuildFleetDismissNtf>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<GuildFleetDismissNtf>>(ref this.m_eventOnGuildFleetDismissNtf, action3, right);
+                    Action<GuildFleetDismissNtf> updated = (Action<GuildFleetDismissNtf>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<GuildFleetDismissNtf>>(ref this.m_eventOnGuildFleetDismissNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -373,8 +373,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<GuildFleetDismissNtf> right = action;
-                    Action<GuildFleetDismissNtf> action3 = (Action<GuildFleetDismissNtf>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<GuildFleetDismissNtf>>(ref this.m_eventOnGuildFleetDismissNtf, action3, right);
+                    Action<GuildFleetDismissNtf> updated = (Action<GuildFleetDismissNtf>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<GuildFleetDismissNtf>>(ref this.m_eventOnGuildFleetDismissNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -401,8 +401,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<GuildFleetRenameNtf> right = action;
-                    Action<GuildFleetRenameNtf> action3 = (Action<GuildFleetRenameNtf>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<GuildFleetRenameNtf>>(ref this.m_eventOnGuildFleetRenameNtf, action3, right);
+                    Action<GuildFleetRenameNtf> updated = (Action<GuildFleetRenameNtf>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<GuildFleetRenameNtf>>(ref this.m_eventOnGuildFleetRenameNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -421,8 +421,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<GuildFleetRenameNtf> right = action;
-                    Action<GuildFleetRenameNtf> action3 = (Action<GuildFleetRenameNtf>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<GuildFleetRenameNtf>>(ref this.m_eventOnGuildFleetRenameNtf, action3, right);
+                    Action<GuildFleetRenameNtf> updated = (Action<GuildFleetRenameNtf>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<GuildFleetRenameNtf>>(ref this.m_eventOnGuildFleetRenameNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -450,8 +450,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<uint> right = action;
-                    Action<uint> action3 = (Action<uint>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<uint>>(ref this.m_eventOnGuildFleetFireFocusTargetNtf, action3, right);
+                    Action<uint> updated = (Action<uint>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<uint>>(ref this.m_eventOnGuildFleetFireFocusTargetNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -470,8 +470,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<uint> right = action;
-                    Action<uint> action3 = (Action<uint>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<uint>>(ref this.m_eventOnGuildFleetFireFocusTargetNtf, action3, right);
+                    Action<uint> updated = (Action<uint>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<uint>>(ref this.m_eventOnGuildFleetFireFocusTargetNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -499,8 +499,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<uint> right = action;
-                    Action<uint> action3 = (Action<uint>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<uint>>(ref this.m_eventOnGuildFleetProtectTargetNtf, action3, right);
+                    Action<uint> updated = (Action<uint>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<uint>>(ref this.m_eventOnGuildFleetProtectTargetNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -519,8 +519,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<uint> right = action;
-                    Action<uint> action3 = (Action<uint>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<uint>>(ref this.m_eventOnGuildFleetProtectTargetNtf, action3, right);
+                    Action<uint> updated = (Action<uint>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<uint>>(ref this.m_eventOnGuildFleetProtectTargetNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -550,8 +550,8 @@ namespace EllaLio.ProjectX.PlayerContext
                     Action right = action;
                     // With the non-generic Action, the cast still holds because both operands are
                     // Action or null.
-                    Action action3 = (Action) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action>(ref this.m_eventOnGuildFleetMembersJumpingNtf, action3, right);
+                    Action updated = (Action) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action>(ref this.m_eventOnGuildFleetMembersJumpingNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -570,8 +570,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action right = action;
-                    Action action3 = (Action) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action>(ref this.m_eventOnGuildFleetMembersJumpingNtf, action3, right);
+                    Action updated = (Action) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action>(ref this.m_eventOnGuildFleetMembersJumpingNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -598,8 +598,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action right = action;
-                    Action action3 = (Action) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action>(ref this.m_eventOnGuildFleetMembersUseStargateNtf, action3, right);
+                    Action updated = (Action) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action>(ref this.m_eventOnGuildFleetMembersUseStargateNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -618,8 +618,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action right = action;
-                    Action action3 = (Action) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action>(ref this.m_eventOnGuildFleetMembersUseStargateNtf, action3, right);
+                    Action updated = (Action) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action>(ref this.m_eventOnGuildFleetMembersUseStargateNtf, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -646,8 +646,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBattleSimpleReportInfoAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBattleSimpleReportInfoAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -666,8 +666,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBattleSimpleReportInfoAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBattleSimpleReportInfoAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -694,8 +694,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildSovereignBattleStartReqAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildSovereignBattleStartReqAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -714,8 +714,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildSovereignBattleStartReqAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildSovereignBattleStartReqAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -743,8 +743,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBattleReportInfoAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBattleReportInfoAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -763,8 +763,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBattleReportInfoAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBattleReportInfoAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -791,8 +791,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildOccupiedSolarSystemInfoAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildOccupiedSolarSystemInfoAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -811,8 +811,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildOccupiedSolarSystemInfoAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildOccupiedSolarSystemInfoAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -839,8 +839,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildSolarSystemBasicInfoAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildSolarSystemBasicInfoAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -859,8 +859,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildSolarSystemBasicInfoAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildSolarSystemBasicInfoAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -887,8 +887,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildSolarSystemBuildingInfoAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildSolarSystemBuildingInfoAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -907,8 +907,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildSolarSystemBuildingInfoAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildSolarSystemBuildingInfoAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -935,8 +935,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildSolarSystemBattleInfoAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildSolarSystemBattleInfoAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -955,8 +955,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildSolarSystemBattleInfoAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildSolarSystemBattleInfoAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -983,8 +983,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBuildingDeployUpgradeAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBuildingDeployUpgradeAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -1003,8 +1003,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBuildingDeployUpgradeAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBuildingDeployUpgradeAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -1031,8 +1031,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBuildingRecycleAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBuildingRecycleAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -1051,8 +1051,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBuildingRecycleAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBuildingRecycleAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -1083,8 +1083,8 @@ namespace EllaLio.ProjectX.PlayerContext
                     // Combine requires both delegates to be the same exact type. A handler of
                     // another signature cannot reach this line because the event type fixes
                     // value's type.
-                    Action<int, long> action3 = (Action<int, long>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<int, long>>(ref this.m_eventOnGuildBattleDeclareCostAck, action3, right);
+                    Action<int, long> updated = (Action<int, long>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<int, long>>(ref this.m_eventOnGuildBattleDeclareCostAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -1103,8 +1103,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int, long> right = action;
-                    Action<int, long> action3 = (Action<int, long>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<int, long>>(ref this.m_eventOnGuildBattleDeclareCostAck, action3, right);
+                    Action<int, long> updated = (Action<int, long>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<int, long>>(ref this.m_eventOnGuildBattleDeclareCostAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -1131,8 +1131,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBuildingBattleStartAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBuildingBattleStartAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -1151,8 +1151,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<int> right = action;
-                    Action<int> action3 = (Action<int>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBuildingBattleStartAck, action3, right);
+                    Action<int> updated = (Action<int>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnGuildBuildingBattleStartAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -1179,8 +1179,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 while (true)
                 {
                     Action<GuildCurrencyLogInfoAck> right = action;
-                    Action<GuildCurrencyLogInfoAck> action3 = (Action<GuildCurrencyLogInfoAck>) Delegate.Combine(right, value);
-                    action = Interlocked.CompareExchange<Action<GuildCurrencyLogInfoAck>>(ref this.m_eventOnGuildCurrencyLogInfoAck, action3, right);
+                    Action<GuildCurrencyLogInfoAck> updated = (Action<GuildCurrencyLogInfoAck>) Delegate.Combine(right, value);
+                    action = Interlocked.CompareExchange<Action<GuildCurrencyLogInfoAck>>(ref this.m_eventOnGuildCurrencyLogInfoAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;
@@ -1202,8 +1202,8 @@ namespace EllaLio.ProjectX.PlayerContext
                 {
                     Action<GuildCurrencyLogInfoAck> right = action;
                     // Removing from an empty list yields null, and storing null again is harmless.
-                    Action<GuildCurrencyLogInfoAck> action3 = (Action<GuildCurrencyLogInfoAck>) Delegate.Remove(right, value);
-                    action = Interlocked.CompareExchange<Action<GuildCurrencyLogInfoAck>>(ref this.m_eventOnGuildCurrencyLogInfoAck, action3, right);
+                    Action<GuildCurrencyLogInfoAck> updated = (Action<GuildCurrencyLogInfoAck>) Delegate.Remove(right, value);
+                    action = Interlocked.CompareExchange<Action<GuildCurrencyLogInfoAck>>(ref this.m_eventOnGuildCurrencyLogInfoAck, updated, right);
                     if (ReferenceEquals(action, right))
                     {
                         return;

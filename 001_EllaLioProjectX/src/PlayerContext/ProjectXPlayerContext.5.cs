@@ -773,8 +773,8 @@ namespace EllaLio.ProjectX.PlayerContext
 						// still holds the snapshot. Otherwise the loop retries with the newer
 						// value, so concurrent add and remove calls do not lose handlers.
 						action = (EventOnApplicationPause = this.m_eventOnApplicationPause);
-						Action<bool> value2 = (Action<bool>)Delegate.Combine(action, value);
-						EventOnApplicationPause = Interlocked.CompareExchange<Action<bool>>(ref this.m_eventOnApplicationPause, value2, action);
+						Action<bool> updated = (Action<bool>)Delegate.Combine(action, value);
+						EventOnApplicationPause = Interlocked.CompareExchange<Action<bool>>(ref this.m_eventOnApplicationPause, updated, action);
 					}
 					while (EventOnApplicationPause != action);
 				}
@@ -795,8 +795,8 @@ namespace EllaLio.ProjectX.PlayerContext
 						action = (EventOnApplicationPause = this.m_eventOnApplicationPause);
 						// Removing a handler that was never added leaves the delegate unchanged,
 						// and the loop exits after one pass.
-						Action<bool> value2 = (Action<bool>)Delegate.Remove(action, value);
-						EventOnApplicationPause = Interlocked.CompareExchange<Action<bool>>(ref this.m_eventOnApplicationPause, value2, action);
+						Action<bool> updated = (Action<bool>)Delegate.Remove(action, value);
+						EventOnApplicationPause = Interlocked.CompareExchange<Action<bool>>(ref this.m_eventOnApplicationPause, updated, action);
 					}
 					while (EventOnApplicationPause != action);
 				}
@@ -821,8 +821,8 @@ namespace EllaLio.ProjectX.PlayerContext
 						action = (EventServerHeartBeatNtf = this.m_eventServerHeartBeatNtf);
 						// This uses the same compare-exchange retry as the other event accessors
 						// in this file.
-						Action value2 = (Action)Delegate.Combine(action, value);
-						EventServerHeartBeatNtf = Interlocked.CompareExchange<Action>(ref this.m_eventServerHeartBeatNtf, value2, action);
+						Action updated = (Action)Delegate.Combine(action, value);
+						EventServerHeartBeatNtf = Interlocked.CompareExchange<Action>(ref this.m_eventServerHeartBeatNtf, updated, action);
 					}
 					while (EventServerHeartBeatNtf != action);
 				}
@@ -841,8 +841,8 @@ namespace EllaLio.ProjectX.PlayerContext
 					do
 					{
 						action = (EventServerHeartBeatNtf = this.m_eventServerHeartBeatNtf);
-						Action value2 = (Action)Delegate.Remove(action, value);
-						EventServerHeartBeatNtf = Interlocked.CompareExchange<Action>(ref this.m_eventServerHeartBeatNtf, value2, action);
+						Action updated = (Action)Delegate.Remove(action, value);
+						EventServerHeartBeatNtf = Interlocked.CompareExchange<Action>(ref this.m_eventServerHeartBeatNtf, updated, action);
 					}
 					while (EventServerHeartBeatNtf != action);
 				}
@@ -865,8 +865,8 @@ namespace EllaLio.ProjectX.PlayerContext
 					do
 					{
 						action = (EventOnCreateCharactorAck = this.m_eventOnCreateCharactorAck);
-						Action<int> value2 = (Action<int>)Delegate.Combine(action, value);
-						EventOnCreateCharactorAck = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnCreateCharactorAck, value2, action);
+						Action<int> updated = (Action<int>)Delegate.Combine(action, value);
+						EventOnCreateCharactorAck = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnCreateCharactorAck, updated, action);
 					}
 					while (EventOnCreateCharactorAck != action);
 				}
@@ -885,8 +885,8 @@ namespace EllaLio.ProjectX.PlayerContext
 					do
 					{
 						action = (EventOnCreateCharactorAck = this.m_eventOnCreateCharactorAck);
-						Action<int> value2 = (Action<int>)Delegate.Remove(action, value);
-						EventOnCreateCharactorAck = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnCreateCharactorAck, value2, action);
+						Action<int> updated = (Action<int>)Delegate.Remove(action, value);
+						EventOnCreateCharactorAck = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnCreateCharactorAck, updated, action);
 					}
 					while (EventOnCreateCharactorAck != action);
 				}
@@ -909,8 +909,8 @@ namespace EllaLio.ProjectX.PlayerContext
 					do
 					{
 						action = (EventOnChangePlayerNameAck = this.m_eventOnChangePlayerNameAck);
-						Action<int, string> value2 = (Action<int, string>)Delegate.Combine(action, value);
-						EventOnChangePlayerNameAck = Interlocked.CompareExchange<Action<int, string>>(ref this.m_eventOnChangePlayerNameAck, value2, action);
+						Action<int, string> updated = (Action<int, string>)Delegate.Combine(action, value);
+						EventOnChangePlayerNameAck = Interlocked.CompareExchange<Action<int, string>>(ref this.m_eventOnChangePlayerNameAck, updated, action);
 					}
 					while (EventOnChangePlayerNameAck != action);
 				}
@@ -929,8 +929,8 @@ namespace EllaLio.ProjectX.PlayerContext
 					do
 					{
 						action = (EventOnChangePlayerNameAck = this.m_eventOnChangePlayerNameAck);
-						Action<int, string> value2 = (Action<int, string>)Delegate.Remove(action, value);
-						EventOnChangePlayerNameAck = Interlocked.CompareExchange<Action<int, string>>(ref this.m_eventOnChangePlayerNameAck, value2, action);
+						Action<int, string> updated = (Action<int, string>)Delegate.Remove(action, value);
+						EventOnChangePlayerNameAck = Interlocked.CompareExchange<Action<int, string>>(ref this.m_eventOnChangePlayerNameAck, updated, action);
 					}
 					while (EventOnChangePlayerNameAck != action);
 				}
@@ -953,8 +953,8 @@ namespace EllaLio.ProjectX.PlayerContext
 					do
 					{
 						action = (EventOnResetCharacterInfoAck = this.m_eventOnResetCharacterInfoAck);
-						Action<int> value2 = (Action<int>)Delegate.Combine(action, value);
-						EventOnResetCharacterInfoAck = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnResetCharacterInfoAck, value2, action);
+						Action<int> updated = (Action<int>)Delegate.Combine(action, value);
+						EventOnResetCharacterInfoAck = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnResetCharacterInfoAck, updated, action);
 					}
 					while (EventOnResetCharacterInfoAck != action);
 				}
@@ -973,8 +973,8 @@ namespace EllaLio.ProjectX.PlayerContext
 					do
 					{
 						action = (EventOnResetCharacterInfoAck = this.m_eventOnResetCharacterInfoAck);
-						Action<int> value2 = (Action<int>)Delegate.Remove(action, value);
-						EventOnResetCharacterInfoAck = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnResetCharacterInfoAck, value2, action);
+						Action<int> updated = (Action<int>)Delegate.Remove(action, value);
+						EventOnResetCharacterInfoAck = Interlocked.CompareExchange<Action<int>>(ref this.m_eventOnResetCharacterInfoAck, updated, action);
 					}
 					while (EventOnResetCharacterInfoAck != action);
 				}
@@ -997,10 +997,10 @@ namespace EllaLio.ProjectX.PlayerContext
 					do
 					{
 						action = (EventOnPlayerInfoInitAck = this.m_eventOnPlayerInfoInitAck);
-						Action<object> value2 = (Action<object>)Delegate.Combine(action, value);
+						Action<object> updated = (Action<object>)Delegate.Combine(action, value);
 						// This event carries the ack as an object to match the base class
 						// signature. Handlers need to cast it to PlayerInfoInitAck.
-						EventOnPlayerInfoInitAck = Interlocked.CompareExchange<Action<object>>(ref this.m_eventOnPlayerInfoInitAck, value2, action);
+						EventOnPlayerInfoInitAck = Interlocked.CompareExchange<Action<object>>(ref this.m_eventOnPlayerInfoInitAck, updated, action);
 					}
 					while (EventOnPlayerInfoInitAck != action);
 				}
@@ -1019,8 +1019,8 @@ namespace EllaLio.ProjectX.PlayerContext
 					do
 					{
 						action = (EventOnPlayerInfoInitAck = this.m_eventOnPlayerInfoInitAck);
-						Action<object> value2 = (Action<object>)Delegate.Remove(action, value);
-						EventOnPlayerInfoInitAck = Interlocked.CompareExchange<Action<object>>(ref this.m_eventOnPlayerInfoInitAck, value2, action);
+						Action<object> updated = (Action<object>)Delegate.Remove(action, value);
+						EventOnPlayerInfoInitAck = Interlocked.CompareExchange<Action<object>>(ref this.m_eventOnPlayerInfoInitAck, updated, action);
 					}
 					while (EventOnPlayerInfoInitAck != action);
 				}
@@ -1044,8 +1044,8 @@ namespace EllaLio.ProjectX.PlayerContext
 					{
 						// This event is raised on every init end notice, not only the first.
 						action = (EventOnPlayerInfoInitEnd = this.m_eventOnPlayerInfoInitEnd);
-						Action value2 = (Action)Delegate.Combine(action, value);
-						EventOnPlayerInfoInitEnd = Interlocked.CompareExchange<Action>(ref this.m_eventOnPlayerInfoInitEnd, value2, action);
+						Action updated = (Action)Delegate.Combine(action, value);
+						EventOnPlayerInfoInitEnd = Interlocked.CompareExchange<Action>(ref this.m_eventOnPlayerInfoInitEnd, updated, action);
 					}
 					while (EventOnPlayerInfoInitEnd != action);
 				}
@@ -1064,8 +1064,8 @@ namespace EllaLio.ProjectX.PlayerContext
 					do
 					{
 						action = (EventOnPlayerInfoInitEnd = this.m_eventOnPlayerInfoInitEnd);
-						Action value2 = (Action)Delegate.Remove(action, value);
-						EventOnPlayerInfoInitEnd = Interlocked.CompareExchange<Action>(ref this.m_eventOnPlayerInfoInitEnd, value2, action);
+						Action updated = (Action)Delegate.Remove(action, value);
+						EventOnPlayerInfoInitEnd = Interlocked.CompareExchange<Action>(ref this.m_eventOnPlayerInfoInitEnd, updated, action);
 					}
 					while (EventOnPlayerInfoInitEnd != action);
 				}
