@@ -522,15 +522,15 @@ namespace EllaLio.ProjectX.Common.Client
 
 		public SolarSystemGuildBattleStatus GetSolarSystemGuildBattleStatus(int starfieldId, int solarSyatemId)
 		{
-			Dictionary<int, ProSolarSystemGuildBattleStatusInfo> value;
-			ProSolarSystemGuildBattleStatusInfo value2;
-			if (m_solarSystemGuildBattleStatusDict.TryGetValue(starfieldId, out value) && value.TryGetValue(solarSyatemId, out value2))
+			Dictionary<int, ProSolarSystemGuildBattleStatusInfo> solarSystemStatusDict;
+			ProSolarSystemGuildBattleStatusInfo statusInfo;
+			if (m_solarSystemGuildBattleStatusDict.TryGetValue(starfieldId, out solarSystemStatusDict) && solarSystemStatusDict.TryGetValue(solarSyatemId, out statusInfo))
 			{
-				if (value2.InBattleStatus)
+				if (statusInfo.InBattleStatus)
 				{
 					return SolarSystemGuildBattleStatus.InBattleStatus;
 				}
-				long nextSovereignBattleStartMinTime = value2.NextSovereignBattleStartMinTime;
+				long nextSovereignBattleStartMinTime = statusInfo.NextSovereignBattleStartMinTime;
 				DateTime currServerTime = PlayerCtxClient.GetCurrServerTime();
 				// Both sides are DateTime ticks. A next-battle minimum time later than the current
 				// server time means the system is waiting for battle. Otherwise it is open to
