@@ -292,9 +292,9 @@ namespace EllaLio.ProjectX.Common
             }
             // This is the inverse of Convert2SignalInfo. Ticks round-trips exactly, but the
             // DateTime Kind is dropped.
-            ProSignalInfo info2 = new ProSignalInfo { Type = (int) info.m_type, InstanceId = info.m_instanceId, ConfId = info.m_configId, SolarSystemId = info.m_solarSystemId, ExpiryTime = info.m_expiryTime.Ticks, Location = Convert2ProVectorDouble(info.m_location) };
-            info2.ParamList.AddRange(info.m_params);
-            return info2;
+            ProSignalInfo proInfo = new ProSignalInfo { Type = (int) info.m_type, InstanceId = info.m_instanceId, ConfId = info.m_configId, SolarSystemId = info.m_solarSystemId, ExpiryTime = info.m_expiryTime.Ticks, Location = Convert2ProVectorDouble(info.m_location) };
+            proInfo.ParamList.AddRange(info.m_params);
+            return proInfo;
         }
 
         public static List<PlayerSimpleInfo> Convert2PlayerSimpleInfoList(List<ProPlayerSimpleInfo> proInfoList)
@@ -378,43 +378,43 @@ namespace EllaLio.ProjectX.Common
             }
             // Fields can be set in any order; the only nulls guarded are the source signal and the
             // invade info.
-            ProPVPSignalInfo info2 = new ProPVPSignalInfo();
-            info2.Type = (int) info.m_type;
-            info2.HiredCaptainShipConfigIdList.AddRange(info.m_captainShipList);
-            info2.InstanceId = info.m_instanceId;
-            info2.RelativeQuestId = info.m_dynamicSceneRelativeQuestId;
-            info2.DynamicSceneInstanceId = info.m_dynamicSceneInstanceId;
-            info2.DynamicScenePlayerShipId = info.m_dynamicScenePlayerShipId;
+            ProPVPSignalInfo proInfo = new ProPVPSignalInfo();
+            proInfo.Type = (int) info.m_type;
+            proInfo.HiredCaptainShipConfigIdList.AddRange(info.m_captainShipList);
+            proInfo.InstanceId = info.m_instanceId;
+            proInfo.RelativeQuestId = info.m_dynamicSceneRelativeQuestId;
+            proInfo.DynamicSceneInstanceId = info.m_dynamicSceneInstanceId;
+            proInfo.DynamicScenePlayerShipId = info.m_dynamicScenePlayerShipId;
             // Convert2ProSignalInfo has no null check of its own, so this guard is what lets a PVP
             // signal go out without a source signal; the proto field is then left unset.
             if (info.m_sourceSignal != null)
             {
-                info2.SourceSignal = Convert2ProSignalInfo(info.m_sourceSignal);
+                proInfo.SourceSignal = Convert2ProSignalInfo(info.m_sourceSignal);
             }
-            foreach (ItemInfo info3 in info.m_rewardList)
+            foreach (ItemInfo rewardInfo in info.m_rewardList)
             {
-                info2.RewardList.Add(Convert2ProItemInfo(info3));
+                proInfo.RewardList.Add(Convert2ProItemInfo(rewardInfo));
             }
-            info2.DestSolarSystemId = info.m_solarSystemId;
-            info2.Location = Convert2ProVectorDouble(info.m_location);
+            proInfo.DestSolarSystemId = info.m_solarSystemId;
+            proInfo.Location = Convert2ProVectorDouble(info.m_location);
             // May be null, because Convert2ProPlayerSimpleInfo passes a missing player through.
-            info2.PlayerInfo = Convert2ProPlayerSimpleInfo(info.m_srcPlayerInfo);
+            proInfo.PlayerInfo = Convert2ProPlayerSimpleInfo(info.m_srcPlayerInfo);
             if (info.m_npcInvadeInfo != null)
             {
-                info2.FakeNpcInfo = new ProFakeNpcInfo();
+                proInfo.FakeNpcInfo = new ProFakeNpcInfo();
                 // Only m_fakeNpcInfo is read from m_npcInvadeInfo, so an NpcInvadeInfo whose
                 // m_fakeNpcInfo is null throws here, and nothing else it holds is sent.
-                info2.FakeNpcInfo.GrandFaction = (int) info.m_npcInvadeInfo.m_fakeNpcInfo.m_grandFaction;
-                info2.FakeNpcInfo.CharAvatarId = info.m_npcInvadeInfo.m_fakeNpcInfo.m_avatarId;
-                info2.FakeNpcInfo.LastNameId = info.m_npcInvadeInfo.m_fakeNpcInfo.m_lastNameId;
-                info2.FakeNpcInfo.FirstNameId = info.m_npcInvadeInfo.m_fakeNpcInfo.m_firstNameId;
-                info2.FakeNpcInfo.CharLevel = info.m_npcInvadeInfo.m_fakeNpcInfo.m_level;
-                info2.FakeNpcInfo.CharGender = (int) info.m_npcInvadeInfo.m_fakeNpcInfo.m_gender;
-                info2.FakeNpcInfo.CharProfession = (int) info.m_npcInvadeInfo.m_fakeNpcInfo.m_profession;
-                info2.FakeNpcInfo.GuildNameId = info.m_npcInvadeInfo.m_fakeNpcInfo.m_guildNameId;
+                proInfo.FakeNpcInfo.GrandFaction = (int) info.m_npcInvadeInfo.m_fakeNpcInfo.m_grandFaction;
+                proInfo.FakeNpcInfo.CharAvatarId = info.m_npcInvadeInfo.m_fakeNpcInfo.m_avatarId;
+                proInfo.FakeNpcInfo.LastNameId = info.m_npcInvadeInfo.m_fakeNpcInfo.m_lastNameId;
+                proInfo.FakeNpcInfo.FirstNameId = info.m_npcInvadeInfo.m_fakeNpcInfo.m_firstNameId;
+                proInfo.FakeNpcInfo.CharLevel = info.m_npcInvadeInfo.m_fakeNpcInfo.m_level;
+                proInfo.FakeNpcInfo.CharGender = (int) info.m_npcInvadeInfo.m_fakeNpcInfo.m_gender;
+                proInfo.FakeNpcInfo.CharProfession = (int) info.m_npcInvadeInfo.m_fakeNpcInfo.m_profession;
+                proInfo.FakeNpcInfo.GuildNameId = info.m_npcInvadeInfo.m_fakeNpcInfo.m_guildNameId;
             }
-            info2.ExpiryTime = info.m_expiryTime.Ticks;
-            return info2;
+            proInfo.ExpiryTime = info.m_expiryTime.Ticks;
+            return proInfo;
         }
 
         public static PVPSignalInfo Convert2PVPSignalInfo(ProPVPSignalInfo proInfo)
@@ -442,9 +442,9 @@ namespace EllaLio.ProjectX.Common
             {
                 info.m_sourceSignal = Convert2SignalInfo(proInfo.SourceSignal);
             }
-            foreach (ProItemInfo info2 in proInfo.RewardList)
+            foreach (ProItemInfo proRewardInfo in proInfo.RewardList)
             {
-                info.m_rewardList.Add(Convert2ItemInfo(info2));
+                info.m_rewardList.Add(Convert2ItemInfo(proRewardInfo));
             }
             if (proInfo.FakeNpcInfo != null)
             {
@@ -492,15 +492,15 @@ namespace EllaLio.ProjectX.Common
             {
                 return hotfix.__Gen_Delegate_Imp1530(info);
             }
-            ProDelegateMissionInvadeInfo info2 = new ProDelegateMissionInvadeInfo {
+            ProDelegateMissionInvadeInfo proInfo = new ProDelegateMissionInvadeInfo {
                 StartTime = info.m_startTime.Ticks,
                 EndTime = info.m_endTime.Ticks,
                 PlayerInfo = Convert2ProPlayerSimpleInfo(info.m_playerInfo)
             };
-            info2.DestroyCaptainInstanceIdList.AddRange(info.m_destroyCaptainInstanceIdList);
-            info2.SimpleItemInfoWithCountList.AddRange(Convert2ProSimpleItemInfoWithCountList(info.m_lostDelegateItemList));
-            info2.EventInfoList.AddRange(Convert2ProDelegateMissionInvadeEventInfoList(info.m_eventInfoList));
-            return info2;
+            proInfo.DestroyCaptainInstanceIdList.AddRange(info.m_destroyCaptainInstanceIdList);
+            proInfo.SimpleItemInfoWithCountList.AddRange(Convert2ProSimpleItemInfoWithCountList(info.m_lostDelegateItemList));
+            proInfo.EventInfoList.AddRange(Convert2ProDelegateMissionInvadeEventInfoList(info.m_eventInfoList));
+            return proInfo;
         }
 
         public static DelegateMissionInvadeEventInfo Convert2DelegateMissionInvadeEventInfo(ProDelegateMissionInvadeEventInfo proInfo)
@@ -593,21 +593,21 @@ namespace EllaLio.ProjectX.Common
             };
             // Each list keeps its source order. The loops are independent of each other, so the
             // order in which they run does not matter.
-            foreach (ProHiredCaptainInfo info2 in proInfo.HiredCaptainList)
+            foreach (ProHiredCaptainInfo proCaptainInfo in proInfo.HiredCaptainList)
             {
-                info.m_captainList.Add(Convert2NpcCaptainInfo(info2));
+                info.m_captainList.Add(Convert2NpcCaptainInfo(proCaptainInfo));
             }
-            foreach (ProItemInfo info3 in proInfo.CompleteRewardList)
+            foreach (ProItemInfo proCompleteRewardInfo in proInfo.CompleteRewardList)
             {
-                info.m_completeRewardList.Add(Convert2ItemInfo(info3));
+                info.m_completeRewardList.Add(Convert2ItemInfo(proCompleteRewardInfo));
             }
-            foreach (ProItemInfo info4 in proInfo.ProcessRewardList)
+            foreach (ProItemInfo proProcessRewardInfo in proInfo.ProcessRewardList)
             {
-                info.m_processRewardList.Add(Convert2ItemInfo(info4));
+                info.m_processRewardList.Add(Convert2ItemInfo(proProcessRewardInfo));
             }
-            foreach (ProDelegateMissionInvadeInfo info5 in proInfo.InvadeInfo)
+            foreach (ProDelegateMissionInvadeInfo proInvadeInfo in proInfo.InvadeInfo)
             {
-                info.m_invadeInfoList.Add(Convert2DelegateMissionInvadeInfo(info5));
+                info.m_invadeInfoList.Add(Convert2DelegateMissionInvadeInfo(proInvadeInfo));
             }
             info.m_destroyCaptainInstanceIdList.AddRange(proInfo.DestroyCaptainInstanceIdList);
             // The converter would already return null for an absent message, so the guard only
@@ -630,7 +630,7 @@ namespace EllaLio.ProjectX.Common
             }
             // m_sourceSignal must be non-null, for the same reason as on the inbound path:
             // Convert2ProSignalInfo reads its fields directly.
-            ProDelegateMissionInfo info2 = new ProDelegateMissionInfo {
+            ProDelegateMissionInfo proInfo = new ProDelegateMissionInfo {
                 State = (int) info.m_state,
                 SouceSignal = Convert2ProSignalInfo(info.m_sourceSignal),
                 StartTime = info.m_startTime.Ticks,
@@ -640,29 +640,29 @@ namespace EllaLio.ProjectX.Common
                 CurrDelegateMissionPoolCount = info.m_currDelegateMissionPoolCount,
                 CurrGuildRewardMulti = info.m_currGuildRewardMulti
             };
-            foreach (NpcCaptainInfo info3 in info.m_captainList)
+            foreach (NpcCaptainInfo captainInfo in info.m_captainList)
             {
-                info2.HiredCaptainList.Add(Convert2ProHiredCaptainInfo(info3));
+                proInfo.HiredCaptainList.Add(Convert2ProHiredCaptainInfo(captainInfo));
             }
-            foreach (ItemInfo info4 in info.m_completeRewardList)
+            foreach (ItemInfo completeRewardInfo in info.m_completeRewardList)
             {
-                info2.CompleteRewardList.Add(Convert2ProItemInfo(info4));
+                proInfo.CompleteRewardList.Add(Convert2ProItemInfo(completeRewardInfo));
             }
-            foreach (ItemInfo info5 in info.m_processRewardList)
+            foreach (ItemInfo processRewardInfo in info.m_processRewardList)
             {
-                info2.ProcessRewardList.Add(Convert2ProItemInfo(info5));
+                proInfo.ProcessRewardList.Add(Convert2ProItemInfo(processRewardInfo));
             }
-            foreach (DelegateMissionInvadeInfo info6 in info.m_invadeInfoList)
+            foreach (DelegateMissionInvadeInfo invadeInfo in info.m_invadeInfoList)
             {
-                info2.InvadeInfo.Add(Convert2ProDelegateMissionInvadeInfo(info6));
+                proInfo.InvadeInfo.Add(Convert2ProDelegateMissionInvadeInfo(invadeInfo));
             }
-            info2.DestroyCaptainInstanceIdList.AddRange(info.m_destroyCaptainInstanceIdList);
+            proInfo.DestroyCaptainInstanceIdList.AddRange(info.m_destroyCaptainInstanceIdList);
             if (info.m_currInvadingPlayerInfo != null)
             {
-                info2.CurrInvadingPlayerInfo = Convert2ProPlayerSimpleInfo(info.m_currInvadingPlayerInfo);
+                proInfo.CurrInvadingPlayerInfo = Convert2ProPlayerSimpleInfo(info.m_currInvadingPlayerInfo);
             }
-            info2.HiredCaptainStaticBufList.AddRange(info.m_hiredCaptainStaticBufList);
-            return info2;
+            proInfo.HiredCaptainStaticBufList.AddRange(info.m_hiredCaptainStaticBufList);
+            return proInfo;
         }
 
         public static ProIdLevelInfo Convert2ProIdLevelInfo(IdLevelInfo info)
