@@ -360,10 +360,10 @@ namespace EllaLio.ProjectX.Common
         {
             foreach (KeyValuePair<ulong, LBSignalBase> pair in this.m_allSignalDict)
             {
-                LBSignalBase base2 = pair.Value;
-                if (base2.GetConfId() == id)
+                LBSignalBase signal = pair.Value;
+                if (signal.GetConfId() == id)
                 {
-                    return base2;
+                    return signal;
                 }
             }
             return null;
@@ -446,9 +446,9 @@ namespace EllaLio.ProjectX.Common
             {
                 while (enumerator2.MoveNext())
                 {
-                    LBSignalManualBase base3 = (LBSignalManualBase) LBSignalFactory.CreateLBSignal(enumerator2.Current);
-                    this.m_manualSignalList.Add(base3);
-                    this.m_allSignalDict.Add(base3.GetInstanceId(), base3);
+                    LBSignalManualBase manualSignal = (LBSignalManualBase) LBSignalFactory.CreateLBSignal(enumerator2.Current);
+                    this.m_manualSignalList.Add(manualSignal);
+                    this.m_allSignalDict.Add(manualSignal.GetInstanceId(), manualSignal);
                 }
             }
             using (List<PVPSignalInfo>.Enumerator enumerator3 = this.m_signalDC.GetPVPSignalInfoList().GetEnumerator())
@@ -465,9 +465,9 @@ namespace EllaLio.ProjectX.Common
                 while (enumerator4.MoveNext())
                 {
                     SignalInfo current = enumerator4.Current;
-                    LBSignalManualBase base4 = (LBSignalManualBase) LBSignalFactory.CreateLBSignal(current);
-                    this.m_emergencySignalList.Add(base4);
-                    this.m_allSignalDict.Add(base4.GetInstanceId(), base4);
+                    LBSignalManualBase emergencySignal = (LBSignalManualBase) LBSignalFactory.CreateLBSignal(current);
+                    this.m_emergencySignalList.Add(emergencySignal);
+                    this.m_allSignalDict.Add(emergencySignal.GetInstanceId(), emergencySignal);
                     // Emergency signals loaded at startup are announced just like ones added
                     // later. Handlers should be subscribed before PostInitialize.
                     if (this.EventOnAddEmergencySignal != null)
@@ -563,13 +563,13 @@ namespace EllaLio.ProjectX.Common
 
         public void RemoveSignalByInstanceId(ulong insId)
         {
-            LBSignalBase base2;
-            if (this.m_allSignalDict.TryGetValue(insId, out base2))
+            LBSignalBase foundSignal;
+            if (this.m_allSignalDict.TryGetValue(insId, out foundSignal))
             {
                 // ManualQuest is the only manual type handled here. A signal of any other type
                 // that is not listed stays in place. RemoveManualSignalByInstanceId also checks
                 // the emergency list.
-                switch (base2.GetSignalType())
+                switch (foundSignal.GetSignalType())
                 {
                     case SignalType.SignalType_ManualQuest:
                         this.RemoveManualSignalByInstanceId(insId);
@@ -801,9 +801,9 @@ namespace EllaLio.ProjectX.Common
         public void RemoveAllDelegateSignal()
         {
             this.m_signalDC.RemoveAllDelegateSignal();
-            foreach (LBSignalDelegateBase base2 in this.m_delegateSignalList)
+            foreach (LBSignalDelegateBase delegateSignal in this.m_delegateSignalList)
             {
-                this.m_allSignalDict.Remove(base2.GetInstanceId());
+                this.m_allSignalDict.Remove(delegateSignal.GetInstanceId());
             }
             this.m_delegateSignalList.Clear();
         }
@@ -819,9 +819,9 @@ namespace EllaLio.ProjectX.Common
         public void RemoveAllManualSignal()
         {
             this.m_signalDC.RemoveAllManualSignal();
-            foreach (LBSignalManualBase base2 in this.m_manualSignalList)
+            foreach (LBSignalManualBase manualSignal in this.m_manualSignalList)
             {
-                this.m_allSignalDict.Remove(base2.GetInstanceId());
+                this.m_allSignalDict.Remove(manualSignal.GetInstanceId());
             }
             this.m_manualSignalList.Clear();
         }
