@@ -213,15 +213,15 @@ namespace EllaLio.ProjectX.PlayerContext
                 // The level is marked as claimed first, then each granted item is added to the
                 // item store and each currency change is applied. Empty lists apply nothing.
                 this.m_lbBattlePass.OnLevelRewardBalance(ack.Level, ack.IsUpgradedReward);
-                foreach (ProStoreItemUpdateInfo info2 in ack.MStoreItemList)
+                foreach (ProStoreItemUpdateInfo proItemInfo in ack.MStoreItemList)
                 {
-                    StoreItemUpdateInfo info = CommonLogicUtil.Convert2StoreItemUpdateInfo(info2);
+                    StoreItemUpdateInfo info = CommonLogicUtil.Convert2StoreItemUpdateInfo(proItemInfo);
                     this.m_lbItemStore.UpdateItemByStoreItemInfo(info, LogicBlockItemStoreClient.ItemUpdateReason.GetNewItem);
                 }
-                foreach (ProCurrencyUpdateInfo info3 in ack.CurrencyUpdate)
+                foreach (ProCurrencyUpdateInfo proCurrencyInfo in ack.CurrencyUpdate)
                 {
-                    CurrencyUpdateInfo info4 = CommonLogicUtil.Convert2CurrencyUpdateInfo(info3);
-                    this.m_lbCharacter.OnUpdateCurrencyInfo(info4);
+                    CurrencyUpdateInfo currencyInfo = CommonLogicUtil.Convert2CurrencyUpdateInfo(proCurrencyInfo);
+                    this.m_lbCharacter.OnUpdateCurrencyInfo(currencyInfo);
                 }
             }
             if (this.EventOnBattlePassRewardBalance != null)
@@ -238,15 +238,15 @@ namespace EllaLio.ProjectX.PlayerContext
                 // This is the claim-all variant. All levels are marked claimed, then the granted
                 // items and currencies are applied in the same order as the single-level claim.
                 this.m_lbBattlePass.OnAllLevelRewardBalance();
-                foreach (ProStoreItemUpdateInfo info2 in ack.MStoreItemList)
+                foreach (ProStoreItemUpdateInfo proItemInfo in ack.MStoreItemList)
                 {
-                    StoreItemUpdateInfo info = CommonLogicUtil.Convert2StoreItemUpdateInfo(info2);
+                    StoreItemUpdateInfo info = CommonLogicUtil.Convert2StoreItemUpdateInfo(proItemInfo);
                     this.m_lbItemStore.UpdateItemByStoreItemInfo(info, LogicBlockItemStoreClient.ItemUpdateReason.GetNewItem);
                 }
-                foreach (ProCurrencyUpdateInfo info3 in ack.CurrencyUpdate)
+                foreach (ProCurrencyUpdateInfo proCurrencyInfo in ack.CurrencyUpdate)
                 {
-                    CurrencyUpdateInfo info4 = CommonLogicUtil.Convert2CurrencyUpdateInfo(info3);
-                    this.m_lbCharacter.OnUpdateCurrencyInfo(info4);
+                    CurrencyUpdateInfo currencyInfo = CommonLogicUtil.Convert2CurrencyUpdateInfo(proCurrencyInfo);
+                    this.m_lbCharacter.OnUpdateCurrencyInfo(currencyInfo);
                 }
             }
             if (this.EventOnBattlePassAllRewardBalance != null)
@@ -263,9 +263,9 @@ namespace EllaLio.ProjectX.PlayerContext
                 // Only items are applied for this accumulated challenge reward. Unlike the other
                 // reward acks, this ack's handling carries no currency list.
                 this.m_lbBattlePass.OnChallangeQuestAccRewardBalance(ack.AccRewardIndex);
-                foreach (ProStoreItemUpdateInfo info2 in ack.MStoreItemList)
+                foreach (ProStoreItemUpdateInfo proItemInfo in ack.MStoreItemList)
                 {
-                    StoreItemUpdateInfo info = CommonLogicUtil.Convert2StoreItemUpdateInfo(info2);
+                    StoreItemUpdateInfo info = CommonLogicUtil.Convert2StoreItemUpdateInfo(proItemInfo);
                     this.m_lbItemStore.UpdateItemByStoreItemInfo(info, LogicBlockItemStoreClient.ItemUpdateReason.GetNewItem);
                 }
             }
@@ -334,16 +334,16 @@ namespace EllaLio.ProjectX.PlayerContext
                 }
                 // This cast result is used without a null check. If the item store is not a
                 // LogicBlockItemStoreClient, the loop below throws on the first store item update.
-                LogicBlockItemStoreClient client2 = this.GetLBItemStore() as LogicBlockItemStoreClient;
-                foreach (ProStoreItemUpdateInfo info3 in ack.StoreItemUpdateInfo)
+                LogicBlockItemStoreClient itemStore = this.GetLBItemStore() as LogicBlockItemStoreClient;
+                foreach (ProStoreItemUpdateInfo proItemInfo in ack.StoreItemUpdateInfo)
                 {
-                    StoreItemUpdateInfo info = CommonLogicUtil.Convert2StoreItemUpdateInfo(info3);
-                    client2.UpdateItemByStoreItemInfo(info, LogicBlockItemStoreClient.ItemUpdateReason.GetNewItem);
+                    StoreItemUpdateInfo info = CommonLogicUtil.Convert2StoreItemUpdateInfo(proItemInfo);
+                    itemStore.UpdateItemByStoreItemInfo(info, LogicBlockItemStoreClient.ItemUpdateReason.GetNewItem);
                 }
-                foreach (ProCurrencyUpdateInfo info5 in ack.CurrencyUpdateInfo)
+                foreach (ProCurrencyUpdateInfo proCurrencyInfo in ack.CurrencyUpdateInfo)
                 {
-                    CurrencyUpdateInfo info4 = CommonLogicUtil.Convert2CurrencyUpdateInfo(info5);
-                    this.m_lbCharacter.OnUpdateCurrencyInfo(info4);
+                    CurrencyUpdateInfo currencyInfo = CommonLogicUtil.Convert2CurrencyUpdateInfo(proCurrencyInfo);
+                    this.m_lbCharacter.OnUpdateCurrencyInfo(currencyInfo);
                 }
             }
             // Listeners are raised after all cargo, item and currency changes, so handlers see the
