@@ -33,19 +33,19 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             if (instance != null)
             {
                 IEnumerable<LBShipFightBuf> allFightBufViewList = ((LogicBlockShipCompBufContainerClient)instance.GetLBBufContainer()).GetAllFightBufViewList();
-                foreach (LBShipFightBuf item in allFightBufViewList)
+                foreach (LBShipFightBuf fightBuf in allFightBufViewList)
                 {
-                    this.OnShipBuffAttached(instance, (LBBufBase)item, (ILBBufSource)null);
+                    this.OnShipBuffAttached(instance, (LBBufBase)fightBuf, (ILBBufSource)null);
                 }
-                IEnumerable<LBBufBase> bufListByBufType = ((LogicBlockShipCompBufContainerClient)instance.GetLBBufContainer()).GetBufListByBufType(BufType.BufType_ShipAnimation);
-                foreach (LBBufBase item2 in bufListByBufType)
+                IEnumerable<LBBufBase> animationBufList = ((LogicBlockShipCompBufContainerClient)instance.GetLBBufContainer()).GetBufListByBufType(BufType.BufType_ShipAnimation);
+                foreach (LBBufBase animationBuf in animationBufList)
                 {
-                    this.OnShipBuffAttached(instance, item2, (ILBBufSource)null);
+                    this.OnShipBuffAttached(instance, animationBuf, (ILBBufSource)null);
                 }
-                IEnumerable<LBBufBase> bufListByBufType2 = ((LogicBlockShipCompBufContainerClient)instance.GetLBBufContainer()).GetBufListByBufType(BufType.BufType_PureDisplayEffect);
-                foreach (LBBufBase item3 in bufListByBufType2)
+                IEnumerable<LBBufBase> displayEffectBufList = ((LogicBlockShipCompBufContainerClient)instance.GetLBBufContainer()).GetBufListByBufType(BufType.BufType_PureDisplayEffect);
+                foreach (LBBufBase displayEffectBuf in displayEffectBufList)
                 {
-                    this.OnShipBuffAttached(instance, item3, (ILBBufSource)null);
+                    this.OnShipBuffAttached(instance, displayEffectBuf, (ILBBufSource)null);
                 }
             }
             // NPC and player ship effects are exclusive. Only NPCs play a creation animation, and

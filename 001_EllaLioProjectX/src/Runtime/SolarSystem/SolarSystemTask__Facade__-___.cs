@@ -312,8 +312,8 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 EllaLio.ProjectX.Runtime.SolarSystem.SpaceShipController spaceObjectById = this.m_shipLayerCtrl.GetSpaceObjectById(ship.GetObjectId()) as EllaLio.ProjectX.Runtime.SolarSystem.SpaceShipController;
                 if (spaceObjectById != null)
                 {
-                    SpaceDropBoxController controller2 = this.m_shipLayerCtrl.GetSpaceObjectById(oldDropBox.GetObjId()) as SpaceDropBoxController;
-                    if (controller2 != null)
+                    SpaceDropBoxController dropBoxController = this.m_shipLayerCtrl.GetSpaceObjectById(oldDropBox.GetObjId()) as SpaceDropBoxController;
+                    if (dropBoxController != null)
                     {
                         if (this.IsCreateSpaceEffect(spaceObjectById, null, EffectImportantLevel.Normal))
                         {
@@ -323,7 +323,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                             SolarSystemTask.SolarSystemTaskUpdatePipeLineCtx pipeLineCtx = this.CreateCustomPipeCtx(allDetial);
                             // The loot loop effect is tied to the drop box view and runs for the
                             // given pick time.
-                            pipeLineCtx.m_updateViewAction = () => shipEffectCtrl.PlayCommonLoopChannelEffect("StandardFX_ABS/NpcInteraction/Loot_Pfb", controller2, time);
+                            pipeLineCtx.m_updateViewAction = () => shipEffectCtrl.PlayCommonLoopChannelEffect("StandardFX_ABS/NpcInteraction/Loot_Pfb", dropBoxController, time);
                             this.StartUpdatePipeLine(pipeLineCtx);
                         }
                     }
