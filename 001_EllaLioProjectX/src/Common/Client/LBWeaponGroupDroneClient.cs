@@ -89,8 +89,8 @@ namespace EllaLio.ProjectX.Common.Client {
             process.InitAttackChanceList();
             // The cast result is used without a null check, so this path expects the ship's drone
             // fire controller to be the client variant.
-            LogicBlockShipCompDroneFireControllClient client1 = base.m_ownerShip.GetLBDroneFireControll() as LogicBlockShipCompDroneFireControllClient;
-            client1.RegisterDefender(process);
+            LogicBlockShipCompDroneFireControllClient droneFireControll = base.m_ownerShip.GetLBDroneFireControll() as LogicBlockShipCompDroneFireControllClient;
+            droneFireControll.RegisterDefender(process);
             if (this.EventOnDroneDefenderLaunch != null)
             {
                 this.EventOnDroneDefenderLaunch(this, process);
@@ -240,8 +240,8 @@ namespace EllaLio.ProjectX.Common.Client {
             base.m_processingList.Remove(process);
             if (process.GetProcessType() == LBSpaceProcessType.DroneDefenderLaunch)
             {
-                LogicBlockShipCompDroneFireControllClient client1 = base.m_ownerShip.GetLBDroneFireControll() as LogicBlockShipCompDroneFireControllClient;
-                client1.UnregisterDefender(process as LBSpaceProcessDroneDefenderLaunch);
+                LogicBlockShipCompDroneFireControllClient droneFireControll = base.m_ownerShip.GetLBDroneFireControll() as LogicBlockShipCompDroneFireControllClient;
+                droneFireControll.UnregisterDefender(process as LBSpaceProcessDroneDefenderLaunch);
             }
             // A launch cycle end is raised for fighter, defender and sniper processes. The cancel
             // path raises it with true and the normal end path with

@@ -91,31 +91,31 @@ namespace EllaLio.ProjectX.Common.Client
                 // a duplicate ID the exception leaves the new version stored while the old tables
                 // stay, and a retry with the same version is skipped.
                 m_starfieldWormholeGateDataVersionDict[starfieldId] = dataVersion;
-                Dictionary<int, ConfigDataWormholeStarGroupInfo> dictionary = new Dictionary<int, ConfigDataWormholeStarGroupInfo>();
-                foreach (IdLevelInfo resultInfo in gateInfoList)
+                Dictionary<int, ConfigDataWormholeStarGroupInfo> gateGroupInfoDict = new Dictionary<int, ConfigDataWormholeStarGroupInfo>();
+                foreach (IdLevelInfo gateInfo in gateInfoList)
                 {
                     // The entry's Level is used as the star group config ID and its ID as the
                     // entry solar system ID; entries with no matching config are dropped silently.
-                    ConfigDataWormholeStarGroupInfo info = ConfigDataHelper.ConfigDataLoader.GetConfigDataWormholeStarGroupInfo(resultInfo.Level);
-                    if (info != null)
+                    ConfigDataWormholeStarGroupInfo starGroupInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataWormholeStarGroupInfo(gateInfo.Level);
+                    if (starGroupInfo != null)
                     {
                         // Add throws on a repeated entry system ID within one list.
-                        dictionary.Add(resultInfo.ID, info);
+                        gateGroupInfoDict.Add(gateInfo.ID, starGroupInfo);
                     }
                 }
                 // Replaces the whole table for this starfield rather than merging, so entries
                 // missing from the new list disappear.
-                m_starfieldId2WormholeGateGroupInfoDict[starfieldId] = dictionary;
-                Dictionary<int, ConfigDataWormholeStarGroupInfo> dictionary2 = new Dictionary<int, ConfigDataWormholeStarGroupInfo>();
-                foreach (IdLevelInfo resultInfo2 in rareGateInfoList)
+                m_starfieldId2WormholeGateGroupInfoDict[starfieldId] = gateGroupInfoDict;
+                Dictionary<int, ConfigDataWormholeStarGroupInfo> rareGateGroupInfoDict = new Dictionary<int, ConfigDataWormholeStarGroupInfo>();
+                foreach (IdLevelInfo rareGateInfo in rareGateInfoList)
                 {
-                    ConfigDataWormholeStarGroupInfo info2 = ConfigDataHelper.ConfigDataLoader.GetConfigDataWormholeStarGroupInfo(resultInfo2.Level);
-                    if (info2 != null)
+                    ConfigDataWormholeStarGroupInfo rareStarGroupInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataWormholeStarGroupInfo(rareGateInfo.Level);
+                    if (rareStarGroupInfo != null)
                     {
-                        dictionary2.Add(resultInfo2.ID, info2);
+                        rareGateGroupInfoDict.Add(rareGateInfo.ID, rareStarGroupInfo);
                     }
                 }
-                m_starfieldId2RareWormholeGameGroupInfoDict[starfieldId] = dictionary2;
+                m_starfieldId2RareWormholeGameGroupInfoDict[starfieldId] = rareGateGroupInfoDict;
             }
         }
 
