@@ -703,32 +703,32 @@ namespace EllaLio.ProjectX.Common
 			errCode = 0;
 			if (this.m_lbTargetSelect.IsPVPTarget(target))
 			{
-				int value = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(102).Value;
+				int pvpMinLevel = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(102).Value;
 				// Casts the owner to a player ship, so this branch assumes only player ships ever
 				// see PVP targets.
-				ILBInSpacePlayerShip ilbinSpacePlayerShip = this.m_ownerShip as ILBInSpacePlayerShip;
-				if (ilbinSpacePlayerShip.GetLBPlayerInfo().GetPlayerLevel() < value)
+				ILBInSpacePlayerShip ownerPlayerShip = this.m_ownerShip as ILBInSpacePlayerShip;
+				if (ownerPlayerShip.GetLBPlayerInfo().GetPlayerLevel() < pvpMinLevel)
 				{
 					errCode = -620;
 					return false;
 				}
-				ILBInSpacePlayerShip ilbinSpacePlayerShip2 = null;
+				ILBInSpacePlayerShip targetPlayerShip = null;
 				if (target.IsPlayerShip())
 				{
-					ilbinSpacePlayerShip2 = (target as ILBInSpacePlayerShip);
+					targetPlayerShip = (target as ILBInSpacePlayerShip);
 				}
 				else
 				{
 					// A non-player PVP target is treated as an NPC wing ship and its master player
 					// is checked; a null master skips the level and protection checks.
-					ilbinSpacePlayerShip2 = (target as ILBInSpaceNpcShip).GetLBWingShipCtrlStub().GetMasterShip();
+					targetPlayerShip = (target as ILBInSpaceNpcShip).GetLBWingShipCtrlStub().GetMasterShip();
 				}
-				if (ilbinSpacePlayerShip2 != null && ilbinSpacePlayerShip2.GetLBPlayerInfo().GetPlayerLevel() < value)
+				if (targetPlayerShip != null && targetPlayerShip.GetLBPlayerInfo().GetPlayerLevel() < pvpMinLevel)
 				{
 					errCode = -621;
 					return false;
 				}
-				if (ilbinSpacePlayerShip2 != null && ilbinSpacePlayerShip2.GetLBBufContainer().GetFirstBuffByGamePlayFlag(BufGamePlayFlag.BufGamePlayFlag_PVPProtectFlag) != null)
+				if (targetPlayerShip != null && targetPlayerShip.GetLBBufContainer().GetFirstBuffByGamePlayFlag(BufGamePlayFlag.BufGamePlayFlag_PVPProtectFlag) != null)
 				{
 					errCode = -626;
 					return false;

@@ -140,8 +140,8 @@ namespace EllaLio.ProjectX.Common
                 return 0f;
             }
             ILBShipCaptain captain = ship.GetLBCaptain().GetCaptain();
-            LBStaticHiredCaptain captain2 = captain as LBStaticHiredCaptain;
-            if (captain2 == null)
+            LBStaticHiredCaptain hiredCaptain = captain as LBStaticHiredCaptain;
+            if (hiredCaptain == null)
             {
                 return 0f;
             }
@@ -155,8 +155,8 @@ namespace EllaLio.ProjectX.Common
             }
             // Base mining count raised by the captain's mineral-signal speed bonus, then scaled by
             // the same constant used for damage capability.
-            float num = configDataNpcMonsterInfo.BasicMiningCount * (1f + captain2.GetDelegateSignalSpeedMulti(SignalType.SignalType_DelegateMineral));
-            return (num * ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x13).Value);
+            float miningCount = configDataNpcMonsterInfo.BasicMiningCount * (1f + hiredCaptain.GetDelegateSignalSpeedMulti(SignalType.SignalType_DelegateMineral));
+            return (miningCount * ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(0x13).Value);
         }
 
         public int GetShipDamageCapabilityValue() => 

@@ -418,19 +418,19 @@ namespace EllaLio.ProjectX.Common
                 this.m_lbTech.AllocTempPropertiesCalc4InStation(true);
             if (captain != null)
                 propertiesCalculaterTiny.AddProvider((ILBPropertiesProvider)captain);
-            float calcPropertiesById1 =
+            float propertiesSum =
                 propertiesCalculaterTiny.CalcPropertiesById(
                     (int)CommonLogicUtil.GetCharBasePropertyIdByPropertyCategory(
                         confInfo.CaptainPropertyCategory), null);
-            int num = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(67).Value;
+            int propertiesMulti = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(67).Value;
             PropertiesId multiPropertiesId =
                 LogicBlockProduceBase.GetProductionTimeMultiPropertiesId(confInfo.ProductType);
-            float calcPropertiesById2 = propertiesCalculaterTiny.CalcPropertiesById((int)multiPropertiesId,
+            float timeMulti = propertiesCalculaterTiny.CalcPropertiesById((int)multiPropertiesId,
                 null);
             // Freed before the final arithmetic, which needs no calculator.
             this.m_lbTech.FreeTempPropertiesCalc4InStation();
-            return LogicBlockProduceBase.CalcProductionRealCostCount(calcPropertiesById1, num,
-                (long)(confInfo.TimeCost * count), calcPropertiesById2);
+            return LogicBlockProduceBase.CalcProductionRealCostCount(propertiesSum, propertiesMulti,
+                (long)(confInfo.TimeCost * count), timeMulti);
         }
 
         public int CalcProductionLineSpeedUpByRealMoneyCost(LBProductionLine lbLineInfo)
