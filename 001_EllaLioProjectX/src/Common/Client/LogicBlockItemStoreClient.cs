@@ -24,11 +24,11 @@ namespace EllaLio.ProjectX.Common.Client {
     /// ILBPlayerContextClient.
     /// </summary>
     public override bool Initialize(ILBPlayerContext playerCtx) {
-      bool flag = base.Initialize(playerCtx);
+      bool isInitialized = base.Initialize(playerCtx);
       this.m_itemStoreRecommendMarkDC =
           (playerCtx as ILBPlayerContextClient).GetItemStoreRecommendMarkDC();
       this.LastItemStoreUpdateTime = playerCtx.GetCurrServerTime();
-      return flag;
+      return isInitialized;
     }
 
     public bool AddItemInMSStoreAutoOverlay(
@@ -47,10 +47,10 @@ namespace EllaLio.ProjectX.Common.Client {
       // its stack. A missing slot is created at itemIndex.
       if (itemByIndex != null) {
         if (itemByIndex.IsDeleted()) {
-          uint flag =
+          uint suspendFlag =
               this.GenerateStoreItemSuspendFlag(ItemSuspendReason.Invalid);
           this.ReInitStoreItem(itemIndex, itemType, itemConfigId, count, isBind, false,
-              instanceId, flag);
+              instanceId, suspendFlag);
         } else
           this.m_itemStoreDC.UpdateStoreItemInfo(itemIndex,
               itemByIndex.GetItemCount() + count);
@@ -154,35 +154,35 @@ namespace EllaLio.ProjectX.Common.Client {
     /// 3, 2 and 5 and count 6, it removes 3, then 2, then 1.
     /// </summary>
     public bool RemoveMSStoreItemById(StoreItemType itemType, int itemId, int count) {
-      int num1 = 0;
-      LBStoreItem msStoreItemById1 = this.GetMSStoreItemById(itemType, itemId, true, false);
-      if (msStoreItemById1 != null)
-        num1 = msStoreItemById1.GetItemCount();
-      int num2 = 0;
-      LBStoreItem msStoreItemById2 = this.GetMSStoreItemById(itemType, itemId, false,
+      int boundCount = 0;
+      LBStoreItem boundItem = this.GetMSStoreItemById(itemType, itemId, true, false);
+      if (boundItem != null)
+        boundCount = boundItem.GetItemCount();
+      int freezingCount = 0;
+      LBStoreItem freezingItem = this.GetMSStoreItemById(itemType, itemId, false,
           true);
-      if (msStoreItemById2 != null)
-        num2 = msStoreItemById2.GetItemCount();
-      int num3 = 0;
-      LBStoreItem msStoreItemById3 = this.GetMSStoreItemById(itemType, itemId, false, false);
-      if (msStoreItemById3 != null)
-        num3 = msStoreItemById3.GetItemCount();
+      if (freezingItem != null)
+        freezingCount = freezingItem.GetItemCount();
+      int unboundCount = 0;
+      LBStoreItem unboundItem = this.GetMSStoreItemById(itemType, itemId, false, false);
+      if (unboundItem != null)
+        unboundCount = unboundItem.GetItemCount();
       // If the three stacks together hold too little, it returns false before anything is removed,
       // so a request is never half applied.
-      if (count > num3 + num2 + num1)
+      if (count > unboundCount + freezingCount + boundCount)
         return false;
-      if (num1 >= count) {
-        this.RemoveMSStoreItem(msStoreItemById1, count);
-      } else if (num1 + num2 >= count) {
-        if (num1 != 0)
-          this.RemoveMSStoreItem(msStoreItemById1, num1);
-        this.RemoveMSStoreItem(msStoreItemById2, count - num1);
+      if (boundCount >= count) {
+        this.RemoveMSStoreItem(boundItem, count);
+      } else if (boundCount + freezingCount >= count) {
+        if (boundCount != 0)
+          this.RemoveMSStoreItem(boundItem, boundCount);
+        this.RemoveMSStoreItem(freezingItem, count - boundCount);
       } else {
-        if (num1 != 0)
-          this.RemoveMSStoreItem(msStoreItemById1, num1);
-        if (num2 != 0)
-          this.RemoveMSStoreItem(msStoreItemById2, num2);
-        this.RemoveMSStoreItem(msStoreItemById3, count - num2 - num1);
+        if (boundCount != 0)
+          this.RemoveMSStoreItem(boundItem, boundCount);
+        if (freezingCount != 0)
+          this.RemoveMSStoreItem(freezingItem, freezingCount);
+        this.RemoveMSStoreItem(unboundItem, count - freezingCount - boundCount);
       }
       return true;
     }
@@ -220,13 +220,13 @@ namespace EllaLio.ProjectX.Common.Client {
       price = 0.0;
       // Entries whose index holds no item are skipped and add nothing to price.
       foreach (KeyValuePair<int, int> storeItemIndexCount in storeItemIndexCountList) {
-        int key = storeItemIndexCount.Key;
-        int num = storeItemIndexCount.Value;
-        LBStoreItem itemByIndex = this.GetItemByIndex(key);
+        int storeItemIndex = storeItemIndexCount.Key;
+        int saleCount = storeItemIndexCount.Value;
+        LBStoreItem itemByIndex = this.GetItemByIndex(storeItemIndex);
         if (itemByIndex != null) {
           price += LBStoreItem.GetSaleItemPrice(itemByIndex.GetConfId(),
-              itemByIndex.GetItemType(), num);
-          this.RemoveMSStoreItemByIndex(key, num);
+              itemByIndex.GetItemType(), saleCount);
+          this.RemoveMSStoreItemByIndex(storeItemIndex, saleCount);
         }
       }
       return true;
@@ -256,10 +256,10 @@ namespace EllaLio.ProjectX.Common.Client {
         if (to.IsDeleted()) {
           // For a deleted slot, the new flag combines the source item's freezing state with the
           // flag for the suspend reason, so a frozen item stays frozen while suspended.
-          uint flag =
+          uint suspendFlag =
               (uint)(isFreezing ? 16 : 0) | this.GenerateStoreItemSuspendFlag(reason);
           this.ReInitStoreItem(suspendedItemIndex, itemType, confId, count, isBind,
-              isFreezing, instanceId, flag);
+              isFreezing, instanceId, suspendFlag);
         } else {
           this.m_itemStoreDC.UpdateStoreItemInfo(suspendedItemIndex,
               to.GetItemCount() + count);
@@ -294,10 +294,10 @@ namespace EllaLio.ProjectX.Common.Client {
         if (to.IsDeleted()) {
           // A frozen item comes back with the FreezingItem reason and stays frozen. Any other item
           // comes back with no suspend reason.
-          uint flag =
+          uint suspendFlag =
               this.GenerateStoreItemSuspendFlag(isFreezing ? ItemSuspendReason.Freezing : ItemSuspendReason.Invalid);
           this.ReInitStoreItem(resumedItemIndex, itemType, confId, count, isBind,
-              isFreezing, instanceId, flag);
+              isFreezing, instanceId, suspendFlag);
         } else {
           this.m_itemStoreDC.UpdateStoreItemInfo(resumedItemIndex,
               to.GetItemCount() + count);
@@ -318,17 +318,17 @@ namespace EllaLio.ProjectX.Common.Client {
     public List<ILBStoreItemClient> GetFilteredItemList(
         List<Func<ILBStoreItemClient, bool>> filterlist) {
       List<ILBStoreItemClient> lbStoreItemClientList = new List<ILBStoreItemClient>();
-      foreach (LBStoreItem itemList in this.m_itemList) {
-        LBStoreItemClient lbStoreItemClient = itemList as LBStoreItemClient;
+      foreach (LBStoreItem storeItem in this.m_itemList) {
+        LBStoreItemClient lbStoreItemClient = storeItem as LBStoreItemClient;
         if (!lbStoreItemClient.IsDeleted() && !lbStoreItemClient.IsSuspend()) {
-          bool flag = false;
+          bool isFilteredOut = false;
           foreach (Func<ILBStoreItemClient, bool> func in filterlist) {
             if (!func(lbStoreItemClient)) {
-              flag = true;
+              isFilteredOut = true;
               break;
             }
           }
-          if (!flag)
+          if (!isFilteredOut)
             lbStoreItemClientList.Add(lbStoreItemClient);
         }
       }
@@ -337,8 +337,8 @@ namespace EllaLio.ProjectX.Common.Client {
 
     public List<LBStoreItemClient> GetItemList() {
       List<LBStoreItemClient> lbStoreItemClientList = new List<LBStoreItemClient>();
-      foreach (LBStoreItem itemList in this.m_itemList) {
-        LBStoreItemClient lbStoreItemClient = itemList as LBStoreItemClient;
+      foreach (LBStoreItem storeItem in this.m_itemList) {
+        LBStoreItemClient lbStoreItemClient = storeItem as LBStoreItemClient;
         if (!lbStoreItemClient.IsDeleted() && !lbStoreItemClient.IsSuspend())
           lbStoreItemClientList.Add(lbStoreItemClient);
       }
@@ -350,8 +350,8 @@ namespace EllaLio.ProjectX.Common.Client {
     /// there is none.
     /// </summary>
     public ILBStoreItemClient GetFristExploreTicket() {
-      foreach (LBStoreItem itemList in this.m_itemList) {
-        LBStoreItemClient lbStoreItemClient = (LBStoreItemClient)itemList;
+      foreach (LBStoreItem storeItem in this.m_itemList) {
+        LBStoreItemClient lbStoreItemClient = (LBStoreItemClient)storeItem;
         if (!lbStoreItemClient.IsDeleted() && !lbStoreItemClient.IsSuspend() && (lbStoreItemClient.GetItemType() == StoreItemType.StoreItemType_Normal && lbStoreItemClient.GetConfigInfo<ConfigDataNormalItemInfo>().NormalItemType == NormalItemType.NormalItemType_ExploreTicket))
           return (ILBStoreItemClient)lbStoreItemClient;
       }
@@ -393,44 +393,44 @@ namespace EllaLio.ProjectX.Common.Client {
     /// no longer in the store are ignored. Returns null when none qualify.
     /// </summary>
     public StoreItemRecommendMarkInfo GetImportantWeaponEquipRecommendMarkInfo() {
-      int num1 = -1;
-      int num2 = -1;
-      StoreItemRecommendMarkInfo recommendMarkInfo1 = (StoreItemRecommendMarkInfo)null;
-      foreach (StoreItemRecommendMarkInfo recommendMarkInfo2 in this.m_itemStoreRecommendMarkDC.GetStoreItemRecommendMarkInfos()) {
-        if (!recommendMarkInfo2.IsRecommendMarkVisited() && (recommendMarkInfo2.m_itemType == StoreItemType.StoreItemType_Weapon || recommendMarkInfo2.m_itemType == StoreItemType.StoreItemType_Equip)) {
-          object itemConfigData = ClientStoreItemBaseHelper.GetItemConfigData(recommendMarkInfo2.m_itemType, recommendMarkInfo2.m_configId);
-          int num3 = (int)ClientStoreItemBaseHelper.GetItemRankLevel(itemConfigData);
-          int num4 = (int)ClientStoreItemBaseHelper.GetItemSubRankLevel(itemConfigData);
-          if ((num3 > num1 || num3 == num1 && num4 > num2) && this.GetMSStoreItemById(recommendMarkInfo2.m_itemType, recommendMarkInfo2.m_configId, recommendMarkInfo2.m_isBind, false) != null) {
-            recommendMarkInfo1 = recommendMarkInfo2;
-            num1 = num3;
-            num2 = num4;
+      int bestRankLevel = -1;
+      int bestSubRankLevel = -1;
+      StoreItemRecommendMarkInfo bestMarkInfo = (StoreItemRecommendMarkInfo)null;
+      foreach (StoreItemRecommendMarkInfo markInfo in this.m_itemStoreRecommendMarkDC.GetStoreItemRecommendMarkInfos()) {
+        if (!markInfo.IsRecommendMarkVisited() && (markInfo.m_itemType == StoreItemType.StoreItemType_Weapon || markInfo.m_itemType == StoreItemType.StoreItemType_Equip)) {
+          object itemConfigData = ClientStoreItemBaseHelper.GetItemConfigData(markInfo.m_itemType, markInfo.m_configId);
+          int rankLevel = (int)ClientStoreItemBaseHelper.GetItemRankLevel(itemConfigData);
+          int subRankLevel = (int)ClientStoreItemBaseHelper.GetItemSubRankLevel(itemConfigData);
+          if ((rankLevel > bestRankLevel || rankLevel == bestRankLevel && subRankLevel > bestSubRankLevel) && this.GetMSStoreItemById(markInfo.m_itemType, markInfo.m_configId, markInfo.m_isBind, false) != null) {
+            bestMarkInfo = markInfo;
+            bestRankLevel = rankLevel;
+            bestSubRankLevel = subRankLevel;
           }
         }
       }
-      return recommendMarkInfo1;
+      return bestMarkInfo;
     }
 
     /// <summary>
     /// Same selection as the weapon and equip version, restricted to chips.
     /// </summary>
     public StoreItemRecommendMarkInfo GetImportantChipRecommendMarkInfo() {
-      int num1 = -1;
-      int num2 = -1;
-      StoreItemRecommendMarkInfo recommendMarkInfo1 = (StoreItemRecommendMarkInfo)null;
-      foreach (StoreItemRecommendMarkInfo recommendMarkInfo2 in this.m_itemStoreRecommendMarkDC.GetStoreItemRecommendMarkInfos()) {
-        if (!recommendMarkInfo2.IsRecommendMarkVisited() && recommendMarkInfo2.m_itemType == StoreItemType.StoreItemType_Chip) {
-          object itemConfigData = ClientStoreItemBaseHelper.GetItemConfigData(recommendMarkInfo2.m_itemType, recommendMarkInfo2.m_configId);
-          int num3 = (int)ClientStoreItemBaseHelper.GetItemRankLevel(itemConfigData);
-          int num4 = (int)ClientStoreItemBaseHelper.GetItemSubRankLevel(itemConfigData);
-          if ((num3 > num1 || num3 == num1 && num4 > num2) && this.GetMSStoreItemById(recommendMarkInfo2.m_itemType, recommendMarkInfo2.m_configId, recommendMarkInfo2.m_isBind, false) != null) {
-            recommendMarkInfo1 = recommendMarkInfo2;
-            num1 = num3;
-            num2 = num4;
+      int bestRankLevel = -1;
+      int bestSubRankLevel = -1;
+      StoreItemRecommendMarkInfo bestMarkInfo = (StoreItemRecommendMarkInfo)null;
+      foreach (StoreItemRecommendMarkInfo markInfo in this.m_itemStoreRecommendMarkDC.GetStoreItemRecommendMarkInfos()) {
+        if (!markInfo.IsRecommendMarkVisited() && markInfo.m_itemType == StoreItemType.StoreItemType_Chip) {
+          object itemConfigData = ClientStoreItemBaseHelper.GetItemConfigData(markInfo.m_itemType, markInfo.m_configId);
+          int rankLevel = (int)ClientStoreItemBaseHelper.GetItemRankLevel(itemConfigData);
+          int subRankLevel = (int)ClientStoreItemBaseHelper.GetItemSubRankLevel(itemConfigData);
+          if ((rankLevel > bestRankLevel || rankLevel == bestRankLevel && subRankLevel > bestSubRankLevel) && this.GetMSStoreItemById(markInfo.m_itemType, markInfo.m_configId, markInfo.m_isBind, false) != null) {
+            bestMarkInfo = markInfo;
+            bestRankLevel = rankLevel;
+            bestSubRankLevel = subRankLevel;
           }
         }
       }
-      return recommendMarkInfo1;
+      return bestMarkInfo;
     }
 
     public bool HasAnyRecommendStoreItemForCertainItem(
