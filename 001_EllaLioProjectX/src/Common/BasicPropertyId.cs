@@ -8,9 +8,9 @@ namespace EllaLio.ProjectX.Common
     /// </summary>
     public enum BasicPropertyId
     {
-        BasicPropertyId_Attack = (int)PropertiesId.PropertiesId_CharactorAttack_Base,
-        BasicPropertyId_Defense = (int)PropertiesId.PropertiesId_CharactorDefence_Base,
-        BasicPropertyId_Drive = (int)PropertiesId.PropertiesId_CharactorDrive_Base,
-        BasicPropertyId_Electron = (int)PropertiesId.PropertiesId_CharactorElectron_Base,
+        BasicPropertyId_Attack = PropertiesId.PropertiesId_CharactorAttack_Base,
+        BasicPropertyId_Defense = PropertiesId.PropertiesId_CharactorDefence_Base,
+        BasicPropertyId_Drive = PropertiesId.PropertiesId_CharactorDrive_Base,
+        BasicPropertyId_Electron = PropertiesId.PropertiesId_CharactorElectron_Base,
     }
 }

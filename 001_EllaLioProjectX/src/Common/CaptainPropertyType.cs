@@ -8,9 +8,9 @@ namespace EllaLio.ProjectX.Common
     /// </summary>
     public enum CaptainPropertyType
     {
-        CapmPropId_Weapon = (int)PropertiesId.PropertiesId_CharactorAttack_Base,
-        CapmPropId_Defense = (int)PropertiesId.PropertiesId_CharactorDefence_Base,
-        CapmPropId_Drive = (int)PropertiesId.PropertiesId_CharactorDrive_Base,
-        CapmPropId_Electronics = (int)PropertiesId.PropertiesId_CharactorElectron_Base,
+        CapmPropId_Weapon = PropertiesId.PropertiesId_CharactorAttack_Base,
+        CapmPropId_Defense = PropertiesId.PropertiesId_CharactorDefence_Base,
+        CapmPropId_Drive = PropertiesId.PropertiesId_CharactorDrive_Base,
+        CapmPropId_Electronics = PropertiesId.PropertiesId_CharactorElectron_Base,
     }
 }

@@ -24,9 +24,9 @@ namespace EllaLio.ProjectX.Common
                 return hotfix_GetGridIndexForPoint.__Gen_Delegate_Imp1483(gridSize, point);
             return new SpaceGrideIndex()
             {
-                X = (int) ((point.x + (double) Math.Sign(point.x) * gridSize / 2.0) / gridSize),
-                Y = (int) ((point.y + (double) Math.Sign(point.y) * gridSize / 2.0) / gridSize),
-                Z = (int) ((point.z + (double) Math.Sign(point.z) * gridSize / 2.0) / gridSize)
+                X = (int) ((point.x + Math.Sign(point.x) * gridSize / 2.0) / gridSize),
+                Y = (int) ((point.y + Math.Sign(point.y) * gridSize / 2.0) / gridSize),
+                Z = (int) ((point.z + Math.Sign(point.z) * gridSize / 2.0) / gridSize)
             };
         }
 
@@ -46,9 +46,9 @@ namespace EllaLio.ProjectX.Common
             // = 16 gives -4.
             return new Vector3D()
             {
-                x = point.x - (double) (int) ((point.x + (double) Math.Sign(point.x) * gridSize / 2.0) / gridSize) * gridSize,
-                y = point.y - (double) (int) ((point.y + (double) Math.Sign(point.y) * gridSize / 2.0) / gridSize) * gridSize,
-                z = point.z - (double) (int) ((point.z + (double) Math.Sign(point.z) * gridSize / 2.0) / gridSize) * gridSize
+                x = point.x - (int)((point.x + Math.Sign(point.x) * gridSize / 2.0) / gridSize) * gridSize,
+                y = point.y - (int)((point.y + Math.Sign(point.y) * gridSize / 2.0) / gridSize) * gridSize,
+                z = point.z - (int)((point.z + Math.Sign(point.z) * gridSize / 2.0) / gridSize) * gridSize
             };
         }
 
@@ -65,9 +65,9 @@ namespace EllaLio.ProjectX.Common
                 return centerPosByIndex.__Gen_Delegate_Imp1485(gridSize, gridIndex);
             return new Vector3D()
             {
-                x = (double) gridIndex.X * gridSize,
-                y = (double) gridIndex.Y * gridSize,
-                z = (double) gridIndex.Z * gridSize
+                x = gridIndex.X * gridSize,
+                y = gridIndex.Y * gridSize,
+                z = gridIndex.Z * gridSize
             };
         }
     }

@@ -9,7 +9,7 @@ namespace EllaLio.ProjectX.Common
     /// </summary>
     public class CommonLogHelper
     {
-        public static ICommonLog LogImp = (ICommonLog) null;
+        public static ICommonLog LogImp = null;
         private static DelegateBridge _c__Hotfix_ctor;
         private static DelegateBridge __Hotfix_GetStackTraceInfoForDebugging;
 
@@ -36,7 +36,7 @@ namespace EllaLio.ProjectX.Common
             {
                 // Every frame starts on a new line, so the result begins with a line break.
                 stringBuilder.Append(Environment.NewLine);
-                stringBuilder.Append(string.Format("FileName = {0}, Type = {1}, Function = {2}, Line = {3}", (object) frame.GetFileName(), (object) frame.GetMethod()?.DeclaringType?.FullName, (object) frame.GetMethod()?.Name, (object) frame.GetFileLineNumber()));
+                stringBuilder.Append(string.Format("FileName = {0}, Type = {1}, Function = {2}, Line = {3}", frame.GetFileName(), frame.GetMethod()?.DeclaringType?.FullName, frame.GetMethod()?.Name, frame.GetFileLineNumber()));
                 if (maxStackLevel != -1 && frameCount++ > maxStackLevel)
                     break;
             }

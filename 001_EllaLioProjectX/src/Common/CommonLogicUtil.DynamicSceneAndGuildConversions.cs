@@ -359,7 +359,7 @@ namespace EllaLio.ProjectX.Common
                 m_count = proInfo.Count,
                 m_price = proInfo.Price,
                 m_guildInfo = Convert2GuildSimplestInfo(proInfo.GuildInfo),
-                m_version = (ushort)proInfo.Version
+                m_version = proInfo.Version
             };
         }
 
@@ -403,7 +403,7 @@ namespace EllaLio.ProjectX.Common
                 m_currJumpDist = proInfo.CurrJumpDist, 
                 m_totalJumpDist = proInfo.TotalJumpDist, 
                 m_currSolarSystem = proInfo.CurrSolarSystem,
-                m_version = (ushort)proInfo.Version
+                m_version = proInfo.Version
             };
         }
 

@@ -508,7 +508,7 @@ namespace EllaLio.ProjectX.Common
             var info = new GuildBattleReportInfo();
             // The cast to ushort keeps only the low 16 bits, so a Version outside the ushort range
             // wraps instead of failing.
-            info.m_version = (ushort)pro.Version;
+            info.m_version = pro.Version;
             info.m_guildBattleInstanceId = pro.GuildBattleInstanceId;
             info.m_solarSystemId = pro.SolarSystemId;
             info.m_type = (GuildBattleType)pro.Type;

@@ -60,7 +60,7 @@ namespace EllaLio.ProjectX.Common
             NpcCaptainInfo npcCaptainInfo = new NpcCaptainInfo
             {
                 m_staticInfo = Convert2NpcCaptainStaticInfo(proCaptainInfo.StaticInfo),
-                m_dynamicInfo = { m_level = proCaptainInfo.DynmicInfo.Level, m_exp = proCaptainInfo.DynmicInfo.Exp, m_state = (NpcCaptainState)(byte)proCaptainInfo.DynmicInfo.State }
+                m_dynamicInfo = { m_level = proCaptainInfo.DynmicInfo.Level, m_exp = proCaptainInfo.DynmicInfo.Exp, m_state = (NpcCaptainState)proCaptainInfo.DynmicInfo.State }
             };
             foreach (ProIdLevelInfo captainPro in proCaptainInfo.DynmicInfo.InitFeats)
             {

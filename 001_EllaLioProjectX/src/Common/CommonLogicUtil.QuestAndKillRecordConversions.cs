@@ -453,7 +453,7 @@ namespace EllaLio.ProjectX.Common
                         {
                             var first = respawnNpc.FirstNameId;
                             var last = respawnNpc.LastNameId;
-                            return GetNpcNameByNameId(first, last, (GrandFaction)spaceStation.GrandFaction);
+                            return GetNpcNameByNameId(first, last, spaceStation.GrandFaction);
                         }
                         else
                         {

@@ -97,7 +97,7 @@ namespace EllaLio.ProjectX.Common
             var info = new StarMapGuildOccupyStaticInfo();
             info.m_starFieldId = proInfo.StarFieldId;
             // The version is narrowed to ushort, so values above 65535 wrap around.
-            info.m_version = (ushort)proInfo.Version;
+            info.m_version = proInfo.Version;
             foreach (var proGuildInfo in proInfo.GuildOccupyInfoList)
             {
                 var guildOccupyInfo = new StarMapGuildOccupyStaticInfo.GuildOccupySolarSystemInfo();
@@ -168,7 +168,7 @@ namespace EllaLio.ProjectX.Common
         {
             var info = new StarMapGuildOccupyDynamicInfo();
             info.m_starFieldId = proInfo.StarFieldId;
-            info.m_version = (ushort)proInfo.Version;
+            info.m_version = proInfo.Version;
             foreach (var proSolarInfo in proInfo.SolarSystemInfo)
             {
                 var dynamicInfo = new StarMapGuildOccupyDynamicInfo.SolarSystemDynamicInfo

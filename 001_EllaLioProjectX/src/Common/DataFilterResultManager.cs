@@ -49,7 +49,7 @@ namespace EllaLio.ProjectX.Common
             // A null from the source is passed on and nothing is cached, so the next call asks the
             // source again.
             if (filterResult == null)
-                return (List<IDFRFilterResultItem>) null;
+                return null;
             // Entries are keyed by the filter's string key, so filters with equal keys share one
             // entry and a new result replaces the old one.
             this.m_filterResultDict[filter.GetStringKey()] = new DataFilterResultManagerBase.FilterResultCacheItem()
@@ -58,7 +58,7 @@ namespace EllaLio.ProjectX.Common
                 m_version = version,
                 m_filter = filter,
                 m_createTime = DateTime.Now,
-                m_nextCheckTime = DateTime.Now.AddSeconds((double) this.m_resultCheckCD),
+                m_nextCheckTime = DateTime.Now.AddSeconds(m_resultCheckCD),
                 m_totalCount = filterResult.Count
             };
             // Reading back through the base applies sorting and paging. The new entry's next check
@@ -79,7 +79,7 @@ namespace EllaLio.ProjectX.Common
                 return true;
             // The next check is pushed forward before the source is asked, so an entry that stays
             // valid is checked again only after another resultCheckCD seconds.
-            item.m_nextCheckTime = DateTime.Now.AddSeconds((double) this.m_resultCheckCD);
+            item.m_nextCheckTime = DateTime.Now.AddSeconds(m_resultCheckCD);
             return this.m_dataSource.IsFilterResultValid(item.m_filter, item.m_version, item.m_createTime);
         }
     }

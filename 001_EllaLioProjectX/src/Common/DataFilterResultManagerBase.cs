@@ -46,7 +46,7 @@ namespace EllaLio.ProjectX.Common
                 if (!this.IsResultCacheItemValid(resultCacheItem))
                 {
                     this.ClearFilterResult(filter);
-                    return (List<IDFRFilterResultItem>) null;
+                    return null;
                 }
                 // Without a comparer this is the cached list itself, so changes made by callers to
                 // a full-list result change the cache.
@@ -54,7 +54,7 @@ namespace EllaLio.ProjectX.Common
                 if (comparer != null)
                 {
                     // The sort is done on a copy so the cached order stays as stored.
-                    filterResultItemList = new List<IDFRFilterResultItem>((IEnumerable<IDFRFilterResultItem>) resultCacheItem.m_result);
+                    filterResultItemList = new List<IDFRFilterResultItem>(resultCacheItem.m_result);
                     filterResultItemList.Sort(comparer);
                 }
                 if (startIndex >= filterResultItemList.Count || count < 0 || startIndex < 0)
@@ -66,7 +66,7 @@ namespace EllaLio.ProjectX.Common
                     count = filterResultItemList.Count - startIndex;
                 return count == filterResultItemList.Count ? filterResultItemList : filterResultItemList.GetRange(startIndex, count);
             }
-            return (List<IDFRFilterResultItem>) null;
+            return null;
         }
 
         /// <summary>

@@ -48,14 +48,14 @@ namespace EllaLio.ProjectX.Common
                     {
                         // Items already in the result are skipped, so repeated calls with the same
                         // items add no duplicates.
-                        if (resultCacheItem.m_result.IndexOf((IDFRFilterResultItem) (this.m_dataDict.ContainsKey(current.GetId()) ? this.m_dataDict[current.GetId()] : current)) < 0)
+                        if (resultCacheItem.m_result.IndexOf(this.m_dataDict.ContainsKey(current.GetId()) ? this.m_dataDict[current.GetId()] : current) < 0)
                         {
                             // The first instance stored for an id is kept and reused, so later
                             // objects with the same id are not stored; the stored instance is
                             // added instead.
                             if (!this.m_dataDict.ContainsKey(current.GetId()))
                                 this.m_dataDict[current.GetId()] = current;
-                            resultCacheItem.m_result.Add((IDFRFilterResultItem) this.m_dataDict[current.GetId()]);
+                            resultCacheItem.m_result.Add(this.m_dataDict[current.GetId()]);
                         }
                     }
                 }

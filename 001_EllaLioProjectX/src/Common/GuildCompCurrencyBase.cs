@@ -78,7 +78,7 @@ namespace EllaLio.ProjectX.Common
                 ulong add = (ulong)addValue;
                 return ulong.MaxValue - balance < add ? ulong.MaxValue : balance + add;
             }
-            ulong sub = addValue == long.MinValue ? (ulong)long.MaxValue + 1UL : (ulong)(-addValue);
+            ulong sub = addValue == long.MinValue ? long.MaxValue + 1UL : (ulong)(-addValue);
             return balance < sub ? 0UL : balance - sub;
         }
 

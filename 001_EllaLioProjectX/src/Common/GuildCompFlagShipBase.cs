@@ -881,7 +881,7 @@ namespace EllaLio.ProjectX.Common
 
                 var shipItemStoreIndex = ((IStaticFlagShipDataContainer)ship.GetShipDataContainer()).GetShipStoreItemIndex();
                 var storeItem = kfl.GetCompItemStore().GetItemInfoByIndex(shipItemStoreIndex);
-                ((IGuildItemStoreBase)kfl.GetCompItemStore()).RemoveItemDirectly(storeItem, OperateLogItemChangeType.DestroyShip, null);
+                kfl.GetCompItemStore().RemoveItemDirectly(storeItem, OperateLogItemChangeType.DestroyShip, null);
 
                 var hangarDC = DC.GetFlagShipHangarDSByInsId(shipHangarInsId);
                 var shipDC = hangarDC.GetShipDataContainer(hangarIndex);

@@ -46,7 +46,7 @@ namespace EllaLio.ProjectX.Common
             long contribution = this.m_readOnlyInfo.m_dynamicInfo.m_contribution + contributionAdd;
             long contributionCurrWeek = this.m_readOnlyInfo.m_dynamicInfo.m_contributionCurrWeek + contributionAdd;
             long donateTradeMoneyToday = this.m_readOnlyInfo.m_dynamicInfo.m_donateTradeMoneyToday + donateTradeMoney;
-            ((IGuildMemberListDataContainer) this.m_dc).UpdateMemberDynamicInfo(this.m_readOnlyInfo, contribution, donateTradeMoneyToday, contributionCurrWeek);
+            m_dc.UpdateMemberDynamicInfo(this.m_readOnlyInfo, contribution, donateTradeMoneyToday, contributionCurrWeek);
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace EllaLio.ProjectX.Common
         /// </summary>
         public void ClearDonateTradeMoneyToday()
         {
-            ((IGuildMemberListDataContainer) this.m_dc).UpdateMemberDynamicInfo(this.m_readOnlyInfo, this.m_readOnlyInfo.m_dynamicInfo.m_contribution, 0L, this.m_readOnlyInfo.m_dynamicInfo.m_contributionCurrWeek);
+            m_dc.UpdateMemberDynamicInfo(this.m_readOnlyInfo, this.m_readOnlyInfo.m_dynamicInfo.m_contribution, 0L, this.m_readOnlyInfo.m_dynamicInfo.m_contributionCurrWeek);
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace EllaLio.ProjectX.Common
         /// </summary>
         public void ClearWeeklyContribute()
         {
-            ((IGuildMemberListDataContainer) this.m_dc).UpdateMemberDynamicInfo(this.m_readOnlyInfo, this.m_readOnlyInfo.m_dynamicInfo.m_contribution, this.m_readOnlyInfo.m_dynamicInfo.m_donateTradeMoneyToday, 0L);
+            m_dc.UpdateMemberDynamicInfo(this.m_readOnlyInfo, this.m_readOnlyInfo.m_dynamicInfo.m_contribution, this.m_readOnlyInfo.m_dynamicInfo.m_donateTradeMoneyToday, 0L);
         }
 
         public void UpdateRuntimeInfo(GuildMemberRuntimeInfo runtimeInfo)

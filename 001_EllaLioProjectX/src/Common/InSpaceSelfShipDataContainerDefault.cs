@@ -153,7 +153,7 @@ namespace EllaLio.ProjectX.Common
             int count,
             bool isFreezing = false)
         {
-            ((IShipItemStoreDataContainer)m_shipInfo).UpdataShipStoreItem(
+            m_shipInfo.UpdataShipStoreItem(
                 shipItemInfo, count, isFreezing);
         }
 

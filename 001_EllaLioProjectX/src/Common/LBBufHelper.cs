@@ -16,7 +16,7 @@ namespace EllaLio.ProjectX.Common
             // A config passed in is used as given; otherwise it is looked up by bufId and must
             // exist, since it is read at once.
             bufConfInfo = bufConfInfo ?? ConfigDataHelper.ConfigDataLoader.GetConfigDataBufInfo(bufId);
-            float result = (float)bufConfInfo.LifeTime;
+            float result = bufConfInfo.LifeTime;
             // Only player flagships change this lifetime, and only for an effect listed among its
             // teleport-fatigue effect ids.
             if (target.IsPlayerShip() && target is ILBInSpaceFlagShip)

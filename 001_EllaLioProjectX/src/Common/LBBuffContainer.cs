@@ -253,7 +253,7 @@ namespace EllaLio.ProjectX.Common
                 RecalculatePropertiesGroupMask();
             }
 
-            return m_propertiesGroupMask == null ? (uint)0 : m_propertiesGroupMask.Value;
+            return m_propertiesGroupMask == null ? 0 : m_propertiesGroupMask.Value;
         }
 
         /// <summary>
@@ -399,7 +399,7 @@ namespace EllaLio.ProjectX.Common
         //计算整个容器的属性组索引值
         void RecalculatePropertiesGroupMask()
         {
-            m_propertiesGroupMask = (uint)0;
+            m_propertiesGroupMask = 0;
             foreach (var bufItem in m_bufList)
             {
                 m_propertiesGroupMask = m_propertiesGroupMask | bufItem.GetPropertiesGroupMask();

@@ -78,7 +78,7 @@ namespace EllaLio.ProjectX.Common
         /// 0.
         /// </summary>
         public bool HasPropertiesGroup(int cacheGroup) => 
-            (((this.m_propertiesMask & (((int) 1) << (cacheGroup & 0x1f))) == 0) ? false : true);
+            (((this.m_propertiesMask & (1 << (cacheGroup & 0x1f))) == 0) ? false : true);
 
         public uint GetPropertiesGroupMask() => 
             this.m_propertiesMask;

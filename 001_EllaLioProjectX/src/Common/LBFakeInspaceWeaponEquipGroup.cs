@@ -699,7 +699,7 @@ namespace EllaLio.ProjectX.Common
         {
             if (IsEquip())
             {
-                return (uint)GetConfInfo<ConfigDataShipEquipInfo>().ChargeTime;
+                return GetConfInfo<ConfigDataShipEquipInfo>().ChargeTime;
             }
             return 0;
         }
@@ -750,7 +750,7 @@ namespace EllaLio.ProjectX.Common
             // The group cooldown is held in milliseconds with a floor of 1000, so a configured
             // value below one second, including zero, reads as 1000. This floor also keeps
             // CalcShieldRepairSpeed from dividing by zero.
-            return  result < 1000 ? (uint)1000 : result;
+            return  result < 1000 ? 1000 : result;
         }
 
         protected float CalcSingleWeaponEquipCPUCost()

@@ -80,8 +80,8 @@ namespace EllaLio.ProjectX.Common
             // Example: with an angle of 45 and no flip, azimuth runs -180, -135, -90, -45, 0 and
             // altitude runs -90 through 90 in five steps, giving 25 points. Every azimuth repeats
             // the same two pole points.
-            startAzimuth = isFormationFlipped ? ((double) 0) : ((double) (-180));
-            endAzimuth = isFormationFlipped ? ((double) 180) : ((double) 0);
+            startAzimuth = isFormationFlipped ? 0 : -180;
+            endAzimuth = isFormationFlipped ? 180 : 0;
             azimuth = startAzimuth;
             while (azimuth <= endAzimuth)
             {

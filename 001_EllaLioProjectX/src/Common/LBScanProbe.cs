@@ -112,7 +112,7 @@ namespace EllaLio.ProjectX.Common
                 {
                     // For a timed recharge, the next cycle begins where the last one ended, not at
                     // the current time, so time left over from late polling is kept.
-                    minValue = !isByItem ? this.m_readOnlyInfo.m_cdStartTime.AddSeconds((double) this.GetScanProbeRechargeCD()) : this.m_readOnlyInfo.m_cdStartTime;
+                    minValue = !isByItem ? this.m_readOnlyInfo.m_cdStartTime.AddSeconds(this.GetScanProbeRechargeCD()) : this.m_readOnlyInfo.m_cdStartTime;
                 }
                 this.m_dc.UpdateScanProbeInfo(this.GetScanProbeType(), this.GetCurrentCount(), minValue);
             }
@@ -214,7 +214,7 @@ namespace EllaLio.ProjectX.Common
             DateTime rechangeCDStarTime = this.GetRechargeCDStarTime();
             // The comparison is strict, so the cooldown counts as over only once the current time
             // is past start plus the period. A MinValue start makes this true at once.
-            return (rechangeCDStarTime.AddSeconds((double) this.GetScanProbeRechargeCD()) < currTime);
+            return (rechangeCDStarTime.AddSeconds(this.GetScanProbeRechargeCD()) < currTime);
         }
     }
 }

@@ -157,7 +157,7 @@ namespace EllaLio.ProjectX.Common
                         this.ProcessSource.OnProcessLoop(this);
                         // Adding the interval to the scheduled time rather than to now keeps loops
                         // on a fixed grid without drift; a uint sum may wrap.
-                        this.m_nextLoopTimeAbs = (this.m_nextLoopTimeAbs != null) ? (uint?)(this.m_nextLoopTimeAbs.Value + this.m_loopCD) : null;
+                        this.m_nextLoopTimeAbs = (this.m_nextLoopTimeAbs != null) ? this.m_nextLoopTimeAbs.Value + this.m_loopCD : null;
                     }
                 }
                 else

@@ -176,7 +176,7 @@ namespace EllaLio.ProjectX.Common
                     while ((this.m_nextLoopTimeAbs != null) && (currTime >= this.m_nextLoopTimeAbs))
                     {
                         this.ProcessSource.OnProcessLoop(this);
-                        this.m_nextLoopTimeAbs = (this.m_nextLoopTimeAbs != null) ? (uint?)(this.m_nextLoopTimeAbs.Value + ProcessEquipInvisibleLoopCD) : null;
+                        this.m_nextLoopTimeAbs = (this.m_nextLoopTimeAbs != null) ? this.m_nextLoopTimeAbs.Value + ProcessEquipInvisibleLoopCD : null;
                     }
                 }
                 else

@@ -49,7 +49,7 @@ namespace EllaLio.ProjectX.Common
             m_missileConfInfo = missileConfInfo;
         }
         public LBSpaceProcessMissileLaunch()
-            : base(0, 0, (ILBSpaceTarget)null, (ILBSpaceTarget)null, 0, (ILBSpaceProcessWeaponLaunchSource)null)
+            : base(0, 0, null, null, 0, null)
         {
         }
 
@@ -134,7 +134,7 @@ namespace EllaLio.ProjectX.Common
             }
             else
             {
-                startTime = (uint)(attackTotalStartTime + (1.0f - attackRange / m_flyDistance) * (float)(attackTotalEndTime - attackTotalStartTime));
+                startTime = (uint)(attackTotalStartTime + (1.0f - attackRange / m_flyDistance) * (attackTotalEndTime - attackTotalStartTime));
                 endTime = attackTotalEndTime;
             }
         }

@@ -930,7 +930,7 @@ namespace EllaLio.ProjectX.Common
                 m_currShip.m_ship == null)
                 return 0.0f;
 
-            return (float)m_currShip.m_ship.GetLBShipItemStore().GetSpaceMax();
+            return m_currShip.m_ship.GetLBShipItemStore().GetSpaceMax();
         }
 
         /// <summary>
@@ -1065,10 +1065,10 @@ namespace EllaLio.ProjectX.Common
 
             return new BasicPropertiesInfo
             {
-                m_propertyBasicAttack = currentProperties.m_propertyBasicAttack + (int)captainGrowthConf.BasicAttack4LevelUp * levelUpCount + randomAttack,
-                m_propertyBasicDefence = currentProperties.m_propertyBasicDefence + (int)captainGrowthConf.BasicDefence4LevelUp * levelUpCount + randomDefence,
-                m_propertyBasicElectron = currentProperties.m_propertyBasicElectron + (int)captainGrowthConf.BasicElectron4LevelUp * levelUpCount + randomElectron,
-                m_propertyBasicDrive = currentProperties.m_propertyBasicDrive + (int)captainGrowthConf.BasicDrive4LevelUp * levelUpCount + randomDrive
+                m_propertyBasicAttack = currentProperties.m_propertyBasicAttack + captainGrowthConf.BasicAttack4LevelUp * levelUpCount + randomAttack,
+                m_propertyBasicDefence = currentProperties.m_propertyBasicDefence + captainGrowthConf.BasicDefence4LevelUp * levelUpCount + randomDefence,
+                m_propertyBasicElectron = currentProperties.m_propertyBasicElectron + captainGrowthConf.BasicElectron4LevelUp * levelUpCount + randomElectron,
+                m_propertyBasicDrive = currentProperties.m_propertyBasicDrive + captainGrowthConf.BasicDrive4LevelUp * levelUpCount + randomDrive
             };
         }
 
@@ -1104,10 +1104,10 @@ namespace EllaLio.ProjectX.Common
                 throw new ArgumentException("LBStaticHiredCaptain::RefreshBasicProperties can't find captain growth config,");
             }
 
-            propertiesInfo.m_propertyBasicAttack = (int)(captainGrowthConf.InitPropertyBasicAttack + (currLevel-1) * captainGrowthConf.BasicAttack4LevelUp);
-            propertiesInfo.m_propertyBasicDefence = (int)(captainGrowthConf.InitPropertyBasicDefence + (currLevel-1) * captainGrowthConf.BasicDefence4LevelUp);
-            propertiesInfo.m_propertyBasicElectron = (int)(captainGrowthConf.InitPropertyBasicElectron + (currLevel-1) * captainGrowthConf.BasicElectron4LevelUp);
-            propertiesInfo.m_propertyBasicDrive = (int)(captainGrowthConf.InitPropertyBasicDrive + (currLevel-1) * captainGrowthConf.BasicDrive4LevelUp);
+            propertiesInfo.m_propertyBasicAttack = captainGrowthConf.InitPropertyBasicAttack + (currLevel - 1) * captainGrowthConf.BasicAttack4LevelUp;
+            propertiesInfo.m_propertyBasicDefence = captainGrowthConf.InitPropertyBasicDefence + (currLevel - 1) * captainGrowthConf.BasicDefence4LevelUp;
+            propertiesInfo.m_propertyBasicElectron = captainGrowthConf.InitPropertyBasicElectron + (currLevel - 1) * captainGrowthConf.BasicElectron4LevelUp;
+            propertiesInfo.m_propertyBasicDrive = captainGrowthConf.InitPropertyBasicDrive + (currLevel - 1) * captainGrowthConf.BasicDrive4LevelUp;
 
             return propertiesInfo;
         }
@@ -1126,14 +1126,14 @@ namespace EllaLio.ProjectX.Common
             randomElectron = 0;
             randomDrive = 0;
 
-            int growth1 = (int)captainGrowthConf.WeightAttack;
-            int growth2 = growth1 + (int)captainGrowthConf.WeightDefence;
-            int growth3 = growth2 + (int)captainGrowthConf.WeightElectron;
-            int growth4 = growth3 + (int)captainGrowthConf.WeightDrive;
+            int growth1 = captainGrowthConf.WeightAttack;
+            int growth2 = growth1 + captainGrowthConf.WeightDefence;
+            int growth3 = growth2 + captainGrowthConf.WeightElectron;
+            int growth4 = growth3 + captainGrowthConf.WeightDrive;
 
             if (growth4 != 0)
             {
-                for (int i = (int)captainGrowthConf.RandomProperty4LevelUp; i > 0; --i)
+                for (int i = captainGrowthConf.RandomProperty4LevelUp; i > 0; --i)
                 {
                     // Next's upper bound is exclusive, so rolls fall in 1..growth4.
                     int rand = s_growthRandom.Next(1, growth4 + 1);

@@ -73,12 +73,12 @@ namespace EllaLio.ProjectX.Common
             if (ammoType == StoreItemType.StoreItemType_DroneAmmo)
             {
                 ConfigDataDroneInfo configDataDroneInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataDroneInfo(ammoConfigId);
-                return GetStoreItemOccupySize(configDataDroneInfo, (long) ammoCount);
+                return GetStoreItemOccupySize(configDataDroneInfo, ammoCount);
             }
             if (ammoType == StoreItemType.StoreItemType_MissileAmmo)
             {
                 ConfigDataMissileInfo configDataMissileInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataMissileInfo(ammoConfigId);
-                return GetStoreItemOccupySize(configDataMissileInfo, (long) ammoCount);
+                return GetStoreItemOccupySize(configDataMissileInfo, ammoCount);
             }
             // This check is inverted so that normal ammo is the fall-through case. Any type other
             // than drone, missile or normal ammo returns zero here.
@@ -87,7 +87,7 @@ namespace EllaLio.ProjectX.Common
                 return 0L;
             }
             ConfigDataAmmoInfo ammoInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataAmmoInfo(ammoConfigId);
-            return GetStoreItemOccupySize(ammoInfo, (long) ammoCount);
+            return GetStoreItemOccupySize(ammoInfo, ammoCount);
         }
 
         public static float CalcBindMoneyBuyPrice(int confId, StoreItemType itemType, int count)
@@ -289,7 +289,7 @@ namespace EllaLio.ProjectX.Common
             DelegateBridge bridge = __Hotfix_GetSelfOccupySize;
             // This uses the cached config and the current count, so it follows the same round-up
             // rule as GetStoreItemOccupySize.
-            return ((bridge != null) ? bridge.__Gen_Delegate_Imp1235(this) : GetStoreItemOccupySize(this.m_confInfo, (long) this.m_readOnlyInfo.m_itemInfo.m_count));
+            return ((bridge != null) ? bridge.__Gen_Delegate_Imp1235(this) : GetStoreItemOccupySize(this.m_confInfo, m_readOnlyInfo.m_itemInfo.m_count));
         }
 
         public ulong GetSelfSingleItemOccupySize(int count)
@@ -297,7 +297,7 @@ namespace EllaLio.ProjectX.Common
             DelegateBridge bridge = __Hotfix_GetSelfSingleItemOccupySize;
             // The count passed in replaces the held count. This gives the space that count units
             // of this item would take.
-            return ((bridge != null) ? bridge.__Gen_Delegate_Imp2491(this, count) : GetStoreItemOccupySize(this.m_confInfo, (long) count));
+            return ((bridge != null) ? bridge.__Gen_Delegate_Imp2491(this, count) : GetStoreItemOccupySize(this.m_confInfo, count));
         }
 
         /// <summary>

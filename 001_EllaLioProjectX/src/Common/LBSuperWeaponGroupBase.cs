@@ -56,7 +56,7 @@ namespace EllaLio.ProjectX.Common
         {
             // Units per wave across all turrets. For example, 3 turrets with a UnitCount of 4 give
             // 12 units.
-            return m_equipedWeaponTurretCount * (int)m_confInfo.UnitCount;
+            return m_equipedWeaponTurretCount * m_confInfo.UnitCount;
         }
 
         protected int GetTotalFireCount()

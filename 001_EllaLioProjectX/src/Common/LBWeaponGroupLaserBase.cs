@@ -227,7 +227,7 @@ namespace EllaLio.ProjectX.Common
             {
                 // If step 2 has zero length, this branch cannot be reached, because any time above
                 // t1 is then also above t2.
-                multi = damageInfo.LaserStep1DamageMulti + ((float)processTime - (float)t1EndTime) / (t2EndTime - t1EndTime) 
+                multi = damageInfo.LaserStep1DamageMulti + (processTime - (float)t1EndTime) / (t2EndTime - t1EndTime) 
                     * (damageInfo.LaserStep3DamageMulti - damageInfo.LaserStep1DamageMulti);
             }
             else if (processTime <= t3Endtime)

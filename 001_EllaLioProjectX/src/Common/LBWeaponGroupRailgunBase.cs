@@ -85,7 +85,7 @@ namespace EllaLio.ProjectX.Common
 
         protected virtual LBSpaceProcessBulletFly CreateBulletFlyProcess(LBSpaceProcessBulletGunLaunch bulletGunLaunchProcess, LBProcessSingleUnitLaunchInfo unitLaunchInfo)
         {
-            var bulletFlyProcess = new LBSpaceProcessBulletFly(unitLaunchInfo.LaunchTimeAbs, LBSpaceProcess.AllocInstanceId(), bulletGunLaunchProcess.GetSrcTarget(), bulletGunLaunchProcess.GetDestTarget(), (int)unitLaunchInfo.Index, null, m_staticGroup.GetSlotType(), m_staticGroup.GetGroupIndex());
+            var bulletFlyProcess = new LBSpaceProcessBulletFly(unitLaunchInfo.LaunchTimeAbs, LBSpaceProcess.AllocInstanceId(), bulletGunLaunchProcess.GetSrcTarget(), bulletGunLaunchProcess.GetDestTarget(), unitLaunchInfo.Index, null, m_staticGroup.GetSlotType(), m_staticGroup.GetGroupIndex());
             bulletFlyProcess.SetSourceWeaponCategory(GetWeaponCategory());
             return bulletFlyProcess;
         }

@@ -81,7 +81,7 @@ namespace EllaLio.ProjectX.Common
                 switch (costInfo.CostType)
                 {
                     case CostType.CostType_Item:
-                        int ownedAmount = m_lbPlayerCtx.GetLBItemStore().GetMSStoreItemCountById((StoreItemType)costInfo.P1, (int)costInfo.P2);
+                        int ownedAmount = m_lbPlayerCtx.GetLBItemStore().GetMSStoreItemCountById((StoreItemType)costInfo.P1, costInfo.P2);
                         if (ownedAmount < costInfo.P3)
                         {
                             errCode = -1425;
@@ -122,7 +122,7 @@ namespace EllaLio.ProjectX.Common
                             break;
                         }
                         int retCode = 0;
-                        if (!m_lbPlayerCtx.GetLBItemStore().RemoveMSStoreItem((StoreItemType)costInfo.P1, (int)costInfo.P2, (int)costInfo.P3
+                        if (!m_lbPlayerCtx.GetLBItemStore().RemoveMSStoreItem((StoreItemType)costInfo.P1, costInfo.P2, costInfo.P3
                             , out retCode, itemChangeCauseId, location))
                         {
                             return false;
@@ -155,7 +155,7 @@ namespace EllaLio.ProjectX.Common
                 switch (costInfo.CostType)
                 {
                     case CostType.CostType_Item:
-                        float itemPrice = LBStoreItem.GetSaleItemPrice((int)costInfo.P2, (StoreItemType)costInfo.P1, (int)costInfo.P3);
+                        float itemPrice = LBStoreItem.GetSaleItemPrice(costInfo.P2, (StoreItemType)costInfo.P1, costInfo.P3);
                         realMoney += (int)Math.Ceiling(itemPrice / realMoneyCurrencyInfo.ExchangeRate);
                         break;
                     case CostType.CostType_Currency:
@@ -686,17 +686,17 @@ namespace EllaLio.ProjectX.Common
             var dailyExpAchieved = m_characterDC.GetDailyExpAchieved();
             var levelInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataCharLevelInfo(GetLevel());
             int dailyExpLimit = (int)(levelInfo.DailyExpLimit * GetExpServerLevelFactor());
-            if (dailyExpAchieved >= (int)dailyExpLimit)
+            if (dailyExpAchieved >= dailyExpLimit)
             {
-                return (uint)0;
+                return 0;
             }
             var frac = dailyExpLimit - dailyExpAchieved;
             if (frac <= realAddExp)
             {
-                m_characterDC.UpdateDailyExpAchieved((int)dailyExpLimit);
+                m_characterDC.UpdateDailyExpAchieved(dailyExpLimit);
                 return (uint)frac;
             }
-            m_characterDC.UpdateDailyExpAchieved((long)(dailyExpAchieved + realAddExp));
+            m_characterDC.UpdateDailyExpAchieved(dailyExpAchieved + realAddExp);
             return (uint)realAddExp;
         }
         /// <summary>
@@ -714,13 +714,13 @@ namespace EllaLio.ProjectX.Common
             long afkExp = m_characterDC.GetAFKExp();
             if (afkExp <= 0)
             {
-                return (uint)0;
+                return 0;
             }
 
             int afkExpLimit = (int)(ConfigDataHelper.ConfigDataLoader.GetConfigDataCharLevelInfo(GetLevel()).AFKExpLimit * GetExpServerLevelFactor());
-            if (afkExp > (int)afkExpLimit)
+            if (afkExp > afkExpLimit)
             {
-                afkExp = (int)afkExpLimit;
+                afkExp = afkExpLimit;
             }
             long calcAfkExp = ((long)(m_questAfkFactor * realAddExp));
             if (afkExp <= calcAfkExp)
@@ -728,7 +728,7 @@ namespace EllaLio.ProjectX.Common
                 m_characterDC.UpdateAFKExp(0);
                 return (uint)afkExp;
             }
-            m_characterDC.UpdateAFKExp((long)(afkExp - calcAfkExp));
+            m_characterDC.UpdateAFKExp(afkExp - calcAfkExp);
             return (uint)calcAfkExp;
         }
         public uint CalcExpWithServerLevelFactor(long realAddExp)

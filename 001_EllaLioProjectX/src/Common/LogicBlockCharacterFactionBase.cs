@@ -56,7 +56,7 @@ namespace EllaLio.ProjectX.Common
             ConfigDataFactionInfo configDataFactionInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataFactionInfo(factionId);
             if (configDataFactionInfo != null)
             {
-                this.m_dc.UpdateFactionCredit(factionId, (float) configDataFactionInfo.FactionCredit2PlayerDefault);
+                this.m_dc.UpdateFactionCredit(factionId, configDataFactionInfo.FactionCredit2PlayerDefault);
                 return true;
             }
             return false;

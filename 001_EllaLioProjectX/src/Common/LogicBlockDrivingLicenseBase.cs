@@ -247,7 +247,7 @@ namespace EllaLio.ProjectX.Common
                 return 0;
             }
 
-            double returnMoney = (double)upgradeNeedBindMoney;
+            double returnMoney = upgradeNeedBindMoney;
             TimeSpan endMinusCurrTime = endTime - currTime;
             double totalTimeSpan = endMinusCurrTime.TotalSeconds;
             TimeSpan endMinusStartTime = endTime - startTime;

@@ -172,7 +172,7 @@ namespace EllaLio.ProjectX.Common
                 }
 
                 var currencyType = shopItemInfo.CurrencyType;
-                Int64 needCost = (Int64)orderCount * (Int64)shopItemInfo.Price;
+                Int64 needCost = orderCount * (Int64)shopItemInfo.Price;
                 if (1d * needCost > Int64.MaxValue || needCost <= 0)
                 {
                     errCode = (int)ErrorCodes.NPCShop_BuyItemArgs;

@@ -54,7 +54,7 @@ namespace EllaLio.ProjectX.Common
             // CalcCurrentProductionLineCount stops at the first level above the player's, so this
             // ascending order is required. The a - b comparison is fine for level-sized values,
             // but it could overflow for values near the int limits.
-            this.m_productunlockLevelList.Sort((Comparison<int>)((a, b) => a - b));
+            this.m_productunlockLevelList.Sort((a, b) => a - b);
 
 
             foreach (ProductionLineInfo productionLine in this.m_dc.GetProductionLineList())
@@ -140,7 +140,7 @@ namespace EllaLio.ProjectX.Common
             out ProductionLineInfo productionLineInfo,
             out int errCode)
         {
-            productionLineInfo = (ProductionLineInfo)null;
+            productionLineInfo = null;
             errCode = 0;
             LBProductionLine lineInfo = this.GetProductionLineByIndex(lineIndex);
             // Only an idle line can start production. A line index that is not found uses the same
@@ -179,7 +179,7 @@ namespace EllaLio.ProjectX.Common
                 return false;
             }
 
-            LBStaticHiredCaptain hiredCaptain = (LBStaticHiredCaptain)null;
+            LBStaticHiredCaptain hiredCaptain = null;
             // An instance id of 0 means no captain. In that case only tech bonuses affect the cost
             // and the time.
             if (captainInstanceId != 0UL)
@@ -227,7 +227,7 @@ namespace EllaLio.ProjectX.Common
             // relative to the second read rather than to m_startTime exactly.
             ProductionLineInfo local = productionLineInfo;
             DateTime currServerTime = this.m_playerCtx.GetCurrServerTime();
-            DateTime dateTime = currServerTime.AddSeconds((double)productionTimeCost);
+            DateTime dateTime = currServerTime.AddSeconds(productionTimeCost);
             local.m_endTime = dateTime;
             // The computed discounted cost list is stored with the line. Its values can differ
             // from the blueprint's base CostList.
@@ -296,7 +296,7 @@ namespace EllaLio.ProjectX.Common
             // Each item cuts Param seconds per unit off the current end time. Example: Param 600
             // and count 3 move the end 1800 s earlier. The result may fall before the current
             // time, and no clamp is applied here.
-            newEndTime = endTime.AddSeconds((double)(-1 * normalItemInfo.Param * count));
+            newEndTime = endTime.AddSeconds(-1 * normalItemInfo.Param * count);
             return true;
         }
 
@@ -357,7 +357,7 @@ namespace EllaLio.ProjectX.Common
             PropertiesCalculaterTiny propertiesCalculaterTiny =
                 this.m_lbTech.AllocTempPropertiesCalc4InStation(true);
             if (captain != null)
-                propertiesCalculaterTiny.AddProvider((ILBPropertiesProvider)captain);
+                propertiesCalculaterTiny.AddProvider(captain);
             // Captain's base property for the blueprint's category, scaled below by config
             // constant 67 over 10000.
             float propertiesSum =
@@ -372,14 +372,14 @@ namespace EllaLio.ProjectX.Common
                     LogicBlockProduceBase.GetProductionCostMultiPropertiesId(confInfo.ProductType, cost.CostType);
                 float costMulti = propertiesCalculaterTiny.CalcPropertiesById((int)productionCostMultiPropertiesId,
                     null);
-                CostInfo realCostInfo = (CostInfo)null;
+                CostInfo realCostInfo = null;
                 switch (cost.CostType)
                 {
                     case CostType.CostType_Item:
                         // For item costs the quantity is in P3, and P1 and P2 are copied
                         // unchanged.
                         int realItemCount = LogicBlockProduceBase.CalcProductionRealCostCount(propertiesSum, propertiesMulti,
-                            (long)(cost.P3 * count), costMulti);
+                            cost.P3 * count, costMulti);
                         CostInfo itemCostInfo = new CostInfo();
                         itemCostInfo.CostType = cost.CostType;
                         itemCostInfo.P1 = cost.P1;
@@ -390,7 +390,7 @@ namespace EllaLio.ProjectX.Common
                     case CostType.CostType_Currency:
                         // For currency costs the amount is in P2.
                         int realCurrencyCount = LogicBlockProduceBase.CalcProductionRealCostCount(propertiesSum, propertiesMulti,
-                            (long)(cost.P2 * count), costMulti);
+                            cost.P2 * count, costMulti);
                         realCostInfo = new CostInfo()
                         {
                             CostType = cost.CostType,
@@ -417,7 +417,7 @@ namespace EllaLio.ProjectX.Common
             PropertiesCalculaterTiny propertiesCalculaterTiny =
                 this.m_lbTech.AllocTempPropertiesCalc4InStation(true);
             if (captain != null)
-                propertiesCalculaterTiny.AddProvider((ILBPropertiesProvider)captain);
+                propertiesCalculaterTiny.AddProvider(captain);
             float propertiesSum =
                 propertiesCalculaterTiny.CalcPropertiesById(
                     (int)CommonLogicUtil.GetCharBasePropertyIdByPropertyCategory(
@@ -430,7 +430,7 @@ namespace EllaLio.ProjectX.Common
             // Freed before the final arithmetic, which needs no calculator.
             this.m_lbTech.FreeTempPropertiesCalc4InStation();
             return LogicBlockProduceBase.CalcProductionRealCostCount(propertiesSum, propertiesMulti,
-                (long)(confInfo.TimeCost * count), timeMulti);
+                confInfo.TimeCost * count, timeMulti);
         }
 
         public int CalcProductionLineSpeedUpByRealMoneyCost(LBProductionLine lbLineInfo)
@@ -448,8 +448,8 @@ namespace EllaLio.ProjectX.Common
             // Config constant 63 is the number of seconds per currency unit, rounded up. Example:
             // 90 s with a constant of 60 costs 2. A zero constant would give infinity or NaN
             // before the cast.
-            double d = (double)seconds / (double)ConfigDataHelper.ConfigDataLoader
-                            .GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ProductionLineTimeExchangeRate2RealMoney).Value;
+            double d = (double)seconds / ConfigDataHelper.ConfigDataLoader
+                            .GetConfigDataConfigableConst((int)ConfigDataConfigableConstId.ConfigableConstId_ProductionLineTimeExchangeRate2RealMoney).Value;
             return (int)Math.Ceiling(d);
         }
 
@@ -467,7 +467,7 @@ namespace EllaLio.ProjectX.Common
             // Every cost and duration therefore stays at least 1, even when costCount itself is 0.
             if (num <= 0.0)
                 return 1;
-            double d = (double)costCount * num;
+            double d = costCount * num;
             // Rounding up means any fractional remainder costs one extra unit. A result above
             // int.MaxValue does not fit the int cast, so costCount times the factor must stay in
             // range.

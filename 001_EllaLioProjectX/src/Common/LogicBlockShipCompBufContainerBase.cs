@@ -32,8 +32,8 @@ namespace EllaLio.ProjectX.Common
         {
             m_ownerShip = ownerShip;
             m_shipDC = m_ownerShip.GetShipDataContainer();
-            m_lbFireControll = m_ownerShip.GetLBFireControll() as LogicBlockShipCompFireControllBase;
-            m_lbScene = m_ownerShip.GetLBScene() as LogicBlockShipCompSceneBase;
+            m_lbFireControll = m_ownerShip.GetLBFireControll();
+            m_lbScene = m_ownerShip.GetLBScene();
 
             // The buf owner comes from the subclass through GetBufOwner, so a subclass must be
             // able to answer it during Initialize.

@@ -75,7 +75,7 @@ namespace EllaLio.ProjectX.Common
             {
                 // The owner is cast to ILBSpaceTarget, so the ship passed in must also implement
                 // it or the cast throws.
-                EventOnShipGuildInfoUpdate((ILBSpaceTarget)m_shipOwner, m_shipGuildInfo.m_guildId, m_shipGuildInfo.m_allianceId);
+                EventOnShipGuildInfoUpdate(m_shipOwner, m_shipGuildInfo.m_guildId, m_shipGuildInfo.m_allianceId);
             }
         }
 

@@ -182,7 +182,7 @@ namespace EllaLio.ProjectX.Common
                 {
                     continue;
                 }
-                double distance = ((ILBSpaceObject)this.m_ownerShip).CalcDistanceToTarget(target, true);
+                double distance = m_ownerShip.CalcDistanceToTarget(target, true);
                 // Strictly less than, so when distances tie the first target found wins.
                 if (distance <= inRadius && distance < minDistance)
                 {
@@ -228,7 +228,7 @@ namespace EllaLio.ProjectX.Common
                 {
                     continue;
                 }
-                double distance = ((ILBSpaceObject)this.m_ownerShip).CalcDistanceToTarget(target, true);
+                double distance = m_ownerShip.CalcDistanceToTarget(target, true);
                 if (distance <= inRadius && distance < minDistance)
                 {
                     nearest = target;
@@ -340,7 +340,7 @@ namespace EllaLio.ProjectX.Common
         {
             ILBInSpaceShip ownerShip = this.m_ownerShip;
             // Reference equality: the ship always counts itself as a friend.
-            if ((object)target == (object)ownerShip)
+            if (target == ownerShip)
             {
                 return IFFState.Friend;
             }
@@ -480,7 +480,7 @@ namespace EllaLio.ProjectX.Common
         {
             if (this.EventOnNpcFactionInfoChanged != null)
             {
-                this.EventOnNpcFactionInfoChanged((ILBSpaceTarget)this.m_ownerShip);
+                this.EventOnNpcFactionInfoChanged(m_ownerShip);
             }
         }
 

@@ -480,7 +480,7 @@ namespace EllaLio.ProjectX.Common
                 }
                 else
                 {
-                    return (int)Math.Min(Math.Ceiling((float)checkTransform / siglenItemOccupySize), count);
+                    return (int)Math.Min(Math.Ceiling(checkTransform / siglenItemOccupySize), count);
                 }
             }
             else

@@ -113,7 +113,7 @@ namespace EllaLio.ProjectX.Common
             int inertiaDivisor = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_ShipKinematicsInertiaModifyMulti).Value;
             // Mass times inertia, scaled down by a configurable constant; a constant of 0 yields
             // infinity.
-            return ((inertiaParam * mass) / ((float) inertiaDivisor));
+            return ((inertiaParam * mass) / inertiaDivisor);
         }
 
         public float GetShipArmorElectricDamageResistValue() => 

@@ -140,7 +140,7 @@ namespace EllaLio.ProjectX.Common
 			{
 				result += fireRangeList[i];
 			}
-			return (fireRangeList.Count == 0) ? 0f : result / (float)fireRangeList.Count;
+			return (fireRangeList.Count == 0) ? 0f : result / fireRangeList.Count;
 		}
 
 		/// <summary>

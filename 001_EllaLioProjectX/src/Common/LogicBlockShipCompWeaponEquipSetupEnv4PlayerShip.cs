@@ -718,12 +718,12 @@ namespace EllaLio.ProjectX.Common
             uint itemCostCPU = 0;
             if (itemType == StoreItemType.StoreItemType_Weapon)
             {
-                ConfigDataWeaponInfo weaponInfo = (ConfigDataWeaponInfo)(srcMSStoreItem.GetConfigInfo<ConfigDataWeaponInfo>());
+                ConfigDataWeaponInfo weaponInfo = srcMSStoreItem.GetConfigInfo<ConfigDataWeaponInfo>();
                 itemCostCPU = weaponInfo.CPUCost;
             }
             else if (itemType == StoreItemType.StoreItemType_Equip)
             {
-                ConfigDataShipEquipInfo equipInfo = (ConfigDataShipEquipInfo)(srcMSStoreItem.GetConfigInfo<ConfigDataShipEquipInfo>());
+                ConfigDataShipEquipInfo equipInfo = srcMSStoreItem.GetConfigInfo<ConfigDataShipEquipInfo>();
                 itemCostCPU = equipInfo.CPUCost;
             }
 
@@ -744,12 +744,12 @@ namespace EllaLio.ProjectX.Common
             uint itemCostPower = 0;
             if (itemType == StoreItemType.StoreItemType_Weapon)
             {
-                ConfigDataWeaponInfo weaponInfo = (ConfigDataWeaponInfo)(srcMSStoreItem.GetConfigInfo<ConfigDataWeaponInfo>());
+                ConfigDataWeaponInfo weaponInfo = srcMSStoreItem.GetConfigInfo<ConfigDataWeaponInfo>();
                 itemCostPower = weaponInfo.PowerCost;
             }
             else if (itemType == StoreItemType.StoreItemType_Equip)
             {
-                ConfigDataShipEquipInfo equipInfo = (ConfigDataShipEquipInfo)(srcMSStoreItem.GetConfigInfo<ConfigDataShipEquipInfo>());
+                ConfigDataShipEquipInfo equipInfo = srcMSStoreItem.GetConfigInfo<ConfigDataShipEquipInfo>();
                 itemCostPower = equipInfo.PowerCost;
             }
             //计算卡槽消耗
@@ -762,7 +762,7 @@ namespace EllaLio.ProjectX.Common
             // A property id of 0 or PropertiesId_Max means the item has no power-cost property. In
             // that case the multiplier stays 1 and the configured PowerCost passes through
             // unchanged.
-            if ((int)costPowerPropId != 0 && costPowerPropId != PropertiesId.PropertiesId_Max)
+            if (costPowerPropId != 0 && costPowerPropId != PropertiesId.PropertiesId_Max)
             {
                 multiMultiB = m_ownerShip.GetLBPropertiesCalc().CalcPropertiesById(costPowerPropId);
             }

@@ -20,8 +20,8 @@ namespace EllaLio.ProjectX.Common
         public virtual bool Initialize(ILBInSpaceShip ownerShip)
         {
             m_ownerShip = ownerShip;
-            m_spaceCtx = (ILBSpaceContext)m_ownerShip.GetSpaceCtx();
-            m_lbScene = (LogicBlockShipCompSceneBase)m_ownerShip.GetLBScene();
+            m_spaceCtx = m_ownerShip.GetSpaceCtx();
+            m_lbScene = m_ownerShip.GetLBScene();
 
             return true;
         }
@@ -32,7 +32,7 @@ namespace EllaLio.ProjectX.Common
         /// </summary>
         public virtual bool PostInitialize()
         {
-            var fireCtrl = m_ownerShip.GetLBFireControll() as LogicBlockShipCompFireControllBase;
+            var fireCtrl = m_ownerShip.GetLBFireControll();
             fireCtrl.EventOnEnterFight += OnEnterFight;
 
             return true;
@@ -138,7 +138,7 @@ namespace EllaLio.ProjectX.Common
         {
             // The cast assumes the owner's fire control derives from
             // LogicBlockShipCompFireControllBase; any other type yields null here.
-            var fireCtrl = m_ownerShip.GetLBFireControll() as LogicBlockShipCompFireControllBase;
+            var fireCtrl = m_ownerShip.GetLBFireControll();
             if (fireCtrl.CheckTargetInHateTargetList(target))
             {
                 fireCtrl.UpdateHateTargetTimeOut(target);

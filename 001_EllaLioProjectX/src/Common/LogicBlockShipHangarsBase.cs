@@ -329,7 +329,7 @@ namespace EllaLio.ProjectX.Common
             }
             // Sorted ascending so that CalcCurrentHangerPositionCount can stop at the first level
             // that is too high.
-            this.m_hangerUnlockLevelList.Sort((Comparison<int>) ((a, b) => (a - b)));
+            this.m_hangerUnlockLevelList.Sort((a, b) => (a - b));
             this.m_hangerUnlockCount = this.CalcCurrentHangerPositionCount(this.m_playerCtx.GetLBCharacter().GetLevel());
             // Builds one list entry per unlocked slot, null where the data container holds no
             // ship, and counts the filled ones.

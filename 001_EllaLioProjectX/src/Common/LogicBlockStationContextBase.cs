@@ -110,7 +110,7 @@ namespace EllaLio.ProjectX.Common
             ClearNpcTalkerCtx();
             foreach (var gdbNpcTalkInfo in m_gdbSpaceStationInfo.NpcList)
             {
-                var npcTalkInfo = Convert2ConfigDataNpcTalkerInfo(gdbNpcTalkInfo, (GrandFaction)m_gdbSpaceStationInfo.GrandFaction);
+                var npcTalkInfo = Convert2ConfigDataNpcTalkerInfo(gdbNpcTalkInfo, m_gdbSpaceStationInfo.GrandFaction);
                 var lbNpcTalker = CreateNpcTalker(npcTalkInfo, gdbNpcTalkInfo.IsGlobalNpc);
                 m_npcTalkerList.Add(lbNpcTalker);
             }

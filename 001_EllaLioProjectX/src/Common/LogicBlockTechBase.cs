@@ -403,7 +403,7 @@ namespace EllaLio.ProjectX.Common
                 {
                     case CostType.CostType_Currency:
                     {
-                        int realCount = CalcTechUpgradeRealCostCount(propertiesSum, propertiesMulti, (int)costInfo.P2, costMulti);
+                        int realCount = CalcTechUpgradeRealCostCount(propertiesSum, propertiesMulti, costInfo.P2, costMulti);
                         realCostInfo = new CostInfo
                         {
                             CostType = costInfo.CostType,
@@ -414,7 +414,7 @@ namespace EllaLio.ProjectX.Common
                     }
                     case CostType.CostType_Item:
                     {
-                        int realCount = CalcTechUpgradeRealCostCount(propertiesSum, propertiesMulti, (int)costInfo.P3, costMulti);
+                        int realCount = CalcTechUpgradeRealCostCount(propertiesSum, propertiesMulti, costInfo.P3, costMulti);
                         realCostInfo = new CostInfo
                         {
                             CostType = costInfo.CostType,
@@ -537,7 +537,7 @@ namespace EllaLio.ProjectX.Common
         public static PropertiesId GetTechUpgradeCostMultiPropertiesId(TechType techType, CostType costType)
         {
             // Tech types or cost types that are not listed map to property id 0.
-            PropertiesId result = (PropertiesId)0;
+            PropertiesId result = 0;
             switch (techType)
             {
                 case TechType.TechType_Weapon:
@@ -640,7 +640,7 @@ namespace EllaLio.ProjectX.Common
                 case TechType.TechType_Electronics:
                     return PropertiesId.PropertiesId_TechElectronicsTimeMulti_NS;
                 default:
-                    return (PropertiesId)0;
+                    return 0;
             }
         }
 

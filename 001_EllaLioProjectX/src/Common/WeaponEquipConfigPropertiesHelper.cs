@@ -1615,7 +1615,7 @@ namespace EllaLio.ProjectX.Common
                         // mapping still serves this type's CD, costs and delay.
                         break;
                     }
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.Param);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.Param);
                     return true;
 
                 case EquipType.EquipType_Invisibility:
@@ -1623,12 +1623,12 @@ namespace EllaLio.ProjectX.Common
                     {
                         break;
                     }
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.Param);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.Param);
                     return true;
             }
             // Passes RangeMax as fireRange along with all five cost columns. Integer columns are
             // widened to float, which holds whole numbers exactly only up to 16,777,216.
-            return GetLocalEquipCommonPropertyFromConfig(confInfo.Type, propertiesId, out result, (float) confInfo.LaunchCD, confInfo.RangeMax, (float) confInfo.LaunchEnergyCost, (float) confInfo.ChargeTime, confInfo.LaunchEnergyPercentCost, (float) confInfo.CPUCost, (float) confInfo.PowerCost);
+            return GetLocalEquipCommonPropertyFromConfig(confInfo.Type, propertiesId, out result, (float) confInfo.LaunchCD, confInfo.RangeMax, confInfo.LaunchEnergyCost, confInfo.ChargeTime, confInfo.LaunchEnergyPercentCost, confInfo.CPUCost, confInfo.PowerCost);
         }
 
         /// <summary>
@@ -1748,7 +1748,7 @@ namespace EllaLio.ProjectX.Common
             }
             // RangMax is this row's range column. The four cost arguments are fixed at 0 for
             // tactical equipment, and chargeTime comes from the row's ChargeTime.
-            return GetLocalEquipCommonPropertyFromConfig(confInfo.GroupByEquipType, propertiesId, out result, (float) confInfo.LaunchCD, confInfo.RangMax, 0f, (float) confInfo.ChargeTime, 0f, 0f, 0f);
+            return GetLocalEquipCommonPropertyFromConfig(confInfo.GroupByEquipType, propertiesId, out result, confInfo.LaunchCD, confInfo.RangMax, 0f, confInfo.ChargeTime, 0f, 0f, 0f);
         }
 
         /// <summary>
@@ -2154,7 +2154,7 @@ namespace EllaLio.ProjectX.Common
 
                 case PropertiesId.PropertiesId_DroneLifeDuration_Base:
                     // FightTime is widened to float before folding.
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.FightTime);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.FightTime);
                     break;
 
                 case PropertiesId.PropertiesId_DroneAmmoControlRange_Base:
@@ -2198,7 +2198,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 case PropertiesId.PropertiesId_NormalAttackWeaponDamage_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.PropertyDamageBasic);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.PropertyDamageBasic);
                     break;
 
                 case PropertiesId.PropertiesId_NormalAttackHit_Base:
@@ -2263,11 +2263,11 @@ namespace EllaLio.ProjectX.Common
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_RailgunCPUCost_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.CPUCost);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.CPUCost);
                     break;
 
                 case PropertiesId.PropertiesId_RailgunPowerCost_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.PowerCost);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.PowerCost);
                     break;
 
                 case PropertiesId.PropertiesId_RailgunAmmoReloadTime_Base:
@@ -2283,7 +2283,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 case PropertiesId.PropertiesId_RailgunWeaponDamage_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.PropertyDamageBasic);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.PropertyDamageBasic);
                     break;
 
                 case PropertiesId.PropertiesId_RailgunHit_Base:
@@ -2342,11 +2342,11 @@ namespace EllaLio.ProjectX.Common
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_PlasmaCPUCost_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.CPUCost);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.CPUCost);
                     break;
 
                 case PropertiesId.PropertiesId_PlasmaPowerCost_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.PowerCost);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.PowerCost);
                     break;
 
                 case PropertiesId.PropertiesId_PlasmaAmmoReloadTime_Base:
@@ -2362,7 +2362,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 case PropertiesId.PropertiesId_PlasmaWeaponDamage_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.PropertyDamageBasic);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.PropertyDamageBasic);
                     break;
 
                 case PropertiesId.PropertiesId_PlasmaHit_Base:
@@ -2425,11 +2425,11 @@ namespace EllaLio.ProjectX.Common
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_CannonCPUCost_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.CPUCost);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.CPUCost);
                     break;
 
                 case PropertiesId.PropertiesId_CannonPowerCost_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.PowerCost);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.PowerCost);
                     break;
 
                 case PropertiesId.PropertiesId_CannonAmmoReloadTime_Base:
@@ -2445,7 +2445,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 case PropertiesId.PropertiesId_CannonWeaponDamage_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.PropertyDamageBasic);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.PropertyDamageBasic);
                     break;
 
                 case PropertiesId.PropertiesId_CannonHit_Base:
@@ -2503,11 +2503,11 @@ namespace EllaLio.ProjectX.Common
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_LaserCPUCost_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.CPUCost);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.CPUCost);
                     break;
 
                 case PropertiesId.PropertiesId_LaserPowerCost_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.PowerCost);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.PowerCost);
                     break;
 
                 case PropertiesId.PropertiesId_LaserAmmoReloadTime_Base:
@@ -2523,7 +2523,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 case PropertiesId.PropertiesId_LaserWeaponDamage_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.PropertyDamageBasic);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.PropertyDamageBasic);
                     break;
 
                 case PropertiesId.PropertiesId_LaserCritical_Base:
@@ -2582,11 +2582,11 @@ namespace EllaLio.ProjectX.Common
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_MissileCPUCost_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.CPUCost);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.CPUCost);
                     break;
 
                 case PropertiesId.PropertiesId_MissilePowerCost_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.PowerCost);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.PowerCost);
                     break;
 
                 case PropertiesId.PropertiesId_MissileAmmoReloadTime_Base:
@@ -2657,11 +2657,11 @@ namespace EllaLio.ProjectX.Common
             switch (propertiesId)
             {
                 case PropertiesId.PropertiesId_DroneCPUCost_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.CPUCost);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.CPUCost);
                     break;
 
                 case PropertiesId.PropertiesId_DronePowerCost_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.PowerCost);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.PowerCost);
                     break;
 
                 case PropertiesId.PropertiesId_DroneCD4NextWave_Base:
@@ -2803,11 +2803,11 @@ namespace EllaLio.ProjectX.Common
                 case PropertiesId.PropertiesId_InvisibilityDelay_Base:
                     // Both delay ids read the same ChargeTime column, widened from its integer
                     // form to float.
-                    columnResult = CalcPropertiesWithBaseValue(propertiesId, columnResult, (float) confInfo.ChargeTime);
+                    columnResult = CalcPropertiesWithBaseValue(propertiesId, columnResult, confInfo.ChargeTime);
                     break;
 
                 case PropertiesId.PropertiesId_EquipDamage_Base:
-                    columnResult = CalcPropertiesWithBaseValue(propertiesId, columnResult, (float) confInfo.DamageBasic);
+                    columnResult = CalcPropertiesWithBaseValue(propertiesId, columnResult, confInfo.DamageBasic);
                     break;
 
                 case PropertiesId.PropertiesId_EnergyOnceRepairAmountByUseSuperEquip_Base:
@@ -2876,7 +2876,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 case PropertiesId.PropertiesId_RailgunWeaponDamage_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.DamageBasic);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.DamageBasic);
                     break;
 
                 case PropertiesId.PropertiesId_RailgunHit_Base:
@@ -2938,7 +2938,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 case PropertiesId.PropertiesId_PlasmaWeaponDamage_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.DamageBasic);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.DamageBasic);
                     break;
 
                 case PropertiesId.PropertiesId_PlasmaHit_Base:
@@ -2998,7 +2998,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 case PropertiesId.PropertiesId_CannonWeaponDamage_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.DamageBasic);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.DamageBasic);
                     break;
 
                 case PropertiesId.PropertiesId_CannonHit_Base:
@@ -3112,7 +3112,7 @@ namespace EllaLio.ProjectX.Common
                     break;
 
                 case PropertiesId.PropertiesId_LaserWeaponDamage_Base:
-                    result = CalcPropertiesWithBaseValue(propertiesId, result, (float) confInfo.DamageBasic);
+                    result = CalcPropertiesWithBaseValue(propertiesId, result, confInfo.DamageBasic);
                     break;
 
                 case PropertiesId.PropertiesId_LaserFireCtrlAccuracy_Base:

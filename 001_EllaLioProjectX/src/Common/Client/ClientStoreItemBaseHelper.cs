@@ -1162,7 +1162,7 @@ namespace EllaLio.ProjectX.Common.Client
                 case StoreItemType.StoreItemType_DroneAmmo:
                     {
                         var drone = confInfo as ConfigDataDroneInfo;
-                        return (float)drone.SalePrice;
+                        return drone.SalePrice;
                     }
                 case StoreItemType.StoreItemType_MissileAmmo:
                     {

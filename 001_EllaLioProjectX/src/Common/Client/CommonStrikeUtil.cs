@@ -331,7 +331,7 @@ namespace EllaLio.ProjectX.Common.Client {
                 return StrikeResult.HideSolarySystem;
             }
             ProjectXPlayerContext pc = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient lbGuild = pc.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = pc.GetLBGuild();
             GuildActionInfo actionInfo = lbGuild.GetAcionInfoByInstanceId(guildActionInstanceId);
             if (actionInfo == null) {
                 return StrikeResult.Invalid;
@@ -1506,7 +1506,7 @@ namespace EllaLio.ProjectX.Common.Client {
                                                                             Action<bool> onEnd, IUIBackgroundManager backgroundManager = null) {
             ProjectXPlayerContext pc =
                 GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient lbGuild = pc.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = pc.GetLBGuild();
             GuildActionInfo actionInfo = lbGuild.GetAcionInfoByInstanceId(guildActionInstanceId);
             ConfigDataGuildActionInfo configData =
                 ConfigDataHelper.ConfigDataLoader.GetConfigDataGuildActionInfo(actionInfo.m_configId);

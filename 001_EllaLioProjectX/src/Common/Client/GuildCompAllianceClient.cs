@@ -15,7 +15,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public void OnAllianceInfoChange(uint allianceId, string allianceName, AllianceLogoInfo allianceInfo)
         {
-            ((IGuildBasicDataContainer)DC).UpdateGuildBasicInfo(allianceId, allianceName, allianceInfo);
+            DC.UpdateGuildBasicInfo(allianceId, allianceName, allianceInfo);
             m_owner.GetCompSimpleRuntime().UpdateSimplestInfo();
         }
 

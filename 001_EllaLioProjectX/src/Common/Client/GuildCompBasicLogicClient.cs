@@ -39,7 +39,7 @@ namespace EllaLio.ProjectX.Common.Client
 
         public void OnGuildBaseSolarSystemSetAck(int solarSystemId, int stationId)
         {
-            ((IGuildBasicDataContainer)DC).UpdateGuildBasicInfo(solarSystemId, stationId);
+            DC.UpdateGuildBasicInfo(solarSystemId, stationId);
         }
 
         public void OnGuildLogoInfoNtf(GuildLogoInfo logo)
@@ -53,7 +53,7 @@ namespace EllaLio.ProjectX.Common.Client
         /// </summary>
         public void OnSetDismissEndTime(long dismissEndTime)
         {
-            ((IGuildBasicDataContainer)DC).UpdateGuildBasicInfo(new System.DateTime(dismissEndTime));
+            DC.UpdateGuildBasicInfo(new System.DateTime(dismissEndTime));
         }
 
         public void UpdateGuildBasicInfo(GuildBasicInfo info)

@@ -90,7 +90,7 @@ namespace EllaLio.ProjectX.Common.Client
                     initInfo.m_flourishValue = basicInfoAck.FlourishValue;
                     // The reply version is cast to ushort; values above 65535 wrap, and the
                     // comparisons below use the stored, wrapped value.
-                    initInfo.m_version = (ushort)basicInfoAck.CurrDynamicDataVersion;
+                    initInfo.m_version = basicInfoAck.CurrDynamicDataVersion;
                     this.m_solarSystemCtxList.Add(initInfo);
                     this.m_compPropertiesCalculater.AddSolarSystemPropertiesCalc(solarSystemId);
                     this.DC.AddOccupiedSolarSystem(initInfo);
@@ -100,7 +100,7 @@ namespace EllaLio.ProjectX.Common.Client
                     if (info.m_version != basicInfoAck.CurrDynamicDataVersion)
                     {
                         info.m_flourishValue = basicInfoAck.FlourishValue;
-                        info.m_version = (ushort)basicInfoAck.CurrDynamicDataVersion;
+                        info.m_version = basicInfoAck.CurrDynamicDataVersion;
                     }
                     // The container's version record is refreshed even when nothing changed, using
                     // the held building version.
@@ -120,7 +120,7 @@ namespace EllaLio.ProjectX.Common.Client
                         info.m_buildingList.Clear();
                         foreach (ProGuildBuildingInfo buildingInfo in buildingInfoAck.BuildingList)
                             info.m_buildingList.Add(CommonLogicUtil.Convert2GuildBuildingInfo(buildingInfo));
-                        info.m_buildingVersion = (ushort)buildingInfoAck.BuildingDataVersion;
+                        info.m_buildingVersion = buildingInfoAck.BuildingDataVersion;
                         this.m_compPropertiesCalculater.UpdateSolarSystemPropertiesCalc(solarSystemId, info);
                     }
                     this.DC.UpdateGuildSolarSystemVersionInfo(solarSystemId, info.m_version, buildingInfoAck.BuildingDataVersion);

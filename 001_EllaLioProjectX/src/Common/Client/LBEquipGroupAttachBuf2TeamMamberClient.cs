@@ -72,7 +72,7 @@ namespace EllaLio.ProjectX.Common.Client
         public void OnProcessFire(LBSpaceProcessEquipLaunchBase process)
         {
             if (EventOnProcessFire != null) {
-                EventOnProcessFire(this, process as LBSpaceProcessEquipLaunchBase);
+                EventOnProcessFire(this, process);
             }
         }
 

@@ -33,7 +33,7 @@ namespace EllaLio.ProjectX.Common.Client
                 // has died still consumes ammo. The Math.Min clamp keeps the count from going
                 // below zero when the launch count exceeds the ammo left, for example 3 ammo and a
                 // launch count of 5 leaves 0.
-                base.m_ammoInfo.m_ammoCount = (int) (base.m_ammoInfo.m_ammoCount - Math.Min(base.m_ammoInfo.m_ammoCount, process.GetLaunchCount()));
+                base.m_ammoInfo.m_ammoCount = base.m_ammoInfo.m_ammoCount - Math.Min(base.m_ammoInfo.m_ammoCount, process.GetLaunchCount());
             }
             // A dead owner gets no cooldown, cost, process registration or events, and the caller
             // is told the launch was not applied.

@@ -28,11 +28,11 @@ namespace EllaLio.ProjectX.Common.Client
                 this.m_ownerShip.GetLBBasicCtx().ChangeCurrEnergy(-process.GetCostEnergy(), true);
             // The process is registered with the ship's container and also kept in the processing
             // list; OnProcessEnd and OnProcessCancel remove it from that list again.
-            this.m_ownerShip.GetLBProcessContainer().RegistProcess((LBSpaceProcess)process);
-            this.m_processingList.Add((LBSpaceProcess)process);
+            this.m_ownerShip.GetLBProcessContainer().RegistProcess(process);
+            this.m_processingList.Add(process);
             this.FireEventOnLaunch2Target(this, process.GetDestTarget());
             if (this.EventOnWeaponLaunch != null)
-                this.EventOnWeaponLaunch((LBInSpaceWeaponEquipGroupBase)this, (LBSpaceProcessWeaponLaunchBase)process);
+                this.EventOnWeaponLaunch(this, process);
             // This call starts the launch cycle, which is closed later by
             // FireEventOnLaunchCycleEnd from OnProcessEnd or OnProcessCancel.
             this.FireEventOnLaynchCycleStart(this);
@@ -46,7 +46,7 @@ namespace EllaLio.ProjectX.Common.Client
             if (!this.TryStartReloadAmmo(startTime))
                 return;
             if (this.EventOnReloadAmmoStart != null)
-                this.EventOnReloadAmmoStart((LBWeaponGroupBase)this);
+                this.EventOnReloadAmmoStart(this);
         }
 
         public void OnSyncEventReloadAmmoEnd(ItemInfo reloadAmmoItemInfo)
@@ -64,7 +64,7 @@ namespace EllaLio.ProjectX.Common.Client
                 !inSpaceWeaponEquip.ReloadAmmoImpl(this, reloadAmmoItemInfo.m_type, reloadAmmoItemInfo.m_configId, reloadAmmoItemInfo.m_count, out int _))
                 return;
             if (this.EventOnReloadAmmoEnd != null)
-                this.EventOnReloadAmmoEnd((LBWeaponGroupBase)this, reloadAmmoItemInfo);
+                this.EventOnReloadAmmoEnd(this, reloadAmmoItemInfo);
         }
 
         public override float GetWeaponTransverseVelocity()
@@ -106,7 +106,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (this.EventOnUnitStartCharge == null)
                 return;
-            this.EventOnUnitStartCharge((LBWeaponGroupBase)this,
+            this.EventOnUnitStartCharge(this,
                 process as LBSpaceProcessBulletGunLaunch, bulletIndex);
         }
 
@@ -117,7 +117,7 @@ namespace EllaLio.ProjectX.Common.Client
             // No fire event is raised when the base overload produced no fly process.
             if (info == null || this.EventOnUnitFire == null)
                 return;
-            this.EventOnUnitFire((LBWeaponGroupBase)this,
+            this.EventOnUnitFire(this,
                 process as LBSpaceProcessBulletGunLaunch, info, bulletIndex);
         }
 
@@ -136,7 +136,7 @@ namespace EllaLio.ProjectX.Common.Client
             // The cancel event only fires for bullet-gun launch processes, and the cycle end is
             // then flagged as cancelled.
             if (bulletGunLaunchProcess != null && this.EventOnLaunchCancel != null)
-                this.EventOnLaunchCancel((LBWeaponGroupBase)this, bulletGunLaunchProcess);
+                this.EventOnLaunchCancel(this, bulletGunLaunchProcess);
             if (process.GetProcessType() != LBSpaceProcessType.BulletGunLaunch)
                 return;
             this.FireEventOnLaunchCycleEnd(this, true);

@@ -167,7 +167,7 @@ namespace EllaLio.ProjectX.Common.Client
     {
       // This process is built with a constructor instead of the factory, so it is always a new
       // instance and never a pooled one.
-      LBSpaceProcessSuperMissileLaunch superMissileLaunch = new LBSpaceProcessSuperMissileLaunch(proSuperMisslieLaunch.StartTime, proSuperMisslieLaunch.InstanceId, srcTarget, (ILBSpaceProcessWeaponLaunchSource) null);
+      LBSpaceProcessSuperMissileLaunch superMissileLaunch = new LBSpaceProcessSuperMissileLaunch(proSuperMisslieLaunch.StartTime, proSuperMisslieLaunch.InstanceId, srcTarget, null);
       for (int index = 0; index < proSuperMisslieLaunch.BulletList.Count; ++index)
       {
         ProLBProcessSingleSuperMissileUnitLaunchInfo bullet = proSuperMisslieLaunch.BulletList[index];
@@ -655,7 +655,7 @@ namespace EllaLio.ProjectX.Common.Client
       {
         // Reset on every iteration so that a skipped branch cannot re-add the previous iteration's
         // event.
-        LBSyncEvent lbSyncEvent = (LBSyncEvent) null;
+        LBSyncEvent lbSyncEvent = null;
         switch ((LBSyncEventType) synEvent.Type)
         {
           case LBSyncEventType.NormalAttackLaunch:
@@ -666,7 +666,7 @@ namespace EllaLio.ProjectX.Common.Client
             ILBSpaceTarget normalAttackTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
             if (normalAttackTarget == null)
             {
-              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.NormalAttack error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
+              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.NormalAttack error: destTarget == null, id = {0}", synEvent.TargetObjId));
               break;
             }
             // The normal-attack group is cast to its client type. Any other type gives null, and
@@ -677,7 +677,7 @@ namespace EllaLio.ProjectX.Common.Client
             // it with a null source.
             normalAttackLaunch.m_process.SetProcessSource(normalAttackGroup);
             normalAttackLaunch.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
-            lbSyncEvent = (LBSyncEvent) normalAttackLaunch;
+            lbSyncEvent = normalAttackLaunch;
             break;
           case LBSyncEventType.RailgunLaunch:
             LBSyncEventRailgunLaunch railgunLaunch = new LBSyncEventRailgunLaunch();
@@ -685,7 +685,7 @@ namespace EllaLio.ProjectX.Common.Client
             ILBSpaceTarget railgunTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
             if (railgunTarget == null)
             {
-              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.RailgunLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
+              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.RailgunLaunch error: destTarget == null, id = {0}", synEvent.TargetObjId));
               break;
             }
             // The high-slot group is picked by WeaponGroupIndex. It must be a railgun client group
@@ -694,7 +694,7 @@ namespace EllaLio.ProjectX.Common.Client
             railgunLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessBulletGunLaunch(synEvent.BulletGunLaunchProcess, railgunGroup, srcSpaceShip, railgunTarget, spaceCtx);
             railgunLaunch.m_process.SetProcessSource(railgunGroup);
             railgunLaunch.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
-            lbSyncEvent = (LBSyncEvent) railgunLaunch;
+            lbSyncEvent = railgunLaunch;
             break;
           case LBSyncEventType.CannonLaunch:
             LBSyncEventCannonLaunch cannonLaunch = new LBSyncEventCannonLaunch();
@@ -702,14 +702,14 @@ namespace EllaLio.ProjectX.Common.Client
             ILBSpaceTarget cannonTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
             if (cannonTarget == null)
             {
-              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.CannonLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
+              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.CannonLaunch error: destTarget == null, id = {0}", synEvent.TargetObjId));
               break;
             }
             LBWeaponGroupCannonClient cannonGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupCannonClient;
             cannonLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessBulletGunLaunch(synEvent.BulletGunLaunchProcess, cannonGroup, srcSpaceShip, cannonTarget, spaceCtx);
             cannonLaunch.m_process.SetProcessSource(cannonGroup);
             cannonLaunch.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
-            lbSyncEvent = (LBSyncEvent) cannonLaunch;
+            lbSyncEvent = cannonLaunch;
             break;
           case LBSyncEventType.SuperRailgunLaunch:
             LBSyncEventSuperRailgunLaunch superRailgunLaunch = new LBSyncEventSuperRailgunLaunch();
@@ -718,14 +718,14 @@ namespace EllaLio.ProjectX.Common.Client
             ILBSpaceTarget superRailgunTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
             if (superRailgunTarget == null)
             {
-              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.SuperRailgunLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
+              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.SuperRailgunLaunch error: destTarget == null, id = {0}", synEvent.TargetObjId));
               break;
             }
             LBSuperWeaponGroupRailgunClient superRailgunGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperWeaponGroup() as LBSuperWeaponGroupRailgunClient;
             // The total unit count is passed as the wave count argument.
-            superRailgunLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperRailgunLaunch(synEvent.SuperRailgunLaunchProcess, (LBSuperWeaponGroupBase) superRailgunGroup, srcSpaceShip, superRailgunTarget, spaceCtx, superRailgunGroup.GetTotalUnitCount());
+            superRailgunLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperRailgunLaunch(synEvent.SuperRailgunLaunchProcess, superRailgunGroup, srcSpaceShip, superRailgunTarget, spaceCtx, superRailgunGroup.GetTotalUnitCount());
             superRailgunLaunch.m_process.SetProcessSource(superRailgunGroup);
-            lbSyncEvent = (LBSyncEvent) superRailgunLaunch;
+            lbSyncEvent = superRailgunLaunch;
             break;
           case LBSyncEventType.PlasmaLaunch:
             LBSyncEventPlasmaLaunch plasmaLaunch = new LBSyncEventPlasmaLaunch();
@@ -733,27 +733,27 @@ namespace EllaLio.ProjectX.Common.Client
             ILBSpaceTarget plasmaTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
             if (plasmaTarget == null)
             {
-              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.PlasmaLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
+              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.PlasmaLaunch error: destTarget == null, id = {0}", synEvent.TargetObjId));
               break;
             }
             LBWeaponGroupPlasmaClient plasmaGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupPlasmaClient;
             plasmaLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessBulletGunLaunch(synEvent.BulletGunLaunchProcess, plasmaGroup, srcSpaceShip, plasmaTarget, spaceCtx);
             plasmaLaunch.m_process.SetProcessSource(plasmaGroup);
             plasmaLaunch.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
-            lbSyncEvent = (LBSyncEvent) plasmaLaunch;
+            lbSyncEvent = plasmaLaunch;
             break;
           case LBSyncEventType.SuperPlasmaLaunch:
             LBSyncEventSuperPlasmaLaunch superPlasmaLaunch = new LBSyncEventSuperPlasmaLaunch();
             ILBSpaceTarget superPlasmaTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
             if (superPlasmaTarget == null)
             {
-              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.SuperPlasmaLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
+              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.SuperPlasmaLaunch error: destTarget == null, id = {0}", synEvent.TargetObjId));
               break;
             }
             LBSuperWeaponGroupPlasmaClient superPlasmaGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperWeaponGroup() as LBSuperWeaponGroupPlasmaClient;
             superPlasmaLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperPlasmaLaunch(synEvent.SuperPlasmaLaunchProcess, superPlasmaGroup, srcSpaceShip, superPlasmaTarget, spaceCtx, superPlasmaGroup.GetTotalUnitCount());
             superPlasmaLaunch.m_process.SetProcessSource(superPlasmaGroup);
-            lbSyncEvent = (LBSyncEvent) superPlasmaLaunch;
+            lbSyncEvent = superPlasmaLaunch;
             break;
           case LBSyncEventType.MissileLaunch:
             LBSyncEventMissileLaunch missileLaunch = new LBSyncEventMissileLaunch();
@@ -761,7 +761,7 @@ namespace EllaLio.ProjectX.Common.Client
             ILBSpaceTarget missileTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
             if (missileTarget == null)
             {
-              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.MissileLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
+              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.MissileLaunch error: destTarget == null, id = {0}", synEvent.TargetObjId));
               break;
             }
             LBWeaponGroupMissileClient missileGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupMissileClient;
@@ -769,7 +769,7 @@ namespace EllaLio.ProjectX.Common.Client
             missileLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessMissileLaunch(synEvent.BulletGunLaunchProcess, missileGroup, srcSpaceShip, missileTarget, spaceCtx);
             missileLaunch.m_process.SetProcessSource(missileGroup);
             missileLaunch.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
-            lbSyncEvent = (LBSyncEvent) missileLaunch;
+            lbSyncEvent = missileLaunch;
             break;
           case LBSyncEventType.SuperMissileLaunch:
             // Super missiles do no single-target lookup, because each missile resolves its own
@@ -778,7 +778,7 @@ namespace EllaLio.ProjectX.Common.Client
             LBSuperWeaponGroupMissileClient superMissileGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperWeaponGroup() as LBSuperWeaponGroupMissileClient;
             superMissileLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperMissileLaunch(synEvent.SuperMissileLaunchProcess, superMissileGroup, srcSpaceShip, spaceCtx, superMissileGroup.GetTotalUnitCount());
             superMissileLaunch.m_process.SetProcessSource(superMissileGroup);
-            lbSyncEvent = (LBSyncEvent) superMissileLaunch;
+            lbSyncEvent = superMissileLaunch;
             break;
           case LBSyncEventType.LaserLaunch:
             LBSyncEventLaserLaunch laserLaunch = new LBSyncEventLaserLaunch();
@@ -786,27 +786,27 @@ namespace EllaLio.ProjectX.Common.Client
             ILBSpaceTarget laserTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
             if (laserTarget == null)
             {
-              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.LaserLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
+              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.LaserLaunch error: destTarget == null, id = {0}", synEvent.TargetObjId));
               break;
             }
             LBWeaponGroupLaserClient laserGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupLaserClient;
             laserLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessLaserLaunch(synEvent.LaserLaunchProcess, laserGroup, srcSpaceShip, laserTarget);
             laserLaunch.m_process.SetProcessSource(laserGroup);
             laserLaunch.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
-            lbSyncEvent = (LBSyncEvent) laserLaunch;
+            lbSyncEvent = laserLaunch;
             break;
           case LBSyncEventType.SuperLaserLaunch:
             LBSyncEventSuperLaserLaunch superLaserLaunch = new LBSyncEventSuperLaserLaunch();
             ILBSpaceTarget superLaserTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
             if (superLaserTarget == null)
             {
-              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.SuperLaserLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
+              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.SuperLaserLaunch error: destTarget == null, id = {0}", synEvent.TargetObjId));
               break;
             }
             LBSuperWeaponGroupLaserClient superLaserGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperWeaponGroup() as LBSuperWeaponGroupLaserClient;
-            superLaserLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperLaserLaunch(synEvent.SuperLaserLaunchProcess, (LBSuperWeaponGroupBase) superLaserGroup, srcSpaceShip, superLaserTarget, spaceCtx, superLaserGroup.GetTotalUnitCount());
+            superLaserLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperLaserLaunch(synEvent.SuperLaserLaunchProcess, superLaserGroup, srcSpaceShip, superLaserTarget, spaceCtx, superLaserGroup.GetTotalUnitCount());
             superLaserLaunch.m_process.SetProcessSource(superLaserGroup);
-            lbSyncEvent = (LBSyncEvent) superLaserLaunch;
+            lbSyncEvent = superLaserLaunch;
             break;
           case LBSyncEventType.DroneFighterLaunch:
             LBSyncEventDroneFighterLaunch droneFighterLaunch = new LBSyncEventDroneFighterLaunch();
@@ -814,7 +814,7 @@ namespace EllaLio.ProjectX.Common.Client
             ILBSpaceTarget droneFighterTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
             if (droneFighterTarget == null)
             {
-              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.DroneFighterLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
+              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.DroneFighterLaunch error: destTarget == null, id = {0}", synEvent.TargetObjId));
               break;
             }
             LBWeaponGroupDroneClient droneFighterGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupDroneClient;
@@ -824,7 +824,7 @@ namespace EllaLio.ProjectX.Common.Client
             // The target is told that an enemy drone fighter has attached, after the process has
             // its source and before the event is queued.
             droneFighterTarget.OnEnemyDroneFighterAttach(droneFighterLaunch.m_process);
-            lbSyncEvent = (LBSyncEvent) droneFighterLaunch;
+            lbSyncEvent = droneFighterLaunch;
             break;
           case LBSyncEventType.SuperDroneFighterLaunch:
             // One super drone launch can produce several processes, one per target entry.
@@ -846,7 +846,7 @@ namespace EllaLio.ProjectX.Common.Client
                 superDroneFighterLaunch.m_processList.Add(spaceProcess);
               }
             }
-            lbSyncEvent = (LBSyncEvent) superDroneFighterLaunch;
+            lbSyncEvent = superDroneFighterLaunch;
             break;
           case LBSyncEventType.SuperEquipAoeLaunch:
             LBSuperEquipGroupBase aoeEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
@@ -855,7 +855,7 @@ namespace EllaLio.ProjectX.Common.Client
             // process.
             equipAoeLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperEquipAoeLaunch(synEvent.SuperEquipAoeLaunchProcess, srcSpaceShip, spaceCtx);
             equipAoeLaunch.m_process.SetProcessSource((object) aoeEquipGroup as ILBSpaceProcessSource);
-            lbSyncEvent = (LBSyncEvent) equipAoeLaunch;
+            lbSyncEvent = equipAoeLaunch;
             break;
           case LBSyncEventType.DroneDefenderLaunch:
             LBSyncEventDroneDefenderLaunch defenderLaunch = new LBSyncEventDroneDefenderLaunch();
@@ -863,7 +863,7 @@ namespace EllaLio.ProjectX.Common.Client
             ILBSpaceTarget droneDefenderTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
             if (droneDefenderTarget == null)
             {
-              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.DroneDefenderLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
+              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.DroneDefenderLaunch error: destTarget == null, id = {0}", synEvent.TargetObjId));
               break;
             }
             LBWeaponGroupDroneClient droneDefenderGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupDroneClient;
@@ -872,7 +872,7 @@ namespace EllaLio.ProjectX.Common.Client
             defenderLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessDroneDefenderLaunch(synEvent.DroneDefenderLaunchProcess.DroneDefenderLaunch, droneDefenderGroup, srcSpaceShip, synEvent.DroneDefenderLaunchProcess.AttackRange);
             defenderLaunch.m_process.SetProcessSource(droneDefenderGroup);
             defenderLaunch.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
-            lbSyncEvent = (LBSyncEvent) defenderLaunch;
+            lbSyncEvent = defenderLaunch;
             break;
           case LBSyncEventType.DroneSniperLaunch:
             LBSyncEventDroneSniperLaunch sniperLaunch = new LBSyncEventDroneSniperLaunch();
@@ -880,23 +880,23 @@ namespace EllaLio.ProjectX.Common.Client
             ILBSpaceTarget droneSniperTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
             if (droneSniperTarget == null)
             {
-              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.DroneSniperLaunch error: destTarget == null, id = {0}", (object) synEvent.TargetObjId));
+              CommonLogHelper.LogImp.ErrorLog(false, string.Format("LBSyncEventType.DroneSniperLaunch error: destTarget == null, id = {0}", synEvent.TargetObjId));
               break;
             }
             LBWeaponGroupDroneClient droneSniperGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetHighSlotWeaponGroupByIndex(synEvent.WeaponGroupIndex) as LBWeaponGroupDroneClient;
             sniperLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessDroneSniperLaunch(synEvent.DroneSniperLaunchProcess.DroneSniperLaunch, droneSniperGroup, srcSpaceShip, droneSniperTarget);
             sniperLaunch.m_process.SetProcessSource(droneSniperGroup);
             sniperLaunch.m_weaponGroupCDEndTime = synEvent.GroupCDEndTime;
-            lbSyncEvent = (LBSyncEvent) sniperLaunch;
+            lbSyncEvent = sniperLaunch;
             break;
           case LBSyncEventType.LockTarget:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventLockTarget()
+            lbSyncEvent = new LBSyncEventLockTarget()
             {
               m_destObjectId = synEvent.TargetObjId
             };
             break;
           case LBSyncEventType.ReloadAmmoStart:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventReloadAmmoStart()
+            lbSyncEvent = new LBSyncEventReloadAmmoStart()
             {
               m_weaponGroupIndex = synEvent.WeaponGroupIndex,
               m_startTime = synEvent.ReloadAmmoStarTime
@@ -909,13 +909,13 @@ namespace EllaLio.ProjectX.Common.Client
             // its default value.
             if (synEvent.ReloadAmmoItemList.Count != 0)
               reloadAmmoEnd.m_reloadAmmoItemInfo = CommonLogicUtil.Convert2ItemInfo(synEvent.ReloadAmmoItemList[0]);
-            lbSyncEvent = (LBSyncEvent) reloadAmmoEnd;
+            lbSyncEvent = reloadAmmoEnd;
             break;
           case LBSyncEventType.SuperGroupEnergyAddToFull:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventSuperGroupEnergyFull();
+            lbSyncEvent = new LBSynEventSuperGroupEnergyFull();
             break;
           case LBSyncEventType.SetNpcInteraction:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventSetNpcInteraction()
+            lbSyncEvent = new LBSynEventSetNpcInteraction()
             {
               // The interaction enums are cast directly from their wire integers, with no range
               // check.
@@ -929,17 +929,17 @@ namespace EllaLio.ProjectX.Common.Client
             };
             break;
           case LBSyncEventType.ClearNpcInteraction:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventClearNpcInteraction();
+            lbSyncEvent = new LBSynEventClearNpcInteraction();
             break;
           case LBSyncEventType.StartNpcInteraction:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventStartNpcInteraction()
+            lbSyncEvent = new LBSynEventStartNpcInteraction()
             {
               m_objectId = synEvent.TargetObjId,
               m_endSolarSystemTime = synEvent.InteractionEndTime
             };
             break;
           case LBSyncEventType.StopNpcInteraction:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventStopNpcInteraction()
+            lbSyncEvent = new LBSynEventStopNpcInteraction()
             {
               m_objectId = synEvent.TargetObjId,
               m_reason = synEvent.InteractionEnd.StopReason,
@@ -949,20 +949,20 @@ namespace EllaLio.ProjectX.Common.Client
             };
             break;
           case LBSyncEventType.SetTargetNotice:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventSetTargetNotice()
+            lbSyncEvent = new LBSynEventSetTargetNotice()
             {
               m_objectId = synEvent.TargetObjId,
               m_noticeType = (TargetNoticeType) synEvent.NoticeType
             };
             break;
           case LBSyncEventType.ClearTargetNotice:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventClearTargetNotice()
+            lbSyncEvent = new LBSynEventClearTargetNotice()
             {
               m_objectId = synEvent.TargetObjId
             };
             break;
           case LBSyncEventType.AttachBuf:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventAttachBuf()
+            lbSyncEvent = new LBSynEventAttachBuf()
             {
               m_configId = synEvent.AttachBuf.BufInfo.ConfigId,
               m_instanceId = synEvent.AttachBuf.BufInfo.InstanceId,
@@ -972,13 +972,13 @@ namespace EllaLio.ProjectX.Common.Client
             };
             break;
           case LBSyncEventType.DetachBuf:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventDetachBuf()
+            lbSyncEvent = new LBSynEventDetachBuf()
             {
               m_instanceId = synEvent.DetachBuf.InstanceId
             };
             break;
           case LBSyncEventType.OnDotDamage:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventOnDotDamage()
+            lbSyncEvent = new LBSynEventOnDotDamage()
             {
               m_bufInstanceId = synEvent.DotDamage.BufInstanceId,
               m_bufType = (BufType) synEvent.DotDamage.BufType,
@@ -986,7 +986,7 @@ namespace EllaLio.ProjectX.Common.Client
             };
             break;
           case LBSyncEventType.OnHotHeal:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventOnHotHeal()
+            lbSyncEvent = new LBSynEventOnHotHeal()
             {
               m_bufInstanceId = synEvent.HotHeal.BufInstanceId,
               m_bufType = (BufType) synEvent.HotHeal.BufType,
@@ -1005,7 +1005,7 @@ namespace EllaLio.ProjectX.Common.Client
             EquipType equipType = equipGroupByIndex == null ? EquipType.EquipType_Max : equipGroupByIndex.GetEquipType();
             attachBufLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessEquipAttachBufLaunch(synEvent.EquipAttachBufLaunch, (ShipEquipSlotType) synEvent.EquipSlotType, synEvent.WeaponGroupIndex, equipType, srcSpaceShip, attachBufTarget, spaceCtx);
             attachBufLaunch.m_process.SetProcessSource((object) equipGroupByIndex as ILBSpaceProcessEquipLaunchSource);
-            lbSyncEvent = (LBSyncEvent) attachBufLaunch;
+            lbSyncEvent = attachBufLaunch;
             break;
           case LBSyncEventType.EquipBlinkLaunch:
             LBSynEventEquipBlinkLaunch equipBlinkLaunch = new LBSynEventEquipBlinkLaunch();
@@ -1035,12 +1035,12 @@ namespace EllaLio.ProjectX.Common.Client
               slotIndex = synEvent.WeaponGroupIndex;
               source = srcSpaceShip.GetLBInSpaceWeaponEquip().GetEquipGroupByIndex(slotType, slotIndex);
             }
-            equipBlinkLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessEquipBlinkLaunch(synEvent.EquipBlinkLaunch, slotType, slotIndex, srcSpaceShip, (ILBSpaceTarget) null, spaceCtx);
+            equipBlinkLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessEquipBlinkLaunch(synEvent.EquipBlinkLaunch, slotType, slotIndex, srcSpaceShip, null, spaceCtx);
             equipBlinkLaunch.m_process.SetProcessSource((object) source as ILBSpaceProcessSource);
-            lbSyncEvent = (LBSyncEvent) equipBlinkLaunch;
+            lbSyncEvent = equipBlinkLaunch;
             break;
           case LBSyncEventType.EquipBlinkEnd:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventEquipBlinkEnd()
+            lbSyncEvent = new LBSynEventEquipBlinkEnd()
             {
               m_equipSlotType = (ShipEquipSlotType) synEvent.EquipSlotType,
               m_equipSlotIndex = synEvent.WeaponGroupIndex,
@@ -1048,7 +1048,7 @@ namespace EllaLio.ProjectX.Common.Client
             };
             break;
           case LBSyncEventType.DroneDestoryedByDefender:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventDroneDestoryedByDefender()
+            lbSyncEvent = new LBSyncEventDroneDestoryedByDefender()
             {
               m_destObjectId = synEvent.TargetObjId,
               m_processDestoryedDroneLaunchId = synEvent.DroneProcessLaunchId
@@ -1063,10 +1063,10 @@ namespace EllaLio.ProjectX.Common.Client
             preCalcAttackMissile.m_processMissileLaunchId = synEvent.MissileProcessLaunchId;
             foreach (uint attackChance in synEvent.AttackChanceList)
               preCalcAttackMissile.m_attackChanceList.Add(new LBSyncEventDroneDefenderPreCalcAttackMissile.AttackChance(attackChance));
-            lbSyncEvent = (LBSyncEvent) preCalcAttackMissile;
+            lbSyncEvent = preCalcAttackMissile;
             break;
           case LBSyncEventType.DropBoxPickStart:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventDropBoxPickStart()
+            lbSyncEvent = new LBSynEventDropBoxPickStart()
             {
               m_destBoxObjectId = synEvent.TargetObjId,
               m_pickEndTime = synEvent.DropBoxPickEndTime
@@ -1079,10 +1079,10 @@ namespace EllaLio.ProjectX.Common.Client
             synEventDropBoxPickEnd.m_itemList = new List<ShipStoreItemInfo>();
             foreach (ProShipStoreItemInfo dropBoxPickItem in synEvent.DropBoxPickItems)
               synEventDropBoxPickEnd.m_itemList.Add(CommonLogicUtil.Convert2ShipStoreItemInfo(dropBoxPickItem));
-            lbSyncEvent = (LBSyncEvent) synEventDropBoxPickEnd;
+            lbSyncEvent = synEventDropBoxPickEnd;
             break;
           case LBSyncEventType.NpcShipAnimEffect:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventNpcShipAnimEffect()
+            lbSyncEvent = new LBSyncEventNpcShipAnimEffect()
             {
               m_effect = (NpcShipAnimEffectType) synEvent.AnimEffect.Effect,
               m_startTime = synEvent.AnimEffect.StartTime,
@@ -1091,22 +1091,22 @@ namespace EllaLio.ProjectX.Common.Client
             };
             break;
           case LBSyncEventType.SceneWingShipSettingChanged:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventSceneWingShipSettingChanged()
+            lbSyncEvent = new LBSyncEventSceneWingShipSettingChanged()
             {
               m_setting = (SceneWingShipSetting) synEvent.SceneWingShipSetting
             };
             break;
           case LBSyncEventType.WingShipSet:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventWingShipSet()
+            lbSyncEvent = new LBSyncEventWingShipSet()
             {
               m_objId = synEvent.TargetObjId
             };
             break;
           case LBSyncEventType.WingShipUnSet:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventWingShipUnSet();
+            lbSyncEvent = new LBSyncEventWingShipUnSet();
             break;
           case LBSyncEventType.ResetJustCrime:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventResetJustCrime()
+            lbSyncEvent = new LBSyncEventResetJustCrime()
             {
               // PVPFlagEndTime is read as DateTime ticks, so the server value must be on the same
               // tick scale.
@@ -1114,65 +1114,65 @@ namespace EllaLio.ProjectX.Common.Client
             };
             break;
           case LBSyncEventType.ResetCriminalHunter:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventResetCriminalHunter()
+            lbSyncEvent = new LBSyncEventResetCriminalHunter()
             {
               EndTime = new DateTime(synEvent.PVPFlagEndTime)
             };
             break;
           case LBSyncEventType.JustCrimeTimeOut:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventJustCrimeTimeOut();
+            lbSyncEvent = new LBSyncEventJustCrimeTimeOut();
             break;
           case LBSyncEventType.CriminalHunterTimeOut:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventCriminalHunterTimeOut();
+            lbSyncEvent = new LBSyncEventCriminalHunterTimeOut();
             break;
           case LBSyncEventType.IncCriminalLevel:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventIncCriminalLevel()
+            lbSyncEvent = new LBSyncEventIncCriminalLevel()
             {
               IncValue = synEvent.IncCriminalLevel
             };
             break;
           case LBSyncEventType.NpcFactionInfoChanged:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventNpcFactionInfoChanged()
+            lbSyncEvent = new LBSyncEventNpcFactionInfoChanged()
             {
               FactionId = synEvent.FactionId
             };
             break;
           case LBSyncEventType.ReloadAllWeaponAmmo:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventReloadAllWeaponAmmo();
+            lbSyncEvent = new LBSyncEventReloadAllWeaponAmmo();
             break;
           case LBSyncEventType.ShipItemStoreAddItem:
             LBSyncEventShipItemStoreAddItem itemStoreAddItem = new LBSyncEventShipItemStoreAddItem();
             // m_itemList is not created here, so the event type must initialize it itself.
             foreach (ProShipStoreItemInfo shipStoreItemInfo in synEvent.AddOrRemoveShipStoreItem)
               itemStoreAddItem.m_itemList.Add(CommonLogicUtil.Convert2ShipStoreItemInfo(shipStoreItemInfo));
-            lbSyncEvent = (LBSyncEvent) itemStoreAddItem;
+            lbSyncEvent = itemStoreAddItem;
             break;
           case LBSyncEventType.ShipItemStoreRemoveItem:
             LBSyncEventShipItemStoreRemoveItem itemStoreRemoveItem = new LBSyncEventShipItemStoreRemoveItem();
             foreach (ProShipStoreItemInfo shipStoreItemInfo in synEvent.AddOrRemoveShipStoreItem)
               itemStoreRemoveItem.m_itemList.Add(CommonLogicUtil.Convert2ShipStoreItemInfo(shipStoreItemInfo));
-            lbSyncEvent = (LBSyncEvent) itemStoreRemoveItem;
+            lbSyncEvent = itemStoreRemoveItem;
             break;
           case LBSyncEventType.EmptyShipItemStore:
             LBSyncEventEmptyShipItemStore emptyShipItemStore = new LBSyncEventEmptyShipItemStore();
-            lbSyncEvent = (LBSyncEvent) emptyShipItemStore;
+            lbSyncEvent = emptyShipItemStore;
             break;
           case LBSyncEventType.WeaponAmmoReloadByPercent:
             LBSyncEventWeaponAmmoReloadByPercent ammoReloadByPercent = new LBSyncEventWeaponAmmoReloadByPercent();
             ammoReloadByPercent.m_reloadAmmoList = new List<ItemInfo>();
             foreach (ProItemInfo reloadAmmoItem in synEvent.ReloadAmmoItemList)
               ammoReloadByPercent.m_reloadAmmoList.Add(CommonLogicUtil.Convert2ItemInfo(reloadAmmoItem));
-            lbSyncEvent = (LBSyncEvent) ammoReloadByPercent;
+            lbSyncEvent = ammoReloadByPercent;
             break;
           case LBSyncEventType.SetTargetHideInTargetList:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventSetTargetHideInTargetList()
+            lbSyncEvent = new LBSynEventSetTargetHideInTargetList()
             {
               m_isHide = synEvent.IsHideInTargetList,
               m_objectId = synEvent.TargetObjId
             };
             break;
           case LBSyncEventType.SetTargetNotAttackable:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventSetTargetNotAttackable()
+            lbSyncEvent = new LBSynEventSetTargetNotAttackable()
             {
               m_isNotAttackable = synEvent.IsNotAttackable,
               m_objectId = synEvent.TargetObjId
@@ -1204,88 +1204,88 @@ namespace EllaLio.ProjectX.Common.Client
               equipSlotIndex = synEvent.WeaponGroupIndex;
               equipGroupBase = srcSpaceShip.GetLBInSpaceWeaponEquip().GetEquipGroupByIndex(equipSlotType, equipSlotIndex);
             }
-            equipInvisibleLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessEquipInvisibleLaunch(synEvent.EquipInvisibleLaunch, equipSlotType, equipSlotIndex, srcSpaceShip, (ILBSpaceTarget) null, spaceCtx);
+            equipInvisibleLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessEquipInvisibleLaunch(synEvent.EquipInvisibleLaunch, equipSlotType, equipSlotIndex, srcSpaceShip, null, spaceCtx);
             equipInvisibleLaunch.m_process.SetProcessSource((object) equipGroupBase as ILBSpaceProcessEquipLaunchSource);
-            lbSyncEvent = (LBSyncEvent) equipInvisibleLaunch;
+            lbSyncEvent = equipInvisibleLaunch;
             break;
           case LBSyncEventType.EquipInvisibleEnd:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventEquipInvisibleEnd()
+            lbSyncEvent = new LBSynEventEquipInvisibleEnd()
             {
               m_equipSlotType = (ShipEquipSlotType) synEvent.EquipSlotType,
               m_equipSlotIndex = synEvent.WeaponGroupIndex
             };
             break;
           case LBSyncEventType.ResetWeaponEquipGroupCD:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventResetWeaponEquipGroupCD()
+            lbSyncEvent = new LBSynEventResetWeaponEquipGroupCD()
             {
               m_highSlotGroupCDEndTime = synEvent.WeaponEquipGroupCD.HighSlotGroupCDEndTime,
               m_middleSlotGroupCDEndTime = synEvent.WeaponEquipGroupCD.MiddleSlotGroupCDEndTime
             };
             break;
           case LBSyncEventType.ResetTacticalEquipGroupCD:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventResetTacticalEquipGroupCD()
+            lbSyncEvent = new LBSynEventResetTacticalEquipGroupCD()
             {
               m_tacticalEquipGroupCDEndTime = synEvent.TaticalEquipGroupCD.TacticalEquipGroupCDEndTime
             };
             break;
           case LBSyncEventType.SuperEnergyModify:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventSuperEnergyModify()
+            lbSyncEvent = new LBSynEventSuperEnergyModify()
             {
               m_superEnergyModifyValue = synEvent.SuperEnergyModify.SuperEnergyModifyValue
             };
             break;
           case LBSyncEventType.SetEnergy:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventSetEnergy()
+            lbSyncEvent = new LBSyncEventSetEnergy()
             {
               m_energyValue = synEvent.SetEnergyEvent.EnergyValue
             };
             break;
           case LBSyncEventType.SetShipShield:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventSetShipShield()
+            lbSyncEvent = new LBSyncEventSetShipShield()
             {
               m_shipShield = synEvent.ShipShieldSyncEvent.ShipShield
             };
             break;
           case LBSyncEventType.KillOtherTarget:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventKillOtherTarget()
+            lbSyncEvent = new LBSyncEventKillOtherTarget()
             {
               m_killTargetObjId = synEvent.KillOtherTargetEvent.KillTargetObjId
             };
             break;
           case LBSyncEventType.StartJumping:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventStartJumping()
+            lbSyncEvent = new LBSyncEventStartJumping()
             {
               m_isJumpingDisturbed = synEvent.StartJumpingEvent.IsJumpingDisturbed
             };
             break;
           case LBSyncEventType.TacticalEquipEffectTime:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventTacticalEquipEffectTime()
+            lbSyncEvent = new LBSyncEventTacticalEquipEffectTime()
             {
               m_effectStartTime = synEvent.TacticalEquipTimeInfo.EffectStartTime,
               m_effectEndTime = synEvent.TacticalEquipTimeInfo.EffectEndTime
             };
             break;
           case LBSyncEventType.BlinkInterrputed:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventBlinkInterrupted()
+            lbSyncEvent = new LBSyncEventBlinkInterrupted()
             {
               m_interruptReason = synEvent.BlinkInterrupted.Reason
             };
             break;
           case LBSyncEventType.FlagShipTeleportStartCharging:
             LBSyncEventFlagShipTeleportStartCharging teleportStartCharging = new LBSyncEventFlagShipTeleportStartCharging();
-            lbSyncEvent = (LBSyncEvent) teleportStartCharging;
+            lbSyncEvent = teleportStartCharging;
             break;
           case LBSyncEventType.FlagShipTeleportChargingFinish:
             LBSyncEventFlagShipTeleportChargingFinish chargingFinish = new LBSyncEventFlagShipTeleportChargingFinish();
-            lbSyncEvent = (LBSyncEvent) chargingFinish;
+            lbSyncEvent = chargingFinish;
             break;
           case LBSyncEventType.FlagShipTeleportChargingFail:
             LBSyncEventFlagShipTeleportChargingFail teleportChargingFail = new LBSyncEventFlagShipTeleportChargingFail();
-            lbSyncEvent = (LBSyncEvent) teleportChargingFail;
+            lbSyncEvent = teleportChargingFail;
             break;
           case LBSyncEventType.FlagShipTeleportProcessingFail:
             LBSyncEventFlagShipTeleportProcessingFail processingFail = new LBSyncEventFlagShipTeleportProcessingFail();
-            lbSyncEvent = (LBSyncEvent) processingFail;
+            lbSyncEvent = processingFail;
             break;
           case LBSyncEventType.SuperEquipAttachBufLaunch:
             LBSynEventSuperEquipAttachBufLaunch equipAttachBufLaunch = new LBSynEventSuperEquipAttachBufLaunch();
@@ -1296,7 +1296,7 @@ namespace EllaLio.ProjectX.Common.Client
             // regular-slot buffs use.
             equipAttachBufLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperEquipAttachBufLaunch(synEvent.EquipAttachBufLaunch, attachBufEquipGroup, srcSpaceShip, superAttachBufTarget, spaceCtx);
             equipAttachBufLaunch.m_process.SetProcessSource((object) attachBufEquipGroup as ILBSpaceProcessEquipLaunchSource);
-            lbSyncEvent = (LBSyncEvent) equipAttachBufLaunch;
+            lbSyncEvent = equipAttachBufLaunch;
             break;
           case LBSyncEventType.SuperEquipAntiJumpingForceShieldLaunch:
             LBSynEventSuperEquipAntiJumpingForceSieldLaunch jumpingForceSieldLaunch = new LBSynEventSuperEquipAntiJumpingForceSieldLaunch();
@@ -1305,16 +1305,16 @@ namespace EllaLio.ProjectX.Common.Client
             LBSuperEquipGroupBase antiJumpingShieldEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
             jumpingForceSieldLaunch.m_process = LogicBlockClientUtil.Conver2LBSynEventSuperEquipAntiJumpingForceSieldLaunch(synEvent.AntiJumpingForceShieldLaunchEvent, antiJumpingShieldEquipGroup, srcSpaceShip, antiJumpingShieldTarget, spaceCtx);
             jumpingForceSieldLaunch.m_process.SetProcessSource((object) antiJumpingShieldEquipGroup as ILBSpaceProcessEquipLaunchSource);
-            lbSyncEvent = (LBSyncEvent) jumpingForceSieldLaunch;
+            lbSyncEvent = jumpingForceSieldLaunch;
             break;
           case LBSyncEventType.SuperEquipTransformToTeleportTunnelLaunch:
             LBSynEventSuperEquipTransformToTeleportTunnelLaunch teleportTunnelLaunch = new LBSynEventSuperEquipTransformToTeleportTunnelLaunch();
             LBSuperEquipGroupBase teleportTunnelEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
             // The teleport tunnel has no destination target; null is passed and no target lookup
             // is made.
-            teleportTunnelLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessEquipTransformToTeleportTunnelLaunch(synEvent.TransformToTeleportTunnelLaunchEvent, teleportTunnelEquipGroup, srcSpaceShip, (ILBSpaceTarget) null, spaceCtx);
+            teleportTunnelLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessEquipTransformToTeleportTunnelLaunch(synEvent.TransformToTeleportTunnelLaunchEvent, teleportTunnelEquipGroup, srcSpaceShip, null, spaceCtx);
             teleportTunnelLaunch.m_process.SetProcessSource((object) teleportTunnelEquipGroup as ILBSpaceProcessEquipLaunchSource);
-            lbSyncEvent = (LBSyncEvent) teleportTunnelLaunch;
+            lbSyncEvent = teleportTunnelLaunch;
             break;
           case LBSyncEventType.SuperEquipAddEnergyAndAttachBufLaunch:
             LBSynEventSuperEquipAddEnergyAndAttachBufLaunch energyAttachBufLaunch = new LBSynEventSuperEquipAddEnergyAndAttachBufLaunch();
@@ -1323,7 +1323,7 @@ namespace EllaLio.ProjectX.Common.Client
             LBSuperEquipGroupBase addEnergyEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
             energyAttachBufLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperEquipAddEnergyAndAttachBufLaunch(synEvent.EquipAddEnergyAndAttachBufLaunch, addEnergyEquipGroup, srcSpaceShip, addEnergyTarget, spaceCtx);
             energyAttachBufLaunch.m_process.SetProcessSource((object) addEnergyEquipGroup as ILBSpaceProcessEquipLaunchSource);
-            lbSyncEvent = (LBSyncEvent) energyAttachBufLaunch;
+            lbSyncEvent = energyAttachBufLaunch;
             break;
           case LBSyncEventType.SuperEquipClearCDAndAttachBuffLaunch:
             LBSynEventSuperEquipClearCDAndAttachBuffLaunch attachBuffLaunch = new LBSynEventSuperEquipClearCDAndAttachBuffLaunch();
@@ -1332,7 +1332,7 @@ namespace EllaLio.ProjectX.Common.Client
             LBSuperEquipGroupBase clearCDEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
             attachBuffLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperEquipClearCDAndAttachBuffLaunch(synEvent.SuperEquipClearCDAndAttachBuffLaunch, clearCDEquipGroup, srcSpaceShip, clearCDTarget);
             attachBuffLaunch.m_process.SetProcessSource((object) clearCDEquipGroup as ILBSpaceProcessEquipLaunchSource);
-            lbSyncEvent = (LBSyncEvent) attachBuffLaunch;
+            lbSyncEvent = attachBuffLaunch;
             break;
           case LBSyncEventType.SuperEquipAddShieldAndAttachBufLaunch:
             LBSynEventSuperEquipAddShieldAndAttachBufLaunch shieldAttachBufLaunch = new LBSynEventSuperEquipAddShieldAndAttachBufLaunch();
@@ -1341,7 +1341,7 @@ namespace EllaLio.ProjectX.Common.Client
             LBSuperEquipGroupBase addShieldEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
             shieldAttachBufLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperEquipAddShieldAndAttachBufLaunch(synEvent.EquipAddShieldAndAttachBufLaunch, addShieldEquipGroup, srcSpaceShip, addShieldTarget, spaceCtx);
             shieldAttachBufLaunch.m_process.SetProcessSource((object) addShieldEquipGroup as ILBSpaceProcessEquipLaunchSource);
-            lbSyncEvent = (LBSyncEvent) shieldAttachBufLaunch;
+            lbSyncEvent = shieldAttachBufLaunch;
             break;
           case LBSyncEventType.SuperEquipShield2ExtraShieldAndAttachBufLaunch:
             LBSynEventSuperEquipShipShield2ExtraShieldAndAttachBuffLaunch shield2ExtraShieldLaunch = new LBSynEventSuperEquipShipShield2ExtraShieldAndAttachBuffLaunch();
@@ -1350,7 +1350,7 @@ namespace EllaLio.ProjectX.Common.Client
             LBSuperEquipGroupBase shield2ExtraShieldEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
             shield2ExtraShieldLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessSuperEquipShipShield2ExtraShieldAndAttachBuffLaunch(synEvent.ShipShield2ExtraShieldAndAttachBuffLaunch, shield2ExtraShieldEquipGroup, srcSpaceShip, shield2ExtraShieldTarget, spaceCtx);
             shield2ExtraShieldLaunch.m_process.SetProcessSource((object) shield2ExtraShieldEquipGroup as ILBSpaceProcessEquipLaunchSource);
-            lbSyncEvent = (LBSyncEvent) shield2ExtraShieldLaunch;
+            lbSyncEvent = shield2ExtraShieldLaunch;
             break;
           case LBSyncEventType.SuperEquipChannelLaunch:
             LBSynEventEquipChannelLaunch equipChannelLaunch = new LBSynEventEquipChannelLaunch();
@@ -1359,30 +1359,30 @@ namespace EllaLio.ProjectX.Common.Client
             // No SetProcessSource call follows, because the converter has already set it for
             // channel and periodic launches.
             equipChannelLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessEquipChannelLaunch(synEvent.SuperEquipChannelLaunch, channelEquipGroup, srcSpaceShip, channelTarget);
-            lbSyncEvent = (LBSyncEvent) equipChannelLaunch;
+            lbSyncEvent = equipChannelLaunch;
             break;
           case LBSyncEventType.SuperEquipPeriodicDamageLaunch:
             LBSyncEventEquipPeriodicDamageLaunch periodicDamageLaunch = new LBSyncEventEquipPeriodicDamageLaunch();
             LBSuperEquipGroupBase periodicDamageEquipGroup = srcSpaceShip.GetLBInSpaceWeaponEquip().GetSuperEquipGroup();
             ILBSpaceTarget periodicDamageTarget = spaceCtx.GetSpaceTargetById(synEvent.TargetObjId);
             periodicDamageLaunch.m_process = LogicBlockClientUtil.Convert2LBSpaceProcessEquipPeriodicDamageLaunch(synEvent.EquipPeriodicDamageLaunch, periodicDamageEquipGroup, srcSpaceShip, periodicDamageTarget);
-            lbSyncEvent = (LBSyncEvent) periodicDamageLaunch;
+            lbSyncEvent = periodicDamageLaunch;
             break;
           case LBSyncEventType.SuperEquipChannelEnd:
-            lbSyncEvent = (LBSyncEvent) new LBSynEventEquipChannelEnd()
+            lbSyncEvent = new LBSynEventEquipChannelEnd()
             {
               m_destObjectId = synEvent.TargetObjId
             };
             break;
           case LBSyncEventType.SuperEquipPeriodicDamageEnd:
-            lbSyncEvent = (LBSyncEvent) new LBSyncEventEquipPeriodicDamageEnd()
+            lbSyncEvent = new LBSyncEventEquipPeriodicDamageEnd()
             {
               m_destObjectId = synEvent.TargetObjId
             };
             break;
           case LBSyncEventType.SuperEquipDurationEnd:
             LBSynEventSuperEquipDurationEnd synEventSuperEquipDurationEnd = new LBSynEventSuperEquipDurationEnd();
-            lbSyncEvent = (LBSyncEvent) synEventSuperEquipDurationEnd;
+            lbSyncEvent = synEventSuperEquipDurationEnd;
             break;
         }
         // Only events that were fully built are added. Skipped and unknown types leave no entry.

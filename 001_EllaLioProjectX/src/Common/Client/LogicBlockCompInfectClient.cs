@@ -97,7 +97,7 @@ namespace EllaLio.ProjectX.Common.Client
                         // Add throws if infectInfoList holds the same solar system twice.
                         solarSystemInfectInfoDict.Add(infectInfo.SolarSystemId, new SolarSystemInfectInfo()
                         {
-                            m_infectProgress = (float)(infectInfo.Progress / 100.0f),
+                            m_infectProgress = infectInfo.Progress / 100.0f,
                             m_solarSystemId = infectInfo.SolarSystemId,
                             m_isFinalBattleOpen = infectInfo.FinalBattleOpen
                         });
@@ -135,7 +135,7 @@ namespace EllaLio.ProjectX.Common.Client
                 solarSystemInfectInfoDict.Add(solarSystemId, new SolarSystemInfectInfo()
                 {
                     m_solarSystemId = solarSystemId,
-                    m_infectProgress = (float)(infectProgress / 100.0f),
+                    m_infectProgress = infectProgress / 100.0f,
                     m_isFinalBattleOpen = finalBattleOpen
                 });
                 m_solarSystemInfectProcessInfoDict.Add(normalSolarSystemInfo.OwnerStarfieldId, solarSystemInfectInfoDict);
@@ -145,7 +145,7 @@ namespace EllaLio.ProjectX.Common.Client
                 solarSystemInfectInfoDict[solarSystemId] = new SolarSystemInfectInfo()
                 {
                     m_solarSystemId = solarSystemId,
-                    m_infectProgress = (float)(infectProgress / 100.0f),
+                    m_infectProgress = infectProgress / 100.0f,
                     m_isFinalBattleOpen = finalBattleOpen
                 };
             }

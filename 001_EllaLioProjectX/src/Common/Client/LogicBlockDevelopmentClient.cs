@@ -25,7 +25,7 @@ namespace EllaLio.ProjectX.Common.Client
                 {
                     // Item costs use P1 as the store item type, P2 as the id and P3 as the count
                     // needed; other costs use P1 as the currency and P2 as the amount.
-                    var storeItem = m_lbItemStore.GetMSStoreItemById((StoreItemType)cost.P1, (int)cost.P2, true);
+                    var storeItem = m_lbItemStore.GetMSStoreItemById((StoreItemType)cost.P1, cost.P2, true);
                     if (storeItem == null)
                     {
                         errCode = -1710;

@@ -134,7 +134,7 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 if (__Hotfix_get_MemberListMainArrowState != null)
                 {
-                    return (LogicBlockGuildClient.MemberTitleArrowState)__Hotfix_get_MemberListMainArrowState(this);
+                    return __Hotfix_get_MemberListMainArrowState(this);
                 }
 
                 return m_memberListMainArrowState;
@@ -147,7 +147,7 @@ namespace EllaLio.ProjectX.Common.Client
                 }
                 else
                 {
-                    m_memberListMainArrowState = (LogicBlockGuildClient.MemberTitleArrowState)value;
+                    m_memberListMainArrowState = value;
                 }
             }
         }
@@ -158,7 +158,7 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 if (__Hotfix_get_MemberListMainTitleType != null)
                 {
-                    return (LogicBlockGuildClient.MemberTitleType)__Hotfix_get_MemberListMainTitleType(this);
+                    return __Hotfix_get_MemberListMainTitleType(this);
                 }
 
                 return m_memberListMainTitleType;
@@ -171,7 +171,7 @@ namespace EllaLio.ProjectX.Common.Client
                 }
                 else
                 {
-                    m_memberListMainTitleType = (LogicBlockGuildClient.MemberTitleType)value;
+                    m_memberListMainTitleType = value;
                 }
             }
         }
@@ -182,7 +182,7 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 if (__Hotfix_get_GuildJobCtrlEditUseId != null)
                 {
-                    return (string)__Hotfix_get_GuildJobCtrlEditUseId(this);
+                    return __Hotfix_get_GuildJobCtrlEditUseId(this);
                 }
 
                 return m_guildJobCtrlEditUseId;
@@ -204,7 +204,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_GetOtherGuildMomentsBriefInfoListByGuildId != null)
             {
-                return (bool)__Hotfix_GetOtherGuildMomentsBriefInfoListByGuildId(this, guildId, out momentsBriefInfoList);
+                return __Hotfix_GetOtherGuildMomentsBriefInfoListByGuildId(this, guildId, out momentsBriefInfoList);
             }
 
             momentsBriefInfoList = null;
@@ -233,7 +233,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_GetSelfGuildMomentsBriefInfoList != null)
             {
-                return (List<GuildMomentsInfo>)__Hotfix_GetSelfGuildMomentsBriefInfoList(this);
+                return __Hotfix_GetSelfGuildMomentsBriefInfoList(this);
             }
 
             return m_guild.GetGuildMomentsBriefInfoList();
@@ -243,7 +243,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_GetGuildMomentsInfoList != null)
             {
-                return (List<GuildMomentsInfo>)__Hotfix_GetGuildMomentsInfoList(this);
+                return __Hotfix_GetGuildMomentsInfoList(this);
             }
 
             return m_guild.GetGuildMomentsInfoList();
@@ -253,7 +253,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_GetCurrMomentsBriefInfoVersion != null)
             {
-                return (uint)__Hotfix_GetCurrMomentsBriefInfoVersion(this);
+                return __Hotfix_GetCurrMomentsBriefInfoVersion(this);
             }
 
             // Version 0 means no moments are held. A later fetch can then treat every moment as
@@ -296,7 +296,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_TryGetGuildSimpleInfoList_1 != null)
             {
-                return (bool)__Hotfix_TryGetGuildSimpleInfoList_1(this, guildIdList, out guildSimpleInfoList, ref needReqGuildIdList);
+                return __Hotfix_TryGetGuildSimpleInfoList_1(this, guildIdList, out guildSimpleInfoList, ref needReqGuildIdList);
             }
 
             guildSimpleInfoList = new List<GuildSimplestInfo>();
@@ -326,7 +326,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_GetGuildSimpleInfoById != null)
             {
-                return (GuildSimplestInfo)__Hotfix_GetGuildSimpleInfoById(this, guildId);
+                return __Hotfix_GetGuildSimpleInfoById(this, guildId);
             }
 
             GuildSimplestInfo info = null;
@@ -400,7 +400,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_TryGetGuildSimpleInfoList_0 != null)
             {
-                return (bool)__Hotfix_TryGetGuildSimpleInfoList_0(this, allianceIdList, out allianceBasicInfoList, ref needReqAllianceIdList);
+                return __Hotfix_TryGetGuildSimpleInfoList_0(this, allianceIdList, out allianceBasicInfoList, ref needReqAllianceIdList);
             }
 
             allianceBasicInfoList = new List<AllianceBasicInfo>();
@@ -428,7 +428,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_GetAllianceBasicInfoById != null)
             {
-                return (AllianceBasicInfo)__Hotfix_GetAllianceBasicInfoById(this, allianceId);
+                return __Hotfix_GetAllianceBasicInfoById(this, allianceId);
             }
 
             AllianceBasicInfo allianceBasicInfo = null;
@@ -513,7 +513,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_GetCurrAvailableTeleportTunnelInfo != null)
             {
-                return (List<GuildTeleportTunnelEffectInfoClient>)__Hotfix_GetCurrAvailableTeleportTunnelInfo(this);
+                return __Hotfix_GetCurrAvailableTeleportTunnelInfo(this);
             }
 
             if (m_guildDC == null)
@@ -542,7 +542,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_GetAntiTeleportEffectInfoVersion != null)
             {
-                return (int)__Hotfix_GetAntiTeleportEffectInfoVersion(this);
+                return __Hotfix_GetAntiTeleportEffectInfoVersion(this);
             }
 
             if (m_guildDC == null)
@@ -556,7 +556,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_GetAllGuildAntiTeleportEffectList != null)
             {
-                return (List<GuildAntiTeleportEffectInfo>)__Hotfix_GetAllGuildAntiTeleportEffectList(this);
+                return __Hotfix_GetAllGuildAntiTeleportEffectList(this);
             }
 
             // Checks m_guild, not m_guildDC, before calling through m_guildDC. A null m_guildDC is
@@ -572,7 +572,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_GetGuildAntiTeleportEffectBySolarSystemId != null)
             {
-                return (GuildAntiTeleportEffectInfo)__Hotfix_GetGuildAntiTeleportEffectBySolarSystemId(this, destSolarSystemId);
+                return __Hotfix_GetGuildAntiTeleportEffectBySolarSystemId(this, destSolarSystemId);
             }
 
             if (m_guild == null)
@@ -586,7 +586,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_GetGuildAntiTeleportEffectById != null)
             {
-                return (GuildAntiTeleportEffectInfo)__Hotfix_GetGuildAntiTeleportEffectById(this, instanceId);
+                return __Hotfix_GetGuildAntiTeleportEffectById(this, instanceId);
             }
 
             if (m_guild == null)
@@ -602,7 +602,7 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 if (__Hotfix_get_GuildDiplomacyFriendlyViewInfo != null)
                 {
-                    return (GuildDiplomacyFriendlyViewInfo)__Hotfix_get_GuildDiplomacyFriendlyViewInfo(this);
+                    return __Hotfix_get_GuildDiplomacyFriendlyViewInfo(this);
                 }
 
                 return m_guildDiplomacyFriendlyViewInfo;
@@ -615,7 +615,7 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 if (__Hotfix_get_GuildDiplomacyEnemyViewInfo != null)
                 {
-                    return (GuildDiplomacyEnemyViewInfo)__Hotfix_get_GuildDiplomacyEnemyViewInfo(this);
+                    return __Hotfix_get_GuildDiplomacyEnemyViewInfo(this);
                 }
 
                 return m_guildDiplomacyEnemyViewInfo;
@@ -628,7 +628,7 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 if (__Hotfix_get_PlayerCtxClient != null)
                 {
-                    return (ILBPlayerContextClient)__Hotfix_get_PlayerCtxClient(this);
+                    return __Hotfix_get_PlayerCtxClient(this);
                 }
 
                 // Resolved lazily from m_playerCtx and kept once found. The result is null if
@@ -648,7 +648,7 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 if (__Hotfix_get_GuildPlayerDC != null)
                 {
-                    return (IIGuildDataContainerForPlayerCtxClient)__Hotfix_get_GuildPlayerDC(this);
+                    return __Hotfix_get_GuildPlayerDC(this);
                 }
 
                 return m_guildPlayerDC as IIGuildDataContainerForPlayerCtxClient;
@@ -875,7 +875,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_GetAllianceInfo != null)
             {
-                return (AllianceInfo)__Hotfix_GetAllianceInfo(this);
+                return __Hotfix_GetAllianceInfo(this);
             }
 
             if (m_alliance == null)
@@ -898,7 +898,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_GetAllianceBasicInfo != null)
             {
-                return (AllianceBasicInfo)__Hotfix_GetAllianceBasicInfo(this);
+                return __Hotfix_GetAllianceBasicInfo(this);
             }
 
             if (m_alliance == null)
@@ -912,7 +912,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_GetAllianceMemberList != null)
             {
-                return (List<AllianceMemberInfo>)__Hotfix_GetAllianceMemberList(this);
+                return __Hotfix_GetAllianceMemberList(this);
             }
 
             // Returns a shared empty list rather than null when there is no alliance. Callers must
@@ -928,7 +928,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_GetGuildAllianceInviteList != null)
             {
-                return (List<GuildAllianceInviteInfo>)__Hotfix_GetGuildAllianceInviteList(this);
+                return __Hotfix_GetGuildAllianceInviteList(this);
             }
 
             if (m_guild == null)
@@ -942,7 +942,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_GetAllianceInviteList != null)
             {
-                return (List<AllianceInviteInfo>)__Hotfix_GetAllianceInviteList(this);
+                return __Hotfix_GetAllianceInviteList(this);
             }
 
             if (m_alliance == null)
@@ -1056,7 +1056,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_GetAllianceGuildBattleSimpleReportInfoList != null)
             {
-                return (List<GuildBattleSimpleReportInfo>)__Hotfix_GetAllianceGuildBattleSimpleReportInfoList(this);
+                return __Hotfix_GetAllianceGuildBattleSimpleReportInfoList(this);
             }
 
             return m_allianceProcessingGuildBattleSimpleReportInfos;
@@ -1066,7 +1066,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_CheckForAntiTeleportInfoReq != null)
             {
-                return (bool)__Hotfix_CheckForAntiTeleportInfoReq(this, gameUserId, out errCode);
+                return __Hotfix_CheckForAntiTeleportInfoReq(this, gameUserId, out errCode);
             }
 
             // Guild id 0 means the player is in no guild. Returns -1800 before m_guild is used.
@@ -1082,7 +1082,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_CheckForActivateAntiTeleportEffect != null)
             {
-                return (bool)__Hotfix_CheckForActivateAntiTeleportEffect(this, gameUserId, buildingInsId, out errCode);
+                return __Hotfix_CheckForActivateAntiTeleportEffect(this, gameUserId, buildingInsId, out errCode);
             }
 
             if (GetGuildId() == 0)
@@ -1129,7 +1129,7 @@ namespace EllaLio.ProjectX.Common.Client
         {
             if (__Hotfix_UnpackFlagShipFromItemStore != null)
             {
-                return (bool)__Hotfix_UnpackFlagShipFromItemStore(this, shipHangarInsId, shipPackedItemInsId, hangarIndex, shipUnpackedItemInsId, unpackedItemIndex, currTime);
+                return __Hotfix_UnpackFlagShipFromItemStore(this, shipHangarInsId, shipPackedItemInsId, hangarIndex, shipUnpackedItemInsId, unpackedItemIndex, currTime);
             }
 
             return m_guild.UnpackShipFromItemStore(shipHangarInsId, shipPackedItemInsId, hangarIndex, shipUnpackedItemInsId, unpackedItemIndex, currTime);

@@ -108,8 +108,8 @@ namespace EllaLio.ProjectX.Common.Client {
     public GuildFleetMemberInfo GetGuildFleetMemberByPosition(FleetPosition pos) {
       GuildFleetInfo guildFleetInfo = this.GetGuildFleetInfo(this.GetGuildFleetId());
       if (guildFleetInfo != null)
-        return guildFleetInfo.m_fleetMemberList.Find((Predicate<GuildFleetMemberInfo>) (member => member.CheckFleetPosition(pos)));
-      return (GuildFleetMemberInfo) null;
+        return guildFleetInfo.m_fleetMemberList.Find(member => member.CheckFleetPosition(pos));
+      return null;
     }
 
     /// <summary>
@@ -153,7 +153,7 @@ namespace EllaLio.ProjectX.Common.Client {
       this.m_newFleetPositions.Clear();
       this.m_removeFleetPositions.Clear();
       GuildFleetMemberInfo memberInfo = this.m_guild.GetGuildFleetMemberInfo(fleetId, this.m_playerCtx.GetPlayerSimpleInfo().m_playerGameUserId);
-      GuildFleetMemberInfo guildFleetMemberInfo = memberList.Find((Predicate<GuildFleetMemberInfo>) (member => member.m_memberGameUserId == this.m_playerCtx.GetPlayerSimpleInfo().m_playerGameUserId));
+      GuildFleetMemberInfo guildFleetMemberInfo = memberList.Find(member => member.m_memberGameUserId == this.m_playerCtx.GetPlayerSimpleInfo().m_playerGameUserId);
       if (guildFleetMemberInfo != null) {
         // The local player had no member entry for this fleet before, so every position in the new
         // entry counts as newly gained and nothing counts as removed.
@@ -161,13 +161,13 @@ namespace EllaLio.ProjectX.Common.Client {
           List<FleetPosition> allFleetPositions = guildFleetMemberInfo.GetAllFleetPositions();
           if (allFleetPositions.Count > 0) {
             isChanged = true;
-            this.m_newFleetPositions.AddRange((IEnumerable<FleetPosition>) allFleetPositions);
+            this.m_newFleetPositions.AddRange(allFleetPositions);
           }
         } else {
           // Compares the stored member entry with the incoming one for each of the three
           // FleetPosition values 0..2 and records every gained or lost position. A FleetPosition
           // value of 3 or higher is never checked here.
-          for (ushort index = 0; index < (ushort) 3; ++index) {
+          for (ushort index = 0; index < 3; ++index) {
             FleetPosition pos = (FleetPosition) index;
             bool hadPosition = memberInfo.CheckFleetPosition(pos);
             bool hasPosition = guildFleetMemberInfo.CheckFleetPosition(pos);
@@ -320,13 +320,13 @@ namespace EllaLio.ProjectX.Common.Client {
     }
 
     public GuildTradePurchaseInfo GetSelfGuildTradePurchaseInfoBySolarSystemId(int solarSystemId) {
-      GuildTradePurchaseInfo tradePurchaseInfo = (GuildTradePurchaseInfo) null;
+      GuildTradePurchaseInfo tradePurchaseInfo = null;
       this.m_selfGuildTradePurchaseInfoDict.TryGetValue(solarSystemId, out tradePurchaseInfo);
       return tradePurchaseInfo;
     }
 
     public GuildTradeTransportInfo GetSelfGuildTradeTransportInfoBySolarSystemId(int solarSystemId) {
-      GuildTradeTransportInfo tradeTransportInfo = (GuildTradeTransportInfo) null;
+      GuildTradeTransportInfo tradeTransportInfo = null;
       this.m_selfGuildTradeTransportInfoDict.TryGetValue(solarSystemId, out tradeTransportInfo);
       return tradeTransportInfo;
     }
@@ -398,7 +398,7 @@ namespace EllaLio.ProjectX.Common.Client {
     /// </summary>
     public void GuildTradeTransportInfoList2SelfUpdate(List<GuildTradeTransportInfo> guildTradeTransportInfoList) {
       this.m_guildTradeTransportInfoList2Self.Clear();
-      this.m_guildTradeTransportInfoList2Self.AddRange((IEnumerable<GuildTradeTransportInfo>) guildTradeTransportInfoList);
+      this.m_guildTradeTransportInfoList2Self.AddRange(guildTradeTransportInfoList);
     }
 
     private class OtherGuildMainPanelInfo {

@@ -251,7 +251,7 @@ namespace EllaLio.ProjectX.Common.Client
 			// equal again. When that happens, the flourish value is rewritten on every ack.
 			if (guildSolarSystemInfo.m_version != ack.CurrDynamicDataVersion)
 			{
-				guildSolarSystemInfo.m_version = (ushort)ack.CurrDynamicDataVersion;
+				guildSolarSystemInfo.m_version = ack.CurrDynamicDataVersion;
 				guildSolarSystemInfo.m_flourishValue = ack.FlourishValue;
 			}
 			guildSolarSystemInfo.m_basicStaticInfoLastUpdateTime = currTime;
@@ -281,7 +281,7 @@ namespace EllaLio.ProjectX.Common.Client
 			// timestamp below are refreshed on every ack regardless of version.
 			if (guildSolarSystemInfo.m_buildingVersion != ack.BuildingDataVersion)
 			{
-				guildSolarSystemInfo.m_buildingVersion = (ushort)ack.BuildingDataVersion;
+				guildSolarSystemInfo.m_buildingVersion = ack.BuildingDataVersion;
 				guildSolarSystemInfo.m_buildingList.Clear();
 				foreach (ProGuildBuildingInfo building in ack.BuildingList)
 				{
@@ -634,7 +634,7 @@ namespace EllaLio.ProjectX.Common.Client
 			List<LossCompensation> list = new List<LossCompensation>();
 			// Ship type 0 returns a copy of the whole list. Any other type filters on the ship
 			// config of the first lost item in each compensation.
-			if ((int)shipType == 0)
+			if (shipType == 0)
 			{
 				list.AddRange(compensationList);
 			}

@@ -74,7 +74,7 @@ namespace EllaLio.ProjectX.Common.Client {
     public bool UpdateItemByStoreItemInfo(
         StoreItemUpdateInfo itemUpdateInfo,
         LogicBlockItemStoreClient.ItemUpdateReason updateReason = LogicBlockItemStoreClient.ItemUpdateReason.Default) {
-      LBStoreItem destItem = (LBStoreItem)null;
+      LBStoreItem destItem = null;
       if (itemUpdateInfo.m_item != null)
         this.UpdateItemByStoreItemInfo(itemUpdateInfo.m_item, out destItem);
       if (itemUpdateInfo.m_bindItem != null)
@@ -128,10 +128,10 @@ namespace EllaLio.ProjectX.Common.Client {
       LBStoreItem lbStoreItem = this.GetItemByIndex(index);
       int itemCount = lbStoreItem.GetItemCount();
       if (count == itemCount)
-        this.RemoveItemDirectly(lbStoreItem, OperateLogItemChangeType.None, (string)null);
+        this.RemoveItemDirectly(lbStoreItem, OperateLogItemChangeType.None, null);
       else
         this.UpdateItemDirectly(lbStoreItem, itemCount - count, 0,
-            OperateLogItemChangeType.None, (string)null);
+            OperateLogItemChangeType.None, null);
       this.LastItemStoreUpdateTime = this.m_playerContext.GetCurrServerTime();
       this.m_itemStoreCurrUsedSizeDirty = true;
       return true;
@@ -196,10 +196,10 @@ namespace EllaLio.ProjectX.Common.Client {
         return false;
       int itemCount = item.GetItemCount();
       if (count >= itemCount)
-        this.RemoveItemDirectly(item, OperateLogItemChangeType.None, (string)null);
+        this.RemoveItemDirectly(item, OperateLogItemChangeType.None, null);
       else
         this.UpdateItemDirectly(item, itemCount - count, 0,
-            OperateLogItemChangeType.None, (string)null);
+            OperateLogItemChangeType.None, null);
       this.LastItemStoreUpdateTime = this.m_playerContext.GetCurrServerTime();
       this.m_itemStoreCurrUsedSizeDirty = true;
       return true;
@@ -244,7 +244,7 @@ namespace EllaLio.ProjectX.Common.Client {
         int suspendedItemIndex,
         ulong instanceId,
         out LBStoreItem to) {
-      to = (LBStoreItem)null;
+      to = null;
       StoreItemType itemType = from.GetItemType();
       int confId = from.GetConfId();
       bool isBind = from.IsBind();
@@ -282,7 +282,7 @@ namespace EllaLio.ProjectX.Common.Client {
         int resumedItemIndex,
         ulong instanceId,
         out LBStoreItem to) {
-      to = (LBStoreItem)null;
+      to = null;
       StoreItemType itemType = from.GetItemType();
       int confId = from.GetConfId();
       bool isBind = from.IsBind();
@@ -353,9 +353,9 @@ namespace EllaLio.ProjectX.Common.Client {
       foreach (LBStoreItem storeItem in this.m_itemList) {
         LBStoreItemClient lbStoreItemClient = (LBStoreItemClient)storeItem;
         if (!lbStoreItemClient.IsDeleted() && !lbStoreItemClient.IsSuspend() && (lbStoreItemClient.GetItemType() == StoreItemType.StoreItemType_Normal && lbStoreItemClient.GetConfigInfo<ConfigDataNormalItemInfo>().NormalItemType == NormalItemType.NormalItemType_ExploreTicket))
-          return (ILBStoreItemClient)lbStoreItemClient;
+          return lbStoreItemClient;
       }
-      return (ILBStoreItemClient)null;
+      return null;
     }
 
     /// <summary>
@@ -395,7 +395,7 @@ namespace EllaLio.ProjectX.Common.Client {
     public StoreItemRecommendMarkInfo GetImportantWeaponEquipRecommendMarkInfo() {
       int bestRankLevel = -1;
       int bestSubRankLevel = -1;
-      StoreItemRecommendMarkInfo bestMarkInfo = (StoreItemRecommendMarkInfo)null;
+      StoreItemRecommendMarkInfo bestMarkInfo = null;
       foreach (StoreItemRecommendMarkInfo markInfo in this.m_itemStoreRecommendMarkDC.GetStoreItemRecommendMarkInfos()) {
         if (!markInfo.IsRecommendMarkVisited() && (markInfo.m_itemType == StoreItemType.StoreItemType_Weapon || markInfo.m_itemType == StoreItemType.StoreItemType_Equip)) {
           object itemConfigData = ClientStoreItemBaseHelper.GetItemConfigData(markInfo.m_itemType, markInfo.m_configId);
@@ -417,7 +417,7 @@ namespace EllaLio.ProjectX.Common.Client {
     public StoreItemRecommendMarkInfo GetImportantChipRecommendMarkInfo() {
       int bestRankLevel = -1;
       int bestSubRankLevel = -1;
-      StoreItemRecommendMarkInfo bestMarkInfo = (StoreItemRecommendMarkInfo)null;
+      StoreItemRecommendMarkInfo bestMarkInfo = null;
       foreach (StoreItemRecommendMarkInfo markInfo in this.m_itemStoreRecommendMarkDC.GetStoreItemRecommendMarkInfos()) {
         if (!markInfo.IsRecommendMarkVisited() && markInfo.m_itemType == StoreItemType.StoreItemType_Chip) {
           object itemConfigData = ClientStoreItemBaseHelper.GetItemConfigData(markInfo.m_itemType, markInfo.m_configId);
@@ -510,7 +510,7 @@ namespace EllaLio.ProjectX.Common.Client {
     }
 
     protected override LBStoreItem CreateLBStoreItemByItemInfo(StoreItemInfo itemInfo) {
-      return (LBStoreItem)new LBStoreItemClient(itemInfo);
+      return new LBStoreItemClient(itemInfo);
     }
 
     public LBStoreItem AddStoreItemDirectly(
@@ -522,7 +522,7 @@ namespace EllaLio.ProjectX.Common.Client {
         int index = -1,
         ulong instanceId = 0) {
       return this.AddNewItemDirectly(itemType, itemConfigId, count, isBind, suspendReason,
-          index, instanceId, OperateLogItemChangeType.None, (string)null);
+          index, instanceId, OperateLogItemChangeType.None, null);
     }
 
     /// <summary>

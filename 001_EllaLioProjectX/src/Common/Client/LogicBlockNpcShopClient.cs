@@ -42,7 +42,7 @@ namespace EllaLio.ProjectX.Common.Client
             var result = new List<KeyValuePair<int, int>>();
             foreach (var shopItem in m_shopItemList)
             {
-                if ((int)shopItem.ShopItemType == shopItemType)
+                if (shopItem.ShopItemType == shopItemType)
                 {
                     result.Add(new KeyValuePair<int, int>(shopItem.ID, GetItemSaleCount(shopItem)));
                 }

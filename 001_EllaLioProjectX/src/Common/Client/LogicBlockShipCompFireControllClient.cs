@@ -62,7 +62,7 @@ namespace EllaLio.ProjectX.Common.Client {
       IL.DelegateBridge _c__Hotfix_ctor = LogicBlockShipCompFireControllClient._c__Hotfix_ctor;
       if (_c__Hotfix_ctor == null)
         return;
-      _c__Hotfix_ctor.__Gen_Delegate_Imp1((object) this);
+      _c__Hotfix_ctor.__Gen_Delegate_Imp1(this);
     }
     #endregion
 
@@ -73,7 +73,7 @@ namespace EllaLio.ProjectX.Common.Client {
       // path.
       IL.DelegateBridge postInitialize = __Hotfix_PostInitialize;
       if (postInitialize != null) {
-        return postInitialize.__Gen_Delegate_Imp9((object)this);
+        return postInitialize.__Gen_Delegate_Imp9(this);
       }
 
       // If base initialisation fails, this returns before any handler is attached, and the
@@ -149,7 +149,7 @@ namespace EllaLio.ProjectX.Common.Client {
     protected void OnTargetEnterView(ILBSpaceTarget target) {
       IL.DelegateBridge __Hotfix_OnTargetEnterView = LogicBlockShipCompFireControllClient.__Hotfix_OnTargetEnterView;
       if (__Hotfix_OnTargetEnterView != null) {
-        __Hotfix_OnTargetEnterView.__Gen_Delegate_Imp5((object) this, (object) target);
+        __Hotfix_OnTargetEnterView.__Gen_Delegate_Imp5(this, target);
       }
       else {
         uint time = 0;
@@ -171,8 +171,8 @@ namespace EllaLio.ProjectX.Common.Client {
         bool lockTargetByManualOpt = false) {
       IL.DelegateBridge ___Hotfix_TryLockTarget = __Hotfix_TryLockTarget;
       if (___Hotfix_TryLockTarget != null) {
-        return ___Hotfix_TryLockTarget.__Gen_Delegate_Imp2643((object) this,
-                                                              (object) target,
+        return ___Hotfix_TryLockTarget.__Gen_Delegate_Imp2643(this,
+                                                              target,
                                                               forceNormalAttackRun,
                                                               lockTargetByManualOpt);
       }
@@ -186,8 +186,8 @@ namespace EllaLio.ProjectX.Common.Client {
     protected override Boolean CheckTargetInView(ILBSpaceTarget target) {
       IL.DelegateBridge ___Hotfix_CheckTargetInView = __Hotfix_CheckTargetInView;
       if (___Hotfix_CheckTargetInView != null) {
-        return ___Hotfix_CheckTargetInView.__Gen_Delegate_Imp16((object) this,
-                                                                (object)
+        return ___Hotfix_CheckTargetInView.__Gen_Delegate_Imp16(this,
+                                                                
                                                                 target);
       }
 
@@ -206,8 +206,8 @@ namespace EllaLio.ProjectX.Common.Client {
       IL.DelegateBridge __Hotfix_OnSyncEventLockTarget
           = LogicBlockShipCompFireControllClient.__Hotfix_OnSyncEventLockTarget;
       if (__Hotfix_OnSyncEventLockTarget != null) {
-        __Hotfix_OnSyncEventLockTarget.__Gen_Delegate_Imp5((object) this,
-                                                           (object) syncEvent);
+        __Hotfix_OnSyncEventLockTarget.__Gen_Delegate_Imp5(this,
+                                                           syncEvent);
         return;
       }
 
@@ -225,7 +225,7 @@ namespace EllaLio.ProjectX.Common.Client {
       IL.DelegateBridge __Hotfix_OnLockedTargetLost
           = LogicBlockShipCompFireControllClient.__Hotfix_OnLockedTargetLost;
       if (__Hotfix_OnLockedTargetLost != null) {
-        __Hotfix_OnLockedTargetLost.__Gen_Delegate_Imp1((object) this);
+        __Hotfix_OnLockedTargetLost.__Gen_Delegate_Imp1(this);
       }
       else {
         base.OnLockedTargetLost();
@@ -242,7 +242,7 @@ namespace EllaLio.ProjectX.Common.Client {
     public void Tick(uint currTime) {
       IL.DelegateBridge __Hotfix_Tick = LogicBlockShipCompFireControllClient.__Hotfix_Tick;
       if (__Hotfix_Tick != null) {
-        __Hotfix_Tick.__Gen_Delegate_Imp186((object) this, currTime);
+        __Hotfix_Tick.__Gen_Delegate_Imp186(this, currTime);
       }
       else {
         if (!m_isSubSystemEnable) {
@@ -267,7 +267,7 @@ namespace EllaLio.ProjectX.Common.Client {
       IL.DelegateBridge __Hotfix_OnSyncEventEnterFight
           = LogicBlockShipCompFireControllClient.__Hotfix_OnSyncEventEnterFight;
       if (__Hotfix_OnSyncEventEnterFight != null) {
-        __Hotfix_OnSyncEventEnterFight.__Gen_Delegate_Imp1((object) this);
+        __Hotfix_OnSyncEventEnterFight.__Gen_Delegate_Imp1(this);
         return;
       }
 
@@ -283,7 +283,7 @@ namespace EllaLio.ProjectX.Common.Client {
       IL.DelegateBridge __Hotfix_OnSyncEventLeaveFight
           = LogicBlockShipCompFireControllClient.__Hotfix_OnSyncEventLeaveFight;
       if (__Hotfix_OnSyncEventLeaveFight != null) {
-        __Hotfix_OnSyncEventLeaveFight.__Gen_Delegate_Imp1((object) this);
+        __Hotfix_OnSyncEventLeaveFight.__Gen_Delegate_Imp1(this);
         return;
       }
 
@@ -295,8 +295,8 @@ namespace EllaLio.ProjectX.Common.Client {
       IL.DelegateBridge __Hotfix_OnSyncEventKillOtherTarget
           = LogicBlockShipCompFireControllClient.__Hotfix_OnSyncEventKillOtherTarget;
       if (__Hotfix_OnSyncEventKillOtherTarget != null) {
-        __Hotfix_OnSyncEventKillOtherTarget.__Gen_Delegate_Imp5((object) this,
-                                                                (object)target);
+        __Hotfix_OnSyncEventKillOtherTarget.__Gen_Delegate_Imp5(this,
+                                                                target);
         return;
       }
 
@@ -311,8 +311,8 @@ namespace EllaLio.ProjectX.Common.Client {
       IL.DelegateBridge __Hotfix_OnSyncEventWeaponLaunch
           = LogicBlockShipCompFireControllClient.__Hotfix_OnSyncEventWeaponLaunch;
       if (__Hotfix_OnSyncEventWeaponLaunch != null) {
-        __Hotfix_OnSyncEventWeaponLaunch.__Gen_Delegate_Imp5((object) this,
-                                                             (object)
+        __Hotfix_OnSyncEventWeaponLaunch.__Gen_Delegate_Imp5(this,
+                                                             
                                                              syncEvent);
         return;
       }
@@ -327,8 +327,8 @@ namespace EllaLio.ProjectX.Common.Client {
       IL.DelegateBridge __Hotfix_OnSyncEventEquipLaunch
           = LogicBlockShipCompFireControllClient.__Hotfix_OnSyncEventEquipLaunch;
       if (__Hotfix_OnSyncEventEquipLaunch != null) {
-        __Hotfix_OnSyncEventEquipLaunch.__Gen_Delegate_Imp5((object) this,
-                                                            (object) syncEvent);
+        __Hotfix_OnSyncEventEquipLaunch.__Gen_Delegate_Imp5(this,
+                                                            syncEvent);
         return;
       }
       AddEquipLaunchTargetsToHateList(syncEvent);
@@ -344,9 +344,9 @@ namespace EllaLio.ProjectX.Common.Client {
       IL.DelegateBridge __Hotfix_AddWeaponLaunchTargetsToHateList
           = LogicBlockShipCompFireControllClient.__Hotfix_AddWeaponLaunchTargetsToHateList;
       if (__Hotfix_AddWeaponLaunchTargetsToHateList != null) {
-        __Hotfix_AddWeaponLaunchTargetsToHateList.__Gen_Delegate_Imp5((object)
+        __Hotfix_AddWeaponLaunchTargetsToHateList.__Gen_Delegate_Imp5(
                                                                   this,
-                                                                      (object)
+                                                                      
                                                                       syncEvent);
         return;
       }
@@ -491,8 +491,8 @@ namespace EllaLio.ProjectX.Common.Client {
       if (__Hotfix_DispatchWeaponLaunchSyncEventToLBWeaponEquip != null) {
         __Hotfix_DispatchWeaponLaunchSyncEventToLBWeaponEquip
             .__Gen_Delegate_Imp5(
-             (object) this,
-             (object) syncEvent);
+             this,
+             syncEvent);
         return;
       }
       // The cast to the client weapon-equip type is not checked. Every handled case calls through
@@ -626,9 +626,9 @@ namespace EllaLio.ProjectX.Common.Client {
       IL.DelegateBridge __Hotfix_AddEquipLaunchTargetsToHateList
           = LogicBlockShipCompFireControllClient.__Hotfix_AddEquipLaunchTargetsToHateList;
       if (__Hotfix_AddEquipLaunchTargetsToHateList != null) {
-        __Hotfix_AddEquipLaunchTargetsToHateList.__Gen_Delegate_Imp5((object)
+        __Hotfix_AddEquipLaunchTargetsToHateList.__Gen_Delegate_Imp5(
                                                                      this,
-                                                                     (object)
+                                                                     
                                                                      syncEvent);
         return;
       }
@@ -807,8 +807,8 @@ namespace EllaLio.ProjectX.Common.Client {
       if (__Hotfix_DispatchEquipLaunchSyncEventToLBWeaponEquip != null) {
         __Hotfix_DispatchEquipLaunchSyncEventToLBWeaponEquip.__Gen_Delegate_Imp5
             (
-             (object) this,
-             (object) syncEvent);
+             this,
+             syncEvent);
         return;
       }
       LogicBlockShipCompInSpaceWeaponEquipClient weaponEquipModule
@@ -941,7 +941,7 @@ namespace EllaLio.ProjectX.Common.Client {
       IL.DelegateBridge __Hotfix_OnFlagShipTeleportChargingStart
           = LogicBlockShipCompFireControllClient.__Hotfix_OnFlagShipTeleportChargingStart;
       if (__Hotfix_OnFlagShipTeleportChargingStart != null) {
-        __Hotfix_OnFlagShipTeleportChargingStart.__Gen_Delegate_Imp1((object)
+        __Hotfix_OnFlagShipTeleportChargingStart.__Gen_Delegate_Imp1(
                                                                      this);
         return;
       }
@@ -952,7 +952,7 @@ namespace EllaLio.ProjectX.Common.Client {
       IL.DelegateBridge __Hotfix_OnFlagShipTeleportChargingFail
           = LogicBlockShipCompFireControllClient.__Hotfix_OnFlagShipTeleportChargingFail;
       if (__Hotfix_OnFlagShipTeleportChargingFail != null) {
-        __Hotfix_OnFlagShipTeleportChargingFail.__Gen_Delegate_Imp1((object)
+        __Hotfix_OnFlagShipTeleportChargingFail.__Gen_Delegate_Imp1(
                                                                     this);
         return;
       }
@@ -964,7 +964,7 @@ namespace EllaLio.ProjectX.Common.Client {
       IL.DelegateBridge __Hotfix_OnFlagShipTeleportProcessingFail
           = LogicBlockShipCompFireControllClient.__Hotfix_OnFlagShipTeleportProcessingFail;
       if (__Hotfix_OnFlagShipTeleportProcessingFail != null) {
-        __Hotfix_OnFlagShipTeleportProcessingFail.__Gen_Delegate_Imp1((object)
+        __Hotfix_OnFlagShipTeleportProcessingFail.__Gen_Delegate_Imp1(
                                                                       this);
         return;
       }
@@ -978,7 +978,7 @@ namespace EllaLio.ProjectX.Common.Client {
       add {
         IL.DelegateBridge __Hotfix_add_EventOnLockedTargetLost = LogicBlockShipCompFireControllClient.__Hotfix_add_EventOnLockedTargetLost;
         if (__Hotfix_add_EventOnLockedTargetLost != null) {
-          __Hotfix_add_EventOnLockedTargetLost.__Gen_Delegate_Imp5((object) this, (object) value);
+          __Hotfix_add_EventOnLockedTargetLost.__Gen_Delegate_Imp5(this, value);
         }
         else {
           // Lock-free add. It retries Combine until no other thread has changed the field between
@@ -994,7 +994,7 @@ namespace EllaLio.ProjectX.Common.Client {
       remove {
         IL.DelegateBridge __Hotfix_remove_EventOnLockedTargetLost = LogicBlockShipCompFireControllClient.__Hotfix_remove_EventOnLockedTargetLost;
         if (__Hotfix_remove_EventOnLockedTargetLost != null) {
-          __Hotfix_remove_EventOnLockedTargetLost.__Gen_Delegate_Imp5((object) this, (object) value);
+          __Hotfix_remove_EventOnLockedTargetLost.__Gen_Delegate_Imp5(this, value);
         }
         else {
           // Lock-free remove with the same retry loop. Removing a handler that was never added

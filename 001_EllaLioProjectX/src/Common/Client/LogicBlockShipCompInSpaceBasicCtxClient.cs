@@ -215,7 +215,7 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 var buf = m_lbBufContainer.GetLBBuffByInstanceId(bufInstanceId) as LBShipFightBuf;
                 // An unknown buf or one of another type reports a source id of 0.
-                this.EventOnSyncEventOnDotDamage((uint)(null != buf ? buf.SrcTargetObjId : 0),
+                this.EventOnSyncEventOnDotDamage(null != buf ? buf.SrcTargetObjId : 0,
                     bufInstanceId, damage, bufType);
             }
         }

@@ -19,7 +19,7 @@ namespace EllaLio.ProjectX.Common.Client
             {
                 // Time arrives in milliseconds and is passed on in seconds, e.g. 1500 becomes
                 // 1.5f.
-                EventOnPickDropBoxStart(dropBox, (float)time / 1000.0f);
+                EventOnPickDropBoxStart(dropBox, time / 1000.0f);
             }
         }
 

@@ -121,7 +121,7 @@ namespace EllaLio.ProjectX.Common.Client
             var selfSolarSystemId = lbCharacter.GetSolarSystemId();
             // Hidden-area systems are never marked for the player's own ship; the home ship entry
             // above is still added even if it sits in one.
-            if (lbCharacter.GetCurrGDBSolarSystemInfo().SolarsystemType != (int)SolarSystemType.SolarSystemEnum_hiddenArea)
+            if (lbCharacter.GetCurrGDBSolarSystemInfo().SolarsystemType != SolarSystemType.SolarSystemEnum_hiddenArea)
             {
                 LocationItemInfo locationItemInfo;
                 if (!locationUIInfoDict.TryGetValue(selfSolarSystemId, out locationItemInfo))
@@ -157,7 +157,7 @@ namespace EllaLio.ProjectX.Common.Client
                     // Unlike the rescue, signal and guild steps, this lookup result is used
                     // without a null check, so an unknown system id here would throw.
                     var ssInfo = ConfigDataHelper.GDBDataLoader.GetGDBSolarSystemSimpleInfo(tm.m_currSolarSystemId);
-                    if (ssInfo.SolarsystemType == (int)SolarSystemType.SolarSystemEnum_hiddenArea)
+                    if (ssInfo.SolarsystemType == SolarSystemType.SolarSystemEnum_hiddenArea)
                     {
                         continue;
                     }
@@ -197,7 +197,7 @@ namespace EllaLio.ProjectX.Common.Client
                 foreach (var rescue in rescueList)
                 {
                     var ssInfo = ConfigDataHelper.GDBDataLoader.GetGDBSolarSystemSimpleInfo(rescue.GetDestSolarSystemId());
-                    if (ssInfo == null || ssInfo.SolarsystemType == (int)SolarSystemType.SolarSystemEnum_hiddenArea)
+                    if (ssInfo == null || ssInfo.SolarsystemType == SolarSystemType.SolarSystemEnum_hiddenArea)
                     {
                         continue;
                     }
@@ -237,7 +237,7 @@ namespace EllaLio.ProjectX.Common.Client
                 foreach (var signal in emergencySignalList)
                 {
                     var ssInfo = ConfigDataHelper.GDBDataLoader.GetGDBSolarSystemSimpleInfo(signal.GetSolarSystemId());
-                    if (ssInfo == null || ssInfo.SolarsystemType == (int)SolarSystemType.SolarSystemEnum_hiddenArea)
+                    if (ssInfo == null || ssInfo.SolarsystemType == SolarSystemType.SolarSystemEnum_hiddenArea)
                     {
                         continue;
                     }
@@ -265,7 +265,7 @@ namespace EllaLio.ProjectX.Common.Client
                 // flag.
                 var guildBaseSolarSystemId = selfGuild.GetBasicInfo().m_baseSolarSystem;
                 var ssInfo = ConfigDataHelper.GDBDataLoader.GetGDBSolarSystemSimpleInfo(guildBaseSolarSystemId);
-                if (ssInfo != null && ssInfo.SolarsystemType != (int)SolarSystemType.SolarSystemEnum_hiddenArea)
+                if (ssInfo != null && ssInfo.SolarsystemType != SolarSystemType.SolarSystemEnum_hiddenArea)
                 {
                     LocationItemInfo locationItemInfo;
                     if (!locationUIInfoDict.TryGetValue(ssInfo.Id, out locationItemInfo))

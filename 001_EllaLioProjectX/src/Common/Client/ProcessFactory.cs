@@ -67,7 +67,7 @@ namespace EllaLio.ProjectX.Common.Client
 
             // If the kind reported by GetProcessType and the actual class disagree, the as cast
             // yields null and the generic overload logs and discards it.
-            switch ((LBSpaceProcessType)process.GetProcessType())
+            switch (process.GetProcessType())
             {
                 case LBSpaceProcessType.BulletGunLaunch:
                     Instance.FreeProcess(process as LBSpaceProcessBulletGunLaunch);
