@@ -511,7 +511,7 @@ namespace EllaLio.ProjectX.PlayerContext
                     // from now in local time. A readedExpiredTime of 300 sets it to expire five
                     // minutes after being read. A value of 0 leaves the existing timeout
                     // unchanged.
-                    mail.m_mailInfo.m_timeoutTime = DateTime.Now.AddSeconds((double)mail.m_mailInfo.m_readedExpiredTime);
+                    mail.m_mailInfo.m_timeoutTime = DateTime.Now.AddSeconds(mail.m_mailInfo.m_readedExpiredTime);
                 }
                 mail.m_version++;
             }

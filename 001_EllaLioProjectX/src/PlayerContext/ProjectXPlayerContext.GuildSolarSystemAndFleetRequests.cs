@@ -612,7 +612,7 @@ namespace EllaLio.ProjectX.PlayerContext
             req.InstanceId = reportId;
             // The cached version tells the server what the client already holds. With no cached
             // report it sends 0. For example, cached m_version 7 sends ClientVersion 7.
-            req.ClientVersion = (uint)(guildBattleReport?.m_version ?? 0);
+            req.ClientVersion = guildBattleReport?.m_version ?? 0;
 
             if(!m_networkClient.SendMessage(req))
             {

@@ -116,7 +116,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
             // The cast assumes GetLBGuild returns the client logic block. It throws if some other
             // implementation is ever returned.
-            var infos = ((LogicBlockGuildClient)GetLBGuild()).GetGuildPurchaseOrderListInfo();
+            var infos = GetLBGuild().GetGuildPurchaseOrderListInfo();
             // Each known order is sent with its instance id and version. The server can then reply
             // with only the orders that changed. A null list sends an empty request, which asks
             // for the full list.

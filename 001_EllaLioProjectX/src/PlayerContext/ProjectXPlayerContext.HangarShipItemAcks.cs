@@ -20,7 +20,7 @@ namespace EllaLio.ProjectX.PlayerContext
         protected void OnStoreItemBatchRemoveAck(StoreItemBatchRemoveAck msg)
         {
             Debug.Log(string.Format("OnStoreItemBatchRemoveAck msg.Result == {0}", msg.Result));
-            if (msg.Result == (int)ErrorCode.OK)
+            if (msg.Result == ErrorCode.OK)
             {
                 var context = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
 
@@ -53,7 +53,7 @@ namespace EllaLio.ProjectX.PlayerContext
         protected void OnStoreItemBatchSaleAck(StoreItemBatchSaleAck msg)
         {
             Debug.Log(string.Format("OnStoreItemBatchSaleAck msg.Result == {0}", msg.Result));
-            if (msg.Result == (int)ErrorCode.OK)
+            if (msg.Result == ErrorCode.OK)
             {
                 var context = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 var lbStore = context.GetLBItemStore() as LogicBlockItemStoreClient;
@@ -86,7 +86,7 @@ namespace EllaLio.ProjectX.PlayerContext
         {
             Debug.Log(string.Format("OnHangarShipTransformBatchItemToMSStoreAck msg.Result == {0} HangarShipIndex == {1}", msg.Result, msg.HangarShipIndex));
             bool neeSaveItemDura = false;
-            if (msg.Result == (int)ErrorCode.OK)
+            if (msg.Result == ErrorCode.OK)
             {
                 var context = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 ILBStaticPlayerShip ss = context.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(msg.HangarShipIndex);
@@ -112,7 +112,7 @@ namespace EllaLio.ProjectX.PlayerContext
         {
             Debug.Log(string.Format("OnHangarShipTransformBatchItemFromMSStoreAck msg.Result == {0} HangarShipIndex == {1}", msg.Result, msg.HangarShipIndex));
             bool neeSaveItemDura = false;
-            if (msg.Result == (int)ErrorCode.OK)
+            if (msg.Result == ErrorCode.OK)
             {
                 var context = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 var lbMsItemStore = context.GetLBItemStore() as LogicBlockItemStoreClient;
@@ -140,7 +140,7 @@ namespace EllaLio.ProjectX.PlayerContext
         {
             Debug.Log(string.Format("OnHangarShipTransforAllItemToMSStoreAck msg.Result == {0} HangarShipIndex == {1}", msg.Result, msg.HangarShipIndex));
             bool neeSaveItemDura = false;
-            if (msg.Result == (int)ErrorCode.OK)
+            if (msg.Result == ErrorCode.OK)
             {
                 var context = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 ILBStaticPlayerShip ss = context.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(msg.HangarShipIndex);
@@ -164,7 +164,7 @@ namespace EllaLio.ProjectX.PlayerContext
             // The out flag is overwritten on every iteration and never read afterwards; it exists
             // only to satisfy the out parameter of the transform call.
             bool neeSaveItemDura = false;
-            if (msg.Result == (int)ErrorCode.OK)
+            if (msg.Result == ErrorCode.OK)
             {
                 var context = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 ILBStaticPlayerShip ss = context.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(msg.HangarShipIndex);
@@ -230,7 +230,7 @@ namespace EllaLio.ProjectX.PlayerContext
         {
             Debug.Log(string.Format("OnHangarShipSalvageAck: " + ack.HangarIndex + " IsSalvageShip: " + ack.IsSalvageShip));
 
-            if (ack.Result == (int)ErrorCode.OK)
+            if (ack.Result == ErrorCode.OK)
             {
                 // Salvage state is only applied on OK, but the event below always fires with the
                 // raw result.
@@ -251,7 +251,7 @@ namespace EllaLio.ProjectX.PlayerContext
         {
             Debug.Log(string.Format("OnInSpaceShipSingleItemRemoveAck: " + msg.Result));
             bool needSaveDirtyItem = false;
-            if (msg.Result == (int)ErrorCode.OK)
+            if (msg.Result == ErrorCode.OK)
             {
                 // Removal in space uses SelfShip, while the sale handler uses the character's
                 // current ship; both silently skip when the ship or its store is missing.

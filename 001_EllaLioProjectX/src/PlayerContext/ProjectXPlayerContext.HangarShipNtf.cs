@@ -42,7 +42,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
             if (EventOnHangarUnpackShipAck != null)
             {
-                EventOnHangarUnpackShipAck((int)msg.Result);
+                EventOnHangarUnpackShipAck(msg.Result);
             }
         }
 
@@ -62,7 +62,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
                 if (EventOnHangarPackShipAck != null)
                 {
-                    EventOnHangarPackShipAck((int)msg.Result, -1);
+                    EventOnHangarPackShipAck(msg.Result, -1);
                 }
             }
             else
@@ -106,7 +106,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
                 if (EventOnHangarPackShipAck != null)
                 {
-                    EventOnHangarPackShipAck((int)msg.Result, msg.HangarIndex);
+                    EventOnHangarPackShipAck(msg.Result, msg.HangarIndex);
                 }
             }
         }

@@ -163,7 +163,7 @@ namespace EllaLio.ProjectX.PlayerContext
         void OnHiredCaptinAddAck( HiredCaptinAddAck ack )
         {
             // 0 stands for "no captain" when the add fails, since no instance id exists then.
-            UInt64 capInsId = (UInt64)0;
+            UInt64 capInsId = 0;
             if (ack.Result != (int)ErrorCodes.OK)
             {
                 Debug.LogError(string.Format("OnHiredCaptinAddAck error : msg.Result == {0}", ack.Result));

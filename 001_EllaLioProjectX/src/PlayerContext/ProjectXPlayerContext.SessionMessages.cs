@@ -579,12 +579,12 @@ namespace EllaLio.ProjectX.PlayerContext
 			// narrowed to int.
 			foreach (var info in this.m_dsShipHangarInfoList)
 			{
-				playerInfoInitReq.DSMotherShipHangarVersionList.Add((int)info.Version);
+				playerInfoInitReq.DSMotherShipHangarVersionList.Add(info.Version);
 			}
 
 			foreach (var info2 in this.m_dsItemStoreInfoList)
 			{
-				playerInfoInitReq.DSItemStoreVersionList.Add((int)info2.Version);
+				playerInfoInitReq.DSItemStoreVersionList.Add(info2.Version);
 			}
 
 			playerInfoInitReq.DSActivityVersion = this.m_dsActivity.Version;
@@ -596,17 +596,17 @@ namespace EllaLio.ProjectX.PlayerContext
 			playerInfoInitReq.DSFunctionOpenStateVersion = this.m_dsFunctionOpenState.Version;
 			foreach (var info3 in this.m_dsHiredCaptainInfoList)
 			{
-				playerInfoInitReq.DSHiredCaptainVersionList.Add((int)info3.Version);
+				playerInfoInitReq.DSHiredCaptainVersionList.Add(info3.Version);
 			}
 
 			foreach (var info4 in this.m_dsKillRecordInfoList)
 			{
-				playerInfoInitReq.DSKillRecordVersionList.Add((int)info4.Version);
+				playerInfoInitReq.DSKillRecordVersionList.Add(info4.Version);
 			}
 
 			foreach (var info5 in this.m_dsMailInfoList)
 			{
-				playerInfoInitReq.DSMailVersionList.Add((int)info5.Version);
+				playerInfoInitReq.DSMailVersionList.Add(info5.Version);
 			}
 
 			playerInfoInitReq.DSNpcShopVersion = this.m_dsNpcShop.Version;

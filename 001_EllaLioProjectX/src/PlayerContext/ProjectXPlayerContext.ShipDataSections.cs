@@ -63,7 +63,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
             public int GetRechargeItemListVersion()
             {
-                return (int)base.Version;
+                return Version;
             }
 
             /// <summary>
@@ -297,17 +297,17 @@ namespace EllaLio.ProjectX.PlayerContext
 
             public float GetCurrEnergy()
             {
-                return (float)this.m_shipInfo.m_energyCurr;
+                return m_shipInfo.m_energyCurr;
             }
 
             public float GetCurrShield()
             {
-                return (float)this.m_shipInfo.m_shieldCurr;
+                return m_shipInfo.m_shieldCurr;
             }
 
             public float GetCurrArmor()
             {
-                return (float)this.m_shipInfo.m_armorCurr;
+                return m_shipInfo.m_armorCurr;
             }
 
             /// <summary>

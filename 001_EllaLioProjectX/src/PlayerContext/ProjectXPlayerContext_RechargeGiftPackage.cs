@@ -268,7 +268,7 @@ namespace EllaLio.ProjectX.PlayerContext
             // Subscribers get the id even on failure; a missing order is reported as id 0 rather
             // than throwing.
             if (m_eventOnRechargeItemBuyAck != null)
-                m_eventOnRechargeItemBuyAck(ack.Result, (ulong)(ack.Order == null ? 0 : ack.Order.OrderInstanceId));
+                m_eventOnRechargeItemBuyAck(ack.Result, ack.Order == null ? 0 : ack.Order.OrderInstanceId);
         }
 
         /// <summary>

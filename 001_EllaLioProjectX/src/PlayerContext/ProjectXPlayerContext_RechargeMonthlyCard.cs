@@ -302,7 +302,7 @@ namespace EllaLio.ProjectX.PlayerContext
             }
             // A reply with no order reports id 0 to listeners.
             if (m_eventOnRechargeMonthlyCardBuyAck != null)
-                m_eventOnRechargeMonthlyCardBuyAck(ack.Result, (ulong)(ack.Order == null ? 0 : ack.Order.OrderInstanceId));
+                m_eventOnRechargeMonthlyCardBuyAck(ack.Result, ack.Order == null ? 0 : ack.Order.OrderInstanceId);
         }
 
         /// <summary>
