@@ -48,7 +48,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
         public string GetMoonResPath()
         {
             ConfigDataGEResPathDataInfo artResPathInfo = m_spaceContext.GetConfigDataLoader()
-                .GetConfigDataGEResPathDataInfo((int)ConfInfo.ArtResourcesId);
+                .GetConfigDataGEResPathDataInfo(ConfInfo.ArtResourcesId);
             if (artResPathInfo != null)
             {
                 return CommonLogicUtil.GetPlanetArtResFullPath("Assets/GameProject/RuntimeAssets/Scenes/Planet/",

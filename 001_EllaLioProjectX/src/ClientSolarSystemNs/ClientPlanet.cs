@@ -58,7 +58,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
         public string GetPlanetResPath()
         {
             ConfigDataGEResPathDataInfo artResPathInfo = m_spaceContext.GetConfigDataLoader()
-                .GetConfigDataGEResPathDataInfo((int)ConfInfo.ArtResourcesId);
+                .GetConfigDataGEResPathDataInfo(ConfInfo.ArtResourcesId);
             if (artResPathInfo != null)
             {
                 return CommonLogicUtil.GetPlanetArtResFullPath("Assets/GameProject/RuntimeAssets/Scenes/Planet/",

@@ -43,7 +43,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
         public string GetPlanetResPath()
         {
             ConfigDataPlanetLikeBuildingInfo artResPathInfo = m_spaceContext.GetConfigDataLoader()
-                .GetConfigDataPlanetLikeBuildingInfo((int)ConfInfo.ArtResourcesId);
+                .GetConfigDataPlanetLikeBuildingInfo(ConfInfo.ArtResourcesId);
             if (artResPathInfo != null)
             {
                 return CommonLogicUtil.GetPlanetArtResFullPath("Assets/GameProject/RuntimeAssets/Scenes/",

@@ -40,7 +40,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
         public string GetStarResPath()
         {
             ConfigDataGEResPathDataInfo artResPathInfo = m_spaceContext.GetConfigDataLoader()
-                .GetConfigDataGEResPathDataInfo((int)ConfInfo.ArtResourcesId);
+                .GetConfigDataGEResPathDataInfo(ConfInfo.ArtResourcesId);
             if (artResPathInfo != null)
             {
                 return CommonLogicUtil.GetPlanetArtResFullPath("Assets/GameProject/RuntimeAssets/Scenes/Planet/",

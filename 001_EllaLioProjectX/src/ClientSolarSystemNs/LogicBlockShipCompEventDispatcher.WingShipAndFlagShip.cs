@@ -33,7 +33,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_CallbackForDropBoxLeaveView;
       if (hotfix != null)
       {
-        hotfix.__Gen_Delegate_Imp5((object) this, (object) dropBox);
+        hotfix.__Gen_Delegate_Imp5(this, dropBox);
       }
       else
       {
@@ -55,7 +55,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_RegEventsForWingShip;
       if (hotfix != null)
       {
-        return hotfix.__Gen_Delegate_Imp9((object) this);
+        return hotfix.__Gen_Delegate_Imp9(this);
       }
       // The escort component is optional; without it no escort events are subscribed and
       // registration still reports success.
@@ -74,7 +74,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_CallbackForWingShipSet;
       if (hotfix != null)
       {
-        hotfix.__Gen_Delegate_Imp5((object) this, (object) wingShip);
+        hotfix.__Gen_Delegate_Imp5(this, wingShip);
       }
       else
       {
@@ -91,7 +91,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_CallbackForWingShipUnSet;
       if (hotfix != null)
       {
-        hotfix.__Gen_Delegate_Imp5((object) this, (object) wingShip);
+        hotfix.__Gen_Delegate_Imp5(this, wingShip);
       }
       else
       {
@@ -108,7 +108,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_CallbackForWingShipLeaveView;
       if (hotfix != null)
       {
-        hotfix.__Gen_Delegate_Imp5((object) this, (object) wingShip);
+        hotfix.__Gen_Delegate_Imp5(this, wingShip);
       }
       else
       {
@@ -128,7 +128,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_CallbackForSceneWingShipSettingChanged;
       if (hotfix != null)
       {
-        hotfix.__Gen_Delegate_Imp1465((object) this, (object) setting, (object) ignoreCD);
+        hotfix.__Gen_Delegate_Imp1465(this, setting, ignoreCD);
       }
       else
       {
@@ -145,7 +145,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_RegEventForIFF;
       if (hotfix != null)
       {
-        return hotfix.__Gen_Delegate_Imp9((object) this);
+        return hotfix.__Gen_Delegate_Imp9(this);
       }
       // Unlike the other registration methods, m_lbIFF is not null-checked here, so this step
       // requires the IFF component to exist before registration.
@@ -158,7 +158,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_CallbackForNeutralTargetChangeToEnemy;
       if (hotfix != null)
       {
-        hotfix.__Gen_Delegate_Imp5((object) this, (object) target);
+        hotfix.__Gen_Delegate_Imp5(this, target);
       }
       else
       {
@@ -175,7 +175,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_RegEventForInteractionMaker;
       if (hotfix != null)
       {
-        return hotfix.__Gen_Delegate_Imp9((object) this);
+        return hotfix.__Gen_Delegate_Imp9(this);
       }
       // A ship without an interaction maker simply gets no interaction events; this is not treated
       // as a failure.
@@ -192,7 +192,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_CallbackForStartInteraction;
       if (hotfix != null)
       {
-        hotfix.__Gen_Delegate_Imp289((object) this, (object) npcObjId, (object) endSolarSystemTime);
+        hotfix.__Gen_Delegate_Imp289(this, npcObjId, endSolarSystemTime);
       }
       else
       {
@@ -219,7 +219,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_CallbackForInteractionEnd;
       if (hotfix != null)
       {
-        hotfix.__Gen_Delegate_Imp1466((object) this, (object) npcObjId, (object) stopReason);
+        hotfix.__Gen_Delegate_Imp1466(this, npcObjId, stopReason);
       }
       else
       {
@@ -236,7 +236,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_RegEventsForShipItemStore;
       if (hotfix != null)
       {
-        return hotfix.__Gen_Delegate_Imp9((object) this);
+        return hotfix.__Gen_Delegate_Imp9(this);
       }
       // A missing cargo store is skipped the same way, and registration still returns true.
       if (this.m_lbShipItemStore != null)
@@ -256,7 +256,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_CallbackForShipItemStoreAddItem;
       if (hotfix != null)
       {
-        hotfix.__Gen_Delegate_Imp5((object) this, (object) itemInfo);
+        hotfix.__Gen_Delegate_Imp5(this, itemInfo);
       }
       else
       {
@@ -273,7 +273,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_CallbackForShipItemStoreRemoveItem;
       if (hotfix != null)
       {
-        hotfix.__Gen_Delegate_Imp5((object) this, (object) itemInfo);
+        hotfix.__Gen_Delegate_Imp5(this, itemInfo);
       }
       else
       {
@@ -294,7 +294,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_RegEventsForFlagShip;
       if (hotfix != null)
       {
-        return hotfix.__Gen_Delegate_Imp9((object) this);
+        return hotfix.__Gen_Delegate_Imp9(this);
       }
       // Ships that are not flagships have no teleport events to forward, so registration is
       // treated as done and succeeds.
@@ -323,7 +323,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_CallbackForFlagShipTeleportStartCharging;
       if (hotfix != null)
       {
-        hotfix.__Gen_Delegate_Imp1((object) this);
+        hotfix.__Gen_Delegate_Imp1(this);
       }
       else
       {
@@ -340,7 +340,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_CallbackForFlagShipTeleportChargingFinish;
       if (hotfix != null)
       {
-        hotfix.__Gen_Delegate_Imp1((object) this);
+        hotfix.__Gen_Delegate_Imp1(this);
       }
       else
       {
@@ -357,7 +357,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_CallbackForFlagShipTeleportChargingFail;
       if (hotfix != null)
       {
-        hotfix.__Gen_Delegate_Imp1((object) this);
+        hotfix.__Gen_Delegate_Imp1(this);
       }
       else
       {
@@ -374,7 +374,7 @@ namespace EllaLio.ProjectX.ClientSolarSystemNs
       DelegateBridge hotfix = LogicBlockShipCompEventDispatcher.__Hotfix_CallbackForFlagShipTeleportProcessingFail;
       if (hotfix != null)
       {
-        hotfix.__Gen_Delegate_Imp1((object) this);
+        hotfix.__Gen_Delegate_Imp1(this);
       }
       else
       {

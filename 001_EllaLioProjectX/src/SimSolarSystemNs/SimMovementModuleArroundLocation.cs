@@ -32,9 +32,9 @@ namespace EllaLio.ProjectX.SimSolarSystemNs
 			// Yaw 0 to 359 picks the tilt axis in the horizontal plane; the tilt below is 0 to
 			// angle-1 degrees away from up.
 			uint x1 = (uint)(this.m_owner.SpaceHelper.NextDouble() * 360.0);
-			Vector3D targetAxis = Quaternion.AngleAxis((double)x1, Vector3D.up) * Vector3D.right;
+			Vector3D targetAxis = Quaternion.AngleAxis(x1, Vector3D.up) * Vector3D.right;
 			uint x2 = (uint)(this.m_owner.SpaceHelper.NextDouble() * angle);
-			Vector3D rt = Quaternion.AngleAxis((double)x2, targetAxis) * Vector3D.up;
+			Vector3D rt = Quaternion.AngleAxis(x2, targetAxis) * Vector3D.up;
 			// Packs both whole-degree angles into one uint: yaw in the high 16 bits, tilt in the
 			// low 16. TransformFromSerializeDataToNormalVec rebuilds the same normal. Example: yaw
 			// 200, tilt 7 gives 13107207.
@@ -45,9 +45,9 @@ namespace EllaLio.ProjectX.SimSolarSystemNs
 		private Vector3D TransformFromSerializeDataToNormalVec()
 		{
 			uint x1 = this.m_planetNormalParams >> 16;
-			Vector3D targetAxis = Quaternion.AngleAxis((double)x1, Vector3D.up) * Vector3D.right;
+			Vector3D targetAxis = Quaternion.AngleAxis(x1, Vector3D.up) * Vector3D.right;
 			uint x2 = this.m_planetNormalParams & 65535U;
-			Vector3D rt = Quaternion.AngleAxis((double)x2, targetAxis) * Vector3D.up;
+			Vector3D rt = Quaternion.AngleAxis(x2, targetAxis) * Vector3D.up;
 			return rt;
 		}
 
@@ -80,7 +80,7 @@ namespace EllaLio.ProjectX.SimSolarSystemNs
 				this.m_planeNormal = this.TransformFromSerializeDataToNormalVec();
 			}
 			this.m_targetPos = vectorParam;
-			this.m_radius = (double)radiusParam;
+			this.m_radius = radiusParam;
 			SimMovementModuleArroundTargetSyncData arroundTargetSyncData = (SimMovementModuleArroundTargetSyncData)syncData;
 			if ((!UnityEngine.Object.ReferenceEquals(arroundTargetSyncData, null)))
 			{
@@ -145,7 +145,7 @@ namespace EllaLio.ProjectX.SimSolarSystemNs
 				// horizontal distance.
 				if (absY > flatDis)
 				{
-					targetLocalDir.y = flatDis * (double)Math.Sign(targetLocalDir.y);
+					targetLocalDir.y = flatDis * Math.Sign(targetLocalDir.y);
 				}
 				this.UpdateShipKinematicState(targetLocalDir, deltaMillisecond);
 				// Complete once within 10% of the radius of the target point; the check uses

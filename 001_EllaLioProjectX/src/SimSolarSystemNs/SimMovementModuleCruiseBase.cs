@@ -74,7 +74,7 @@ namespace EllaLio.ProjectX.SimSolarSystemNs
 					deltaQuaternion.z = -deltaQuaternion.z;
 					deltaQuaternion.w = -deltaQuaternion.w;
 				}
-				float movingTime = (float)deltaMilliseconds * 0.001f;
+				float movingTime = deltaMilliseconds * 0.001f;
 				// Adds a roll about the nose in proportion to the yaw part of the turn, capped at
 				// 90 degrees of turn (63 degrees of roll).
 				double riRotY = this.GetShipRotAngleValue(deltaQuaternion);
@@ -130,7 +130,7 @@ namespace EllaLio.ProjectX.SimSolarSystemNs
 			double currVelocity = this.m_velocity.w;
 			double maxCruiseSpeed = this.m_paramProvider.GetMaxCruiseSpeed();
 			double inertiaParam = this.m_paramProvider.GetInertiaParam();
-			double periodInSecond = (double)deltaMilliseconds * 0.001;
+			double periodInSecond = deltaMilliseconds * 0.001;
 			this.CurrNeedAccelerate = false;
 			double resultVelocityW;
 			if (currVelocity <= maxCruiseSpeed)
@@ -263,7 +263,7 @@ namespace EllaLio.ProjectX.SimSolarSystemNs
 
 		private void CalcAngularVelocity(double remainingAngle, Quaternion deltaRotation, uint deltaMilliseconds)
 		{
-			float movingTime = (float)deltaMilliseconds * 0.001f;
+			float movingTime = deltaMilliseconds * 0.001f;
 			double angle;
 			Vector3D axis;
 			deltaRotation.ToAngleAxis(out angle, out axis);

@@ -64,7 +64,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             if (audioRes != null)
             {
                 // attention：ShipAudioComponent对象此时是没有父对象, 但是我们要让它成为模型对象的子对象. 所以此时不能Instantiate到模型对象下
-                var go = UnityEngine.Object.Instantiate(audioRes) as GameObject;
+                var go = UnityEngine.Object.Instantiate(audioRes);
                 go.name = "ShipAudioComponent";
                 //挂点
                 go.transform.SetParent(this.transform, false);
@@ -77,7 +77,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             if (asset != null)
             {
                 // attention：JumpingTunnelObj对象此时是没有父对象, 但是我们要让它成为模型对象的子对象. 所以此时不能Instantiate到模型对象下
-                var go = UnityEngine.Object.Instantiate(asset) as GameObject;
+                var go = UnityEngine.Object.Instantiate(asset);
                 go.name = "JumpingTunnelObj";
                 // The world transform is not kept, so the object takes on the ship's local frame
                 // when it is parented.
@@ -99,7 +99,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             if (asset != null)
             {
                 // attention：SpaceDustObj对象此时是没有父对象, 但是我们要让它成为模型对象的子对象. 所以此时不能Instantiate到模型对象下
-                var go = UnityEngine.Object.Instantiate(asset) as GameObject;
+                var go = UnityEngine.Object.Instantiate(asset);
                 go.name = "SpaceDustObj";
                 go.transform.SetParent(this.gameObject.transform, false);
                 go.transform.localPosition = Vector3.zero;
@@ -122,7 +122,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             if (asset != null)
             {
                 // 反射效果的资源对象没有父对象, 因此这里需要把它挂点到当前的SpaceShip下面
-                var go = UnityEngine.Object.Instantiate(asset) as GameObject;
+                var go = UnityEngine.Object.Instantiate(asset);
                 go.name = "ReflectionProbe";
                 go.transform.SetParent(this.gameObject.transform, false);
                 go.transform.localPosition = Vector3.zero;

@@ -23,7 +23,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             }
             // Half extents of the collider box, so each axis samples from -half to +half around
             // the box centre in its local space.
-            Vector3 size = (Vector3)boxCollider.size * 0.5f;
+            Vector3 size = boxCollider.size * 0.5f;
             Vector3 v = new Vector3();
             v.x = UnityEngine.Random.Range(-size.x, size.x);
             v.y = UnityEngine.Random.Range(-size.y, size.y);

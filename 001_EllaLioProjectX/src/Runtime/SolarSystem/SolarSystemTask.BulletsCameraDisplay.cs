@@ -160,9 +160,9 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 			Vector3 cameraWatchCelestialLayerPos = Transform2CelestialLayerLocation(cameraWatchSolarSystemPos);
 
 			m_celestialLayerCtrl.m_celestialCameraSyncCtrl.SyncCameraRootPosition(new Vector3(
-				(float)cameraWatchCelestialLayerPos.x,
-				(float)cameraWatchCelestialLayerPos.y,
-				(float)cameraWatchCelestialLayerPos.z));
+				cameraWatchCelestialLayerPos.x,
+				cameraWatchCelestialLayerPos.y,
+				cameraWatchCelestialLayerPos.z));
 			
 			float cameraOffset = m_shipLayerCtrl.m_shipCameraTransformCtrl.GetCameraDummyLocalOffsetZ();
 			// The offset is rescaled by meters per Unity unit. For example, with 1 m per unit in
@@ -308,7 +308,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 			m_shipLayerCtrl.m_shipCameraOperationCtrl.ClearCameraTrackObj();
 			// The state goes Normal, MiddleDistance, LongDistance, then wraps back to Normal at
 			// Max.
-			m_currWatchState = (SolarSystemShipCameraWatchState)(m_currWatchState + 1);
+			m_currWatchState = m_currWatchState + 1;
 			if (m_currWatchState == SolarSystemShipCameraWatchState.Max)
 			{
 				m_currWatchState = SolarSystemShipCameraWatchState.Normal;

@@ -204,7 +204,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             var curDisplyPerformance = GetDisplayPerformanceLevel();
             // An entry of 2 or less makes Normal-or-lower always pass. An entry of 1 or less makes
             // every level pass.
-            var random = UnityEngine.Random.Range(0f, (float)rateInfo[(int)curDisplyPerformance]);
+            var random = UnityEngine.Random.Range(0f, rateInfo[(int)curDisplyPerformance]);
             return random < (1 * importantBufferRate);
         }
 
@@ -214,7 +214,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         /// </summary>
         protected bool IsMeetRate(int rateValue)
         {
-            var random = UnityEngine.Random.Range(0f, (float)rateValue);
+            var random = UnityEngine.Random.Range(0f, rateValue);
             return random < 1;
         }
 
@@ -515,7 +515,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             }
         }
 
-        private LogicBlockGuildClient LbGuild => PlayerContext.GetLBGuild() as LogicBlockGuildClient;
+        private LogicBlockGuildClient LbGuild => PlayerContext.GetLBGuild();
 
         #endregion
 

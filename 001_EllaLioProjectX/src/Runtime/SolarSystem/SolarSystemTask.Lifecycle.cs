@@ -68,7 +68,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 // handler would stay attached.
                 Action onAssetLoaded = () => {
                     loadedAssetCount++;
-                    UpdateLoadingProcessValue((float)loadedAssetCount/ (float)reserveAssetTotalCount,enterType);
+                    UpdateLoadingProcessValue(loadedAssetCount / (float)reserveAssetTotalCount,enterType);
                 };
                 ResourceManager.Instance.EventOnAssetLoaded+= onAssetLoaded;
 

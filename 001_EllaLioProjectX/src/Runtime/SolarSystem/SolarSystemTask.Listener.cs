@@ -279,7 +279,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 
             var currSelectedTargetItemUIInfo = m_solarSystemUITask.GetCurrSelectedTargetItemUIInfo();
             // With no selected target, id 0 goes to the launch check and, later, to the request.
-            uint targetId = (uint)(currSelectedTargetItemUIInfo == null ? 0 : currSelectedTargetItemUIInfo.GetObjectID());
+            uint targetId = currSelectedTargetItemUIInfo == null ? 0 : currSelectedTargetItemUIInfo.GetObjectID();
             int errCode;
 
             if (!m_selfShipClientObj.GetLBFireControll().CheckForLaunchSuperWeaponEquipGroup(targetId, out errCode, true))
@@ -415,7 +415,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             // A false return means the request could not be sent, so relogin is started rather
             // than a tip being shown.
             bool rt = this.PlayerContext.SendEquipUseReq(weaponEquipInfo.GetStaticWeaponEquipInfo().GetGroupIndex(),
-                                           (uint)(target == null ? 0 : target.GetObjectId()),
+                                           target == null ? 0 : target.GetObjectId(),
                                            weaponEquipInfo.GetStaticWeaponEquipInfo().GetSlotType());
             if (!rt)
             {
@@ -429,7 +429,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             if (!this.PlayerContext.CheckOprationTimeInSpace(true))
                 return;
 
-            bool rt = this.PlayerContext.SendWeaponUseReq(weaponEquipInfo.GetStaticWeaponEquipInfo().GetGroupIndex(), (uint)(target == null ? 0 : target.GetObjectId()));
+            bool rt = this.PlayerContext.SendWeaponUseReq(weaponEquipInfo.GetStaticWeaponEquipInfo().GetGroupIndex(), target == null ? 0 : target.GetObjectId());
             if (!rt)
             {
                 StartReloginUITask();
@@ -447,7 +447,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 
             Debug.LogWarning("攻击前犯罪行为检测2");
             var currSelectedTargetItemUIInfo = m_solarSystemUITask.GetCurrSelectedTargetItemUIInfo();
-            uint targetId = (uint)(currSelectedTargetItemUIInfo == null ? 0 : currSelectedTargetItemUIInfo.GetObjectID());
+            uint targetId = currSelectedTargetItemUIInfo == null ? 0 : currSelectedTargetItemUIInfo.GetObjectID();
             bool rt = this.PlayerContext.SendSuperWeaponReq(targetId);
             if (!rt)
             {

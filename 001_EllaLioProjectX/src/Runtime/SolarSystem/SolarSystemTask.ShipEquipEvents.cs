@@ -88,7 +88,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                         Debug.Log(string.Format("OnInteractionStart.UpdateViewAction InteractionTime: {0}(ms)", targetShip.GetLBInteraction().GetInteractionTime()));
                         // Interaction time is in milliseconds and the effect takes seconds, so it
                         // is divided by 1000; for example, 2500 ms plays a 2.5 s loop channel.
-                        var effectBase = shipEffectCtrl.PlayCommonLoopChannelEffect(effectPath, destShipCtrl, (float)targetShip.GetLBInteraction().GetInteractionTime() / 1000f);
+                        var effectBase = shipEffectCtrl.PlayCommonLoopChannelEffect(effectPath, destShipCtrl, targetShip.GetLBInteraction().GetInteractionTime() / 1000f);
                         m_shipObjId2InteractionEffectDict.Add(ship.GetObjectId(), effectBase);
                     };
                     StartUpdatePipeLine(ctx);

@@ -35,17 +35,17 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 IEnumerable<LBShipFightBuf> allFightBufViewList = ((LogicBlockShipCompBufContainerClient)instance.GetLBBufContainer()).GetAllFightBufViewList();
                 foreach (LBShipFightBuf fightBuf in allFightBufViewList)
                 {
-                    this.OnShipBuffAttached(instance, (LBBufBase)fightBuf, (ILBBufSource)null);
+                    this.OnShipBuffAttached(instance, fightBuf, null);
                 }
                 IEnumerable<LBBufBase> animationBufList = ((LogicBlockShipCompBufContainerClient)instance.GetLBBufContainer()).GetBufListByBufType(BufType.BufType_ShipAnimation);
                 foreach (LBBufBase animationBuf in animationBufList)
                 {
-                    this.OnShipBuffAttached(instance, animationBuf, (ILBBufSource)null);
+                    this.OnShipBuffAttached(instance, animationBuf, null);
                 }
                 IEnumerable<LBBufBase> displayEffectBufList = ((LogicBlockShipCompBufContainerClient)instance.GetLBBufContainer()).GetBufListByBufType(BufType.BufType_PureDisplayEffect);
                 foreach (LBBufBase displayEffectBuf in displayEffectBufList)
                 {
-                    this.OnShipBuffAttached(instance, displayEffectBuf, (ILBBufSource)null);
+                    this.OnShipBuffAttached(instance, displayEffectBuf, null);
                 }
             }
             // NPC and player ship effects are exclusive. Only NPCs play a creation animation, and
@@ -481,7 +481,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 // Low-HP speech when the armour ratio falls to or below the config constant 32
                 // read as a percent. A zero armorMax gives a non-finite
                 // ratio here.
-                if (currArmor / armorMax <= (float)lowArmorPercent / 100f)
+                if (currArmor / armorMax <= lowArmorPercent / 100f)
                 {
                     PlayLogicalSoundUtil.PlaySpeech(LogicalSoundResTableID.LogicalSoundResTableID_AudioVoice_SelfShipLowHP, 1f);
                 }

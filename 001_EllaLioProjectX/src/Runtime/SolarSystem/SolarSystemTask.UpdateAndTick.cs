@@ -471,7 +471,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             var playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (playerCtx != null)
             {
-                var starInfo = playerCtx.ConfigDataLoader.GetConfigDataGEStarResInfo((int)playerCtx.CurrSolarSystemInfo.Star.ArtResourcesId);
+                var starInfo = playerCtx.ConfigDataLoader.GetConfigDataGEStarResInfo(playerCtx.CurrSolarSystemInfo.Star.ArtResourcesId);
                 if (starInfo != null)
                 {
                     var otherResPath = playerCtx.ConfigDataLoader.GetConfigDataGEOtherResPathDataInfo(starInfo.StarLensFlareResID);
@@ -738,7 +738,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 if (m_isMeetTheFirstPvpTargetInFight)
                 {
                     var sailReport = this.PlayerContext.GetLBSailReport();
-                    sailReport.StopRecordSailReportEvent((int)m_GDBSolarSystemInfo.Id, SailReportEventType.SailReportEventType_PvpFight);
+                    sailReport.StopRecordSailReportEvent(m_GDBSolarSystemInfo.Id, SailReportEventType.SailReportEventType_PvpFight);
                 }
                 m_isMeetTheFirstPvpTargetInFight = false;
 
@@ -810,7 +810,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 if ((invadeId == sceneInstanceId && invadeId != 0) ||
                     (signalId == playerSailedSignalId && signalId != 0))
                 {
-                    sailReport.StartRecordSailReportEvent((int)m_GDBSolarSystemInfo.Id,
+                    sailReport.StartRecordSailReportEvent(m_GDBSolarSystemInfo.Id,
                         SailReportEventType.SailReportEventType_Invade);
                 }
             }

@@ -72,8 +72,8 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         /// </summary>
         static public Vector3 GetRandomPointFromVerticalCircleOnSphere(Vector3 normal,Vector3 point,float radius)
         {
-            Vector3D v3dCenter = new Vector3D((double)point.x, (double)point.y, (double)point.z);
-            Vector3D v3dNormal = new Vector3D((double)normal.x,(double)normal.y,(double)normal.z);
+            Vector3D v3dCenter = new Vector3D(point.x, point.y, point.z);
+            Vector3D v3dNormal = new Vector3D(normal.x, normal.y, normal.z);
             
             Sphere3 sphere = new Sphere3(v3dCenter, (double)radius);
             Plane3 plane = new Plane3(v3dNormal, v3dCenter);

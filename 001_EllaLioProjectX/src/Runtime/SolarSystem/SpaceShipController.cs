@@ -834,7 +834,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             if (this.LODDispatch != null)
             {
                 this.LODDispatch.CurrLODController.StartPlayShipAnimation(animaionParamName, animaionParamValue, isTrigger);
-                m_cachedShipAnimatorStateInfo.SetLODAnimationPlayed((int)this.LODDispatch.GetCurrLODLevel());
+                m_cachedShipAnimatorStateInfo.SetLODAnimationPlayed(this.LODDispatch.GetCurrLODLevel());
             }
             m_cachedShipAnimatorStateInfo.OnStart();
         }

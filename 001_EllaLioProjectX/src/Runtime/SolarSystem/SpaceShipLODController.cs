@@ -645,7 +645,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 // empty string, which skips asset loading and leaves the LOD prefab and effect
                 // assets unset.
                 string weaponAssetResPath = GetWeaponEquipArtResource(lbStaticGroup,
-                    (this.ClientSpaceObject as ClientSpaceShip).GetShipConfInfo().GrandFaction);
+                    ClientSpaceObject.GetShipConfInfo().GrandFaction);
                 if (!string.IsNullOrEmpty(weaponAssetResPath))
                 {
                     GameObject weaponAsset = AllocAsset<GameObject>(weaponAssetResPath);
@@ -812,7 +812,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 
         protected int GetSuperWeaponEquipUnitCount(LBSuperWeaponGroupBase lbSuperGroup)
         {
-            return (int) lbSuperGroup.GetConfInfo().UnitCount;
+            return lbSuperGroup.GetConfInfo().UnitCount;
         }
 
         protected int GetSuperWeaponEquipWaveCount(LBSuperWeaponGroupBase lbSuperGroup)
