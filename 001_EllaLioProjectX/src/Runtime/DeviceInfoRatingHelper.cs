@@ -105,7 +105,7 @@ namespace EllaLio.ProjectX.Runtime
                         // Taking the lower of the memory level and the configured GPU level means
                         // a strong GPU never lifts a device past what its memory allows; this
                         // relies on the enum's integer values rising with capability.
-                        return (DeviceRatingLevel)System.Math.Min((int)level, (int)machingItem.Value.DeviceRatingLevel); //the min value will be the performance
+                        return (DeviceRatingLevel)System.Math.Min((int)level, machingItem.Value.DeviceRatingLevel); //the min value will be the performance
                     }
                 }
                 Debug.LogError(string.Format("GetCurrSystemInfoRatingLevel4Android gpuDeviceName: {0} not matched",

@@ -76,7 +76,7 @@ namespace EllaLio.ProjectX.Runtime
                             // different sum makes the block be rebuilt, but two changes that
                             // cancel each other in the sum are not noticed.
                             foreach (var starInfo in ConfigDataHelper.GDBDataLoader.GetGDBGalaxyInfo().Starfields)
-                                if (((ulong)starId & (1ul << starInfo.Id)) != 0)
+                                if ((starId & (1ul << starInfo.Id)) != 0)
                                     ver += (((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBStarMapGuildOccupy().GetStarFieldGuildOccupyStaticInfoVersion(starInfo.Id));
                             if (!File.Exists(MapDataPath(s, x0, y0)))
                             {

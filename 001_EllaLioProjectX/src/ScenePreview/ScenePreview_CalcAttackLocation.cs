@@ -73,7 +73,7 @@ namespace EllaLio.ProjectX.ScenePreview
             var pos = new Vector3[segmentCount];
             for (var i = 0; i < segmentCount; i++)
             {
-                var progress = (float)i / (float)Mathf.Max(1, segmentCount - 1);
+                var progress = i / (float)Mathf.Max(1, segmentCount - 1);
                 pos[i] = startPoint * (1.0f - progress) + endPoint * progress;
             }
 

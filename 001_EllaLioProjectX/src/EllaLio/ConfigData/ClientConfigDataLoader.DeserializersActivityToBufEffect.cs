@@ -32,7 +32,7 @@ namespace EllaLio.ConfigData {
 				// The "as" cast yields null when the deserialized object is not a List of this
 				// type, and the foreach below then throws NullReferenceException instead of
 				// failing with a clearer message.
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataActivityInfo>), protobufExtensionTypeInfo) as List<ConfigDataActivityInfo>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataActivityInfo>), protobufExtensionTypeInfo) as List<ConfigDataActivityInfo>;
 				foreach (var c in asset_data) {
 					// Dictionary.Add throws ArgumentException on a duplicate ID. Entries added
 					// before the duplicate stay in the map, so a failed load leaves the table
@@ -58,7 +58,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataAgeFeatsPoolInfo).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataAgeFeatsPoolInfo>), protobufExtensionTypeInfo) as List<ConfigDataAgeFeatsPoolInfo>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataAgeFeatsPoolInfo>), protobufExtensionTypeInfo) as List<ConfigDataAgeFeatsPoolInfo>;
 				foreach (var c in asset_data) {
 					m_ConfigDataAgeFeatsPoolInfoData.Add(c.ID, c);
 				}
@@ -77,7 +77,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataAgeInfo).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataAgeInfo>), protobufExtensionTypeInfo) as List<ConfigDataAgeInfo>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataAgeInfo>), protobufExtensionTypeInfo) as List<ConfigDataAgeInfo>;
 				foreach (var c in asset_data) {
 					m_ConfigDataAgeInfoData.Add(c.ID, c);
 				}
@@ -96,7 +96,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataAllianceIconBGList).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataAllianceIconBGList>), protobufExtensionTypeInfo) as List<ConfigDataAllianceIconBGList>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataAllianceIconBGList>), protobufExtensionTypeInfo) as List<ConfigDataAllianceIconBGList>;
 				foreach (var c in asset_data) {
 					m_ConfigDataAllianceIconBGListData.Add(c.ID, c);
 				}
@@ -115,7 +115,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataAllianceIconPaintingList).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataAllianceIconPaintingList>), protobufExtensionTypeInfo) as List<ConfigDataAllianceIconPaintingList>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataAllianceIconPaintingList>), protobufExtensionTypeInfo) as List<ConfigDataAllianceIconPaintingList>;
 				foreach (var c in asset_data) {
 					m_ConfigDataAllianceIconPaintingListData.Add(c.ID, c);
 				}
@@ -133,7 +133,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataAmmoInfo).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataAmmoInfo>), protobufExtensionTypeInfo) as List<ConfigDataAmmoInfo>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataAmmoInfo>), protobufExtensionTypeInfo) as List<ConfigDataAmmoInfo>;
 				foreach (var c in asset_data) {
 					m_ConfigDataAmmoInfoData.Add(c.ID, c);
 				}
@@ -152,7 +152,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataAuctionItemInfo).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataAuctionItemInfo>), protobufExtensionTypeInfo) as List<ConfigDataAuctionItemInfo>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataAuctionItemInfo>), protobufExtensionTypeInfo) as List<ConfigDataAuctionItemInfo>;
 				foreach (var c in asset_data) {
 					m_ConfigDataAuctionItemInfoData.Add(c.ID, c);
 				}
@@ -171,7 +171,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataAutoSaleItemListInfo).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataAutoSaleItemListInfo>), protobufExtensionTypeInfo) as List<ConfigDataAutoSaleItemListInfo>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataAutoSaleItemListInfo>), protobufExtensionTypeInfo) as List<ConfigDataAutoSaleItemListInfo>;
 				foreach (var c in asset_data) {
 					m_ConfigDataAutoSaleItemListInfoData.Add(c.ID, c);
 				}
@@ -190,7 +190,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataBattlePassChallangeQuestAccRewardInfo).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataBattlePassChallangeQuestAccRewardInfo>), protobufExtensionTypeInfo) as List<ConfigDataBattlePassChallangeQuestAccRewardInfo>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataBattlePassChallangeQuestAccRewardInfo>), protobufExtensionTypeInfo) as List<ConfigDataBattlePassChallangeQuestAccRewardInfo>;
 				foreach (var c in asset_data) {
 					m_ConfigDataBattlePassChallangeQuestAccRewardInfoData.Add(c.ID, c);
 				}
@@ -209,7 +209,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataBattlePassChallangeQuestGroupInfo).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataBattlePassChallangeQuestGroupInfo>), protobufExtensionTypeInfo) as List<ConfigDataBattlePassChallangeQuestGroupInfo>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataBattlePassChallangeQuestGroupInfo>), protobufExtensionTypeInfo) as List<ConfigDataBattlePassChallangeQuestGroupInfo>;
 				foreach (var c in asset_data) {
 					m_ConfigDataBattlePassChallangeQuestGroupInfoData.Add(c.ID, c);
 				}
@@ -228,7 +228,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataBattlePassLevelInfo).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataBattlePassLevelInfo>), protobufExtensionTypeInfo) as List<ConfigDataBattlePassLevelInfo>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataBattlePassLevelInfo>), protobufExtensionTypeInfo) as List<ConfigDataBattlePassLevelInfo>;
 				foreach (var c in asset_data) {
 					m_ConfigDataBattlePassLevelInfoData.Add(c.ID, c);
 				}
@@ -247,7 +247,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataBattlePassPeriodInfo).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataBattlePassPeriodInfo>), protobufExtensionTypeInfo) as List<ConfigDataBattlePassPeriodInfo>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataBattlePassPeriodInfo>), protobufExtensionTypeInfo) as List<ConfigDataBattlePassPeriodInfo>;
 				foreach (var c in asset_data) {
 					m_ConfigDataBattlePassPeriodInfoData.Add(c.ID, c);
 				}
@@ -266,7 +266,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataBlackMarketShopItemInfo).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataBlackMarketShopItemInfo>), protobufExtensionTypeInfo) as List<ConfigDataBlackMarketShopItemInfo>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataBlackMarketShopItemInfo>), protobufExtensionTypeInfo) as List<ConfigDataBlackMarketShopItemInfo>;
 				foreach (var c in asset_data) {
 					m_ConfigDataBlackMarketShopItemInfoData.Add(c.ID, c);
 				}
@@ -284,7 +284,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataBlueprintCategoryInfo).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataBlueprintCategoryInfo>), protobufExtensionTypeInfo) as List<ConfigDataBlueprintCategoryInfo>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataBlueprintCategoryInfo>), protobufExtensionTypeInfo) as List<ConfigDataBlueprintCategoryInfo>;
 				foreach (var c in asset_data) {
 					m_ConfigDataBlueprintCategoryInfoData.Add(c.ID, c);
 				}
@@ -303,7 +303,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataBlueprintTypeInfo).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataBlueprintTypeInfo>), protobufExtensionTypeInfo) as List<ConfigDataBlueprintTypeInfo>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataBlueprintTypeInfo>), protobufExtensionTypeInfo) as List<ConfigDataBlueprintTypeInfo>;
 				foreach (var c in asset_data) {
 					m_ConfigDataBlueprintTypeInfoData.Add(c.ID, c);
 				}
@@ -321,7 +321,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataBranchStoryCategoryInfo).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataBranchStoryCategoryInfo>), protobufExtensionTypeInfo) as List<ConfigDataBranchStoryCategoryInfo>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataBranchStoryCategoryInfo>), protobufExtensionTypeInfo) as List<ConfigDataBranchStoryCategoryInfo>;
 				foreach (var c in asset_data) {
 					m_ConfigDataBranchStoryCategoryInfoData.Add(c.ID, c);
 				}
@@ -339,7 +339,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataBranchStoryQuestExInfo).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataBranchStoryQuestExInfo>), protobufExtensionTypeInfo) as List<ConfigDataBranchStoryQuestExInfo>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataBranchStoryQuestExInfo>), protobufExtensionTypeInfo) as List<ConfigDataBranchStoryQuestExInfo>;
 				foreach (var c in asset_data) {
 					m_ConfigDataBranchStoryQuestExInfoData.Add(c.ID, c);
 				}
@@ -358,7 +358,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataBranchStoryQuestListInfo).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataBranchStoryQuestListInfo>), protobufExtensionTypeInfo) as List<ConfigDataBranchStoryQuestListInfo>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataBranchStoryQuestListInfo>), protobufExtensionTypeInfo) as List<ConfigDataBranchStoryQuestListInfo>;
 				foreach (var c in asset_data) {
 					m_ConfigDataBranchStoryQuestListInfoData.Add(c.ID, c);
 				}
@@ -377,7 +377,7 @@ namespace EllaLio.ConfigData {
 				if (!inThreading && Application.isPlaying) {
 					protobufExtensionTypeInfo = ProtobufExensionHelper.Handler.GetExtTypeInfo(typeof(ConfigDataBufEffectInfo).FullName);
 				}
-				var asset_data = ((TypeModel)RuntimeTypeModel.Default).Deserialize(asset_stream, null, typeof(List<ConfigDataBufEffectInfo>), protobufExtensionTypeInfo) as List<ConfigDataBufEffectInfo>;
+				var asset_data = RuntimeTypeModel.Default.Deserialize(asset_stream, null, typeof(List<ConfigDataBufEffectInfo>), protobufExtensionTypeInfo) as List<ConfigDataBufEffectInfo>;
 				foreach (var c in asset_data) {
 					m_ConfigDataBufEffectInfoData.Add(c.ID, c);
 				}

@@ -388,7 +388,7 @@ namespace EllaLio.ConfigData
                     GDBSpaceStationNpcTalkerInfo current2 = enumerator2.Current;
                     if (current2.ID == npcId.NpcId)
                     {
-                        return LogicBlockStationContextBase.Convert2ConfigDataNpcTalkerInfo(current2, (GrandFaction)gDBSpaceStationInfo.GrandFaction);
+                        return LogicBlockStationContextBase.Convert2ConfigDataNpcTalkerInfo(current2, gDBSpaceStationInfo.GrandFaction);
                     }
                 }
             }

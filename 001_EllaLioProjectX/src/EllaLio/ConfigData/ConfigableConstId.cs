@@ -1176,7 +1176,7 @@ namespace EllaLio.ConfigData
 		/// Not a row of this table: the key of the astronomical unit in the galaxy-generation
 		/// constants (GEConfigableConstId_AU), read through GetConfigDataGEConfigableConst.
 		/// </summary>
-		DistanceStandardAU = (int)GEConfigableConstId.GEConfigableConstId_AU,
+		DistanceStandardAU = GEConfigableConstId.GEConfigableConstId_AU,
 	}
 	
 }

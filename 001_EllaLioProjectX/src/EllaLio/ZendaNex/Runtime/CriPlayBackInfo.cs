@@ -229,7 +229,7 @@ namespace EllaLio.ZendaNex.Runtime
                     // If everything is found stopped at time T, this returns false on the first
                     // check after T + 30 s. A new playback added before then cancels the
                     // countdown.
-                    m_playBackInfoDeadOutTime = Timer.m_currTime.AddSeconds((double)PlayBackInfoDeadDelayTime);
+                    m_playBackInfoDeadOutTime = Timer.m_currTime.AddSeconds(PlayBackInfoDeadDelayTime);
                 }
                 // 如果已经过了死亡时间则返回false ==> 在调用处会直接删除CriPlayBackInfo
                 else if (m_playBackInfoDeadOutTime < Timer.m_currTime)

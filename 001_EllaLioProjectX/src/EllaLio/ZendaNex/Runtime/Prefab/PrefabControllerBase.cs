@@ -188,7 +188,7 @@ namespace EllaLio.ZendaNex.Runtime.Prefab
             }
             if (typeof(Component).IsAssignableFrom(fieldType) || fieldType.IsInterface)
             {
-                return go.GetComponent(fieldType) as Object;
+                return go.GetComponent(fieldType);
             }
             return null;
         }

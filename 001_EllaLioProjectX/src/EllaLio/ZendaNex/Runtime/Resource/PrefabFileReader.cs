@@ -190,7 +190,7 @@ namespace EllaLio.ZendaNex.Runtime.Resource
                     Debug.LogError(string.Format("PrefabFileReader: no object at {0} from {1}", value.GetString(), owner.name));
                     return true;
                 }
-                converted = type == typeof(GameObject) || type == typeof(UnityEngine.Object) ? (object)go : go.GetComponent(type);
+                converted = type == typeof(GameObject) || type == typeof(UnityEngine.Object) ? go : go.GetComponent(type);
                 return true;
             }
             if (value.ValueKind == JsonValueKind.Array

@@ -88,7 +88,7 @@ namespace EllaLio.ZendaNex.Runtime.TaskNs
         {
             m_isNetworkError = false;
             m_isTimeOut = false;
-            m_timeOutTime = m_netWorkingTimeOut > 0 ? Timer.m_currTime.AddSeconds(m_netWorkingTimeOut) : (DateTime?)null;
+            m_timeOutTime = m_netWorkingTimeOut > 0 ? Timer.m_currTime.AddSeconds(m_netWorkingTimeOut) : null;
 
             RegisterNetworkEvent();
             m_isNetworkEventRegistered = true;

@@ -133,9 +133,9 @@ namespace EllaLio.ZendaNex.Runtime.UI
             // whole numbers, so no decimals are wanted.
             m_decPlace = 0;
             var index = 0;
-            CalculateChars((float)upNum, ref index);
+            CalculateChars(upNum, ref index);
             SetCharAt(18, index++);
-            CalculateChars((float)downNum, ref index);
+            CalculateChars(downNum, ref index);
 
             // Stored so OnEnable can rebuild the fraction. Labels are not kept across Clean.
             m_isDivNumber = true;       // 记录当前设置分子分母情况
@@ -400,8 +400,8 @@ namespace EllaLio.ZendaNex.Runtime.UI
                     SetCharAt(10, index++);
                 }
 
-                decimalValue *= (float)10;
-                priecese *= (float)10;
+                decimalValue *= 10;
+                priecese *= 10;
                 --count;
 
                 var ceil = (int)Math.Ceiling(decimalValue);
@@ -484,8 +484,8 @@ namespace EllaLio.ZendaNex.Runtime.UI
                     SetCharAt(10, index++);
                 }
 
-                decimalValue *= (float)10;
-                priecese *= (float)10;
+                decimalValue *= 10;
+                priecese *= 10;
                 --count;
 
                 var ceil = (int)Math.Ceiling(decimalValue);

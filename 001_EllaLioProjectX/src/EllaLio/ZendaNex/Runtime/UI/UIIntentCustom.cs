@@ -139,7 +139,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
         {
             if (value == null)
             {
-                return SetParam(key, (object)null);
+                return SetParam(key, null);
             }
             object oldValue;
             if (TryGetParam(key, out oldValue) && oldValue is T && EqualityComparer<T>.Default.Equals((T)oldValue, value))

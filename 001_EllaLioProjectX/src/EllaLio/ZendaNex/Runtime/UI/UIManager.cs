@@ -864,7 +864,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
                 m_currRunningUIAction = item;
                 m_currUIActionTimeOutTime = item.m_processTimeOut > 0
                     ? Timer.m_currTime.AddMilliseconds(item.m_processTimeOut)
-                    : (DateTime?)null;
+                    : null;
                 UpdateUIActionWaitingBlock();
                 if (item.m_cbOnStart != null)
                 {
