@@ -139,7 +139,7 @@ namespace GameServer
                     return ErrorCode.ErrCodeGuildYouHaveNoGuild;
                 }
                 var weekStart = now.Date.AddDays(-(((int)now.DayOfWeek + 6) % 7));
-                ack.GuildDynamicInfo = new ProGuildDynamicInfo { Seq = (uint)guild.Version };
+                ack.GuildDynamicInfo = new ProGuildDynamicInfo { Seq = guild.Version };
                 foreach (var member in guild.Members)
                 {
                     ack.GuildDynamicInfo.Contribution += DonatedSince(guild, member, DateTime.MinValue);
@@ -148,7 +148,7 @@ namespace GameServer
                 }
                 ack.SelfDynamicInfo = new ProGuildMemberDynamicInfo
                 {
-                    Seq = (uint)guild.Version,
+                    Seq = guild.Version,
                     Contribution = DonatedSince(guild, account.GameUserId, DateTime.MinValue),
                     ContributionCurrWeek = DonatedSince(guild, account.GameUserId, weekStart),
                     DonateTradeMoneyToday = DonatedSince(guild, account.GameUserId, now.Date),

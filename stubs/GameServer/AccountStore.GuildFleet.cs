@@ -224,7 +224,7 @@ namespace GameServer
         public static uint? FleetPositions(GuildFleet fleet, string gameUserId)
         {
             var index = fleet.Members.FindIndex(m => m.Key == gameUserId);
-            return index >= 0 ? fleet.Members[index].Value : (uint?)null;
+            return index >= 0 ? fleet.Members[index].Value : null;
         }
 
         /// <summary>

@@ -202,12 +202,12 @@ namespace GameServer
                 if (cost.CostType == CostType.CostType_Item)
                 {
                     costs.Add(new CostInfo { CostType = cost.CostType, P1 = cost.P1, P2 = cost.P2,
-                        P3 = LogicBlockProduceBase.CalcProductionRealCostCount(captainProperty, propertiesMulti, (long)(cost.P3 * count), costMulti) });
+                        P3 = LogicBlockProduceBase.CalcProductionRealCostCount(captainProperty, propertiesMulti, cost.P3 * count, costMulti) });
                 }
                 else if (cost.CostType == CostType.CostType_Currency)
                 {
                     costs.Add(new CostInfo { CostType = cost.CostType, P1 = cost.P1,
-                        P2 = LogicBlockProduceBase.CalcProductionRealCostCount(captainProperty, propertiesMulti, (long)(cost.P2 * count), costMulti) });
+                        P2 = LogicBlockProduceBase.CalcProductionRealCostCount(captainProperty, propertiesMulti, cost.P2 * count, costMulti) });
                 }
             }
             return costs;

@@ -279,7 +279,7 @@ namespace GameServer
             {
                 foreach (var item in mail.MailInfo.AttchmentList)
                 {
-                    var updates = character.ChangeItemCount((StoreItemType)item.ItemType, item.ConfigId, (int)item.Count);
+                    var updates = character.ChangeItemCount((StoreItemType)item.ItemType, item.ConfigId, item.Count);
                     ack.StoreItemUpdateList.AddRange(updates);
                     var slot = updates[0].Item;
                     m_log(string.Format("{0}: item {1} x{2} into the item store (slot {3}, now {4})", m_name, item.ConfigId, item.Count, slot.Index, slot.ItemInfo.Count));
@@ -391,7 +391,7 @@ namespace GameServer
                 {
                     foreach (var item in mail.MailInfo.AttchmentList)
                     {
-                        ack.StoreItemUpdateList.AddRange(character.ChangeItemCount((StoreItemType)item.ItemType, item.ConfigId, (int)item.Count));
+                        ack.StoreItemUpdateList.AddRange(character.ChangeItemCount((StoreItemType)item.ItemType, item.ConfigId, item.Count));
                     }
                     mail.MailInfo.AttchmentList.Clear();
                 }

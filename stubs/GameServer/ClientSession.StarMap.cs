@@ -164,7 +164,7 @@ namespace GameServer
             var planet = type == NavigationNodeType.Celestial && system.Info.Planets != null ? system.Info.Planets.Find(p => p.Id == id) : null;
             return planet != null ? SimSolarSystem.CalcJumpTargetPos(new Dest.Math.Vector3D(planet.LocationX, planet.LocationY, planet.LocationZ), currLocation, planet.Radius)
                 : type == NavigationNodeType.Celestial && system.Info.Star != null && system.Info.Star.Id == id ? SimSolarSystem.CalcJumpTargetPos(Dest.Math.Vector3D.zero, currLocation, system.Info.Star.Radius)
-                : (Dest.Math.Vector3D?)null;
+                : null;
         }
 
         /// <summary>

@@ -45,14 +45,14 @@ namespace ProjectX.Tests.Alliance
                 Assert.Equal(0, ally.Ask<AllianceInviteAcceptAck>(new AllianceInviteAcceptReq { AllianceId = allianceId, InstanceId = invite.InstanceId }).Result);
 
                 Assert.Equal(0, world.Run(new AllianceInfoReqNetworkTask(allianceId)).Result);
-                var alliance = ((LogicBlockGuildClient)world.Ctx.GetLBGuild()).GetAllianceInfo();
+                var alliance = world.Ctx.GetLBGuild().GetAllianceInfo();
                 Assert.Equal(new[] { "Star Wardens", "Iron Vanguard" }, alliance.m_memberList.Select(member => member.m_guildInfo.m_name));
 
                 // A member guild that does not lead the alliance invites no one.
                 Assert.Equal(-2603, ally.Ask<AllianceInviteAck>(new AllianceInviteReq { AllianceId = allianceId, GuildId = 1 }).Result);
                 Assert.Equal(0, ally.Ask<AllianceMemberLeaveAck>(new AllianceMemberLeaveReq { AllianceId = allianceId }).Result);
                 world.Run(new AllianceInfoReqNetworkTask(allianceId));
-                Assert.Single(((LogicBlockGuildClient)world.Ctx.GetLBGuild()).GetAllianceInfo().m_memberList);
+                Assert.Single(world.Ctx.GetLBGuild().GetAllianceInfo().m_memberList);
             }
         }
 

@@ -44,7 +44,7 @@ namespace ProjectX.Tests.Alliance
                 Assert.Equal(ErrorCode.ErrCodeGuildSovereignWarSolarSystemBattleStatusError, world.Run(new GuildSovereignBattleStartUITask.GuildSovereignBattleStartReqNetTask(25003)).Result);
 
                 Assert.Equal(0, world.Run(new GuildSolarSystemInfoReqNetTask(25003, 0, 0, true)).m_result);
-                var battle = ((LogicBlockGuildClient)world.Ctx.GetLBGuild()).GetGuildSolarSystemInfo(25003).GetSovereignBattleSimpleInfo();
+                var battle = world.Ctx.GetLBGuild().GetGuildSolarSystemInfo(25003).GetSovereignBattleSimpleInfo();
                 Assert.Equal(GuildBattleStatus.Declaration, battle.m_status);
                 Assert.Equal("Star Wardens", battle.m_attackerGuildInfo.m_name);
                 Assert.Equal("Iron Vanguard", battle.m_defenderGuildInfo.m_name);
@@ -62,7 +62,7 @@ namespace ProjectX.Tests.Alliance
                 Assert.True(world.Ctx.SendGMReq("GMGUILDOCCUPY SolarSystemId 25003"));
                 Assert.Equal(0, star.Ask<GuildCreateAck>(new GuildCreateReq { Name = "Star Wardens", CodeName = "STAR", LanguageType = chinese, LogoInfo = new ProGuildLogoInfo() }).Result);
                 Assert.Equal(0, star.Ask<GuildSovereignBattleStartAck>(new GuildSovereignBattleStartReq { SolarSystemId = 25003 }).Result);
-                var lbGuild = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+                var lbGuild = world.Ctx.GetLBGuild();
 
                 // The report of the battle while declared; another battle's is refused.
                 Assert.Equal(0, world.Run(new GuildBattleReportInfoReqNetTask(1)).Result);

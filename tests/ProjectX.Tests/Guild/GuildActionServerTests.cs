@@ -36,7 +36,7 @@ namespace ProjectX.Tests.Guild
                 var created = world.Run(new GuildActionCreateReq(PirateInvasion, Epsilon)).ActionCreateAck;
                 Assert.Equal(0, created.Result);
                 Assert.Equal(Epsilon, created.GuildAction.SolarSystemId);
-                var lb = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+                var lb = world.Ctx.GetLBGuild();
                 Assert.Single(lb.GetGuildActionInfos()[Epsilon]);
                 Assert.False(GuildActionUITask.IsActionFailed(lb.GetGuildActionInfos()[Epsilon][0]));
 

@@ -35,7 +35,7 @@ namespace ProjectX.Tests.Guild
                 Assert.True(world.Ctx.SendGMReq("GMGUILDADDITEM ItemType 8 ConfigId 34201 Count 2"));
                 Assert.Equal(0, world.Run(new GuildOccupiedSolarSystemInfoReqNetTask()).m_result);
                 Assert.Equal(0, world.Run(new GuildItemStoreInfoReqNetTask(true)).m_result);
-                var lb = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+                var lb = world.Ctx.GetLBGuild();
                 var guild = lb.GetSelfGuild();
                 Assert.True(guild.IsSolarSystemOccupied(Alpha));
 
@@ -73,7 +73,7 @@ namespace ProjectX.Tests.Guild
         // Asks for Alpha's buildings until the headquarters has the status (a deploy takes 5 s).
         private static void WaitFor(GuildServerWorld world, GuildBuildingStatus status)
         {
-            var lb = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+            var lb = world.Ctx.GetLBGuild();
             var clock = Stopwatch.StartNew();
             while (true)
             {

@@ -48,7 +48,7 @@ namespace ProjectX.Tests.Guild
                 Deploy(world, GuildBuildingType.GuildBuildingType_GuildFlagShipHangar);
 
                 Assert.Equal(0, world.Run(new GuildFlagShipHangarDataSyncNetTask(true, true)).Result);
-                var lb = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+                var lb = world.Ctx.GetLBGuild();
                 var hangar = lb.GetGuildFlagShipHangarBySolarSystemId(Alpha);
                 Assert.Equal(2, lb.GetHangarUnlockSlotCount(hangar));
                 var hangarId = hangar.GetReadOnlyBasicInfo().m_buildingInstanceId;
@@ -80,7 +80,7 @@ namespace ProjectX.Tests.Guild
         private static void Deploy(GuildServerWorld world, GuildBuildingType type)
         {
             Assert.Equal(0, world.Run(new GuildBuildingDeployUpgradeReqNetTask(Alpha, (int)type)).m_result);
-            var lb = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+            var lb = world.Ctx.GetLBGuild();
             var clock = Stopwatch.StartNew();
             while (true)
             {

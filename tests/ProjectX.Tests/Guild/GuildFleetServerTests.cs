@@ -23,7 +23,7 @@ namespace ProjectX.Tests.Guild
             {
                 var chinese = (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese;
                 Assert.Equal(0, world.Run(new GuildCreateReqNetworkTask("Star Wardens", "STAR", chinese, (int)GuildJoinPolicy.AutoJoin, new ProGuildLogoInfo())).Result);
-                var guild = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+                var guild = world.Ctx.GetLBGuild();
 
                 Assert.Equal(0, world.Run(new GuildFleetCreateReqNetTask("First Wing")).Result);
                 Assert.Equal(0, world.Run(new GuildFleetListSimpleInfoReqNetTask()).Result);
@@ -69,7 +69,7 @@ namespace ProjectX.Tests.Guild
             {
                 var chinese = (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese;
                 Assert.Equal(0, world.Run(new GuildCreateReqNetworkTask("Star Wardens", "STAR", chinese, (int)GuildJoinPolicy.AutoJoin, new ProGuildLogoInfo())).Result);
-                var guild = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+                var guild = world.Ctx.GetLBGuild();
                 Assert.Equal(0, world.Run(new GuildFleetCreateReqNetTask("First Wing")).Result);
                 Assert.Equal(0, world.Run(new GuildFleetCreateReqNetTask("Second Wing")).Result);
                 Assert.Equal(0, world.Run(new GuildFleetListSimpleInfoReqNetTask()).Result);

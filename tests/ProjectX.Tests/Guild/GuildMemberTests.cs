@@ -63,7 +63,7 @@ namespace ProjectX.Tests.Guild
                 Assert.Equal(0, recruit.Ask<GuildLeaveAck>(new GuildLeaveReq()).Result);
                 Assert.Equal(-1830, world.Run(new GuildInfoEditNetTask(GuildInfoEditNetTask.GuildInfoEditAction.Quit)).m_result);
                 world.Run(new GuildMemberListInfoReqNetTask());
-                Assert.Equal(new[] { "Ada Stone" }, ((LogicBlockGuildClient)world.Ctx.GetLBGuild()).GetMemberListInfo().m_members.Select(member => member.m_runtimeInfo.m_name));
+                Assert.Equal(new[] { "Ada Stone" }, world.Ctx.GetLBGuild().GetMemberListInfo().m_members.Select(member => member.m_runtimeInfo.m_name));
             }
         }
 
@@ -78,7 +78,7 @@ namespace ProjectX.Tests.Guild
                 {
                     Assert.Equal(0, recruit.Ask<GuildJoinAck>(new GuildJoinReq { GuildId = world.Ctx.GetLBGuild().GetGuildId() }).Result);
                 }
-                var guild = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+                var guild = world.Ctx.GetLBGuild();
                 GuildMemberInfo kai = null;
                 world.Tick(() =>
                 {

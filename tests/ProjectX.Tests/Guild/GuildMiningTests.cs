@@ -22,7 +22,7 @@ namespace ProjectX.Tests.Guild
             {
                 var chinese = (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese;
                 Assert.Equal(0, world.Run(new GuildCreateReqNetworkTask("Star Wardens", "STAR", chinese, (int)GuildJoinPolicy.AutoJoin, new ProGuildLogoInfo())).Result);
-                var guild = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+                var guild = world.Ctx.GetLBGuild();
 
                 Assert.Equal(0, world.Run(new GuildMiningBalanceTimeInfoReqNetTask()).m_result);
                 Assert.Equal(0, guild.GetGuildMiningBalanceTimeHour());

@@ -35,7 +35,7 @@ namespace ProjectX.Tests.Guild
 
                 // No factory yet: no line.
                 Assert.Equal(0, world.Run(new GetGuildProductionInfoReqNetTask(0)).Result);
-                var lb = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+                var lb = world.Ctx.GetLBGuild();
                 Assert.Empty(lb.GetGuildProductionLineList());
                 Assert.Equal(0, world.Run(new GuildBuildingDeployUpgradeReqNetTask(Alpha, (int)GuildBuildingType.GuildBuildingType_GuildHQ)).m_result);
                 Thread.Sleep(5500);

@@ -28,7 +28,7 @@ namespace ProjectX.Tests.Guild
             {
                 var chinese = (int)GuildAllianceLanguageType.GuildAllianceLanguageType_Chinese;
                 Assert.Equal(0, world.Run(new GuildCreateReqNetworkTask("Star Wardens", "STAR", chinese, (int)GuildJoinPolicy.AutoJoin, new ProGuildLogoInfo())).Result);
-                var guild = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+                var guild = world.Ctx.GetLBGuild();
                 Assert.True(world.Ctx.SendGMReq("GMADDCURRENCY CurrencyType 2 Count 1000"));
                 world.Tick(() => world.Ctx.GetLBCharacter().GetTradeMoney() == 1000);
                 Assert.Equal(0, world.Run(new GuildDonateTradeMoneyReqNetTask(650)).m_result);

@@ -31,7 +31,7 @@ namespace ProjectX.Tests.Guild
                 Assert.True(world.Ctx.SendGMReq("GMGUILDOCCUPY SolarSystemId 1001"));
                 Assert.True(world.Ctx.SendGMReq("GMGUILDADDITEM ItemType 8 ConfigId 34201 Count 1"));
                 Assert.True(world.Ctx.SendGMReq("GMGUILDADDITEM ItemType 8 ConfigId 34202 Count 1"));
-                var lb = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+                var lb = world.Ctx.GetLBGuild();
                 Assert.Equal(0, world.Run(new GetGuildTradePortExtraInfoListNetTask(lb.GetGuildTradePortDataVersion())).Result);
                 Assert.Empty(lb.GetGuildTradePortExtraInfoList());
                 Assert.Equal(ErrorCode.ErrorCodeGuildTradePortNotFound, world.Run(new SendGuildTradePurchaseOrderCreateNetTask(Alpha, StoreItemType.StoreItemType_Normal, Ore, 10, 30)).Result);
@@ -63,7 +63,7 @@ namespace ProjectX.Tests.Guild
         {
             Assert.Equal(0, world.Run(new GuildItemStoreInfoReqNetTask(true)).m_result);
             Assert.Equal(0, world.Run(new GuildBuildingDeployUpgradeReqNetTask(Alpha, (int)type)).m_result);
-            var lb = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+            var lb = world.Ctx.GetLBGuild();
             var clock = Stopwatch.StartNew();
             while (true)
             {

@@ -31,7 +31,7 @@ namespace ProjectX.Tests.Guild
                 Assert.Equal(700UL, world.Ctx.GetLBCharacter().GetTradeMoney());
                 Assert.Equal(-1847, world.Run(new GuildDonateTradeMoneyReqNetTask(701)).m_result);
 
-                var guild = (LogicBlockGuildClient)world.Ctx.GetLBGuild();
+                var guild = world.Ctx.GetLBGuild();
                 Assert.Equal(0, world.Run(new GuildCurrencyInfoReqNetTask(true)).m_result);
                 Assert.Equal(300UL, guild.GetGuildCurrency().m_tradeMoney);
                 var wallet = world.Run(new GuildWalletInfoReqNetTask());

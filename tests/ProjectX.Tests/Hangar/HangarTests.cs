@@ -126,7 +126,7 @@ namespace ProjectX.Tests.Hangar
             // does not take it (a low slot) is refused there and the slot stays empty.
             var ship = m_ctx.GetLBShipHangars().GetLBStaticPlayerShipByHangarIndex(0) as LBStaticPlayerShipClient;
             var fake = ship.CreateFakeStaticShip();
-            var setup = (fake as ILBStaticPlayerShip).GetLBWeaponEquipSetup() as LogicBlockShipCompFakeWeaponEquipSetupClient4PlayerShip;
+            var setup = fake.GetLBWeaponEquipSetup() as LogicBlockShipCompFakeWeaponEquipSetupClient4PlayerShip;
             var low = fake.GetLBWeaponEquip().GetLowSlotGroup(0);
             Assert.False(setup.SetItem2SlotGroup(low, StoreItemType.StoreItemType_Weapon, 23001));
             Assert.True(low.IsGroupEmpty());

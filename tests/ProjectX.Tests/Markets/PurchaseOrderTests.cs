@@ -44,7 +44,7 @@ namespace ProjectX.Tests.Markets
                 Assert.Contains(run.ServerLog, line => line.EndsWith("GuildPurchaseOrderCreateReq 31003 x1 -> -1861"));
                 Assert.Contains("采购订单已发布", tips);
                 Assert.Contains("该物品已有采购订单", tips);
-                var guild = (LogicBlockGuildClient)((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild();
+                var guild = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild();
                 var order = Assert.Single(guild.GetGuildPurchaseOrderListInfo());
                 Assert.Equal(31003, order.m_auctionItemId);
                 Assert.Equal(2, order.m_restItemCount);

@@ -178,7 +178,7 @@ namespace ProjectX.Tests.Quests
         [Fact]
         public void TheSupplyRunsConfirmOffersPatrolOrdersWhichTheBackgroundDialogTakes()
         {
-            var lbQuest = (EllaLio.ProjectX.Common.Client.LogicBlockQuestClient)m_ctx.GetLBQuest();
+            var lbQuest = m_ctx.GetLBQuest();
             Assert.False(lbQuest.IsQuestInWaitForAcceptList(PatrolOrders));
             Assert.Null(lbQuest.GetFirstWaitingAutoAcceptQuest());
             CompleteChapterOne();
