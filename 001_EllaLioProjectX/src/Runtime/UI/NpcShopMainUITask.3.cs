@@ -67,8 +67,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public static UITaskBase StartNpcShopMainUITask_TradeSale(Action<bool> onEnd = null, bool isLegal = false, UIIntent returnIntent = null, IUIBackgroundManager backgroundManager = null)
         {
-            bool flag = ((ProjectXPlayerContext) GameManager.Instance.PlayerContext).GetLBCharacter().IsStayWithMotherShip();
-            string mode = !flag ? NpcShopMainUITaskMode_SellFromShipStore : NpcShopMainUITaskMode_SellFromItemStore;
+            bool isStayWithMotherShip = ((ProjectXPlayerContext) GameManager.Instance.PlayerContext).GetLBCharacter().IsStayWithMotherShip();
+            string mode = !isStayWithMotherShip ? NpcShopMainUITaskMode_SellFromShipStore : NpcShopMainUITaskMode_SellFromItemStore;
             UIIntentReturnable uiIntent = new UIIntentReturnable(returnIntent, TaskName, mode, null);
             uiIntent.SetParam(ParamKeyIsTradeSaleShop, true);
             // Later steps pick the trade-sale NPC by this flag, so legal and illegal goods go to
@@ -398,12 +398,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             int currModeSelectType = (int) this.GetCurrModeSelectType();
             if (this.m_categoryToTypeDict.ContainsKey(currModeSelectCategory))
             {
-                List<int> list = this.m_categoryToTypeDict[currModeSelectCategory];
+                List<int> selectedCategoryTypes = this.m_categoryToTypeDict[currModeSelectCategory];
                 // An empty list leaves the invalid type selected, because there is nothing valid
                 // to pick.
-                if (!list.Contains(currModeSelectType) && (list.Count > 0))
+                if (!selectedCategoryTypes.Contains(currModeSelectType) && (selectedCategoryTypes.Count > 0))
                 {
-                    this.SetCurrModeSelectType(list[0]);
+                    this.SetCurrModeSelectType(selectedCategoryTypes[0]);
                 }
             }
             else if (this.m_categoryToTypeDict.Count > 0)
@@ -417,11 +417,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                             break;
                         }
                         KeyValuePair<NpcShopItemCategory, List<int>> pair = enumerator.Current;
-                        List<int> list2 = this.m_categoryToTypeDict[pair.Key];
-                        if (list2.Count > 0)
+                        List<int> categoryTypes = this.m_categoryToTypeDict[pair.Key];
+                        if (categoryTypes.Count > 0)
                         {
                             this.SetCurrModeSelectCategory(pair.Key);
-                            this.SetCurrModeSelectType(list2[0]);
+                            this.SetCurrModeSelectType(categoryTypes[0]);
                             break;
                         }
                     }
@@ -472,11 +472,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                                 {
                                     while (enumerator3.MoveNext())
                                     {
-                                        float num;
+                                        float itemPrice;
                                         LBShipStoreItemBase current = enumerator3.Current;
                                         // Only items the NPC shop will buy are counted, so
                                         // categories with nothing to sell come out empty.
-                                        if (this.CheckItemCanSaleInNpcShop(current.GetItemType(), current.GetItemConf<object>(), current.GetConfigId(), out num, false, NpcShopItemType.NpcShopItemType_Invalid))
+                                        if (this.CheckItemCanSaleInNpcShop(current.GetItemType(), current.GetItemConf<object>(), current.GetConfigId(), out itemPrice, false, NpcShopItemType.NpcShopItemType_Invalid))
                                         {
                                             NpcShopItemUIInfo item = new NpcShopItemUIInfo {
                                                 m_itemConfigId = current.GetConfigId(),
@@ -491,11 +491,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                         }
                         else if (currMode == NpcShopMainUITaskMode_SellFromItemStore)
                         {
-                            List<NpcShopItemUIInfo> list3 = new List<NpcShopItemUIInfo>();
+                            List<NpcShopItemUIInfo> saleItemList = new List<NpcShopItemUIInfo>();
                             if (this.m_isTradeSaleShop)
                             {
-                                List<TradeNpcShopItemInfo> list4 = ((LogicBlockTradeClient) PlayerCtx.GetLBTrade()).GetCurrTradeNpcShopItemInfos();
-                                using (List<TradeNpcShopItemInfo>.Enumerator enumerator4 = list4.GetEnumerator())
+                                List<TradeNpcShopItemInfo> currTradeNpcShopItemInfos = ((LogicBlockTradeClient) PlayerCtx.GetLBTrade()).GetCurrTradeNpcShopItemInfos();
+                                using (List<TradeNpcShopItemInfo>.Enumerator enumerator4 = currTradeNpcShopItemInfos.GetEnumerator())
                                 {
                                     while (enumerator4.MoveNext())
                                     {
@@ -504,7 +504,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                                             m_itemConfigId = current.m_tradeItemId,
                                             m_itemType = StoreItemType.StoreItemType_Normal
                                         };
-                                        list3.Add(item);
+                                        saleItemList.Add(item);
                                     }
                                 }
                             }
@@ -515,20 +515,20 @@ namespace EllaLio.ProjectX.Runtime.UI
                                 {
                                     while (enumerator5.MoveNext())
                                     {
-                                        float num;
+                                        float itemPrice;
                                         LBStoreItemClient p = enumerator5.Current;
-                                        if (this.CheckItemCanSaleInNpcShop(p.GetItemType(), p.GetConfigInfo<object>(), p.GetConfId(), out num, false, NpcShopItemType.NpcShopItemType_Invalid))
+                                        if (this.CheckItemCanSaleInNpcShop(p.GetItemType(), p.GetConfigInfo<object>(), p.GetConfId(), out itemPrice, false, NpcShopItemType.NpcShopItemType_Invalid))
                                         {
                                             NpcShopItemUIInfo item = new NpcShopItemUIInfo {
                                                 m_itemConfigId = p.GetConfId(),
                                                 m_itemType = p.GetItemType()
                                             };
-                                            list3.Add(item);
+                                            saleItemList.Add(item);
                                         }
                                     }
                                 }
                             }
-                            this.m_categoryToTypeDict = this.UpdateDataCache_UpdateCategoryAndTypeForSellMode(list3);
+                            this.m_categoryToTypeDict = this.UpdateDataCache_UpdateCategoryAndTypeForSellMode(saleItemList);
                         }
                     }
                     else
@@ -550,9 +550,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                         KeyValuePair<NpcShopItemCategory, List<int>> pair = enumerator6.Current;
                         if (pair.Value != null)
                         {
-                            foreach (int num3 in pair.Value)
+                            foreach (int shopItemType in pair.Value)
                             {
-                                this.m_typeToCategoryDict[num3] = pair.Key;
+                                this.m_typeToCategoryDict[shopItemType] = pair.Key;
                             }
                         }
                     }
@@ -586,43 +586,43 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // The config lookups are not null-checked. A sale item id with no item or type
                     // config would throw here.
                     ConfigDataNpcShopItemInfo configDataNpcShopItemInfo = ConfigDataLoader.GetConfigDataNpcShopItemInfo(enumerator2.Current.Key);
-                    NpcShopItemCategory category2 = ConfigDataLoader.GetConfigDataNpcShopItemTypeInfo((int) configDataNpcShopItemInfo.ShopItemType).Category;
-                    List<int> list = dictionary[category2];
-                    if (list.Count == 0)
+                    NpcShopItemCategory itemCategory = ConfigDataLoader.GetConfigDataNpcShopItemTypeInfo((int) configDataNpcShopItemInfo.ShopItemType).Category;
+                    List<int> typeList = dictionary[itemCategory];
+                    if (typeList.Count == 0)
                     {
-                        list.Add((int) configDataNpcShopItemInfo.ShopItemType);
+                        typeList.Add((int) configDataNpcShopItemInfo.ShopItemType);
                         continue;
                     }
-                    // index stays -1 when an equal value is found, which skips the insert. num2
+                    // index stays -1 when an equal value is found, which skips the insert. scanIndex
                     // reaches Count only when every element is smaller, so the value is appended.
                     int index = -1;
-                    int num2 = 0;
+                    int scanIndex = 0;
                     while (true)
                     {
-                        int num3 = list[num2];
-                        if (num3 == ((int) configDataNpcShopItemInfo.ShopItemType))
+                        int existingType = typeList[scanIndex];
+                        if (existingType == ((int) configDataNpcShopItemInfo.ShopItemType))
                         {
                             break;
                         }
-                        if (num3 > ((int) configDataNpcShopItemInfo.ShopItemType))
+                        if (existingType > ((int) configDataNpcShopItemInfo.ShopItemType))
                         {
-                            index = num2;
+                            index = scanIndex;
                             break;
                         }
-                        int num4 = num2 + 1;
-                        num2 = num4;
-                        if (num4 >= list.Count)
+                        int nextIndex = scanIndex + 1;
+                        scanIndex = nextIndex;
+                        if (nextIndex >= typeList.Count)
                         {
                             break;
                         }
                     }
-                    if (num2 == list.Count)
+                    if (scanIndex == typeList.Count)
                     {
-                        index = list.Count;
+                        index = typeList.Count;
                     }
                     if (index != -1)
                     {
-                        list.Insert(index, (int) configDataNpcShopItemInfo.ShopItemType);
+                        typeList.Insert(index, (int) configDataNpcShopItemInfo.ShopItemType);
                     }
                 }
             }
@@ -658,42 +658,42 @@ namespace EllaLio.ProjectX.Runtime.UI
                         continue;
                     }
                     NpcShopItemCategory category = configDataNpcShopItemTypeInfo.Category;
-                    List<int> list = dictionary[category];
-                    if (list.Count == 0)
+                    List<int> typeList = dictionary[category];
+                    if (typeList.Count == 0)
                     {
-                        list.Add(configDataNpcShopItemTypeInfo.ID);
+                        typeList.Add(configDataNpcShopItemTypeInfo.ID);
                         continue;
                     }
                     // Insertion search: stop on a duplicate, insert before the first larger ID, or
                     // append when the scan runs off the end.
                     int index = -1;
-                    int num2 = 0;
+                    int scanIndex = 0;
                     while (true)
                     {
-                        int num3 = list[num2];
-                        if (num3 == configDataNpcShopItemTypeInfo.ID)
+                        int existingTypeId = typeList[scanIndex];
+                        if (existingTypeId == configDataNpcShopItemTypeInfo.ID)
                         {
                             break;
                         }
-                        if (num3 > configDataNpcShopItemTypeInfo.ID)
+                        if (existingTypeId > configDataNpcShopItemTypeInfo.ID)
                         {
-                            index = num2;
+                            index = scanIndex;
                             break;
                         }
-                        int num4 = num2 + 1;
-                        num2 = num4;
-                        if (num4 >= list.Count)
+                        int nextIndex = scanIndex + 1;
+                        scanIndex = nextIndex;
+                        if (nextIndex >= typeList.Count)
                         {
                             break;
                         }
                     }
-                    if (num2 == list.Count)
+                    if (scanIndex == typeList.Count)
                     {
-                        index = list.Count;
+                        index = typeList.Count;
                     }
                     if (index != -1)
                     {
-                        list.Insert(index, configDataNpcShopItemTypeInfo.ID);
+                        typeList.Insert(index, configDataNpcShopItemTypeInfo.ID);
                     }
                 }
             }
