@@ -112,20 +112,20 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Any state other than the three listed leaves the suffix empty, so the text still
             // ends with the separating hyphen.
-            string text = string.Empty;
+            string resultText = string.Empty;
             switch (resultState)
             {
                 case DelegateMissionState.Complete:
-                    text = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateQuest_Success, new object[0]);
+                    resultText = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateQuest_Success, new object[0]);
                     break;
                 case DelegateMissionState.Cancel:
-                    text = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateQuest_Fail, new object[0]);
+                    resultText = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateQuest_Fail, new object[0]);
                     break;
                 case DelegateMissionState.CancelByPlayer:
-                    text = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateQuest_Cancel, new object[0]);
+                    resultText = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateQuest_Cancel, new object[0]);
                     break;
             }
-            this.QuestNameAndResultText.text = string.Format("{0}-{1}", name, text);
+            this.QuestNameAndResultText.text = string.Format("{0}-{1}", name, resultText);
         }
 
         private void SetPvpInfoTip(List<DelegateMissionInvadeInfo> pvpInfoList)
@@ -142,46 +142,46 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void SetPvpInfoText(DelegateMissionInfo info)
         {
             List<DelegateMissionInvadeInfo> invadeInfoList = info.m_invadeInfoList;
-            bool flag = info.m_state == DelegateMissionState.Complete;
-            bool flag2 = info.m_state == DelegateMissionState.CancelByPlayer;
-            bool flag3 = invadeInfoList != null && invadeInfoList.Count > 0;
-            string text = string.Empty;
-            string text2 = string.Empty;
-            if (!flag3)
+            bool isComplete = info.m_state == DelegateMissionState.Complete;
+            bool isCancelByPlayer = info.m_state == DelegateMissionState.CancelByPlayer;
+            bool hasInvader = invadeInfoList != null && invadeInfoList.Count > 0;
+            string infoText = string.Empty;
+            string invaderName = string.Empty;
+            if (!hasInvader)
             {
-                text = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_NoInvade, new object[0]);
+                infoText = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_NoInvade, new object[0]);
             }
-            else if (flag || flag2)
+            else if (isComplete || isCancelByPlayer)
             {
                 if (invadeInfoList.Count == 1)
                 {
                     PlayerSimpleInfo playerInfo = invadeInfoList[0].m_playerInfo;
-                    text2 = CharacterUIHelper.GetPlayerFullName(playerInfo.m_playerName, playerInfo.m_guildCodeName);
-                    text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_BeInvadedFailWithSingleShip, new object[0]), text2);
+                    invaderName = CharacterUIHelper.GetPlayerFullName(playerInfo.m_playerName, playerInfo.m_guildCodeName);
+                    infoText = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_BeInvadedFailWithSingleShip, new object[0]), invaderName);
                 }
                 else
                 {
                     // With two or more raiders, only the last entry in the list is named, and the
                     // "more ship" string carries the rest of the meaning. Reordering the list
                     // changes which raider is shown.
-                    PlayerSimpleInfo playerInfo2 = invadeInfoList[invadeInfoList.Count - 1].m_playerInfo;
-                    text2 = CharacterUIHelper.GetPlayerFullName(playerInfo2.m_playerName, playerInfo2.m_guildCodeName);
-                    text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_BeInvadedFailWithMoreShip, new object[0]), text2);
+                    PlayerSimpleInfo lastPlayerInfo = invadeInfoList[invadeInfoList.Count - 1].m_playerInfo;
+                    invaderName = CharacterUIHelper.GetPlayerFullName(lastPlayerInfo.m_playerName, lastPlayerInfo.m_guildCodeName);
+                    infoText = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_BeInvadedFailWithMoreShip, new object[0]), invaderName);
                 }
             }
             else if (invadeInfoList.Count == 1)
             {
-                PlayerSimpleInfo playerInfo3 = invadeInfoList[0].m_playerInfo;
-                text2 = CharacterUIHelper.GetPlayerFullName(playerInfo3.m_playerName, playerInfo3.m_guildCodeName);
-                text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_BeInvadedSuccessWithSingleShip, new object[0]), text2);
+                PlayerSimpleInfo playerInfo = invadeInfoList[0].m_playerInfo;
+                invaderName = CharacterUIHelper.GetPlayerFullName(playerInfo.m_playerName, playerInfo.m_guildCodeName);
+                infoText = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_BeInvadedSuccessWithSingleShip, new object[0]), invaderName);
             }
             else
             {
-                PlayerSimpleInfo playerInfo4 = invadeInfoList[invadeInfoList.Count - 1].m_playerInfo;
-                text2 = CharacterUIHelper.GetPlayerFullName(playerInfo4.m_playerName, playerInfo4.m_guildCodeName);
-                text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_BeInvadedSucessWithMoreShip, new object[0]), text2);
+                PlayerSimpleInfo lastPlayerInfo = invadeInfoList[invadeInfoList.Count - 1].m_playerInfo;
+                invaderName = CharacterUIHelper.GetPlayerFullName(lastPlayerInfo.m_playerName, lastPlayerInfo.m_guildCodeName);
+                infoText = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_BeInvadedSucessWithMoreShip, new object[0]), invaderName);
             }
-            this.PvpInfoText.text = text;
+            this.PvpInfoText.text = infoText;
         }
 
         /// <summary>
@@ -193,76 +193,76 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void SetRewardInfo(DelegateMissionInfo info)
         {
             List<DelegateMissionInvadeInfo> invadeInfoList = info.m_invadeInfoList;
-            bool flag = info.m_state == DelegateMissionState.Complete;
-            bool flag2 = invadeInfoList != null && invadeInfoList.Count > 0;
-            string text = string.Empty;
-            if (!flag2)
+            bool isComplete = info.m_state == DelegateMissionState.Complete;
+            bool hasInvader = invadeInfoList != null && invadeInfoList.Count > 0;
+            string rewardText = string.Empty;
+            if (!hasInvader)
             {
                 string name = string.Empty;
-                int num = 0;
-                this.GetRewardItemNameAndCount(info, out name, out num);
-                if (num == 0)
+                int rewardCount = 0;
+                this.GetRewardItemNameAndCount(info, out name, out rewardCount);
+                if (rewardCount == 0)
                 {
-                    text = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_NoInvade_NoReward, new object[0]);
+                    rewardText = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_NoInvade_NoReward, new object[0]);
                 }
-                else if (flag)
+                else if (isComplete)
                 {
-                    text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_NoInvade_CompleteWithReward, new object[0]), name, num);
+                    rewardText = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_NoInvade_CompleteWithReward, new object[0]), name, rewardCount);
                 }
                 else
                 {
-                    text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_NoInvade_NormalReward, new object[0]), name, num);
+                    rewardText = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_NoInvade_NormalReward, new object[0]), name, rewardCount);
                 }
             }
             else
             {
-                string name2 = string.Empty;
-                int num2 = 0;
-                this.GetRewardItemNameAndCount(info, out name2, out num2);
-                string name3 = string.Empty;
-                int num3 = 0;
-                this.GetLossItemNameAndCount(info, out name3, out num3);
-                if (num2 == 0)
+                string rewardName = string.Empty;
+                int rewardCount = 0;
+                this.GetRewardItemNameAndCount(info, out rewardName, out rewardCount);
+                string lossName = string.Empty;
+                int lossCount = 0;
+                this.GetLossItemNameAndCount(info, out lossName, out lossCount);
+                if (rewardCount == 0)
                 {
                     // Reward is zero here, so only the loss name and count fill the format, even
                     // when both are empty and 0.
-                    text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_Invade_LossAndNoReward, new object[0]), name3, num3);
+                    rewardText = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_Invade_LossAndNoReward, new object[0]), lossName, lossCount);
                 }
-                else if (flag)
+                else if (isComplete)
                 {
-                    if (num3 == 0)
+                    if (lossCount == 0)
                     {
-                        text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_Invade_CompleteWithRewardAndNoLoss, new object[0]), name2, num2);
+                        rewardText = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_Invade_CompleteWithRewardAndNoLoss, new object[0]), rewardName, rewardCount);
                     }
                     else
                     {
                         // Four arguments in the order reward name, reward count, loss name, loss
                         // count. The string table entry must use the same placeholder order.
-                        text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_Invade_CompleteWithRewardAndLoss, new object[0]), new object[]
+                        rewardText = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_Invade_CompleteWithRewardAndLoss, new object[0]), new object[]
                         {
-                            name2,
-                            num2,
-                            name3,
-                            num3
+                            rewardName,
+                            rewardCount,
+                            lossName,
+                            lossCount
                         });
                     }
                 }
-                else if (num3 == 0)
+                else if (lossCount == 0)
                 {
-                    text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_Invade_RewardAndNoLoss, new object[0]), name2, num2);
+                    rewardText = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_Invade_RewardAndNoLoss, new object[0]), rewardName, rewardCount);
                 }
                 else
                 {
-                    text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_Invade_RewardAndLoss, new object[0]), new object[]
+                    rewardText = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_DelegateSimpleItem_Invade_RewardAndLoss, new object[0]), new object[]
                     {
-                        name2,
-                        num2,
-                        name3,
-                        num3
+                        rewardName,
+                        rewardCount,
+                        lossName,
+                        lossCount
                     });
                 }
             }
-            this.RewardText.text = text;
+            this.RewardText.text = rewardText;
         }
 
         /// <summary>
@@ -318,10 +318,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         while (enumerator.MoveNext())
                         {
-                            List<SimpleItemInfoWithCount> lostDelegateItemList2 = enumerator.Current.m_lostDelegateItemList;
-                            if (lostDelegateItemList2 != null && lostDelegateItemList2.Count != 0)
+                            List<SimpleItemInfoWithCount> raidLostItemList = enumerator.Current.m_lostDelegateItemList;
+                            if (raidLostItemList != null && raidLostItemList.Count != 0)
                             {
-                                using (List<SimpleItemInfoWithCount>.Enumerator enumerator2 = lostDelegateItemList2.GetEnumerator())
+                                using (List<SimpleItemInfoWithCount>.Enumerator enumerator2 = raidLostItemList.GetEnumerator())
                                 {
                                     while (enumerator2.MoveNext())
                                     {
