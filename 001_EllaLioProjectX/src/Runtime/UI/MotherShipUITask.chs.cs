@@ -57,8 +57,8 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 // The task is looked up again inside the callback because the start pipeline runs
                 // asynchronously and only the manager holds the started instance at that point.
                 MotherShipUITask.StartMotherShipUITask(isGuildMode, null, delegate(bool res) {
-                    MotherShipUITask motherShipUITask2 = UIManager.Instance.FindUITaskWithName("MotherShipUITask", true) as MotherShipUITask;
-                    motherShipUITask2.ShowMotherShipPanelInternal(isGuildMode, isImmediate, onEnd);
+                    MotherShipUITask startedTask = UIManager.Instance.FindUITaskWithName("MotherShipUITask", true) as MotherShipUITask;
+                    startedTask.ShowMotherShipPanelInternal(isGuildMode, isImmediate, onEnd);
                 });
                 return;
             }
@@ -304,12 +304,12 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 // values.
                 GuildFlagShipHangarSimpleInfoReqNetTask guildFlagShipHangarSimpleInfoReqNetTask = new GuildFlagShipHangarSimpleInfoReqNetTask();
                 guildFlagShipHangarSimpleInfoReqNetTask.EventOnStop += delegate(Task task) {
-                    GuildFlagShipHangarSimpleInfoReqNetTask guildFlagShipHangarSimpleInfoReqNetTask2 = task as GuildFlagShipHangarSimpleInfoReqNetTask;
-                    if (guildFlagShipHangarSimpleInfoReqNetTask2 != null && !guildFlagShipHangarSimpleInfoReqNetTask2.IsNetworkError) {
-                        this.m_mainCtrl.SetGuildFlagshipManagementInfo(guildFlagShipHangarSimpleInfoReqNetTask2.m_flagShipCount, guildFlagShipHangarSimpleInfoReqNetTask2.m_hangarSlotCount);
+                    GuildFlagShipHangarSimpleInfoReqNetTask stoppedReqTask = task as GuildFlagShipHangarSimpleInfoReqNetTask;
+                    if (stoppedReqTask != null && !stoppedReqTask.IsNetworkError) {
+                        this.m_mainCtrl.SetGuildFlagshipManagementInfo(stoppedReqTask.m_flagShipCount, stoppedReqTask.m_hangarSlotCount);
                         // Cached for the offline flagship button, which shows a different tip when
                         // the guild hangar has zero slots.
-                        this.m_flagShipHangarSlotCount = guildFlagShipHangarSimpleInfoReqNetTask2.m_hangarSlotCount;
+                        this.m_flagShipHangarSlotCount = stoppedReqTask.m_hangarSlotCount;
                     }
                 };
                 guildFlagShipHangarSimpleInfoReqNetTask.Start(null, null);
@@ -336,7 +336,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
             if (_c__Hotfix_CollectAllDynamicResForLoad != null) {
                 return _c__Hotfix_CollectAllDynamicResForLoad.__Gen_Delegate_Imp58(this);
             }
-            List<string> list = new List<string>();
+            List<string> resPathList = new List<string>();
             ProjectXPlayerContext projectXPlayerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             List<LBDelegateMission> missionList = projectXPlayerContext.GetLBDelegateMission().GetMissionList();
             foreach (LBDelegateMission lbdelegateMission in missionList) {
@@ -346,17 +346,17 @@ namespace EllaLio.ProjectX.Runtime.UI {
                     LBStaticHiredCaptain lbstaticHiredCaptain = lbdelegateMission.GetCaptainList()[0];
                     LBStaticHiredCaptainShipClient lbstaticHiredCaptainShipClient = lbstaticHiredCaptain.GetCurrShip().m_ship as LBStaticHiredCaptainShipClient;
                     string iconArtResourcePath = lbstaticHiredCaptainShipClient.GetLBResouce().GetIconArtResourcePath();
-                    if (!string.IsNullOrEmpty(iconArtResourcePath) && !list.Contains(iconArtResourcePath)) {
-                        list.Add(iconArtResourcePath);
+                    if (!string.IsNullOrEmpty(iconArtResourcePath) && !resPathList.Contains(iconArtResourcePath)) {
+                        resPathList.Add(iconArtResourcePath);
                     }
                 }
             }
             // The common item icons are needed once; later pipelines reuse what the init pipeline
             // loaded.
             if (this.m_currPipeLineCtx.m_isInitPipeLine) {
-                StoreItemUIHelper.CollectCommonItemIconCommonResPath(list);
+                StoreItemUIHelper.CollectCommonItemIconCommonResPath(resPathList);
             }
-            return list;
+            return resPathList;
         }
 
         /// <summary>
@@ -421,36 +421,36 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 _c__Hotfix_UpdateViewFuncPanelState.__Gen_Delegate_Imp1(this);
                 return;
             }
-            bool flag = this.IsStayWithMotherShip() && FunctionOpenStateUtil.IsFunctionOpen(SystemFuncType.SystemFuncType_CrewManager);
+            bool isCrewDormitoryEnabled = this.IsStayWithMotherShip() && FunctionOpenStateUtil.IsFunctionOpen(SystemFuncType.SystemFuncType_CrewManager);
             // The hangar panel only needs the function to be open; away from the mothership it
             // stays enabled but shows fixed figures.
-            bool flag2 = FunctionOpenStateUtil.IsFunctionOpen(SystemFuncType.SystemFuncType_ShipHangar);
-            bool flag3 = this.IsStayWithMotherShip() && FunctionOpenStateUtil.IsFunctionOpen(SystemFuncType.SystemFuncType_ItemStore);
-            bool flag4 = this.IsStayWithMotherShip() && FunctionOpenStateUtil.IsFunctionOpen(SystemFuncType.SystemFuncType_Crack);
-            bool flag5 = this.IsStayWithMotherShip() && FunctionOpenStateUtil.IsFunctionOpen(SystemFuncType.SystemFuncType_Produce);
-            bool flag6 = this.IsStayWithMotherShip() && FunctionOpenStateUtil.IsFunctionOpen(SystemFuncType.SystemFuncType_DelegateMisson);
-            bool flag7 = this.IsStayWithMotherShip() && FunctionOpenStateUtil.IsFunctionOpen(SystemFuncType.SystemFuncType_Tech);
+            bool isShipHangarEnabled = FunctionOpenStateUtil.IsFunctionOpen(SystemFuncType.SystemFuncType_ShipHangar);
+            bool isItemStoreEnabled = this.IsStayWithMotherShip() && FunctionOpenStateUtil.IsFunctionOpen(SystemFuncType.SystemFuncType_ItemStore);
+            bool isCrackEnabled = this.IsStayWithMotherShip() && FunctionOpenStateUtil.IsFunctionOpen(SystemFuncType.SystemFuncType_Crack);
+            bool isProduceEnabled = this.IsStayWithMotherShip() && FunctionOpenStateUtil.IsFunctionOpen(SystemFuncType.SystemFuncType_Produce);
+            bool isDelegateMissionEnabled = this.IsStayWithMotherShip() && FunctionOpenStateUtil.IsFunctionOpen(SystemFuncType.SystemFuncType_DelegateMisson);
+            bool isTechEnabled = this.IsStayWithMotherShip() && FunctionOpenStateUtil.IsFunctionOpen(SystemFuncType.SystemFuncType_Tech);
             bool enable = this.IsStayWithMotherShip() && FunctionOpenStateUtil.IsFunctionOpen(SystemFuncType.SystemFuncType_Development);
-            this.EnableCrewDormitoryPanel(flag);
-            if (flag) {
+            this.EnableCrewDormitoryPanel(isCrewDormitoryEnabled);
+            if (isCrewDormitoryEnabled) {
                 LogicBlockHiredCaptainManagementBase lbhiredCaptainManagement = this.PlayerCtx.GetLBHiredCaptainManagement();
                 // The count covers all hired captains; the repair count below counts ships, so one
                 // captain with two damaged ships adds 2.
                 int count = lbhiredCaptainManagement.GetCaptainList().Count;
-                int num = 0;
+                int needRepairShipCount = 0;
                 foreach (LBStaticHiredCaptain lbstaticHiredCaptain in lbhiredCaptainManagement.GetCaptainList()) {
                     foreach (LBStaticHiredCaptain.ShipInfo shipInfo in lbstaticHiredCaptain.GetShipList()) {
                         if (shipInfo.m_needRepair) {
-                            num++;
+                            needRepairShipCount++;
                         }
                     }
                 }
                 // The captain count, the constant 100 and the repair count are passed as shown; no
                 // capacity is read from data here.
-                this.m_mainCtrl.UpdateCrewDormitoryPanel(count, 100, num);
+                this.m_mainCtrl.UpdateCrewDormitoryPanel(count, 100, needRepairShipCount);
             }
-            this.EnableShipHangarPanel(flag2);
-            if (flag2) {
+            this.EnableShipHangarPanel(isShipHangarEnabled);
+            if (isShipHangarEnabled) {
                 LogicBlockShipHangarsBase lbshipHangars = this.PlayerCtx.GetLBShipHangars();
                 if (this.IsStayWithMotherShip()) {
                     this.m_mainCtrl.UpdateShipHangarPanelInfo(lbshipHangars.GetSlotCountUsed(), lbshipHangars.GetHangerUnlockCount());
@@ -459,23 +459,23 @@ namespace EllaLio.ProjectX.Runtime.UI {
                     this.m_mainCtrl.UpdateShipHangarPanelInfo(1UL, 1);
                 }
             }
-            this.EnableItemStorePanel(flag3);
-            if (flag3) {
+            this.EnableItemStorePanel(isItemStoreEnabled);
+            if (isItemStoreEnabled) {
                 LogicBlockItemStoreBase lbitemStore = this.PlayerCtx.GetLBItemStore();
                 this.m_mainCtrl.UpdateItemStorePanelInfo(lbitemStore.GetStoreSpaceUsed(), lbitemStore.GetStoreSpaceMax());
             }
-            this.m_mainCtrl.EnableCrackPanel(flag4);
-            this.m_mainCtrl.EnableProducePanel(flag5);
-            if (flag5) {
+            this.m_mainCtrl.EnableCrackPanel(isCrackEnabled);
+            this.m_mainCtrl.EnableProducePanel(isProduceEnabled);
+            if (isProduceEnabled) {
                 this.m_mainCtrl.UpdateProducePanelInfo(this.PlayerCtx.GetLBProduce().GetProductionLineList());
             }
-            this.m_mainCtrl.EnableDelegateMissionPanel(flag6);
-            if (flag6) {
+            this.m_mainCtrl.EnableDelegateMissionPanel(isDelegateMissionEnabled);
+            if (isDelegateMissionEnabled) {
                 // Passes the dynamic resource cache so the mission panel can use the ship icons
                 // collected in CollectAllDynamicResForLoad.
                 this.m_mainCtrl.UpdateDelegateMissionPanelInfo(this.PlayerCtx.GetLBDelegateMission().GetMissionList(), this.m_dynamicResCacheDict);
             }
-            this.m_mainCtrl.EnableTechPanel(flag7);
+            this.m_mainCtrl.EnableTechPanel(isTechEnabled);
             this.m_mainCtrl.EnableDevelopmentPanel(enable);
             this.m_mainCtrl.UpdateCompensationCount();
         }
@@ -494,8 +494,8 @@ namespace EllaLio.ProjectX.Runtime.UI {
                     // Both Tech and Crack figures need the player to stay with the mothership and
                     // the function to be open; otherwise their panels are left as they were.
                     bool enable = this.IsStayWithMotherShip() && lbfunctionOpenState.IsFunctionOpen(SystemFuncType.SystemFuncType_Crack);
-                    bool flag = this.IsStayWithMotherShip() && lbfunctionOpenState.IsFunctionOpen(SystemFuncType.SystemFuncType_Tech);
-                    if (flag) {
+                    bool isTechEnabled = this.IsStayWithMotherShip() && lbfunctionOpenState.IsFunctionOpen(SystemFuncType.SystemFuncType_Tech);
+                    if (isTechEnabled) {
                         List<TechUpgradeInfo> techUpgradeList = this.PlayerCtx.GetLBTech().GetTechUpgradeList();
                         this.m_mainCtrl.UpdateTechPanelInfo(techUpgradeList);
                     }
@@ -1129,30 +1129,30 @@ namespace EllaLio.ProjectX.Runtime.UI {
             if (_c__Hotfix_UpdateDataCache_ProduceLineSort != null) {
                 return _c__Hotfix_UpdateDataCache_ProduceLineSort.__Gen_Delegate_Imp2369(this);
             }
-            List<GuildProductionLineInfo> list = new List<GuildProductionLineInfo>();
+            List<GuildProductionLineInfo> sortedLineList = new List<GuildProductionLineInfo>();
             List<GuildProductionLineInfo> guildProductionLineList = this.LbProduce.GetGuildProductionLineList();
-            List<GuildProductionLineInfo> list2 = new List<GuildProductionLineInfo>();
-            List<GuildProductionLineInfo> list3 = new List<GuildProductionLineInfo>();
+            List<GuildProductionLineInfo> idleLineList = new List<GuildProductionLineInfo>();
+            List<GuildProductionLineInfo> busyLineList = new List<GuildProductionLineInfo>();
             // A null list from the logic block yields an empty result rather than an exception.
             if (guildProductionLineList != null) {
                 foreach (GuildProductionLineInfo guildProductionLineInfo in guildProductionLineList) {
                     // A zero factory instance id puts the line in the first group whatever its
                     // report id is.
                     if (guildProductionLineInfo.m_factoryInstanceId == 0UL) {
-                        list2.Add(guildProductionLineInfo);
+                        idleLineList.Add(guildProductionLineInfo);
                     } else if (guildProductionLineInfo.m_reportId == 0UL) {
-                        list3.Add(guildProductionLineInfo);
+                        busyLineList.Add(guildProductionLineInfo);
                     }
                 }
             }
             // Both groups are sorted separately and then joined, so the order of the groups always
             // beats start time. Example: an idle line started at 12:00 still comes before a busy
             // line started at 09:00.
-            list2.Sort(new Comparison<GuildProductionLineInfo>(this.LineStartTimeCompare));
-            list3.Sort(new Comparison<GuildProductionLineInfo>(this.LineStartTimeCompare));
-            list.AddRange(list2);
-            list.AddRange(list3);
-            return list;
+            idleLineList.Sort(new Comparison<GuildProductionLineInfo>(this.LineStartTimeCompare));
+            busyLineList.Sort(new Comparison<GuildProductionLineInfo>(this.LineStartTimeCompare));
+            sortedLineList.AddRange(idleLineList);
+            sortedLineList.AddRange(busyLineList);
+            return sortedLineList;
         }
 
         /// <summary>
@@ -1164,18 +1164,18 @@ namespace EllaLio.ProjectX.Runtime.UI {
             if (_c__Hotfix_UpdateGuildBuildingList != null) {
                 return _c__Hotfix_UpdateGuildBuildingList.__Gen_Delegate_Imp4879(this);
             }
-            List<GuildBuildingInfo> list = new List<GuildBuildingInfo>();
+            List<GuildBuildingInfo> buildingList = new List<GuildBuildingInfo>();
             LogicBlockGuildClient logicBlockGuildClient = this.PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
             if (logicBlockGuildClient.GetSelfGuild() != null) {
                 List<GuildSolarSystemInfo> occupiedSolarSystemList = logicBlockGuildClient.GetSelfGuild().GetOccupiedSolarSystemList();
                 foreach (GuildSolarSystemInfo guildSolarSystemInfo in occupiedSolarSystemList) {
-                    list.AddRange(guildSolarSystemInfo.m_buildingList);
+                    buildingList.AddRange(guildSolarSystemInfo.m_buildingList);
                 }
             } else {
-                return list;
+                return buildingList;
             }
-            list.Sort(new Comparison<GuildBuildingInfo>(GuildUIHelper.CompareForGuildBuildlingList));
-            return list;
+            buildingList.Sort(new Comparison<GuildBuildingInfo>(GuildUIHelper.CompareForGuildBuildlingList));
+            return buildingList;
         }
 
         private int LineStartTimeCompare(GuildProductionLineInfo infoA, GuildProductionLineInfo infoB) {
@@ -1186,22 +1186,22 @@ namespace EllaLio.ProjectX.Runtime.UI {
             // Lines with a report are keyed as DateTime.MinValue, which the checks below sort
             // after every line without one. Example: A without a report started at 10:00, B with a
             // report: A keys to 10:00, B to MinValue, so A comes first.
-            DateTime dateTime = (infoA.m_reportId != 0x0UL) ? DateTime.MinValue : infoA.m_startTime;
-            DateTime dateTime2 = (infoB.m_reportId != 0x0UL) ? DateTime.MinValue : infoB.m_startTime;
+            DateTime keyA = (infoA.m_reportId != 0x0UL) ? DateTime.MinValue : infoA.m_startTime;
+            DateTime keyB = (infoB.m_reportId != 0x0UL) ? DateTime.MinValue : infoB.m_startTime;
             // Equal keys, including two lines that both already have a report, compare as 0, so
             // their relative order after List.Sort is not fixed.
-            if (dateTime == dateTime2) {
+            if (keyA == keyB) {
                 return 0;
             }
-            if (dateTime == DateTime.MinValue) {
+            if (keyA == DateTime.MinValue) {
                 return 1;
             }
-            if (dateTime2 == DateTime.MinValue) {
+            if (keyB == DateTime.MinValue) {
                 return -1;
             }
             // Among lines without a report, the earlier start time sorts first; the result is only
             // -1, 0 or 1, never the raw time difference.
-            return (!(dateTime < dateTime2)) ? 1 : -1;
+            return (!(keyA < keyB)) ? 1 : -1;
         }
 
         /// <summary>
@@ -1222,7 +1222,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
             this.m_mainCtrl.m_GuildWarDamageReportStateCtrl.SetToUIStateExtra("PanelOnLine", false, true, null);
             this.m_mainCtrl.m_GuildFlagshipManagementStateCtrl.SetToUIStateExtra("PanelOnLine", false, true, null);
             // Galaxy and produce panels are always shown online because this flag never changes.
-            bool flag = true;
+            bool isOnline = true;
             // During iOS review every child of the strategy panel is hidden instead of showing its
             // offline state.
             if (SDKHelper.IsIosReview) {
@@ -1233,8 +1233,8 @@ namespace EllaLio.ProjectX.Runtime.UI {
             if (!SDKHelper.IsIosReview) {
                 this.m_mainCtrl.m_GuildStrategyStateCtrl.SetToUIStateExtra("PanelOffLine", false, true, null);
             }
-            this.m_mainCtrl.m_GuildGalaxyStateCtrl.SetToUIStateExtra((!flag) ? "PanelOffLine" : "PanelOnLine", false, true, null);
-            this.m_mainCtrl.m_GuildProduceStateCtrl.SetToUIStateExtra((!flag) ? "PanelOffLine" : "PanelOnLine", false, true, null);
+            this.m_mainCtrl.m_GuildGalaxyStateCtrl.SetToUIStateExtra((!isOnline) ? "PanelOffLine" : "PanelOnLine", false, true, null);
+            this.m_mainCtrl.m_GuildProduceStateCtrl.SetToUIStateExtra((!isOnline) ? "PanelOffLine" : "PanelOnLine", false, true, null);
             // The armament order info is set now from local data and again when the order list
             // reply succeeds, so the panel shows something before the reply.
             GuildPurchaseOrderListReqNetTask.StartTask(delegate(bool res) {
