@@ -235,7 +235,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             ICharacterFactionDataContainer factionDataContainer = this.PlayerCtx.GetCharacterFactionDC();
             float? creditByFactionId = factionDataContainer.GetCreditByFactionId(this.m_FactionId);
             // A faction with no stored credit is shown as 0 credit.
-            float num = !creditByFactionId.HasValue ? 0.0f : creditByFactionId.Value;
+            float credit = !creditByFactionId.HasValue ? 0.0f : creditByFactionId.Value;
             GrandFaction grandFactionByFactionId = logicBlockCharacterFaction.GetGrandFactionByFactionId(this.m_FactionId);
             CurrencyType factionCurrencyByGrandFaction = logicBlockCharacterFaction.GetFactionCurrencyByGrandFaction(grandFactionByFactionId);
             long currencyByCurrencyType = (long) this.PlayerCtx.GetLBCharacter().GetCreditCurrencyByCurrencyType(factionCurrencyByGrandFaction);
@@ -244,7 +244,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // GrandFaction_X selects state "X".
             this.m_mainCtrl.FactionFlagGroupState.SetToUIStateExtra(grandFactionByFactionId.ToString().Replace("GrandFaction_", string.Empty), false, true, (Action<UIControllerBase>) null);
             List<ConfigDataFactionCreditNpcInfo> creditNpcInfoList = this.GetFactionCreditNpcInfoList(this.m_FactionId, this.m_CurSelectedCreditLevel);
-            this.m_mainCtrl.UpdateView(this.m_FactionLevel, this.m_FactionId, factionCreditLevelInfo, num, currencyByCurrencyType, creditNpcInfoList, this.m_CurLevelRewardInfoList, this.m_EnoughLevelRewardInfoList.Count, this.m_dynamicResCacheDict);
+            this.m_mainCtrl.UpdateView(this.m_FactionLevel, this.m_FactionId, factionCreditLevelInfo, credit, currencyByCurrencyType, creditNpcInfoList, this.m_CurLevelRewardInfoList, this.m_EnoughLevelRewardInfoList.Count, this.m_dynamicResCacheDict);
           }
           if (!this.IsPipelineStateMaskNeedUpdate(FactionCreditDetailUITask.PipeLineStateMaskType.AgreementPanel))
             return;
@@ -253,8 +253,8 @@ namespace EllaLio.ProjectX.Runtime.UI
           if (this.m_mainCtrl.PanelUIState.GetCurrentUIState() == null || this.m_mainCtrl.PanelUIState.GetCurrentUIState() != null && !this.m_mainCtrl.PanelUIState.GetCurrentUIState().StateName.Equals("Close"))
             this.m_mainCtrl.PanelUIState.SetToUIStateExtra("Close", false, true, (Action<UIControllerBase>) null);
           GrandFaction agreementGrandFaction = this.PlayerCtx.GetLBCharacterFaction().GetGrandFactionByFactionId(this.m_FactionId);
-          string str = agreementGrandFaction.ToString().Replace("GrandFaction_", string.Empty);
-          this.m_FactionDetailUICtrl.UpdateView(this.m_FactionId, str, this.m_CreditedLevelRewardInfoList.Count, this.m_IsCreditedAll, this.m_CurrentCreditCanSign, this.m_WaitedCreditInfoId, this.m_PreWaitedInfoId, this.m_NextWaitedCreditInfoId, this.m_NpcWaitedItemInfoList, this.m_dynamicResCacheDict);
+          string grandFactionStateName = agreementGrandFaction.ToString().Replace("GrandFaction_", string.Empty);
+          this.m_FactionDetailUICtrl.UpdateView(this.m_FactionId, grandFactionStateName, this.m_CreditedLevelRewardInfoList.Count, this.m_IsCreditedAll, this.m_CurrentCreditCanSign, this.m_WaitedCreditInfoId, this.m_PreWaitedInfoId, this.m_NextWaitedCreditInfoId, this.m_NpcWaitedItemInfoList, this.m_dynamicResCacheDict);
         }
 
         protected override bool IsNeedLoadDynamicRes()
@@ -275,16 +275,16 @@ namespace EllaLio.ProjectX.Runtime.UI
                 continue;
               foreach (ConfigDataFactionCreditNpcInfo npcInfo in levelNpcs.Value)
               {
-                ConfigDataFactionInfo configDataFactionInfo1 = ConfigDataHelper.ConfigDataLoader.GetConfigDataFactionInfo(npcInfo.FactionID);
+                ConfigDataFactionInfo npcFactionInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataFactionInfo(npcInfo.FactionID);
                 // Both the contact's own faction icon and its parent faction icon are queued. A
                 // missing faction config here throws.
-                ConfigDataFactionInfo configDataFactionInfo2 = ConfigDataHelper.ConfigDataLoader.GetConfigDataFactionInfo(configDataFactionInfo1.ParentFaction);
-                string str1 = CommonUIUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/FunUIImages/FactionCredit/", configDataFactionInfo2.IconResPath);
-                if (!string.IsNullOrEmpty(str1) && !stringList.Contains(str1))
-                  stringList.Add(str1);
-                string str2 = CommonUIUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/FunUIImages/FactionCredit/", configDataFactionInfo1.IconResPath);
-                if (!string.IsNullOrEmpty(str2) && !stringList.Contains(str2))
-                  stringList.Add(str2);
+                ConfigDataFactionInfo parentFactionInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataFactionInfo(npcFactionInfo.ParentFaction);
+                string parentFactionIconPath = CommonUIUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/FunUIImages/FactionCredit/", parentFactionInfo.IconResPath);
+                if (!string.IsNullOrEmpty(parentFactionIconPath) && !stringList.Contains(parentFactionIconPath))
+                  stringList.Add(parentFactionIconPath);
+                string npcFactionIconPath = CommonUIUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/FunUIImages/FactionCredit/", npcFactionInfo.IconResPath);
+                if (!string.IsNullOrEmpty(npcFactionIconPath) && !stringList.Contains(npcFactionIconPath))
+                  stringList.Add(npcFactionIconPath);
                 ConfigDataNpcTalkerResInfo configDataNpcTalkerResInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataNpcTalkerResInfo(ConfigDataHelper.ConfigDataLoader.GetConfigDataNpcTalkerInfo(npcInfo.NpcId).ResId);
                 string squareIconSpriteResFullPath = NpcUIHelper.GetSquareIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/UIImages/Character/", configDataNpcTalkerResInfo.ResPath);
                 if (!string.IsNullOrEmpty(squareIconSpriteResFullPath) && !stringList.Contains(squareIconSpriteResFullPath))
@@ -405,8 +405,8 @@ namespace EllaLio.ProjectX.Runtime.UI
           }
           else
           {
-            ItemInfo itemInfo1 = new ItemInfo() { m_configId = itemInfo.ConfigID, m_type = itemInfo.Type };
-            this.ShowItemSimpleInfoPanel(itemInfo1, zero, type);
+            ItemInfo selectedItemInfo = new ItemInfo() { m_configId = itemInfo.ConfigID, m_type = itemInfo.Type };
+            this.ShowItemSimpleInfoPanel(selectedItemInfo, zero, type);
           }
         }
 
@@ -507,10 +507,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                   this.m_FactionLevel = lv;
                   ConfigDataFactionInfo configDataFactionInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataFactionInfo(this.m_FactionId);
-                  string inStringTable1 = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(configDataFactionInfo.NameStrKey);
+                  string factionName = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(configDataFactionInfo.NameStrKey);
                   ConfigDataFactionCreditLevelInfo factionCreditLevelInfo = this.GetFactionCreditLevelInfo(lv);
-                  string inStringTable2 = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(factionCreditLevelInfo.NameStrKey);
-                  string stringInStringTableWithId = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_FactionCreditLevelCurTip, new object[0]), (object) inStringTable1, (object) inStringTable2);
+                  string levelName = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(factionCreditLevelInfo.NameStrKey);
+                  string stringInStringTableWithId = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_FactionCreditLevelCurTip, new object[0]), (object) factionName, (object) levelName);
                   TipWindowUITask.ShowTipWindow(stringInStringTableWithId);
                 }
                 // The agreement panel is rebuilt so the next waited reward and the sign state
@@ -616,12 +616,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private void EnterOutSideByState(int enterState)
         {
-          List<ConfigDataFactionCreditNpcInfo> list = this.GetFactionCreditNpcInfoList(this.m_FactionId, this.m_CurSelectedCreditLevel);
-          if (list.Count <= 0)
+          List<ConfigDataFactionCreditNpcInfo> npcInfoList = this.GetFactionCreditNpcInfoList(this.m_FactionId, this.m_CurSelectedCreditLevel);
+          if (npcInfoList.Count <= 0)
             return;
           // The chosen contact index comes from the main controller for the selected level. It
           // must be below the list count, or the indexer throws.
-          ConfigDataFactionCreditNpcInfo factionCreditNpcInfo = list[this.m_mainCtrl.GetChooseFlagItemIndex(this.m_CurSelectedCreditLevel)];
+          ConfigDataFactionCreditNpcInfo factionCreditNpcInfo = npcInfoList[this.m_mainCtrl.GetChooseFlagItemIndex(this.m_CurSelectedCreditLevel)];
           if (factionCreditNpcInfo == null)
             return;
           int solarSystemId = this.PlayerCtx.GetLBCharacter().GetSolarSystemId();
@@ -669,10 +669,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void OnGoToStarMapButtonClick(UIControllerBase controllerBase)
         {
-          List<ConfigDataFactionCreditNpcInfo> list = this.GetFactionCreditNpcInfoList(this.m_FactionId, this.m_CurSelectedCreditLevel);
-          if (list.Count <= 0)
+          List<ConfigDataFactionCreditNpcInfo> npcInfoList = this.GetFactionCreditNpcInfoList(this.m_FactionId, this.m_CurSelectedCreditLevel);
+          if (npcInfoList.Count <= 0)
             return;
-          ConfigDataFactionCreditNpcInfo factionCreditNpcInfo = list[this.m_mainCtrl.GetChooseFlagItemIndex(this.m_CurSelectedCreditLevel)];
+          ConfigDataFactionCreditNpcInfo factionCreditNpcInfo = npcInfoList[this.m_mainCtrl.GetChooseFlagItemIndex(this.m_CurSelectedCreditLevel)];
           if (factionCreditNpcInfo == null)
             return;
           // The star map is centred on the contact's system, with the path drawn from the player's
@@ -762,20 +762,20 @@ namespace EllaLio.ProjectX.Runtime.UI
           this.m_CreditedLevelRewardInfoList.Clear();
           ICharacterFactionDataContainer characterFactionDc = this.PlayerCtx.GetCharacterFactionDC();
           float? creditByFactionId = characterFactionDc.GetCreditByFactionId(this.m_FactionId);
-          float num = !creditByFactionId.HasValue ? 0.0f : creditByFactionId.Value;
+          float credit = !creditByFactionId.HasValue ? 0.0f : creditByFactionId.Value;
           Dictionary<int, FactionCreditLevelRewardInfo> factionCreditLevelRewardInfo = this.PlayerCtx.GetCharacterFactionDC().GetFactionCreditLevelRewardInfo(this.m_FactionId);
           Dictionary<int, ConfigDataFactionCreditLevelRewardInfo> creditLevelRewardInfo = ConfigDataHelper.ConfigDataLoader.GetAllConfigDataFactionCreditLevelRewardInfo();
           ConfigDataFactionCreditLevelInfo factionCreditLevelInfo = this.GetFactionCreditLevelInfo(factionLv);
           this.m_IsCreditedAll = true;
-          bool flag1 = false;
-          bool flag2 = false;
+          bool isWaitedIdFound = false;
+          bool isClaimable = false;
           // Reward configs are walked in dictionary enumeration order. The first entry that has no
           // player record, or that has a record not yet claimed, becomes m_WaitedCreditInfoId.
-          // flag2 is reset for each config. A config whose flag2 is true and whose CreditNeed is
+          // isClaimable is reset for each config. A config whose isClaimable is true and whose CreditNeed is
           // at most the current credit goes into m_EnoughLevelRewardInfoList.
           foreach (KeyValuePair<int, ConfigDataFactionCreditLevelRewardInfo> current in creditLevelRewardInfo)
           {
-            flag2 = false;
+            isClaimable = false;
             // With no player reward records at all, every config takes this branch. The waited id
             // is fixed to 1, and every config whose CreditNeed fits the current credit counts as
             // enough.
@@ -783,11 +783,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
               if (!factionCreditLevelRewardInfo.ContainsKey(current.Key))
               {
-                flag2 = true;
+                isClaimable = true;
                 this.m_IsCreditedAll = false;
-                if (!flag1)
+                if (!isWaitedIdFound)
                 {
-                  flag1 = true;
+                  isWaitedIdFound = true;
                   this.m_WaitedCreditInfoId = current.Key;
                 }
               }
@@ -801,13 +801,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                 else
                 {
                   this.m_IsCreditedAll = false;
-                  // An unclaimed record only raises flag2 when its CreditNeed is within the
+                  // An unclaimed record only raises isClaimable when its CreditNeed is within the
                   // current standing level's MaxValue. A missing record raises it regardless.
                   if (current.Value.CreditNeed <= factionCreditLevelInfo.MaxValue)
-                    flag2 = true;
-                  if (!flag1)
+                    isClaimable = true;
+                  if (!isWaitedIdFound)
                   {
-                    flag1 = true;
+                    isWaitedIdFound = true;
                     this.m_WaitedCreditInfoId = current.Key;
                   }
                 }
@@ -817,9 +817,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
               this.m_WaitedCreditInfoId = 1;
               this.m_IsCreditedAll = false;
-              flag2 = true;
+              isClaimable = true;
             }
-            if (flag2 && current.Value.CreditNeed <= num)
+            if (isClaimable && current.Value.CreditNeed <= credit)
               this.m_EnoughLevelRewardInfoList.Add(current.Value);
           }
           // When every record is claimed, the waited id becomes the number of reward configs. This
@@ -831,7 +831,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.m_WaitedCreditInfoId = creditLevelRewardInfo.Count;
           }
           else
-            this.m_CurrentCreditCanSign = creditLevelRewardInfo[this.m_WaitedCreditInfoId].CreditNeed <= num;
+            this.m_CurrentCreditCanSign = creditLevelRewardInfo[this.m_WaitedCreditInfoId].CreditNeed <= credit;
         }
 
         private int GetPreLevelReardInfoID(int currId)
@@ -910,12 +910,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
           ProjectXPlayerContext projectXplayerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
           int factionIdByGrandFaction = projectXplayerContext.GetLBCharacterFaction().GetFactionIdByGrandFaction(gFaction);
-          int num1 = 0;
+          int claimableCount = 0;
           ProjectXPlayerContext gameManagerPlayerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
           FactionCreditLevel factionLevelByFactionIdProxy = FactionCreditDetailUITask.GetFactionLevelByFactionIDProxy(factionIdByGrandFaction, false);
           ICharacterFactionDataContainer factionDc = gameManagerPlayerContext.GetCharacterFactionDC();
           float? creditByFactionId = factionDc.GetCreditByFactionId(factionIdByGrandFaction);
-          float num2 = !creditByFactionId.HasValue ? 0.0f : creditByFactionId.Value;
+          float credit = !creditByFactionId.HasValue ? 0.0f : creditByFactionId.Value;
           Dictionary<int, FactionCreditLevelRewardInfo> factionCreditLevelRewardInfo = gameManagerPlayerContext.GetCharacterFactionDC().GetFactionCreditLevelRewardInfo(factionIdByGrandFaction);
           Dictionary<int, ConfigDataFactionCreditLevelRewardInfo> creditLevelRewardInfo = ConfigDataHelper.ConfigDataLoader.GetAllConfigDataFactionCreditLevelRewardInfo();
           ConfigDataFactionCreditLevelInfo factionCreditLevelInfo = (ConfigDataFactionCreditLevelInfo) null;
@@ -930,16 +930,16 @@ namespace EllaLio.ProjectX.Runtime.UI
           }
           foreach (KeyValuePair<int, ConfigDataFactionCreditLevelRewardInfo> current in creditLevelRewardInfo)
           {
-            bool flag = false;
+            bool isClaimable = false;
             // No records at all means every affordable config is counted.
             if (factionCreditLevelRewardInfo == null || factionCreditLevelRewardInfo.Count <= 0)
-              flag = true;
+              isClaimable = true;
             if (factionCreditLevelRewardInfo != null && factionCreditLevelRewardInfo.Count > 0)
-              flag = !factionCreditLevelRewardInfo.ContainsKey(current.Key) ? true : !factionCreditLevelRewardInfo[current.Key].m_bRewardGet;
-            if (flag && current.Value.CreditNeed <= num2)
-              ++num1;
+              isClaimable = !factionCreditLevelRewardInfo.ContainsKey(current.Key) ? true : !factionCreditLevelRewardInfo[current.Key].m_bRewardGet;
+            if (isClaimable && current.Value.CreditNeed <= credit)
+              ++claimableCount;
           }
-          return num1;
+          return claimableCount;
         }
 
         /// <summary>
