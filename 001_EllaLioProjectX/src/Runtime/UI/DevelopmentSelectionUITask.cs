@@ -86,11 +86,11 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         protected override List<string> CollectAllDynamicResForLoad()
         {
-            List<string> list;
-            list = new List<string>();
+            List<string> resPathList;
+            resPathList = new List<string>();
             if (m_currPipeLineCtx.m_isInitPipeLine)
             {
-                list.Add("Assets/GameProject/RuntimeAssets/UI/FunUIImages/Common/Group02_ABS/Icon_Item_Error.png@Icon_Item_Error");
+                resPathList.Add("Assets/GameProject/RuntimeAssets/UI/FunUIImages/Common/Group02_ABS/Icon_Item_Error.png@Icon_Item_Error");
             }
             if ((this.IsPipelineStateMaskNeedUpdate(DevelopmentSelectionUITask.PipeLineStateMaskType.UpdateViewOnProjectArea) || (this.IsPipelineStateMaskNeedUpdate(DevelopmentSelectionUITask.PipeLineStateMaskType.UpdateViewOnSecondaryArea) || this.IsPipelineStateMaskNeedUpdate(DevelopmentSelectionUITask.PipeLineStateMaskType.UpdateViewOnTertiaryArea))))
             {
@@ -100,49 +100,49 @@ namespace EllaLio.ProjectX.Runtime.UI
                 if (!string.IsNullOrEmpty(info.NameIcon))
                 {
                     string spriteResPath = CommonLogicUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/", info.NameIcon);
-                    list.Add(spriteResPath);
+                    resPathList.Add(spriteResPath);
                 }
                 if (!string.IsNullOrEmpty(info.BgIcon))
                 {
-                    string str2 = CommonLogicUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/", info.BgIcon);
-                    list.Add(str2);
+                    string bgIconPath = CommonLogicUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/", info.BgIcon);
+                    resPathList.Add(bgIconPath);
                 }
                 using (List<int>.Enumerator enumerator = info.Children.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
                         int key = enumerator.Current;
-                        ConfigDataDevelopmentNodeDescInfo info2;
-                        DevelopmentNodeInfos.TryGetValue(key, out info2);
-                        if (!string.IsNullOrEmpty(info2.NameIcon))
+                        ConfigDataDevelopmentNodeDescInfo childInfo;
+                        DevelopmentNodeInfos.TryGetValue(key, out childInfo);
+                        if (!string.IsNullOrEmpty(childInfo.NameIcon))
                         {
-                            string str3 = CommonLogicUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/", info2.NameIcon);
-                            list.Add(str3);
+                            string childIconPath = CommonLogicUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/", childInfo.NameIcon);
+                            resPathList.Add(childIconPath);
                         }
                     }
                 }
             }
             if (this.IsPipelineStateMaskNeedUpdate(DevelopmentSelectionUITask.PipeLineStateMaskType.UpdateViewOnQuaternaryArea))
             {
-                StoreItemUIHelper.CollectCommonItemInfoCommonResPath(list);
+                StoreItemUIHelper.CollectCommonItemInfoCommonResPath(resPathList);
                 // Project entries come from the project table, not the node table, even though
                 // their IDs are listed in slot 2's Children.
                 using (List<int>.Enumerator enumerator2 = this.m_nodeInfos[2].Children.GetEnumerator())
                 {
                     while (enumerator2.MoveNext())
                     {
-                        int num2 = enumerator2.Current;
-                        ConfigDataDevelopmentProjectInfo info3;
-                        DevelopmentQuaternaryNodeInfos.TryGetValue(num2, out info3);
-                        if (!string.IsNullOrEmpty(info3.NameIcon))
+                        int projectId = enumerator2.Current;
+                        ConfigDataDevelopmentProjectInfo projectInfo;
+                        DevelopmentQuaternaryNodeInfos.TryGetValue(projectId, out projectInfo);
+                        if (!string.IsNullOrEmpty(projectInfo.NameIcon))
                         {
-                            string str4 = CommonLogicUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/", info3.NameIcon);
-                            list.Add(str4);
+                            string projectIconPath = CommonLogicUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/", projectInfo.NameIcon);
+                            resPathList.Add(projectIconPath);
                         }
                     }
                 }
             }
-            return list;
+            return resPathList;
         }
 
         /// <summary>
@@ -181,14 +181,14 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                List<ConfigDataDevelopmentNodeDescInfo> list;
-                ConfigDataDevelopmentNodeDescInfo info;
-                List<ConfigDataDevelopmentNodeDescInfo> list2;
-                ConfigDataDevelopmentNodeDescInfo info2;
+                List<ConfigDataDevelopmentNodeDescInfo> secondaryNodeList;
+                ConfigDataDevelopmentNodeDescInfo secondaryNodeInfo;
+                List<ConfigDataDevelopmentNodeDescInfo> tertiaryNodeList;
+                ConfigDataDevelopmentNodeDescInfo tertiaryNodeInfo;
                 LogicBlockDevelopmentClient client;
-                List<ConfigDataDevelopmentProjectInfo> list3;
-                List<bool> list4;
-                ConfigDataDevelopmentProjectInfo info3;
+                List<ConfigDataDevelopmentProjectInfo> projectList;
+                List<bool> projectCanUseList;
+                ConfigDataDevelopmentProjectInfo projectInfo;
                 this.SetSystemDescriptionButtonState();
                 // The area refreshes run only in DetailPanel mode. ProjectPanel mode only updates
                 // the help button and plays the show process.
@@ -200,52 +200,52 @@ namespace EllaLio.ProjectX.Runtime.UI
                     }
                     if (this.IsPipelineStateMaskNeedUpdate(DevelopmentSelectionUITask.PipeLineStateMaskType.UpdateViewOnSecondaryArea))
                     {
-                        list = new List<ConfigDataDevelopmentNodeDescInfo>();
+                        secondaryNodeList = new List<ConfigDataDevelopmentNodeDescInfo>();
                         using (List<int>.Enumerator enumerator = this.m_nodeInfos[0].Children.GetEnumerator())
                         {
                             while (enumerator.MoveNext())
                             {
                                 int key = enumerator.Current;
-                                this.DevelopmentNodeInfos.TryGetValue(key, out info);
-                                list.Add(info);
+                                this.DevelopmentNodeInfos.TryGetValue(key, out secondaryNodeInfo);
+                                secondaryNodeList.Add(secondaryNodeInfo);
                             }
                         }
-                        this.m_developmentSelectionUIController.UpdateSecondaryArea(list, this.m_nodeInfos[1], base.m_dynamicResCacheDict);
+                        this.m_developmentSelectionUIController.UpdateSecondaryArea(secondaryNodeList, this.m_nodeInfos[1], base.m_dynamicResCacheDict);
                     }
                     if (this.IsPipelineStateMaskNeedUpdate(DevelopmentSelectionUITask.PipeLineStateMaskType.UpdateViewOnTertiaryArea))
                     {
-                        list2 = new List<ConfigDataDevelopmentNodeDescInfo>();
+                        tertiaryNodeList = new List<ConfigDataDevelopmentNodeDescInfo>();
                         using (List<int>.Enumerator enumerator2 = this.m_nodeInfos[1].Children.GetEnumerator())
                         {
                             while (enumerator2.MoveNext())
                             {
-                                int num2 = enumerator2.Current;
-                                this.DevelopmentNodeInfos.TryGetValue(num2, out info2);
-                                list2.Add(info2);
+                                int nodeId = enumerator2.Current;
+                                this.DevelopmentNodeInfos.TryGetValue(nodeId, out tertiaryNodeInfo);
+                                tertiaryNodeList.Add(tertiaryNodeInfo);
                             }
                         }
-                        this.m_developmentSelectionUIController.UpdateTertiaryArea(list2, this.m_nodeInfos[2]);
+                        this.m_developmentSelectionUIController.UpdateTertiaryArea(tertiaryNodeList, this.m_nodeInfos[2]);
                     }
                     if (this.IsPipelineStateMaskNeedUpdate(DevelopmentSelectionUITask.PipeLineStateMaskType.UpdateViewOnQuaternaryArea))
                     {
                         client = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBDevelopment() as LogicBlockDevelopmentClient;
-                        list3 = new List<ConfigDataDevelopmentProjectInfo>();
-                        list4 = new List<bool>();
+                        projectList = new List<ConfigDataDevelopmentProjectInfo>();
+                        projectCanUseList = new List<bool>();
                         using (List<int>.Enumerator enumerator3 = this.m_nodeInfos[2].Children.GetEnumerator())
                         {
                             while (enumerator3.MoveNext())
                             {
                                 int key = enumerator3.Current;
-                                this.DevelopmentQuaternaryNodeInfos.TryGetValue(key, out info3);
-                                list3.Add(info3);
-                                int num4;
+                                this.DevelopmentQuaternaryNodeInfos.TryGetValue(key, out projectInfo);
+                                projectList.Add(projectInfo);
+                                int errCode;
                                 // The out value is not used here. Only the can-use flag goes to
                                 // the controller, and it lines up by index with the project list.
-                                bool item = client.ProjectIDCanUse(info3.ID, out num4);
-                                list4.Add(item);
+                                bool item = client.ProjectIDCanUse(projectInfo.ID, out errCode);
+                                projectCanUseList.Add(item);
                             }
                         }
-                        this.m_developmentSelectionUIController.UpdateQuaternaryArea(list3, list4, base.m_dynamicResCacheDict);
+                        this.m_developmentSelectionUIController.UpdateQuaternaryArea(projectList, projectCanUseList, base.m_dynamicResCacheDict);
                     }
                 }
                 // Set on every resume and on each panel switch, so the current mode's panel plays
@@ -431,14 +431,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                     while (enumerator.MoveNext())
                     {
                         int key = enumerator.Current;
-                        ConfigDataDevelopmentNodeDescInfo info2;
-                        this.DevelopmentNodeInfos.TryGetValue(key, out info2);
+                        ConfigDataDevelopmentNodeDescInfo childInfo;
+                        this.DevelopmentNodeInfos.TryGetValue(key, out childInfo);
                         // The match is on NodeType rather than on the node itself, because the new
                         // parent's children are different entries that share a type with the old
                         // selection.
-                        if (this.m_nodeInfos[nodeIndex].NodeType == info2.NodeType)
+                        if (this.m_nodeInfos[nodeIndex].NodeType == childInfo.NodeType)
                         {
-                            this.m_nodeInfos[nodeIndex] = info2;
+                            this.m_nodeInfos[nodeIndex] = childInfo;
                             return true;
                         }
                     }
@@ -462,10 +462,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                     while (enumerator.MoveNext())
                     {
                         int key = enumerator.Current;
-                        ConfigDataDevelopmentNodeDescInfo info2;
-                        if (this.DevelopmentNodeInfos.TryGetValue(key, out info2) && info2.IsActivated)
+                        ConfigDataDevelopmentNodeDescInfo childInfo;
+                        if (this.DevelopmentNodeInfos.TryGetValue(key, out childInfo) && childInfo.IsActivated)
                         {
-                            this.m_nodeInfos[nodeIndex] = info2;
+                            this.m_nodeInfos[nodeIndex] = childInfo;
                             break;
                         }
                     }
