@@ -289,12 +289,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             for (int i = 0; i < addHintCount; i++)
             {
                 int index = this.m_random.Next(this.m_solarSystemNotHintIndexList.Count);
-                int num = this.m_solarSystemNotHintIndexList[index];
-                this.m_solarSystemHintStateList[num] = true;
+                int solarSystemIndex = this.m_solarSystemNotHintIndexList[index];
+                this.m_solarSystemHintStateList[solarSystemIndex] = true;
                 // Removal is by value. This is correct here because each index appears only once
                 // in the list.
-                this.m_solarSystemNotHintIndexList.Remove(num);
-                this.m_solarSystemHintAddIndexList.Add(num);
+                this.m_solarSystemNotHintIndexList.Remove(solarSystemIndex);
+                this.m_solarSystemHintAddIndexList.Add(solarSystemIndex);
             }
             this.SetHintState();
         }
@@ -384,18 +384,18 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void InitSolarsystemPos(GDBStargroupInfo stargroupInfo)
         {
-            float num = 0f;
-            List<float> list = new List<float>();
+            float maxDistance = 0f;
+            List<float> distanceList = new List<float>();
             for (int i = 0; i < stargroupInfo.SolarSystems.Count; i++)
             {
                 GDBSolarSystemSimpleInfo gdbsolarSystemSimpleInfo = stargroupInfo.SolarSystems[i];
                 // Plan-view offset from the stargroup centre, built from map Z and X. After
                 // scaling, .x becomes world Y and .y becomes world Z.
-                Vector2 vector = new Vector2((float)gdbsolarSystemSimpleInfo.GLocationZ - stargroupInfo.GLocationZ, (float)gdbsolarSystemSimpleInfo.GLocationX - stargroupInfo.GLocationX);
-                this.m_solarSystemPosList.Add(vector);
-                float num2 = Vector3.Magnitude(vector);
-                num = Math.Max(num, num2);
-                list.Add(num2);
+                Vector2 offset = new Vector2((float)gdbsolarSystemSimpleInfo.GLocationZ - stargroupInfo.GLocationZ, (float)gdbsolarSystemSimpleInfo.GLocationX - stargroupInfo.GLocationX);
+                this.m_solarSystemPosList.Add(offset);
+                float distance = Vector3.Magnitude(offset);
+                maxDistance = Math.Max(maxDistance, distance);
+                distanceList.Add(distance);
                 this.m_solarSystemIdList.Add(gdbsolarSystemSimpleInfo.Id);
                 // The player's own solar system starts out hinted. Every other index waits in the
                 // not-hint list for SetHintSolarSystem.
@@ -414,23 +414,23 @@ namespace EllaLio.ProjectX.Runtime.UI
             // m_starRange 10 and the farthest offset 4.5, the scale is 10 / 5 = 2, so that star
             // lands at radius 9. The +0.5 also avoids dividing by zero when every star sits at the
             // group centre.
-            float num3 = this.m_puzzleGameDesc.m_starRange / (num + 0.5f);
+            float scale = this.m_puzzleGameDesc.m_starRange / (maxDistance + 0.5f);
             for (int j = 0; j < this.m_solarSystemPosList.Count; j++)
             {
                 List<Vector2> solarSystemPosList = this.m_solarSystemPosList;
                 int index = j;
-                Vector2 vector2 = this.m_solarSystemPosList[j];
-                float x = vector2.x * num3 + this.m_centerPos.y;
-                Vector2 vector3 = this.m_solarSystemPosList[j];
-                solarSystemPosList[index] = new Vector2(x, vector3.y * num3 + this.m_centerPos.z);
+                Vector2 posForX = this.m_solarSystemPosList[j];
+                float x = posForX.x * scale + this.m_centerPos.y;
+                Vector2 posForY = this.m_solarSystemPosList[j];
+                solarSystemPosList[index] = new Vector2(x, posForY.y * scale + this.m_centerPos.z);
             }
             int count = this.PointAnimates[0].Count;
             for (int k = 0; k < this.m_solarSystemPosList.Count; k++)
             {
                 // Squared planar radius after scaling. Because that radius is always below
                 // m_starRange, the square-root term stays positive.
-                float num4 = list[k] * list[k] * num3 * num3;
-                float num5 = (float)Math.Sqrt((double)(this.m_puzzleGameDesc.m_starRange * this.m_puzzleGameDesc.m_starRange - num4));
+                float planarRadiusSqr = distanceList[k] * distanceList[k] * scale * scale;
+                float maxDepth = (float)Math.Sqrt((double)(this.m_puzzleGameDesc.m_starRange * this.m_puzzleGameDesc.m_starRange - planarRadiusSqr));
                 if (k >= count)
                 {
                     GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.m_solarSystemPoint);
@@ -442,10 +442,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // Random depth along world X, in the range ±sqrt(R² - r²) around the centre. Each
                 // star therefore lies inside a sphere of radius m_starRange. Stars near the rim
                 // get little depth, and stars near the centre get the most.
-                float num6 = (float)this.m_random.NextDouble() - 0.5f;
-                num6 *= 2f * num5;
-                num6 += this.m_centerPos.x;
-                child.position = new Vector3(num6, this.m_solarSystemPosList[k].x, this.m_solarSystemPosList[k].y);
+                float depth = (float)this.m_random.NextDouble() - 0.5f;
+                depth *= 2f * maxDepth;
+                depth += this.m_centerPos.x;
+                child.position = new Vector3(depth, this.m_solarSystemPosList[k].x, this.m_solarSystemPosList[k].y);
             }
             for (int l = this.m_solarSystemPosList.Count; l < count; l++)
             {
@@ -462,9 +462,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // and links to unknown systems are logged and skipped.
                 if (gdblinkInfo.FromStargroupID == gdblinkInfo.ToStargroupID && gdblinkInfo.FromStargroupID == id)
                 {
-                    int num = this.m_solarSystemIdList.IndexOf(gdblinkInfo.FromSolarSystemID);
-                    int num2 = this.m_solarSystemIdList.IndexOf(gdblinkInfo.ToSolarSystemID);
-                    if (num < 0 || num2 < 0)
+                    int startIndex = this.m_solarSystemIdList.IndexOf(gdblinkInfo.FromSolarSystemID);
+                    int endIndex = this.m_solarSystemIdList.IndexOf(gdblinkInfo.ToSolarSystemID);
+                    if (startIndex < 0 || endIndex < 0)
                     {
                         Debug.LogError(string.Format("Error Link in StarFild:{0} Stargroup:{1} between SolarSystem:{2} and SolarSystem:{3}", new object[]
                         {
@@ -479,8 +479,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                         List<SolarSystemLinkInfo> solarSystemLinkInfos = this.m_solarSystemLinkInfos;
                         SolarSystemLinkInfo item = new SolarSystemLinkInfo
                         {
-                            m_startSolarSystemIndex = num,
-                            m_endSolarSystemIndex = num2
+                            m_startSolarSystemIndex = startIndex,
+                            m_endSolarSystemIndex = endIndex
                         };
                         solarSystemLinkInfos.Add(item);
                     }
@@ -495,15 +495,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The loop repeats until the start rate falls inside the configured min..max window.
             // That window must be reachable by whole-degree Euler angles, or the loop does not
             // end.
-            float num = -1f;
-            while (num < this.m_puzzleGameDesc.m_defultMatchingRateMin || num > this.m_puzzleGameDesc.m_defultMatchingRateMax)
+            float matchingRate = -1f;
+            while (matchingRate < this.m_puzzleGameDesc.m_defultMatchingRateMin || matchingRate > this.m_puzzleGameDesc.m_defultMatchingRateMax)
             {
                 this.m_rotation = new Vector3((float)this.m_random.Next(360), (float)this.m_random.Next(360), (float)this.m_random.Next(360));
                 // The rate is taken from the quaternion's own Euler angles rather than from the
                 // raw draw. That keeps it consistent with GetMatchingRate(), which reads
                 // rotation.eulerAngles.
                 Quaternion quaternion = Quaternion.Euler(this.m_rotation);
-                num = this.GetMatchingRate(quaternion.eulerAngles);
+                matchingRate = this.GetMatchingRate(quaternion.eulerAngles);
             }
             this.m_solarsystemRoot.rotation = Quaternion.Euler(this.m_rotation);
         }
@@ -519,22 +519,22 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Cast lines join each star to its own shadow point, one line per solar system rather
             // than one per link. The pool index matches PuzzleGameObj.CastLine.
-            int num = 3;
-            int count = this.m_lineAnimates[num].Count;
+            int castLinePoolIndex = 3;
+            int count = this.m_lineAnimates[castLinePoolIndex].Count;
             for (int i = 0; i < this.m_solarSystemIdList.Count; i++)
             {
                 if (i >= count)
                 {
                     GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.m_castLine);
                     gameObject.transform.SetParent(this.m_castLineRoot, false);
-                    this.m_lineAnimates[num].Add(gameObject.GetComponent<Animator>());
-                    this.m_lines[num].Add(gameObject.GetComponent<LineRenderer>());
+                    this.m_lineAnimates[castLinePoolIndex].Add(gameObject.GetComponent<Animator>());
+                    this.m_lines[castLinePoolIndex].Add(gameObject.GetComponent<LineRenderer>());
                 }
                 // This relies on SetPoint(Shadow) having run first in UpdateShadow, so that shadow
                 // child i exists for each star.
-                Vector3 position = this.m_solarsystemPointRoot.GetChild(i).position;
-                Vector3 position2 = this.m_shadowPointRoot.GetChild(i).position;
-                PuzzleGameBGUIController.SetLineEffect(this.m_puzzleGameDesc.m_castLinePoints, true, this.m_lines[num][i], position, position2);
+                Vector3 starPosition = this.m_solarsystemPointRoot.GetChild(i).position;
+                Vector3 shadowPosition = this.m_shadowPointRoot.GetChild(i).position;
+                PuzzleGameBGUIController.SetLineEffect(this.m_puzzleGameDesc.m_castLinePoints, true, this.m_lines[castLinePoolIndex][i], starPosition, shadowPosition);
             }
             for (int j = this.m_solarSystemIdList.Count; j < count; j++)
             {
@@ -544,17 +544,17 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void SetPoint(PuzzleGameBGUIController.PuzzleGameObj objType, Transform posRoot = null)
         {
-            int num = (int)objType;
-            Transform transform = this.PointRoots[num];
-            GameObject original = this.PointInstantiateObjs[num];
-            int count = this.PointAnimates[num].Count;
+            int objIndex = (int)objType;
+            Transform transform = this.PointRoots[objIndex];
+            GameObject original = this.PointInstantiateObjs[objIndex];
+            int count = this.PointAnimates[objIndex].Count;
             for (int i = 0; i < ((posRoot == null) ? this.m_solarSystemPosList.Count : posRoot.childCount); i++)
             {
                 if (i >= count)
                 {
                     GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(original);
                     gameObject.transform.SetParent(transform, false);
-                    this.PointAnimates[num].Add(gameObject.GetComponent<Animator>());
+                    this.PointAnimates[objIndex].Add(gameObject.GetComponent<Animator>());
                 }
                 Transform child = transform.GetChild(i);
                 // Answer points are created hidden. SetHintState reveals them one by one, and
@@ -588,17 +588,17 @@ namespace EllaLio.ProjectX.Runtime.UI
             // sphere. The shadow and answer points sit elsewhere, so their lines use world
             // positions.
             bool useWorldPos = objType != PuzzleGameBGUIController.PuzzleGameObj.SolarSystem;
-            int num = (int)objType;
-            Transform transform = this.PointRoots[num];
-            int count = this.Lines[num].Count;
+            int objIndex = (int)objType;
+            Transform transform = this.PointRoots[objIndex];
+            int count = this.Lines[objIndex].Count;
             for (int i = 0; i < this.m_solarSystemLinkInfos.Count; i++)
             {
                 if (i >= count)
                 {
-                    GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.LineInstantiateObjs[num].gameObject);
-                    gameObject.transform.SetParent(this.LineRoots[num], false);
-                    this.Lines[num].Add(gameObject.GetComponent<LineRenderer>());
-                    this.LineAnimates[num].Add(gameObject.GetComponent<Animator>());
+                    GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.LineInstantiateObjs[objIndex].gameObject);
+                    gameObject.transform.SetParent(this.LineRoots[objIndex], false);
+                    this.Lines[objIndex].Add(gameObject.GetComponent<LineRenderer>());
+                    this.LineAnimates[objIndex].Add(gameObject.GetComponent<Animator>());
                 }
                 int startSolarSystemIndex = this.m_solarSystemLinkInfos[i].m_startSolarSystemIndex;
                 Vector3 startPos = useWorldPos ? transform.GetChild(startSolarSystemIndex).position : transform.GetChild(startSolarSystemIndex).localPosition;
@@ -606,9 +606,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                 Vector3 endPos = useWorldPos ? transform.GetChild(endSolarSystemIndex).position : transform.GetChild(endSolarSystemIndex).localPosition;
                 // Child indices in the point root match the link's solar-system indices, which
                 // relies on the pooling order set up in InitSolarsystemPos and SetPoint.
-                PuzzleGameBGUIController.SetLineEffect(this.LinePointLists[num], useWorldPos, this.Lines[num][i], startPos, endPos);
+                PuzzleGameBGUIController.SetLineEffect(this.LinePointLists[objIndex], useWorldPos, this.Lines[objIndex][i], startPos, endPos);
             }
-            Transform linesRoot = this.LineRoots[num];
+            Transform linesRoot = this.LineRoots[objIndex];
             for (int j = this.m_solarSystemLinkInfos.Count; j < count; j++)
             {
                 linesRoot.GetChild(j).gameObject.SetActive(false);
@@ -673,26 +673,26 @@ namespace EllaLio.ProjectX.Runtime.UI
                     }
                 }
             }
-            foreach (List<Animator> list in this.PointAnimates)
+            foreach (List<Animator> pointAnimates in this.PointAnimates)
             {
                 for (int k = 0; k < this.m_solarSystemHintStateList.Count; k++)
                 {
-                    list[k].gameObject.SetActive(true);
-                    list[k].SetInteger("ConstellationPuzzleState", this.m_solarSystemHintStateList[k] ? 2 : 3);
+                    pointAnimates[k].gameObject.SetActive(true);
+                    pointAnimates[k].SetInteger("ConstellationPuzzleState", this.m_solarSystemHintStateList[k] ? 2 : 3);
                 }
             }
         }
 
         private float GetMatchingRate(Vector3 rotation)
         {
-            float rotateOffsetInOneDirection = this.GetRotateOffsetInOneDirection(rotation.x);
-            float rotateOffsetInOneDirection2 = this.GetRotateOffsetInOneDirection(rotation.y);
-            float rotateOffsetInOneDirection3 = this.GetRotateOffsetInOneDirection(rotation.z);
+            float offsetX = this.GetRotateOffsetInOneDirection(rotation.x);
+            float offsetY = this.GetRotateOffsetInOneDirection(rotation.y);
+            float offsetZ = this.GetRotateOffsetInOneDirection(rotation.z);
             // Each axis contributes an offset folded into 0..180, so the sum lies in 0..540 and
             // the rate lies in 0..1. For Euler angles (90, 0, 350) the offsets are 90 + 0 + 10 =
             // 100, which gives 1 - 100/540 ≈ 0.815. A rate of 1 is reached only at zero rotation
             // on all axes.
-            return 1f - (rotateOffsetInOneDirection + rotateOffsetInOneDirection2 + rotateOffsetInOneDirection3) / 540f;
+            return 1f - (offsetX + offsetY + offsetZ) / 540f;
         }
 
         private float GetRotateOffsetInOneDirection(float offset)
