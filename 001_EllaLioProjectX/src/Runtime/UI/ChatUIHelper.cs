@@ -73,8 +73,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 string stringInDefaultStringTable = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(configDataSystemMessage.ContentStrKey);
                 // The config's param type list tells ParseFormatString how to read each entry in
                 // formatStringParamInfos.
-                string str2 = StringFormatUtil.ParseFormatString(stringInDefaultStringTable, configDataSystemMessage.FormatStringParamTypeList, formatStringParamInfos);
-                return str2;
+                string announcement = StringFormatUtil.ParseFormatString(stringInDefaultStringTable, configDataSystemMessage.FormatStringParamTypeList, formatStringParamInfos);
+                return announcement;
             }
             return null;
         }
@@ -99,10 +99,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 task.AddMsgToChat(msg, channel);
             }
-            SpaceStationUITask task2 = EllaLio.ZendaNex.Runtime.UI.UIManager.Instance.FindUITaskWithName("SpaceStationUITask", true) as SpaceStationUITask;
-            if (task2 != null)
+            SpaceStationUITask spaceStationTask = EllaLio.ZendaNex.Runtime.UI.UIManager.Instance.FindUITaskWithName("SpaceStationUITask", true) as SpaceStationUITask;
+            if (spaceStationTask != null)
             {
-                task2.AddMsgToChat(msg, channel);
+                spaceStationTask.AddMsgToChat(msg, channel);
             }
         }
 
@@ -148,17 +148,17 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // The Player case casts without a null check. It requires chatInfo to really
                     // be a ChatContentPlayer, or a NullReferenceException is thrown. TeamInvite,
                     // KillRecord and Text follow the same rule for their own types.
-                    string str5 = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_PlayerInfomation, new object[0]);
-                    return string.Format("[{0}{1}]", (chatInfo as ChatContentPlayer).m_playerName, str5);
+                    string playerInfoTag = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_PlayerInfomation, new object[0]);
+                    return string.Format("[{0}{1}]", (chatInfo as ChatContentPlayer).m_playerName, playerInfoTag);
                 }
                 case ChatContentType.TeamInvite:
                 {
-                    string str2 = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_Team, new object[0]);
-                    return string.Format("[{0}{1}]", (chatInfo as ChatContentTeamInvite).m_playerName, str2);
+                    string teamTag = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_Team, new object[0]);
+                    return string.Format("[{0}{1}]", (chatInfo as ChatContentTeamInvite).m_playerName, teamTag);
                 }
                 case ChatContentType.Ship:
                 {
-                    string str3 = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_ChatTag_Ship, new object[0]);
+                    string shipTag = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_ChatTag_Ship, new object[0]);
                     ChatContentShip ship = chatInfo as ChatContentShip;
                     if (ship != null)
                     {
@@ -167,26 +167,26 @@ namespace EllaLio.ProjectX.Runtime.UI
                         ConfigDataSpaceShipInfo configDataSpaceShipInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(ship.m_shipConfId);
                         string stringInDefaultStringTable = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(configDataSpaceShipInfo.NameStrKey);
                         // Gives "[tag:typeName-shipName]", for example "[Ship:Frigate-Aurora]".
-                        return string.Format("[{0}:{1}-{2}]", str3, stringInDefaultStringTable, ship.m_shipName);
+                        return string.Format("[{0}:{1}-{2}]", shipTag, stringInDefaultStringTable, ship.m_shipName);
                     }
                     return string.Empty;
                 }
                 case ChatContentType.KillRecord:
                 {
-                    string str4 = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_KillRecord, new object[0]);
+                    string killRecordTag = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_KillRecord, new object[0]);
                     // Uses the loser's name from the kill record. m_killRecordInfo and
                     // m_losserInfo must both be non-null.
-                    return string.Format("[{0}{1}]", (chatInfo as ChatContentKillRecord).m_killRecordInfo.m_losserInfo.m_playerName, str4);
+                    return string.Format("[{0}{1}]", (chatInfo as ChatContentKillRecord).m_killRecordInfo.m_losserInfo.m_playerName, killRecordTag);
                 }
                 case ChatContentType.DelegateMission:
                 {
                     ChatContentDelegateMission mission = chatInfo as ChatContentDelegateMission;
                     if (mission != null)
                     {
-                        string str6 = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_DelegateMission, new object[0]);
+                        string delegateMissionTag = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_DelegateMission, new object[0]);
                         // Uses the sender's name from m_playerInfo, not a field of the mission
                         // itself.
-                        return string.Format("[{0}{1}]", chatInfo.m_playerInfo.m_name, str6);
+                        return string.Format("[{0}{1}]", chatInfo.m_playerInfo.m_name, delegateMissionTag);
                     }
                     return string.Empty;
                 }
@@ -213,12 +213,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 case ChatContentType.GuildBattleReport:
                 {
-                    ChatContentGuildBattleReport report2 = chatInfo as ChatContentGuildBattleReport;
-                    if (report2 != null)
+                    ChatContentGuildBattleReport battleReport = chatInfo as ChatContentGuildBattleReport;
+                    if (battleReport != null)
                     {
                         // The solar system name and the war destination text are passed as format
                         // arguments to the string table entry.
-                        string guildBattleReportInfo = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_ChatLink_WarReport, new object[] { CommonLogicUtil.GetSolarSystemName(report2.m_solarSystemId), GuildUIHelper.GetWarDestStr(report2.m_battleType, report2.m_relativeBuildingType) });
+                        string guildBattleReportInfo = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_ChatLink_WarReport, new object[] { CommonLogicUtil.GetSolarSystemName(battleReport.m_solarSystemId), GuildUIHelper.GetWarDestStr(battleReport.m_battleType, battleReport.m_relativeBuildingType) });
                         return guildBattleReportInfo;
                     }
                     break;
@@ -266,47 +266,47 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return bridge.__Gen_Delegate_Imp4400(chatChannel, name);
             }
             // A channel not listed below keeps this empty tag and gives "[]" or "[]name: ".
-            string str = string.Empty;
+            string channelTag = string.Empty;
             switch (chatChannel)
             {
                 case ChatChannel.Team:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_Team_Short, new object[0]);
+                    channelTag = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_Team_Short, new object[0]);
                     break;
 
                 case ChatChannel.Wisper:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_Wisper_Short, new object[0]);
+                    channelTag = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_Wisper_Short, new object[0]);
                     break;
 
                 case ChatChannel.Local:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_Local_Short, new object[0]);
+                    channelTag = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_Local_Short, new object[0]);
                     break;
 
                 case ChatChannel.SolarSystem:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_SolarSystem_Short, new object[0]);
+                    channelTag = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_SolarSystem_Short, new object[0]);
                     break;
 
                 case ChatChannel.StarField:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_StarField_Short, new object[0]);
+                    channelTag = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_StarField_Short, new object[0]);
                     break;
 
                 case ChatChannel.Alliance:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_Alliance_Short, new object[0]);
+                    channelTag = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_Alliance_Short, new object[0]);
                     break;
 
                 case ChatChannel.Guild:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_Guild_Short, new object[0]);
+                    channelTag = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_Guild_Short, new object[0]);
                     break;
 
                 case ChatChannel.Sys:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_System_Short, new object[0]);
+                    channelTag = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Chat_System_Short, new object[0]);
                     // The Sys channel always returns the bare tag and ignores name.
-                    return string.Format("[{0}]", str);
+                    return string.Format("[{0}]", channelTag);
             }
             if (string.IsNullOrEmpty(name))
             {
-                return string.Format("[{0}]", str);
+                return string.Format("[{0}]", channelTag);
             }
-            return string.Format("[{0}]{1}: ", str, name);
+            return string.Format("[{0}]{1}: ", channelTag, name);
         }
 
         /// <summary>
@@ -328,12 +328,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // Uses local time (DateTime.Now), so GetBannedTime is compared as a local
                 // DateTime.
                 TimeSpan remaining = bannedTime - DateTime.Now;
-                string str2;
+                string remainingHours;
                 // Above 54 minutes the time is shown as whole hours, rounded: 55 minutes is 0.92 h
                 // and shows "1", and 150 minutes shows "3".
                 if (remaining.TotalMinutes > 54)
                 {
-                    str2 = remaining.TotalHours.ToString("f0");
+                    remainingHours = remaining.TotalHours.ToString("f0");
                 }
                 else
                 {
@@ -341,9 +341,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // i.e. 6-minute steps. 20 minutes gives ceil(3.33)=4, so "0.4". 54 minutes
                     // gives exactly 9, so "0.9". Any time left never shows as "0.0".
                     float minutes = Mathf.Ceil((float)remaining.TotalMinutes / 6f) / 10f;
-                    str2 = minutes.ToString("f1");
+                    remainingHours = minutes.ToString("f1");
                 }
-                return string.Format(stringInStringTableWithId, str2);
+                return string.Format(stringInStringTableWithId, remainingHours);
             }
             return string.Empty;
         }
