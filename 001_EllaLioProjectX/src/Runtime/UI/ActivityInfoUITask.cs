@@ -509,13 +509,13 @@ namespace EllaLio.ProjectX.Runtime.UI
 				if (IsSelectedActivity())
 				{
 					int index = 0;
-					foreach (ActivityInfo item2 in m_allActivityList)
+					foreach (ActivityInfo activity in m_allActivityList)
 					{
-						if (m_currSelectedActivityInfo.m_type == item2.m_type)
+						if (m_currSelectedActivityInfo.m_type == activity.m_type)
 						{
 							m_isCurrActivityExist = true;
 							m_setToggleIndex = index;
-							m_currSelectedActivityInfo = item2;
+							m_currSelectedActivityInfo = activity;
 							break;
 						}
 						index++;
@@ -540,10 +540,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 			{
 				return __Hotfix_CollectAllDynamicResForLoad.__Gen_Delegate_Imp58(this);
 			}
-			List<string> list = new List<string>();
-			StoreItemUIHelper.CollectCurrecyIconResPath(list);
-			list.Add("Assets/GameProject/RuntimeAssets/UI/FunUIImages/Common/Group02_ABS/ExpIconImage.png@ExpIconImage");
-			StoreItemUIHelper.CollectCommonItemIconCommonResPath(list);
+			List<string> resPathList = new List<string>();
+			StoreItemUIHelper.CollectCurrecyIconResPath(resPathList);
+			resPathList.Add("Assets/GameProject/RuntimeAssets/UI/FunUIImages/Common/Group02_ABS/ExpIconImage.png@ExpIconImage");
+			StoreItemUIHelper.CollectCommonItemIconCommonResPath(resPathList);
 			if (IsActivityListNeedRefresh() && m_allActivityList.Count > 0)
 			{
 				foreach (ActivityInfo allActivity in m_allActivityList)
@@ -554,19 +554,19 @@ namespace EllaLio.ProjectX.Runtime.UI
 					string iconSpriteResFullPath = CommonLogicUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/FunUIImages/ActivityImage/", configDataActivityInfo.IconResString);
 					if (!string.IsNullOrEmpty(iconSpriteResFullPath))
 					{
-						list.Add(iconSpriteResFullPath);
+						resPathList.Add(iconSpriteResFullPath);
 					}
 				}
 			}
 			if (IsActivityDetailNeedRefresh() && m_allActivityList.Count > 0 && IsSelectedActivity())
 			{
-				ConfigDataActivityInfo configDataActivityInfo2 = ConfigDataHelper.ConfigDataLoader.GetConfigDataActivityInfo((int)m_currSelectedActivityInfo.m_type);
-				string iconSpriteResFullPath2 = CommonLogicUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/FunUIImages/ActivityImage/", configDataActivityInfo2.PicResString);
-				if (!string.IsNullOrEmpty(iconSpriteResFullPath2))
+				ConfigDataActivityInfo selectedActivityConfig = ConfigDataHelper.ConfigDataLoader.GetConfigDataActivityInfo((int)m_currSelectedActivityInfo.m_type);
+				string picResFullPath = CommonLogicUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/FunUIImages/ActivityImage/", selectedActivityConfig.PicResString);
+				if (!string.IsNullOrEmpty(picResFullPath))
 				{
-					list.Add(iconSpriteResFullPath2);
+					resPathList.Add(picResFullPath);
 				}
-				ConfigDataItemDropInfo configDataItemDropInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataItemDropInfo(configDataActivityInfo2.RewardPreview);
+				ConfigDataItemDropInfo configDataItemDropInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataItemDropInfo(selectedActivityConfig.RewardPreview);
 				if (configDataItemDropInfo != null)
 				{
 					foreach (ItemDropInfoUIShowItemList uIShowItemList in configDataItemDropInfo.UIShowItemList)
@@ -575,7 +575,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 						string itemIconResFullPathWithConfigInfo = ClientStoreItemBaseHelper.GetItemIconResFullPathWithConfigInfo(uIShowItemList.type, itemConfigData);
 						if (!string.IsNullOrEmpty(itemIconResFullPathWithConfigInfo))
 						{
-							list.Add(itemIconResFullPathWithConfigInfo);
+							resPathList.Add(itemIconResFullPathWithConfigInfo);
 						}
 					}
 				}
@@ -589,11 +589,11 @@ namespace EllaLio.ProjectX.Runtime.UI
 					string itemIconResFullPath = (vitalityReward.ItemType != StoreItemType.StoreItemType_Currency) ? ClientStoreItemBaseHelper.GetItemIconResFullPath(vitalityReward.ItemType, vitalityReward.ConfigId) : ClientStoreItemBaseHelper.GetItemIconResFullPath(StoreItemType.StoreItemType_Normal, vitalityReward.UIShowNormalConfigId);
 					if (!string.IsNullOrEmpty(itemIconResFullPath))
 					{
-						list.Add(itemIconResFullPath);
+						resPathList.Add(itemIconResFullPath);
 					}
 				}
 			}
-			return list;
+			return resPathList;
 		}
 
 		/// <summary>
@@ -1083,10 +1083,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 			{
 				return __Hotfix_SortActivityList.__Gen_Delegate_Imp4106(this, oldActivityInfoList);
 			}
-			List<ActivityInfo> list = new List<ActivityInfo>();
-			List<ActivityInfo> list2 = new List<ActivityInfo>();
-			List<ActivityInfo> list3 = new List<ActivityInfo>();
-			List<ActivityInfo> list4 = new List<ActivityInfo>();
+			List<ActivityInfo> dailyList = new List<ActivityInfo>();
+			List<ActivityInfo> notStartedList = new List<ActivityInfo>();
+			List<ActivityInfo> startedList = new List<ActivityInfo>();
+			List<ActivityInfo> unavailableList = new List<ActivityInfo>();
 			foreach (ActivityInfo oldActivityInfo in oldActivityInfoList)
 			{
 				ConfigDataActivityInfo configDataActivityInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataActivityInfo((int)oldActivityInfo.m_type);
@@ -1094,32 +1094,32 @@ namespace EllaLio.ProjectX.Runtime.UI
 				{
 					if (configDataActivityInfo.IsDaily)
 					{
-						list.Add(oldActivityInfo);
+						dailyList.Add(oldActivityInfo);
 					}
 					else if (!oldActivityInfo.m_available)
 					{
-						list4.Add(oldActivityInfo);
+						unavailableList.Add(oldActivityInfo);
 					}
 					else if (oldActivityInfo.m_startTime < PlayerCtx.GetCurrServerTime())
 					{
-						list3.Add(oldActivityInfo);
+						startedList.Add(oldActivityInfo);
 					}
 					else
 					{
-						list2.Add(oldActivityInfo);
+						notStartedList.Add(oldActivityInfo);
 					}
 				}
 			}
-			list.Sort(ActivityInfoComparer);
-			list2.Sort(ActivityInfoComparer);
-			list3.Sort(ActivityInfoComparer);
-			list4.Sort(ActivityInfoComparer);
-			List<ActivityInfo> list5 = new List<ActivityInfo>();
-			list5.AddRange(list);
-			list5.AddRange(list2);
-			list5.AddRange(list3);
-			list5.AddRange(list4);
-			return list5;
+			dailyList.Sort(ActivityInfoComparer);
+			notStartedList.Sort(ActivityInfoComparer);
+			startedList.Sort(ActivityInfoComparer);
+			unavailableList.Sort(ActivityInfoComparer);
+			List<ActivityInfo> sortedList = new List<ActivityInfo>();
+			sortedList.AddRange(dailyList);
+			sortedList.AddRange(notStartedList);
+			sortedList.AddRange(startedList);
+			sortedList.AddRange(unavailableList);
+			return sortedList;
 		}
 
 		/// <summary>
@@ -1176,9 +1176,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 			// Subtraction is fine while priorities stay far from int limits.
 			if ((activityA.m_available && activityB.m_available) || (!activityA.m_available && !activityB.m_available))
 			{
-				int sortPriority = ConfigDataHelper.ConfigDataLoader.GetConfigDataActivityInfo((int)activityA.m_type).SortPriority;
-				int sortPriority2 = ConfigDataHelper.ConfigDataLoader.GetConfigDataActivityInfo((int)activityB.m_type).SortPriority;
-				return sortPriority - sortPriority2;
+				int priorityA = ConfigDataHelper.ConfigDataLoader.GetConfigDataActivityInfo((int)activityA.m_type).SortPriority;
+				int priorityB = ConfigDataHelper.ConfigDataLoader.GetConfigDataActivityInfo((int)activityB.m_type).SortPriority;
+				return priorityA - priorityB;
 			}
 			if (activityA.m_available && !activityB.m_available)
 			{
