@@ -61,25 +61,25 @@ namespace EllaLio.ProjectX.Runtime.UI
       }
       else
       {
-        // flag1 is true when the viewer selected their own row. Only "leave" is offered then, and
+        // isSelf is true when the viewer selected their own row. Only "leave" is offered then, and
         // every action on another player is hidden.
-        bool flag1 = selectMemberInfo.m_memberGameUserId == selfInfo.m_memberGameUserId;
-        bool flag2 = selfInfo.CheckFleetPosition(FleetPosition.FleetPosition_Commander);
-        bool flag3 = selfInfo.CheckFleetPosition(FleetPosition.FleetPosition_FireController);
-        bool flag4 = selfInfo.CheckFleetPosition(FleetPosition.FleetPosition_Navigator);
-        UnityUtil.SetGameObjectActive(this.OutButton.gameObject, flag1);
+        bool isSelf = selectMemberInfo.m_memberGameUserId == selfInfo.m_memberGameUserId;
+        bool isCommander = selfInfo.CheckFleetPosition(FleetPosition.FleetPosition_Commander);
+        bool isFireController = selfInfo.CheckFleetPosition(FleetPosition.FleetPosition_FireController);
+        bool isNavigator = selfInfo.CheckFleetPosition(FleetPosition.FleetPosition_Navigator);
+        UnityUtil.SetGameObjectActive(this.OutButton.gameObject, isSelf);
         // Only the commander may kick, and never themselves.
-        UnityUtil.SetGameObjectActive(this.KickOutButton.gameObject, !flag1 && flag2);
+        UnityUtil.SetGameObjectActive(this.KickOutButton.gameObject, !isSelf && isCommander);
         // Any fleet position, commander rights or fleet manager rights unlock setting jobs.
-        UnityUtil.SetGameObjectActive(this.SetJobButton.gameObject, flag2 || isFleetManager || selfInfo.GetAllFleetPositions().Count > 0);
+        UnityUtil.SetGameObjectActive(this.SetJobButton.gameObject, isCommander || isFleetManager || selfInfo.GetAllFleetPositions().Count > 0);
         // Passing a position on is offered to fire controllers and navigators, not to the
         // commander unless they also hold one of those.
-        UnityUtil.SetGameObjectActive(this.PassOnButton.gameObject, !flag1 && (flag3 || flag4));
-        UnityUtil.SetGameObjectActive(this.PlayerDetailButton.gameObject, !flag1);
-        UnityUtil.SetGameObjectActive(this.SendMsgButton.gameObject, !flag1);
-        UnityUtil.SetGameObjectActive(this.MailButton.gameObject, !flag1);
-        UnityUtil.SetGameObjectActive(this.TeamButton.gameObject, !flag1);
-        UnityUtil.SetGameObjectActive(this.LeaveForButton.gameObject, !flag1);
+        UnityUtil.SetGameObjectActive(this.PassOnButton.gameObject, !isSelf && (isFireController || isNavigator));
+        UnityUtil.SetGameObjectActive(this.PlayerDetailButton.gameObject, !isSelf);
+        UnityUtil.SetGameObjectActive(this.SendMsgButton.gameObject, !isSelf);
+        UnityUtil.SetGameObjectActive(this.MailButton.gameObject, !isSelf);
+        UnityUtil.SetGameObjectActive(this.TeamButton.gameObject, !isSelf);
+        UnityUtil.SetGameObjectActive(this.LeaveForButton.gameObject, !isSelf);
       }
     }
 
