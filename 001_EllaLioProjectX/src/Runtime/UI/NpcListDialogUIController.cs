@@ -48,8 +48,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 RectTransform child = content.GetChild(0) as RectTransform;
                 if (child != null)
                 {
-                    bool flag = false;
-                    bool flag2 = false;
+                    bool isUpShow = false;
+                    bool isDownShow = false;
                     if (Math.Abs(this.m_showThresholdValue) < 0.01f)
                     {
                         this.m_showThresholdValue = child.sizeDelta.y / 4f;
@@ -59,25 +59,25 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // 25 shows the hint.
                     if (content.localPosition.y > this.m_showThresholdValue)
                     {
-                        flag = true;
+                        isUpShow = true;
                     }
-                    RectTransform transform2 = this.m_scrollView.transform as RectTransform;
+                    RectTransform scrollViewTransform = this.m_scrollView.transform as RectTransform;
                     // "Down" hint: the content height left below the current offset, less the
                     // threshold, still exceeds the scroll view height.
-                    if ((content.sizeDelta.y - content.localPosition.y) - this.m_showThresholdValue > transform2.sizeDelta.y)
+                    if ((content.sizeDelta.y - content.localPosition.y) - this.m_showThresholdValue > scrollViewTransform.sizeDelta.y)
                     {
-                        flag2 = true;
+                        isDownShow = true;
                     }
                     string curStateName = string.Empty;
-                    if (flag && flag2)
+                    if (isUpShow && isDownShow)
                     {
                         curStateName = "AllShow";
                     }
-                    else if (flag)
+                    else if (isUpShow)
                     {
                         curStateName = "UpShow";
                     }
-                    else if (flag2)
+                    else if (isDownShow)
                     {
                         curStateName = "DownShow";
                     }
@@ -128,8 +128,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 Rect rect = this.NPCListContent.rect;
                 float height = rect.height;
-                Rect rect2 = this.m_scrollView.viewport.rect;
-                if (height > rect2.height)
+                Rect viewportRect = this.m_scrollView.viewport.rect;
+                if (height > viewportRect.height)
                 {
                     RectTransform transform = this.m_npcItemList[index].transform as RectTransform;
                     this.ResetContentPos(transform);
@@ -155,10 +155,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return this.m_npcItemList[idx];
             }
             GameObject assetInContainer = base.GetAssetInContainer<GameObject>("NpcListItem");
-            GameObject obj3 = UnityEngine.Object.Instantiate<GameObject>(assetInContainer);
-            obj3.transform.SetParent(this.NPCListContent, false);
-            PrefabControllerCreater.CreateAllControllers(obj3);
-            item = obj3.GetComponent<NpcListItemUIController>();
+            GameObject itemObj = UnityEngine.Object.Instantiate<GameObject>(assetInContainer);
+            itemObj.transform.SetParent(this.NPCListContent, false);
+            PrefabControllerCreater.CreateAllControllers(itemObj);
+            item = itemObj.GetComponent<NpcListItemUIController>();
             // Joining the shared ToggleGroup keeps at most one row selected.
             item.ChooseToggle.group = this.toggleGroup;
             this.m_npcItemList.Add(item);
@@ -188,25 +188,25 @@ namespace EllaLio.ProjectX.Runtime.UI
             RectTransform child = content.GetChild(0) as RectTransform;
             if (child != null)
             {
-                float num = -selectItem.localPosition.y;
+                float itemPosY = -selectItem.localPosition.y;
                 // Offset at which the item's top edge is at the view's top. This assumes the
                 // item's pivot is at its vertical center.
-                float y = num - (child.sizeDelta.y / 2f);
+                float y = itemPosY - (child.sizeDelta.y / 2f);
                 if (content.localPosition.y > y)
                 {
                     content.localPosition = new Vector3(content.localPosition.x, y, content.localPosition.z);
                 }
                 else
                 {
-                    RectTransform transform2 = this.m_scrollView.transform as RectTransform;
-                    float num3 = -selectItem.localPosition.y + (child.sizeDelta.y / 2f);
+                    RectTransform scrollViewTransform = this.m_scrollView.transform as RectTransform;
+                    float itemBottomOffset = -selectItem.localPosition.y + (child.sizeDelta.y / 2f);
                     // Offset at which the item's bottom edge meets the scroll view's bottom. For
                     // example, an item at y = -300, 80 tall, in a view 200 tall gives 340 - 200 =
                     // 140.
-                    float num4 = num3 - transform2.sizeDelta.y;
-                    if (content.localPosition.y < num4)
+                    float bottomAlignedY = itemBottomOffset - scrollViewTransform.sizeDelta.y;
+                    if (content.localPosition.y < bottomAlignedY)
                     {
-                        content.localPosition = new Vector3(content.localPosition.x, num4, content.localPosition.z);
+                        content.localPosition = new Vector3(content.localPosition.x, bottomAlignedY, content.localPosition.z);
                     }
                 }
             }
