@@ -81,10 +81,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.m_shipAbilityLevelDict[ShipAbilityType.Energy].Add(pair.Value.Energy);
                 this.m_shipAbilityLevelDict[ShipAbilityType.Collect].Add(pair.Value.Collect);
             }
-            foreach (KeyValuePair<ShipAbilityType, List<int>> pair2 in this.m_shipAbilityLevelDict)
+            foreach (KeyValuePair<ShipAbilityType, List<int>> abilityLevels in this.m_shipAbilityLevelDict)
             {
                 // The lookup in GetNormalValue needs every list in ascending order.
-                pair2.Value.Sort(new System.Comparison<int>(this.ShipAbilityValueCompare));
+                abilityLevels.Value.Sort(new System.Comparison<int>(this.ShipAbilityValueCompare));
             }
         }
 
@@ -97,9 +97,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Any positive collection value marks the ship as a miner; the first axis and its
             // label then show mining, not DPS.
-            float num = lbStaticCtx.GetShipCollectionAbilityValue();
-            bool flag = num > 0f;
-            if (flag)
+            float collectionValue = lbStaticCtx.GetShipCollectionAbilityValue();
+            bool isMiningShip = collectionValue > 0f;
+            if (isMiningShip)
             {
                 ((Component) this.AttackTitle).gameObject.SetActive(false);
                 ((Component) this.MiningTitle).gameObject.SetActive(true);
@@ -109,27 +109,27 @@ namespace EllaLio.ProjectX.Runtime.UI
                 ((Component) this.AttackTitle).gameObject.SetActive(true);
                 ((Component) this.MiningTitle).gameObject.SetActive(false);
             }
-            float num2 = !flag ? lbStaticCtx.GetShipTotalDPSValue() : num;
+            float attackOrMiningValue = !isMiningShip ? lbStaticCtx.GetShipTotalDPSValue() : collectionValue;
             float shipMaxAttackRangeValue = lbStaticCtx.GetShipMaxAttackRangeValue();
-            int num3 = lbStaticCtx.GetShipEquivalentHPMaxValue();
+            int equivalentHPMax = lbStaticCtx.GetShipEquivalentHPMaxValue();
             float shipMaxSpeed = lbStaticCtx.GetShipMaxSpeed();
             int shipEnergyValue = lbStaticCtx.GetShipEnergyValue();
             // The first axis compares against the Collect levels for a mining ship, and against
             // the Attack levels otherwise.
-            float normalValue = this.GetNormalValue(num2, !flag ? this.m_shipAbilityLevelDict[ShipAbilityType.Attack] : this.m_shipAbilityLevelDict[ShipAbilityType.Collect]);
+            float normalValue = this.GetNormalValue(attackOrMiningValue, !isMiningShip ? this.m_shipAbilityLevelDict[ShipAbilityType.Attack] : this.m_shipAbilityLevelDict[ShipAbilityType.Collect]);
             // Range is compared against the levels divided by 1000, while the label below formats
             // the raw value with its own unit.
-            float num7 = this.GetNormalValue(shipMaxAttackRangeValue / 1000f, this.m_shipAbilityLevelDict[ShipAbilityType.Range]);
-            float num8 = this.GetNormalValue((float) num3, this.m_shipAbilityLevelDict[ShipAbilityType.Defence]);
-            float num9 = this.GetNormalValue(shipMaxSpeed, this.m_shipAbilityLevelDict[ShipAbilityType.Speed]);
-            float num10 = this.GetNormalValue((float) shipEnergyValue, this.m_shipAbilityLevelDict[ShipAbilityType.Energy]);
+            float rangeNormalValue = this.GetNormalValue(shipMaxAttackRangeValue / 1000f, this.m_shipAbilityLevelDict[ShipAbilityType.Range]);
+            float defenceNormalValue = this.GetNormalValue((float) equivalentHPMax, this.m_shipAbilityLevelDict[ShipAbilityType.Defence]);
+            float speedNormalValue = this.GetNormalValue(shipMaxSpeed, this.m_shipAbilityLevelDict[ShipAbilityType.Speed]);
+            float energyNormalValue = this.GetNormalValue((float) shipEnergyValue, this.m_shipAbilityLevelDict[ShipAbilityType.Energy]);
             // The axis order is attack or mining, range, defence, speed, energy, and the labels
             // below follow it.
-            this.ShipRadarChart.values = new float[] { normalValue, num7, num8, num9, num10 };
+            this.ShipRadarChart.values = new float[] { normalValue, rangeNormalValue, defenceNormalValue, speedNormalValue, energyNormalValue };
             ((Graphic) this.ShipRadarChart).SetVerticesDirty();
-            this.AttackOrMiningValueText.text = num2.ToString();
+            this.AttackOrMiningValueText.text = attackOrMiningValue.ToString();
             this.RangeValueText.text = StringFormatUtil.ConvertDistanceFloatWithUnitToString(shipMaxAttackRangeValue);
-            this.DefenseValueText.text = num3.ToString();
+            this.DefenseValueText.text = equivalentHPMax.ToString();
             this.SpeedValueText.text = StringFormatUtil.ConvertSpeedFloatWithUnitToString(shipMaxSpeed);
             this.EnergyValueText.text = shipEnergyValue.ToString();
         }
@@ -138,12 +138,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // The value sits at 0.15 when it is 0 and reaches exactly 1 when it equals maxValue,
             // since 0.15 + 1.7/2 = 1. Anything higher is clamped to 1.
-            float num = 0.15f + ((1.7f * value) / (value + maxValue));
-            if (num > 1f)
+            float normalValue = 0.15f + ((1.7f * value) / (value + maxValue));
+            if (normalValue > 1f)
             {
-                num = 1f;
+                normalValue = 1f;
             }
-            return num;
+            return normalValue;
         }
 
         /// <summary>
@@ -184,8 +184,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return 0f;
             }
-            float num3 = (1f / ((float) (abilityList.Count - 1))) * (index + ((value - abilityList[index]) / ((float) (abilityList[index + 1] - abilityList[index]))));
-            return num3;
+            float normalValue = (1f / ((float) (abilityList.Count - 1))) * (index + ((value - abilityList[index]) / ((float) (abilityList[index + 1] - abilityList[index]))));
+            return normalValue;
         }
 
         protected enum ShipAbilityType
