@@ -38,12 +38,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             GameObject original = this.GetAssetInContainer<GameObject>("ItemStoreListUIPrefab");
             // One list prefab instance is created per controller; parenting with
             // worldPositionStays false keeps the prefab's local layout under the dummy root.
-            GameObject obj4 = UnityEngine.Object.Instantiate<GameObject>(original);
-            obj4.transform.SetParent(this.m_itemStoreListRoot.transform, false);
+            GameObject itemStoreListObj = UnityEngine.Object.Instantiate<GameObject>(original);
+            itemStoreListObj.transform.SetParent(this.m_itemStoreListRoot.transform, false);
             // Controllers must be created before GetComponent, or the lookup below would find no
             // ItemStoreListUIController.
-            PrefabControllerCreater.CreateAllControllers(obj4);
-            this.m_itemStoreListUICtrl = obj4.GetComponent<ItemStoreListUIController>();
+            PrefabControllerCreater.CreateAllControllers(itemStoreListObj);
+            this.m_itemStoreListUICtrl = itemStoreListObj.GetComponent<ItemStoreListUIController>();
             // Pre-allocates 0x18 (24) list items so scrolling reuses entries instead of
             // instantiating them.
             this.m_itemStoreListUICtrl.CreateItemListPool(0x18);
@@ -57,16 +57,16 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.m_itemStoreListUICtrl.InitItemListSize(component);
             }
             GameObject go = this.GetAssetInContainer<GameObject>("CharacterChipInfoItemUIPrefab");
-            GameObject obj6 = UnityEngine.Object.Instantiate<GameObject>(go);
-            obj6.transform.SetParent(this.m_selectedChipInfoRoot.transform, false);
+            GameObject selectedChipInfoObj = UnityEngine.Object.Instantiate<GameObject>(go);
+            selectedChipInfoObj.transform.SetParent(this.m_selectedChipInfoRoot.transform, false);
             // The same chip info prefab is instantiated twice, once for the selected chip and once
             // for the equipped one, so the two can be compared side by side.
-            GameObject obj2 = UnityEngine.Object.Instantiate<GameObject>(go);
-            obj2.transform.SetParent(this.m_currChipInfoRoot.transform, false);
-            PrefabControllerCreater.CreateAllControllers(obj6);
-            PrefabControllerCreater.CreateAllControllers(obj2);
-            this.m_selectedChipInfoCtrl = obj6.GetComponent<CharacterChipInfoItemUIController>();
-            this.m_currChipInfoCtrl = obj2.GetComponent<CharacterChipInfoItemUIController>();
+            GameObject currChipInfoObj = UnityEngine.Object.Instantiate<GameObject>(go);
+            currChipInfoObj.transform.SetParent(this.m_currChipInfoRoot.transform, false);
+            PrefabControllerCreater.CreateAllControllers(selectedChipInfoObj);
+            PrefabControllerCreater.CreateAllControllers(currChipInfoObj);
+            this.m_selectedChipInfoCtrl = selectedChipInfoObj.GetComponent<CharacterChipInfoItemUIController>();
+            this.m_currChipInfoCtrl = currChipInfoObj.GetComponent<CharacterChipInfoItemUIController>();
             // The equipped chip's panel is display only, so its confirm button is hidden.
             this.m_currChipInfoCtrl.m_confirmButton.gameObject.SetActive(false);
             base.SetButtonClickListener("m_closeButton", new Action<UIControllerBase>(this.OnCloseButtonClick));

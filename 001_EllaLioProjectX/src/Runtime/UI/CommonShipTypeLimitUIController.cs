@@ -44,26 +44,26 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public void SetAllowShipTypeList(List<ShipType> shipTypeList)
         {
-            uint num = 0;
+            uint shipTypeLimitFlag = 0;
             for (int i = 0; i < shipTypeList.Count; i++)
             {
                 // Each type sets bit (1 << value). Duplicates are harmless, and an empty list
                 // leaves every icon not allowed.
-                num |= (uint) (((int) 1) << ((int) shipTypeList[i]));
+                shipTypeLimitFlag |= (uint) (((int) 1) << ((int) shipTypeList[i]));
             }
-            this.m_currShipTypeLimitFlag = num;
+            this.m_currShipTypeLimitFlag = shipTypeLimitFlag;
             this.UpdateUIEffectByShipLimitFlag();
         }
 
         public void SetAllowShipTypeList(List<int> shipTypeList)
         {
-            uint num = 0;
+            uint shipTypeLimitFlag = 0;
             for (int i = 0; i < shipTypeList.Count; i++)
             {
                 // Same encoding as the ShipType overload, for types given as raw integers.
-                num |= (uint) (((int) 1) << shipTypeList[i]);
+                shipTypeLimitFlag |= (uint) (((int) 1) << shipTypeList[i]);
             }
-            this.m_currShipTypeLimitFlag = num;
+            this.m_currShipTypeLimitFlag = shipTypeLimitFlag;
             this.UpdateUIEffectByShipLimitFlag();
         }
 
@@ -73,44 +73,44 @@ namespace EllaLio.ProjectX.Runtime.UI
             // state or the other.
             for (int i = 0; i < this.m_shipTypeEnumValueArray.Count; i++)
             {
-                GameObject obj2 = null;
+                GameObject shipTypeIcon = null;
                 ShipType type = this.m_shipTypeEnumValueArray[i];
                 switch (type)
                 {
                     case ShipType.ShipType_Frigate:
-                        obj2 = this.m_frigateIcon;
+                        shipTypeIcon = this.m_frigateIcon;
                         break;
 
                     case ShipType.ShipType_Destroyer:
-                        obj2 = this.m_destroyerIcon;
+                        shipTypeIcon = this.m_destroyerIcon;
                         break;
 
                     case ShipType.ShipType_Cruiser:
-                        obj2 = this.m_cruiserIcon;
+                        shipTypeIcon = this.m_cruiserIcon;
                         break;
 
                     case ShipType.ShipType_BattleCruiser:
-                        obj2 = this.m_battleCruiserIcon;
+                        shipTypeIcon = this.m_battleCruiserIcon;
                         break;
 
                     case ShipType.ShipType_BattleShip:
-                        obj2 = this.m_battleShipIcon;
+                        shipTypeIcon = this.m_battleShipIcon;
                         break;
 
                     case ShipType.ShipType_Industry:
-                        obj2 = this.m_industryShipIcon;
+                        shipTypeIcon = this.m_industryShipIcon;
                         break;
                 }
                 // Types with no case above, and icons without a CommonUIStateController, are left
                 // untouched.
-                if (obj2 != null)
+                if (shipTypeIcon != null)
                 {
-                    CommonUIStateController component = obj2.GetComponent<CommonUIStateController>();
+                    CommonUIStateController component = shipTypeIcon.GetComponent<CommonUIStateController>();
                     if (component != null)
                     {
                         // Tests the same bit that SetAllowShipTypeList set for this type.
-                        int num2 = ((int) 1) << ((int) this.m_shipTypeEnumValueArray[i]);
-                        if ((((int) this.m_currShipTypeLimitFlag) & num2) == 0)
+                        int shipTypeBit = ((int) 1) << ((int) this.m_shipTypeEnumValueArray[i]);
+                        if ((((int) this.m_currShipTypeLimitFlag) & shipTypeBit) == 0)
                         {
                             component.SetToUIStateExtra("NotAllowIn", false, true, null);
                         }
