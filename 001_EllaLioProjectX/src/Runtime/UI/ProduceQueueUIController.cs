@@ -63,17 +63,17 @@ namespace EllaLio.ProjectX.Runtime.UI
         // Always builds at least 5 slots, so a short list still shows empty placeholders. Example:
         // 3 lines gives 5 slots, 8 lines gives 8. The literal 5 here and below matches
         // MinPipeLineCountforSelf, so both change together.
-        int num = (this.m_currProduceItemListForSelf.Count > 5) ? this.m_currProduceItemListForSelf.Count : 5;
+        int slotCount = (this.m_currProduceItemListForSelf.Count > 5) ? this.m_currProduceItemListForSelf.Count : 5;
         // Slots are only ever added, never destroyed, so the slot count only grows. Extra slots
         // from an earlier, longer list are hidden further down rather than removed.
-        if (this.m_queueItemCtrlListForSelf.Count < num)
+        if (this.m_queueItemCtrlListForSelf.Count < slotCount)
         {
-          int num2 = num - this.m_queueItemCtrlListForSelf.Count;
-          for (int i = 0; i < num2; i++)
+          int addCount = slotCount - this.m_queueItemCtrlListForSelf.Count;
+          for (int i = 0; i < addCount; i++)
           {
-            GameObject obj2 = GameObject.Instantiate<GameObject>(this.m_itemObjectForSelf);
-            obj2.transform.SetParent(this.Content.transform, false);
-            ProduceQueueItemUIController item = obj2.GetComponent<ProduceQueueItemUIController>();
+            GameObject itemObj = GameObject.Instantiate<GameObject>(this.m_itemObjectForSelf);
+            itemObj.transform.SetParent(this.Content.transform, false);
+            ProduceQueueItemUIController item = itemObj.GetComponent<ProduceQueueItemUIController>();
             item.Init();
             // Handlers are attached only when a slot is created. Since slots are reused, each
             // click or completion reaches this panel exactly once.
@@ -155,15 +155,15 @@ namespace EllaLio.ProjectX.Runtime.UI
       {
         // The guild view shows every existing line plus one extra slot. Example: 4 lines gives 5
         // slots.
-        int num = this.m_currProduceItemListForGuild.Count + UnLockPipeLineShowCountforGuild;
-        if (this.m_queueItemCtrlListForGuild.Count < num)
+        int slotCount = this.m_currProduceItemListForGuild.Count + UnLockPipeLineShowCountforGuild;
+        if (this.m_queueItemCtrlListForGuild.Count < slotCount)
         {
-          int num2 = num - this.m_queueItemCtrlListForGuild.Count;
-          for (int i = 0; i < num2; i++)
+          int addCount = slotCount - this.m_queueItemCtrlListForGuild.Count;
+          for (int i = 0; i < addCount; i++)
           {
-            GameObject obj2 = GameObject.Instantiate<GameObject>(this.m_itemObjectForGuild);
-            obj2.transform.SetParent(this.Content.transform, false);
-            GuildProduceQueueItemUIController item = obj2.GetComponent<GuildProduceQueueItemUIController>();
+            GameObject itemObj = GameObject.Instantiate<GameObject>(this.m_itemObjectForGuild);
+            itemObj.transform.SetParent(this.Content.transform, false);
+            GuildProduceQueueItemUIController item = itemObj.GetComponent<GuildProduceQueueItemUIController>();
             item.Init();
             item.EventOnItemClick += new Action<GuildProductionLineInfo, int>(this.OnGuildProduceQueueItemClick);
             item.EventOnItemProduceCompleted += new Action<GuildProductionLineInfo>(this.OnGuildProduceQueueItemComplete);
@@ -180,7 +180,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             item.transform.parent.gameObject.SetActive(true);
             item.UpdateItemInfo(this.m_currProduceItemListForGuild[j], resDict);
           }
-          else if (j < num)
+          else if (j < slotCount)
           {
             item.gameObject.SetActive(true);
             item.transform.parent.gameObject.SetActive(true);

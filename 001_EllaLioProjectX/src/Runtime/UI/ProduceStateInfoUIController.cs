@@ -209,10 +209,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return;
             }
-            bool active = false;
-            bool active2 = false;
-            long num = 0L;
-            long num2 = 0L;
+            bool isTimeReduced = false;
+            bool isCurrencyReduced = false;
+            long currCurrencyCost = 0L;
+            long originalCurrencyCost = 0L;
             // Sums currency costs from the current list and, by the same index, from the original
             // list, then shows the currency badge only when the current total is lower and the
             // time badge only when costTime is below orignalCostTime. For example, a current
@@ -222,21 +222,21 @@ namespace EllaLio.ProjectX.Runtime.UI
                 CostType costType = this.m_currCostListInIdleMode[i].CostType;
                 if (costType == CostType.CostType_Currency)
                 {
-                    num += this.m_currCostListInIdleMode[i].P2;
+                    currCurrencyCost += this.m_currCostListInIdleMode[i].P2;
                     // The original list is read at the same index i, so the two lists must hold
                     // the same cost types in the same order. If the current list has more entries
                     // than the original, the original total stays 0 and the currency badge never
                     // shows.
                     if (this.m_currCostListInIdleMode.Count <= this.m_orignalCostList.Count)
                     {
-                        num2 += this.m_orignalCostList[i].P2;
+                        originalCurrencyCost += this.m_orignalCostList[i].P2;
                     }
                 }
             }
-            active2 = (num < num2);
-            active = (costTime < orignalCostTime);
-            this.TimeReduceEffectImage.SetActive(active);
-            this.CurrencyReduceEffectImage.SetActive(active2);
+            isCurrencyReduced = (currCurrencyCost < originalCurrencyCost);
+            isTimeReduced = (costTime < orignalCostTime);
+            this.TimeReduceEffectImage.SetActive(isTimeReduced);
+            this.CurrencyReduceEffectImage.SetActive(isCurrencyReduced);
         }
 
         /// <summary>
@@ -394,26 +394,26 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected void SetProduceCountView(int count, int blueprintId, bool isBind, bool isFreezig)
         {
             LBStoreItem mSStoreItemById = this.PlayerCtx.GetLBItemStore().GetMSStoreItemById(StoreItemType.StoreItemType_ProduceBlueprint, blueprintId, isBind, isFreezig);
-            int num = (mSStoreItemById == null) ? 0 : mSStoreItemById.GetItemCount();
-            this.MakingNumberText.text = string.Format("{0}/{1}", count, num);
+            int blueprintCount = (mSStoreItemById == null) ? 0 : mSStoreItemById.GetItemCount();
+            this.MakingNumberText.text = string.Format("{0}/{1}", count, blueprintCount);
         }
 
         protected void SetCurrencyTotalCostNum(List<CostInfo> costInfoList)
         {
             ulong currencyByType = this.PlayerCtx.GetLBCharacter().GetCurrencyByType(CurrencyType.CurrencyType_BindMoney);
             int currencyTotalCost = this.GetCurrencyTotalCost(costInfoList);
-            string arg = StringFormatUtil.ConvertCountToUnitString(currencyByType, DigitFormatUtil.DigitFormatType.Abbreviation);
-            string arg2 = StringFormatUtil.ConvertCountToUnitString((long)currencyTotalCost, DigitFormatUtil.DigitFormatType.Abbreviation);
+            string ownedMoneyText = StringFormatUtil.ConvertCountToUnitString(currencyByType, DigitFormatUtil.DigitFormatType.Abbreviation);
+            string costMoneyText = StringFormatUtil.ConvertCountToUnitString((long)currencyTotalCost, DigitFormatUtil.DigitFormatType.Abbreviation);
             // Compares bound money with the total cost and colors the owned amount red when the
             // player cannot afford it. A negative total would wrap to a very large value when cast
             // to ulong.
             if (currencyByType < (ulong)((long)currencyTotalCost))
             {
-                this.ConsumeMaterialsNumberText.text = string.Format("<color=red>{0}</color>/{1}", arg, arg2);
+                this.ConsumeMaterialsNumberText.text = string.Format("<color=red>{0}</color>/{1}", ownedMoneyText, costMoneyText);
             }
             else
             {
-                this.ConsumeMaterialsNumberText.text = string.Format("{0}/{1}", arg, arg2);
+                this.ConsumeMaterialsNumberText.text = string.Format("{0}/{1}", ownedMoneyText, costMoneyText);
             }
         }
 
@@ -423,15 +423,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             // assumes GetLBGuild returns a LogicBlockGuildClient; otherwise the cast yields null
             // and the member access throws.
             ulong tradeMoney = (this.PlayerCtx.GetLBGuild() as LogicBlockGuildClient).GetGuildCurrency().m_tradeMoney;
-            string arg = StringFormatUtil.ConvertCountToUnitString(tradeMoney, DigitFormatUtil.DigitFormatType.Abbreviation);
-            string arg2 = StringFormatUtil.ConvertCountToUnitString(costMoney, DigitFormatUtil.DigitFormatType.Abbreviation);
+            string ownedMoneyText = StringFormatUtil.ConvertCountToUnitString(tradeMoney, DigitFormatUtil.DigitFormatType.Abbreviation);
+            string costMoneyText = StringFormatUtil.ConvertCountToUnitString(costMoney, DigitFormatUtil.DigitFormatType.Abbreviation);
             if (tradeMoney < costMoney)
             {
-                this.ConsumeMaterialsNumberText.text = string.Format("<color=red>{0}</color>/{1}", arg, arg2);
+                this.ConsumeMaterialsNumberText.text = string.Format("<color=red>{0}</color>/{1}", ownedMoneyText, costMoneyText);
             }
             else
             {
-                this.ConsumeMaterialsNumberText.text = string.Format("{0}/{1}", arg, arg2);
+                this.ConsumeMaterialsNumberText.text = string.Format("{0}/{1}", ownedMoneyText, costMoneyText);
             }
         }
 
@@ -442,7 +442,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected int GetCurrencyTotalCost(List<CostInfo> costInfoList)
         {
-            int num = 0;
+            int totalCost = 0;
             // Only currency-type entries count toward the total. An empty list gives 0. A null
             // list throws.
             foreach (CostInfo costInfo in costInfoList)
@@ -451,10 +451,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     // P2 is truncated to int and summed as an int. Large costs could overflow,
                     // unlike the long sum used in SetCaptainEffectState.
-                    num += (int)costInfo.P2;
+                    totalCost += (int)costInfo.P2;
                 }
             }
-            return num;
+            return totalCost;
         }
 
         protected void OnAddProduceCountButtonClick(UIControllerBase uCtrl)
