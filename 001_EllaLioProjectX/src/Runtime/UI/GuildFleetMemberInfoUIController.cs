@@ -145,10 +145,10 @@ namespace EllaLio.ProjectX.Runtime.UI
       // printing a negative jump count.
       if (distanceWithCache < 0)
         return StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Unknown, new object[0]);
-      string str = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_NavigationJumpCountInfo, new object[0]), (object) distanceWithCache);
+      string jumpCountText = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_NavigationJumpCountInfo, new object[0]), (object) distanceWithCache);
       // Result reads as "<system name>-<jump text>", for example a member 3 jumps away gets the
       // system name, a dash and the jump text formatted with 3.
-      return string.Format("{0}-{1}", (object) CommonLogicUtil.GetSolarSystemName(location), (object) str);
+      return string.Format("{0}-{1}", (object) CommonLogicUtil.GetSolarSystemName(location), (object) jumpCountText);
     }
 
     private string GetMemberShipString(int shipConfigId, bool isInSpace)
@@ -166,28 +166,28 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// </summary>
     private string GetMemberPositionString(List<FleetPosition> positions)
     {
-      bool flag1 = false;
+      bool hasFirstLinePosition = false;
       StringBuilder stringBuilder = new StringBuilder();
       for (int index = 0; index < 2 && positions.Count > index; ++index)
       {
-        if (flag1)
+        if (hasFirstLinePosition)
           stringBuilder.Append("/");
         stringBuilder.Append(GuildUIHelper.GetGuildFleetPositionName(positions[index]));
-        flag1 = true;
+        hasFirstLinePosition = true;
       }
-      bool flag2 = true;
-      bool flag3 = false;
-      // flag2 adds the line break once before the third position, and flag3 keeps "/" off the
+      bool isSecondLineStart = true;
+      bool hasSecondLinePosition = false;
+      // isSecondLineStart adds the line break once before the third position, and hasSecondLinePosition keeps "/" off the
       // start of the second line.
       for (int index = 2; index < positions.Count; ++index)
       {
-        if (flag2)
+        if (isSecondLineStart)
           stringBuilder.Append("\n");
-        if (flag3)
+        if (hasSecondLinePosition)
           stringBuilder.Append("/");
         stringBuilder.Append(GuildUIHelper.GetGuildFleetPositionName(positions[index]));
-        flag3 = true;
-        flag2 = false;
+        hasSecondLinePosition = true;
+        isSecondLineStart = false;
       }
       return stringBuilder.ToString();
     }
