@@ -101,25 +101,25 @@ namespace EllaLio.ProjectX.Runtime.UI
             // old value. 142, 144, 143 and 145 feed weapon, driving, defense and electron in that
             // order.
             IPropertiesProvider propertiesProvider = newCaptain;
-            float num;
-            if (propertiesProvider.GetPropertiesByIdAdd(142, out num, null))
+            float weaponValue;
+            if (propertiesProvider.GetPropertiesByIdAdd(142, out weaponValue, null))
             {
-                this.PropertyWeaponValueText.text = num.ToString();
+                this.PropertyWeaponValueText.text = weaponValue.ToString();
             }
-            float num2;
-            if (propertiesProvider.GetPropertiesByIdAdd(144, out num2, null))
+            float drivingValue;
+            if (propertiesProvider.GetPropertiesByIdAdd(144, out drivingValue, null))
             {
-                this.PropertyDrivingValueText.text = num2.ToString();
+                this.PropertyDrivingValueText.text = drivingValue.ToString();
             }
-            float num3;
-            if (propertiesProvider.GetPropertiesByIdAdd(143, out num3, null))
+            float defenseValue;
+            if (propertiesProvider.GetPropertiesByIdAdd(143, out defenseValue, null))
             {
-                this.PropertyDefenseValueText.text = num3.ToString();
+                this.PropertyDefenseValueText.text = defenseValue.ToString();
             }
-            float num4;
-            if (propertiesProvider.GetPropertiesByIdAdd(145, out num4, null))
+            float electronValue;
+            if (propertiesProvider.GetPropertiesByIdAdd(145, out electronValue, null))
             {
-                this.PropertyElectronValueText.text = num4.ToString();
+                this.PropertyElectronValueText.text = electronValue.ToString();
             }
             //显隐
             this.m_featProcess = UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel, new UIPlayingEffectInfo[0]);
