@@ -125,13 +125,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             // 3 give a badge of 5, and the badge is hidden at 0.
             if (("ModeInStarMap" == mode) && (underwayInfos != null))
             {
-                int num = 0;
+                int underwayCount = 0;
                 foreach (KeyValuePair<int, List<ProjectX.Common.GuildActionInfo>> pair in underwayInfos)
                 {
-                    num += pair.Value.Count;
+                    underwayCount += pair.Value.Count;
                 }
-                this.UnderwayRedState.gameObject.SetActive(num > 0);
-                this.UnderwayQuestCount.text = num.ToString();
+                this.UnderwayRedState.gameObject.SetActive(underwayCount > 0);
+                this.UnderwayQuestCount.text = underwayCount.ToString();
             }
             ProjectXPlayerContext playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             // The panel counts as empty when every underway operation has failed, which includes
@@ -139,30 +139,30 @@ namespace EllaLio.ProjectX.Runtime.UI
             // failed.
             if ("ModeInGuildManager" == mode)
             {
-                bool flag = true;
-                foreach (KeyValuePair<int, List<ProjectX.Common.GuildActionInfo>> pair2 in underwayInfos)
+                bool isAllFailed = true;
+                foreach (KeyValuePair<int, List<ProjectX.Common.GuildActionInfo>> solarSystemActions in underwayInfos)
                 {
-                    foreach (ProjectX.Common.GuildActionInfo info in pair2.Value)
+                    foreach (ProjectX.Common.GuildActionInfo info in solarSystemActions.Value)
                     {
                         if (!GuildActionUITask.IsActionFailed(info))
                         {
-                            flag = false;
+                            isAllFailed = false;
                             break;
                         }
                     }
-                    if (!flag)
+                    if (!isAllFailed)
                     {
                         break;
                     }
                 }
-                if (flag)
+                if (isAllFailed)
                 {
                     empty = "Empty";
                     LogicBlockCharacterBase lBCharacter = playerContext.GetLBCharacter();
                     // Launching is shown grayed while the character is in space or no character is
                     // available.
-                    bool flag4 = (lBCharacter == null) || lBCharacter.IsInSpace();
-                    string postfix = !flag4 ? "Normal" : "Gray";
+                    bool isGrayed = (lBCharacter == null) || lBCharacter.IsInSpace();
+                    string postfix = !isGrayed ? "Normal" : "Gray";
                     this.GoIssueBtnState.SetToUIStateExtra(postfix, false, true, null);
                 }
             }
@@ -294,16 +294,16 @@ namespace EllaLio.ProjectX.Runtime.UI
             poolInfoByName.prefab = this.m_questItemTemplate;
             this.IssueEasyPool.EventOnPoolObjectCreated += new Action<string, GameObject>(this.OnPoolObjectCreated);
             this.IssueEasyPool.CreatePools();
-            UnityEngine.Object object3 = base.GetAssetInContainer("GuildActionSolarSysItemPrefab");
-            this.m_solarSysItemTemplate = UnityEngine.Object.Instantiate(object3) as GameObject;
+            UnityEngine.Object solarSysItemAsset = base.GetAssetInContainer("GuildActionSolarSysItemPrefab");
+            this.m_solarSysItemTemplate = UnityEngine.Object.Instantiate(solarSysItemAsset) as GameObject;
             PrefabControllerCreater.CreateAllControllers(this.m_solarSysItemTemplate);
             this.m_solarSysItemTemplate.transform.SetParent(this.ItemTemplateRoot, false);
             this.m_solarSysItemTemplate.transform.localPosition = Vector3.zero;
             this.m_solarSysItemTemplate.transform.localScale = Vector3.one;
             GameObject original = base.GetAssetInContainer<GameObject>("GuildActionDetailPanelPrefab");
-            GameObject obj4 = UnityEngine.Object.Instantiate<GameObject>(original);
-            PrefabControllerCreater.CreateAllControllers(obj4);
-            this.m_questDetailCtrl = obj4.GetComponent<GuildActionQuestDetailUIController>();
+            GameObject detailPanelObj = UnityEngine.Object.Instantiate<GameObject>(original);
+            PrefabControllerCreater.CreateAllControllers(detailPanelObj);
+            this.m_questDetailCtrl = detailPanelObj.GetComponent<GuildActionQuestDetailUIController>();
             // The detail panel's buttons reach the task only through these forwarders.
             this.m_questDetailCtrl.EventOnConfirmIssueBtnClick += new Action<int>(this.OnConfirmIssueBtnClick);
             this.m_questDetailCtrl.EventOnStrikeBtnClick += new Action<ulong>(this.OnStrikeBtnClick);
@@ -311,9 +311,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.m_questDetailCtrl.EventOnStarMapBtnClick += new Action<ulong>(this.OnStarMapBtnClick);
             this.m_questDetailCtrl.EventOnLossWarningClick += new Action(this.OnLossWarningClick);
             this.m_questDetailCtrl.EventShowIssueHintCtrlClick += new Action(this.OnShowIssueHintCtrlClick);
-            obj4.transform.SetParent(this.m_detailRoot, false);
-            obj4.transform.localPosition = Vector3.zero;
-            obj4.transform.localScale = Vector3.one;
+            detailPanelObj.transform.SetParent(this.m_detailRoot, false);
+            detailPanelObj.transform.localPosition = Vector3.zero;
+            detailPanelObj.transform.localScale = Vector3.one;
         }
 
         /// <summary>
@@ -410,10 +410,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 GuildActionQuestItemUIController component = ctrl.gameObject.GetComponent<GuildActionQuestItemUIController>();
                 if (component != null)
                 {
-                    int num = component.GetItemIndex();
-                    if (((this.m_issueInfos != null) && (this.m_issueInfos.Count > num)) && (num >= 0))
+                    int itemIndex = component.GetItemIndex();
+                    if (((this.m_issueInfos != null) && (this.m_issueInfos.Count > itemIndex)) && (itemIndex >= 0))
                     {
-                        ConfigDataGuildActionInfo info = this.m_issueInfos[num];
+                        ConfigDataGuildActionInfo info = this.m_issueInfos[itemIndex];
                         component.UpdateView(info, this.m_curIssueSelectedConfigId == info.ID, this.m_curEnterSolarSysId, this.m_resData);
                     }
                     else
@@ -509,9 +509,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private ProjectX.Common.GuildActionInfo GetActionInfoByInstanceId(ulong instanceId)
         {
-            foreach (List<ProjectX.Common.GuildActionInfo> list in this.m_underwayInfos.Values)
+            foreach (List<ProjectX.Common.GuildActionInfo> actionList in this.m_underwayInfos.Values)
             {
-                foreach (ProjectX.Common.GuildActionInfo info in list)
+                foreach (ProjectX.Common.GuildActionInfo info in actionList)
                 {
                     if (instanceId == info.m_instanceId)
                     {
