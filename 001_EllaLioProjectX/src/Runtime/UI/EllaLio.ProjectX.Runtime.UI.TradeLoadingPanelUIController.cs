@@ -20,10 +20,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.OnBindFiledsCompleted();
             GameObject assetInContainer = base.GetAssetInContainer<GameObject>("CommonItem");
-            GameObject obj3 = UnityEngine.Object.Instantiate<GameObject>(assetInContainer);
-            PrefabControllerCreater.CreateAllControllers(obj3);
-            obj3.transform.SetParent(this.ItemRoot.transform, false);
-            this.m_commonItemIconUIController = obj3.GetComponent<CommonItemIconUIController>();
+            GameObject commonItemObj = UnityEngine.Object.Instantiate<GameObject>(assetInContainer);
+            PrefabControllerCreater.CreateAllControllers(commonItemObj);
+            commonItemObj.transform.SetParent(this.ItemRoot.transform, false);
+            this.m_commonItemIconUIController = commonItemObj.GetComponent<CommonItemIconUIController>();
             this.Slider.onValueChanged.AddListener(new UnityAction<float>(this.OnSlideValueChanged));
             this.YesButton.onClick.AddListener(new UnityAction(this.OnYesButtonClick));
         }
@@ -57,20 +57,20 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void OnSlideValueChanged(float value)
         {
-            int num3;
-            int num4;
+            int minAmount;
+            int maxAmount;
             // Inverts the slider mapping back to a unit count; e.g. value 0.5, max 200, used 40,
             // PackedSize 20 gives (100-40)/20 = 3 units.
-            int num = Mathf.FloorToInt(((this.Slider.value * ((float) this.m_shipSpaceMax)) - ((float) this.m_shipSpaceUsed)) / this.m_tradeItemConfig.PackedSize);
+            int loadNum = Mathf.FloorToInt(((this.Slider.value * ((float) this.m_shipSpaceMax)) - ((float) this.m_shipSpaceUsed)) / this.m_tradeItemConfig.PackedSize);
             // Slider positions below current usage or beyond the allowed amount give counts
             // outside 0..m_maxLoadNum and are snapped back.
-            if (this.NeedLimitValue(num, out num3, out num4))
+            if (this.NeedLimitValue(loadNum, out minAmount, out maxAmount))
             {
-                this.LimitValue(num, num3, num4);
+                this.LimitValue(loadNum, minAmount, maxAmount);
             }
             else
             {
-                this.m_curLoadNum = num;
+                this.m_curLoadNum = loadNum;
             }
             this.UpdateNumsInUI();
         }
@@ -143,8 +143,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             // loaded.
             this.LoadingNumberText.text = StringFormatUtil.ConvertCountToUnitString((long) (this.m_curLoadNum + this.m_shipPreLoadeNum), DigitFormatUtil.DigitFormatType.None);
             // Percentage truncated toward zero; e.g. 0.678 of capacity shows as 67%.
-            int num = (int) (((((this.m_curLoadNum * this.m_tradeItemConfig.PackedSize) + ((float) this.m_shipSpaceUsed)) / ((float) this.m_shipSpaceMax)) * 100f));
-            this.OccupationText.text = $"{num}{"%"}";
+            int occupationPercent = (int) (((((this.m_curLoadNum * this.m_tradeItemConfig.PackedSize) + ((float) this.m_shipSpaceUsed)) / ((float) this.m_shipSpaceMax)) * 100f));
+            this.OccupationText.text = $"{occupationPercent}{"%"}";
         }
 
         public event Action<int, int, int> EventOnLoadingTradeItemOkButtonClick;
