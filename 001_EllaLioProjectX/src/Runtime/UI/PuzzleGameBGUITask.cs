@@ -123,25 +123,25 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void OnScreenSlippingOperationHappend(float slippingX, float slippingY)
         {
-            float num;
+            float moveIntensity;
             if (this.IsUIInputEnable)
             {
                 // With the axis locked only vertical swipes count, scaled by m_rotateParamZ and
                 // applied about Vector3.left; horizontal movement is dropped.
                 if (this.m_isLockAxi)
                 {
-                    float num2 = slippingY * this.m_mainCtrl.m_puzzleGameDesc.m_rotateParamZ;
-                    num = Math.Abs(num2);
-                    this.m_mainCtrl.RotateSolarsystem(Vector3.left * num2);
+                    float rotateZ = slippingY * this.m_mainCtrl.m_puzzleGameDesc.m_rotateParamZ;
+                    moveIntensity = Math.Abs(rotateZ);
+                    this.m_mainCtrl.RotateSolarsystem(Vector3.left * rotateZ);
                 }
                 else
                 {
-                    float num3 = slippingY * this.m_mainCtrl.m_puzzleGameDesc.m_rotateParamY;
-                    float num4 = slippingX * this.m_mainCtrl.m_puzzleGameDesc.m_rotateParamX;
+                    float rotateY = slippingY * this.m_mainCtrl.m_puzzleGameDesc.m_rotateParamY;
+                    float rotateX = slippingX * this.m_mainCtrl.m_puzzleGameDesc.m_rotateParamX;
                     // Move sound intensity is the mean of the two scaled magnitudes, e.g. 0.4 and
                     // 0.2 give 0.3.
-                    num = (Math.Abs(num3) + Math.Abs(num4)) / 2f;
-                    this.m_mainCtrl.RotateSolarsystem((Vector3.forward * num3) + (Vector3.down * num4));
+                    moveIntensity = (Math.Abs(rotateY) + Math.Abs(rotateX)) / 2f;
+                    this.m_mainCtrl.RotateSolarsystem((Vector3.forward * rotateY) + (Vector3.down * rotateX));
                 }
                 float matchingRate = this.GetMatchingRate();
                 // Completion is checked after every swipe, using the match rate after this
@@ -154,7 +154,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     // The move sound is only updated when the puzzle did not complete on this
                     // swipe.
-                    this.m_mainCtrl.SetMoveVoice(num);
+                    this.m_mainCtrl.SetMoveVoice(moveIntensity);
                 }
                 // Listeners get the new rate on every accepted swipe, including the one that
                 // completes the puzzle.

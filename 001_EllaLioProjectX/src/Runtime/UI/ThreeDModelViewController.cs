@@ -161,11 +161,11 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private float GetCameraDistance(float screenPortion)
         {
-            float num = this.ModelViewObjectBounds.size.magnitude;
-            float num2 = this.GetPixelsPerMeter();
-            float num3 = num * num2;
-            float num4 = (this.ScreenHeight >= this.ScreenWidth) ? this.ScreenWidth : this.ScreenHeight;
-            return num3 / (num4 * screenPortion);
+            float boundsDiagonal = this.ModelViewObjectBounds.size.magnitude;
+            float pixelsPerMeter = this.GetPixelsPerMeter();
+            float boundsDiagonalPixels = boundsDiagonal * pixelsPerMeter;
+            float shorterViewSide = (this.ScreenHeight >= this.ScreenWidth) ? this.ScreenWidth : this.ScreenHeight;
+            return boundsDiagonalPixels / (shorterViewSide * screenPortion);
         }
 
         private Vector3 GetCameraPositionFromScreenPortion(float screenPortion)
@@ -187,9 +187,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Two points 100 px apart on each axis, about 141.4 px diagonally, are projected at
             // depth 1. This gives the number of pixels per world unit at one unit from the camera.
-            Vector3 vector = this.ModelViewCamera.ScreenToWorldPoint(new Vector3((this.ScreenWidth - 100f) / 2f, (this.ScreenHeight - 100f) / 2f, 1f));
-            Vector3 vector2 = this.ModelViewCamera.ScreenToWorldPoint(new Vector3((this.ScreenWidth + 100f) / 2f, (this.ScreenHeight + 100f) / 2f, 1f));
-            return 1f / (Vector3.Distance(vector, vector2) / 141.4f);
+            Vector3 lowerLeftPoint = this.ModelViewCamera.ScreenToWorldPoint(new Vector3((this.ScreenWidth - 100f) / 2f, (this.ScreenHeight - 100f) / 2f, 1f));
+            Vector3 upperRightPoint = this.ModelViewCamera.ScreenToWorldPoint(new Vector3((this.ScreenWidth + 100f) / 2f, (this.ScreenHeight + 100f) / 2f, 1f));
+            return 1f / (Vector3.Distance(lowerLeftPoint, upperRightPoint) / 141.4f);
         }
 
         private void SetViewModelLayerMask()
