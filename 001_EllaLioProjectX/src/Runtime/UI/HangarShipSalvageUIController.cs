@@ -252,20 +252,20 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_buySalvageItemPrice = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_BuyShipSalvageSalePriceInIRbyMoney).Value;
             m_noRecordString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_NoRecord);
             GameObject prefab = GetAssetInContainer<GameObject>(ShipItemAssetName);
-            GameObject obj = UnityEngine.Object.Instantiate(prefab);
-            obj.transform.SetParent(m_destoryShipDummy, false);
-            PrefabControllerCreater.CreateAllControllers(obj);
-            m_destroyedShipUICtrl = obj.GetComponent<HangarShipListItemUIController>();
+            GameObject destroyedShipObj = UnityEngine.Object.Instantiate(prefab);
+            destroyedShipObj.transform.SetParent(m_destoryShipDummy, false);
+            PrefabControllerCreater.CreateAllControllers(destroyedShipObj);
+            m_destroyedShipUICtrl = destroyedShipObj.GetComponent<HangarShipListItemUIController>();
             //购买界面道具
             GameObject salvagePrefab = GetAssetInContainer<GameObject>(SalvageItemAssetName);
-            GameObject obj2 = UnityEngine.Object.Instantiate(salvagePrefab);
-            obj2.transform.SetParent(m_buySalvageItemDummy, false);
-            PrefabControllerCreater.CreateAllControllers(obj2);
-            m_buySalvageItemItemUICtrl = obj2.GetComponent<CommonItemIconUIController>();
+            GameObject buySalvageItemObj = UnityEngine.Object.Instantiate(salvagePrefab);
+            buySalvageItemObj.transform.SetParent(m_buySalvageItemDummy, false);
+            PrefabControllerCreater.CreateAllControllers(buySalvageItemObj);
+            m_buySalvageItemItemUICtrl = buySalvageItemObj.GetComponent<CommonItemIconUIController>();
             //使用界面道具
-            GameObject obj3 = UnityEngine.Object.Instantiate(obj2);
-            obj3.transform.SetParent(m_useSalvageItemDummy, false);
-            m_useSalvageItemItemUICtrl = obj3.GetComponent<CommonItemIconUIController>();
+            GameObject useSalvageItemObj = UnityEngine.Object.Instantiate(buySalvageItemObj);
+            useSalvageItemObj.transform.SetParent(m_useSalvageItemDummy, false);
+            m_useSalvageItemItemUICtrl = useSalvageItemObj.GetComponent<CommonItemIconUIController>();
             //详情界面
             m_detailInfoPanelCommonUIStateController.SetToUIStateExtra(StateDetailClose, true, true, null);
             // Only the premium currency is shown in the buy panel; the parent groups of the trade

@@ -302,8 +302,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
 		public static string ConvertVolumeRoundWithUnitToString(double value)
 		{
-			double value2 = Math.Round(value);
-			return CombineValueAndUnit(value2.ToString("0"), GetUnitStereString());
+			double roundedValue = Math.Round(value);
+			return CombineValueAndUnit(roundedValue.ToString("0"), GetUnitStereString());
 		}
 
 		public static string CovertVolumnToStringWithUnit(float volumn)
