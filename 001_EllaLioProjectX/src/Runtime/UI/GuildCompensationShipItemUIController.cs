@@ -74,38 +74,38 @@ namespace EllaLio.ProjectX.Runtime.UI
                itemBasic.m_isFreezing,
                m_shipItemIconCtrl,
                dict, string.Empty, false);
-            int num = 0;
-            int num2 = 0;
-            double num3 = 0;
+            int doneCount = 0;
+            int inCaseCount = 0;
+            double lossMoney = 0;
 
             for (int i = 0; i < comp.m_lostItemList.Count; i++)
             {
                 if (comp.m_lostItemList[i].m_compensationStatus != 0)
                 {
-                    num2++;
+                    inCaseCount++;
                     // Loss value sums only items that are part of the case (status non-zero),
                     // including those already settled, so it does not shrink as compensation
                     // completes.
-                    num3 += comp.m_lostItemList[i].m_item.m_lostBindMoney;
+                    lossMoney += comp.m_lostItemList[i].m_item.m_lostBindMoney;
                 }
                 if (comp.m_lostItemList[i].m_compensationStatus == ItemCompensationStatus.CompensationDone)
                 {
-                    num++;
+                    doneCount++;
                 }
             }
             // Progress reads "settled/in case": the numerator counts only CompensationDone items,
             // the denominator every item whose status is non-zero. Items with status 0 count
             // toward neither, so e.g. 5 items with statuses {0,1,Done,Done,1} show "2/4".
-            this.ProgressText.text = num + "/" + num2;
+            this.ProgressText.text = doneCount + "/" + inCaseCount;
             // The double total is cast to ulong, dropping any fraction; a negative sum has no
             // defined ulong value here, so the sum is expected to be zero or positive.
-            this.LossNumberText.text = ((ulong)num3).ToString();
+            this.LossNumberText.text = ((ulong)lossMoney).ToString();
             ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             // Age is measured against server time, not the local clock, so the label does not
             // depend on the device time.
             TimeSpan ts = playerCtx.GetCurrServerTime() - comp.m_compensationCreateTime;
-            string item2 = StringFormatUtil.GetTimeStringWithPostfix(ts);
-            IssueNumberText.text = item2.ToString();
+            string issueTimeText = StringFormatUtil.GetTimeStringWithPostfix(ts);
+            IssueNumberText.text = issueTimeText.ToString();
 
             // Corner mark states: "Myself" for the player's own case, "Scope" when the owner's
             // home base is neither the guild base nor an occupied system, otherwise "Empty". The
@@ -176,10 +176,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private void OnCommonIconClick(UIControllerBase ctrl)
         {
-            CommonItemIconUIController arg = ctrl as CommonItemIconUIController;
+            CommonItemIconUIController iconCtrl = ctrl as CommonItemIconUIController;
             if (this.m_eventOnCommonIconClick != null)
             {
-                this.m_eventOnCommonIconClick(arg);
+                this.m_eventOnCommonIconClick(iconCtrl);
             }
         }
 

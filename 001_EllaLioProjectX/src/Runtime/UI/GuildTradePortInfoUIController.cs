@@ -89,9 +89,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             poolInfo.poolSize = poolSize;
             poolInfo.prefab = this.m_itemTemplateGo;
             this.TradePortListItemPool.CreatePools();
-            foreach (PoolObject obj2 in this.TradePortListItemPool.GetObjectPoolByName(GuildTradePortListItemPoolName))
+            foreach (PoolObject poolObject in this.TradePortListItemPool.GetObjectPoolByName(GuildTradePortListItemPoolName))
             {
-                GuildTradePortListItemUIController tpuItemController = obj2.GetComponent<GuildTradePortListItemUIController>();
+                GuildTradePortListItemUIController tpuItemController = poolObject.GetComponent<GuildTradePortListItemUIController>();
                 // Each pooled item is initialised and wired once at creation; the same objects are
                 // reused for every port, so no per-fill registration is needed.
                 tpuItemController.Init();
@@ -111,9 +111,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         private GuildTradePortListItemUIController GetTradePortListItemByIndex(int itemIndex)
         {
             List<UnityEngine.GameObject> cbjList = this.TradePortListScrollRect.GetActiveGameObjectListInContext(null);
-            foreach (UnityEngine.GameObject obj2 in cbjList)
+            foreach (UnityEngine.GameObject cellObj in cbjList)
             {
-                GuildTradePortListItemUIController cpc = obj2.GetComponent<GuildTradePortListItemUIController>();
+                GuildTradePortListItemUIController cpc = cellObj.GetComponent<GuildTradePortListItemUIController>();
                 // The match is on solar system id, not on scroll position, because recycled cells
                 // change position; returns null when the wanted port is scrolled out of view.
                 if (cpc.GetPortSolarSystemId() == itemIndex)
@@ -183,9 +183,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void SetAllTradePortListItemUnselected()
         {
             List<UnityEngine.GameObject> cbjList = this.TradePortListScrollRect.GetActiveGameObjectListInContext(null);
-            foreach (UnityEngine.GameObject obj2 in cbjList)
+            foreach (UnityEngine.GameObject cellObj in cbjList)
             {
-                obj2.GetComponent<GuildTradePortListItemUIController>().SetIsSelected(false);
+                cellObj.GetComponent<GuildTradePortListItemUIController>().SetIsSelected(false);
             }
         }
 
