@@ -105,25 +105,25 @@ namespace EllaLio.ProjectX.Runtime.UI
       // Progress text is only set here, so story quests keep the last value written by a non-story
       // quest.
       this.m_stateCtrl.SetToUIStateExtra("ChapterSubItem", false, true, (string[]) null);
-      int num1 = 0;
+      int currCount = 0;
       int totalCount = this.GetTotalCount(configInfo);
       if (lbQust.IsQuestCompleted(questId))
       {
         this.m_buttonStateCtrl.SetToUIStateExtra("Gray", false, true, (string[]) null);
         // Completed quests and those waiting for their reward show full progress, for example 3/3.
-        num1 = totalCount;
+        currCount = totalCount;
       }
       else if (lbQust.IsQuestWaitForComplete(questId))
       {
         this.m_buttonStateCtrl.SetToUIStateExtra("GetReward", false, true, (string[]) null);
-        num1 = totalCount;
+        currCount = totalCount;
       }
       else
       {
         this.m_buttonStateCtrl.SetToUIStateExtra("Goto", false, true, (string[]) null);
         LBProcessingQuestBase firstProcessingQuestByConfigId = lbQust.GetFirstProcessingQuestByConfigId(questId);
         if (firstProcessingQuestByConfigId != null)
-          num1 = this.GetCurrCount(firstProcessingQuestByConfigId);
+          currCount = this.GetCurrCount(firstProcessingQuestByConfigId);
         else
           Debug.LogError(string.Format("Quest:{0} Cannot Saved Or In UnAcceptableList", questId));
       }
@@ -134,11 +134,11 @@ namespace EllaLio.ProjectX.Runtime.UI
         QuestCompleteCondInfo completeCond = configInfo.CompleteCondList[0];
         if (completeCond.CondType == QuestCompleteCondType.QuestCompleteCondType_Level)
         {
-          num1 = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBCharacter().GetLevel();
+          currCount = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBCharacter().GetLevel();
           totalCount = completeCond.P1;
         }
       }
-      this.m_valueText.text = string.Format("{0}/{1}", num1, totalCount);
+      this.m_valueText.text = string.Format("{0}/{1}", currCount, totalCount);
     }
 
     public void UpdataBranchStoryInfo()
@@ -154,14 +154,14 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// </summary>
     private int GetTotalCount(ConfigDataQuestInfo configInfo)
     {
-      int num = 1;
+      int totalCount = 1;
       QuestCompleteCondInfo completeCond = configInfo.CompleteCondList[0];
       switch (completeCond.CondType)
       {
         case QuestCompleteCondType.QuestCompleteCondType_QuestComplete:
           // For a condition that needs other quests completed, each entry in the list counts as
           // one required quest, so three entries give a goal of 3.
-          num = configInfo.CompleteCondList.Count;
+          totalCount = configInfo.CompleteCondList.Count;
           break;
         case QuestCompleteCondType.QuestCompleteCondType_ShipAmmoSet:
         case QuestCompleteCondType.QuestCompleteCondType_SkillLearn:
@@ -175,7 +175,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         case QuestCompleteCondType.QuestCompleteCondType_WormholeComplete:
         case QuestCompleteCondType.QuestCompleteCondType_CaptainFeatsLearn:
         case QuestCompleteCondType.QuestCompleteCondType_InvadeComplete:
-          num = completeCond.P1;
+          totalCount = completeCond.P1;
           break;
         case QuestCompleteCondType.QuestCompleteCondType_Level:
         case QuestCompleteCondType.QuestCompleteCondType_Tech:
@@ -190,17 +190,17 @@ namespace EllaLio.ProjectX.Runtime.UI
         case QuestCompleteCondType.QuestCompleteCondType_PropertiesPointAddCount:
           break;
         case QuestCompleteCondType.QuestCompleteCondType_ProduceItem:
-          num = completeCond.P3;
+          totalCount = completeCond.P3;
           break;
         case QuestCompleteCondType.QuestCompleteCondType_ShipWeaponEquipSlotSet:
         case QuestCompleteCondType.QuestCompleteCondType_FreeSignalQuestComplete:
         case QuestCompleteCondType.QuestCompleteCondType_DelegateSignalWithCaptain:
         case QuestCompleteCondType.QuestCompleteCondType_NpcShopPurchase:
         case QuestCompleteCondType.QuestCompleteCondType_ScienceExploreQuestComplete:
-          num = completeCond.P2;
+          totalCount = completeCond.P2;
           break;
       }
-      return num;
+      return totalCount;
     }
 
     /// <summary>
@@ -209,7 +209,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     /// </summary>
     private int GetCurrCount(LBProcessingQuestBase quest)
     {
-      int num = 0;
+      int currCount = 0;
       QuestCompleteCondInfo completeCond = quest.GetConfInfo().CompleteCondList[0];
       switch (completeCond.CondType)
       {
@@ -224,14 +224,14 @@ namespace EllaLio.ProjectX.Runtime.UI
           foreach (int completeCondParam in quest.GetCompleteCondParamList())
           {
             if (completeCondParam > 0)
-              ++num;
+              ++currCount;
           }
           break;
         default:
-          num = quest.GetCompleteCondParamList()[0];
+          currCount = quest.GetCompleteCondParamList()[0];
           break;
       }
-      return num;
+      return currCount;
     }
 
     private void OnSubQuestButtonClick()

@@ -312,18 +312,18 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.m_hintText.text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_NeedCommanderLevel), this.m_needLevel);
                 // Because the cast to ulong comes first, a negative configured cost would become a
                 // very large number, and the gold check would then fail.
-                var flag1 = level >= this.m_needLevel;
-                var flag2 = tradeMoney >= (ulong) this.m_needCost;
+                var isLevelEnough = level >= this.m_needLevel;
+                var isMoneyEnough = tradeMoney >= (ulong) this.m_needCost;
                 // When the level is too low, "InsufficientLevel" wins and the gold state is never
                 // applied. Only when the level is enough does the state switch to "GoldInadequate"
                 // or stay "Normal". For example, with level 10, need 20, and enough gold, the
                 // result is InsufficientLevel. With level 25, need 20, and too little gold, it is
                 // GoldInadequate.
-                this.m_establishGroupStateCtrl.SetToUIStateExtra(flag1 ? "Normal" : "InsufficientLevel");
+                this.m_establishGroupStateCtrl.SetToUIStateExtra(isLevelEnough ? "Normal" : "InsufficientLevel");
                 // The cost text turns red when gold is short, whatever the level state is.
-                this.m_costTextStateCtrl.SetToUIStateExtra(flag2 ? "Normal" : "Red");
-                if (flag1)
-                    this.m_establishGroupStateCtrl.SetToUIStateExtra(flag2 ? "Normal" : "GoldInadequate");
+                this.m_costTextStateCtrl.SetToUIStateExtra(isMoneyEnough ? "Normal" : "Red");
+                if (isLevelEnough)
+                    this.m_establishGroupStateCtrl.SetToUIStateExtra(isMoneyEnough ? "Normal" : "GoldInadequate");
                 // Filling the panel switches to the establish tab.
                 this.m_establishToggle.isOn = true;
             }
