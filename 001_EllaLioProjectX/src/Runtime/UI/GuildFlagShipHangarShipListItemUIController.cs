@@ -178,24 +178,24 @@ namespace EllaLio.ProjectX.Runtime.UI
                 ConfigDataGuildBuildingInfo configDataGuildBuildingInfo = ConfigDataLoader.GetConfigDataGuildBuildingInfo(9);
                 // If no higher level opens this slot, the text falls back to the level list count,
                 // which is the top level.
-                int num = configDataGuildBuildingInfo.LevelDetailInfoList.Count;
-                int num2 = buildingLevel;
+                int unlockLevel = configDataGuildBuildingInfo.LevelDetailInfoList.Count;
+                int levelIndex = buildingLevel;
                 // Scans levels from the current building level upward for the first level whose
                 // first logic effect grants more slots than this index; the displayed level is
                 // that list position plus one, so position 4 shows level 5.
-                while (num2 < configDataGuildBuildingInfo.LevelDetailInfoList.Count)
+                while (levelIndex < configDataGuildBuildingInfo.LevelDetailInfoList.Count)
                 {
-                    ConfigDataGuildBuildingLevelDetailInfo configDataGuildBuildingLevelDetailInfo = ConfigDataLoader.GetConfigDataGuildBuildingLevelDetailInfo(configDataGuildBuildingInfo.LevelDetailInfoList[num2]);
+                    ConfigDataGuildBuildingLevelDetailInfo configDataGuildBuildingLevelDetailInfo = ConfigDataLoader.GetConfigDataGuildBuildingLevelDetailInfo(configDataGuildBuildingInfo.LevelDetailInfoList[levelIndex]);
                     // The first effect's P2 is compared against the item index as a slot count, so
                     // P2 of 4 unlocks indexes 0 to 3.
                     if ((configDataGuildBuildingLevelDetailInfo != null) && ((configDataGuildBuildingLevelDetailInfo.GuildLogicEffectList.Count > 0) && (configDataGuildBuildingLevelDetailInfo.GuildLogicEffectList[0].P2 > this.GetItemIndex())))
                     {
-                        num = num2 + 1;
+                        unlockLevel = levelIndex + 1;
                         break;
                     }
-                    num2++;
+                    levelIndex++;
                 }
-                this.UnLockText.text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_GuildFlagShipHangarSlotUnlockCondition, new object[0]), num);
+                this.UnLockText.text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_GuildFlagShipHangarSlotUnlockCondition, new object[0]), unlockLevel);
             }
             this.ItemStateCtrl.SetToUIStateExtra(shipState, false, false, null);
             // Empty and locked slots have no ship data, so they show a generic tier by position:
@@ -205,12 +205,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                 RankType rank = (this.GetItemIndex() < 3) ? RankType.RankType_T1 : RankType.RankType_T2;
                 string itemRankLevelResFullPath = ClientStoreItemBaseHelper.GetItemRankLevelResFullPath(rank);
                 this.RankImage.sprite = CommonUIUtil.GetSpriteFromCache(dynamicResCacheDict, itemRankLevelResFullPath, true);
-                RankType type2 = rank;
-                if (type2 == RankType.RankType_T1)
+                RankType slotRank = rank;
+                if (slotRank == RankType.RankType_T1)
                 {
                     this.NameText.text = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_GuildFlagShipHangarT1Slot, new object[0]);
                 }
-                else if (type2 == RankType.RankType_T2)
+                else if (slotRank == RankType.RankType_T2)
                 {
                     this.NameText.text = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_GuildFlagShipHangarT2Slot, new object[0]);
                 }

@@ -43,20 +43,20 @@ namespace EllaLio.ProjectX.Runtime.UI
         public UIProcess CreateConfirmPanelUIProcess(bool isShow, bool immediateComplete = false, bool allowToRefreshSameState = false)
         {
             // One entry run in Parallel, so the process ends when the root state transition ends.
-            UIPlayingEffectInfo[] infos1 = new UIPlayingEffectInfo[] { new UIPlayingEffectInfo(this.GuildFleetConfirmPanelUIPrefabCommonUIStateController, !isShow ? "Close" : "Show", immediateComplete, allowToRefreshSameState), };
-            return UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel, infos1);
+            UIPlayingEffectInfo[] effectInfos = new UIPlayingEffectInfo[] { new UIPlayingEffectInfo(this.GuildFleetConfirmPanelUIPrefabCommonUIStateController, !isShow ? "Close" : "Show", immediateComplete, allowToRefreshSameState), };
+            return UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel, effectInfos);
         }
 
         public void UpdateTransferPositionPanel(GuildFleetMemberInfo selfMember, bool isOffLine, string transferName)
         {
             // These flags decide the layout: both duties give the two-toggle "TwoJob" state,
             // otherwise "OneJob" with text for the single duty.
-            bool flag = selfMember.CheckFleetPosition(EllaLio.ConfigData.FleetPosition.FleetPosition_Navigator);
-            bool flag2 = selfMember.CheckFleetPosition(EllaLio.ConfigData.FleetPosition.FleetPosition_FireController);
+            bool isNavigator = selfMember.CheckFleetPosition(EllaLio.ConfigData.FleetPosition.FleetPosition_Navigator);
+            bool isFireController = selfMember.CheckFleetPosition(EllaLio.ConfigData.FleetPosition.FleetPosition_FireController);
             // Defaults to Navigator when held, else FireController, which is also the value when
             // the member holds neither duty.
-            this.m_transferPosition = !flag ? EllaLio.ConfigData.FleetPosition.FleetPosition_FireController : EllaLio.ConfigData.FleetPosition.FleetPosition_Navigator;
-            if (flag2 && flag)
+            this.m_transferPosition = !isNavigator ? EllaLio.ConfigData.FleetPosition.FleetPosition_FireController : EllaLio.ConfigData.FleetPosition.FleetPosition_Navigator;
+            if (isFireController && isNavigator)
             {
                 this.TransferPositionCommonUIStateController.SetToUIStateExtra("TwoJob", false, false, null);
                 // Setting isOn can fire the toggle handler, which sets Navigator again, matching
@@ -69,11 +69,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             else
             {
                 this.TransferPositionCommonUIStateController.SetToUIStateExtra("OneJob", false, false, null);
-                string str = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_GuildFleetMemberPositionDescOnlyForSelf, new object[0]), GuildUIHelper.GetGuildFleetPositionName(this.m_transferPosition));
-                string str2 = string.Format(StringFormatUtil.GetStringInStringTableWithId(!isOffLine ? StringTableId.StringTableId_TransferPositionToNormalPlayerInGuildFleetDesc : StringTableId.StringTableId_TransferPositionToOffLinePlayerInGuildFleetDesc, new object[0]), (object) transferName);
+                string positionDesc = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_GuildFleetMemberPositionDescOnlyForSelf, new object[0]), GuildUIHelper.GetGuildFleetPositionName(this.m_transferPosition));
+                string transferDesc = string.Format(StringFormatUtil.GetStringInStringTableWithId(!isOffLine ? StringTableId.StringTableId_TransferPositionToNormalPlayerInGuildFleetDesc : StringTableId.StringTableId_TransferPositionToOffLinePlayerInGuildFleetDesc, new object[0]), (object) transferName);
                 // Two lines: the duty the player holds, then the online or offline transfer
                 // notice.
-                this.TransferOnePositionDescText.text = string.Format("{0}\n{1}", str, str2);
+                this.TransferOnePositionDescText.text = string.Format("{0}\n{1}", positionDesc, transferDesc);
             }
         }
 

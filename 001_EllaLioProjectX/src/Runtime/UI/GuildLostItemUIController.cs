@@ -29,10 +29,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 // The icon prefab is instantiated under the dummy, so m_commonItemCtrl stays null
                 // if the asset is absent and later calls to it will throw.
-                GameObject obj3 = UnityEngine.Object.Instantiate<GameObject>(original);
-                obj3.transform.SetParent(this.CommonItemDummy.transform, false);
-                PrefabControllerCreater.CreateAllControllers(obj3);
-                this.m_commonItemCtrl = obj3.GetComponent<CommonItemIconUIController>();
+                GameObject commonItemObj = UnityEngine.Object.Instantiate<GameObject>(original);
+                commonItemObj.transform.SetParent(this.CommonItemDummy.transform, false);
+                PrefabControllerCreater.CreateAllControllers(commonItemObj);
+                this.m_commonItemCtrl = commonItemObj.GetComponent<CommonItemIconUIController>();
             }
             base.OnBindFiledsCompleted();
         }

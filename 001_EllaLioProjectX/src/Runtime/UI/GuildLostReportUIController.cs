@@ -127,13 +127,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 // Creates just enough clones to give one child per cost entry; for 5 entries and 2
                 // existing children, 3 are added.
-                int num2 = costInfoList.Count - childCount;
-                for (int i = 0; i < num2; i++)
+                int addCount = costInfoList.Count - childCount;
+                for (int i = 0; i < addCount; i++)
                 {
                     // Clones are built from the already initialised template, so each copy carries
                     // its own controllers.
-                    GameObject obj2 = UnityEngine.Object.Instantiate<GameObject>(this.ItemPrefab);
-                    obj2.transform.SetParent(this.ItemGroup.transform, false);
+                    GameObject itemObj = UnityEngine.Object.Instantiate<GameObject>(this.ItemPrefab);
+                    itemObj.transform.SetParent(this.ItemGroup.transform, false);
                 }
             }
             for (int j = 0; j < this.ItemGroup.transform.childCount; j++)
@@ -146,11 +146,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                     GuildLostItemUIController component = child.GetComponent<GuildLostItemUIController>();
                     if (component != null)
                     {
-                        CostInfo info1 = costInfoList[j];
+                        CostInfo costInfo = costInfoList[j];
                         // Only item costs get a visible row, and they keep their list index, so
                         // currency or other cost types leave a hidden slot rather than shifting
                         // later items up.
-                        if (info1.CostType == CostType.CostType_Item)
+                        if (costInfo.CostType == CostType.CostType_Item)
                         {
                             component.UpdateItemInfo(costInfoList[j], resDict);
                             // Reassigning on every update is cheap because the row replaces its

@@ -371,18 +371,18 @@ namespace EllaLio.ProjectX.Runtime.UI
                     //判断是否需要显示文本Countddown
                     if (this.IsNeedShowTextCountdown())
                     {
-                            TimeSpan timeSpan2;
+                            TimeSpan elapsedTime;
                             //判断当前服务器时间是否大于领地战开启时间
-                            if (PlayerCtx.GetCurrServerTime() > this.m_sovereignBattleSimpleInfo.m_currStatusStartTime)  // 当前服务器时间 - 领地战开启时间 = timeSpan2
+                            if (PlayerCtx.GetCurrServerTime() > this.m_sovereignBattleSimpleInfo.m_currStatusStartTime)  // 当前服务器时间 - 领地战开启时间 = elapsedTime
                             {    
                                 DateTime currServerTime = PlayerCtx.GetCurrServerTime();
-                                timeSpan2 = currServerTime.Subtract(this.m_sovereignBattleSimpleInfo.m_currStatusStartTime);
+                                elapsedTime = currServerTime.Subtract(this.m_sovereignBattleSimpleInfo.m_currStatusStartTime);
                             }
                             else
                             {
-                                timeSpan2 = TimeSpan.Zero;
+                                elapsedTime = TimeSpan.Zero;
                             }
-                    timeSpan = timeSpan2;
+                    timeSpan = elapsedTime;
                     }
                     else
                     {
@@ -411,26 +411,26 @@ namespace EllaLio.ProjectX.Runtime.UI
             //判断是否需要显示按钮倒计时和当前CD图片及光标是否存在
             if (this.IsNeedShowButtonCountdown() && this.m_curCdImage != null && this.m_cdLightImage != null)
             {
-                double num;
+                double elapsedSeconds;
                 //判断当前服务器时间是否小于领地战当前状态结束时间
                 if (PlayerCtx.GetCurrServerTime() < this.m_sovereignBattleSimpleInfo.m_currStatusEndTime)
                 {
                     //当前服务器时间 - 领地战当前状态开始时间(获得时间差值)
                     var timeSpan = PlayerCtx.GetCurrServerTime().Subtract(this.m_sovereignBattleSimpleInfo.m_currStatusStartTime);
-                    num = timeSpan.TotalSeconds;  //获得领地战当前状态 所花时间
+                    elapsedSeconds = timeSpan.TotalSeconds;  //获得领地战当前状态 所花时间
                 }
                 else
                 {
-                    num = 0.0;   //否则时间为0
+                    elapsedSeconds = 0.0;   //否则时间为0
                 }
-                var timeSpan2 = this.m_sovereignBattleSimpleInfo.m_currStatusEndTime.Subtract(this.m_sovereignBattleSimpleInfo.m_currStatusStartTime);
-                double totalSeconds = timeSpan2.TotalSeconds;   //领地战当前状态总时长
+                var statusDuration = this.m_sovereignBattleSimpleInfo.m_currStatusEndTime.Subtract(this.m_sovereignBattleSimpleInfo.m_currStatusStartTime);
+                double totalSeconds = statusDuration.TotalSeconds;   //领地战当前状态总时长
                 //判断使用时间<=0 or 总时长<=0
-                double num2;
-                if (num <= 0.0 || totalSeconds <= 0.0)
+                double progress;
+                if (elapsedSeconds <= 0.0 || totalSeconds <= 0.0)
                 {
                     //进度条填满
-                    num2 = 1.0;
+                    progress = 1.0;
                     if (this.m_EventOnProgressFull != null && m_progressFullEndTime != this.m_sovereignBattleSimpleInfo.m_currStatusEndTime)
                     {
                         m_progressFullEndTime = this.m_sovereignBattleSimpleInfo.m_currStatusEndTime;
@@ -439,11 +439,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 else
                 {   //进度条进度 = 领地战使用时间 / 领地战当前状态总时长
-                    num2 = num / totalSeconds;
+                    progress = elapsedSeconds / totalSeconds;
                     m_progressFullEndTime = DateTime.MinValue;   //阶段进行中, 结束时可再次触发填满事件
                 }
-                this.m_curCdImage.fillAmount = (float)num2;
-                CommonUIUtil.SetRectTransformRotationByNormalizationNum(this.m_cdLightImage, (float)num2, 90f, 0f);
+                this.m_curCdImage.fillAmount = (float)progress;
+                CommonUIUtil.SetRectTransformRotationByNormalizationNum(this.m_cdLightImage, (float)progress, 90f, 0f);
             }
         }
 

@@ -164,18 +164,18 @@ namespace EllaLio.ProjectX.Runtime.UI
       base.OnBindFiledsCompleted();
       // The pool's prefab is replaced by a live copy under the inactive template root, so pooled
       // log items get controllers created before cloning.
-      GameObject assetInContainer1 = this.GetAssetInContainer<GameObject>("DonateSimpleLog");
-      GameObject go1 = UnityEngine.Object.Instantiate<GameObject>(assetInContainer1);
-      go1.transform.SetParent(((Component) this.TempleteItemRoot).transform, false);
-      PrefabControllerCreater.CreateAllControllers(go1);
+      GameObject logItemAsset = this.GetAssetInContainer<GameObject>("DonateSimpleLog");
+      GameObject logItemTemplate = UnityEngine.Object.Instantiate<GameObject>(logItemAsset);
+      logItemTemplate.transform.SetParent(((Component) this.TempleteItemRoot).transform, false);
+      PrefabControllerCreater.CreateAllControllers(logItemTemplate);
       PoolInfo poolInfoByName = this.DonateSimpleLogEasyObjectPool.GetPoolInfoByName("DonateSimpleLog");
-      poolInfoByName.prefab = go1;
+      poolInfoByName.prefab = logItemTemplate;
       // Subscribe before CreatePools so items made during pool creation also get Init and the fill
       // callback.
       this.DonateSimpleLogEasyObjectPool.EventOnPoolObjectCreated += new Action<string, GameObject>(this.OnPoolItemCreated);
       this.DonateSimpleLogEasyObjectPool.CreatePools();
-      GameObject assetInContainer2 = this.GetAssetInContainer<GameObject>("RankingItemUIPrefab");
-      this.m_rankingTemplete = UnityEngine.Object.Instantiate<GameObject>(assetInContainer2);
+      GameObject rankingItemAsset = this.GetAssetInContainer<GameObject>("RankingItemUIPrefab");
+      this.m_rankingTemplete = UnityEngine.Object.Instantiate<GameObject>(rankingItemAsset);
       this.m_rankingTemplete.transform.SetParent(((Component) this.TempleteItemRoot).transform, false);
       PrefabControllerCreater.CreateAllControllers(this.m_rankingTemplete);
       // Hides the template instances so only cloned items are visible.
@@ -216,15 +216,15 @@ namespace EllaLio.ProjectX.Runtime.UI
     {
       // At most eight rows are shown. With 5 entries and 8 cached rows, rows 0-4 are updated and
       // rows 5-7 are hidden.
-      int num1 = Math.Min(guildDonateRankingList.Count, 8);
-      for (int index = 0; index < num1; ++index)
+      int shownCount = Math.Min(guildDonateRankingList.Count, 8);
+      for (int index = 0; index < shownCount; ++index)
       {
         // Only creates a row when the cache is short; existing rows are reused.
         if (index >= this.m_donateRankingItemUICtrlList.Count)
         {
-          GameObject go1 = UnityEngine.Object.Instantiate<GameObject>(this.m_rankingTemplete);
-          go1.transform.SetParent(((Component) this.DonateRankingItemRoot).transform, false);
-          this.m_donateRankingItemUICtrlList.Add(go1.GetComponent<DonateTradeMoneyRankingListItemUIController>());
+          GameObject rankingItemObj = UnityEngine.Object.Instantiate<GameObject>(this.m_rankingTemplete);
+          rankingItemObj.transform.SetParent(((Component) this.DonateRankingItemRoot).transform, false);
+          this.m_donateRankingItemUICtrlList.Add(rankingItemObj.GetComponent<DonateTradeMoneyRankingListItemUIController>());
         }
         ProGuildDonateRankingItemInfo donateRankingItemInfo = guildDonateRankingList[index];
         // The position passed is the zero-based list index.
@@ -232,8 +232,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         UnityUtil.SetGameObjectActive(((Component) this.m_donateRankingItemUICtrlList[index]).gameObject, true);
       }
       // Hides leftover rows from an earlier, longer ranking.
-      for (int num2 = num1; num2 < this.m_donateRankingItemUICtrlList.Count; ++num2)
-        UnityUtil.SetGameObjectActive(((Component) this.m_donateRankingItemUICtrlList[num2]).gameObject, false);
+      for (int hiddenIndex = shownCount; hiddenIndex < this.m_donateRankingItemUICtrlList.Count; ++hiddenIndex)
+        UnityUtil.SetGameObjectActive(((Component) this.m_donateRankingItemUICtrlList[hiddenIndex]).gameObject, false);
     }
 
     private void UpdateCurrencyInfo(bool hasPermission, int occupySolarSystemCount, ulong informationPointAdd)
