@@ -116,25 +116,25 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The intent is expected to be a UIIntentReturnable; the params and the previous task
             // intent used for returning both come from it.
             UIIntentReturnable uiintentReturnable = this.m_currIntent as UIIntentReturnable;
-            object obj;
+            object paramValue;
             if (this.m_currPipeLineCtx.IsNeedUpdate(this.m_initWindowFlagIndex))
             {
                 this.m_charChipSlot = null;
-                if (uiintentReturnable.TryGetParam("ChipSlotIndex", out obj))
+                if (uiintentReturnable.TryGetParam("ChipSlotIndex", out paramValue))
                 {
                     // The slot is looked up by the "ChipSlotIndex" intent param; if the param is
                     // absent the slot stays null, and later steps (resource collection, title,
                     // filtering) dereference it without a check, so callers must always supply
                     // this param.
-                    this.m_charChipSlot = this.LBChipClient.GetSlotByIndex((int)obj);
+                    this.m_charChipSlot = this.LBChipClient.GetSlotByIndex((int)paramValue);
                 }
             }
             if (this.m_currPipeLineCtx.IsNeedUpdate(this.m_needRefreshChipItemSelectedStateFlagIndex))
             {
                 this.m_currSelectItemIndex = 0;
-                if (uiintentReturnable.TryGetParam("SelectedIndex", out obj))
+                if (uiintentReturnable.TryGetParam("SelectedIndex", out paramValue))
                 {
-                    this.m_currSelectItemIndex = (int)obj;
+                    this.m_currSelectItemIndex = (int)paramValue;
                 }
             }
             // Runs after the "SelectedIndex" read so that a fresh window always starts on the
@@ -206,18 +206,18 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override List<string> CollectAllDynamicResForLoad()
         {
-            List<string> list = new List<string>();
-            this.CollectAllDynamicResForLoad_EquippedChip(list);
-            this.CollectAllDynamicResForLoad_AllChipItemList(list);
-            list.Add("Assets/GameProject/RuntimeAssets/UI/UIImages/ItemStore/Group01_ABS/T1.png@T1");
-            list.Add("Assets/GameProject/RuntimeAssets/UI/UIImages/ItemStore/Group01_ABS/T2.png@T2");
-            list.Add("Assets/GameProject/RuntimeAssets/UI/UIImages/ItemStore/Group01_ABS/T3.png@T3");
-            list.Add("Assets/GameProject/RuntimeAssets/UI/UIImages/ItemStore/Group01_ABS/R1.png@R1");
-            list.Add("Assets/GameProject/RuntimeAssets/UI/UIImages/ItemStore/Group01_ABS/R2.png@R2");
-            list.Add("Assets/GameProject/RuntimeAssets/UI/UIImages/ItemStore/Group01_ABS/R3.png@R3");
-            list.Add("Assets/GameProject/RuntimeAssets/UI/UIImages/ItemStore/Group01_ABS/R4.png@R4");
-            list.Add("Assets/GameProject/RuntimeAssets/UI/UIImages/ItemStore/Group01_ABS/R5.png@R5");
-            return list;
+            List<string> resPathList = new List<string>();
+            this.CollectAllDynamicResForLoad_EquippedChip(resPathList);
+            this.CollectAllDynamicResForLoad_AllChipItemList(resPathList);
+            resPathList.Add("Assets/GameProject/RuntimeAssets/UI/UIImages/ItemStore/Group01_ABS/T1.png@T1");
+            resPathList.Add("Assets/GameProject/RuntimeAssets/UI/UIImages/ItemStore/Group01_ABS/T2.png@T2");
+            resPathList.Add("Assets/GameProject/RuntimeAssets/UI/UIImages/ItemStore/Group01_ABS/T3.png@T3");
+            resPathList.Add("Assets/GameProject/RuntimeAssets/UI/UIImages/ItemStore/Group01_ABS/R1.png@R1");
+            resPathList.Add("Assets/GameProject/RuntimeAssets/UI/UIImages/ItemStore/Group01_ABS/R2.png@R2");
+            resPathList.Add("Assets/GameProject/RuntimeAssets/UI/UIImages/ItemStore/Group01_ABS/R3.png@R3");
+            resPathList.Add("Assets/GameProject/RuntimeAssets/UI/UIImages/ItemStore/Group01_ABS/R4.png@R4");
+            resPathList.Add("Assets/GameProject/RuntimeAssets/UI/UIImages/ItemStore/Group01_ABS/R5.png@R5");
+            return resPathList;
         }
 
         protected void CollectAllDynamicResForLoad_EquippedChip(List<string> resList)
@@ -341,8 +341,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 Sprite spriteFromCache = CommonUIUtil.GetSpriteFromCache(this.m_dynamicResCacheDict, itemRankLevelResFullPathWithoutShadow, true);
                 this.m_mainCtrl.m_selectedChipInfoCtrl.SetChipRank(spriteFromCache);
                 string itemSubRankLevelResFullPathWithOutShadow = ClientStoreItemBaseHelper.GetItemSubRankLevelResFullPathWithOutShadow(chipConfInfo.SubRank);
-                Sprite spriteFromCache2 = CommonUIUtil.GetSpriteFromCache(this.m_dynamicResCacheDict, itemSubRankLevelResFullPathWithOutShadow, true);
-                this.m_mainCtrl.m_selectedChipInfoCtrl.SetChipSubRank(spriteFromCache2, chipConfInfo.SubRank.ToString());
+                Sprite subRankSprite = CommonUIUtil.GetSpriteFromCache(this.m_dynamicResCacheDict, itemSubRankLevelResFullPathWithOutShadow, true);
+                this.m_mainCtrl.m_selectedChipInfoCtrl.SetChipSubRank(subRankSprite, chipConfInfo.SubRank.ToString());
                 this.m_mainCtrl.m_selectedChipInfoCtrl.SetChipItemIcon(chipConfInfo, ilbstoreItemClient.IsBind(), ilbstoreItemClient.IsFreezing(), this.m_dynamicResCacheDict);
                 this.UpdateChipBasicPropertyInfoToUI(chipConfInfo, this.m_mainCtrl.m_selectedChipInfoCtrl);
                 // Only T2 and T3 ranks show the extra-property row; for an unequipped candidate it
@@ -370,8 +370,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 Sprite spriteFromCache = CommonUIUtil.GetSpriteFromCache(this.m_dynamicResCacheDict, itemRankLevelResFullPathWithoutShadow, true);
                 this.m_mainCtrl.m_currChipInfoCtrl.SetChipRank(spriteFromCache);
                 string itemSubRankLevelResFullPathWithOutShadow = ClientStoreItemBaseHelper.GetItemSubRankLevelResFullPathWithOutShadow(chipConfInfo.SubRank);
-                Sprite spriteFromCache2 = CommonUIUtil.GetSpriteFromCache(this.m_dynamicResCacheDict, itemSubRankLevelResFullPathWithOutShadow, true);
-                this.m_mainCtrl.m_currChipInfoCtrl.SetChipSubRank(spriteFromCache2, chipConfInfo.SubRank.ToString());
+                Sprite subRankSprite = CommonUIUtil.GetSpriteFromCache(this.m_dynamicResCacheDict, itemSubRankLevelResFullPathWithOutShadow, true);
+                this.m_mainCtrl.m_currChipInfoCtrl.SetChipSubRank(subRankSprite, chipConfInfo.SubRank.ToString());
                 this.UpdateChipBasicPropertyInfoToUI(chipConfInfo, this.m_mainCtrl.m_currChipInfoCtrl);
                 this.UpdateChipExtraPropertyInfoToUI(this.m_charChipSlot, this.m_mainCtrl.m_currChipInfoCtrl);
                 this.UpdateChipSuitPropertyInfoToUI(chipConfInfo, this.m_mainCtrl.m_currChipInfoCtrl);
@@ -501,17 +501,17 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void UpdateChipBasicPropertyInfoToUI(ConfigDataCharChipInfo chipConfInfo, CharacterChipInfoItemUIController uiCtrl)
         {
-            List<string> list = new List<string>();
-            List<string> list2 = new List<string>();
+            List<string> propertyNameList = new List<string>();
+            List<string> propertyValueList = new List<string>();
             ConfigDataBufInfo configDataBufInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataBufInfo(chipConfInfo.BufId);
             foreach (CommonPropertyInfo commonPropertyInfo in configDataBufInfo.PropertiesList)
             {
                 string propertyNameById = CommonPropertyUtil.GetPropertyNameById(commonPropertyInfo.Id);
                 string propertyValueFormatStrByIdAndBaseValue = CommonPropertyUtil.GetPropertyValueFormatStrByIdAndBaseValue(commonPropertyInfo.Id, commonPropertyInfo.Value);
-                list.Add(propertyNameById);
-                list2.Add(propertyValueFormatStrByIdAndBaseValue);
+                propertyNameList.Add(propertyNameById);
+                propertyValueList.Add(propertyValueFormatStrByIdAndBaseValue);
             }
-            uiCtrl.SetBasePropertyModifyInfo(list, list2);
+            uiCtrl.SetBasePropertyModifyInfo(propertyNameList, propertyValueList);
         }
 
         private void UpdateDefaultChipExtraPropertyInfoToUI(CharacterChipInfoItemUIController uiCtrl, bool isHaveExtraProp)
@@ -629,14 +629,14 @@ namespace EllaLio.ProjectX.Runtime.UI
             // re-enable input themselves.
             this.EnableUIInput(false);
             // Panels already inactive are skipped so no hide animation plays on them.
-            bool flag = !this.m_mainCtrl.m_currChipInfoCtrl.gameObject.activeSelf;
-            bool flag2 = !this.m_mainCtrl.m_selectedChipInfoCtrl.gameObject.activeSelf;
+            bool isCurrChipInfoHidden = !this.m_mainCtrl.m_currChipInfoCtrl.gameObject.activeSelf;
+            bool isSelectedChipInfoHidden = !this.m_mainCtrl.m_selectedChipInfoCtrl.gameObject.activeSelf;
             UIProcess uiprocess = this.m_mainCtrl.CreatStorePanelAnimtionProcess(false, false, false, UIProcess.ProcessExecMode.Parallel);
-            if (!flag)
+            if (!isCurrChipInfoHidden)
             {
                 uiprocess.AddChild(this.m_mainCtrl.m_currChipInfoCtrl.CreatPanelAnimtionProcess(false, false, false, UIProcess.ProcessExecMode.Parallel));
             }
-            if (!flag2)
+            if (!isSelectedChipInfoHidden)
             {
                 uiprocess.AddChild(this.m_mainCtrl.m_selectedChipInfoCtrl.CreatPanelAnimtionProcess(false, false, false, UIProcess.ProcessExecMode.Parallel));
             }
@@ -666,10 +666,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 int itemConfigId = ClientStoreItemBaseHelper.GetItemConfigId(item.GetItemType(), item.GetConfigInfo<object>());
                 LogicBlockItemStoreClient logicBlockItemStoreClient = this.PlayerCtx.GetLBItemStore() as LogicBlockItemStoreClient;
-                bool flag = logicBlockItemStoreClient.IsStoreItemAlreadyHaveRecommendMark(item.GetItemType(), itemConfigId, item.IsBind(), false);
+                bool hasRecommendMark = logicBlockItemStoreClient.IsStoreItemAlreadyHaveRecommendMark(item.GetItemType(), itemConfigId, item.IsBind(), false);
                 // The recommend badge is only shown when the slot already has a chip, matching the
                 // rule that confirm is only active then.
-                ctr.SetRecommendItemFlag(flag && this.m_charChipSlot.GetChip() != null);
+                ctr.SetRecommendItemFlag(hasRecommendMark && this.m_charChipSlot.GetChip() != null);
             }
         }
 

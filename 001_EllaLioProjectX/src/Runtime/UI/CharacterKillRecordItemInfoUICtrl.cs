@@ -73,15 +73,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The record is stored before the mode check, so click events carry it even when the
             // mode matched nothing.
             this.m_currKillRecord = killRecordInfo;
-            string str = mode;
-            if (str != null)
+            string currMode = mode;
+            if (currMode != null)
             {
                 // Any mode other than "Kill" or "BeKilled", and a null mode, leaves every field
                 // untouched, so the row keeps the previous record's text but the click events
                 // report the new record.
-                if (!(str == "Kill"))
+                if (!(currMode == "Kill"))
                 {
-                    if (str == "BeKilled")
+                    if (currMode == "BeKilled")
                     {
                         this.UpdateItem4BeKillMode(killRecordInfo, resDict);
                     }
@@ -103,8 +103,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.ShipTypeText.text = stringInDefaultStringTable;
             // A pilot with no guild code, null or empty, gets the table text for "not in any
             // guild" and no brackets; a code such as ABC shows as [ABC].
-            string str3 = string.IsNullOrEmpty(killRecordInfo.m_losserInfo.m_guildCodeName) ? StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PlayerNotBelongToAnyGuild, new object[0]) : string.Format("[{0}]", killRecordInfo.m_losserInfo.m_guildCodeName);
-            this.UnionNameText.text = str3;
+            string guildCodeText = string.IsNullOrEmpty(killRecordInfo.m_losserInfo.m_guildCodeName) ? StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PlayerNotBelongToAnyGuild, new object[0]) : string.Format("[{0}]", killRecordInfo.m_losserInfo.m_guildCodeName);
+            this.UnionNameText.text = guildCodeText;
             // The time uses a fixed 24-hour layout, for example 2024-03-05 14:07:09, and does not
             // follow the player's locale.
             this.TimeText.text = killRecordInfo.m_time.ToString("yyyy-MM-dd HH:mm:ss");
@@ -122,8 +122,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             string itemNameStringKey = ClientStoreItemBaseHelper.GetItemNameStringKey(EllaLio.ConfigData.StoreItemType.StoreItemType_Ship, killRecordInfo.m_losserInfo.m_shipId);
             string stringInDefaultStringTable = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(itemNameStringKey);
             this.ShipTypeText.text = stringInDefaultStringTable;
-            string str3 = string.IsNullOrEmpty(killRecordInfo.m_losserInfo.m_guildCodeName) ? StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PlayerNotBelongToAnyGuild, new object[0]) : string.Format("[{0}]", killRecordInfo.m_losserInfo.m_guildCodeName);
-            this.UnionNameText.text = str3;
+            string guildCodeText = string.IsNullOrEmpty(killRecordInfo.m_losserInfo.m_guildCodeName) ? StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PlayerNotBelongToAnyGuild, new object[0]) : string.Format("[{0}]", killRecordInfo.m_losserInfo.m_guildCodeName);
+            this.UnionNameText.text = guildCodeText;
             this.TimeText.text = killRecordInfo.m_time.ToString("yyyy-MM-dd HH:mm:ss");
             object itemConfigData = ClientStoreItemBaseHelper.GetItemConfigData(EllaLio.ConfigData.StoreItemType.StoreItemType_Ship, killRecordInfo.m_losserInfo.m_shipId);
             CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(EllaLio.ConfigData.StoreItemType.StoreItemType_Ship, itemConfigData, false, false, this.m_commonItemIconCtrl, resDict, -1, false);

@@ -29,14 +29,14 @@ namespace EllaLio.ProjectX.Runtime.UI
             // instantiated at bind time, so locationInfoCtrl is only set once binding has
             // completed.
             GameObject assetInContainer = base.GetAssetInContainer<GameObject>("ChatLocationPanelPrefab");
-            GameObject obj3 = GameObject.Instantiate(assetInContainer);
+            GameObject locationInfoObj = GameObject.Instantiate(assetInContainer);
             // Passing false keeps the prefab's own local layout instead of preserving its world
             // position under the new parent.
-            obj3.transform.SetParent(base.transform, false);
+            locationInfoObj.transform.SetParent(base.transform, false);
             // Controllers inside the instantiated prefab must be created before GetComponent below
             // can find the detail window controller.
-            PrefabControllerCreater.CreateAllControllers(obj3);
-            this.locationInfoCtrl = obj3.GetComponent<StarMapSSDetailInfoWndUIController>();
+            PrefabControllerCreater.CreateAllControllers(locationInfoObj);
+            this.locationInfoCtrl = locationInfoObj.GetComponent<StarMapSSDetailInfoWndUIController>();
             this.locationInfoCtrl.SetButtonClickListener("m_watchStarMapButton", new Action<UIControllerBase>(this.OnSSDetailInfoWnd_EnterStarMapForSSButtonClick));
             this.locationInfoCtrl.SetButtonClickListener("m_jumpButton", new Action<UIControllerBase>(this.OnSSDetailInfoWnd_JumpButtonClick));
             this.locationInfoCtrl.SetButtonClickListener("m_backgroundButton", new Action<UIControllerBase>(this.OnBGButtonClick));
