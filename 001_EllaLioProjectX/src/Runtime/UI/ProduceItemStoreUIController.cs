@@ -143,8 +143,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                         while (enumerator2.MoveNext())
                         {
                             ProduceItemStoreTypeToggleUIController typeToggle = enumerator2.Current;
-                            bool flag = typeToggle.m_type == type;
-                            typeToggle.SetToggleState(flag);
+                            bool isSelected = typeToggle.m_type == type;
+                            typeToggle.SetToggleState(isSelected);
                         }
                     }
                 }
@@ -275,10 +275,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Only the shortfall is instantiated. Existing toggles are kept and reused, and the
             // list never shrinks.
-            int num = count - this.m_categoryToggleCtrlList.Count;
-            if (num > 0)
+            int addCount = count - this.m_categoryToggleCtrlList.Count;
+            if (addCount > 0)
             {
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < addCount; i++)
                 {
                     GameObject categoryObj = Instantiate<GameObject>(this.m_categoryToggleTempObj);
                     // Controllers must be created before GetComponent below, or the category
@@ -390,18 +390,18 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // is built from the nested anchored positions and corrected for each pivot.
                     // With the parent pivots y at 1 and the toggle pivot y at 0 the height terms
                     // drop out. A y sum of -900 then gives 900.
-                    float num = Mathf.Abs((float) ((categoryRect.anchoredPosition.y + typeRootRect.anchoredPosition.y) + typeRect.anchoredPosition.y)) - (categoryRect.rect.height * (1f - categoryRect.pivot.y)) - (typeRootRect.rect.height * (1f - typeRootRect.pivot.y)) + (typeRect.rect.height * typeRect.pivot.y);
+                    float typeBottomOffset = Mathf.Abs((float) ((categoryRect.anchoredPosition.y + typeRootRect.anchoredPosition.y) + typeRect.anchoredPosition.y)) - (categoryRect.rect.height * (1f - categoryRect.pivot.y)) - (typeRootRect.rect.height * (1f - typeRootRect.pivot.y)) + (typeRect.rect.height * typeRect.pivot.y);
                     // Taking the earlier numbers with content scrolled by 200 and a viewport of
                     // 600, the toggle's bottom sits at 900 - 200 = 700. That is past 600, so it
                     // lies below the view.
-                    if (num - Mathf.Abs(this.m_itemTypeToggleScrollView.content.anchoredPosition.y) > this.m_itemTypeToggleScrollView.viewport.rect.height)
+                    if (typeBottomOffset - Mathf.Abs(this.m_itemTypeToggleScrollView.content.anchoredPosition.y) > this.m_itemTypeToggleScrollView.viewport.rect.height)
                     {
-                        float num2 = this.m_itemTypeToggleScrollView.content.rect.height - this.m_itemTypeToggleScrollView.viewport.rect.height;
-                        float num3 = num - this.m_itemTypeToggleScrollView.viewport.rect.height;
+                        float scrollRange = this.m_itemTypeToggleScrollView.content.rect.height - this.m_itemTypeToggleScrollView.viewport.rect.height;
+                        float neededOffset = typeBottomOffset - this.m_itemTypeToggleScrollView.viewport.rect.height;
                         // Normalized position 1 is the top. With content 1500 and viewport 600,
                         // the scroll range is 900 and the needed offset is 900 - 600 = 300, so the
                         // position becomes 1 - 300/900 ≈ 0.667.
-                        this.m_itemTypeToggleScrollView.verticalNormalizedPosition = 1f - (num3 / num2);
+                        this.m_itemTypeToggleScrollView.verticalNormalizedPosition = 1f - (neededOffset / scrollRange);
                     }
                 }
             }
@@ -458,8 +458,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private void CreateProduceCategoryAllTypeToggle(ProduceItemStoreCategoryToggleUIController categoryToggleCtrl, int count, Action<int> onBlueprintTypeToggleSeleced)
         {
-            int num = count - categoryToggleCtrl.m_itemTypeToggleList.Count;
-            if (num > 0)
+            int addCount = count - categoryToggleCtrl.m_itemTypeToggleList.Count;
+            if (addCount > 0)
             {
                 GameObject item = Instantiate<GameObject>(categoryToggleCtrl.ItemTypePrefab);
                 // The clone is parented under the type root before its controllers are created, so

@@ -385,20 +385,20 @@ namespace EllaLio.ProjectX.Runtime.UI
 				bridge.__Gen_Delegate_Imp4517(this, shipType, shipConfId, shipLevelDict);
 				return;
 			}
-			System.Collections.Generic.List<System.Int32> list;
+			System.Collections.Generic.List<System.Int32> shipConfIdList;
 			if (shipLevelDict.ContainsKey(shipType))
 			{
-				list = shipLevelDict[shipType];
+				shipConfIdList = shipLevelDict[shipType];
 			}
 			else
 			{
 				
-				list = new System.Collections.Generic.List<System.Int32>();
-				shipLevelDict[shipType] = list;
+				shipConfIdList = new System.Collections.Generic.List<System.Int32>();
+				shipLevelDict[shipType] = shipConfIdList;
 			}
-			if (!list.Contains(shipConfId))
+			if (!shipConfIdList.Contains(shipConfId))
 			{
-				list.Add(shipConfId);
+				shipConfIdList.Add(shipConfId);
 			}
 		}
 		protected void UpdateShipTemplateInfoDict(System.Int32 shipConfId, EllaLio.ProjectX.Common.ShipCustomTemplateInfo shipTemplateInfo, System.Collections.Generic.Dictionary<System.Int32,System.Collections.Generic.List<EllaLio.ProjectX.Common.ShipCustomTemplateInfo>> shipTempalteInfoDict)
@@ -409,23 +409,23 @@ namespace EllaLio.ProjectX.Runtime.UI
 				bridge.__Gen_Delegate_Imp247(this, shipConfId, shipTemplateInfo, shipTempalteInfoDict);
 				return;
 			}
-			System.Collections.Generic.List<EllaLio.ProjectX.Common.ShipCustomTemplateInfo> list;
+			System.Collections.Generic.List<EllaLio.ProjectX.Common.ShipCustomTemplateInfo> templateInfoList;
 			if (shipTempalteInfoDict.ContainsKey(shipConfId))
 			{
-				list = shipTempalteInfoDict[shipConfId];
+				templateInfoList = shipTempalteInfoDict[shipConfId];
 			}
 			else
 			{
 				
-				list = new System.Collections.Generic.List<EllaLio.ProjectX.Common.ShipCustomTemplateInfo>();
-				shipTempalteInfoDict[shipConfId] = list;
+				templateInfoList = new System.Collections.Generic.List<EllaLio.ProjectX.Common.ShipCustomTemplateInfo>();
+				shipTempalteInfoDict[shipConfId] = templateInfoList;
 			}
 			// This relies on the Contains check on ShipCustomTemplateInfo, so a template listed in
 			// both the preset and the custom input appears only once when Contains treats the two
 			// as equal.
-			if (!list.Contains(shipTemplateInfo))
+			if (!templateInfoList.Contains(shipTemplateInfo))
 			{
-				list.Add(shipTemplateInfo);
+				templateInfoList.Add(shipTemplateInfo);
 			}
 		}
 		
@@ -526,20 +526,20 @@ namespace EllaLio.ProjectX.Runtime.UI
 				EllaLio.ConfigData.ShipType shipType = (EllaLio.ConfigData.ShipType)menuCtrl.MenuItemData;
 				// This indexer throws if the type was never cached. That cannot happen for a
 				// branch made from m_shipTypeList.
-				System.Collections.Generic.List<System.Int32> list = this.m_shipLevelDict[shipType];
-				System.Collections.Generic.List<ShipLevelMenuItemData> list2 = new System.Collections.Generic.List<EllaLio.ProjectX.Runtime.UI.ShipLevelMenuItemData>();
-				foreach (var item in list)
+				System.Collections.Generic.List<System.Int32> shipConfIdList = this.m_shipLevelDict[shipType];
+				System.Collections.Generic.List<ShipLevelMenuItemData> levelItemDataList = new System.Collections.Generic.List<EllaLio.ProjectX.Runtime.UI.ShipLevelMenuItemData>();
+				foreach (var item in shipConfIdList)
 				{
-					ShipLevelMenuItemData shipLevelMenuItemData1 = new EllaLio.ProjectX.Runtime.UI.ShipLevelMenuItemData()
+					ShipLevelMenuItemData shipLevelMenuItemData = new EllaLio.ProjectX.Runtime.UI.ShipLevelMenuItemData()
 					{
 						m_shipConfigId = item,
 					};
 					// Safe to index, because every id in m_shipLevelDict had a template added to
 					// m_shipTemplateInfoDict in the same step.
-					shipLevelMenuItemData1.m_childCount = this.m_shipTemplateInfoDict[shipLevelMenuItemData1.m_shipConfigId].Count;
-					list2.Add(shipLevelMenuItemData1);
+					shipLevelMenuItemData.m_childCount = this.m_shipTemplateInfoDict[shipLevelMenuItemData.m_shipConfigId].Count;
+					levelItemDataList.Add(shipLevelMenuItemData);
 				}
-				menuCtrl.CreateChildMenuItems(this.GenerateDataList(list2), this.m_assetDict);
+				menuCtrl.CreateChildMenuItems(this.GenerateDataList(levelItemDataList), this.m_assetDict);
 			}
 		}
 		public event System.Action<EllaLio.ProjectX.Common.ShipCustomTemplateInfo> EventOnShipTemplateInfoMenuItemClick

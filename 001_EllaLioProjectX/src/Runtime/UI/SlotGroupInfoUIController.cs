@@ -84,12 +84,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                         Debug.Log("slotGroup.GetAmmoInfo() is null == " + (slotGroup.GetAmmoInfo() == null));
                         Debug.Log("slotGroup.GetAmmoClipSize() is 0 == " + (slotGroup.GetAmmoClipSize() == 0));
                         // A weapon with no ammo info counts as 0 rounds.
-                        int num1 = slotGroup.GetAmmoInfo() == null ? 0 : slotGroup.GetAmmoInfo().m_ammoCount;
+                        int ammoCount = slotGroup.GetAmmoInfo() == null ? 0 : slotGroup.GetAmmoInfo().m_ammoCount;
                         int ammoClipSize = slotGroup.GetAmmoClipSize();
-                        this.HighSlotBulletValue.text = string.Format("{0}/{1}", (object)num1, (object)ammoClipSize);
+                        this.HighSlotBulletValue.text = string.Format("{0}/{1}", (object)ammoCount, (object)ammoClipSize);
                         // Fill is count over clip size, for example 30 / 60 = 0.5; a clip size of
                         // 0 leaves the bar empty.
-                        this.HighSlotBulletPB.fillAmount = ammoClipSize > 0 ? (float)num1 * 1f / (float)ammoClipSize : 0f;
+                        this.HighSlotBulletPB.fillAmount = ammoClipSize > 0 ? (float)ammoCount * 1f / (float)ammoClipSize : 0f;
                         FakeLBStoreItem fakeItem1 = new FakeLBStoreItem(slotGroup.GetConfInfo<object>(), slotGroup.GetItemType(), slotGroup.GetItemIsBind(), slotGroup.GetItemIsFreezing(), 1);
                         CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem((ILBStoreItemClient)fakeItem1, this.m_itemCtrl, resDict, false, false);
                         break;
