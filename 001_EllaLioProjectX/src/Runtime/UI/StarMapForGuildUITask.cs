@@ -272,15 +272,15 @@ namespace EllaLio.ProjectX.Runtime.UI
                 else
                 {
                     UIIntentCustom uicustomIntent = intent as UIIntentCustom;
-                    int structParam = uicustomIntent.GetStructParam<int>("SolarSytemId");
-                    bool structParam2 = uicustomIntent.GetStructParam<bool>("ForceUseDefaultSolarSystem");
+                    int solarSystemId = uicustomIntent.GetStructParam<int>("SolarSytemId");
+                    bool forceUseDefaultSolarSystem = uicustomIntent.GetStructParam<bool>("ForceUseDefaultSolarSystem");
                     // The force flag is consumed once: it is reset on the intent so a resume of
                     // this same intent falls back to the remembered system instead of the guild
                     // default again.
                     uicustomIntent.SetParam("ForceUseDefaultSolarSystem", (object)false);
                     // A nonzero requested id always wins; see
                     // GetProprietySolarSystemIdForGuildSolarSystem for the fallback order.
-                    int systemIdForGuildSolarSystem = this.GetProprietySolarSystemIdForGuildSolarSystem(structParam, structParam2);
+                    int systemIdForGuildSolarSystem = this.GetProprietySolarSystemIdForGuildSolarSystem(solarSystemId, forceUseDefaultSolarSystem);
                     // Remembered across instances, so a later open with solar system id 0 (and no
                     // forced default) comes back to this system.
                     StarMapForGuildUITask.m_lastSolarSystemId = systemIdForGuildSolarSystem;
@@ -632,9 +632,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             bool isGuildHQOnline = buildingByType != null && GuildBuildingStatus.Offline != buildingByType.m_status;
             // Enum.GetValues walks every building type; IsGuildBuilding filters out the
             // control-hub kinds, which UpdateControlHudBuildingList shows instead.
-            foreach (object obj in Enum.GetValues(typeof(GuildBuildingType)))
+            foreach (object buildingTypeValue in Enum.GetValues(typeof(GuildBuildingType)))
             {
-                GuildBuildingType buildingType = (GuildBuildingType)obj;
+                GuildBuildingType buildingType = (GuildBuildingType)buildingTypeValue;
                 if (GuildUIHelper.IsGuildBuilding(buildingType))
                 {
                     GuildBuildingInfo building = this.m_guildSolarSystemInfo.GetGuildBuildingByType(buildingType, true);
@@ -785,14 +785,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // Placeholder slots (instance id 0) have no model to load.
                 if (guildBuildingInfo != null && (long)guildBuildingInfo.m_instanceId != 0L)
                 {
-                    int num = guildBuildingInfo.m_level;
+                    int buildingLevel = guildBuildingInfo.m_level;
                     // A building still under construction at level 0 uses level 1 art; this
                     // matches GetProperBuildLevel, so the keys loaded here equal the keys looked
                     // up later. For example, level 0 in Building status loads the level 1 assets.
                     if (guildBuildingInfo.m_status == GuildBuildingStatus.Building && guildBuildingInfo.m_level == 0)
-                        ++num;
-                    stringList.Add(GuildUIHelper.GetGuildBuildingIsStarMapArtResPath(guildBuildingInfo.m_buildingType, num));
-                    stringList.Add(GuildUIHelper.GetGuildBuildingSpriteResPath(guildBuildingInfo.m_buildingType, num));
+                        ++buildingLevel;
+                    stringList.Add(GuildUIHelper.GetGuildBuildingIsStarMapArtResPath(guildBuildingInfo.m_buildingType, buildingLevel));
+                    stringList.Add(GuildUIHelper.GetGuildBuildingSpriteResPath(guildBuildingInfo.m_buildingType, buildingLevel));
                 }
             }
             foreach (GuildBuildingInfo guildBuildingInfo in this.m_controlHubBuildingInfoList)
@@ -969,15 +969,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Uses the last camera state the user left, or the drawing config defaults after a
             // cache rebuild cleared it. The result is then stored, so later pipelines keep the
             // same view.
-            float num = !this.m_cameraOffset.HasValue ? this.m_threeDStarMapCtrl.m_drawingConfig.m_defaultCameraOffset : this.m_cameraOffset.Value;
-            Vector2 vector2 = this.m_cameraRotation.HasValue ? this.m_cameraRotation.Value : new Vector2(this.m_threeDStarMapCtrl.m_drawingConfig.m_defaultCameraPlatformRotateAngleForAxisX, this.m_threeDStarMapCtrl.m_drawingConfig.m_defaultCameraPlatformRotateAngleForAxisY);
+            float cameraOffset = !this.m_cameraOffset.HasValue ? this.m_threeDStarMapCtrl.m_drawingConfig.m_defaultCameraOffset : this.m_cameraOffset.Value;
+            Vector2 cameraRotation = this.m_cameraRotation.HasValue ? this.m_cameraRotation.Value : new Vector2(this.m_threeDStarMapCtrl.m_drawingConfig.m_defaultCameraPlatformRotateAngleForAxisX, this.m_threeDStarMapCtrl.m_drawingConfig.m_defaultCameraPlatformRotateAngleForAxisY);
             UnityEngine.Object skyBoxResObj = (UnityEngine.Object)null;
             // The key is built the same way as in CollectAllDynamicResForLoad. If the skybox was
             // not loaded, the lookup misses and a null material is passed.
             this.m_dynamicResCacheDict.TryGetValue(CommonLogicUtil.GetOtherArtResFullPath("Assets/GameProject/RuntimeAssets/", this.m_currSolarSystemSkyBoxResPath), out skyBoxResObj);
-            this.m_cameraOffset = new float?(num);
-            this.m_cameraRotation = new Vector2?(vector2);
-            this.m_threeDStarMapCtrl.Initialize(this.m_solarSystemInfo, num, vector2, skyBoxResObj as Material);
+            this.m_cameraOffset = new float?(cameraOffset);
+            this.m_cameraRotation = new Vector2?(cameraRotation);
+            this.m_threeDStarMapCtrl.Initialize(this.m_solarSystemInfo, cameraOffset, cameraRotation, skyBoxResObj as Material);
         }
 
         private void UpdateOccupyWarButtonSubscriptText()

@@ -820,9 +820,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return _Hotfix_Prepare4Step_ClickMannualSignalButton.__Gen_Delegate_Imp5320(this, targetTask, stepId);
             }
             ProjectXPlayerContext projectXPlayerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            int num;
+            int errorCode;
             // The out value is not used here; only the true or false result matters.
-            return (!projectXPlayerContext.GetLBSignal().CheckScanManualSignal(out num)) ? UserGuideUITask.UserGuidePrepare4StepResultType.SkipGroup : UserGuideUITask.UserGuidePrepare4StepResultType.Execute;
+            return (!projectXPlayerContext.GetLBSignal().CheckScanManualSignal(out errorCode)) ? UserGuideUITask.UserGuidePrepare4StepResultType.SkipGroup : UserGuideUITask.UserGuidePrepare4StepResultType.Execute;
         }
 
         /// <summary>

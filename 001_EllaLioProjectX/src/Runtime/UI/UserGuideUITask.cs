@@ -151,20 +151,20 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override List<UITaskBase.LayerDesc> CollectAllStaticResDescForLoad()
         {
-            List<UITaskBase.LayerDesc> list = base.CollectAllStaticResDescForLoad();
+            List<UITaskBase.LayerDesc> layerDescList = base.CollectAllStaticResDescForLoad();
             if (this.HasCustomLayer())
             {
                 // This edits the shared second layer description in place, so its path always
                 // reflects the current step's custom asset.
                 UITaskBase.LayerDesc item = this.m_layerDescArray[1];
                 item.m_layerResPath = this.GetCustomLayerResPath((base.m_currStepInfo as LogicUserGuideStepInfo).m_customLayerAssetPath);
-                if (list == null)
+                if (layerDescList == null)
                 {
-                    list = new List<UITaskBase.LayerDesc>();
+                    layerDescList = new List<UITaskBase.LayerDesc>();
                 }
-                list.Add(item);
+                layerDescList.Add(item);
             }
-            return list;
+            return layerDescList;
         }
 
         protected override bool IsNeedLoadDynamicRes()
@@ -215,22 +215,22 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         protected override List<string> CollectAllDynamicResForLoad()
         {
-            List<string> list = new List<string>();
+            List<string> resPathList = new List<string>();
             if (base.m_currStepInfo != null)
             {
                 foreach (UserGuideStepInfo.IPageInfo info in base.m_currStepInfo.m_pageList)
                 {
                     if (!string.IsNullOrEmpty(info.GetNPCIconPath()))
                     {
-                        list.Add(info.GetNPCIconPath());
+                        resPathList.Add(info.GetNPCIconPath());
                     }
                     if (!string.IsNullOrEmpty(info.GetDialogAudioPath()))
                     {
-                        list.Add(info.GetDialogAudioPath());
+                        resPathList.Add(info.GetDialogAudioPath());
                     }
                 }
             }
-            return list;
+            return resPathList;
         }
 
         protected override void UpdateView()
@@ -254,8 +254,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 case UIMode_Prepare:
                 {
                     UserGuideDebug("UserGuideUITask UpdateView mode: UIMode_Prepare");
-                    UserGuideUIController controller2 = this.GetUIController() as UserGuideUIController;
-                    controller2.ShowUserGuidePanel(false);
+                    UserGuideUIController userGuideCtrl = this.GetUIController() as UserGuideUIController;
+                    userGuideCtrl.ShowUserGuidePanel(false);
                     break;
                 }
             }
@@ -342,12 +342,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             playerContext.SendUserGuideStepCompletedNtf(stepId);
             // Step analytics ids are the step id plus a fixed offset, so they stay apart from the
             // group ids sent below, which use a different offset.
-            int num = 0x186a0 + stepId;
-            SDKHelper.SDKDebug($"{num}", string.Empty);
+            int stepAnalyticsId = 0x186a0 + stepId;
+            SDKHelper.SDKDebug($"{stepAnalyticsId}", string.Empty);
             if (isCurGroupEnd)
             {
-                int num2 = 0x2ee0 + stepInfo.GetGroupId();
-                SDKHelper.SDKDebug($"{num2}", string.Empty);
+                int groupAnalyticsId = 0x2ee0 + stepInfo.GetGroupId();
+                SDKHelper.SDKDebug($"{groupAnalyticsId}", string.Empty);
                 UserGuideDebug(string.Format("Group: {0} has saveed !", stepInfo.GetGroupId()));
                 // The group-completed request is started with no callbacks, so onEnd below runs
                 // without waiting for the server reply.
@@ -409,13 +409,13 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void StartUserGuideTaskForExecute(UserGuideStepInfo stepInfo, Action<UITaskBase, UserGuideStepInfo> endAction)
         {
             UserGuideDebug("StartUserGuideTaskForExecute");
-            UIIntentCustom info1 = base.m_currIntent as UIIntentCustom;
-            info1.TargetMode = UIMode_ExecuteStep;
-            info1.SetParam(ParamKey_UserGuideStepInfo, stepInfo);
-            info1.SetParam(ParamKey_OnEndAction, endAction);
-            this.InitDataFromUIIntent(info1);
+            UIIntentCustom customIntent = base.m_currIntent as UIIntentCustom;
+            customIntent.TargetMode = UIMode_ExecuteStep;
+            customIntent.SetParam(ParamKey_UserGuideStepInfo, stepInfo);
+            customIntent.SetParam(ParamKey_OnEndAction, endAction);
+            this.InitDataFromUIIntent(customIntent);
             this.OnStepStart();
-            base.StartUpdatePipeLine(info1, false, false, true, null);
+            base.StartUpdatePipeLine(customIntent, false, false, true, null);
             // If the solar system task is open, its flag decides whether the overlay starts
             // visible or hidden.
             SolarSystemUITask task = UIManager.Instance.FindUITaskWithName("SolarSystemUITask", true) as SolarSystemUITask;
@@ -544,14 +544,14 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             if (!this.m_isCurrStepDragEnd && (this.m_currStepInfo.m_dragFlag != 0))
             {
-                float num = position.x - this.m_dragBeginStartPosition.x;
-                if (((this.m_currStepInfo.m_dragFlag & 1) != 0) && ((num < 0f) && (Mathf.Abs(num) > this.m_currStepInfo.m_dragDistance)))
+                float dragOffsetX = position.x - this.m_dragBeginStartPosition.x;
+                if (((this.m_currStepInfo.m_dragFlag & 1) != 0) && ((dragOffsetX < 0f) && (Mathf.Abs(dragOffsetX) > this.m_currStepInfo.m_dragDistance)))
                 {
                     this.m_isCurrStepDragEnd = true;
                     this.m_currStepInfo.m_dragFlagTypeOnStepEnd = 1;
                     base.OnOperationAreaClicked(true);
                 }
-                else if (((this.m_currStepInfo.m_dragFlag & 2) != 0) && ((num > 0f) && (Mathf.Abs(num) > this.m_currStepInfo.m_dragDistance)))
+                else if (((this.m_currStepInfo.m_dragFlag & 2) != 0) && ((dragOffsetX > 0f) && (Mathf.Abs(dragOffsetX) > this.m_currStepInfo.m_dragDistance)))
                 {
                     this.m_isCurrStepDragEnd = true;
                     this.m_currStepInfo.m_dragFlagTypeOnStepEnd = 2;
@@ -559,14 +559,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 else
                 {
-                    float num2 = position.y - this.m_dragBeginStartPosition.y;
-                    if (((this.m_currStepInfo.m_dragFlag & 4) != 0) && ((num2 > 0f) && (Mathf.Abs(num2) > this.m_currStepInfo.m_dragDistance)))
+                    float dragOffsetY = position.y - this.m_dragBeginStartPosition.y;
+                    if (((this.m_currStepInfo.m_dragFlag & 4) != 0) && ((dragOffsetY > 0f) && (Mathf.Abs(dragOffsetY) > this.m_currStepInfo.m_dragDistance)))
                     {
                         this.m_isCurrStepDragEnd = true;
                         this.m_currStepInfo.m_dragFlagTypeOnStepEnd = 4;
                         base.OnOperationAreaClicked(true);
                     }
-                    else if (((this.m_currStepInfo.m_dragFlag & 8) != 0) && ((num2 < 0f) && (Mathf.Abs(num2) > this.m_currStepInfo.m_dragDistance)))
+                    else if (((this.m_currStepInfo.m_dragFlag & 8) != 0) && ((dragOffsetY < 0f) && (Mathf.Abs(dragOffsetY) > this.m_currStepInfo.m_dragDistance)))
                     {
                         this.m_isCurrStepDragEnd = true;
                         this.m_currStepInfo.m_dragFlagTypeOnStepEnd = 8;
