@@ -81,7 +81,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // progress read from the live quest.
             this.CurrLockState = this.GetQuestStateByConfId(questId, curWeekIndex);
             this.PanelUIState.SetToUIStateExtra(this.CurrLockState, false, true, null);
-            int num2 = 0;
+            int currProgress = 0;
             int questRequireTotalCount = this.GetQuestRequireTotalCount(questId);
             if (firstProcessingQuestByConfigId != null)
             {
@@ -90,21 +90,21 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     // Only the first complete-condition parameter is read as current progress, so
                     // a quest whose progress lives in a later condition shows 0 here.
-                    num2 = firstProcessingQuestByConfigId.GetCompleteCondParamList()[0];
+                    currProgress = firstProcessingQuestByConfigId.GetCompleteCondParamList()[0];
                 }
             }
             // A claimable or finished quest may no longer have a processing instance, so progress
             // is forced to the required total to show a full bar.
             if (this.CurrLockState.Equals("Get") || this.CurrLockState.Equals("Accomplish"))
             {
-                num2 = questRequireTotalCount;
+                currProgress = questRequireTotalCount;
             }
             // Clamp01 keeps the bar within 0..1 when progress overshoots; a zero total divides to
             // NaN or infinity, and Clamp01 maps infinity to 1.
-            this.BarImage.fillAmount = Mathf.Clamp01(((float) num2) / ((float) questRequireTotalCount));
+            this.BarImage.fillAmount = Mathf.Clamp01(((float) currProgress) / ((float) questRequireTotalCount));
             // Both counts use the abbreviated unit format, unlike SetItemStateByAck, which prints
             // plain integers.
-            this.TimeText.text = string.Format("{0}/{1}", StringFormatUtil.ConvertCountToUnitString((long) num2, DigitFormatUtil.DigitFormatType.Abbreviation), StringFormatUtil.ConvertCountToUnitString((long) questRequireTotalCount, DigitFormatUtil.DigitFormatType.Abbreviation));
+            this.TimeText.text = string.Format("{0}/{1}", StringFormatUtil.ConvertCountToUnitString((long) currProgress, DigitFormatUtil.DigitFormatType.Abbreviation), StringFormatUtil.ConvertCountToUnitString((long) questRequireTotalCount, DigitFormatUtil.DigitFormatType.Abbreviation));
             ConfigDataQuestInfo configDataQuestInfo = ConfigDataLoader.GetConfigDataQuestInfo(questId);
             this.ChallengeNameText.text = QuestUIHelper.QuestDescParamReplaceByTypeInfo(configDataQuestInfo);
             this.ExText.text = this.GetQuestAwardExp(questId).ToString();
@@ -171,92 +171,92 @@ namespace EllaLio.ProjectX.Runtime.UI
         private int GetQuestRequireTotalCount(int questConfId)
         {
             ConfigDataQuestInfo configDataQuestInfo = ConfigDataLoader.GetConfigDataQuestInfo(questConfId);
-            int num = 0;
+            int totalCount = 0;
             List<QuestCompleteCondInfo>.Enumerator enumerator = configDataQuestInfo.CompleteCondList.GetEnumerator();
             while (enumerator.MoveNext())
             {
                 switch (enumerator.Current.CondType)
                 {
                     case QuestCompleteCondType.QuestCompleteCondType_FreeSignalQuestComplete:
-                        num += enumerator.Current.P2;
+                        totalCount += enumerator.Current.P2;
                         break;
 
                     case QuestCompleteCondType.QuestCompleteCondType_FreeSignalQuestCompleteByShip:
-                        num += enumerator.Current.P2;
+                        totalCount += enumerator.Current.P2;
                         break;
 
                     case QuestCompleteCondType.QuestCompleteCondType_DelegateSignalWithCaptain:
-                        num += enumerator.Current.P2;
+                        totalCount += enumerator.Current.P2;
                         break;
 
                     case QuestCompleteCondType.QuestCompleteCondType_SceneTypeEvent:
-                        num += enumerator.Current.P3;
+                        totalCount += enumerator.Current.P3;
                         break;
 
                     case QuestCompleteCondType.QuestCompleteCondType_FactionQuestComplete:
-                        num += enumerator.Current.P2;
+                        totalCount += enumerator.Current.P2;
                         break;
 
                     case QuestCompleteCondType.QuestCompleteCondType_WormholeComplete:
-                        num += enumerator.Current.P1;
+                        totalCount += enumerator.Current.P1;
                         break;
 
                     case QuestCompleteCondType.QuestCompleteCondType_WormholeCompleteByShip:
-                        num += enumerator.Current.P2;
+                        totalCount += enumerator.Current.P2;
                         break;
 
                     case QuestCompleteCondType.QuestCompleteCondType_KillMonsterInWormhole:
-                        num += enumerator.Current.P2;
+                        totalCount += enumerator.Current.P2;
                         break;
 
                     case QuestCompleteCondType.QuestCompleteCondType_PickCrackBoxInWormhole:
-                        num += enumerator.Current.P1;
+                        totalCount += enumerator.Current.P1;
                         break;
 
                     case QuestCompleteCondType.QuestCompleteCondType_EnterWormholeDarkRoom:
-                        num += enumerator.Current.P1;
+                        totalCount += enumerator.Current.P1;
                         break;
 
                     case QuestCompleteCondType.QuestCompleteCondType_ScienceExploreQuestComplete:
-                        num += enumerator.Current.P2;
+                        totalCount += enumerator.Current.P2;
                         break;
 
                     case QuestCompleteCondType.QuestCompleteCondType_TradeNpcSalePrice:
-                        num += enumerator.Current.P1;
+                        totalCount += enumerator.Current.P1;
                         break;
 
                     case QuestCompleteCondType.QuestCompleteCondType_Navigation:
-                        num += enumerator.Current.P2;
+                        totalCount += enumerator.Current.P2;
                         break;
 
                     case QuestCompleteCondType.QuestCompleteCondType_ProduceItemType:
-                        num += enumerator.Current.P2;
+                        totalCount += enumerator.Current.P2;
                         break;
 
                     case QuestCompleteCondType.QuestCompleteCondType_AuctionSale:
-                        num += enumerator.Current.P2;
+                        totalCount += enumerator.Current.P2;
                         break;
 
                     case QuestCompleteCondType.QuestCompleteCondType_CrackCompleteSubRank:
-                        num += enumerator.Current.P2;
+                        totalCount += enumerator.Current.P2;
                         break;
 
                     case QuestCompleteCondType.QuestCompleteCondType_TechUpgradeSpeedUp:
-                        num += enumerator.Current.P1;
+                        totalCount += enumerator.Current.P1;
                         break;
 
                     case QuestCompleteCondType.QuestCompleteCondType_ActiveDays:
-                        num += enumerator.Current.P1;
+                        totalCount += enumerator.Current.P1;
                         break;
                 }
             }
             // A zero total means no condition type was recognised; the log reads
             // CompleteCondList[0], which throws if the list is empty.
-            if (num == 0)
+            if (totalCount == 0)
             {
                 Debug.LogError(string.Format(" GetQuestRequireTotalCount: {0}  {1} ", questConfId, configDataQuestInfo.CompleteCondList[0].CondType.ToString()));
             }
-            return num;
+            return totalCount;
         }
 
         /// <summary>

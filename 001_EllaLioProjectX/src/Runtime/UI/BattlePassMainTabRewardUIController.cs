@@ -225,11 +225,11 @@ namespace EllaLio.ProjectX.Runtime.UI
       // Example: server level 13 gives (14 / 10 + 1) * 10 - 1 = 19, which is shown as level 20.
       // Server level 9 gives (10 / 10 + 1) * 10 - 1 = 19 as well, so reaching the end of a block
       // moves the preview to the next block.
-      int num = ((serverBattlePassLevel + 1) / 10 + 1) * 10 - 1;
+      int previewLevel = ((serverBattlePassLevel + 1) / 10 + 1) * 10 - 1;
       // Caps the result at maxLv, so near the end of the track the preview points at the final
       // level. The result is used directly to index m_PassLevelInfoList, so maxLv must be a valid
       // index into that array.
-      return num >= maxLv ? maxLv : num;
+      return previewLevel >= maxLv ? maxLv : previewLevel;
     }
 
     private void UpdateShip(CommonItemIconUIController shipCtrl, int shipConfId)
@@ -342,8 +342,8 @@ namespace EllaLio.ProjectX.Runtime.UI
       this.ItemDescribeButton.gameObject.SetActive(ClientStoreItemBaseHelper.IsItemHasDetailInfo((ILBStoreItemClient) item) ? true : false);
       Text titleText = this.TitleText;
       string passLevelInfoList = BattlePassMainTask.GetStringTableForBattlePass(10);
-      int num = level + 1;
-      int srcArg0 = num;
+      int displayLevel = level + 1;
+      int srcArg0 = displayLevel;
       string srcArg1 = BattlePassMainTask.GetStringTableForBattlePass(12);
       string str = string.Format(passLevelInfoList, (object) srcArg0.ToString(), (object) srcArg1);
       titleText.text = str;
@@ -364,8 +364,8 @@ namespace EllaLio.ProjectX.Runtime.UI
       ItemInfo itemInfo = iconCtrl.ItemData as ItemInfo;
       Text titleText = this.TitleText;
       string passLevelInfoList = BattlePassMainTask.GetStringTableForBattlePass(10);
-      int num = tabItemCtrl.GetItemIndex() + 1;
-      int srcArg0 = num;
+      int displayLevel = tabItemCtrl.GetItemIndex() + 1;
+      int srcArg0 = displayLevel;
       // The title's second part names the track: string 12 for premium, string 11 for normal.
       string srcArg1 = isTrump ? BattlePassMainTask.GetStringTableForBattlePass(12) : BattlePassMainTask.GetStringTableForBattlePass(11);
       string str = string.Format(passLevelInfoList, (object) srcArg0.ToString(), (object) srcArg1);
