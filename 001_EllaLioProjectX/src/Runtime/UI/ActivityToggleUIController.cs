@@ -216,15 +216,15 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         protected void SetActivityFrequency(PlayerActivityInfo playerInfo, ConfigDataActivityInfo activityInfo)
         {
-            int num = this.PlayerCtx.GetLBActivity().GetActivityPlayCountLimit(activityInfo, 0);
-            if (num > 0)
+            int playCountLimit = this.PlayerCtx.GetLBActivity().GetActivityPlayCountLimit(activityInfo, 0);
+            if (playCountLimit > 0)
             {
                 this.ActivityFrequencyColorCtrl.gameObject.SetActive(true);
                 // The daily store-change activity always shows 0 played regardless of
                 // m_playedCount. For example, a limit of 5 displays "0" and "5".
-                int num2 = (playerInfo.m_type != ActivityType.ActivityType_DailyStoreChange) ? playerInfo.m_playedCount : 0;
-                this.ActivityPlayFrequencyText.text = num2.ToString();
-                this.ActivityFullFrequencyText.text = num.ToString();
+                int playedCount = (playerInfo.m_type != ActivityType.ActivityType_DailyStoreChange) ? playerInfo.m_playedCount : 0;
+                this.ActivityPlayFrequencyText.text = playedCount.ToString();
+                this.ActivityFullFrequencyText.text = playCountLimit.ToString();
             }
             else
             {

@@ -381,8 +381,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.AmmoClipSizeNumber.text = ammonClipSizeValue.ToString();
                 if (itemInfoCompare != null)
                 {
-                    float num2 = itemInfoCompare.GetConfigInfo<ConfigDataWeaponInfo>().AmmoClipSize;
-                    ammonClipSizeDifferenceValue = num2 - ammonClipSizeValue;
+                    float compareAmmoClipSizeValue = itemInfoCompare.GetConfigInfo<ConfigDataWeaponInfo>().AmmoClipSize;
+                    ammonClipSizeDifferenceValue = compareAmmoClipSizeValue - ammonClipSizeValue;
                 }
                 this.UpdateArrowWithChangeValue(this.AmmoClipSizeDownArrow, this.AmmoClipSizeUpArrow, ammonClipSizeDifferenceValue);
             }

@@ -30,8 +30,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // The clone is parented without keeping world position, so it takes the dummy's local
             // layout.
-            GameObject obj2 = UnityEngine.Object.Instantiate<GameObject>(templateGo, this.m_itemDummyTf, false);
-            this.m_itemCtrl = obj2.GetComponent<CommonItemIconUIController>();
+            GameObject itemObj = UnityEngine.Object.Instantiate<GameObject>(templateGo, this.m_itemDummyTf, false);
+            this.m_itemCtrl = itemObj.GetComponent<CommonItemIconUIController>();
             // Init must run before UpdateViewOnItem, since m_itemCtrl is only assigned here.
             this.m_itemCtrl.Init(false);
             this.ItemIndex = itemIndex;

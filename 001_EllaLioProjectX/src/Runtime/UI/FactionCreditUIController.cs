@@ -33,8 +33,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             this.m_FactionCreditItemUICtrlDict.Clear();
 
-            const int num = 5;
-            for (int factionIndex = 0; factionIndex < num; factionIndex++)
+            const int factionCount = 5;
+            for (int factionIndex = 0; factionIndex < factionCount; factionIndex++)
             {
                 // Index 4 maps to grand faction 5, the same slot the lock check below treats as
                 // not open; during iOS review it gets no item and no dictionary entry.
@@ -96,8 +96,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             // stored flag.
             if (ctr.PanelUIStateCtr.GetCurrentUIState().StateName != "Lock")
             {
-                bool flag2 = this.OnEventFactionItemClick != null;
-                if (flag2)
+                bool hasClickListener = this.OnEventFactionItemClick != null;
+                if (hasClickListener)
                 {
                     this.OnEventFactionItemClick(ctr.FactionID);
                 }

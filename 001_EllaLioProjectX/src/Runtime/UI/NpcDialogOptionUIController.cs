@@ -89,8 +89,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // label is shown instead of the dialog's next-button text.
                     if (optInfo.P1 == 0)
                     {
-                        string str2 = stringTableManager.GetStringInDefaultStringTable(configDataLoader.GetConfigDataStringTable(0x6d).ValueStrKey);
-                        this.OptionText.text = str2;
+                        string closeOptionText = stringTableManager.GetStringInDefaultStringTable(configDataLoader.GetConfigDataStringTable(0x6d).ValueStrKey);
+                        this.OptionText.text = closeOptionText;
                         break;
                     }
                     this.OptionText.text = ConfigDataHelper.StringTableProvider.GetStringInStoryStringTable(ConfigDataHelper.ConfigDataLoader.GetConfigDataDialogInfo(optInfo.P1).NextButtonStrKey);
@@ -101,8 +101,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // instead of a dialog's text.
                     if (optInfo.P1 == 0)
                     {
-                        string str = stringTableManager.GetStringInDefaultStringTable(configDataLoader.GetConfigDataStringTable(110).ValueStrKey);
-                        this.OptionText.text = str;
+                        string confirmOptionText = stringTableManager.GetStringInDefaultStringTable(configDataLoader.GetConfigDataStringTable(110).ValueStrKey);
+                        this.OptionText.text = confirmOptionText;
                         break;
                     }
                     this.OptionText.text = ConfigDataHelper.StringTableProvider.GetStringInStoryStringTable(ConfigDataHelper.ConfigDataLoader.GetConfigDataDialogInfo(optInfo.P1).NextButtonStrKey);
