@@ -1221,7 +1221,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
             this.m_mainCtrl.m_GuildArmamentOrderStateCtrl.SetToUIStateExtra("PanelOnLine", false, true, null);
             this.m_mainCtrl.m_GuildWarDamageReportStateCtrl.SetToUIStateExtra("PanelOnLine", false, true, null);
             this.m_mainCtrl.m_GuildFlagshipManagementStateCtrl.SetToUIStateExtra("PanelOnLine", false, true, null);
-            // Galaxy and produce panels are always shown online because this flag never changes.
+            // Galaxy and produce panels are always shown online because isOnline never changes.
             bool isOnline = true;
             // During iOS review every child of the strategy panel is hidden instead of showing its
             // offline state.
