@@ -702,8 +702,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Ship-store selling also needs a ship while away from the mother ship, and
             // home-storage selling needs the character at the mother ship, so at most one of the
             // two sell toggles shows.
-            var flag = (m_isTradeSaleShop || (LBNpcShopClient.GetNpcShopFlag() & (int)NpcShopFlag.NpcShopFlag_NoSell) == 0);
-            if (flag && PlayerCtx.GetLBCharacter().GetCurrShip() != null && !PlayerCtx.GetLBCharacter().IsStayWithMotherShip())
+            var canSell = (m_isTradeSaleShop || (LBNpcShopClient.GetNpcShopFlag() & (int)NpcShopFlag.NpcShopFlag_NoSell) == 0);
+            if (canSell && PlayerCtx.GetLBCharacter().GetCurrShip() != null && !PlayerCtx.GetLBCharacter().IsStayWithMotherShip())
             {
                 m_mainCtrl.SetShipStoreSellToggleState(true);
             }
@@ -712,7 +712,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_mainCtrl.SetShipStoreSellToggleState(false);
             }
 
-            if (flag && PlayerCtx.GetLBCharacter().IsStayWithMotherShip())
+            if (canSell && PlayerCtx.GetLBCharacter().IsStayWithMotherShip())
             {
                 m_mainCtrl.SetItemStoreSellToggleState(true);
             }

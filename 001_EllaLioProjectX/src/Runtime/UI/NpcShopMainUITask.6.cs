@@ -263,17 +263,17 @@ namespace EllaLio.ProjectX.Runtime.UI
 			// The row shows what is left after the amount already picked for sale, e.g. 10 held
 			// with 3 picked gives 7.
 			NpcShopItemUIInfo playerSelectedItem = GetPlayerSelectedItem(itemInfo.GetItemType(), itemInfo.GetConfId(), itemInfo.IsBind());
-			int num = itemInfo.GetItemCount();
+			int remainCount = itemInfo.GetItemCount();
 			if (playerSelectedItem != null)
 			{
-				num = itemInfo.GetItemCount() - playerSelectedItem.m_itemNum;
+				remainCount = itemInfo.GetItemCount() - playerSelectedItem.m_itemNum;
 			}
 			return new NpcShopItemUIInfo
 			{
 				m_shopItemConfigData = null,
 				m_itemConfigId = itemInfo.GetConfId(),
 				m_itemType = itemInfo.GetItemType(),
-				m_itemNum = num,
+				m_itemNum = remainCount,
 				m_itemStoreIndex = itemInfo.GetStoreItemIndex(),
 				m_itemIsBind = itemInfo.IsBind(),
 				m_price = itemPrice,
@@ -289,17 +289,17 @@ namespace EllaLio.ProjectX.Runtime.UI
 		{
 			NpcShopMainUITask nsm = this;
 			NpcShopItemUIInfo playerSelectedItem = GetPlayerSelectedItem(itemInfo.GetItemType(), itemInfo.GetConfigId(), itemInfo.IsBind());
-			int num = itemInfo.GetItemCount();
+			int remainCount = itemInfo.GetItemCount();
 			if (playerSelectedItem != null)
 			{
-				num = itemInfo.GetItemCount() - playerSelectedItem.m_itemNum;
+				remainCount = itemInfo.GetItemCount() - playerSelectedItem.m_itemNum;
 			}
 			return new NpcShopItemUIInfo
 			{
 				m_shopItemConfigData = null,
 				m_itemConfigId = itemInfo.GetConfigId(),
 				m_itemType = itemInfo.GetItemType(),
-				m_itemNum = num,
+				m_itemNum = remainCount,
 				m_itemStoreIndex = -1,
 				m_itemIsBind = itemInfo.IsBind(),
 				m_price = itemPrice,
@@ -321,17 +321,17 @@ namespace EllaLio.ProjectX.Runtime.UI
 			// row.
 			NpcShopItemUIInfo playerSelectedItem = GetPlayerSelectedItem(itemType, itemId, true);
 			int shipItemAlreadyHaveCount = GetShipItemAlreadyHaveCount(StoreItemType.StoreItemType_Normal, itemID, true, false, true);
-			int num = shipItemAlreadyHaveCount;
+			int remainCount = shipItemAlreadyHaveCount;
 			if (playerSelectedItem != null)
 			{
-				num -= playerSelectedItem.m_itemNum;
+				remainCount -= playerSelectedItem.m_itemNum;
 			}
 			return new NpcShopItemUIInfo
 			{
 				m_shopItemConfigData = null,
 				m_itemConfigId = itemID,
 				m_itemType = StoreItemType.StoreItemType_Normal,
-				m_itemNum = num,
+				m_itemNum = remainCount,
 				m_itemStoreIndex = -1,
 				m_itemIsBind = true,
 				m_price = price,
@@ -351,10 +351,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 			int itemId = itemID;
 			NpcShopItemUIInfo playerSelectedItem = GetPlayerSelectedItem(itemType, itemId, true);
 			int storeItemAlreadyHaveCount = GetStoreItemAlreadyHaveCount(StoreItemType.StoreItemType_Normal, itemID);
-			int num = storeItemAlreadyHaveCount;
+			int remainCount = storeItemAlreadyHaveCount;
 			if (playerSelectedItem != null)
 			{
-				num -= playerSelectedItem.m_itemNum;
+				remainCount -= playerSelectedItem.m_itemNum;
 			}
 			LBStoreItem mSStoreItemById = PlayerCtx.GetLBItemStore().GetMSStoreItemById(StoreItemType.StoreItemType_Normal, itemID, true, false);
 			return new NpcShopItemUIInfo
@@ -362,7 +362,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 				m_shopItemConfigData = null,
 				m_itemConfigId = itemID,
 				m_itemType = StoreItemType.StoreItemType_Normal,
-				m_itemNum = num,
+				m_itemNum = remainCount,
 				m_itemStoreIndex = ((mSStoreItemById != null) ? mSStoreItemById.GetStoreItemIndex() : (-1)),
 				m_itemIsBind = true,
 				m_price = itemPrice,
