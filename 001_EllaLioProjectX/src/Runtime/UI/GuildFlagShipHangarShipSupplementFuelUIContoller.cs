@@ -235,12 +235,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private int GetTotalChange()
         {
-            int num = 0;
+            int totalChange = 0;
             foreach(var diff in m_changedFuelList)
             {
-                num += diff;
+                totalChange += diff;
             }
-            return num;
+            return totalChange;
         }
 
         private void UpdateFuelStoreItemCount()

@@ -109,11 +109,11 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public UIProcess ShowOrHideUniqueEquipWeaponTip(HangarShipUniqueWeaponEquipTipWndUIController.UniqueWeaponEquipTipState state, ILBStaticFlagShip staticShip, Dictionary<string, UnityEngine.Object> dynamicResCacheDict)
         {
-            bool flag;
-            // The tip controller reports through flag whether the background button should be
+            bool showTipWindow;
+            // The tip controller reports through showTipWindow whether the background button should be
             // active, and that is applied right away, not when the returned process runs.
-            UIProcess result = this.m_shipUniqueWeaponEquipTipWindowUICtrl.ShowOrHideUniqueWeaponEquipTipWnd(state, staticShip, dynamicResCacheDict, out flag);
-            ((Component)this.BackGroundButton).gameObject.SetActive(flag);
+            UIProcess result = this.m_shipUniqueWeaponEquipTipWindowUICtrl.ShowOrHideUniqueWeaponEquipTipWnd(state, staticShip, dynamicResCacheDict, out showTipWindow);
+            ((Component)this.BackGroundButton).gameObject.SetActive(showTipWindow);
             return result;
         }
 

@@ -104,10 +104,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                                 (int)guildInfo.m_languageType, guildInfo.m_announcement,
                                 (string)m_parameters[0], guildInfo.m_joinPllicy);
                     case GuildInfoEditAction.SetJoinRight:
-                        var flag = (bool)m_parameters[0];
+                        var isAutoJoin = (bool)m_parameters[0];
                         // Passing true selects AutoJoin and false selects NeedConfirm; these are
                         // the only two policies this task can send.
-                        var joinRight = flag ? GuildJoinPolicy.AutoJoin : GuildJoinPolicy.NeedConfirm;
+                        var joinRight = isAutoJoin ? GuildJoinPolicy.AutoJoin : GuildJoinPolicy.NeedConfirm;
                         return playerCtx.SendGuildChangeBasicInfoReq(
                                 (int)guildInfo.m_languageType, guildInfo.m_announcement,
                                 (string)guildInfo.m_manifesto, joinRight);

@@ -33,11 +33,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_unitStates[0] = m_unit;
             for (int i = 1; i < m_unitStates.Length; i++)
             {
-                var obj = GameObject.Instantiate(m_unit.gameObject);
+                var unitObj = GameObject.Instantiate(m_unit.gameObject);
                 // Passing false keeps the clone's local layout values instead of preserving its
                 // world position.
-                obj.transform.SetParent(m_unit.transform.parent, false);
-                m_unitStates[i] = obj.GetComponent<CommonUIStateController>();
+                unitObj.transform.SetParent(m_unit.transform.parent, false);
+                m_unitStates[i] = unitObj.GetComponent<CommonUIStateController>();
             }
         }
         public void Init()

@@ -466,8 +466,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         protected override bool IsLoadAllResCompleted()
         {
-            bool flag = base.IsLoadAllResCompleted() && m_isGuildInfoUITaskResLoadComplete && m_isGuildBenefitsUITaskResLoadComplete && m_isGuildFleetManagementUITaskResLoadComplete && m_isGuildActionUITaskResLoadComplete && m_isGuildWarUITaskResLoadComplete;
-            return flag;
+            bool isAllResLoaded = base.IsLoadAllResCompleted() && m_isGuildInfoUITaskResLoadComplete && m_isGuildBenefitsUITaskResLoadComplete && m_isGuildFleetManagementUITaskResLoadComplete && m_isGuildActionUITaskResLoadComplete && m_isGuildWarUITaskResLoadComplete;
+            return isAllResLoaded;
         }
         
         protected void OnGuildInfoUITaskResLoadComplete()
@@ -593,8 +593,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_mainCtrl.UpdateGuildWarButtonPointGroup(m_guildId, m_showGuildInfoToOtherState);
             // The benefits red point appears only when not in the view-other state.
             // OnBenefitsChange uses the same rule.
-            bool flag = !m_showGuildInfoToOtherState && PlayerCtx.GetLBRedPoint().IsRedPointVisibleForGuildBenefits();
-            m_mainCtrl.UpdateGuildBenefitsRedPoint(flag);
+            bool isBenefitsRedPointVisible = !m_showGuildInfoToOtherState && PlayerCtx.GetLBRedPoint().IsRedPointVisibleForGuildBenefits();
+            m_mainCtrl.UpdateGuildBenefitsRedPoint(isBenefitsRedPointVisible);
             CommonUIStateEffectProcess commonUIStateEffectProcess = UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Serial);
             CommonUIStateEffectProcess commonUIStateEffectProcess2 = UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel);
             if (IsPipelineStateMaskNeedUpdate(PipeLineStateMaskType.TabTypeChanged))
@@ -659,7 +659,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return;
             }
-            bool flag = true;
+            bool canSwitchTab = true;
             
             switch (tabType)
             {
@@ -669,10 +669,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 case GuildManagerTabType.GuildBenefits:
                 case GuildManagerTabType.GuildFleetManagement:
                 case GuildManagerTabType.GuildWar:
-                    flag = IsMyGuild();
+                    canSwitchTab = IsMyGuild();
                     break;
             }
-            if (!flag)
+            if (!canSwitchTab)
             {
                 TipWindowUITask.ShowTipWindowWithStringTableId(StringTableId.StringTableId_YouAreNotInCurrGuild);
                 return;
@@ -775,8 +775,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         
         private void OnBenefitsChange()
         {
-            bool flag = !m_showGuildInfoToOtherState && PlayerCtx.GetLBRedPoint().IsRedPointVisibleForGuildBenefits();
-            m_mainCtrl.UpdateGuildBenefitsRedPoint(flag);
+            bool isBenefitsRedPointVisible = !m_showGuildInfoToOtherState && PlayerCtx.GetLBRedPoint().IsRedPointVisibleForGuildBenefits();
+            m_mainCtrl.UpdateGuildBenefitsRedPoint(isBenefitsRedPointVisible);
         }
         
         protected void OnGuildReportItemClick(GuildBattleSimpleReportInfo reportInfo)

@@ -90,9 +90,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             var objs = m_easyPool.GetObjectPoolByName(MemberItemUIPrefab);
             // Click and fill handlers are registered once here for every pooled row, so UpdateView
             // only swaps data and never re-registers.
-            foreach (var obj in objs)
+            foreach (var poolObj in objs)
             {
-                GuildMemberItemUIController memberItem = obj.gameObject.GetComponent<GuildMemberItemUIController>();
+                GuildMemberItemUIController memberItem = poolObj.gameObject.GetComponent<GuildMemberItemUIController>();
                 memberItem.Init();
                 memberItem.RegisterItemClickEvent(OnMemberItemClick);
                 memberItem.RegisterItemNeedFillEvent(OnMemberItemFill);

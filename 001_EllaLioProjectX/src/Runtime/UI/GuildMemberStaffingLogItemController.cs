@@ -151,8 +151,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 				}
 				else
 				{
-					string stringKeyInStringTableWithId2 = CommonLogicUtil.GetStringKeyInStringTableWithId(StringTableId.StringTableId_Before);
-					string stringInDefaultStringTable = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(stringKeyInStringTableWithId2);
+					string beforeStringKey = CommonLogicUtil.GetStringKeyInStringTableWithId(StringTableId.StringTableId_Before);
+					string stringInDefaultStringTable = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(beforeStringKey);
 					// The unit string comes first, followed by the "before" suffix.
 					text = $"{timeSpanMaxUnitString}{stringInDefaultStringTable}";
 				}

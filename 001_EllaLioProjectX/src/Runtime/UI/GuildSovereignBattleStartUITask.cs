@@ -179,8 +179,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         // For item rewards, P1 holds the store item type and P2 the config id. The
                         // same mapping is used when an icon is clicked.
-                        var num = (StoreItemType)reward.P1;
-                        var path = ClientStoreItemBaseHelper.GetItemIconResFullPath(num, reward.P2);
+                        var itemType = (StoreItemType)reward.P1;
+                        var path = ClientStoreItemBaseHelper.GetItemIconResFullPath(itemType, reward.P2);
                         // Paths are de-duplicated because several rewards can share one icon.
                         if (!string.IsNullOrEmpty(path) && !resPathList.Contains(path))
                         {

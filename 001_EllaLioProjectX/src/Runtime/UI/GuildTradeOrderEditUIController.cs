@@ -494,11 +494,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The revocation confirm panel is created once, parented under its dummy, and starts
             // hidden.
             var asset = GetAssetInContainer("GuildTradeOrderRevocationConfirm") as GameObject;
-            var obj = GameObject.Instantiate(asset) as GameObject;   
-            obj.transform.SetParent(GuildTradeOrderRevocationConfirmDummy.transform, false);
-            UnityUtil.SetGameObjectActive(obj, false);
-            PrefabControllerCreater.CreateAllControllers(obj);
-            this.m_guildTradeOrderRevocationConfirmUIController = obj.GetComponent<GuildTradeOrderRevocationConfirmUIController>();
+            var revocationConfirmObj = GameObject.Instantiate(asset) as GameObject;   
+            revocationConfirmObj.transform.SetParent(GuildTradeOrderRevocationConfirmDummy.transform, false);
+            UnityUtil.SetGameObjectActive(revocationConfirmObj, false);
+            PrefabControllerCreater.CreateAllControllers(revocationConfirmObj);
+            this.m_guildTradeOrderRevocationConfirmUIController = revocationConfirmObj.GetComponent<GuildTradeOrderRevocationConfirmUIController>();
 
             this.SetButtonClickListener("CloseButton", OnCloseButtonClick);
             this.SetButtonClickListener("YesButton", OnYesButtonClick);
