@@ -59,12 +59,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             if (m_toggleCtrlList.Count < activityList.Count)
             {
-                var num = activityList.Count - m_toggleCtrlList.Count;
+                var addCount = activityList.Count - m_toggleCtrlList.Count;
 
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < addCount; i++)
                 {
-                    var obj = Instantiate(m_itemTemplateObj);
-                    var ctrl = obj.GetComponent<ActivityToggleUIController>();
+                    var toggleObj = Instantiate(m_itemTemplateObj);
+                    var ctrl = toggleObj.GetComponent<ActivityToggleUIController>();
                     ctrl.InitToggleEvent(OnActivityToggleSelected);
                     // Sharing one ToggleGroup keeps selection exclusive across the daily and
                     // time-limited roots.

@@ -100,14 +100,14 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override bool OnStart(UIIntent intent, Action<bool> onPipelineEnd)
         {
-            bool flag = base.OnStart(intent, onPipelineEnd);
-            if (flag)
+            bool isStarted = base.OnStart(intent, onPipelineEnd);
+            if (isStarted)
             {
                 // Blur is turned on only after the base start succeeds, so a failed start does not
                 // leave the 3D layer blurred.
                 SceneManager.Instance.Enable3DLayerBlur(true);
             }
-            return flag;
+            return isStarted;
         }
 
         protected override bool OnResume(UIIntent intent, Action<bool> onPipelineEnd)

@@ -315,15 +315,15 @@ namespace EllaLio.ProjectX.Runtime.UI
         private NpcShopItemCategoryToggleUIController InstantiateShopItemToggleUIController(RectTransform rootTrs)
         {
             var prefab = GetAssetInContainer(NpcShopItemCategoryToggleUIPrefab);
-            var obj = Instantiate(prefab) as GameObject;
-            if (obj == null)
+            var toggleObj = Instantiate(prefab) as GameObject;
+            if (toggleObj == null)
             {
                 Debug.LogError("Toggle Is Null:NpcShopItemCategoryToggleUIPrefab");
                 return null;
             }
-            obj.transform.SetParent(rootTrs, false);
-            PrefabControllerCreater.CreateAllControllers(obj);
-            var tempCtrl = obj.GetComponent<NpcShopItemCategoryToggleUIController>();
+            toggleObj.transform.SetParent(rootTrs, false);
+            PrefabControllerCreater.CreateAllControllers(toggleObj);
+            var tempCtrl = toggleObj.GetComponent<NpcShopItemCategoryToggleUIController>();
             // Subscribed only once, at creation; pooled toggles keep these handlers when they are
             // reused.
             tempCtrl.EventOnItemCategoryButtonClick += OnItemCategoryButtonClick;

@@ -383,9 +383,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 				// The click handler is added only when a new report task is started from nothing
 				// or from stopped, so a paused task that is restarted does not get a second
 				// handler.
-				bool flag = this.m_captainLevelUpUITask == null || this.m_captainLevelUpUITask.State == Task.TaskState.Stopped;
+				bool needRegisterBGClick = this.m_captainLevelUpUITask == null || this.m_captainLevelUpUITask.State == Task.TaskState.Stopped;
 				this.m_captainLevelUpUITask = CaptainLevelUpReportUITask.StartCaptainLevelUpReportUITask(captainLevelUpInfo.m_captainInstanceId, captainLevelUpInfo.m_preLevel, captainLevelUpInfo.m_currentLevel, captainLevelUpInfo.m_preFeats, captainLevelUpInfo.m_newFeats, captainLevelUpInfo.m_upgradeFeats);
-				if (flag)
+				if (needRegisterBGClick)
 				{
 					this.m_captainLevelUpUITask.EventOnBGButtonClick += new Action(this.OnCaptainLevelUpUIBGButtonClick);
 				}
@@ -467,16 +467,16 @@ namespace EllaLio.ProjectX.Runtime.UI
 				PlayLogicalSoundUtil.PlaySoundIndependently(LogicalSoundResTableID.LogicalSoundResTableID_PlayerLevelUpAudioResFullPath, null, 1f);
 			};
 			UIManager.Instance.RegisterUIAction(uIActionQueueItem);
-			int num = 0;
+			int unlockLevel = 0;
 			// Slot thresholds are running sums of DependLevel in loader order. Example:
 			// DependLevel 5, 5, 10 gives unlocks at levels 5, 10 and 20; going from level 8 to 12
 			// shows one tip, for the slot at 10.
 			foreach (KeyValuePair<int, ConfigDataCharChipSlotInfo> current in ConfigDataHelper.ConfigDataLoader.GetAllConfigDataCharChipSlotInfo())
 			{
-				num += current.Value.DependLevel;
+				unlockLevel += current.Value.DependLevel;
 				// Half-open range: a threshold equal to preLv was unlocked before, one equal to
 				// currLv is new.
-				if (num > preLv && num <= currLv)
+				if (unlockLevel > preLv && unlockLevel <= currLv)
 				{
 					TipWindowExUITask.ShowTipWindowEx(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Unlock_CharacterSlot, new object[0]), TipWindowExUITask.PromptType.Normal);
 				}
@@ -1077,9 +1077,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 		{
 			string inStringTableWithId = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_TeamInfo_TeamMemberLeave, new object[0]);
 			TipWindowUITask.ShowTipWindow(string.Format(inStringTableWithId, userName));
-			string inStringTableWithId2 = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_MsgAnnouncement_Team_LeaveOther, new object[0]);
-			string text = string.Format(inStringTableWithId2, userName);
-			ChatUIHelper.AddMsgToChat(text, ChatChannel.Sys);
+			string leaveOtherFormat = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_MsgAnnouncement_Team_LeaveOther, new object[0]);
+			string leaveMsg = string.Format(leaveOtherFormat, userName);
+			ChatUIHelper.AddMsgToChat(leaveMsg, ChatChannel.Sys);
 		}
 		protected void OnTeamLeave(int result)
 		{

@@ -54,9 +54,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_redeployInfo = redeployInfo;
             // Ready means the charging end is strictly before the current server time, so at the
             // exact end time the panel still shows the countdown.
-            var flag = redeployInfo.m_redeployChargingEndTime < PlayerCtx.GetCurrServerTime();
-            RedeployPrepareGroup.SetActive(!flag);
-            RedeployReadyGroup.SetActive(flag);
+            var isReady = redeployInfo.m_redeployChargingEndTime < PlayerCtx.GetCurrServerTime();
+            RedeployPrepareGroup.SetActive(!isReady);
+            RedeployReadyGroup.SetActive(isReady);
         }
 
         /// <summary>
@@ -70,12 +70,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             }
 
-            var flag = m_redeployInfo.m_redeployChargingEndTime < PlayerCtx.GetCurrServerTime();
+            var isReady = m_redeployInfo.m_redeployChargingEndTime < PlayerCtx.GetCurrServerTime();
 
-            RedeployPrepareGroup.SetActive(!flag);
-            RedeployReadyGroup.SetActive(flag);
+            RedeployPrepareGroup.SetActive(!isReady);
+            RedeployReadyGroup.SetActive(isReady);
 
-            if (!flag)
+            if (!isReady)
             {
                 TimeSpan ts = m_redeployInfo.m_redeployChargingEndTime.Subtract(PlayerCtx.GetCurrServerTime());
                 RemainingTimeText.text = StringFormatUtil.ConvertTimpSpanToString(ts);

@@ -1044,8 +1044,8 @@ namespace EllaLio.ProjectX.Runtime.UI {
         //1-未开启，可开启 2-解谜任务中 3-真任务中 4-已完成
         ConfigDataBranchStoryQuestListInfo tmpInfo;
         int tmpIndex;
-        bool flag = LBBranchStory.CheckBranchStoryQuestListStartable(confInfo.ID, out tmpInfo, out tmpIndex);
-        branchStoryInfo.m_state = flag ? BranchStoryState.CanOpen : BranchStoryState.UnOpen;
+        bool isStartable = LBBranchStory.CheckBranchStoryQuestListStartable(confInfo.ID, out tmpInfo, out tmpIndex);
+        branchStoryInfo.m_state = isStartable ? BranchStoryState.CanOpen : BranchStoryState.UnOpen;
       }
       else {
         // A current quest id of 0 means every quest in the story is done, while a null id means

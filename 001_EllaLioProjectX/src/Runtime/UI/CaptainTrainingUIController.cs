@@ -139,8 +139,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             int growupBookId = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(ConfigableConstId.ConfigableConstId_MemoirBookGrowUpItemId).Value;
             count = plyCtx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, growupBookId);
-            var configDataItemInfo2 = ConfigDataHelper.ConfigDataLoader.GetConfigDataNormalItemInfo(growupBookId);
-            m_memoirsBookCtrlList[2].SetMemoirBookInfo(configDataItemInfo2, count, configDataItemInfo2.IsBindOnPick, resDict);
+            var growupBookInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataNormalItemInfo(growupBookId);
+            m_memoirsBookCtrlList[2].SetMemoirBookInfo(growupBookInfo, count, growupBookInfo.IsBindOnPick, resDict);
 
             m_addedExp = 0;
         }

@@ -569,10 +569,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // UIINtent
             var intent = m_currIntent as UIIntentReturnable;
-            object obj = null;
-            if (intent.TryGetParam("SelectedTabName", out obj))
+            object tabNameParam = null;
+            if (intent.TryGetParam("SelectedTabName", out tabNameParam))
             {
-                var selectedTabName = (string)obj;
+                var selectedTabName = (string)tabNameParam;
                 if (!string.IsNullOrEmpty(selectedTabName))
                 {
                     m_currSelectedTabName = "OverviewTab";

@@ -250,13 +250,13 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         protected double GetAllLostItemPrice(List<LostItemInfo> itemList)
         {
-            double num = 0.0;
+            double totalPrice = 0.0;
             if (itemList != null)
             {
                 foreach (LostItemInfo lostItemInfo in itemList)
-                    num += LBStoreItem.GetSaleItemPrice(lostItemInfo.m_item.m_id, lostItemInfo.m_item.m_itemType, lostItemInfo.m_item.m_count);
+                    totalPrice += LBStoreItem.GetSaleItemPrice(lostItemInfo.m_item.m_id, lostItemInfo.m_item.m_itemType, lostItemInfo.m_item.m_count);
             }
-            return num;
+            return totalPrice;
         }
 
         /// <summary>
@@ -275,8 +275,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             // rather than destroyed.
             if (this.m_lostItemCtrlList.Count < itemInfoList.Count)
             {
-                int num = itemInfoList.Count - this.m_lostItemCtrlList.Count;
-                for (int index = 0; index < num; ++index)
+                int addCount = itemInfoList.Count - this.m_lostItemCtrlList.Count;
+                for (int index = 0; index < addCount; ++index)
                 {
                     GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.LostItem);
                     // Clones go under the template's parent so they sit in the same scroll content

@@ -299,10 +299,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             foreach (var byteArray in byteArrayList)
             {
                 MemoryStream memoryStream = new MemoryStream(byteArray);
-                var obj = m_formatter.Deserialize(memoryStream) as SailReportSolarSystemInfo;
-                if (obj != null)
+                var solarSystemInfo = m_formatter.Deserialize(memoryStream) as SailReportSolarSystemInfo;
+                if (solarSystemInfo != null)
                 {
-                    result.Add(obj);
+                    result.Add(solarSystemInfo);
                 }
             }
             return result;

@@ -639,11 +639,11 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void PlayChatVoiceAnimation(ChatInfo chatInfo)
         {
             var progetList = m_scrollViewCtrl.m_loopScrollView.GetActiveGameObjectListInContext();
-            foreach (var obj in progetList)
+            foreach (var rowObj in progetList)
             {
                 // Each pooled row holds its item controller on its first child. Rows whose first
                 // child has no voice controller are skipped.
-                var voiceCtrl = obj.transform.GetChild(0).GetComponent<ChatVoiceItemUIController>();
+                var voiceCtrl = rowObj.transform.GetChild(0).GetComponent<ChatVoiceItemUIController>();
                 if (voiceCtrl != null)
                 {
                     // Only the first visible matching item that is not already playing is changed.
@@ -2076,9 +2076,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void StopCurrPlayVoiceAnimation()
         {
             var progetList= m_scrollViewCtrl.m_loopScrollView.GetActiveGameObjectListInContext();
-            foreach (var obj in progetList)
+            foreach (var rowObj in progetList)
             {
-                var voiceCtrl = obj.transform.GetChild(0).GetComponent<ChatVoiceItemUIController>();
+                var voiceCtrl = rowObj.transform.GetChild(0).GetComponent<ChatVoiceItemUIController>();
                 if (voiceCtrl != null)
                 {
                     // Only the first item shown as playing is stopped. The loop relies on just one

@@ -189,9 +189,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         bool IsAllActiveEquipment(ILBItem itemInfo, ILBItem itemInfoCompare)
         {
-            var flag = itemInfo.GetConfigInfo<ConfigData.ConfigDataShipEquipInfo>().FunctionType != ConfigData.EquipFunctionType.EquipFunctionType_Passive &&
+            var isAllActive = itemInfo.GetConfigInfo<ConfigData.ConfigDataShipEquipInfo>().FunctionType != ConfigData.EquipFunctionType.EquipFunctionType_Passive &&
                 itemInfoCompare.GetConfigInfo<ConfigData.ConfigDataShipEquipInfo>().FunctionType != ConfigData.EquipFunctionType.EquipFunctionType_Passive;
-            return flag;
+            return isAllActive;
         }
 
         void SetLaunchEnergyCost(ILBItem itemInfo, float changeValue = 0)

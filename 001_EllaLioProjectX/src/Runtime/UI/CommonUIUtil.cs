@@ -220,8 +220,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return;
             }
-            var num = Mathf.Clamp01(normalizationNum);
-            var angle = startAngle - num * 360f + offsetAngle;
+            var clampedNum = Mathf.Clamp01(normalizationNum);
+            var angle = startAngle - clampedNum * 360f + offsetAngle;
             rectTrans.localEulerAngles = new Vector3(0f, 0f, angle);
         }
 

@@ -249,26 +249,26 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public void SetLossEventLogInfo(List<SimpleItemInfoWithCount> lossList, DateTime endTime)
         {
-            string text = string.Empty;
-            int num = 0;
+            string lossItemName = string.Empty;
+            int lossCount = 0;
             if (lossList != null && lossList.Count > 0)
             {
                 // The first entry decides both the name shown and the type filter applied in the
                 // loop below.
                 SimpleItemInfoWithCount simpleItemInfoWithCount = lossList[0];
                 string itemNameStringKey = ClientStoreItemBaseHelper.GetItemNameStringKey(simpleItemInfoWithCount.m_itemType, simpleItemInfoWithCount.m_id);
-                text = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(itemNameStringKey);
+                lossItemName = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(itemNameStringKey);
                 foreach (SimpleItemInfoWithCount lossInfo in lossList)
                 {
                     if (lossInfo.m_itemType == simpleItemInfoWithCount.m_itemType)
                     {
-                        num += lossInfo.m_count;
+                        lossCount += lossInfo.m_count;
                     }
                 }
             }
 
             // The format takes the item name as {0} and the summed count as {1}.
-            InfoText.text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_LossInfo), text, num);
+            InfoText.text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_LossInfo), lossItemName, lossCount);
             InvadeInfoTime.text = StringFormatUtil.GetTimeStringFromDateTime(endTime);
             InvadeInfoDate.text = StringFormatUtil.GetDateStringFromDateTime(endTime);
         }

@@ -24,9 +24,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             // check runs second.
             if (level > 1)
             {
-                foreach (var num in drvingLicenseInfo.MiddleSlotUnlockList)
+                foreach (var unlockLevel in drvingLicenseInfo.MiddleSlotUnlockList)
                 {
-                    if (level == num)
+                    if (level == unlockLevel)
                     {
                         state = "MiddleSlotGet";
                         break;
@@ -34,9 +34,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 
                 }
 
-                foreach (var num in drvingLicenseInfo.LowSlotUnlockList)
+                foreach (var unlockLevel in drvingLicenseInfo.LowSlotUnlockList)
                 {
-                    if (level == num)
+                    if (level == unlockLevel)
                     {
                         state = "LowSlotGet";
                         break;
