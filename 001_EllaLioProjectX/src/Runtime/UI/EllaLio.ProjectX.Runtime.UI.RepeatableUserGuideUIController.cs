@@ -174,10 +174,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // choose to pass it on.
                 this.m_currEventData = eventData;
                 this.m_currPassAction = passAction;
-                bool flag = RectTransformUtility.RectangleContainsScreenPoint(this.OperationAreaRect, eventData.position, this.m_targetCamera);
+                bool isInOperationArea = RectTransformUtility.RectangleContainsScreenPoint(this.OperationAreaRect, eventData.position, this.m_targetCamera);
                 if (this.m_eventOnOperateAreaClick != null)
                 {
-                    this.m_eventOnOperateAreaClick(flag);
+                    this.m_eventOnOperateAreaClick(isInOperationArea);
                 }
                 this.m_operateAreaHasClicked = true;
             }
@@ -202,10 +202,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 this.m_currEventData = eventData;
                 this.m_currPassAction = passAction;
-                bool flag = RectTransformUtility.RectangleContainsScreenPoint(this.OperationAreaRect, eventData.position, this.m_targetCamera);
-                if (!flag && this.m_eventOnOperateAreaClick != null)
+                bool isInOperationArea = RectTransformUtility.RectangleContainsScreenPoint(this.OperationAreaRect, eventData.position, this.m_targetCamera);
+                if (!isInOperationArea && this.m_eventOnOperateAreaClick != null)
                 {
-                    this.m_eventOnOperateAreaClick(flag);
+                    this.m_eventOnOperateAreaClick(isInOperationArea);
                     this.m_operateAreaHasClicked = true;
                 }
             }

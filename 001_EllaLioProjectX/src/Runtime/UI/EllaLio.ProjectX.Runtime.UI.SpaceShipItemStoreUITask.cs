@@ -136,10 +136,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                             {
                                 // A nonzero code from the local check is shown as an error and no
                                 // request is sent.
-                                int num = shipCompItemStoreClient.CheckRemoveItem(currSelectItem, controller.CurrentSelectedItemCount);
-                                if (num != 0)
+                                int errCode = shipCompItemStoreClient.CheckRemoveItem(currSelectItem, controller.CurrentSelectedItemCount);
+                                if (errCode != 0)
                                 {
-                                    TipWindowUITask.ShowTipWindowWithErrorCode(num, true);
+                                    TipWindowUITask.ShowTipWindowWithErrorCode(errCode, true);
                                     return;
                                 }
                             }

@@ -81,12 +81,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 		protected override bool StartNetWorking()
 		{
 			base.StartNetWorking();
-			ProjectXPlayerContext obj = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+			ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
 			ulong captainInstanceId = CaptainInstanceId;
-			int num = m_selFeatId;
+			int featId = m_selFeatId;
 			// The return value reports whether the request was sent; the answer comes later
 			// through OnCaptainRetireAck.
-			return obj.SendHiredCaptainRetireReq(captainInstanceId, num, m_featBookCount);
+			return playerCtx.SendHiredCaptainRetireReq(captainInstanceId, featId, m_featBookCount);
 		}
 
 		/// <summary>

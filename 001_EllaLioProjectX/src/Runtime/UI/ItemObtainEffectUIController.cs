@@ -83,13 +83,13 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Throws rather than dropping the icon, so a missing pool or an exhausted pool stops
             // the caller.
-            var obj = objectPool.GetObjectFromPool(m_poolName);
-            if (obj == null)
+            var poolObj = objectPool.GetObjectFromPool(m_poolName);
+            if (poolObj == null)
             {
                 throw new Exception("ItemObtainEffectUICtrl objectPool.GetObjectFromPool(m_poolName) == null");
             }
 
-            var itemIcon = obj.GetComponent<CommonItemIconUIController>();
+            var itemIcon = poolObj.GetComponent<CommonItemIconUIController>();
             if (itemIcon == null)
             {
                 throw new Exception("ItemObtainEffectUICtrl obj.GetComponent<CommonItemIconUIController>() == null");
@@ -100,8 +100,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_dynamicResCacheDict);
             // The icon is activated here but stays under the pool until ShowItem moves it into a
             // slot.
-            obj.SetActive(true);
-            m_waitingForDisplayList.Add(new ItemData(obj, m_isInSpace));
+            poolObj.SetActive(true);
+            m_waitingForDisplayList.Add(new ItemData(poolObj, m_isInSpace));
         }
 
         public void InitCtrollerData(ItemObtainEffectUIData itemData)
@@ -260,12 +260,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             poolInfo.prefab = temp as GameObject;
             objectPool.CreatePools();
 
-            foreach (var obj in objectPool.GetObjectPoolByName(m_poolName))
+            foreach (var poolObj in objectPool.GetObjectPoolByName(m_poolName))
             {
                 // Preexisting pool objects are deactivated and given controllers, the same way
                 // later ones are in OnPoolObjectCreated.
-                obj.gameObject.SetActive(false);
-                PrefabControllerCreater.CreateAllControllers(obj.gameObject);
+                poolObj.gameObject.SetActive(false);
+                PrefabControllerCreater.CreateAllControllers(poolObj.gameObject);
             }
 
             objectPool.EventOnPoolObjectCreated += OnPoolObjectCreated;

@@ -283,8 +283,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         this.m_mainCtrl.CreateShowOrHideProcess(true)
             }), true, (Action<UIProcess, bool>)null, false);
             string empty = string.Empty;
-            string stringInStringTableWithId1 = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_LogoutButton);
-            string stringInStringTableWithId2 = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_LogoutTitle);
+            string logoutButtonText = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_LogoutButton);
+            string logoutTitleText = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_LogoutTitle);
             if (this.m_currMode == "LogOutModeOfNormal")
             {
                 string inStringTableWithId = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_LogOutNormalTip);
@@ -294,17 +294,17 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 // A guild flagship gets its own message showing the auto-pack value from
                 // configuration, and in that case no lock countdown is computed.
-                bool flag = this.PlayerCtx.SelfShip != null && this.PlayerCtx.SelfShip.IsGuildFlagShip();
+                bool isGuildFlagShip = this.PlayerCtx.SelfShip != null && this.PlayerCtx.SelfShip.IsGuildFlagShip();
                 string inStringTableWithId = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_LogOutInSpaceTip);
-                empty = StringFormatUtil.GetStringWithCarriageReturn(flag ? string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_LogOutInSpaceTip4FlagShip), (object)this.GetFlagShipAutoPackTime()) : string.Format(inStringTableWithId, (object)this.GetLogoutTime(true)));
+                empty = StringFormatUtil.GetStringWithCarriageReturn(isGuildFlagShip ? string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_LogOutInSpaceTip4FlagShip), (object)this.GetFlagShipAutoPackTime()) : string.Format(inStringTableWithId, (object)this.GetLogoutTime(true)));
             }
             else if (this.m_currMode == "LoginSceneExitMode")
             {
                 empty = StringFormatUtil.GetStringWithCarriageReturn(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_ExitGameTip));
-                stringInStringTableWithId1 = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_ExitButton);
-                stringInStringTableWithId2 = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_ExitTitle);
+                logoutButtonText = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_ExitButton);
+                logoutTitleText = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_ExitTitle);
             }
-            this.SetMessageBoxInfo(empty, stringInStringTableWithId2, stringInStringTableWithId1);
+            this.SetMessageBoxInfo(empty, logoutTitleText, logoutButtonText);
             this.m_isUpdateOver = true;
         }
 
@@ -341,8 +341,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             ConfigDataConfigableConst dataConfigableConst = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(310);
             if (dataConfigableConst == null)
                 return string.Empty;
-            int num = dataConfigableConst.Value;
-            return num.ToString();
+            int autoPackTime = dataConfigableConst.Value;
+            return autoPackTime.ToString();
         }
     }
 }

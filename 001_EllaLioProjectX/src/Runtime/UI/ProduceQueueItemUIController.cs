@@ -75,8 +75,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 Text countNumberText = this.CountNumberText;
                 // Total shown is blueprints queued times output per blueprint, e.g. 3 blueprints
                 // of a recipe that yields 5 gives 15.
-                int num = produceLine.GetBlueprintCount() * configDataProduceBlueprintInfo.ProductCount;
-                countNumberText.text = num.ToString();
+                int productCount = produceLine.GetBlueprintCount() * configDataProduceBlueprintInfo.ProductCount;
+                countNumberText.text = productCount.ToString();
                 object itemConfigData = ClientStoreItemBaseHelper.GetItemConfigData(configDataProduceBlueprintInfo.ProductType, configDataProduceBlueprintInfo.ProductId);
                 CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(configDataProduceBlueprintInfo.ProductType, itemConfigData, false, false, this.m_commonItemCtrl, m_resDict, -1, false);
             }

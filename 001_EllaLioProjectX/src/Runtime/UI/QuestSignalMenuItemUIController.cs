@@ -41,12 +41,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_questNameText.text = n + m;
             var cdqi = manualSigInfo.GetQuestInfo();
             m_questConfInfo = cdqi;
-            var flag = true;
+            var isGlobalNpc = true;
             var npcDNId = QuestUIHelper.GetQuestAcceptNpcDNId(cdqi);
-            // flag is overwritten by the out parameter and then picks which name
+            // isGlobalNpc is overwritten by the out parameter and then picks which name
             // GetNpcNameByTalkerInfo returns.
-            var cdnti = NPCChatHelper.GetNpcTalkerInfoByNpcDNId(npcDNId, out flag, cdqi.EnvTypeId);
-            m_npcNameText.text = NPCChatHelper.GetNpcNameByTalkerInfo(cdnti, flag);
+            var cdnti = NPCChatHelper.GetNpcTalkerInfoByNpcDNId(npcDNId, out isGlobalNpc, cdqi.EnvTypeId);
+            m_npcNameText.text = NPCChatHelper.GetNpcNameByTalkerInfo(cdnti, isGlobalNpc);
             var iconPath = NPCChatHelper.GetNpcHeadIconPathByTalkerInfo(cdnti, NpcEmotionType.NpcEmotionType_Default);
             m_signalNpcIcon.sprite = CommonUIUtil.GetSpriteFromCache(resDict, iconPath, true);
             m_levelText.text = "Lv." + manualSigInfo.GetQuestLevel();

@@ -64,11 +64,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                         break;
                 }
             }
-            int num = this.m_receivedAckCount + 1;
-            this.m_receivedAckCount = num;
+            int receivedAckCount = this.m_receivedAckCount + 1;
+            this.m_receivedAckCount = receivedAckCount;
             // Stops on exactly the fourth ack; any ack beyond that increments the count but never
             // reaches the equality again.
-            if (num == this.m_receivedAckCountMax)
+            if (receivedAckCount == this.m_receivedAckCountMax)
             {
                 base.Stop();
             }
