@@ -259,8 +259,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             // The sovereignty line only appears for systems with a security level of exactly 0
             // that also allow player sovereignty; every other system hides it.
-            bool flag = simpleInfo.EditorChannelInfo.SecurityLevel == 0.0 && simpleInfo.EditorChannelInfo.EnablePlayerSovereignty;
-            if (flag)
+            bool showSovereignty = simpleInfo.EditorChannelInfo.SecurityLevel == 0.0 && simpleInfo.EditorChannelInfo.EnablePlayerSovereignty;
+            if (showSovereignty)
             {
                 UnityUtil.SetGameObjectActive(this.m_sovereignInfoRoot, true);
                 this.m_sovereignInfoText.text = StarMapUIHelper.GetSolarSystemOccupyOwnerName(this.m_currSolarSystemId);

@@ -116,8 +116,8 @@ public class SceneLeaveNotfiyUIController : CommonPopupWndUIControllerBase
 			{
 				// Remaining fraction, e.g. 3s left of 10s gives a fill of 0.3. The bar isn't
 				// updated on the final frame.
-				float num = m_countDownLeftTime / m_countDownTotalTime;
-				CountDownTimeProcessBar.fillAmount = num;
+				float leftFraction = m_countDownLeftTime / m_countDownTotalTime;
+				CountDownTimeProcessBar.fillAmount = leftFraction;
 			}
 		}
 	}

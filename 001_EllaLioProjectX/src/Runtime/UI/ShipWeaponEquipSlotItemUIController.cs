@@ -54,13 +54,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The item icon is instantiated at runtime under the dummy transform. Its controllers
             // must be created before GetComponent, or the lookup finds nothing to Init.
             GameObject prefab = this.GetAssetInContainer(m_commonItemAssetName) as GameObject;
-            var obj = GameObject.Instantiate(prefab);
+            var commonItemObj = GameObject.Instantiate(prefab);
             // Passing false keeps the prefab's local layout instead of preserving its world
             // position under the new parent.
-            obj.transform.SetParent(commonItemUIPrefabDummy, false);
-            obj.SetActive(true);
-            PrefabControllerCreater.CreateAllControllers(obj);
-            m_commonItemIconUICtrl = obj.GetComponent<CommonItemIconUIController>();
+            commonItemObj.transform.SetParent(commonItemUIPrefabDummy, false);
+            commonItemObj.SetActive(true);
+            PrefabControllerCreater.CreateAllControllers(commonItemObj);
+            m_commonItemIconUICtrl = commonItemObj.GetComponent<CommonItemIconUIController>();
             m_commonItemIconUICtrl.Init();
         }
 
@@ -228,11 +228,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             base.OnBindFiledsCompleted();
 
             GameObject prefab = this.GetAssetInContainer(m_commonItemAssetName) as GameObject;
-            var obj = GameObject.Instantiate(prefab);
-            obj.transform.SetParent(m_commonItemUIPrefabDummy, false);
-            obj.SetActive(true);
-            PrefabControllerCreater.CreateAllControllers(obj);
-            m_commonItemIconUICtrl = obj.GetComponent<CommonItemIconUIController>();
+            var commonItemObj = GameObject.Instantiate(prefab);
+            commonItemObj.transform.SetParent(m_commonItemUIPrefabDummy, false);
+            commonItemObj.SetActive(true);
+            PrefabControllerCreater.CreateAllControllers(commonItemObj);
+            m_commonItemIconUICtrl = commonItemObj.GetComponent<CommonItemIconUIController>();
             m_commonItemIconUICtrl.Init();
         }
 

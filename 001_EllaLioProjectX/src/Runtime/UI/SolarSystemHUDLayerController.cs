@@ -208,11 +208,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                var obj = GameObject.Instantiate(GetAssetInContainer(m_damageCountAssetName) as GameObject);
-                obj.transform.SetParent(m_damageCountUIRoot.transform, false);
+                var damageCountObj = GameObject.Instantiate(GetAssetInContainer(m_damageCountAssetName) as GameObject);
+                damageCountObj.transform.SetParent(m_damageCountUIRoot.transform, false);
                 // 这个动态创建的一定要执行
-                PrefabControllerCreater.CreateAllControllers(obj);
-                retCtrl = obj.GetComponent<SolarSystemUIDamageCountController>();
+                PrefabControllerCreater.CreateAllControllers(damageCountObj);
+                retCtrl = damageCountObj.GetComponent<SolarSystemUIDamageCountController>();
             }
             retCtrl.gameObject.SetActive(true);
             retCtrl.Reset();
@@ -521,10 +521,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Every ship, station and scene tag comes from the SolarSystemTargetTag pool. The
             // other pool names are handed to the controller's update calls through the alloc and
             // free delegates.
-            var obj = m_allocTagItemFunc(PoolNameSolarSystemTargetTag);
-            obj.transform.SetParent(m_targetTagRoot.transform, false);
+            var tagObj = m_allocTagItemFunc(PoolNameSolarSystemTargetTag);
+            tagObj.transform.SetParent(m_targetTagRoot.transform, false);
 
-            var ctrl = obj.GetComponent<SolarSystemTargetTagController>();
+            var ctrl = tagObj.GetComponent<SolarSystemTargetTagController>();
             ctrl.TargetName = tgtName;
 
             return ctrl;
@@ -532,31 +532,31 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected GameObject AllocSelfShipTacticalViewTag()
         {
-            var obj = GameObject.Instantiate(GetAssetInContainer(m_selfShipTacticalViewTagAssetName) as GameObject);
-            obj.transform.SetParent(m_selfShipRoot.transform, false);
-            obj.SetActive(true);
-            m_selfShipTacticalViewTagObj = obj;
-            return obj;
+            var tacticalViewTagObj = GameObject.Instantiate(GetAssetInContainer(m_selfShipTacticalViewTagAssetName) as GameObject);
+            tacticalViewTagObj.transform.SetParent(m_selfShipRoot.transform, false);
+            tacticalViewTagObj.SetActive(true);
+            m_selfShipTacticalViewTagObj = tacticalViewTagObj;
+            return tacticalViewTagObj;
         }
 
         protected SolarSystemDropBoxTargetTagUIController AllocDropBoxTargetTag()
         {
-            var obj = m_allocTagItemFunc(PoolNameDropItemTargetTag);
-            obj.transform.SetParent(m_dropItemRoot.transform, false);
+            var tagObj = m_allocTagItemFunc(PoolNameDropItemTargetTag);
+            tagObj.transform.SetParent(m_dropItemRoot.transform, false);
 
-            var ctrl = obj.GetComponent<SolarSystemDropBoxTargetTagUIController>();
+            var ctrl = tagObj.GetComponent<SolarSystemDropBoxTargetTagUIController>();
             return ctrl;
         }
 
         public void ShowClickEffect(Vector3 scrPos)
         {
-            var obj = GetTouchEffectObject();
-            obj.SetActive(true);
+            var touchEffectObj = GetTouchEffectObject();
+            touchEffectObj.SetActive(true);
             // Screen pixels are shifted by half the canvas size so that screen (0,0) lands at the
             // bottom-left of a centre-anchored canvas. This assumes canvas units match screen
             // pixels.
-            obj.transform.localPosition = new Vector3(scrPos.x - CurrentCanvasRect.width / 2, scrPos.y - CurrentCanvasRect.height / 2, 0);
-            EffectPlayManager emg = obj.GetComponent<EffectPlayManager>();
+            touchEffectObj.transform.localPosition = new Vector3(scrPos.x - CurrentCanvasRect.width / 2, scrPos.y - CurrentCanvasRect.height / 2, 0);
+            EffectPlayManager emg = touchEffectObj.GetComponent<EffectPlayManager>();
             // When the tween finishes, the effect object is hidden and returned to the free list
             // for GetTouchEffectObject to reuse.
             emg.AddEvent(delegate ()
@@ -580,36 +580,36 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     m_disableTouchEffectObjectList.Add(m_touchEffectRoot.transform.GetChild(i).gameObject);
                 }
-                foreach (var obj in m_disableTouchEffectObjectList)
+                foreach (var touchEffectObj in m_disableTouchEffectObjectList)
                 {
-                    UnityUtil.SetGameObjectActive(obj, false);       
+                    UnityUtil.SetGameObjectActive(touchEffectObj, false);       
                 }
             }
         }
 
         public GameObject GetTouchEffectObject()
         {
-            GameObject obj = null;
+            GameObject touchEffectObj = null;
             if (m_touchEffectObjectList.Count > 0)
             {
                 // Free effect objects are taken from the end of the list, so removing one does not
                 // shift the rest.
-                obj = m_touchEffectObjectList[m_touchEffectObjectList.Count - 1];
+                touchEffectObj = m_touchEffectObjectList[m_touchEffectObjectList.Count - 1];
                 m_touchEffectObjectList.RemoveAt(m_touchEffectObjectList.Count - 1);
             }
             else
             {
-                obj = AllocTouchEffectObject();
+                touchEffectObj = AllocTouchEffectObject();
             }
-            return obj;
+            return touchEffectObj;
         }
 
         protected GameObject AllocTouchEffectObject()
         {
-            var obj = GameObject.Instantiate(GetAssetInContainer(m_touchEffectAssetName) as GameObject);
-            obj.transform.SetParent(m_touchEffectRoot.transform, false);
-            obj.gameObject.SetActive(true);
-            return obj;
+            var touchEffectObj = GameObject.Instantiate(GetAssetInContainer(m_touchEffectAssetName) as GameObject);
+            touchEffectObj.transform.SetParent(m_touchEffectRoot.transform, false);
+            touchEffectObj.gameObject.SetActive(true);
+            return touchEffectObj;
         }
 
         void Update()

@@ -228,8 +228,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                                         // container accepts the target and the factor is non-zero.
                                         if (virtualBufInfo.LifeType == 0)
                                         {
-                                            bool flag = ((ProjectXPlayerContext) GameManager.Instance.PlayerContext).SelfShip.GetLBEquipVirtualBufContainer().IsTargetValied(virtualBufInfo, this.m_target);
-                                            UnityUtil.SetGameObjectActive(component.gameObject, flag && (virtualBufInfo.GetFactor(this.m_target, false) != 0f));
+                                            bool isTargetValid = ((ProjectXPlayerContext) GameManager.Instance.PlayerContext).SelfShip.GetLBEquipVirtualBufContainer().IsTargetValied(virtualBufInfo, this.m_target);
+                                            UnityUtil.SetGameObjectActive(component.gameObject, isTargetValid && (virtualBufInfo.GetFactor(this.m_target, false) != 0f));
                                         }
                                         this.m_nextUpdateTimeForVirtualBuf = currTime + 500;
                                         virtualBufUpdatePass = true;

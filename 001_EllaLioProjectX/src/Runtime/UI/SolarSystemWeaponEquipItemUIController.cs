@@ -83,25 +83,25 @@ namespace EllaLio.ProjectX.Runtime.UI
 			this.m_weaponEquipInfo = info;
 			// With neither a weapon nor an equip group, the quality frame is cleared and the icon
 			// keeps its previous sprite.
-			object obj = null;
+			object confInfo = null;
 			StoreItemType storeItemType = StoreItemType.StoreItemType_Max;
 			if (info.IsWeaponGroup())
 			{
-				obj = info.GetWeaponGroup().GetConfInfo();
+				confInfo = info.GetWeaponGroup().GetConfInfo();
 				storeItemType = StoreItemType.StoreItemType_Weapon;
 			}
 			else if (info.IsEquipGroup())
 			{
-				obj = info.GetEquipGroup().GetConfInfo();
+				confInfo = info.GetEquipGroup().GetConfInfo();
 				storeItemType = StoreItemType.StoreItemType_Equip;
 			}
-			if (obj == null)
+			if (confInfo == null)
 			{
 				this.SetWeaponEuipSubRankUI(SubRankType.SubRankType_Invalid);
 			}
 			else
 			{
-				string itemIconResFullPathWithConfigInfo = ClientStoreItemBaseHelper.GetItemIconResFullPathWithConfigInfo(storeItemType, obj);
+				string itemIconResFullPathWithConfigInfo = ClientStoreItemBaseHelper.GetItemIconResFullPathWithConfigInfo(storeItemType, confInfo);
 				UnityEngine.Object @object;
 				// The icon is only taken from the preloaded cache; a missing entry leaves the old
 				// sprite in place.
@@ -110,7 +110,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 					Sprite iconSprite = @object as Sprite;
 					this.IconImage.sprite = iconSprite;
 				}
-				SubRankType itemSubRankLevel = ClientStoreItemBaseHelper.GetItemSubRankLevel(obj);
+				SubRankType itemSubRankLevel = ClientStoreItemBaseHelper.GetItemSubRankLevel(confInfo);
 				this.SetWeaponEuipSubRankUI(itemSubRankLevel);
 			}
 			this.UpdateWeaponGroupInfoUI();
@@ -142,9 +142,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 			{
 				this.SetUIState("Reload");
 				float totalReloadTime;
-				float remainTime;
-				this.m_weaponEquipInfo.GetReloadAmmoTimeInfo(out totalReloadTime, out remainTime);
-				this.SetReloadProgress(totalReloadTime, remainTime);
+				float remainReloadTime;
+				this.m_weaponEquipInfo.GetReloadAmmoTimeInfo(out totalReloadTime, out remainReloadTime);
+				this.SetReloadProgress(totalReloadTime, remainReloadTime);
 			}
 			else if (this.m_weaponEquipInfo.IsNotEnoughEnergyOrFuel)
 			{
@@ -161,9 +161,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 			{
 				this.SetUIState("LaunchCD");
 				float totalCDTime;
-				float remainTime2;
-				this.m_weaponEquipInfo.GetFireCDTimeInfo(out totalCDTime, out remainTime2);
-				this.SetLaunchCDValue(totalCDTime, remainTime2);
+				float remainCDTime;
+				this.m_weaponEquipInfo.GetFireCDTimeInfo(out totalCDTime, out remainCDTime);
+				this.SetLaunchCDValue(totalCDTime, remainCDTime);
 			}
 			else
 			{

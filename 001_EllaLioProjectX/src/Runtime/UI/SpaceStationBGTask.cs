@@ -210,9 +210,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public Vector3 GetSpaceStateionBuildingScreenPos(SpaceStationUI3DSceneObjectDesc.SpaceStatonBuildingType type)
         {
-            var obj = GetSpaceStationBuilding(type);
-            var box = obj.GetComponent<BoxCollider>();
-            var screenPoint = MainLayer.LayerCamera.WorldToScreenPoint(obj.transform.TransformPoint(box.center));
+            var buildingObj = GetSpaceStationBuilding(type);
+            var box = buildingObj.GetComponent<BoxCollider>();
+            var screenPoint = MainLayer.LayerCamera.WorldToScreenPoint(buildingObj.transform.TransformPoint(box.center));
             return screenPoint;
         }
 

@@ -63,19 +63,19 @@ namespace EllaLio.ProjectX.Runtime.UI {
         private void OnRescueButtonState_Alliance() {
             Pause();
             List<LBPVPInvadeRescue> invadeRescueList = this.PlayerCtx.GetLBPVPInvadeRescue().GetInvadeRescueList();
-            int num = 0;
+            int destSolarSystemId = 0;
             using (List<LBPVPInvadeRescue>.Enumerator enumerator = invadeRescueList.GetEnumerator()) {
                 while (enumerator.MoveNext()) {
                     LBPVPInvadeRescue current = enumerator.Current;
-                    if (num == 0) {
+                    if (destSolarSystemId == 0) {
                         // The first rescue sets the candidate destination, and each later one must
                         // match it. An id of 0 is treated as "no destination yet", so a rescue
                         // whose destination id is 0 is not compared against the others.
-                        num = current.GetDestSolarSystemId();
-                    } else if (num != current.GetDestSolarSystemId()) {
+                        destSolarSystemId = current.GetDestSolarSystemId();
+                    } else if (destSolarSystemId != current.GetDestSolarSystemId()) {
                         // If two rescues point to different solar systems, the candidate goes back
                         // to 0 so that the general starfield map opens instead of one system.
-                        num = 0;
+                        destSolarSystemId = 0;
                         break;
                     }
                 }
@@ -83,13 +83,13 @@ namespace EllaLio.ProjectX.Runtime.UI {
             // A candidate of 0 covers three cases: an empty rescue list, rescues with mixed
             // destinations, and rescues whose destination id is 0. In each case the starfield view
             // opens with no system picked.
-            if (num == 0) {
+            if (destSolarSystemId == 0) {
                 StarMapManagerUITask.StartStarMapForStarfieldUITask(this.m_currIntent, 0, 0, 0,
                     GEBrushType.GEBrushType_SecurityLevel, null, 0, false, null, false, 0, 0uL, null);
             } else {
                 // Every rescue shares one destination here, so that system opens directly on the
                 // PvP signal tab.
-                StarMapManagerUITask.StartStarMapForSolarSystemUITask("StarMapForSolarSystemMode_NormalMode", num,
+                StarMapManagerUITask.StartStarMapForSolarSystemUITask("StarMapForSolarSystemMode_NormalMode", destSolarSystemId,
                     this.m_currIntent, "PvpSignalTab", null, null, null);
             }
         }
@@ -308,18 +308,18 @@ namespace EllaLio.ProjectX.Runtime.UI {
             this.Pause();
             // The delegate signal tab opens only if one delegated signal lies in the current solar
             // system. Otherwise the map opens on its default tab.
-            bool flag = false;
+            bool hasDelegateSignalInSystem = false;
             using (List<LBSignalDelegateBase>.Enumerator enumerator =
                     this.PlayerCtx.GetLBSignal().
                         GetDelegateSignalList().GetEnumerator()) {
                 while (enumerator.MoveNext()) {
                     if (enumerator.Current.GetSolarSystemId() == PlayerCtx.CurrSolarSystemId) {
-                        flag = true;
+                        hasDelegateSignalInSystem = true;
                         break;
                     }
                 }
             }
-            if (flag) {
+            if (hasDelegateSignalInSystem) {
                 StarMapManagerUITask.StartStarMapForSolarSystemUITask(
                     "StarMapForSolarSystemMode_NormalMode", PlayerCtx.CurrSolarSystemId,
                     m_currIntent, "DelegateSignalTab", null, null, null);

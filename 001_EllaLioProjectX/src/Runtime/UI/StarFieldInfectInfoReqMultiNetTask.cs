@@ -50,11 +50,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             bool result = true;
             // Stops at the first failed send and returns false, so later starfields are not
             // requested.
-            foreach (int num in this.m_starFieldIdSet)
+            foreach (int starFieldId in this.m_starFieldIdSet)
             {
                 // Each request carries the data version already held for that starfield.
-                uint infectInfoDataVersion = lBInfect.GetInfectInfoDataVersion(num);
-                result = playerContext.SendStarfieldInfectInfoReq(num, infectInfoDataVersion);
+                uint infectInfoDataVersion = lBInfect.GetInfectInfoDataVersion(starFieldId);
+                result = playerContext.SendStarfieldInfectInfoReq(starFieldId, infectInfoDataVersion);
                 if (!result)
                 {
                     break;

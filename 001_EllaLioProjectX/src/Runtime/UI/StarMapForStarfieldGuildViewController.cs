@@ -504,9 +504,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             var tmpObj = Instantiate(m_blockTemplate.gameObject);
             tmpObj.name = m_blockTemplate.name;
             tmpObj.transform.SetParent(m_blockTemplate.transform.parent, false);
-            var obj = new ViewBlock(tmpObj.GetComponent<RawImage>());
-            obj.Image.color = new Color(1f, 1f, 1f, m_alpha);
-            viewBlock = obj;
+            var newBlock = new ViewBlock(tmpObj.GetComponent<RawImage>());
+            newBlock.Image.color = new Color(1f, 1f, 1f, m_alpha);
+            viewBlock = newBlock;
             m_viewBlocks.Add(viewBlock);
             return viewBlock;
         }

@@ -41,8 +41,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Truncates toward zero and floors at 1, so any progress below 0.01, including zero,
             // still reads 1%; for example 0.257 shows 25% and 0.004 shows 1%.
-            int num = Mathf.Max((int) (infectProgress * 100f), 1);
-            this.m_infectProgressText.text = string.Format("{0}%", num.ToString());
+            int progressPercent = Mathf.Max((int) (infectProgress * 100f), 1);
+            this.m_infectProgressText.text = string.Format("{0}%", progressPercent.ToString());
             // The bar takes the raw fraction, so it can show near-empty while the text reads 1%.
             this.m_infectProgressImage.fillAmount = infectProgress;
             // DateTime.MaxValue is the sentinel for no self-healing time; in that case only the

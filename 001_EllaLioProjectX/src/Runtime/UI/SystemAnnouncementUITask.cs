@@ -98,14 +98,14 @@ namespace EllaLio.ProjectX.Runtime.UI
 			}
 			else
 			{
-				float num = m_currAnnouceMentInfo.config.Speed;
-				if (num <= 0.0)
+				float speed = m_currAnnouceMentInfo.config.Speed;
+				if (speed <= 0.0)
 				{
-					num = defultSpeed;
+					speed = defultSpeed;
 				}
 				// 2 * msg.Length is integer math but is divided by a float, so the result keeps
 				// its fraction: 9 characters at speed 4 give 4.5.
-				time = 2 * msg.Length / num;
+				time = 2 * msg.Length / speed;
 			}
 			if (m_currAnnouceMentInfo.currCount >= m_currAnnouceMentInfo.config.Count)
 			{
@@ -178,17 +178,17 @@ namespace EllaLio.ProjectX.Runtime.UI
 					SystemAnnouncementUITask.AnnouceMentInfo announceMentInfo = new SystemAnnouncementUITask.AnnouceMentInfo();
 					announceMentInfo.config = configDataSystemMessage;
 					announceMentInfo.msg = msg;
-					int num = announcementStrList.Count;
+					int queueCount = announcementStrList.Count;
 					// SortOrder 0 always goes to the back. Otherwise the entry is appended only if
 					// it sorts after the last entry, and lower values run earlier.
-					if (configDataSystemMessage.SortOrder == 0 || num == 0 || configDataSystemMessage.SortOrder > announcementStrList[num - 1].config.SortOrder)
+					if (configDataSystemMessage.SortOrder == 0 || queueCount == 0 || configDataSystemMessage.SortOrder > announcementStrList[queueCount - 1].config.SortOrder)
 					{
 						announcementStrList.Add(announceMentInfo);
 						if (EventOnAnnouncementAdd != null)
 						{
 							// The argument is true only when the queue was empty and nothing was
 							// current, meaning the display has to start itself.
-							EventOnAnnouncementAdd(num == 0 && m_currAnnouceMentInfo == null);
+							EventOnAnnouncementAdd(queueCount == 0 && m_currAnnouceMentInfo == null);
 						}
 					}
 					else

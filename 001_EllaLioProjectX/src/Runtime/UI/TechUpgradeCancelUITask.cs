@@ -144,11 +144,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (intent == null)
                 return;
 
-            object obj;
-            if (intent.TryGetParam(Params_SetTechId, out obj))
+            object techIdParam;
+            if (intent.TryGetParam(Params_SetTechId, out techIdParam))
             {
                 // The value is unboxed directly, so the parameter must be stored as an int.
-                m_techId = (int)obj;
+                m_techId = (int)techIdParam;
             }
         }
 

@@ -421,12 +421,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return m_techCategoryToggleCtrlList[idx];
             }
 
-            var obj = GameObject.Instantiate(TechCategoryTogglePrefab);
+            var toggleObj = GameObject.Instantiate(TechCategoryTogglePrefab);
             // Passing false keeps the prefab's local layout instead of preserving its world
             // position under the new parent.
-            obj.transform.SetParent(TechCategoryGroup.transform, false);
-            obj.transform.SetAsLastSibling();
-            var ctrl = obj.GetComponent<TechCategoryToggleUIController>();
+            toggleObj.transform.SetParent(TechCategoryGroup.transform, false);
+            toggleObj.transform.SetAsLastSibling();
+            var ctrl = toggleObj.GetComponent<TechCategoryToggleUIController>();
             ctrl.BindFields();
             m_techCategoryToggleCtrlList.Add(ctrl);
             return ctrl;

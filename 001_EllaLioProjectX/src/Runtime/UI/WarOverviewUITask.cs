@@ -185,11 +185,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                 EnablePipelineStateMask(PipeLineStateMaskType.IsImmediate);
             }
 
-            object obj;
+            object reportInfoParam;
 
-            if (intentCustom.TryGetParam(ParamKey_GuildBattleReportInfo, out obj))
+            if (intentCustom.TryGetParam(ParamKey_GuildBattleReportInfo, out reportInfoParam))
             {
-                m_battleReportinfo = obj as GuildBattleReportInfo;
+                m_battleReportinfo = reportInfoParam as GuildBattleReportInfo;
             }
         }
 
