@@ -131,14 +131,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                 GuildMainPanelInfoReqNetTask guildMainPanelInfoReqNetTask = new GuildMainPanelInfoReqNetTask(guildId, mainPanelVersion, customizationPanelVersion, momentSeqId);
                 guildMainPanelInfoReqNetTask.EventOnStop += (Action<Task>)delegate (Task task)
                 {
-                    GuildMainPanelInfoReqNetTask guildMainPanelInfoReqNetTask2 = task as GuildMainPanelInfoReqNetTask;
-                    if (guildMainPanelInfoReqNetTask2 == null || guildMainPanelInfoReqNetTask2.IsNetworkError)
+                    GuildMainPanelInfoReqNetTask stoppedReqTask = task as GuildMainPanelInfoReqNetTask;
+                    if (stoppedReqTask == null || stoppedReqTask.IsNetworkError)
                     {
                         onEnd?.Invoke(false);
                     }
-                    else if (guildMainPanelInfoReqNetTask2.Result != 0)
+                    else if (stoppedReqTask.Result != 0)
                     {
-                        TipWindowUITask.ShowTipWindowWithErrorCode(guildMainPanelInfoReqNetTask2.Result);
+                        TipWindowUITask.ShowTipWindowWithErrorCode(stoppedReqTask.Result);
                         onEnd?.Invoke(false);
                     }
                     else
@@ -596,26 +596,26 @@ namespace EllaLio.ProjectX.Runtime.UI
             bool isBenefitsRedPointVisible = !m_showGuildInfoToOtherState && PlayerCtx.GetLBRedPoint().IsRedPointVisibleForGuildBenefits();
             m_mainCtrl.UpdateGuildBenefitsRedPoint(isBenefitsRedPointVisible);
             CommonUIStateEffectProcess commonUIStateEffectProcess = UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Serial);
-            CommonUIStateEffectProcess commonUIStateEffectProcess2 = UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel);
+            CommonUIStateEffectProcess parallelProcess = UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel);
             if (IsPipelineStateMaskNeedUpdate(PipeLineStateMaskType.TabTypeChanged))
             {
                 commonUIStateEffectProcess.AddChild(GetHideAllSubTaskImmediateUIProcess());
                 switch (m_currTabType)
                 {
                     case GuildManagerTabType.GuildInfo:
-                        commonUIStateEffectProcess2.AddChild(GetGuildInfoPanelShowOrHideProcess(true, false, m_showGuildInfoToOtherState));
+                        parallelProcess.AddChild(GetGuildInfoPanelShowOrHideProcess(true, false, m_showGuildInfoToOtherState));
                         break;
                     case GuildManagerTabType.GuildBenefits:
-                        commonUIStateEffectProcess2.AddChild(GetGuildBenefitsPanelShowOrHideProcess(true, false));
+                        parallelProcess.AddChild(GetGuildBenefitsPanelShowOrHideProcess(true, false));
                         break;
                     case GuildManagerTabType.GuildAction:
-                        commonUIStateEffectProcess2.AddChild(GetGuildActionPanelProcess(true, false));
+                        parallelProcess.AddChild(GetGuildActionPanelProcess(true, false));
                         break;
                     case GuildManagerTabType.GuildFleetManagement:
-                        commonUIStateEffectProcess2.AddChild(GetGuildFleetManagementPanelShowOrHideProcess(true, false));
+                        parallelProcess.AddChild(GetGuildFleetManagementPanelShowOrHideProcess(true, false));
                         break;
                     case GuildManagerTabType.GuildWar:
-                        commonUIStateEffectProcess2.AddChild(GetGuildWarPanelShowOrHideProcess(true, false));
+                        parallelProcess.AddChild(GetGuildWarPanelShowOrHideProcess(true, false));
                         break;
                     default:
                         break;
@@ -623,9 +623,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             if (m_currPipeLineCtx.m_isInitPipeLine || m_currPipeLineCtx.m_isTaskResume)
             {
-                commonUIStateEffectProcess2.AddChild(m_mainCtrl.GetShowOrHideUIProcess(true));
+                parallelProcess.AddChild(m_mainCtrl.GetShowOrHideUIProcess(true));
             }
-            commonUIStateEffectProcess.AddChild(commonUIStateEffectProcess2);
+            commonUIStateEffectProcess.AddChild(parallelProcess);
             PlayUIProcess(commonUIStateEffectProcess);
         }
         
@@ -868,18 +868,18 @@ namespace EllaLio.ProjectX.Runtime.UI
                 GuildFleetListSimpleInfoReqNetTask guildFleetListSimpleInfoReqNetTask = new GuildFleetListSimpleInfoReqNetTask();
                 guildFleetListSimpleInfoReqNetTask.EventOnStop += (Action<Task>)delegate (Task task)
                 {
-                    GuildFleetListSimpleInfoReqNetTask guildFleetListSimpleInfoReqNetTask2 = task as GuildFleetListSimpleInfoReqNetTask;
-                    if (guildFleetListSimpleInfoReqNetTask2 == null || guildFleetListSimpleInfoReqNetTask2.IsNetworkError)
+                    GuildFleetListSimpleInfoReqNetTask stoppedReqTask = task as GuildFleetListSimpleInfoReqNetTask;
+                    if (stoppedReqTask == null || stoppedReqTask.IsNetworkError)
                     {
                         onEnd?.Invoke(GuildManagerTabType.GuildFleetManagement, false);
                     }
-                    else if (guildFleetListSimpleInfoReqNetTask2.Result != 0)
+                    else if (stoppedReqTask.Result != 0)
                     {
-                        if (guildFleetListSimpleInfoReqNetTask2.Result == -1800)
+                        if (stoppedReqTask.Result == -1800)
                         {
                             CloseGuildManagerUIPanel();
                         }
-                        TipWindowUITask.ShowTipWindowWithErrorCode(guildFleetListSimpleInfoReqNetTask2.Result);
+                        TipWindowUITask.ShowTipWindowWithErrorCode(stoppedReqTask.Result);
                         onEnd?.Invoke(GuildManagerTabType.GuildFleetManagement, false);
                     }
                     else
@@ -910,27 +910,27 @@ namespace EllaLio.ProjectX.Runtime.UI
                 GuildBattleSimpleReportInfoReqNetTask guildBattleSimpleReportInfoReqNetTask = new GuildBattleSimpleReportInfoReqNetTask();
                 guildBattleSimpleReportInfoReqNetTask.EventOnStop += (Action<Task>)delegate (Task task)
                 {
-                    GuildBattleSimpleReportInfoReqNetTask guildBattleSimpleReportInfoReqNetTask2 = task as GuildBattleSimpleReportInfoReqNetTask;
-                    if (guildBattleSimpleReportInfoReqNetTask2 == null)
+                    GuildBattleSimpleReportInfoReqNetTask stoppedReqTask = task as GuildBattleSimpleReportInfoReqNetTask;
+                    if (stoppedReqTask == null)
                     {
                         onEnd?.Invoke(GuildManagerTabType.GuildWar, false);
                     }
-                    else if (guildBattleSimpleReportInfoReqNetTask2.IsNetworkError)
+                    else if (stoppedReqTask.IsNetworkError)
                     {
                         onEnd?.Invoke(GuildManagerTabType.GuildWar, false);
                     }
                     else
                     {
-                        UnityEngine.Debug.Log($"<color=red>为军团战争准备数据 返回值 = {guildBattleSimpleReportInfoReqNetTask2.Result}</color>");
-                        if (guildBattleSimpleReportInfoReqNetTask2.Result != 0)
+                        UnityEngine.Debug.Log($"<color=red>为军团战争准备数据 返回值 = {stoppedReqTask.Result}</color>");
+                        if (stoppedReqTask.Result != 0)
                         {
                             // As with the fleet list, -1800 closes the manager before the error
                             // tip is shown.
-                            if (guildBattleSimpleReportInfoReqNetTask2.Result == -1800)
+                            if (stoppedReqTask.Result == -1800)
                             {
                                 CloseGuildManagerUIPanel();
                             }
-                            TipWindowUITask.ShowTipWindowWithErrorCode(guildBattleSimpleReportInfoReqNetTask2.Result);
+                            TipWindowUITask.ShowTipWindowWithErrorCode(stoppedReqTask.Result);
                             onEnd?.Invoke(GuildManagerTabType.GuildWar, false);
                         }
                         else

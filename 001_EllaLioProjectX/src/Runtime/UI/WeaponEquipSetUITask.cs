@@ -977,18 +977,18 @@ namespace EllaLio.ProjectX.Runtime.UI
                 item.GetStoreItemIndex());
             hangarShipReloadAmmoReqNetTask.EventOnStop += (Task task) =>
             {
-                HangarShipReloadAmmoReqNetTask hangarShipReloadAmmoReqNetTask2 = task as HangarShipReloadAmmoReqNetTask;
+                HangarShipReloadAmmoReqNetTask stoppedReqTask = task as HangarShipReloadAmmoReqNetTask;
                 // On a network error nothing is shown here and onEnd is never invoked.
-                if (hangarShipReloadAmmoReqNetTask2.IsNetworkError)
+                if (stoppedReqTask.IsNetworkError)
                 {
                     return;
                 }
 
                 // Any nonzero result is an error code, shown as a tip.
-                if (hangarShipReloadAmmoReqNetTask2.AckResult != 0)
+                if (stoppedReqTask.AckResult != 0)
                 {
-                    TipWindowUITask.ShowTipWindowWithErrorCode(hangarShipReloadAmmoReqNetTask2.AckResult);
-                    Debug.LogError(string.Format("HangarShipReloadAmmoReqNetTaskStop error: AckResult != 0 errorCode : {0}", hangarShipReloadAmmoReqNetTask2.AckResult));
+                    TipWindowUITask.ShowTipWindowWithErrorCode(stoppedReqTask.AckResult);
+                    Debug.LogError(string.Format("HangarShipReloadAmmoReqNetTaskStop error: AckResult != 0 errorCode : {0}", stoppedReqTask.AckResult));
 
                     if (onEnd != null)
                     {
@@ -1034,24 +1034,24 @@ namespace EllaLio.ProjectX.Runtime.UI
                 item.GetStoreItemIndex());
             hangarShipAddWeaponEquip2SlotReqNetTask.EventOnStop += delegate (Task task)
             {
-                HangarShipAddWeaponEquip2SlotReqNetTask hangarShipAddWeaponEquip2SlotReqNetTask2 = task as HangarShipAddWeaponEquip2SlotReqNetTask;
-                if (hangarShipAddWeaponEquip2SlotReqNetTask2.IsNetworkError)
+                HangarShipAddWeaponEquip2SlotReqNetTask stoppedReqTask = task as HangarShipAddWeaponEquip2SlotReqNetTask;
+                if (stoppedReqTask.IsNetworkError)
                 {
                     return;
                 }
                 // A null result means no reply was parsed. It is ignored like a network error, and
                 // onEnd is not invoked.
-                if (hangarShipAddWeaponEquip2SlotReqNetTask2.m_ackResult == null)
+                if (stoppedReqTask.m_ackResult == null)
                 {
                     return;
                 }
-                if (hangarShipAddWeaponEquip2SlotReqNetTask2.m_ackResult != (int)ErrorCodes.OK)
+                if (stoppedReqTask.m_ackResult != (int)ErrorCodes.OK)
                 {
-                    Debug.Log(string.Format("HangarShipAddWeaponEquip2SlotReqReqNetTask error: AckResult != 0 errorCode = {0}", hangarShipAddWeaponEquip2SlotReqNetTask2.m_ackResult));
-                    TipWindowUITask.ShowTipWindowWithErrorCode(hangarShipAddWeaponEquip2SlotReqNetTask2.m_ackResult.Value);
+                    Debug.Log(string.Format("HangarShipAddWeaponEquip2SlotReqReqNetTask error: AckResult != 0 errorCode = {0}", stoppedReqTask.m_ackResult));
+                    TipWindowUITask.ShowTipWindowWithErrorCode(stoppedReqTask.m_ackResult.Value);
                     // Even on failure the hangar is told to refresh when the server reports that
                     // the item store changed.
-                    if (hangarShipAddWeaponEquip2SlotReqNetTask2.m_isItemStoreContextChanged)
+                    if (stoppedReqTask.m_isItemStoreContextChanged)
                     {
                         this.SetToRefreshShipHangarWhenReturn(m_currIntent as UIIntentReturnable);
                     }
