@@ -141,21 +141,21 @@ namespace EllaLio.ProjectX.Runtime.UI
                     LBProcessingQuestBase processingQuestByInstanceId = playerContext.GetLBQuest().GetProcessingQuestByInstanceId(optInfo.P1);
                     // P2 indexes the quest's completion condition list and must be in range. The
                     // condition's P1 holds the dialog id.
-                    QuestCompleteCondInfo info6 = processingQuestByInstanceId.GetConfInfo().CompleteCondList[optInfo.P2];
-                    ConfigDataDialogInfo info7 = ConfigDataHelper.ConfigDataLoader.GetConfigDataDialogInfo(info6.P1);
-                    this.OptionText.text = ConfigDataHelper.StringTableProvider.GetStringInStoryStringTable(info7.NextButtonStrKey);
+                    QuestCompleteCondInfo completeCond = processingQuestByInstanceId.GetConfInfo().CompleteCondList[optInfo.P2];
+                    ConfigDataDialogInfo dialogInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataDialogInfo(completeCond.P1);
+                    this.OptionText.text = ConfigDataHelper.StringTableProvider.GetStringInStoryStringTable(dialogInfo.NextButtonStrKey);
                     break;
                 }
                 case NpcDialogOptType.QuestCondCommitItem:
                 {
-                    ProjectXPlayerContext context2 = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                    LBProcessingQuestBase base3 = context2.GetLBQuest().GetProcessingQuestByInstanceId(optInfo.P1);
-                    QuestCompleteCondInfo info8 = base3.GetConfInfo().CompleteCondList[optInfo.P2];
+                    ProjectXPlayerContext playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+                    LBProcessingQuestBase processingQuestByInstanceId = playerContext.GetLBQuest().GetProcessingQuestByInstanceId(optInfo.P1);
+                    QuestCompleteCondInfo completeCond = processingQuestByInstanceId.GetConfInfo().CompleteCondList[optInfo.P2];
                     // For item-commit conditions the dialog id sits in P4 rather than P1.
-                    ConfigDataDialogInfo info9 = ConfigDataHelper.ConfigDataLoader.GetConfigDataDialogInfo(info8.P4);
-                    if (info9 != null)
+                    ConfigDataDialogInfo dialogInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataDialogInfo(completeCond.P4);
+                    if (dialogInfo != null)
                     {
-                        this.OptionText.text = ConfigDataHelper.StringTableProvider.GetStringInStoryStringTable(info9.NextButtonStrKey);
+                        this.OptionText.text = ConfigDataHelper.StringTableProvider.GetStringInStoryStringTable(dialogInfo.NextButtonStrKey);
                         break;
                     }
                     this.OptionText.text = "测试提交物品对话";

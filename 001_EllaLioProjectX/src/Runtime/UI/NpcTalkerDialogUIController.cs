@@ -82,14 +82,14 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Controllers are created on each option prefab before GetComponent, so that the
             // component can be fetched here.
             PrefabControllerCreater.CreateAllControllers(Option1);
-            NpcDialogOptionUIController component = Option1.GetComponent<NpcDialogOptionUIController>();
-            m_optionList.Add(component);
+            NpcDialogOptionUIController option1Ctrl = Option1.GetComponent<NpcDialogOptionUIController>();
+            m_optionList.Add(option1Ctrl);
             PrefabControllerCreater.CreateAllControllers(Option2);
-            NpcDialogOptionUIController component2 = Option2.GetComponent<NpcDialogOptionUIController>();
-            m_optionList.Add(component2);
+            NpcDialogOptionUIController option2Ctrl = Option2.GetComponent<NpcDialogOptionUIController>();
+            m_optionList.Add(option2Ctrl);
             PrefabControllerCreater.CreateAllControllers(Option3);
-            NpcDialogOptionUIController component3 = Option3.GetComponent<NpcDialogOptionUIController>();
-            m_optionList.Add(component3);
+            NpcDialogOptionUIController option3Ctrl = Option3.GetComponent<NpcDialogOptionUIController>();
+            m_optionList.Add(option3Ctrl);
             SetButtonClickListener("Option1Button", OnOption1ButtonClick);
             SetButtonClickListener("Option2Button", OnOption2ButtonClick);
             SetButtonClickListener("Option3Button", OnOption3ButtonClick);
