@@ -103,8 +103,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 rewardItemUICtrl.SetItemIndex(i);
                 rewardItemUICtrl.RegisterItemClickEvent(OnRewardItemClick);
             }
-            var item2 = GetAssetInContainer<GameObject>(PrefabAsset_SubQuestItem);
-            var tempGo = UnityEngine.Object.Instantiate(item2);
+            var subQuestItemAsset = GetAssetInContainer<GameObject>(PrefabAsset_SubQuestItem);
+            var tempGo = UnityEngine.Object.Instantiate(subQuestItemAsset);
             PrefabControllerCreater.CreateAllControllers(tempGo);
             tempGo.SetActive(false);
             // The template stays inactive under SubQuestTempleteItemRoot. GetNewSubQuestItem

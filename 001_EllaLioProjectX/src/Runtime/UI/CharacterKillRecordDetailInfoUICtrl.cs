@@ -99,35 +99,35 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The ship prefab is instantiated twice: once under the killer's slot and once under
             // the victim's. Each copy gets its own controller. If the asset is missing, both ship
             // icon controllers stay unset.
-            GameObject resAsset1 = this.resContainer.GetAsset<GameObject>("CommonItemUIPrefab");
-            if (resAsset1 != null)
+            GameObject shipIconAsset = this.resContainer.GetAsset<GameObject>("CommonItemUIPrefab");
+            if (shipIconAsset != null)
             {
-                GameObject gameObject1 = UnityEngine.Object.Instantiate<GameObject>(resAsset1);
-                gameObject1.transform.SetParent(this.KillItemDummy.transform, false);
-                PrefabControllerCreater.CreateAllControllers(gameObject1);
-                this.m_winnerShipIconCtrl = gameObject1.GetComponent<CommonItemIconUIController>();
+                GameObject winnerShipObj = UnityEngine.Object.Instantiate<GameObject>(shipIconAsset);
+                winnerShipObj.transform.SetParent(this.KillItemDummy.transform, false);
+                PrefabControllerCreater.CreateAllControllers(winnerShipObj);
+                this.m_winnerShipIconCtrl = winnerShipObj.GetComponent<CommonItemIconUIController>();
                 this.m_winnerShipIconCtrl.ScrollItemCtrl.Init(m_winnerShipIconCtrl, true);
-                GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(resAsset1);
-                gameObject2.transform.SetParent(this.BeKilledItemDummy.transform, false);
-                PrefabControllerCreater.CreateAllControllers(gameObject2);
-                this.m_losserShipIconCtrl = gameObject2.GetComponent<CommonItemIconUIController>();
+                GameObject loserShipObj = UnityEngine.Object.Instantiate<GameObject>(shipIconAsset);
+                loserShipObj.transform.SetParent(this.BeKilledItemDummy.transform, false);
+                PrefabControllerCreater.CreateAllControllers(loserShipObj);
+                this.m_losserShipIconCtrl = loserShipObj.GetComponent<CommonItemIconUIController>();
                 this.m_losserShipIconCtrl.ScrollItemCtrl.Init(m_losserShipIconCtrl, true);
             }
             // Captain icons are built the same way as ship icons, one for each side. The listener
             // hookups below use all four icon controllers, so all four assets must resolve.
-            GameObject resAsset2 = this.resContainer.GetAsset<GameObject>("CommonCaptainUIPrefab");
-            if (resAsset2 != null)
+            GameObject captainIconAsset = this.resContainer.GetAsset<GameObject>("CommonCaptainUIPrefab");
+            if (captainIconAsset != null)
             {
-                GameObject gameObject1 = UnityEngine.Object.Instantiate<GameObject>(resAsset2);
-                gameObject1.transform.SetParent(this.KillCaptainDummy.transform, false);
-                PrefabControllerCreater.CreateAllControllers(gameObject1);
-                this.m_winnerCaptainIconCtrl = gameObject1.GetComponent<CommonCaptainIconUIController>();
+                GameObject winnerCaptainObj = UnityEngine.Object.Instantiate<GameObject>(captainIconAsset);
+                winnerCaptainObj.transform.SetParent(this.KillCaptainDummy.transform, false);
+                PrefabControllerCreater.CreateAllControllers(winnerCaptainObj);
+                this.m_winnerCaptainIconCtrl = winnerCaptainObj.GetComponent<CommonCaptainIconUIController>();
                 this.m_winnerCaptainIconCtrl.Init(true);
                 this.m_winnerCaptainIconCtrl.SetToCommanderUIState();
-                GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(resAsset2);
-                gameObject2.transform.SetParent(this.BeKilledCaptainDummy.transform, false);
-                PrefabControllerCreater.CreateAllControllers(gameObject2);
-                this.m_losserCaptainIconCtrl = gameObject2.GetComponent<CommonCaptainIconUIController>();
+                GameObject loserCaptainObj = UnityEngine.Object.Instantiate<GameObject>(captainIconAsset);
+                loserCaptainObj.transform.SetParent(this.BeKilledCaptainDummy.transform, false);
+                PrefabControllerCreater.CreateAllControllers(loserCaptainObj);
+                this.m_losserCaptainIconCtrl = loserCaptainObj.GetComponent<CommonCaptainIconUIController>();
                 this.m_losserCaptainIconCtrl.SetToCommanderUIState();
                 this.m_losserCaptainIconCtrl.Init(true);
             }

@@ -127,9 +127,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                 memberCtrl.Init((ConfigData.GuildJobType)jobInfo.ID);
                 memberCtrl.RegisterItemClickEvent(OnTitleItemClick);
                 m_memberTitleItemList.Add(memberCtrl);
-                var item2 = UnityEngine.Object.Instantiate(m_titleItem);
-                item2.transform.SetParent(m_jurTitleSrContent.transform, false);
-                var jurCtrl = item2.GetComponent<GuildJobCtrlTitleItemController>();
+                var titleItemObj = UnityEngine.Object.Instantiate(m_titleItem);
+                titleItemObj.transform.SetParent(m_jurTitleSrContent.transform, false);
+                var jurCtrl = titleItemObj.GetComponent<GuildJobCtrlTitleItemController>();
                 jurCtrl.Init((ConfigData.GuildJobType)jobInfo.ID);
                 m_jurTitleItemList.Add(jurCtrl);
             }

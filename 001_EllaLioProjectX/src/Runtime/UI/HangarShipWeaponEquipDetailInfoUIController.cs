@@ -55,16 +55,16 @@ namespace EllaLio.ProjectX.Runtime.UI
       base.OnBindFiledsCompleted();
       // Both prefabs must already be in the asset container. Controllers are created before
       // GetComponent so that the components can be found.
-      GameObject asset1 = this.GetAssetInContainer(this.m_itemDetailAssetName) as GameObject;
-      GameObject gameObject1 = UnityEngine.Object.Instantiate(asset1);
-      gameObject1.transform.SetParent(this.m_itemDetailInfoDummy, false);
-      PrefabControllerCreater.CreateAllControllers(gameObject1);
-      GameObject asset2 = this.GetAssetInContainer(this.m_itemAssetName) as GameObject;
-      GameObject gameObject2 = UnityEngine.Object.Instantiate(asset2);
-      gameObject2.transform.SetParent(this.m_itemDummy, false);
-      PrefabControllerCreater.CreateAllControllers(gameObject2);
-      this.m_itemDetailInfoUICtrl = gameObject1.GetComponent<CommonItemDetailInfoUIController>();
-      this.m_itemIconUICtrl = gameObject2.GetComponent<CommonItemIconUIController>();
+      GameObject itemDetailAsset = this.GetAssetInContainer(this.m_itemDetailAssetName) as GameObject;
+      GameObject itemDetailObj = UnityEngine.Object.Instantiate(itemDetailAsset);
+      itemDetailObj.transform.SetParent(this.m_itemDetailInfoDummy, false);
+      PrefabControllerCreater.CreateAllControllers(itemDetailObj);
+      GameObject itemAsset = this.GetAssetInContainer(this.m_itemAssetName) as GameObject;
+      GameObject itemObj = UnityEngine.Object.Instantiate(itemAsset);
+      itemObj.transform.SetParent(this.m_itemDummy, false);
+      PrefabControllerCreater.CreateAllControllers(itemObj);
+      this.m_itemDetailInfoUICtrl = itemDetailObj.GetComponent<CommonItemDetailInfoUIController>();
+      this.m_itemIconUICtrl = itemObj.GetComponent<CommonItemIconUIController>();
       // The inner detail view and the whole panel start hidden until ShowWeaponEquipDetailInfo
       // opens them.
       this.m_itemDetailInfoUICtrl.gameObject.SetActive(false);
