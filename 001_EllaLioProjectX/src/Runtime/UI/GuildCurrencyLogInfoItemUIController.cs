@@ -193,9 +193,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         // A shop id leads to a normal item id, and that leads to the name key.
                         // Both lookups are dereferenced without null checks.
-                        var info = ConfigDataHelper.ConfigDataLoader.GetConfigDataBlackMarketShopItemInfo(logInfo.m_param);
-                        var info1 = ConfigDataHelper.ConfigDataLoader.GetConfigDataNormalItemInfo(info.NormalItemID);
-                        var nameKey = info1.NameStrKey;
+                        var shopItemInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataBlackMarketShopItemInfo(logInfo.m_param);
+                        var normalItemInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataNormalItemInfo(shopItemInfo.NormalItemID);
+                        var nameKey = normalItemInfo.NameStrKey;
                         paramString = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(nameKey);
                     }
                     break;

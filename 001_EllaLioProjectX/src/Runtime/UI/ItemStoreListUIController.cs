@@ -343,8 +343,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             if (sizeDesc.IsResizeToggleRect)
             {
-                var rect2 = this.ItemTypeToggleGroupGo.transform as RectTransform;
-                CommonUIUtil.SetRectTransformSize(rect2, sizeDesc.ToggleRectSize);
+                var toggleGroupRect = this.ItemTypeToggleGroupGo.transform as RectTransform;
+                CommonUIUtil.SetRectTransformSize(toggleGroupRect, sizeDesc.ToggleRectSize);
                 this.ToggleGridLayoutGroup.cellSize = sizeDesc.ToggleCellSize;
                 this.BigToggleGridLayoutGroup.cellSize = sizeDesc.ToggleCellSize;
             }

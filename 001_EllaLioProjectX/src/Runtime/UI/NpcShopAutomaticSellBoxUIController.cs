@@ -149,11 +149,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             // on Init.
             foreach (var item in stack)
             {
-                var item1 = item.gameObject.GetComponent<CommonItemIconUIController>();
-                item1.Init(true);
-                item1.RegisterItemClickEvent(OnItemStoreUIItemClick);
-                item1.RegisterItem3DtouchEvent(OnItemStoreUIItem3DTouch);
-                item1.RegisterItemNeedFillEvent(OnItemStoreUIItemFill);
+                var itemIconCtrl = item.gameObject.GetComponent<CommonItemIconUIController>();
+                itemIconCtrl.Init(true);
+                itemIconCtrl.RegisterItemClickEvent(OnItemStoreUIItemClick);
+                itemIconCtrl.RegisterItem3DtouchEvent(OnItemStoreUIItem3DTouch);
+                itemIconCtrl.RegisterItemNeedFillEvent(OnItemStoreUIItemFill);
             }
 
             this.UIScrollViewStateCtrl.SetToUIStateExtra("Close", false);

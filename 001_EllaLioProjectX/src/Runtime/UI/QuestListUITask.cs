@@ -333,20 +333,20 @@ namespace EllaLio.ProjectX.Runtime.UI
 			ConfigDataItemDropInfo itemDropInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataItemDropInfo(quest.GetRandomDropId());
 			if (itemDropInfo != null)
 			{
-				foreach (ItemDropInfoUIShowItemList current2 in itemDropInfo.UIShowItemList)
+				foreach (ItemDropInfoUIShowItemList showItem in itemDropInfo.UIShowItemList)
 				{
-					string itemDropIconPath = ClientStoreItemBaseHelper.GetItemIconResFullPath(current2.type, current2.configId);
+					string itemDropIconPath = ClientStoreItemBaseHelper.GetItemIconResFullPath(showItem.type, showItem.configId);
 					if (!string.IsNullOrEmpty(itemDropIconPath) && !resPathList.Contains(itemDropIconPath))
 					{
 						resPathList.Add(itemDropIconPath);
 					}
 				}
 			}
-			foreach (QuestCompleteCondInfo current3 in quest.GetConfInfo().CompleteCondList)
+			foreach (QuestCompleteCondInfo completeCond in quest.GetConfInfo().CompleteCondList)
 			{
-				if (current3.CondType == QuestCompleteCondType.QuestCompleteCondType_CommitItem)
+				if (completeCond.CondType == QuestCompleteCondType.QuestCompleteCondType_CommitItem)
 				{
-					string commitItemIconPath = ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)current3.P1, current3.P2);
+					string commitItemIconPath = ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)completeCond.P1, completeCond.P2);
 					if (!string.IsNullOrEmpty(commitItemIconPath) && !resPathList.Contains(commitItemIconPath))
 					{
 						resPathList.Add(commitItemIconPath);

@@ -30,15 +30,15 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override void RegisterNetworkEvent()
         {
             base.RegisterNetworkEvent();
-            ProjectXPlayerContext context2 = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            context2.EventOnStarfieldInfectInfoAck += new Action<StarFieldInfectInfoAck>(this.OnStarFieldInfectInfoAck);
+            ProjectXPlayerContext playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            playerContext.EventOnStarfieldInfectInfoAck += new Action<StarFieldInfectInfoAck>(this.OnStarFieldInfectInfoAck);
         }
 
         protected override void UnregisterNetworkEvent()
         {
             base.UnregisterNetworkEvent();
-            ProjectXPlayerContext context2 = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            context2.EventOnStarfieldInfectInfoAck -= new Action<StarFieldInfectInfoAck>(this.OnStarFieldInfectInfoAck);
+            ProjectXPlayerContext playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            playerContext.EventOnStarfieldInfectInfoAck -= new Action<StarFieldInfectInfoAck>(this.OnStarFieldInfectInfoAck);
         }
 
         protected override bool StartNetWorking()
