@@ -485,9 +485,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 		protected void OnCommanderExpAddBanlance(uint addExp)
 		{
 			string inStringTableWithId = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_MsgAnnouncement_ExpressReceive, new object[0]);
-			string text = string.Format(inStringTableWithId, addExp);
-			ChatUIHelper.AddMsgToChat(text, ChatChannel.Sys);
-			TipWindowUITask.ShowTipWindow(text);
+			string msg = string.Format(inStringTableWithId, addExp);
+			ChatUIHelper.AddMsgToChat(msg, ChatChannel.Sys);
+			TipWindowUITask.ShowTipWindow(msg);
 		}
 		private void OnKillRecordInfoNtf(KillRecordInfo killRecord)
 		{
@@ -505,8 +505,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 			if (killRecord.m_losserInfo.m_playerGameUserId == this.PlayerCtx.m_gameUserId)
 			{
 				string inStringTableWithId = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_MsgAnnouncement_Dead, new object[0]);
-				string text = string.Format(inStringTableWithId, CharacterUIHelper.GetPlayerFullName(killRecord.m_winnerInfo.m_playerName, killRecord.m_winnerInfo.m_guildCodeName), StoreItemUIHelper.GetShipFullTypeName(killRecord.m_winnerInfo.m_shipId));
-				ChatUIHelper.AddMsgToChat(text, ChatChannel.Sys);
+				string msg = string.Format(inStringTableWithId, CharacterUIHelper.GetPlayerFullName(killRecord.m_winnerInfo.m_playerName, killRecord.m_winnerInfo.m_guildCodeName), StoreItemUIHelper.GetShipFullTypeName(killRecord.m_winnerInfo.m_shipId));
+				ChatUIHelper.AddMsgToChat(msg, ChatChannel.Sys);
 			}
 			// If the red point already shows, the unread state is not set again.
 			if (CharacterRedPointHelpher.ShowKillRecordRedPoint())
@@ -562,9 +562,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 				return;
 			}
 			string stringInDefaultStringTable = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(ClientStoreItemBaseHelper.GetItemNameStringKey(itemByIndex as ILBStoreItemClient));
-			string text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BaseDecipheringTaskHasBeenCompleted, new object[0]), stringInDefaultStringTable);
-			TipWindowExUITask.ShowTipWindowEx(text, TipWindowExUITask.PromptType.Normal);
-			Debug.Log(string.Format("<color=red>{0}</color>", text));
+			string msg = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BaseDecipheringTaskHasBeenCompleted, new object[0]), stringInDefaultStringTable);
+			TipWindowExUITask.ShowTipWindowEx(msg, TipWindowExUITask.PromptType.Normal);
+			Debug.Log(string.Format("<color=red>{0}</color>", msg));
 		}
 		protected void RegisterGuildEvent()
 		{
@@ -622,13 +622,13 @@ namespace EllaLio.ProjectX.Runtime.UI
 			ConfigDataSystemMessage configDataSystemMessage = ConfigDataHelper.ConfigDataLoader.GetConfigDataSystemMessage(tipsWindowExNtf.Id);
 			// An id with no system message config entry would throw here.
 			string stringInDefaultStringTable = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(configDataSystemMessage.ContentStrKey);
-			List<FormatStringParamInfo> list = new List<FormatStringParamInfo>();
+			List<FormatStringParamInfo> paramInfoList = new List<FormatStringParamInfo>();
 			for (int i = 0; i < tipsWindowExNtf.FormatStrParamList.Count; i++)
 			{
-				list.Add(CommonLogicUtil.Convert2FormatStringParamInfo(tipsWindowExNtf.FormatStrParamList[i]));
+				paramInfoList.Add(CommonLogicUtil.Convert2FormatStringParamInfo(tipsWindowExNtf.FormatStrParamList[i]));
 			}
-			string text = StringFormatUtil.ParseFormatString(stringInDefaultStringTable, configDataSystemMessage.FormatStringParamTypeList, list);
-			TipWindowExUITask.ShowTipWindowEx(text, TipWindowExUITask.PromptType.Normal);
+			string msg = StringFormatUtil.ParseFormatString(stringInDefaultStringTable, configDataSystemMessage.FormatStringParamTypeList, paramInfoList);
+			TipWindowExUITask.ShowTipWindowEx(msg, TipWindowExUITask.PromptType.Normal);
 		}
 		private void RegisterIosPromotingPayEvent()
 		{
@@ -686,9 +686,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 				return;
 			}
 			string stringInDefaultStringTable = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(ClientStoreItemBaseHelper.GetItemNameStringKey(configDataProduceBlueprintInfo.ProductType, configDataProduceBlueprintInfo.ProductId));
-			string text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BaseProductionTaskHasBeenCompleted, new object[0]), stringInDefaultStringTable);
-			TipWindowExUITask.ShowTipWindowEx(text, TipWindowExUITask.PromptType.Normal);
-			Debug.Log(string.Format("<color=red>{0}</color>", text));
+			string msg = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BaseProductionTaskHasBeenCompleted, new object[0]), stringInDefaultStringTable);
+			TipWindowExUITask.ShowTipWindowEx(msg, TipWindowExUITask.PromptType.Normal);
+			Debug.Log(string.Format("<color=red>{0}</color>", msg));
 		}
 		protected void RegisterQuestAndSignalEvent()
 		{
@@ -1065,8 +1065,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 			uIIntentCustom.SetParam("TeamInviteNtf", ntf);
 			UIManager.Instance.StartUITask(uIIntentCustom, false, false, null, null);
 			string inStringTableWithId = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_MsgAnnouncement_Team_Invate, new object[0]);
-			string text = string.Format(inStringTableWithId, ntf.InvitePlayerName);
-			ChatUIHelper.AddMsgToChat(text, ChatChannel.Sys);
+			string msg = string.Format(inStringTableWithId, ntf.InvitePlayerName);
+			ChatUIHelper.AddMsgToChat(msg, ChatChannel.Sys);
 		}
 		protected void OnTeamMemberAdd(string gameUserId, string userName)
 		{

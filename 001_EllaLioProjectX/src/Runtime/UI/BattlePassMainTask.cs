@@ -1349,78 +1349,78 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public static string GetStringTableForBattlePass(int id)
         {
-            string str = string.Empty;
+            string tableString = string.Empty;
             switch (id)
             {
                 case 0:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassChallengeTimeOut);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassChallengeTimeOut);
                     break;
 
                 case 1:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassCurChallengeUnlockTime);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassCurChallengeUnlockTime);
                     break;
 
                 case 2:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassCurChallengeOutTime);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassCurChallengeOutTime);
                     break;
 
                 case 3:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassBuyPacketTips);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassBuyPacketTips);
                     break;
 
                 case 4:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassBuyBindPacketTips);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassBuyBindPacketTips);
                     break;
                 case 6:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassLevelsRequireUpgrade);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassLevelsRequireUpgrade);
                     break;
                 case 7:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassChallengeItemNone);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassChallengeItemNone);
                     break;
                 case 8:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassChallengeItemLast);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassChallengeItemLast);
                     break;
 
                 case 9:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassChallengeCurWeekIndex);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassChallengeCurWeekIndex);
                     break;
 
                 case 10:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassRewardGetTips);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassRewardGetTips);
                     break;
 
                 case 11:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassRewardCatNormal);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassRewardCatNormal);
                     break;
                 case 12:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassRewardCatUpgrade);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassRewardCatUpgrade);
                     break;
                 case 13:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassChallengeAccRequireCount);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassChallengeAccRequireCount);
                     break;
                 case 14:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassUpgradeRequire);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassUpgradeRequire);
                     break;
                 case 15:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassAwardNone);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassAwardNone);
                     break;
                 case 16:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassGetSuperAward);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassGetSuperAward);
                     break;
                 case 17:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassLevelMax);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassLevelMax);
                     break;
                 case 18:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassLevelGetSuffix);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassLevelGetSuffix);
                     break;
                 case 19:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassGetAccNormal);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassGetAccNormal);
                     break;
                 case 20:
-                    str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassGetAccUpgrade);
+                    tableString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BattlePassGetAccUpgrade);
                     break;
             }
-            return str;
+            return tableString;
         }
 
         public int CurLevelPurchaseTotalBuyCount

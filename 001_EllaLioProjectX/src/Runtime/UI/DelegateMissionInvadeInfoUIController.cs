@@ -98,14 +98,14 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private string GetInvadeEventLogString(DelegateMissionInvadeEventInfo invadeEventInfo)
         {
-            string text = string.Empty;
+            string logString = string.Empty;
             switch (invadeEventInfo.m_eventType)
             {
                 case DelegateMissionInvadeEventType.InvadePlayerEnter:
                     {
                         ConfigDataSpaceShipInfo shipInfo = ConfigDataLoader.GetConfigDataSpaceShipInfo(invadeEventInfo.m_relativePlayer.m_currShipId);
                         string shipName = StringTableProvider.GetStringInDefaultStringTable(shipInfo.NameStrKey);
-                        text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_InvadePlayerEnter), invadeEventInfo.m_relativePlayer.m_playerName, shipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName));
+                        logString = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_InvadePlayerEnter), invadeEventInfo.m_relativePlayer.m_playerName, shipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName));
                         break;
                     }
                 case DelegateMissionInvadeEventType.InvadePlayerDead:
@@ -135,7 +135,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
                             // Placeholders: {0} victim name, {1} victim ship, {2} killer name, {3}
                             // killer ship, {4} victim guild tag, {5} killer guild tag.
-                            text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_InvadePlayerDead_KillByPlayer), invadeEventInfo.m_relativePlayer.m_playerName, shipName, killerName, killerShipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName), killerGuildCode);
+                            logString = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_InvadePlayerDead_KillByPlayer), invadeEventInfo.m_relativePlayer.m_playerName, shipName, killerName, killerShipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName), killerGuildCode);
                         }
                         else if (invadeEventInfo.m_killerCaptainInfo != null)
                         {
@@ -150,11 +150,11 @@ namespace EllaLio.ProjectX.Runtime.UI
 
                             // A captain killer has no guild tag, so this format has one argument
                             // fewer than the player-killer one.
-                            text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_InvadePlayerDead_KillByCaptain), invadeEventInfo.m_relativePlayer.m_playerName, shipName, killerName, killerShipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName));
+                            logString = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_InvadePlayerDead_KillByCaptain), invadeEventInfo.m_relativePlayer.m_playerName, shipName, killerName, killerShipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName));
                         }
                         else
                         {
-                            text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_InvadePlayerDead_Other), invadeEventInfo.m_relativePlayer.m_playerName, shipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName));
+                            logString = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_InvadePlayerDead_Other), invadeEventInfo.m_relativePlayer.m_playerName, shipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName));
                         }
                         break;
                     }
@@ -163,19 +163,19 @@ namespace EllaLio.ProjectX.Runtime.UI
                         string captainName = ClientCommonLogicUtil.GetNpcNameByNameId(invadeEventInfo.m_relativeCaptain.m_firstNameId, invadeEventInfo.m_relativeCaptain.m_lastNameId, invadeEventInfo.m_relativeCaptain.m_grandFaction);
                         ConfigDataSpaceShipInfo shipInfo = ConfigDataLoader.GetConfigDataSpaceShipInfo(invadeEventInfo.m_relativeCaptain.m_currShipId);
                         string shipName = StringTableProvider.GetStringInDefaultStringTable(shipInfo.NameStrKey);
-                        text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_InvadeCaptainDead), captainName, shipName);
+                        logString = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_InvadeCaptainDead), captainName, shipName);
                         break;
                     }
                 // The leave format for invaders has no ship placeholder, unlike the defender leave
                 // format below.
                 case DelegateMissionInvadeEventType.InvadePlayerLeave:
-                    text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_InvadePlayerLeave), invadeEventInfo.m_relativePlayer.m_playerName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName));
+                    logString = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_InvadePlayerLeave), invadeEventInfo.m_relativePlayer.m_playerName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName));
                     break;
                 case DelegateMissionInvadeEventType.DefensePlayerEnter:
                     {
                         ConfigDataSpaceShipInfo shipInfo = ConfigDataLoader.GetConfigDataSpaceShipInfo(invadeEventInfo.m_relativePlayer.m_currShipId);
                         string shipName = StringTableProvider.GetStringInDefaultStringTable(shipInfo.NameStrKey);
-                        text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_DefensePlayerEnter), invadeEventInfo.m_relativePlayer.m_playerName, shipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName));
+                        logString = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_DefensePlayerEnter), invadeEventInfo.m_relativePlayer.m_playerName, shipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName));
                         break;
                     }
                 case DelegateMissionInvadeEventType.DefensePlayerDead:
@@ -202,7 +202,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
                             // Same argument layout as the invader case: {0} to {3} are names and
                             // ships, {4} and {5} are the victim and killer guild tags.
-                            text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_DefensePlayerDead_KillByPlayer), invadeEventInfo.m_relativePlayer.m_playerName, shipName, killerName, killerShipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName), killerGuildCode);
+                            logString = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_DefensePlayerDead_KillByPlayer), invadeEventInfo.m_relativePlayer.m_playerName, shipName, killerName, killerShipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName), killerGuildCode);
                         }
                         else if (invadeEventInfo.m_killerCaptainInfo != null)
                         {
@@ -213,11 +213,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                                 killerShipName = StringTableProvider.GetStringInDefaultStringTable(killerShipInfo.NameStrKey);
                             }
 
-                            text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_DefensePlayerDead_KillByCaptain), invadeEventInfo.m_relativePlayer.m_playerName, shipName, killerName, killerShipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName));
+                            logString = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_DefensePlayerDead_KillByCaptain), invadeEventInfo.m_relativePlayer.m_playerName, shipName, killerName, killerShipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName));
                         }
                         else
                         {
-                            text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_DefensePlayerDead_KillByOther), invadeEventInfo.m_relativePlayer.m_playerName, shipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName));
+                            logString = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_DefensePlayerDead_KillByOther), invadeEventInfo.m_relativePlayer.m_playerName, shipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName));
                         }
                         break;
                     }
@@ -226,19 +226,19 @@ namespace EllaLio.ProjectX.Runtime.UI
                         string captainName = ClientCommonLogicUtil.GetNpcNameByNameId(invadeEventInfo.m_relativeCaptain.m_firstNameId, invadeEventInfo.m_relativeCaptain.m_lastNameId, invadeEventInfo.m_relativeCaptain.m_grandFaction);
                         ConfigDataSpaceShipInfo shipInfo = ConfigDataLoader.GetConfigDataSpaceShipInfo(invadeEventInfo.m_relativeCaptain.m_currShipId);
                         string shipName = StringTableProvider.GetStringInDefaultStringTable(shipInfo.NameStrKey);
-                        text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_DefenseCaptainDead), captainName, shipName);
+                        logString = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_DefenseCaptainDead), captainName, shipName);
                         break;
                     }
                 case DelegateMissionInvadeEventType.DefensePlayerLeave:
                     {
                         ConfigDataSpaceShipInfo shipInfo = ConfigDataLoader.GetConfigDataSpaceShipInfo(invadeEventInfo.m_relativePlayer.m_currShipId);
                         string shipName = StringTableProvider.GetStringInDefaultStringTable(shipInfo.NameStrKey);
-                        text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_DefensePlayerLeave), invadeEventInfo.m_relativePlayer.m_playerName, shipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName));
+                        logString = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_InvadeEvent_DefensePlayerLeave), invadeEventInfo.m_relativePlayer.m_playerName, shipName, GetGuildCodeDisplay(invadeEventInfo.m_relativePlayer.m_guildCodeName));
                         break;
                     }
             }
 
-            return text;
+            return logString;
         }
 
         /// <summary>

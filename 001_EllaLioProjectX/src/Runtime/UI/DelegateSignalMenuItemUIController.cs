@@ -407,41 +407,41 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // "Empty" is the state for a null info and for any rank outside S1 to S5. The other
             // strings must match state names defined on the background's state controller.
-            string str = "Empty";
+            string bgStateName = "Empty";
             if(mineralTypeInfo !=null)
             {
                 switch (mineralTypeInfo.SubRank)
                 {
                     case SubRankType.SubRankType_S1:
                         {
-                            str = "SubRankType_S1";
+                            bgStateName = "SubRankType_S1";
                             break;
                         }
                     case SubRankType.SubRankType_S2:
                         {
-                            str = "SubRankType_S2";
+                            bgStateName = "SubRankType_S2";
                             break;
                         }
                     case SubRankType.SubRankType_S3:
                         {
-                            str = "SubRankType_S3";
+                            bgStateName = "SubRankType_S3";
                             break;
                         }
                     case SubRankType.SubRankType_S4:
                         {
-                            str = "SubRankType_S4";
+                            bgStateName = "SubRankType_S4";
                             break;
                         }
                     case SubRankType.SubRankType_S5:
                         {
-                            str = "SubRankType_S5";
+                            bgStateName = "SubRankType_S5";
                             break;
                         }
                     default:
                         break;
                 }
             }
-            m_iconBGImageStateCtrl.SetToUIStateExtra(str);
+            m_iconBGImageStateCtrl.SetToUIStateExtra(bgStateName);
         }
 
         /// <summary>

@@ -225,7 +225,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return bridge.__Gen_Delegate_Imp44(this, state);
             }
-            string str = string.Empty;
+            string desc = string.Empty;
             // Each crime state maps to its own string-table entry. Any state outside these four,
             // including normal, gives an empty description.
             if (state == UICrimeStateDefine.Crime)
@@ -242,9 +242,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             if (state == UICrimeStateDefine.CriminalHunter)
             {
-                str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_CrimeState_CrimeHunterDesc, new object[0]);
+                desc = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_CrimeState_CrimeHunterDesc, new object[0]);
             }
-            return str;
+            return desc;
         }
 
         protected string GetCrimeIconPathByCrimeState(string state)
@@ -254,7 +254,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return bridge.__Gen_Delegate_Imp44(this, state);
             }
-            string str = string.Empty;
+            string iconPath = string.Empty;
             // Crime and JustCrime share the same icon. Unmatched states return an empty path.
             if (state == UICrimeStateDefine.Crime)
             {
@@ -270,9 +270,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             if (state == UICrimeStateDefine.CriminalHunter)
             {
-                str = "Assets/GameProject/RuntimeAssets/UI/FunUIImages/Battle/Group02_ABS/Tips_samaritan_icon.png@Tips_samaritan_icon";
+                iconPath = "Assets/GameProject/RuntimeAssets/UI/FunUIImages/Battle/Group02_ABS/Tips_samaritan_icon.png@Tips_samaritan_icon";
             }
-            return str;
+            return iconPath;
         }
 
         protected string GetCrimeTitleByCrimeState(string state)
@@ -282,7 +282,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return bridge.__Gen_Delegate_Imp44(this, state);
             }
-            string str = string.Empty;
+            string title = string.Empty;
             // Titles follow the same four-way mapping as descriptions, with an empty string for
             // anything else.
             if (state == UICrimeStateDefine.Crime)
@@ -299,9 +299,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             if (state == UICrimeStateDefine.CriminalHunter)
             {
-                str = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_CrimeState_CrimeHunterTitle, new object[0]);
+                title = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_CrimeState_CrimeHunterTitle, new object[0]);
             }
-            return str;
+            return title;
         }
 
         public void SetPanelPos(Vector3 pos)
