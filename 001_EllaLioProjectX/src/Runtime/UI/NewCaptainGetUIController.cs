@@ -23,12 +23,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             for (int i = 0; i < this.CaptainFeatsGroup.transform.childCount; i++)
             {
-                GameObject gameObject = this.CaptainFeatsGroup.transform.GetChild(i).gameObject;
-                PrefabControllerCreater.CreateAllControllers(gameObject);
-                NewGetCaptainFeatsItemUIController component = gameObject.GetComponent<NewGetCaptainFeatsItemUIController>();
-                component.ItemIndex = i;
-                component.SetButtonClickListener("ItemButton", new Action<UIControllerBase>(this.OnFeatsItemClick));
-                this.m_featsCtrlList.Add(component);
+                GameObject featsItemObj = this.CaptainFeatsGroup.transform.GetChild(i).gameObject;
+                PrefabControllerCreater.CreateAllControllers(featsItemObj);
+                NewGetCaptainFeatsItemUIController featsItemCtrl = featsItemObj.GetComponent<NewGetCaptainFeatsItemUIController>();
+                featsItemCtrl.ItemIndex = i;
+                featsItemCtrl.SetButtonClickListener("ItemButton", new Action<UIControllerBase>(this.OnFeatsItemClick));
+                this.m_featsCtrlList.Add(featsItemCtrl);
             }
             // One shared ship summary pop-up is made here and later moved under whichever ship
             // item is clicked, so only one summary can show at a time.
@@ -157,9 +157,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (this.m_featInfoPanelCtrl == null)
             {
                 GameObject assetInContainer = base.GetAssetInContainer<GameObject>("FeatsInfoPanel");
-                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(assetInContainer);
-                PrefabControllerCreater.CreateAllControllers(gameObject);
-                this.m_featInfoPanelCtrl = gameObject.GetComponent<CaptainFeatInfoPanelUIController>();
+                GameObject featInfoPanelObj = UnityEngine.Object.Instantiate<GameObject>(assetInContainer);
+                PrefabControllerCreater.CreateAllControllers(featInfoPanelObj);
+                this.m_featInfoPanelCtrl = featInfoPanelObj.GetComponent<CaptainFeatInfoPanelUIController>();
             }
             this.m_featInfoPanelCtrl.gameObject.SetActive(true);
             // Returns null when idx has no matching dummy child, and SetParent with null moves the
@@ -235,12 +235,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void CreateShipPrefab(GameObject parentObj)
         {
             GameObject assetInContainer = GetAssetInContainer<GameObject>(m_hangarShipListItemName);
-            GameObject gameObject = UnityEngine.Object.Instantiate(assetInContainer);
-            PrefabControllerCreater.CreateAllControllers(gameObject);
-            gameObject.transform.SetParent(parentObj.transform, false);
-            HangarShipListItemUIController component = gameObject.GetComponent<HangarShipListItemUIController>();
-            component.SetButtonClickListener("ButtonItem", OnShipItemClickStart);
-            m_shipItemCtrArray.Add(component);
+            GameObject shipItemObj = UnityEngine.Object.Instantiate(assetInContainer);
+            PrefabControllerCreater.CreateAllControllers(shipItemObj);
+            shipItemObj.transform.SetParent(parentObj.transform, false);
+            HangarShipListItemUIController shipItemCtrl = shipItemObj.GetComponent<HangarShipListItemUIController>();
+            shipItemCtrl.SetButtonClickListener("ButtonItem", OnShipItemClickStart);
+            m_shipItemCtrArray.Add(shipItemCtrl);
         }
 
         /// <summary>

@@ -433,9 +433,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                 float maxDepth = (float)Math.Sqrt((double)(this.m_puzzleGameDesc.m_starRange * this.m_puzzleGameDesc.m_starRange - planarRadiusSqr));
                 if (k >= count)
                 {
-                    GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.m_solarSystemPoint);
-                    gameObject.transform.SetParent(this.m_solarsystemPointRoot, false);
-                    this.PointAnimates[0].Add(gameObject.GetComponent<Animator>());
+                    GameObject pointObj = UnityEngine.Object.Instantiate<GameObject>(this.m_solarSystemPoint);
+                    pointObj.transform.SetParent(this.m_solarsystemPointRoot, false);
+                    this.PointAnimates[0].Add(pointObj.GetComponent<Animator>());
                 }
                 Transform child = this.m_solarsystemPointRoot.GetChild(k);
                 child.gameObject.SetActive(true);
@@ -525,10 +525,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 if (i >= count)
                 {
-                    GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.m_castLine);
-                    gameObject.transform.SetParent(this.m_castLineRoot, false);
-                    this.m_lineAnimates[castLinePoolIndex].Add(gameObject.GetComponent<Animator>());
-                    this.m_lines[castLinePoolIndex].Add(gameObject.GetComponent<LineRenderer>());
+                    GameObject castLineObj = UnityEngine.Object.Instantiate<GameObject>(this.m_castLine);
+                    castLineObj.transform.SetParent(this.m_castLineRoot, false);
+                    this.m_lineAnimates[castLinePoolIndex].Add(castLineObj.GetComponent<Animator>());
+                    this.m_lines[castLinePoolIndex].Add(castLineObj.GetComponent<LineRenderer>());
                 }
                 // This relies on SetPoint(Shadow) having run first in UpdateShadow, so that shadow
                 // child i exists for each star.
@@ -545,18 +545,18 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void SetPoint(PuzzleGameBGUIController.PuzzleGameObj objType, Transform posRoot = null)
         {
             int objIndex = (int)objType;
-            Transform transform = this.PointRoots[objIndex];
+            Transform pointRoot = this.PointRoots[objIndex];
             GameObject original = this.PointInstantiateObjs[objIndex];
             int count = this.PointAnimates[objIndex].Count;
             for (int i = 0; i < ((posRoot == null) ? this.m_solarSystemPosList.Count : posRoot.childCount); i++)
             {
                 if (i >= count)
                 {
-                    GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(original);
-                    gameObject.transform.SetParent(transform, false);
-                    this.PointAnimates[objIndex].Add(gameObject.GetComponent<Animator>());
+                    GameObject pointObj = UnityEngine.Object.Instantiate<GameObject>(original);
+                    pointObj.transform.SetParent(pointRoot, false);
+                    this.PointAnimates[objIndex].Add(pointObj.GetComponent<Animator>());
                 }
-                Transform child = transform.GetChild(i);
+                Transform child = pointRoot.GetChild(i);
                 // Answer points are created hidden. SetHintState reveals them one by one, and
                 // SetCompleteState reveals all of them.
                 child.gameObject.SetActive(objType != PuzzleGameBGUIController.PuzzleGameObj.Answer);
@@ -566,19 +566,19 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // from the current world positions of its children. Either way X is dropped
                     // and Y/Z are scaled and offset onto the plane, so rotating the sphere changes
                     // only the shadow.
-                    child.position = new Vector3(transform.position.x, this.m_solarSystemPosList[i].x * this.m_puzzleGameDesc.m_shadowScale + this.m_puzzleGameDesc.m_shadowOffset.x, this.m_solarSystemPosList[i].y * this.m_puzzleGameDesc.m_shadowScale + this.m_puzzleGameDesc.m_shadowOffset.y);
+                    child.position = new Vector3(pointRoot.position.x, this.m_solarSystemPosList[i].x * this.m_puzzleGameDesc.m_shadowScale + this.m_puzzleGameDesc.m_shadowOffset.x, this.m_solarSystemPosList[i].y * this.m_puzzleGameDesc.m_shadowScale + this.m_puzzleGameDesc.m_shadowOffset.y);
                 }
                 else
                 {
                     Vector3 position = posRoot.GetChild(i).position;
-                    child.position = new Vector3(transform.position.x, position.y * this.m_puzzleGameDesc.m_shadowScale + this.m_puzzleGameDesc.m_shadowOffset.x, position.z * this.m_puzzleGameDesc.m_shadowScale + this.m_puzzleGameDesc.m_shadowOffset.y);
+                    child.position = new Vector3(pointRoot.position.x, position.y * this.m_puzzleGameDesc.m_shadowScale + this.m_puzzleGameDesc.m_shadowOffset.x, position.z * this.m_puzzleGameDesc.m_shadowScale + this.m_puzzleGameDesc.m_shadowOffset.y);
                 }
             }
             // Children past the star count are left over from a larger earlier puzzle, so they are
             // hidden rather than destroyed.
             for (int j = this.m_solarSystemPosList.Count; j < count; j++)
             {
-                transform.GetChild(j).gameObject.SetActive(false);
+                pointRoot.GetChild(j).gameObject.SetActive(false);
             }
         }
 
@@ -589,21 +589,21 @@ namespace EllaLio.ProjectX.Runtime.UI
             // positions.
             bool useWorldPos = objType != PuzzleGameBGUIController.PuzzleGameObj.SolarSystem;
             int objIndex = (int)objType;
-            Transform transform = this.PointRoots[objIndex];
+            Transform pointRoot = this.PointRoots[objIndex];
             int count = this.Lines[objIndex].Count;
             for (int i = 0; i < this.m_solarSystemLinkInfos.Count; i++)
             {
                 if (i >= count)
                 {
-                    GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.LineInstantiateObjs[objIndex].gameObject);
-                    gameObject.transform.SetParent(this.LineRoots[objIndex], false);
-                    this.Lines[objIndex].Add(gameObject.GetComponent<LineRenderer>());
-                    this.LineAnimates[objIndex].Add(gameObject.GetComponent<Animator>());
+                    GameObject lineObj = UnityEngine.Object.Instantiate<GameObject>(this.LineInstantiateObjs[objIndex].gameObject);
+                    lineObj.transform.SetParent(this.LineRoots[objIndex], false);
+                    this.Lines[objIndex].Add(lineObj.GetComponent<LineRenderer>());
+                    this.LineAnimates[objIndex].Add(lineObj.GetComponent<Animator>());
                 }
                 int startSolarSystemIndex = this.m_solarSystemLinkInfos[i].m_startSolarSystemIndex;
-                Vector3 startPos = useWorldPos ? transform.GetChild(startSolarSystemIndex).position : transform.GetChild(startSolarSystemIndex).localPosition;
+                Vector3 startPos = useWorldPos ? pointRoot.GetChild(startSolarSystemIndex).position : pointRoot.GetChild(startSolarSystemIndex).localPosition;
                 int endSolarSystemIndex = this.m_solarSystemLinkInfos[i].m_endSolarSystemIndex;
-                Vector3 endPos = useWorldPos ? transform.GetChild(endSolarSystemIndex).position : transform.GetChild(endSolarSystemIndex).localPosition;
+                Vector3 endPos = useWorldPos ? pointRoot.GetChild(endSolarSystemIndex).position : pointRoot.GetChild(endSolarSystemIndex).localPosition;
                 // Child indices in the point root match the link's solar-system indices, which
                 // relies on the pooling order set up in InitSolarsystemPos and SetPoint.
                 PuzzleGameBGUIController.SetLineEffect(this.LinePointLists[objIndex], useWorldPos, this.Lines[objIndex][i], startPos, endPos);

@@ -352,35 +352,35 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         void PlayTargetNoticeEffect(string targetNoticeState)
         {
-            GameObject gameObject = null;
+            GameObject effectRoot = null;
             UnityEngine.UI.TweenMain[] noticeEffectList = null;
             // Only these four states have effects. Any other name leaves every effect root
             // untouched, so an effect started earlier keeps running until OnDisable or a rebind.
             switch (targetNoticeState)
             {
                 case "EnemyNormal":
-                    gameObject = m_targetNoticeEnemyTargetEffectRoot;
+                    effectRoot = m_targetNoticeEnemyTargetEffectRoot;
                     noticeEffectList = TargetNoticeEnemyTargetEffectList;
                     break;
                 case "FriendlyNormal":
-                    gameObject = m_targetNoticeFriendlyTargetEffectRoot;
+                    effectRoot = m_targetNoticeFriendlyTargetEffectRoot;
                     noticeEffectList = TargetNoticeFriendlyTargetEffectList;
                     break;
                 case "InvestigateTarget":
-                    gameObject = m_targetNoticeInvestigateEffectRoot;
+                    effectRoot = m_targetNoticeInvestigateEffectRoot;
                     noticeEffectList = TargetNoticeInvestigateEffectList;
                     break;
                 case "TalkTarget":
-                    gameObject = m_targetNoticeTalkTargetEffectRoot;
+                    effectRoot = m_targetNoticeTalkTargetEffectRoot;
                     noticeEffectList = TargetNoticeTalkTargetEffectList;
                     break;
             }
 
-            if (gameObject != null)
+            if (effectRoot != null)
             {
-                if (!gameObject.activeSelf)
+                if (!effectRoot.activeSelf)
                 {
-                    gameObject.SetActive(true);
+                    effectRoot.SetActive(true);
                 }  
 
                 // Each tween is re-enabled and rewound, so a repeated notice replays its animation

@@ -1061,29 +1061,29 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // are hidden first.
                 this.m_threeDStarMapCtrl.HideAllGuildBuildingGo();
                 GuildBuildingInfo selectBuildingInfo = this.GetCurrSelectGuildBuildingInfo();
-                GameObject gameObject = this.m_threeDStarMapCtrl.GetGuildBuildingGo(selectBuildingInfo.m_buildingType, this.GetProperBuildLevel(selectBuildingInfo.m_level));
+                GameObject buildingGo = this.m_threeDStarMapCtrl.GetGuildBuildingGo(selectBuildingInfo.m_buildingType, this.GetProperBuildLevel(selectBuildingInfo.m_level));
 
                 // Models are created lazily from the art loaded in CollectAllDynamicResForLoad. A
                 // new one starts inactive until the camera has moved.
-                if ((UnityEngine.Object)gameObject == (UnityEngine.Object)null)
+                if ((UnityEngine.Object)buildingGo == (UnityEngine.Object)null)
                 {
                     string resPath = GuildUIHelper.GetGuildBuildingIsStarMapArtResPath(selectBuildingInfo.m_buildingType, this.GetProperBuildLevel(selectBuildingInfo.m_level));
                     UnityEngine.Object buildingArtObj = (UnityEngine.Object)null;
                     this.m_dynamicResCacheDict.TryGetValue(resPath, out buildingArtObj);
-                    gameObject = this.m_threeDStarMapCtrl.CreateGuildBuildingGo(selectBuildingInfo.m_buildingType, this.GetProperBuildLevel(selectBuildingInfo.m_level), buildingArtObj as GameObject);
-                    gameObject.SetActive(false);
-                    SpaceShipGuildBuildingController buildingController = gameObject.AddComponent<SpaceShipGuildBuildingController>();
-                    buildingController.Init(gameObject);
+                    buildingGo = this.m_threeDStarMapCtrl.CreateGuildBuildingGo(selectBuildingInfo.m_buildingType, this.GetProperBuildLevel(selectBuildingInfo.m_level), buildingArtObj as GameObject);
+                    buildingGo.SetActive(false);
+                    SpaceShipGuildBuildingController buildingController = buildingGo.AddComponent<SpaceShipGuildBuildingController>();
+                    buildingController.Init(buildingGo);
                 }
                 Vector3 localPosition = this.m_threeDStarMapCtrl.TransformFromUniversePositionTo3DScenePosition(selectBuildingInfo.m_sceneLocation);
-                gameObject.transform.localPosition = localPosition;
+                buildingGo.transform.localPosition = localPosition;
                 // The model and the shield readout appear 0.5 s later, so the camera flight starts
                 // with the system still drawn. The selection is read again inside because it may
                 // have changed within that time.
                 this.PostDelayTimeExecuteAction((Action)(() =>
                {
                    this.m_threeDStarMapCtrl.ShowAllCelestial(false);
-                   UnityUtil.SetGameObjectActive(gameObject, true);
+                   UnityUtil.SetGameObjectActive(buildingGo, true);
                    GuildBuildingInfo buildingInfo = this.GetCurrSelectGuildBuildingInfo();
                    if (buildingInfo == null)
                        return;
@@ -1103,7 +1103,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                    }
                    if (GuildUIHelper.IsGuildBuilding(buildingInfo.m_buildingType))
                        this.m_starMapForGuildUIController.ShowBuildingShieldInfo(true, shieldCurr, shieldMax, armorCurr, armorMax);
-                   SpaceShipGuildBuildingController guildBuildingCtrl = gameObject.GetComponent<SpaceShipGuildBuildingController>();
+                   SpaceShipGuildBuildingController guildBuildingCtrl = buildingGo.GetComponent<SpaceShipGuildBuildingController>();
                    GuildBattleStatus guildBattleStatus = GuildBattleStatus.BattleEnd;
                    DateTime startTime = buildingInfo.m_currStatusStartTime;
                    DateTime endTime = buildingInfo.m_currStatusEndTime;
@@ -1120,16 +1120,16 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // The camera lock and the disabled input end in OnCameraSlerpProcessEnd, which
                 // turns input back on when the flight finishes.
                 this.m_isOnCameraOnLockForFocusTarget = true;
-                this.m_currLookAtTarget3DObj = gameObject;
+                this.m_currLookAtTarget3DObj = buildingGo;
                 this.m_currLookAtTargetIndex = this.m_buildingItemSelectIndex;
                 this.EnableUIInput(false, false);
-                this.m_threeDStarMapCtrl.StartCameraLookAtBuildingGo(gameObject);
+                this.m_threeDStarMapCtrl.StartCameraLookAtBuildingGo(buildingGo);
             }
             else
             {
                 GuildBuildingInfo buildingInfo = this.GetCurrSelectGuildBuildingInfo();
-                GameObject gameObject = this.m_threeDStarMapCtrl.GetGuildBuildingGo(buildingInfo.m_buildingType, this.GetProperBuildLevel(buildingInfo.m_level));
-                SpaceShipGuildBuildingController component = gameObject.GetComponent<SpaceShipGuildBuildingController>();
+                GameObject buildingGo = this.m_threeDStarMapCtrl.GetGuildBuildingGo(buildingInfo.m_buildingType, this.GetProperBuildLevel(buildingInfo.m_level));
+                SpaceShipGuildBuildingController buildingController = buildingGo.GetComponent<SpaceShipGuildBuildingController>();
                 GuildBattleStatus guildBattleStatus = GuildBattleStatus.BattleEnd;
                 DateTime startTime = buildingInfo.m_currStatusStartTime;
                 DateTime endTime = buildingInfo.m_currStatusEndTime;
@@ -1140,7 +1140,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     startTime = new DateTime(battleInfoByInstance.CurrStatusStartTime);
                     endTime = new DateTime(battleInfoByInstance.CurrStatusEndTime);
                 }
-                component.SetGuildBuildingInfo(buildingInfo.m_status, guildBattleStatus, startTime, endTime);
+                buildingController.SetGuildBuildingInfo(buildingInfo.m_status, guildBattleStatus, startTime, endTime);
                 this.m_guildBuildingHudUIController.UpdateGuildBuildingHud(this.m_deployedBuildingInfoList, this.m_guildSolarSystemInfo, this.m_dynamicResCacheDict);
             }
         }
