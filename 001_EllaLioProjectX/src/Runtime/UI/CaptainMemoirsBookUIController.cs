@@ -64,11 +64,11 @@ namespace EllaLio.ProjectX.Runtime.UI
 			// this must run before SetMemoirBookInfo or UpdateMemoirBookCount, which use
 			// m_itemCtrl.
 			GameObject assetInContainer = GetAssetInContainer<GameObject>(CommonItemAssetPath);
-			GameObject gameObject = UnityEngine.Object.Instantiate(assetInContainer);
-			PrefabControllerCreater.CreateAllControllers(gameObject);
+			GameObject commonItemObj = UnityEngine.Object.Instantiate(assetInContainer);
+			PrefabControllerCreater.CreateAllControllers(commonItemObj);
 			// Passing false keeps the prefab's local layout instead of its world position.
-			gameObject.transform.SetParent(CommonItemUIDummy, false);
-			m_itemCtrl = gameObject.GetComponent<CommonItemIconUIController>();
+			commonItemObj.transform.SetParent(CommonItemUIDummy, false);
+			m_itemCtrl = commonItemObj.GetComponent<CommonItemIconUIController>();
 			m_itemCtrl.Init(false);
 		}
 

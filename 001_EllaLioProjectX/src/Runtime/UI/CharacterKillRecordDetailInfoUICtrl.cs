@@ -278,13 +278,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                 int addCount = itemInfoList.Count - this.m_lostItemCtrlList.Count;
                 for (int index = 0; index < addCount; ++index)
                 {
-                    GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.LostItem);
+                    GameObject lostItemObj = UnityEngine.Object.Instantiate<GameObject>(this.LostItem);
                     // Clones go under the template's parent so they sit in the same scroll content
                     // as the template row. Passing false keeps the prefab's local layout instead
                     // of its world position.
-                    gameObject.transform.SetParent(this.LostItem.transform.parent.transform, false);
-                    KillRecordDetaiLostItemInfoUICtrl component = gameObject.GetComponent<KillRecordDetaiLostItemInfoUICtrl>();
-                    this.m_lostItemCtrlList.Add(component);
+                    lostItemObj.transform.SetParent(this.LostItem.transform.parent.transform, false);
+                    KillRecordDetaiLostItemInfoUICtrl lostItemCtrl = lostItemObj.GetComponent<KillRecordDetaiLostItemInfoUICtrl>();
+                    this.m_lostItemCtrlList.Add(lostItemCtrl);
                 }
             }
             ProjectXPlayerContext gameManager = GameManager.Instance.PlayerContext as ProjectXPlayerContext;

@@ -66,13 +66,13 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             var prefab = GetAssetInContainer<GameObject>(prefabName);
 
-            var gameObject = Instantiate(prefab);
-            gameObject.transform.SetParent(transform, false);
+            var itemObj = Instantiate(prefab);
+            itemObj.transform.SetParent(transform, false);
             
             // Controllers are created after parenting, so auto-binding sees the object in its
             // final hierarchy.
-            PrefabControllerCreater.CreateAllControllers(gameObject);
-            m_currPrefab = gameObject;
+            PrefabControllerCreater.CreateAllControllers(itemObj);
+            m_currPrefab = itemObj;
             m_contentType = contentType;
             m_isSelf = isSelf;
             m_isHasChildPrefab = true;

@@ -59,12 +59,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             UnityEngine.Object @object = base.GetAssetInContainer("CaptainIconItem");
             if (@object != null)
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate(@object) as GameObject;
-                gameObject.transform.SetParent(this.CommonCaptainDummy.transform, false);
+                GameObject captainIconObj = UnityEngine.Object.Instantiate(@object) as GameObject;
+                captainIconObj.transform.SetParent(this.CommonCaptainDummy.transform, false);
                 // Controllers on the new instance are created before GetComponent, so the icon
                 // controller is already present to be fetched and set to the commander state.
-                PrefabControllerCreater.CreateAllControllers(gameObject, null);
-                this.CaptainIconCtrl = gameObject.GetComponent<CommonCaptainIconUIController>();
+                PrefabControllerCreater.CreateAllControllers(captainIconObj, null);
+                this.CaptainIconCtrl = captainIconObj.GetComponent<CommonCaptainIconUIController>();
                 this.CaptainIconCtrl.SetToCommanderUIState();
             }
         }

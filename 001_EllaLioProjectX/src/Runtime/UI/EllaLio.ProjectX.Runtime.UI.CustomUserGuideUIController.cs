@@ -107,8 +107,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 // worldPositionStays is true, so the clone keeps its on-screen position. It then
                 // overlays the original even though it has a different parent.
-                GameObject gameObject = UnityEngine.Object.Instantiate(rectTransform.gameObject, this.CustomRootTransform, true);
-                Graphic[] componentsInChildren = gameObject.GetComponentsInChildren<Graphic>();
+                GameObject clonedObj = UnityEngine.Object.Instantiate(rectTransform.gameObject, this.CustomRootTransform, true);
+                Graphic[] componentsInChildren = clonedObj.GetComponentsInChildren<Graphic>();
                 if (componentsInChildren == null)
                 {
                     return;
@@ -123,7 +123,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         graphic.raycastTarget = false;
                     }
                 }
-                LoopScrollRect[] componentsInChildren2 = gameObject.GetComponentsInChildren<LoopScrollRect>();
+                LoopScrollRect[] componentsInChildren2 = clonedObj.GetComponentsInChildren<LoopScrollRect>();
                 if (componentsInChildren2 == null)
                 {
                     return;
@@ -138,7 +138,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         loopScrollRect.enabled = false;
                     }
                 }
-                Button[] componentsInChildren3 = gameObject.GetComponentsInChildren<Button>();
+                Button[] componentsInChildren3 = clonedObj.GetComponentsInChildren<Button>();
                 if (componentsInChildren3 == null)
                 {
                     return;

@@ -96,10 +96,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             base.OnBindFiledsCompleted();
 
             GameObject obj = this.GetAssetInContainer<GameObject>("CommonItemUIPrefab");
-            GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(obj);
-            PrefabControllerCreater.CreateAllControllers(gameObject);
-            gameObject.transform.SetParent(this.ItemIconDummy, false);
-            this.m_commonItemIconCtrl = gameObject.GetComponent<CommonItemIconUIController>();
+            GameObject itemIconObj = UnityEngine.Object.Instantiate<GameObject>(obj);
+            PrefabControllerCreater.CreateAllControllers(itemIconObj);
+            itemIconObj.transform.SetParent(this.ItemIconDummy, false);
+            this.m_commonItemIconCtrl = itemIconObj.GetComponent<CommonItemIconUIController>();
             this.m_commonItemIconCtrl.Init(true);
             this.m_commonItemIconCtrl.RegisterItemClickEvent(this.OnCommonIconClick);
         }

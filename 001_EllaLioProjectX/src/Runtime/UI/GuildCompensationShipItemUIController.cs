@@ -161,10 +161,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.AutoInitLocalizedString = true;
             base.OnBindFiledsCompleted();
             GameObject assetInContainer = this.GetAssetInContainer<GameObject>("CommonItemUIPrefab");
-            GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(assetInContainer);
-            PrefabControllerCreater.CreateAllControllers(gameObject);
-            gameObject.transform.SetParent(this.ShipItemDummy, false);
-            this.m_shipItemIconCtrl = gameObject.GetComponent<CommonItemIconUIController>();
+            GameObject shipItemObj = UnityEngine.Object.Instantiate<GameObject>(assetInContainer);
+            PrefabControllerCreater.CreateAllControllers(shipItemObj);
+            shipItemObj.transform.SetParent(this.ShipItemDummy, false);
+            this.m_shipItemIconCtrl = shipItemObj.GetComponent<CommonItemIconUIController>();
             this.m_shipItemIconCtrl.Init(true);
             this.m_scrollItem = base.GetComponent<ScrollItemBaseUIController>();
         }

@@ -114,8 +114,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The item template is instantiated under ItemRoot and given to the pool as its prefab
             // before CreatePools runs, so pooled items come from a copy that has its controllers
             // built.
-            GameObject gameObject = GetAssetInContainer<GameObject>(ShipSupplementFuelAssetName);
-            GameObject itemGameObj = GameObject.Instantiate(gameObject);
+            GameObject fuelItemAsset = GetAssetInContainer<GameObject>(ShipSupplementFuelAssetName);
+            GameObject itemGameObj = GameObject.Instantiate(fuelItemAsset);
             itemGameObj.transform.SetParent(ItemRoot, false);
             PrefabControllerCreater.CreateAllControllers(itemGameObj);
             var poolInfo = EasyObjectPool.GetPoolInfoByName(ShipSupplementFuelAssetName);

@@ -45,11 +45,11 @@ namespace EllaLio.ProjectX.Runtime.UI
 			AutoInitLocalizedString = true;
 			base.OnBindFiledsCompleted();
 			GameObject assetInContainer = GetAssetInContainer<GameObject>("GuildMemerbStaffingLogItemPrefab");
-			GameObject gameObject = UnityEngine.Object.Instantiate(assetInContainer);
-			gameObject.transform.SetParent(m_itemRoot.transform, false);
-			PrefabControllerCreater.CreateAllControllers(gameObject);
+			GameObject logItemTemplate = UnityEngine.Object.Instantiate(assetInContainer);
+			logItemTemplate.transform.SetParent(m_itemRoot.transform, false);
+			PrefabControllerCreater.CreateAllControllers(logItemTemplate);
 			MarchingBytes.PoolInfo poolInfoByName = m_easyPool.GetPoolInfoByName("GuildMemerbStaffingLogItemPrefab");
-			poolInfoByName.prefab = gameObject;
+			poolInfoByName.prefab = logItemTemplate;
 			// Subscribe before CreatePools so items created while the pools are built are also
 			// wired up.
 			m_easyPool.EventOnPoolObjectCreated += OnMemberItemCreated;

@@ -68,8 +68,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public int GetStartIndex()
         {
-            GameObject gameObject = this.m_itemListScrollRect.GetFirstGameObjectInViewRect();
-            return gameObject == null ? 0 : gameObject.GetComponent<ScrollItemBaseUIController>().ItemIndex;
+            GameObject firstItemObj = this.m_itemListScrollRect.GetFirstGameObjectInViewRect();
+            return firstItemObj == null ? 0 : firstItemObj.GetComponent<ScrollItemBaseUIController>().ItemIndex;
         }
 
         public void ClearSendText()

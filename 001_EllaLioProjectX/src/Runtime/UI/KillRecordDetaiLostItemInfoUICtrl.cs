@@ -23,10 +23,10 @@ namespace EllaLio.ProjectX.Runtime.UI
       // The shared item icon prefab is instantiated under ItemDummy here, so m_commonItemCtrl
       // stays null if the asset is absent and UpdateItemInfo then skips the icon.
       GameObject asset = base.GetAssetInContainer<GameObject>("CommonItemUIPrefab");
-      GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(asset);
-      gameObject.transform.SetParent(this.ItemDummy.transform, false);
-      PrefabControllerCreater.CreateAllControllers(gameObject);
-      this.m_commonItemCtrl = gameObject.GetComponent<CommonItemIconUIController>();
+      GameObject commonItemObj = UnityEngine.Object.Instantiate<GameObject>(asset);
+      commonItemObj.transform.SetParent(this.ItemDummy.transform, false);
+      PrefabControllerCreater.CreateAllControllers(commonItemObj);
+      this.m_commonItemCtrl = commonItemObj.GetComponent<CommonItemIconUIController>();
       base.OnBindFiledsCompleted();
     }
 

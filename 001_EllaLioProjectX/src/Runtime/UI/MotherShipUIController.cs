@@ -273,11 +273,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             // UpdateTechPanelInfo keeps at the end with SetAsLastSibling.
             for (int i = 0; i < StudyingQueueingGroup.transform.childCount - 1; i++)
             {
-                GameObject gameObject = StudyingQueueingGroup.transform.GetChild(i).gameObject;
-                gameObject.gameObject.SetActive(false);
-                Text nameText = gameObject.transform.Find("NameText").gameObject.GetComponent<Text>();
-                Text valueText = gameObject.transform.Find("ValueText").gameObject.GetComponent<Text>();
-                Image progressBar = gameObject.transform.Find("ProgressBar").gameObject.GetComponent<Image>();
+                GameObject queueItemObj = StudyingQueueingGroup.transform.GetChild(i).gameObject;
+                queueItemObj.gameObject.SetActive(false);
+                Text nameText = queueItemObj.transform.Find("NameText").gameObject.GetComponent<Text>();
+                Text valueText = queueItemObj.transform.Find("ValueText").gameObject.GetComponent<Text>();
+                Image progressBar = queueItemObj.transform.Find("ProgressBar").gameObject.GetComponent<Image>();
 
                 m_techUpgradingUIItemList.Add(new Turple<Text, Text, Image>(nameText, valueText, progressBar));
             }
@@ -299,11 +299,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             // so at most five missions are shown, even though the counter shows the full count.
             for (int i = 0; i < 5; i++)
             {
-                GameObject gameObject = Instantiate(fleetItemObject) as GameObject;
-                gameObject.transform.SetParent(DelegateMissionFleetGroup.transform, false);
+                GameObject fleetItemObj = Instantiate(fleetItemObject) as GameObject;
+                fleetItemObj.transform.SetParent(DelegateMissionFleetGroup.transform, false);
 
-                PrefabControllerCreater.CreateAllControllers(gameObject);
-                DelegateMissionFleetItemUIController ctrl = gameObject.GetComponent<DelegateMissionFleetItemUIController>();
+                PrefabControllerCreater.CreateAllControllers(fleetItemObj);
+                DelegateMissionFleetItemUIController ctrl = fleetItemObj.GetComponent<DelegateMissionFleetItemUIController>();
 
                 m_delegateMissionFleetList.Add(ctrl);
                 ctrl.EventOnItemClick += OnDelegateMissionFleetItemClick;

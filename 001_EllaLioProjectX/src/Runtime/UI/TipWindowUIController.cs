@@ -42,11 +42,11 @@ namespace EllaLio.ProjectX.Runtime.UI {
             this.m_tipItemList = new List<KeyValuePair<Text, TweenMain>>();
             GameObject prefab = this.GetAssetInContainer<GameObject>("TipWindowTextItem");
             for (int j = 0; j < dummyCount; j++) {
-                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(prefab);
+                GameObject tipItemObj = UnityEngine.Object.Instantiate<GameObject>(prefab);
                 // Items start inactive so that every slot counts as free until it is first used.
-                gameObject.SetActive(false);
-                gameObject.transform.SetParent(base.transform, false);
-                KeyValuePair<Text, TweenMain> item = new KeyValuePair<Text, TweenMain>(gameObject.GetComponentInChildren<Text>(true), gameObject.GetComponentInChildren<TweenMain>(true));
+                tipItemObj.SetActive(false);
+                tipItemObj.transform.SetParent(base.transform, false);
+                KeyValuePair<Text, TweenMain> item = new KeyValuePair<Text, TweenMain>(tipItemObj.GetComponentInChildren<Text>(true), tipItemObj.GetComponentInChildren<TweenMain>(true));
                 this.m_tipItemList.Add(item);
             }
         }

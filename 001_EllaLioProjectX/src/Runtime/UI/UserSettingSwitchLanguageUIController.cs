@@ -79,10 +79,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                         // click handler.
                         if (!this.m_itemCtrls.TryGetValue(keyValuePair.Value.ID, out userSettingSwitchLanguageItemUIController))
                         {
-                            GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.m_languageItem);
-                            gameObject.transform.SetParent(this.m_content, false);
-                            PrefabControllerCreater.CreateAllControllers(gameObject);
-                            userSettingSwitchLanguageItemUIController = gameObject.GetComponent<UserSettingSwitchLanguageItemUIController>();
+                            GameObject languageItemObj = UnityEngine.Object.Instantiate<GameObject>(this.m_languageItem);
+                            languageItemObj.transform.SetParent(this.m_content, false);
+                            PrefabControllerCreater.CreateAllControllers(languageItemObj);
+                            userSettingSwitchLanguageItemUIController = languageItemObj.GetComponent<UserSettingSwitchLanguageItemUIController>();
                             userSettingSwitchLanguageItemUIController.EventOnLanguageItemClick += new Action<LanguageType>(this.OnLanguageItemClick);
                             // Sharing one ToggleGroup keeps at most one language checked at a
                             // time.
