@@ -154,9 +154,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override List<string> CollectAllDynamicResForLoad()
         {
-            List<string> list = new List<string>();
-            GuildUIHelper.GetAllRegionResources(list);
-            return list;
+            List<string> resPathList = new List<string>();
+            GuildUIHelper.GetAllRegionResources(resPathList);
+            return resPathList;
         }
 
         private AllianceInfo AllianceInfo

@@ -230,7 +230,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         protected override List<string> CollectAllDynamicResForLoad()
         {
-            List<string> list = new List<string>();
+            List<string> resPathList = new List<string>();
             switch (base.m_currMode)
             {
                 case "Kill":
@@ -240,7 +240,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         string itemIconResFullPath = ClientStoreItemBaseHelper.GetItemIconResFullPath(StoreItemType.StoreItemType_Ship, shipId);
                         if (!string.IsNullOrEmpty(itemIconResFullPath))
                         {
-                            list.Add(itemIconResFullPath);
+                            resPathList.Add(itemIconResFullPath);
                         }
                     }
                     break;
@@ -251,13 +251,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                         string itemIconResFullPath = ClientStoreItemBaseHelper.GetItemIconResFullPath(StoreItemType.StoreItemType_Ship, shipId);
                         if (!string.IsNullOrEmpty(itemIconResFullPath))
                         {
-                            list.Add(itemIconResFullPath);
+                            resPathList.Add(itemIconResFullPath);
                         }
                     }
                     break;
             }
-            StoreItemUIHelper.CollectCommonItemIconCommonResPath(list);
-            return list;
+            StoreItemUIHelper.CollectCommonItemIconCommonResPath(resPathList);
+            return resPathList;
         }
 
         /// <summary>

@@ -278,19 +278,19 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override List<string> CollectAllDynamicResForLoad()
         {
-            List<string> list = new List<string>();
+            List<string> resPathList = new List<string>();
             if (m_guildBasicInfo != null)
             {
-                GuildUIHelper.GetLogoResByLogoInfo(m_guildBasicInfo.m_logoInfo, list);
+                GuildUIHelper.GetLogoResByLogoInfo(m_guildBasicInfo.m_logoInfo, resPathList);
                 // The alliance logo is requested only when an alliance exists. UpdateView draws it
                 // from the same cache under the same condition.
                 if (m_guildBasicInfo.m_allianceId != 0)
                 {
-                    GuildUIHelper.GetLogoResByLogoInfo(m_guildBasicInfo.m_allianceLogo, list);
+                    GuildUIHelper.GetLogoResByLogoInfo(m_guildBasicInfo.m_allianceLogo, resPathList);
                 }
             }
 
-            return list;
+            return resPathList;
         }
 
         protected override void InitAllUIControllers()

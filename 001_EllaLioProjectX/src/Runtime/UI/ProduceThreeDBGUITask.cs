@@ -333,21 +333,21 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // The console prefab for the current mode is always requested, because
             // InitAllUIControllers looks it up by that path.
-            List<string> list = new List<string>();
+            List<string> resPathList = new List<string>();
             if (m_isGuildMode)
             {
-                list.Add(ProduceConsoleModelPathForGuild);
+                resPathList.Add(ProduceConsoleModelPathForGuild);
             }
             else
             {
-                list.Add(ProduceConsoleModelPath);
+                resPathList.Add(ProduceConsoleModelPath);
             }
             // An empty path means there is no product icon to load.
             if (!string.IsNullOrEmpty(m_spritePath))
             {
-                list.Add(m_spritePath);
+                resPathList.Add(m_spritePath);
             }
-            return list;
+            return resPathList;
         }
 
         protected override void UpdateView()

@@ -129,16 +129,16 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         protected override List<string> CollectAllDynamicResForLoad()
         {
-            List<string> list = new List<string>();
+            List<string> resPathList = new List<string>();
 
             if (m_currPipeLineCtx.m_isInitPipeLine)
-                StoreItemUIHelper.CollectCommonItemIconCommonResPath(list);
+                StoreItemUIHelper.CollectCommonItemIconCommonResPath(resPathList);
             var setting = ConfigDataLoader.GetAllConfigDataSailReportEventSetting();
             foreach (var settingInfo in setting)
             {
                 var resPath = CommonLogicUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/FunUIImages/ActivityImage/", settingInfo.Value.BgImage);
-                if (!list.Contains(resPath))
-                    list.Add(resPath);
+                if (!resPathList.Contains(resPath))
+                    resPathList.Add(resPath);
             }
             // A chat report with no gather list falls through to the player's own gather items.
             if (CurrentIntent is UIIntentCustom intent)
@@ -150,8 +150,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         var itemConfigInfo = ClientStoreItemBaseHelper.GetItemConfigData(gather.m_itemType, gather.m_id);
                         string path = ClientStoreItemBaseHelper.GetItemIconResFullPathWithConfigInfo(gather.m_itemType, itemConfigInfo);
-                        if (!list.Contains(path))
-                            list.Add(path);
+                        if (!resPathList.Contains(path))
+                            resPathList.Add(path);
                     }
                 }
                 else if (m_player.GetLBSailReport().GetSailGatherItems() != null)
@@ -160,12 +160,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         var itemConfigInfo = ClientStoreItemBaseHelper.GetItemConfigData(item.m_type, item.m_configId);
                         string path = ClientStoreItemBaseHelper.GetItemIconResFullPathWithConfigInfo(item.m_type, itemConfigInfo);
-                        if (!list.Contains(path))
-                            list.Add(path);
+                        if (!resPathList.Contains(path))
+                            resPathList.Add(path);
                     }
                 }
             }
-            return list;
+            return resPathList;
         }
 
         /// <summary>

@@ -136,17 +136,17 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override List<string> CollectAllDynamicResForLoad()
         {
-            List<string> list = new List<string>();
+            List<string> resPathList = new List<string>();
             foreach (VirtualBuffDesc virtualBuffDescraction in m_virtualBuffDescs)
             {
                 // Bonuses sharing an icon load it once; an icon path of null would still be added
                 // once.
-                if (!list.Contains(virtualBuffDescraction.m_bufIconPath))
+                if (!resPathList.Contains(virtualBuffDescraction.m_bufIconPath))
                 {
-                    list.Add(virtualBuffDescraction.m_bufIconPath);
+                    resPathList.Add(virtualBuffDescraction.m_bufIconPath);
                 }
             }
-            return list;
+            return resPathList;
         }
 
         protected override bool IsNeedLoadDynamicRes()
