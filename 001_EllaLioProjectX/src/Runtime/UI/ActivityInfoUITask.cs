@@ -804,8 +804,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 							// non-currency reward, no tip is shown while the player is in space.
 							if (info.ItemType == StoreItemType.StoreItemType_Currency)
 							{
-								string arg = string.Format("{0}  {1}", StringFormatUtil.GetCurrencyTypeName((CurrencyType)info.ConfigId), info.Count);
-								TipWindowUITask.ShowTipWindow(string.Format(stringInStringTableWithId, arg));
+								string rewardText = string.Format("{0}  {1}", StringFormatUtil.GetCurrencyTypeName((CurrencyType)info.ConfigId), info.Count);
+								TipWindowUITask.ShowTipWindow(string.Format(stringInStringTableWithId, rewardText));
 							}
 							else if (!PlayerCtx.GetLBCharacter().IsInSpace())
 							{

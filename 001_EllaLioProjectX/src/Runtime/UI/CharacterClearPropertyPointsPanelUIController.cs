@@ -30,12 +30,12 @@ namespace EllaLio.ProjectX.Runtime.UI
     {
       // The format string receives the item name as {0} and the held count as {1}; a count of zero
       // or less uses the "less than" text.
-      string text = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_CharacterClearItemLessThan, new object[0]);
+      string tipText = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_CharacterClearItemLessThan, new object[0]);
       if (count > 0)
       {
-        text = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_CharacterClearItemGreaterThan, new object[0]);
+        tipText = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_CharacterClearItemGreaterThan, new object[0]);
       }
-      this.m_itemNameText.text = string.Format(text, itemName, count);
+      this.m_itemNameText.text = string.Format(tipText, itemName, count);
     }
 
     public void SetClearPropertyPointCount(int count)

@@ -128,8 +128,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 VoiceTextStateCtrl.SetToUIStateExtra(StateClose, false, true);
                 return;
             }
-            string text = TranslateManager.Instance.GetAudio2StringResult(voice.m_audioMd5);
-            if (string.IsNullOrEmpty(text))
+            string translatedText = TranslateManager.Instance.GetAudio2StringResult(voice.m_audioMd5);
+            if (string.IsNullOrEmpty(translatedText))
             {
                 VoiceTextStateCtrl.SetToUIStateExtra(StateClose, false, true);
                 return;
@@ -138,17 +138,17 @@ namespace EllaLio.ProjectX.Runtime.UI
             bool showTranslate = voice.m_showTranslate;
             if (showTranslate)
             {
-                string translated = TranslateManager.Instance.GetTranslateString(text);
+                string translated = TranslateManager.Instance.GetTranslateString(translatedText);
                 if (string.IsNullOrEmpty(translated))
                 {
                     showTranslate = false;
                 }
                 else
                 {
-                    text = translated;
+                    translatedText = translated;
                 }
             }
-            VoiceText.text = text;
+            VoiceText.text = translatedText;
             TranslateButton.gameObject.SetActive(!isSelf);
             TranslateButtonText.text = StringFormatUtil.GetStringInStringTableWithId(
                 showTranslate ? StringTableId.StringTableId_TranslateColseText : StringTableId.StringTableId_TranslateText);

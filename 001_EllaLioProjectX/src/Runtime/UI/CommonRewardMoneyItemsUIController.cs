@@ -181,11 +181,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                     DigitFormatUtil.DigitFormatType.Abbreviation), currentCount >= condInfo.P3
                     ? m_greenColor : m_redColor);
 
-                    string text = string.Format("{0}/{1}", prefix,
+                    string countText = string.Format("{0}/{1}", prefix,
                         StringFormatUtil.ConvertCountToUnitString(condInfo.P3, DigitFormatUtil.DigitFormatType.Abbreviation));
 
                     var itemConfig = EllaLio.ProjectX.Common.Client.ClientStoreItemBaseHelper.GetItemConfigData(type, condInfo.P2);
-                    CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(type, itemConfig, false, false, ctrl, resDict, text);
+                    CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(type, itemConfig, false, false, ctrl, resDict, countText);
 
                     ++index;
                 }

@@ -135,15 +135,15 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected void OnAnimationEvent_PlayAudio(object obj)
         {
-            string str = obj as string;
-            if (string.IsNullOrEmpty(str))
+            string audioEventParam = obj as string;
+            if (string.IsNullOrEmpty(audioEventParam))
             {
                 return;
             }
 
             // The payload must be "Kind|name", for example "BG|track" or "Sound|clip". Anything
             // without exactly one '|' is ignored.
-            string[] str_array = str.Split('|');
+            string[] str_array = audioEventParam.Split('|');
             if(str_array.Length!=2)
             {
                 return;

@@ -631,9 +631,9 @@ namespace EllaLio.ProjectX.Runtime.UI
           // from the string table must take a single argument.
           foreach (var rewardItem in netTask.RewardList)
           {
-            string str = string.Format(bePickUpStr, SolarSystemUIHelper.GetDropBoxItemDescStr(rewardItem.m_type, rewardItem.m_configId, rewardItem.m_count));
-            TipWindowUITask.ShowTipWindow(str);
-            ChatUIHelper.AddMsgToChat(str, EllaLio.ProjectX.Common.ChatChannel.Sys);
+            string pickUpMsg = string.Format(bePickUpStr, SolarSystemUIHelper.GetDropBoxItemDescStr(rewardItem.m_type, rewardItem.m_configId, rewardItem.m_count));
+            TipWindowUITask.ShowTipWindow(pickUpMsg);
+            ChatUIHelper.AddMsgToChat(pickUpMsg, EllaLio.ProjectX.Common.ChatChannel.Sys);
           }
         }
         else

@@ -102,13 +102,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             // clock does not skew the "ago" text.
             TimeSpan elapsed = playerContext.GetCurrServerTime() - regTime;
             string timeStr = StringFormatUtil.GetTimeSpanMaxUnitString(elapsed);
-            string text;
+            string applyTimeText;
             // An empty result means the span is too short for any unit, so the "just now" string
             // is shown instead.
             if (string.IsNullOrEmpty(timeStr))
             {
                 string justTimeKey = CommonLogicUtil.GetStringKeyInStringTableWithId(StringTableId.StringTableId_JustTime);
-                text = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(justTimeKey);
+                applyTimeText = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(justTimeKey);
             }
             else
             {
@@ -116,9 +116,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                 string before = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(beforeKey);
                 // The unit text comes first, then the localized "before" suffix, with no space
                 // between them.
-                text = string.Format("{0}{1}", timeStr, before);
+                applyTimeText = string.Format("{0}{1}", timeStr, before);
             }
-            m_regTime.text = text;
+            m_regTime.text = applyTimeText;
         }
 
         /// <summary>

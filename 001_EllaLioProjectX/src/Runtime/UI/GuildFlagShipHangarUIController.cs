@@ -31,8 +31,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public bool CheckShipRenameLegal()
         {
-            string text = this.ShipRenameInputField.text;
-            return !string.IsNullOrEmpty(text);
+            string newShipName = this.ShipRenameInputField.text;
+            return !string.IsNullOrEmpty(newShipName);
         }
 
         public string GetShipRenameStr()

@@ -139,26 +139,26 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // Elapsed time since the member was last seen, taken from server time rather than
                 // the device clock.
                 TimeSpan span = currServerTime - lastOnlineTime;
-                string text = string.Empty;
+                string offlineTimeText = string.Empty;
                 StringTableId strId = StringTableId.StringTableId_Before;
                 string beforeKey = CommonLogicUtil.GetStringKeyInStringTableWithId(strId);
                 string beforeText = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(beforeKey);
-                text = StringFormatUtil.GetTimeSpanMaxUnitString(span);
+                offlineTimeText = StringFormatUtil.GetTimeSpanMaxUnitString(span);
                 // An empty string from the time formatter is shown as the just-now text instead of
                 // an elapsed time.
-                if (string.IsNullOrEmpty(text))
+                if (string.IsNullOrEmpty(offlineTimeText))
                 {
                     StringTableId justTimeId = StringTableId.StringTableId_JustTime;
                     string justTimeKey = CommonLogicUtil.GetStringKeyInStringTableWithId(justTimeId);
-                    text = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(justTimeKey);
+                    offlineTimeText = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(justTimeKey);
                 }
                 else
                 {
                     // The largest time unit is followed by the localised suffix, for example the
                     // unit string then the before text.
-                    text = string.Format("{0}{1}", text, beforeText);
+                    offlineTimeText = string.Format("{0}{1}", offlineTimeText, beforeText);
                 }
-                this.m_textState.text = text;
+                this.m_textState.text = offlineTimeText;
             }
         }
 

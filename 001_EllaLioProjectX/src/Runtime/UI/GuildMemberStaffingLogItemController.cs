@@ -141,22 +141,22 @@ namespace EllaLio.ProjectX.Runtime.UI
 			{
 				TimeSpan timeSpan = projectXPlayerContext.GetCurrServerTime() - regTime;
 				string timeSpanMaxUnitString = StringFormatUtil.GetTimeSpanMaxUnitString(timeSpan);
-				string text;
+				string logTimeText;
 				// An empty max-unit string is treated as too recent to show a unit, so a "just
 				// now" text is used instead.
 				if (string.IsNullOrEmpty(timeSpanMaxUnitString))
 				{
 					string stringKeyInStringTableWithId = CommonLogicUtil.GetStringKeyInStringTableWithId(StringTableId.StringTableId_JustTime);
-					text = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(stringKeyInStringTableWithId);
+					logTimeText = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(stringKeyInStringTableWithId);
 				}
 				else
 				{
 					string beforeStringKey = CommonLogicUtil.GetStringKeyInStringTableWithId(StringTableId.StringTableId_Before);
 					string stringInDefaultStringTable = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(beforeStringKey);
 					// The unit string comes first, followed by the "before" suffix.
-					text = $"{timeSpanMaxUnitString}{stringInDefaultStringTable}";
+					logTimeText = $"{timeSpanMaxUnitString}{stringInDefaultStringTable}";
 				}
-				m_time.text = text;
+				m_time.text = logTimeText;
 			}
 		}
 

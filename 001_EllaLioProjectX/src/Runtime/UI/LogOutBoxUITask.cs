@@ -311,7 +311,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private string GetLogoutTime(bool refresh = false)
         {
        
-            string str = string.Empty;
+            string logoutTime = string.Empty;
             if (refresh)
             {
                 // Discards the previous lock end time before recomputing; if the ship has no PVP
@@ -324,11 +324,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // With a combat lock, the shown time is lock end plus the disconnect timeout minus
                 // now; e.g. lock ends in 30000 ms and timeout is 60000 ms, so 90 seconds are
                 // shown. Without a lock only the timeout itself is shown.
-                str = (pveOutTime.HasValue ? StringFormatUtil.FormatCoolDownTimeString(this.m_pveOutTime.Value.AddMilliseconds((double)this.PlayerCtx.m_disconnectTimeoutTime) - Timer.m_currTime) : StringFormatUtil.FormatCoolDownTimeString(TimeSpan.FromMilliseconds(this.PlayerCtx.m_disconnectTimeoutTime)));
+                logoutTime = (pveOutTime.HasValue ? StringFormatUtil.FormatCoolDownTimeString(this.m_pveOutTime.Value.AddMilliseconds((double)this.PlayerCtx.m_disconnectTimeoutTime) - Timer.m_currTime) : StringFormatUtil.FormatCoolDownTimeString(TimeSpan.FromMilliseconds(this.PlayerCtx.m_disconnectTimeoutTime)));
             }
             else
-                str = StringFormatUtil.FormatCoolDownTimeString(new TimeSpan?((this.m_pveOutTime.HasValue ? new TimeSpan?(this.m_pveOutTime.GetValueOrDefault() - Timer.m_currTime) : new TimeSpan?()).Value + TimeSpan.FromMilliseconds((double)this.PlayerCtx.m_disconnectTimeoutTime)).Value);
-            return str;
+                logoutTime = StringFormatUtil.FormatCoolDownTimeString(new TimeSpan?((this.m_pveOutTime.HasValue ? new TimeSpan?(this.m_pveOutTime.GetValueOrDefault() - Timer.m_currTime) : new TimeSpan?()).Value + TimeSpan.FromMilliseconds((double)this.PlayerCtx.m_disconnectTimeoutTime)).Value);
+            return logoutTime;
         }
 
         private string GetFlagShipAutoPackTime()

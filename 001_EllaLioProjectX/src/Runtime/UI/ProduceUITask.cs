@@ -1136,9 +1136,9 @@ namespace EllaLio.ProjectX.Runtime.UI {
           if (stopResult == 0) { //确认成功
             if (tmpTask.ProducedItem != null) {
               string tmpStr = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PickDropBoxItemSuccess);
-              string str = string.Format(tmpStr, SolarSystemUIHelper.GetDropBoxItemDescStr(tmpTask.ProducedItem.m_type,
+              string producedMsg = string.Format(tmpStr, SolarSystemUIHelper.GetDropBoxItemDescStr(tmpTask.ProducedItem.m_type,
                 tmpTask.ProducedItem.m_configId, tmpTask.ProducedItem.m_count));
-              TipWindowUITask.ShowTipWindow(str);
+              TipWindowUITask.ShowTipWindow(producedMsg);
             }
 
             // 强制刷新

@@ -56,8 +56,8 @@ namespace EllaLio.ProjectX.Runtime.UI {
 				new List<KeyValuePair<string, bool>>();
 			
 			for (int i = 0; i < criticalStrList.Count; i++) {
-				string str = criticalStrList[i];
-				int index = completeStr.IndexOf(str);
+				string criticalStr = criticalStrList[i];
+				int index = completeStr.IndexOf(criticalStr);
 				// If the phrase starts at index 0, there is no plain text before it, so only the
 				// highlighted entry is added.
 				if (index > 0) {
@@ -65,15 +65,15 @@ namespace EllaLio.ProjectX.Runtime.UI {
 						new KeyValuePair<string, bool>(
 							completeStr.Substring(0, index), false));
 					splitCompleteStrList.Add(
-						new KeyValuePair<string, bool>(str, true));
+						new KeyValuePair<string, bool>(criticalStr, true));
 				} else {
 					splitCompleteStrList.Add(
-						new KeyValuePair<string, bool>(str, true));
+						new KeyValuePair<string, bool>(criticalStr, true));
 				}
 				// Keeps only the text after the matched phrase, so later phrases are searched in
 				// what remains. Example: "Kill 3 wolves" with ["wolves"] gives index 7, plain
 				// "Kill 3 ", highlighted "wolves", remainder "".
-				completeStr = completeStr.Substring(index + str.Length);
+				completeStr = completeStr.Substring(index + criticalStr.Length);
 			}
 
 			// With no highlighted phrase, the whole text is shown as one plain entry; otherwise

@@ -57,8 +57,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // "3/2".
                 var isEnough = item.GetItemCount() >= totalNeedCount;
                 string color = isEnough ? "18D219FF" : "D21818FF";
-                string str = string.Format("<color=#{0}>{1}</color><color=#FFFFFFFF>/{2}</color>", color, item.GetItemCount(), needCount);
-                NumberText.text = str;
+                string countText = string.Format("<color=#{0}>{1}</color><color=#FFFFFFFF>/{2}</color>", color, item.GetItemCount(), needCount);
+                NumberText.text = countText;
                 NumberText.gameObject.SetActive(true);
             }
             else

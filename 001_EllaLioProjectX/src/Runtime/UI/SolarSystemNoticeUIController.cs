@@ -288,20 +288,20 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             int stringTableId = 423;
             string key = configDataLoader.GetConfigDataStringTable(stringTableId).ValueStrKey;
-            string str = stringTableManager.GetStringInDefaultStringTable(key);
-            this.WingShipLeaveStationText.text = str;
+            string noticeText = stringTableManager.GetStringInDefaultStringTable(key);
+            this.WingShipLeaveStationText.text = noticeText;
             stringTableId = 424;
             key = configDataLoader.GetConfigDataStringTable(stringTableId).ValueStrKey;
-            str = stringTableManager.GetStringInDefaultStringTable(key);
-            this.WingShipArrivedText.text = str;
+            noticeText = stringTableManager.GetStringInDefaultStringTable(key);
+            this.WingShipArrivedText.text = noticeText;
             stringTableId = 425;
             key = configDataLoader.GetConfigDataStringTable(stringTableId).ValueStrKey;
-            str = stringTableManager.GetStringInDefaultStringTable(key);
-            this.WingShipDestroyText.text = str;
+            noticeText = stringTableManager.GetStringInDefaultStringTable(key);
+            this.WingShipDestroyText.text = noticeText;
             stringTableId = 426;
             key = configDataLoader.GetConfigDataStringTable(stringTableId).ValueStrKey;
-            str = stringTableManager.GetStringInDefaultStringTable(key);
-            this.WingShipEvacuateText.text = str;
+            noticeText = stringTableManager.GetStringInDefaultStringTable(key);
+            this.WingShipEvacuateText.text = noticeText;
         }
 
         private void OnQuestCompleteAnimFinished()
@@ -390,16 +390,16 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public bool IsNeedGetNextAnnouncement()
         {
-            string text = AnnouncementText.text;
-            if (string.IsNullOrEmpty(text))
+            string announcement = AnnouncementText.text;
+            if (string.IsNullOrEmpty(announcement))
                 return true;
 
             int countVisible = AnnouncementText.cachedTextGenerator.characterCountVisible;
             if (countVisible < 0)
                 return false;
-            if(countVisible < text.Length)
+            if(countVisible < announcement.Length)
             {
-                AnnouncementText.text = text.Substring(countVisible);
+                AnnouncementText.text = announcement.Substring(countVisible);
                 return false;
             }
             return true;

@@ -69,8 +69,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 if (clientLoader != null)
                 {
                     var valueKey = clientLoader.GetConfigDataStringTable((int)StringTableId.StringTableId_LocationIsHere).ValueStrKey;
-                    string text = stringTableManager.GetStringInDefaultStringTable(valueKey);
-                    TipWindowUITask.ShowTipWindow(text);
+                    string tipText = stringTableManager.GetStringInDefaultStringTable(valueKey);
+                    TipWindowUITask.ShowTipWindow(tipText);
                 }
             }
             else

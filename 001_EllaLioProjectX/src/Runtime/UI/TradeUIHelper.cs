@@ -146,8 +146,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The string-table entry is used as a format pattern, with the system name substituted
             // at {0}.
             string tradePortString = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_GuildTradePortName);
-            string str = string.Format(tradePortString, solarSystemName);
-            return str;
+            string tradePortText = string.Format(tradePortString, solarSystemName);
+            return tradePortText;
         }
 
         /// <summary>

@@ -17,10 +17,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             foreach (Dropdown.OptionData option in dropDown.options)
             {
-                string str = ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(option.text);
-                if (!string.IsNullOrEmpty(str))
+                string localizedText = ZendaNex.Runtime.GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(option.text);
+                if (!string.IsNullOrEmpty(localizedText))
                 {
-                    option.text = str;
+                    option.text = localizedText;
                 }
             }
         }
