@@ -539,8 +539,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Only the cells that exist at the moment are visited. Cells that are off-screen and
             // pooled pick up their state again when they are next filled.
-            List<GameObject> list = this.m_scrollRect.GetAllGameObjectListInContext();
-            foreach (var item in list)
+            List<GameObject> itemObjList = this.m_scrollRect.GetAllGameObjectListInContext();
+            foreach (var item in itemObjList)
             {
                 // Here the state controller is taken from the item's root object, while the click
                 // handler uses m_faceCtrl. Both must point to the same state set for the clear to
@@ -556,8 +556,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public void SetFaceItemSelectState(int resId)
         {
-            List<GameObject> list = this.m_scrollRect.GetAllGameObjectListInContext();
-            foreach (var item in list)
+            List<GameObject> itemObjList = this.m_scrollRect.GetAllGameObjectListInContext();
+            foreach (var item in itemObjList)
             {
                 var itemCtrl = item.gameObject.GetComponent<FaceListItemUIController>();
                 if (itemCtrl.m_resId == resId)

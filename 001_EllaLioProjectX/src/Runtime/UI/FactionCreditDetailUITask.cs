@@ -743,11 +743,11 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private void ClearFactionLevelToNpcInfo()
         {
-          foreach (Dictionary<FactionCreditLevel, List<ConfigDataFactionCreditNpcInfo>> dictionary in this.m_NpcInfoByFactionIDAndCreditLevel.Values)
+          foreach (Dictionary<FactionCreditLevel, List<ConfigDataFactionCreditNpcInfo>> npcInfoByLevel in this.m_NpcInfoByFactionIDAndCreditLevel.Values)
           {
-            foreach (List<ConfigDataFactionCreditNpcInfo> configDataFactionCreditNpcInfoList in dictionary.Values)
+            foreach (List<ConfigDataFactionCreditNpcInfo> configDataFactionCreditNpcInfoList in npcInfoByLevel.Values)
               configDataFactionCreditNpcInfoList.Clear();
-            dictionary.Clear();
+            npcInfoByLevel.Clear();
           }
           this.m_NpcInfoByFactionIDAndCreditLevel.Clear();
         }

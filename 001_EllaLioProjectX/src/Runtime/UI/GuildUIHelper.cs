@@ -1505,7 +1505,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static List<ILBStoreItemClient> GetGuildFilteredItemList(
             List<Func<ILBStoreItemClient, bool>> filterlist)
         {
-            List<ILBStoreItemClient> list = new List<ILBStoreItemClient>();
+            List<ILBStoreItemClient> guildItemList = new List<ILBStoreItemClient>();
             var logicBlock = (LogicBlockGuildClient)PlayerCtx.GetLBGuild();
             var lbGuildItemList = logicBlock.GetGuildItemStoreInfo();
             foreach (var lbItem in lbGuildItemList)
@@ -1532,10 +1532,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                     continue;
                 }
 
-                list.Add(lbItem as ILBStoreItemClient);
+                guildItemList.Add(lbItem as ILBStoreItemClient);
             }
 
-            return list;
+            return guildItemList;
         }
 
         public static void TryLockingGuildFlagShipHangar(bool needConfirm, Action<bool> onEnd)

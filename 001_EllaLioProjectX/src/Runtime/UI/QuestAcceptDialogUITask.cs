@@ -890,8 +890,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                         return;
                     }
 
-                    List<VirtualBuffDesc> list = StartVirtualBuffDetailUITask(configData);
-                    ((QuestDetailUIController)ctrl).SetQuestReward(configData, m_dynamicResCacheDict, list, level);
+                    List<VirtualBuffDesc> virtualBuffList = StartVirtualBuffDetailUITask(configData);
+                    ((QuestDetailUIController)ctrl).SetQuestReward(configData, m_dynamicResCacheDict, virtualBuffList, level);
                 };
                 task.Start();
             }
@@ -1251,12 +1251,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         List<VirtualBuffDesc> StartVirtualBuffDetailUITask(ConfigDataQuestInfo questConfigInfo)
         {
-            List<VirtualBuffDesc> list = ((LogicBlockQuestClient)PlayerCtx.GetLBQuest())
+            List<VirtualBuffDesc> virtualBuffList = ((LogicBlockQuestClient)PlayerCtx.GetLBQuest())
                 .GetVirtualBuffsInfluenceToUnacceptedQuest(questConfigInfo);
 
-            if(list != null) VirtualBuffDetailUITask.StartSolarSystemBuffDetailUITask(list,
+            if(virtualBuffList != null) VirtualBuffDetailUITask.StartSolarSystemBuffDetailUITask(virtualBuffList,
                 "UnAccpetQuest", VirtualBuffDetailUITask.m_defultPos);
-            return list;
+            return virtualBuffList;
         }
 
         /// <summary>

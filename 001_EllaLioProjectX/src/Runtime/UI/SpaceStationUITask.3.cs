@@ -301,11 +301,11 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 }
 
                 var guildClient = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
-                    List<GuildFlagShipOptLogInfo> list = guildClient.GetGuildFlagShipOptLogInfoList();
+                    List<GuildFlagShipOptLogInfo> optLogList = guildClient.GetGuildFlagShipOptLogInfoList();
                 // The list is read again here because the reply handler has refreshed it since the
                 // request was built. An empty result shows a tip instead of opening an empty log
                 // screen.
-                if (list.Count == 0)
+                if (optLogList.Count == 0)
                 {
                     TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.GuildFlagshipLogNull, false);
                     return;
