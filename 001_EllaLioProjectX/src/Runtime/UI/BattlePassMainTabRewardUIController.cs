@@ -283,10 +283,10 @@ namespace EllaLio.ProjectX.Runtime.UI
       // Only reward cells are wired up. Objects from other pools, if there are any, are ignored.
       if (!(poolName == "BattlePassRewardItemUIPrefab"))
         return;
-      BattlePassRewardItemUIController component = item.GetComponent<BattlePassRewardItemUIController>();
-      component.Init(true);
-      component.RegisterItemNeedFillEvent(new Action<UIControllerBase>(this.OnTablRewardItemFill));
-      component.OnEventRewardIconItemClick += new EllaLio.ProjectX.Common.Action<BattlePassRewardItemUIController, CommonItemIconUIController, int, bool, QuestRewardInfo>(this.OnTablRewardItemClick);
+      BattlePassRewardItemUIController rewardItemCtrl = item.GetComponent<BattlePassRewardItemUIController>();
+      rewardItemCtrl.Init(true);
+      rewardItemCtrl.RegisterItemNeedFillEvent(new Action<UIControllerBase>(this.OnTablRewardItemFill));
+      rewardItemCtrl.OnEventRewardIconItemClick += new EllaLio.ProjectX.Common.Action<BattlePassRewardItemUIController, CommonItemIconUIController, int, bool, QuestRewardInfo>(this.OnTablRewardItemClick);
     }
 
     public void ClearChooseFlag()

@@ -51,10 +51,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.m_itemStoreListUICtrl.ShowItemTypeToggleGroup(false, false);
             // The size descriptor is optional; without it the list keeps the prefab's default item
             // size.
-            ItemStoreListSizeDesc component = this.m_itemStoreListRoot.GetComponent<ItemStoreListSizeDesc>();
-            if (component != null)
+            ItemStoreListSizeDesc sizeDesc = this.m_itemStoreListRoot.GetComponent<ItemStoreListSizeDesc>();
+            if (sizeDesc != null)
             {
-                this.m_itemStoreListUICtrl.InitItemListSize(component);
+                this.m_itemStoreListUICtrl.InitItemListSize(sizeDesc);
             }
             GameObject go = this.GetAssetInContainer<GameObject>("CharacterChipInfoItemUIPrefab");
             GameObject selectedChipInfoObj = UnityEngine.Object.Instantiate<GameObject>(go);

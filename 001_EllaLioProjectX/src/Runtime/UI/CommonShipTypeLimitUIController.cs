@@ -105,18 +105,18 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // untouched.
                 if (shipTypeIcon != null)
                 {
-                    CommonUIStateController component = shipTypeIcon.GetComponent<CommonUIStateController>();
-                    if (component != null)
+                    CommonUIStateController iconStateCtrl = shipTypeIcon.GetComponent<CommonUIStateController>();
+                    if (iconStateCtrl != null)
                     {
                         // Tests the same bit that SetAllowShipTypeList set for this type.
                         int shipTypeBit = ((int) 1) << ((int) this.m_shipTypeEnumValueArray[i]);
                         if ((((int) this.m_currShipTypeLimitFlag) & shipTypeBit) == 0)
                         {
-                            component.SetToUIStateExtra("NotAllowIn", false, true, null);
+                            iconStateCtrl.SetToUIStateExtra("NotAllowIn", false, true, null);
                         }
                         else
                         {
-                            component.SetToUIStateExtra("AllowIn", false, true, null);
+                            iconStateCtrl.SetToUIStateExtra("AllowIn", false, true, null);
                         }
                     }
                 }

@@ -510,13 +510,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             else
             {
                 PrefabControllerCreater.CreateAllControllers(obj);
-                CreateOrSearchGuildItemUIController component = obj.GetComponent<CreateOrSearchGuildItemUIController>();
+                CreateOrSearchGuildItemUIController guildItemCtrl = obj.GetComponent<CreateOrSearchGuildItemUIController>();
                 // A pooled object without an item controller is logged and never filled, so its
                 // cell stays empty.
-                if (component != null)
+                if (guildItemCtrl != null)
                 {
-                    component.Init();
-                    component.RegisterItemNeedFillEvent(new Action<UIControllerBase>(this.ItemFillEvent));
+                    guildItemCtrl.Init();
+                    guildItemCtrl.RegisterItemNeedFillEvent(new Action<UIControllerBase>(this.ItemFillEvent));
                 }
                 else
                 {
@@ -646,10 +646,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             else
             {
                 // Text without a localization helper is left unchanged.
-                UITextLocalizationHelper component = text.GetComponent<UITextLocalizationHelper>();
-                if (component != null)
+                UITextLocalizationHelper localizationHelper = text.GetComponent<UITextLocalizationHelper>();
+                if (localizationHelper != null)
                 {
-                    component.LoadLocatizedString();
+                    localizationHelper.LoadLocatizedString();
                 }
             }
         }

@@ -1014,10 +1014,10 @@ namespace EllaLio.ProjectX.Runtime.UI
           List<GameObject> contextInListByGameObject = this.m_mainCtrl.LoopScrollView.GetActiveGameObjectListInContext((List<GameObject>) null);
           for (int index = 0; index < contextInListByGameObject.Count; ++index)
           {
-            FactionCreditNpcInfoMenuItemUIController component = contextInListByGameObject[index].GetComponent<FactionCreditNpcInfoMenuItemUIController>();
-            if (component.GetItemIndex() == this.m_mainCtrl.GetChooseFlagItemIndex(FactionCreditLevel.FactionCreditLevel_Neutral))
+            FactionCreditNpcInfoMenuItemUIController npcMenuItemCtrl = contextInListByGameObject[index].GetComponent<FactionCreditNpcInfoMenuItemUIController>();
+            if (npcMenuItemCtrl.GetItemIndex() == this.m_mainCtrl.GetChooseFlagItemIndex(FactionCreditLevel.FactionCreditLevel_Neutral))
             {
-              folattenScrollRectChild = component;
+              folattenScrollRectChild = npcMenuItemCtrl;
               break;
             }
           }

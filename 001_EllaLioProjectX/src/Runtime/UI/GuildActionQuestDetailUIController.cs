@@ -409,10 +409,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     GameObject itemObj = UObject.Instantiate<GameObject>(this.m_itemTemplateObj);
                     itemObj.transform.SetParent(this.m_rewardItemRoot.transform, false);
-                    CommonItemIconUIController component = itemObj.GetComponent<CommonItemIconUIController>();
-                    this.m_itemCtrls.Add(component);
-                    component.Init(true);
-                    component.RegisterItemClickEvent(new Action<UIControllerBase>(this.OnRewardItemClick));
+                    CommonItemIconUIController itemIconCtrl = itemObj.GetComponent<CommonItemIconUIController>();
+                    this.m_itemCtrls.Add(itemIconCtrl);
+                    itemIconCtrl.Init(true);
+                    itemIconCtrl.RegisterItemClickEvent(new Action<UIControllerBase>(this.OnRewardItemClick));
                 }
                 // The first N pooled controllers are shown for the N items, and the rest are
                 // hidden below so that items from a previously shown action do not linger.
@@ -735,10 +735,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                CommonItemIconUIController component = ctrl.gameObject.GetComponent<CommonItemIconUIController>();
+                CommonItemIconUIController itemIconCtrl = ctrl.gameObject.GetComponent<CommonItemIconUIController>();
                 if (this.m_eventOnRewardItemClick != null)
                 {
-                    this.m_eventOnRewardItemClick(component);
+                    this.m_eventOnRewardItemClick(itemIconCtrl);
                 }
             }
         }

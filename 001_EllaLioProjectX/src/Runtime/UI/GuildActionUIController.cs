@@ -242,8 +242,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     while (enumerator2.MoveNext())
                     {
-                        GuildActionQuestItemUIController component = enumerator2.Current.GetComponent<GuildActionQuestItemUIController>();
-                        component.SetIssueSelected(component.GetConfigId() == this.m_curIssueSelectedConfigId);
+                        GuildActionQuestItemUIController questItemCtrl = enumerator2.Current.GetComponent<GuildActionQuestItemUIController>();
+                        questItemCtrl.SetIssueSelected(questItemCtrl.GetConfigId() == this.m_curIssueSelectedConfigId);
                     }
                 }
             }
@@ -407,14 +407,14 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             if (this.m_curTab == GuildActionUITask.Tab.Issue)
             {
-                GuildActionQuestItemUIController component = ctrl.gameObject.GetComponent<GuildActionQuestItemUIController>();
-                if (component != null)
+                GuildActionQuestItemUIController questItemCtrl = ctrl.gameObject.GetComponent<GuildActionQuestItemUIController>();
+                if (questItemCtrl != null)
                 {
-                    int itemIndex = component.GetItemIndex();
+                    int itemIndex = questItemCtrl.GetItemIndex();
                     if (((this.m_issueInfos != null) && (this.m_issueInfos.Count > itemIndex)) && (itemIndex >= 0))
                     {
                         ConfigDataGuildActionInfo info = this.m_issueInfos[itemIndex];
-                        component.UpdateView(info, this.m_curIssueSelectedConfigId == info.ID, this.m_curEnterSolarSysId, this.m_resData);
+                        questItemCtrl.UpdateView(info, this.m_curIssueSelectedConfigId == info.ID, this.m_curEnterSolarSysId, this.m_resData);
                     }
                     else
                     {
@@ -429,10 +429,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private void OnIssueQuestItemClick(UIControllerBase ctrl)
         {
-            GuildActionQuestItemUIController component = ctrl.gameObject.GetComponent<GuildActionQuestItemUIController>();
+            GuildActionQuestItemUIController questItemCtrl = ctrl.gameObject.GetComponent<GuildActionQuestItemUIController>();
             if (this.EventOnIssueQuestItemClick != null)
             {
-                this.EventOnIssueQuestItemClick(component.GetConfigId());
+                this.EventOnIssueQuestItemClick(questItemCtrl.GetConfigId());
             }
         }
 

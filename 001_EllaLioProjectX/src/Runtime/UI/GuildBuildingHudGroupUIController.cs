@@ -41,13 +41,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                 ++index;
             }
             GameObject itemFromPool = pool.GetObjectFromPool("GuildBuildingHudItem");
-            GuildBuildingHudItemUIController component = itemFromPool.GetComponent<GuildBuildingHudItemUIController>();
-            component.transform.SetParent(this.HudGroup, false);
+            GuildBuildingHudItemUIController hudItemCtrl = itemFromPool.GetComponent<GuildBuildingHudItemUIController>();
+            hudItemCtrl.transform.SetParent(this.HudGroup, false);
             // Only the first item becomes main, so later items never move the group's anchor.
             if (this.m_hudItemList.Count == 0)
-                this.m_mainItem = component;
-            this.m_hudItemList.Add(component);
-            component.UpdateBuildingHudItem(buildingInfo, buildingExInfo, battleInfo);
+                this.m_mainItem = hudItemCtrl;
+            this.m_hudItemList.Add(hudItemCtrl);
+            hudItemCtrl.UpdateBuildingHudItem(buildingInfo, buildingExInfo, battleInfo);
         }
 
         public bool IsHudItemMergeable2Group(GuildBuildingInfo buildingInfo)

@@ -143,8 +143,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // longer earlier report get hidden.
                 if (j < costInfoList.Count)
                 {
-                    GuildLostItemUIController component = child.GetComponent<GuildLostItemUIController>();
-                    if (component != null)
+                    GuildLostItemUIController lostItemCtrl = child.GetComponent<GuildLostItemUIController>();
+                    if (lostItemCtrl != null)
                     {
                         CostInfo costInfo = costInfoList[j];
                         // Only item costs get a visible row, and they keep their list index, so
@@ -152,10 +152,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                         // later items up.
                         if (costInfo.CostType == CostType.CostType_Item)
                         {
-                            component.UpdateItemInfo(costInfoList[j], resDict);
+                            lostItemCtrl.UpdateItemInfo(costInfoList[j], resDict);
                             // Reassigning on every update is cheap because the row replaces its
                             // single listener instead of adding another.
-                            component.RegItemClickEvent(new Action<UIControllerBase>(this.OnItemClick));
+                            lostItemCtrl.RegItemClickEvent(new Action<UIControllerBase>(this.OnItemClick));
                             UnityUtil.SetGameObjectActive(child.gameObject, true);
                         }
                         else

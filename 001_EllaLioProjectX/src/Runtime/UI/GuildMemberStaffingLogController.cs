@@ -81,10 +81,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 
 		private void OnMemberItemCreated(string poolName, GameObject item)
 		{
-			GuildMemberStaffingLogItemController component = item.GetComponent<GuildMemberStaffingLogItemController>();
-			component.Init();
-			component.RegisterItemNeedFillEvent(OnMemberItemFill);
-			component.EventOnGetMoreBtnClick += OnGetMoreBtnClick;
+			GuildMemberStaffingLogItemController logItemCtrl = item.GetComponent<GuildMemberStaffingLogItemController>();
+			logItemCtrl.Init();
+			logItemCtrl.RegisterItemNeedFillEvent(OnMemberItemFill);
+			logItemCtrl.EventOnGetMoreBtnClick += OnGetMoreBtnClick;
 		}
 
 		/// <summary>

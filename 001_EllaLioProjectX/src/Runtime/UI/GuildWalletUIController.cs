@@ -193,9 +193,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 
     private void OnPoolItemCreated(string poolName, GameObject item)
     {
-      DonateTradeMoneySimpleLogItemUIController component = item.gameObject.GetComponent<DonateTradeMoneySimpleLogItemUIController>();
-      component.Init(false);
-      component.RegisterItemNeedFillEvent(new Action<UIControllerBase>(this.OnLogUIItemFill));
+      DonateTradeMoneySimpleLogItemUIController logItemCtrl = item.gameObject.GetComponent<DonateTradeMoneySimpleLogItemUIController>();
+      logItemCtrl.Init(false);
+      logItemCtrl.RegisterItemNeedFillEvent(new Action<UIControllerBase>(this.OnLogUIItemFill));
     }
 
     /// <summary>

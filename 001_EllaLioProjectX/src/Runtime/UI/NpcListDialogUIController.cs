@@ -171,8 +171,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Deselection callbacks are ignored, so each selection change raises the event once.
             if (isSelected && (this.EventOnNpcItemToggleChanged != null))
             {
-                NpcListItemUIController component = ctrl.gameObject.GetComponent<NpcListItemUIController>();
-                this.EventOnNpcItemToggleChanged.Invoke(component.NpcId);
+                NpcListItemUIController npcItemCtrl = ctrl.gameObject.GetComponent<NpcListItemUIController>();
+                this.EventOnNpcItemToggleChanged.Invoke(npcItemCtrl.NpcId);
                 this.ResetContentPos(ctrl.transform as RectTransform);
             }
         }

@@ -56,14 +56,14 @@ namespace EllaLio.ProjectX.Runtime.UI
             itemStoreListObj.transform.SetParent(this.m_itemStoreListDummy.transform, false);
             PrefabControllerCreater.CreateAllControllers(itemStoreListObj);
             this.m_itemStoreListCtrl = itemStoreListObj.GetComponent<ItemStoreListUIController>();
-            ItemStoreListSizeDesc component = this.m_itemStoreListDummy.GetComponent<ItemStoreListSizeDesc>();
+            ItemStoreListSizeDesc sizeDesc = this.m_itemStoreListDummy.GetComponent<ItemStoreListSizeDesc>();
             // The item list is configured and its click event hooked only when both the size
             // descriptor and the list controller exist. Otherwise item clicks are never forwarded.
-            if ((component != null) && (this.m_itemStoreListCtrl != null))
+            if ((sizeDesc != null) && (this.m_itemStoreListCtrl != null))
             {
                 this.m_itemStoreListCtrl.ShowItemTypeToggleGroup(false, false);
                 this.m_itemStoreListCtrl.ShowStoreSpaceAndDropdownRegion(false, false, false, string.Empty);
-                this.m_itemStoreListCtrl.InitItemListSize(component);
+                this.m_itemStoreListCtrl.InitItemListSize(sizeDesc);
                 this.m_itemStoreListCtrl.SetItemStoreName(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Produce_ItemStore, new object[0]));
                 // The pool is created once here with ObjPoolSize entries. Later updates reuse
                 // these entries.
@@ -260,10 +260,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     itemTypePrefab.GetComponent<PrefabControllerCreater>().CreateAllControllers(true);
                 }
-                ProduceItemStoreTypeToggleUIController component = itemTypePrefab.GetComponent<ProduceItemStoreTypeToggleUIController>();
+                ProduceItemStoreTypeToggleUIController placeholderToggleCtrl = itemTypePrefab.GetComponent<ProduceItemStoreTypeToggleUIController>();
                 categoryToggleCtrl.ItemTypeToggleRoot.SetActive(false);
-                component.SetToNoBlueprintMode();
-                component.gameObject.SetActive(true);
+                placeholderToggleCtrl.SetToNoBlueprintMode();
+                placeholderToggleCtrl.gameObject.SetActive(true);
             }
             // Instantiate copies the active state of the template, so the templates are switched
             // off again after the build in case anything activated them.
@@ -466,9 +466,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // it is laid out among the category's type toggles.
                 item.transform.SetParent(categoryToggleCtrl.ItemTypeToggleRoot.transform, false);
                 item.GetComponent<PrefabControllerCreater>().CreateAllControllers(true);
-                ProduceItemStoreTypeToggleUIController component = item.GetComponent<ProduceItemStoreTypeToggleUIController>();
-                categoryToggleCtrl.m_itemTypeToggleList.Add(component);
-                component.RegTypeToggleEvent(onBlueprintTypeToggleSeleced);
+                ProduceItemStoreTypeToggleUIController typeToggleCtrl = item.GetComponent<ProduceItemStoreTypeToggleUIController>();
+                categoryToggleCtrl.m_itemTypeToggleList.Add(typeToggleCtrl);
+                typeToggleCtrl.RegTypeToggleEvent(onBlueprintTypeToggleSeleced);
             }
         }
 

@@ -308,9 +308,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                         StarMapJumpTargetUIController item = UnityEngine.Object.Instantiate<StarMapJumpTargetUIController>(this.m_jumpItem);
                         item.transform.SetParent(this.m_jumpItem.transform.parent, false);
                         item.name = this.m_jumpItem.name;
-                        StarMapJumpTargetUIController component = item.GetComponent<StarMapJumpTargetUIController>();
-                        component.EventOnSelected += new System.Action<ulong>(this.SelectTunnel);
-                        this.m_jumpTargetList.Add(component);
+                        StarMapJumpTargetUIController jumpTargetCtrl = item.GetComponent<StarMapJumpTargetUIController>();
+                        jumpTargetCtrl.EventOnSelected += new System.Action<ulong>(this.SelectTunnel);
+                        this.m_jumpTargetList.Add(jumpTargetCtrl);
                     }
                     // Only the first row is passed as selected, and the matching SelectTunnel call
                     // keeps m_selectedTunnelId in step with it.
@@ -331,9 +331,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                     StarMapJumpTargetUIController item = UnityEngine.Object.Instantiate<StarMapJumpTargetUIController>(this.m_jumpItem);
                     item.transform.SetParent(this.m_jumpItem.transform.parent, false);
                     item.name = this.m_jumpItem.name;
-                    StarMapJumpTargetUIController component = item.GetComponent<StarMapJumpTargetUIController>();
-                    component.EventOnSelected += new System.Action<ulong>(this.SelectTunnel);
-                    this.m_jumpTargetList.Add(component);
+                    StarMapJumpTargetUIController jumpTargetCtrl = item.GetComponent<StarMapJumpTargetUIController>();
+                    jumpTargetCtrl.EventOnSelected += new System.Action<ulong>(this.SelectTunnel);
+                    this.m_jumpTargetList.Add(jumpTargetCtrl);
                 }
                 // A null tunnel marks this row as the random jump.
                 this.m_jumpTargetList[targetIdx].SetInfo(null, targetIdx == 0);

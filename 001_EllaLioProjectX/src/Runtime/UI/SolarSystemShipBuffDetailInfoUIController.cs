@@ -136,9 +136,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SolarSystemShipBuffDetailInfoItemUIController component = storeItem.gameObject.GetComponent<SolarSystemShipBuffDetailInfoItemUIController>();
-                component.m_scrollItemCtrl.Init(component, false);
-                component.m_scrollItemCtrl.EventOnUIItemNeedFill += new Action<UIControllerBase>(this.OnBuffUIItemFill);
+                SolarSystemShipBuffDetailInfoItemUIController buffItemCtrl = storeItem.gameObject.GetComponent<SolarSystemShipBuffDetailInfoItemUIController>();
+                buffItemCtrl.m_scrollItemCtrl.Init(buffItemCtrl, false);
+                buffItemCtrl.m_scrollItemCtrl.EventOnUIItemNeedFill += new Action<UIControllerBase>(this.OnBuffUIItemFill);
             }
         }
 
@@ -180,8 +180,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     while (enumerator.MoveNext())
                     {
-                        SolarSystemShipBuffDetailInfoItemUIController component = enumerator.Current.GetComponent<SolarSystemShipBuffDetailInfoItemUIController>();
-                        int itemIndex = component.m_scrollItemCtrl.ItemIndex;
+                        SolarSystemShipBuffDetailInfoItemUIController buffItemCtrl = enumerator.Current.GetComponent<SolarSystemShipBuffDetailInfoItemUIController>();
+                        int itemIndex = buffItemCtrl.m_scrollItemCtrl.ItemIndex;
                         if (itemIndex >= 0 && itemIndex < this.m_bufList.Count)
                         {
                             SolarSytemTargetBuffDetailInfoUITask.BufDetailUIInfo info = this.m_bufList[itemIndex];
@@ -192,7 +192,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                                 // expires.
                                 if (realBufInfo.GetConfInfo().LifeTime == 0)
                                 {
-                                    component.SetBuffTimeInfo(true, null);
+                                    buffItemCtrl.SetBuffTimeInfo(true, null);
                                 }
                                 else
                                 {
@@ -202,11 +202,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                                     // zero here to keep the subtraction from wrapping around.
                                     if (currTime >= lifeEndTimeAbs)
                                     {
-                                        component.SetBuffTimeInfo(false, StringFormatUtil.GetTimeStringFromTimeMs(0));
+                                        buffItemCtrl.SetBuffTimeInfo(false, StringFormatUtil.GetTimeStringFromTimeMs(0));
                                     }
                                     else
                                     {
-                                        component.SetBuffTimeInfo(false, StringFormatUtil.GetTimeStringFromTimeMs(lifeEndTimeAbs - currTime));
+                                        buffItemCtrl.SetBuffTimeInfo(false, StringFormatUtil.GetTimeStringFromTimeMs(lifeEndTimeAbs - currTime));
                                     }
                                 }
                             }
@@ -223,13 +223,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                                     {
                                         LBTacticalEquipGroupBase tacticalEquipGroup = this.m_targetShip.GetLBInSpaceWeaponEquip().GetTacticalEquipGroup();
                                         string stringInDefaultStringTable = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(info.VirtualBufInfo.GetDescStrKey());
-                                        component.SetBuffDescInfo(CommonPropertyUtil.GetTacticalEquipDescDynamicPropertyStrForExtraParam(tacticalEquipGroup, stringInDefaultStringTable, virtualBufInfo.GetDescParams(), this.m_target));
+                                        buffItemCtrl.SetBuffDescInfo(CommonPropertyUtil.GetTacticalEquipDescDynamicPropertyStrForExtraParam(tacticalEquipGroup, stringInDefaultStringTable, virtualBufInfo.GetDescParams(), this.m_target));
                                         // LifeType 0 rows stay visible only while the own ship's
                                         // container accepts the target and the factor is non-zero.
                                         if (virtualBufInfo.LifeType == 0)
                                         {
                                             bool isTargetValid = ((ProjectXPlayerContext) GameManager.Instance.PlayerContext).SelfShip.GetLBEquipVirtualBufContainer().IsTargetValied(virtualBufInfo, this.m_target);
-                                            UnityUtil.SetGameObjectActive(component.gameObject, isTargetValid && (virtualBufInfo.GetFactor(this.m_target, false) != 0f));
+                                            UnityUtil.SetGameObjectActive(buffItemCtrl.gameObject, isTargetValid && (virtualBufInfo.GetFactor(this.m_target, false) != 0f));
                                         }
                                         this.m_nextUpdateTimeForVirtualBuf = currTime + 500;
                                         virtualBufUpdatePass = true;
@@ -277,8 +277,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                SolarSystemShipBuffDetailInfoItemUIController component = ctrl.GetComponent<SolarSystemShipBuffDetailInfoItemUIController>();
-                int itemIndex = component.m_scrollItemCtrl.ItemIndex;
+                SolarSystemShipBuffDetailInfoItemUIController buffItemCtrl = ctrl.GetComponent<SolarSystemShipBuffDetailInfoItemUIController>();
+                int itemIndex = buffItemCtrl.m_scrollItemCtrl.ItemIndex;
                 if (this.m_bufList != null)
                 {
                     if (itemIndex < this.m_bufList.Count)
@@ -286,11 +286,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                         SolarSytemTargetBuffDetailInfoUITask.BufDetailUIInfo info = this.m_bufList[itemIndex];
                         if (info.IsRealBuf)
                         {
-                            this.OnRealBufInfoFill(info.RealBufInfo, component);
+                            this.OnRealBufInfoFill(info.RealBufInfo, buffItemCtrl);
                         }
                         else
                         {
-                            this.OnVirtualBufInfoFill(info.VirtualBufInfo, component);
+                            this.OnVirtualBufInfoFill(info.VirtualBufInfo, buffItemCtrl);
                         }
                     }
                     else

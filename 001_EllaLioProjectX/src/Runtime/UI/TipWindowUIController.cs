@@ -65,9 +65,9 @@ namespace EllaLio.ProjectX.Runtime.UI {
         public void UpdateTipWindowInfo(string tipInfo, TipWindowUITask.TipType tipType, bool isInSpace) {
             KeyValuePair<Text, TweenMain> tipItem = this.GetTipItem();
             tipItem.Key.text = tipInfo;
-            TweenMain component = tipItem.Value;
-            UnityUtil.SetGameObjectActive(component.gameObject, true);
-            CommonUIStateController controller = component.gameObject.GetComponent<CommonUIStateController>();
+            TweenMain tween = tipItem.Value;
+            UnityUtil.SetGameObjectActive(tween.gameObject, true);
+            CommonUIStateController controller = tween.gameObject.GetComponent<CommonUIStateController>();
             if (controller != null) {
                 if (isInSpace) {
                     controller.SetToUIStateExtra("InSpace", false, false, null);
@@ -77,8 +77,8 @@ namespace EllaLio.ProjectX.Runtime.UI {
             }
             // Restarts the tween from its first frame so that a reused item replays its full
             // animation.
-            component.ResetToBeginning();
-            component.Play();
+            tween.ResetToBeginning();
+            tween.Play();
             // Only Normal and Error have a sound; any other type plays none.
             switch (tipType) {
                 case TipWindowUITask.TipType.Normal:
