@@ -383,9 +383,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 				// The click handler is added only when a new report task is started from nothing
 				// or from stopped, so a paused task that is restarted does not get a second
 				// handler.
-				bool flag = this.m_captainLevelUpUITask == null || this.m_captainLevelUpUITask.State == Task.TaskState.Stopped;
+				bool needRegisterBGClick = this.m_captainLevelUpUITask == null || this.m_captainLevelUpUITask.State == Task.TaskState.Stopped;
 				this.m_captainLevelUpUITask = CaptainLevelUpReportUITask.StartCaptainLevelUpReportUITask(captainLevelUpInfo.m_captainInstanceId, captainLevelUpInfo.m_preLevel, captainLevelUpInfo.m_currentLevel, captainLevelUpInfo.m_preFeats, captainLevelUpInfo.m_newFeats, captainLevelUpInfo.m_upgradeFeats);
-				if (flag)
+				if (needRegisterBGClick)
 				{
 					this.m_captainLevelUpUITask.EventOnBGButtonClick += new Action(this.OnCaptainLevelUpUIBGButtonClick);
 				}
@@ -467,16 +467,16 @@ namespace EllaLio.ProjectX.Runtime.UI
 				PlayLogicalSoundUtil.PlaySoundIndependently(LogicalSoundResTableID.LogicalSoundResTableID_PlayerLevelUpAudioResFullPath, null, 1f);
 			};
 			UIManager.Instance.RegisterUIAction(uIActionQueueItem);
-			int num = 0;
+			int unlockLevel = 0;
 			// Slot thresholds are running sums of DependLevel in loader order. Example:
 			// DependLevel 5, 5, 10 gives unlocks at levels 5, 10 and 20; going from level 8 to 12
 			// shows one tip, for the slot at 10.
 			foreach (KeyValuePair<int, ConfigDataCharChipSlotInfo> current in ConfigDataHelper.ConfigDataLoader.GetAllConfigDataCharChipSlotInfo())
 			{
-				num += current.Value.DependLevel;
+				unlockLevel += current.Value.DependLevel;
 				// Half-open range: a threshold equal to preLv was unlocked before, one equal to
 				// currLv is new.
-				if (num > preLv && num <= currLv)
+				if (unlockLevel > preLv && unlockLevel <= currLv)
 				{
 					TipWindowExUITask.ShowTipWindowEx(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Unlock_CharacterSlot, new object[0]), TipWindowExUITask.PromptType.Normal);
 				}
@@ -485,9 +485,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 		protected void OnCommanderExpAddBanlance(uint addExp)
 		{
 			string inStringTableWithId = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_MsgAnnouncement_ExpressReceive, new object[0]);
-			string text = string.Format(inStringTableWithId, addExp);
-			ChatUIHelper.AddMsgToChat(text, ChatChannel.Sys);
-			TipWindowUITask.ShowTipWindow(text);
+			string msg = string.Format(inStringTableWithId, addExp);
+			ChatUIHelper.AddMsgToChat(msg, ChatChannel.Sys);
+			TipWindowUITask.ShowTipWindow(msg);
 		}
 		private void OnKillRecordInfoNtf(KillRecordInfo killRecord)
 		{
@@ -505,8 +505,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 			if (killRecord.m_losserInfo.m_playerGameUserId == this.PlayerCtx.m_gameUserId)
 			{
 				string inStringTableWithId = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_MsgAnnouncement_Dead, new object[0]);
-				string text = string.Format(inStringTableWithId, CharacterUIHelper.GetPlayerFullName(killRecord.m_winnerInfo.m_playerName, killRecord.m_winnerInfo.m_guildCodeName), StoreItemUIHelper.GetShipFullTypeName(killRecord.m_winnerInfo.m_shipId));
-				ChatUIHelper.AddMsgToChat(text, ChatChannel.Sys);
+				string msg = string.Format(inStringTableWithId, CharacterUIHelper.GetPlayerFullName(killRecord.m_winnerInfo.m_playerName, killRecord.m_winnerInfo.m_guildCodeName), StoreItemUIHelper.GetShipFullTypeName(killRecord.m_winnerInfo.m_shipId));
+				ChatUIHelper.AddMsgToChat(msg, ChatChannel.Sys);
 			}
 			// If the red point already shows, the unread state is not set again.
 			if (CharacterRedPointHelpher.ShowKillRecordRedPoint())
@@ -562,9 +562,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 				return;
 			}
 			string stringInDefaultStringTable = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(ClientStoreItemBaseHelper.GetItemNameStringKey(itemByIndex as ILBStoreItemClient));
-			string text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BaseDecipheringTaskHasBeenCompleted, new object[0]), stringInDefaultStringTable);
-			TipWindowExUITask.ShowTipWindowEx(text, TipWindowExUITask.PromptType.Normal);
-			Debug.Log(string.Format("<color=red>{0}</color>", text));
+			string msg = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BaseDecipheringTaskHasBeenCompleted, new object[0]), stringInDefaultStringTable);
+			TipWindowExUITask.ShowTipWindowEx(msg, TipWindowExUITask.PromptType.Normal);
+			Debug.Log(string.Format("<color=red>{0}</color>", msg));
 		}
 		protected void RegisterGuildEvent()
 		{
@@ -622,13 +622,13 @@ namespace EllaLio.ProjectX.Runtime.UI
 			ConfigDataSystemMessage configDataSystemMessage = ConfigDataHelper.ConfigDataLoader.GetConfigDataSystemMessage(tipsWindowExNtf.Id);
 			// An id with no system message config entry would throw here.
 			string stringInDefaultStringTable = ConfigDataHelper.StringTableProvider.GetStringInDefaultStringTable(configDataSystemMessage.ContentStrKey);
-			List<FormatStringParamInfo> list = new List<FormatStringParamInfo>();
+			List<FormatStringParamInfo> paramInfoList = new List<FormatStringParamInfo>();
 			for (int i = 0; i < tipsWindowExNtf.FormatStrParamList.Count; i++)
 			{
-				list.Add(CommonLogicUtil.Convert2FormatStringParamInfo(tipsWindowExNtf.FormatStrParamList[i]));
+				paramInfoList.Add(CommonLogicUtil.Convert2FormatStringParamInfo(tipsWindowExNtf.FormatStrParamList[i]));
 			}
-			string text = StringFormatUtil.ParseFormatString(stringInDefaultStringTable, configDataSystemMessage.FormatStringParamTypeList, list);
-			TipWindowExUITask.ShowTipWindowEx(text, TipWindowExUITask.PromptType.Normal);
+			string msg = StringFormatUtil.ParseFormatString(stringInDefaultStringTable, configDataSystemMessage.FormatStringParamTypeList, paramInfoList);
+			TipWindowExUITask.ShowTipWindowEx(msg, TipWindowExUITask.PromptType.Normal);
 		}
 		private void RegisterIosPromotingPayEvent()
 		{
@@ -686,9 +686,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 				return;
 			}
 			string stringInDefaultStringTable = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(ClientStoreItemBaseHelper.GetItemNameStringKey(configDataProduceBlueprintInfo.ProductType, configDataProduceBlueprintInfo.ProductId));
-			string text = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BaseProductionTaskHasBeenCompleted, new object[0]), stringInDefaultStringTable);
-			TipWindowExUITask.ShowTipWindowEx(text, TipWindowExUITask.PromptType.Normal);
-			Debug.Log(string.Format("<color=red>{0}</color>", text));
+			string msg = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_BaseProductionTaskHasBeenCompleted, new object[0]), stringInDefaultStringTable);
+			TipWindowExUITask.ShowTipWindowEx(msg, TipWindowExUITask.PromptType.Normal);
+			Debug.Log(string.Format("<color=red>{0}</color>", msg));
 		}
 		protected void RegisterQuestAndSignalEvent()
 		{
@@ -1065,8 +1065,8 @@ namespace EllaLio.ProjectX.Runtime.UI
 			uIIntentCustom.SetParam("TeamInviteNtf", ntf);
 			UIManager.Instance.StartUITask(uIIntentCustom, false, false, null, null);
 			string inStringTableWithId = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_MsgAnnouncement_Team_Invate, new object[0]);
-			string text = string.Format(inStringTableWithId, ntf.InvitePlayerName);
-			ChatUIHelper.AddMsgToChat(text, ChatChannel.Sys);
+			string msg = string.Format(inStringTableWithId, ntf.InvitePlayerName);
+			ChatUIHelper.AddMsgToChat(msg, ChatChannel.Sys);
 		}
 		protected void OnTeamMemberAdd(string gameUserId, string userName)
 		{
@@ -1077,9 +1077,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 		{
 			string inStringTableWithId = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_TeamInfo_TeamMemberLeave, new object[0]);
 			TipWindowUITask.ShowTipWindow(string.Format(inStringTableWithId, userName));
-			string inStringTableWithId2 = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_MsgAnnouncement_Team_LeaveOther, new object[0]);
-			string text = string.Format(inStringTableWithId2, userName);
-			ChatUIHelper.AddMsgToChat(text, ChatChannel.Sys);
+			string leaveOtherFormat = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_MsgAnnouncement_Team_LeaveOther, new object[0]);
+			string leaveMsg = string.Format(leaveOtherFormat, userName);
+			ChatUIHelper.AddMsgToChat(leaveMsg, ChatChannel.Sys);
 		}
 		protected void OnTeamLeave(int result)
 		{

@@ -114,8 +114,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The item template is instantiated under ItemRoot and given to the pool as its prefab
             // before CreatePools runs, so pooled items come from a copy that has its controllers
             // built.
-            GameObject gameObject = GetAssetInContainer<GameObject>(ShipSupplementFuelAssetName);
-            GameObject itemGameObj = GameObject.Instantiate(gameObject);
+            GameObject fuelItemAsset = GetAssetInContainer<GameObject>(ShipSupplementFuelAssetName);
+            GameObject itemGameObj = GameObject.Instantiate(fuelItemAsset);
             itemGameObj.transform.SetParent(ItemRoot, false);
             PrefabControllerCreater.CreateAllControllers(itemGameObj);
             var poolInfo = EasyObjectPool.GetPoolInfoByName(ShipSupplementFuelAssetName);
@@ -235,12 +235,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private int GetTotalChange()
         {
-            int num = 0;
+            int totalChange = 0;
             foreach(var diff in m_changedFuelList)
             {
-                num += diff;
+                totalChange += diff;
             }
-            return num;
+            return totalChange;
         }
 
         private void UpdateFuelStoreItemCount()

@@ -30,15 +30,15 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override void RegisterNetworkEvent()
         {
             base.RegisterNetworkEvent();
-            ProjectXPlayerContext context2 = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            context2.EventOnStarfieldInfectInfoAck += new Action<StarFieldInfectInfoAck>(this.OnStarFieldInfectInfoAck);
+            ProjectXPlayerContext playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            playerContext.EventOnStarfieldInfectInfoAck += new Action<StarFieldInfectInfoAck>(this.OnStarFieldInfectInfoAck);
         }
 
         protected override void UnregisterNetworkEvent()
         {
             base.UnregisterNetworkEvent();
-            ProjectXPlayerContext context2 = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            context2.EventOnStarfieldInfectInfoAck -= new Action<StarFieldInfectInfoAck>(this.OnStarFieldInfectInfoAck);
+            ProjectXPlayerContext playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
+            playerContext.EventOnStarfieldInfectInfoAck -= new Action<StarFieldInfectInfoAck>(this.OnStarFieldInfectInfoAck);
         }
 
         protected override bool StartNetWorking()
@@ -50,11 +50,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             bool result = true;
             // Stops at the first failed send and returns false, so later starfields are not
             // requested.
-            foreach (int num in this.m_starFieldIdSet)
+            foreach (int starFieldId in this.m_starFieldIdSet)
             {
                 // Each request carries the data version already held for that starfield.
-                uint infectInfoDataVersion = lBInfect.GetInfectInfoDataVersion(num);
-                result = playerContext.SendStarfieldInfectInfoReq(num, infectInfoDataVersion);
+                uint infectInfoDataVersion = lBInfect.GetInfectInfoDataVersion(starFieldId);
+                result = playerContext.SendStarfieldInfectInfoReq(starFieldId, infectInfoDataVersion);
                 if (!result)
                 {
                     break;

@@ -272,15 +272,15 @@ namespace EllaLio.ProjectX.Runtime.UI
                 else
                 {
                     UIIntentCustom uicustomIntent = intent as UIIntentCustom;
-                    int structParam = uicustomIntent.GetStructParam<int>("SolarSytemId");
-                    bool structParam2 = uicustomIntent.GetStructParam<bool>("ForceUseDefaultSolarSystem");
+                    int solarSystemId = uicustomIntent.GetStructParam<int>("SolarSytemId");
+                    bool forceUseDefaultSolarSystem = uicustomIntent.GetStructParam<bool>("ForceUseDefaultSolarSystem");
                     // The force flag is consumed once: it is reset on the intent so a resume of
                     // this same intent falls back to the remembered system instead of the guild
                     // default again.
                     uicustomIntent.SetParam("ForceUseDefaultSolarSystem", (object)false);
                     // A nonzero requested id always wins; see
                     // GetProprietySolarSystemIdForGuildSolarSystem for the fallback order.
-                    int systemIdForGuildSolarSystem = this.GetProprietySolarSystemIdForGuildSolarSystem(structParam, structParam2);
+                    int systemIdForGuildSolarSystem = this.GetProprietySolarSystemIdForGuildSolarSystem(solarSystemId, forceUseDefaultSolarSystem);
                     // Remembered across instances, so a later open with solar system id 0 (and no
                     // forced default) comes back to this system.
                     StarMapForGuildUITask.m_lastSolarSystemId = systemIdForGuildSolarSystem;
@@ -632,9 +632,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             bool isGuildHQOnline = buildingByType != null && GuildBuildingStatus.Offline != buildingByType.m_status;
             // Enum.GetValues walks every building type; IsGuildBuilding filters out the
             // control-hub kinds, which UpdateControlHudBuildingList shows instead.
-            foreach (object obj in Enum.GetValues(typeof(GuildBuildingType)))
+            foreach (object buildingTypeValue in Enum.GetValues(typeof(GuildBuildingType)))
             {
-                GuildBuildingType buildingType = (GuildBuildingType)obj;
+                GuildBuildingType buildingType = (GuildBuildingType)buildingTypeValue;
                 if (GuildUIHelper.IsGuildBuilding(buildingType))
                 {
                     GuildBuildingInfo building = this.m_guildSolarSystemInfo.GetGuildBuildingByType(buildingType, true);
@@ -785,14 +785,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // Placeholder slots (instance id 0) have no model to load.
                 if (guildBuildingInfo != null && (long)guildBuildingInfo.m_instanceId != 0L)
                 {
-                    int num = guildBuildingInfo.m_level;
+                    int buildingLevel = guildBuildingInfo.m_level;
                     // A building still under construction at level 0 uses level 1 art; this
                     // matches GetProperBuildLevel, so the keys loaded here equal the keys looked
                     // up later. For example, level 0 in Building status loads the level 1 assets.
                     if (guildBuildingInfo.m_status == GuildBuildingStatus.Building && guildBuildingInfo.m_level == 0)
-                        ++num;
-                    stringList.Add(GuildUIHelper.GetGuildBuildingIsStarMapArtResPath(guildBuildingInfo.m_buildingType, num));
-                    stringList.Add(GuildUIHelper.GetGuildBuildingSpriteResPath(guildBuildingInfo.m_buildingType, num));
+                        ++buildingLevel;
+                    stringList.Add(GuildUIHelper.GetGuildBuildingIsStarMapArtResPath(guildBuildingInfo.m_buildingType, buildingLevel));
+                    stringList.Add(GuildUIHelper.GetGuildBuildingSpriteResPath(guildBuildingInfo.m_buildingType, buildingLevel));
                 }
             }
             foreach (GuildBuildingInfo guildBuildingInfo in this.m_controlHubBuildingInfoList)
@@ -969,15 +969,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Uses the last camera state the user left, or the drawing config defaults after a
             // cache rebuild cleared it. The result is then stored, so later pipelines keep the
             // same view.
-            float num = !this.m_cameraOffset.HasValue ? this.m_threeDStarMapCtrl.m_drawingConfig.m_defaultCameraOffset : this.m_cameraOffset.Value;
-            Vector2 vector2 = this.m_cameraRotation.HasValue ? this.m_cameraRotation.Value : new Vector2(this.m_threeDStarMapCtrl.m_drawingConfig.m_defaultCameraPlatformRotateAngleForAxisX, this.m_threeDStarMapCtrl.m_drawingConfig.m_defaultCameraPlatformRotateAngleForAxisY);
+            float cameraOffset = !this.m_cameraOffset.HasValue ? this.m_threeDStarMapCtrl.m_drawingConfig.m_defaultCameraOffset : this.m_cameraOffset.Value;
+            Vector2 cameraRotation = this.m_cameraRotation.HasValue ? this.m_cameraRotation.Value : new Vector2(this.m_threeDStarMapCtrl.m_drawingConfig.m_defaultCameraPlatformRotateAngleForAxisX, this.m_threeDStarMapCtrl.m_drawingConfig.m_defaultCameraPlatformRotateAngleForAxisY);
             UnityEngine.Object skyBoxResObj = (UnityEngine.Object)null;
             // The key is built the same way as in CollectAllDynamicResForLoad. If the skybox was
             // not loaded, the lookup misses and a null material is passed.
             this.m_dynamicResCacheDict.TryGetValue(CommonLogicUtil.GetOtherArtResFullPath("Assets/GameProject/RuntimeAssets/", this.m_currSolarSystemSkyBoxResPath), out skyBoxResObj);
-            this.m_cameraOffset = new float?(num);
-            this.m_cameraRotation = new Vector2?(vector2);
-            this.m_threeDStarMapCtrl.Initialize(this.m_solarSystemInfo, num, vector2, skyBoxResObj as Material);
+            this.m_cameraOffset = new float?(cameraOffset);
+            this.m_cameraRotation = new Vector2?(cameraRotation);
+            this.m_threeDStarMapCtrl.Initialize(this.m_solarSystemInfo, cameraOffset, cameraRotation, skyBoxResObj as Material);
         }
 
         private void UpdateOccupyWarButtonSubscriptText()
@@ -1061,29 +1061,29 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // are hidden first.
                 this.m_threeDStarMapCtrl.HideAllGuildBuildingGo();
                 GuildBuildingInfo selectBuildingInfo = this.GetCurrSelectGuildBuildingInfo();
-                GameObject gameObject = this.m_threeDStarMapCtrl.GetGuildBuildingGo(selectBuildingInfo.m_buildingType, this.GetProperBuildLevel(selectBuildingInfo.m_level));
+                GameObject buildingGo = this.m_threeDStarMapCtrl.GetGuildBuildingGo(selectBuildingInfo.m_buildingType, this.GetProperBuildLevel(selectBuildingInfo.m_level));
 
                 // Models are created lazily from the art loaded in CollectAllDynamicResForLoad. A
                 // new one starts inactive until the camera has moved.
-                if ((UnityEngine.Object)gameObject == (UnityEngine.Object)null)
+                if ((UnityEngine.Object)buildingGo == (UnityEngine.Object)null)
                 {
                     string resPath = GuildUIHelper.GetGuildBuildingIsStarMapArtResPath(selectBuildingInfo.m_buildingType, this.GetProperBuildLevel(selectBuildingInfo.m_level));
                     UnityEngine.Object buildingArtObj = (UnityEngine.Object)null;
                     this.m_dynamicResCacheDict.TryGetValue(resPath, out buildingArtObj);
-                    gameObject = this.m_threeDStarMapCtrl.CreateGuildBuildingGo(selectBuildingInfo.m_buildingType, this.GetProperBuildLevel(selectBuildingInfo.m_level), buildingArtObj as GameObject);
-                    gameObject.SetActive(false);
-                    SpaceShipGuildBuildingController buildingController = gameObject.AddComponent<SpaceShipGuildBuildingController>();
-                    buildingController.Init(gameObject);
+                    buildingGo = this.m_threeDStarMapCtrl.CreateGuildBuildingGo(selectBuildingInfo.m_buildingType, this.GetProperBuildLevel(selectBuildingInfo.m_level), buildingArtObj as GameObject);
+                    buildingGo.SetActive(false);
+                    SpaceShipGuildBuildingController buildingController = buildingGo.AddComponent<SpaceShipGuildBuildingController>();
+                    buildingController.Init(buildingGo);
                 }
                 Vector3 localPosition = this.m_threeDStarMapCtrl.TransformFromUniversePositionTo3DScenePosition(selectBuildingInfo.m_sceneLocation);
-                gameObject.transform.localPosition = localPosition;
+                buildingGo.transform.localPosition = localPosition;
                 // The model and the shield readout appear 0.5 s later, so the camera flight starts
                 // with the system still drawn. The selection is read again inside because it may
                 // have changed within that time.
                 this.PostDelayTimeExecuteAction((Action)(() =>
                {
                    this.m_threeDStarMapCtrl.ShowAllCelestial(false);
-                   UnityUtil.SetGameObjectActive(gameObject, true);
+                   UnityUtil.SetGameObjectActive(buildingGo, true);
                    GuildBuildingInfo buildingInfo = this.GetCurrSelectGuildBuildingInfo();
                    if (buildingInfo == null)
                        return;
@@ -1103,7 +1103,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                    }
                    if (GuildUIHelper.IsGuildBuilding(buildingInfo.m_buildingType))
                        this.m_starMapForGuildUIController.ShowBuildingShieldInfo(true, shieldCurr, shieldMax, armorCurr, armorMax);
-                   SpaceShipGuildBuildingController guildBuildingCtrl = gameObject.GetComponent<SpaceShipGuildBuildingController>();
+                   SpaceShipGuildBuildingController guildBuildingCtrl = buildingGo.GetComponent<SpaceShipGuildBuildingController>();
                    GuildBattleStatus guildBattleStatus = GuildBattleStatus.BattleEnd;
                    DateTime startTime = buildingInfo.m_currStatusStartTime;
                    DateTime endTime = buildingInfo.m_currStatusEndTime;
@@ -1120,16 +1120,16 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // The camera lock and the disabled input end in OnCameraSlerpProcessEnd, which
                 // turns input back on when the flight finishes.
                 this.m_isOnCameraOnLockForFocusTarget = true;
-                this.m_currLookAtTarget3DObj = gameObject;
+                this.m_currLookAtTarget3DObj = buildingGo;
                 this.m_currLookAtTargetIndex = this.m_buildingItemSelectIndex;
                 this.EnableUIInput(false, false);
-                this.m_threeDStarMapCtrl.StartCameraLookAtBuildingGo(gameObject);
+                this.m_threeDStarMapCtrl.StartCameraLookAtBuildingGo(buildingGo);
             }
             else
             {
                 GuildBuildingInfo buildingInfo = this.GetCurrSelectGuildBuildingInfo();
-                GameObject gameObject = this.m_threeDStarMapCtrl.GetGuildBuildingGo(buildingInfo.m_buildingType, this.GetProperBuildLevel(buildingInfo.m_level));
-                SpaceShipGuildBuildingController component = gameObject.GetComponent<SpaceShipGuildBuildingController>();
+                GameObject buildingGo = this.m_threeDStarMapCtrl.GetGuildBuildingGo(buildingInfo.m_buildingType, this.GetProperBuildLevel(buildingInfo.m_level));
+                SpaceShipGuildBuildingController buildingController = buildingGo.GetComponent<SpaceShipGuildBuildingController>();
                 GuildBattleStatus guildBattleStatus = GuildBattleStatus.BattleEnd;
                 DateTime startTime = buildingInfo.m_currStatusStartTime;
                 DateTime endTime = buildingInfo.m_currStatusEndTime;
@@ -1140,7 +1140,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     startTime = new DateTime(battleInfoByInstance.CurrStatusStartTime);
                     endTime = new DateTime(battleInfoByInstance.CurrStatusEndTime);
                 }
-                component.SetGuildBuildingInfo(buildingInfo.m_status, guildBattleStatus, startTime, endTime);
+                buildingController.SetGuildBuildingInfo(buildingInfo.m_status, guildBattleStatus, startTime, endTime);
                 this.m_guildBuildingHudUIController.UpdateGuildBuildingHud(this.m_deployedBuildingInfoList, this.m_guildSolarSystemInfo, this.m_dynamicResCacheDict);
             }
         }

@@ -42,11 +42,11 @@ namespace EllaLio.ProjectX.Runtime.UI {
             this.m_tipItemList = new List<KeyValuePair<Text, TweenMain>>();
             GameObject prefab = this.GetAssetInContainer<GameObject>("TipWindowTextItem");
             for (int j = 0; j < dummyCount; j++) {
-                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(prefab);
+                GameObject tipItemObj = UnityEngine.Object.Instantiate<GameObject>(prefab);
                 // Items start inactive so that every slot counts as free until it is first used.
-                gameObject.SetActive(false);
-                gameObject.transform.SetParent(base.transform, false);
-                KeyValuePair<Text, TweenMain> item = new KeyValuePair<Text, TweenMain>(gameObject.GetComponentInChildren<Text>(true), gameObject.GetComponentInChildren<TweenMain>(true));
+                tipItemObj.SetActive(false);
+                tipItemObj.transform.SetParent(base.transform, false);
+                KeyValuePair<Text, TweenMain> item = new KeyValuePair<Text, TweenMain>(tipItemObj.GetComponentInChildren<Text>(true), tipItemObj.GetComponentInChildren<TweenMain>(true));
                 this.m_tipItemList.Add(item);
             }
         }
@@ -65,9 +65,9 @@ namespace EllaLio.ProjectX.Runtime.UI {
         public void UpdateTipWindowInfo(string tipInfo, TipWindowUITask.TipType tipType, bool isInSpace) {
             KeyValuePair<Text, TweenMain> tipItem = this.GetTipItem();
             tipItem.Key.text = tipInfo;
-            TweenMain component = tipItem.Value;
-            UnityUtil.SetGameObjectActive(component.gameObject, true);
-            CommonUIStateController controller = component.gameObject.GetComponent<CommonUIStateController>();
+            TweenMain tween = tipItem.Value;
+            UnityUtil.SetGameObjectActive(tween.gameObject, true);
+            CommonUIStateController controller = tween.gameObject.GetComponent<CommonUIStateController>();
             if (controller != null) {
                 if (isInSpace) {
                     controller.SetToUIStateExtra("InSpace", false, false, null);
@@ -77,8 +77,8 @@ namespace EllaLio.ProjectX.Runtime.UI {
             }
             // Restarts the tween from its first frame so that a reused item replays its full
             // animation.
-            component.ResetToBeginning();
-            component.Play();
+            tween.ResetToBeginning();
+            tween.Play();
             // Only Normal and Error have a sound; any other type plays none.
             switch (tipType) {
                 case TipWindowUITask.TipType.Normal:
