@@ -30,7 +30,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private LogicBlockQuestClient m_lbQuest
         {
-            get { return PlayerCtx.GetLBQuest() as LogicBlockQuestClient; }
+            get { return PlayerCtx.GetLBQuest(); }
         }
 
         private ProjectXPlayerContext PlayerCtx

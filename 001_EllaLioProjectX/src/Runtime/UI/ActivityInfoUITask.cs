@@ -1361,7 +1361,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 			// quest. Next, when with the mother ship and holding an explore ticket, the item
 			// store. Then an accepted explorer free quest, then an explorer signal. Otherwise a
 			// tip tells the player how to get a ticket.
-			LogicBlockQuestClient lBQuest = (LogicBlockQuestClient)PlayerCtx.GetLBQuest();
+			LogicBlockQuestClient lBQuest = PlayerCtx.GetLBQuest();
 			int questInstanceId = lBQuest.GetFristAcceptScienceExploreQuestInstanceId();
 			// An id of 0 means no science-explore quest was found, so the puzzle-game quest is
 			// tried next.
@@ -1541,7 +1541,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 			{
 				foreach (ILBStaticPlayerShip ship in PlayerCtx.GetLBShipHangars().GetShipHangarList())
 				{
-					if (ship != null && (int)ship.GetLBStaticBasicCtx().GetShipDestroyState() == 0)
+					if (ship != null && ship.GetLBStaticBasicCtx().GetShipDestroyState() == 0)
 					{
 						LogicBlockShipCompStaticBasicCtxClient basicCtx = (LogicBlockShipCompStaticBasicCtxClient)ship.GetLBStaticBasicCtx();
 						if (!basicCtx.IsCPUEnough4TackOff() || !basicCtx.IsPowerEnough4TackOff())
@@ -1562,7 +1562,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 			else
 			{
 				ILBStaticPlayerShip currShip = PlayerCtx.GetLBCharacter().GetCurrShip();
-				if (currShip != null && (int)currShip.GetLBStaticBasicCtx().GetShipDestroyState() == 0 && ChechShipHasSpaceSignalScanEquip(currShip))
+				if (currShip != null && currShip.GetLBStaticBasicCtx().GetShipDestroyState() == 0 && ChechShipHasSpaceSignalScanEquip(currShip))
 				{
 					hangarIndex = currShip.GetHangarIndex();
 				}
@@ -1584,7 +1584,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 					continue;
 				}
 				SignalType signalType = PlayerCtx.GetLBSpaceSignal().MapEquipTypeToSignalType(middleSlotGroup.GetEquipType());
-				if ((int)signalType != 0)
+				if (signalType != 0)
 				{
 					return true;
 				}
@@ -1605,7 +1605,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 				return;
 			}
 			commonItemUseUITask.EventOnPause -= OnUseItemTaskClose;
-			RequestSwitchTab(ActionPlanTabType.Quest, ((LogicBlockQuestClient)PlayerCtx.GetLBQuest()).GetlastPuzzleGameQuestInstanceId(), commonItemUseUITask.IsRepeatableUserGuide, null);
+			RequestSwitchTab(ActionPlanTabType.Quest, PlayerCtx.GetLBQuest().GetlastPuzzleGameQuestInstanceId(), commonItemUseUITask.IsRepeatableUserGuide, null);
 		}
 
 		protected void ShowItemSimpleInfoPanel(ItemInfo itemInfo, Vector3 pos, ItemSimpleInfoUITask.PositionType type)
@@ -1619,7 +1619,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 			{
 				FakeLBStoreItem item = new FakeLBStoreItem(itemInfo);
 				string mode = "OnlyDetail";
-				if (!ClientStoreItemBaseHelper.IsItemHasDetailInfo((ILBStoreItemClient)item))
+				if (!ClientStoreItemBaseHelper.IsItemHasDetailInfo(item))
 				{
 					mode = "NoButton";
 				}

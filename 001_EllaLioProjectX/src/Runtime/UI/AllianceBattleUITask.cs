@@ -128,7 +128,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             return resList;
         }
 
-        private LogicBlockGuildClient LBGuild { get { return (LogicBlockGuildClient)PlayerCtx.GetLBGuild(); } }
+        private LogicBlockGuildClient LBGuild { get { return PlayerCtx.GetLBGuild(); } }
 
         protected override void InitAllUIControllers()
         {
@@ -249,7 +249,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override UIControllerDesc[] UICtrlDescArray { get { return m_uiCtrlDescArray; } }
 
-        private AllianceInfo AllianceInfo { get { return ((LogicBlockGuildClient)((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild()).GetAllianceInfo(); } }
+        private AllianceInfo AllianceInfo { get { return ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild().GetAllianceInfo(); } }
         public const string TaskName = "AllianceBattleUITask";
 
         /// <summary>

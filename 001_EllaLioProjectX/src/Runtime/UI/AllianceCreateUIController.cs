@@ -255,7 +255,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             m_costText.text = NeedCost.ToString();
 
-            UInt64 money = ((LogicBlockGuildClient)((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild()).GetGuildCurrency().m_tradeMoney;
+            UInt64 money = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild().GetGuildCurrency().m_tradeMoney;
             
             bool condition = money >= (ulong)NeedCost;
             m_costTextStateCtrl.SetToUIStateExtra(condition ? "Normal" : "Red", false, true, null);

@@ -279,7 +279,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // honoured when the player both has creation permission and is in a space
                     // station. Otherwise the screen falls back to Join.
                     var mode = (AllianceCreateUIController.Mode)intent.GetStructParam<int>(ModeKey);
-                    if ((AllianceCreateUIController.Mode)mode == AllianceCreateUIController.Mode.Preset)
+                    if (mode == AllianceCreateUIController.Mode.Preset)
                     {
                         m_mainCtrl.SetMode(
                             AllianceHelper.HasAllianceCreationPermission() &&
@@ -602,10 +602,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         private readonly LogoHelper.LogoInfo m_logoInfo = new LogoHelper.LogoInfo
         {
             Type = LogoHelper.LogoUsageType.Alliance,
-            BgId = (ushort)1,
-            PaintingId = (ushort)1,
-            BgColorId = (ushort)1,
-            PaintingColorId = (ushort)1
+            BgId = 1,
+            PaintingId = 1,
+            BgColorId = 1,
+            PaintingColorId = 1
         };
 
         protected override LayerDesc[] LayerDescArray => m_layerDescArray;

@@ -126,7 +126,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void SetChangeNameCost(ulong cost)
         {
             m_changeNameCostText.text = cost.ToString();
-            ulong money = ((LogicBlockGuildClient)((ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext).GetLBGuild()).GetGuildCurrency().m_tradeMoney;
+            ulong money = ((ProjectXPlayerContext)EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext).GetLBGuild().GetGuildCurrency().m_tradeMoney;
             m_changeNameCostStateCtrl.SetToUIStateExtra(money >= cost ? "Normal" : "Red", false, true, null);
         }
 

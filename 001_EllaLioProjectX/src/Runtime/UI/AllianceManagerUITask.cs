@@ -166,7 +166,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // Read fresh from the player context on every access, so it reflects the latest
                 // server data. It assumes the guild block is a LogicBlockGuildClient; any other
                 // type makes the cast null, and the call then throws.
-                return ((GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild() as Common.Client.LogicBlockGuildClient).GetAllianceInfo();
+                return (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild().GetAllianceInfo();
             }
         }
 

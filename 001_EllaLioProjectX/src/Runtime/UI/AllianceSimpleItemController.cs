@@ -88,7 +88,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // entries are harmless because any single match is enough.
             bool isInvited = false;
             ProjectXPlayerContext playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-            List<GuildAllianceInviteInfo> infoList = ((LogicBlockGuildClient)playerCtx.GetLBGuild()).GetGuildAllianceInviteList();
+            List<GuildAllianceInviteInfo> infoList = playerCtx.GetLBGuild().GetGuildAllianceInviteList();
             foreach (var v in infoList)
             {
                 if (v.m_allianceId == info.m_allianceId && v.m_expireTime> playerCtx.GetCurrServerTime())

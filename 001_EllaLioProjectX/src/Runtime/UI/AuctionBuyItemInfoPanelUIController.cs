@@ -98,7 +98,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 if (this.EventOnBuyCountInputFiledEditEnd != null)
                 {
-                    this.EventOnBuyCountInputFiledEditEnd((int) this.m_buyCount);
+                    this.EventOnBuyCountInputFiledEditEnd(m_buyCount);
                 }
             });
             GameObject marketInfoPrefab = GetAssetInContainer("BazzarGroupUIprefab") as GameObject;
@@ -271,7 +271,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 CommonItemIconUIController controller = ctrl as CommonItemIconUIController;
                 if (controller != null)
                 {
-                    this.EventOnClickItemIcon((int) controller.GetItemIndex());
+                    this.EventOnClickItemIcon(controller.GetItemIndex());
                 }
             }
         }

@@ -299,12 +299,12 @@ namespace EllaLio.ProjectX.Runtime.UI
             // entries whose icon path is empty are skipped.
             if (item.GetItemType() == StoreItemType.StoreItemType_ProduceBlueprint)
             {
-                var blueprintInfo = ((ILBItem)item).GetConfigInfo<ConfigDataProduceBlueprintInfo>();
+                var blueprintInfo = item.GetConfigInfo<ConfigDataProduceBlueprintInfo>();
                 foreach (CostInfo costInfo in blueprintInfo.CostList)
                 {
                     if (costInfo.CostType == CostType.CostType_Item)
                     {
-                        string resPath = ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)costInfo.P1, (int)costInfo.P2);
+                        string resPath = ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)costInfo.P1, costInfo.P2);
                         if (!string.IsNullOrEmpty(resPath))
                         {
                             resList.Add(resPath);

@@ -426,7 +426,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_defaultSellItemCount = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_MaxAuctionSellCount).Value;
 
             var cardBriefCfg = ConfigDataHelper.ConfigDataLoader.GetConfigDataMonthlyCardPriviledgeTypeInfo((int)MonthlyCardPriviledgeType.MonthlyCardPriviledgeType_ExtraAuctionSlotCount);
-            m_maxExtraSellItemCount = (int)cardBriefCfg.Value;
+            m_maxExtraSellItemCount = cardBriefCfg.Value;
 
             RegisterModesDefine(UIModeSell, UIModeBuy);
         }
@@ -540,7 +540,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                             {
                                 if (cost.CostType == CostType.CostType_Item)
                                 {
-                                    var path = Client.ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)cost.P1, (int)cost.P2);
+                                    var path = Client.ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)cost.P1, cost.P2);
                                     if (string.IsNullOrEmpty(path) == false)
                                     {
                                         storeItemIconList.Add(path);

@@ -328,7 +328,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 			}
 			TimeSpan timeSpan = Timer.m_currTime.Subtract(this.m_lastServerHeartNtfTime);
 			double totalSeconds = timeSpan.TotalSeconds;
-			if (totalSeconds >= (double)this.GetServerHeartTimeOutTime())
+			if (totalSeconds >= this.GetServerHeartTimeOutTime())
 			{
 				Debug.LogError("[HeartBeat]BGWatchingUITask::ServerHeartBeatNtf TimeOut(单位: s) - " + totalSeconds);
 				// Resetting to MinValue stops further checks until a heartbeat or leaving a
@@ -569,16 +569,16 @@ namespace EllaLio.ProjectX.Runtime.UI
 		protected void RegisterGuildEvent()
 		{
 			this.PlayerCtx.EventOnGuildFleetKickOutNtf += new Action<GuildFleetKickOutNtf>(this.OnGuildFleetKickOutNtf);
-			((LogicBlockGuildClient)this.PlayerCtx.GetLBGuild()).EventOnGuildFleetDismissed += new Action<string, int>(this.OnGuildFleetDismissed);
-			((LogicBlockGuildClient)this.PlayerCtx.GetLBGuild()).EventOnSelfFleetPositionChanged += new Action<List<FleetPosition>, List<FleetPosition>>(this.OnSelfFleetPositionChanged);
+			this.PlayerCtx.GetLBGuild().EventOnGuildFleetDismissed += new Action<string, int>(this.OnGuildFleetDismissed);
+			this.PlayerCtx.GetLBGuild().EventOnSelfFleetPositionChanged += new Action<List<FleetPosition>, List<FleetPosition>>(this.OnSelfFleetPositionChanged);
 			this.PlayerCtx.EventOnGuildChatNtf += new Action<ChatInfo, ChatExtraOutputLocationType>(this.OnGuildChatNtf);
 			this.PlayerCtx.EventOnTipsWindowExNtf += new Action<TipsWindowExNtf>(this.OnTipsWindowExNtf);
 		}
 		protected void UnregisterGuildEvent()
 		{
 			this.PlayerCtx.EventOnGuildFleetKickOutNtf -= new Action<GuildFleetKickOutNtf>(this.OnGuildFleetKickOutNtf);
-			((LogicBlockGuildClient)this.PlayerCtx.GetLBGuild()).EventOnGuildFleetDismissed -= new Action<string, int>(this.OnGuildFleetDismissed);
-			((LogicBlockGuildClient)this.PlayerCtx.GetLBGuild()).EventOnSelfFleetPositionChanged -= new Action<List<FleetPosition>, List<FleetPosition>>(this.OnSelfFleetPositionChanged);
+			this.PlayerCtx.GetLBGuild().EventOnGuildFleetDismissed -= new Action<string, int>(this.OnGuildFleetDismissed);
+			this.PlayerCtx.GetLBGuild().EventOnSelfFleetPositionChanged -= new Action<List<FleetPosition>, List<FleetPosition>>(this.OnSelfFleetPositionChanged);
 			this.PlayerCtx.EventOnGuildChatNtf -= new Action<ChatInfo, ChatExtraOutputLocationType>(this.OnGuildChatNtf);
 			this.PlayerCtx.EventOnTipsWindowExNtf -= new Action<TipsWindowExNtf>(this.OnTipsWindowExNtf);
 		}

@@ -101,10 +101,10 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             // Clamp01 keeps the bar within 0..1 when progress overshoots; a zero total divides to
             // NaN or infinity, and Clamp01 maps infinity to 1.
-            this.BarImage.fillAmount = Mathf.Clamp01(((float) currProgress) / ((float) questRequireTotalCount));
+            this.BarImage.fillAmount = Mathf.Clamp01(currProgress / ((float) questRequireTotalCount));
             // Both counts use the abbreviated unit format, unlike SetItemStateByAck, which prints
             // plain integers.
-            this.TimeText.text = string.Format("{0}/{1}", StringFormatUtil.ConvertCountToUnitString((long) currProgress, DigitFormatUtil.DigitFormatType.Abbreviation), StringFormatUtil.ConvertCountToUnitString((long) questRequireTotalCount, DigitFormatUtil.DigitFormatType.Abbreviation));
+            this.TimeText.text = string.Format("{0}/{1}", StringFormatUtil.ConvertCountToUnitString(currProgress, DigitFormatUtil.DigitFormatType.Abbreviation), StringFormatUtil.ConvertCountToUnitString(questRequireTotalCount, DigitFormatUtil.DigitFormatType.Abbreviation));
             ConfigDataQuestInfo configDataQuestInfo = ConfigDataLoader.GetConfigDataQuestInfo(questId);
             this.ChallengeNameText.text = QuestUIHelper.QuestDescParamReplaceByTypeInfo(configDataQuestInfo);
             this.ExText.text = this.GetQuestAwardExp(questId).ToString();
@@ -275,7 +275,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Config constant 280 is a percentage bonus applied only to upgraded passes.
             int num = ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_BattlePassUpgradeExpBonus).Value;
             // Rounds up, e.g. base 150 with bonus 15 gives 150 * 1.15 = 172.5, shown as 173.
-            return (!this.PlayerCtx.GetLBBattlePass().IsUpgraded() ? info2.P1 : Mathf.CeilToInt((float) (info2.P1 * (1f + (((float) num) * 0.01f)))));
+            return (!this.PlayerCtx.GetLBBattlePass().IsUpgraded() ? info2.P1 : Mathf.CeilToInt((float) (info2.P1 * (1f + (num * 0.01f)))));
         }
 
         public int GetItemIndex()

@@ -191,7 +191,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
         MoleculeText.text = string.Format("{0}/{1}", comepleteCount, totalCount);
         // Float division, so 0 of 0 gives NaN rather than throwing. NaN fails every comparison in
         // GetAccStateStr and lands on "Get".
-        var n = (float)comepleteCount / (float)totalCount;
+        var n = comepleteCount / (float)totalCount;
         CircleGroupUIState.SetToUIStateExtra(GetAccStateStr(n));
       }
     }

@@ -123,10 +123,10 @@ namespace EllaLio.ProjectX.Runtime.UI
       // detail titles.
       this.CurLevelText.text = (serverBattlePassLevel + 1).ToString();
       // At max level, the experience shows as full (constExp/constExp), whatever curExp holds.
-      this.CurExpText.text = string.Format("{0}/{1}", (object) (serverBattlePassLevel == maxLv ? constExp.ToString() : curExp.ToString()), (object) constExp.ToString());
+      this.CurExpText.text = string.Format("{0}/{1}", serverBattlePassLevel == maxLv ? constExp.ToString() : curExp.ToString(), constExp.ToString());
       // Clamp01 keeps overflow experience from filling the bar past full. At max level the bar is
       // forced to 1, which avoids dividing by a constExp that may not make sense there.
-      this.ExpBarImage.fillAmount = serverBattlePassLevel == maxLv ? 1f : Mathf.Clamp01((float) curExp / (float) constExp);
+      this.ExpBarImage.fillAmount = serverBattlePassLevel == maxLv ? 1f : Mathf.Clamp01(curExp / (float) constExp);
       this.RemainDays.text = BattlePassMainTask.GetRemainBattelPassDays();
       this.TrumpUIState.SetToUIStateExtra(this.PlayerCtx.GetLBBattlePass().IsUpgraded() ? "Normal" : "Lock", false, true, (Action) null);
       this.UpgradeAndShortctUIState.SetToUIStateExtra(this.PlayerCtx.GetLBBattlePass().IsUpgraded() ? "ShortctGroup" : "Upgrade", false, true, (Action) null);
@@ -145,7 +145,7 @@ namespace EllaLio.ProjectX.Runtime.UI
       else
         this.ShortcutButtonUIState.SetToUIStateExtra("Close", false, true, (Action) null);
       this.UpgradeText.gameObject.SetActive(!this.PlayerCtx.GetLBBattlePass().IsUpgraded() && remainTrumpCount > 0);
-      this.UpgradeText.text = string.Format(BattlePassMainTask.GetStringTableForBattlePass(6), (object) remainTrumpCount.ToString());
+      this.UpgradeText.text = string.Format(BattlePassMainTask.GetStringTableForBattlePass(6), remainTrumpCount.ToString());
     }
 
     public void UpdateRewardItemList(ConfigDataBattlePassLevelInfo[] levelInfoList, int maxLv, Dictionary<string, UnityEngine.Object> resData)
@@ -187,7 +187,7 @@ namespace EllaLio.ProjectX.Runtime.UI
       ConfigDataBattlePassLevelInfo passLevelInfo = this.m_PassLevelInfoList[fullLevlIndex];
       if (passLevelInfo.UpgradedRewardList.Count <= 0)
         return;
-      Debug.Log("InitShowRightItemDetailByUpgrade  FullLevel: " + (object) fullLevlIndex);
+      Debug.Log("InitShowRightItemDetailByUpgrade  FullLevel: " + fullLevlIndex);
       FakeLBStoreItem rewardInfo = this.GetFakeLBStoreItem(passLevelInfo.UpgradedRewardList[0]);
       if (rewardInfo == null)
         return;
@@ -196,7 +196,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
     public FakeLBStoreItem GetFakeLBStoreItem(QuestRewardInfo rewardInfo)
     {
-      FakeLBStoreItem fakeLbStoreItem = (FakeLBStoreItem) null;
+      FakeLBStoreItem fakeLbStoreItem = null;
       switch (rewardInfo.RewardType)
       {
         case QuestRewardType.QuestRewardType_Currency:
@@ -239,18 +239,18 @@ namespace EllaLio.ProjectX.Runtime.UI
       itemInfo.m_configId = shipConfId;
       itemInfo.m_count = 1;
       itemInfo.m_isBind = false;
-      shipCtrl.SetData(CommonItemIconUIController.CommonItemIconDataType.ItemInfo, (object) itemInfo);
+      shipCtrl.SetData(CommonItemIconUIController.CommonItemIconDataType.ItemInfo, itemInfo);
       shipCtrl.Init(true);
-      CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem((ILBStoreItemClient) new FakeLBStoreItem(StoreItemType.StoreItemType_Ship, shipConfId, false, false, 1), shipCtrl, this.m_resData, true, false);
+      CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(new FakeLBStoreItem(StoreItemType.StoreItemType_Ship, shipConfId, false, false, 1), shipCtrl, this.m_resData, true, false);
     }
 
     private void CreateTemplateItem()
     {
-      this.m_TabRewardItemTemplateGo = this.CreateTemplateItemEx("BattlePassRewardItemUIPrefab", (Transform) this.TemplateRoot, false);
-      this.m_RightCommonItemIconCtrl = this.CreateTemplateItemEx("CommonItemUIPrefab", (Transform) this.ItemDummy, true).GetComponent<CommonItemIconUIController>();
-      this.m_ShipCommonItemCtrlA = this.CreateTemplateItemEx("CommonItemUIPrefab", (Transform) this.ItemDummy01, true).GetComponent<CommonItemIconUIController>();
-      this.m_ShipCommonItemCtrlB = this.CreateTemplateItemEx("CommonItemUIPrefab", (Transform) this.ItemDummy02, true).GetComponent<CommonItemIconUIController>();
-      this.m_FullLevelReardItemUICtrl = this.CreateTemplateItemEx("BattlePassRewardItemUIPrefab", (Transform) this.FullLevelDummy, true).GetComponent<BattlePassRewardItemUIController>();
+      this.m_TabRewardItemTemplateGo = this.CreateTemplateItemEx("BattlePassRewardItemUIPrefab", TemplateRoot, false);
+      this.m_RightCommonItemIconCtrl = this.CreateTemplateItemEx("CommonItemUIPrefab", ItemDummy, true).GetComponent<CommonItemIconUIController>();
+      this.m_ShipCommonItemCtrlA = this.CreateTemplateItemEx("CommonItemUIPrefab", ItemDummy01, true).GetComponent<CommonItemIconUIController>();
+      this.m_ShipCommonItemCtrlB = this.CreateTemplateItemEx("CommonItemUIPrefab", ItemDummy02, true).GetComponent<CommonItemIconUIController>();
+      this.m_FullLevelReardItemUICtrl = this.CreateTemplateItemEx("BattlePassRewardItemUIPrefab", FullLevelDummy, true).GetComponent<BattlePassRewardItemUIController>();
       this.m_FullLevelReardItemUICtrl.InitControl();
       this.m_FullLevelReardItemUICtrl.OnEventRewardIconItemClick += new EllaLio.ProjectX.Common.Action<BattlePassRewardItemUIController, CommonItemIconUIController, int, bool, QuestRewardInfo>(this.OnTablRewardItemClick);
     }
@@ -293,7 +293,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     {
       // Clears the highlight on every active cell and on the full-level preview, then resets the
       // stored selection so later fills show nothing selected.
-      foreach (GameObject gameObject in this.LoopScrollView.GetActiveGameObjectListInContext((List<GameObject>) null))
+      foreach (GameObject gameObject in this.LoopScrollView.GetActiveGameObjectListInContext(null))
         gameObject.GetComponent<BattlePassRewardItemUIController>().ClearIconSelected();
       this.m_FullLevelReardItemUICtrl.ClearIconSelected();
       this.m_SelecteItemChildIndex = -1;
@@ -314,7 +314,7 @@ namespace EllaLio.ProjectX.Runtime.UI
       // its details.
       if (!this.PlayerCtx.GetLBBattlePass().IsUpgraded() && isTrump || flag || BattlePassMainTask.GetServerBattlePassLevel() < itemIndex || tabItemCtrl.m_isPreviewLv || this.OnEventSendGetBattlePassLevReq == null)
         return;
-      this.OnEventSendGetBattlePassLevReq(tabItemCtrl.GetItemIndex(), isTrump, (Action<bool, bool>) ((end, upgrade) =>
+      this.OnEventSendGetBattlePassLevReq(tabItemCtrl.GetItemIndex(), isTrump, (end, upgrade) =>
       {
         // The state does not change unless the request reports that it ended. A failed or pending
         // ack leaves the counters and the claim flag as they were.
@@ -334,20 +334,20 @@ namespace EllaLio.ProjectX.Runtime.UI
         int shortCutCount = this.m_tempShortCutCount;
         this.m_tempShortCutCount = this.m_tempShortCutCount - 1;
         this.UpdateShortCurtCount(this.m_tempRemainTrumpCount, Mathf.Clamp(shortCutCount, 0, this.m_tempShortCutCount));
-      }));
+      });
     }
 
     public void InitShowRightItemDetailByUpgrade(FakeLBStoreItem item, int level, Dictionary<string, UnityEngine.Object> resData)
     {
-      this.ItemDescribeButton.gameObject.SetActive(ClientStoreItemBaseHelper.IsItemHasDetailInfo((ILBStoreItemClient) item) ? true : false);
+      this.ItemDescribeButton.gameObject.SetActive(ClientStoreItemBaseHelper.IsItemHasDetailInfo(item) ? true : false);
       Text titleText = this.TitleText;
       string passLevelInfoList = BattlePassMainTask.GetStringTableForBattlePass(10);
       int displayLevel = level + 1;
       int srcArg0 = displayLevel;
       string srcArg1 = BattlePassMainTask.GetStringTableForBattlePass(12);
-      string str = string.Format(passLevelInfoList, (object) srcArg0.ToString(), (object) srcArg1);
+      string str = string.Format(passLevelInfoList, srcArg0.ToString(), srcArg1);
       titleText.text = str;
-      CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem((ILBStoreItemClient) item, this.m_RightCommonItemIconCtrl, this.m_resData, true, false);
+      CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(item, this.m_RightCommonItemIconCtrl, this.m_resData, true, false);
       object itemConfigData = ClientStoreItemBaseHelper.GetItemConfigData(item.GetItemType(), item.GetConfgId());
       string itemNameStringKey = ClientStoreItemBaseHelper.GetItemNameStringKey(item.GetItemType(), itemConfigData);
       this.ItemNameText.text = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(itemNameStringKey);
@@ -368,11 +368,11 @@ namespace EllaLio.ProjectX.Runtime.UI
       int srcArg0 = displayLevel;
       // The title's second part names the track: string 12 for premium, string 11 for normal.
       string srcArg1 = isTrump ? BattlePassMainTask.GetStringTableForBattlePass(12) : BattlePassMainTask.GetStringTableForBattlePass(11);
-      string str = string.Format(passLevelInfoList, (object) srcArg0.ToString(), (object) srcArg1);
+      string str = string.Format(passLevelInfoList, srcArg0.ToString(), srcArg1);
       titleText.text = str;
       FakeLBStoreItem item = new FakeLBStoreItem(itemInfo);
-      this.ItemDescribeButton.gameObject.SetActive(ClientStoreItemBaseHelper.IsItemHasDetailInfo((ILBStoreItemClient) item) ? true : false);
-      CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem((ILBStoreItemClient) item, this.m_RightCommonItemIconCtrl, this.m_resData, true, false);
+      this.ItemDescribeButton.gameObject.SetActive(ClientStoreItemBaseHelper.IsItemHasDetailInfo(item) ? true : false);
+      CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(item, this.m_RightCommonItemIconCtrl, this.m_resData, true, false);
       object itemConfigData = ClientStoreItemBaseHelper.GetItemConfigData(itemInfo.m_type, itemInfo.m_configId);
       string itemNameStringKey = ClientStoreItemBaseHelper.GetItemNameStringKey(itemInfo.m_type, itemConfigData);
       this.ItemNameText.text = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(itemNameStringKey);
@@ -396,7 +396,7 @@ namespace EllaLio.ProjectX.Runtime.UI
       // Pooled cells are reused, so the old selection is cleared first. Then only the cell whose
       // index matches m_SelectItemIndex gets the selected child.
       rewardItemUiController.ClearIconSelected();
-      Debug.Log("===========m_SelectItemIndex " + (object) this.m_SelectItemIndex + "===========m_SelectItemIndex " + (object) this.m_SelecteItemChildIndex + "Cur " + (object) itemIndex);
+      Debug.Log("===========m_SelectItemIndex " + m_SelectItemIndex + "===========m_SelectItemIndex " + m_SelecteItemChildIndex + "Cur " + itemIndex);
       int index = this.m_SelectItemIndex != itemIndex ? -1 : this.m_SelecteItemChildIndex;
       rewardItemUiController.UpdateView(this.m_PassLevelInfoList[itemIndex], index, false, this.m_resData);
     }

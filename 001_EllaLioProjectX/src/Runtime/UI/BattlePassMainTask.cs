@@ -634,7 +634,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         }
                         else
                         {
-                            if (returnTask.ReqResult == (int)ErrorCode.OK)
+                            if (returnTask.ReqResult == ErrorCode.OK)
                             {
                                 // The panel is closed only if it isn't already, and then the
                                 // reward tab refreshes with the new level.
@@ -984,7 +984,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 BattlePassAllLevelRewardBalanceReqTask returnTask = task1 as BattlePassAllLevelRewardBalanceReqTask;
                 if (!returnTask.IsNetworkError)
                 {
-                    if (returnTask.SetReqResult == (int)ErrorCode.OK)
+                    if (returnTask.SetReqResult == ErrorCode.OK)
                     {
                         foreach (QuestRewardInfo item in m_tempEnoughItemBuyShortCut)
                         {
@@ -1120,7 +1120,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 else
                 {
-                    if (returnTask.SetReqResult == (int)ErrorCode.OK)
+                    if (returnTask.SetReqResult == ErrorCode.OK)
                     {
                         onEnd(true, isUpgrade);
                     }
@@ -1187,7 +1187,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     Debug.LogError("BattlePassChallangeQuestAccRewardBalanceReqTask  : NetworkError  ");
                 }
-                else if (returnTask.ReqResult == (int)ErrorCode.OK)
+                else if (returnTask.ReqResult == ErrorCode.OK)
                 {
                     // Upgraded players receive the upgraded box instead of the normal one, so the
                     // tip names the box that matches.

@@ -176,34 +176,34 @@ namespace EllaLio.ProjectX.Runtime.UI {
           // gets data while the helper receives null.
           if (rewardInfo.P3 != 0) {
             // 货币奖励
-            rewardItem = new FakeLBStoreItem(StoreItemType.StoreItemType_Normal, (int)rewardInfo.P3,
-                false, false, (int)rewardInfo.P2);
+            rewardItem = new FakeLBStoreItem(StoreItemType.StoreItemType_Normal, rewardInfo.P3,
+                false, false, rewardInfo.P2);
           }
 
           // For currency, P3 is the id and P2 the count, the reverse of the item cases below.
           itemInfo.m_type = StoreItemType.StoreItemType_Normal;
-          itemInfo.m_configId = (int)rewardInfo.P3;
-          itemInfo.m_count = (int)rewardInfo.P2;
+          itemInfo.m_configId = rewardInfo.P3;
+          itemInfo.m_count = rewardInfo.P2;
           itemInfo.m_isBind = false;
           break;
         case QuestRewardType.QuestRewardType_BindItem:
           // 绑定物品
-          rewardItem = new FakeLBStoreItem((StoreItemType)rewardInfo.P1, (int)rewardInfo.P2,
-              true, false, (int)rewardInfo.P3);
+          rewardItem = new FakeLBStoreItem((StoreItemType)rewardInfo.P1, rewardInfo.P2,
+              true, false, rewardInfo.P3);
 
           itemInfo.m_type = (StoreItemType)rewardInfo.P1;
-          itemInfo.m_configId = (int)rewardInfo.P2;
-          itemInfo.m_count = (int)rewardInfo.P3;
+          itemInfo.m_configId = rewardInfo.P2;
+          itemInfo.m_count = rewardInfo.P3;
           itemInfo.m_isBind = true;
           break;
         case QuestRewardType.QuestRewardType_Item:
           // 物品
-          rewardItem = new FakeLBStoreItem((StoreItemType)rewardInfo.P1, (int)rewardInfo.P2,
-              false, false, (int)rewardInfo.P3);
+          rewardItem = new FakeLBStoreItem((StoreItemType)rewardInfo.P1, rewardInfo.P2,
+              false, false, rewardInfo.P3);
 
           itemInfo.m_type = (StoreItemType)rewardInfo.P1;
-          itemInfo.m_configId = (int)rewardInfo.P2;
-          itemInfo.m_count = (int)rewardInfo.P3;
+          itemInfo.m_configId = rewardInfo.P2;
+          itemInfo.m_count = rewardInfo.P3;
           itemInfo.m_isBind = false;
           break;
         // Unknown reward types return null with an empty ItemInfo.

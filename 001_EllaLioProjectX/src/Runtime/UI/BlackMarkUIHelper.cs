@@ -189,7 +189,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static bool IsGiftPackageCanPurchase(LBRechargeGiftPackage giftPackage)
         {
             ProjectXPlayerContext playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient lBGuild = playerContext.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lBGuild = playerContext.GetLBGuild();
             // GetSelfGuild is checked for null before GuildId is read, and a zero id counts as
             // having no guild.
             bool flag = (lBGuild.GetSelfGuild() != null) && (lBGuild.GetSelfGuild().GuildId != 0);

@@ -562,11 +562,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_blackMarketManagerUIController.UpdateMoneyType(m_currMode, m_resourceShopUITask.ResourceShopCategory);
                 if (m_resourceShopUITask.ResourceShopCategory == ResourceShopItemCategory.ResourceShopItemCategory_GuildShop)
                 {
-                    LogicBlockGuildClient guildCtx = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+                    LogicBlockGuildClient guildCtx = playerCtx.GetLBGuild();
                     GuildCurrencyInfo guildCurrency = guildCtx.GetGuildCurrency();
                     m_blackMarketManagerUIController.UpdateMoney(
                         playerCtx.GetLBCharacter().GetBindMoney(), playerCtx.GetLBCharacter().GetTradeMoney(),
-                        playerCtx.GetLBCharacter().GetRealMoney(), guildCurrency == null ? 0 : (ulong) guildCurrency.m_tradeMoney);
+                        playerCtx.GetLBCharacter().GetRealMoney(), guildCurrency == null ? 0 : guildCurrency.m_tradeMoney);
                 }
                 else
                 {

@@ -681,7 +681,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // With no guild currency info loaded, the count is 0 rather than an exception.
                     // Guild funds are fetched in PrepareData4ResourceShop and after each guild
                     // purchase.
-                    ownedMoney = (ulong)(GuildCurrency == null ? 0L : GuildCurrency.m_tradeMoney) / price;
+                    ownedMoney = (GuildCurrency == null ? 0L : GuildCurrency.m_tradeMoney) / price;
                     break;
                 default:
                     break;
@@ -713,7 +713,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+                return PlayerCtx.GetLBGuild();
             }
         }
 

@@ -114,7 +114,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 		{
 			base.OnBindFiledsCompleted();
 			var assetInContainer = GetAssetInContainer<GameObject>("CommonItemUIPrefab");
-			var gameObject = (GameObject) Instantiate(assetInContainer);
+			var gameObject = Instantiate(assetInContainer);
 			gameObject.transform.SetParent(m_itemIconDummy.transform, false);
 			PrefabControllerCreater.CreateAllControllers(gameObject);
 			gameObject.SetActive(true);

@@ -367,7 +367,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
       foreach (var pair in configs) {
         // A config whose Category is not a listed enum value, or is _Max, has no list and makes
         // this indexer throw.
-        List<BranchStoryItemInfo> branchQuestItemInfoList = m_branchStoryDict[(int)(pair.Value.Category)];
+        List<BranchStoryItemInfo> branchQuestItemInfoList = m_branchStoryDict[pair.Value.Category];
         branchQuestItemInfoList.Add(GetBranchStoryUIInfoByConfId(pair.Value));
       }
 
@@ -991,7 +991,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
       var branchStoryInfo = new BranchStoryItemInfo();
 
       branchStoryInfo.m_name = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(confInfo.NameStrKey);
-      branchStoryInfo.m_category = (int)confInfo.Category;
+      branchStoryInfo.m_category = confInfo.Category;
       branchStoryInfo.m_branchStoryConfId = confInfo.ID;
       branchStoryInfo.m_bigBgPath = CommonUIUtil.GetIconSpriteResFullPath("Assets/GameProject/RuntimeAssets/UI/FunUIImages/ActivityImage/", confInfo.BgResPath);
 
@@ -1203,7 +1203,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
 
     private LogicBlockQuestClient LBQuest {
       get {
-        return PlayerCtx.GetLBQuest() as LogicBlockQuestClient;
+        return PlayerCtx.GetLBQuest();
       }
     }
 

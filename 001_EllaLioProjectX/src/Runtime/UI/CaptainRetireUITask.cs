@@ -83,7 +83,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.m_selEmptyFeatBookCount = 0;
             this.m_shownEmptyFeatBookCount = 0;
             this.CloseItemSimpleInfoPanel();
-            this.m_selCaptain = (LBStaticHiredCaptain) null;
+            this.m_selCaptain = null;
             base.OnPause();
         }
 
@@ -105,20 +105,20 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             if (this.m_mainCtrl != null)
             {
-                this.m_mainCtrl.SetButtonClickListener("CloseButton", (Action<UIControllerBase>) null);
-                this.m_mainCtrl.SetButtonClickListener("BGButton", (Action<UIControllerBase>) null);
-                this.m_mainCtrl.SetButtonClickListener("ConfirmButton", (Action<UIControllerBase>) null);
-                this.m_mainCtrl.SetButtonClickListener("RetireConfirmButton", (Action<UIControllerBase>) null);
-                this.m_mainCtrl.SetButtonClickListener("RetireCancelButton", (Action<UIControllerBase>) null);
-                this.m_mainCtrl.SetButtonClickListener("FeatBookAddButton", (Action<UIControllerBase>) null);
-                this.m_mainCtrl.SetButtonLongPressingListener("FeatBookAddButton", (Action<UIControllerBase>) null);
-                this.m_mainCtrl.SetButtonClickListener("FeatBookRemoveButton", (Action<UIControllerBase>) null);
-                this.m_mainCtrl.SetButtonLongPressingListener("FeatBookRemoveButton", (Action<UIControllerBase>) null);
+                this.m_mainCtrl.SetButtonClickListener("CloseButton", null);
+                this.m_mainCtrl.SetButtonClickListener("BGButton", null);
+                this.m_mainCtrl.SetButtonClickListener("ConfirmButton", null);
+                this.m_mainCtrl.SetButtonClickListener("RetireConfirmButton", null);
+                this.m_mainCtrl.SetButtonClickListener("RetireCancelButton", null);
+                this.m_mainCtrl.SetButtonClickListener("FeatBookAddButton", null);
+                this.m_mainCtrl.SetButtonLongPressingListener("FeatBookAddButton", null);
+                this.m_mainCtrl.SetButtonClickListener("FeatBookRemoveButton", null);
+                this.m_mainCtrl.SetButtonLongPressingListener("FeatBookRemoveButton", null);
                 this.m_mainCtrl.EventOnCaptainFeatItemClick -= new Action<int>(this.OnCaptainFeatItemClick);
                 this.m_mainCtrl.EventOnCaptainFeatBookClick -= new Action<UIControllerBase>(this.OnEmptyFeatBookButtonClick);
             }
-            this.OnCaptainRetired = (Action) null;
-            this.OnCloseUI = (Action) null;
+            this.OnCaptainRetired = null;
+            this.OnCloseUI = null;
             this.CloseItemSimpleInfoPanel();
             base.OnStop();
         }
@@ -223,7 +223,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // confirm, cancel or a failed retire.
             if (!this.m_currPipeLineCtx.m_isInitPipeLine && !this.m_currPipeLineCtx.m_isTaskResume)
                 return;
-            this.PlayUIProcess(this.m_mainCtrl.CreateMainWindowProcess(true, false, true, UIProcess.ProcessExecMode.Parallel), true, (Action<UIProcess, bool>) null, false);
+            this.PlayUIProcess(this.m_mainCtrl.CreateMainWindowProcess(true, false, true, UIProcess.ProcessExecMode.Parallel), true, null, false);
         }
 
         protected override void PostUpdateViewBeforeClearContext()
@@ -248,13 +248,13 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void OnCloseButtonClick(UIControllerBase ctrl)
         {
-            this.PlayUIProcess(this.m_mainCtrl.CreateMainWindowProcess(false, false, true, UIProcess.ProcessExecMode.Parallel), true, (Action<UIProcess, bool>) ((p, r) =>
+            this.PlayUIProcess(this.m_mainCtrl.CreateMainWindowProcess(false, false, true, UIProcess.ProcessExecMode.Parallel), true, (p, r) =>
             {
                 this.Pause();
                 if (this.OnCloseUI == null)
                     return;
                 this.OnCloseUI();
-            }), false);
+            }, false);
         }
 
         private void OnBGButtonClick(UIControllerBase ctrl)
@@ -277,7 +277,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 this.EnablePipelineStateMask(CaptainRetireUITask.PipeLineStateMaskType.ShowRetirePanel);
                 this.EnableUIInput(true);
-                this.StartUpdatePipeLine(null, true, false, true, (Action<bool>) null);
+                this.StartUpdatePipeLine(null, true, false, true, null);
             }
             else
                 this.SendCaptainRetireReq();
@@ -287,7 +287,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             if (!this.IsUIInputEnable)
                 return;
-            this.StartUpdatePipeLine(null, true, false, true, (Action<bool>) null);
+            this.StartUpdatePipeLine(null, true, false, true, null);
         }
 
         private void OnRetireConfirmButtonClick(UIControllerBase ctrl)
@@ -306,7 +306,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The request carries the kept trait id, which is 0 when none was picked, and the
             // number of blank books the player chose.
             HiredCaptainRetireReqNetTask captainRetireReqNetTask = new HiredCaptainRetireReqNetTask(this.m_selCaptain.GetInstanceId(), this.m_remainFeatId, this.m_selEmptyFeatBookCount);
-            captainRetireReqNetTask.EventOnStop += (Action<EllaLio.ZendaNex.Runtime.TaskNs.Task>) (task =>
+            captainRetireReqNetTask.EventOnStop += task =>
             {
                 this.EnableUIInput(true, true);
                 HiredCaptainRetireReqNetTask task1 = task as HiredCaptainRetireReqNetTask;
@@ -328,9 +328,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // player can change the choice and try again.
                     TipWindowUITask.ShowTipWindowWithErrorCode(task1.CaptainRetireResult, true);
                     this.EnableUIInput(true);
-                    this.StartUpdatePipeLine(null, true, false, true, (Action<bool>) null);
+                    this.StartUpdatePipeLine(null, true, false, true, null);
                 }
-            });
+            };
             captainRetireReqNetTask.Start(null, null);
         }
 

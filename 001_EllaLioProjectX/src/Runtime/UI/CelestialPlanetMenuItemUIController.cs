@@ -54,7 +54,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             m_gdbPlanetInfo = planetInfo;
 
-            ConfigDataGEPlanetDataInfo configInfo = ConfigDataLoader.GetConfigDataGEPlanetDataInfo((int)planetInfo.Type);
+            ConfigDataGEPlanetDataInfo configInfo = ConfigDataLoader.GetConfigDataGEPlanetDataInfo(planetInfo.Type);
 
             string planetTypeString = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(configInfo.NameStrKey);
 

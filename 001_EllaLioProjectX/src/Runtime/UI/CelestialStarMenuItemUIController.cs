@@ -49,7 +49,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             // The spectrum enum is cast to int to key the sub-spectrum config, and its configured
             // name is shown as is.
-            ConfigDataGESubSpectrumDataInfo spectrumInfo = ConfigDataLoader.GetConfigDataGESubSpectrumDataInfo((int)starInfo.Spectrum);
+            ConfigDataGESubSpectrumDataInfo spectrumInfo = ConfigDataLoader.GetConfigDataGESubSpectrumDataInfo(starInfo.Spectrum);
             m_starSpectrumText.text = spectrumInfo.SubSpectrumName;
             m_temperatureText.text = starInfo.Temperature.ToString("#.###E+00") + StringFormatUtil.GetUnitTemperatureString();
         }

@@ -409,7 +409,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The intent is set to prompt the player to log in again. The empty callback means
             // nothing runs here when that task ends.
             var intent = new ReloginBySessionUIIntent("ReloginUITask", () => { }, "WaitForReloginConfirm");
-            (intent as ReloginBySessionUIIntent).TargetMode = "PromptToLoginAgain";
+            intent.TargetMode = "PromptToLoginAgain";
             var uiTask = UIManager.Instance.StartUITask(intent);
             // A failed task start is only logged; the panel itself stays as it is.
             if (uiTask == null)
@@ -472,7 +472,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 PropItem item = new PropItem()
                 {
-                    m_gameObject = UnityEngine.Object.Instantiate(m_propItem) as GameObject
+                    m_gameObject = UnityEngine.Object.Instantiate(m_propItem)
                 };
 
                 // Passing false keeps the template's local layout values instead of preserving its

@@ -751,10 +751,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 
                     var playerCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                     if (playerCtx != null && playerCtx.GetLBGuild() != null && 
-                        (playerCtx.GetLBGuild() as LogicBlockGuildClient).GetSelfGuild() != null
-                        && (playerCtx.GetLBGuild() as LogicBlockGuildClient).GetSelfGuild().GuildId != 0)
+                        playerCtx.GetLBGuild().GetSelfGuild() != null
+                        && playerCtx.GetLBGuild().GetSelfGuild().GuildId != 0)
                     {
-                        var lbGuild = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+                        var lbGuild = playerCtx.GetLBGuild();
                         var fullName = CharacterUIHelper.GetPlayerFullName(lbGuild.GetSelfGuild().Name, lbGuild.GetSelfGuild().CodeName);
                         m_mainCtrl.CharacterOverviewInfoCtrl.SetGuildInfo(fullName, lbGuild.GetGuildLogo(), m_dynamicResCacheDict);
                         // The guild id is remembered for the guild name button. A value of 0
@@ -791,25 +791,25 @@ namespace EllaLio.ProjectX.Runtime.UI
                     float totalAttack = 0;
                     // A missing total property counts as 0, so the bonus shown beside it may be
                     // negative.
-                    if(!lbCharacter.GetStaticCaptain().GetPropertiesByIdAdd((int)PropertyID.PropertyID_TotalCharactorAttack, out totalAttack))
+                    if(!lbCharacter.GetStaticCaptain().GetPropertiesByIdAdd(PropertyID.PropertyID_TotalCharactorAttack, out totalAttack))
                     {
                         totalAttack = 0;
                     }
 
                     float totalDefence = 0;
-                    if (!lbCharacter.GetStaticCaptain().GetPropertiesByIdAdd((int)PropertyID.PropertyID_TotalCharactorDefence, out totalDefence))
+                    if (!lbCharacter.GetStaticCaptain().GetPropertiesByIdAdd(PropertyID.PropertyID_TotalCharactorDefence, out totalDefence))
                     {
                         totalDefence = 0;
                     }
 
                     float totalDrive = 0;
-                    if (!lbCharacter.GetStaticCaptain().GetPropertiesByIdAdd((int)PropertyID.PropertyID_TotalCharactorDrive, out totalDrive))
+                    if (!lbCharacter.GetStaticCaptain().GetPropertiesByIdAdd(PropertyID.PropertyID_TotalCharactorDrive, out totalDrive))
                     {
                         totalDrive = 0;
                     }
 
                     float totalElectron = 0;
-                    if (!lbCharacter.GetStaticCaptain().GetPropertiesByIdAdd((int)PropertyID.PropertyID_TotalCharactorElectron, out totalElectron))
+                    if (!lbCharacter.GetStaticCaptain().GetPropertiesByIdAdd(PropertyID.PropertyID_TotalCharactorElectron, out totalElectron))
                     {
                         totalElectron = 0;
                     }

@@ -162,28 +162,28 @@ namespace EllaLio.ProjectX.Runtime.UI
             // An empty guild code shows the "no guild" string from the string table. Otherwise the
             // code is wrapped in brackets, for example "ABC" becomes "[ABC]". Alliance names fall
             // back in the same way, but to a different string.
-            this.KillGuildNameText.text = string.IsNullOrEmpty(killRecordInfo.m_winnerInfo.m_guildCodeName) ? StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PlayerNotBelongToAnyGuild) : string.Format("[{0}]", (object)killRecordInfo.m_winnerInfo.m_guildCodeName);
+            this.KillGuildNameText.text = string.IsNullOrEmpty(killRecordInfo.m_winnerInfo.m_guildCodeName) ? StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PlayerNotBelongToAnyGuild) : string.Format("[{0}]", killRecordInfo.m_winnerInfo.m_guildCodeName);
             this.KillAllianceNameText.text = string.IsNullOrEmpty(killRecordInfo.m_winnerInfo.m_allianceName) ? StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_NotBelongTo) : killRecordInfo.m_winnerInfo.m_allianceName;
             this.BeKilledNameText.text = killRecordInfo.m_losserInfo.m_playerName;
-            this.BeKilledGuildNameText.text = string.IsNullOrEmpty(killRecordInfo.m_losserInfo.m_guildCodeName) ? StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PlayerNotBelongToAnyGuild) : string.Format("[{0}]", (object)killRecordInfo.m_losserInfo.m_guildCodeName);
+            this.BeKilledGuildNameText.text = string.IsNullOrEmpty(killRecordInfo.m_losserInfo.m_guildCodeName) ? StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PlayerNotBelongToAnyGuild) : string.Format("[{0}]", killRecordInfo.m_losserInfo.m_guildCodeName);
             this.BeKilledAllianceNameText.text = string.IsNullOrEmpty(killRecordInfo.m_losserInfo.m_allianceName) ? StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_NotBelongTo) : killRecordInfo.m_losserInfo.m_allianceName;
             this.m_winnerCaptainIconCtrl.SetCommanderInfo(killRecordInfo.m_winnerInfo, resDict, false);
             this.m_losserCaptainIconCtrl.SetCommanderInfo(killRecordInfo.m_losserInfo, resDict, false);
             ConfigDataSpaceShipInfo itemConfigData1 = ClientStoreItemBaseHelper.GetItemConfigData(StoreItemType.StoreItemType_Ship, killRecordInfo.m_winnerInfo.m_shipId) as ConfigDataSpaceShipInfo;
-            CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(StoreItemType.StoreItemType_Ship, (object)itemConfigData1, false, false, this.m_winnerShipIconCtrl, resDict);
+            CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(StoreItemType.StoreItemType_Ship, itemConfigData1, false, false, this.m_winnerShipIconCtrl, resDict);
             ConfigDataSpaceShipInfo itemConfigData2 = ClientStoreItemBaseHelper.GetItemConfigData(StoreItemType.StoreItemType_Ship, killRecordInfo.m_losserInfo.m_shipId) as ConfigDataSpaceShipInfo;
-            CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(StoreItemType.StoreItemType_Ship, (object)itemConfigData2, false, false, this.m_losserShipIconCtrl, resDict);
+            CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(StoreItemType.StoreItemType_Ship, itemConfigData2, false, false, this.m_losserShipIconCtrl, resDict);
             this.TimeText.text = killRecordInfo.m_time.ToString("yyyy-MM-dd HH:mm:ss");
             // The place name is cleared first, because the solar system lookup is asynchronous.
             // Until it returns, and for good if it returns null, the previous record's place is
             // not shown.
             this.BaseNameText.text = string.Empty;
-            ((ClientGDBDataLoader)(object)ConfigDataHelper.GDBDataLoader).GetGDBSolarSystemInfoAsync(killRecordInfo.m_solarSystemId, (Action<GDBSolarSystemInfo>)(solarSystemInfo =>
+            ((ClientGDBDataLoader)(object)ConfigDataHelper.GDBDataLoader).GetGDBSolarSystemInfoAsync(killRecordInfo.m_solarSystemId, solarSystemInfo =>
             {
                 if (solarSystemInfo == null || this.m_currKillRecord != killRecordInfo)
                     return;
                 this.BaseNameText.text = StarMapUIHelper.GetSolarSystemName(solarSystemInfo);
-            }));
+            });
             // The total shown is the lost bind money carried in the record, formatted with
             // thousands separators, for example 1234567 becomes "1,234,567". It is not summed from
             // the item list.
@@ -209,7 +209,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 UnityUtil.SetGameObjectActive(this.IssueButton.gameObject, true);
                 string stateExtra = string.Empty;
-                LogicBlockGuildClient guildClient = (LogicBlockGuildClient)gameManager.GetLBGuild();
+                LogicBlockGuildClient guildClient = gameManager.GetLBGuild();
                 GuildClient selfGuild = guildClient.GetSelfGuild();
                 // A loser with no guild sees the "cannot issue" state whatever the record's
                 // compensation status is. That status is read only when the player has a guild.

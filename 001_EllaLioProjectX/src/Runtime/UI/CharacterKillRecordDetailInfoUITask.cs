@@ -606,7 +606,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             ProjectXPlayerContext ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             // Compensation needs the player to be in a guild. Without one, only a tip is shown.
-            LogicBlockGuildClient guildlb = ctx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient guildlb = ctx.GetLBGuild();
             GuildClient guildClient = guildlb.GetSelfGuild();
             if (guildClient == null)
             {

@@ -656,7 +656,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void OnExpelGuildButtonClick(ProPlayerSimplestInfo playerInfo)
         {
             // Expelling requires the guild logic block. Without it the click does nothing.
-            LogicBlockGuildClient guild = m_playerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient guild = m_playerCtx.GetLBGuild();
             if (guild != null)
             {
                 string msgTextFmt = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_ExpelGuild);

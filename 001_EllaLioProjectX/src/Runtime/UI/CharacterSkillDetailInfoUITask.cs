@@ -780,7 +780,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_mainCtrl.EventOnLearnButtonClick -= OnLearnButtonClick;
             m_mainCtrl.EventOnEffectDetailPanelBgClick -= OnEffectDetailPanelBgClick;
             // Passing null clears the listener set in RegisterUIEvent.
-            m_mainCtrl.SetButtonClickListener("BindMoneyAddButton", (Action<UIControllerBase>)null);
+            m_mainCtrl.SetButtonClickListener("BindMoneyAddButton", null);
         }
 
         /// <summary>

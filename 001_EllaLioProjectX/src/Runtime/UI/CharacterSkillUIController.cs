@@ -192,7 +192,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     newSkillTreeObj.transform.SetParent(m_skillTreeRoot.transform, false);
                     newSkillTreeObj.SetActive(true);
 
-                    targetSkillTree = newSkillTreeObj.GetComponent<CharacterSkillTreeUIController>() as CharacterSkillTreeUIController;
+                    targetSkillTree = newSkillTreeObj.GetComponent<CharacterSkillTreeUIController>();
                 }
             }
             m_currSkillTree = targetSkillTree;

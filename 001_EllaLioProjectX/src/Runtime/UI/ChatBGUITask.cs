@@ -196,7 +196,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 VoiceChatUtils.NormalizeVolume(voiceDate);
                 // The clip is mono at the message's own sample rate, sized by m_sampleLength,
                 // which must match the decompressed sample count.
-                AudioClip voiceContent = AudioClip.Create("TempClip" , chatInfo.m_sampleLength , 1 , (int)chatInfo.m_audioFrequency , false);
+                AudioClip voiceContent = AudioClip.Create("TempClip" , chatInfo.m_sampleLength , 1 , chatInfo.m_audioFrequency, false);
                 voiceContent.SetData(voiceDate , 0);
         
                 Debug.Log("ChatBGUITask::PlayPlayerVoice::SetVolumeToZero == true");

@@ -60,7 +60,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 if (result != (int)ErrorCodes.OK)
                 {
                     // The second argument is passed as true on every failure path in this class.
-                    TipWindowUITask.ShowTipWindowWithErrorCode((int)result, true);
+                    TipWindowUITask.ShowTipWindowWithErrorCode(result, true);
                     Debug.Log("ChatUITask::SendStarFieldChatMsgReq Fail !");
                     return;
                 }
@@ -92,7 +92,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var result = (task as SolarSystemChatReqNetTask).Result;
                 if (result != (int)ErrorCodes.OK)
                 {
-                    TipWindowUITask.ShowTipWindowWithErrorCode((int)result, true);
+                    TipWindowUITask.ShowTipWindowWithErrorCode(result, true);
                     Debug.Log("ChatSendHelper::SendSolarSystemChatMsgReq Fail !");
                     return;
                 }
@@ -124,7 +124,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var result = (task as TeamChatReqNetTask).Result;
                 if (result != (int)ErrorCodes.OK)
                 {
-                    TipWindowUITask.ShowTipWindowWithErrorCode((int)result, true);
+                    TipWindowUITask.ShowTipWindowWithErrorCode(result, true);
                     Debug.Log("ChatSendHelper::SendTeamChatMsgReq Fail !");
                     return;
                 }
@@ -156,7 +156,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var result = (task as LocalChatReqNetTask).Result;
                 if (result != (int)ErrorCodes.OK)
                 {
-                    TipWindowUITask.ShowTipWindowWithErrorCode((int)result, true);
+                    TipWindowUITask.ShowTipWindowWithErrorCode(result, true);
                     Debug.Log("ChatSendHelper::SendLocalChatMsgReq Fail !");
                     return;
                 }
@@ -204,7 +204,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var result = (task as WisperChatReqNetTask).Result;
                 if (result != (int) ErrorCodes.OK)
                 {
-                    TipWindowUITask.ShowTipWindowWithErrorCode((int) result, true);
+                    TipWindowUITask.ShowTipWindowWithErrorCode(result, true);
                     Debug.Log("ChatSendHelper::SendWisperChatMsgReq Fail !");
                     return;
                 }
@@ -236,7 +236,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var result = (task as GuildChatReqNetTask).Result;
                 if (result != (int)ErrorCodes.OK)
                 {
-                    TipWindowUITask.ShowTipWindowWithErrorCode((int)result, true);
+                    TipWindowUITask.ShowTipWindowWithErrorCode(result, true);
                     Debug.Log("ChatUITask::SendStarFieldChatMsgReq Fail !");
                     return;
                 }
@@ -268,7 +268,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var result = (task as AllianceChatReqNetTask).Result;
                 if (result != (int)ErrorCodes.OK)
                 {
-                    TipWindowUITask.ShowTipWindowWithErrorCode((int)result, true);
+                    TipWindowUITask.ShowTipWindowWithErrorCode(result, true);
                     Debug.Log("ChatUITask::SendStarFieldChatMsgReq Fail !");
                     return;
                 }

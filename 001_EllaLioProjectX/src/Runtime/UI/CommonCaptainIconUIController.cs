@@ -597,7 +597,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             }
 
-            LogicBlockGuildClient lbGuild = playerContext.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = playerContext.GetLBGuild();
             GuildClient selfGuild = lbGuild.GetSelfGuild();
 
             // A null self guild means the viewer has no guild, so the check falls through to the

@@ -66,7 +66,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public static CommonDiplomacySetWndUITask StartCommonDiplomacySetWndUITask(string playerId, uint guildId, uint allianceId, Vector3 pos, UIIntent returnIntent = null)
         {
-            UIIntentCustom uiIntentCustom = returnIntent != null ? new UIIntentReturnable(returnIntent, "CommonDiplomacySetWndUITask", (string)null) : new UIIntentCustom("CommonDiplomacySetWndUITask", (string)null);
+            UIIntentCustom uiIntentCustom = returnIntent != null ? new UIIntentReturnable(returnIntent, "CommonDiplomacySetWndUITask", null) : new UIIntentCustom("CommonDiplomacySetWndUITask", null);
             uiIntentCustom.SetParam("GuildId", guildId);
             uiIntentCustom.SetParam("PlayerUserId", playerId);
             uiIntentCustom.SetParam("AllianceId", allianceId);
@@ -85,7 +85,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public void UnRegistDiplomacyUpdateEvent()
         {
-            this.EventOnDiplomacyTypeChanged = (Action<bool, DiplomacyState>)null;
+            this.EventOnDiplomacyTypeChanged = null;
         }
 
         public void HideDiplomacySetWnd()
@@ -93,7 +93,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (this.State != Task.TaskState.Running)
                 return;
             // The task pauses only after the hide process finishes.
-            this.PlayUIProcess(this.m_mainCtrl.GetDiplomacySetWndUIProcess(false, false, false), true, (Action<UIProcess, bool>)((p, r) => this.Pause()), false);
+            this.PlayUIProcess(this.m_mainCtrl.GetDiplomacySetWndUIProcess(false, false, false), true, (p, r) => this.Pause(), false);
         }
 
         protected override bool OnStart(UIIntent intent, Action<bool> onPipelineEnd)
@@ -109,7 +109,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.InitDataFromUIIntent(intent);
             // A reused task may have had its layer popped while paused. It is pushed again only
             // when it is not already on the stack, so it never goes on twice.
-            if ((UnityEngine.Object)this.MainLayer != (UnityEngine.Object)null && this.MainLayer.State != SceneLayerBase.LayerState.InStack)
+            if (MainLayer != null && this.MainLayer.State != SceneLayerBase.LayerState.InStack)
                 SceneManager.Instance.PushLayer(this.MainLayer);
             return base.OnResume(intent, onPipelineEnd);
         }
@@ -127,7 +127,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // m_uiCtrlDescArray.
             if (this.m_uiCtrlArray.Length != 0)
                 this.m_mainCtrl = this.m_uiCtrlArray[0] as CommonDiplomacySetWndUIController;
-            if (!((UnityEngine.Object)this.m_mainCtrl != (UnityEngine.Object)null))
+            if (!(m_mainCtrl != null))
                 return;
             this.m_mainCtrl.SetButtonClickListener("m_bgButton", new Action<UIControllerBase>(this.OnBackGroundButtonClick));
             // Both stance rows report through this one event; the bool says which row it came
@@ -146,7 +146,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void UpdateDiplomacyPanel()
         {
             ProjectXPlayerContext playerContext = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-            LogicBlockGuildClient lbGuild = (LogicBlockGuildClient)playerContext.GetLBGuild();
+            LogicBlockGuildClient lbGuild = playerContext.GetLBGuild();
             // Both stances are re-read from client data here, not kept from earlier requests. A
             // failed request therefore redraws the real values.
             this.m_guildDiplomacyState = this.GetDiplomacyState(this.m_playerUserId, this.m_guildId, this.m_allianceId, true);
@@ -181,7 +181,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (!isPersonal && isGrayStateClick)
             {
                 ProjectXPlayerContext playerContext = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-                LogicBlockGuildClient lbGuild = (LogicBlockGuildClient)playerContext.GetLBGuild();
+                LogicBlockGuildClient lbGuild = playerContext.GetLBGuild();
                 if (lbGuild.GetGuildId() != 0U)
                     TipWindowUITask.ShowTipWindow(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_NoPermission));
                 else
@@ -224,7 +224,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // The panel always pauses after the hide process. With a returnable intent, control
             // also returns to the task it came from.
-            this.PlayUIProcess(this.m_mainCtrl.GetDiplomacySetWndUIProcess(false, false, false), true, (Action<UIProcess, bool>)((p, r) =>
+            this.PlayUIProcess(this.m_mainCtrl.GetDiplomacySetWndUIProcess(false, false, false), true, (p, r) =>
            {
                UIIntentReturnable currIntent = this.m_currIntent as UIIntentReturnable;
                if (currIntent != null)
@@ -234,7 +234,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                }
                else
                    this.Pause();
-           }), false);
+           }, false);
         }
 
         private void SendGuildDiplomacyUpdateReq(string userId, uint guildId, uint allienceId, DiplomacyState wantedDiplomacyState)
@@ -267,7 +267,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             else if (guildId > 0U)
                 allienceId = 0U;
             GuildDiplomacyUpdateReqNetTask diplomacyUpdateReqNetTask = new GuildDiplomacyUpdateReqNetTask(userId, guildId, allienceId, opType);
-            diplomacyUpdateReqNetTask.EventOnStop += (Action<Task>)(task =>
+            diplomacyUpdateReqNetTask.EventOnStop += task =>
             {
                 int result = diplomacyUpdateReqNetTask.Result;
                 // On a network error the callback returns early, with no tip and no refresh, so
@@ -306,7 +306,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         return;
                     eventOnDiplomacyTypeChanged(false, this.m_guildDiplomacyState);
                 }
-            });
+            };
             diplomacyUpdateReqNetTask.Start(null, null);
         }
 
@@ -326,7 +326,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     break;
             }
             PersonalDiplomacyUpdateReqNetTask diplomacyUpdateReqNetTask = new PersonalDiplomacyUpdateReqNetTask(userId, guildId, allienceId, opType);
-            diplomacyUpdateReqNetTask.EventOnStop += (Action<Task>)(task =>
+            diplomacyUpdateReqNetTask.EventOnStop += task =>
             {
                 int result = diplomacyUpdateReqNetTask.Result;
                 // On a network error the callback returns early, leaving the panel unchanged.
@@ -363,7 +363,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         return;
                     eventOnDiplomacyTypeChanged(true, this.m_personalDiplomacyState);
                 }
-            });
+            };
             diplomacyUpdateReqNetTask.Start(null, null);
         }
 
@@ -381,7 +381,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             else if (guildId > 0U)
                 allienceId = 0U;
             ProjectXPlayerContext playerContext = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-            LogicBlockGuildClient lbGuild = (LogicBlockGuildClient)playerContext.GetLBGuild();
+            LogicBlockGuildClient lbGuild = playerContext.GetLBGuild();
             LogicBlockDiplomacyClient lbDiplomacy = (LogicBlockDiplomacyClient)playerContext.GetLBDiplomacy();
             return getGuildState ? lbGuild.GetGuildDiplomacyState(userId, guildId, allienceId) : lbDiplomacy.CalcPersonalDiplomacyState(userId, guildId, allienceId);
         }

@@ -108,9 +108,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             UpdateBaseDataUI(item, info.PackedSize, info.Rank, info.SubRank);
 
             SetValue(AmmoDamageMultiText, AmmoDamageMultiDownArrow, AmmoDamageMultiUpArrow, info.DamageMulti,
-                compareInfo != null ? (float?)compareInfo.DamageMulti : null);
+                compareInfo != null ? compareInfo.DamageMulti : null);
             SetValue(AmmoFireRangeMultiText, AmmoFireRangeMultiDownArrow, AmmoFireRangeMultiUpArrow, info.FireRangeMaxMulti,
-                compareInfo != null ? (float?)compareInfo.FireRangeMaxMulti : null);
+                compareInfo != null ? compareInfo.FireRangeMaxMulti : null);
 
             UpdateProperties(info.PropertiesList, compareInfo != null ? compareInfo.PropertiesList : null);
         }
@@ -123,13 +123,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             UpdateBaseDataUI(item, info.PackedSize, info.Rank, info.SubRank);
 
             SetValue(MissileDamageText, MissileDamageDownArrow, MissileDamageUpArrow, info.DamageBasic,
-                compareInfo != null ? (float?)compareInfo.DamageBasic : null);
+                compareInfo != null ? compareInfo.DamageBasic : null);
             SetValue(MissileSpeedText, MissileSpeedDownArrow, MissileSpeedUpArrow, info.Speed,
-                compareInfo != null ? (float?)compareInfo.Speed : null);
+                compareInfo != null ? compareInfo.Speed : null);
             SetValue(MissileRangeText, MissileRangeDownArrow, MissileRangeUpArrow, info.RangeMax,
-                compareInfo != null ? (float?)compareInfo.RangeMax : null);
+                compareInfo != null ? compareInfo.RangeMax : null);
             SetValue(MissileArmorText, MissileArmorDownArrow, MissileArmorUpArrow, info.ArmorBasic,
-                compareInfo != null ? (float?)compareInfo.ArmorBasic : null);
+                compareInfo != null ? compareInfo.ArmorBasic : null);
 
             UpdateProperties(info.PropertiesList, compareInfo != null ? compareInfo.PropertiesList : null);
         }
@@ -142,15 +142,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             UpdateBaseDataUI(item, info.PackedSize, info.Rank, info.SubRank);
 
             SetValue(DroneDamageText, DroneDamageDownArrow, DroneDamageUpArrow, info.DamageBasic,
-                compareInfo != null ? (float?)compareInfo.DamageBasic : null);
+                compareInfo != null ? compareInfo.DamageBasic : null);
             SetValue(DroneAttackRangeText, DroneAttackRangeDownArrow, DroneAttackRangeUpArrow, info.AttackRange,
-                compareInfo != null ? (float?)compareInfo.AttackRange : null);
+                compareInfo != null ? compareInfo.AttackRange : null);
             SetValue(DroneSpeedText, DroneSpeedDownArrow, DroneSpeedUpArrow, info.DroneSpeed,
-                compareInfo != null ? (float?)compareInfo.DroneSpeed : null);
+                compareInfo != null ? compareInfo.DroneSpeed : null);
             SetValue(DroneArmorText, DroneArmorDownArrow, DroneArmorUpArrow, info.DroneArmor,
-                compareInfo != null ? (float?)compareInfo.DroneArmor : null);
+                compareInfo != null ? compareInfo.DroneArmor : null);
             SetValue(DroneFightTimeText, DroneFightTimeDownArrow, DroneFightTimeUpArrow, info.FightTime,
-                compareInfo != null ? (float?)compareInfo.FightTime : null);
+                compareInfo != null ? compareInfo.FightTime : null);
 
             UpdateProperties(info.PropertiesList, compareInfo != null ? compareInfo.PropertiesList : null);
         }

@@ -174,7 +174,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Sensitivity is the coefficient divided by the product of mass and inertia parameter,
             // truncated to int. For example, a coefficient of 1000, mass 10 and parameter 2 give
             // 50. Mass and parameter must both be non-zero for a meaningful result.
-            SetSensitiveNumber((int)(SensitiveCof / (shipConfigInfo.Mass * shipConfigInfo.MassInertiaParam)));
+            SetSensitiveNumber(SensitiveCof / (shipConfigInfo.Mass * shipConfigInfo.MassInertiaParam));
 
             // Shield and armour each reference their own resist record by id.
             var resistInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataDamageResistInfo(shipConfigInfo.ShieldDamageResistInfoId);

@@ -1159,7 +1159,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     }
                     break;
             }
-            return (GameManager.Instance.StringTableManager as StringTableManagerBase).GetStringInDefaultStringTable(strType);
+            return GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(strType);
         }
 
         /// <summary>

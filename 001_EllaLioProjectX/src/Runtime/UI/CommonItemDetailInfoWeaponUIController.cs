@@ -426,7 +426,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // CD4NextWaveGroup is held as an integer in milliseconds and divided by 1000 for
                 // display in seconds. For example, 2500 shows as 2.5 s. The comparison stays in
                 // raw milliseconds, since only its sign and size matter to the arrows.
-                this.CD4NextWaveNumber.text = StringFormatUtil.ConvertTimeFloatWithSecondUnitToString(((float) cd4NextWaveGroupValue) / 1000f);
+                this.CD4NextWaveNumber.text = StringFormatUtil.ConvertTimeFloatWithSecondUnitToString(cd4NextWaveGroupValue / 1000f);
                 if (itemInfoCompare != null)
                 {
                     cd4NextWaveGroupDifferenceValue = itemInfoCompare.GetConfigInfo<ConfigDataWeaponInfo>().CD4NextWaveGroup - cd4NextWaveGroupValue;
@@ -449,7 +449,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // Drone launchers read the same CD4NextWaveGroup field as other weapons but write
                 // it into the drone interval row. The drone UI state shows that row instead of the
                 // shared interval row.
-                this.CD4NextWaveDroneNumber.text = StringFormatUtil.ConvertTimeFloatWithSecondUnitToString(((float) cd4NextWaveGroupValue) / 1000f);
+                this.CD4NextWaveDroneNumber.text = StringFormatUtil.ConvertTimeFloatWithSecondUnitToString(cd4NextWaveGroupValue / 1000f);
                 if (itemInfoCompare != null)
                 {
                     cd4NextWaveGroupDifferenceValue = itemInfoCompare.GetConfigInfo<ConfigDataWeaponInfo>().CD4NextWaveGroup - cd4NextWaveGroupValue;
@@ -584,7 +584,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     uint tempAmmoCostCompare = this.CalAmmoCost(itemInfoCompare);
                     // Both counts are cast to float before subtracting. Unsigned subtraction would
                     // wrap to a huge positive number whenever the compared item launches fewer.
-                    oneGroupLaunchDifferenceValue = (float) tempAmmoCostCompare - (float) oneGroupValue;
+                    oneGroupLaunchDifferenceValue = tempAmmoCostCompare - (float) oneGroupValue;
                 }
                 this.UpdateArrowWithChangeValue(this.OneGroupLaunchDownArrow, this.OneGroupLaunchUpArrow, oneGroupLaunchDifferenceValue);
             }

@@ -75,7 +75,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (itemType == StoreItemType.StoreItemType_GuildProduceTemplete)
             {
                 EllaLio.ProjectX.Common.LogicBlockGuildBase logicBlockGuildBase =
-                    (EllaLio.ProjectX.Common.LogicBlockGuildBase)
+                    
                     ((ProjectX.PlayerContext.ProjectXPlayerContext) GameManager.Instance.PlayerContext)
                     .GetLBGuild();
 

@@ -134,7 +134,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void UpdateItemUseCount(int itemTotalCount, int itemCurrCount)
         {
             ItemCountText.text = string.Format("{0}/{1}", itemCurrCount, itemTotalCount);
-            CountSlider.value = (float) itemCurrCount / (float) itemTotalCount;
+            CountSlider.value = itemCurrCount / (float) itemTotalCount;
         }
 
         private void OnItemInfoSliderValueChanged(float value)

@@ -848,7 +848,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         case "BufIdIndex":
                         {
-                            pvalue = group.CalcEffectPreviewBufParamByIndex((int)param2.Value, out pid);
+                            pvalue = group.CalcEffectPreviewBufParamByIndex(param2.Value, out pid);
                             if (pid == PropertiesId.PropertiesId_Max)
                             {
                                 continue;
@@ -857,7 +857,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         }
                         case "PropertyId":
                         {
-                            pid = (PropertiesId)(int)param2.Value;
+                            pid = (PropertiesId)param2.Value;
                             pvalue = group.CalcEffectPreviewPropertiesById(pid, param);
                             break;
                         }
@@ -909,7 +909,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                             pid = (PropertiesId)(int)param.Value;
                             pvalue =
                                 LBTacticalEquipGroupBase.
-                                    CalcEffectPreviewPropertiesById((LBTacticalEquipGroupBase) null, confInfo, pid);
+                                    CalcEffectPreviewPropertiesById(null, confInfo, pid);
                             break;
                         }
                     }

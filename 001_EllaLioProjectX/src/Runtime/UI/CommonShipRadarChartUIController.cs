@@ -46,15 +46,15 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public void UpdateShipRadarChartInfo(ConfigDataSpaceShipInfo confInfo)
         {
-            ((Component) this.AttackTitle).gameObject.SetActive(true);
-            ((Component) this.MiningTitle).gameObject.SetActive(false);
+            AttackTitle.gameObject.SetActive(true);
+            MiningTitle.gameObject.SetActive(false);
             // Config values go to the chart as stored, not scaled against the levels. Any other
             // count leaves the previous values in place, but the mesh is still redrawn.
             if ((confInfo.ShipGeneralInfoList != null) && (confInfo.ShipGeneralInfoList.Count == 5))
             {
                 this.ShipRadarChart.values = new float[] { confInfo.ShipGeneralInfoList[0], confInfo.ShipGeneralInfoList[1], confInfo.ShipGeneralInfoList[2], confInfo.ShipGeneralInfoList[3], confInfo.ShipGeneralInfoList[4] };
             }
-            ((Graphic) this.ShipRadarChart).SetVerticesDirty();
+            ShipRadarChart.SetVerticesDirty();
         }
 
         protected override void OnBindFiledsCompleted()
@@ -101,13 +101,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             bool isMiningShip = collectionValue > 0f;
             if (isMiningShip)
             {
-                ((Component) this.AttackTitle).gameObject.SetActive(false);
-                ((Component) this.MiningTitle).gameObject.SetActive(true);
+                AttackTitle.gameObject.SetActive(false);
+                MiningTitle.gameObject.SetActive(true);
             }
             else
             {
-                ((Component) this.AttackTitle).gameObject.SetActive(true);
-                ((Component) this.MiningTitle).gameObject.SetActive(false);
+                AttackTitle.gameObject.SetActive(true);
+                MiningTitle.gameObject.SetActive(false);
             }
             float attackOrMiningValue = !isMiningShip ? lbStaticCtx.GetShipTotalDPSValue() : collectionValue;
             float shipMaxAttackRangeValue = lbStaticCtx.GetShipMaxAttackRangeValue();
@@ -120,13 +120,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Range is compared against the levels divided by 1000, while the label below formats
             // the raw value with its own unit.
             float rangeNormalValue = this.GetNormalValue(shipMaxAttackRangeValue / 1000f, this.m_shipAbilityLevelDict[ShipAbilityType.Range]);
-            float defenceNormalValue = this.GetNormalValue((float) equivalentHPMax, this.m_shipAbilityLevelDict[ShipAbilityType.Defence]);
+            float defenceNormalValue = this.GetNormalValue(equivalentHPMax, this.m_shipAbilityLevelDict[ShipAbilityType.Defence]);
             float speedNormalValue = this.GetNormalValue(shipMaxSpeed, this.m_shipAbilityLevelDict[ShipAbilityType.Speed]);
-            float energyNormalValue = this.GetNormalValue((float) shipEnergyValue, this.m_shipAbilityLevelDict[ShipAbilityType.Energy]);
+            float energyNormalValue = this.GetNormalValue(shipEnergyValue, this.m_shipAbilityLevelDict[ShipAbilityType.Energy]);
             // The axis order is attack or mining, range, defence, speed, energy, and the labels
             // below follow it.
             this.ShipRadarChart.values = new float[] { normalValue, rangeNormalValue, defenceNormalValue, speedNormalValue, energyNormalValue };
-            ((Graphic) this.ShipRadarChart).SetVerticesDirty();
+            ShipRadarChart.SetVerticesDirty();
             this.AttackOrMiningValueText.text = attackOrMiningValue.ToString();
             this.RangeValueText.text = StringFormatUtil.ConvertDistanceFloatWithUnitToString(shipMaxAttackRangeValue);
             this.DefenseValueText.text = equivalentHPMax.ToString();
@@ -184,7 +184,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return 0f;
             }
-            float normalValue = (1f / ((float) (abilityList.Count - 1))) * (index + ((value - abilityList[index]) / ((float) (abilityList[index + 1] - abilityList[index]))));
+            float normalValue = (1f / (abilityList.Count - 1)) * (index + ((value - abilityList[index]) / (abilityList[index + 1] - abilityList[index])));
             return normalValue;
         }
 

@@ -49,7 +49,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 // Each type sets bit (1 << value). Duplicates are harmless, and an empty list
                 // leaves every icon not allowed.
-                shipTypeLimitFlag |= (uint) (((int) 1) << ((int) shipTypeList[i]));
+                shipTypeLimitFlag |= (uint) (1 << ((int) shipTypeList[i]));
             }
             this.m_currShipTypeLimitFlag = shipTypeLimitFlag;
             this.UpdateUIEffectByShipLimitFlag();
@@ -61,7 +61,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             for (int i = 0; i < shipTypeList.Count; i++)
             {
                 // Same encoding as the ShipType overload, for types given as raw integers.
-                shipTypeLimitFlag |= (uint) (((int) 1) << shipTypeList[i]);
+                shipTypeLimitFlag |= (uint) (1 << shipTypeList[i]);
             }
             this.m_currShipTypeLimitFlag = shipTypeLimitFlag;
             this.UpdateUIEffectByShipLimitFlag();
@@ -109,7 +109,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     if (iconStateCtrl != null)
                     {
                         // Tests the same bit that SetAllowShipTypeList set for this type.
-                        int shipTypeBit = ((int) 1) << ((int) this.m_shipTypeEnumValueArray[i]);
+                        int shipTypeBit = 1 << ((int) this.m_shipTypeEnumValueArray[i]);
                         if ((((int) this.m_currShipTypeLimitFlag) & shipTypeBit) == 0)
                         {
                             iconStateCtrl.SetToUIStateExtra("NotAllowIn", false, true, null);

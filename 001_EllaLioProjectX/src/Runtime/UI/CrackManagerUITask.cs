@@ -391,7 +391,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // would make the icon lookup fail.
             foreach (int idx in itemIndexList)
             {
-                LBStoreItem item = LbItemStoreClient.GetItemByIndex(idx) as LBStoreItem;
+                LBStoreItem item = LbItemStoreClient.GetItemByIndex(idx);
                 string iconPath = ClientStoreItemBaseHelper.GetItemIconResFullPathWithConfigInfo(item.GetItemType(), item.GetConfigInfo<object>());
                 if (!string.IsNullOrEmpty(iconPath) && !retList.Contains(iconPath))
                 {
@@ -755,7 +755,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             task.EventOnStop += (taskNotUse)=> 
             {
 
-                CrackSlotExtendReqNetTask t = task as CrackSlotExtendReqNetTask;
+                CrackSlotExtendReqNetTask t = task;
                 if (t.IsNetworkError)
                 {
                     return;
@@ -852,7 +852,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             CrackQueueRemoveBoxReqNetTask task = new CrackQueueRemoveBoxReqNetTask(itemIdx);
             task.EventOnStop += (taskNotUse) =>
             {
-                CrackQueueRemoveBoxReqNetTask t = task as CrackQueueRemoveBoxReqNetTask;
+                CrackQueueRemoveBoxReqNetTask t = task;
                 if (t == null || t.IsNetworkError)
                 {
                     return;
@@ -983,7 +983,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             CrackSpeedUpByRealMoneyReqNetTask task = new CrackSpeedUpByRealMoneyReqNetTask(m_currSelectedItemIdx);
             task.EventOnStop += (taskNotUse) =>
             {
-                CrackSpeedUpByRealMoneyReqNetTask t = task as CrackSpeedUpByRealMoneyReqNetTask;
+                CrackSpeedUpByRealMoneyReqNetTask t = task;
                 if (t.IsNetworkError)
                 {
                     return;
@@ -1190,7 +1190,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // first queued slot is the one cracking; later queued slots are waiting.
             if (playerContext.GetLBCrack().GetCrackedBoxList().Count > m_currSlotIdx)
             {
-                LBStoreItem boxItem = playerContext.GetLBItemStore().GetItemByIndex(crackedBoxIndexList[m_currSlotIdx]) as LBStoreItem;
+                LBStoreItem boxItem = playerContext.GetLBItemStore().GetItemByIndex(crackedBoxIndexList[m_currSlotIdx]);
                 ConfigDataCrackBoxInfo boxInfo = boxItem.GetConfigInfo<ConfigDataCrackBoxInfo>();
                 boxModelResPath = GetCrackBoxModelResPath(boxInfo);
 
@@ -1218,7 +1218,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else if (crackSlotInfo.m_inQueueItemIndexList.Count > 0 && m_currSlotIdx < crackedBoxIndexList.Count + crackSlotInfo.m_inQueueItemIndexList.Count)
             {
-                LBStoreItem boxItem = playerContext.GetLBItemStore().GetItemByIndex(crackSlotInfo.m_inQueueItemIndexList[m_currSlotIdx- crackedBoxIndexList.Count]) as LBStoreItem;
+                LBStoreItem boxItem = playerContext.GetLBItemStore().GetItemByIndex(crackSlotInfo.m_inQueueItemIndexList[m_currSlotIdx- crackedBoxIndexList.Count]);
                 ConfigDataCrackBoxInfo boxInfo = boxItem.GetConfigInfo<ConfigDataCrackBoxInfo>();
                 boxModelResPath = GetCrackBoxModelResPath(boxInfo);
 
@@ -1359,7 +1359,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 case CrackSlotUIController.SlotState.Cracked:
                     {
                         m_currSelectedItemIdx = CrackedBoxList[m_currSlotIdx];
-                        LBStoreItem item = LbItemStoreClient.GetItemByIndex(m_currSelectedItemIdx) as LBStoreItem;
+                        LBStoreItem item = LbItemStoreClient.GetItemByIndex(m_currSelectedItemIdx);
                         ConfigDataCrackBoxInfo boxInfo = item.GetConfigInfo<ConfigDataCrackBoxInfo>();
                         string artResPath = GetCrackBoxModelResPath(boxInfo);
                         if (isChangeBg)
@@ -1391,7 +1391,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         // Only one slot can be cracking: the head of the queue.
                         m_currSelectedItemIdx = CrackSlotInfo.m_inQueueItemIndexList[0];
-                        LBStoreItem item = LbItemStoreClient.GetItemByIndex(m_currSelectedItemIdx) as LBStoreItem;
+                        LBStoreItem item = LbItemStoreClient.GetItemByIndex(m_currSelectedItemIdx);
                         ConfigDataCrackBoxInfo boxInfo = item.GetConfigInfo<ConfigDataCrackBoxInfo>();
                         string artResPath = GetCrackBoxModelResPath(boxInfo);
                         if (isChangeBg)
@@ -1410,7 +1410,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 case CrackSlotUIController.SlotState.WaitForCrack:
                     {
                         m_currSelectedItemIdx = CrackSlotInfo.m_inQueueItemIndexList[m_currSlotIdx - CrackedBoxList.Count];
-                        LBStoreItem item = LbItemStoreClient.GetItemByIndex(m_currSelectedItemIdx) as LBStoreItem;
+                        LBStoreItem item = LbItemStoreClient.GetItemByIndex(m_currSelectedItemIdx);
                         ConfigDataCrackBoxInfo boxInfo = item.GetConfigInfo<ConfigDataCrackBoxInfo>();
                         string artResPath = GetCrackBoxModelResPath(boxInfo);
                         if (isChangeBg)
@@ -1541,7 +1541,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             CrackQueueAddBoxReqNetTask task = new CrackQueueAddBoxReqNetTask(boxIndex);
             task.EventOnStop += (taskNotUse) =>
             {
-                CrackQueueAddBoxReqNetTask t = task as CrackQueueAddBoxReqNetTask;
+                CrackQueueAddBoxReqNetTask t = task;
                 if (t == null || t.IsNetworkError)
                 {
                     return;
@@ -1602,7 +1602,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             CrackBoxGetRewardReqNetTask task = new CrackBoxGetRewardReqNetTask(m_currSelectedItemIdx);
             task.EventOnStop += (taskNotUse) =>
             {
-                CrackBoxGetRewardReqNetTask t = task as CrackBoxGetRewardReqNetTask;
+                CrackBoxGetRewardReqNetTask t = task;
                 if (t.IsNetworkError)
                 {
                     return;

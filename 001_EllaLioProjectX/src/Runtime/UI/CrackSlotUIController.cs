@@ -50,8 +50,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Dropping every listener lets this controller be pooled or reused without firing
             // handlers that belong to a previous owner.
-            this.EventOnSlotButtonClick = (Action<CrackSlotUIController>) null;
-            this.EventOnCloseButtonClick = (Action<CrackSlotUIController>) null;
+            this.EventOnSlotButtonClick = null;
+            this.EventOnCloseButtonClick = null;
         }
 
         public int SlotIndex

@@ -440,7 +440,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     if (createTask.Result == 0)
                     {
                         Pause();
-                        GuildClient selfGuild = ((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetSelfGuild();
+                        GuildClient selfGuild = PlayerCtx.GetLBGuild().GetSelfGuild();
                         if (selfGuild != null)
                         {
                             GotoGuildMainPanel(selfGuild.GuildId, null, false);
@@ -620,12 +620,12 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private List<ProGuildSimplestInfo> GuildList
         {
-            get { return ((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GuildList;}
+            get { return PlayerCtx.GetLBGuild().GuildList;}
         }
 
         private List<uint> SelfApplyList
         {
-            get { return ((LogicBlockGuildClient) PlayerCtx.GetLBGuild()).SelfApplyList;}
+            get { return PlayerCtx.GetLBGuild().SelfApplyList;}
         }
         #endregion
 

@@ -328,9 +328,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_missionRewardIconList.Clear();
 
             // Passing null removes the listeners added in OnBindFiledsCompleted.
-            SetButtonClickListener("ChangeButton", (Action<UIControllerBase>)null);
-            SetButtonClickListener("WatchJournalButton", (Action<UIControllerBase>)null);
-            SetButtonClickListener("WatchRewardButton", (Action<UIControllerBase>)null);
+            SetButtonClickListener("ChangeButton", null);
+            SetButtonClickListener("WatchJournalButton", null);
+            SetButtonClickListener("WatchRewardButton", null);
         }
 
         public void SetDelegateMissionInfo(DelegateMissionInfo delMission, bool isHistory,

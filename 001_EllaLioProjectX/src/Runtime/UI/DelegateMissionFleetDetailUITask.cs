@@ -719,7 +719,7 @@ namespace EllaLio.ProjectX.Runtime.UI
       }
       // Example: with 4 process rewards, index 2 gives 2/4 = 0.5. Indexes at or past Count are
       // ignored.
-      float process = (float)idx / (float)array.Count;
+      float process = idx / (float)array.Count;
       ShowItemSimpleInfoPanel(array[idx], process);
     }
 
@@ -738,7 +738,7 @@ namespace EllaLio.ProjectX.Runtime.UI
       {
         // The same index-over-count ratio is used for the mission reward row, measured against the
         // controller's reward item count.
-        ShowItemSimpleInfoPanel(itemInfo, (float)index / (float)m_mainCtrl.GetRewardItemCount());
+        ShowItemSimpleInfoPanel(itemInfo, index / (float)m_mainCtrl.GetRewardItemCount());
       }
     }
 

@@ -251,7 +251,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var item = intent.GetClassParam<FakeLBStoreItem>(ParamKeyResultItem);
             // The item is compared by reference, so passing the same instance again does not
             // reload it, even if its contents have changed.
-            if (item != null && (object)item != (object)m_resultItemInfo)
+            if (item != null && item != m_resultItemInfo)
             {
                 m_resultItemInfo = item;
                 EnablePipelineStateMask(PipeLineStateMaskType.UpdateResultItem);

@@ -136,7 +136,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // Subtracting 0.05 before the one-decimal format makes the result round down
                     // instead of to nearest. For example, 1999 gives 1.949 and shows "1.9K"
                     // instead of "2K".
-                    float value = (float)sourceValue/1000f - 0.05f;
+                    float value = sourceValue / 1000f - 0.05f;
                     return string.Format("{0:0.#}{1}", value, m_postfixK);
                 }
                 return sourceValue.ToString();
@@ -146,7 +146,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 if (sourceValue >= 1000)
                 {
-                    float value = (float)sourceValue/1000f - 0.05f;
+                    float value = sourceValue / 1000f - 0.05f;
                     return string.Format("{0:0.#}{1}", value, m_postfixK);
                 }
                 return sourceValue.ToString();

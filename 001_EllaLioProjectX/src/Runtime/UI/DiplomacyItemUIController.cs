@@ -131,7 +131,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             GameObject guildLogoAssetObject =
                 GetAssetInContainer(AssetPathCommonGuildLogo) as GameObject;
             GameObject guildLogoObject =
-                UnityEngine.Object.Instantiate(guildLogoAssetObject) as GameObject;
+                UnityEngine.Object.Instantiate(guildLogoAssetObject);
             guildLogoObject.transform.SetParent(m_guildLogoDummy, false);
             PrefabControllerCreater.CreateAllControllers(guildLogoObject);
             m_guildLogoUICtrl = guildLogoObject.GetComponent<GuildLogoController>();
@@ -139,7 +139,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // controllers come along with the copy and CreateAllControllers is not run again for
             // it.
             GameObject allianceLogoObject =
-                UnityEngine.Object.Instantiate(guildLogoObject) as GameObject;
+                UnityEngine.Object.Instantiate(guildLogoObject);
             allianceLogoObject.transform.SetParent(m_allianceLogoDummy, false);
             m_allianceLogoUICtrl = allianceLogoObject.GetComponent<GuildLogoController>();
             m_scrollCtrl = gameObject.GetComponent<ScrollItemBaseUIController>();
@@ -400,7 +400,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (!isGuildDiplomacy)
             {
                 DiplomacyState diplomacyState =
-                    ((LogicBlockGuildClient) PlayerCtx.GetLBGuild()).GetGuildDiplomacyState(
+                    PlayerCtx.GetLBGuild().GetGuildDiplomacyState(
                         playerUserId, guildId, allianceId);
                 switch (diplomacyState)
                 {

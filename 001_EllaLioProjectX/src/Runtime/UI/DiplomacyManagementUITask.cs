@@ -1036,7 +1036,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         List<GuildSimplestInfo> guildList;
                         List<AllianceBasicInfo> allianceList;
 
-                        LogicBlockGuildClient lbGuild = (LogicBlockGuildClient)(PlayerCtx.GetLBGuild());
+                        LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild();
 
                         if (m_isGuildDiplomacy)
                         {
@@ -1070,7 +1070,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         List<GuildSimplestInfo> guildList;
                         List<AllianceBasicInfo> allianceList;
 
-                        LogicBlockGuildClient lbGuild = (LogicBlockGuildClient)(PlayerCtx.GetLBGuild());
+                        LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild();
                         if (m_isGuildDiplomacy)
                         {
                             playerList = lbGuild.GuildDiplomacyFriendlyViewInfo.m_friendlyPlayer;
@@ -1254,7 +1254,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (m_isGuildDiplomacy)
             {
                 // 计算公会
-                LogicBlockGuildClient lbGuild = (LogicBlockGuildClient)(PlayerCtx.GetLBGuild());
+                LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild();
                 return lbGuild.GetGuildDiplomacyState(playerId, guildId, allianceId);
             }
             else
@@ -1445,7 +1445,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public void CharSimpleTask_ExpelGuildButtonClick(ProPlayerSimpleInfo playerInfo)
         {
-            LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild();
             if (lbGuild != null)
             {
                 string msg = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_ExpelGuild),
@@ -1518,7 +1518,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         void SendGuildDiplomacyDetailInfoReq(bool isFriendList, Action<bool> onEnd)
         {
-            LogicBlockGuildClient lbGuild = (LogicBlockGuildClient)(PlayerCtx.GetLBGuild());
+            LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild();
             // If the cached guild diplomacy data is still current, skip the request and report
             // success at once.
             if (!lbGuild.NeedUpdateDiplomacyInfo(isFriendList, !isFriendList))

@@ -84,7 +84,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 if (i >= m_propertyListCtrl.Count)
                 {
-                    GameObject go = GameObject.Instantiate(ShipCharacteristicItemGoInstance) as GameObject;
+                    GameObject go = GameObject.Instantiate(ShipCharacteristicItemGoInstance);
                     // Clones go under this object rather than the template's parent.
                     go.transform.SetParent(this.transform, false);
                     // The template may be inactive, so each clone is turned on explicitly.

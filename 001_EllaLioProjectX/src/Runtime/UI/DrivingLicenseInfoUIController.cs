@@ -74,7 +74,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 if (i >= m_drivingLiscesceNodeListItemUICtrlList.Count)
                 {
-                    GameObject go = GameObject.Instantiate(DrivingLiscesceNodeListItem) as GameObject;
+                    GameObject go = GameObject.Instantiate(DrivingLiscesceNodeListItem);
                     go.transform.SetParent(DrivingLiscesceNodeListItemGroup, false);
                     var ctrl = go.GetComponent<DrivingLiscesceNodeListItemUIController>();
                     ctrl.Init(OnGoToButtonClick, OnNodeClick);

@@ -345,7 +345,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                             // of MaxLevel across its skill tree, e.g. 7 learned of 20 possible
                             // gives 0.35. A skill the player has not learned adds nothing to the
                             // learned total but still counts toward the maximum.
-                            m_processValueList.Add((float)currValue / (float)maxValue);
+                            m_processValueList.Add(currValue / (float)maxValue);
                             break;
                         }
                     }
@@ -886,7 +886,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // m_grandFactionList. It relies on m_processValueList having been filled for
                     // every listed faction in the same order, and a faction missing from the list
                     // gives index -1.
-                    m_processValueList[m_grandFactionList.IndexOf(currGrandFaction)] = (float)currValue / (float)maxValue;
+                    m_processValueList[m_grandFactionList.IndexOf(currGrandFaction)] = currValue / (float)maxValue;
                     break;
                 }
             }

@@ -154,7 +154,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 if (itemInfo != null)
                 {
-                    var itemClient = itemInfo as ILBStoreItemClient;
+                    var itemClient = itemInfo;
                     var resPath = ClientStoreItemBaseHelper.GetItemIconResFullPath(itemClient);
                     if (!string.IsNullOrEmpty(resPath))
                     {

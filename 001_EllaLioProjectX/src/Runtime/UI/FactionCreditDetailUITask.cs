@@ -100,7 +100,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
           // A returnable intent keeps returnToIntent so the back and close buttons can go back to
           // it.
-          UIIntentReturnable uiIntent = new UIIntentReturnable(returnToIntent, "FactionCreditDetailUITask", (string) null);
+          UIIntentReturnable uiIntent = new UIIntentReturnable(returnToIntent, "FactionCreditDetailUITask", null);
           uiIntent.SetParam<int>(FactionCreditDetailUITask.ParamKey_FactionID, factionId);
           uiIntent.SetParam(FactionCreditDetailUITask.ParamKey_BackgroundManager, (object) backgroundManager);
           return UIManager.Instance.StartUITask(uiIntent, true, false, null, onEnd) != null;
@@ -219,15 +219,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             // SetChooseFlag is deferred by 0.1 seconds on the init pipeline rather than called in
             // the same frame as Refill.
             if (this.m_currPipeLineCtx.m_isInitPipeLine)
-              this.PostDelayTimeExecuteAction((Action) (() => this.m_mainCtrl.SetChooseFlag(FactionCreditLevel.FactionCreditLevel_Neutral)), 0.1f);
+              this.PostDelayTimeExecuteAction(() => this.m_mainCtrl.SetChooseFlag(FactionCreditLevel.FactionCreditLevel_Neutral), 0.1f);
           }
           if (this.IsPipelineStateMaskNeedUpdate(FactionCreditDetailUITask.PipeLineStateMaskType.FactionIdChanged))
           {
             // Registering a playing effect before the show animation, and unregistering it in the
             // completion callback, keeps the pipeline aware that the view is still animating.
-            this.RegUpdateViewPlayingEffect((string) null, 0, (Action<string>) null);
+            this.RegUpdateViewPlayingEffect(null, 0, null);
             CommonUIStateEffectProcess stateEffectProcess = this.GetHideOrShowActionMainUIProcess(true, false);
-            this.PlayUIProcess((UIProcess) stateEffectProcess, true, (Action<UIProcess, bool>) ((Process, bo) => this.UnregUpdateViewPlayingEffect((string) null, false)), false);
+            this.PlayUIProcess(stateEffectProcess, true, (Process, bo) => this.UnregUpdateViewPlayingEffect(null, false), false);
           }
           if (this.IsPipelineStateMaskNeedUpdate(FactionCreditDetailUITask.PipeLineStateMaskType.MainPanel) || this.IsPipelineStateMaskNeedUpdate(FactionCreditDetailUITask.PipeLineStateMaskType.FactionIdChanged))
           {
@@ -356,10 +356,10 @@ namespace EllaLio.ProjectX.Runtime.UI
           this.m_FactionDetailUICtrl.SetButtonClickListener("CloseButton", new Action<UIControllerBase>(this.OnMainCloseButtonClick));
           this.m_FactionDetailUICtrl.SetButtonClickListener("SignButton", new Action<UIControllerBase>(this.OnAgreementSignButtonClick));
           // Each grade toggle maps to one standing level: Neutral, P1, P2 and P3 in order.
-          this.m_mainCtrl.SetButtonClickListener("Grade01Toggle", (Action<UIControllerBase>) (ctr => this.OnAgreementNpcClick(FactionCreditLevel.FactionCreditLevel_Neutral, ctr)));
-          this.m_mainCtrl.SetButtonClickListener("Grade02Toggle", (Action<UIControllerBase>) (ctr => this.OnAgreementNpcClick(FactionCreditLevel.FactionCreditLevel_P1, ctr)));
-          this.m_mainCtrl.SetButtonClickListener("Grade03Toggle", (Action<UIControllerBase>) (ctr => this.OnAgreementNpcClick(FactionCreditLevel.FactionCreditLevel_P2, ctr)));
-          this.m_mainCtrl.SetButtonClickListener("Grade04Toggle", (Action<UIControllerBase>) (ctr => this.OnAgreementNpcClick(FactionCreditLevel.FactionCreditLevel_P3, ctr)));
+          this.m_mainCtrl.SetButtonClickListener("Grade01Toggle", ctr => this.OnAgreementNpcClick(FactionCreditLevel.FactionCreditLevel_Neutral, ctr));
+          this.m_mainCtrl.SetButtonClickListener("Grade02Toggle", ctr => this.OnAgreementNpcClick(FactionCreditLevel.FactionCreditLevel_P1, ctr));
+          this.m_mainCtrl.SetButtonClickListener("Grade03Toggle", ctr => this.OnAgreementNpcClick(FactionCreditLevel.FactionCreditLevel_P2, ctr));
+          this.m_mainCtrl.SetButtonClickListener("Grade04Toggle", ctr => this.OnAgreementNpcClick(FactionCreditLevel.FactionCreditLevel_P3, ctr));
           // The main controller calls back into this task to read and write the per-faction
           // contact selection. That selection lives in the static cache.
           this.m_mainCtrl.OnEventLittleNpcFlagClick += new Action<int, FactionCreditLevel, int>(this.OnLittleFactionButtonClick);
@@ -412,7 +412,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected void CloseItemSimpleInfoPanel()
         {
-          this.m_itemSimpleInfoUITask = (ItemSimpleInfoUITask) null;
+          this.m_itemSimpleInfoUITask = null;
         }
 
         protected void ShowItemSimpleInfoPanel(
@@ -425,7 +425,7 @@ namespace EllaLio.ProjectX.Runtime.UI
           FakeLBStoreItem fakeLbStoreItem = new FakeLBStoreItem(itemInfo);
           // Both branches end with "NoButton", so the panel never shows an action button.
           string itemButtonParams = "NoButton";
-          if (!ClientStoreItemBaseHelper.IsItemHasDetailInfo((ILBStoreItemClient) fakeLbStoreItem))
+          if (!ClientStoreItemBaseHelper.IsItemHasDetailInfo(fakeLbStoreItem))
           {
             itemButtonParams = "NoButton";
           }
@@ -439,7 +439,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnAgreementButtonClick(UIControllerBase ctr)
         {
           this.EnablePipelineStateMask(FactionCreditDetailUITask.PipeLineStateMaskType.AgreementPanel);
-          this.StartUpdatePipeLine((UIIntent) null, false, false, true, (Action<bool>) null);
+          this.StartUpdatePipeLine(null, false, false, true, null);
         }
 
         protected override void ClearContextOnPause()
@@ -461,7 +461,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
           this.m_FactionDetailUICtrl.PanelUIState.SetToUIStateExtra("Close", false, true, (Action<UIControllerBase>) null);
           this.EnablePipelineStateMask(FactionCreditDetailUITask.PipeLineStateMaskType.MainPanel);
-          this.StartUpdatePipeLine((UIIntent) null, false, false, true, (Action<bool>) null);
+          this.StartUpdatePipeLine(null, false, false, true, null);
           this.m_mainCtrl.PanelUIState.SetToUIStateExtra("Show", false, true, (Action<UIControllerBase>) null);
         }
 
@@ -475,13 +475,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             GrandFaction factionGrandFaction = this.PlayerCtx.GetLBCharacterFaction().GetGrandFactionByFactionId(this.m_FactionId);
             // The request carries the waited reward id and the grand faction as an int.
             FactionCreditLevelRewarReqTask reqTask = new FactionCreditLevelRewarReqTask(this.m_WaitedCreditInfoId, (int) factionGrandFaction);
-            reqTask.EventOnStop += (Action<Task>) (task =>
+            reqTask.EventOnStop += task =>
             {
               FactionCreditLevelRewarReqTask creditLevelRewarReqTask = task as FactionCreditLevelRewarReqTask;
               // A network error is only logged. A non-zero result shows the matching error tip. In
               // neither case is the view refreshed.
               if (creditLevelRewarReqTask.IsNetworkError)
-                Debug.LogError(string.Format("FactionCreditLevelRewarReqTask return error !! errorCode:{0}", (object) creditLevelRewarReqTask.SetReqResult));
+                Debug.LogError(string.Format("FactionCreditLevelRewarReqTask return error !! errorCode:{0}", creditLevelRewarReqTask.SetReqResult));
               else if (creditLevelRewarReqTask.SetReqResult != 0)
               {
                 TipWindowUITask.ShowTipWindowWithErrorCode(creditLevelRewarReqTask.SetReqResult, true);
@@ -490,7 +490,7 @@ namespace EllaLio.ProjectX.Runtime.UI
               {
                 ConfigDataFactionCreditLevelRewardInfo rewardInfoById = ConfigDataHelper.ConfigDataLoader.GetConfigDataFactionCreditLevelRewardInfo(this.m_WaitedCreditInfoId);
                 string inDefaultStringTable = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(rewardInfoById.NameStrKey);
-                string formatWithId = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_FactionCreditGetDealTip, new object[0]), (object) inDefaultStringTable);
+                string formatWithId = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_FactionCreditGetDealTip, new object[0]), inDefaultStringTable);
                 TipWindowUITask.ShowTipWindow(formatWithId);
                 // Only reward items for this faction get their own tip. Entries for other factions
                 // in the same reward are skipped.
@@ -510,15 +510,15 @@ namespace EllaLio.ProjectX.Runtime.UI
                   string factionName = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(configDataFactionInfo.NameStrKey);
                   ConfigDataFactionCreditLevelInfo factionCreditLevelInfo = this.GetFactionCreditLevelInfo(lv);
                   string levelName = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(factionCreditLevelInfo.NameStrKey);
-                  string stringInStringTableWithId = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_FactionCreditLevelCurTip, new object[0]), (object) factionName, (object) levelName);
+                  string stringInStringTableWithId = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_FactionCreditLevelCurTip, new object[0]), factionName, levelName);
                   TipWindowUITask.ShowTipWindow(stringInStringTableWithId);
                 }
                 // The agreement panel is rebuilt so the next waited reward and the sign state
                 // reflect the claim.
                 this.EnablePipelineStateMask(FactionCreditDetailUITask.PipeLineStateMaskType.AgreementPanel);
-                this.StartUpdatePipeLine((UIIntent) null, false, false, true, (Action<bool>) null);
+                this.StartUpdatePipeLine(null, false, false, true, null);
               }
-            });
+            };
             reqTask.Start(null, null);
           }
           else
@@ -527,7 +527,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             ConfigDataFactionCreditLevelRewardInfo waitedRewardInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataFactionCreditLevelRewardInfo(this.m_WaitedCreditInfoId);
             TipWindowUITask.ShowTipWindow(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_FactionCreditLevelForTradePurchase, new object[1]
             {
-              (object) waitedRewardInfo.CreditNeed
+              waitedRewardInfo.CreditNeed
             }));
           }
         }
@@ -547,7 +547,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
           this.SetSelectFactionCreditUIData(factionId, lv, itemIndex);
           this.EnablePipelineStateMask(FactionCreditDetailUITask.PipeLineStateMaskType.MainPanel);
-          this.StartUpdatePipeLine((UIIntent) null, false, false, true, (Action<bool>) null);
+          this.StartUpdatePipeLine(null, false, false, true, null);
         }
 
         private void OnAgreementNpcClick(FactionCreditLevel cl, UIControllerBase ctr)
@@ -562,13 +562,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.m_mainCtrl.SetCreditLevelButtonChooseState(cl, this.m_FactionLevel);
             this.EnablePipelineStateMask(FactionCreditDetailUITask.PipeLineStateMaskType.FactionLevelChanged);
             this.EnablePipelineStateMask(FactionCreditDetailUITask.PipeLineStateMaskType.MainPanel);
-            this.StartUpdatePipeLine((UIIntent) null, false, false, true, (Action<bool>) null);
+            this.StartUpdatePipeLine(null, false, false, true, null);
           }
           else
           {
             ConfigDataFactionCreditLevelInfo factionCreditLevelInfo = this.GetFactionCreditLevelInfo(cl);
             string levelName = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(factionCreditLevelInfo.NameStrKey);
-            TipWindowUITask.ShowTipWindow(string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_FactionCreditLevelRequireTip, new object[0]), (object) levelName));
+            TipWindowUITask.ShowTipWindow(string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_FactionCreditLevelRequireTip, new object[0]), levelName));
           }
         }
 
@@ -580,14 +580,14 @@ namespace EllaLio.ProjectX.Runtime.UI
           UIIntentReturnable currIntent = this.m_currIntent as UIIntentReturnable;
           if (currIntent == null)
             return;
-          UIManager.Instance.ReturnUITask(currIntent.PrevTaskIntent, (Action<bool>) null);
+          UIManager.Instance.ReturnUITask(currIntent.PrevTaskIntent, null);
         }
 
         private void OnMainCloseButtonClick(UIControllerBase ctr)
         {
           Debug.Log("ActionPlanManagerUITask::OnCloseButtonClick");
           // Close waits for the hide animation before pausing.
-          this.PlayUIProcess((UIProcess) this.GetHideOrShowActionMainUIProcess(false, false), true, (Action<UIProcess, bool>) ((process, result) =>
+          this.PlayUIProcess(this.GetHideOrShowActionMainUIProcess(false, false), true, (process, result) =>
           {
             this.Pause();
             UIIntent prevTaskIntent = (this.m_currIntent as UIIntentReturnable).PrevTaskIntent;
@@ -595,8 +595,8 @@ namespace EllaLio.ProjectX.Runtime.UI
               return;
             // Close skips two steps back: the previous task's own previous intent. It assumes the
             // previous intent is also returnable.
-            UIManager.Instance.ReturnUITask((prevTaskIntent as UIIntentReturnable).PrevTaskIntent, (Action<bool>) null);
-          }), false);
+            UIManager.Instance.ReturnUITask((prevTaskIntent as UIIntentReturnable).PrevTaskIntent, null);
+          }, false);
         }
 
         private void OnMainShopButtonClick(UIControllerBase ctr)
@@ -649,15 +649,15 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (solarSystemId == factionCreditNpcInfo.SolarSystemId && spaceStationId == factionCreditNpcInfo.SpaceStationId)
             {
               if (enterState == 0)
-                NpcShopMainUITask.StartNpcShopMainUITaskWithOutDialog_Defult(NpcShopFlag.NpcShopFlag_FactionNpcShow, this.m_currIntent, (Action) (() => this.Pause()), this.m_backgroundManager, null);
+                NpcShopMainUITask.StartNpcShopMainUITaskWithOutDialog_Defult(NpcShopFlag.NpcShopFlag_FactionNpcShow, this.m_currIntent, () => this.Pause(), this.m_backgroundManager, null);
               if (enterState == 1)
-                NpcListDialogUITask.ShowNpcListDialog(SpaceStationRoomType.SpaceStationRoomType_HeadQuarter, this.m_currIntent, factionCreditNpcInfo.NpcId, (Action<bool>) (end =>
+                NpcListDialogUITask.ShowNpcListDialog(SpaceStationRoomType.SpaceStationRoomType_HeadQuarter, this.m_currIntent, factionCreditNpcInfo.NpcId, end =>
                 {
                   // The task pauses only when the dialog reports success.
                   if (!end)
                     return;
                   this.Pause();
-                }), this.m_backgroundManager);
+                }, this.m_backgroundManager);
             }
             else
             {
@@ -677,7 +677,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             return;
           // The star map is centred on the contact's system, with the path drawn from the player's
           // current system.
-          StarMapManagerUITask.StartStarMapForStarfieldUITask(this.m_currIntent, factionCreditNpcInfo.SolarSystemId, this.PlayerCtx.CurrSolarSystemId, factionCreditNpcInfo.SolarSystemId, GEBrushType.GEBrushType_SecurityLevel, (Action) null, 0, false, (StarMapForStarfieldUITask.RepeatableUserGuideIntent) null, false, 0, 0UL, (Action<bool>) null);
+          StarMapManagerUITask.StartStarMapForStarfieldUITask(this.m_currIntent, factionCreditNpcInfo.SolarSystemId, this.PlayerCtx.CurrSolarSystemId, factionCreditNpcInfo.SolarSystemId, GEBrushType.GEBrushType_SecurityLevel, null, 0, false, null, false, 0, 0UL, null);
         }
 
         private CommonUIStateEffectProcess GetHideOrShowActionMainUIProcess(
@@ -685,7 +685,7 @@ namespace EllaLio.ProjectX.Runtime.UI
           bool isImmeditae)
         {
           CommonUIStateEffectProcess stateEffectProcess = UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel, new UIPlayingEffectInfo[0]);
-          UIProcess panelShowOrHideProcess = (UIProcess) this.m_mainCtrl.GetPanelShowOrHideProcess(isShow, isImmeditae);
+          UIProcess panelShowOrHideProcess = this.m_mainCtrl.GetPanelShowOrHideProcess(isShow, isImmeditae);
           stateEffectProcess.AddChild(panelShowOrHideProcess);
           return stateEffectProcess;
         }
@@ -721,10 +721,10 @@ namespace EllaLio.ProjectX.Runtime.UI
           {
             if (this.m_NpcInfoByFactionIDAndCreditLevel[factionId].ContainsKey(curLevel))
               return this.m_NpcInfoByFactionIDAndCreditLevel[factionId][curLevel];
-            Debug.LogError(" FactionCreditNpcInfoConfig is Null " + (object) factionId + "  " + (object) curLevel);
+            Debug.LogError(" FactionCreditNpcInfoConfig is Null " + factionId + "  " + curLevel);
             return new List<ConfigDataFactionCreditNpcInfo>();
           }
-          Debug.LogError(" FactionCreditNpcInfoConfig is Null " + (object) factionId);
+          Debug.LogError(" FactionCreditNpcInfoConfig is Null " + factionId);
           return new List<ConfigDataFactionCreditNpcInfo>();
         }
 
@@ -733,7 +733,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
           if (this.m_NpcInfoByFactionIDAndCreditLevel.ContainsKey(factionId))
             return this.m_NpcInfoByFactionIDAndCreditLevel[factionId];
-          Debug.LogError(" FactionCreditNpcInfoConfig is Null " + (object) factionId);
+          Debug.LogError(" FactionCreditNpcInfoConfig is Null " + factionId);
           return new Dictionary<FactionCreditLevel, List<ConfigDataFactionCreditNpcInfo>>();
         }
 
@@ -865,7 +865,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (current.Value.FactionCreditLevel == lv)
               return current.Value;
           }
-          return (ConfigDataFactionCreditLevelInfo) null;
+          return null;
         }
 
         private List<ConfigDataNpcShopItemInfo> GetUnlockShopData(
@@ -879,7 +879,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // A shop item belongs to this reward only when it depends on this faction and its
             // required credit equals the reward's CreditNeed exactly. Both sides are widened to
             // long before comparing.
-            if ((long) current.Value.DependFactionId == (long) this.m_FactionId && (long) current.Value.DependFactionCredit == (long) info.CreditNeed)
+            if (current.Value.DependFactionId == (long) this.m_FactionId && current.Value.DependFactionCredit == (long) info.CreditNeed)
               this.m_NpcWaitedItemInfoList.Add(current.Value);
           }
           return this.m_NpcWaitedItemInfoList;
@@ -918,7 +918,7 @@ namespace EllaLio.ProjectX.Runtime.UI
           float credit = !creditByFactionId.HasValue ? 0.0f : creditByFactionId.Value;
           Dictionary<int, FactionCreditLevelRewardInfo> factionCreditLevelRewardInfo = gameManagerPlayerContext.GetCharacterFactionDC().GetFactionCreditLevelRewardInfo(factionIdByGrandFaction);
           Dictionary<int, ConfigDataFactionCreditLevelRewardInfo> creditLevelRewardInfo = ConfigDataHelper.ConfigDataLoader.GetAllConfigDataFactionCreditLevelRewardInfo();
-          ConfigDataFactionCreditLevelInfo factionCreditLevelInfo = (ConfigDataFactionCreditLevelInfo) null;
+          ConfigDataFactionCreditLevelInfo factionCreditLevelInfo = null;
           // The level info is looked up here but not used in the count below.
           foreach (KeyValuePair<int, ConfigDataFactionCreditLevelInfo> keyValuePair in ConfigDataHelper.ConfigDataLoader.GetAllConfigDataFactionCreditLevelInfo())
           {
@@ -1008,10 +1008,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public string GetFristNpcItemPath()
         {
-          FactionCreditNpcInfoMenuItemUIController folattenScrollRectChild = (FactionCreditNpcInfoMenuItemUIController) null;
+          FactionCreditNpcInfoMenuItemUIController folattenScrollRectChild = null;
           // Only active scroll items are searched. If the chosen Neutral contact is off-screen, no
           // item matches and the null dereference below throws.
-          List<GameObject> contextInListByGameObject = this.m_mainCtrl.LoopScrollView.GetActiveGameObjectListInContext((List<GameObject>) null);
+          List<GameObject> contextInListByGameObject = this.m_mainCtrl.LoopScrollView.GetActiveGameObjectListInContext(null);
           for (int index = 0; index < contextInListByGameObject.Count; ++index)
           {
             FactionCreditNpcInfoMenuItemUIController npcMenuItemCtrl = contextInListByGameObject[index].GetComponent<FactionCreditNpcInfoMenuItemUIController>();
@@ -1021,7 +1021,7 @@ namespace EllaLio.ProjectX.Runtime.UI
               break;
             }
           }
-          return UserGuideUITask.GetGameObjectPath(((Component) folattenScrollRectChild).gameObject, ((Component) this.m_mainCtrl).gameObject, true);
+          return UserGuideUITask.GetGameObjectPath(folattenScrollRectChild.gameObject, m_mainCtrl.gameObject, true);
         }
 
         protected override void PostUpdateViewBeforeClearContext()

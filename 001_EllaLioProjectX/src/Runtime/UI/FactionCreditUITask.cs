@@ -209,7 +209,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     int factionId = iterator.Current.Key;
                     ConfigDataFactionInfo fInfo = ConfigDataLoader.GetConfigDataFactionInfo(factionId);
-                    FactionCreditLevel curFcLevel = (FactionCreditLevel)FactionCreditDetailUITask.GetFactionLevelByFactionIDProxy(factionId, false);
+                    FactionCreditLevel curFcLevel = FactionCreditDetailUITask.GetFactionLevelByFactionIDProxy(factionId, false);
                     ConfigDataFactionCreditLevelInfo fclInfo = ConfigDataLoader.GetConfigDataFactionCreditLevelInfo((int)curFcLevel);
                     GrandFaction grandFaction = PlayerCtx.GetLBCharacterFaction().GetGrandFactionByFactionId(factionId);
                     CurrencyType fCurrencyType = lbCharacterFaction.GetFactionCurrencyByGrandFaction(grandFaction);

@@ -66,7 +66,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var intent = new UIIntentReturnable(returnIntent, TaskName);
             intent.SetParam(ParamKey_ItemUpdateList, itemUpdateList);
             intent.SetParam(ParamKey_CurrencyUpdateList, currencyUpdateList);
-            var task = UIManager.Instance.StartUITask(intent) as UITaskBase;
+            var task = UIManager.Instance.StartUITask(intent);
             if (task == null)
             {
                 Debug.LogError("Start GetOrUnLoadItemWindowUITask fail");

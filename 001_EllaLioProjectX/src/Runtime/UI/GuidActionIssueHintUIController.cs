@@ -80,7 +80,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void UpdateOwnMoney() 
         {
             ProjectXPlayerContext ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            var guild = ctx.GetLBGuild() as LogicBlockGuildClient;
+            var guild = ctx.GetLBGuild();
             var party = guild.GetSelfGuild();
             // Cleared first so that when the player has no guild the field is empty rather than
             // showing an old value.

@@ -175,7 +175,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     var projectXPlayerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                     if (projectXPlayerContext != null)
                     {
-                        var guild = projectXPlayerContext.GetLBGuild() as LogicBlockGuildClient;
+                        var guild = projectXPlayerContext.GetLBGuild();
                         if (guild != null)
                         {
                             int hour = guild.GetGuildBaseInfo().m_reinforcementEndHour;
@@ -189,7 +189,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     var projectXPlayerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                     if (projectXPlayerContext != null)
                     {
-                        var guild = projectXPlayerContext.GetLBGuild() as LogicBlockGuildClient;
+                        var guild = projectXPlayerContext.GetLBGuild();
                         if (guild != null)
                         {
                             int hour = guild.GetGuildMiningBalanceTimeHour();

@@ -327,7 +327,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 TimeSpan time = TimeSpan.FromSeconds((double) data.ExpiryTime);
                 this.m_leftTime.text = StringFormatUtil.ConvertTimeWithUnitToString(time, false, true, true, true);
                 ProjectXPlayerContext playerContext = (ProjectXPlayerContext) GameManager.Instance.PlayerContext;
-                LogicBlockGuildClient lBGuild = (LogicBlockGuildClient) playerContext.GetLBGuild();
+                LogicBlockGuildClient lBGuild = playerContext.GetLBGuild();
                 GuildClient selfGuild = lBGuild.GetSelfGuild();
                 // The jump distance is computed once and reused for both the price and the cost
                 // multiplier, so the two values always agree.
@@ -488,7 +488,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         color = Color.red;
                         int closeDelaySeconds = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst((int)ConfigableConstId.ConfigableConstId_GuildActionCompletedCloseTime).Value;
-                        DateTime closeTime = this.m_actionInfo.m_completedTime.AddSeconds((double) closeDelaySeconds);
+                        DateTime closeTime = this.m_actionInfo.m_completedTime.AddSeconds(closeDelaySeconds);
                         string willCloseText = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_WillClose, new object[0]);
                         this.m_timeTitleText.text = willCloseText;
                         // Once the close time has passed, the text is held at zero seconds rather
@@ -666,7 +666,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             else
             {
                 ProjectXPlayerContext playerContext = (ProjectXPlayerContext) GameManager.Instance.PlayerContext;
-                LogicBlockGuildClient lBGuild = (LogicBlockGuildClient) playerContext.GetLBGuild();
+                LogicBlockGuildClient lBGuild = playerContext.GetLBGuild();
                 bool hasPermission = lBGuild.CheckGuildPermission(GuildPermission.GuildPermission_GuildActionAdmin);
                 if (hasPermission)
                 {

@@ -154,7 +154,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static bool IsPerssionFit(ref int errCode)
         {
             ProjectXPlayerContext context = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient client = context.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient client = context.GetLBGuild();
             if (client == null)
             {
                 errCode = -1805;
@@ -182,7 +182,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static bool IsSovereignFit(int guildConfigId, int solarSystemId, ref int errCode)
         {
             ProjectXPlayerContext context = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient client = context.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient client = context.GetLBGuild();
             GuildClient guild = client.GetSelfGuild();
             bool result = guild.IsSovereignFit(guildConfigId, solarSystemId, ref errCode);
             return result;
@@ -191,7 +191,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static bool IsSolarSystemSovereignLevelFit(int guildConfigId, int solarSystemId, ref int errCode)
         {
             ProjectXPlayerContext context = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient client = context.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient client = context.GetLBGuild();
             GuildClient guild = client.GetSelfGuild();
             // Unlike IsSovereignFit, this check tolerates a missing own guild and reports it
             // through errCode.
@@ -317,7 +317,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     }
                 }
                 ProjectXPlayerContext context = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                LogicBlockGuildClient guild = context.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient guild = context.GetLBGuild();
                 Dictionary<int, List<GuildActionInfo>> actioninfos = guild.GetGuildActionInfos();
                 // After giving up an action in star map mode with nothing left underway, the view
                 // falls back to the Issue tab, since the Underway tab would be empty.
@@ -560,7 +560,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnIssueBtnClick(int configId)
         {
             ProjectXPlayerContext context = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient client = context.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient client = context.GetLBGuild();
             GuildClient guild = client.GetSelfGuild();
             int errCode = 0;
             bool isFit = IsPerssionFit(ref errCode);
@@ -839,7 +839,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                LogicBlockGuildClient guild = context.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient guild = context.GetLBGuild();
                 if (!guild.CheckGuildPermission(GuildPermission.GuildPermission_GuildActionAdmin))
                 {
                     TipWindowUITask.ShowTipWindowWithStringTableId(StringTableId.StringTableId_NoPermissionIssueGuildAction, new object[0]);

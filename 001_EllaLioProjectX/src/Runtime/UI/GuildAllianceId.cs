@@ -57,7 +57,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // for alliances. If every try is taken, the last slot is overwritten.
             for (int i = maxCount >> loopBit; CheckShortIdConflicted(num + offset, intId) && (i > 0); i--)
             {
-                num = (ushort) ((num + (((ushort) 1) << loopBit)) % maxCount);
+                num = (ushort) ((num + (1 << loopBit)) % maxCount);
             }
             // The returned value has no offset; only the dictionary key includes it.
             m_guildAllianceShortIdDict[num + offset] = intId;

@@ -303,7 +303,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             if (this.IsPipelineStateMaskNeedUpdate(PipeLineStateMaskType.UpdateDataCache))
             {
-                LogicBlockGuildClient lbGuild = this.PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient lbGuild = this.PlayerCtx.GetLBGuild();
                 GuildClient guildClient = lbGuild.GetSelfGuild();
                 this.m_informationPointSelfCurrentWeek = lbGuild.GetSelfMemberDynamicInfo().m_informationPointCurrWeek;
                 this.m_informationPointGuildCurrentWeek = (int)lbGuild.GetGuildDynamicInfo().m_informationPointCurrWeek;
@@ -652,7 +652,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             // Time left until the guild's weekly refresh, taken from server time rather than local
             // time; it can be negative if the refresh time has already passed.
-            TimeSpan deltaTime = (this.PlayerCtx.GetLBGuild() as LogicBlockGuildClient).GetSelfGuild().GetBasicInfo().m_nextWeeklyRefreshTime - this.PlayerCtx.GetCurrServerTime();
+            TimeSpan deltaTime = this.PlayerCtx.GetLBGuild().GetSelfGuild().GetBasicInfo().m_nextWeeklyRefreshTime - this.PlayerCtx.GetCurrServerTime();
             this.m_guildBenefitsUIController.UpdateInformationPointArea(this.m_informationPointSelfCurrentWeek, informationPointCountPer, curAreaItemStateList, curAreaItemInfoList, curAreaConfigInfoList, this.m_dynamicResCacheDict, deltaTime);
         }
 

@@ -107,7 +107,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             // If the guild logic block is missing, the stock text is left unchanged from its
             // previous value.
-            var lbGuild = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild() as LogicBlockGuildClient;
+            var lbGuild = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild();
             if (lbGuild != null)
             {
                 var guild = lbGuild.GetSelfGuild();

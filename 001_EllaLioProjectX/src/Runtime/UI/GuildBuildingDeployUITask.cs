@@ -176,7 +176,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private void OnDeployButtonClick(UIControllerBase controllerBase)
         {
-            var lbGuild = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild() as LogicBlockGuildClient;
+            var lbGuild = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild();
 
             var battle = lbGuild.GetGuildSolarSystemInfo(m_solarSystemId).GetSovereignBattleSimpleInfo();
             // Deploying is refused while a sovereign battle in this system has not reached

@@ -55,14 +55,14 @@ namespace EllaLio.ProjectX.Runtime.UI
             // An empty group accepts any building, and a building with instance id zero yields
             // double.MaxValue from the distance check, so it never joins a group that already has
             // a main item.
-            return null == (UnityEngine.Object)this.m_mainItem || (double)this.m_mainItem.CalculateDictancePowBetweenBuildings(buildingInfo) < DistancePowThresholdInGroup;
+            return null == m_mainItem || (double)this.m_mainItem.CalculateDictancePowBetweenBuildings(buildingInfo) < DistancePowThresholdInGroup;
         }
 
         public void UpdateMainBuildingPosition(Vector3 pos)
         {
             // The group only moves while it has a main item; a reset group keeps its last
             // position.
-            if (!((UnityEngine.Object)null != (UnityEngine.Object)this.m_mainItem))
+            if (!(null != m_mainItem))
                 return;
             this.transform.position = pos;
         }
@@ -82,7 +82,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
             }
             this.m_hudItemList.Clear();
-            this.m_mainItem = (GuildBuildingHudItemUIController)null;
+            this.m_mainItem = null;
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return (ulong)((UnityEngine.Object)null == (UnityEngine.Object)this.m_mainItem ? 0L : (long)this.m_mainItem.BuildingInstanceId);
+                return (ulong)(null == m_mainItem ? 0L : (long)this.m_mainItem.BuildingInstanceId);
             }
         }
     }

@@ -39,7 +39,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 while (enumerator1.MoveNext())
                 {
                     GuildBuildingInfo buildingInfo = enumerator1.Current;
-                    GuildBuildingHudGroupUIController hudGroupUiController = (GuildBuildingHudGroupUIController)null;
+                    GuildBuildingHudGroupUIController hudGroupUiController = null;
                     // The first group that accepts the building wins, so the grouping depends on
                     // the order of buildingInfos.
                     using (List<GuildBuildingHudGroupUIController>.Enumerator enumerator2 = this.m_hudItemGroupUICtrlList.GetEnumerator())
@@ -56,11 +56,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                     }
                     // No group within range: a new group is taken from the pool, and the building
                     // becomes its main item.
-                    if (null == (UnityEngine.Object)hudGroupUiController)
+                    if (null == hudGroupUiController)
                     {
                         GameObject itemFromPool = this.HudEasyPool.GetObjectFromPool("GuildBuildingHudGroup");
                         hudGroupUiController = itemFromPool.GetComponent<GuildBuildingHudGroupUIController>();
-                        hudGroupUiController.transform.SetParent((Transform)this.ItemContentRoot, false);
+                        hudGroupUiController.transform.SetParent(ItemContentRoot, false);
                         this.m_hudItemGroupUICtrlList.Add(hudGroupUiController);
                     }
                     hudGroupUiController.UpdateBuildingHudItem(buildingInfo, guildSolarSystemInfo.GetBuildingExInfoByBuildingInstanceId(buildingInfo.m_instanceId), guildSolarSystemInfo.GetBattleInfoByBattleInstanceId(buildingInfo.m_battleInstanceId), this.HudEasyPool);
@@ -87,7 +87,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                             // Screen points are turned into world points on the content rectangle
                             // using the canvas camera, so SetCanvas has to be called before the
                             // first tick.
-                            RectTransformUtility.ScreenPointToWorldPointInRectangle((RectTransform)this.ItemContentRoot, screenPoint, this.m_canvas.worldCamera, out worldPoint);
+                            RectTransformUtility.ScreenPointToWorldPointInRectangle(ItemContentRoot, screenPoint, this.m_canvas.worldCamera, out worldPoint);
                             current.UpdateMainBuildingPosition(worldPoint);
                         }
                     }

@@ -54,7 +54,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private bool CanOperateActivate(uint guildId, GuildBuildingInfo buildingInfo)
         {
-            LogicBlockGuildClient lbGuild = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild();
             bool isSameGuild = lbGuild != null && guildId > 0U && lbGuild.GetGuildId() == guildId;
             if (isSameGuild && lbGuild.CheckGuildPermission(GuildPermission.GuildPermission_AntiTeleportActivate) && buildingInfo.m_buildingType == GuildBuildingType.GuildBuildingType_GuildAntiTeleportStation)
             {
@@ -81,7 +81,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void UpdateButtonGroupForGuildBuilding(uint guildId, GuildBuildingInfo buildingInfo)
         {
-            LogicBlockGuildClient lbGuild = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild();
             bool isSameGuild = lbGuild != null && guildId > 0U && lbGuild.GetGuildId() == guildId;
             bool canOperate = true;
             // Deploying at level zero is a first build, so it gets its own layout; deploying at a

@@ -222,7 +222,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public ulong GetInfoId()
         {
-            return (ulong)(m_guildBuildingInfo == null ? 0 : m_guildBuildingInfo.m_instanceId);
+            return m_guildBuildingInfo == null ? 0 : m_guildBuildingInfo.m_instanceId;
         }
 
         /// <summary>

@@ -222,7 +222,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Checks run in order: sovereign battle first, then the local recycle rules, then
             // whether the building is producing, and only after all three is the request sent.
-            LogicBlockGuildClient lbGuild = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild();
             SovereignBattleSimpleInfo guildSovereignBattleSimpleInfo = lbGuild.GetGuildSolarSystemInfo(m_solarSystemId).GetSovereignBattleSimpleInfo();
             // A null battle info means no battle, so recycling is allowed; any status other than
             // BattleEnd blocks it.
@@ -345,7 +345,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         bool CheckIsBuildingInProcude()
         {
-            LogicBlockGuildClient lbGuild = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild();
             GuildSolarSystemInfoClient guildSolarSystemInfo = lbGuild.GetGuildSolarSystemInfo(m_solarSystemId);
             var guildBuildingInfo = guildSolarSystemInfo.GetBuildingExInfoByBuildingInstanceId(m_guildBuildingInfo.m_instanceId);
             if (guildBuildingInfo != null && guildBuildingInfo.ProduceInfo != null)

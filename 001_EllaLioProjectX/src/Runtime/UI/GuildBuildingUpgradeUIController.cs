@@ -108,7 +108,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(new FakeLBStoreItem(StoreItemType.StoreItemType_Normal, nextLevelConf.DeployItemId, false, false, 1),
                 m_upgradeCostItemCtrl, resDict, false, false);
             // compare info
-            var lbGuild = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild() as LogicBlockGuildClient;
+            var lbGuild = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild();
             var selfGuild = lbGuild.GetSelfGuild();
             var lbItem = selfGuild.GetItemInfoByItemId(StoreItemType.StoreItemType_Normal, nextLevelConf.DeployItemId);
             // A missing item and a zero count are both shown as a red 0 out of 1.

@@ -179,7 +179,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         void OnUpgradeButtonClick(UIControllerBase controllerBase)
         {
-            LogicBlockGuildClient lbGuild = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild();
             SovereignBattleSimpleInfo sovereignBattleSimpleInfo = lbGuild.GetGuildSolarSystemInfo(m_solarSystemId).GetSovereignBattleSimpleInfo();
             // A battle blocks the upgrade until its status reaches BattleEnd; a null battle info
             // means no battle and lets the upgrade continue.

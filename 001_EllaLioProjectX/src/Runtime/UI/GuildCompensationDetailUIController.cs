@@ -150,7 +150,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Read by every cell fill, so it has to be set before RefillCells below.
             m_isSelfCompensation = context.m_gameUserId == comp.m_userId;
 
-            var lbg = context.GetLBGuild() as LogicBlockGuildClient;
+            var lbg = context.GetLBGuild();
 
             var todayTotalTimes = ConfigDataHelper.ConfigDataLoader.GetConfigDataConfigableConst(EllaLio.ConfigData.ConfigableConstId.ConfigableConstId_MaxGuildLossCompensationDonateTimesPerDay).Value;
             TodayTimesText.text = lbg.GetDonateTimesToday() + "/"+ todayTotalTimes;

@@ -46,7 +46,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_commonItemIconCtrl.SetData( CommonItemIconUIController.CommonItemIconDataType.ItemInfo, lostItem);
 
             var playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            var guildClient = playerContext.GetLBGuild() as LogicBlockGuildClient;
+            var guildClient = playerContext.GetLBGuild();
             int guildItemCount = guildClient.GetGuildItemCountByItemId(item.m_itemType, item.m_id);
 
             if (!usedItemCount.ContainsKey(item))
@@ -66,13 +66,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                 UnityUtil.SetGameObjectActive(LackText.gameObject, false);
                 // Takes only what is left. With 2 remaining and 4 lost, the row shows 2 and adds 2
                 // to the used count.
-                int count = Math.Min(remainCount, (int) item.m_count);
+                int count = Math.Min(remainCount, item.m_count);
                 if (storeItemRank == RankType.RankType_T1 && storeItemSubRank == SubRankType.SubRankType_S1)
                 {
                     // T1/S1 items show the full lost count even if this pushes the used count past
                     // guild stock. After that, remainCount turns negative for later rows of the
                     // same item.
-                    count = (int) item.m_count;
+                    count = item.m_count;
                 }
                 CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(itemType, configData, false, false, m_commonItemIconCtrl, dict, count, false);
                 usedItemCount[item] += count;

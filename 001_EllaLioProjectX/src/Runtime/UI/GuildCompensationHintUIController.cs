@@ -66,7 +66,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var itemConfig = ClientStoreItemBaseHelper.GetItemConfigData(item.m_itemType, item.m_id);
                 iconCtrl.SetData(CommonItemIconUIController.CommonItemIconDataType.ItemInfo, lostItem);
                 CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(item.m_itemType, itemConfig, item.m_isBind, item.m_isFreezing,
-                    iconCtrl, resDict, (int)item.m_count);
+                    iconCtrl, resDict, item.m_count);
             }
             for (int i = lostItemList.Count; i < m_itemIconCtrlList.Count; i++)
             {

@@ -117,7 +117,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                LogicBlockGuildClient logicBlockGuildClient = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient logicBlockGuildClient = playerCtx.GetLBGuild();
                 GuildClient guild = logicBlockGuildClient.GetSelfGuild();
                 // Without a guild of its own the mark stays "Empty" instead of flagging every case
                 // as out of scope.

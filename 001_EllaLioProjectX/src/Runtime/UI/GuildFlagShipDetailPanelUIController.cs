@@ -163,7 +163,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // CaptainDummy; later updates reuse it.
             GameObject go = GetAssetInContainer<GameObject>(
                                 CaptainUIAssetName);
-            var captainGo = GameObject.Instantiate(go) as GameObject;
+            var captainGo = GameObject.Instantiate(go);
             // Passing false keeps the prefab's local layout instead of its world position.
             captainGo.transform.SetParent(CaptainDummy, false);
             // Controllers must exist before GetComponent so the icon controller is found and can
@@ -231,7 +231,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var flagShipContainer =
                 (IStaticFlagShipDataContainer)shipInfo.GetShipDataContainer();
             PlayerSimplestInfo captainInfo =
-                (PlayerSimplestInfo)flagShipContainer.GetFlagShipCaptainInfo();
+                flagShipContainer.GetFlagShipCaptainInfo();
             // Without a captain only the bottom state changes; name, guild and icon keep what the
             // last call put there.
             if (captainInfo == null)
@@ -241,7 +241,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             else
             {
                 var guildClient =
-                    (Common.Client.LogicBlockGuildClient)PlayerCtx.GetLBGuild();
+                    PlayerCtx.GetLBGuild();
                 ////公会船长
                 m_registerCaptainIconUICtrl.SetCommanderInfo(
                     captainInfo, resDic, false);

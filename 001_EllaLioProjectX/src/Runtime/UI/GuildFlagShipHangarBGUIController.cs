@@ -111,7 +111,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     if (realSlot != null)
                     {
                        
-                        GameObject weaponShow = Instantiate(weaponAsset) as GameObject;
+                        GameObject weaponShow = Instantiate(weaponAsset);
                          
                         // worldPositionStays is false so the weapon takes the slot's local
                         // position and rotation.
@@ -182,7 +182,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             if (modelCloneSource != null)
             {
-                m_modelViewGameObject = Instantiate(modelCloneSource) as GameObject;
+                m_modelViewGameObject = Instantiate(modelCloneSource);
                 m_modelViewGameObject.transform.SetParent(m_modelViewDummyRoot.transform, false);
 				SetViewModelLayerMask();
             }

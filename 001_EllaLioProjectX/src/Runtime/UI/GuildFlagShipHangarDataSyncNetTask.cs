@@ -95,7 +95,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
             }
 
-            LogicBlockGuildClient logicBlockGuild = (LogicBlockGuildClient)pc.GetLBGuild();
+            LogicBlockGuildClient logicBlockGuild = pc.GetLBGuild();
             ulong guildId = logicBlockGuild.GetGuildId();
             // A guild id of 0 means no guild; the task stops with -1800 without sending the hangar
             // requests, so their flags stay false.

@@ -151,7 +151,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void UpdateHangarShipListForNormalHangar(IGuildFlagShipHangarDataContainer shipHangar, Dictionary<string, UnityEngine.Object> resDic)
         {
-            var logicBlockGuild = (LogicBlockGuildClient)((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild();
+            var logicBlockGuild = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild();
             // For intact hangars, the slot's third argument is the unlocked slot count. The
             // destroyed branch passes a health value there instead.
             var hangarUnlockCount = logicBlockGuild.GetHangarUnlockSlotCount(shipHangar);
@@ -197,7 +197,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // This stays 0 when the level is out of range or the level config has no effects.
             int buildHealthDesc = 0;
             var playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-            var logicBlockGuild = (LogicBlockGuildClient)playerCtx.GetLBGuild();
+            var logicBlockGuild = playerCtx.GetLBGuild();
 
             int buildLevel = shipHangar.GetReadOnlyBasicInfo().m_buildingLevel;
             var buildingInfo = ConfigDataLoader.GetConfigDataGuildBuildingInfo((int)GuildBuildingType.GuildBuildingType_GuildFlagShipHangar);

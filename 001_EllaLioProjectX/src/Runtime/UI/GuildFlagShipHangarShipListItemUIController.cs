@@ -156,14 +156,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // Deployment ends at unpack time plus the configured prepare seconds; while
                     // that moment is still ahead, the slot counts down instead of showing fuel.
                     DateTime unpackTime = this.m_shipInfo.GetUnpackTime();
-                    if (unpackTime.AddSeconds((double) this.m_shipInfo.GetConfRelativeData().UnpackPrepareTime) > this.PlayerCtx.GetCurrServerTime())
+                    if (unpackTime.AddSeconds(m_shipInfo.GetConfRelativeData().UnpackPrepareTime) > this.PlayerCtx.GetCurrServerTime())
                     {
                         shipState = "Deploy";
                         this.m_deloying = true;
                         // The completion time is computed again here and stored so Update can
                         // compare against it every frame without reading the ship data again.
                         unpackTime = this.m_shipInfo.GetUnpackTime();
-                        this.m_deloyCompleteTime = unpackTime.AddSeconds((double) this.m_shipInfo.GetConfRelativeData().UnpackPrepareTime);
+                        this.m_deloyCompleteTime = unpackTime.AddSeconds(m_shipInfo.GetConfRelativeData().UnpackPrepareTime);
                         this.UpdateUnpackingTime(this.PlayerCtx.GetCurrServerTime());
                     }
                     else
@@ -312,7 +312,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             this.DeployTimeTex.SetDateTime(this.m_deloyCompleteTime - currTime, FrequentChangeText.TimeFormat.TimeSpan);
             // Schedules the next text refresh one interval after the time used for this refresh.
-            this.m_nextRefreshDeloyingTime = currTime.AddSeconds((double) this.m_refreshIntervalTime);
+            this.m_nextRefreshDeloyingTime = currTime.AddSeconds(m_refreshIntervalTime);
         }
 
         private ProjectXPlayerContext PlayerCtx

@@ -42,7 +42,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public void EnableBackGroundButton(bool enable)
         {
-            ((Component)this.BackGroundButton).gameObject.SetActive(enable);
+            BackGroundButton.gameObject.SetActive(enable);
         }
 
         public Vector3 GetWeaponEquipInfoPanelDummyLocation()
@@ -113,7 +113,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The tip controller reports through showTipWindow whether the background button should be
             // active, and that is applied right away, not when the returned process runs.
             UIProcess result = this.m_shipUniqueWeaponEquipTipWindowUICtrl.ShowOrHideUniqueWeaponEquipTipWnd(state, staticShip, dynamicResCacheDict, out showTipWindow);
-            ((Component)this.BackGroundButton).gameObject.SetActive(showTipWindow);
+            BackGroundButton.gameObject.SetActive(showTipWindow);
             return result;
         }
 
@@ -138,7 +138,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // immediately instead of animated, since nothing on screen would play it.
             return UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel, new UIPlayingEffectInfo[]
             {
-                new UIPlayingEffectInfo(this.ShipPackPanelCommonUIStateController, "Close", !((Component)this.ShipPackPanelCommonUIStateController).gameObject.activeInHierarchy, false)
+                new UIPlayingEffectInfo(this.ShipPackPanelCommonUIStateController, "Close", !ShipPackPanelCommonUIStateController.gameObject.activeInHierarchy, false)
             });
         }
 
@@ -165,7 +165,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     new UIPlayingEffectInfo(this.ShipRenameStateCtrl, "Show", false, true)
                 }));
             }
-            else if (((Component)this.ShipRenameStateCtrl).gameObject.activeInHierarchy)
+            else if (ShipRenameStateCtrl.gameObject.activeInHierarchy)
             {
                 commonUIStateEffectProcess.AddChild(UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel, new UIPlayingEffectInfo[]
                 {

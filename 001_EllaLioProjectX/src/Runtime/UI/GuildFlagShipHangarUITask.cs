@@ -3044,7 +3044,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             InputStringCheckFlag flag = InputStringCheckFlag.CheckAll;
             string outputStr;
             switch (InputStringValidCheckHelper.CheckInputStringValid(
-                flagShipName, (int)maxNameLenth, flag, out outputStr, InputType.InputType_ShipName))
+                flagShipName, maxNameLenth, flag, out outputStr, InputType.InputType_ShipName))
             {
                 case InputStringCheckResult.Empty:
                     TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.PlayerNameCanNotBeEmpty);
@@ -3087,7 +3087,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+                return PlayerCtx.GetLBGuild();
             }
         }
 

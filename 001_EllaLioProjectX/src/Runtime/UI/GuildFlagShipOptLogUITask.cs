@@ -135,7 +135,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             if (this.m_currPipeLineCtx.m_isInitPipeLine || this.m_currPipeLineCtx.m_isTaskResume)
             {
-                LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild();
                 m_guildFlagShipOptLogInfos = lbGuild.GetGuildFlagShipOptLogInfoList();
 
                 m_filteredOptLogInfos.Clear();

@@ -64,13 +64,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.TransferNavigatorToggleEx.isOn = true;
                 // When the target is online the title is cleared so no offline warning stays from
                 // an earlier call.
-                this.TitleText03.text = !isOffLine ? string.Empty : string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_TransferPositionToOffLinePlayerInGuildFleetDesc, new object[0]), (object) transferName);
+                this.TitleText03.text = !isOffLine ? string.Empty : string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_TransferPositionToOffLinePlayerInGuildFleetDesc, new object[0]), transferName);
             }
             else
             {
                 this.TransferPositionCommonUIStateController.SetToUIStateExtra("OneJob", false, false, null);
                 string positionDesc = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_GuildFleetMemberPositionDescOnlyForSelf, new object[0]), GuildUIHelper.GetGuildFleetPositionName(this.m_transferPosition));
-                string transferDesc = string.Format(StringFormatUtil.GetStringInStringTableWithId(!isOffLine ? StringTableId.StringTableId_TransferPositionToNormalPlayerInGuildFleetDesc : StringTableId.StringTableId_TransferPositionToOffLinePlayerInGuildFleetDesc, new object[0]), (object) transferName);
+                string transferDesc = string.Format(StringFormatUtil.GetStringInStringTableWithId(!isOffLine ? StringTableId.StringTableId_TransferPositionToNormalPlayerInGuildFleetDesc : StringTableId.StringTableId_TransferPositionToOffLinePlayerInGuildFleetDesc, new object[0]), transferName);
                 // Two lines: the duty the player holds, then the online or offline transfer
                 // notice.
                 this.TransferOnePositionDescText.text = string.Format("{0}\n{1}", positionDesc, transferDesc);

@@ -47,7 +47,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             UnityUtil.SetGameObjectActive(this.m_inputFieldPlaceholder2.gameObject, !value);
             // The InputField's placeholder reference is swapped too, so it hides and shows the
             // matching graphic while typing.
-            this.m_inputFieldImage.placeholder = !value ? ((Graphic) this.m_inputFieldPlaceholder2) : ((Graphic) this.m_inputFieldPlaceholder1);
+            this.m_inputFieldImage.placeholder = !value ? m_inputFieldPlaceholder2 : m_inputFieldPlaceholder1;
         }
 
         /// <summary>

@@ -158,15 +158,15 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 if (taks.FleetDetailResult != 0)
                 {
-                    TipWindowUITask.ShowTipWindowWithErrorCode((int)taks.FleetDetailResult);
+                    TipWindowUITask.ShowTipWindowWithErrorCode(taks.FleetDetailResult);
                 }
                 else if (taks.MemberListResult != 0)
                 {
-                    TipWindowUITask.ShowTipWindowWithErrorCode((int)taks.MemberListResult);
+                    TipWindowUITask.ShowTipWindowWithErrorCode(taks.MemberListResult);
                 }
                 else if (taks.PlayerGuildFleetSettingResult != 0)
                 {
-                    TipWindowUITask.ShowTipWindowWithErrorCode((int)taks.PlayerGuildFleetSettingResult);
+                    TipWindowUITask.ShowTipWindowWithErrorCode(taks.PlayerGuildFleetSettingResult);
                 }
                 else
                 {
@@ -1789,7 +1789,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+                return PlayerCtx.GetLBGuild();
             }
         }
 

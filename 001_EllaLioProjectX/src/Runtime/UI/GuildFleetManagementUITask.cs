@@ -748,7 +748,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return (LogicBlockGuildClient)PlayerCtx.GetLBGuild();
+                return PlayerCtx.GetLBGuild();
             }
         }
 

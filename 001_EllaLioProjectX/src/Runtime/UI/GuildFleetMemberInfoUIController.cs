@@ -37,7 +37,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
     public void Init(bool careClick)
     {
-      this.m_scrollCtrl.Init((UIControllerBase) this, careClick);
+      this.m_scrollCtrl.Init(this, careClick);
     }
 
     public void UpdateGuildFleetMemberInfo(GuildFleetDetailsUITask.GuildFleetMemberDetailInfo member, string selfUserId)
@@ -145,10 +145,10 @@ namespace EllaLio.ProjectX.Runtime.UI
       // printing a negative jump count.
       if (distanceWithCache < 0)
         return StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_Unknown, new object[0]);
-      string jumpCountText = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_NavigationJumpCountInfo, new object[0]), (object) distanceWithCache);
+      string jumpCountText = string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_NavigationJumpCountInfo, new object[0]), distanceWithCache);
       // Result reads as "<system name>-<jump text>", for example a member 3 jumps away gets the
       // system name, a dash and the jump text formatted with 3.
-      return string.Format("{0}-{1}", (object) CommonLogicUtil.GetSolarSystemName(location), (object) jumpCountText);
+      return string.Format("{0}-{1}", CommonLogicUtil.GetSolarSystemName(location), jumpCountText);
     }
 
     private string GetMemberShipString(int shipConfigId, bool isInSpace)

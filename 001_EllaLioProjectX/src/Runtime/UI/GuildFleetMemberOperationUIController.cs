@@ -113,7 +113,7 @@ namespace EllaLio.ProjectX.Runtime.UI
       // Starts closed at once so the panel never shows before the first open effect.
       this.OperatePanelStateCtrl.SetToUIStateExtra("PanelClose", true, true, (UIIntent) null);
       // Caches the designed local x before any SetPanelPos call moves the frame.
-      this.m_localPosX = ((Transform) this.FrameImageRectTransform).localPosition.x;
+      this.m_localPosX = FrameImageRectTransform.localPosition.x;
       // The view rect is read once at binding time. Later changes to the background button's size
       // or position are not picked up.
       this.m_viewRect = this.GetViewRect();
@@ -122,7 +122,7 @@ namespace EllaLio.ProjectX.Runtime.UI
     private Rect GetViewRect()
     {
       Vector3[] fourCornersArray = new Vector3[4];
-      ((Transform) this.OperationPanelBGButtonPassAllEventUIController.transform as RectTransform).GetWorldCorners(fourCornersArray);
+      (OperationPanelBGButtonPassAllEventUIController.transform as RectTransform).GetWorldCorners(fourCornersArray);
       // GetWorldCorners fills bottom-left, top-left, top-right, bottom-right, so 3 minus 0 is the
       // width and 1 minus 0 is the height in world units.
       Vector2 size = new Vector2(fourCornersArray[3].x - fourCornersArray[0].x, fourCornersArray[1].y - fourCornersArray[0].y);

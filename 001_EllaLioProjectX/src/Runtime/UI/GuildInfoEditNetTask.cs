@@ -75,7 +75,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var playerCtx = GetPlayerContext();
             // If the guild logic block is missing or not a LogicBlockGuildClient, nothing is sent
             // and the method returns false.
-            var logicGuild = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+            var logicGuild = playerCtx.GetLBGuild();
             if (logicGuild != null)
             {
                 var guildInfo = logicGuild.GetGuildBaseInfo();
@@ -110,7 +110,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         var joinRight = isAutoJoin ? GuildJoinPolicy.AutoJoin : GuildJoinPolicy.NeedConfirm;
                         return playerCtx.SendGuildChangeBasicInfoReq(
                                 (int)guildInfo.m_languageType, guildInfo.m_announcement,
-                                (string)guildInfo.m_manifesto, joinRight);
+                                guildInfo.m_manifesto, joinRight);
                     case GuildInfoEditAction.Dismiss:
                         return playerCtx.SendGuildDismissReq();
                     case GuildInfoEditAction.Undismiss:

@@ -138,7 +138,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     m_playerGuild = GetPlayerContext().GetLBGuild().GetSelfGuild();
                     m_controller.SetJoinPolicy(GetPlayerContext().GetLBGuild().GetGuildBaseInfo().m_joinPllicy == GuildJoinPolicy.AutoJoin);
                 }
-                LogicBlockGuildClient lBGuildClient = GetPlayerContext().GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient lBGuildClient = GetPlayerContext().GetLBGuild();
                 GuildBasicInfo guildInfo = lBGuildClient.GetGuildBaseInfo();
                 if (guildInfo != null)
                 {
@@ -510,7 +510,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (playerCtx != null)
             {
-                LogicBlockGuildClient lb = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient lb = playerCtx.GetLBGuild();
                 // A missing logic block counts as no permission. If the player context is null,
                 // the check is skipped entirely.
                 bool hasPermission = lb != null && lb.CheckGuildPermission(ConfigData.GuildPermission.GuildPermission_GuildSuppliesManager);

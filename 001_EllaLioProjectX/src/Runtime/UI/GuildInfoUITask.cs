@@ -112,7 +112,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                var allianceInfo = ((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetAllianceInfo();
+                var allianceInfo = PlayerCtx.GetLBGuild().GetAllianceInfo();
                 return allianceInfo != null && AllianceHelper.CanOperateMemberInvite(allianceInfo);
             }
         }
@@ -125,7 +125,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                var allianceInfo = ((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetAllianceInfo();
+                var allianceInfo = PlayerCtx.GetLBGuild().GetAllianceInfo();
                 if (allianceInfo != null)
                 {
                     foreach (AllianceInviteInfo item in allianceInfo.m_inviteList)
@@ -262,7 +262,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // on every refresh. After leaving or joining a guild, the flag follows the new
             // membership.
             m_isSelfGuild = m_guildId == PlayerCtx.GetLBGuild().GetGuildId();
-            LogicBlockGuildClient logicBlockGuildClient = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient logicBlockGuildClient = PlayerCtx.GetLBGuild();
             if (logicBlockGuildClient != null)
             {
                 logicBlockGuildClient.GetGuildGeneralInfoByGuildId(m_guildId, out m_guildBasicInfo,out m_simpleRuntimeInfo,out m_dynamicInfo, out m_momentBriefInfoList);
@@ -449,7 +449,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // shows.
             if (m_hasAlliancePermission)
             {
-                m_mainCtrl.SetInvitationCountNotice(((LogicBlockGuildClient)((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild()).GetGuildAllianceInviteList().Count);
+                m_mainCtrl.SetInvitationCountNotice(((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild().GetGuildAllianceInviteList().Count);
             }
             else
             {
@@ -770,7 +770,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     if (res)
                     {
-                        AllianceInfo allianceInfo = ((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetAllianceInfo();
+                        AllianceInfo allianceInfo = PlayerCtx.GetLBGuild().GetAllianceInfo();
                         if (allianceInfo != null)
                         {
                             // After a successful invite the alliance data dictionary is refreshed

@@ -61,7 +61,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public UIProcess GetItemListUIProcess(bool isShow, bool isImmediateComplete = false, bool allowToRefreshSameState = false)
         {
-            UIProcess process = (UIProcess)UIProcessFactory.CreateCommonUIStateEffectProcess(
+            UIProcess process = UIProcessFactory.CreateCommonUIStateEffectProcess(
                 UIProcess.ProcessExecMode.Parallel,
                 new UIPlayingEffectInfo(ItemGroupStateCtrl, isShow ? "Show" : "Close", isImmediateComplete, allowToRefreshSameState)
             );
@@ -101,7 +101,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // worldPositionStays false so they take the dummy's layout instead of keeping world
             // placement.
             var itemAsset = GetAssetInContainer<GameObject>(ItemStoreListAssetName);
-            GameObject itemObj = GameObject.Instantiate(itemAsset) as GameObject;
+            GameObject itemObj = GameObject.Instantiate(itemAsset);
             itemObj.transform.SetParent(ItemStoreListDummy, false);
             PrefabControllerCreater.CreateAllControllers(itemObj);
             m_itemStoreListUICtrl = itemObj.GetComponent<ItemStoreListUIController>();
@@ -123,7 +123,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_itemStoreListUICtrl.EventOnItemDoubleClicked += OnItemListUIItemDoubleClick;
 
             var itemInfoAsset = GetAssetInContainer<GameObject>(ItemSimpleInfoAssetName);
-            GameObject objItemInfo = GameObject.Instantiate(itemInfoAsset) as GameObject;
+            GameObject objItemInfo = GameObject.Instantiate(itemInfoAsset);
             PrefabControllerCreater.CreateAllControllers(objItemInfo);
             objItemInfo.transform.SetParent(ItemSimpleInfoDummy, false);
             m_itemSimpleInfoUICtrl = objItemInfo.GetComponent<ItemSimpleInfoUIController>();

@@ -60,7 +60,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (isTransferLeader)
             {
                 var playerCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                var guild = playerCtx.GetLBGuild() as EllaLio.ProjectX.Common.Client.LogicBlockGuildClient;
+                var guild = playerCtx.GetLBGuild();
                 var endTime = guild.GetGuildBaseInfo().m_leaderTransferEndTime;
                 var tsLast = endTime - playerCtx.GetCurrServerTime();
                 m_countDown.text = StringFormatUtil.ConvertTimpSpanToString(tsLast);
@@ -78,7 +78,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (m_isTranserLeader)
             {
                 var playerCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                var guild = playerCtx.GetLBGuild() as EllaLio.ProjectX.Common.Client.LogicBlockGuildClient;
+                var guild = playerCtx.GetLBGuild();
                 var endTime = guild.GetGuildBaseInfo().m_leaderTransferEndTime;
                 var tsLast = endTime - playerCtx.GetCurrServerTime();
                 if (tsLast <= TimeSpan.Zero)

@@ -29,8 +29,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 // The sort key is 0 for the leader, 1 for the own guild, and id + 2 for the rest.
                 // With leader 5, own guild 9 and another guild 7, the keys are 0, 1 and 9.
-                uint sortId_A = (uint)(guildA.m_guildId == leaderGuildId ? 0 : (guildA.m_guildId == selfGuildId ? 1 : guildA.m_guildId + 2));
-                uint sortId_B = (uint)(guildB.m_guildId == leaderGuildId ? 0 : (guildB.m_guildId == selfGuildId ? 1 : guildB.m_guildId + 2));
+                uint sortId_A = guildA.m_guildId == leaderGuildId ? 0 : (guildA.m_guildId == selfGuildId ? 1 : guildA.m_guildId + 2);
+                uint sortId_B = guildB.m_guildId == leaderGuildId ? 0 : (guildB.m_guildId == selfGuildId ? 1 : guildB.m_guildId + 2);
                 return sortId_A.CompareTo(sortId_B);
             });
         }

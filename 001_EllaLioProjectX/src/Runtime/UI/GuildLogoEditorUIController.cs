@@ -241,13 +241,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                     case CommonUIUtil.CostCurrencyType.GuildTradeMoney:
                         // The guild logic block is cast to the client type here. The cast throws
                         // if it is a different type.
-                        hasCostNum = ((LogicBlockGuildClient)PlayerContext.GetLBGuild()).GetGuildCurrency().m_tradeMoney;
+                        hasCostNum = PlayerContext.GetLBGuild().GetGuildCurrency().m_tradeMoney;
                         break;
                     case CommonUIUtil.CostCurrencyType.GuildTacticalPoint:
-                        hasCostNum = ((LogicBlockGuildClient)PlayerContext.GetLBGuild()).GetGuildCurrency().m_tacticalPoint;
+                        hasCostNum = PlayerContext.GetLBGuild().GetGuildCurrency().m_tacticalPoint;
                         break;
                     case CommonUIUtil.CostCurrencyType.GuildInfomationPoint:
-                        hasCostNum = ((LogicBlockGuildClient)PlayerContext.GetLBGuild()).GetGuildCurrency().m_informationPoint;
+                        hasCostNum = PlayerContext.GetLBGuild().GetGuildCurrency().m_informationPoint;
                         break;
                 }
 

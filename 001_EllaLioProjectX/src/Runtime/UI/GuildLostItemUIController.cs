@@ -70,8 +70,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.m_currCostInfo = costInfo;
                 // P1 is read as the store item type, P2 as the config id and P3 as the count shown
                 // on the icon.
-                object objItemInfo = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType) costInfo.P1, (int) costInfo.P2);
-                CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem((StoreItemType) costInfo.P1, objItemInfo, false, false, this.m_commonItemCtrl, resDict, (int) costInfo.P3, false);
+                object objItemInfo = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType) costInfo.P1, costInfo.P2);
+                CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem((StoreItemType) costInfo.P1, objItemInfo, false, false, this.m_commonItemCtrl, resDict, costInfo.P3, false);
             }
         }
     }

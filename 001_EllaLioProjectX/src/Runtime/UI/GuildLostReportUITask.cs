@@ -346,7 +346,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         continue;
                     }
 
-                    var conf = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType)item.P1, (int)item.P2);
+                    var conf = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType)item.P1, item.P2);
                     var iconPath = ClientStoreItemBaseHelper.GetItemIconResFullPathWithConfigInfo((StoreItemType)item.P1, conf);
 
                     if (!string.IsNullOrEmpty(iconPath))
@@ -556,7 +556,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             ItemInfo itemInfo = new ItemInfo();
             itemInfo.m_type = (StoreItemType)itemCtrl.m_currCostInfo.P1;
             // Casting P2 to int assumes item config ids fit in an int.
-            itemInfo.m_configId = (int)itemCtrl.m_currCostInfo.P2;
+            itemInfo.m_configId = itemCtrl.m_currCostInfo.P2;
 
             ShowItemSimpleInfoUIPanel(itemInfo, itemCtrl);
         }
@@ -642,7 +642,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+                return PlayerCtx.GetLBGuild();
             }
         }
 

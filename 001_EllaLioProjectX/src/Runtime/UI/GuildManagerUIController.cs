@@ -114,7 +114,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             ProjectXPlayerContext mPlayerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             // mPlayerCtx is dereferenced without a check, so a missing ProjectXPlayerContext
             // throws here.
-            LogicBlockGuildClient mLBGuild = mPlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient mLBGuild = mPlayerCtx.GetLBGuild();
             // The badge appears only for the player's own guild and not while info is being shown
             // to others; in every other case it is hidden.
             if (showGuildInfoToOtherState || mLBGuild == null || mLBGuild.GetGuildId() != guildId)
@@ -164,7 +164,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void UpdateGuildActionCount(uint guildId, bool showGuildInfoToOtherState)
         {
             ProjectXPlayerContext mPlayerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient mLBGuild = mPlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient mLBGuild = mPlayerCtx.GetLBGuild();
             // Hiding first and showing only when the count is positive means an early return
             // always leaves the badge hidden.
             UnityUtil.SetGameObjectActive(m_actionCornerObj.gameObject, false);

@@ -30,7 +30,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild() as LogicBlockGuildClient;
+                return (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild();
             }
         }
         public new const string TaskName = "GuildManagerUITask";
@@ -107,7 +107,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public static void SendGuildBaseInfoReq(uint guildId, Action<bool> onEnd)
         {
-            LogicBlockGuildClient lBGuild = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lBGuild = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild();
             if (!lBGuild.NeedUpdateGuildInfo(guildId))
             {
                 onEnd?.Invoke(true);
@@ -126,10 +126,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                     customizationPanelVersion = simpleRuntimeInfo?.m_version ?? 0;
                     // Uses the sequence id of the first cached moment. An empty or null list sends
                     // 0.
-                    momentSeqId = (uint)((momentsInfoList?.Count > 0) ? momentsInfoList[0].m_seqId : 0);
+                    momentSeqId = (momentsInfoList?.Count > 0) ? momentsInfoList[0].m_seqId : 0;
                 }
                 GuildMainPanelInfoReqNetTask guildMainPanelInfoReqNetTask = new GuildMainPanelInfoReqNetTask(guildId, mainPanelVersion, customizationPanelVersion, momentSeqId);
-                guildMainPanelInfoReqNetTask.EventOnStop += (Action<Task>)delegate (Task task)
+                guildMainPanelInfoReqNetTask.EventOnStop += delegate (Task task)
                 {
                     GuildMainPanelInfoReqNetTask stoppedReqTask = task as GuildMainPanelInfoReqNetTask;
                     if (stoppedReqTask == null || stoppedReqTask.IsNetworkError)
@@ -260,7 +260,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private bool IsOpenedSelfGuildManager()
         {
             ProjectXPlayerContext projectXPlayerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient lBGuild = projectXPlayerContext.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lBGuild = projectXPlayerContext.GetLBGuild();
             GuildClient selfGuild = lBGuild.GetSelfGuild();
             if (selfGuild == null)
             {
@@ -866,7 +866,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (LBGuild.CheckForFleetListReq(out var errCode))
             {
                 GuildFleetListSimpleInfoReqNetTask guildFleetListSimpleInfoReqNetTask = new GuildFleetListSimpleInfoReqNetTask();
-                guildFleetListSimpleInfoReqNetTask.EventOnStop += (Action<Task>)delegate (Task task)
+                guildFleetListSimpleInfoReqNetTask.EventOnStop += delegate (Task task)
                 {
                     GuildFleetListSimpleInfoReqNetTask stoppedReqTask = task as GuildFleetListSimpleInfoReqNetTask;
                     if (stoppedReqTask == null || stoppedReqTask.IsNetworkError)
@@ -908,7 +908,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (LBGuild.CheckForGuildBattleSimpleReportReq(out var errCode))
             {
                 GuildBattleSimpleReportInfoReqNetTask guildBattleSimpleReportInfoReqNetTask = new GuildBattleSimpleReportInfoReqNetTask();
-                guildBattleSimpleReportInfoReqNetTask.EventOnStop += (Action<Task>)delegate (Task task)
+                guildBattleSimpleReportInfoReqNetTask.EventOnStop += delegate (Task task)
                 {
                     GuildBattleSimpleReportInfoReqNetTask stoppedReqTask = task as GuildBattleSimpleReportInfoReqNetTask;
                     if (stoppedReqTask == null)
@@ -955,7 +955,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected bool IsMyGuild()
         {
             ProjectXPlayerContext projectXPlayerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient lBGuild = projectXPlayerContext.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lBGuild = projectXPlayerContext.GetLBGuild();
             return m_guildId == lBGuild.GetGuildId();
         }
         

@@ -39,7 +39,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static void RequestApplyForList(bool showErrCode, Action<bool> onEnd)
         {
             ProjectXPlayerContext playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient lbGuild = playerContext.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = playerContext.GetLBGuild();
             uint curApplyVersion = lbGuild.GetApplyListInfo().version;
             GuildApplyForListReqNetTask reqTask = new GuildApplyForListReqNetTask(curApplyVersion);
             reqTask.EventOnStop += (Task task) =>
@@ -110,7 +110,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             base.UpdateDataCache();
             ProjectXPlayerContext playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient lbGuild = playerContext.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = playerContext.GetLBGuild();
             this.m_applyList = lbGuild.GetApplyListInfo().applyList;
             OnSortList();
         }
@@ -218,7 +218,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 if (ret)
                 {
                     ProjectXPlayerContext playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                    LogicBlockGuildClient lbGuild = playerContext.GetLBGuild() as LogicBlockGuildClient;
+                    LogicBlockGuildClient lbGuild = playerContext.GetLBGuild();
                     LogicBlockGuildClient.GuildApplyListInfo applyListInfo = lbGuild.GetApplyListInfo();
                     if (applyListInfo.version != this.m_curApplyVersion)
                     {

@@ -291,13 +291,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             var ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (ctx!=null)
             {
-                var guildLb = ctx.GetLBGuild() as LogicBlockGuildClient;
+                var guildLb = ctx.GetLBGuild();
                 if (guildLb!=null)
                 {
                     m_leaderTransferTargetUserId = guildLb.GetGuildBaseInfo().m_leaderTransferTargetUserId;
                     m_leaderTransferEndTime = guildLb.GetGuildBaseInfo().m_leaderTransferEndTime;
                     InitSelfPermission();
-                    var index = (int)guildLb.GuildMemberFirstActiveIndex;
+                    var index = guildLb.GuildMemberFirstActiveIndex;
                     // If the stored first active index is past the end of the member list, the
                     // refill starts from the top instead. For example, with 5 members and a stored
                     // index of 8, the refill starts at 0. An index equal to the count is not
@@ -423,7 +423,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (ctx != null)
             {
-                var guildLb = ctx.GetLBGuild() as LogicBlockGuildClient;
+                var guildLb = ctx.GetLBGuild();
                 if (guildLb != null)
                 {
                     var myGuild = guildLb.GetSelfGuild();

@@ -105,7 +105,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void EditJob()
         {
             ProjectXPlayerContext pc = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient logicGuild = pc.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient logicGuild = pc.GetLBGuild();
             // Saves the scroll position before drawing again in edit mode, without running the
             // pipeline.
             logicGuild.GuildMemberFirstActiveIndex = GetFirstItemIndex();
@@ -244,7 +244,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             base.UpdateDataCache();
             var pipeLineCtx = GetPipeLineCtx();
             ProjectXPlayerContext pc = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient logicGuild = pc.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient logicGuild = pc.GetLBGuild();
 
             // Both a first run and a resume bring the horizontal scroll back to its start;
             // UpdateView clears the flag again after drawing.
@@ -343,7 +343,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private int FindMemberCountForJob(GuildJobType job)
         {
             ProjectXPlayerContext pc = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient logicGuild = pc.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient logicGuild = pc.GetLBGuild();
             GuildMemberListInfo memberListInfo = logicGuild.GetMemberListInfo();
             int count = 0;
             foreach (GuildMemberInfo memberInfo in memberListInfo.m_members)
@@ -375,7 +375,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (job == GuildJobType.GuildJobType_Leader)
             {
                 ProjectXPlayerContext playCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                var  logicGuild = playCtx.GetLBGuild() as LogicBlockGuildClient;
+                var  logicGuild = playCtx.GetLBGuild();
                 var leaderTransferTargetUserId = logicGuild.GetGuildBaseInfo().m_leaderTransferTargetUserId;
                 // An end time of DateTime.MinValue means no handover is running, so a new one may
                 // be proposed to the clicked member.
@@ -408,7 +408,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                                 TipWindowUITask.ShowTipWindowWithErrorCode(leaderTask.UpdateAck.Result);
                                 return;
                             }
-                            var logicBlockGuild = playCtx.GetLBGuild() as LogicBlockGuildClient;
+                            var logicBlockGuild = playCtx.GetLBGuild();
                             if (logicBlockGuild != null)
                             {
                                 GuildMemberInfo memberInfo1 = logicBlockGuild.GetMemberInfo(leaderTask.UpdateAck.PlayerGameUserId);
@@ -551,13 +551,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // logic block rather than in this task, so they survive the task being stopped and
                 // started again.
                 ProjectXPlayerContext pc = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                LogicBlockGuildClient logicGuild = pc.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient logicGuild = pc.GetLBGuild();
                 return logicGuild.JobCtrlMainJobType;
             }
             set
             {
                 ProjectXPlayerContext pc = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                LogicBlockGuildClient logicGuild = pc.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient logicGuild = pc.GetLBGuild();
                 logicGuild.JobCtrlMainJobType = value;
             }
         }
@@ -567,13 +567,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             get
             {
                 ProjectXPlayerContext pc = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                LogicBlockGuildClient logicGuild = pc.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient logicGuild = pc.GetLBGuild();
                 return logicGuild.JobCtrlMainArrowState;
             }
             set
             {
                 ProjectXPlayerContext pc = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                LogicBlockGuildClient logicGuild = pc.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient logicGuild = pc.GetLBGuild();
                 logicGuild.JobCtrlMainArrowState = value;
             }
         }
@@ -583,13 +583,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             get
             {
                 ProjectXPlayerContext pc = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                LogicBlockGuildClient logicGuild = pc.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient logicGuild = pc.GetLBGuild();
                 return logicGuild.GuildJobCtrlEditUseId;
             }
             set
             {
                 ProjectXPlayerContext pc = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                LogicBlockGuildClient logicGuild = pc.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient logicGuild = pc.GetLBGuild();
                 logicGuild.GuildJobCtrlEditUseId = value;
             }
         }
@@ -599,13 +599,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             get
             {
                 ProjectXPlayerContext pc = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                LogicBlockGuildClient logicGuild = pc.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient logicGuild = pc.GetLBGuild();
                 return logicGuild.GuildMemberFirstActiveIndex;
             }
             set
             {
                 ProjectXPlayerContext pc = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                LogicBlockGuildClient logicGuild = pc.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient logicGuild = pc.GetLBGuild();
                 logicGuild.GuildMemberFirstActiveIndex = value;
             }
         }

@@ -100,13 +100,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             get
             {
                 ProjectXPlayerContext ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                LogicBlockGuildClient guildClient = ctx.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient guildClient = ctx.GetLBGuild();
                 return guildClient.MemberListMainArrowState;
             }
             set
             {
                 ProjectXPlayerContext ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                LogicBlockGuildClient guildClient = ctx.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient guildClient = ctx.GetLBGuild();
                 guildClient.MemberListMainArrowState = value;
             }
         }
@@ -117,13 +117,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             get
             {
                 ProjectXPlayerContext ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                LogicBlockGuildClient guildClient = ctx.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient guildClient = ctx.GetLBGuild();
                 return guildClient.MemberListMainTitleType;
             }
             set
             {
                ProjectXPlayerContext ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                LogicBlockGuildClient guildClient = ctx.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient guildClient = ctx.GetLBGuild();
                 guildClient.MemberListMainTitleType = value;
             }
         }
@@ -134,13 +134,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             get
             {
                 ProjectXPlayerContext ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                LogicBlockGuildClient guildClient = ctx.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient guildClient = ctx.GetLBGuild();
                 return guildClient.GuildMemberFirstActiveIndex;
             }
             set
             {
                 ProjectXPlayerContext ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                LogicBlockGuildClient guildClient = ctx.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient guildClient = ctx.GetLBGuild();
                 guildClient.GuildMemberFirstActiveIndex = value;
             }
         }
@@ -151,7 +151,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             set
             {
                 ProjectXPlayerContext ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                LogicBlockGuildClient guildClient = ctx.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient guildClient = ctx.GetLBGuild();
                 guildClient.GuildJobCtrlEditUseId = value;
             }
         }
@@ -340,7 +340,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override void UpdateDataCache()
         {
             ProjectXPlayerContext ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient guildClient = ctx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient guildClient = ctx.GetLBGuild();
             // The member list version is compared only on init, resume, member removal, job change
             // or arrival from the job screen; a plain sort keeps the previous value of
             // m_isMemberVersionChanged.
@@ -414,7 +414,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             }
             ProjectXPlayerContext ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient guildClient = ctx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient guildClient = ctx.GetLBGuild();
             int firstItemIndex = guildClient.GuildMemberFirstActiveIndex;
             m_memberListCtrl.UpdateView(m_members, m_mostContributeThree, m_dynamicResCacheDict, firstItemIndex);
             m_memberListCtrl.UpdateSortButtonState(MainTitleType, MainArrowState);
@@ -537,7 +537,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnSortButtonClick(LogicBlockGuildClient.MemberTitleType type)
         {
             ProjectXPlayerContext ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient guildClient = ctx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient guildClient = ctx.GetLBGuild();
             // Any header click drops the self-first ordering so that the chosen column decides the
             // whole order.
             guildClient.SelfAtMemberListFirst = false;
@@ -622,7 +622,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         LogicBlockGuildClient GetGuildLBClient()
         {
             ProjectXPlayerContext ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient guildClient = ctx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient guildClient = ctx.GetLBGuild();
             return guildClient;
         }
     }

@@ -119,7 +119,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override void UpdateDataCache()
         {
             var playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient client = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient client = playerCtx.GetLBGuild();
             // Reads the client-side cache filled by the staffing log request. Nothing is copied,
             // so the view reads whatever the client holds.
             m_logList = client.GetStaffingLogListInfo();

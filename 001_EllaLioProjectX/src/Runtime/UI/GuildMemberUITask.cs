@@ -288,7 +288,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void UpdateMemberCount()
         {
             ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient guildClient = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient guildClient = playerCtx.GetLBGuild();
             GuildMemberListInfo memberListInfo = guildClient.GetMemberListInfo();
             List<GuildMemberInfo> memberList = memberListInfo.m_members;
             // The online count counts the members whose runtime info is flagged online. An empty
@@ -337,7 +337,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static bool HasAppointPermission()
         {
             ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient guildClient = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient guildClient = playerCtx.GetLBGuild();
             return guildClient.CheckGuildPermission(ConfigData.GuildPermission.GuildPermission_AppointDiplomatOfficer)
                    || guildClient.CheckGuildPermission(ConfigData.GuildPermission.GuildPermission_AppointFleetOfficer)
                    || guildClient.CheckGuildPermission(ConfigData.GuildPermission.GuildPermission_AppointHROfficer)
@@ -408,7 +408,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void ResetMembersSort()
         {
             ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient logicGuild = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient logicGuild = playerCtx.GetLBGuild();
             // The member list scrolls back to the first entry, and the sort settings return to
             // their defaults for the current tab.
             logicGuild.GuildMemberFirstActiveIndex = 0;
@@ -442,7 +442,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnMemberListItemClick(UIControllerBase ctrl, GuildMemberInfo memberInfo)
         {
             ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient guildClient = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient guildClient = playerCtx.GetLBGuild();
             // GetMemberInfo is used without a null check here, unlike in the expel handler.
             GuildMemberInfo selfInfo = guildClient.GetSelfGuild().GetMemberInfo(playerCtx.m_gameUserId);
             ProPlayerSimplestInfo playerInfo = new ProPlayerSimplestInfo();
@@ -646,7 +646,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (playerCtx.m_playerName == playerInfo.Name)
                 return;
             var playerCtx1 = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            var guildClient = playerCtx1.GetLBGuild() as LogicBlockGuildClient;
+            var guildClient = playerCtx1.GetLBGuild();
             var selfInfo = guildClient.GetSelfGuild().GetMemberInfo(playerCtx1.m_gameUserId);
             // A local player with no member record in the guild cannot expel anyone.
             if (selfInfo == null)
@@ -696,7 +696,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (HasAppointPermission())
             {
                 var playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                var guildClient = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+                var guildClient = playerCtx.GetLBGuild();
                 // The target user ID is stored on the guild client. When the job-control tab
                 // opens, it reads that ID to know which member to edit.
                 guildClient.GuildJobCtrlEditUseId = playerInfo.PlayerGameUserId;
@@ -730,7 +730,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (res == 0)
             {
                 var playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                var guildClient = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+                var guildClient = playerCtx.GetLBGuild();
                 if (guildClient != null)
                 {
                     if (guildClient.CheckGuildPermission(ConfigData.GuildPermission.GuildPermission_JoinApplyAudit))
@@ -873,7 +873,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (m_curSubSysType != SubSysType.ApplyFor)
             {
                 ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                LogicBlockGuildClient guildClient = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient guildClient = playerCtx.GetLBGuild();
                 // Players without audit permission stay on the current tab. The toggle is restored
                 // and an error tip is shown.
                 if (!guildClient.CheckGuildPermission(ConfigData.GuildPermission.GuildPermission_JoinApplyAudit))

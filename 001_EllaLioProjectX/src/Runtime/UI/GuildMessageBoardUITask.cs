@@ -128,7 +128,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override void UpdateDataCache()
         {
             m_guildMessageList.Clear();
-            LogicBlockGuildClient lbGuild = (LogicBlockGuildClient)PlayerCtx.GetLBGuild();
+            LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild();
             LogicBlockGuildClient.GuildMessageCacheInfo cacheInfo = lbGuild.GetGuildMessageInfo(m_guildId);
             if (cacheInfo != null)
             {
@@ -388,9 +388,9 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             if (m_mainCtrl != null)
             {
-                m_mainCtrl.SetButtonClickListener("m_closeButton", (Action<UIControllerBase>)null);
-                m_mainCtrl.SetButtonClickListener("m_backButton", (Action<UIControllerBase>)null);
-                m_mainCtrl.SetButtonClickListener("m_messageSendButton", (Action<UIControllerBase>)null);
+                m_mainCtrl.SetButtonClickListener("m_closeButton", null);
+                m_mainCtrl.SetButtonClickListener("m_backButton", null);
+                m_mainCtrl.SetButtonClickListener("m_messageSendButton", null);
                 m_mainCtrl.EventOnMessageIconClick -= OnMessageIconClick;
                 m_mainCtrl.EventOnDeleteButtonClick -= OnDeleteButtonClick;
                 m_mainCtrl.EventOnDeleteTextButtonClick -= OnDeleteTextClick;
@@ -470,7 +470,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         }
                         return;
                     }
-                    if (!((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).CanSendGuildMessage())
+                    if (!PlayerCtx.GetLBGuild().CanSendGuildMessage())
                     {
                         TipWindowUITask.ShowTipWindowWithStringTableId(StringTableId.StringTableId_MessageSendTooOften, new object[0]);
                         return;
@@ -572,7 +572,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         return;
                     }
                     GuildMessageInfo shownInfo = m_guildMessageList[currIndex];
-                    LogicBlockGuildClient lbGuild = (LogicBlockGuildClient)PlayerCtx.GetLBGuild();
+                    LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild();
                     // The delete state the server applied is read back from the guild cache and
                     // copied onto the shown entry, so only that item is redrawn, not the whole
                     // list.

@@ -30,11 +30,11 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public override void PrepareForStartOrResume(UIIntent intent, Action<bool> onPrepareEnd)
         {
-            LogicBlockGuildClient guild = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient guild = PlayerCtx.GetLBGuild();
             List<GuildMomentsInfo> guildMomentsInfoList = guild.GetGuildMomentsInfoList();
             // Index 0 holds the newest entry, so its seqId is sent as the latest one already held.
             // A null or empty list sends 0.
-            uint latestSeqId = (uint) ((guildMomentsInfoList == null) || (guildMomentsInfoList.Count == 0) ? 0 : guildMomentsInfoList[0].m_seqId);
+            uint latestSeqId = (guildMomentsInfoList == null) || (guildMomentsInfoList.Count == 0) ? 0 : guildMomentsInfoList[0].m_seqId;
             GuildMomentsLatestListReqNetWorkTask task1 = new GuildMomentsLatestListReqNetWorkTask(latestSeqId);
             task1.EventOnStop += t => {
                 GuildMomentsLatestListReqNetWorkTask task = t as GuildMomentsLatestListReqNetWorkTask;
@@ -117,7 +117,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override void UpdateDataCache()
         {
-            LogicBlockGuildClient guild = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient guild = PlayerCtx.GetLBGuild();
             this.m_guildMomentsInfoList = guild.GetGuildMomentsInfoList();
             // A cached list shorter than 20 entries is taken as the whole feed, so no older page
             // is expected.

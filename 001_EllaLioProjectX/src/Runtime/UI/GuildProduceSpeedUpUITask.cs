@@ -268,7 +268,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             Debug.Log("GuildProduceSpeedUpUITask OnSpeedUpItemClick: " + level);
             
             // 客户端检查加速后是不是足够化量，足够的话再发加速请求
-            var guild = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+            var guild = PlayerCtx.GetLBGuild();
             var guildTradeMoney = guild.GetGuildCurrency().m_tradeMoney;
             int result;
             int consumeGuildTradeMoney;
@@ -363,7 +363,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void SendGuildCurrencyDataReq(Action<int> onEnd, bool isForceSend)
         {
-            var guild = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+            var guild = PlayerCtx.GetLBGuild();
             var task = new GuildCurrencyInfoReqNetTask(isForceSend);
             task.EventOnStop += (task1) =>
             {
@@ -378,7 +378,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void SendGuildProduceDataReq(Action<int> onEnd)
         {
-            var guild = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+            var guild = PlayerCtx.GetLBGuild();
             var task = new GetGuildProductionInfoReqNetTask(guild.GetGuildProductionDataVersion());
             task.EventOnStop += (task1) =>
             {

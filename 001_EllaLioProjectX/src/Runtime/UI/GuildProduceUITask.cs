@@ -128,7 +128,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
                 if (playerCtx != null)
                 {
-                    List<GuildProductionLineInfo> lineInfos = ((LogicBlockGuildClient)playerCtx.GetLBGuild()).GetGuildProductionLineList();
+                    List<GuildProductionLineInfo> lineInfos = playerCtx.GetLBGuild().GetGuildProductionLineList();
                     ulong lineId = 0uL;
 
                     foreach (GuildProductionLineInfo lineInfo in lineInfos)
@@ -160,7 +160,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static void StartGuildProduceUITask2PointTempleteWithPrepare(StoreItemType type, int configId, UIIntent return2Intent = null, Action<int, int> onPrepareEnd = null)
         {
             ProjectXPlayerContext playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-            LogicBlockGuildClient lbGuild = playerCtx.GetLBGuild() as Common.Client.LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = playerCtx.GetLBGuild();
             ConfigDataGuildProduceTempleteInfo templeteInfo = null;
             Dictionary<int, ConfigDataGuildProduceTempleteInfo> templeteConfigInfos = ConfigDataLoader.GetAllConfigDataGuildProduceTempleteInfo();
 
@@ -177,7 +177,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 if (onPrepareEnd != null)
                 {
-                    onPrepareEnd((int)StartGuildProductionUIErrorDestTempleteNotFind, 0);
+                    onPrepareEnd(StartGuildProductionUIErrorDestTempleteNotFind, 0);
                 }
 
                 return;
@@ -751,7 +751,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         {
                             if (costInfo.CostType == CostType.CostType_Item)
                             {
-                                object dropitemConfInfo = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType)costInfo.P1, (int)costInfo.P2);
+                                object dropitemConfInfo = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType)costInfo.P1, costInfo.P2);
                                 string dropfullpath = ClientStoreItemBaseHelper.GetItemIconResFullPathWithConfigInfo((StoreItemType)costInfo.P1, dropitemConfInfo);
 
                                 if (!string.IsNullOrEmpty(dropfullpath))
@@ -788,7 +788,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         if (costInfo.CostType == CostType.CostType_Item)
                         {
-                            object dropitemConfInfo = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType)costInfo.P1, (int)costInfo.P2);
+                            object dropitemConfInfo = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType)costInfo.P1, costInfo.P2);
                             string dropfullpath = ClientStoreItemBaseHelper.GetItemIconResFullPathWithConfigInfo((StoreItemType)costInfo.P1, dropitemConfInfo);
 
                             if (!string.IsNullOrEmpty(dropfullpath))
@@ -935,7 +935,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
             }
 
-            LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild();
 
             m_mainCtrl.UpdateCurrencyInfo(lbGuild.GetGuildCurrency().m_tradeMoney, true);
 
@@ -1367,7 +1367,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             if (lineUIInfo.m_reportId != 0)
             {
-                LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild();
 
                 if (lbGuild.GetBuildingLostReport(lineUIInfo.m_reportId) == null)
                 {
@@ -1490,7 +1490,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             List<GuildProductionLineInfo> resInfos = new List<GuildProductionLineInfo>();
             ProjectXPlayerContext playerCtx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-            LogicBlockGuildClient lbGuild = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = playerCtx.GetLBGuild();
             List<GuildProductionLineInfo> infos = lbGuild.GetGuildProductionLineList();
             LogicBlockClientCustomData lbClientCustomData = playerCtx.GetLBClientCustomData();
 
@@ -2051,7 +2051,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return (PlayerCtx.GetLBGuild() as LogicBlockGuildClient);
+                return PlayerCtx.GetLBGuild();
             }
         }
 

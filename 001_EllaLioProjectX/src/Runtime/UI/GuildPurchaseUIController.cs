@@ -549,7 +549,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     }
                     else
                     {
-                        int totalCount = ((LogicBlockGuildClient)((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild()).GetGuildItemCountByItemId(info.ItemType, info.ItemId);
+                        int totalCount = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild().GetGuildItemCountByItemId(info.ItemType, info.ItemId);
                         itemCtrl.SetCount(totalCount, orderCount, true);
                     }
                     
@@ -810,7 +810,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(info2.ItemType, cfg, false, false, m_sellItemIcon,
                     m_resDict, -1);
 
-                long guildPrice = ((LogicBlockGuildClient)ctx.GetLBGuild()).GetGuildPrice(info2.ID);
+                long guildPrice = ctx.GetLBGuild().GetGuildPrice(info2.ID);
                 // A guild price of -1 means none is set, so the item's market price is used.
                 m_eachCost = guildPrice == -1 ? info2.MarketPrice : guildPrice;
                 m_sellCountNum = 0;
@@ -865,7 +865,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
                 }
 
-                int guildItemCountByItemId = ((LogicBlockGuildClient)ctx.GetLBGuild()).GetGuildItemCountByItemId(info.ItemType, info.ItemId);
+                int guildItemCountByItemId = ctx.GetLBGuild().GetGuildItemCountByItemId(info.ItemType, info.ItemId);
                 long orderCount = FindOrderCount(prodId);
                 m_editHasCount.SetNumber(guildItemCountByItemId);
                 object cfg = info.ItemType.GetItemConfigData(info.ItemId);
@@ -897,7 +897,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(info.ItemType, cfg, false, false, m_editItemIcon,
                     m_resDict, -1);
 
-                long guildPrice = ((LogicBlockGuildClient)ctx.GetLBGuild()).GetGuildPrice(info.ID);
+                long guildPrice = ctx.GetLBGuild().GetGuildPrice(info.ID);
                 m_eachCost = guildPrice == -1 ? info.MarketPrice : guildPrice;
                 // The count starts at the existing order's remaining amount, so editing begins
                 // from the current value; with no order it is 0.
@@ -916,13 +916,13 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void DisplayGuildMoney()
         {
             ProjectXPlayerContext ctx = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-            m_guildMoney.SetNumber((double)((LogicBlockGuildClient)ctx.GetLBGuild()).GetGuildCurrency().m_tradeMoney, null, 2);
+            m_guildMoney.SetNumber(ctx.GetLBGuild().GetGuildCurrency().m_tradeMoney, null, 2);
         }
 
         private static string GuildPurchaseLogInfo2String(GuildPurchaseLogInfo log, int groupCount = 1)
         {
             string format;
-            switch ((GuildPurchaseLogType) log.m_type)
+            switch (log.m_type)
             {
                 case GuildPurchaseLogType.Create:
                     format = CommonLogicUtil.GetStringKeyInStringTableWithId(StringTableId.StringTableId_GuildPurchaseLogTextCreate);

@@ -191,7 +191,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected override bool IsNeedLoadDynamicRes()
         {
-            LogicBlockGuildClient lbGuild = (LogicBlockGuildClient)(GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild();
+            LogicBlockGuildClient lbGuild = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild();
             // A newer server-side update time than the cached one marks the list dirty. That
             // forces a resource load and a list rebuild on the next pipeline run.
             if (m_cachePurchaseOrderListUpdateTime < lbGuild.LastPurchaseOrderListUpdateTime)
@@ -227,7 +227,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             // Type 0 shows the guild's current orders, so only their icons are loaded. Any other
             // type loads icons for every guild-purchasable item of that type.
-            if ((int)SelectedShopItemType == 0)
+            if (SelectedShopItemType == 0)
             {
                 List<GuildPurchaseOrderInfo> orderList = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild().GetGuildPurchaseOrderListInfo();
                 foreach (GuildPurchaseOrderInfo info in orderList)
@@ -574,7 +574,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         {
                             m_mainCtrl.RefreshProductList(m_itemInfo, (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild().GetGuildPurchaseOrderListInfo());
                             ProjectXPlayerContext pc = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                            LogicBlockGuildClient lbGuildClient = pc.GetLBGuild() as LogicBlockGuildClient;
+                            LogicBlockGuildClient lbGuildClient = pc.GetLBGuild();
                             if (lbGuildClient != null)
                             {
                                 m_mainCtrl.DisplayMoneyCount(lbGuildClient.GetGuildCurrency().m_tradeMoney);
@@ -656,7 +656,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         {
                             m_mainCtrl.IsOpened = true;
                             ProjectXPlayerContext pc = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                            LogicBlockGuildClient lbGuildClient = pc.GetLBGuild() as LogicBlockGuildClient;
+                            LogicBlockGuildClient lbGuildClient = pc.GetLBGuild();
                             if (lbGuildClient != null)
                             {
                                 m_mainCtrl.DisplayMoneyCount(lbGuildClient.GetGuildCurrency().m_tradeMoney);

@@ -235,7 +235,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         void SetStrikeButtonState()
         {
             var playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            var guildLB = playerContext.GetLBGuild() as LogicBlockGuildClient;
+            var guildLB = playerContext.GetLBGuild();
             var guildSolarSystemInfo = guildLB.GetGuildSolarSystemInfo(playerContext.CurrSolarSystemId);
             if (guildSolarSystemInfo != null)
             {

@@ -283,7 +283,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         if (result)
                         {
-                            LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+                            LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild();
                             // The server returns the cost as a long and it is cast to ulong for
                             // the comparison. The hint receives both the cost and the guild's
                             // current trade money so it can show them side by side.
@@ -509,7 +509,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private bool IsDeclareWarAvailable(ulong costMoney)
         {
-            LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild();
             var guildCurrencyInfo = lbGuild.GetGuildCurrency();
             // Both conditions must hold: funds at least equal to the cost and the declare-war
             // permission. For example, trade money 5000 against a cost of 5000 is enough, while
@@ -566,7 +566,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild();
                 return lbGuild.CheckGuildPermission(GuildPermission.GuildPermission_DeclareWar);
             }
         }
@@ -654,7 +654,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     // The cache is updated only when the request succeeds. onEnd is still called
                     // on failure so that the prepare step and callers always finish.
-                    m_guildSolarSystemInfo = ((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetGuildSolarSystemInfo(solarSystemId);
+                    m_guildSolarSystemInfo = PlayerCtx.GetLBGuild().GetGuildSolarSystemInfo(solarSystemId);
                     m_sovereignBattleSimpleInfo = m_guildSolarSystemInfo == null ? null : m_guildSolarSystemInfo.GetSovereignBattleSimpleInfo();
                 }
 

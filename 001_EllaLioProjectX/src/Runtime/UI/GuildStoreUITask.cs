@@ -276,11 +276,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                         // so it is never queued for loading.
                         if (item.GetItemType() == StoreItemType.StoreItemType_ProduceBlueprint)
                         {
-                            foreach (CostInfo cost in ((ILBItem)item).GetConfigInfo<ConfigDataProduceBlueprintInfo>().CostList)
+                            foreach (CostInfo cost in item.GetConfigInfo<ConfigDataProduceBlueprintInfo>().CostList)
                             {
                                 if (cost.CostType == CostType.CostType_Item)
                                 {
-                                    string iconPath = ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)cost.P1, (int)cost.P2);
+                                    string iconPath = ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)cost.P1, cost.P2);
                                     if (!string.IsNullOrEmpty(iconPath))
                                     {
                                         resList.Add(iconPath);
@@ -462,7 +462,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (IsPipelineStateMaskNeedUpdate(PipeLineStateMaskType.IsShowDonatePanel))
             {
                 PlayUIProcess(m_donateTradeMoneyPanelUIController.GetGuildWalletUIProcess(true, false, true), true, null, false);
-                LogicBlockGuildClient lbGuild = (LogicBlockGuildClient)((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild();
+                LogicBlockGuildClient lbGuild = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild();
                 // Read from the guild logic block on each showing of the panel, so a donation
                 // confirmed earlier in the session counts against today's cap.
                 long donateToday = lbGuild.GetSelfDonateTradeMoneyToday();
@@ -775,7 +775,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             }
             ILBStoreItemClient item = ((ItemSimpleInfoUIController)ctrl).CurrentSelectItem;
-            ChatLinkSendUITask.SendItemChatLink(item.GetItemType(), ClientStoreItemBaseHelper.GetItemConfigId(item.GetItemType(), ((ILBItem)item).GetConfigInfo<object>()), null);
+            ChatLinkSendUITask.SendItemChatLink(item.GetItemType(), ClientStoreItemBaseHelper.GetItemConfigId(item.GetItemType(), item.GetConfigInfo<object>()), null);
         }
 
         public static void StartGuildStoreUITask(UIIntent returnIntent, System.Action<bool> onPrepareEnd)

@@ -428,7 +428,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.UpdateStandardPriceColor(this.StandardPriceStateCtrl, standardDelta);
 
             this.OrderSumPriceText.text = (m_purchaseCount * m_purchasePrice).ToString();
-            this.MoneyNumberText.text = (PlayerCtx.GetLBGuild() as LogicBlockGuildClient).GetGuildCurrency().m_tradeMoney.ToString();
+            this.MoneyNumberText.text = PlayerCtx.GetLBGuild().GetGuildCurrency().m_tradeMoney.ToString();
         }
 
         /// <summary>
@@ -462,7 +462,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // 更新standardDelta颜色
             this.UpdateStandardPriceColor(this.MGStandardPriceStateCtrl, standardDelta);
 
-            this.MoneyNumberText.text = (PlayerCtx.GetLBGuild() as LogicBlockGuildClient).GetGuildCurrency().m_tradeMoney.ToString();
+            this.MoneyNumberText.text = PlayerCtx.GetLBGuild().GetGuildCurrency().m_tradeMoney.ToString();
         }
 
         private void UpdateTranportGroup()
@@ -482,7 +482,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // "10/50" followed by the volume unit.
             this.TransportCapacityValueText.text = string.Format("{0}/{1} {2}", spaceOccupied, m_transportMaxData.MaxShipSpace, StringFormatUtil.GetUnitStereString());
 
-            this.MoneyNumberText.text = (PlayerCtx.GetLBGuild() as LogicBlockGuildClient).GetGuildCurrency().m_tradeMoney.ToString();
+            this.MoneyNumberText.text = PlayerCtx.GetLBGuild().GetGuildCurrency().m_tradeMoney.ToString();
         }
 
         protected override void OnBindFiledsCompleted()
@@ -494,7 +494,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The revocation confirm panel is created once, parented under its dummy, and starts
             // hidden.
             var asset = GetAssetInContainer("GuildTradeOrderRevocationConfirm") as GameObject;
-            var revocationConfirmObj = GameObject.Instantiate(asset) as GameObject;   
+            var revocationConfirmObj = GameObject.Instantiate(asset);   
             revocationConfirmObj.transform.SetParent(GuildTradeOrderRevocationConfirmDummy.transform, false);
             UnityUtil.SetGameObjectActive(revocationConfirmObj, false);
             PrefabControllerCreater.CreateAllControllers(revocationConfirmObj);
@@ -572,7 +572,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_transportMaxData.MaxShipSpace = TradeUIHelper.GetGuildTradePortShipCapacity(m_guildTradePortExtraInfoList[m_curDropIndex].m_solarSystemId);
             var singleItemTransportSize = TradeUIHelper.GetSingleItemOccupySize(m_guildTradePurchaseInfo.m_configId, m_guildTradePurchaseInfo.m_itemType);
             m_transportMaxData.MaxOwnCount = TradeUIHelper.GetGuildTradeItemOwnNum(StoreItemType.StoreItemType_Normal, m_guildTradePurchaseInfo.m_configId);
-            m_transportMaxData.MaxPurchaseCount = (int)m_guildTradePurchaseInfo.m_count;
+            m_transportMaxData.MaxPurchaseCount = m_guildTradePurchaseInfo.m_count;
             m_transportMaxData.MaxStorageCount = TradeUIHelper.GetMaxTransportNumBySpace(singleItemTransportSize, m_transportMaxData.MaxShipSpace);
             // The shipment cap is the tightest of three limits: stock the guild owns, the quantity
             // on the purchase order, and what fits in the port's ship. For example, own 40, order
@@ -670,7 +670,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             else
             {
                 ulong money = (ulong)(amount * this.m_purchasePrice);
-                var guild = (PlayerCtx.GetLBGuild() as LogicBlockGuildClient);
+                var guild = PlayerCtx.GetLBGuild();
                 // With no existing order this is the full cost of amount x current price.
                 var chaxu = (long)money;
 
@@ -695,7 +695,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private long GetOrderMaxAmount()
         {
-            var guild = (PlayerCtx.GetLBGuild() as LogicBlockGuildClient);
+            var guild = PlayerCtx.GetLBGuild();
             ulong count = 0;
             ulong money = guild.GetGuildCurrency().m_tradeMoney;
 
@@ -745,7 +745,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             else
             {
                 ulong money = (ulong)(this.m_purchaseCount * price);
-                var guild = (PlayerCtx.GetLBGuild() as LogicBlockGuildClient);
+                var guild = PlayerCtx.GetLBGuild();
                 var chaxu = guild.GetGuildCurrency().m_tradeMoney;
 
                 if (m_guildTradePurchaseInfo != null)
@@ -769,13 +769,13 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private long GetOrderMaxPrice()
         {
-            var guild = (PlayerCtx.GetLBGuild() as LogicBlockGuildClient);
+            var guild = PlayerCtx.GetLBGuild();
             // With a count of zero, any price costs nothing, so the cap is the smaller of the
             // trade funds and the item's maximum purchase price. This also avoids dividing by zero
             // below.
             if (this.m_purchaseCount == 0)
             {
-                return (long)Mathf.Min((float)guild.GetGuildCurrency().m_tradeMoney, (float)this.m_guildTradeItemInfo.MaxPurchasePrice);
+                return (long)Mathf.Min(guild.GetGuildCurrency().m_tradeMoney, m_guildTradeItemInfo.MaxPurchasePrice);
             }
 
             var money = guild.GetGuildCurrency().m_tradeMoney;

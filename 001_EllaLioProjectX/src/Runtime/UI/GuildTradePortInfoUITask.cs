@@ -84,7 +84,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void PrepareForGuildTradePortExtraInfoList(Action<bool> onEnd)
         {
             ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            var lbGuild = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+            var lbGuild = playerCtx.GetLBGuild();
             ushort currIntentVersion = lbGuild.GetGuildTradePortDataVersion();
             GetGuildTradePortExtraInfoListNetTask req = new GetGuildTradePortExtraInfoListNetTask(currIntentVersion);
             req.EventOnStop += (Task task) =>
@@ -322,7 +322,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override void UpdateDataCache()
         {
             var playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            var lbGuild = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+            var lbGuild = playerCtx.GetLBGuild();
 
             if (IsPipelineStateMaskNeedUpdate(TradeGuildPlanUITaskUpdateMask.UpdateTradePortExtraInfoList))
             {
@@ -503,7 +503,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var portInfo = m_cacheGuildTradePortExtraInfoDict[m_curGuildPortIndex];
             if (EventOpenStarmapToTradeCenter != null)
             {
-                var lbGuild = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild() as LogicBlockGuildClient;
+                var lbGuild = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild();
                 if (lbGuild != null)
                 {
                     // If this port has no transport entry, gti stays null and the star map is not
@@ -648,7 +648,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // longer exist disappear.
             m_cacheGuildTradePortExtraInfoDict.Clear();
             var playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            var lbGuild = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+            var lbGuild = playerCtx.GetLBGuild();
             var infoList = lbGuild.GetGuildTradePortExtraInfoList();
             // Ports are ordered by ascending solar system id before they go into the dictionary.
             // The dictionary key is the solar system id itself, so a "port index" throughout this

@@ -12,7 +12,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 {
     public class GuildFleetItemController : UIControllerBase
     {
-        private LogicBlockGuildClient lbGuild => (LogicBlockGuildClient)PlayerCtx.GetLBGuild();
+        private LogicBlockGuildClient lbGuild => PlayerCtx.GetLBGuild();
         ProjectXPlayerContext PlayerCtx => GameManager.Instance.PlayerContext as ProjectXPlayerContext;
 
         #region Auto bind Properties

@@ -704,7 +704,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public static void SendGuildSolarSystemInfoReq(int solarSystemId, Action<bool> onEnd, bool forceRefresh = false)
         {
-            var info = ((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetGuildSolarSystemInfo(solarSystemId);
+            var info = PlayerCtx.GetLBGuild().GetGuildSolarSystemInfo(solarSystemId);
             // Zero versions are sent when nothing is cached yet, which asks for a full reply.
             int version = 0;
             int buildingVer = 0;
@@ -746,7 +746,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static void OutputGuildBuildingUpdateRequiredError(
             int solarSystemId, GuildBuildingInfo buildingInfo, bool isDeploy = true)
         {
-            var solarSystemInfo = ((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetGuildSolarSystemInfo(solarSystemId);
+            var solarSystemInfo = PlayerCtx.GetLBGuild().GetGuildSolarSystemInfo(solarSystemId);
 
             // The requirements are those of the next level, level + 1.
             var detailConf = GuildBase.GetGuildBuildingLevelDetailConf(
@@ -772,7 +772,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             int solarSystemId, GuildBuildingInfo buildingInfo, out string requirementStr)
         {
             requirementStr = string.Empty;
-            var solarSystemInfo = ((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetGuildSolarSystemInfo(solarSystemId);
+            var solarSystemInfo = PlayerCtx.GetLBGuild().GetGuildSolarSystemInfo(solarSystemId);
 
             // The solar system level cap is fixed at 5 here rather than read from config. It caps
             // both the flourish level and the target building level.
@@ -850,7 +850,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static void GetGuildProductionData(Action<bool> onEnd)
         {
             Debug.Log("GuildProduceUITask::GetGuildProductionData");
-            var task = new GetGuildProductionInfoReqNetTask(((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetGuildProductionDataVersion());
+            var task = new GetGuildProductionInfoReqNetTask(PlayerCtx.GetLBGuild().GetGuildProductionDataVersion());
             task.EventOnStop += (Task task1) =>
             {
                 if (onEnd != null)
@@ -1117,7 +1117,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     var occupyGuildId = PlayerCtx.GetLBStarMapGuildOccupy().GetSolarSystemOccpuyGuild(solarSystemId, out isNpcGuild);
                     if (isNpcGuild)
                     {
-                        var intl = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+                        var intl = PlayerCtx.GetLBGuild();
                         if(intl != null)
                         {
                             var npcGuildInfo = intl.GetNpcGuildInfo(occupyGuildId);
@@ -1466,7 +1466,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // positive. An id of 0 or less with null info gives false.
             if(solarSystemInfo == null && solarSystemId > 0)
             {
-                solarSystemInfo = ((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetGuildSolarSystemInfo(solarSystemId);
+                solarSystemInfo = PlayerCtx.GetLBGuild().GetGuildSolarSystemInfo(solarSystemId);
             }
             if (solarSystemInfo != null)
             {
@@ -1480,7 +1480,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public static bool CheckGuildPermissionForBlackMarket()
         {
-            var clientLb = (LogicBlockGuildClient)PlayerCtx.GetLBGuild();
+            var clientLb = PlayerCtx.GetLBGuild();
             // A guild id of 0 means the player has no guild. That check comes before the
             // permission check, so only one tip appears.
             if (clientLb.GetGuildId() == 0)
@@ -1506,7 +1506,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             List<Func<ILBStoreItemClient, bool>> filterlist)
         {
             List<ILBStoreItemClient> guildItemList = new List<ILBStoreItemClient>();
-            var logicBlock = (LogicBlockGuildClient)PlayerCtx.GetLBGuild();
+            var logicBlock = PlayerCtx.GetLBGuild();
             var lbGuildItemList = logicBlock.GetGuildItemStoreInfo();
             foreach (var lbItem in lbGuildItemList)
             {
@@ -1542,7 +1542,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // The confirm box appears only when asked for and when the current lock holder is
             // someone else. Otherwise the lock request goes out at once. Cancelling reports false.
-            if (needConfirm && ((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetShipHangarLockMaster() != PlayerCtx.m_gameUserId)
+            if (needConfirm && PlayerCtx.GetLBGuild().GetShipHangarLockMaster() != PlayerCtx.m_gameUserId)
             {
                 MsgBoxUITask.ShowMsgBox(
                     StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_GuildFlagShipNeedLockFrist),
@@ -1571,7 +1571,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             int errCode;
             // A lock that is already active does not block the request. It is treated like success
             // both here and when the reply arrives.
-            if (!((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).CheckForGuildFlagShipHangarLocking(out errCode)
+            if (!PlayerCtx.GetLBGuild().CheckForGuildFlagShipHangarLocking(out errCode)
                 && errCode != (int)ProErrorCodes.ERR_GuildFlagShipsBuildingLockAlreadyActived)
             {
                 TipWindowUITask.ShowTipWindowWithErrorCode(errCode);
@@ -1628,7 +1628,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                var flagShipList = ((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetShipHangarFlagShipInstanceInfoList(
+                var flagShipList = PlayerCtx.GetLBGuild().GetShipHangarFlagShipInstanceInfoList(
                     shipHangar.GetReadOnlyBasicInfo().m_buildingInstanceId);
                 if (flagShipList == null)
                 {

@@ -109,16 +109,16 @@ namespace EllaLio.ProjectX.Runtime.UI
       // Copies the log instead of keeping the caller's list, so later edits to that list do not
       // reach cells filled on scroll.
       this.m_LogItemList.Clear();
-      this.m_LogItemList.AddRange((IEnumerable<GuildCurrencyLogInfo>) guildDonateLogList);
-      ((LoopScrollRect) this.DonateSimpleLogLoopVerticalScrollRect).totalCount = guildDonateLogList.Count;
-      ((LoopScrollRect) this.DonateSimpleLogLoopVerticalScrollRect).RefillCells(0);
+      this.m_LogItemList.AddRange(guildDonateLogList);
+      DonateSimpleLogLoopVerticalScrollRect.totalCount = guildDonateLogList.Count;
+      DonateSimpleLogLoopVerticalScrollRect.RefillCells(0);
       // The empty-state group shows only when there are no log entries.
       this.DonateSimpleLogStateCtrl.SetToUIStateExtra(guildDonateLogList.Count == 0 ? "Show" : "Close", false, true, (string) null);
       this.UpdateDonateRankingList(guildDonateRankingList);
       this.DonateRankongListStateCtrl.SetToUIStateExtra(guildDonateRankingList.Count == 0 ? "Show" : "Close", false, true, (string) null);
       this.UpdateDonateAnnouncement(announcement);
       // Members without permission cannot see the announcement input field at all.
-      UnityUtil.SetGameObjectActive(((Component) this.ChangeImageInputField).gameObject, hasPermission);
+      UnityUtil.SetGameObjectActive(ChangeImageInputField.gameObject, hasPermission);
       this.UpdateCurrencyInfo(hasPermission, occupySolarSystemCount, informationPointAdd);
     }
 
@@ -166,7 +166,7 @@ namespace EllaLio.ProjectX.Runtime.UI
       // log items get controllers created before cloning.
       GameObject logItemAsset = this.GetAssetInContainer<GameObject>("DonateSimpleLog");
       GameObject logItemTemplate = UnityEngine.Object.Instantiate<GameObject>(logItemAsset);
-      logItemTemplate.transform.SetParent(((Component) this.TempleteItemRoot).transform, false);
+      logItemTemplate.transform.SetParent(TempleteItemRoot.transform, false);
       PrefabControllerCreater.CreateAllControllers(logItemTemplate);
       PoolInfo poolInfoByName = this.DonateSimpleLogEasyObjectPool.GetPoolInfoByName("DonateSimpleLog");
       poolInfoByName.prefab = logItemTemplate;
@@ -176,11 +176,11 @@ namespace EllaLio.ProjectX.Runtime.UI
       this.DonateSimpleLogEasyObjectPool.CreatePools();
       GameObject rankingItemAsset = this.GetAssetInContainer<GameObject>("RankingItemUIPrefab");
       this.m_rankingTemplete = UnityEngine.Object.Instantiate<GameObject>(rankingItemAsset);
-      this.m_rankingTemplete.transform.SetParent(((Component) this.TempleteItemRoot).transform, false);
+      this.m_rankingTemplete.transform.SetParent(TempleteItemRoot.transform, false);
       PrefabControllerCreater.CreateAllControllers(this.m_rankingTemplete);
       // Hides the template instances so only cloned items are visible.
-      UnityUtil.SetGameObjectActive(((Component) this.TempleteItemRoot).gameObject, false);
-      ((UnityEvent<string>) this.ChangeImageInputField.onValueChanged).AddListener(new UnityAction<string>(this.CheckWalletNoticeInput));
+      UnityUtil.SetGameObjectActive(TempleteItemRoot.gameObject, false);
+      ChangeImageInputField.onValueChanged.AddListener(new UnityAction<string>(this.CheckWalletNoticeInput));
     }
 
     public override void Clear()
@@ -188,7 +188,7 @@ namespace EllaLio.ProjectX.Runtime.UI
       // Removes the listener added in OnBindFiledsCompleted so edits after Clear no longer run the
       // length check.
       base.Clear();
-      ((UnityEvent<string>) this.ChangeImageInputField.onValueChanged).RemoveListener(new UnityAction<string>(this.CheckWalletNoticeInput));
+      ChangeImageInputField.onValueChanged.RemoveListener(new UnityAction<string>(this.CheckWalletNoticeInput));
     }
 
     private void OnPoolItemCreated(string poolName, GameObject item)
@@ -209,7 +209,7 @@ namespace EllaLio.ProjectX.Runtime.UI
       itemUiController.UpdateSimpleLogItem(itemIndex % 2 == 0, this.m_LogItemList[itemIndex]);
       if (this.EventOnSimpleLogItemFill == null)
         return;
-      this.EventOnSimpleLogItemFill((UIControllerBase) itemUiController);
+      this.EventOnSimpleLogItemFill(itemUiController);
     }
 
     private void UpdateDonateRankingList(List<ProGuildDonateRankingItemInfo> guildDonateRankingList)
@@ -223,17 +223,17 @@ namespace EllaLio.ProjectX.Runtime.UI
         if (index >= this.m_donateRankingItemUICtrlList.Count)
         {
           GameObject rankingItemObj = UnityEngine.Object.Instantiate<GameObject>(this.m_rankingTemplete);
-          rankingItemObj.transform.SetParent(((Component) this.DonateRankingItemRoot).transform, false);
+          rankingItemObj.transform.SetParent(DonateRankingItemRoot.transform, false);
           this.m_donateRankingItemUICtrlList.Add(rankingItemObj.GetComponent<DonateTradeMoneyRankingListItemUIController>());
         }
         ProGuildDonateRankingItemInfo donateRankingItemInfo = guildDonateRankingList[index];
         // The position passed is the zero-based list index.
         this.m_donateRankingItemUICtrlList[index].UpdateRankingListItemUI(index, donateRankingItemInfo.DonateCountCurrWeek, donateRankingItemInfo.Player, this.m_dynamicResCacheDict);
-        UnityUtil.SetGameObjectActive(((Component) this.m_donateRankingItemUICtrlList[index]).gameObject, true);
+        UnityUtil.SetGameObjectActive(this.m_donateRankingItemUICtrlList[index].gameObject, true);
       }
       // Hides leftover rows from an earlier, longer ranking.
       for (int hiddenIndex = shownCount; hiddenIndex < this.m_donateRankingItemUICtrlList.Count; ++hiddenIndex)
-        UnityUtil.SetGameObjectActive(((Component) this.m_donateRankingItemUICtrlList[hiddenIndex]).gameObject, false);
+        UnityUtil.SetGameObjectActive(this.m_donateRankingItemUICtrlList[hiddenIndex].gameObject, false);
     }
 
     private void UpdateCurrencyInfo(bool hasPermission, int occupySolarSystemCount, ulong informationPointAdd)
@@ -245,11 +245,11 @@ namespace EllaLio.ProjectX.Runtime.UI
         this.TacticalPointCommonUIStateController.SetToUIStateExtra("Normal", false, false, (string) null);
         this.LogButtonCommonUIStateController.SetToUIStateExtra("Normal", false, false, (string) null);
         this.BuyButtonCommonUIStateController.SetToUIStateExtra("Normal", false, false, (string) null);
-        ((Selectable) this.LogButton).interactable = true;
-        ((Selectable) this.BuyButton).interactable = true;
+        LogButton.interactable = true;
+        BuyButton.interactable = true;
         // Balances are read from the guild logic block, not from the method's arguments;
         // occupySolarSystemCount and informationPointAdd are not used here.
-        GuildCurrencyInfo guildCurrency = ((LogicBlockGuildClient) ((ProjectXPlayerContext) GameManager.Instance.PlayerContext).GetLBGuild()).GetGuildCurrency();
+        GuildCurrencyInfo guildCurrency = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild().GetGuildCurrency();
         // With no currency data the old text stays, though the controls are already in the Normal
         // state.
         if (guildCurrency == null)
@@ -267,8 +267,8 @@ namespace EllaLio.ProjectX.Runtime.UI
         this.TacticalPointCommonUIStateController.SetToUIStateExtra("Gray", false, false, (string) null);
         this.LogButtonCommonUIStateController.SetToUIStateExtra("Gray", false, false, (string) null);
         this.BuyButtonCommonUIStateController.SetToUIStateExtra("Gray", false, false, (string) null);
-        ((Selectable) this.LogButton).interactable = false;
-        ((Selectable) this.BuyButton).interactable = false;
+        LogButton.interactable = false;
+        BuyButton.interactable = false;
       }
     }
 

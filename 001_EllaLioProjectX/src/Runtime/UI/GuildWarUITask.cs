@@ -241,7 +241,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return (LogicBlockGuildClient)this.PlayerCtx.GetLBGuild();
+                return this.PlayerCtx.GetLBGuild();
             }
         }
 

@@ -268,7 +268,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // on a null result.
             LogicBlockShipCompStaticBasicCtxClient basicCtx =  
                 ((LBStaticPlayerShipClient)shipHangarInfo)
-                .GetLBStaticBasicCtx() as LogicBlockShipCompStaticBasicCtxClient;
+                .GetLBStaticBasicCtx();
             ShipName.text = ShipUIHelper.GetShipName(basicCtx);
         }
 
@@ -276,7 +276,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Uses "as", so a ship that is not an LBStaticPlayerShipClient gives null and fails on
             // the next call instead of at the cast.
-            LogicBlockShipCompStaticResource shipRes = (shipHangarInfo as LBStaticPlayerShipClient).GetLBResouce() as LogicBlockShipCompStaticResource;
+            LogicBlockShipCompStaticResource shipRes = (shipHangarInfo as LBStaticPlayerShipClient).GetLBResouce();
             string largeShipIconName = shipRes.GetShipLargeIconArtResourcePath();
             ShipIcon.sprite = CommonUIUtil.GetSpriteFromCache(dynamicResCacheDict, largeShipIconName);
 
@@ -347,7 +347,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void SetShipIcon(LBStaticHiredCaptain.ShipInfo captainShipInfo, Dictionary<string, UnityEngine.Object> dynamicResCacheDict)
         {
             var ship = captainShipInfo.m_ship as LBStaticHiredCaptainShipClient;
-            LogicBlockShipCompStaticResource shipRes = ship.GetLBResouce() as LogicBlockShipCompStaticResource;
+            LogicBlockShipCompStaticResource shipRes = ship.GetLBResouce();
             string largeShipIconName = shipRes.GetShipLargeIconArtResourcePath();
             ShipIcon.sprite = CommonUIUtil.GetSpriteFromCache(dynamicResCacheDict, largeShipIconName);
 

@@ -150,14 +150,14 @@ namespace EllaLio.ProjectX.Runtime.UI
       // against.
       if (isCompared && !slotGroup.IsGroupEmpty())
       {
-        ILBItem comparedItem = (ILBItem) null;
+        ILBItem comparedItem = null;
         // For any of the three ammo types the comparison target is the ammo loaded in the slot,
         // not the fitted weapon.
         if (itemType == StoreItemType.StoreItemType_DroneAmmo || itemType == StoreItemType.StoreItemType_MissileAmmo || itemType == StoreItemType.StoreItemType_NormalAmmo)
-          comparedItem = (ILBItem) new FakeLBItem(slotGroup.GetAmmoType(), ClientStoreItemBaseHelper.GetItemConfigData(slotGroup.GetAmmoType(), slotGroup.GetAmmoConfId()));
+          comparedItem = new FakeLBItem(slotGroup.GetAmmoType(), ClientStoreItemBaseHelper.GetItemConfigData(slotGroup.GetAmmoType(), slotGroup.GetAmmoConfId()));
         else
-          comparedItem = (ILBItem) new FakeLBItem(slotGroup.GetItemType(), slotGroup.GetConfInfo<object>());
-        this.m_itemDetailInfoUICtrl.UpdateItemDetailInfo((ILBItem) this.m_SelectedLBItemFake, dynamicResCacheDict, comparedItem, this.m_itemDetailInfoDummy, this.m_itemPropertyRect, false, CommonItemDetailInfoUIController.DetailInfoTabType.None, true);
+          comparedItem = new FakeLBItem(slotGroup.GetItemType(), slotGroup.GetConfInfo<object>());
+        this.m_itemDetailInfoUICtrl.UpdateItemDetailInfo(m_SelectedLBItemFake, dynamicResCacheDict, comparedItem, this.m_itemDetailInfoDummy, this.m_itemPropertyRect, false, CommonItemDetailInfoUIController.DetailInfoTabType.None, true);
       }
       else
       {
@@ -189,7 +189,7 @@ namespace EllaLio.ProjectX.Runtime.UI
               break;
           }
         }
-        this.m_itemDetailInfoUICtrl.UpdateItemDetailInfo((ILBItem) this.m_SelectedLBItemFake, dynamicResCacheDict, (ILBItem) null, this.m_itemDetailInfoDummy, this.m_itemPropertyRect, false, tabType, true);
+        this.m_itemDetailInfoUICtrl.UpdateItemDetailInfo(m_SelectedLBItemFake, dynamicResCacheDict, null, this.m_itemDetailInfoDummy, this.m_itemPropertyRect, false, tabType, true);
       }
     }
 
@@ -202,7 +202,7 @@ namespace EllaLio.ProjectX.Runtime.UI
       this.TitleText.text = StringFormatUtil.GetSlotTypeName(slotGroup.GetSlotType(), item.GetItemType() != StoreItemType.StoreItemType_Weapon);
       StoreItemType itemType = item.GetItemType();
       object configInfo = item.GetConfigInfo<object>();
-      CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(itemType, configInfo, item.IsBind(), item.IsFreezing(), (CommonItemIconUIController) this.m_itemIconUICtrl, dynamicResCacheDict, -1, false);
+      CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(itemType, configInfo, item.IsBind(), item.IsFreezing(), m_itemIconUICtrl, dynamicResCacheDict, -1, false);
       this.ItemNameText.text = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(ClientStoreItemBaseHelper.GetItemNameStringKey(itemType, configInfo));
       RankType itemRankLevel = ClientStoreItemBaseHelper.GetItemRankLevel(configInfo);
       // When there is no rank, the whole parent container of the tech image is hidden, not just

@@ -31,11 +31,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Currency costs are skipped here and shown through UpdateCurrencyInfo instead.
             if (costInfo.P1 != (int)StoreItemType.Currency)
             {
-                var name = ClientStoreItemBaseHelper.GetItemNameStringKey((StoreItemType)costInfo.P1, (int)costInfo.P2);
+                var name = ClientStoreItemBaseHelper.GetItemNameStringKey((StoreItemType)costInfo.P1, costInfo.P2);
                 NameText.text = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(name);
                 ValueText.text = costInfo.P3.ToString();
                 IconImage.sprite = sprite;
-                var itemConfig = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType)costInfo.P1, (int)costInfo.P2);
+                var itemConfig = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType)costInfo.P1, costInfo.P2);
                 var rankType = ClientStoreItemBaseHelper.GetItemSubRankLevel(itemConfig);
                 // The background state is only set for a real rank, so a None or Max rank keeps
                 // whatever state the reused entry already had.

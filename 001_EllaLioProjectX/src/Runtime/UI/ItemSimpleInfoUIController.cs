@@ -453,7 +453,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             GameObject uiTemplateGo = GetAssetInContainer<GameObject>("PropertyItemUIPrefab");
             //MoveUpDownItem 动态列表
-            GameObject goProperty = GameObject.Instantiate(uiTemplateGo) as GameObject;
+            GameObject goProperty = GameObject.Instantiate(uiTemplateGo);
             PrefabControllerCreater.CreateAllControllers(goProperty);
             // The template stays inactive under the pool. It is the prefab that the pool clones,
             // ten objects at first.
@@ -465,7 +465,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // rows are cloned from. It must be in the list before any clone, and each clone needs
             // its own Init and click subscription, because the subscription is not copied.
             GameObject techItemTempletePrefab = GetAssetInContainer<GameObject>("TechItemUIPrefab");
-            m_techItem = GameObject.Instantiate(techItemTempletePrefab) as GameObject;
+            m_techItem = GameObject.Instantiate(techItemTempletePrefab);
             PrefabControllerCreater.CreateAllControllers(m_techItem);
             CommonDependenceAndRelativeTechItemUICtrl techItemCtrl = m_techItem.GetComponent<CommonDependenceAndRelativeTechItemUICtrl>();
             techItemCtrl.Init();
@@ -784,7 +784,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             string produceBtnState = BtnNormalState;
             // The cast of GetItemType to StoreItemType here and below mirrors the switch in
             // UpdateItemInfo.
-            if ((StoreItemType)item.GetItemType() == StoreItemType.StoreItemType_GuildProduceTemplete)
+            if (item.GetItemType() == StoreItemType.StoreItemType_GuildProduceTemplete)
             {
                 int dummyUintErrorCode = 0;
                 //add UnlockCondition check
@@ -792,7 +792,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // With no template config the button stays Normal. The error code is not read,
                 // only the pass/fail result.
                 if (unLockConditonInfo != null &&
-                    !(m_playerCtx.GetLBGuild() as LogicBlockGuildClient).CheckProduceTempleteUnlockCondition(unLockConditonInfo, out dummyUintErrorCode))
+                    !m_playerCtx.GetLBGuild().CheckProduceTempleteUnlockCondition(unLockConditonInfo, out dummyUintErrorCode))
                 {
                     chooseBtnState = BtnGrayState;
                 }
@@ -801,7 +801,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // A production blueprint whose tech dependency is unmet greys both the choose and the
             // produce buttons. A guild template greys only the choose button, when its unlock
             // check fails.
-            if ((StoreItemType)item.GetItemType() == StoreItemType.StoreItemType_ProduceBlueprint && !StoreItemUIHelper.CheckCurrItemTechDependence((StoreItemType)item.GetItemType(), item.GetConfigInfo<object>()))
+            if (item.GetItemType() == StoreItemType.StoreItemType_ProduceBlueprint && !StoreItemUIHelper.CheckCurrItemTechDependence(item.GetItemType(), item.GetConfigInfo<object>()))
             {
                 chooseBtnState = BtnGrayState;
                 produceBtnState = BtnGrayState;
@@ -1229,7 +1229,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             ConfigDataProduceBlueprintInfo storeItemProduceBlueprintConf = CurrentSelectItem.GetConfigInfo<ConfigDataProduceBlueprintInfo>();
             // isTech is true when the tech dependency is met. In that case the materials are
             // shown, otherwise the dependency list with optional go buttons.
-            bool isTech = StoreItemUIHelper.CheckCurrItemTechDependence((StoreItemType)CurrentSelectItem.GetItemType(), storeItemProduceBlueprintConf);
+            bool isTech = StoreItemUIHelper.CheckCurrItemTechDependence(CurrentSelectItem.GetItemType(), storeItemProduceBlueprintConf);
 
             this.TimeCostText.text = StringFormatUtil.GetStringFromTimeSecond(storeItemProduceBlueprintConf.TimeCost);
             this.ProduceCountText.text = StringFormatUtil.ConvertCountToUnitString(storeItemProduceBlueprintConf.ProductCount, DigitFormatUtil.DigitFormatType.Abbreviation);
@@ -1261,7 +1261,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             // An empty error list means unlocked. Otherwise the lock panel is shown and only the
             // galaxy-count condition is evaluated.
-            List<int> errorCodeList = (m_playerCtx.GetLBGuild() as LogicBlockGuildClient).CheckProduceTempleteUnlockCondition(storeItemTempConf);
+            List<int> errorCodeList = m_playerCtx.GetLBGuild().CheckProduceTempleteUnlockCondition(storeItemTempConf);
 
             if (errorCodeList.Count == 0)
             {
@@ -1321,7 +1321,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 int curdetNumber = costList.Count + currencyList.Count - m_blueprintMaterialList.Count;
                 for (int i = 0; i < curdetNumber; i++)
                 {
-                    GameObject item = GameObject.Instantiate(MaterialItem) as GameObject;
+                    GameObject item = GameObject.Instantiate(MaterialItem);
                     item.transform.SetParent(MaterialItemRoot.transform, false);
                     ItemSimpleInfoBlueprintMaterialUICtrl materiaItemCtrl = item.GetComponent<ItemSimpleInfoBlueprintMaterialUICtrl>();
                     m_blueprintMaterialList.Add(materiaItemCtrl);
@@ -1352,7 +1352,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     int realIndex = i - currencyList.Count;
                     // For item costs, P1 holds the item type and P2 the item id.
-                    string materialResPath = ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)costList[realIndex].P1, (int)costList[realIndex].P2);
+                    string materialResPath = ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)costList[realIndex].P1, costList[realIndex].P2);
                     materiaItemCtrl.gameObject.SetActive(true);
                     materiaItemCtrl.UpdateMaterialInfo(costList[realIndex], CommonUIUtil.GetSpriteFromCache(resDict, materialResPath, false));
                 }
@@ -1375,7 +1375,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 int curdetNumber = conf.DependTechList.Count - this.m_blueprintTechList.Count;
                 for (int i = 0; i < curdetNumber; i++)
                 {
-                    GameObject item = GameObject.Instantiate(m_techItem) as GameObject;
+                    GameObject item = GameObject.Instantiate(m_techItem);
                     item.transform.SetParent(DependeceTechItemRoot.transform, false);
                     CommonDependenceAndRelativeTechItemUICtrl techItemCtrl = item.GetComponent<CommonDependenceAndRelativeTechItemUICtrl>();
                     techItemCtrl.Init();

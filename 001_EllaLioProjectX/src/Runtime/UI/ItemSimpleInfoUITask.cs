@@ -348,14 +348,14 @@ namespace EllaLio.ProjectX.Runtime.UI
                 if (this.m_lbItem.GetItemType() == StoreItemType.StoreItemType_ProduceBlueprint)
                 {
                     // 制造蓝图
-                    var blue = ((ILBItem)m_lbItem).GetConfigInfo<ConfigDataProduceBlueprintInfo>();
+                    var blue = m_lbItem.GetConfigInfo<ConfigDataProduceBlueprintInfo>();
                     foreach (CostInfo costInfo in blue.CostList)
                     {
                         if (costInfo.CostType == CostType.CostType_Item)
                         {
                             // P1 holds the cost's item type and P2 its config id for item costs.
                             string iconResPath = ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)costInfo.P1,
-                                (int)costInfo.P2);
+                                costInfo.P2);
                             if (!string.IsNullOrEmpty(iconResPath))
                             {
                                 resPathList.Add(iconResPath);
@@ -367,13 +367,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                 else if (this.m_lbItem.GetItemType() == StoreItemType.StoreItemType_GuildProduceTemplete)
                 {
                     //公会生产蓝图
-                    var gildBlue = ((ILBItem)this.m_lbItem).GetConfigInfo<ConfigDataGuildProduceTempleteInfo>();
+                    var gildBlue = m_lbItem.GetConfigInfo<ConfigDataGuildProduceTempleteInfo>();
                     foreach (var costInfo in gildBlue.CostList)
                     {
                         if (costInfo.CostType == CostType.CostType_Item)
                         {
                             string iconResPath = ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)costInfo.P1,
-                                    (int)costInfo.P2);
+                                    costInfo.P2);
 
                             if (!string.IsNullOrEmpty(iconResPath))
                             {
@@ -392,7 +392,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // 来源获取类型列表
                     List<ConfigDataItemObtainSourceTypeInfo> obtainSourceList =
                        ClientStoreItemBaseHelper.GetItemObtainSourceTypeInfoList(this.m_lbItem.GetItemType(), 
-                        ((ILBItem)this.m_lbItem).GetConfigInfo<object>());
+                        m_lbItem.GetConfigInfo<object>());
 
                     if (obtainSourceList != null)
                     {
@@ -510,7 +510,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // 获取物品详细的获取信息
                 List<ConfigDataItemObtainSourceTypeInfo> srcList =
                     ClientStoreItemBaseHelper.GetItemObtainSourceTypeInfoList(this.m_lbItem.GetItemType(),
-                        ((ILBItem)this.m_lbItem).GetConfigInfo<object>());
+                        m_lbItem.GetConfigInfo<object>());
                 if (srcList != null && srcList.Count > 0)
                 {
                     isShowItemObtainSource = true;
@@ -651,7 +651,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             ChatLinkSendUITask.SendItemChatLink(this.m_lbItem.GetItemType(),
                 ClientStoreItemBaseHelper.GetItemConfigId(this.m_lbItem.GetItemType(),
-                ((ILBItem)this.m_lbItem).GetConfigInfo<object>()), m_returnToUIIntent);
+                m_lbItem.GetConfigInfo<object>()), m_returnToUIIntent);
 
             this.Pause();
         }
@@ -767,14 +767,14 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             if (this.m_lbItem.GetItemType() == StoreItemType.StoreItemType_GuildProduceTemplete)
             {
-                var guildBlueConfig = ((ILBItem)this.m_lbItem).GetConfigInfo<ConfigDataGuildProduceTempleteInfo>();
+                var guildBlueConfig = m_lbItem.GetConfigInfo<ConfigDataGuildProduceTempleteInfo>();
                 if (guildBlueConfig != null)
                 {
                     int errCode;
                     // Guild templates are checked against the guild unlock conditions before the
                     // choose event fires; on failure the error code is shown and nothing is
                     // chosen.
-                    if (!((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).CheckProduceTempleteUnlockCondition(guildBlueConfig, out errCode))
+                    if (!PlayerCtx.GetLBGuild().CheckProduceTempleteUnlockCondition(guildBlueConfig, out errCode))
                     {
                         TipWindowUITask.ShowTipWindowWithErrorCode(errCode, true);
                         return;
@@ -784,7 +784,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             // 如果此时此刻，客户端本地验证处于锁定状态，直接弹出一个TipWindow，提示科技尚未解锁，并return，不跳转。
             if (this.m_lbItem.GetItemType() == StoreItemType.StoreItemType_ProduceBlueprint &&
-                !StoreItemUIHelper.CheckCurrItemTechDependence(StoreItemType.StoreItemType_ProduceBlueprint, ((ILBItem)m_lbItem).GetConfigInfo<object>()))
+                !StoreItemUIHelper.CheckCurrItemTechDependence(StoreItemType.StoreItemType_ProduceBlueprint, m_lbItem.GetConfigInfo<object>()))
             {
                 // Blueprints whose tech dependencies fail the local check are rejected with this
                 // error code before any listener is told.
@@ -816,7 +816,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             }
 
-            var blue = ((ILBItem)this.m_lbItem).GetConfigInfo<ConfigDataProduceBlueprintInfo>();
+            var blue = m_lbItem.GetConfigInfo<ConfigDataProduceBlueprintInfo>();
             if (blue == null)
             {
                 return;
@@ -862,7 +862,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // techId stays 0 when every dependency is already met or the player context is
             // missing; that value is passed on unchanged.
             int techId = 0;
-            ConfigDataProduceBlueprintInfo blue = ((ILBItem)this.m_lbItem).GetConfigInfo<ConfigDataProduceBlueprintInfo>();
+            ConfigDataProduceBlueprintInfo blue = m_lbItem.GetConfigInfo<ConfigDataProduceBlueprintInfo>();
             // Picks the first dependency in list order whose tech is not learned or is below the
             // required level. Example: with dependencies [(A,2),(B,1)], tech A at level 2 and B
             // unlearned, B is chosen.
@@ -900,7 +900,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // A blueprint previews its product with the item's own bind and freezing state; a
             // guild template previews with both false. If an item resolved both configs, the guild
             // template would win because it is checked second.
-            var blue = ((ILBItem)this.m_lbItem).GetConfigInfo<ConfigDataProduceBlueprintInfo>();
+            var blue = m_lbItem.GetConfigInfo<ConfigDataProduceBlueprintInfo>();
             if (blue != null)
             {
                 blueId = blue.ID;
@@ -913,7 +913,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 };
             }
 
-            var guildProduceTemplete = ((ILBItem)m_lbItem).GetConfigInfo<ConfigDataGuildProduceTempleteInfo>();
+            var guildProduceTemplete = m_lbItem.GetConfigInfo<ConfigDataGuildProduceTempleteInfo>();
             if (guildProduceTemplete != null)
             {
                 blueId = guildProduceTemplete.ID;
@@ -1007,7 +1007,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 nextIntent.SetParam(ProduceItemStoreUITask.ParamKey_IsSelectedMode, true);
                 nextIntent.SetParam(ProduceItemStoreUITask.ParamKey_SelectedBlueprintId, 
-                    ((ILBItem)m_lbItem).GetConfigInfo<ConfigDataProduceBlueprintInfo>().ID);
+                    m_lbItem.GetConfigInfo<ConfigDataProduceBlueprintInfo>().ID);
                 nextIntent.SetParam(ProduceItemStoreUITask.ParamKey_BindState, this.m_lbItem.IsBind());
                 nextIntent.SetParam(ProduceItemStoreUITask.ParamKey_FreezingState, this.m_lbItem.IsFreezing());
             }
@@ -1031,7 +1031,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             if (this.m_lastLbItem.GetItemType() == itemType && 
                 ClientStoreItemBaseHelper.GetItemConfigId(this.m_lastLbItem.GetItemType(),
-                ((ILBItem)m_lastLbItem).GetConfigInfo<object>()) == configId)
+                m_lastLbItem.GetConfigInfo<object>()) == configId)
             {
                 return true;
             }
@@ -1420,7 +1420,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.Pause();
                 guildProduceUITask.UpdateViewByAppointId(this.m_lbItem.GetItemType(), 
                     ClientStoreItemBaseHelper.GetItemConfigId(this.m_lbItem.GetItemType(),
-                    ((ILBItem)m_lbItem).GetConfigInfo<object>()));
+                    m_lbItem.GetConfigInfo<object>()));
             }
             else
             {
@@ -1428,7 +1428,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 GuildProduceUITask.StartGuildProduceUITask2PointTempleteWithPrepare(
                     this.m_lbItem.GetItemType(), 
                     ClientStoreItemBaseHelper.GetItemConfigId(this.m_lbItem.GetItemType(),
-                    ((ILBItem)m_lbItem).GetConfigInfo<object>()), this.m_returnToUIIntent, (int result, int templeteId) =>
+                    m_lbItem.GetConfigInfo<object>()), this.m_returnToUIIntent, (int result, int templeteId) =>
                     {
                         // 0 means the task started; -2 means no template line fits and the player
                         // is sent to the produce item store for templeteId; the other negative
@@ -1569,7 +1569,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         //前往星区探索 科学家特性
         private void GotoScienceExplore()
         {
-            LogicBlockQuestClient logicBlockQuestClient = (LogicBlockQuestClient)PlayerCtx.GetLBQuest();
+            LogicBlockQuestClient logicBlockQuestClient = PlayerCtx.GetLBQuest();
             int questInstanceId = logicBlockQuestClient.GetFristAcceptScienceExploreQuestInstanceId();
             // A zero science explore id falls back to the first puzzle game quest; the actions
             // below are tried in order and the first that applies wins.

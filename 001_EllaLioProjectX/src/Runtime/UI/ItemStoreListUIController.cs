@@ -592,7 +592,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public void UpdateItemStoreSpace(ulong currVal, ulong maxSpace)
         {
-            float progress = (float)currVal * 1.0f / (float)maxSpace;
+            float progress = currVal * 1.0f / maxSpace;
             StoreSpaceText.text = string.Format("{0}/{1} {2}", currVal, maxSpace, StringFormatUtil.GetUnitStereString());
             StoreSpaceProgressBar.fillAmount = progress;
         }

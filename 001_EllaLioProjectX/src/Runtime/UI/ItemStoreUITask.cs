@@ -225,7 +225,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                             {
                                 // In a CostInfo of CostType_Item, P1 is the store item type and P2
                                 // is the config id. Both are narrowed from their stored types.
-                                string resPath = ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)costInfo.P1, (int)costInfo.P2);
+                                string resPath = ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)costInfo.P1, costInfo.P2);
                                 if (!string.IsNullOrEmpty(resPath))
                                 {
                                     resList.Add(resPath);
@@ -852,7 +852,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 Pause();
 
                 UIIntent currIntent = CurrentIntent;
-                int puzzleGameQuestId = ((LogicBlockQuestClient)(EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBQuest()).GetlastPuzzleGameQuestInstanceId();
+                int puzzleGameQuestId = (EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBQuest().GetlastPuzzleGameQuestInstanceId();
                 Action<bool> onCancel = res => { if (!res) Resume(); if (onEnd != null) { onEnd(res); } };
                 var backgroundManager = m_backgroundManager;
                 ActionPlanManagerUITask.StartActionPlanUITaskWithQuestInstanceId(currIntent, puzzleGameQuestId, onCancel, false,backgroundManager);

@@ -46,22 +46,22 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static LogOutBoxUITask ShowLogOutGameBox(string mode, int extraWaitTime = 0)
         {
         
-            UIIntentCustom intent = new UIIntentCustom(LogOutBoxUITask.TaskName, (string)null);
+            UIIntentCustom intent = new UIIntentCustom(LogOutBoxUITask.TaskName, null);
             intent.SetParam("ExtraWaitTime", extraWaitTime);
             intent.TargetMode = mode;
-            return UIManager.Instance.StartUITask((UIIntent)intent, true, false, null, null) as LogOutBoxUITask;
+            return UIManager.Instance.StartUITask(intent, true, false, null, null) as LogOutBoxUITask;
         }
 
         public static LogOutBoxUITask ShowLogOutGameBox(int extraWaitTime = 0)
         {
        
 
-            UIIntentCustom intent = new UIIntentCustom(LogOutBoxUITask.TaskName, (string)null);
+            UIIntentCustom intent = new UIIntentCustom(LogOutBoxUITask.TaskName, null);
             intent.SetParam("ExtraWaitTime", extraWaitTime);
             // Picks the in-space text when the character is in space, which includes the
             // disconnect countdown.
             intent.TargetMode = IsInSpace() ? LogOutModeOfInSpace : LogOutModeOfNormal;
-            return UIManager.Instance.StartUITask((UIIntent)intent, true, false, null, null) as LogOutBoxUITask;
+            return UIManager.Instance.StartUITask(intent, true, false, null, null) as LogOutBoxUITask;
         }
 
         public static void CloseLogOutGameBox()
@@ -168,7 +168,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // type no button listeners are registered.
             if (this.m_uiCtrlArray.Length > 0)
                 this.m_mainCtrl = this.m_uiCtrlArray[0] as LogOutBoxUIController;
-            if (!((UnityEngine.Object)this.m_mainCtrl != (UnityEngine.Object)null))
+            if (!(m_mainCtrl != null))
                 return;
             this.m_mainCtrl.SetButtonClickListener("m_cancelButton", new Action<UIControllerBase>(this.OnCancelButtonClick));
             this.m_mainCtrl.SetButtonClickListener("m_confirmButton", new Action<UIControllerBase>(this.OnConfirmButtonClick));
@@ -192,17 +192,17 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Decrements by frame time and refreshes the text at most every 0.4 seconds instead of
             // every frame.
             m_refreshDelayTime -= UnityEngine.Time.deltaTime;
-            if ((double)this.m_refreshDelayTime > 0.0)
+            if (m_refreshDelayTime > 0.0)
                 return;
             this.m_refreshDelayTime = RefreshDelayTime;
             DateTime? pveOutTime = this.m_pveOutTime;
             // The countdown text is only rebuilt while a lock end time exists, the box is in the
             // in-space mode and the controller is loaded; the timer is re-armed before this check,
             // so a skipped refresh still waits another 0.4 seconds.
-            if (!pveOutTime.HasValue || !(this.m_currMode == "LogOutModeOfInSpace") || !((UnityEngine.Object)this.m_mainCtrl != (UnityEngine.Object)null))
+            if (!pveOutTime.HasValue || !(this.m_currMode == "LogOutModeOfInSpace") || !(m_mainCtrl != null))
                 return;
             string logoutTime = this.GetLogoutTime(false);
-            string carriageReturn = StringFormatUtil.GetStringWithCarriageReturn(string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_LogOutInSpaceTip), (object)logoutTime));
+            string carriageReturn = StringFormatUtil.GetStringWithCarriageReturn(string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_LogOutInSpaceTip), logoutTime));
             this.m_mainCtrl.m_text.text = carriageReturn;
         }
 
@@ -220,7 +220,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // Converts the lock's remaining milliseconds on the solar-system clock into an
                 // absolute local time, so later ticks can count down against the local timer
                 // without asking the space context again.
-                m_pveOutTime = Timer.m_currTime.AddMilliseconds((double)(endTime - currTime));
+                m_pveOutTime = Timer.m_currTime.AddMilliseconds(endTime - currTime);
             }
             else
                 m_pveOutTime = new DateTime?();
@@ -257,10 +257,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected void OnConfirmButtonClick(UIControllerBase obj)
         {
             UIPlayingEffectInfo hideEffect = this.m_mainCtrl.CreateShowOrHideProcess(false);
-            this.PlayUIProcess((UIProcess)UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel, new UIPlayingEffectInfo[1]
+            this.PlayUIProcess(UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel, new UIPlayingEffectInfo[1]
             {
         hideEffect
-            }), true, (Action<UIProcess, bool>)((p, ret) =>
+            }), true, (p, ret) =>
             {
                 // The task is stopped only after the hide effect finishes; the quit path calls the
                 // SDK exit before quitting the application.
@@ -272,16 +272,16 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 else
                     GameManager.Instance.Return2Login(false, true);
-            }), false);
+            }, false);
         }
 
         protected override void PostUpdateView()
         {
         
-            this.PlayUIProcess((UIProcess)UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel, new UIPlayingEffectInfo[1]
+            this.PlayUIProcess(UIProcessFactory.CreateCommonUIStateEffectProcess(UIProcess.ProcessExecMode.Parallel, new UIPlayingEffectInfo[1]
             {
         this.m_mainCtrl.CreateShowOrHideProcess(true)
-            }), true, (Action<UIProcess, bool>)null, false);
+            }), true, null, false);
             string empty = string.Empty;
             string logoutButtonText = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_LogoutButton);
             string logoutTitleText = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_LogoutTitle);
@@ -296,7 +296,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // configuration, and in that case no lock countdown is computed.
                 bool isGuildFlagShip = this.PlayerCtx.SelfShip != null && this.PlayerCtx.SelfShip.IsGuildFlagShip();
                 string inStringTableWithId = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_LogOutInSpaceTip);
-                empty = StringFormatUtil.GetStringWithCarriageReturn(isGuildFlagShip ? string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_LogOutInSpaceTip4FlagShip), (object)this.GetFlagShipAutoPackTime()) : string.Format(inStringTableWithId, (object)this.GetLogoutTime(true)));
+                empty = StringFormatUtil.GetStringWithCarriageReturn(isGuildFlagShip ? string.Format(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_LogOutInSpaceTip4FlagShip), this.GetFlagShipAutoPackTime()) : string.Format(inStringTableWithId, this.GetLogoutTime(true)));
             }
             else if (this.m_currMode == "LoginSceneExitMode")
             {
@@ -324,7 +324,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // With a combat lock, the shown time is lock end plus the disconnect timeout minus
                 // now; e.g. lock ends in 30000 ms and timeout is 60000 ms, so 90 seconds are
                 // shown. Without a lock only the timeout itself is shown.
-                logoutTime = (pveOutTime.HasValue ? StringFormatUtil.FormatCoolDownTimeString(this.m_pveOutTime.Value.AddMilliseconds((double)this.PlayerCtx.m_disconnectTimeoutTime) - Timer.m_currTime) : StringFormatUtil.FormatCoolDownTimeString(TimeSpan.FromMilliseconds(this.PlayerCtx.m_disconnectTimeoutTime)));
+                logoutTime = (pveOutTime.HasValue ? StringFormatUtil.FormatCoolDownTimeString(this.m_pveOutTime.Value.AddMilliseconds(PlayerCtx.m_disconnectTimeoutTime) - Timer.m_currTime) : StringFormatUtil.FormatCoolDownTimeString(TimeSpan.FromMilliseconds(this.PlayerCtx.m_disconnectTimeoutTime)));
             }
             else
                 logoutTime = StringFormatUtil.FormatCoolDownTimeString(new TimeSpan?((this.m_pveOutTime.HasValue ? new TimeSpan?(this.m_pveOutTime.GetValueOrDefault() - Timer.m_currTime) : new TimeSpan?()).Value + TimeSpan.FromMilliseconds((double)this.PlayerCtx.m_disconnectTimeoutTime)).Value);

@@ -526,7 +526,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void ShowItemSimpleInfoPanel(int cardIndex, ILBStoreItemClient itemInfo)
         {
             StoreItemType itemType = itemInfo.GetItemType();
-            int itemConfigId = ClientStoreItemBaseHelper.GetItemConfigId(itemType, ((ILBItem) itemInfo).GetConfigInfo<object>());
+            int itemConfigId = ClientStoreItemBaseHelper.GetItemConfigId(itemType, itemInfo.GetConfigInfo<object>());
             // Clicking the item whose info panel is already open does nothing, which avoids
             // reopening the same panel.
             if ((this.m_itemSimpleInfoUITask == null) || !this.m_itemSimpleInfoUITask.IsTheSameItem(itemType, itemConfigId))

@@ -299,7 +299,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // so at most five missions are shown, even though the counter shows the full count.
             for (int i = 0; i < 5; i++)
             {
-                GameObject fleetItemObj = Instantiate(fleetItemObject) as GameObject;
+                GameObject fleetItemObj = Instantiate(fleetItemObject);
                 fleetItemObj.transform.SetParent(DelegateMissionFleetGroup.transform, false);
 
                 PrefabControllerCreater.CreateAllControllers(fleetItemObj);
@@ -483,7 +483,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void UpdateItemStorePanelInfo(ulong usedCount, ulong capacity){
             // Fill is the used share of capacity. For example, 30 used out of 120 fills 0.25 of
             // the bar.
-            ItemStoreProgressBar.fillAmount = (float)usedCount * 1f / (float)capacity;
+            ItemStoreProgressBar.fillAmount = usedCount * 1f / capacity;
             ItemStoreCapacityValue.text = string.Format("{0}/{1}", usedCount, capacity);
         }
         #endregion
@@ -937,7 +937,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var changeCount = sortList.Count - m_producingLineItemCtrlList.Count;
                 for (int i = 0; i < changeCount; ++i)
                 {
-                    GameObject tempGo = Instantiate(ProduceLineItem) as GameObject;
+                    GameObject tempGo = Instantiate(ProduceLineItem);
                     tempGo.transform.SetParent(ProduceLineItem.transform.parent, false);
                     m_producingLineItemCtrlList.Add(tempGo.GetComponent<MotherShipProduceLineItemUIController>());
                 }
@@ -998,7 +998,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void UpdateCompensationCount()
         {
             var gameCtx = (GameManager.Instance.PlayerContext as ProjectXPlayerContext);
-            var lbGuild = (gameCtx.GetLBGuild() as ProjectX.Common.Client.LogicBlockGuildClient);
+            var lbGuild = gameCtx.GetLBGuild();
             int GuildCount = 0;
             if (lbGuild != null)
             {
@@ -1155,7 +1155,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var changeCount = sortList.Count - m_galaxyItemCtrlList.Count;
                 for (int i = 0; i < changeCount; ++i)
                 {
-                    GameObject tempGo = Instantiate(m_GuildGalaxyItemObj) as GameObject;
+                    GameObject tempGo = Instantiate(m_GuildGalaxyItemObj);
                     tempGo.transform.SetParent(m_GuildGalaxyItemObj.transform.parent, false);
                     m_galaxyItemCtrlList.Add(tempGo.GetComponent<MotherShipGalaxyItemUIController>());
                 }
@@ -1243,7 +1243,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 var changeCount = sortList.Count - m_producingLineItemCtrlList.Count;
                 for (int i = 0; i < changeCount; ++i)
                 {
-                    GameObject tempGo = Instantiate(ProduceLineItem) as GameObject;
+                    GameObject tempGo = Instantiate(ProduceLineItem);
                     tempGo.transform.SetParent(m_GuildProduceAboveTextObj.transform.parent, false);
                     m_producingLineItemCtrlList.Add(tempGo.GetComponent<MotherShipProduceLineItemUIController>());
                 }
@@ -1283,7 +1283,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         #region 军团采购订单
         public void SetGuildArmamentOrderInfo(){
-            var lbPurchaseOrderInfoList = ((ProjectX.Common.Client.LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetGuildPurchaseOrderListInfo();
+            var lbPurchaseOrderInfoList = PlayerCtx.GetLBGuild().GetGuildPurchaseOrderListInfo();
             // A null order list is shown as 0.
             m_GuildArmamentOrderText.text = lbPurchaseOrderInfoList == null ? "0" : lbPurchaseOrderInfoList.Count.ToString();
         }

@@ -1165,7 +1165,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 return _c__Hotfix_UpdateGuildBuildingList.__Gen_Delegate_Imp4879(this);
             }
             List<GuildBuildingInfo> buildingList = new List<GuildBuildingInfo>();
-            LogicBlockGuildClient logicBlockGuildClient = this.PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient logicBlockGuildClient = this.PlayerCtx.GetLBGuild();
             if (logicBlockGuildClient.GetSelfGuild() != null) {
                 List<GuildSolarSystemInfo> occupiedSolarSystemList = logicBlockGuildClient.GetSelfGuild().GetOccupiedSolarSystemList();
                 foreach (GuildSolarSystemInfo guildSolarSystemInfo in occupiedSolarSystemList) {
@@ -1435,7 +1435,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 if (_c__Hotfix_get_LbProduce != null) {
                     return _c__Hotfix_get_LbProduce.__Gen_Delegate_Imp3931(this);
                 }
-                return (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild() as LogicBlockGuildClient;
+                return (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild();
             }
         }
 

@@ -32,7 +32,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static bool ShowMsgBoxForEnterStation_GuildAction(ulong guildActionInstanceId, bool isReturnBase, Action onMsgBoxConfirm,
          Action onMsgBoxCancel)
         {
-            var guid = (EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild() as LogicBlockGuildClient;
+            var guid = (EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBGuild();
             var pq = guid.GetAcionInfoByInstanceId(guildActionInstanceId);
             ConfigDataGuildActionInfo configDataGuildActionInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataGuildActionInfo(pq.m_configId);
             var shipturple = configDataGuildActionInfo.ShipTypeLimit;

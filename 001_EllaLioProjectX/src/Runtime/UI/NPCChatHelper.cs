@@ -559,7 +559,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         protected static string GetQuestCompletedSolarSystemName(int questId, ProjectXPlayerContext playerCtx)
         {
-            var logicQuest = playerCtx.GetLBQuest() as LogicBlockQuestClient;
+            var logicQuest = playerCtx.GetLBQuest();
             var solarSystemId = logicQuest.GetCompletedNPCSolarSystemIdByQuestId(questId);
             // The solar system id comes from quest completion data. An unknown id gives a null
             // entry and an empty name.

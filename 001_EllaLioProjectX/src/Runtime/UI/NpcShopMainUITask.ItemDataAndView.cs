@@ -41,7 +41,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // The sale list pairs a shop item config ID (Key) with the count on offer (Value);
                 // the cast means a different collection type from the shop client yields null and
                 // the loop throws.
-                var npcShopList = LBNpcShopClient.GetCurrSaleItemList((int)GetCurrModeSelectType()) as List<KeyValuePair<int, int>>;
+                var npcShopList = LBNpcShopClient.GetCurrSaleItemList((int)GetCurrModeSelectType());
                 foreach (var kp in npcShopList)
                 {
                     var configData = ConfigDataLoader.GetConfigDataNpcShopItemInfo(kp.Key);
@@ -211,7 +211,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
                 // A store client of another type makes the as-cast yield null and the GetItemList
                 // call throw; only a null list is guarded.
-                var itemStoreList = (PlayerCtx.GetLBItemStore() as LogicBlockItemStoreClient).GetItemList() as List<LBStoreItemClient>;
+                var itemStoreList = (PlayerCtx.GetLBItemStore() as LogicBlockItemStoreClient).GetItemList();
                 if (itemStoreList != null)
                 {
                     float sellPrice;
@@ -308,7 +308,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return;
             }
-            var itemStoreList =( PlayerCtx.GetLBItemStore() as LogicBlockItemStoreClient).GetItemList() as List<LBStoreItemClient>;
+            var itemStoreList =( PlayerCtx.GetLBItemStore() as LogicBlockItemStoreClient).GetItemList();
             if (itemStoreList == null)
             {
                 return;
@@ -387,7 +387,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 m_currShopAutomaticItemList.Clear();
 
-                var itemStoreList = (PlayerCtx.GetLBItemStore() as LogicBlockItemStoreClient).GetItemList() as List<LBStoreItemClient>;
+                var itemStoreList = (PlayerCtx.GetLBItemStore() as LogicBlockItemStoreClient).GetItemList();
                 if (itemStoreList != null)
                 {
                     foreach (var item in itemStoreList)

@@ -586,11 +586,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // The config lookups are not null-checked. A sale item id with no item or type
                     // config would throw here.
                     ConfigDataNpcShopItemInfo configDataNpcShopItemInfo = ConfigDataLoader.GetConfigDataNpcShopItemInfo(enumerator2.Current.Key);
-                    NpcShopItemCategory itemCategory = ConfigDataLoader.GetConfigDataNpcShopItemTypeInfo((int) configDataNpcShopItemInfo.ShopItemType).Category;
+                    NpcShopItemCategory itemCategory = ConfigDataLoader.GetConfigDataNpcShopItemTypeInfo(configDataNpcShopItemInfo.ShopItemType).Category;
                     List<int> typeList = dictionary[itemCategory];
                     if (typeList.Count == 0)
                     {
-                        typeList.Add((int) configDataNpcShopItemInfo.ShopItemType);
+                        typeList.Add(configDataNpcShopItemInfo.ShopItemType);
                         continue;
                     }
                     // index stays -1 when an equal value is found, which skips the insert. scanIndex
@@ -600,11 +600,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                     while (true)
                     {
                         int existingType = typeList[scanIndex];
-                        if (existingType == ((int) configDataNpcShopItemInfo.ShopItemType))
+                        if (existingType == configDataNpcShopItemInfo.ShopItemType)
                         {
                             break;
                         }
-                        if (existingType > ((int) configDataNpcShopItemInfo.ShopItemType))
+                        if (existingType > configDataNpcShopItemInfo.ShopItemType)
                         {
                             index = scanIndex;
                             break;
@@ -622,7 +622,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     }
                     if (index != -1)
                     {
-                        typeList.Insert(index, (int) configDataNpcShopItemInfo.ShopItemType);
+                        typeList.Insert(index, configDataNpcShopItemInfo.ShopItemType);
                     }
                 }
             }

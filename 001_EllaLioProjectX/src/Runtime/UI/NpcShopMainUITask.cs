@@ -380,7 +380,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     }
                     else
                     {
-                        TipWindowUITask.ShowTipWindowWithErrorCode((int)tradeTask.Result, true);
+                        TipWindowUITask.ShowTipWindowWithErrorCode(tradeTask.Result, true);
                     }
                 };
                 task.Start();

@@ -56,7 +56,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_itemStoreListUICtrl.ShowStoreSpaceAndDropdownRegion(false, false, false, string.Empty);
             m_itemStoreListUICtrl.ShowItemTypeToggleGroup(false, false);
 
-            var sizeDesc = ((Component) m_itemStoreListTrans).gameObject.GetComponent<ItemStoreListSizeDesc>();
+            var sizeDesc = m_itemStoreListTrans.gameObject.GetComponent<ItemStoreListSizeDesc>();
             // Without a size desc the list keeps its default size and OnItemFilled is never
             // subscribed, so the licence mark is never updated.
             if (sizeDesc != null)
@@ -126,7 +126,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 // The mark is shown when the licence check fails; maxCount is not used.
                 ctrl.SetNoDrvingLisceneState(!CommonUIUtil.CheckShipDrivingLicenseRequest(
-                    ((ILBItem) item).GetConfigInfo<ConfigDataSpaceShipInfo>(),
+                    item.GetConfigInfo<ConfigDataSpaceShipInfo>(),
                     out maxCount));
             }
             else

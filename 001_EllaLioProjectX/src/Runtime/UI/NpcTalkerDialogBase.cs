@@ -888,7 +888,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                                 {
                                     //Open ActionPlan UI
                                     ActionPlanManagerUITask.StartActionPlanUITaskWithQuestInstanceId(m_mainUIIntent,
-                                        ((LogicBlockQuestClient)((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBQuest()).GetFristFactionQuestInstanceId(),
+                                        ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBQuest().GetFristFactionQuestInstanceId(),
                                                     result =>
                                                     {
                                                     }, false, null);

@@ -165,7 +165,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         else if (currOptionTopIndex + i == dialogInfo.OptList.Count)
                         {
                             m_optionList[i].gameObject.SetActive(true);
-                            m_optionList[i].InitDialogOption((NpcDialogOptInfo)null, currOptionTopIndex + i, resDict);
+                            m_optionList[i].InitDialogOption(null, currOptionTopIndex + i, resDict);
                         }
                         else
                         {
@@ -188,7 +188,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         else
                         {
                             m_optionList[j].gameObject.SetActive(true);
-                            m_optionList[j].InitDialogOption((NpcDialogOptInfo)null, currOptionTopIndex + j, resDict);
+                            m_optionList[j].InitDialogOption(null, currOptionTopIndex + j, resDict);
                         }
                     }
                 }

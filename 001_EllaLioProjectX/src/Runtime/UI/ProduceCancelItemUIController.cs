@@ -50,7 +50,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (costInfo.CostType == CostType.CostType_Item)
             {
                 m_currCostInfo = costInfo;                              
-                object itemConf = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType)costInfo.P1, (int)costInfo.P2);
+                object itemConf = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType)costInfo.P1, costInfo.P2);
                 long countValue = costInfo.P3;
                 // In guild mode only guild minerals are scaled, and any other item shows its full
                 // P3. Outside guild mode every item is scaled.
@@ -58,12 +58,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     if (costInfo.P1 == (long)StoreItemType.StoreItemType_Item)
                     {
-                        ConfigDataNormalItemInfo normalItemConfData = ConfigDataLoader.GetConfigDataNormalItemInfo((int)costInfo.P2);
+                        ConfigDataNormalItemInfo normalItemConfData = ConfigDataLoader.GetConfigDataNormalItemInfo(costInfo.P2);
                         if(normalItemConfData != null && normalItemConfData.NormalItemType == NormalItemType.NormalItemType_GuildMineral)
                         {
                             // The cast to int truncates toward zero. For example, P3 = 7 at factor
                             // 0.5 shows 3, and any amount under one unit shows 0.
-                            countValue = (int)((float)costInfo.P3 * returnFactor);
+                            countValue = (int)(costInfo.P3 * returnFactor);
                         }
                     }
                 }

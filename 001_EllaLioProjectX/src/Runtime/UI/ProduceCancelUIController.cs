@@ -142,7 +142,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             UpdateTimeInfo(PlayerCtx.GetCurrServerTime());
             // Truncated after scaling. For example, 999 at 0.8 is 799.2, which shows as 799.
-            UpdateReturnBindCurreyInfo((ulong)((float)bindCurrnecyCount * returnFactor), false);
+            UpdateReturnBindCurreyInfo((ulong)(bindCurrnecyCount * returnFactor), false);
         }
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 }
             }
             UpdateTimeInfo(PlayerCtx.GetCurrServerTime());
-            UpdateReturnBindCurreyInfo((ulong)((float)produceLine.m_tradeMoneyCost * returnFactor), true);
+            UpdateReturnBindCurreyInfo((ulong)(produceLine.m_tradeMoneyCost * returnFactor), true);
         }
 
         /// <summary>

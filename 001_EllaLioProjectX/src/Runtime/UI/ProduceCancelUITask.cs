@@ -150,9 +150,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (m_uiCtrlArray != null)
             {
                 m_mainCtrl = m_uiCtrlArray[0] as ProduceCancelUIController;
-                (m_mainCtrl as ProduceCancelUIController).EventOnCancelButtonClick += this.OnCancelButtonClick;
-                (m_mainCtrl as ProduceCancelUIController).EventOnConfirmButtonClick += this.OnConfirmButtonClick;
-                (m_mainCtrl as ProduceCancelUIController).EventOnItemClick += this.OnItemClick;
+                m_mainCtrl.EventOnCancelButtonClick += this.OnCancelButtonClick;
+                m_mainCtrl.EventOnConfirmButtonClick += this.OnConfirmButtonClick;
+                m_mainCtrl.EventOnItemClick += this.OnItemClick;
                 this.RegisterNetWorkEvent();
             }
         }
@@ -223,7 +223,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // holds the config id.
                     if (item.CostType == CostType.CostType_Item)
                     {
-                        object objConfig = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType)item.P1, (int)item.P2);
+                        object objConfig = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType)item.P1, item.P2);
                         string iconResFullPath = ClientStoreItemBaseHelper.GetItemIconResFullPathWithConfigInfo((StoreItemType)item.P1, objConfig);
                         // Items that have no icon path are left out, not added as empty entries.
                         if (!string.IsNullOrEmpty(iconResFullPath))
@@ -364,7 +364,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         int errorCode = (int)ErrorCodes.NoError;
                         var currProjectXPlayerContext = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-                        LogicBlockGuildClient lbGuild = currProjectXPlayerContext.GetLBGuild() as LogicBlockGuildClient;
+                        LogicBlockGuildClient lbGuild = currProjectXPlayerContext.GetLBGuild();
 
                         // The guild check also needs the current server time, unlike the self
                         // check.
@@ -447,7 +447,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             ItemInfo info = new ItemInfo();
             info.m_type = (StoreItemType)itemCtrl.m_currCostInfo.P1;
-            info.m_configId = (int)itemCtrl.m_currCostInfo.P2;
+            info.m_configId = itemCtrl.m_currCostInfo.P2;
             this.ShowItemSimpleInfoUIPanel(info, itemCtrl);
         }
 

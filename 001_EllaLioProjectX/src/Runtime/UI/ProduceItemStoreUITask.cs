@@ -272,7 +272,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     ConfigDataGuildProduceTempleteInfo templeteInfo =
                         ConfigDataHelper.ConfigDataLoader.GetConfigDataGuildProduceTempleteInfo(m_seletedBlueprintId);
-                    m_selectedType = (int)templeteInfo.TempleteType;
+                    m_selectedType = templeteInfo.TempleteType;
                     m_selectedCategory = (int)templeteInfo.TempleteCategory;
                 }
             }
@@ -282,7 +282,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var templateDic = ConfigDataHelper.ConfigDataLoader.GetAllConfigDataGuildProduceTempleteInfo();
             foreach (var kv in templateDic)
             {
-                if ((int)kv.Value.TempleteType != m_selectedType)
+                if (kv.Value.TempleteType != m_selectedType)
                 {
                     continue;
                 }
@@ -853,7 +853,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                              //目前的物品类型就只有蓝图数据
                              if(item.GetItemType() == StoreItemType.StoreItemType_ProduceBlueprint)
                              {
-                                 var produceBlueprintInfo = ((ILBItem)item).GetConfigInfo< ConfigDataProduceBlueprintInfo>();
+                                 var produceBlueprintInfo = item.GetConfigInfo< ConfigDataProduceBlueprintInfo>();
                                  if (produceBlueprintInfo != null && (int)produceBlueprintInfo.BlueprintType == blueprintTypeInfo.ID)
                                  {
                                      return true;
@@ -1101,7 +1101,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnItemSimpleInfoChooseButtonClick4Guild(ILBStoreItemClient item, Action<bool> onEnd)
         {
             var templete = item.GetConfigInfo<ConfigDataGuildProduceTempleteInfo>();
-            LogicBlockGuildClient lbClient = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbClient = PlayerCtx.GetLBGuild();
             int errorCode = 0;
             if (!lbClient.CheckProduceTempleteUnlockCondition(templete, out errorCode))
             {

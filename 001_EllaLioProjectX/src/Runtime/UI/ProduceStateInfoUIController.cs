@@ -403,7 +403,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             ulong currencyByType = this.PlayerCtx.GetLBCharacter().GetCurrencyByType(CurrencyType.CurrencyType_BindMoney);
             int currencyTotalCost = this.GetCurrencyTotalCost(costInfoList);
             string ownedMoneyText = StringFormatUtil.ConvertCountToUnitString(currencyByType, DigitFormatUtil.DigitFormatType.Abbreviation);
-            string costMoneyText = StringFormatUtil.ConvertCountToUnitString((long)currencyTotalCost, DigitFormatUtil.DigitFormatType.Abbreviation);
+            string costMoneyText = StringFormatUtil.ConvertCountToUnitString(currencyTotalCost, DigitFormatUtil.DigitFormatType.Abbreviation);
             // Compares bound money with the total cost and colors the owned amount red when the
             // player cannot afford it. A negative total would wrap to a very large value when cast
             // to ulong.
@@ -422,7 +422,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Guild cost is checked against the guild's trade money, not personal money. This
             // assumes GetLBGuild returns a LogicBlockGuildClient; otherwise the cast yields null
             // and the member access throws.
-            ulong tradeMoney = (this.PlayerCtx.GetLBGuild() as LogicBlockGuildClient).GetGuildCurrency().m_tradeMoney;
+            ulong tradeMoney = this.PlayerCtx.GetLBGuild().GetGuildCurrency().m_tradeMoney;
             string ownedMoneyText = StringFormatUtil.ConvertCountToUnitString(tradeMoney, DigitFormatUtil.DigitFormatType.Abbreviation);
             string costMoneyText = StringFormatUtil.ConvertCountToUnitString(costMoney, DigitFormatUtil.DigitFormatType.Abbreviation);
             if (tradeMoney < costMoney)
@@ -451,7 +451,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     // P2 is truncated to int and summed as an int. Large costs could overflow,
                     // unlike the long sum used in SetCaptainEffectState.
-                    totalCost += (int)costInfo.P2;
+                    totalCost += costInfo.P2;
                 }
             }
             return totalCost;

@@ -460,7 +460,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
             // 蓝图的各个材料对应的图标
             foreach (CostInfo temp2 in temp.GetCostInfoList()) {
               if (temp2.CostType == CostType.CostType_Item) {
-                var tempItemConfigInfo = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType)temp2.P1, (int)temp2.P2);
+                var tempItemConfigInfo = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType)temp2.P1, temp2.P2);
                 string tempMaterialIconSpritePath = ClientStoreItemBaseHelper.GetItemIconResFullPathWithConfigInfo((StoreItemType)temp2.P1, tempItemConfigInfo);
                 if (!string.IsNullOrEmpty(tempMaterialIconSpritePath)) {
                   resPathList.Add(tempMaterialIconSpritePath);
@@ -515,7 +515,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
           // 蓝图的各个材料对应的图标
           foreach (CostInfo temp2 in blueprintConfigInfo.CostList) {
             if (temp2.CostType == CostType.CostType_Item) {
-              var tempItemConfigInfo = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType)temp2.P1, (int)temp2.P2);
+              var tempItemConfigInfo = ClientStoreItemBaseHelper.GetItemConfigData((StoreItemType)temp2.P1, temp2.P2);
               string tempMaterialIconSpritePath = ClientStoreItemBaseHelper.GetItemIconResFullPathWithConfigInfo((StoreItemType)temp2.P1, tempItemConfigInfo);
               if (!string.IsNullOrEmpty(tempMaterialIconSpritePath)) {
                 resPathList.Add(tempMaterialIconSpritePath);
@@ -1788,7 +1788,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
       var fristMeterialPos = m_mainCtrl.ProduceMaterialCostCtrl.GetFristMaterialPos();
       // The first material is shown as slot 1 with a needed count of 0, and the caller's callback
       // is passed on to be invoked when the floating window finishes.
-      OnMaterialIconClickImp((int)fristMeterial.P1, (int)fristMeterial.P2, 1, fristMeterialPos, 0, onEnd);
+      OnMaterialIconClickImp(fristMeterial.P1, fristMeterial.P2, 1, fristMeterialPos, 0, onEnd);
     }
 
   }

@@ -115,7 +115,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Stays -1 when INDEX is absent, leaving GetHangarIndexFromIndex to judge it.
             int index = -1;
             // Without PROPERTYID the query uses the enum's zero value.
-            PropertiesId propertyId = (PropertiesId)0;
+            PropertiesId propertyId = 0;
 
             foreach (var item in parameterList)
             {
@@ -189,7 +189,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             uint targetID = 0;
             string targeStr = null;
-            PropertiesId propertyId = (PropertiesId)0;
+            PropertiesId propertyId = 0;
 
             foreach (var item in parameterList)
             {
@@ -376,7 +376,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private bool ProcessCaptainQuaryPropertiesCmd(List<KeyValuePair<string, string>> parameterList, ref string gmCommond)
         {
-            PropertiesId propertyId = (PropertiesId)0;
+            PropertiesId propertyId = 0;
 
             foreach (var item in parameterList)
             {

@@ -192,7 +192,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
 
         protected override void UpdateView() {
             if (m_mainCtrl != null) {
-                var guildCurrency = ((LogicBlockGuildClient)((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild())
+                var guildCurrency = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild()
                     .GetGuildCurrency();
                 m_mainCtrl.m_totalGuildMoney.SetNumber(guildCurrency.m_tradeMoney);
                 m_mainCtrl.SetContent(m_templateInfo, (ProjectXPlayerContext)GameManager.Instance.PlayerContext, m_dynamicResCacheDict);
@@ -239,9 +239,9 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 // adds every open order still waiting. For example, 500 selected plus an open
                 // order with 3 items left at 200 gives 500 + 3 * 200 = 1100.
                 long newTotalPrice = m_mainCtrl.m_totalPrice.IntValue;
-                var orderList = ((LogicBlockGuildClient) player.GetLBGuild()).GetGuildPurchaseOrderListInfo();
+                var orderList = player.GetLBGuild().GetGuildPurchaseOrderListInfo();
                 foreach (var info in orderList) {
-                    long price = ((LogicBlockGuildClient) player.GetLBGuild()).GetGuildPrice(info.m_auctionItemId);
+                    long price = player.GetLBGuild().GetGuildPrice(info.m_auctionItemId);
                     // A guild price of -1 marks an item the guild has no price for, so the
                     // configured market price is used. If the config has no entry either, -1 stays
                     // and lowers the total by the remaining count.
@@ -255,7 +255,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 }
                 // Falling short of funds does not block ordering; the message box only asks the
                 // player to confirm, and its callback still sends every order.
-                if (newTotalPrice > (long)((LogicBlockGuildClient) player.GetLBGuild()).GetGuildCurrency().m_tradeMoney) {
+                if (newTotalPrice > (long)player.GetLBGuild().GetGuildCurrency().m_tradeMoney) {
                     var tips = StringFormatUtil.GetStringInStringTableWithId(
                         StringTableId.StringTableId_GuildMoneyLessThanToPay);
                     MsgBoxUITask.ShowMsgBox(tips, true, () => {

@@ -207,7 +207,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // stored at completion back to zero. With m_completeLerpCount 10 and
                     // m_lerpFrame 3 there are 30 frames. Steps land at counts 0, 3, 6 and so on,
                     // using t = 1/30, 4/30, and so forth. The lerp ends once the count passes 30.
-                    this.m_solarsystemRoot.rotation = Quaternion.Slerp(Quaternion.Euler(this.m_rotation), Quaternion.Euler(Vector3.zero), (float)this.m_lerpCount / (float)(this.m_puzzleGameDesc.m_completeLerpCount * this.m_puzzleGameDesc.m_lerpFrame));
+                    this.m_solarsystemRoot.rotation = Quaternion.Slerp(Quaternion.Euler(this.m_rotation), Quaternion.Euler(Vector3.zero), m_lerpCount / (float)(this.m_puzzleGameDesc.m_completeLerpCount * this.m_puzzleGameDesc.m_lerpFrame));
                     this.UpdateShadow();
                     return;
                 }
@@ -347,7 +347,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             // Each call pushes the mute deadline back, so the sound fades out only after drag
             // updates stop for m_muteMoveInterval seconds.
-            this.m_nextMuteMoveTime = DateTime.Now.AddSeconds((double)this.m_puzzleGameDesc.m_muteMoveInterval);
+            this.m_nextMuteMoveTime = DateTime.Now.AddSeconds(m_puzzleGameDesc.m_muteMoveInterval);
         }
 
         public void StopMoveSound()
@@ -498,7 +498,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             float matchingRate = -1f;
             while (matchingRate < this.m_puzzleGameDesc.m_defultMatchingRateMin || matchingRate > this.m_puzzleGameDesc.m_defultMatchingRateMax)
             {
-                this.m_rotation = new Vector3((float)this.m_random.Next(360), (float)this.m_random.Next(360), (float)this.m_random.Next(360));
+                this.m_rotation = new Vector3(this.m_random.Next(360), this.m_random.Next(360), this.m_random.Next(360));
                 // The rate is taken from the quaternion's own Euler angles rather than from the
                 // raw draw. That keeps it consistent with GetMatchingRate(), which reads
                 // rotation.eulerAngles.

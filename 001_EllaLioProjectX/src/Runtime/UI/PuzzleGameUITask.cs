@@ -324,7 +324,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 // way.
                 var returnIntent = (UIIntentCustom)((UIIntentReturnable)m_currIntent).PrevTaskIntent;
                 if (m_isComplete) {
-                    int questInstanceId = (PlayerCtx.GetLBQuest() as Common.Client.LogicBlockQuestClient)
+                    int questInstanceId = PlayerCtx.GetLBQuest()
                         .GetQuestInstanceIdWithParam(m_nextConfigId, m_solaySystemId, m_nextQuestLevel);
                     // A non-positive id means the follow-up quest was not found on the client, so
                     // the return intent keeps its original quest id.
@@ -341,7 +341,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 Pause();
                 var returnIntent = (UIIntentCustom)((UIIntentReturnable)m_currIntent).PrevTaskIntent;
                 if (m_isComplete) {
-                    int questInstanceId = (PlayerCtx.GetLBQuest() as Common.Client.LogicBlockQuestClient)
+                    int questInstanceId = PlayerCtx.GetLBQuest()
                         .GetQuestInstanceIdWithParam(m_nextConfigId, m_solaySystemId, m_nextQuestLevel);
                     if (questInstanceId > 0) {
                         returnIntent.SetParam(PuzzleGameUITask.ParamsKeyQuestInstanceId, questInstanceId);

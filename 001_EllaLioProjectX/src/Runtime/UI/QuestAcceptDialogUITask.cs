@@ -875,7 +875,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             // A solar system id of 0 shows the buff details at once. Any other id first fetches
             // virtual buff data from the server. On a network error nothing is shown.
-            int solarSystemId = ((LogicBlockQuestClient)PlayerCtx.GetLBQuest()).GetQuestCompleteSolarSystemId(configData);
+            int solarSystemId = PlayerCtx.GetLBQuest().GetQuestCompleteSolarSystemId(configData);
             if (solarSystemId == 0)
             {
                 StartVirtualBuffDetailUITask(configData);
@@ -1251,7 +1251,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         List<VirtualBuffDesc> StartVirtualBuffDetailUITask(ConfigDataQuestInfo questConfigInfo)
         {
-            List<VirtualBuffDesc> virtualBuffList = ((LogicBlockQuestClient)PlayerCtx.GetLBQuest())
+            List<VirtualBuffDesc> virtualBuffList = PlayerCtx.GetLBQuest()
                 .GetVirtualBuffsInfluenceToUnacceptedQuest(questConfigInfo);
 
             if(virtualBuffList != null) VirtualBuffDetailUITask.StartSolarSystemBuffDetailUITask(virtualBuffList,
@@ -1267,7 +1267,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         UIProcess GetQuestDetailPanelOpenProcess(ConfigDataQuestInfo questConfig, int level)
         {
 
-            int solarSyatemId = ((LogicBlockQuestClient)PlayerCtx.GetLBQuest()).GetQuestCompleteSolarSystemId(questConfig);
+            int solarSyatemId = PlayerCtx.GetLBQuest().GetQuestCompleteSolarSystemId(questConfig);
             if (solarSyatemId == 0)
             {
                 m_questDetailUICtrl.UpdateQuestDetail(questConfig, m_dynamicResCacheDict, level);

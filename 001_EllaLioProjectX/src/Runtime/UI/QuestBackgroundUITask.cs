@@ -438,7 +438,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return this.PlayerCtx.GetLBQuest() as LogicBlockQuestClient;
+                return this.PlayerCtx.GetLBQuest();
             }
         }
 

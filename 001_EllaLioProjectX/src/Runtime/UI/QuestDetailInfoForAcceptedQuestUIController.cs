@@ -233,7 +233,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_currRewardList = QuestUIHelper.GetAcceptQuestRealReward(quest);
             m_questRewardCtrl.SetQuestRewardInfo(m_currRewardList, resDict);
 
-            var lbQuest = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBQuest() as LogicBlockQuestClient;
+            var lbQuest = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBQuest();
             m_currVirtualBuffList = lbQuest != null ? lbQuest.GetVirtualBuffsInfluenceToAcceptedQuest(quest) : new List<VirtualBuffDesc>();
             float increaseCoefficient = 0f;
             foreach (VirtualBuffDesc buff in m_currVirtualBuffList)

@@ -189,7 +189,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_questRewardCtrl.SetQuestRewardInfo(qstRewardInfoList, resDict, rctRewardInfoList, null);
 
             // 显示经验金钱百分比加成
-            List<VirtualBuffDesc> bufferDescList = virtualBuffList ?? ((LogicBlockQuestClient)((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBQuest()).GetVirtualBuffsInfluenceToUnacceptedQuest(confQuestInfo);
+            List<VirtualBuffDesc> bufferDescList = virtualBuffList ?? ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBQuest().GetVirtualBuffsInfluenceToUnacceptedQuest(confQuestInfo);
             float increaseCoefficient = 0f;
             foreach (VirtualBuffDesc buff in bufferDescList)
             {

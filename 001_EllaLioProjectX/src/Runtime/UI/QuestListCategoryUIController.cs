@@ -196,7 +196,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 					action2 = action;
 					action = global::System.Threading.Interlocked.CompareExchange<global::System.Action<EllaLio.ProjectX.Runtime.UI.QuestListCategoryUIController>>(ref this.m_eventOnToggleValueChanged, (global::System.Action<EllaLio.ProjectX.Runtime.UI.QuestListCategoryUIController>)global::System.Delegate.Combine(action2, value), action);
 				}
-				while ((object)action != (object)action2);
+				while (action != (object)action2);
 			}
 
 			remove
@@ -219,7 +219,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 					action2 = action;
 					action = global::System.Threading.Interlocked.CompareExchange<global::System.Action<EllaLio.ProjectX.Runtime.UI.QuestListCategoryUIController>>(ref this.m_eventOnToggleValueChanged, (global::System.Action<EllaLio.ProjectX.Runtime.UI.QuestListCategoryUIController>)global::System.Delegate.Remove(action2, value), action);
 				}
-				while ((object)action != (object)action2);
+				while (action != (object)action2);
 			}
 		}
 

@@ -372,7 +372,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 					action2 = action;
 					action = global::System.Threading.Interlocked.CompareExchange<global::System.Action<EllaLio.ProjectX.Runtime.UI.QuestListItemUIController>>(ref this.m_eventOnItemToggleChanged, (global::System.Action<EllaLio.ProjectX.Runtime.UI.QuestListItemUIController>)global::System.Delegate.Combine(action2, value), action);
 				}
-				while ((object)action != (object)action2);
+				while (action != (object)action2);
 			}
 
 			remove
@@ -395,7 +395,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 					action2 = action;
 					action = global::System.Threading.Interlocked.CompareExchange<global::System.Action<EllaLio.ProjectX.Runtime.UI.QuestListItemUIController>>(ref this.m_eventOnItemToggleChanged, (global::System.Action<EllaLio.ProjectX.Runtime.UI.QuestListItemUIController>)global::System.Delegate.Remove(action2, value), action);
 				}
-				while ((object)action != (object)action2);
+				while (action != (object)action2);
 			}
 		}
 	}

@@ -768,7 +768,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
 
             var go = this.GetAssetInContainer<GameObject>(QuestItemPrefab_ResName);
-            var newGO = GameObject.Instantiate(go) as GameObject;
+            var newGO = GameObject.Instantiate(go);
             PrefabControllerCreater.CreateAllControllers(newGO);
 
             var toggle = newGO.GetComponent<ToggleEx>();

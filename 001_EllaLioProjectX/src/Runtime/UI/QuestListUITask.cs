@@ -220,7 +220,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 		private void RegisterPlayerContextEvent()
 		{
 			ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-			(playerCtx.GetLBQuest() as LogicBlockQuestClient).EventOnQuestWaitForAcceptListAdd += new Action<int, int, int, int, bool, LBQuestEnv>(this.OnQuestWaitForAcceptListAdd);
+			playerCtx.GetLBQuest().EventOnQuestWaitForAcceptListAdd += new Action<int, int, int, int, bool, LBQuestEnv>(this.OnQuestWaitForAcceptListAdd);
 			playerCtx.EventOnQuestCompleteConfirmAck += new Action<int, int, List<QuestRewardInfo>, bool>(this.OnQuestCompleteConfirm);
 		}
 		private void UnregisterPlayerContextEvent()
@@ -228,7 +228,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 			ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
 			if (playerCtx != null)
 			{
-				(playerCtx.GetLBQuest() as LogicBlockQuestClient).EventOnQuestWaitForAcceptListAdd -= new Action<int, int, int, int, bool, LBQuestEnv>(this.OnQuestWaitForAcceptListAdd);
+				playerCtx.GetLBQuest().EventOnQuestWaitForAcceptListAdd -= new Action<int, int, int, int, bool, LBQuestEnv>(this.OnQuestWaitForAcceptListAdd);
 				playerCtx.EventOnQuestCompleteConfirmAck -= new Action<int, int, List<QuestRewardInfo>, bool>(this.OnQuestCompleteConfirm);
 			}
 		}

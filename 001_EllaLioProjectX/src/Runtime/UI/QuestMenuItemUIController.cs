@@ -152,7 +152,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             //获取影响任务的Buff
 
-            m_virtualBuffDescs = ((LogicBlockQuestClient)((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBQuest()).GetVirtualBuffsInfluenceToAcceptedQuest(questInfo);
+            m_virtualBuffDescs = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBQuest().GetVirtualBuffsInfluenceToAcceptedQuest(questInfo);
             m_processingQuest = questInfo;
             m_resDict = resDict;
             // The instance id is stored widened to ulong. A negative id would wrap around to a

@@ -423,7 +423,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // rewards, before any scaling.
             configRewardList = rewardList;
 
-            LogicBlockQuestClient lbQuest = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBQuest() as LogicBlockQuestClient;
+            LogicBlockQuestClient lbQuest = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBQuest();
             // Without a client quest block, the scaled amounts cannot be computed, so the config
             // amounts are returned as the real ones.
             if (lbQuest == null)
@@ -892,7 +892,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             ProjectXPlayerContext context = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (context != null)
             {
-                LogicBlockQuestClient lbQuest = context.GetLBQuest() as LogicBlockQuestClient;
+                LogicBlockQuestClient lbQuest = context.GetLBQuest();
                 if (lbQuest != null)
                 {
                     return lbQuest.GetQuestCompleteSolarSystemId(confQuest);
@@ -907,7 +907,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             ProjectXPlayerContext context = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (context != null)
             {
-                LogicBlockQuestClient lbQuest = context.GetLBQuest() as LogicBlockQuestClient;
+                LogicBlockQuestClient lbQuest = context.GetLBQuest();
                 if (lbQuest != null)
                 {
                     return lbQuest.GetCompletedNpcDNIdByQuestId(confQuest.ID, confQuest);
@@ -921,7 +921,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             ProjectXPlayerContext context = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (context != null)
             {
-                LogicBlockQuestClient lbQuest = context.GetLBQuest() as LogicBlockQuestClient;
+                LogicBlockQuestClient lbQuest = context.GetLBQuest();
                 if (lbQuest != null)
                 {
                     return lbQuest.GetAccepteNpcDNIdByQuestId(confQuest.ID, confQuest);
@@ -1023,7 +1023,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
 
             int targetSolarSystemId = 0;
-            LogicBlockQuestClient lbQuest = context.GetLBQuest() as LogicBlockQuestClient;
+            LogicBlockQuestClient lbQuest = context.GetLBQuest();
             NpcDNId npcDNId = lbQuest.GetAccepteNpcDNIdByQuestId(confQuest.ID, confQuest);
             if (npcDNId != null && npcDNId.SolarSystemId != 0)
             {

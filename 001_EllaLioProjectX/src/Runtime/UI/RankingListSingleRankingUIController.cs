@@ -296,7 +296,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var prof = PlayerCtx.GetLBCharacter().GetProfession();
             var lv = PlayerCtx.GetLBCharacter().GetLevel();
 
-            captainIconCtrl.SetCommanderInfo(avatarId, (ProfessionType)prof, (int)lv, m_dynamicResDict, DiplomacyState.Neutral, false);
+            captainIconCtrl.SetCommanderInfo(avatarId, prof, lv, m_dynamicResDict, DiplomacyState.Neutral, false);
 
             //小于十级未上榜
             if (lv < 10)
@@ -331,7 +331,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private void SetGuildRankingListTitle(RankingListInfo rankingListInfo)
         {
-            var guildCtx = (LogicBlockGuildClient)PlayerCtx.GetLBGuild();
+            var guildCtx = PlayerCtx.GetLBGuild();
 
             // Only a positive guild id shows the logo and a rank.
             if (guildCtx.GetGuildId() > 0)
@@ -366,7 +366,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private void SetAllianceRankingListTitle(RankingListInfo rankingListInfo)
         {
-            var guildCtx = (LogicBlockGuildClient)PlayerCtx.GetLBGuild();
+            var guildCtx = PlayerCtx.GetLBGuild();
 
             // GetAllianceBasicInfo is called again below for the logo. Both calls are expected to
             // give the same alliance.

@@ -340,7 +340,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
 
         protected void CollectAllDynamicResForLoad_AllianceSingleRankingList(List<string> resList) {
             // 玩家本人联盟
-            var lbGuild = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+            var lbGuild = PlayerCtx.GetLBGuild();
             var allianceInfo = lbGuild.GetAllianceBasicInfo();
             if (allianceInfo != null) {
                 GuildUIHelper.GetLogoResByLogoInfo(allianceInfo.m_logoInfo, resList);
@@ -825,7 +825,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
                 if (task1.Result == 0) {
                     if (rankingListType == RankingListType.AllianceEvaluateScore) {
 
-                        var lbGuild = (LogicBlockGuildClient)PlayerCtx.GetLBGuild();
+                        var lbGuild = PlayerCtx.GetLBGuild();
                         // For the alliance board, the player's alliance info must be cached before
                         // showing it. If it is missing, it is fetched first. The callback reports
                         // true whatever that fetch returns.
@@ -907,7 +907,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
         /// member access throws.
         /// </summary>
         private LogicBlockRankingListClient LbRankingListClient {
-            get { return PlayerCtx.GetLBRankingList() as LogicBlockRankingListClient; }
+            get { return PlayerCtx.GetLBRankingList(); }
         }
 
         private ProjectXPlayerContext PlayerCtx {

@@ -57,7 +57,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public void SetSpaceStationName(string name)
         {
             string stringInStringTableWithId = StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_PlayerRebirthTips, new object[0]);
-            this.m_stationNameText.text = string.Format(stringInStringTableWithId, (object) name);
+            this.m_stationNameText.text = string.Format(stringInStringTableWithId, name);
         }
 
         public UIPlayingEffectInfo CreateMainWindownEffectInfo(bool isShow = true) => 

@@ -383,7 +383,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         void ShowItemSimpleInfoPanel(int index, Common.Client.ILBStoreItemClient itemInfo)
         {
             ConfigData.StoreItemType storeItemType = itemInfo.GetItemType();
-            int itemId = Common.Client.ClientStoreItemBaseHelper.GetItemConfigId(storeItemType, ((Common.Client.ILBItem)itemInfo).GetConfigInfo<object>());
+            int itemId = Common.Client.ClientStoreItemBaseHelper.GetItemConfigId(storeItemType, itemInfo.GetConfigInfo<object>());
             // Tapping the item whose info panel is already open does nothing, so the panel is not
             // started again.
             if (m_itemSimpleInfoUITask != null && m_itemSimpleInfoUITask.IsTheSameItem(storeItemType, itemId))

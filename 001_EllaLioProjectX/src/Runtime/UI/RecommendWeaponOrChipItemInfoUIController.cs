@@ -37,7 +37,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             // The icon is built once and placed under the dummy so updates only refresh it.
             GameObject commonItem = GetAssetInContainer<GameObject>("CommonItemUIPrefab");
-            var gameObj = UnityEngine.GameObject.Instantiate(commonItem) as GameObject;
+            var gameObj = UnityEngine.GameObject.Instantiate(commonItem);
             PrefabControllerCreater.CreateAllControllers(gameObj);
             gameObj.transform.SetParent(CommonItemUIDummy.transform, false);
             m_commenItemUICtr = gameObj.GetComponent<CommonItemIconUIController>();

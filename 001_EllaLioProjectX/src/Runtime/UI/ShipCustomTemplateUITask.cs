@@ -188,7 +188,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override void UpdateDataCache()
         {
             var logicBlock = PlayerContext.GetLBShipCustomTemplate() as LogicBlockShipCustomTemplateClient;
-            var logicBlockGuild = PlayerContext.GetLBGuild() as LogicBlockGuildClient;
+            var logicBlockGuild = PlayerContext.GetLBGuild();
 
             if (logicBlock != null)
             {
@@ -1180,7 +1180,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             // Item buttons in the buy panel place the info panel relative to the clicked icon, not
             // at a fixed spot.
-            Vector3 pos = m_buyLackItemPanelCtrl.GetItemISimpleInfoPos(((Component)ctrl).transform as RectTransform, out var posType);
+            Vector3 pos = m_buyLackItemPanelCtrl.GetItemISimpleInfoPos(ctrl.transform as RectTransform, out var posType);
             ShowItemSimpleInfoPanel(itemInfo, pos, posType);
         }
         #endregion
@@ -1322,7 +1322,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (staticBasicCtxClient != null)
             {
                 float cpuMaxValue = staticBasicCtxClient.GetShipCPUMaxVaule();
-                float itemCpuCost = (float)m_fakeStaticShip.GetLBWeaponEquipSetupEnv().GetAllItemCostCPU();
+                float itemCpuCost = m_fakeStaticShip.GetLBWeaponEquipSetupEnv().GetAllItemCostCPU();
                 // Using a strict less-than means a cost exactly equal to the maximum still passes.
                 if (cpuMaxValue < itemCpuCost)
                 {
@@ -1334,7 +1334,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (staticBasicCtxClient != null)
             {
                 float powerMaxValue = staticBasicCtxClient.GetShipPowerMaxValue();
-                float itemPowerCost = (float)m_fakeStaticShip.GetLBWeaponEquipSetupEnv().GetAllItemCostPower();
+                float itemPowerCost = m_fakeStaticShip.GetLBWeaponEquipSetupEnv().GetAllItemCostPower();
                 if (powerMaxValue < itemPowerCost)
                 {
                     errCode = -419;

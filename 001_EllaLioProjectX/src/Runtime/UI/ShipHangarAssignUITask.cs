@@ -695,7 +695,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             ulong selectedItemInsId = item.GetInstanceId();
             ProjectXPlayerContext plyCtx =
                 GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient lbClientGuild = plyCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbClientGuild = plyCtx.GetLBGuild();
 
             int errCode;
             if (lbClientGuild.CheckForGuildFlagShipUnpack(m_GuildShipHangarInstanceId, m_selectedShipHangarIndex,

@@ -314,7 +314,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                             {
                                 var iconResPath = ClientStoreItemBaseHelper.GetItemIconResFullPath(
                                     (StoreItemType)costInfo.P1,
-                                    (int)costInfo.P2);
+                                    costInfo.P2);
                                 // Cost entries whose type and id yield no icon path are skipped
                                 // rather than added as empty resource paths.
                                 if (!string.IsNullOrEmpty(iconResPath))
@@ -341,7 +341,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                             {
                                 var iconResPath = ClientStoreItemBaseHelper.GetItemIconResFullPath(
                                     (StoreItemType)costInfo.P1,
-                                    (int)costInfo.P2);
+                                    costInfo.P2);
                                 if (!string.IsNullOrEmpty(iconResPath))
                                 {
                                     resList.Add(iconResPath);
@@ -819,7 +819,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             }
             ChatLinkSendUITask.SendItemChatLink(item.GetItemType(),
-                ClientStoreItemBaseHelper.GetItemConfigId(item.GetItemType(), ((ILBItem)item).GetConfigInfo<object>()), m_currIntent);
+                ClientStoreItemBaseHelper.GetItemConfigId(item.GetItemType(), item.GetConfigInfo<object>()), m_currIntent);
         }
 
         protected void OnItemInfoRemoveButtonClick(UIControllerBase uiCtrl)
@@ -1038,7 +1038,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             netTask.EventOnStop += (Task task) =>
             {
                 HangarShipTransformAllItemToMSStoreReqNetTask transformTask =
-                    netTask as HangarShipTransformAllItemToMSStoreReqNetTask;
+                    netTask;
                 if (transformTask.IsNetworkError == true)
                 {
                     return;
@@ -1220,7 +1220,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             netTask.EventOnStop += (Task task) =>
             {
                 HangarShipTransformSingleItemFormMSStoreReqNetTask transformTask =
-                    netTask as HangarShipTransformSingleItemFormMSStoreReqNetTask;
+                    netTask;
                 // On a network error the callback returns without changing the selection or the
                 // lists.
                 if (transformTask.IsNetworkError == true)
@@ -1290,7 +1290,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             netTask.EventOnStop += (Task task) =>
             {
                 HangarShipTransformSingleItemToMSStoreReqNetTask transformTask =
-                    netTask as HangarShipTransformSingleItemToMSStoreReqNetTask;
+                    netTask;
                 if (transformTask.IsNetworkError == true)
                 {
                     return;

@@ -551,7 +551,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             // Compensation can only be issued from within a guild, so the guild is checked before
             // the kill record lookup.
-            if(((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetSelfGuild() == null)
+            if(PlayerCtx.GetLBGuild().GetSelfGuild() == null)
             {
                 TipWindowUITask.ShowTipWindowWithStringTableId(StringTableId.StringTableId_MustJoinGuildBeforeIssueCompensation);
                 return;

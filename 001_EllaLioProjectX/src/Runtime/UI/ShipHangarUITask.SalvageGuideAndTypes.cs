@@ -99,7 +99,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Switching to the overview mode and refreshing everything puts the hangar list in
             // step with the salvaged ship.
             CurrentIntent.TargetMode = ShipHangarUITask.ShipListOverviewMode;
-            ((ShipHangarUITaskPipeLineCtx)CurrPipeLineCtx).m_selectHangarShipIndex = hangarIndex;
+            CurrPipeLineCtx.m_selectHangarShipIndex = hangarIndex;
             SetPipeLineStateToRefreshAll();
             StartUpdatePipeLine(CurrentIntent, false, false, true, null);
         }

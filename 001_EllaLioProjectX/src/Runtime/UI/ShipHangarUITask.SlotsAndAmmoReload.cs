@@ -381,7 +381,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     return;
                 }
-                if (setAmmoTask.AckResult != (int)ErrorCode.OK)
+                if (setAmmoTask.AckResult != ErrorCode.OK)
                 {
                     TipWindowUITask.ShowTipWindowWithErrorCode(setAmmoTask.AckResult, true);
                 }
@@ -466,7 +466,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     {
                         return;
                     }
-                    if (setAmmoNetTask.AckResult != (int)ErrorCode.OK)
+                    if (setAmmoNetTask.AckResult != ErrorCode.OK)
                     {
                         TipWindowUITask.ShowTipWindowWithErrorCode(setAmmoNetTask.AckResult, true);
                         return;
@@ -489,7 +489,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     else
                     {
                         UpdateAmmoRelaodeCount(currShip.GetLBWeaponEquip().GetHighSlotGroupCount(), slotIndex, currChangeCount);
-                        if (checkReloadAmmoResult == (int)ErrorCode.OK)
+                        if (checkReloadAmmoResult == ErrorCode.OK)
                         {
                             if (!FunctionOpenStateUtil.CheckFunctionOpenNotIncludeAnim(SystemFuncType.SystemFuncType_TradeCenter))
                             {
@@ -700,7 +700,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     return;
                 }
-                if (reloadTask.AckResult != (int)ErrorCode.OK)
+                if (reloadTask.AckResult != ErrorCode.OK)
                 {
                     Debug.LogError($"OnAmmoReloadBuyPanelConfirmButtonClick error: HangarShipBindMoneyBuyAmmoAndRoloadReqNetTask\r\n                        ackResult != 0, errCode= {reloadTask.AckResult}");
                     TipWindowUITask.ShowTipWindowWithErrorCode(reloadTask.AckResult, true);

@@ -80,7 +80,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 			this.m_shipTypeList = new System.Collections.Generic.List<EllaLio.ConfigData.ShipType>();
 			// ClearCacheData builds these collections the same way, so this comparer must stay in
 			// step with the one used there.
-			this.m_shipLevelDict = new System.Collections.Generic.Dictionary<EllaLio.ConfigData.ShipType,System.Collections.Generic.List<System.Int32>>((System.Collections.Generic.IEqualityComparer<EllaLio.ConfigData.ShipType>)default(EllaLio.ProjectX.Runtime.UI.CommonEnumComparerUtil.ShipTypeComparer));
+			this.m_shipLevelDict = new System.Collections.Generic.Dictionary<EllaLio.ConfigData.ShipType,System.Collections.Generic.List<System.Int32>>(default(EllaLio.ProjectX.Runtime.UI.CommonEnumComparerUtil.ShipTypeComparer));
 			this.m_shipTemplateInfoDict = new System.Collections.Generic.Dictionary<System.Int32,System.Collections.Generic.List<EllaLio.ProjectX.Common.ShipCustomTemplateInfo>>();
 		}
 		/// <summary>
@@ -334,7 +334,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 				return;
 			}
 			this.m_shipTypeList = new System.Collections.Generic.List<EllaLio.ConfigData.ShipType>();
-			this.m_shipLevelDict = new System.Collections.Generic.Dictionary<EllaLio.ConfigData.ShipType,System.Collections.Generic.List<System.Int32>>((System.Collections.Generic.IEqualityComparer<EllaLio.ConfigData.ShipType>)default(EllaLio.ProjectX.Runtime.UI.CommonEnumComparerUtil.ShipTypeComparer));
+			this.m_shipLevelDict = new System.Collections.Generic.Dictionary<EllaLio.ConfigData.ShipType,System.Collections.Generic.List<System.Int32>>(default(EllaLio.ProjectX.Runtime.UI.CommonEnumComparerUtil.ShipTypeComparer));
 			this.m_shipTemplateInfoDict = new System.Collections.Generic.Dictionary<System.Int32,System.Collections.Generic.List<EllaLio.ProjectX.Common.ShipCustomTemplateInfo>>();
 			this.FreeAllChildMenuItem();
 		}

@@ -207,7 +207,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
                 
             //伤害值显示成整数
-            var totalDam = (float)superWeapon.DamageBasic * (1 + damageMulti);
+            var totalDam = superWeapon.DamageBasic * (1 + damageMulti);
 
             // Laser weapons also take the wave-group multiplier from their laser damage config.
             if (superWeapon.Category == WeaponCategory.WeaponCategory_Laser)
@@ -242,7 +242,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 damageMulti = superWeapon.DrivingLicenseDamageMulti[index];
             }
                 
-            var totalDam = (float)superWeapon.DamageBasic * (1 + damageMulti);
+            var totalDam = superWeapon.DamageBasic * (1 + damageMulti);
 
             if (superWeapon.Category == WeaponCategory.WeaponCategory_Laser)
             {

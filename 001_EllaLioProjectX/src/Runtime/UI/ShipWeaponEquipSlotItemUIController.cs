@@ -120,7 +120,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     // are cast to float first. Example: 7 of 20 rounds gives 0.35. A clip size of
                     // 0 yields Infinity, or NaN when the count is also 0, so callers need a
                     // positive clip size here.
-                    AmmoProgressBar.fillAmount = (float)ammoCount / (float)ammoSize;
+                    AmmoProgressBar.fillAmount = ammoCount / (float)ammoSize;
                 }
                 else
                 {

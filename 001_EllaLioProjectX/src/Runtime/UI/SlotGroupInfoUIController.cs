@@ -42,8 +42,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                 GameObject prefab = this.GetAssetInContainer<GameObject>("CommonItemIcon");
                 GameObject go = UnityEngine.Object.Instantiate<GameObject>(prefab);
                 PrefabControllerCreater.CreateAllControllers(go);
-                ((Component)go.transform).transform.SetParent(this.ItemDummy.transform, false);
-                this.m_itemCtrl = ((Component)go.transform).gameObject.GetComponent<CommonItemIconUIController>();
+                go.transform.transform.SetParent(this.ItemDummy.transform, false);
+                this.m_itemCtrl = go.transform.gameObject.GetComponent<CommonItemIconUIController>();
                 this.m_itemCtrl.Init(false);
             }
         }
@@ -68,41 +68,41 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                Debug.Log("slotGroup.GetItemType():" + (object)slotGroup.GetItemType());
+                Debug.Log("slotGroup.GetItemType():" + slotGroup.GetItemType());
                 // Slot state is set before the type switch, so an unknown type still shows
                 // AmmoRoot and ItemDummy.
                 this.SetSlotState(false);
                 switch (slotGroup.GetItemType())
                 {
                     case StoreItemType.StoreItemType_Weapon:
-                        Debug.Log("HighSlotBulletValue is null == " + ((UnityEngine.Object)this.HighSlotBulletValue == (UnityEngine.Object)null));
-                        Debug.Log("HighSlotBulletPB is null == " + ((UnityEngine.Object)this.HighSlotBulletPB == (UnityEngine.Object)null));
-                        Debug.Log("m_itemCtrl is null == " + ((UnityEngine.Object)this.m_itemCtrl == (UnityEngine.Object)null));
-                        ((Component)this.HighSlotBulletValue).gameObject.SetActive(true);
-                        ((Component)this.HighSlotBulletPB).gameObject.SetActive(true);
-                        ((Component)this.m_itemCtrl).gameObject.SetActive(true);
+                        Debug.Log("HighSlotBulletValue is null == " + (HighSlotBulletValue == null));
+                        Debug.Log("HighSlotBulletPB is null == " + (HighSlotBulletPB == null));
+                        Debug.Log("m_itemCtrl is null == " + (m_itemCtrl == null));
+                        HighSlotBulletValue.gameObject.SetActive(true);
+                        HighSlotBulletPB.gameObject.SetActive(true);
+                        m_itemCtrl.gameObject.SetActive(true);
                         Debug.Log("slotGroup.GetAmmoInfo() is null == " + (slotGroup.GetAmmoInfo() == null));
                         Debug.Log("slotGroup.GetAmmoClipSize() is 0 == " + (slotGroup.GetAmmoClipSize() == 0));
                         // A weapon with no ammo info counts as 0 rounds.
                         int ammoCount = slotGroup.GetAmmoInfo() == null ? 0 : slotGroup.GetAmmoInfo().m_ammoCount;
                         int ammoClipSize = slotGroup.GetAmmoClipSize();
-                        this.HighSlotBulletValue.text = string.Format("{0}/{1}", (object)ammoCount, (object)ammoClipSize);
+                        this.HighSlotBulletValue.text = string.Format("{0}/{1}", ammoCount, ammoClipSize);
                         // Fill is count over clip size, for example 30 / 60 = 0.5; a clip size of
                         // 0 leaves the bar empty.
-                        this.HighSlotBulletPB.fillAmount = ammoClipSize > 0 ? (float)ammoCount * 1f / (float)ammoClipSize : 0f;
+                        this.HighSlotBulletPB.fillAmount = ammoClipSize > 0 ? ammoCount * 1f / ammoClipSize : 0f;
                         FakeLBStoreItem fakeItem1 = new FakeLBStoreItem(slotGroup.GetConfInfo<object>(), slotGroup.GetItemType(), slotGroup.GetItemIsBind(), slotGroup.GetItemIsFreezing(), 1);
-                        CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem((ILBStoreItemClient)fakeItem1, this.m_itemCtrl, resDict, false, false);
+                        CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(fakeItem1, this.m_itemCtrl, resDict, false, false);
                         break;
                     case StoreItemType.StoreItemType_Equip:
-                        Debug.Log("HighSlotBulletValue is null == " + ((UnityEngine.Object)this.HighSlotBulletValue == (UnityEngine.Object)null));
-                        Debug.Log("HighSlotBulletPB is null == " + ((UnityEngine.Object)this.HighSlotBulletPB == (UnityEngine.Object)null));
-                        Debug.Log("m_itemCtrl is null == " + ((UnityEngine.Object)this.m_itemCtrl == (UnityEngine.Object)null));
-                        ((Component)this.HighSlotBulletValue).gameObject.SetActive(false);
-                        ((Component)this.HighSlotBulletPB).gameObject.SetActive(false);
-                        ((Component)this.m_itemCtrl).gameObject.SetActive(true);
+                        Debug.Log("HighSlotBulletValue is null == " + (HighSlotBulletValue == null));
+                        Debug.Log("HighSlotBulletPB is null == " + (HighSlotBulletPB == null));
+                        Debug.Log("m_itemCtrl is null == " + (m_itemCtrl == null));
+                        HighSlotBulletValue.gameObject.SetActive(false);
+                        HighSlotBulletPB.gameObject.SetActive(false);
+                        m_itemCtrl.gameObject.SetActive(true);
                         // Equipment always passes false for freezing, unlike weapons.
                         FakeLBStoreItem fakeItem2 = new FakeLBStoreItem(slotGroup.GetConfInfo<object>(), slotGroup.GetItemType(), slotGroup.GetItemIsBind(), false, 1);
-                        CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem((ILBStoreItemClient)fakeItem2, this.m_itemCtrl, resDict, false, false);
+                        CommonItemIconUICtrlHelper.UpdateCommonItemIconWithItem(fakeItem2, this.m_itemCtrl, resDict, false, false);
                         break;
                 }
             }

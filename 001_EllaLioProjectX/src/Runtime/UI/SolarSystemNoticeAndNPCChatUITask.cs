@@ -461,7 +461,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             PlayerCtx.GetLBSpaceScene().EventOnLeaveScene += this.OnLeaveScene;
             PlayerCtx.GetLBSpaceScene().EventOnSceneBindQuest += this.OnSceneBindQuest;
 
-            var lbQuest = PlayerCtx.GetLBQuest() as LogicBlockQuestClient;
+            var lbQuest = PlayerCtx.GetLBQuest();
             lbQuest.EventOnQuestCompleteCondParamUpdate += this.OnQuestCompCondParamUpdate;
             lbQuest.EventOnQuestCompleteWait += this.OnQuestCompleteWait;
         }
@@ -482,7 +482,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 PlayerCtx.GetLBSpaceScene().EventOnLeaveScene -= this.OnLeaveScene;
                 PlayerCtx.GetLBSpaceScene().EventOnSceneBindQuest -= this.OnSceneBindQuest;
             
-                var lbQuest = PlayerCtx.GetLBQuest() as LogicBlockQuestClient;
+                var lbQuest = PlayerCtx.GetLBQuest();
                 lbQuest.EventOnQuestCompleteCondParamUpdate -= this.OnQuestCompCondParamUpdate;
                 lbQuest.EventOnQuestCompleteWait -= this.OnQuestCompleteWait;
             }
@@ -603,7 +603,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // Recorded before the user guide trigger so that guide code reading
                 // GetCurrTextNoticeDialogId sees this dialog.
                 this.m_currTextNoticeDialogId = dialogID;
-                var solarTask = UIManager.Instance.FindUITaskWithName(SolarSystemUITask.TaskName, true) as UITaskBase;
+                var solarTask = UIManager.Instance.FindUITaskWithName(SolarSystemUITask.TaskName, true);
                 UserGuideUITask.ExecuteUserGuideTriggerPoint(solarTask, UserGuideTriggerPoint.UserGuideTriggerPoint_TextNotice, dialogID);
                 this.EnablePipelineStateMask(PipeLineStateMaskType.ShowSceneNotice);
                 this.CurrentPipeLineCtx.m_noticeIsClear = isClear;
@@ -982,7 +982,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnNPCChatEnd()
         {
             Debug.LogWarning("OnNPCChatEnd lastId = " + this.m_lastNpcChatDialogId);
-            UITaskBase solarTask = UIManager.Instance.FindUITaskWithName(SolarSystemUITask.TaskName, true) as UITaskBase;
+            UITaskBase solarTask = UIManager.Instance.FindUITaskWithName(SolarSystemUITask.TaskName, true);
             UserGuideUITask.ExecuteUserGuideTriggerPoint(solarTask, UserGuideTriggerPoint.UserGuideTriggerPoint_NpcChatEnd, this.m_lastNpcChatDialogId);
             this.PlayFirstChatInCache();
         }
@@ -1028,7 +1028,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 return false;
             }
-            LogicBlockGuildClient guild = (LogicBlockGuildClient)this.PlayerCtx.GetLBGuild();
+            LogicBlockGuildClient guild = this.PlayerCtx.GetLBGuild();
             ulong fleetId = guild.GetGuildFleetId();
             // A guild fleet id of 0 means no fleet. The player must not refuse formation, and
             // another member must hold the navigator post.
@@ -1134,7 +1134,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.m_currentTargetObj = targetObj;
             this.m_currentMoveCmd = cmd;
 
-            double distance = ((ClientSpaceObject)this.SelfShip).CalcDistanceToTarget(this.m_currentTargetObj, true);
+            double distance = SelfShip.CalcDistanceToTarget(this.m_currentTargetObj, true);
             string distanceStr = StringFormatUtil.ConvertDistanceFloatWithUnitToString(distance);
 
             string moveCmdState = string.Empty;

@@ -257,7 +257,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         // Bar fills from start to end, e.g. start 1000, end 5000, now 3000 gives
                         // 2000/4000 = 50%.
                         uint diff = m_endTime - m_startTime;
-                        float value = SpaceCtx.GetCurrTime() > m_startTime ? (float)(SpaceCtx.GetCurrTime() - m_startTime) * 1.0f / diff : 0f;
+                        float value = SpaceCtx.GetCurrTime() > m_startTime ? (SpaceCtx.GetCurrTime() - m_startTime) * 1.0f / diff : 0f;
                         SceneProcessValueText.text = string.Format("{0:P0}", value);
                         SceneProcessBar.fillAmount = value;
                     }

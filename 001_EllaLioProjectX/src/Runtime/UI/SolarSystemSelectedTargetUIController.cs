@@ -106,7 +106,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return this.PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+                return this.PlayerCtx.GetLBGuild();
             }
         }
         private ProjectXPlayerContext PlayerCtx
@@ -850,7 +850,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // Talk and investigate depend on the ship's interaction type. A ship info that is
                 // not an ILBInSpaceShip gets neither button, and the player-ship rule below is
                 // skipped.
-                ILBInSpaceShip ilbInSpaceShip = targetItemUIInfo.ShipInfo as ILBInSpaceShip;
+                ILBInSpaceShip ilbInSpaceShip = targetItemUIInfo.ShipInfo;
                 if (ilbInSpaceShip == null)
                 {
                     UnityUtil.SetGameObjectActive(TalkToTargetButton.gameObject, false);

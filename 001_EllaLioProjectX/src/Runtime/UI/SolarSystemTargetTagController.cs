@@ -48,7 +48,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             {
                 // Allocate only when no selected tag is held. Repeated calls reuse the same item
                 // and only refresh its contents.
-                if ((UnityEngine.Object)this.m_selectedTagCtrl == (UnityEngine.Object)null)
+                if (m_selectedTagCtrl == null)
                 {
                     GameObject obj = allocTagItemFunc("SelectedTargetTag");
                     this.AttachHudItem(obj);
@@ -58,38 +58,38 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // UpdateSolarSystemConfigObjectsState, which checks only space stations and star
                 // gates.
                 this.m_selectedTagCtrl.SetBuildingCelestialHudIcon(spcaObjectType == SpaceObjectType.SpaceObjectType_SpaceStation || spcaObjectType == SpaceObjectType.SpaceObjectType_StarGate || spcaObjectType == SpaceObjectType.SpaceObjectType_Scene, "Nomal", false);
-                this.m_selectedTagCtrl.SetTargetIconStyle(spcaObjectType, false, string.Empty, string.Empty, (Sprite)null);
+                this.m_selectedTagCtrl.SetTargetIconStyle(spcaObjectType, false, string.Empty, string.Empty, null);
                 this.m_selectedTagCtrl.SetProgressBarStateByObjType(spcaObjectType);
                 this.m_selectedTagCtrl.UpdateTagInfo(distance, 1f, 1f);
                 this.m_selectedTagCtrl.SetTargetNoticeType("None");
                 this.m_selectedTagCtrl.SetTargetPvpFlagState(targetCrimeState);
                 this.m_selectedTagCtrl.SetTargetName(this.m_targetName);
             }
-            else if ((UnityEngine.Object)this.m_selectedTagCtrl != (UnityEngine.Object)null)
+            else if (m_selectedTagCtrl != null)
             {
                 // Free the item before clearing the field. The reverse order would lose the
                 // reference and leak the pooled item.
                 freeTagItemFunc.Invoke(this.m_selectedTagCtrl.gameObject);
-                this.m_selectedTagCtrl = (SolarSystemTargetSelectedTagUIController)null;
+                this.m_selectedTagCtrl = null;
             }
             // The other styles are freed whether or not this one is visible. A hidden target
             // therefore ends with no tag at all.
-            if ((UnityEngine.Object)this.m_normalTagCtrl != (UnityEngine.Object)null)
+            if (m_normalTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_normalTagCtrl.gameObject);
-                this.m_normalTagCtrl = (SolarSystemTargetNormalTagUIController)null;
+                this.m_normalTagCtrl = null;
             }
-            if ((UnityEngine.Object)this.m_normalWithNameTagCtrl != (UnityEngine.Object)null)
+            if (m_normalWithNameTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_normalWithNameTagCtrl.gameObject);
-                this.m_normalWithNameTagCtrl = (SolarSystemTargetNormalWithNameTagUIController)null;
+                this.m_normalWithNameTagCtrl = null;
             }
             // The early return only skips the last free when there is nothing to free. Any new
             // step added after it would not run when no locked tag is held.
-            if (!((UnityEngine.Object)this.m_lockedTagCtrl != (UnityEngine.Object)null))
+            if (!(m_lockedTagCtrl != null))
                 return;
             freeTagItemFunc.Invoke(this.m_lockedTagCtrl.gameObject);
-            this.m_lockedTagCtrl = (SolarSystemTargetLockedTagUIController)null;
+            this.m_lockedTagCtrl = null;
         }
 
         /// <summary>
@@ -108,36 +108,36 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.gameObject.transform.localPosition = pos;
             if (isVisible)
             {
-                if ((UnityEngine.Object)this.m_normalTagCtrl == (UnityEngine.Object)null)
+                if (m_normalTagCtrl == null)
                 {
                     GameObject obj = allocTagItemFunc("NormalTargetTag");
                     this.AttachHudItem(obj);
                     this.m_normalTagCtrl = obj.GetComponent<SolarSystemTargetNormalTagUIController>();
                 }
                 this.m_normalTagCtrl.SetBuildingCelestialHudIcon(spcaObjectType == SpaceObjectType.SpaceObjectType_SpaceStation || spcaObjectType == SpaceObjectType.SpaceObjectType_StarGate, "Nomal", false);
-                this.m_normalTagCtrl.SetTargetIconStyle(spcaObjectType, false, string.Empty, string.Empty, (Sprite)null);
+                this.m_normalTagCtrl.SetTargetIconStyle(spcaObjectType, false, string.Empty, string.Empty, null);
                 this.m_normalTagCtrl.SetTargetNoticeType("None");
                 this.m_normalTagCtrl.SetTargetPvpFlagState(targetCrimeState);
             }
-            else if ((UnityEngine.Object)this.m_normalTagCtrl != (UnityEngine.Object)null)
+            else if (m_normalTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_normalTagCtrl.gameObject);
-                this.m_normalTagCtrl = (SolarSystemTargetNormalTagUIController)null;
+                this.m_normalTagCtrl = null;
             }
-            if ((UnityEngine.Object)this.m_normalWithNameTagCtrl != (UnityEngine.Object)null)
+            if (m_normalWithNameTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_normalWithNameTagCtrl.gameObject);
-                this.m_normalWithNameTagCtrl = (SolarSystemTargetNormalWithNameTagUIController)null;
+                this.m_normalWithNameTagCtrl = null;
             }
-            if ((UnityEngine.Object)this.m_lockedTagCtrl != (UnityEngine.Object)null)
+            if (m_lockedTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_lockedTagCtrl.gameObject);
-                this.m_lockedTagCtrl = (SolarSystemTargetLockedTagUIController)null;
+                this.m_lockedTagCtrl = null;
             }
-            if (!((UnityEngine.Object)this.m_selectedTagCtrl != (UnityEngine.Object)null))
+            if (!(m_selectedTagCtrl != null))
                 return;
             freeTagItemFunc.Invoke(this.m_selectedTagCtrl.gameObject);
-            this.m_selectedTagCtrl = (SolarSystemTargetSelectedTagUIController)null;
+            this.m_selectedTagCtrl = null;
         }
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.gameObject.transform.localPosition = pos;
             if (isTargetVisible)
             {
-                if ((UnityEngine.Object)this.m_normalTagCtrl == (UnityEngine.Object)null)
+                if (m_normalTagCtrl == null)
                 {
                     GameObject obj = allocTagItemFunc("NormalTargetTag");
                     this.AttachHudItem(obj);
@@ -169,25 +169,25 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.m_normalTagCtrl.SetTargetNoticeType(targetNoticeState);
                 this.m_normalTagCtrl.SetTargetPvpFlagState(targetCrimeState);
             }
-            else if ((UnityEngine.Object)this.m_normalTagCtrl != (UnityEngine.Object)null)
+            else if (m_normalTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_normalTagCtrl.gameObject);
-                this.m_normalTagCtrl = (SolarSystemTargetNormalTagUIController)null;
+                this.m_normalTagCtrl = null;
             }
-            if ((UnityEngine.Object)this.m_normalWithNameTagCtrl != (UnityEngine.Object)null)
+            if (m_normalWithNameTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_normalWithNameTagCtrl.gameObject);
-                this.m_normalWithNameTagCtrl = (SolarSystemTargetNormalWithNameTagUIController)null;
+                this.m_normalWithNameTagCtrl = null;
             }
-            if ((UnityEngine.Object)this.m_lockedTagCtrl != (UnityEngine.Object)null)
+            if (m_lockedTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_lockedTagCtrl.gameObject);
-                this.m_lockedTagCtrl = (SolarSystemTargetLockedTagUIController)null;
+                this.m_lockedTagCtrl = null;
             }
-            if (!((UnityEngine.Object)this.m_selectedTagCtrl != (UnityEngine.Object)null))
+            if (!(m_selectedTagCtrl != null))
                 return;
             freeTagItemFunc.Invoke(this.m_selectedTagCtrl.gameObject);
-            this.m_selectedTagCtrl = (SolarSystemTargetSelectedTagUIController)null;
+            this.m_selectedTagCtrl = null;
         }
 
         /// <summary>
@@ -210,7 +210,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.gameObject.transform.localPosition = pos;
             if (isTargetVisible)
             {
-                if ((UnityEngine.Object)this.m_normalWithNameTagCtrl == (UnityEngine.Object)null)
+                if (m_normalWithNameTagCtrl == null)
                 {
                     GameObject obj = allocTagItemFunc("NormalWithNameTargetTag");
                     this.AttachHudItem(obj);
@@ -222,25 +222,25 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.m_normalWithNameTagCtrl.SetTargetPvpFlagState(targetCrimeState);
                 this.m_normalWithNameTagCtrl.SetTargetName(this.m_targetName);
             }
-            else if ((UnityEngine.Object)this.m_normalWithNameTagCtrl != (UnityEngine.Object)null)
+            else if (m_normalWithNameTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_normalWithNameTagCtrl.gameObject);
-                this.m_normalWithNameTagCtrl = (SolarSystemTargetNormalWithNameTagUIController)null;
+                this.m_normalWithNameTagCtrl = null;
             }
-            if ((UnityEngine.Object)this.m_normalTagCtrl != (UnityEngine.Object)null)
+            if (m_normalTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_normalTagCtrl.gameObject);
-                this.m_normalTagCtrl = (SolarSystemTargetNormalTagUIController)null;
+                this.m_normalTagCtrl = null;
             }
-            if ((UnityEngine.Object)this.m_lockedTagCtrl != (UnityEngine.Object)null)
+            if (m_lockedTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_lockedTagCtrl.gameObject);
-                this.m_lockedTagCtrl = (SolarSystemTargetLockedTagUIController)null;
+                this.m_lockedTagCtrl = null;
             }
-            if (!((UnityEngine.Object)this.m_selectedTagCtrl != (UnityEngine.Object)null))
+            if (!(m_selectedTagCtrl != null))
                 return;
             freeTagItemFunc.Invoke(this.m_selectedTagCtrl.gameObject);
-            this.m_selectedTagCtrl = (SolarSystemTargetSelectedTagUIController)null;
+            this.m_selectedTagCtrl = null;
         }
 
         /// <summary>
@@ -265,7 +265,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.gameObject.transform.localPosition = pos;
             if (isTargetVisible)
             {
-                if ((UnityEngine.Object)this.m_selectedTagCtrl == (UnityEngine.Object)null)
+                if (m_selectedTagCtrl == null)
                 {
                     GameObject obj = allocTagItemFunc("SelectedTargetTag");
                     this.AttachHudItem(obj);
@@ -278,25 +278,25 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.m_selectedTagCtrl.SetTargetPvpFlagState(targetCrimeState);
                 this.m_selectedTagCtrl.SetTargetName(this.m_targetName);
             }
-            else if ((UnityEngine.Object)this.m_selectedTagCtrl != (UnityEngine.Object)null)
+            else if (m_selectedTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_selectedTagCtrl.gameObject);
-                this.m_selectedTagCtrl = (SolarSystemTargetSelectedTagUIController)null;
+                this.m_selectedTagCtrl = null;
             }
-            if ((UnityEngine.Object)this.m_normalTagCtrl != (UnityEngine.Object)null)
+            if (m_normalTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_normalTagCtrl.gameObject);
-                this.m_normalTagCtrl = (SolarSystemTargetNormalTagUIController)null;
+                this.m_normalTagCtrl = null;
             }
-            if ((UnityEngine.Object)this.m_normalWithNameTagCtrl != (UnityEngine.Object)null)
+            if (m_normalWithNameTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_normalWithNameTagCtrl.gameObject);
-                this.m_normalWithNameTagCtrl = (SolarSystemTargetNormalWithNameTagUIController)null;
+                this.m_normalWithNameTagCtrl = null;
             }
-            if (!((UnityEngine.Object)this.m_lockedTagCtrl != (UnityEngine.Object)null))
+            if (!(m_lockedTagCtrl != null))
                 return;
             freeTagItemFunc.Invoke(this.m_lockedTagCtrl.gameObject);
-            this.m_lockedTagCtrl = (SolarSystemTargetLockedTagUIController)null;
+            this.m_lockedTagCtrl = null;
         }
 
         /// <summary>
@@ -322,7 +322,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.gameObject.transform.localPosition = pos;
             if (isTargetVisible)
             {
-                if ((UnityEngine.Object)this.m_lockedTagCtrl == (UnityEngine.Object)null)
+                if (m_lockedTagCtrl == null)
                 {
                     GameObject obj = allocTagItemFunc("LockedTargetTag");
                     this.AttachHudItem(obj);
@@ -335,25 +335,25 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.m_lockedTagCtrl.SetTargetPvpFlagState(targetCrimeState);
                 this.m_lockedTagCtrl.SetTargetName(this.m_targetName);
             }
-            else if ((UnityEngine.Object)this.m_lockedTagCtrl != (UnityEngine.Object)null)
+            else if (m_lockedTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_lockedTagCtrl.gameObject);
-                this.m_lockedTagCtrl = (SolarSystemTargetLockedTagUIController)null;
+                this.m_lockedTagCtrl = null;
             }
-            if ((UnityEngine.Object)this.m_normalTagCtrl != (UnityEngine.Object)null)
+            if (m_normalTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_normalTagCtrl.gameObject);
-                this.m_normalTagCtrl = (SolarSystemTargetNormalTagUIController)null;
+                this.m_normalTagCtrl = null;
             }
-            if ((UnityEngine.Object)this.m_normalWithNameTagCtrl != (UnityEngine.Object)null)
+            if (m_normalWithNameTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_normalWithNameTagCtrl.gameObject);
-                this.m_normalWithNameTagCtrl = (SolarSystemTargetNormalWithNameTagUIController)null;
+                this.m_normalWithNameTagCtrl = null;
             }
-            if (!((UnityEngine.Object)this.m_selectedTagCtrl != (UnityEngine.Object)null))
+            if (!(m_selectedTagCtrl != null))
                 return;
             freeTagItemFunc.Invoke(this.m_selectedTagCtrl.gameObject);
-            this.m_selectedTagCtrl = (SolarSystemTargetSelectedTagUIController)null;
+            this.m_selectedTagCtrl = null;
         }
 
         /// <summary>
@@ -362,32 +362,32 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         public void Release(Action<GameObject> freeTagItemFunc)
         {
-            if ((UnityEngine.Object)this.m_normalTagCtrl != (UnityEngine.Object)null)
+            if (m_normalTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_normalTagCtrl.gameObject);
-                this.m_normalTagCtrl = (SolarSystemTargetNormalTagUIController)null;
+                this.m_normalTagCtrl = null;
             }
-            if ((UnityEngine.Object)this.m_normalWithNameTagCtrl != (UnityEngine.Object)null)
+            if (m_normalWithNameTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_normalWithNameTagCtrl.gameObject);
-                this.m_normalWithNameTagCtrl = (SolarSystemTargetNormalWithNameTagUIController)null;
+                this.m_normalWithNameTagCtrl = null;
             }
-            if ((UnityEngine.Object)this.m_selectedTagCtrl != (UnityEngine.Object)null)
+            if (m_selectedTagCtrl != null)
             {
                 freeTagItemFunc.Invoke(this.m_selectedTagCtrl.gameObject);
-                this.m_selectedTagCtrl = (SolarSystemTargetSelectedTagUIController)null;
+                this.m_selectedTagCtrl = null;
             }
-            if (!((UnityEngine.Object)this.m_lockedTagCtrl != (UnityEngine.Object)null))
+            if (!(m_lockedTagCtrl != null))
                 return;
             freeTagItemFunc.Invoke(this.m_lockedTagCtrl.gameObject);
-            this.m_lockedTagCtrl = (SolarSystemTargetLockedTagUIController)null;
+            this.m_lockedTagCtrl = null;
         }
 
         private void AttachHudItem(GameObject obj)
         {
             // worldPositionStays is false so the item keeps its prefab-local layout under this tag
             // rather than keeping its world position.
-            obj.transform.SetParent((Transform)this.transform, false);
+            obj.transform.SetParent(transform, false);
         }
 
         public string TargetName

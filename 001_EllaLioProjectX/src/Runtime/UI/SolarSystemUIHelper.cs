@@ -196,7 +196,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (target == null)
                 return "None";
 
-            var lbGuild = (LogicBlockGuildClient)PlayerCtx.GetLBGuild();
+            var lbGuild = PlayerCtx.GetLBGuild();
             // Fleet markers apply only when the player has both a guild and a guild fleet, meaning
             // both ids are above zero.
             if (lbGuild.GetGuildId() > 0 && lbGuild.GetGuildFleetId() > 0)

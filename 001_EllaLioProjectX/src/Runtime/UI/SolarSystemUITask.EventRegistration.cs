@@ -140,18 +140,18 @@ namespace EllaLio.ProjectX.Runtime.UI
 
 		private void RegisterQuestEvent()
 		{
-			(PlayerCtx.GetLBQuest() as LogicBlockQuestClient).EventOnQuestWaitForAcceptListRemove += OnQuestWaitForAcceptListRemove;
-			(PlayerCtx.GetLBQuest() as LogicBlockQuestClient).EventOnQuestWaitForAcceptListAdd += OnQuestWaitForAcceptListAdd;
-			(PlayerCtx.GetLBQuest() as LogicBlockQuestClient).EventOnQuestAccept += OnQuestAccept;
-			(PlayerCtx.GetLBQuest() as LogicBlockQuestClient).EventOnQuestCancel += OnQuestCancel;
+			PlayerCtx.GetLBQuest().EventOnQuestWaitForAcceptListRemove += OnQuestWaitForAcceptListRemove;
+			PlayerCtx.GetLBQuest().EventOnQuestWaitForAcceptListAdd += OnQuestWaitForAcceptListAdd;
+			PlayerCtx.GetLBQuest().EventOnQuestAccept += OnQuestAccept;
+			PlayerCtx.GetLBQuest().EventOnQuestCancel += OnQuestCancel;
 		}
 
 		private void UnRegisterQuestEvent()
 		{
-			(PlayerCtx.GetLBQuest() as LogicBlockQuestClient).EventOnQuestWaitForAcceptListRemove -= OnQuestWaitForAcceptListRemove;
-			(PlayerCtx.GetLBQuest() as LogicBlockQuestClient).EventOnQuestWaitForAcceptListAdd -= OnQuestWaitForAcceptListAdd;
-			(PlayerCtx.GetLBQuest() as LogicBlockQuestClient).EventOnQuestAccept -= OnQuestAccept;
-			(PlayerCtx.GetLBQuest() as LogicBlockQuestClient).EventOnQuestCancel -= OnQuestCancel;
+			PlayerCtx.GetLBQuest().EventOnQuestWaitForAcceptListRemove -= OnQuestWaitForAcceptListRemove;
+			PlayerCtx.GetLBQuest().EventOnQuestWaitForAcceptListAdd -= OnQuestWaitForAcceptListAdd;
+			PlayerCtx.GetLBQuest().EventOnQuestAccept -= OnQuestAccept;
+			PlayerCtx.GetLBQuest().EventOnQuestCancel -= OnQuestCancel;
 		}
 
 		private void RegisterRescueEvent()

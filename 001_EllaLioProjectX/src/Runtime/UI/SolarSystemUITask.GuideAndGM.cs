@@ -239,7 +239,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     continue;
                 }
                 SignalType signalType = PlayerCtx.GetLBSpaceSignal().MapEquipTypeToSignalType(equipInfo.GetStaticWeaponEquipInfo().GetEquipType());
-                if ((int)signalType == 0)
+                if (signalType == 0)
                 {
                     continue;
                 }

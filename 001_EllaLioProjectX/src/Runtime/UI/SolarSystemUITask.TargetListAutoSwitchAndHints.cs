@@ -144,9 +144,9 @@ namespace EllaLio.ProjectX.Runtime.UI
                 uint elapsedMs = m_currTickTime - m_lastTickTime;
                 // Clamped at 0, so a long gap between ticks cannot push a timer negative. The
                 // toggle state then reads plainly as off.
-                m_noFriendlyTargetListToggleShinkRemainingTime = Math.Max((float) 0f, (float) (m_noFriendlyTargetListToggleShinkRemainingTime - (((float) elapsedMs) / 1000f)));
-                m_friendlyTargetListToggleShinkRemainingTime = Math.Max((float) 0f, (float) (m_friendlyTargetListToggleShinkRemainingTime - (((float) elapsedMs) / 1000f)));
-                m_buildongsAndDropBoxTargetListToggleShinkRemainingTime = Math.Max((float) 0f, (float) (m_buildongsAndDropBoxTargetListToggleShinkRemainingTime - (((float) elapsedMs) / 1000f)));
+                m_noFriendlyTargetListToggleShinkRemainingTime = Math.Max((float) 0f, (float) (m_noFriendlyTargetListToggleShinkRemainingTime - (elapsedMs / 1000f)));
+                m_friendlyTargetListToggleShinkRemainingTime = Math.Max((float) 0f, (float) (m_friendlyTargetListToggleShinkRemainingTime - (elapsedMs / 1000f)));
+                m_buildongsAndDropBoxTargetListToggleShinkRemainingTime = Math.Max((float) 0f, (float) (m_buildongsAndDropBoxTargetListToggleShinkRemainingTime - (elapsedMs / 1000f)));
                 m_mainCtrl.CurrentSolarSystemTargetListUICtrl.SetNoFriendlyToggleShinkState(m_noFriendlyTargetListToggleShinkRemainingTime > 0f);
                 m_mainCtrl.CurrentSolarSystemTargetListUICtrl.SetFriendlyToggleShinkState(m_friendlyTargetListToggleShinkRemainingTime > 0f);
                 m_mainCtrl.CurrentSolarSystemTargetListUICtrl.SetBuildingsAndDropBoxToggleShinkState(m_buildongsAndDropBoxTargetListToggleShinkRemainingTime > 0f);

@@ -194,7 +194,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
 		public void PlayAutoAmmoReloadEffect(ItemInfo ammoReloadInfo)
 		{
-			this.AutoAddAmmoText.SetNumber((long)ammoReloadInfo.m_count, null, FrequentChangeText.PreMark.Plus);
+			this.AutoAddAmmoText.SetNumber(ammoReloadInfo.m_count, null, FrequentChangeText.PreMark.Plus);
 			this.AutoAddAmmoCtrl.SetToUIStateExtra("AutoAddAmmo", false, true, null);
 		}
 
@@ -229,7 +229,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 			this.CDProgressBar.fillAmount = remainTime / totalCDTime;
 			// Times are in milliseconds and rounded up to whole seconds, so 1200 ms shows 2 and 1
 			// ms shows 1.
-			this.LaunchCDText.SetNumber((long)Mathf.CeilToInt(remainTime * 0.001f), null, FrequentChangeText.PreMark.None);
+			this.LaunchCDText.SetNumber(Mathf.CeilToInt(remainTime * 0.001f), null, FrequentChangeText.PreMark.None);
 		}
 
 		public void SetReloadProgress(float totalReloadTime, float remainTime)

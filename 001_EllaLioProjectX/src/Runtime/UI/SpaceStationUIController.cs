@@ -266,7 +266,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 			}
 			else
 			{
-				var buildingTagGo = GameObject.Instantiate(this.m_buildingTagInstance) as GameObject;
+				var buildingTagGo = GameObject.Instantiate(this.m_buildingTagInstance);
 				buildingTagGo.SetActive(true);
 				buildingTagGo.transform.SetParent(this.BuildingTagDummy.transform, false);
 				buildingTagCtrl = buildingTagGo.GetComponent<SpaceStationBuildingTagController>();
@@ -635,7 +635,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 		private void InitRecommendWeaponOrChipItemInfoUIController(GameObject dummy)
 		{
 			var prefab = this.GetAssetInContainer<GameObject>("RecommenItemInfoPrefab");
-			var go = UnityEngine.Object.Instantiate(prefab) as GameObject;
+			var go = UnityEngine.Object.Instantiate(prefab);
 			go.transform.SetParent(dummy.transform, false);
 			PrefabControllerCreater.CreateAllControllers(go);
 			var ctrl = go.GetComponent<RecommendWeaponOrChipItemInfoUIController>();

@@ -268,10 +268,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 		}
 
 		private void RegisterQuestEvent() {
-			((LogicBlockQuestClient)PlayerCtx.GetLBQuest()).EventOnQuestWaitForAcceptListRemove += OnQuestWaitForAcceptListRemove;
-			((LogicBlockQuestClient)PlayerCtx.GetLBQuest()).EventOnQuestWaitForAcceptListAdd += OnQuestWaitForAcceptListAdd;
-			((LogicBlockQuestClient)PlayerCtx.GetLBQuest()).EventOnQuestAccept += OnQuestAccept;
-			((LogicBlockQuestClient)PlayerCtx.GetLBQuest()).EventOnQuestCancel += OnQuestCancel;
+			PlayerCtx.GetLBQuest().EventOnQuestWaitForAcceptListRemove += OnQuestWaitForAcceptListRemove;
+			PlayerCtx.GetLBQuest().EventOnQuestWaitForAcceptListAdd += OnQuestWaitForAcceptListAdd;
+			PlayerCtx.GetLBQuest().EventOnQuestAccept += OnQuestAccept;
+			PlayerCtx.GetLBQuest().EventOnQuestCancel += OnQuestCancel;
 			PlayerCtx.EventOnQuestCompleteConfirmAck += OnQuestCompletConfirmAck;
 			PlayerCtx.EventOnChapterQuestCutsceneStartNtf += OnChapterQuestCutsceneStartNtf;
 			PlayerCtx.EventOnChapterQuestCutsceneEnd += OnChapterQuestCutsceneEnd;
@@ -279,10 +279,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 
 		private void UnRegisterQuestEvent() {
 			if (PlayerCtx != null) {
-				((LogicBlockQuestClient)PlayerCtx.GetLBQuest()).EventOnQuestWaitForAcceptListRemove -= OnQuestWaitForAcceptListRemove;
-				((LogicBlockQuestClient)PlayerCtx.GetLBQuest()).EventOnQuestWaitForAcceptListAdd -= OnQuestWaitForAcceptListAdd;
-				((LogicBlockQuestClient)PlayerCtx.GetLBQuest()).EventOnQuestAccept -= OnQuestAccept;
-				((LogicBlockQuestClient)PlayerCtx.GetLBQuest()).EventOnQuestCancel -= OnQuestCancel;
+				PlayerCtx.GetLBQuest().EventOnQuestWaitForAcceptListRemove -= OnQuestWaitForAcceptListRemove;
+				PlayerCtx.GetLBQuest().EventOnQuestWaitForAcceptListAdd -= OnQuestWaitForAcceptListAdd;
+				PlayerCtx.GetLBQuest().EventOnQuestAccept -= OnQuestAccept;
+				PlayerCtx.GetLBQuest().EventOnQuestCancel -= OnQuestCancel;
 				PlayerCtx.EventOnQuestCompleteConfirmAck -= OnQuestCompletConfirmAck;
 				PlayerCtx.EventOnChapterQuestCutsceneStartNtf -= OnChapterQuestCutsceneStartNtf;
 				PlayerCtx.EventOnChapterQuestCutsceneEnd -= OnChapterQuestCutsceneEnd;

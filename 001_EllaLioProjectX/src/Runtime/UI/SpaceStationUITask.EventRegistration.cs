@@ -436,7 +436,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         void RequestGuildCompensationList(Action onEnd)
         {
             var playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            var lbGuild = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+            var lbGuild = playerCtx.GetLBGuild();
             var selfGuild = lbGuild.GetSelfGuild();
             if (selfGuild != null)
             {

@@ -273,12 +273,12 @@ namespace EllaLio.ProjectX.Runtime.UI {
 
         private void OnGuildFlagShipOptLogButtonClick()
         {
-            var logicBlockGuildClient = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+            var logicBlockGuildClient = PlayerCtx.GetLBGuild();
             List<GuildFlagShipOptLogInfo> guildFlagShipOptLogInfoList = logicBlockGuildClient.GetGuildFlagShipOptLogInfoList();
             // The newest known log sequence id is taken from the first entry and sent with the
             // request, so the server can work from it. A null or empty local list sends 0.
-            uint seqId = (uint)(guildFlagShipOptLogInfoList == null || guildFlagShipOptLogInfoList.Count == 0 ? 0 :
-                guildFlagShipOptLogInfoList[0].m_seqId);
+            uint seqId = guildFlagShipOptLogInfoList == null || guildFlagShipOptLogInfoList.Count == 0 ? 0 :
+                guildFlagShipOptLogInfoList[0].m_seqId;
             var task = new GuildFlagShipOptLogUITask.GuildFlagShipOptLogInfoReqNetWorkTask(seqId);
             task.EventOnStop += (returnTask) =>
             {
@@ -300,7 +300,7 @@ namespace EllaLio.ProjectX.Runtime.UI {
                     return;
                 }
 
-                var guildClient = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+                var guildClient = PlayerCtx.GetLBGuild();
                     List<GuildFlagShipOptLogInfo> optLogList = guildClient.GetGuildFlagShipOptLogInfoList();
                 // The list is read again here because the reply handler has refreshed it since the
                 // request was built. An empty result shows a tip instead of opening an empty log

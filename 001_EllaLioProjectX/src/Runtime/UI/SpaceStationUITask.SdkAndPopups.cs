@@ -232,7 +232,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                var lb = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+                var lb = PlayerCtx.GetLBGuild();
 
                 return lb;
             }

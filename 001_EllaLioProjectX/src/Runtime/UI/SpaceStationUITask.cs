@@ -249,7 +249,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             onAssetLoaded = () =>
             {
                 loadedAssetCount++;
-                UpdateLoadingProcessValue((float)loadedAssetCount / (float)reserveAssetTotalCount, enterType);
+                UpdateLoadingProcessValue(loadedAssetCount / (float)reserveAssetTotalCount, enterType);
             };
             // Subscribing before the unload starts means assets loaded during the unload callback
             // are counted as well.

@@ -68,7 +68,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 			GameObject assetInContainer = GetAssetInContainer<GameObject>("CommonItemUIPrefab");
 			// The shared item icon is instantiated once under the dummy and reused for every
 			// reward shown in this row.
-			if ((UnityEngine.Object)assetInContainer != (UnityEngine.Object)null)
+			if (assetInContainer != null)
 			{
 				GameObject gameObject = UnityEngine.Object.Instantiate(assetInContainer);
 				gameObject.transform.SetParent(ItemDummyRoot, false);

@@ -177,7 +177,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Fill is the remaining share of the cooldown: 30000 of 60000 ms gives 0.5, so the bar
             // empties as time runs down. Image clamps fillAmount to 0..1, so totalMs 0 does not
             // overfill it.
-            image.fillAmount = countDownMs == 0 ? 0f : (float)countDownMs / (float)totalMs;
+            image.fillAmount = countDownMs == 0 ? 0f : countDownMs / (float)totalMs;
         }
 
         public void HidePVPScanProbe()
@@ -225,7 +225,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_pvpScanProbeRecoverTimeText.text = string.Format("{0:D2}:{1:D2}:{2:D2}", time.Hours, time.Minutes, time.Seconds);
             }
             Image image = hasProbe ? m_pvpCDImageProgressBar : m_pvpNoneCDImageProgressBar;
-            image.fillAmount = countDownMs == 0 ? 0f : (float)countDownMs / (float)totalMs;
+            image.fillAmount = countDownMs == 0 ? 0f : countDownMs / (float)totalMs;
         }
 
         public void HideManualScanProbe()
@@ -272,7 +272,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_manualSignalProbeRecoverTimeText.text = string.Format("{0:D2}:{1:D2}:{2:D2}", time.Hours, time.Minutes, time.Seconds);
             }
             Image image = hasProbe ? m_manualSignalCDImageProgressBar : m_manualSignalNoneCDImageProgressBar;
-            image.fillAmount = countDownMs == 0 ? 0f : (float)countDownMs / (float)totalMs;
+            image.fillAmount = countDownMs == 0 ? 0f : countDownMs / (float)totalMs;
         }
 
         /// <summary>
@@ -327,7 +327,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 m_guildSentrySignalProbeRecoverTimeText.text = string.Format("{0:D2}:{1:D2}:{2:D2}", time.Hours, time.Minutes, time.Seconds);
             }
             // Same remaining-share fill as the other probes, on a single bar.
-            m_guildSentrySignalProbeProgressBar.fillAmount = (float)countDownMs / (float)totalMs;
+            m_guildSentrySignalProbeProgressBar.fillAmount = countDownMs / (float)totalMs;
         }
     }
 }

@@ -231,13 +231,13 @@ namespace EllaLio.ProjectX.Runtime.UI
           float fadeInTimeLength = 0.0f,
           Action<bool> onEnd = null)
         {
-            UIIntentCustom uiIntentCustom = new UIIntentCustom("StarMapForGuildUITask", (string)null);
+            UIIntentCustom uiIntentCustom = new UIIntentCustom("StarMapForGuildUITask", null);
             uiIntentCustom.SetParam("SolarSytemId", (object)solarSystemId);
             uiIntentCustom.SetParam("ForceUseDefaultSolarSystem", (object)forceUseDefaultSolarSystem);
             uiIntentCustom.SetParam("FadeInEffectTime", (object)fadeInTimeLength);
             uiIntentCustom.SetParam("UseDefaultBuildingToggle", (object)true);
 #pragma warning disable CS0612
-            UIManager.Instance.StartUITaskWithPrepare((UIIntent)uiIntentCustom, new Action<bool>(ret =>
+            UIManager.Instance.StartUITaskWithPrepare(uiIntentCustom, new Action<bool>(ret =>
           {
               if (ret || onEnd == null)
                   return;
@@ -263,7 +263,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Guild-wide data (occupied systems, loss reports, base info) must arrive before the
             // system id can be resolved, because the fallback reads the occupied system list.
-            this.PreapreForGuildMessage((Action<bool>)(res =>
+            this.PreapreForGuildMessage(res =>
             {
                 if (!res)
                 {
@@ -289,7 +289,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     uicustomIntent.SetParam("SolarSytemId", (object)systemIdForGuildSolarSystem);
                     this.PrepareForEnterSolarSystem(systemIdForGuildSolarSystem, onPrepareEnd);
                 }
-            }));
+            });
         }
 
         /// <summary>
@@ -304,21 +304,21 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.m_isSuccessRequestGuildBaseInfo = new bool?();
             this.m_isSuccessRequestGuildOccupiedSolarSystemInfo = new bool?();
             this.m_isSuccessRequestGuildSolarSystemLostReportList = new bool?();
-            GuildUIHelper.SendGuildOccupiedSolarSystemInfoReq((Action<bool>)(res =>
+            GuildUIHelper.SendGuildOccupiedSolarSystemInfoReq(res =>
             {
                 this.m_isSuccessRequestGuildOccupiedSolarSystemInfo = new bool?(res);
                 this.OnPrepareForGuildMessageTaskReqEnd(onEndAction);
-            }));
-            this.SendSolarSystemLostReportListReq((Action<bool>)(result =>
+            });
+            this.SendSolarSystemLostReportListReq(result =>
             {
                 this.m_isSuccessRequestGuildSolarSystemLostReportList = new bool?(result);
                 this.OnPrepareForGuildMessageTaskReqEnd(onEndAction);
-            }));
-            this.SendGuildBaseInfoReq((Action<bool>)(result =>
+            });
+            this.SendGuildBaseInfoReq(result =>
             {
                 this.m_isSuccessRequestGuildBaseInfo = new bool?(result);
                 this.OnPrepareForGuildMessageTaskReqEnd(onEndAction);
-            }));
+            });
         }
 
         /// <summary>
@@ -329,31 +329,31 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             this.m_isSuccessRequestGuildSolarSystemInfo = new bool?();
             this.m_isSuccessRequestGuildActionInfo = new bool?();
-            GuildUIHelper.SendGuildSolarSystemInfoReq(solarSystemId, (Action<bool>)(res =>
+            GuildUIHelper.SendGuildSolarSystemInfoReq(solarSystemId, res =>
             {
                 this.m_isSuccessRequestGuildSolarSystemInfo = new bool?(res);
                 this.OnPrepareForStartTaskReqEnd(onEnd);
-            }), true);
-            this.SendGuildActionInfoReq((Action<bool>)(result =>
+            }, true);
+            this.SendGuildActionInfoReq(result =>
             {
                 this.m_isSuccessRequestGuildActionInfo = new bool?(result);
                 this.OnPrepareForStartTaskReqEnd(onEnd);
-            }));
+            });
         }
 
         private void SendGuildActionInfoReq(Action<bool> onEnd)
         {
-            GuildActionUITask.RequestGuildActionInfo((Action<bool>)(result =>
+            GuildActionUITask.RequestGuildActionInfo(result =>
             {
                 if (onEnd == null)
                     return;
                 onEnd(result);
-            }), true);
+            }, true);
         }
 
         private void SendGuildBaseInfoReq(Action<bool> onEnd)
         {
-            LogicBlockGuildClient lbGuild = (LogicBlockGuildClient)this.PlayerContext.GetLBGuild();
+            LogicBlockGuildClient lbGuild = this.PlayerContext.GetLBGuild();
             // With no guild of its own there is nothing to request, so this counts as success and
             // the prepare join is not held back.
             if (lbGuild.GetSelfGuild() == null)
@@ -363,18 +363,18 @@ namespace EllaLio.ProjectX.Runtime.UI
                 onEnd(true);
             }
             else
-                GuildManagerUITask.SendGuildBaseInfoReq(lbGuild.GetSelfGuild().GuildId, (Action<bool>)(result =>
+                GuildManagerUITask.SendGuildBaseInfoReq(lbGuild.GetSelfGuild().GuildId, result =>
                 {
                     if (onEnd == null)
                         return;
                     onEnd(result);
-                }));
+                });
         }
 
         private void SendSolarSystemLostReportListReq(Action<bool> onEnd)
         {
             SolarSystemLostReportListGetReqNetTask lostReportListGetReqNetTask = new SolarSystemLostReportListGetReqNetTask();
-            lostReportListGetReqNetTask.EventOnStop += (Action<EllaLio.ZendaNex.Runtime.TaskNs.Task>)(task =>
+            lostReportListGetReqNetTask.EventOnStop += task =>
             {
                 SolarSystemLostReportListGetReqNetTask reportListGetReqNetTask = task as SolarSystemLostReportListGetReqNetTask;
                 // A missing task or a network error counts as failure. A nonzero server result
@@ -397,8 +397,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                         return;
                     onEnd(false);
                 }
-            });
-            lostReportListGetReqNetTask.Start((object)null, (System.Action<bool>)null);
+            };
+            lostReportListGetReqNetTask.Start(null, null);
         }
 
         /// <summary>
@@ -530,7 +530,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Camera offset and rotation are cleared so a newly entered system starts from the
             // drawing config defaults in UpdateThreeDScene.
-            this.m_solarSystemInfo = (GDBSolarSystemInfo)null;
+            this.m_solarSystemInfo = null;
             this.m_solarSystemId = 0;
             this.m_cameraOffset = new float?();
             this.m_cameraRotation = new Vector2?();
@@ -549,10 +549,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 if (systemTemplateInfo != null)
                 {
                     ConfigDataGEOtherResPathDataInfo resPathDataInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataGEOtherResPathDataInfo(systemTemplateInfo.SkyBoxResID);
-                    this.m_currSolarSystemSkyBoxResPath = resPathDataInfo != null ? resPathDataInfo.ResPath : (string)null;
+                    this.m_currSolarSystemSkyBoxResPath = resPathDataInfo != null ? resPathDataInfo.ResPath : null;
                 }
             }
-            LogicBlockGuildClient lbGuild = (LogicBlockGuildClient)this.PlayerContext.GetLBGuild();
+            LogicBlockGuildClient lbGuild = this.PlayerContext.GetLBGuild();
             // Read from the guild logic block, filled earlier by SendGuildSolarSystemInfoReq
             // during prepare.
             this.m_guildSolarSystemInfo = lbGuild.GetGuildSolarSystemInfo(this.m_solarSystemId);
@@ -589,7 +589,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void UpdateDataCacheForBuildings()
         {
             this.UpdateGuildBuildingList();
-            GuildClient selfGuild = ((LogicBlockGuildClient)this.PlayerContext.GetLBGuild()).GetSelfGuild();
+            GuildClient selfGuild = this.PlayerContext.GetLBGuild().GetSelfGuild();
             // The guild building tab is usable when the player's own guild holds the system, or
             // when a player guild holds it and has at least one deployed guild building.
             // Everything else, including any NPC-held system, forces the control-hub tab.
@@ -716,26 +716,26 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (this.m_solarSystemInfo == null)
             {
                 ++this.m_loadingDynamicResCorutineCount;
-                this.PlayerContext.GDBDataLoader.GetGDBSolarSystemInfoAsync(this.m_solarSystemId, (Action<GDBSolarSystemInfo>)(ssInfo =>
+                this.PlayerContext.GDBDataLoader.GetGDBSolarSystemInfoAsync(this.m_solarSystemId, ssInfo =>
               {
                   this.m_solarSystemInfo = ssInfo;
                   ConfigDataGESolarSystemTemplateInfo systemTemplateInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataGESolarSystemTemplateInfo(this.m_solarSystemInfo.TemplateId);
                   if (systemTemplateInfo != null)
                   {
                       ConfigDataGEOtherResPathDataInfo resPathDataInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataGEOtherResPathDataInfo(systemTemplateInfo.SkyBoxResID);
-                      this.m_currSolarSystemSkyBoxResPath = resPathDataInfo != null ? resPathDataInfo.ResPath : (string)null;
+                      this.m_currSolarSystemSkyBoxResPath = resPathDataInfo != null ? resPathDataInfo.ResPath : null;
                   }
                   // A system without a skybox path still lowers the counter, so resource loading
                   // is not left waiting.
                   if (!string.IsNullOrEmpty(this.m_currSolarSystemSkyBoxResPath))
-                      ResourceManager.Instance.StartLoadAssetsCorutine((HashSet<string>)new HashSet<string>()
+                      ResourceManager.Instance.StartLoadAssetsCorutine(new HashSet<string>()
                       {
               this.m_currSolarSystemSkyBoxResPath
-                      }, this.m_dynamicResCacheDict, (Action)(() =>
+                      }, this.m_dynamicResCacheDict, () =>
                         {
                             --this.m_loadingDynamicResCorutineCount;
                             this.OnLoadDynamicResCompleted();
-                        }), false);
+                        }, false);
                   else
                   {
                       --this.m_loadingDynamicResCorutineCount;
@@ -744,7 +744,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                   // The base loader runs only after m_solarSystemInfo is set, so
                   // CollectAllDynamicResForLoad can read its culture and the skybox path.
                   base.StartLoadDynamicRes();
-              }));
+              });
             }
             else
                 base.StartLoadDynamicRes();
@@ -861,7 +861,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.m_switchGuildSolarSystemPanelUIController = this.m_uiCtrlArray[4] as SwitchGuildSolarSystemPanelUIController;
                 this.m_guildBuildingHudUIController = this.m_uiCtrlArray[5] as GuildBuildingHudUIController;
             }
-            if ((UnityEngine.Object)this.m_starMapForGuildUIController != (UnityEngine.Object)null)
+            if (m_starMapForGuildUIController != null)
             {
                 this.m_starMapForGuildUIController.SetButtonClickListener("BuildingOperateErrorConfirmButton", new Action<UIControllerBase>(this.OnBuildingOperateErrorConfirmButtonClick));
                 this.m_starMapForGuildUIController.SetButtonClickListener("StartBuildingBattleConfirmButton", new Action<UIControllerBase>(this.OnStartBuildingBattleConfirmButtonClick));
@@ -873,12 +873,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.m_starMapForGuildUIController.SetButtonClickListener("OccupyWarButton", new Action<UIControllerBase>(this.OnOccupyWarButtonClick));
                 this.m_starMapForGuildUIController.SetButtonClickListener("GuildTradeMoneyAddButton", new Action<UIControllerBase>(this.OnGuildTradeMoneyAddButton));
             }
-            if ((UnityEngine.Object)this.m_starMapSolarSystemInfoPanelUIController != (UnityEngine.Object)null)
+            if (m_starMapSolarSystemInfoPanelUIController != null)
             {
                 this.m_starMapSolarSystemInfoPanelUIController.SetButtonClickListener("SolarSystemDetailInfoPanelBgButton", new Action<UIControllerBase>(this.OnSolarSystemDetailInfoPanelBgButtonClick));
                 this.m_starMapSolarSystemInfoPanelUIController.SetButtonClickListener("SolarSystemInfoDetailInfoButton", new Action<UIControllerBase>(this.OnSolarSystemInfoDetailInfoButtonClick));
             }
-            if (!((UnityEngine.Object)this.m_starMapForGuildBuildingInfoUIController != (UnityEngine.Object)null))
+            if (!(m_starMapForGuildBuildingInfoUIController != null))
                 return;
             this.m_starMapForGuildBuildingInfoUIController.SetButtonClickListener("BuildingInfoBgButton", new Action<UIControllerBase>(this.OnBuildingInfoBgButtonClick));
         }
@@ -935,7 +935,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         // The threshold of about 0.01 seconds treats tiny fade lengths as no fade.
                         // ClearFadeInEffectMask resets the length to 0 after the first play, so
                         // resumes do not fade again.
-                        if ((double)this.m_fadeInTimeLength > 0.00999999977648258)
+                        if (m_fadeInTimeLength > 0.00999999977648258)
                             this.PlayFadeInEffect();
                         this.m_starMapSolarSystemInfoPanelUIController.UpdateGuildSolarSystemInfo(this.m_solarSystemInfo, this.m_guildSolarSystemInfo, this.m_dynamicResCacheDict);
                         this.UpdateBuilding();
@@ -961,7 +961,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // refreshes.
             if (!this.m_currPipeLineCtx.m_isInitPipeLine && !this.m_currPipeLineCtx.m_isTaskResume)
                 return;
-            UserGuideUITask.ExecuteUserGuideTriggerPoint((UITaskBase)this, UserGuideTriggerPoint.UserGuideTriggerPoint_EnterGuildSolarSystemUI, new object[0]);
+            UserGuideUITask.ExecuteUserGuideTriggerPoint(this, UserGuideTriggerPoint.UserGuideTriggerPoint_EnterGuildSolarSystemUI, new object[0]);
         }
 
         private void UpdateThreeDScene()
@@ -971,7 +971,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // same view.
             float cameraOffset = !this.m_cameraOffset.HasValue ? this.m_threeDStarMapCtrl.m_drawingConfig.m_defaultCameraOffset : this.m_cameraOffset.Value;
             Vector2 cameraRotation = this.m_cameraRotation.HasValue ? this.m_cameraRotation.Value : new Vector2(this.m_threeDStarMapCtrl.m_drawingConfig.m_defaultCameraPlatformRotateAngleForAxisX, this.m_threeDStarMapCtrl.m_drawingConfig.m_defaultCameraPlatformRotateAngleForAxisY);
-            UnityEngine.Object skyBoxResObj = (UnityEngine.Object)null;
+            UnityEngine.Object skyBoxResObj = null;
             // The key is built the same way as in CollectAllDynamicResForLoad. If the skybox was
             // not loaded, the lookup misses and a null material is passed.
             this.m_dynamicResCacheDict.TryGetValue(CommonLogicUtil.GetOtherArtResFullPath("Assets/GameProject/RuntimeAssets/", this.m_currSolarSystemSkyBoxResPath), out skyBoxResObj);
@@ -982,7 +982,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void UpdateOccupyWarButtonSubscriptText()
         {
-            this.m_starMapForGuildUIController.SetOccupyWarButtonSubscriptText((string)null);
+            this.m_starMapForGuildUIController.SetOccupyWarButtonSubscriptText(null);
         }
 
         private void PlayNewArriveEffect()
@@ -1050,7 +1050,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             this.m_starMapForGuildBuildingPanelUIController.SetBuildingItemSelect(this.m_buildingItemSelectIndex, this.m_guildSolarSystemInfo, this.m_dynamicResCacheDict);
             if (this.m_buildingItemSelectIndex == -1)
             {
-                this.m_currLookAtTarget3DObj = (GameObject)null;
+                this.m_currLookAtTarget3DObj = null;
                 this.m_currLookAtTargetPos = new Vector3?();
                 this.m_currLookAtTargetIndex = -1;
                 this.RestoreThreeDStarMapCamera();
@@ -1065,10 +1065,10 @@ namespace EllaLio.ProjectX.Runtime.UI
 
                 // Models are created lazily from the art loaded in CollectAllDynamicResForLoad. A
                 // new one starts inactive until the camera has moved.
-                if ((UnityEngine.Object)buildingGo == (UnityEngine.Object)null)
+                if (buildingGo == null)
                 {
                     string resPath = GuildUIHelper.GetGuildBuildingIsStarMapArtResPath(selectBuildingInfo.m_buildingType, this.GetProperBuildLevel(selectBuildingInfo.m_level));
-                    UnityEngine.Object buildingArtObj = (UnityEngine.Object)null;
+                    UnityEngine.Object buildingArtObj = null;
                     this.m_dynamicResCacheDict.TryGetValue(resPath, out buildingArtObj);
                     buildingGo = this.m_threeDStarMapCtrl.CreateGuildBuildingGo(selectBuildingInfo.m_buildingType, this.GetProperBuildLevel(selectBuildingInfo.m_level), buildingArtObj as GameObject);
                     buildingGo.SetActive(false);
@@ -1080,7 +1080,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // The model and the shield readout appear 0.5 s later, so the camera flight starts
                 // with the system still drawn. The selection is read again inside because it may
                 // have changed within that time.
-                this.PostDelayTimeExecuteAction((Action)(() =>
+                this.PostDelayTimeExecuteAction(() =>
                {
                    this.m_threeDStarMapCtrl.ShowAllCelestial(false);
                    UnityUtil.SetGameObjectActive(buildingGo, true);
@@ -1116,7 +1116,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                        endTime = new DateTime(battleInfoByInstance.CurrStatusEndTime);
                    }
                    guildBuildingCtrl.SetGuildBuildingInfo(buildingInfo.m_status, guildBattleStatus, startTime, endTime);
-               }), 0.5f);
+               }, 0.5f);
                 // The camera lock and the disabled input end in OnCameraSlerpProcessEnd, which
                 // turns input back on when the flight finishes.
                 this.m_isOnCameraOnLockForFocusTarget = true;
@@ -1180,7 +1180,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (selectBuildingInfo != null && (long)selectBuildingInfo.m_instanceId == 0L)
             {
                 ProjectXPlayerContext instance = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-                LogicBlockGuildClient lbGuild = instance.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient lbGuild = instance.GetLBGuild();
                 if (lbGuild != null && !lbGuild.CheckGuildPermission(GuildPermission.GuildPermission_GuildBuildingAdmin))
                 {
                     TipWindowUITask.ShowTipWindowWithErrorCode(-1807, true);
@@ -1197,7 +1197,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else if (selectBuildingInfo != null && selectBuildingInfo.m_status == GuildBuildingStatus.Offline)
             {
-                GuildLostReportUITask.StartBuildingLostReportUITask(this.CurrentIntent, selectBuildingInfo.m_instanceId, selectBuildingInfo.m_level, (Action<bool>)(res =>
+                GuildLostReportUITask.StartBuildingLostReportUITask(this.CurrentIntent, selectBuildingInfo.m_instanceId, selectBuildingInfo.m_level, res =>
                 {
                     if (!res)
                         return;
@@ -1206,7 +1206,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     if (reportUiTask == null)
                         return;
                     reportUiTask.EventOnBeforeReturnPreTask += new Action<GuildLostReportUITask>(this.OnBackFromBuildingLossReportPanel);
-                }));
+                });
             }
             else
             {
@@ -1214,35 +1214,35 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // The models of a newly selected building may not be loaded yet, so resources are
                 // reloaded too.
                 this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsNeedLoadDynamicRes);
-                this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
+                this.StartUpdatePipeLine(null, false, false, true, null);
             }
         }
 
         private void OnBuildingItemProcessingEnd(int index)
         {
-            GuildUIHelper.SendGuildSolarSystemInfoReq(this.m_solarSystemId, (Action<bool>)(res =>
+            GuildUIHelper.SendGuildSolarSystemInfoReq(this.m_solarSystemId, res =>
            {
                if (!res)
                    return;
                this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsRefreshBuildingList);
-               this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
-           }), false);
+               this.StartUpdatePipeLine(null, false, false, true, null);
+           }, false);
         }
 
         private void OnBuildingDeployConfirm(bool isDeploy)
         {
             if (isDeploy)
             {
-                GuildUIHelper.SendGuildSolarSystemInfoReq(this.m_solarSystemId, (Action<bool>)(res =>
+                GuildUIHelper.SendGuildSolarSystemInfoReq(this.m_solarSystemId, res =>
                {
                    if (res)
                    {
                        this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsRefreshBuildingList);
-                       this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
+                       this.StartUpdatePipeLine(null, false, false, true, null);
                    }
                    else
                        this.PlayUIProcess(this.m_starMapForGuildUIController.CreateShowPanelProcess(true), true, null, false);
-               }), false);
+               }, false);
             }
             else
             {
@@ -1255,13 +1255,13 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void OnGuildWarCallBack()
         {
-            GuildUIHelper.SendGuildSolarSystemInfoReq(this.m_solarSystemId, (Action<bool>)(res =>
+            GuildUIHelper.SendGuildSolarSystemInfoReq(this.m_solarSystemId, res =>
            {
                if (!res)
                    return;
                this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsRefreshBuildingList);
-               this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
-           }), false);
+               this.StartUpdatePipeLine(null, false, false, true, null);
+           }, false);
         }
 
         private void OnBuildingPanelGuildBuildingToggleValueChange(
@@ -1274,7 +1274,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             this.m_currBuildingPanelState = StarMapForGuildUITask.BuildingPanelState.GuildBuilding;
             this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsRefreshBuildingList);
-            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
+            this.StartUpdatePipeLine(null, false, false, true, null);
         }
 
         private void OnBuildingPanelOccupyBuildingToggleValueChange(
@@ -1285,7 +1285,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             this.m_currBuildingPanelState = StarMapForGuildUITask.BuildingPanelState.ControlHudBuilding;
             this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsRefreshBuildingList);
-            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
+            this.StartUpdatePipeLine(null, false, false, true, null);
         }
 
         private void OnGuildTradeMoneyAddButton(UIControllerBase ctrl)
@@ -1301,7 +1301,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                      // failed start leaves it showing.
                      this.Pause();
                  }),
-                           (Action<bool>)null);
+                           null);
 #pragma warning restore CS0612
         }
 
@@ -1313,7 +1313,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Shows a confirm panel with the server-quoted declare cost and the guild's trade
             // money. The cost is stored for the affordability check in
             // OnStartBuildingBattleConfirmButtonClick.
-            this.SendStartBattleCostReq((Action<bool, long>)((res, cost) =>
+            this.SendStartBattleCostReq((res, cost) =>
            {
                if (!res)
                    return;
@@ -1322,11 +1322,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                    new Action<bool>(
                        (lres) =>
            {
-               LogicBlockGuildClient lbGuild = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild() as LogicBlockGuildClient;
+               LogicBlockGuildClient lbGuild = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild();
                this.m_starMapForGuildUIController.ShowStartBuildingBattleConfirmPanel(true);
                this.m_starMapForGuildUIController.UpdateStartBuildingBattleConfirmPanel(cost, lbGuild.GetGuildCurrency().m_tradeMoney, this.m_solarSystemInfo, this.m_guildSolarSystemInfo.m_occupyGuildInfo.m_guildName, this.m_guildSolarSystemInfo.m_occupyGuildInfo.m_guildCodeName, buildInfo.m_buildingType);
            }), true, false);
-           }));
+           });
         }
 
         private void OnBuildingItemActivateButtonClick(UIControllerBase ctrl)
@@ -1337,9 +1337,9 @@ namespace EllaLio.ProjectX.Runtime.UI
             ProjectXPlayerContext ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             if (ctx == null)
                 return;
-            MsgBoxUITask.ShowMsgBox(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_AntiTeleportActivateConfirm, new object[0]), (Action)(() =>
+            MsgBoxUITask.ShowMsgBox(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_AntiTeleportActivateConfirm, new object[0]), () =>
            {
-               LogicBlockGuildClient lbGuild = ctx.GetLBGuild() as LogicBlockGuildClient;
+               LogicBlockGuildClient lbGuild = ctx.GetLBGuild();
                int errorCode;
                // A client-side check runs before the request. Any failure or nonzero error code
                // ends silently, with no message.
@@ -1352,7 +1352,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                  return;
                    this.UpdateAntiTeleportEffectInfo();
                }));
-           }), (Action)null);
+           }, null);
         }
 
         private void UpdateAntiTeleportEffectInfo()
@@ -1364,7 +1364,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 if (playerContext == null)
                     return;
 
-                LogicBlockGuildClient lbGuild = playerContext.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient lbGuild = playerContext.GetLBGuild();
                 if (lbGuild == null)
                     return;
 
@@ -1375,7 +1375,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     return;
 
                 GuildBuildingItemUIController guildBuildingItemUI = this.m_starMapForGuildBuildingPanelUIController.GetControllerByBuildingInstanceId(guildBuildingInfo.m_instanceId);
-                if ((UnityEngine.Object)guildBuildingItemUI == (UnityEngine.Object)null)
+                if (guildBuildingItemUI == null)
                     return;
                 GuildAntiTeleportEffectInfo antiTeleportEffectInfo = lbGuild.GetAllGuildAntiTeleportEffectList().FirstOrDefault(info => info.m_instanceId == guildBuildingInfo.m_instanceId);
                 if (antiTeleportEffectInfo != null)
@@ -1384,7 +1384,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     m_starMapForGuildBuildingPanelUIController.UpdateAntiTeleportButtonGroupStatus(m_buildingItemSelectIndex);
                 }
                 else
-                    guildBuildingItemUI.SetAntiTeleportStatus((GuildAntiTeleportEffectInfo)null);
+                    guildBuildingItemUI.SetAntiTeleportStatus(null);
             }));
         }
 
@@ -1394,7 +1394,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (buildInfo == null || (long)buildInfo.m_instanceId == 0L)
                 return;
             this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSwitchBuildingInfoPanelVisibleState);
-            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
+            this.StartUpdatePipeLine(null, false, false, true, null);
         }
 
         private void OnBuildingItemRecycleButtonClick(UIControllerBase ctrl)
@@ -1403,7 +1403,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (buildInfo == null || (long)buildInfo.m_instanceId == 0L)
                 return;
             ProjectXPlayerContext instance = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-            LogicBlockGuildClient lbGuild = instance.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = instance.GetLBGuild();
             if (lbGuild != null && !lbGuild.CheckGuildPermission(GuildPermission.GuildPermission_GuildBuildingAdmin))
             {
                 TipWindowUITask.ShowTipWindowWithErrorCode(-1807, true);
@@ -1424,7 +1424,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (isConfirm)
             {
                 this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSelectBuildingItem);
-                this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
+                this.StartUpdatePipeLine(null, false, false, true, null);
             }
             else
                 this.PlayUIProcess(this.m_starMapForGuildUIController.CreateShowPanelProcess(true), true, null, false);
@@ -1443,7 +1443,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (buildInfo == null || (long)buildInfo.m_instanceId == 0L)
                 return;
             ProjectXPlayerContext instance = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-            LogicBlockGuildClient lbGuild = instance.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = instance.GetLBGuild();
             if (lbGuild != null && !lbGuild.CheckGuildPermission(GuildPermission.GuildPermission_GuildBuildingAdmin))
             {
                 TipWindowUITask.ShowTipWindowWithErrorCode(-1807, true);
@@ -1462,7 +1462,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (isConfirm)
             {
                 this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSelectBuildingItem);
-                this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
+                this.StartUpdatePipeLine(null, false, false, true, null);
             }
             else
                 this.PlayUIProcess(this.m_starMapForGuildUIController.CreateShowPanelProcess(true), true, null, false);
@@ -1484,7 +1484,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 uint sceneInstance = this.GetCurrSolarSystemGobalSceneInstance(buildingInfo.SceneIdList[0]);
                 if (sceneInstance == 0U)
                 {
-                    UnityEngine.Debug.LogError((object)("OnBuildingItemJumptoButtonClick error, can't find global scene for build" + (object)guildBuildingInfo.m_buildingType));
+                    UnityEngine.Debug.LogError("OnBuildingItemJumptoButtonClick error, can't find global scene for build" + guildBuildingInfo.m_buildingType);
                 }
                 else
                 {
@@ -1530,7 +1530,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // Data for the target system is fetched first. Only on success does the screen
                 // fade out, then it switches the intent's id and reruns the pipeline during the
                 // fade-in.
-                this.PrepareForEnterSolarSystem(solarSystemId, (Action<bool>)(res =>
+                this.PrepareForEnterSolarSystem(solarSystemId, res =>
                 {
                     if (!res)
                         return;
@@ -1549,16 +1549,16 @@ namespace EllaLio.ProjectX.Runtime.UI
                        this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsRefreshBuildingList);
                        this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsShowGuildSolarSystemSwitchPanel);
                        (this.m_currIntent as UIIntentCustom).SetParam("SolarSytemId", (object)solarSystemId);
-                       this.StartUpdatePipeLine(this.m_currIntent, false, false, true, (Action<bool>)null);
+                       this.StartUpdatePipeLine(this.m_currIntent, false, false, true, null);
                    }), false);
-                }));
+                });
             }
         }
 
         private void OnSwitchSolarSystemBgButton(UIControllerBase ctrl)
         {
             this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSwitchGuildSolarSystemSwitchPanelVisibleState);
-            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
+            this.StartUpdatePipeLine(null, false, false, true, null);
         }
 
         private void OnCloseButtonClick(UIControllerBase controllerBase)
@@ -1572,7 +1572,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnGuildActionButtonClick(UIControllerBase controllerBase)
         {
             ProjectXPlayerContext playerContext = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient lbGuild = playerContext.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = playerContext.GetLBGuild();
             GuildClient selfGuild = lbGuild.GetSelfGuild();
             int errorCode = 0;
             if (selfGuild == null)
@@ -1585,7 +1585,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void OnOccupyWarButtonClick(UIControllerBase controllerBase)
         {
-            UnityEngine.Debug.Log((object)"OnOccupyWarButtonClick");
+            UnityEngine.Debug.Log("OnOccupyWarButtonClick");
             GDBSolarSystemSimpleInfo solarSystemSimpleInfo = this.PlayerContext.GetGDBHelper().GetGDBSolarSystemSimpleInfo(this.m_solarSystemId);
             // Only systems with security level 0 (within 0.01) that allow player sovereignty can
             // be fought over. Other systems get a tip and no war screen.
@@ -1612,19 +1612,19 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void OnSolarSystemInfoDetailInfoButtonClick(UIControllerBase controllerBase)
         {
             this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSwitchSolarSystemDetailInfoPanelVisibleState);
-            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
+            this.StartUpdatePipeLine(null, false, false, true, null);
         }
 
         private void OnBuildingInfoBgButtonClick(UIControllerBase controllerBase)
         {
             this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSwitchBuildingInfoPanelVisibleState);
-            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
+            this.StartUpdatePipeLine(null, false, false, true, null);
         }
 
         private void OnSolarSystemDetailInfoPanelBgButtonClick(UIControllerBase controllerBase)
         {
             this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSwitchSolarSystemDetailInfoPanelVisibleState);
-            this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
+            this.StartUpdatePipeLine(null, false, false, true, null);
         }
 
         private void OnSwitchSolarSystemButtonClick(UIControllerBase controllerBase)
@@ -1636,13 +1636,13 @@ namespace EllaLio.ProjectX.Runtime.UI
             else
             {
                 this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSwitchGuildSolarSystemSwitchPanelVisibleState);
-                this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
+                this.StartUpdatePipeLine(null, false, false, true, null);
             }
         }
 
         private void OnStartBuildingBattleConfirmButtonClick(UIControllerBase controllerBase)
         {
-            LogicBlockGuildClient lbGuild = this.PlayerContext.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = this.PlayerContext.GetLBGuild();
             // The stored cost is compared with the guild's trade money on the client. Error code
             // -2075 is shown when it falls short.
             if ((ulong)this.m_startBuildingBattleCost > lbGuild.GetGuildCurrency().m_tradeMoney)
@@ -1652,7 +1652,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             else
             {
                 GuildGuildBuildingBattleStartReqNetTask stratBattleNetTask = new GuildGuildBuildingBattleStartReqNetTask(this.m_solarSystemId, this.GetCurrSelectGuildBuildingInfo().m_instanceId);
-                stratBattleNetTask.EventOnStop += (Action<EllaLio.ZendaNex.Runtime.TaskNs.Task>)(task =>
+                stratBattleNetTask.EventOnStop += task =>
                 {
                     GuildGuildBuildingBattleStartReqNetTask battleStartReqNetTask = task as GuildGuildBuildingBattleStartReqNetTask;
                     if (battleStartReqNetTask.IsNetworkError)
@@ -1662,7 +1662,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         TipWindowUITask.ShowTipWindow(StringFormatUtil.GetStringInStringTableWithId(StringTableId.StringTableId_SuccessfullyLaunchedADeclarationOfIntrusion, new object[0]));
                         this.m_starMapForGuildUIController.ShowStartBuildingBattleConfirmPanel(false);
                         this.EnablePipelineStateMask(StarMapForGuildUITask.PipeLineStateMaskType.IsSelectBuildingItem);
-                        this.StartUpdatePipeLine((UIIntent)null, false, false, true, (Action<bool>)null);
+                        this.StartUpdatePipeLine(null, false, false, true, null);
                     }
                     else
                     {
@@ -1674,8 +1674,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                             return;
                         this.m_starMapForGuildUIController.ShowStartBuildingBattleConfirmPanel(false);
                     }
-                });
-                stratBattleNetTask.Start((object)null, (System.Action<bool>)null);
+                };
+                stratBattleNetTask.Start(null, null);
             }
         }
 
@@ -1723,7 +1723,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return outPutSolarSystemId;
             if (!forceUseDefault && StarMapForGuildUITask.m_lastSolarSystemId != 0)
                 return StarMapForGuildUITask.m_lastSolarSystemId;
-            GuildClient selfGuild = ((LogicBlockGuildClient)this.PlayerContext.GetLBGuild()).GetSelfGuild();
+            GuildClient selfGuild = this.PlayerContext.GetLBGuild().GetSelfGuild();
             if (selfGuild != null)
             {
                 if (selfGuild.GetOccupiedSolarSystemList().Count > 0)
@@ -1743,11 +1743,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (this.m_currBuildingPanelState == StarMapForGuildUITask.BuildingPanelState.GuildBuilding)
             {
                 if (this.m_buildingItemSelectIndex == -1 || this.m_buildingItemSelectIndex >= this.m_guildBuildingInfoList.Count)
-                    return (GuildBuildingInfo)null;
+                    return null;
                 return this.m_guildBuildingInfoList[this.m_buildingItemSelectIndex];
             }
             if (this.m_buildingItemSelectIndex == -1 || this.m_buildingItemSelectIndex >= this.m_controlHubBuildingInfoList.Count)
-                return (GuildBuildingInfo)null;
+                return null;
             return this.m_controlHubBuildingInfoList[this.m_buildingItemSelectIndex];
         }
 
@@ -1788,7 +1788,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             GuildBuildingInfo selectBuildInfo = this.GetCurrSelectGuildBuildingInfo();
             GuildBattleDeclareCostReqNetTask taskCostReqNetTask = new GuildBattleDeclareCostReqNetTask(this.m_solarSystemId, selectBuildInfo.m_instanceId, GuildBattleType.BuildingBattle);
-            taskCostReqNetTask.EventOnStop += (Action<EllaLio.ZendaNex.Runtime.TaskNs.Task>)(task =>
+            taskCostReqNetTask.EventOnStop += task =>
            {
                GuildBattleDeclareCostReqNetTask battleDeclareCostReqNetTask = task as GuildBattleDeclareCostReqNetTask;
                if (battleDeclareCostReqNetTask.IsNetworkError)
@@ -1811,8 +1811,8 @@ namespace EllaLio.ProjectX.Runtime.UI
                    else if (onEnd != null)
                        onEnd(true, battleDeclareCostReqNetTask.m_battleCost);
                }
-           });
-            taskCostReqNetTask.Start((object)null, (System.Action<bool>)null);
+           };
+            taskCostReqNetTask.Start(null, null);
         }
 
         private void PrepareBuildDetectStateList(List<GuildBuildingInfo> buildingInfos)
@@ -1891,7 +1891,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         /// </summary>
         private void OnScreenScaleOperationHappend(float deltaScale)
         {
-            UnityEngine.Debug.Log((object)"OnScreenScaleOperationHappend");
+            UnityEngine.Debug.Log("OnScreenScaleOperationHappend");
             if (!this.IsUIInputEnable)
                 return;
             this.RestoreThreeDStarMapCamera();
@@ -1909,7 +1909,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void OnScreenSlippingOperationHappend(float slippingX, float slippingY)
         {
-            UnityEngine.Debug.Log((object)"OnScreenSlippingOperationHappend");
+            UnityEngine.Debug.Log("OnScreenSlippingOperationHappend");
             if (!this.IsUIInputEnable)
                 return;
             this.RestoreThreeDStarMapCamera();
@@ -1923,7 +1923,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void OnScreenPressed()
         {
-            UnityEngine.Debug.Log((object)"OnScreenPressed");
+            UnityEngine.Debug.Log("OnScreenPressed");
             // Presses are ignored while the camera is locked on a building.
             if (!this.IsUIInputEnable || this.m_isOnCameraOnLockForFocusTarget)
                 return;
@@ -1937,7 +1937,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void OnScreenTapOperationHappend()
         {
-            UnityEngine.Debug.Log((object)"OnScreenTapOperationHappend");
+            UnityEngine.Debug.Log("OnScreenTapOperationHappend");
             if (!this.IsUIInputEnable)
                 return;
             this.RestoreThreeDStarMapCamera();
@@ -1961,12 +1961,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.m_threeDStarMapCtrl.StartRestoreCameraToDefaultProcess(this.m_cameraOffset.Value, this.m_cameraRotation.Value);
             this.EnableUIInput(false);
             this.m_isOnCameraOnLockForFocusTarget = false;
-            this.PostDelayTimeExecuteAction((Action)(() =>
+            this.PostDelayTimeExecuteAction(() =>
            {
                this.m_threeDStarMapCtrl.HideAllGuildBuildingGo();
                this.m_threeDStarMapCtrl.ShowAllCelestial(true);
                this.m_starMapForGuildUIController.ShowBuildingShieldInfo(false, 0.0f, 1f, 0.0f, 1f);
-           }), 0.5f);
+           }, 0.5f);
         }
 
         private UIProcess StartSwitchToStarFiledFadeOutUIProcess(
@@ -2004,22 +2004,22 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private CustomUIProcess.UIProcessExecutor GetFadeOutProcessExecutor()
         {
-            return new CustomUIProcess.UIProcessExecutor((Action<Action<bool>>)(execEnd => ScreenFadeInOutUITask.StartManualFadeOut(this.m_threeDStarMapCtrl.GetSwitchToStarfieldFadeOutTimeLength(), (Action)(() =>
+            return new CustomUIProcess.UIProcessExecutor((Action<Action<bool>>)(execEnd => ScreenFadeInOutUITask.StartManualFadeOut(this.m_threeDStarMapCtrl.GetSwitchToStarfieldFadeOutTimeLength(), () =>
             {
                 if (execEnd == null)
                     return;
                 execEnd(true);
-            }), true)));
+            }, true)));
         }
 
         private CustomUIProcess.UIProcessExecutor GetFadeInProcessExecutor()
         {
-            return new CustomUIProcess.UIProcessExecutor((Action<Action<bool>>)(execEnd => ScreenFadeInOutUITask.StartManualFadeIn(this.m_fadeInTimeLength, (Action)(() =>
+            return new CustomUIProcess.UIProcessExecutor((Action<Action<bool>>)(execEnd => ScreenFadeInOutUITask.StartManualFadeIn(this.m_fadeInTimeLength, () =>
             {
                 if (execEnd == null)
                     return;
                 execEnd(true);
-            }), true)));
+            }, true)));
         }
 
         private CustomUIProcess.UIProcessExecutor GetEnterStarFieldStarMapProcessExecutor(
@@ -2027,7 +2027,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // Waits one tick. The screen is paused and the process completed before the starfield
             // event fires, so the next task starts with this one already paused.
-            return new CustomUIProcess.UIProcessExecutor((Action<Action<bool>>)(onend => this.ExecAfterTicks((Action)(() =>
+            return new CustomUIProcess.UIProcessExecutor((Action<Action<bool>>)(onend => this.ExecAfterTicks(() =>
             {
                 this.m_threeDStarMapCtrl.ResetScaleAnim();
                 this.Pause();
@@ -2036,7 +2036,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 if (this.EventOnBackToStarfieldUITask == null)
                     return;
                 this.EventOnBackToStarfieldUITask(orientedSSId, this.m_threeDStarMapCtrl.GetSwitchToStarfieldFadeInTimeLength());
-            }), 1UL)));
+            }, 1UL)));
         }
     }
 }

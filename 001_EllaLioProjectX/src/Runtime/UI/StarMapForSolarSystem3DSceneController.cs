@@ -853,7 +853,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             foreach (var item in gdbPlanetInfoList)
             {
                 planetLocationList.Add(new Dest.Math.Vector3D(item.LocationX, 0, item.LocationZ));
-                planetTypeList.Add((GEPlanetType) (int) item.Type);
+                planetTypeList.Add((GEPlanetType)item.Type);
             }
 
             return GetDrawingOrbitRadiusForStarMap(planetLocationList, planetTypeList);
@@ -922,7 +922,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         public float GetPlanetScaleForStarMapDrawing(GDBPlanetInfo planet)
         {
-            var dataItem = ConfigDataLoader.GetConfigDataGEPlanetDataInfo((int) planet.Type);
+            var dataItem = ConfigDataLoader.GetConfigDataGEPlanetDataInfo(planet.Type);
             if (dataItem != null)
             {
                 return dataItem.DisplayOnStarMapScale;

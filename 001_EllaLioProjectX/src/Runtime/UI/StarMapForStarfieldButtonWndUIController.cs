@@ -310,7 +310,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var playerCtx = EllaLio.ZendaNex.Runtime.GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             // Both casts are used without null checks, so the guild logic block must be the client
             // type here.
-            Common.Client.LogicBlockGuildClient guildClient = playerCtx.GetLBGuild() as Common.Client.LogicBlockGuildClient;
+            Common.Client.LogicBlockGuildClient guildClient = playerCtx.GetLBGuild();
             var llSelfGuild = guildClient.GetSelfGuild();
             m_orientedTargetSelectWndUICtrl.EnableGuildBaseButton(llSelfGuild != null);          
             return m_orientedTargetSelectWndUICtrl.CreateOrientedTargetSelectWndUIProcess(true, false, true, UIProcess.ProcessExecMode.Parallel);

@@ -1764,7 +1764,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 ssPointController.SetPointPos(m_starMapSSPointRoot.transform, m_drawingSolarSystemPosList[count]);
                 ssPointController.SetPointSize(pointSize);
 
-                var tunnelClient = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild() as LogicBlockGuildClient;
+                var tunnelClient = ((ProjectXPlayerContext)GameManager.Instance.PlayerContext).GetLBGuild();
                 // Without a guild logic block, tunnel state on points is left unchanged and no
                 // stars are added to the tunnel list.
                 if (tunnelClient != null)

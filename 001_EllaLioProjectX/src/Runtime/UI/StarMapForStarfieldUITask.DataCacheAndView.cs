@@ -511,7 +511,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             StarMapUIHelper.GetStarFieldGuildOccupyInfoBySSystemId(solarSystemInfo.Id, (int result) =>
             {
                 var ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                var logicBlockGuild = ctx.GetLBGuild() as LogicBlockGuildClient;
+                var logicBlockGuild = ctx.GetLBGuild();
                 if (logicBlockGuild != null)
                 {
                     this.m_mainCtrl.SetJumpPanel(solarSystemInfo, logicBlockGuild.GetCurrAvailableTeleportTunnelInfo());

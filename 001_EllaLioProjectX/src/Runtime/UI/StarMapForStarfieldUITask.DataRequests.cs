@@ -38,7 +38,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             protected override bool IsData4StarfieldViald(int starfieldId)
             {
-                LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+                LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild();
                 return lbGuild != null && lbGuild.GetStarfieldGuildBattleStatusDataVersion(starfieldId) != 0;
             }
 

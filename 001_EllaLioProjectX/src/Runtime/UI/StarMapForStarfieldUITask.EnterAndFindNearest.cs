@@ -357,7 +357,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
                     if (m_followingTradeShipId != 0)
                     {
-                        Dictionary<int, GuildTradeTransportInfo> tradeTransportInfoDict = ((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetSelfGuildTradeTransportInfoDict();
+                        Dictionary<int, GuildTradeTransportInfo> tradeTransportInfoDict = PlayerCtx.GetLBGuild().GetSelfGuildTradeTransportInfoDict();
                         bool found = false;
                         if (tradeTransportInfoDict != null)
                         {

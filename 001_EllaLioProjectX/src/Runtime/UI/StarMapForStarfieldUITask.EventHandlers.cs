@@ -410,7 +410,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             // The cast result is used without a null check; a player with no guild just gets no
             // jump.
-            LogicBlockGuildClient logicBlockGuildClient = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient logicBlockGuildClient = PlayerCtx.GetLBGuild();
             GuildClient guildClient = logicBlockGuildClient.GetSelfGuild();
             if (guildClient == null)
             {

@@ -171,7 +171,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             UIIntentCustom intent = m_currIntent as UIIntentCustom;
             ulong tunnelInstanceId = intent == null ? 0 : intent.GetStructParam<ulong>(ParamKeyTunnelInstanceId);
             GuildTeleportTunnelEffectInfoClient tunnelInfo = null;
-            LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = PlayerCtx.GetLBGuild();
             if (tunnelInstanceId != 0 && lbGuild != null)
             {
                 List<GuildTeleportTunnelEffectInfoClient> tunnelList = lbGuild.GetCurrAvailableTeleportTunnelInfo();

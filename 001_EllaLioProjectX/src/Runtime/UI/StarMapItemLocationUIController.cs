@@ -239,7 +239,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // at (400,400) and the target at (800,600), the direction is (0.8,0.6) and the
                 // edge point is (400,300). With an offset of 55 the marker lands at (356,267).
                 Vector2 normalSelfVec = (pos - Vector3.zero).normalized;
-                targetPos = -normalSelfVec * (m_arrowTopToTargetDistance + m_arrowRotationRadius) + (Vector2)crossPosPoint;
+                targetPos = -normalSelfVec * (m_arrowTopToTargetDistance + m_arrowRotationRadius) + crossPosPoint;
 
                 //方向图标指示方向 
                 var arrowDownInCenterPosSpace = m_centerPosRoot.transform.InverseTransformDirection(normalSelfVec);

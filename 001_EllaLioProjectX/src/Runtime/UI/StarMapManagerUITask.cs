@@ -683,7 +683,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
             if(m_useDefaultOrientedSolarSystemIdForStarMapForStarField)
             {
-                return PlayerCtx.CurrSolarSystemInfo.SolarsystemType != (int)SolarSystemType.SolarSystemType_Home ? PlayerCtx.CurrSolarSystemId : 0;
+                return PlayerCtx.CurrSolarSystemInfo.SolarsystemType != SolarSystemType.SolarSystemType_Home ? PlayerCtx.CurrSolarSystemId : 0;
             }
             return 0;
         }
@@ -1201,7 +1201,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected void OnOpenGuildAction()
         {
             ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient lbGuild = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = playerCtx.GetLBGuild();
             // Without the guild-action admin permission, only a tip is shown and the guild map is
             // left untouched.
             if(!lbGuild.CheckGuildPermission(GuildPermission.GuildPermission_GuildActionAdmin))

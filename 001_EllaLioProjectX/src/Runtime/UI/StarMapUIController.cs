@@ -352,7 +352,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             // The star's spectrum value picks a sub-spectrum whose parent spectrum holds the sun
             // colour as four components in RGBA order.
-            ConfigDataGESubSpectrumDataInfo subSpectrumDataInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataGESubSpectrumDataInfo((int)gdbStarInfo.Spectrum);
+            ConfigDataGESubSpectrumDataInfo subSpectrumDataInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataGESubSpectrumDataInfo(gdbStarInfo.Spectrum);
             ConfigDataGESpectrumDataInfo starSpectrumDataInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataGESpectrumDataInfo(subSpectrumDataInfo.BelongSpectrumID);
             Color sunColor = new Color(starSpectrumDataInfo.SunColor[0], starSpectrumDataInfo.SunColor[1], starSpectrumDataInfo.SunColor[2], starSpectrumDataInfo.SunColor[3]);
 

@@ -59,7 +59,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     if (isNeedToReqNet)
                     {
                         ConfigDataNpcGuildInfo npcGuildInfo =
-                            ((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetNpcGuildInfo(guildId);
+                            PlayerCtx.GetLBGuild().GetNpcGuildInfo(guildId);
                         if (npcGuildInfo != null)
                         {
                             // NPC guild logos live under the shared Common icon folder, and the
@@ -105,7 +105,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     if (isNeedToReqNet)
                     {
                         ConfigDataNpcGuildInfo npcGuildInfo =
-                            ((LogicBlockGuildClient)PlayerCtx.GetLBGuild()).GetNpcGuildInfo(guildId);
+                            PlayerCtx.GetLBGuild().GetNpcGuildInfo(guildId);
                         if (npcGuildInfo != null)
                         {
                             return CharacterUIHelper.GetPlayerFullName(npcGuildInfo.Name, npcGuildInfo.CodeName);
@@ -588,7 +588,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
                 // 战斗状态
                 case GEBrushType.GEBrushType_GuildBattleState:
-                    LogicBlockGuildClient lbGuildClient = PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+                    LogicBlockGuildClient lbGuildClient = PlayerCtx.GetLBGuild();
                     // The battle status enum is used directly as the ramp value, so the brush
                     // config's BrushValues must match the enum's numeric values.
                     return GetColorByBrushColorElementInfoList(
@@ -662,7 +662,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 // Returns the consumed fraction of the pool, so an emptier pool gives a higher
                 // value. For example, an init value of 20 with 5 left gives 1 - 5/20 = 0.75. The
                 // division is floating point, so an init value of 0 does not throw.
-                return 1.0f - (float)currQuestPoolCount /
+                return 1.0f - currQuestPoolCount /
                     (float)lbSolarSystemPoolCountInfo.GetSolarSystemPoolCountInitInfo(solarSystemInfo.Id).QuestPoolCountInitValue;
             }
             else 

@@ -46,7 +46,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Resetting the count here lets a restarted task wait for a full new round of acks.
             m_processedCount = 0;
             ProjectXPlayerContext pc = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-            LogicBlockGuildClient LBGuild = pc.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient LBGuild = pc.GetLBGuild();
             bool ret = true;
             foreach(int starFieldId in m_starFieldIdSet)
             {

@@ -59,7 +59,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             m_mainStoryList = new List<int>();
             // The quest logic block is fetched once at construction and reused for the lifetime of
             // the task.
-            m_lbStory = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBQuest() as LogicBlockQuestClient;
+            m_lbStory = (GameManager.Instance.PlayerContext as ProjectXPlayerContext).GetLBQuest();
 
             m_layerDescArray = new UITaskBase.LayerDesc[]
             {
@@ -1322,7 +1322,7 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         private void GotoScienceExplore()
         {
-            var logicQuest = (LogicBlockQuestClient)this.PlayerCtx.GetLBQuest();
+            var logicQuest = this.PlayerCtx.GetLBQuest();
             int questInstanceID = logicQuest.GetFristAcceptScienceExploreQuestInstanceId();
             // Zero from the science explore lookup falls back to a puzzle game quest. Only
             // positive ids count as found.
@@ -1377,7 +1377,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             commonItemUseUITask.EventOnPause -= this.OnUseItemTaskClose;
             if (commonItemUseUITask.CurrNormalItemType == NormalItemType.NormalItemType_ExploreTicket)
             {
-                RequestSwitchTab(ActionPlanTabType.Quest, ((LogicBlockQuestClient)this.PlayerCtx.GetLBQuest()).GetlastPuzzleGameQuestInstanceId(),
+                RequestSwitchTab(ActionPlanTabType.Quest, this.PlayerCtx.GetLBQuest().GetlastPuzzleGameQuestInstanceId(),
                     commonItemUseUITask.IsRepeatableUserGuide);
             }
         }
@@ -1515,7 +1515,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             PlayerCtx.EventOnQuestCompleteWaitNtf += this.OnQuestWaitForCompleteNtf;
             PlayerCtx.EventOnQuestCompleteConfirmAck += this.OnQuestCompleteAck;
             PlayerCtx.EventOnQuestAcceptAck += this.OnQuestAcceptAck;
-            (PlayerCtx.GetLBQuest() as LogicBlockQuestClient).EventOnQuestCompleteCondParamUpdate += this.OnQuestCompCondParamUpdate;
+            PlayerCtx.GetLBQuest().EventOnQuestCompleteCondParamUpdate += this.OnQuestCompCondParamUpdate;
         }
 
         protected void UnRegisterNetWorkEvent()
@@ -1523,7 +1523,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             PlayerCtx.EventOnQuestCompleteWaitNtf -= this.OnQuestWaitForCompleteNtf;
             PlayerCtx.EventOnQuestCompleteConfirmAck -= this.OnQuestCompleteAck;
             PlayerCtx.EventOnQuestAcceptAck -= this.OnQuestAcceptAck;
-            (PlayerCtx.GetLBQuest() as LogicBlockQuestClient).EventOnQuestCompleteCondParamUpdate -= this.OnQuestCompCondParamUpdate;
+            PlayerCtx.GetLBQuest().EventOnQuestCompleteCondParamUpdate -= this.OnQuestCompCondParamUpdate;
         }
 
         protected void OnItemSimpleInfoUITaskEnterAnotherUITask(string taskName)

@@ -63,7 +63,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 case CostType.CostType_Currency:
                     // Currency costs: P1 is the currency type and P2 the amount needed.
                     count = pxPlayerContext.GetLBCharacter().GetCurrencyByType((CurrencyType)CostItemInfo.P1);
-                    needCount = (int)CostItemInfo.P2;
+                    needCount = CostItemInfo.P2;
                     string resPath = ClientStoreItemBaseHelper.GetItemIconResFullPath(StoreItemType.StoreItemType_Currency, CostItemInfo.P1);
                     MoneyIconImage.sprite = CommonUIUtil.GetSpriteFromCache(resDict, resPath);
                     MoneyIconImage.gameObject.SetActive(true);
@@ -76,20 +76,20 @@ namespace EllaLio.ProjectX.Runtime.UI
                 case CostType.CostType_Item:
                     // Item costs: P1 is the store item type, P2 the item id and P3 the amount
                     // needed.
-                    count = (ulong)pxPlayerContext.GetLBItemStore().GetMSStoreItemCountById((StoreItemType)realCostInfo.P1, (int)realCostInfo.P2);
-                    needCount = (int)realCostInfo.P3;
-                    string resPath2 = ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)realCostInfo.P1, (int)realCostInfo.P2);
+                    count = (ulong)pxPlayerContext.GetLBItemStore().GetMSStoreItemCountById((StoreItemType)realCostInfo.P1, realCostInfo.P2);
+                    needCount = realCostInfo.P3;
+                    string resPath2 = ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)realCostInfo.P1, realCostInfo.P2);
                     ItemIconImage.sprite = CommonUIUtil.GetSpriteFromCache(resDict, resPath2);
                     ItemIconImage.gameObject.SetActive(true);
                     MoneyIconImage.gameObject.SetActive(false);
 
-                    resName = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(ClientStoreItemBaseHelper.GetItemNameStringKey((StoreItemType)realCostInfo.P1, (int)CostItemInfo.P2));
+                    resName = GameManager.Instance.StringTableManager.GetStringInDefaultStringTable(ClientStoreItemBaseHelper.GetItemNameStringKey((StoreItemType)realCostInfo.P1, CostItemInfo.P2));
                     ReduceEffectImage.gameObject.SetActive(realCostInfo.P3 < configCostInfo.P3);
                     break;
             }
 
             // Owned is abbreviated, needed is shown in full, e.g. "12K/5000" style text.
-            MoneyText.text = $"{StringFormatUtil.ConvertCountToUnitString(count, DigitFormatUtil.DigitFormatType.Abbreviation)}/{StringFormatUtil.ConvertCountToUnitString((long)needCount, DigitFormatUtil.DigitFormatType.None)}";
+            MoneyText.text = $"{StringFormatUtil.ConvertCountToUnitString(count, DigitFormatUtil.DigitFormatType.Abbreviation)}/{StringFormatUtil.ConvertCountToUnitString(needCount, DigitFormatUtil.DigitFormatType.None)}";
             // Equal counts count as satisfied. needCount is an int; a negative value would wrap to
             // a huge ulong and always read as unsatisfied.
             if (count < (ulong)needCount)

@@ -567,10 +567,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                     case CostType.CostType_Currency:
                         // Currency uses P2 and items use P3. Both are truncated to int and summed
                         // over all entries, then scaled by count.
-                        baseCurrencyCost += (int)costInfo.P2;
+                        baseCurrencyCost += costInfo.P2;
                         break;
                     case CostType.CostType_Item:
-                        baseMaterialCost += (int)costInfo.P3;
+                        baseMaterialCost += costInfo.P3;
                         break;
                     default:
                         break;
@@ -591,10 +591,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 switch (costInfo.CostType)
                 {
                     case CostType.CostType_Currency:
-                        currencyCost += (int)costInfo.P2;
+                        currencyCost += costInfo.P2;
                         break;
                     case CostType.CostType_Item:
-                        materialCost += (int)costInfo.P3;
+                        materialCost += costInfo.P3;
                         break;
                     default:
                         break;
@@ -625,10 +625,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                         // only the last currency entry counts. Material entries are summed. The
                         // reduced-cost loop below follows the same rule, so both sides compare
                         // alike.
-                        baseCurrencyCost = (int)costInfo.P2;
+                        baseCurrencyCost = costInfo.P2;
                         break;
                     case CostType.CostType_Item:
-                        baseMaterialCost += (int)costInfo.P3;
+                        baseMaterialCost += costInfo.P3;
                         break;
                     default:
                         break;
@@ -638,7 +638,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             var timeCostWithCaptainFactor = playerCtx.GetLBTech().CalcTechUpgradeTime(nextLevelInfo, techInfo, captain);
             // The level passed is taken from the next level's info, which matches the base costs
             // read from nextLevelInfo.CostList.
-            var costListWithCaptainFactor = playerCtx.GetLBTech().CalcTechUpgradeRealCost(techId, (int)nextLevelInfo.Level, captain);
+            var costListWithCaptainFactor = playerCtx.GetLBTech().CalcTechUpgradeRealCost(techId, nextLevelInfo.Level, captain);
             var timeValue = timeCostWithoutCaptainFactor == 0 ? 0 : (float)(timeCostWithoutCaptainFactor - timeCostWithCaptainFactor) / timeCostWithoutCaptainFactor;
             int currencyCost = 0;
             int materialCost = 0;
@@ -647,10 +647,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 switch (costInfo.CostType)
                 {
                     case CostType.CostType_Currency:
-                        currencyCost = (int)costInfo.P2;
+                        currencyCost = costInfo.P2;
                         break;
                     case CostType.CostType_Item:
-                        materialCost += (int)costInfo.P3;
+                        materialCost += costInfo.P3;
                         break;
                     default:
                         break;

@@ -192,7 +192,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     if (cost.CostType == CostType.CostType_Item)
                     {
-                        string costIconPath = ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)cost.P1, (int)cost.P2);
+                        string costIconPath = ClientStoreItemBaseHelper.GetItemIconResFullPath((StoreItemType)cost.P1, cost.P2);
                         if (!string.IsNullOrEmpty(costIconPath) && !resList.Contains(costIconPath))
                         {
                             resList.Add(costIconPath);
@@ -533,8 +533,8 @@ namespace EllaLio.ProjectX.Runtime.UI
             // The count shown is how many more are needed, not how many are owned. For example, a
             // cost of 10 with 3 in store shows 7. Mathf.Max clamps it at 0 when the player already
             // has enough.
-            int curCount = Mathf.Max(0, (int)itemInfo.P3 - this.PlayerCtx.GetLBItemStore().GetMSStoreItemCountById((StoreItemType)itemInfo.P1, (int)itemInfo.P2));
-            FakeLBStoreItem item = new FakeLBStoreItem((StoreItemType)itemInfo.P1, (int)itemInfo.P2, false, false, curCount);
+            int curCount = Mathf.Max(0, itemInfo.P3 - this.PlayerCtx.GetLBItemStore().GetMSStoreItemCountById((StoreItemType)itemInfo.P1, itemInfo.P2));
+            FakeLBStoreItem item = new FakeLBStoreItem((StoreItemType)itemInfo.P1, itemInfo.P2, false, false, curCount);
             // 2.弹出菜单
             ShowItemSimpleInfoUIPanel(item);
         }
@@ -550,7 +550,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
 
             // Unlike the get-more button, this shows the full required amount from the cost entry.
-            FakeLBStoreItem item = new FakeLBStoreItem((StoreItemType)itemInfo.P1, (int)itemInfo.P2, false, false, (int)itemInfo.P3);
+            FakeLBStoreItem item = new FakeLBStoreItem((StoreItemType)itemInfo.P1, itemInfo.P2, false, false, itemInfo.P3);
             // 2.弹出菜单
             ShowItemSimpleInfoUIPanel(item);
         }

@@ -154,7 +154,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 int diff = techInfo.LevelInfoIdList.Count - m_levelPropInfoList.Count;
                 for (int i = 0; i < diff; i++)
                 {
-                    GameObject levelPropInfo = UnityEngine.Object.Instantiate(this.PropItem) as GameObject;
+                    GameObject levelPropInfo = UnityEngine.Object.Instantiate(this.PropItem);
                     levelPropInfo.transform.SetParent(this.PropInfoListRoot.transform, false);
                     m_levelPropInfoList.Add(levelPropInfo);
                 }
@@ -321,7 +321,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 int diff = currLevelPropertyList.Count - m_levelUpEffecItemCtrlList.Count;
                 for (int i = 0; i < diff; i++)
                 {
-                    GameObject effecItemObj = UnityEngine.Object.Instantiate(this.EffectItem) as GameObject;
+                    GameObject effecItemObj = UnityEngine.Object.Instantiate(this.EffectItem);
                     effecItemObj.transform.SetParent(this.TechLevelUpEffectRoot.transform, false);
                     TechUpgradeSimpleInfoLevelUpEffectItemUIController effecItemCtrl = effecItemObj.GetComponent<TechUpgradeSimpleInfoLevelUpEffectItemUIController>();
                     m_levelUpEffecItemCtrlList.Add(effecItemCtrl);

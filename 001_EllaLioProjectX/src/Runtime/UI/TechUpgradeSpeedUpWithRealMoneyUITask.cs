@@ -80,7 +80,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
 
             m_costMoney = taskIntent.GetStructParam<int>(ParamKeyMoneyCost);
-            m_onConfirmAction = (Action)taskIntent.GetClassParam<Action>(ParamKeyConfrimAction);
+            m_onConfirmAction = taskIntent.GetClassParam<Action>(ParamKeyConfrimAction);
         }
 
         /// <summary>

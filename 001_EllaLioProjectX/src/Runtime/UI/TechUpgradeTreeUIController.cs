@@ -69,7 +69,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             foreach (var techItemNodeCtrl in m_techItemNodeCtrlList)
             {
-                techItemNodeCtrl.SetButtonClickListener("TechItemButton", (Action<UIControllerBase>)null);
+                techItemNodeCtrl.SetButtonClickListener("TechItemButton", null);
                 techItemNodeCtrl.Clear();
             }
             m_techItemNodeCtrlList.Clear();

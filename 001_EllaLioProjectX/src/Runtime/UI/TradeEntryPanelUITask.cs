@@ -144,7 +144,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public override void PrepareForStartOrResume(UIIntent intent, Action<bool> onPrepareEnd)
         {
             ProjectXPlayerContext playerContext = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-            LogicBlockGuildClient guildClient = (LogicBlockGuildClient)playerContext.GetLBGuild();
+            LogicBlockGuildClient guildClient = playerContext.GetLBGuild();
             if (guildClient.GetSelfGuild() != null)
             {
                 // The cached data version is sent with the request. The server reply and how the
@@ -275,7 +275,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (custom.GetStructParam<bool>(ParamKey_Refresh))
             {
                 ProjectXPlayerContext playerContext = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-                LogicBlockGuildClient guildClient = (LogicBlockGuildClient)playerContext.GetLBGuild();
+                LogicBlockGuildClient guildClient = playerContext.GetLBGuild();
 
                 m_cacheGuildTradePortExtraInfoList.Clear();
                 m_cacheGuildTradePortExtraInfoList.AddRange(guildClient.GetGuildTradePortExtraInfoList());
@@ -366,7 +366,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
 
             ProjectXPlayerContext playerContext = (ProjectXPlayerContext)GameManager.Instance.PlayerContext;
-            LogicBlockGuildClient guildClient = (LogicBlockGuildClient)playerContext.GetLBGuild();
+            LogicBlockGuildClient guildClient = playerContext.GetLBGuild();
             if (guildClient.GetSelfGuild() == null)
             {
                 TipWindowUITask.ShowTipWindowWithErrorCode((int)ErrorCodes.GuildService_NotInGuild);

@@ -61,7 +61,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             int maxAmount;
             // Inverts the slider mapping back to a unit count; e.g. value 0.5, max 200, used 40,
             // PackedSize 20 gives (100-40)/20 = 3 units.
-            int loadNum = Mathf.FloorToInt(((this.Slider.value * ((float) this.m_shipSpaceMax)) - ((float) this.m_shipSpaceUsed)) / this.m_tradeItemConfig.PackedSize);
+            int loadNum = Mathf.FloorToInt(((this.Slider.value * m_shipSpaceMax) - m_shipSpaceUsed) / this.m_tradeItemConfig.PackedSize);
             // Slider positions below current usage or beyond the allowed amount give counts
             // outside 0..m_maxLoadNum and are snapped back.
             if (this.NeedLimitValue(loadNum, out minAmount, out maxAmount))
@@ -101,7 +101,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             // Slider value is (loaded volume plus existing usage) / capacity, so 0 extra units
             // puts the knob at current usage rather than at 0.
-            this.Slider.value = ((this.m_curLoadNum * this.m_tradeItemConfig.PackedSize) + ((float) this.m_shipSpaceUsed)) / ((float) this.m_shipSpaceMax);
+            this.Slider.value = ((this.m_curLoadNum * this.m_tradeItemConfig.PackedSize) + ((float) this.m_shipSpaceUsed)) / m_shipSpaceMax;
         }
 
         private bool NeedLimitValue(int curAmount, out int minAmount, out int maxAmount)
@@ -118,12 +118,12 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.m_curLoadNum = minAmount;
                 // Setting Slider.value here moves the knob to the clamped position, so the knob
                 // never rests outside the allowed range.
-                this.Slider.value = ((this.m_curLoadNum * this.m_tradeItemConfig.PackedSize) + ((float) this.m_shipSpaceUsed)) / ((float) this.m_shipSpaceMax);
+                this.Slider.value = ((this.m_curLoadNum * this.m_tradeItemConfig.PackedSize) + ((float) this.m_shipSpaceUsed)) / m_shipSpaceMax;
             }
             else if (curAmount > maxAmount)
             {
                 this.m_curLoadNum = maxAmount;
-                this.Slider.value = ((this.m_curLoadNum * this.m_tradeItemConfig.PackedSize) + ((float) this.m_shipSpaceUsed)) / ((float) this.m_shipSpaceMax);
+                this.Slider.value = ((this.m_curLoadNum * this.m_tradeItemConfig.PackedSize) + ((float) this.m_shipSpaceUsed)) / m_shipSpaceMax;
             }
         }
 
@@ -138,12 +138,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         private void UpdateNumsInUI()
         {
             // Mothership stock remaining after the chosen load.
-            this.ItemNumberText.text = StringFormatUtil.ConvertCountToUnitString((long) (this.m_ownNum - this.m_curLoadNum), DigitFormatUtil.DigitFormatType.None);
+            this.ItemNumberText.text = StringFormatUtil.ConvertCountToUnitString(this.m_ownNum - this.m_curLoadNum, DigitFormatUtil.DigitFormatType.None);
             // Shows the ship's total of this good: what it already had plus the amount being
             // loaded.
-            this.LoadingNumberText.text = StringFormatUtil.ConvertCountToUnitString((long) (this.m_curLoadNum + this.m_shipPreLoadeNum), DigitFormatUtil.DigitFormatType.None);
+            this.LoadingNumberText.text = StringFormatUtil.ConvertCountToUnitString(this.m_curLoadNum + this.m_shipPreLoadeNum, DigitFormatUtil.DigitFormatType.None);
             // Percentage truncated toward zero; e.g. 0.678 of capacity shows as 67%.
-            int occupationPercent = (int) (((((this.m_curLoadNum * this.m_tradeItemConfig.PackedSize) + ((float) this.m_shipSpaceUsed)) / ((float) this.m_shipSpaceMax)) * 100f));
+            int occupationPercent = (int) (((((this.m_curLoadNum * this.m_tradeItemConfig.PackedSize) + ((float) this.m_shipSpaceUsed)) / m_shipSpaceMax) * 100f));
             this.OccupationText.text = $"{occupationPercent}{"%"}";
         }
 

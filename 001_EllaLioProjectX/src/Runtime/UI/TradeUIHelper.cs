@@ -371,7 +371,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static int GetGuildTradeItemOwnNum(StoreItemType itemType, int configId)
         {
             ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient lbGuild = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = playerCtx.GetLBGuild();
             int guildItemCnt = lbGuild.GetGuildItemCountByItemId(itemType, configId);
             return guildItemCnt;
         }
@@ -406,7 +406,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static int GetGuildTradePortLevel(int solarSystemId)
         {
             ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient lbGuild = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = playerCtx.GetLBGuild();
             GuildSolarSystemInfoClient guildSolarSystemInfo = lbGuild.GetGuildSolarSystemInfo(solarSystemId);
             if (guildSolarSystemInfo == null)
             {
@@ -430,7 +430,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         public static int GetGuildTradePortShipCapacity(int solarSystemId)
         {
             ProjectXPlayerContext playerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            LogicBlockGuildClient lbGuild = playerCtx.GetLBGuild() as LogicBlockGuildClient;
+            LogicBlockGuildClient lbGuild = playerCtx.GetLBGuild();
             ConfigDataSpaceShipInfo spaceShipInfo = lbGuild.GetSpaceShipConfigInfoByTradePortSolarSystemId(solarSystemId);
             return spaceShipInfo.StoreSize;
         }

@@ -263,7 +263,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return;
             }
             m_lbTradeClient = (LogicBlockTradeClient)playerContext.GetLBTrade();
-            m_lbGuildTradeClient = (LogicBlockGuildClient)playerContext.GetLBGuild();
+            m_lbGuildTradeClient = playerContext.GetLBGuild();
         }
         protected override bool OnStart(UIIntent intent, Action<bool> onPipelineEnd)
         {

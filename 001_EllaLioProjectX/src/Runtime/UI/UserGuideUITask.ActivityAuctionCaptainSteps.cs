@@ -288,7 +288,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // missing: the operation area becomes the whole screen, from the origin to the current
             // game screen size (for example 0,0 to 1920x1080). The step can then still be finished
             // anywhere, so it does not stall on an empty list.
-            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2((float) Screen.width, (float) Screen.height));
+            stepInfo.SetOperationAreaInfo(Vector2.zero, new Vector2(Screen.width, Screen.height));
         }
     }
 }

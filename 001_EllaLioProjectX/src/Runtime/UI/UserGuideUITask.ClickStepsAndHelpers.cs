@@ -263,7 +263,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (solarSystemUITask == null)
                 return null;
             var mainProcess = UIProcessFactory.CreateExecutorProcess(UIProcess.ProcessExecMode.Serial);
-            var resetSolarSytemUIProcess = UIProcessFactory.CreateExecutorProcess(UIProcess.ProcessExecMode.Serial, (CustomUIProcess.UIProcessExecutor)SolarSystemUITask.ResetSolarSystemUITaskToNormalState);
+            var resetSolarSytemUIProcess = UIProcessFactory.CreateExecutorProcess(UIProcess.ProcessExecMode.Serial, SolarSystemUITask.ResetSolarSystemUITaskToNormalState);
             resetSolarSytemUIProcess.DebugOnEnd = () =>
             {
                 UserGuideDebug("resetSolarSytemUIProcess end");
@@ -299,7 +299,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return null;
             var mainProcess = UIProcessFactory.CreateExecutorProcess(UIProcess.ProcessExecMode.Serial);
             var resetSolarSytemUIProcess = UIProcessFactory.CreateExecutorProcess(UIProcess.ProcessExecMode.Serial,
-                (CustomUIProcess.UIProcessExecutor)SolarSystemUITask.ResetSolarSystemUITaskToNormalState);
+                SolarSystemUITask.ResetSolarSystemUITaskToNormalState);
             resetSolarSytemUIProcess.DebugOnEnd = () =>
             {
                 UserGuideDebug("resetSolarSytemUIProcess end");
@@ -331,7 +331,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             CustomUIProcess mainProcess = UIProcessFactory.CreateExecutorProcess(UIProcess.ProcessExecMode.Serial);
             CustomUIProcess resetSolarSytemUIProcess = UIProcessFactory.CreateExecutorProcess(UIProcess.ProcessExecMode.Serial,
-                (CustomUIProcess.UIProcessExecutor)SolarSystemUITask.ResetSolarSystemUITaskToNormalState);
+                SolarSystemUITask.ResetSolarSystemUITaskToNormalState);
             mainProcess.AddChild(resetSolarSytemUIProcess);
             mainProcess.AddChild(this.CreateDelayTickUIProcess(5));
             return mainProcess;
@@ -397,7 +397,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             CustomUIProcess mainProcess = UIProcessFactory.CreateExecutorProcess(UIProcess.ProcessExecMode.Serial);
             CustomUIProcess resetStationUIProcess = UIProcessFactory.CreateExecutorProcess(UIProcess.ProcessExecMode.Serial,
-                (CustomUIProcess.UIProcessExecutor)SpaceStationUITask.ResetSpaceStationUIToNormalState);
+                SpaceStationUITask.ResetSpaceStationUIToNormalState);
             resetStationUIProcess.DebugOnEnd = () =>
             {
                 UserGuideDebug("ResetToStationUINormalState resetStationUIProcess end");
@@ -417,7 +417,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 return null;
             }
             return UIProcessFactory.CreateExecutorProcess(UIProcess.ProcessExecMode.Serial,
-                (CustomUIProcess.UIProcessExecutor)starfieldTask.FocusOnNearestWormholeSolarSystem);
+                starfieldTask.FocusOnNearestWormholeSolarSystem);
         }
         #endregion //Process
     }

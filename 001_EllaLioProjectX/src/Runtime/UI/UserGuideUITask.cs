@@ -276,7 +276,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // A zero or negative auto-stop time leaves the timer off.
             if (info.m_autoStopTime > 0f)
             {
-                this.m_autoStopOutTime = Timer.m_currTime.AddSeconds((double) info.m_autoStopTime);
+                this.m_autoStopOutTime = Timer.m_currTime.AddSeconds(info.m_autoStopTime);
             }
         }
 
@@ -455,7 +455,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     this.m_canvasGroup = base.MainLayer.GetComponent<CanvasGroup>();
                 }
-                this.m_canvasGroup.alpha = isShow ? ((float) 1) : ((float) 0);
+                this.m_canvasGroup.alpha = isShow ? 1 : 0;
                 this.m_canvasGroup.blocksRaycasts = isShow;
                 this.m_canvasGroup.interactable = isShow;
             }

@@ -177,7 +177,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         m_contentType = ChatContentType.Voice,
                         m_srcType = ChatSrcType.Player,
                         m_isRead = false,
-                        m_voiceLenth = (int) GetRecordLength(),
+                        m_voiceLenth = GetRecordLength(),
                         m_sampleLength = pos / m_recordClip.channels,
                         m_audioFrequency = m_frequency,
                     };

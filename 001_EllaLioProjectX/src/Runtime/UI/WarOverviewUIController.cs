@@ -517,7 +517,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                         DigitFormatUtil.DigitFormatType.Abbreviation);
                     // The loss bar shows the attacker's share of all lost ships. For example, 30
                     // attacker losses out of 120 gives a fill of 0.25.
-                    LossShipProgressBar.fillAmount = (float)reportInfo.m_attackerSelfLostShipCount / (float)reportInfo.m_totalSelfLostShipCount;
+                    LossShipProgressBar.fillAmount = reportInfo.m_attackerSelfLostShipCount / (float)reportInfo.m_totalSelfLostShipCount;
                     SovereignSideLossShipText.text = reportInfo.m_defenderSelfLostShipCount.ToString();
                     AttackSideLossShipText.text = reportInfo.m_attackerSelfLostShipCount.ToString();
                 }

@@ -124,7 +124,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                     GetGuildBattleReportInfoData(m_reportId, (result) =>
                     {
                         var ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                        var guildLB = ctx.GetLBGuild() as LogicBlockGuildClient;
+                        var guildLB = ctx.GetLBGuild();
 
                         m_reportInfo = guildLB.GetGuildBattleReportInfo(m_reportId);
 
@@ -303,7 +303,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected override void UpdateDataCache()
         {
             var ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-            var guildLB = ctx.GetLBGuild() as LogicBlockGuildClient;
+            var guildLB = ctx.GetLBGuild();
 
             m_reportInfo = guildLB.GetGuildBattleReportInfo(m_reportId);
         }
@@ -641,7 +641,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 if (result)
                 {
                     var ctx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
-                    var guildLB = ctx.GetLBGuild() as LogicBlockGuildClient;
+                    var guildLB = ctx.GetLBGuild();
 
                     m_reportInfo = guildLB.GetGuildBattleReportInfo(m_reportId);
 
@@ -751,7 +751,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             // A repeat click on the same item while its popup is running is ignored. This avoids
             // restarting the popup.
             if (m_itemSimpleInfoUITask != null && m_itemSimpleInfoUITask.State == Task.TaskState.Running &&
-                m_itemSimpleInfoUITask.IsTheSameItem(item.GetItemType(), ClientStoreItemBaseHelper.GetItemConfigId(item.GetItemType(), ((ILBItem)item).GetConfigInfo<object>())))
+                m_itemSimpleInfoUITask.IsTheSameItem(item.GetItemType(), ClientStoreItemBaseHelper.GetItemConfigId(item.GetItemType(), item.GetConfigInfo<object>())))
             {
                 return;
             }

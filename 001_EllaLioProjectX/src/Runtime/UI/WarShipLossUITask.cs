@@ -454,7 +454,7 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             get
             {
-                return PlayerCtx.GetLBGuild() as LogicBlockGuildClient;
+                return PlayerCtx.GetLBGuild();
             }
         }
 

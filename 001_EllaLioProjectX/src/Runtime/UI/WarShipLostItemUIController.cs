@@ -112,7 +112,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             }
             else
             {
-                m_barImage.fillAmount = (float)lossInfo.m_selfLostCount / (float)maxLossCount;
+                m_barImage.fillAmount = lossInfo.m_selfLostCount / (float)maxLossCount;
             }
 
             // If the ship id is not in config, the name is cleared and an error logged, but the

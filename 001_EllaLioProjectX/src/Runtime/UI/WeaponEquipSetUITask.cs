@@ -1612,7 +1612,7 @@ namespace EllaLio.ProjectX.Runtime.UI
             ProjectXPlayerContext pplayerCtx = GameManager.Instance.PlayerContext as ProjectXPlayerContext;
             // This check runs on the client with the current server time, before any network
             // traffic. A failure shows its code and stops.
-            bool isVaild = (pplayerCtx.GetLBGuild() as LogicBlockGuildClient)
+            bool isVaild = pplayerCtx.GetLBGuild()
                  .CheckForGuildFlagShipAddModuleEquip(this.m_GuildShipHangarInstanceId, (this.m_ILBStaticShipInterface as LBStaticFlagShipClient).GetHangarIndex(),
                  this.m_lbStaticSlotGroup.GetGroupIndex(), currItem.GetStoreItemIndex(),
                   pplayerCtx.GetCurrServerTime(), out int res);

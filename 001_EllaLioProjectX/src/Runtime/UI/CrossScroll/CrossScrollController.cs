@@ -79,9 +79,9 @@ namespace EllaLio.ProjectX.Runtime.UI.CrossScroll
                 // target moves without raising its own listeners and does not call back into this
                 // controller.
                 m_centerSr.IsCalDragCallback = false;
-                ((IInitializePotentialDragHandler)m_centerSr).OnInitializePotentialDrag(eventData);
+                m_centerSr.OnInitializePotentialDrag(eventData);
                 m_verSr.IsCalDragCallback = false;
-                ((IInitializePotentialDragHandler)m_verSr).OnInitializePotentialDrag(eventData);
+                m_verSr.OnInitializePotentialDrag(eventData);
             }
         }
 
@@ -95,9 +95,9 @@ namespace EllaLio.ProjectX.Runtime.UI.CrossScroll
             else
             {
                 m_centerSr.IsCalDragCallback = false;
-                ((IInitializePotentialDragHandler)m_centerSr).OnInitializePotentialDrag(eventData);
+                m_centerSr.OnInitializePotentialDrag(eventData);
                 m_horSr.IsCalDragCallback = false;
-                ((IInitializePotentialDragHandler)m_horSr).OnInitializePotentialDrag(eventData);
+                m_horSr.OnInitializePotentialDrag(eventData);
             }
         }
 
@@ -112,9 +112,9 @@ namespace EllaLio.ProjectX.Runtime.UI.CrossScroll
             {
                 m_centerSr.SetTriggerType(CrossScrollRectType.Center);
                 m_horSr.IsCalDragCallback = false;
-                ((IInitializePotentialDragHandler)m_horSr).OnInitializePotentialDrag(eventData);
+                m_horSr.OnInitializePotentialDrag(eventData);
                 m_verSr.IsCalDragCallback = false;
-                ((IInitializePotentialDragHandler)m_verSr).OnInitializePotentialDrag(eventData);
+                m_verSr.OnInitializePotentialDrag(eventData);
             }
         }
 
@@ -132,7 +132,7 @@ namespace EllaLio.ProjectX.Runtime.UI.CrossScroll
                 m_centerSr.SetTriggerType(CrossScrollRectType.Horizontal);
                 m_curDragType = DragType.Horizontal;
                 m_centerSr.IsCalDragCallback = false;
-                ((IBeginDragHandler)m_centerSr).OnBeginDrag(eventData);
+                m_centerSr.OnBeginDrag(eventData);
             }
         }
 
@@ -148,7 +148,7 @@ namespace EllaLio.ProjectX.Runtime.UI.CrossScroll
                 m_centerSr.SetTriggerType(CrossScrollRectType.Vertical);
                 m_curDragType = DragType.Vertical;
                 m_centerSr.IsCalDragCallback = false;
-                ((IBeginDragHandler)m_centerSr).OnBeginDrag(eventData);
+                m_centerSr.OnBeginDrag(eventData);
             }
         }
 
@@ -168,9 +168,9 @@ namespace EllaLio.ProjectX.Runtime.UI.CrossScroll
                 m_verSr.IsCalDragCallback = false;
                 m_horSr.IsCalDragCallback = false;
                 if (m_centerSr.IsMoveX)
-                    ((IBeginDragHandler)m_horSr).OnBeginDrag(eventData);
+                    m_horSr.OnBeginDrag(eventData);
                 else
-                    ((IBeginDragHandler)m_verSr).OnBeginDrag(eventData);
+                    m_verSr.OnBeginDrag(eventData);
             }
         }
 
@@ -230,19 +230,19 @@ namespace EllaLio.ProjectX.Runtime.UI.CrossScroll
                 {
                     case DragType.Horizontal:
                         m_centerSr.IsCalDragCallback = false;
-                        ((IDragHandler)m_centerSr).OnDrag(eventData);
+                        m_centerSr.OnDrag(eventData);
                         break;
                     case DragType.Vertical:
                         m_centerSr.IsCalDragCallback = false;
-                        ((IDragHandler)m_centerSr).OnDrag(eventData);
+                        m_centerSr.OnDrag(eventData);
                         break;
                     case DragType.CenterHor:
                         m_horSr.IsCalDragCallback = false;
-                        ((IDragHandler)m_horSr).OnDrag(eventData);
+                        m_horSr.OnDrag(eventData);
                         break;
                     case DragType.CenterVer:
                         m_verSr.IsCalDragCallback = false;
-                        ((IDragHandler)m_verSr).OnDrag(eventData);
+                        m_verSr.OnDrag(eventData);
                         break;
                 }
             }
@@ -261,8 +261,8 @@ namespace EllaLio.ProjectX.Runtime.UI.CrossScroll
                 // never began this drag still receives an end.
                 m_verSr.IsCalDragCallback = false;
                 m_horSr.IsCalDragCallback = false;
-                ((IEndDragHandler)m_horSr).OnEndDrag(eventData);
-                ((IEndDragHandler)m_verSr).OnEndDrag(eventData);
+                m_horSr.OnEndDrag(eventData);
+                m_verSr.OnEndDrag(eventData);
             }
         }
 
@@ -277,8 +277,8 @@ namespace EllaLio.ProjectX.Runtime.UI.CrossScroll
             {
                 m_verSr.IsCalDragCallback = false;
                 m_centerSr.IsCalDragCallback = false;
-                ((IEndDragHandler)m_centerSr).OnEndDrag(eventData);
-                ((IEndDragHandler)m_verSr).OnEndDrag(eventData);
+                m_centerSr.OnEndDrag(eventData);
+                m_verSr.OnEndDrag(eventData);
             }
         }
 
@@ -293,8 +293,8 @@ namespace EllaLio.ProjectX.Runtime.UI.CrossScroll
             {
                 m_centerSr.IsCalDragCallback = false;
                 m_horSr.IsCalDragCallback = false;
-                ((IEndDragHandler)m_centerSr).OnEndDrag(eventData);
-                ((IEndDragHandler)m_horSr).OnEndDrag(eventData);
+                m_centerSr.OnEndDrag(eventData);
+                m_horSr.OnEndDrag(eventData);
             }
         }
     }
