@@ -741,7 +741,7 @@ namespace EllaLio.ProjectX.Common
 
         public int GetDailyFreeQuestBurstRewardCompleteCount()
         {
-            return ConfigDataLoader.GetConfigDataConfigableConst(ConfigableConstId.NoteSignalExpirationDuration).Value;
+            return ConfigDataLoader.GetConfigDataConfigableConst(ConfigableConstId.ConfigableConstId_DailyFreeQuestBurstRewardCompleteCount).Value;
         }
 
         public float GetDailyFreeQuestBurstRewardForExp()

@@ -35,6 +35,7 @@ namespace ProjectX.Tests.Quests
         private const int LostConvoy = 28002;    // branch story shown from level 10
         private const int PatrolOrders = 28030;  // auto-accepted, pushed by the Supply Run
         private const int MaidenVoyage = 500101; // no goals: three Repair Parts, 500 bind money
+        private const int SignalQuest = 29001;   // a free signal quest (the manual scan's first)
 
         private readonly GuildServerWorld m_world;
         private readonly ProjectXPlayerContext m_ctx;
@@ -243,6 +244,24 @@ namespace ProjectX.Tests.Quests
             Assert.Equal(0, open.Result);
             Assert.Equal(28021, current);
             Assert.Equal(0, supply);
+        }
+
+        /// <summary>
+        /// The daily burst reward: a free signal quest's experience gains the burst percentage
+        /// while today's free quest completions are below the daily burst count (ConfigableConst
+        /// 104, 1 here; the shipped 0 gives none).
+        /// </summary>
+        [Fact]
+        public void AFreeSignalQuestGetsTheBurstRewardBelowTheDailyBurstCount()
+        {
+            int countId = (int)ConfigableConstId.ConfigableConstId_DailyFreeQuestBurstRewardCompleteCount;
+            ((ClientConfigDataLoader)ConfigDataHelper.ConfigDataLoader).GetAllConfigDataConfigableConst()[countId] = new ConfigDataConfigableConst { ID = countId, Value = 1 };
+            var lbQuest = m_ctx.GetLBQuest();
+            var signalQuest = lbQuest.GetQuestConfigData(SignalQuest);
+            Assert.Equal(0, lbQuest.GetDailyFreeQuestCompleteCount());
+            Assert.True(lbQuest.CheckDailyFreeQuestBurstReward(signalQuest));
+            // 100 experience and the burst's 50 %.
+            Assert.Equal(150u, lbQuest.GetRealAddExp(signalQuest, 100, 0f, 0f));
         }
 
         // Chapter 1 as the story plays it: the orientation confirmed, its cutscene ended, the
