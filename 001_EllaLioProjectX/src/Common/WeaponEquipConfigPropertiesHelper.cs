@@ -2795,7 +2795,7 @@ namespace EllaLio.ProjectX.Common
                 case PropertiesId.PropertiesId_TeamMovAsstFireRange_Base:
                 case PropertiesId.PropertiesId_WeaponDisturberFireRange_Base:
                 case PropertiesId.PropertiesId_RemoteEnergyRepairerFireRange_Base:
-                case PropertiesId.PropertiesId_SelfRangeModuleRoundCD_Base:
+                case PropertiesId.PropertiesId_BlinkBlockerFireRange_Base:
                     columnResult = CalcPropertiesWithBaseValue(propertiesId, columnResult, confInfo.RangMax);
                     break;
 
