@@ -36,8 +36,8 @@ namespace EllaLio.ToolUtil
         public T GetStateById<T>(int stateId) where T : ActorFsmState
         {
             if (stateId >= m_stateList.Count) return null;
-            // Returns null for the current state as well as for unknown ids.
-            if (m_currState != null && m_currState.StateId == stateId) return null;
+            // Ids past the list give null; the current state is returned as it is held.
+            if (m_currState != null && m_currState.StateId == stateId) return m_currState as T;
             return m_stateList[stateId] as T;
         }
 
