@@ -201,6 +201,24 @@ namespace ProjectX.Tests.Server
             Assert.True(m_ctx.IsResumeEnterWorld);
         }
 
+        [Fact]
+        public void ACutsceneAskedForWhileAnotherPlaysPlaysAfterItAndBothEndCallbacksRun()
+        {
+            // The first station visit's cutscene, asked for again while it plays: the player
+            // queues the second and plays it when the first ends.
+            m_gameManager.StartAudioManager(null);
+            Assert.NotNull(ClassLoader.Instance.CreateInstance(new TypeDNName(m_gameManager.GameClientSetting.LoginSetting.UITaskRegisterTypeDNName)));
+            const string cutScene = "Assets/GameProject/RuntimeAssets/CutScenes_ABS/Other/Cutscene_U_Spacestation_002.prefab";
+            var ended = new List<string>();
+            var task = CutScenePlayerUITask.StartPlayCutSceneAnimation(cutScene, () => ended.Add("first"));
+            Tick(() => !task.IsAnyPipeLineRuning());
+            Assert.Same(task, CutScenePlayerUITask.StartPlayCutSceneAnimation(cutScene, () => ended.Add("second")));
+            var clock = Stopwatch.StartNew();
+            Tick(() => ended.Count == 2 || clock.ElapsedMilliseconds > 5000);
+            Assert.Equal(new[] { "first", "second" }, ended);
+            Assert.Equal(Task.TaskState.Stopped, task.State);
+        }
+
         // Starts the task and runs the game's frames until it stops, as the screens wait for it.
         private void Run(NetWorkTransactionTask task)
         {

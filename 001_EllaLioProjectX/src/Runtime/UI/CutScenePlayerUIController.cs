@@ -127,9 +127,6 @@ namespace EllaLio.ProjectX.Runtime.UI
             if (EventOnCutSceneAnimationEnd != null)
             {
                 EventOnCutSceneAnimationEnd();
-                // Subscribers are cleared after one call, so each subscription fires at most once
-                // and must be re-added for the next cutscene.
-                EventOnCutSceneAnimationEnd = null;
             }
         }
 
