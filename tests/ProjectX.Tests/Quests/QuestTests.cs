@@ -210,6 +210,27 @@ namespace ProjectX.Tests.Quests
         }
 
         [Fact]
+        public void AGuideStepWithTheMaskAndNoAreaEffectShowsTheMaskWhoseTapTurnsThePage()
+        {
+            // The guide's screen (UserGuideUIPrefab, UserGuideUIController) on a step of two pages
+            // that asks for the mask around its area and no effect there.
+            var prefab = EllaLio.ZendaNex.Runtime.Resource.ResourceManager.Instance.LoadAssetSync<UnityEngine.GameObject>("Assets/GameProject/RuntimeAssets/UI/Prefabs/Other_ABS/UserGuideUIPrefab.prefab");
+            var ctrl = (UserGuideUIController)EllaLio.ZendaNex.Runtime.Prefab.PrefabControllerBase.AddControllerToGameObject(UnityEngine.Object.Instantiate(prefab), "./",
+                new EllaLio.ZendaNex.Runtime.TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.UserGuideUIController"), "UserGuideUIController");
+            ctrl.BindFields();
+            var step = new EllaLio.ZendaNex.Runtime.UI.UserGuideStepInfo { isShowMaskPanel = true };
+            step.SetOperationAreaInfo(UnityEngine.Vector2.zero, new UnityEngine.Vector2(200, 100));
+            var pageTurns = 0;
+            ctrl.EventOnNextPageClicked += () => pageTurns++;
+            ctrl.UpdateView(step, 0, false, new Dictionary<string, UnityEngine.Object>());
+
+            var left = ctrl.transform.Find("MaskPanelRoot/MaskPanelLeft");
+            Assert.True(left.gameObject.activeInHierarchy);
+            left.GetComponent<UnityEngine.UI.Button>().OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
+            Assert.Equal(1, pageTurns);
+        }
+
+        [Fact]
         public void ABranchStoryOpensItsFirstQuestOnlyWhenItIsVisible()
         {
             var lbBranch = m_ctx.GetLBBranchStory();

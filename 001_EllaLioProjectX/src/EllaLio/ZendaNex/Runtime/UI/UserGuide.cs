@@ -51,9 +51,7 @@ namespace EllaLio.ZendaNex.Runtime.UI
             if (isStepChanged)
             {
                 HideOperationNotice();
-                // The mask, notice and effect are reset only on a step change. UpdateMaskPanel
-                // turns the side panels on, and HideOperationAreaEffect turns them off again, so
-                // the order here matters.
+                // The mask, notice and effect are reset only on a step change.
                 UpdateMaskPanel(m_stepInfo.OperationAreaCenter, m_stepInfo.OperationAreaSize, m_stepInfo.isShowMaskPanel);
                 if (stepInfo.isShowOperationAreaEffect)
                 {
@@ -162,9 +160,6 @@ namespace EllaLio.ZendaNex.Runtime.UI
         }
         protected void HideOperationAreaEffect()
         {
-            // Hiding the effect also disables the side mask panels. This happens only when the
-            // step is set to show no operation-area effect.
-            SetMaskPanelEnable(false);
             HideOperationAreaEffectImp();
         }
         protected abstract void HideOperationAreaEffectImp();
