@@ -8,7 +8,8 @@ using Object = UnityEngine.Object;
 namespace ProjectX.Tests.Combat
 {
     /// <summary>
-    /// A ship's weapon mounts and drone rally points, through the game's own controllers.
+    /// A ship's weapon mounts, drone rally points and engine flares, through the game's own
+    /// controllers.
     /// </summary>
     public class WeaponMountTests
     {
@@ -61,6 +62,35 @@ namespace ProjectX.Tests.Combat
                     indices.Add(ship.GetNextDroneRallyPointIndex());
                 }
                 Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6, 7, 0 }, indices);
+            }
+            finally
+            {
+                Object.DestroyImmediate(go);
+            }
+        }
+
+        [Fact]
+        public void EngineFlaresHiddenWithTheEffectsShowAgainAfterATrailUpdate()
+        {
+            var go = new GameObject("Engine");
+            go.SetActive(false);
+            try
+            {
+                var desc = go.AddComponent<PrefabShipEngineEffectDesc>();
+                var flare = new GameObject("Flare").AddComponent<MeshRenderer>();
+                flare.transform.SetParent(go.transform, false);
+                desc.FlareList.Add(flare);
+                var engine = go.AddComponent<ShipEngineEffectController>();
+                engine.BindFields();
+
+                // A moving ship's trail update, its effects hidden, the next trail update and its
+                // effects shown again.
+                engine.UpdateShipTrail(0, false, false);
+                engine.SetAllEngineEffectVisible(false);
+                Assert.False(flare.enabled);
+                engine.UpdateShipTrail(0, false, false);
+                engine.SetAllEngineEffectVisible(true);
+                Assert.True(flare.enabled);
             }
             finally
             {

@@ -24,6 +24,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
         static int s_FlareIntensityID;
 
         protected bool m_isTrailEnable;
+        protected bool m_isFlareEnable = true;
 
         protected bool m_isEngineBoosterOpen;
         protected bool m_isDuringEngineBoosterFade;
@@ -251,14 +252,13 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 return;
             }
 
-            // This reads and writes the same flag as SetActiveTrail, so a call to either one can
-            // make the other return early.
-            if (m_isTrailEnable == active)
+            // Flares keep their own flag, which starts true as the prefab's renderers are enabled.
+            if (m_isFlareEnable == active)
             {
                 return;
             }
 
-            m_isTrailEnable = active;
+            m_isFlareEnable = active;
             for (var i = 0; i < m_engineEffectDesc.FlareList.Count; i++)
             {
                 if (m_engineEffectDesc.FlareList[i] != null)
@@ -451,8 +451,6 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 }
             }
 
-            // This goes through the shared enable flag, so it can be skipped if trails were
-            // already set to the same value.
             SetFlareActive(visible);
 
             foreach (var v in m_engineEffectDesc.FlameList)
