@@ -8,8 +8,8 @@ using Object = UnityEngine.Object;
 namespace ProjectX.Tests.Combat
 {
     /// <summary>
-    /// A ship's weapon mounts, drone rally points and engine flares, through the game's own
-    /// controllers.
+    /// A ship's weapon mounts, drone rally points, engine flares and an object that follows a
+    /// target, through the game's own controllers.
     /// </summary>
     public class WeaponMountTests
     {
@@ -95,6 +95,36 @@ namespace ProjectX.Tests.Combat
             finally
             {
                 Object.DestroyImmediate(go);
+            }
+        }
+
+        private class Follower : SpaceObjectMoveController
+        {
+            public void Follow(float deltaTime) => UpdateFollowTarget(deltaTime);
+        }
+
+        [Fact]
+        public void AFollowersSpeedOutlastsAFrameWithNoTime()
+        {
+            var go = new GameObject("Follower");
+            go.SetActive(false);
+            var target = new GameObject("Target");
+            try
+            {
+                var follower = go.AddComponent<Follower>();
+                follower.SetFollowTarget(target.transform);
+                // 10 in half a second: (0 + 20) / 2; a paused frame; 5 in half a second: (10 + 10) / 2.
+                target.transform.position = new Vector3(0f, 0f, 10f);
+                follower.Follow(0.5f);
+                follower.Follow(0f);
+                target.transform.position = new Vector3(0f, 0f, 15f);
+                follower.Follow(0.5f);
+                Assert.Equal(10f, follower.m_realVelocity, 3);
+            }
+            finally
+            {
+                Object.DestroyImmediate(go);
+                Object.DestroyImmediate(target);
             }
         }
     }

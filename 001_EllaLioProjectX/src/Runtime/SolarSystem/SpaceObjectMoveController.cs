@@ -175,8 +175,11 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem       //行星
             transform.position = m_target.transform.position;
             transform.rotation = m_target.transform.rotation;
             // The reported speed is the average of the previous value and the distance covered
-            // this frame divided by the frame time. A delta time of zero would divide by zero.
-            m_realVelocity = ((m_realVelocity + Vector3.Distance(transform.position, m_lastPosition) / delayTime) * 0.5f);
+            // this frame divided by the frame time. A frame with no time, as when paused, keeps it.
+            if (delayTime > 0f)
+            {
+                m_realVelocity = ((m_realVelocity + Vector3.Distance(transform.position, m_lastPosition) / delayTime) * 0.5f);
+            }
             m_lastPosition = transform.position;
 
             // A time of zero means follow with no end. When the time runs out, the end event keeps
