@@ -453,12 +453,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
             unAcceptedQuestUIInfo: m_unAcceptNormalQuestInfo,
             onRefuseAction: () =>
                 {
-                    // For normal quests the refuse callback runs both here, when the player
-                    // refuses, and again after the fade. Random quests run it only after the fade.
-                    if (m_onRefuseAction != null)
-                    {
-                        m_onRefuseAction();
-                    }
+                    // As for random quests, the refuse callback runs once, after the fade.
                     ScreenFadeInOutUITask.StartFadeOutAndAutoFadeIn(false, 1.5f, OnFinishNormalQuestRefuseFadeInOutEnd);
                 }
             );
