@@ -164,8 +164,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 
         /// <summary>
         /// Guarded by m_isInOnceTrigger so only one provider-inited request is in flight at a time.
-        /// The flag is set before the early returns, so if any check below returns, it stays true
-        /// and later calls are ignored until the pipeline callback clears it.
+        /// The flag is set only when the pipeline starts, whose callback clears it again.
         /// </summary>
         public void OnTacticalEquipGlobalDynamicPropertiesProviderInited(ClientSpaceShip ownerShip, LBTacticalEquipGroupGlobalDynamicPropertiesProviderBase equipGroup)
         {
@@ -175,10 +174,6 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 return;
             }
 
-            // Set before the null checks on purpose or not, every return between here and the
-            // pipeline start leaves the flag raised; only the update-view callback resets it.
-            m_isInOnceTrigger = true;
-            
             if (m_shipLayerCtrl == null)
             {
                 return;
@@ -218,6 +213,7 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
                 return;
             }
             
+            m_isInOnceTrigger = true;
             OnTacticalEquipGlobalDynamicPropertiesProviderInitedPlayEffect(equipGroup);
         }
 
