@@ -153,6 +153,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                 {
                     solarSystem = ssInfo;
                     this.SetSkyBoxResPath(solarSystem);
+                    // The base load is started once the system info arrives, so the skybox path
+                    // collected for loading reflects the resolved system, and before the counter
+                    // drops below, so the load is not taken as finished without the ship model.
+                    base.StartLoadDynamicRes();
                     if (!string.IsNullOrEmpty(this.m_currSolarSystemSkyBoxResPath))
                     {
                         HashSet<string> resSet = new HashSet<string>
@@ -171,11 +175,6 @@ namespace EllaLio.ProjectX.Runtime.UI
                         --this.m_loadingDynamicResCorutineCount;
                         this.OnLoadDynamicResCompleted();
                     }
-
-                    // The base load is only started after the system info arrives, so the skybox
-                    // path collected for loading reflects the resolved system rather than the
-                    // missing one.
-                    base.StartLoadDynamicRes();
                 });
             }
             else
