@@ -725,6 +725,10 @@ namespace EllaLio.ProjectX.Runtime.UI
                       ConfigDataGEOtherResPathDataInfo resPathDataInfo = ConfigDataHelper.ConfigDataLoader.GetConfigDataGEOtherResPathDataInfo(systemTemplateInfo.SkyBoxResID);
                       this.m_currSolarSystemSkyBoxResPath = resPathDataInfo != null ? resPathDataInfo.ResPath : null;
                   }
+                  // The base loader runs only after m_solarSystemInfo is set, so
+                  // CollectAllDynamicResForLoad can read its culture and the skybox path, and
+                  // before the counter drops below, so loading is not taken as finished early.
+                  base.StartLoadDynamicRes();
                   // A system without a skybox path still lowers the counter, so resource loading
                   // is not left waiting.
                   if (!string.IsNullOrEmpty(this.m_currSolarSystemSkyBoxResPath))
@@ -741,9 +745,6 @@ namespace EllaLio.ProjectX.Runtime.UI
                       --this.m_loadingDynamicResCorutineCount;
                       this.OnLoadDynamicResCompleted();
                   }
-                  // The base loader runs only after m_solarSystemInfo is set, so
-                  // CollectAllDynamicResForLoad can read its culture and the skybox path.
-                  base.StartLoadDynamicRes();
               });
             }
             else
