@@ -8,7 +8,8 @@ using Object = UnityEngine.Object;
 namespace ProjectX.Tests.Combat
 {
     /// <summary>
-    /// A ship's weapon mounts and drone rally points, through the game's own controllers.
+    /// A ship's weapon mounts, drone rally points, engine flares and an object that follows a
+    /// target, through the game's own controllers.
     /// </summary>
     public class WeaponMountTests
     {
@@ -65,6 +66,65 @@ namespace ProjectX.Tests.Combat
             finally
             {
                 Object.DestroyImmediate(go);
+            }
+        }
+
+        [Fact]
+        public void EngineFlaresHiddenWithTheEffectsShowAgainAfterATrailUpdate()
+        {
+            var go = new GameObject("Engine");
+            go.SetActive(false);
+            try
+            {
+                var desc = go.AddComponent<PrefabShipEngineEffectDesc>();
+                var flare = new GameObject("Flare").AddComponent<MeshRenderer>();
+                flare.transform.SetParent(go.transform, false);
+                desc.FlareList.Add(flare);
+                var engine = go.AddComponent<ShipEngineEffectController>();
+                engine.BindFields();
+
+                // A moving ship's trail update, its effects hidden, the next trail update and its
+                // effects shown again.
+                engine.UpdateShipTrail(0, false, false);
+                engine.SetAllEngineEffectVisible(false);
+                Assert.False(flare.enabled);
+                engine.UpdateShipTrail(0, false, false);
+                engine.SetAllEngineEffectVisible(true);
+                Assert.True(flare.enabled);
+            }
+            finally
+            {
+                Object.DestroyImmediate(go);
+            }
+        }
+
+        private class Follower : SpaceObjectMoveController
+        {
+            public void Follow(float deltaTime) => UpdateFollowTarget(deltaTime);
+        }
+
+        [Fact]
+        public void AFollowersSpeedOutlastsAFrameWithNoTime()
+        {
+            var go = new GameObject("Follower");
+            go.SetActive(false);
+            var target = new GameObject("Target");
+            try
+            {
+                var follower = go.AddComponent<Follower>();
+                follower.SetFollowTarget(target.transform);
+                // 10 in half a second: (0 + 20) / 2; a paused frame; 5 in half a second: (10 + 10) / 2.
+                target.transform.position = new Vector3(0f, 0f, 10f);
+                follower.Follow(0.5f);
+                follower.Follow(0f);
+                target.transform.position = new Vector3(0f, 0f, 15f);
+                follower.Follow(0.5f);
+                Assert.Equal(10f, follower.m_realVelocity, 3);
+            }
+            finally
+            {
+                Object.DestroyImmediate(go);
+                Object.DestroyImmediate(target);
             }
         }
     }
