@@ -571,7 +571,7 @@ namespace EllaLio.ProjectX.PlayerContext
 			PlayerInfoInitReq playerInfoInitReq = new PlayerInfoInitReq();
 			playerInfoInitReq.DSLevelMiscVersion = this.m_dsPlayerLevelMisc.Version;
 			playerInfoInitReq.DSSpaceBasicVersion = this.m_dsPlayerSpaceBasic.Version;
-			playerInfoInitReq.DSPropertiesBasicVersion = this.m_dsPlayerSpaceBasic.Version;
+			playerInfoInitReq.DSPropertiesBasicVersion = this.m_dsPlayerPropertiesBasic.Version;
 			playerInfoInitReq.DSSkillVersion = this.m_dsPlayerSkill.Version;
 			playerInfoInitReq.DSChipSlotVersion = this.m_dsPlayerChip.Version;
 			playerInfoInitReq.DSMotherShipBasicVersion = this.m_dsMotherShipBasic.Version;
@@ -611,7 +611,7 @@ namespace EllaLio.ProjectX.PlayerContext
 
 			playerInfoInitReq.DSNpcShopVersion = this.m_dsNpcShop.Version;
 			playerInfoInitReq.DSProduceVersion = this.m_dsProduce.Version;
-			playerInfoInitReq.DSPropertiesBasicVersion = this.m_dsProduce.Version;
+			playerInfoInitReq.DSPropertiesBasicVersion = this.m_dsPlayerPropertiesBasic.Version;
 			playerInfoInitReq.DSPVPVersion = this.m_dsPVP.Version;
 			playerInfoInitReq.DSQuestVersion = this.m_dsQuest.Version;
 			playerInfoInitReq.DSShipCustomTemplateVersion = this.m_dsShipCustomTemplate.Version;

@@ -1,3 +1,4 @@
+using System.Reflection;
 using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Protocol;
 using Xunit;
@@ -7,7 +8,8 @@ namespace ProjectX.Tests.Server
     /// <summary>
     /// A reconnect's player info init is checked against the sections held
     /// (IsDataCacheDirtyByPlayerInfoInitAck): the held kill-record section counts with its version,
-    /// as the server's DSKillRecordVersionList does.
+    /// as the server's DSKillRecordVersionList does. The init request names each held section's
+    /// own version, which the server compares with its own (ClientSession.OnPlayerInfoInitReq).
     /// </summary>
     [Collection("GameManager")]
     public class DataSectionVersionTests
@@ -26,6 +28,19 @@ namespace ProjectX.Tests.Server
             // A kill recorded since: the server's section is at 4, so the held data is out of date.
             ack.DSVersion.DSKillRecordVersionList[0] = 4;
             Assert.True(ctx.IsDataCacheDirtyByPlayerInfoInitAck(ack, out critical));
+        }
+
+        [Fact]
+        public void TheInitRequestNamesThePropertiesSectionsOwnVersion()
+        {
+            var ctx = new ProjectXPlayerContext();
+            ctx.OnGameServerMessage(new DSPlayerPropertiesNtf { Version = 5 }, 0x410);
+            ctx.OnGameServerMessage(new DSPlayerProduceNtf { Version = 9 }, 0x50a);
+
+            var build = typeof(ProjectXPlayerContext).GetMethod("BuildPlayerInfoInitReq", BindingFlags.NonPublic | BindingFlags.Instance);
+            var req = (PlayerInfoInitReq)build.Invoke(ctx, new object[] { false });
+            Assert.Equal(5, req.DSPropertiesBasicVersion);
+            Assert.Equal(9, req.DSProduceVersion);
         }
     }
 }
