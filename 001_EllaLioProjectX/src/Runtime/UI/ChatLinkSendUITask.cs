@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Debug = UnityEngine.Debug;
 using EllaLio.ZendaNex.Runtime;
@@ -893,6 +894,29 @@ namespace EllaLio.ProjectX.Runtime.UI
             get { return m_uiCtrlDescArray; }
         }
 
-        private static readonly BinaryFormatter m_formatter = new BinaryFormatter();
+        private static readonly BinaryFormatter m_formatter = new BinaryFormatter { Binder = new SailReportBinder() };
+
+        // Reads back only the types ReportInfo2ByteArray writes; bytes that name any other type
+        // fail to read.
+        private sealed class SailReportBinder : SerializationBinder
+        {
+            private static readonly System.Type[] m_allowedTypes =
+            {
+                typeof(SailReportSolarSystemInfo), typeof(List<SailReportSolarSystemInfo.SailReportEvent>),
+                typeof(SailReportSolarSystemInfo.SailReportEvent), typeof(SailReportEventType)
+            };
+
+            public override System.Type BindToType(string assemblyName, string typeName)
+            {
+                foreach (var type in m_allowedTypes)
+                {
+                    if (type.FullName == typeName)
+                    {
+                        return type;
+                    }
+                }
+                throw new SerializationException(string.Format("Type not allowed: {0}", typeName));
+            }
+        }
     }
 }
