@@ -82,6 +82,25 @@ namespace ProjectX.Tests.Framework
         }
 
         [Fact]
+        public void ACrewIconsDoubleClickHandlerRunsOnADoubleClickAndNotOnAClick()
+        {
+            var root = new GameObject("CommonCrewIconUIPrefab");
+            var button = root.AddComponent<ButtonEx>();
+            var scrollItem = root.AddComponent<ScrollItemBaseUIController>();
+            var icon = PrefabControllerBase.AddControllerToGameObject(root, "./",
+                new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.CommonCrewIconUIController"), "CommonCrewIconUIController") as CommonCrewIconUIController;
+            icon.BindFields();
+            scrollItem.Init(icon);
+
+            var doubleClicks = 0;
+            icon.RegisterItemDoubleClickEvent(c => doubleClicks++);
+            button.onClick.Invoke();
+            Assert.Equal(0, doubleClicks);
+            button.onDoubleClick.Invoke();
+            Assert.Equal(1, doubleClicks);
+        }
+
+        [Fact]
         public void APopupsEndCallbackMayStartTheNextShowHideOrStateWhoseEndStillRuns()
         {
             var root = new GameObject("PopupWndUIPrefab");

@@ -70,12 +70,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             ScrollItemCtrl.EventOnUIItemClick += action;
         }
         /// <summary>
-        /// Subscribes to the single-click event, so a handler passed here fires on every click and
-        /// is removed by UnregisterItemClickEvent.
+        /// Subscribes to the double-click event of the shared scroll item.
         /// </summary>
         public void RegisterItemDoubleClickEvent(Action<UIControllerBase> action)
         {
-            ScrollItemCtrl.EventOnUIItemClick += action;
+            ScrollItemCtrl.EventOnUIItemDoubleClick += action;
         }
 
         public void UnregisterItemClickEvent(Action<UIControllerBase> action)
