@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using EllaLio.ConfigData;
 using EllaLio.ProjectX.Common;
@@ -8,6 +9,8 @@ using EllaLio.ProjectX.PlayerContext;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.Static;
 using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Prefab;
+using EllaLio.ZendaNex.Runtime.Resource;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using GameServer;
 using ProjectX.Tests.Guild;
@@ -73,6 +76,31 @@ namespace ProjectX.Tests.Hangar
             Assert.Equal(row.CruiseSpeedMax * (1 + calc.CalcPropertiesById(PropertiesId.PropertiesId_CharactorDriveGain_Final)),
                 calc.CalcPropertiesById(PropertiesId.PropertiesId_ShipMaxSpeedNoBooster_Final), 3);
             Assert.Equal(row.StoreSize, calc.CalcPropertiesById(PropertiesId.PropertiesId_ShipItemStoreSize_Final));
+        }
+
+        [Fact]
+        public void TheShipPropertiesPanelShowsEachArmorResistInTheRowOfItsShieldResist()
+        {
+            // The item detail's ship properties part, its controller bound, filled from the flag
+            // ship 34701's item (its resist row is shipped): heat in the fire row, kinetic in the
+            // energy row, armour as shield.
+            var root = PrefabFileReader.Read(File.ReadAllText(Path.Combine(UnityEngine.Application.streamingAssetsPath,
+                "Assets/GameProject/RuntimeAssets/UI/Prefabs/Common_ABS/ItemStore/CommonItemDetailInfoShipPropertiesUIPrefab.prefab")));
+            var panel = PrefabControllerBase.AddControllerToGameObject(root, "./",
+                new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.CommonItemDetailInfoShipUIController"), "CommonItemDetailInfoShipUIController");
+            panel.BindFields();
+            var row = ConfigDataHelper.ConfigDataLoader.GetConfigDataSpaceShipInfo(34701);
+            var item = new LBStoreItemClient(new StoreItemInfo { m_itemInfo = new ItemInfo { m_type = StoreItemType.StoreItemType_Ship, m_configId = row.ID, m_count = 1 } });
+            panel.GetType().GetMethod("UpdateShipDetailInfoUI", new[] { typeof(ILBItem) }).Invoke(panel, new object[] { item });
+            var shield = ConfigDataHelper.ConfigDataLoader.GetConfigDataDamageResistInfo(row.ShieldDamageResistInfoId);
+            var armor = ConfigDataHelper.ConfigDataLoader.GetConfigDataDamageResistInfo(row.ArmorDamageResistInfoId);
+            Assert.NotEqual(armor.Resist2Heat, armor.Resist2Kinetic);
+            Func<string, string> shown = path => root.transform.Find("Viewport/Content/DefenseInfo/" + path + "/ValueText").GetComponent<UnityEngine.UI.Text>().text;
+            Assert.Equal(StringFormatUtil.ConvertFloatToPercentageString(shield.Resist2Heat), shown("ShieldResistanceInfo/FireDamage"));
+            Assert.Equal(StringFormatUtil.ConvertFloatToPercentageString(armor.Resist2Heat), shown("ArmorResistanceInfo/FireDamage"));
+            Assert.Equal(StringFormatUtil.ConvertFloatToPercentageString(shield.Resist2Kinetic), shown("ShieldResistanceInfo/EnergyDamage"));
+            Assert.Equal(StringFormatUtil.ConvertFloatToPercentageString(armor.Resist2Kinetic), shown("ArmorResistanceInfo/EnergyDamage"));
+            UnityEngine.Object.Destroy(root);
         }
 
         [Fact]

@@ -49,21 +49,13 @@ namespace EllaLio.ProjectX.Runtime.UI
         public Text ArmorElectricalDamageResistNumber;
         [AutoBind("./Viewport/Content/DefenseInfo/ArmorResistanceInfo/ElectricalDamage/ProgressBar")]
         public Image ArmorElectricalDamageResistImage;
-        /// <summary>
-        /// This field is bound to the EnergyDamage row, so the heat resist passed to
-        /// SetArmorFireDamageResistNumber is shown there.
-        /// </summary>
-        [AutoBind("./Viewport/Content/DefenseInfo/ArmorResistanceInfo/EnergyDamage/ValueText")]
-        public Text ArmorFireDamageResistNumber;
-        [AutoBind("./Viewport/Content/DefenseInfo/ArmorResistanceInfo/EnergyDamage/ProgressBar")]
-        public Image ArmorFireDamageResistImage;
-        /// <summary>
-        /// This field is bound to the FireDamage row, so the kinetic resist passed to
-        /// SetArmorENDamageResistNumber is shown there.
-        /// </summary>
         [AutoBind("./Viewport/Content/DefenseInfo/ArmorResistanceInfo/FireDamage/ValueText")]
-        public Text ArmorENDamageResistNumber;
+        public Text ArmorFireDamageResistNumber;
         [AutoBind("./Viewport/Content/DefenseInfo/ArmorResistanceInfo/FireDamage/ProgressBar")]
+        public Image ArmorFireDamageResistImage;
+        [AutoBind("./Viewport/Content/DefenseInfo/ArmorResistanceInfo/EnergyDamage/ValueText")]
+        public Text ArmorENDamageResistNumber;
+        [AutoBind("./Viewport/Content/DefenseInfo/ArmorResistanceInfo/EnergyDamage/ProgressBar")]
         public Image ArmorENDamageResistImage;
 
         [AutoBind("./Viewport/Content/DefenseInfo/JamingComposeInfo/ElectricalDamage/ValueText")]
