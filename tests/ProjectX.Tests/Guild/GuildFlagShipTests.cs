@@ -46,8 +46,32 @@ namespace ProjectX.Tests.Guild
                         hangarRows = Math.Max(hangarRows, rows);
                     }
                 };
+                // The assignment screen's item panel on a flag ship: each shield resist row's bar
+                // is filled to the value its text shows.
+                var resistRows = new System.Collections.Generic.HashSet<string>();
+                run.OnFrame += () =>
+                {
+                    foreach (var info in UnityEngine.Object.FindObjectsOfType<EllaLio.ProjectX.Runtime.UI.ItemSimpleInfoUIController>())
+                    {
+                        var rows = info.transform.Find("DetailInfoGroup/MessageShipGroup/DamageCompose");
+                        if (rows == null || !rows.gameObject.activeInHierarchy)
+                        {
+                            continue;
+                        }
+                        foreach (Transform row in rows)
+                        {
+                            var text = row.Find("ValueText").GetComponent<Text>().text;
+                            if (text != "")
+                            {
+                                resistRows.Add(row.name + " " + text + " " + EllaLio.ProjectX.Runtime.UI.StringFormatUtil.ConvertFloatToPercentageString(row.Find("ProgressBar").GetComponent<Image>().fillAmount));
+                            }
+                        }
+                    }
+                };
                 string pending;
                 Assert.True(run.RunThroughJob(5, out pending), pending);
+                Assert.NotEmpty(resistRows);
+                Assert.All(resistRows, row => Assert.Equal(row.Split(' ')[1], row.Split(' ')[2]));
                 Assert.Equal(1, hangarRows);
                 Assert.DoesNotContain(run.Exceptions, e => e.Contains("same key"));
                 Assert.Contains("该舰位不能停放这一科技等级的旗舰", tips);

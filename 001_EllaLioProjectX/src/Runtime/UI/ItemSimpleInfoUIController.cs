@@ -411,9 +411,9 @@ namespace EllaLio.ProjectX.Runtime.UI
 
         [AutoBind("./DetailInfoGroup/MessageShipGroup/DamageCompose/EnergyDamage/ProgressBar", AutoBindAttribute.InitState.NotInit, false)]
         public Image ShieldKineticProgBar;
-        [AutoBind("./DetailInfoGroup/MessageShipGroup/DamageCompose/LightingDamage/ProgressBar", AutoBindAttribute.InitState.NotInit, false)]
-        public Image ShieldHeatProgBar;
         [AutoBind("./DetailInfoGroup/MessageShipGroup/DamageCompose/FireDamage/ProgressBar", AutoBindAttribute.InitState.NotInit, false)]
+        public Image ShieldHeatProgBar;
+        [AutoBind("./DetailInfoGroup/MessageShipGroup/DamageCompose/LightingDamage/ProgressBar", AutoBindAttribute.InitState.NotInit, false)]
         public Image ShieldElectricProgBar;
 
         #endregion
@@ -912,9 +912,7 @@ namespace EllaLio.ProjectX.Runtime.UI
                 this.ShieldHeatValueText.text = StringFormatUtil.ConvertFloatToPercentageString(shieldResistInfo.Resist2Heat);
                 this.ShieldKineticValueText.text = StringFormatUtil.ConvertFloatToPercentageString(shieldResistInfo.Resist2Kinetic);
 
-                // Resists are fractions from 0 to 1 and serve as fill amounts as they are. Each
-                // bar field name matches a different bar path in the bindings, but each bar gets
-                // the value from its field name.
+                // Resists are fractions from 0 to 1 and serve as fill amounts as they are.
                 this.ShieldElectricProgBar.fillAmount = shieldResistInfo.Resist2Electric;
                 this.ShieldHeatProgBar.fillAmount = shieldResistInfo.Resist2Heat;
                 this.ShieldKineticProgBar.fillAmount = shieldResistInfo.Resist2Kinetic;
