@@ -149,9 +149,11 @@ namespace ProjectX.Tests.Start
 
             // The next login on the same server, once both crates' times have passed while the user
             // was away: the server tells their cracks after the login's data, the client takes them.
-            var lastCrateIndex = queue[1];
+            // The crate at the queue's head at the run's end is the one checked so (the last one
+            // alone, where the first has cracked already).
+            var lastCrateIndex = queue[queue.Count - 1];
             var left = crack.GetCrackSlotInfo().m_endTime - playerCtx.GetCurrServerTime()
-                + TimeSpan.FromSeconds(store.GetItemByIndex(lastCrateIndex).GetConfigInfo<ConfigDataCrackBoxInfo>().CrackTimeCost);
+                + TimeSpan.FromSeconds(queue.Count > 1 ? store.GetItemByIndex(lastCrateIndex).GetConfigInfo<ConfigDataCrackBoxInfo>().CrackTimeCost : 0);
             var crateIndex = queue[0];
             EllaLio.ZendaNex.Runtime.TaskNs.TaskManager.Instance.StopAllTasks();
             GameManager.Instance.OnApplicationQuit();
