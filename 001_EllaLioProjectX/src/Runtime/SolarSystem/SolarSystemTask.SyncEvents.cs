@@ -223,7 +223,9 @@ namespace EllaLio.ProjectX.Runtime.SolarSystem
 
         public void OnStartJumping(ClientSpaceShip ship)
         {
-            SpaceShipController spaceObjectById = this.m_shipLayerCtrl.GetSpaceObjectById(ship.ObjId) as SpaceShipController;
+            // A jump that starts while the task's resources still load finds no ship layer yet: it
+            // goes on as for a ship with no view, whose tunnel the view's tick shows once loaded.
+            SpaceShipController spaceObjectById = this.m_shipLayerCtrl == null ? null : this.m_shipLayerCtrl.GetSpaceObjectById(ship.ObjId) as SpaceShipController;
             if (spaceObjectById != null)
             {
                 // Every ship with a view enters the low-speed jump, whoever it is. The camera and
