@@ -633,14 +633,13 @@ namespace EllaLio.ProjectX.Runtime.UI
                     var playerSearchReqTask = new PlayerSearchReqNetTask(searchKey);
                     playerSearchReqTask.EventOnStop += (Task task) =>
                     {
-                        // Old results are cleared before the error check, so a network error
-                        // leaves an empty list without a refresh.
-                        m_diplomacyItemInfoList.Clear();
+                        // A network error keeps the old results, which the shown rows still index.
                         PlayerSimplestInfo info = ((PlayerSearchReqNetTask)task).PlayerSimplestInfo;
                         if (((PlayerSearchReqNetTask)task).IsNetworkError)
                         {
                             return;
                         }
+                        m_diplomacyItemInfoList.Clear();
                         if (info != null)
                         {
                             m_diplomacyItemInfoList.Add(new DiplomacyItemInfo(false, DiplomacyItemType.Player,
@@ -656,11 +655,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                     var guildSearchReqTask = new GuildSearchReqNetTask(searchKey, m_searchType == SearchType.GuildName);
                     guildSearchReqTask.EventOnStop += (Task task) =>
                     {
-                        m_diplomacyItemInfoList.Clear();
                         if (((GuildSearchReqNetTask)task).IsNetworkError)
                         {
                             return;
                         }
+                        m_diplomacyItemInfoList.Clear();
                         foreach (var rawInfo in ((GuildSearchReqNetTask)task).GuildSimplestInfoList)
                         {
                             // Search results never show a section title, so the first argument is
