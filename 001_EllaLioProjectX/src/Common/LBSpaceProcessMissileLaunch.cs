@@ -91,11 +91,11 @@ namespace EllaLio.ProjectX.Common
         }
 
         /// <summary>
-        /// True once every missile is either destroyed or has hit.
+        /// True while some missile is neither destroyed nor has hit.
         /// </summary>
         public bool IsNeedPreCalc4Defender()
         {
-            return m_preCalcDestroyCount + m_onHitCount >= m_preCalcMissileArmor.Length;
+            return m_preCalcDestroyCount + m_onHitCount < m_preCalcMissileArmor.Length;
         }
 
         /// <summary>
