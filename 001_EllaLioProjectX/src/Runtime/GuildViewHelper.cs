@@ -413,11 +413,11 @@ namespace EllaLio.ProjectX.Runtime
                     }
                     if (totalValue < leastPower)
                         force = 0;
-                    // Each pixel packs an alliance id above bit 14 and a guild id in the low 14
-                    // bits. Alliance ids of 2048 or more are the guild-only markers and are left
-                    // out, so only f is stored; the bytes below keep the low 24 bits, so bits
-                    // above 23 are dropped.
-                    array.m_array[tx256, ty256] = (uint)((force < 2048) ? ((force << 14) | f) : f);
+                    // Each pixel packs an alliance id from bit 13 and a guild id in the low 13
+                    // bits (MaxAllianceCount and MaxGuildCount), which fill the 24 bits the bytes
+                    // below keep. Alliance ids of 2048 or more are the guild-only markers and are
+                    // left out, so only f is stored.
+                    array.m_array[tx256, ty256] = (uint)((force < 2048) ? ((force << 13) | f) : f);
                 }
             var i = 0;
             for (var y = 0; y < 128; y++)
@@ -629,6 +629,6 @@ namespace EllaLio.ProjectX.Runtime
 
         private const string StrSlnVersion = "SLN_VERSION";
 
-        public const int SlnVersion = 1; //数据版本
+        public const int SlnVersion = 2; //数据版本
     }
 }

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using EllaLio.ConfigData;
+using EllaLio.ProjectX.Runtime;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ZendaNex.Runtime.TaskNs;
+using ProjectX.Tests.ConfigData;
 using ProjectX.Tests.Start;
 using ProjectX.Tests.Station;
 using UnityEngine;
@@ -72,6 +75,39 @@ namespace ProjectX.Tests.StarMap
                 // A new login: the menu's star map opens the solar system map, not the starfield map
                 // the first login showed last.
                 Assert.True(run.RunThroughJob(99, out pending, "starmap-relogin.input"), pending);
+            }
+        }
+
+        [Fact]
+        public void AnAllianceMapPixelKeepsAnAllianceIdOf1024OrMore()
+        {
+            ShippedData.InitResourceManager();
+            var gdb = new ClientGDBDataLoader();
+            Assert.True(ShippedData.Load(gdb));
+            EllaLio.ProjectX.Common.ConfigDataHelper.GDBDataLoader = gdb;
+            var alpha = StarMapCommonData.Forces[1001];
+            var guild = alpha.m_guildForce;
+            var alliance = alpha.m_allianceForce;
+            var leftBottom = GuildViewHelper.LeftBottom;
+            try
+            {
+                // Alpha, held by guild 5 of alliance 1500, at pixel (64, 64) of the first block.
+                alpha.m_guildForce = 5;
+                alpha.m_allianceForce = 1500;
+                GuildViewHelper.LeftBottom = alpha.m_pos - new Vector2(64, 64);
+                var context = new ColorByteArrayContext { m_scaleLevel = 0, m_x = 0, m_y = 0 };
+                context.Init(new byte[128 * 128 * 3]);
+                GuildViewHelper.Calculate(context);
+                var i = (64 * 128 + 64) * 3;
+                var pixel = (context.m_byteArray[i] << 16) | (context.m_byteArray[i + 1] << 8) | context.m_byteArray[i + 2];
+                Assert.Equal(1500, pixel / GuildViewHelper.MaxGuildCount);
+                Assert.Equal(5, pixel % GuildViewHelper.MaxGuildCount);
+            }
+            finally
+            {
+                alpha.m_guildForce = guild;
+                alpha.m_allianceForce = alliance;
+                GuildViewHelper.LeftBottom = leftBottom;
             }
         }
     }
