@@ -185,9 +185,10 @@ namespace EllaLio.ProjectX.Runtime.UI
         static void StartTask(TipInfoData tipInfoData)
         {
             var tipWindowTask = UIManager.Instance.FindUITaskWithName(TipWindowUITask.TaskName, true) as TipWindowUITask;
-            // A running or paused task just gets the message appended to its queue and its layer
-            // raised; starting a new task here would bypass the existing queue.
-            if (tipWindowTask != null && (tipWindowTask.State == Task.TaskState.Running || tipWindowTask.State == Task.TaskState.Paused))
+            // A running task just gets the message appended to its queue and its layer raised;
+            // starting a new task here would bypass the existing queue. A paused task does not
+            // tick, so it is resumed below with the message, which its resume appends to the queue.
+            if (tipWindowTask != null && tipWindowTask.State == Task.TaskState.Running)
             {
                 // Raising the layer first keeps the tip window above any screen pushed since it
                 // was opened, so stacked screens do not cover it.
