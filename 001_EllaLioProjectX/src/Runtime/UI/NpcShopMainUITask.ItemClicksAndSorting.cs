@@ -81,11 +81,11 @@ namespace EllaLio.ProjectX.Runtime.UI
             // Pauses this task while the info panel moves to another task, keeping the cached
             // state so the return only needs an update with mask 8. The 3D layer is blurred behind
             // the new task.
+            m_isNeedClearCacheOnPause = false;
             Pause();
 
             m_currPipeLineCtx.AddUpdateMask(8);
 
-            m_isNeedClearCacheOnPause = false;
             ZendaNex.Runtime.Scene.SceneManager.Instance.Enable3DLayerBlur(true);
         }
 
