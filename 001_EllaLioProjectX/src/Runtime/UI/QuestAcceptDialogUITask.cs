@@ -846,6 +846,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         {
             ShowAllUILayer(false);
             CloseItemSimpleInfoPanel();
+            // The layers show again when the task entered closes, as they do after the item detail.
+            var task = UIManager.Instance.FindUITaskWithName(taskName);
+            if (task != null)
+            {
+                task.EventOnPause += ReturnFromItemDetailTask;
+            }
         }
 
         void OnItemSimpleInfoUITaskRetrunFromAnotherUITask()
