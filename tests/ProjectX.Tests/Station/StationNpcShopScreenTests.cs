@@ -105,5 +105,55 @@ namespace ProjectX.Tests.Station
                 Assert.Equal(2, ctx.GetLBItemStore().GetMSStoreItemCountById(StoreItemType.StoreItemType_Normal, 22001));
             }
         }
+
+        [Fact]
+        public void TheItemPanelsDetailReturnsToTheShopOnTheGoodsTypeItShows()
+        {
+            using (var run = new StationInputRun())
+            {
+                string pending;
+                Assert.True(run.RunThroughJob(2, out pending), pending);
+                // The shop again on its second goods type, Weapons (the railgun alone): the railgun's
+                // icon shows its item panel, whose Detail button opens the detail screen; Close
+                // returns to the shop, and a price sort lists the type's goods again.
+                var file = System.IO.Path.GetTempFileName();
+                System.IO.File.WriteAllLines(file, new[]
+                {
+                    "click SpaceStationUI3DSceneLayer/SpaceStation_Outpost/Shop",
+                    "wait 60",
+                    "click NpcListTalkerDialogUILayer/NPCTalkerDialogUIPrefabNEW/DialogDetail/OptionButtons/Option1",
+                    "wait 60",
+                    "click ItemTypeToggles/NpcItemTypeToggleUIPrefab(Clone)#2",
+                    "wait 30",
+                    "click NpcShopUILayer/NpcShopUIPrefab/NpcShopItemListDummy/NpcShopItemListUIPrefab(Clone)/Viewport/Content/NpcShopListItemUIPrefab/ItemDummy/CommonItemIconUIPrefab(Clone)",
+                    "wait 30",
+                    "click ItemSimpleInfoUIPrefab(Clone)/ButtonGroup/DetailButton",
+                    "wait 60",
+                    "click ItemDetailInfoUILayer/ItemDetailInfoPanelUIPrefab/DetailPanel/CloseButton",
+                    "wait 60",
+                    "click NpcShopUILayer/NpcShopUIPrefab/SortList/SortListButton",
+                    "wait 10",
+                    "click NpcShopUILayer/NpcShopUIPrefab/SortList/SortPanel/BGFrameImage/SortButtonPanel/PriceButton",
+                    "wait 30",
+                });
+                var input = UnityHost.InputScript.Load(file);
+                System.IO.File.Delete(file);
+                for (int frame = 0; frame < 1200 && !input.Done; frame++)
+                {
+                    input.Step();
+                    UnityEngine.EngineLoop.RunFrame();
+                    System.Threading.Thread.Sleep(16);
+                }
+                Assert.True(input.Done, input.Pending);
+                var names = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>()
+                    .Where(text => text.name == "NameText" && text.transform.parent.name == "NpcShopListItemUIPrefab" && text.gameObject.activeInHierarchy)
+                    .Select(text => text.text).ToArray();
+                Assert.Contains("轨道炮", names);
+                lock (run.Logs)
+                {
+                    Assert.Empty(run.Exceptions);
+                }
+            }
+        }
     }
 }
