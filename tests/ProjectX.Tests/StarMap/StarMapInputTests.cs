@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using EllaLio.ProjectX.Common;
 using EllaLio.ProjectX.Runtime.UI;
 using EllaLio.ProjectX.Static;
+using EllaLio.ZendaNex.Runtime;
+using EllaLio.ZendaNex.Runtime.Prefab;
 using EllaLio.ZendaNex.Runtime.TaskNs;
 using EllaLio.ZendaNex.Runtime.UI;
 using GameServer;
@@ -185,6 +188,39 @@ namespace ProjectX.Tests.StarMap
             // Each route ended in its last solar system, and the navigation panel with it.
             var navigation = GameObject.Find("SceneRoot/UIRoot/SolarSystemNoticeUILayer/SolarSystemPlayerNoticUIPrefab/NavigationUIPanel");
             Assert.False(navigation.activeSelf);
+        }
+
+        [Fact]
+        public void AReusedJumpRowSelectedAgainReportsItsNewRoute()
+        {
+            // A row of the solar system pop-up's jump list, as SetJumpTarget reuses it: shown
+            // selected, then not, then selected for another route.
+            var root = new GameObject("JumpTargetItem");
+            root.AddComponent<ToggleEx>();
+            foreach (var name in new[] { "StarText", "NameText" })
+            {
+                var child = new GameObject(name);
+                child.transform.SetParent(root.transform, false);
+                child.AddComponent<Text>();
+            }
+            var typeIcon = new GameObject("TargetType");
+            typeIcon.transform.SetParent(root.transform, false);
+            typeIcon.AddComponent<CommonUIStateController>().UIStateDescList.Add(new UIStateDesc { StateName = "FlagShip" });
+            var row = PrefabControllerBase.AddControllerToGameObject(root, "./",
+                new TypeDNName("Assembly-CSharp@EllaLio.ProjectX.Runtime.UI.StarMapJumpTargetUIController"), "StarMapJumpTargetUIController") as StarMapJumpTargetUIController;
+            row.BindFields();
+            var selected = new List<ulong>();
+            row.EventOnSelected += id => selected.Add(id);
+            Func<ulong, GuildTeleportTunnelEffectInfoClient> tunnel = id => new GuildTeleportTunnelEffectInfoClient
+            {
+                m_instanceId = id,
+                m_isCreatedByFlagShip = true,
+                m_flagShipExtraInfo = new GuildFlagShipTeleportEffectExtraInfo { m_flagShipGuildCodeName = "ABC", m_flagShipDriverName = "Pilot" }
+            };
+            row.SetInfo(tunnel(11), true);
+            row.SetInfo(tunnel(12), false);
+            row.SetInfo(tunnel(13), true);
+            Assert.Equal(new ulong[] { 13 }, selected);
         }
 
         private bool ServerLogged(string text)

@@ -39,11 +39,11 @@ namespace EllaLio.ProjectX.Runtime.UI
 		public void SetInfo(GuildTeleportTunnelEffectInfoClient info, bool selected)
 		{
 			gameObject.SetActive(true);
-			// Setting isOn here happens before the listener is replaced and before m_tunnelId is
-			// updated.
-			m_toggle.isOn = selected;
 			// A null info stands for a random jump, which reports identifier 0.
 			m_tunnelId = info == null ? 0UL : info.m_instanceId;
+			// Setting isOn here happens before the listener is replaced, after m_tunnelId is
+			// updated, so a selection it raises reports the new identifier.
+			m_toggle.isOn = selected;
 			// Clearing first keeps repeated SetInfo calls on a reused entry from stacking
 			// duplicate handlers.
 			m_toggle.onValueChanged.RemoveAllListeners();
