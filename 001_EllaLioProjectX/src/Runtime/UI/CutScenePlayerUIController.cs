@@ -166,8 +166,12 @@ namespace EllaLio.ProjectX.Runtime.UI
         protected IEnumerator DelayEnableCamera()
         {
             yield return new WaitForSeconds(0.1f);
-            // If the cutscene ended within the delay, the controller field is already null here.
-            m_cutSceneAnimationCtrl.EnableRenderCamera(true);
+            // If the cutscene ended within the delay, the controller field is already null here
+            // and there is no camera left to switch on.
+            if (m_cutSceneAnimationCtrl != null)
+            {
+                m_cutSceneAnimationCtrl.EnableRenderCamera(true);
+            }
         }
     }
 
