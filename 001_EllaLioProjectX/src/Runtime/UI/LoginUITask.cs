@@ -1209,6 +1209,11 @@ namespace EllaLio.ProjectX.Runtime.UI
                 PDSDK.Instance.m_eventLoginCallback -= OnPdSdkLoginEnd;
                 OnSDKLoginEnd(true);
             }
+            else
+            {
+                PDSDK.Instance.m_eventLoginCallback -= OnPdSdkLoginEnd;
+                OnSDKLoginEnd(false);
+            }
         }
 
         protected bool PostPdSdkLogin()
