@@ -78,38 +78,20 @@ namespace ProjectX.Tests.Social
                 // A player search that gets no answer in its 10 s (the server held on its log) keeps
                 // the rows shown before it: Kai Morrow's row still makes him a friend.
                 const string search = "DiplomacyManagementUILayer/DiplomacyManagementUIPrefab/SearchGroup/";
-                RunLines("click " + search + "SortGroup/SortButton", "wait 30", "click " + search + "SortGroup/SortPanel/Player", "wait 30",
+                Assert.True(run.RunLines(out pending, "click " + search + "SortGroup/SortButton", "wait 30", "click " + search + "SortGroup/SortPanel/Player", "wait 30",
                     "click DiplomacyManagementUILayer/DiplomacyManagementUIPrefab/BackGroudButton", "wait 30",
                     "text " + search + "InputField Kai Morrow", "click " + search + "SearchConfrimButton", "wait 60",
-                    "show " + search + "DiplomacyItemList/Viewport/Content/DiplomacyItemUIPrefab(Clone)/ItemInfo/NameText Text.text");
+                    "show " + search + "DiplomacyItemList/Viewport/Content/DiplomacyItemUIPrefab(Clone)/ItemInfo/NameText Text.text"), pending);
                 lock (run.ServerLog)
                 {
-                    RunLines("text " + search + "InputField Nova Reyes", "click " + search + "SearchConfrimButton", "wait 720");
+                    Assert.True(run.RunLines(out pending, "text " + search + "InputField Nova Reyes", "click " + search + "SearchConfrimButton", "wait 720"), pending);
                 }
-                RunLines("click " + search + "DiplomacyItemList/Viewport/Content/DiplomacyItemUIPrefab(Clone)/ItemInfo/RelationGroup/Friend", "wait 60");
+                Assert.True(run.RunLines(out pending, "click " + search + "DiplomacyItemList/Viewport/Content/DiplomacyItemUIPrefab(Clone)/ItemInfo/RelationGroup/Friend", "wait 60"), pending);
                 lock (run.ServerLog)
                 {
                     Assert.Equal(2, run.ServerLog.FindAll(line => line.Contains("PlayerDiplomacyUpdateReq FriendAdd Kai Morrow -> 0")).Count);
                 }
             }
-        }
-
-        // Input lines after the run's end, 60 frames a second; a line whose object never shows
-        // fails the test.
-        private static void RunLines(params string[] lines)
-        {
-            var file = System.IO.Path.GetTempFileName();
-            System.IO.File.WriteAllLines(file, lines);
-            var input = UnityHost.InputScript.Load(file);
-            System.IO.File.Delete(file);
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (!input.Done && clock.Elapsed.TotalSeconds < 30)
-            {
-                input.Step();
-                UnityEngine.EngineLoop.RunFrame();
-                System.Threading.Thread.Sleep(16);
-            }
-            Assert.True(input.Done, input.Pending);
         }
     }
 }

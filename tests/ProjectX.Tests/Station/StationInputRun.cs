@@ -144,6 +144,27 @@ namespace ProjectX.Tests.Station
         }
 
         /// <summary>
+        /// Input lines after the run's end, 60 frames a second, at most thirty seconds; whether all
+        /// of them ran (a line whose object never shows stops them), pending says where not.
+        /// </summary>
+        public bool RunLines(out string pending, params string[] lines)
+        {
+            var file = Path.GetTempFileName();
+            File.WriteAllLines(file, lines);
+            var input = UnityHost.InputScript.Load(file);
+            File.Delete(file);
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (!input.Done && clock.Elapsed.TotalSeconds < 30)
+            {
+                input.Step();
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(16);
+            }
+            pending = input.Pending;
+            return input.Done;
+        }
+
+        /// <summary>
         /// Runs frames until done says so, at most ten seconds; done's last answer.
         /// </summary>
         public bool RunFramesUntil(Func<bool> done)

@@ -116,9 +116,7 @@ namespace ProjectX.Tests.Station
                 // The shop again on its second goods type, Weapons (the railgun alone): the railgun's
                 // icon shows its item panel, whose Detail button opens the detail screen; Close
                 // returns to the shop, and a price sort lists the type's goods again.
-                var file = System.IO.Path.GetTempFileName();
-                System.IO.File.WriteAllLines(file, new[]
-                {
+                Assert.True(run.RunLines(out pending,
                     "click SpaceStationUI3DSceneLayer/SpaceStation_Outpost/Shop",
                     "wait 60",
                     "click NpcListTalkerDialogUILayer/NPCTalkerDialogUIPrefabNEW/DialogDetail/OptionButtons/Option1",
@@ -134,17 +132,7 @@ namespace ProjectX.Tests.Station
                     "click NpcShopUILayer/NpcShopUIPrefab/SortList/SortListButton",
                     "wait 10",
                     "click NpcShopUILayer/NpcShopUIPrefab/SortList/SortPanel/BGFrameImage/SortButtonPanel/PriceButton",
-                    "wait 30",
-                });
-                var input = UnityHost.InputScript.Load(file);
-                System.IO.File.Delete(file);
-                for (int frame = 0; frame < 1200 && !input.Done; frame++)
-                {
-                    input.Step();
-                    UnityEngine.EngineLoop.RunFrame();
-                    System.Threading.Thread.Sleep(16);
-                }
-                Assert.True(input.Done, input.Pending);
+                    "wait 30"), pending);
                 var names = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>()
                     .Where(text => text.name == "NameText" && text.transform.parent.name == "NpcShopListItemUIPrefab" && text.gameObject.activeInHierarchy)
                     .Select(text => text.text).ToArray();
